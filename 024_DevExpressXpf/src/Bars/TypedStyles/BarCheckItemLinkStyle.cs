@@ -1,0 +1,26 @@
+namespace DevExpress.Xpf.Bars.TypedStyles {
+    using System;
+    using System.Windows;
+    using System.Windows.Automation;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using DevExpress.Utils;
+    using DevExpress.Xpf.Bars;
+    using DevExpress.Xpf.LayoutControl;
+    using System.Windows.Media.Animation;
+    using DevExpress.Xpf.Core;
+    using DevExpress.Xpf.Core.Internal;
+    using DevExpress.Xpf.Core.ConditionalFormatting;
+    using DevExpress.Xpf.TypedStyles;
+
+    
+    /// <summary>Provides a typed style for the <see cref="BarCheckItemLink"/> class.</summary>
+    public class BarCheckItemLinkStyle : BarButtonItemLinkStyle {
+        /// <summary>
+        /// Only the target type changes; all members come from BarButtonItemLinkStyle.
+        /// </summary>
+        protected override Type GetTargetType() {
+             return typeof(DevExpress.Xpf.Bars.BarCheckItemLink);
+        }
+    }
+}

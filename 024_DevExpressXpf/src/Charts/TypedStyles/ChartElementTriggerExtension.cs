@@ -1,0 +1,9 @@
+using System.Windows.Controls.TypedStyles;
+
+namespace DevExpress.Xpf.Charts.TypedStyles {
+    /// <summary>
+    /// Empty level kept to mirror ChartElementStyle.
+    /// </summary>
+    public class ChartElementTriggerExtension : ChartElementBaseTriggerExtension {
+    }
+}

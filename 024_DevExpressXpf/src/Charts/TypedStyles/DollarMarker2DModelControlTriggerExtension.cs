@@ -1,0 +1,16 @@
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Core.Serialization;
+using DevExpress.Xpf.Core.Serialization.TypeConverters;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.TypedStyles;
+using System.Windows.Threading;
+using System.Windows.Markup;
+using DevExpress.Xpf.TypedStyles;
+namespace DevExpress.Xpf.Charts.TypedStyles {
+    /// <summary>
+    /// Empty trigger type for DollarMarker2DModelControl. Every setter is inherited.
+    /// </summary>
+    public class DollarMarker2DModelControlTriggerExtension : PredefinedMarker2DModelControlTriggerExtension {
+    }
+}

@@ -1,0 +1,17 @@
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Core.Serialization;
+using DevExpress.Xpf.Core.Serialization.TypeConverters;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.TypedStyles;
+using System.Windows.Threading;
+using System.Windows.Markup;
+using DevExpress.Xpf.TypedStyles;
+namespace DevExpress.Xpf.Charts.TypedStyles {
+    /// <summary>
+    /// Empty trigger type for DropsStock2DModelControl. Every setter comes from
+    /// PredefinedModelControlTriggerExtension.
+    /// </summary>
+    public class DropsStock2DModelControlTriggerExtension : PredefinedModelControlTriggerExtension {
+    }
+}

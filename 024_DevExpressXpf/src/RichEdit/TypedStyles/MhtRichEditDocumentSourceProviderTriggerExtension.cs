@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Markup;
+using System.Windows.Support;
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Utils;
+
+
+namespace DevExpress.Xpf.RichEdit.TypedStyles {
+    /// <summary>
+    /// Inherits the Source and DocumentSource conditions unchanged.
+    /// </summary>
+    public class MhtRichEditDocumentSourceProviderTriggerExtension : RichEditDocumentSourceProviderTriggerExtension {
+    }
+}

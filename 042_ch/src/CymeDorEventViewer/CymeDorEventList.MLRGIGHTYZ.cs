@@ -1,0 +1,12 @@
+namespace CymeDorEventViewer
+{
+    /// <summary>
+    /// A value type, so assignment copies both fields; default leaves both zero.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+
+        public int Second;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+using Rebex.Zip;
+
+namespace VSCommandLine.Command.Items.Config
+{
+    /// <summary>
+    /// Value type: assignment copies both fields; default instance holds zeros.
+    /// </summary>
+    internal struct IntPair
+    {
+        public Int32 First;
+
+        public Int32 Second;
+    }
+}

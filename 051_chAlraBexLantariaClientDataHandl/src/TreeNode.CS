@@ -1,0 +1,7 @@
+sealed class TreeNode
+{
+  internal bool isLeaf;
+  internal ushort symbol;
+  internal TreeNode left;
+  internal TreeNode right;
+}

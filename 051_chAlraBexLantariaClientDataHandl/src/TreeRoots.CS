@@ -1,0 +1,5 @@
+sealed class TreeRoots
+{
+  internal  TreeNode first;
+  internal  TreeNode second;
+}

@@ -1,0 +1,19 @@
+using ch.AlraBex.Lantaria.AccessRights;
+
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights
+{
+    public interface IAccessRightsProvider
+    {
+        void ChangePassword(string userName, string newPassword);
+
+        (LantariaPrincipal, string) ValidateAccess(LantariaIdentity userIdentity);
+
+        bool ValidateAccess(string userName, string password, out (LantariaPrincipal, string) access);
+
+        bool IsAccessValid(string accessToken);
+
+        string GetRightsPrefix();
+
+        LantariaPrincipal LogOut();
+    }
+}

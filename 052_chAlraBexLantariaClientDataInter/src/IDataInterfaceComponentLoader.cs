@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces
+{
+    public interface IDataInterfaceComponentLoader
+    {
+        void Initialize();
+    }
+}

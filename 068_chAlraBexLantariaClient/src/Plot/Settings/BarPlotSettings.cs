@@ -1,0 +1,69 @@
+using System.Drawing;
+using ch.AlraBex.Lantaria.Settings;
+
+namespace ch.AlraBex.Lantaria.Client.Plot.Settings
+{
+    /// <summary>
+    /// Per-user bar chart display options; the attribute strings are the defaults, and the color
+    /// default is written as three semicolon-separated components.
+    /// </summary>
+    public class BarPlotSettings : LantariaSingletonSettingsBase<BarPlotSettings>
+    {
+        [LantariaSetting("PlotSettings.Bar.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "true")]
+        public bool DisplayAmplitude
+        {
+            get;
+            set;
+        }
+        
+        [LantariaSetting("PlotSettings.Bar.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "false")]
+        public bool DisplayPhase
+        {
+            get;
+            set;
+        }
+
+        [LantariaSetting("PlotSettings.Bar.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "false")]
+        public bool DisplayFrequency
+        {
+            get;
+            set;
+        }
+
+        [LantariaSetting("PlotSettings.Bar.DisplayLabels", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "true")]
+        public bool DisplayLabels
+        {
+            get;
+            set;
+        }
+
+        [LantariaSetting("PlotSettings.Bar.ColorMode", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "AlarmLevel")]
+        public ColorMode ColorMode
+        {
+            get;
+            set;
+        }
+
+        [LantariaSetting("PlotSettings.Bar.CustomBarColor", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "0;0;255")]
+        public Color CustomBarColor
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The copy holds only the three display flags and takes them from the shared Instance, not
+        /// from this object; DisplayLabels, ColorMode and CustomBarColor keep their initial
+        /// property values.
+        /// </summary>
+        public override BarPlotSettings Clone()
+        {
+            return new BarPlotSettings
+                        {
+                            DisplayAmplitude = BarPlotSettings.Instance.DisplayAmplitude,
+                            DisplayPhase = BarPlotSettings.Instance.DisplayPhase,
+                            DisplayFrequency = BarPlotSettings.Instance.DisplayFrequency
+                        };
+        }
+    }
+}

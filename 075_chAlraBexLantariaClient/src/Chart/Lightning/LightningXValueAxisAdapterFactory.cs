@@ -1,0 +1,75 @@
+using System;
+using Arction.WinForms.Charting;
+using Arction.WinForms.Charting.Annotations;
+using Arction.WinForms.Charting.Axes;
+using Arction.WinForms.Charting.SeriesXY;
+using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Waveform;
+using ch.AlraBex.Lantaria.Client.Plot.Waveform.Gap;
+using ch.AlraBex.Lantaria.Client.Plot.WPF;
+using Color = System.Drawing.Color;
+
+namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
+{
+    /// <summary>
+    ///     Factory to create instances of type <see cref="LightningXValueAxisAdapter" />
+    /// </summary>
+    public class LightningXValueAxisAdapterFactory : LightningAxisAdapterFactory
+    {
+        /// <summary>
+        ///     Determines whether the specified chart axis is applicable.
+        /// </summary>
+        /// <param name="chart">The chart.</param>
+        /// <param name="chartAxis">The chart axis.</param>
+        /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
+        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        {
+            // This reads AxisId before any null check, so a null axis throws here.
+            return (chartAxis.AxisId == AxisId.X && chartAxis is ChartValueAxis && (chart is Cartesian2DChart || chart is SpectrogramChart));
+        }
+
+        /// <summary>
+        ///     Creates the axis adapter.
+        /// </summary>
+        /// <param name="chart">The chart.</param>
+        /// <param name="chartAxis">The chart axis.</param>
+        /// <param name="axisIndex">Index of the axis.</param>
+        /// <returns>IAxisAdapter.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="chart" /> is <c>null</c>.</exception>
+        /// <exception cref="ArgumentException">
+        ///     <paramref name="chartAxis" /> is no object of type
+        ///     <see cref="ChartValueAxis" /> - Parameter name: chartAxis
+        ///     or
+        ///     <paramref name="chart" /> does not contain axis  <paramref name="chartAxis" /> - Parameter name: chart
+        /// </exception>
+        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        {
+            // A null chart is rejected first.
+            if (chart == null)
+                throw new ArgumentNullException(nameof(chart));
+
+            // The cast is done once and the result is passed to the adapter.
+            var axis = chartAxis as ChartValueAxis;
+
+            if (axis == null)
+                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+            
+            // Rejects axes whose id is not X, and charts that are neither Cartesian 2D nor a
+            // spectrogram.
+            if (IsApplicable(chart, chartAxis))
+                return new LightningXValueAxisAdapter(axis, chart);
+            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+        }
+
+        /// <summary>
+        ///     Gets the priority of the factory
+        /// </summary>
+        /// <returns>int.</returns>
+        public override int GetFactoryPriority()
+        {
+            // Priority 10, the shared default.
+            return 10;
+        }
+    }
+}

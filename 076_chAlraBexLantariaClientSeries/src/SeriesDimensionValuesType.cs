@@ -1,0 +1,12 @@
+namespace ch.AlraBex.Lantaria.Client.Series
+{
+    /// <summary>
+    /// The value type a dimension returns.
+    /// </summary>
+    public enum SeriesDimensionValuesType
+    {
+        Float,
+
+        DateTime
+    }
+}

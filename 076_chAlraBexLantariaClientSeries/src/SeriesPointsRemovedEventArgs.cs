@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ch.AlraBex.Lantaria.Client.Series;
+
+/// <summary>
+/// Event data listing removed point indexes, copied into an array at construction.
+/// </summary>
+public class SeriesPointsRemovedEventArgs : EventArgs
+{
+    public int[] Indexes { get; private set; }
+
+    public SeriesPointsRemovedEventArgs(IEnumerable<int> indexes)
+    {
+        if (indexes is null)
+        {
+            throw new ArgumentNullException(nameof(indexes));
+        }
+        
+        Indexes = indexes.ToArray();
+    }
+}

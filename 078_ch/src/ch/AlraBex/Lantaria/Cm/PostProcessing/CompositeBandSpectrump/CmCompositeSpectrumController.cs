@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Configuration.Cm;
+
+namespace ch.AlraBex.Lantaria.Cm.PostProcessing.CompositeBandSpectrump
+{
+    /// <summary>
+    /// Wraps one spectrum calculator; a null result adds nothing to the output.
+    /// </summary>
+    internal class CmCompositeSpectrumController : IDisposable
+    {
+        private readonly CmSpectrumCalculator m_calculator;
+
+        public CmCompositeSpectrumController(CmCompositeBandSpectrumDataEntity spectrum)
+        {
+            m_calculator = new CmSpectrumCalculator(spectrum);
+        }
+
+        public void PerformProcessing(CmSpectrumCalculationData calculationData, List<ILantariaDataItem> outputDataItems)
+        {
+            var spectrum = m_calculator.Calculate(calculationData);
+            if (spectrum != null)
+            {
+                outputDataItems.Add(spectrum);
+            }
+        }
+
+        public void Dispose()
+        {
+            m_calculator.Dispose();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Ch.Alrabex.Lantaria.CM.Efg.Common.ConnectionsManager
+{
+    using global::System;
+}

@@ -1,0 +1,15 @@
+namespace ch.AlraBex.Lantaria
+{
+    using ch.AlraBex.Lantaria.Routing;
+    using Ch.Alrabex.Lantaria.CM.Efg.Common.ConnectionsManager;
+    using global::System;
+
+    /// <summary>
+    /// Global service provider for the combustion-monitoring library; registered when the assembly
+    /// initializes.
+    /// </summary>
+    public class CmGlobalProvider : GlobalProvider
+    {
+        public static CmGlobalProvider Instance { get; }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using ch.AlraBex.Lantaria.Localization.Packages;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation.AdaptiveMonitoringTripMultiplierMatrix
+{
+    /// <summary>
+    /// Requires the X-axis input of a matrix held in another named property to be set and active.
+    /// </summary>
+    public class XAdaptiveMonitoringTripMultiplierMatrixInputSetValidationAttribute : ValidationAttribute
+    {
+        private readonly string _adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck;
+
+        public XAdaptiveMonitoringTripMultiplierMatrixInputSetValidationAttribute(string adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck)
+        {
+            _adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck = adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck;
+        }
+
+        public ValidationResult IsValid(IAdaptiveMonitoringTripMultiplierMatrix adaptiveMonitoringTripMultiplierMatrix)
+        {
+            if (adaptiveMonitoringTripMultiplierMatrix == null)
+            {
+                throw new ArgumentNullException(nameof(adaptiveMonitoringTripMultiplierMatrix));
+            }
+
+            // Unlike the fixed-limit input check, there is no disabled flag here; the X input is
+            // always required.
+            if (adaptiveMonitoringTripMultiplierMatrix.XAdaptiveMonitoringInput == null)
+            {
+                return new ValidationResult(Common.Alarms.XAdaptiveMonitoringInputNotSet);
+            }
+
+            // Checked after the null test so IsActive is never read on a missing input.
+            if (!adaptiveMonitoringTripMultiplierMatrix.XAdaptiveMonitoringInput.IsActive)
+            {
+                return new ValidationResult(Common.Alarms.XAdaptiveMonitoringInputNotEnabled);
+            }
+
+            return ValidationResult.Success;
+        }
+
+        /// <summary>
+        /// The matrix is found by property name through reflection; an unknown name or wrong type
+        /// gives a failed result.
+        /// </summary>
+        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
+        {
+            var adaptiveMonitoringTripMultiplierMatrixViewModelProperty =
+                validationContext.ObjectType.GetProperty(_adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck);
+
+            var testee =
+                adaptiveMonitoringTripMultiplierMatrixViewModelProperty?.GetValue(validationContext.ObjectInstance, null) as IAdaptiveMonitoringTripMultiplierMatrix;
+
+            if (testee == null)
+            {
+                return new ValidationResult($"Tested property {_adaptiveMonitoringTripMultiplierMatrixViewModelPropertyNameToCheck} is not accessible or is not of IAdaptiveMonitoringTripMultiplierMatrix type");
+            }
+
+            return IsValid(testee);
+        }
+    }
+}

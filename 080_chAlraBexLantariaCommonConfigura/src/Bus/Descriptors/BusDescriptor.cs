@@ -1,0 +1,37 @@
+using System.ComponentModel;
+using ch.AlraBex.Lantaria.Converters;
+using ch.AlraBex.Lantaria.Localization;
+using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
+using ch.AlraBex.Lantaria.Model;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
+
+/// <summary>
+/// Kind of signal a bus connection carries; Unknown is the first member, so it is the default value
+/// 0.
+/// </summary>
+public enum ConnectionType
+{
+    Unknown,
+    Data,
+    Relay,
+    RedLine,
+    Status,
+    TachoData
+}
+
+/// <summary>
+/// EnumDisplayNameTypeConverter shows the localized SystemBus names; Unknown has no display
+/// attribute.
+/// </summary>
+[TypeConverter(typeof(EnumDisplayNameTypeConverter))]
+public enum BusType
+{
+    [LocalizedDisplayName(typeof(SystemBus), nameof(SystemBus.BusType_RawBus))]
+    RawBus = 1,
+    [LocalizedDisplayName(typeof(SystemBus), nameof(SystemBus.BusType_OcBus))]
+    OcBus = 2,
+    [LocalizedDisplayName(typeof(SystemBus), nameof(SystemBus.BusType_TachoBus))]
+    TachoDataBus = 3,
+    Unknown = 0
+}

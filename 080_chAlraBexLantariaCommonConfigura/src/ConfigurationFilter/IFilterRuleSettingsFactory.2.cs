@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
+
+/// <summary>
+/// Creates a new FilterRuleSettings instance for a rule.
+/// </summary>
+public interface IFilterRuleSettingsFactory
+{
+    FilterRuleSettings CreateFilterRuleSettings();
+}

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
+{
+    /// <summary>
+    /// Domain static entity whose input channel owner can be set.
+    /// </summary>
+    public interface IDomainStaticDataEntityWithInputProvider : IDomainStaticDataEntity
+    {
+        DataEntitiesOwner.IInputChannelOwner InputProvider { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;
+
+/// <summary>
+/// Compare if two <see cref="ILantariaDataItem"/> instances are equal
+/// <para>An <see cref="ILantariaDataItem"/> is equals only by <see cref="ILantariaDataItem.Identifier"/></para>
+/// </summary>
+public class DataItemEqualityComparer : IEqualityComparer<ILantariaDataItem>
+{
+    /// <summary>
+    /// Determines whether the specified objects are equal.
+    /// </summary>
+    /// <returns>
+    /// true if the specified objects are equal; otherwise, false.
+    /// </returns>
+    /// <param name="x">The first object of type <paramref name="x"/> to compare.</param>
+    /// <param name="y">The second object of type <paramref name="y"/> to compare.</param>
+    public bool Equals(ILantariaDataItem x, ILantariaDataItem y)
+    {
+        // Same reference, including both null, counts as equal before Identifier is read.
+        if (ReferenceEquals(x, y))
+        {
+            return true;
+        }
+
+        // Only one side is null here, so the comparison stops before Identifier is read.
+        if (x is null || y is null)
+        {
+            return false;
+        }
+
+        // Two items are equal only when their Identifiers match; the value and data type are not
+        // compared.
+        return x.Identifier.Equals(y.Identifier);
+    }
+
+    /// <summary>
+    /// Returns a hash code for this instance.
+    /// </summary>
+    /// <returns>
+    /// A hash code for this instance that is suitable for use in hashing algorithms and data structures such as a hash table.
+    /// </returns>
+    public int GetHashCode(ILantariaDataItem obj)
+    {
+        // The hash uses Identifier only, matching Equals. A null item hashes to 0.
+        return obj?.Identifier.GetHashCode() ?? 0;
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
+{
+   /// <summary>
+   /// Gets or sets the sensor position option.
+   /// </summary>
+    [Flags]
+    public enum SensorPositionOption
+    {
+        /// <summary>
+        /// Flags, so Radial and Axial combine to 3.
+        /// </summary>
+        None = 0,
+        Radial = 1,
+        Axial = 2
+    }
+
+}

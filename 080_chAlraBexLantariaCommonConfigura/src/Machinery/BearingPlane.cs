@@ -1,0 +1,27 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
+{
+    /// <summary>   Bearing plane instance. </summary>
+    public class BearingPlane : MachineComponent
+    {
+        /// <summary>   Persistence definition. </summary>
+        public static readonly Persistance.Definitions.PersistedElementDefinition<BearingPlane> PersistanceDefinition =
+            new Persistance.Definitions.PersistedElementDefinition<BearingPlane>(
+                "BearingPlanetest",
+                id => new BearingPlane(id),
+                parentDefinition: MachineComponent.PersistanceDefinition);
+
+        /// <inheritdoc />
+        protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.BearingPlane;
+
+        /// <inheritdoc />
+        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+
+        /// <inheritdoc />
+        public BearingPlane() { }
+
+        /// <inheritdoc />
+        private BearingPlane(Guid id) : base(id) { }
+    }
+}

@@ -1,0 +1,27 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validator;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
+{
+    /// <summary>
+    /// Check that the value is not null
+    /// </summary>
+    public class NotNullValidationAttribute : ValidationAttribute
+    {
+        public NotNullValidationAttribute(string resultMessageGuid, ValidationResultLevel level) : base(resultMessageGuid, level)
+        {
+        }
+
+        /// <summary>
+        /// Uses the standard message from the string table when the caller gives no custom message.
+        /// </summary>
+        public NotNullValidationAttribute(ValidationResultLevel level) : this(global::StringTable.BFFHVLGJFI(41679), level)
+        {
+        }
+
+        public override Validator.Validator GetValidator()
+        {
+            // Each call returns a new validator instance.
+            return new NotNullValidator();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
+{
+    /// <summary>
+    /// Message text ready to show.
+    /// </summary>
+    public interface IValidationResultMessage
+    {
+        string FormattedMessage { get; }
+    }
+}

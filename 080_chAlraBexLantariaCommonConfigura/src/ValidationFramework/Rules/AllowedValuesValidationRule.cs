@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using ch.AlraBex.Lantaria.Localization.Common;
+using ConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
+{
+    public class AllowedValuesValidationRule<T, TValue> : ValidationRule<T, TValue>
+        where T : ConfigurationValidable
+    {
+        private readonly Func<T, System.Collections.Generic.IEnumerable<TValue>> _allowedValues;
+
+        public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
+        {
+            var value = ValueGetter(validable);
+
+            // Contains uses default equality, and the allowed set is evaluated again for each
+            // node.
+            if (!_allowedValues(validable).Contains(value))
+            {
+                error = GenerateResult(validable);
+                return false;
+            }
+
+            error = null;
+            return true;
+        }
+
+        /// <summary>
+        /// Appends the allowed values joined with ";" and then the actual value. For example,
+        /// allowed 1,2,3 and value 5 give "1;2;3" and "5". A null actual value throws here.
+        /// </summary>
+        protected override void PopulateErrorMessageArgument(T validable, ValidationResultSource validationSource, ValidationResultSource valueSource, System.Collections.Generic.List<object> errorMessageArguments)
+        {
+            base.PopulateErrorMessageArgument(validable, validationSource, valueSource, errorMessageArguments);
+
+            var allowedValues = _allowedValues(validable);
+            errorMessageArguments.Add(string.Join(";", allowedValues.Select(a => a.ToString())));
+            errorMessageArguments.Add(ValueGetter(validable).ToString());
+        }
+    }
+}

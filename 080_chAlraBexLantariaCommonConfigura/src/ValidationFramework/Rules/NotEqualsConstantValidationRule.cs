@@ -1,0 +1,36 @@
+using System;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using ch.AlraBex.Lantaria.Localization.Common;
+using ConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
+{
+    public class NotEqualsConstantValidationRule<T, TProperty> : ValidationRule<T, TProperty> 
+        where T : ConfigurationValidable
+    {
+        private readonly TProperty _validationConstant;
+
+        public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
+        {
+            var value = ValueGetter(validable);
+            
+            // A null value throws NullReferenceException instead of producing a failed result.
+            if (value.Equals(_validationConstant))
+            {
+                error = GenerateResult(validable);
+                return false;
+            }
+
+            error = null;
+            return true;
+        }
+
+        protected override void PopulateErrorMessageArgument(T validable, ValidationResultSource validationSource, ValidationResultSource valueSource, System.Collections.Generic.List<object> errorMessageArguments)
+        {
+            base.PopulateErrorMessageArgument(validable, validationSource, valueSource, errorMessageArguments);
+
+            // A null constant throws when the message arguments are built.
+            errorMessageArguments.Add(_validationConstant.ToString());
+        }
+    }
+}

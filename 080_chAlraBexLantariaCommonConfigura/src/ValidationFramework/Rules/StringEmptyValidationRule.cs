@@ -1,0 +1,26 @@
+using System.Linq.Expressions;
+using ch.AlraBex.Lantaria.Localization.Common;
+using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
+
+/// <summary>
+/// Fails on both null and empty text; whitespace-only text passes.
+/// </summary>
+public class StringEmptyValidationRule<T> : ValidationRule<T, string>
+        where T : IConfigurationValidable
+{
+    public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
+    {
+        if (string.IsNullOrEmpty(ValueGetter(validable)))
+        {
+            error = GenerateResult(validable);
+            return false;
+        }
+        else
+        {
+            error = null;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using ch.AlraBex.Lantaria.Localization.Common;
+using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
+
+/// <summary>
+/// A node fails when its full user ID occurs more than once anywhere in the configuration tree it
+/// belongs to. Nodes without a root or without an ID always pass.
+/// </summary>
+public class UserIdValidationRule<T>
+        : ValidationRule<T, string>
+        where T : IConfigurationValidable
+{
+    private static readonly Guid _cacheKey = new Guid("43B7EA7C-5058-4B10-821C-1DFB9435CA42");
+    private readonly ConfigurationView _view;
+
+    public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
+    {
+        ConfigurationNode configurationNode = validable as ConfigurationNode;
+        ICymeDorConfiguration configuration = configurationNode?.Root;
+
+        if (configuration is not null)
+        {
+            string myFullUserId = configurationNode.GetFullUserId(_view);
+            if (!string.IsNullOrEmpty(myFullUserId))
+            {
+                // The ID list is built once per validation context under a fixed key and shared by
+                // every node checked in that run. Every instance of this rule uses the same key,
+                // so the cached list comes from whichever view built it first.
+                if (!validationContext.TryGetCache(_cacheKey, out List<string> allUserIds))
+                {
+                    allUserIds = BuildAllUserIds(configuration);
+                    validationContext.AddCache(_cacheKey, allUserIds);
+                }
+
+                // The node's own ID is in the list, so a count of 1 means unique and 2 or more
+                // means duplicate.
+                if (allUserIds.Count(s => s == myFullUserId) > 1)
+                {
+                    error = GenerateResult(validable);
+                    return allUserIds.Count(s => s == myFullUserId) <= 1;
+                }
+            }
+        }
+
+        error = null;
+        return true;
+    }
+
+    private List<string> BuildAllUserIds(ICymeDorConfiguration configuration)
+    {
+        List<string> userIds = new List<string>();
+        HashSet<object> alreadyDone = new HashSet<object>();
+        if (configuration is ConfigurationNode configurationNode)
+        {
+            BuildAllUserIds(configurationNode, userIds, alreadyDone);
+        }
+
+        return userIds;
+    }
+
+    private void BuildAllUserIds(ConfigurationNode currentNode, List<string> userIds, HashSet<object> alreadyDone)
+    {
+        // Guards against a node reachable by two paths being counted twice, which would flag it as
+        // its own duplicate, and against endless recursion on cycles.
+        if (alreadyDone.Contains(currentNode))
+        {
+            return;
+        }
+
+        alreadyDone.Add(currentNode);
+
+        string fullUserId = currentNode.GetFullUserId(_view);
+        if (!string.IsNullOrEmpty(fullUserId))
+        {
+            userIds.Add(fullUserId);
+        }
+
+        foreach (ConfigurationNode child in ((IConfigurationNode)currentNode).GetChildren(_view))
+        {
+            BuildAllUserIds(child, userIds, alreadyDone);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using JetBrains.Annotations;
+using System;
+
+#nullable enable
+
+namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
+{
+    /// <summary>
+    /// Depicts the content of the container regarding content
+    /// </summary>
+    [PublicAPI][Flags]
+    public enum DataCreationFlag
+    {
+        /// <summary>
+        /// The container contains standard rate data
+        /// </summary>
+        StandardRateData    = 0x1,
+
+        /// <summary>
+        /// The container contains pre-buffered data
+        /// </summary>
+        PreBufferedData     = 0x2
+    }
+}

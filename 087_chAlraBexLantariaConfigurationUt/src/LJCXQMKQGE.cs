@@ -1,0 +1,1 @@
+using System; internal sealed class TreeNodePair { internal TreeNode First; internal TreeNode Second; }

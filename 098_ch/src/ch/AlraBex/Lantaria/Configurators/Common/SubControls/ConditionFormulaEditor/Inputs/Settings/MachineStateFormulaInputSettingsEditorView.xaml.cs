@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls.ConditionFormulaEditor.Inputs.Settings;
+
+public partial class MachineStateFormulaInputSettingsEditorView
+{
+    /// <summary>
+    /// Only loads the XAML layout. No data context is set here.
+    /// </summary>
+    public MachineStateFormulaInputSettingsEditorView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Data
+{
+    public partial class DiagnosticRuleGroupView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; this view has no logic of its own.
+        /// </summary>
+        public DiagnosticRuleGroupView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

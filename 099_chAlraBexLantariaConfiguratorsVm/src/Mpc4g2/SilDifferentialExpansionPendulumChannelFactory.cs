@@ -1,0 +1,20 @@
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
+{
+    using Common.Configuration.Hardware.Descriptor;
+    using Common.Configuration.Sensors;
+    using Configuration.Mpc4g2;
+    using Lantaria.Vm600.Mpc4g2.Configuration;
+
+    /// <summary>
+    /// Single-channel SIL factory for pendulum-type differential expansion with a fixed descriptor.
+    /// </summary>
+    public class SilDifferentialExpansionPendulumChannelFactory : SilSingleChannelAndProcessingFactory
+    {
+        public override ProcessingBlockDescriptor Descriptor => Mpc4g2DifferentialExpansionPendulumProcessingBlock.Descriptor;
+
+        protected override Mpc4g2ProcessingBlock BuildProcessing()
+        {
+            return new Mpc4g2SilDifferentialExpansionPendulumProcessingBlock();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.SingleChannelFactory;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.SingleChannelFactory
+{
+   public class Mpc4g2TachoChannelFactory : ISingleChannelFactory
+   {
+      #region ISingleChannelFactory Members
+
+      /// <summary>
+      /// An auxiliary channel node counts as tacho when its selected processing carries the tacho
+      /// coupling flag. A tacho channel node always applies.
+      /// </summary>
+      public bool IsApplicable(ConfigurationNodeType configurationNodeType, SingleChannelProperties singleChannelProperties)
+      {
+         if (configurationNodeType.Is(Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2AuxiliaryChannel))
+         {
+            var channel = singleChannelProperties.SelectedProcessing as SingleChannelProcessingBlockDescriptor;
+            // This is a flag test, so a coupling that also carries one-wire matches here and in
+            // the quasi-static factory. Other processing falls through to the node type check.
+            if (channel != null && 
+                (channel.Coupling & SensorSignalCoupling.Tacho) == SensorSignalCoupling.Tacho)
+            {
+               return true;
+            }
+         }
+
+         return configurationNodeType.Is(Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2TachoChannel);
+      }
+
+      public bool IsCompatible(ISingleChannel singleChannel)
+      {
+         return singleChannel is Mpc4g2TachoChannel;
+      }
+
+      public ISingleChannel CreateSingleChannel()
+      {
+         return new Mpc4g2TachoChannel { IsAutoNaming = true };
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView
+{
+    /// <summary>
+    ///     Interaction logic for Mpc4g2DualShaftAxialPositionShaftEndProcessingView.xaml
+    /// </summary>
+    public partial class Mpc4g2DualShaftAxialPositionShaftEndProcessingView : UserControl
+    {
+        public Mpc4g2DualShaftAxialPositionShaftEndProcessingView()
+        {
+            // Loads the XAML, which holds only the empty RootContainer stack panel.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows;
+using System.Windows.Controls;
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DeviceView
+{
+    /// <summary>
+    /// Interaction logic for Mpc4g2SilDeviceView.xaml
+    /// </summary>
+    public partial class Mpc4g2SilDeviceView : UserControl
+    {
+        public Mpc4g2SilDeviceView()
+        {
+            InitializeComponent();
+        }
+
+        private Mpc4g2SilDeviceViewModel _viewModel = null;
+
+        /// <summary>
+        /// Only a view model captured in OnLoaded is disposed here, and a DataContext swapped while
+        /// loaded is not disposed.
+        /// </summary>
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            _viewModel?.Dispose();
+        }
+
+        /// <summary>
+        /// The control can be unloaded and loaded again, so this recaptures the DataContext, which
+        /// may already be disposed.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            _viewModel = (Mpc4g2SilDeviceViewModel) DataContext;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing
+{
+    public partial class DualShaftAxialPositionShaftEndWizardView : UserControl
+    {
+        #region construction and destruction
+
+        /// <summary>
+        /// Only loads the XAML; this view holds no logic of its own.
+        /// </summary>
+        public DualShaftAxialPositionShaftEndWizardView()
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+    }
+}

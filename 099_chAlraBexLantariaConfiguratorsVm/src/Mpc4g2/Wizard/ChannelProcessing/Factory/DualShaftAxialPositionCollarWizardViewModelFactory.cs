@@ -1,0 +1,26 @@
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
+using ch.AlraBex.Lantaria.Wpf.Wizard;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing.Factory
+{
+  /// <summary>
+  /// Page factory for dual shaft axial position on a collar.
+  /// </summary>
+  public class DualShaftAxialPositionCollarWizardViewModelFactory
+    : IMpc4g2ChannelProcessingWizardViewModelFactory
+  {
+    /// <summary>
+    /// Matches only when the selected processing equals this block's single descriptor.
+    /// </summary>
+    public bool IsApplicable(Mpc4g2NewChannelInformation newChannelInformation)
+    {
+      return newChannelInformation.SelectedProcessing == Mpc4g2DualShaftAxialPositionCollarProcessingBlock.Descriptor;
+    }
+
+    public LantariaWizardPageViewModel<Mpc4g2NewChannelInformation> CreateViewModel(LantariaWizardViewModel<Mpc4g2NewChannelInformation> parentViewModel)
+    {
+      return new DualShaftAxialPositionCollarWizardViewModel(parentViewModel);
+    }
+  }
+}

@@ -1,0 +1,60 @@
+using System.Windows;
+using System.Windows.Controls;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.DeviceView;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.Views.DeviceView
+{
+    /// <summary>
+    /// Interaction logic for Rlc16SilDeviceView.xaml
+    /// </summary>
+    public partial class Rlc16SilDeviceView : UserControl
+    {
+        /// <summary>
+        /// Set on Loaded and disposed on Unloaded. It stays null if the view unloads before it ever
+        /// loaded.
+        /// </summary>
+        private Rlc16SilDeviceViewModel _viewModel;
+    
+        public Rlc16SilDeviceView()
+        {
+            InitializeComponent();
+        }
+    
+        /// <summary>
+        /// Called when the view gets destroyed.
+        /// </summary>
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            // The null-conditional call covers a view that unloads without having loaded, or whose
+            // DataContext was null.
+            this._viewModel?.Dispose();
+        }
+    
+        /// <summary>
+        /// Called when the view gets created.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            // Precondition: DataContext is already a Rlc16SilDeviceViewModel when Loaded fires. A
+            // null DataContext casts to null; any other type throws InvalidCastException.
+            this._viewModel = (Rlc16SilDeviceViewModel)this.DataContext;
+        }
+    }
+
+    public class Rlc16SilDeviceViewModel : Rlc16DeviceViewModel
+    {
+        private const string FRONT_IMAGE_PATH = "pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/rlc16_sil_front.png";
+        private const string BACK_IMAGE_PATH = "pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/rlc16_sil.png";
+
+        /// <summary>
+        /// The base takes the back image before the front image, so the constants are passed in
+        /// that order.
+        /// </summary>
+        public Rlc16SilDeviceViewModel(ISlot slot, DeviceViewModelCreatorParameters deviceViewModelCreatorParameters)
+            : base(slot, deviceViewModelCreatorParameters, BACK_IMAGE_PATH, FRONT_IMAGE_PATH)
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.ObjectModel;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView
+{
+    /// <summary>
+    /// Target of the back view's dependency properties. It is built in XAML, so it needs the
+    /// parameterless constructor.
+    /// </summary>
+    public class Vm600Rack1USystemLayoutBackViewModel : LantariaViewModel
+    {
+        #region Properties
+
+        public ObservableCollection<DeviceViewModel> DeviceViewModels
+        {
+            get => GetValue<ObservableCollection<DeviceViewModel>>();
+            set => SetValue(value);
+        }
+
+        public Vm600Rack1U Rack1U
+        {
+            get => GetValue<Vm600Rack1U>();
+            set => SetValue(value);
+        }
+
+        #endregion
+    }
+}

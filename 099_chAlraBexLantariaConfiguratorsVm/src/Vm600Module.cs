@@ -1,0 +1,291 @@
+using Prism.Ioc;
+using Prism.Modularity;
+using System;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
+using ch.AlraBex.Lantaria.Common.Configuration.Digital.Mpc4g2;
+using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Common.Configuration.Hook;
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Common;
+using ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Common.Measurements.Factories;
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
+using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
+using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView.SystemLayoutLightView;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDeviceRegister;
+using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature;
+using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemStatus;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Protection;
+using ch.AlraBex.Lantaria.Configurators.Vm600.SystemTreeNodeProvider;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Export;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.RawBus;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.TachoBus;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.DeviceView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.FilteredOrbit;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.UnfilteredOrbit;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.PropertiesView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView.SplitView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.SystemStatus;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration.DataEntities.Domains;
+using ch.AlraBex.Lantaria.Vm600.Configuration.Monitoring.Protection;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Wpf.Services;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
+using Lantaria.Configurators.Common;
+using Lantaria.Configurators.Common.Measurements.Factories;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600
+{
+    public class Vm600Module : IModule
+    {
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // Named registrations let several implementations of the same interface coexist, since
+            // other modules can register their own providers, exporters and importers under
+            // different names.
+            containerRegistry.Register<ISystemTreeNodeProvider, Vm600SystemTreeNodeProvider>(nameof(Vm600SystemTreeNodeProvider));
+
+            containerRegistry.Register<IObjectExporter, Vm600Rack6UObjectExporter>(nameof(Vm600Rack6UObjectExporter));
+            containerRegistry.Register<IObjectExporter, Vm600Rack1UObjectExporter>(nameof(Vm600Rack1UObjectExporter));
+            containerRegistry.Register<IObjectExporter, SlotVm600CardObjectExporter>(nameof(SlotVm600CardObjectExporter));
+            containerRegistry.Register<IObjectExporter, Vm600RelayObjectExporter>(nameof(Vm600RelayObjectExporter));
+
+            containerRegistry.Register<IConfigurationNodeImporter, Vm600RackImporter>(nameof(Vm600RackImporter));
+            // A single instance is created here, at registration, and shared rather than built per
+            // resolve.
+            containerRegistry.RegisterInstance<IConfigurationHook>(new Vm600ConfigurationHook(), nameof(Vm600ConfigurationHook));
+            containerRegistry.RegisterSingleton<ITimeDomainRectifiersGroupDefinitionProviderService, TimeDomainRectifiersGroupDefinitionProviderService>();
+        }
+        /// <summary>
+        /// Runs after every module's RegisterTypes, so the services resolved here can come from
+        /// other modules.
+        /// </summary>
+        public void OnInitialized(IContainerProvider containerProvider)
+        {
+            RegisterViewModels(containerProvider);
+            RegisterMeasurementNodeFactories(containerProvider);
+            RegisterConfigurationNodeImporters(containerProvider);
+        }
+
+        /// <summary>
+        /// The factories are handed to the shared factory registry; containers of these measurement
+        /// types can only be built once this has run.
+        /// </summary>
+        private static void RegisterMeasurementNodeFactories(IContainerProvider containerProvider)
+        {
+            MeasurementNodeFactoryFactory measurementNodeFactoryFactory =
+                containerProvider.Resolve<MeasurementNodeFactoryFactory>();
+            measurementNodeFactoryFactory.RegisterFactory(new FrequencyDomainMeasurementContainerFactory());
+            measurementNodeFactoryFactory.RegisterFactory(new TimeDomainMeasurementContainerFactory());
+            measurementNodeFactoryFactory.RegisterFactory(new DcDomainMeasurementContainerFactory());
+            measurementNodeFactoryFactory.RegisterFactory(new FilteredOrbitMeasurementContainerFactory());
+            measurementNodeFactoryFactory.RegisterFactory(new UnfilteredOrbitMeasurementContainerFactory());
+        }
+
+        private static void RegisterConfigurationNodeImporters(IContainerProvider containerProvider)
+        {
+            // Resolved by the name used in RegisterTypes, so renaming the importer class changes
+            // the key in both places together.
+            IConfigurationNodeImporter rackImporter = containerProvider.Resolve<IConfigurationNodeImporter>(nameof(Vm600RackImporter));
+            IConfigurationNodeImporterProvider configurationNodeImporterProvider =
+                containerProvider.Resolve<IConfigurationNodeImporterProvider>();
+            configurationNodeImporterProvider.RegisterConfigurationNodeImporter(rackImporter);
+        }
+
+#pragma warning disable AvoidLongMethod
+        private static void RegisterViewModels(IContainerProvider containerProvider)
+        {
+            // Parameters
+            var applicationEnvironmentService = containerProvider.Resolve<IApplicationEnvironmentService>();
+            var dialogService = containerProvider.Resolve<IDialogService>();
+            var waitIndicatorService = containerProvider.Resolve<IWaitIndicatorService>();
+            var hardwareDeviceRegisterService = containerProvider.Resolve<IHardwareDeviceRegisterService>();
+            var viewModelRegisterService = containerProvider.Resolve<IViewModelRegisterService>();
+            var timeDomainRectifiersGroupDefinitionProviderServiceLazy =
+                containerProvider.Resolve<Lazy<ITimeDomainRectifiersGroupDefinitionProviderService>>();
+
+            // Wizards
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Mpc4g2SilDevice>>(
+                (node, parameters) =>
+                    new Mpc4g2SilDeviceSignatureViewModel((DeviceSignatureViewModelParameters)parameters, dialogService, waitIndicatorService),
+                node => node is Mpc4g2SilDevice mpc4g2SilDevice && mpc4g2SilDevice.IsActive);
+
+            // System system status
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+                (a, parameters) =>
+                    new Vm600Rack1USystemStatusViewModel((SystemStatusViewModelParameters)parameters),
+                node => node is Vm600Rack1U);
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+                (a, parameters) =>
+                    new Vm600Rack6USystemStatusViewModel((SystemStatusViewModelParameters)parameters),
+                node => node is Vm600Rack6U);
+
+            // Empty slot
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Slot<Vm600Card>>>(
+                (slot, parameters) => new EmptySlotDeviceViewModel((Slot<Vm600Card>)slot, (DeviceViewModelCreatorParameters)parameters),
+                node => node is Slot<Vm600Card> { IsSlotEmpty: true });
+
+            // Properties
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack>>(
+                (node, a) => new Vm600ViewModel(
+                    ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware)),
+                node => ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware) != null);
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+                (node, parameters) =>
+                    new Vm600Rack6USystemLayoutViewModel((Vm600Rack6U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
+                        dialogService, hardwareDeviceRegisterService),
+                node => node is Vm600Rack6U);
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+                (node, parameters) =>
+                    new Vm600Rack1USystemLayoutViewModel((Vm600Rack1U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService),
+                node => node is Vm600Rack1U);
+
+            // This overload also names the view model type, which keeps the split view apart from
+            // the layout and bus view models registered for the same rack type.
+            viewModelRegisterService
+                .AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>, Vm600Rack6USystemLayoutSplitViewModel>(
+                    (node, parameters) => new Vm600Rack6USystemLayoutSplitViewModel((Vm600Rack6U)node,
+                        parameters as SplitViewModelCreatorParameters),
+                    node => node is Vm600Rack6U);
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>,
+                Vm600Rack1USystemLayoutSplitViewModel>(
+                (node, parameters) =>
+                    new Vm600Rack1USystemLayoutSplitViewModel((Vm600Rack1U)node, parameters as SplitViewModelCreatorParameters),
+                node => node is Vm600Rack1U);
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+                (node, parameters) =>
+                    new Vm600Rack6USystemBusViewModel((Vm600Rack6U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
+                        dialogService, hardwareDeviceRegisterService, viewModelRegisterService),
+                node => node is Vm600Rack6U);
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+                (node, parameters) =>
+                    new Vm600Rack1USystemBusViewModel((Vm600Rack1U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
+                        dialogService, viewModelRegisterService),
+                node => node is Vm600Rack1U);
+
+            // Unlike the raw and tacho line creators below, this one is keyed on
+            // IConfigurationNode rather than LantariaViewModelCreatorParameters<SystemBusUsage>. The
+            // predicate still narrows it to OC bus usages.
+            viewModelRegisterService.AddViewModelCreator<IConfigurationNode>(
+                (node, parameters) => new OcBusLineViewModel((SystemBusUsage)node, dialogService,
+                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+                node =>
+                {
+                    if (node is SystemBusUsage busUsage)
+                    {
+                        return busUsage.Descriptor.BusType == BusType.Oc;
+                    }
+
+                    return false;
+                });
+
+            // Each bus line creator tests a different BusType, so a given usage gets at most one
+            // of the OC, raw-spectrum or tacho editors. Other bus types get none from this module.
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<SystemBusUsage>>(
+                (node, parameters) => new RawBusLineViewModel((SystemBusUsage)node, dialogService,
+                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+                node =>
+                {
+                    if (node is SystemBusUsage busUsage)
+                    {
+                        return busUsage.Descriptor.BusType == BusType.RawSpectrum;
+                    }
+
+                    return false;
+                });
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<SystemBusUsage>>(
+                (node, parameters) => new TachoBusLineViewModel((SystemBusUsage)node, ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+                node =>
+                {
+                    if (node is SystemBusUsage busUsage)
+                    {
+                        return busUsage.Descriptor.BusType == BusType.TachoEvents;
+                    }
+
+                    return false;
+                });
+
+            // The lazy wrapper defers creating the rectifier group provider until a time-domain
+            // view model is actually built; .Value then resolves it once as a singleton, as
+            // registered in RegisterTypes.
+            viewModelRegisterService
+                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, TimeDomainViewModel>(
+                    (node, parameters) =>
+                        new TimeDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters,
+                            timeDomainRectifiersGroupDefinitionProviderServiceLazy.Value),
+                    node => node is MeasurementContainer measurementContainer &&
+                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.TimeDomainIdentifier.Identifier));
+
+            viewModelRegisterService
+                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, FrequencyDomainViewModel>(
+                    (node, parameters) => new FrequencyDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters),
+                    node => node is MeasurementContainer measurementContainer &&
+                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.FrequencyDomainIdentifier.Identifier));
+
+            // Besides the DC identifier, the parent must own a DC domain and the data entity must
+            // carry DcDomainParameters. A DC container that fails either check gets no editor from
+            // this creator.
+            viewModelRegisterService
+                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, DcDomainViewModel>(
+                    (node, parameters) => new DcDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters,
+                        viewModelRegisterService),
+                    node => node is MeasurementContainer measurementContainer &&
+                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.DcDomainIdentifier.Identifier) &&
+                            measurementContainer.Parent is IDataEntityDcDomainOwner &&
+                            measurementContainer.DataEntity is IDomainStaticDataEntity { DomainParameters: DcDomainParameters });
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<DcDomainParameters>>(
+                (node, parameters) => new DcDomainWithOffsetViewModel((DcDomainParameters)node, (MeasurementViewModelParameters)parameters),
+                node => node is DcDomainParameters dcDomainParameters &&
+                        dcDomainParameters is not DcDomainWithMidRangeParameters &&
+                        dcDomainParameters.Parent is IDomainStaticDataEntityWithInputProvider domainStaticDataEntity &&
+                        ((IConfigurationNode)domainStaticDataEntity)
+                            .FindClosestParentOwnerOfType<IProcessingBlockWithDifferentAcDcPhysicalQuantities>() == null &&
+                        dcDomainParameters.PhysicalQuantity.Equals(domainStaticDataEntity.InputProvider.InputChannel.PhysicalQuantity));
+
+            // Only the mid-range variant measured as gap gets this editor. Mid-range parameters
+            // with any other physical quantity match neither this creator nor the offset one
+            // above.
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<DcDomainWithMidRangeParameters>>(
+                (node, parameters) => new DcDomainWithMidRangeViewModel((DcDomainWithMidRangeParameters)node, (MeasurementViewModelParameters)parameters),
+                node => node is DcDomainWithMidRangeParameters dcDomainWithMidRangeParameters &&
+                        SystemUnitsProvider.PhysicalQuantities.Gap.Equals(dcDomainWithMidRangeParameters.PhysicalQuantity));
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>,
+                FilteredOrbitViewModel>(
+                (node, a) => new FilteredOrbitViewModel((MeasurementContainer)node),
+                node => node is MeasurementContainer measurementContainer &&
+                        measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(
+                            MeasurementTypeIdentifierProvider.FilteredOrbitMeasurementIdentifier.Identifier));
+
+            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>,
+                UnfilteredOrbitViewModel>(
+                (node, a) => new UnfilteredOrbitViewModel((MeasurementContainer)node),
+                node => node is MeasurementContainer measurementContainer &&
+                        measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(
+                            MeasurementTypeIdentifierProvider.UnfilteredOrbitMeasurementIdentifier.Identifier));
+        }
+#pragma warning restore AvoidLongMethod
+    }
+}

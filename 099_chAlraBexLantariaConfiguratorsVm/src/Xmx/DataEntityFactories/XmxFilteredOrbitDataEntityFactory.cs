@@ -1,0 +1,38 @@
+using System;
+
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.DataEntityFactory;
+using ch.AlraBex.Lantaria.DataTypes;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
+{
+    /// <summary>
+    /// Gives filtered orbit data entities, only under Xmx data entity owners.
+    /// </summary>
+    public class XmxFilteredOrbitDataEntityFactory : IDataEntityFactory
+    {
+        /// <inheritdoc />
+        public string Name => Localization.Packages.Vm600.DataEntities.DataEntityType_FilteredOrbit;
+
+        /// <inheritdoc />
+        public int Priority => 1024;
+
+        /// <inheritdoc />
+        public IDataEntity CreateDataEntity(IDomainParameters domainParameters)
+        {
+            // The domain parameters are ignored, unlike the scalar, vector, phasor and frequency
+            // line factories.
+            return new XmxFilteredOrbitDataEntity();
+        }
+
+        /// <inheritdoc />
+        public bool IsApplicable(DataAndOutputType dataAndOutputType, IDataEntityOwner dataEntityOwner)
+        {
+            // Both checks must hold, so a FilteredOrbit request under a non-Xmx owner is left to
+            // other factories.
+            return dataEntityOwner is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.FilteredOrbit);
+        }
+    }
+}

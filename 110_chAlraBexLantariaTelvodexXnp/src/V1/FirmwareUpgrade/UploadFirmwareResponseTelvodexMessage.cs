@@ -1,0 +1,33 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V1;
+
+namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
+{
+    public class UploadFirmwareResponseTelvodexMessage : TelvodexMessage
+    {
+        #region Constructor
+
+        private UploadFirmwareResponseTelvodexMessage(byte statusId, XnpSectionCollection sections)
+            : this()
+        {
+            Sections = sections;
+            StatusId = statusId;
+        }
+
+        public UploadFirmwareResponseTelvodexMessage()
+        {
+            CommandResponseId = XnpCommands.UploadFirmware | XnpCommands.ResponseFlag;
+        }
+
+        #endregion
+
+        #region Static Methods
+
+        public static XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)
+        {
+            return new UploadFirmwareResponseTelvodexMessage(statusId, sectionCollection);
+        }
+
+        #endregion
+    }
+}

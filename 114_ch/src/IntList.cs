@@ -1,0 +1,50 @@
+using System;
+
+class IntList
+{
+    private int[] items;
+    private int count;
+    public int Count
+    {
+        get
+        {
+            return count;
+        }
+    }
+    [System.Runtime.CompilerServices.IndexerName("Item")]
+    public int this[int index]
+    {
+        get
+        {
+            return items[index];
+        }
+    }
+
+    public IntList()
+    {
+        items = new int[16];
+    }
+
+    /// <summary>
+    /// Returns the position the value was stored at, which is Count before the add.
+    /// </summary>
+    public int Add(int value)
+    {
+        if (count == items.Length)
+        {
+            // Capacity doubles when full, so the 17th add grows 16 to 32.
+            int[] array = new int[count * 2];
+            Array.Copy(items, 0, array, 0, count);
+            items = array;
+        }
+        items[count] = value;
+        return count++;
+    }
+
+    public int[] ToArray()
+    {
+        int[] array = new int[count];
+        Array.Copy(items, 0, array, 0, count);
+        return array;
+    }
+}

@@ -1,0 +1,23 @@
+namespace ch.AlraBex.Lantaria.DataManagement
+{
+    public static class PhasorAnalysisParametersCsvTransferablePackageDefinition
+    {
+        /// <summary>
+        /// Zero-based column positions in a phasor analysis CSV line: amplitude, phase and
+        /// frequency triples in that order.
+        /// </summary>
+        public const int CONFIGURATIONNODEID_INDEX = 0;
+        public const int DEFINITIONID_INDEX = 1;
+        public const int TIME_STAMP = 2;
+        public const int AMPLITUDEVALUE_INDEX = 3;
+        public const int AMPLITUDEUNIT_INDEX = 4;
+        public const int AMPLITUDERECTIFIER_INDEX = 5;
+        public const int PHASEVALUE_INDEX = 6;
+        public const int PHASEUNIT_INDEX = 7;
+        public const int PHASERECTIFIER_INDEX = 8;
+        public const int FREQUENCYVALUE_INDEX = 9;
+        public const int FREQUENCYUNIT_INDEX = 10;
+        public const int FREQUENCYRECTIFIER_INDEX = 11;
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lantaria.DataManagement.BasicMath
+{
+    /// <summary>
+    /// Mutable value type, so copies change independently of the original.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+        public int Second;
+    }
+}

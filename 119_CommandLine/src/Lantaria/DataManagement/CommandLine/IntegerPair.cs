@@ -1,0 +1,15 @@
+using System.Security.Principal;
+using Lantaria.DataManagement.Common;
+
+namespace Lantaria.DataManagement.CommandLine
+{
+	/// <summary>
+	/// Mutable value type: assignment copies both fields together.
+	/// </summary>
+	internal struct IntegerPair
+	{
+		public int First;
+
+		public int Second;
+	}
+}

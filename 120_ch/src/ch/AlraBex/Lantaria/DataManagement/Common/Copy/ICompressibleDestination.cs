@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataManagement.Common.Copy
+{
+   public interface ICompressibleDestination
+   {
+      CompressionOptions CompressionOptions { get; }
+   }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataManagement.Common.DataReduction
+{
+   public interface IDataReductionDescriptor
+   {
+      Guid Type { get; }
+   }
+}

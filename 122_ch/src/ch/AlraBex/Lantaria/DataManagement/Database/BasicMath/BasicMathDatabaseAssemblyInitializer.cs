@@ -1,0 +1,35 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Encapsulation;
+using ch.AlraBex.Lantaria.DataManagement.Database;
+using ch.AlraBex.Lantaria.DataManagement.Datatypes;
+using ch.AlraBex.Lantaria.DataManagement.Deployment;
+using ch.AlraBex.Lantaria.DataManagement.TransferableData;
+using ch.AlraBex.Lantaria.Database;
+using ch.AlraBex.Lantaria.DataRepository.BasicMath;
+using ch.AlraBex.Lantaria.Datatypes.Database;
+using ch.AlraBex.Lantaria.DataRepository.Database;
+using ch.AlraBex.Lantaria.DataRepository.Database.BasicMath;
+using ch.AlraBex.Lantaria.DataRepository.Datatypes.Encapsulation;
+using ch.AlraBex.Lantaria.Initialization;
+
+namespace ch.AlraBex.Lantaria.DataManagement.Database.BasicMath
+{
+	/// <summary>
+	/// Initializes the Lantaria BasicMath database repository syle
+	/// </summary>
+	class BasicMathDatabaseAssemblyInitializer : IAssemblyInitializer
+	{
+		/// <summary>
+		/// Links the scalar content identifier to its data type, table definition and column map in
+		/// one call. The data type is read from the same definition instance, so the two cannot
+		/// disagree.
+		/// </summary>
+		public void InitializeAssembly()
+		{
+			//Add new database supported DataRepositoryContentIdentifier >> scalar
+			DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(BasicMathDataRepositoryContentIdentifierProvider.BasicMathScalarDataRepositoryContentIdentifier,
+																									BasicMathScalarDataTableDefinition.Instance.DataType,
+																									BasicMathScalarDataTableDefinition.Instance,
+																									BasicMathScalarDataTableDefinitionDatabaseMap.Instance);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Lantaria.DataManagement.Database.Cm.Mapping
+{
+    /// <summary>
+    /// Mutable value type: assignment copies both fields, so edits to a copy never reach the
+    /// original.
+    /// </summary>
+    internal struct SqlColumn
+    {
+        public int First;
+        public int Second;
+    }
+}

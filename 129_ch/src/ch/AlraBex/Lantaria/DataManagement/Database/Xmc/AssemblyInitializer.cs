@@ -1,0 +1,50 @@
+using ch.AlraBex.Lantaria.DataManagement.Xmc;
+using ch.AlraBex.Lantaria.DataManagement.Xmc.Properties;
+using ch.AlraBex.Lantaria.DataRepository.Database;
+using ch.AlraBex.Lantaria.DataRepository.Database.Xmc;
+using ch.AlraBex.Lantaria.Initialization;
+
+namespace ch.AlraBex.Lantaria.DataManagement.Database.Xmc
+{
+   /// <summary>
+   /// Startup hook that the host discovers through IAssemblyInitializer. Adding a new data type
+   /// means adding one line to each of the two blocks below.
+   /// </summary>
+   internal class AssemblyInitializer : IAssemblyInitializer
+   {
+      /// <summary>
+      /// Runs once when the host initializes this assembly. It does two things, table names first
+      /// and then CSV export maps, so every data type is both named and exportable.
+      /// </summary>
+      public void InitializeAssembly()
+      {
+         // Each data table gets its localized display name here, keyed by the table definition,
+         // its data type and this package's id. The ten calls are independent, so their order
+         // carries no meaning, but a table missing here has no localized name.
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcScalarDataTableDefinition.Instance, Resources.DataType_XmcScalarData, ((DataTableDefinition)XmcScalarDataTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcVectorDataTableDefinition.Instance, Resources.DataType_XmcVectorData, ((DataTableDefinition)XmcVectorDataTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcFullSpectrumTableDefinition.Instance, Resources.DataType_XmcFullSpectrumData, ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcFilteredOrbitTableDefinition.Instance, Resources.DataType_XmcFilteredOrbitData, ((DataTableDefinition)XmcFilteredOrbitTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcPhasorDataTableDefinition.Instance, Resources.DataType_XmcPhasorData, ((DataTableDefinition)XmcPhasorDataTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcSpectrumTableDefinition.Instance, Resources.DataType_XmcSpectrumData, ((DataTableDefinition)XmcSpectrumTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcFrequencyLineDataTableDefinition.Instance, Resources.DataType_XmcFrequencyLineData, ((DataTableDefinition)XmcFrequencyLineDataTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcWaveformTableDefinition.Instance, Resources.DataType_XmcWaveformData, ((DataTableDefinition)XmcWaveformTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcCartesianPairDataTableDefinition.Instance, Resources.DataType_XmcCartesianPairData, ((DataTableDefinition)XmcCartesianPairDataTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+         DatabaseLocalizedTableNameProvider.RegisterTableName(XmcOrbitTableDefinition.Instance, Resources.DataType_XmcOrbitData, ((DataTableDefinition)XmcOrbitTableDefinition.Instance).DataType, XmcGlobalProvider.PackageId);
+
+         // Each CSV package identifier is tied to the table it reads and to the map that lists its
+         // exported columns. The full spectrum entry pairs the full spectrum table with a map that
+         // joins the X and Y spectrum rows.
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcScalarCsvTransferablePackageIdentifier, XmcScalarDataTableDefinition.Instance, XmcScalarCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcVectorCsvTransferablePackageIdentifier, XmcVectorDataTableDefinition.Instance, XmcVectorCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcFullSpectrumCsvTransferablePackageIdentifier, XmcFullSpectrumTableDefinition.Instance, XmcFullSpectrumCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcFilteredOrbitCsvTransferablePackageIdentifier, XmcFilteredOrbitTableDefinition.Instance, XmcFilteredOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcPhasorCsvTransferablePackageIdentifier, XmcPhasorDataTableDefinition.Instance, XmcPhasorCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcSpectrumCsvTransferablePackageIdentifier, XmcSpectrumTableDefinition.Instance, XmcSpectrumCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcFrequencyLineCsvTransferablePackageIdentifier, XmcFrequencyLineDataTableDefinition.Instance, XmcFrequencyLineCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcWaveformCsvTransferablePackageIdentifier, XmcWaveformTableDefinition.Instance, XmcWaveformCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcCartesianPairCsvTransferablePackageIdentifier, XmcCartesianPairDataTableDefinition.Instance, XmcCartesianPairCsvTransferablePackageDefinitionDatabaseMap.Instance);
+         CsvTransferablePackageIdentifierProvider.RegisterCsvTransferablePackageIdentifier(XmcCsvTransferablePackageIdentifierProvider.XmcOrbitCsvTransferablePackageIdentifier, XmcOrbitTableDefinition.Instance, XmcOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
+      }
+   }
+}

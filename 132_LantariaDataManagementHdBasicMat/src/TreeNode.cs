@@ -1,0 +1,13 @@
+namespace Lantaria.DataManagement.Hd.BasicMath
+{
+    /// <summary>
+    /// Tree node holding a flag, a 16-bit value and two child links.
+    /// </summary>
+    internal sealed class TreeNode
+    {
+        internal bool IsLeaf;
+        internal ushort Value;
+        internal TreeNode Left;
+        internal TreeNode Right;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Lantaria.DataManagement.Hd.Xmc.Dto
+{
+    public class TagDataChangeConstant
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Lantaria.DataManagement.Hd.Xmc.Dto
+{
+    /// <summary>
+    /// Parameter object for the by-day import-count procedure. The endpoint sets only TagId and
+    /// YearMonth, so TimeUnit stays "Hour" unless assigned.
+    /// </summary>
+    public class TagParameter
+    {
+        public Guid TagId { get; set; }
+        public int YearMonth { get; set; }
+        public string TimeUnit { get; set; } = "Hour";
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lantaria.DataManagement.Hdf {
+    sealed class TreeNode {
+        /// <summary>
+        /// Value is read only when IsLeaf is true; inner nodes use Left and Right.
+        /// </summary>
+        internal bool IsLeaf;
+        internal ushort Value;
+        internal TreeNode Left;
+        internal TreeNode Right;
+    }
+}

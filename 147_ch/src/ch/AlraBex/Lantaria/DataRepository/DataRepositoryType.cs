@@ -1,0 +1,39 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataRepository
+{
+  /// <summary>
+  /// A repository type is identified by its Guid; the system name is only its display text.
+  /// </summary>
+  public sealed class DataRepositoryType : IEquatable<DataRepositoryType>
+  {
+    private readonly Guid m_identifier;
+    private readonly string m_systemName;
+    public DataRepositoryType(Guid identifier, string systemName)
+    {
+
+      this.m_identifier = identifier;
+      this.m_systemName = systemName;
+    }
+
+    public bool Equals(DataRepositoryType other)
+    {
+      // Compares only the Guid, so two instances with different system names still count as the
+      // same type.
+      return other!=null && this.m_identifier.Equals(other.m_identifier);
+    }
+
+    public override bool Equals(object? obj) => Equals(obj as DataRepositoryType);
+
+    /// <summary>
+    /// The system name enters the hash while equality ignores it, so equal types can hash
+    /// differently. A null name throws here.
+    /// </summary>
+    public override int GetHashCode() => (unchecked(17*23) + m_identifier.GetHashCode())*23 +  m_systemName.GetHashCode();
+
+    public override string ToString()
+    {
+      return m_systemName;
+    }
+  }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Mutable value type: assignment copies both fields; default leaves both zero.
+/// </summary>
+internal struct IntPair
+{
+	public int First;
+
+	public int Second;
+}

@@ -1,0 +1,12 @@
+using System.Collections.Concurrent;
+using System.Linq.Expressions;
+using Lantaria.DataRepository;
+
+/// <summary>
+/// Mutable value type, so copies do not share field changes.
+/// </summary>
+internal struct IntPair
+{
+    public int First;
+    public int Second;
+}

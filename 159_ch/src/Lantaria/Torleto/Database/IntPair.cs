@@ -1,0 +1,14 @@
+using System.Data.SqlClient;
+
+namespace Lantaria.Torleto.Database
+{
+    /// <summary>
+    /// Value type: assignment copies both fields; default leaves both zero.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+
+        public int Second;
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd {
+    /// <summary>
+    /// Shared names and identifiers for the Hd storage layer.
+    /// </summary>
+    public static class HdConstants {
+        public const string CORRUPTED_FOLDER_NAME = "Corrupted";
+
+        /// <summary>
+        /// Fixed identifier of the structural updater; changing it breaks matching with content
+        /// already tagged with it.
+        /// </summary>
+        public static readonly Guid                     StructuralUpdaterIdentifier           = new Guid("EB902731-7851-4368-8CEB-F2003C9B47A9");
+        public static readonly DataRepositoryContentIdentifier StructrualUpdaterContentIdentifier = new DataRepositoryContentIdentifier(StructuralUpdaterIdentifier, "HdStructrualUpdate");
+    }
+}

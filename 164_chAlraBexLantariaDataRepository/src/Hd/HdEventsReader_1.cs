@@ -1,0 +1,30 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd;
+
+internal class HdEventsReader_1 : HdEventsReaderBase
+{
+    /// <summary>
+    /// Maps each supported events file version to a factory for its row reader. Only version 1
+    /// files are registered, so any other version has no reader here.
+    /// </summary>
+    private static readonly Dictionary<Version, BuildReader> _builderConstructorByFileVersion = new()
+    {
+        {
+            HdEventsFile_1.FileVersion, (fileMappings, filesLock, eventsToRetrieve, eventEntityCache, filesArchive, timeRanges, filterConstraints) =>  new HdEventsFilesReader_1(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, eventEntityCache, filterConstraints)
+        }
+    };
+
+    /// <summary>
+    /// Counterpart of the reader table for counting rows. It takes no event entity cache, because
+    /// counting does not build event items.
+    /// </summary>
+    private static readonly Dictionary<Version, BuildCounter> _counterBuilderConstructorByFileVersion = new()
+    {
+        {
+            HdEventsFile_1.FileVersion, (fileMappings, filesLock, eventsToRetrieve, filesArchive, timeRanges, filterConstraints) =>  new HdEventsFilesCounter_1(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, filterConstraints)
+        }
+    };
+
+    protected override Dictionary<Version, BuildReader> ReaderConstructorByFileVersion => _builderConstructorByFileVersion;
+
+    protected override Dictionary<Version, BuildCounter> CounterConstructorByFileVersion => _counterBuilderConstructorByFileVersion;
+}

@@ -1,0 +1,15 @@
+using Lantaria.Common.Configuration;
+using Lantaria.BasicMath.Common;
+using Lantaria.DataRepository.BasicMath;
+
+namespace Lantaria.DataRepository.Hd.BasicMath
+{
+    /// <summary>
+    /// Value type: assignment copies both fields; default instance holds zero, zero.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+        public int Second;
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.StaticData
+{
+    public static class StaticDataFileRowWriter
+    {
+        #region Static Methods
+
+        public static void Serialize(BinaryWriter binaryWriter, DateTime timeStamp, bool hasSpeed, float speed, uint flags, byte severityLevel)
+        {
+            HdHelper.SerializeDateTime(binaryWriter, timeStamp);
+            binaryWriter.Write(hasSpeed);
+            binaryWriter.Write(speed);
+            binaryWriter.Write(flags);
+            binaryWriter.Write(severityLevel);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,57 @@
+namespace Lantaria.DataRepository.Hd.Generic;
+
+
+using Lantaria.Common.Configuration.Filters.Data;
+using Lantaria.Common.Configuration.Range;
+using Lantaria.Configuration.Generic;
+
+internal class HdScalarDataFilesReaderBuilder : HdDataFilesReaderBuilder<GenericScalarDataEntity>
+{
+	#region Properties And Indexers
+
+	#region Properties Overrides
+
+	/// <summary>
+	/// The headerOnly argument is accepted but not passed on to the reader.
+	/// </summary>
+	protected override DataFileReaderConstructor ReaderConstructor { get; } = (
+		fileMappings,
+		filesArchive,
+		filesLock,
+		fileHeaderInformation,
+		entity,
+		entityCache,
+		timeRanges,
+		headerOnly,
+		streamMode,
+		filterConstraints) => new HdScalarDataFilesReader(
+		fileMappings,
+		filesArchive,
+		filesLock,
+		fileHeaderInformation,
+		entity,
+		entityCache,
+		timeRanges,
+		streamMode,
+		filterConstraints);
+
+	/// <summary>
+	/// Builds the scalar row counter, which needs only file access and time ranges.
+	/// </summary>
+	protected override DataFileCounterConstructor CounterConstructor { get; } = (
+		fileMappings,
+		filesArchive,
+		filesLock,
+		fileHeaderInformation,
+		timeRanges,
+		filterConstraints) => new HdScalarDataCounterFilesReader(
+		fileMappings,
+		filesArchive,
+		filesLock,
+		fileHeaderInformation,
+		timeRanges,
+		filterConstraints);
+	#endregion
+
+	#endregion
+}

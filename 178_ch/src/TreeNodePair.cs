@@ -1,0 +1,8 @@
+internal sealed class TreeNodePair
+{
+    /// <summary>
+    /// Holds two nodes together.
+    /// </summary>
+    internal TreeNode First;
+    internal TreeNode Second;
+}

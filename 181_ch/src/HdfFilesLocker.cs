@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ch.AlraBex.Lantaria.DataRepository.Hd;
+
+internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifier>
+{
+	/// <summary>
+	/// Lazy creation has no lock. Concurrent first calls could each create an instance, and only
+	/// the last one assigned is kept.
+	/// </summary>
+	public static HdfFilesLocker<TIdentifier> Instance
+	{
+		get
+		{
+			bool flag = HdfFilesLocker<TIdentifier>.m_instance == null;
+			if (flag)
+			{
+				HdfFilesLocker<TIdentifier>.m_instance = new HdfFilesLocker<TIdentifier>();
+			}
+			return HdfFilesLocker<TIdentifier>.m_instance;
+		}
+	}
+
+	private HdfFilesLocker()
+	{
+	}
+
+	/// <summary>
+	/// Returns the same lock object for equal identifiers, creating it on first request.
+	/// </summary>
+	public IFilesLock CreateLock(TIdentifier identifier)
+	{
+		CVFTXTUFIG filesLock;
+		lock (this.m_locksByIdentifier)
+		{
+			bool flag2 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
+			if (flag2)
+			{
+				filesLock = new CVFTXTUFIG();
+				this.m_locksByIdentifier.Add(identifier, filesLock);
+			}
+		}
+		return filesLock;
+	}
+
+	public IFilesLock CreateLock(IEnumerable<TIdentifier> identifiers)
+	{
+		// A single identifier reuses the per-identifier lock instead of building a composite lock.
+		bool flag = identifiers.Count<TIdentifier>() == 1;
+		IFilesLock result;
+		if (flag)
+		{
+			result = this.CreateLock(identifiers.First<TIdentifier>());
+		}
+		else
+		{
+			List<CVFTXTUFIG> list = new List<CVFTXTUFIG>(identifiers.Count<TIdentifier>());
+			Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> tuple;
+			lock (this.m_locksByMultipleIdentifier)
+			{
+				// Matches an earlier composite lock when its identifiers have equal content. The
+				// stored enumerable is kept as given, so later changes to the caller's collection
+				// affect this match.
+				tuple = this.m_locksByMultipleIdentifier.FirstOrDefault((Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> l) => l.Item1.ContentEquals(identifiers));
+				bool flag3 = tuple == null;
+				if (flag3)
+				{
+					// The locks are taken in a fixed order: the multi-identifier list first, then
+					// the dictionary. Dispose follows the same order.
+					lock (this.m_locksByIdentifier)
+					{
+						foreach (TIdentifier identifier in identifiers)
+						{
+							CVFTXTUFIG filesLock;
+							bool flag4 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
+							if (flag4)
+							{
+								filesLock = new CVFTXTUFIG();
+								this.m_locksByIdentifier.Add(identifier, filesLock);
+							}
+							list.Add(filesLock);
+						}
+					}
+					CVFTXTUFIH item = new CVFTXTUFIH(list);
+					tuple = new Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>(identifiers, item);
+					this.m_locksByMultipleIdentifier.Add(tuple);
+				}
+			}
+			result = tuple.Item2;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Composite locks are disposed before the single locks they are built from. Both caches are
+	/// then emptied, and later calls create new lock objects.
+	/// </summary>
+	public void Dispose()
+	{
+		lock (this.m_locksByMultipleIdentifier)
+		{
+			this.m_locksByMultipleIdentifier.ForEach(delegate(Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> ml)
+			{
+				ml.Item2.Dispose();
+			});
+			this.m_locksByMultipleIdentifier.Clear();
+		}
+		lock (this.m_locksByIdentifier)
+		{
+			this.m_locksByIdentifier.ForEach(delegate(KeyValuePair<TIdentifier, CVFTXTUFIG> l)
+			{
+				l.Value.Dispose();
+			});
+			this.m_locksByIdentifier.Clear();
+		}
+	}
+
+	private static HdfFilesLocker<TIdentifier> m_instance;
+
+	private readonly Dictionary<TIdentifier, CVFTXTUFIG> m_locksByIdentifier = new Dictionary<TIdentifier, CVFTXTUFIG>();
+
+	private readonly List<Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>> m_locksByMultipleIdentifier = new List<Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>>();
+}

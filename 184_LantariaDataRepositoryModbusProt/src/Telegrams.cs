@@ -1,0 +1,3 @@
+namespace Lantaria.DataRepository.Modbus.Protocols
+{
+}

@@ -1,0 +1,4 @@
+struct IntPair {
+	public int First;
+	public int Second;
+}

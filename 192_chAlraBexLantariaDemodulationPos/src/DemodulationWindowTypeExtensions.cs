@@ -1,0 +1,28 @@
+using ch.AlraBex.Lantaria.Demodulation.Configuration;
+using Zalveria.Signal;
+using System;
+
+namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing;
+
+public static class DemodulationWindowTypeExtensions
+{
+    /// <summary>
+    /// Maps the configured window onto the signal library's window type. None has no counterpart
+    /// and throws NotSupportedException; a value outside the enum throws
+    /// ArgumentOutOfRangeException.
+    /// </summary>
+    public static TSignalWindowType ToTSignalWindowType(this DemodulationWindowType windowType)
+    {
+        return windowType switch
+        {
+            DemodulationWindowType.None => throw new NotSupportedException(),
+            DemodulationWindowType.Hann => TSignalWindowType.Hann,
+            DemodulationWindowType.FlatTop => TSignalWindowType.FlatTop,
+            DemodulationWindowType.Hamming => TSignalWindowType.Hamming,
+            DemodulationWindowType.KaiserBessel => TSignalWindowType.KaiserBessel,
+            DemodulationWindowType.HfftHanning => TSignalWindowType.HfftHanning,
+            DemodulationWindowType.HfftFlatTop => TSignalWindowType.HfftFlatTop,
+            _ => throw new ArgumentOutOfRangeException(nameof(windowType), windowType, null),
+        };
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using ch.AlraBex.Lantaria.Persistance;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
+
+
+
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms
+{
+  /// <summary>
+  /// Version 2.09 to 2.10.
+  /// </summary>
+  internal class Convert2V09To2V10 : GenericXmlUpgrade
+  {
+    /// <summary>
+    /// Each removal is applied before the property-value modification below, so the modification
+    /// only sees sensor entries whose provided objects are already gone.
+    /// </summary>
+    private static XDocument DoUpdate(XDocument document)
+    {
+      List<XmlObjectModification> modifications = new List<XmlObjectModification>
+        {
+          new XmlObjectPropertyValueModification (global::SKHLTOYOXZ.YPIWCUOVNP(56538), global::SKHLTOYOXZ.YPIWCUOVNP(56409), global::SKHLTOYOXZ.YPIWCUOVNP(53930), global::SKHLTOYOXZ.YPIWCUOVNP(54259))
+        };
+
+      // The sensor type key matches the first argument of the modification above; the list
+      // restricts the lookup to the one named provided object.
+      IEnumerable<XmlFoundObject> foundSensors = SerializationConversionHelper.GetObjects(document, global::SKHLTOYOXZ.YPIWCUOVNP(56538), null, null,
+                                                                                          new List<string> {global::SKHLTOYOXZ.YPIWCUOVNP(53396)});
+
+      foreach (XmlFoundObject foundSensor in foundSensors)
+      {
+        foreach (XmlFoundProvidedObject providedObject in foundSensor.ProvidedObjectByName.Values)
+        {
+          // This detaches the provided object's XML node from the document in place; the returned
+          // document is the same instance that was passed in.
+          providedObject.ObjectNode.Remove ();
+        }
+      }
+
+      SerializationConversionHelper.ApplyObjectModifications(document, modifications);
+
+      return document;
+    }
+  }
+}

@@ -1,0 +1,27 @@
+using System;
+using ch.AlraBex.Lantaria.Properties;
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
+{
+    /// <summary>
+    /// Maps each gap type to its display text. Unknown values throw, so new enum members need a
+    /// case here.
+    /// </summary>
+    public static class DDmsXtranPositionExtractionGapTypeExtension
+    {
+        public static string ToLocalizedString(this DmsXtranPositionExtractionGapType mode)
+        {
+            switch (mode)
+            {
+                case DmsXtranPositionExtractionGapType.ElectricalValue:
+                    return Resources.DmsXtranPositionExtractionGapType_ElectricalValue;
+
+                case DmsXtranPositionExtractionGapType.PhysicalValue:
+                    return Resources.DmsXtranPositionExtractionGapType_PhysicalValue;
+
+                default:
+                    throw new NotSupportedException();
+            }
+        }
+    }
+}

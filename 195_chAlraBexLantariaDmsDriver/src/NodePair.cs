@@ -1,0 +1,8 @@
+/// <summary>
+/// Holds two tree nodes together; either may be null.
+/// </summary>
+internal sealed class NodePair
+{
+    internal TreeNode First;
+    internal TreeNode Second;
+}

@@ -1,0 +1,22 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
+namespace ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.ClearConfiguration
+{
+   internal class ClearConfigurationResponseMessage : DmsMessage
+   {
+      public ClearConfigurationResponseMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         HasMoreFragment = hasMoreFragment;
+         StatusId = statusId;
+         Sections = sectionCollection;
+         // Uses the same command id as the request; the status alone tells the outcome.
+         CommandResponseId = 0x3005;
+      }
+
+      public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         return new ClearConfigurationResponseMessage(hasMoreFragment, statusId, sectionCollection);
+      }
+   }
+}

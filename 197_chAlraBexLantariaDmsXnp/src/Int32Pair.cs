@@ -1,0 +1,6 @@
+internal struct Int32Pair
+{
+    public int First;
+
+    public int Second;
+}

@@ -1,0 +1,17 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
+namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
+{
+    internal class GetPacketDescriptionRequestMessage : DmsMessage
+    {
+        public GetPacketDescriptionRequestMessage(DataClassId classId)
+        {
+            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceGetPacketDescriptionResponse;
+            StatusId = 0;
+
+            // The class id is sent as one byte, so only its low 8 bits reach the device.
+            Sections.Add(new XnpSection(XnpWordSize.Bits8, new byte[] { (byte)classId }));
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using System.Security.Cryptography;
+
+namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
+{
+    /// <summary>
+    /// The payload goes in an 8-bit section and its CRC32 in a 32-bit section, in that order.
+    /// </summary>
+    internal class SetConfigurationRequestMessage : DmsMessage
+    {
+        public SetConfigurationRequestMessage(string configuration)
+        {
+            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetConfigurationResponse;
+            StatusId = 0;
+            Sections.Add(new XnpSection(XnpWordSize.Bits8, XnpMessage.GetBytesFromString(configuration, true)));
+
+            using (var crc32 = new Crc32())
+            {
+                // The checksum is taken over the bytes produced with the second argument set to
+                // false, so it can differ from the bytes sent in the first section.
+                var crc32Bytes = crc32.ComputeHash(XnpMessage.GetBytesFromString(configuration, false));
+                Sections.Add(new XnpSection(XnpWordSize.Bits32, crc32Bytes));
+            }
+        }
+    }
+}

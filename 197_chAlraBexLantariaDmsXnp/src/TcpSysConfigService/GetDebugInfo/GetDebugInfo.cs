@@ -1,0 +1,32 @@
+using System.Linq;
+using ch.AlraBex.Lantaria.Xnp;
+
+namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
+{
+    public static class GetDebugInfo
+    {
+        /// <summary>
+        /// Returns the archive bytes from the final response fragment; a failed status means the
+        /// device does not support the command.
+        /// </summary>
+        public static byte[] Execute(XnpTcpSocket tcpSocket)
+        {
+            var responses = tcpSocket.ExecuteRequestWithMultipleResponses<GetDebugInfoResponseMessage>(new GetDebugInfoRequestMessage());
+            // Only the last fragment's status decides the outcome; an empty response sequence
+            // makes Last throw.
+            var lastMessage = responses.Last();
+
+            switch (lastMessage.StatusId)
+            {
+                case DmsCommonMessage.STATUSID_SUCCESS:
+                    return lastMessage.TagGzFile;
+
+                case DmsCommonMessage.STATUSID_FAILED:
+                    throw new XnpException(XnpErrorCode.UNKNOWN, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
+
+                default:
+                    throw new XnpException(XnpErrorCode.UNEXPECTED_STATUS_ID, Resources.XNP_ERROR_INVALID_STATUS_ID);
+            }
+        }
+    }
+}

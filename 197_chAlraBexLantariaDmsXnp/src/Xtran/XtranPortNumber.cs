@@ -1,0 +1,19 @@
+namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran {
+
+    /// <summary>
+    /// Defines the port numbers that are used by the LANTARIA nodes.
+    /// </summary>
+    public static class XtranPortNumber {
+
+        /// <summary>
+        /// Identifies the main service port
+        /// </summary>
+        /// <note>Owner: Lantaria Team</note>
+        public const int MAIN_SERVICE = 30740;
+
+        /// <summary>
+        /// Identifies LANTARIA-t UDP sysconfig service serial number prefix.
+        /// </summary>
+        public const string UDP_SYSCONFIG_SERVICE_SERIALNUMBER_PREFIX = "vm-xtran-";
+    }
+}

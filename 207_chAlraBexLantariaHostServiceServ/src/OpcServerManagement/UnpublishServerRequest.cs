@@ -1,0 +1,49 @@
+using System;
+using ProtoBuf;
+
+namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
+{
+    /// <summary>
+    /// Defines the request for unpublishing the OPC and OPC-HDA servers represented by the specified OPC server application identifier.
+    /// </summary>
+    [ProtoContract]
+    public class UnpublishServerRequest
+    {
+        /// <summary>
+        /// Gets the identifier of the LANTARIA Live Data Access application.
+        /// </summary>
+        /// <value>
+        /// The LANTARIA Live Data Access application identifier.
+        /// </value>
+        [ProtoMember(1)]
+        public Guid LiveDataAccessApplicationId { get; private set; }
+
+        /// <summary>
+        /// Gets the identifier of the LANTARIA Historical Data Access application.
+        /// </summary>
+        /// <value>
+        /// The LANTARIA Historical Data Access application identifier.
+        /// </value>
+        [ProtoMember(2)]
+        public Guid HistoricalDataAccessApplicationId { get; private set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UnpublishServerRequest"/> class. This constructor is required for Protobuf-net serialization.
+        /// </summary>
+        private UnpublishServerRequest()
+        {
+            // Requried for Protobuf-net
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UnpublishServerRequest" /> class.
+        /// </summary>
+        /// <param name="liveDataAccessApplicationId">The identifier of the LANTARIA Live Data Access application.</param>
+        /// <param name="historicalDataAccessApplicationId">The identifier of the LANTARIA Historical Data Access application.</param>
+        public UnpublishServerRequest(Guid liveDataAccessApplicationId, Guid historicalDataAccessApplicationId)
+        {
+            LiveDataAccessApplicationId = liveDataAccessApplicationId;
+            HistoricalDataAccessApplicationId = historicalDataAccessApplicationId;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+namespace ch.AlraBex.Lantaria.HostService.Services.ServerManagement
+{
+    /// <summary>
+    /// Represents a response to a request for reading the server descriptions.
+    /// </summary>
+    [ProtoContract]
+    public class GetServersDescriptionsReply
+    {
+
+        /// <summary>
+        /// Gets the descriptions.
+        /// </summary>
+        /// <value>
+        /// The server descriptions.
+        /// </value>
+        [ProtoMember(1)]
+        public IEnumerable<ServerDescription> Descriptions { get; private set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GetServersDescriptionsReply" /> class.
+        /// </summary>
+        private GetServersDescriptionsReply()
+        {
+            // Required for Protobuf
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GetServersDescriptionsReply" /> class.
+        /// </summary>
+        /// <param name="descriptions">The server descriptions.</param>
+        public GetServersDescriptionsReply(IEnumerable<ServerDescription> descriptions)
+        {
+            Descriptions = descriptions;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace ch.AlraBex.Lantaria.Client.Mimic.Core.Settings;
+
+using ch.AlraBex.Lantaria.Settings;
+
+/// <summary>
+/// General settings
+/// </summary>
+public class MimicGeneralSettings
+    : LantariaSingletonSettingsBase<MimicGeneralSettings>
+{
+    /// <summary>
+    /// Indicates whether tabs with mimic pages should be loaded when opening a project (true) or when first displaying them (false)
+    /// </summary>
+    [LantariaSetting(
+        "MimicGeneralSettings.LoadMimicTabsOnDisplay",
+        LantariaSettingUserScope.None,
+        LantariaSettingApplicationScope.NewProject,
+        "false")]
+    public bool LoadMimicTabsOnDisplay { get; set; }
+
+    /// <summary>
+    /// Creates a proper copy of the instance
+    /// </summary>
+    /// <returns>New copy</returns>
+    public override MimicGeneralSettings Clone()
+    {
+        // Copies from the singleton Instance, not from this object, so cloning any instance gives
+        // the current global value.
+        return new MimicGeneralSettings
+        {
+            LoadMimicTabsOnDisplay = Instance.LoadMimicTabsOnDisplay
+        };
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lantaria.ModbusServer.WCF.Common
+{
+    /// <summary>
+    /// Mutable value type: assignment copies both fields; default has both zero.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+        public int Second;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Lantaria.Opc.Driver.Enum
+{
+	internal sealed class TreeNodePair
+	{
+		/// <summary>
+		/// Holds two independent node references; either may be null.
+		/// </summary>
+		internal TreeNode First;
+
+		internal TreeNode Second;
+	}
+}

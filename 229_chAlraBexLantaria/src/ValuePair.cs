@@ -1,0 +1,5 @@
+internal struct ValuePair
+{
+	public int First;
+	public int Second;
+}

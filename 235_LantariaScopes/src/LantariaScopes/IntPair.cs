@@ -1,0 +1,11 @@
+namespace LantariaScopes
+{
+    /// <summary>
+    /// Mutable value type: assignment copies both fields, so edits never reach the original.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+        public int Second;
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using ProtoBuf;
+
+
+namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInformation
+{
+	/// <summary>Defines a request to connect a client to a server.</summary>
+	[ProtoContract]
+	public class ConnectRequest
+	{
+		#region events
+
+		#endregion
+
+
+		#region constructors
+
+		/// <summary>
+		/// protobuf-net deserializes through this constructor, so received strings may be null.
+		/// </summary>
+		private ConnectRequest ()
+		{
+		}
+
+		/// <summary>Initializes a new instance of the <see cref="ConnectRequest"/> class.</summary>
+		/// <param name="clientApplicationName"> Specifies <see cref="ClientApplicationName"/>.</param>
+		/// <param name="username">Specifies <see cref="Username"/>.</param>
+		public ConnectRequest (string clientApplicationName, string username)
+		{
+			// The application name is checked first, so it throws before the username is examined.
+			ClientApplicationName	=	clientApplicationName ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5715));
+			// Empty strings pass; only null is rejected.
+			Username				=	username ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(6046));
+		}
+		#endregion
+
+
+		#region properties
+
+		/// <summary>Gets the name of client application.</summary>
+		[ProtoMember (1)]
+		public string ClientApplicationName
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>Gets the name of the current user.</summary>
+		[ProtoMember (2)]
+		public string Username
+		{
+			get;
+			private set;
+		}
+		#endregion
+
+
+		#region methods
+
+		#endregion
+	}
+}

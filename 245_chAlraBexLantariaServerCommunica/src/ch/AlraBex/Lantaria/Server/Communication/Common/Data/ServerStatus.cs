@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Server.Communication.Common.Data
+{
+    public enum ServerStatus
+    {
+        Stopped = 0,
+        Starting = 1,
+        Running = 2,
+        Stopping = 3
+    }
+}

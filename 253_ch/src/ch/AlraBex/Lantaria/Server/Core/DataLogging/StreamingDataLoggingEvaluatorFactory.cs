@@ -1,0 +1,22 @@
+using ch.AlraBex.Lantaria.Server.Common;
+using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
+using System.Collections.Generic;
+
+namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
+{
+    /// <summary>
+    /// Turns a conditional value based logging rule into exactly one ValueBasedLoggingEvaluator.
+    /// </summary>
+    class StreamingDataLoggingEvaluatorFactory : IDataStorageRuleEvaluatorFactory
+    {
+        public bool IsApplicable(DataStorageRule dataStorageRule) => dataStorageRule is ConditionalValueBasedLoggingRule;
+
+        public IEnumerable<DataStorageRuleEvaluator> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter,
+            DataStorageRule dataStorageRule, bool logData, System.TimeSpan dataLoggingEvaluatorsBufferSize)
+        {
+            // The cast depends on IsApplicable being checked first; another rule type throws
+            // InvalidCastException.
+            return new[] { new ValueBasedLoggingEvaluator(dataLoggingManager, controllerGetter, (ConditionalValueBasedLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
+        }
+    }
+}

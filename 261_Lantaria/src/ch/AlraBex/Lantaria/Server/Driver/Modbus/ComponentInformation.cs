@@ -1,0 +1,14 @@
+using System;
+using ch.AlraBex.Lantaria.Server.Common;
+using ch.AlraBex.Lantaria.Server.Driver.Modbus.Properties;
+
+namespace ch.AlraBex.Lantaria.Server.Driver.Modbus;
+
+internal static class ComponentInformation
+{
+    /// <summary>
+    /// The GUID is parsed from a resource string; an invalid value throws during static
+    /// initialization.
+    /// </summary>
+    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(Resources.ModbusServerDriverComponentId), ComponentIdentifierProvider.Driver, Resources.Component_Name, true);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Current tracks the walk position from Root while decoding.
+/// </summary>
+internal sealed class DecodingTree {
+    internal DecodingNode Root;
+    internal DecodingNode Current;
+    public DecodingTree() {
+    }
+}

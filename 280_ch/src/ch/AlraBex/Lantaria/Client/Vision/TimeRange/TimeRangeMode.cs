@@ -1,0 +1,24 @@
+using ch.AlraBex.Lantaria.Common.Utils;
+
+namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
+{
+	public enum TimeRangeMode
+	{
+		LiveData,
+
+		HistoricalDataBasedOnMachineOperatingConditions,
+
+		HistoricalDataBasedOnAlarm,
+
+		HistoricalDataBasedOnCustomConfiguration
+	}
+	
+	public enum TimeRangePeriod
+	{
+		All,
+
+		Relative,
+
+		Absolute
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+
+namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Bus;
+
+/// <summary>
+/// Describes Rlc16 bus and its connections.
+/// </summary>
+public abstract class Rlc16BusDescriptor : DeviceDescriptor
+{
+    /// <summary>
+    /// Each connection kind maps to its own jumper layout; a kind missing here has no matrix for
+    /// this card.
+    /// </summary>
+    public override IDictionary<ConnectionType, JumperMatrix> JumperMatrices { get; } = new Dictionary<ConnectionType, JumperMatrix>
+    {
+        {ConnectionType.RelayInputOutput, Rlc16BusDefinition.RelayJumperMatrix},
+        {ConnectionType.RedLineState, Rlc16BusDefinition.RedlineJumperMatrix},
+        {ConnectionType.StateLine, Rlc16BusDefinition.StatusJumperMatrix}
+    };
+
+    public Rlc16BusDescriptor(Guid id, string name, int devicePriority)
+        : base(id, name, devicePriority, Rlc16BusDefinition.Jumpers) { }
+
+
+    /// <summary>
+    /// Only relay, red-line and status connections are defined for this card; any other kind throws
+    /// ArgumentOutOfRangeException.
+    /// </summary>
+    public override IList<DeviceConnection> GetConnections(IDevice device, ConnectionType connectionType, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
+    {
+        switch (connectionType)
+        {
+            case ConnectionType.RelayInputOutput:
+                return GetRelayConnections(device, deviceConnectionId, systemDescriptor);
+            case ConnectionType.RedLineState:
+                return GetRedLineConnections(device, deviceConnectionId, systemDescriptor);
+            case ConnectionType.StateLine:
+                return GetStateLineConnections(device, deviceConnectionId, systemDescriptor);
+            default:
+                throw new ArgumentOutOfRangeException(nameof(connectionType), connectionType, null);
+        }
+    }
+
+
+    /// <summary>
+    /// Relay signals go over both the interconnect and peripheral buses, so the result joins the
+    /// two lookups, interconnect first.
+    /// </summary>
+    private IList<DeviceConnection> GetRelayConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
+    {
+        List<DeviceConnection> connections = new List<DeviceConnection>();
+
+        // Interconnect connections come before peripheral ones in the returned list.
+        connections.AddRange(GetConnection(device, BusType.Vm600Interconnectivity, ConnectionType.RelayInputOutput, deviceConnectionId, systemDescriptor));
+        connections.AddRange(GetConnection(device, BusType.Peripheral, ConnectionType.RelayInputOutput, deviceConnectionId, systemDescriptor));
+
+        return connections;
+    }
+
+    /// <summary>
+    /// Red-line state is routed only over the peripheral bus.
+    /// </summary>
+    private IList<DeviceConnection> GetRedLineConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
+    {
+        return GetConnection(device, BusType.Peripheral, ConnectionType.RedLineState, deviceConnectionId, systemDescriptor);
+    }
+
+    /// <summary>
+    /// Status lines, like red-line state, are looked up on the peripheral bus alone.
+    /// </summary>
+    private IList<DeviceConnection> GetStateLineConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
+    {
+        return GetConnection(device, BusType.Peripheral, ConnectionType.StateLine, deviceConnectionId, systemDescriptor);
+    }
+}

@@ -1,0 +1,31 @@
+using ch.AlraBex.Lantaria.Xnp;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.Locate
+{
+   /// <summary>
+   /// Reply to command 0x2001; only its status is checked.
+   /// </summary>
+   public class LocateResponseMessage : XnpMessage
+   {
+      public LocateResponseMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         HasMoreFragment = hasMoreFragment;
+         StatusId = statusId;
+         Sections = sectionCollection;
+
+         CommandResponseId = 0x2001;
+      }
+
+      /// <summary>
+      /// Factory with the shared response signature used to build this reply from received
+      /// fragments.
+      /// </summary>
+      public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         LocateResponseMessage message = new LocateResponseMessage(hasMoreFragment, statusId, sectionCollection);
+
+         return message;
+      }
+   }
+}

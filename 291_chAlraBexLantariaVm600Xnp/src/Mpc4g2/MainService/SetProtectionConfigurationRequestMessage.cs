@@ -1,0 +1,19 @@
+using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
+{
+   /// <summary>
+   /// Sends the protection part of the split configuration; the false flag is passed on to the
+   /// shared base unchanged.
+   /// </summary>
+   class SetProtectionConfigurationRequestMessage : Vm600ConfigurationRequestMessage
+   {
+      public SetProtectionConfigurationRequestMessage(DeviceSplitConfigurationInfo deviceConfigurationInfo)
+        : base(deviceConfigurationInfo, false, Mpc4g2.CommandId.SetProtectionConfiguration)
+      {
+
+      }
+   }
+}

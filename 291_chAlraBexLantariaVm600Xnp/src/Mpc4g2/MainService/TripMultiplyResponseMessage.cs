@@ -1,0 +1,30 @@
+using ch.AlraBex.Lantaria.Xnp;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
+{
+   /// <summary>
+   /// Reply to command 0x6004; only its status is used.
+   /// </summary>
+   class TripMultiplyResponseMessage : XnpMessage
+   {
+      public TripMultiplyResponseMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         HasMoreFragment = hasMoreFragment;
+         StatusId = statusId;
+         Sections = sectionCollection;
+
+        CommandResponseId = 0x6004;
+      }
+      /// <summary>
+      /// Factory with the shared response signature used to build this reply from received
+      /// fragments.
+      /// </summary>
+      public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+      {
+         TripMultiplyResponseMessage message = new TripMultiplyResponseMessage(hasMoreFragment, statusId, sectionCollection);
+         
+         return message;
+      }
+   }
+}

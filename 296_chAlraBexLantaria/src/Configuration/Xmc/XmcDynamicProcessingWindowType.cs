@@ -1,0 +1,15 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+    public enum XmcDynamicProcessingWindowType : byte
+    {
+        /// <summary>
+        /// Values start at 1, so a zero byte matches no named window.
+        /// </summary>
+        Rectangular = 1,
+        Hanning,
+        Hamming,
+        Flattop,
+        Blackman,
+        BlackmanHarris
+    }
+}

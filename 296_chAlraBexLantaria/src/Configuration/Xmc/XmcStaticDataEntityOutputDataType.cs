@@ -1,0 +1,11 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+    /// <summary>
+    /// Magnitude is 0, the default output kind.
+    /// </summary>
+    public enum XmcStaticDataEntityOutputDataType
+    {
+        Magnitude,
+        Phase
+    }
+}

@@ -1,0 +1,11 @@
+using ch.AlraBex.Lantaria.Xnp.V2;
+using ch.AlraBex.Lantaria.Xnp.V2.Sections;
+
+internal class GetDeviceIdRequestMessage : XnpMessage
+{
+  public GetDeviceIdRequestMessage()
+  {
+    this.CommandResponseId = 0;
+    this.StatusId = 0;
+  }
+}

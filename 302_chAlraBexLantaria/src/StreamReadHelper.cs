@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+internal static class StreamReadHelper
+{
+  public static byte[] ReadBytes(Stream stream, int size)
+  {
+    if (stream == null)
+    {
+      throw new ArgumentNullException(DRTQQLACYW.UOTYRQEMXN(9644));
+    }
+
+    byte[] bytes = new byte[size];
+
+    int index = 0;
+    while (index < size && stream.CanRead)
+    {
+      int length = stream.Read(bytes, index, size - index);
+
+      index += length;
+      if (length == 0)
+      {
+        System.Threading.Thread.Sleep(10);
+      }
+    }
+
+    return bytes;
+  }
+
+  public static int ReadByte(Stream stream)
+  {
+    return ReadBytes(stream, 1)[0];
+  }
+}

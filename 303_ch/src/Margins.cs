@@ -1,0 +1,5 @@
+internal struct Margins
+{
+	public int Left;
+	public int Right;
+}

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes
+{
+	public enum PhysicalDimension
+	{
+		Automatic,
+		Amplitude,
+		Frequency,
+		Phase
+	}
+}

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
+{
+	public enum EditOperation
+	{
+		None,
+		Cut,
+		Copy,
+		Paste
+	}
+}

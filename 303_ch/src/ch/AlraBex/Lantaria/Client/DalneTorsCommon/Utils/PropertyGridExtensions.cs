@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
+{
+	public static class PropertyGridExtensions
+	{
+		public static void SetPropertyNameColumnWidth(this PropertyGrid grid, int width)
+		{
+			// Reaches into a non-public field of PropertyGrid; if it is absent, GetFieldValue
+			// throws rather than returning null.
+			object gridView = grid.GetFieldValue(R.T60(8713));
+			if (gridView != null)
+			{
+				gridView.RunMethod(R.T60(9697), new object[] { width });
+			}
+		}
+	}
+}

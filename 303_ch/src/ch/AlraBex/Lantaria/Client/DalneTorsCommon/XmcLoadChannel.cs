@@ -1,0 +1,13 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.GraphicsLibrary;
+
+namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
+{
+	internal class XmcLoadChannel
+	{
+		/// <summary>
+		/// Static readonly, so one shared node type instance serves the whole process.
+		/// </summary>
+		public static readonly ConfigurationNodeType XmcInputChannel = new ConfigurationNodeType("");
+	}
+}

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Client
+{
+	public enum TriplePaneLayoutType
+	{
+		OneTopTwoBottomPanesLayout,
+		TwoLeftOneRightLayout
+	}
+}

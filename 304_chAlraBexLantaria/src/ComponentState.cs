@@ -1,0 +1,18 @@
+namespace ch.AlraBex.Lantaria
+{
+    /// <summary>
+    /// Lifecycle states. The numeric values may be stored or compared, so keep them stable.
+    /// </summary>
+    public enum ComponentState
+    {
+        NotInitialized = 0,
+        Initializing = 1,
+        Uninitializing = 2,
+        Stopped = 3,
+        Starting = 4,
+        Running = 5,
+        Stopping = 6,
+        Disposing = 7,
+        Disposed = 8
+    }
+}

@@ -1,0 +1,11 @@
+using ch.AlraBex.Lantaria.Properties;
+
+namespace ch.AlraBex.Lantaria.Exceptions
+{
+    public class InvalidConfigurationHashException : InvalidConfigurationException
+    {
+        public InvalidConfigurationHashException()
+            : base(Resources.InvalidConfigurationHash)
+        { }
+    }
+}

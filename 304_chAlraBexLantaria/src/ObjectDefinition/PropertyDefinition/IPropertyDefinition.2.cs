@@ -1,0 +1,15 @@
+using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
+{
+    /// <summary>
+    /// Name and value type of a persisted property.
+    /// </summary>
+    public interface IPropertyDefinition
+    {
+        string Name { get; }
+
+        Type GetValueType();
+    }
+}

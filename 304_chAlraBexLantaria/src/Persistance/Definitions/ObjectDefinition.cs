@@ -1,0 +1,64 @@
+using System;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+
+namespace ch.AlraBex.Lantaria.Persistance.Definitions
+{
+    /// <summary>
+    /// Describes a single nested object property of T as a getter and setter pair, plus whether the
+    /// parent owns it.
+    /// </summary>
+    public class ObjectDefinition<T, TU> : PropertyDefinition, IObjectDefinition<T, TU> where T : IDefinedObject
+    {
+        #region Properties
+
+        public bool IsOwned { get; protected set; }
+
+        public Func<T, TU> GetItem { get; protected set; }
+
+        public Action<T, TU> SetItem { get; protected set; }
+
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Ownership defaults to true when not given.
+        /// </summary>
+        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true)
+            : base(name)
+        {
+            IsOwned = isOwned;
+            GetItem = getItem;
+            SetItem = setItem;
+        }
+
+        #endregion
+
+        #region IObjectDefinition
+
+        /// <summary>
+        /// The cast to TU throws on a wrong non-null type; a null value passes the cast when TU is
+        /// a reference or nullable type.
+        /// </summary>
+        public void SetObject(IDefinedObject currentObject, object deserializeValue)
+        {
+            SetItem((T)currentObject, (TU)deserializeValue);
+        }
+
+        public object GetObject(IDefinedObject objectToPersist)
+        {
+            return GetItem((T)objectToPersist);
+        }
+
+        #endregion
+
+        #region IDefinition
+
+        public override Type GetValueType()
+        {
+            return typeof(TU);
+        }
+
+        #endregion
+    }
+}

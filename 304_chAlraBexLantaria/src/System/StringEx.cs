@@ -1,0 +1,73 @@
+#nullable disable
+namespace System;
+
+using System.Linq;
+
+public static class StringEx
+{
+
+	public static string Quote(this string dataSource)
+	{
+		// agrega comillas dobles a una cadena
+		dataSource = dataSource.Replace("\\", "\\\\");
+		// After doubling, a trailing backslash gets one more, giving an odd count.
+		if (dataSource.Length > 0 && dataSource.Last() == '\\')
+		{
+			dataSource += "\\";
+		}
+		return dataSource.Surround('"');
+	}
+
+	public static string Surround(this string text, char c)
+	{
+		return c + text + c;
+	}
+
+	public static string Surround(this string text, char c1, char c2)
+	{
+		return c1 + text + c2;
+	}
+
+	/// <summary>
+	/// A length at or above the text length returns the text unchanged.
+	/// </summary>
+	public static string Truncate(this string text, int length)
+	{
+		if (text.Length <= length)
+		{
+			return text;
+		}
+
+		return text.Substring(0, length);
+	}
+
+	public static bool ContainsChar(this string text, string chars)
+	{
+		foreach (var c in chars)
+		{
+			if (text.IndexOf(c) >= 0)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	public static bool HasOnlyLettersOrDigits(this string text)
+	{
+		// Null and empty text count as having only letters or digits.
+		if (string.IsNullOrEmpty(text))
+		{
+			return true;
+		}
+
+		foreach (var c in text)
+		{
+			if (!char.IsLetterOrDigit(c))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+}

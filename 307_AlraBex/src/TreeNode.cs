@@ -1,0 +1,13 @@
+/// <summary>
+/// Symbol is meaningful only when IsLeaf is set.
+/// </summary>
+internal sealed class TreeNode
+{
+    internal bool IsLeaf;
+
+    internal ushort Symbol;
+
+    internal TreeNode Left;
+
+    internal TreeNode Right;
+}

@@ -1,0 +1,146 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
+using DevExpress.XtraEditors.Controls;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Controls
+{
+    using Lantaria.Winform.Controls;
+
+    /// <summary>
+    /// Float editor bound through a BindingBridge&lt;float&gt;. OnLeave commits the text and then
+    /// shows the bridge value again.
+    /// </summary>
+    public class LantariaFloatTextBox : LantariaFloatTextEdit, IBindingConsumer
+    {
+        #region Private members
+
+        private readonly BindingBridge<float> m_bridge;
+        private IContainer components;
+
+        #endregion
+
+        #region constructor...
+
+		public LantariaFloatTextBox()
+        {
+            InitializeComponent();
+
+            m_bridge = new BindingBridge<float>();
+            m_bridge.ValueChanged += OnBridgeValueChanged;
+        }
+
+        #endregion ...constructor
+
+
+        #region Event handlers
+
+        /// <summary>
+        /// Pushes only when EditValue parses as a float. Null or unparsable text leaves the bridge
+        /// value unchanged.
+        /// </summary>
+        protected virtual void NotifyValueChanged()
+        {
+            float floatValue;
+            if (EditValue != null && float.TryParse(EditValue.ToString(), out floatValue))
+            {
+                m_bridge.Value = floatValue;
+            }
+        }
+
+        /// <summary>
+        /// Commit a parsable entry first, then show the bridge value. Text that did not parse is
+        /// replaced by the last value the bridge holds.
+        /// </summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            float floatValue;
+            // float.TryParse uses the current culture, so the text and the parse must agree on the
+            // decimal separator.
+            if (EditValue != null && float.TryParse(EditValue.ToString(), out floatValue))
+            {
+                m_bridge.Value = floatValue;
+            }
+
+            var bridgeValue = m_bridge.Value;
+
+            // Equals compares boxed values. A float never equals an EditValue held as a string or
+            // double, so in that case the value is assigned again.
+            if (!Equals(EditValue, bridgeValue))
+            {
+                EditValue = bridgeValue;
+            }
+        }
+
+
+        private void OnBridgeValueChanged(BindingBridge<float> sender, EventArgs<float> args)
+        {
+            EditValue = args.Data;
+        }
+
+        #endregion Event handlers
+
+
+
+
+        /// <summary>
+        /// Name of the property to which this binding is attached
+        /// The data in this property is read via name-based property access
+        /// </summary>
+        public string BindingPropertyName
+        {
+            get { return m_bridge.PropertyName; }
+            set { m_bridge.PropertyName = value; }
+        }
+
+
+        /// <summary>
+        /// The glue between the binding configuration (the consuming side, "view")
+        /// and the binding itself
+        /// Must not be null
+        /// </summary>
+        public IBindingSource BindingSource
+        {
+            get { return m_bridge.Source; }
+            set { m_bridge.Source = value; }
+        }
+
+        /// <summary>
+        /// This object specifies how to convert from the data types of the bound properties
+        /// to the data types of this control. Only allow/use the generic one
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public IBindingAdapter<float> BindingAdapter
+        {
+            get { return m_bridge.Adapter; }
+            set { m_bridge.Adapter = value; }
+        }
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,22 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing.Entities.Xtran;
+using ch.AlraBex.Lantaria.Common.General;
+using ch.AlraBex.Lantaria.Configuration.Annotations;
+using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
+
+namespace LantariaConfigurator.Dms
+{
+    /// <summary>
+    /// Phasor node; everything comes from XtranDataNode.
+    /// </summary>
+    internal class XtranPhasorDataNode : XtranDataNode<DmsXtranPhasorDataEntity>
+    {
+        #region Construction
+
+        public XtranPhasorDataNode([NotNull] DmsXtranPhasorDataEntity entity)
+            : base(entity)
+        {
+        }
+
+        #endregion Construction
+    }
+}

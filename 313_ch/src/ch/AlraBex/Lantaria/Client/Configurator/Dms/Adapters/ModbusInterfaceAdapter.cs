@@ -1,0 +1,19 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
+{
+	using Configuration.Dms.Xmsi;
+
+	public class ModbusInterfaceAdapter : IModbusInterfaceAdapter
+	{
+		internal DmsXmsiPort Configuration => _configuration;
+
+		protected ModbusInterfaceAdapter(
+			DmsXmsiPort configuration)
+		{
+			// The port configuration is fixed at construction and read only through the internal
+			// Configuration property.
+			_configuration = configuration;
+		}
+
+		private readonly DmsXmsiPort _configuration;
+	}
+}

@@ -1,0 +1,19 @@
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
+using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsNodes
+{
+    /// <summary>
+    ///   Base graph node for DmsXtran related data entities
+    /// </summary>
+    internal abstract class DmsXtranDataEntityNode<D> : DataEntityGraphNode<D> where D : DmsXtranDataEntity
+    {
+        /// <summary>
+        /// The constraint on D restricts this base to DmsXtran data entities; the entity goes
+        /// straight to DataEntityGraphNode.
+        /// </summary>
+        protected DmsXtranDataEntityNode(D entity) : base(entity)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace LantariaConfigurator.Modbus.Configurator;
+
+
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Benders;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Core;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Configuration.Modbus;
+
+/// <summary>
+/// Shared base for the network and serial configurators; adds no members and only fixes the
+/// configured object to a ModbusDevice.
+/// </summary>
+internal class ModbusDeviceConfigurator<T>(T configurationObject) : ConfigurationNodeConfigurator<T>(configurationObject)
+      where T : ModbusDevice
+{
+}

@@ -1,0 +1,11 @@
+namespace ZalsaNex.Modbus
+{
+    /// <summary>
+    /// Mutable value type, so assigning or passing it copies both fields.
+    /// </summary>
+    internal struct IntegerPair
+    {
+        public int First;
+        public int Second;
+    }
+}

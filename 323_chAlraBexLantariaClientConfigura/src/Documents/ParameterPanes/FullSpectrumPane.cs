@@ -1,0 +1,95 @@
+using System.Linq;
+using System.Windows.Forms;
+using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Configuration.Xmc;
+using ch.AlraBex.Lantaria.Controls.Binding;
+using ch.AlraBex.Lantaria.Controls;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
+{
+    public partial class FullSpectrumPane : ParameterBasePane
+    {
+        public FullSpectrumPane()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The X and Y lists are filled before base.BindParameters runs, and UnbindParameters
+        /// clears them only after base.UnbindParameters, so the lists span the whole binding
+        /// lifetime.
+        /// </summary>
+        protected override void BindParameters()
+        {
+            var entity = GetObject<XmcFullSpectrumDataEntity>();
+            PopulateSpectrumDataEntities(m_cbXSpectrum, entity.DualShaftRelativeProcessingBlock.XProcessingBlock);
+            PopulateSpectrumDataEntities(m_cbYSpectrum, entity.DualShaftRelativeProcessingBlock.YProcessingBlock);
+            m_dpsProcessingBlockSetup.BindProcessingBlock1Name(entity, XMCCONSTANTS.PROP_XPROCESSINGBLOCK_NAME);
+            m_dpsProcessingBlockSetup.BindProcessingBlock2Name(entity, XMCCONSTANTS.PROP_YPROCESSINGBLOCK_NAME);
+            base.BindParameters();
+
+            // These three bindings must match the three Unbind calls in UnbindParameters one for
+            // one.
+            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENABLED, m_txtOutputId.EnabledBindableObj);
+            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_DISABLED, m_txtOutputId.DisabledTextBindableObj, true);
+            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, m_txtOutputId.EnabledTextBindableObj);
+        }
+
+        protected override void UnbindParameters()
+        {
+            var entity = GetObject<XmcFullSpectrumDataEntity>();
+            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENABLED, m_txtOutputId.EnabledBindableObj);
+            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_DISABLED, m_txtOutputId.DisabledTextBindableObj);
+            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, m_txtOutputId.EnabledTextBindableObj);
+
+            base.UnbindParameters();
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(entity, XMCCONSTANTS.PROP_XPROCESSINGBLOCK_NAME);
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(entity, XMCCONSTANTS.PROP_YPROCESSINGBLOCK_NAME);
+
+            m_cbXSpectrum.ListBoxItems.Clear();
+            m_cbYSpectrum.ListBoxItems.Clear();
+        }
+
+        protected override void RegisterControls()
+        {
+            var entityType = typeof(XmcFullSpectrumDataEntity);
+
+            ControlsManager.RegisterControl(m_txtOutputName, XMCCONSTANTS.PROP_OUTPUTID, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            ControlsManager.RegisterControl(m_txtDescription, XMCCONSTANTS.PROP_DESCRIPTION, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            // State is the only field the Configurator role may edit as well; every other field
+            // here is Engineering-only.
+            ControlsManager.RegisterControl(m_edbState, XMCCONSTANTS.PROP_STATE, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbXSpectrum, XMCCONSTANTS.PROP_XSPECTRUM, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            ControlsManager.RegisterControl(m_cbYSpectrum, XMCCONSTANTS.PROP_YSPECTRUM, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            // Registered with BindingType.Disabled because its enabled flag and two texts are
+            // bound by hand in BindParameters and unbound in UnbindParameters.
+            ControlsManager.RegisterControl(m_txtOutputId, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, entityType, BindingType.Disabled, LantariaRole.Engineering);
+        }
+
+        /// <summary>
+        /// Fills the combo with the block's FFT spectrum measurements. A null block leaves the
+        /// combo empty.
+        /// </summary>
+        static void PopulateSpectrumDataEntities(LantariaComboBox comboBox, ProcessingBlock processingBlock)
+        {
+            // Clearing first keeps repeated binds from adding duplicate items.
+            comboBox.ListBoxItems.Clear();
+            if (processingBlock != null)
+            {
+                // Only measurements in FFTSpectrum mode are offered; other modes never appear in
+                // the list.
+                var spectrumEntities = from d in processingBlock.GetEntities<XmcSpectrumDataEntity>().Values where d.MeasurementMode == XmcMeasurementMode.FFTSpectrum select d;
+                foreach (XmcSpectrumDataEntity m in spectrumEntities)
+                {
+                    // Text shows the measurement name, and Tag keeps the entity itself for the
+                    // chosen item.
+                    var item = new Nevron.UI.WinForm.Controls.NListBoxItem { Text = m.Name, Tag = m };
+                    comboBox.ListBoxItems.Add(item);
+                }
+            }
+        }
+    }
+}

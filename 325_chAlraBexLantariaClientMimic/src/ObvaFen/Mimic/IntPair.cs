@@ -1,0 +1,17 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Forms;
+using Nevron.Chart.WinForm;
+using Lantaria;
+using Lantaria.Mimic.Core;
+
+namespace ObvaFen.Mimic
+{
+    /// <summary>
+    /// Mutable value type: copies are independent, so edit fields in place.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int First;
+        public int Second;
+    }
+}

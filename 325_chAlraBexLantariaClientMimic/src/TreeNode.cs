@@ -1,0 +1,10 @@
+/// <summary>
+/// Binary tree node holding a flag, a 16-bit value and two child links.
+/// </summary>
+internal sealed class TreeNode
+{
+	internal bool IsLeaf;
+	internal ushort Value;
+	internal TreeNode Left;
+	internal TreeNode Right;
+}

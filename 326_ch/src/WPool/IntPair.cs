@@ -1,0 +1,14 @@
+using System.Net.NetworkInformation;
+
+namespace WPool
+{
+    /// <summary>
+    /// Mutable value type: copies are independent, so changing a copy leaves the original
+    /// unchanged.
+    /// </summary>
+    internal struct IntPair
+    {
+        public int X;
+        public int Y;
+    }
+}

@@ -1,0 +1,12 @@
+sealed class NodePair
+{
+    /// <summary>
+    /// Both fields start null; callers assign nodes after construction.
+    /// </summary>
+    internal TreeNode First;
+    internal TreeNode Second;
+    
+    public NodePair()
+    {
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
+using r = ch.AlraBex.Lantaria.ModbusServer.Common.Resx.Resources;
+
+
+namespace ch.AlraBex.Lantaria.ModbusServer
+{
+	public static class EnumExtension
+	{
+		/// <summary>
+		/// Any value without a case here, including a newly added enum member, throws
+		/// NotSupportedException, so new members need a case.
+		/// </summary>
+		public static string ToLocalizedString(this DigitalDataType type)
+		{
+			switch (type)
+			{
+				case DigitalDataType.Bit:
+					return r.ModbusType_Bit;
+
+				case DigitalDataType.Double:
+					return r.ModbusType_Double;
+
+				case DigitalDataType.Integer:
+					return r.ModbusType_Integer;
+
+				case DigitalDataType.Real:
+				   return r.ModbusType_Real;
+
+				case DigitalDataType.ShortInt:
+					return r.ModbusType_ShortInt;
+
+              case DigitalDataType.ShortIntMpc4:
+                    return r.ModbusType_ShortIntMpc4;
+
+				case DigitalDataType.UnsignedInteger:
+					return r.ModbusType_UnsignedInteger;
+
+				case DigitalDataType.UnsignedShortInt:
+					return r.ModbusType_UnsignedShortInt;
+
+				case DigitalDataType.SignedByte:
+					return r.ModbusType_SignedByte;
+
+				case DigitalDataType.Byte:
+					return r.ModbusType_Byte;
+
+				case DigitalDataType.LongInt:
+					return r.ModbusType_LongInt;
+
+				case DigitalDataType.UnsignedLongInt:
+					return r.ModbusType_UnsignedLongInt;
+
+				default:
+					throw new NotSupportedException();
+			}
+		}
+	}
+}

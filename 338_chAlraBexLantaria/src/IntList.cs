@@ -1,0 +1,44 @@
+using System;
+
+internal class IntList {
+    private int[] items;
+    private int count;
+
+    public int Count {
+        get {
+            return count;
+        }
+    }
+
+    public int this[int index] {
+        get {
+            return items[index];
+        }
+    }
+
+    public IntList() {
+        items = new int[16];
+    }
+
+    /// <summary>
+    /// Doubles capacity when full, e.g. 16 to 32, and returns the index the value was stored at.
+    /// </summary>
+    public int Add(int value) {
+        if (count == items.Length) {
+            int[] a = new int[count * 2];
+            System.Array.Copy(items, 0, a, 0, count);
+            items = a;
+        }
+        items[count] = value;
+        return count++;
+    }
+
+    /// <summary>
+    /// The copy holds only the first Count items.
+    /// </summary>
+    public int[] ToArray() {
+        int[] a = new int[count];
+        System.Array.Copy(items, 0, a, 0, count);
+        return a;
+    }
+}

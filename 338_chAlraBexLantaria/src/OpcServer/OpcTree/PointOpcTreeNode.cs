@@ -1,0 +1,51 @@
+namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
+{
+    using ch.AlraBex.Lantaria.Common.Configuration;
+    using ch.AlraBex.Lantaria.OpcServer.Configuration;
+
+    /// <inheritdoc/>
+    public class PointOpcTreeNode : GenericOpcTreeNode
+    {
+        #region public properties
+
+        /// <inheritdoc/>
+        public override ConfigurationNodeType ConfigurationNodeType
+        {
+            // Reports the Point node type whatever the configuration node type.
+            get { return ConfigurationNodeTypeProvider.Point; }
+        }
+
+        #endregion public properties
+
+        #region constructors
+
+        /// <inheritdoc/>
+        internal PointOpcTreeNode(Common.Configuration.IConfigurationNode configuration, OpcTreeNode parent)
+            : base(configuration, Common.Configuration.ConfigurationView.Machinery, parent)
+        {
+        }
+
+        #endregion constructors
+    }
+
+    internal class PointOpcTreeNodeFactory : IOpcTreeNodeFactory
+    {
+        int IOpcTreeNodeFactory.Priority
+        {
+            get { return 100; }
+        }
+
+        bool IOpcTreeNodeFactory.IsSupported(PublishedViewConfiguration view, Common.Configuration.IConfigurationNode configurationNode)
+        {
+            // Both the Machinery view and an IPoint node are required; a point in any other view
+            // is not handled here.
+            return object.Equals(view.View, Common.Configuration.ConfigurationView.Machinery) && configurationNode is Common.Configuration.Machinery.IPoint;
+        }
+
+        OpcTreeNode IOpcTreeNodeFactory.CreateOpcTreeNode(PublishedViewConfiguration view, Common.Configuration.IConfigurationNode configurationNode, OpcTreeNode parentNode, OpcServerConfiguration opcServerConfiguration)
+        {
+            // The server configuration is not passed on; point nodes need none.
+            return new PointOpcTreeNode(configurationNode, parentNode);
+        }
+    }
+}

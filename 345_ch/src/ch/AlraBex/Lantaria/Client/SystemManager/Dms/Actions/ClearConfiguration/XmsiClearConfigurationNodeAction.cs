@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using ch.AlraBex.Lantaria.Client.SystemManager.Discovery;
+using ch.AlraBex.Lantaria.Discovery.Dms;
+using ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguration
+{
+    /// <summary>
+    /// Clear-configuration action for Xmsi cards using the Xmsi message factory.
+    /// </summary>
+    internal class XmsiClearConfigurationNodeAction : ClearConfigurationNodeAction
+    {
+        protected override Xnp.IXnpMessageFactory XnpMessageFactory => XmsiMessageFactory.ResponseFactory;
+
+        public XmsiClearConfigurationNodeAction(IEnumerable<XmsiNode> deviceNodes) : base(deviceNodes)
+        {
+            // Rejects null here, although the base constructor has already stored the value.
+            if (deviceNodes == null)
+            {
+                throw new ArgumentNullException(nameof(deviceNodes));
+            }
+        }
+
+        /// <summary>
+        /// The cast holds because the constructor only accepts Xmsi nodes.
+        /// </summary>
+        protected override IPEndPoint GetEndPoint(ISystemManagerNode node) =>
+            ((XmsiNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+    }
+}

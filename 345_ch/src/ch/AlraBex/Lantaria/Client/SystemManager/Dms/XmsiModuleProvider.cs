@@ -1,0 +1,41 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes;
+using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Providers;
+using ch.AlraBex.Lantaria.Discovery.Dms;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms;
+
+/// <summary>
+/// Puts discovered Xmsi modules under one type node, making an XmsiModuleNode from each network
+/// node the provider reports.
+/// </summary>
+internal class XmsiModuleProvider : VmProvider<XmsiModuleNode, DmsModuleNetworkNode>
+{
+	private XmsiDmsModuleNetworkNodeProvider m_networkNodeProvider;
+
+	public XmsiModuleProvider()
+		: base(new XmsiModuleTypeNode(), (DmsModuleNetworkNode s, VmTypeNode<XmsiModuleNode> p) => new XmsiModuleNode(s, p))
+	{
+	}
+
+	public override void Initialize()
+	{
+		// The null check keeps repeated Initialize calls from creating and registering a second
+		// network node provider.
+		if (m_networkNodeProvider == null)
+		{
+			m_networkNodeProvider = new XmsiDmsModuleNetworkNodeProvider();
+			InitializeNetworkNodeProvider(m_networkNodeProvider);
+		}
+	}
+
+	public override void Dispose()
+	{
+		// The base is disposed before the network node provider it was fed from.
+		base.Dispose();
+		if (m_networkNodeProvider != null)
+		{
+			m_networkNodeProvider.Dispose();
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using ch.AlraBex.Lantaria.Xnp;
+
+using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
+using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
+using UdpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigService;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
+{
+   /// <summary>
+   /// Device IP configuration through the Xtran UDP system configuration commands.
+   /// </summary>
+   internal class DeviceIpConfigurationAction : XnpIpConfigurationAction
+   {
+      public DeviceIpConfigurationAction(Device device) : base(device)
+      {
+      }
+
+      #region IIpConfigurationAction Members
+
+      protected override XnpDeviceIpConfiguration GetIpConfiguration(ISystemManagerNode node)
+      {
+         using (var socket = new XnpUdpSocket(GetXnpMessageFactory()))
+         {
+            // Answers that do not match the request are skipped instead of failing the call, since
+            // other UDP traffic may arrive on the socket.
+            socket.IgnoreUnexpectedAnswer = true;
+            // The port lookup throws NotSupportedException when the service is unreachable, before
+            // any request is sent.
+            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), GetPort((NetworkDevice)node));
+         }
+      }
+
+      protected override void SetIpConfiguration(ISystemManagerNode node, XnpDeviceIpConfiguration configuration)
+      {
+         using (var socket = new XnpUdpSocket(GetXnpMessageFactory()))
+         {
+            socket.IgnoreUnexpectedAnswer = true;
+            // Same addressing as the read: the serial number plus the system configuration port.
+            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), configuration, GetPort((NetworkDevice)node));
+         }
+      }
+
+      protected override IXnpMessageFactory GetXnpMessageFactory()
+      {
+         return UdpSysConfigService.MessageFactory.ResponseFactory;
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,17 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
+{
+   /// <summary>
+   /// IP configuration entry for DataAcquisitionUnit nodes.
+   /// </summary>
+   internal class DeviceIpConfigurationActionDescriptor2 : IpConfigurationActionDescriptor
+   {
+      public DeviceIpConfigurationActionDescriptor2() : base("VSs DAU")
+      {
+      }
+
+      protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
+      {
+         return new DeviceIpConfigurationAction2((DataAcquisitionUnit)node);
+      }
+   }
+}

@@ -1,0 +1,17 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
+{
+   /// <summary>
+   /// IP configuration entry for MainUnit nodes.
+   /// </summary>
+   internal class MainUnitIpConfigurationActionDescriptor : IpConfigurationActionDescriptor
+   {
+      public MainUnitIpConfigurationActionDescriptor() : base("VSi Device")
+      {
+      }
+
+      protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
+      {
+         return new MainUnitIpConfigurationAction((MainUnit)node);
+      }
+   }
+}

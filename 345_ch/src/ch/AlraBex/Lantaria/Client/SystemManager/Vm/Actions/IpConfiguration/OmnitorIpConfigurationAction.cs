@@ -1,0 +1,49 @@
+using ch.AlraBex.Lantaria.Xnp;
+
+using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
+using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
+using UdpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
+{
+   /// <summary>
+   /// Omnitor IP configuration through the Redbox UDP system configuration commands.
+   /// </summary>
+   internal class OmnitorIpConfigurationAction : XnpIpConfigurationAction
+   {
+      public OmnitorIpConfigurationAction(Omnitor device) : base(device)
+      {
+      }
+
+      #region IIpConfigurationAction Members
+
+      protected override XnpDeviceIpConfiguration GetIpConfiguration(ISystemManagerNode node)
+      {
+         using (var socket = new XnpUdpSocket(GetXnpMessageFactory()))
+         {
+            // Answers that do not match the request are skipped instead of failing the call.
+            socket.IgnoreUnexpectedAnswer = true;
+            // The port lookup throws when the service is unreachable; the serial number selects
+            // the unit.
+            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), GetPort((NetworkDevice)node));
+         }
+      }
+
+      protected override void SetIpConfiguration(ISystemManagerNode node, XnpDeviceIpConfiguration configuration)
+      {
+         using (var socket = new XnpUdpSocket(GetXnpMessageFactory()))
+         {
+            socket.IgnoreUnexpectedAnswer = true;
+            // Same addressing as the read: the serial number plus the system configuration port.
+            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), configuration, GetPort((NetworkDevice)node));
+         }
+      }
+
+      protected override IXnpMessageFactory GetXnpMessageFactory()
+      {
+         return UdpSysConfigService.MessageFactory.ResponseFactory;
+      }
+
+      #endregion
+   }
+}

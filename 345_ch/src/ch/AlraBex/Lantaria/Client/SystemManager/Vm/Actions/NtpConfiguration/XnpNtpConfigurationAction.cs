@@ -1,0 +1,57 @@
+using System;
+using System.Net;
+
+using ch.AlraBex.Lantaria.Xnp;
+
+using GetNtpConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetNtpConfiguration.GetNtpConfiguration;
+using RequestPairing = ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing.RequestPairing;
+using SetNtpConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetNtpConfiguration.SetNtpConfiguration;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
+{
+   /// <summary>
+   /// Reads and writes the NTP server over the main service; one connection is opened for each node
+   /// and each call.
+   /// </summary>
+   internal abstract class XnpNtpConfigurationAction : NtpConfigurationAction
+   {
+      protected XnpNtpConfigurationAction(ISystemManagerNode[] devices) : base(devices)
+      {
+      }
+
+      protected abstract IPEndPoint GetEndPoint(ISystemManagerNode node);
+
+      protected abstract IXnpMessageFactory GetMessageFactory();
+
+      protected override string GetNtpServerName(ISystemManagerNode node)
+      {
+         using (var socket = new XnpTcpSocket(GetMessageFactory()))
+         {
+            // No null check here, unlike the diagnostics action, so a null endpoint goes straight
+            // to Connect.
+            socket.Connect(GetEndPoint(node));
+            Xnp.NtpConfiguration config = GetNtpConfiguration.Execute(socket);
+            return config.Server;
+         }
+      }
+
+      protected override void SetNtpServerName(ISystemManagerNode node, string serverName)
+      {
+         using (var socket = new XnpTcpSocket(GetMessageFactory()))
+         {
+            socket.Connect(GetEndPoint(node));
+
+            string responseString;
+            // Pairing must succeed before the set command is sent; the requester text names the
+            // tool, the machine and the user.
+            if (!RequestPairing.Execute(socket, "VibrioSmart Management Tool" + " on " + Environment.MachineName + " ( " + Environment.UserName, out responseString))
+            {
+               // When pairing is refused, the device's response text goes into the exception
+               // message.
+               throw new InvalidOperationException("Could not start communication: " + responseString);
+            }
+            SetNtpConfiguration.Execute(socket, new Xnp.NtpConfiguration(serverName));
+         }
+      }
+   }
+}

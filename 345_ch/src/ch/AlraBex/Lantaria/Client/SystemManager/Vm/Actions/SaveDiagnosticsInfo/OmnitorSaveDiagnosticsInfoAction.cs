@@ -1,0 +1,31 @@
+using System.Net;
+
+using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
+using ch.AlraBex.Lantaria.Xnp;
+
+using TcpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.TcpSysConfigService;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
+{
+   /// <summary>
+   /// Omnitor diagnostics use the Redbox system configuration factory over the auxiliary TCP
+   /// service.
+   /// </summary>
+   internal class OmnitorSaveDiagnosticsInfoAction : XnpSaveDiagnosticsInfoAction
+   {
+      public OmnitorSaveDiagnosticsInfoAction(Omnitor device) : base(device)
+      {
+      }
+
+      protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
+      {
+         // Null when no endpoint answers, which the base class rejects.
+         return ((NetworkNodeService)((Omnitor)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+      }
+
+      protected override IXnpMessageFactory GetMessageFactory()
+      {
+         return TcpSysConfigService.MessageFactory.ResponseFactory;
+      }
+   }
+}

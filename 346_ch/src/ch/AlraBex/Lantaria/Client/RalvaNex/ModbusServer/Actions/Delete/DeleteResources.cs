@@ -1,0 +1,3 @@
+namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Actions.Delete
+{
+}

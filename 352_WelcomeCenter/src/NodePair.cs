@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds two tree nodes; either may be null.
+/// </summary>
+internal sealed class NodePair {
+    internal TreeNode First;
+    internal TreeNode Second;
+}
