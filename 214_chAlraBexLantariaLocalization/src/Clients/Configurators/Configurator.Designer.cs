@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(ProtectedStrings.Get(62758), typeof(Configurator).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(62758), typeof(Configurator).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,1147 +52,1147 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators {
         
         public static string Action_ProjectOpened {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62944), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62944), resourceCulture);
             }
         }
         
         public static string ActiveConfigurationRevision {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62902), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62902), resourceCulture);
             }
         }
         
         public static string AddFirstDatabaseBackup {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62890), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62890), resourceCulture);
             }
         }
         
         public static string AddFirstDatabasePurge {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62584), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62584), resourceCulture);
             }
         }
         
         public static string AddFirstDiagnosticRuleGroup {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62503), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62503), resourceCulture);
             }
         }
         
         public static string AddFirstFileStorage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62683), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62683), resourceCulture);
             }
         }
         
         public static string AddFirstLoggingRule {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62599), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62599), resourceCulture);
             }
         }
         
         public static string AddFirstMachineComponent {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62632), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62632), resourceCulture);
             }
         }
         
         public static string AddFirstSharing {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62331), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62331), resourceCulture);
             }
         }
         
         public static string AddItem {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62264), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62264), resourceCulture);
             }
         }
         
         public static string ApplyChangesFailed {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62240), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62240), resourceCulture);
             }
         }
         
         public static string ApplyChangesSucceeded {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62410), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62410), resourceCulture);
             }
         }
         
         public static string ApplyChangesToActiveConfiguration_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62432), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62432), resourceCulture);
             }
         }
         
         public static string ApplyChangesToActiveConfiguration_Warning {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62377), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62377), resourceCulture);
             }
         }
         
         public static string ApplyingChangesToActiveConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62067), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62067), resourceCulture);
             }
         }
         
         public static string Browse {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62009), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62009), resourceCulture);
             }
         }
         
         public static string Card {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61990), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61990), resourceCulture);
             }
         }
         
         public static string ConditionMonitoring {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61997), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61997), resourceCulture);
             }
         }
         
         public static string ConfigurationFileCorrupted {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62169), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62169), resourceCulture);
             }
         }
         
         public static string ConfigurationFileCorruptedTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62194), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62194), resourceCulture);
             }
         }
         
         public static string ConfigurationFileNotFound {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(62098), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(62098), resourceCulture);
             }
         }
         
         public static string ConfigurationFileNotFoundTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61443), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61443), resourceCulture);
             }
         }
         
         public static string ConfigurationFileTooRecentCannotBeOpen {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61472), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61472), resourceCulture);
             }
         }
         
         public static string ConfigurationFileTooRecentCannotBeOpenWithFileName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61641), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61641), resourceCulture);
             }
         }
         
         public static string ConfigurationFileTooRecentTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61594), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61594), resourceCulture);
             }
         }
         
         public static string ConsistencyCheckWarningsOnActivate {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(61626), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61626), resourceCulture);
             }
         }
         
         public static string ConsistencyCheckWarningsOnSaveAsServer {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(65475), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65475), resourceCulture);
             }
         }
         
         public static string Dashboard_StaticEntities_Measurement {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64303), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64303), resourceCulture);
             }
         }
         
         public static string Dashboard_StaticEntities_Quality {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64458), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64458), resourceCulture);
             }
         }
         
         public static string Dashboard_StaticEntities_Value {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64405), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64405), resourceCulture);
             }
         }
         
         public static string DcMeasurementName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64394), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64394), resourceCulture);
             }
         }
         
         public static string Delay_Nok_To_Ok_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64420), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64420), resourceCulture);
             }
         }
         
         public static string DeletingChannel {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64122), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64122), resourceCulture);
             }
         }
         
         public static string Device {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64034), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64034), resourceCulture);
             }
         }
         
         public static string DiagnosticOptions_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(64232), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64232), resourceCulture);
             }
         }
         
         public static string DiagnosticOptions_TooltipMessage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63809), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63809), resourceCulture);
             }
         }
         
         public static string DiagnosticOptions_WatchSpeedInputDcSaturation {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63794), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63794), resourceCulture);
             }
         }
         
         public static string ExcelFile {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63879), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63879), resourceCulture);
             }
         }
         
         public static string ExportDialogCaption {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63685), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63685), resourceCulture);
             }
         }
         
         public static string ExportFileConfirmationMessage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63729), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63729), resourceCulture);
             }
         }
         
         public static string Family_Text {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(63657), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63657), resourceCulture);
             }
         }
         
         public static string FileAlreadyExistsOverwrite {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58542), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58542), resourceCulture);
             }
         }
         
         public static string ImportingProtectFile {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58179), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58179), resourceCulture);
             }
         }
         
         public static string Input {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58238), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58238), resourceCulture);
             }
         }
         
         public static string InvalidPasswordOrCorruptedFile {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58212), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58212), resourceCulture);
             }
         }
         
         public static string Ipc707Failure_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58117), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58117), resourceCulture);
             }
         }
         
         public static string JumperConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58166), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58166), resourceCulture);
             }
         }
         
         public static string JumperLocation {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58146), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58146), resourceCulture);
             }
         }
         
         public static string Limits_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58323), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58323), resourceCulture);
             }
         }
         
         public static string LoadingConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58311), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58311), resourceCulture);
             }
         }
         
         public static string LoadingConfiguration_ErrorMessage_CannotOpen {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58354), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58354), resourceCulture);
             }
         }
         
         public static string LoadingConfiguration_ErrorMessage_CanOpen {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58241), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58241), resourceCulture);
             }
         }
         
         public static string LocalCymeDorServers {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58283), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58283), resourceCulture);
             }
         }
         
         public static string LowerLimit_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(57920), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57920), resourceCulture);
             }
         }
         
         public static string MachineryProtection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(57968), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57968), resourceCulture);
             }
         }
         
         public static string Machines {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(57918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57918), resourceCulture);
             }
         }
         
         public static string MachineTrainsOrMachines {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(57889), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57889), resourceCulture);
             }
         }
         
         public static string MeasureElectricalDc {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58073), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58073), resourceCulture);
             }
         }
         
         public static string MeasurementName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(58101), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58101), resourceCulture);
             }
         }
         
         public static string Module {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(60905), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60905), resourceCulture);
             }
         }
         
         public static string MoveDown {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(60275), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60275), resourceCulture);
             }
         }
         
         public static string MoveUp {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71461), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71461), resourceCulture);
             }
         }
         
         public static string NewComponentWizardTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71266), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71266), resourceCulture);
             }
         }
         
         public static string NewSystem {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71363), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71363), resourceCulture);
             }
         }
         
         public static string NoAttachedProcessingsToSelectedComponent {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71413), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71413), resourceCulture);
             }
         }
         
         public static string Nok {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71324), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71324), resourceCulture);
             }
         }
         
         public static string NoModule {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71320), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71320), resourceCulture);
             }
         }
         
         public static string NoMonitoringResources {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73721), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73721), resourceCulture);
             }
         }
         
         public static string NormalOperation_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73623), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73623), resourceCulture);
             }
         }
         
         public static string Ok {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73602), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73602), resourceCulture);
             }
         }
         
         public static string PendingChangesToApplyToActiveConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73615), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73615), resourceCulture);
             }
         }
         
         public static string PropertiesView_FacilityProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73357), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73357), resourceCulture);
             }
         }
         
         public static string PropertiesView_MachineComponentProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73048), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73048), resourceCulture);
             }
         }
         
         public static string PropertiesView_MachineProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73058), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73058), resourceCulture);
             }
         }
         
         public static string PropertiesView_MachineTrainProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(72973), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72973), resourceCulture);
             }
         }
         
         public static string PropertiesView_ServerProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(73003), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73003), resourceCulture);
             }
         }
         
         public static string ProtectFile {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(72303), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72303), resourceCulture);
             }
         }
         
         public static string ProtectFileImportationError {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(72211), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72211), resourceCulture);
             }
         }
         
         public static string RecentConfigurationFiles {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(72247), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72247), resourceCulture);
             }
         }
         
         public static string RecentSystems {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(71692), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71692), resourceCulture);
             }
         }
         
         public static string RecentCymeDorServers {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67454), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67454), resourceCulture);
             }
         }
         
         public static string ReferencedChannel_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67350), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67350), resourceCulture);
             }
         }
         
         public static string RemoteCymeDorServers {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67343), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67343), resourceCulture);
             }
         }
         
         public static string RevertingToActiveConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67367), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67367), resourceCulture);
             }
         }
         
         public static string RevertToActiveConfiguration_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67524), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67524), resourceCulture);
             }
         }
         
         public static string RevertToActiveConfiguration_Warning {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67558), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67558), resourceCulture);
             }
         }
         
         public static string RevertToActiveConfigurationFailed {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67458), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67458), resourceCulture);
             }
         }
         
         public static string RevertToActiveConfigurationSucceeded {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67500), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67500), resourceCulture);
             }
         }
         
         public static string SaveAsFailed {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67147), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67147), resourceCulture);
             }
         }
         
         public static string SaveChangePromptTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67198), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67198), resourceCulture);
             }
         }
         
         public static string SaveFailed {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67092), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67092), resourceCulture);
             }
         }
         
         public static string Search {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67097), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67097), resourceCulture);
             }
         }
         
         public static string SelectMachineElementMessage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67078), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67078), resourceCulture);
             }
         }
         
         public static string SensorOrCableFailure_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67130), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67130), resourceCulture);
             }
         }
         
         public static string ServerConfigurationCorrupted {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66998), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66998), resourceCulture);
             }
         }
         
         public static string ServerConfigurationCorruptedTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66645), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66645), resourceCulture);
             }
         }
         
         public static string ServerConfigurationTooRecentCannotBeOpen {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66679), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66679), resourceCulture);
             }
         }
         
         public static string ServerConfigurationTooRecentTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66590), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66590), resourceCulture);
             }
         }
         
         public static string Sharp {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66616), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66616), resourceCulture);
             }
         }
         
         public static string Slot {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(66598), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66598), resourceCulture);
             }
         }
         
         public static string SpeedMeasurementName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(69429), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69429), resourceCulture);
             }
         }
         
         public static string StartNewConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(69408), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69408), resourceCulture);
             }
         }
         
         public static string StateName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(69512), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69512), resourceCulture);
             }
         }
         
         public static string SystemLayout_CurrentView {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68692), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68692), resourceCulture);
             }
         }
         
         public static string SystemLayoutViewType_Back {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68687), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68687), resourceCulture);
             }
         }
         
         public static string SystemLayoutViewType_Front {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68705), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68705), resourceCulture);
             }
         }
         
         public static string SystemLayoutViewType_Unknown {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68634), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68634), resourceCulture);
             }
         }
         
         public static string SystemTree_AddItem {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68665), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68665), resourceCulture);
             }
         }
         
         public static string SystemTree_Collapse {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68650), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68650), resourceCulture);
             }
         }
         
         public static string SystemTree_Expand {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68806), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68806), resourceCulture);
             }
         }
         
         public static string SystemTree_RemoveItem {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68848), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68848), resourceCulture);
             }
         }
         
         public static string SystemTree_RemoveItemConfirmationMessage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68846), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68846), resourceCulture);
             }
         }
         
         public static string SystemTree_RemoveItemConfirmationTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68785), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68785), resourceCulture);
             }
         }
         
         public static string SystemTree_Search {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68446), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68446), resourceCulture);
             }
         }
         
         public static string SystemView_MovingCard {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68424), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68424), resourceCulture);
             }
         }
         
         public static string TachoReferenceSharedWarning {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68454), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68454), resourceCulture);
             }
         }
         
         public static string TagName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68378), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68378), resourceCulture);
             }
         }
         
         public static string TheConfigurationCannotBeOpened {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68354), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68354), resourceCulture);
             }
         }
         
         public static string ThereAreCurrentlyNoMachineStatesConfigured {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68387), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68387), resourceCulture);
             }
         }
         
         public static string Transmission_Current {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68596), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68596), resourceCulture);
             }
         }
         
         public static string Transmission_Text {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68579), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68579), resourceCulture);
             }
         }
         
         public static string Transmission_Voltage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68509), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68509), resourceCulture);
             }
         }
         
         public static string Type {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68488), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68488), resourceCulture);
             }
         }
         
         public static string UnexpectedError {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68535), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68535), resourceCulture);
             }
         }
         
         public static string UnexpectedErrorTitle {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68519), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68519), resourceCulture);
             }
         }
         
         public static string UpperLimit_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68178), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68178), resourceCulture);
             }
         }
         
         public static string View_AddNewDevice_NoDeviceCompatible {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68162), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68162), resourceCulture);
             }
         }
         
         public static string View_AddNewDevice_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68201), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68201), resourceCulture);
             }
         }
         
         public static string View_AddNewSystem_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68097), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68097), resourceCulture);
             }
         }
         
         public static string View_Common_ConsistencyChecks {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68153), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68153), resourceCulture);
             }
         }
         
         public static string View_Common_History {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68319), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68319), resourceCulture);
             }
         }
         
         public static string View_Common_Machines {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68299), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68299), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectDatabaseBackup {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68326), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68326), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectDatabasePurge {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68239), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68239), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectDevice {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67925), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67925), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectDiagnosticGroupOrRule {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67914), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67914), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectFileStorage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67864), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67864), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectLoggingRule {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67876), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67876), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectSharing {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68032), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68032), resourceCulture);
             }
         }
         
         public static string View_Common_PleaseSelectSystem {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68064), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68064), resourceCulture);
             }
         }
         
         public static string View_Common_System {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(67969), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67969), resourceCulture);
             }
         }
         
         public static string View_Configure_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68018), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68018), resourceCulture);
             }
         }
         
         public static string View_Connect_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(68014), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68014), resourceCulture);
             }
         }
         
         public static string View_Dashboard_ActivatingConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79163), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79163), resourceCulture);
             }
         }
         
         public static string View_Dashboard_FailedToReadConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79351), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79351), resourceCulture);
             }
         }
         
         public static string View_Dashboard_Initializing {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79262), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79262), resourceCulture);
             }
         }
         
         public static string View_Dashboard_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79282), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79282), resourceCulture);
             }
         }
         
         public static string View_Dashboard_NoInformationToDisplayForSelectedVm600Device {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79278), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79278), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceConfigurationNotMatching {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78946), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78946), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceDependentToOtherDevicesInError {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78904), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78904), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceFailSafe {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79100), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79100), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceNoSerialNumberOrIpAddress {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(79002), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79002), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceNotActive {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78675), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78675), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceNotCompatible {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78712), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78712), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedDeviceNotConfigured {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78605), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78605), resourceCulture);
             }
         }
         
         public static string View_Dashboard_SelectedSystemConfigurationNotMatching {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78806), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78806), resourceCulture);
             }
         }
         
         public static string View_Data_DatabaseBackup_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78828), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78828), resourceCulture);
             }
         }
         
         public static string View_Data_DatabaseLoggingRules_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78722), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78722), resourceCulture);
             }
         }
         
         public static string View_Data_DatabasePurge_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78400), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78400), resourceCulture);
             }
         }
         
         public static string View_Data_DiagnosticRuleBox_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78384), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78384), resourceCulture);
             }
         }
         
         public static string View_Data_FileStorage_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78547), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78547), resourceCulture);
             }
         }
         
         public static string View_Data_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78580), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78580), resourceCulture);
             }
         }
         
         public static string View_Data_Sharing_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78565), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78565), resourceCulture);
             }
         }
         
         public static string View_Layout_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78482), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78482), resourceCulture);
             }
         }
         
         public static string View_Machinery_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78477), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78477), resourceCulture);
             }
         }
         
         public static string View_MultiEdit_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78521), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78521), resourceCulture);
             }
         }
         
         public static string View_Start_StartNewConfiguration {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78165), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78165), resourceCulture);
             }
         }
         
         public static string View_Systems_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78196), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78196), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_DcOutputs {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78182), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78182), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PowerComsumption {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78084), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78084), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PowerConsumptionCalculator {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78115), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78115), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PowerConsumptionDescription {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78320), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78320), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PoweredSensors {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78208), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78208), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PowerSupply {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78253), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78253), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PsuBackplate {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(77901), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(77901), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PsuMode {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(77849), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(77849), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PsuQuantity {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(77885), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(77885), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_PsuType {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78027), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78027), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_RackBusUsagePercentage {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(78063), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78063), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_SecondPsuNotAvailable {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81744), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81744), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_SecondPsuType {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81786), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81786), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_SystemIo {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81668), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81668), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_SystemProperties {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81723), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81723), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TagName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81862), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81862), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_Temperature {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81914), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81914), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TotalAnalogOutputs {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81818), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81818), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TotalDcChannels {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81827), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81827), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TotalDynamicChannels {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81487), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81487), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TotalRelays {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81430), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81430), resourceCulture);
             }
         }
         
         public static string Vm600PropertiesView_TotalTachos {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81462), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81462), resourceCulture);
             }
         }
         
         public static string Vm600UnableToMoveDeviceBecauseOfBusesConnections {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(81622), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(81622), resourceCulture);
             }
         }
     }

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(61729), typeof(Connect).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(61729), typeof(Connect).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,85 +57,85 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string ConnectButtonText {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(61924), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61924), resourceCulture);
             }
         }
 
         public static string CreateAndConnectButtonText {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(61846), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61846), resourceCulture);
             }
         }
 
         public static string InvalidProcessingLocation {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(61835), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(61835), resourceCulture);
             }
         }
 
         public static string Location {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(63592), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63592), resourceCulture);
             }
         }
 
         public static string MachineComponentAndProcessingLinked {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(63507), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63507), resourceCulture);
             }
         }
 
         public static string MachineComponentAndProcessingUnlinked {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(63551), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63551), resourceCulture);
             }
         }
 
         public static string NoProcessingCompatible {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58520), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58520), resourceCulture);
             }
         }
 
         public static string ProcessingNotCompatible {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71070), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71070), resourceCulture);
             }
         }
 
         public static string ProcessingNotCompatibleWithProcessings {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70741), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70741), resourceCulture);
             }
         }
 
         public static string SelectConfiguredInputChannel {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70770), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70770), resourceCulture);
             }
         }
 
         public static string SelectInputChannel {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70673), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70673), resourceCulture);
             }
         }
 
         public static string SelectLocation {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70792), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70792), resourceCulture);
             }
         }
 
         public static string SelectMachineComponent {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70841), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70841), resourceCulture);
             }
         }
 
         public static string SelectSystem {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70486), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70486), resourceCulture);
             }
         }
     }

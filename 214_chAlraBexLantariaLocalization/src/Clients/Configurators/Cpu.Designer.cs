@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(65402), typeof(Cpu).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(65402), typeof(Cpu).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,73 +57,73 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string ErrorMsg_CardCantBeConnected {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65341), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65341), resourceCulture);
             }
         }
 
         public static string EthernetAdapter1 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65488), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65488), resourceCulture);
             }
         }
 
         public static string EthernetAdapter2 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64262), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64262), resourceCulture);
             }
         }
 
         public static string FieldbusConfiguration {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64305), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64305), resourceCulture);
             }
         }
 
         public static string FieldbusConfigurationFileDialogFilter {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58831), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58831), resourceCulture);
             }
         }
 
         public static string FieldbusConfigurationSetAsCustom {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58773), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58773), resourceCulture);
             }
         }
 
         public static string FieldbusConfigurationSetAsMirrored {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58804), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58804), resourceCulture);
             }
         }
 
         public static string FieldbusConfigurationTransactionName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58449), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58449), resourceCulture);
             }
         }
 
         public static string FirmwareFileFilter {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58492), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58492), resourceCulture);
             }
         }
 
         public static string FirmwareFolder {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58473), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58473), resourceCulture);
             }
         }
 
         public static string LoadFromFile {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58398), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58398), resourceCulture);
             }
         }
 
         public static string SaveToFile {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57990), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57990), resourceCulture);
             }
         }
     }

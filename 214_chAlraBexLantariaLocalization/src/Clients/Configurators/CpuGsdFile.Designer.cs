@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(65438), typeof(CpuGsdFile).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(65438), typeof(CpuGsdFile).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,55 +57,55 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string DescriptorText {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65045), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65045), resourceCulture);
             }
         }
 
         public static string ErrorMsg_CardRefuseConnection {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65050), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65050), resourceCulture);
             }
         }
 
         public static string ErrorMsg_ModuleInaccessible {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65080), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65080), resourceCulture);
             }
         }
 
         public static string ErrorMsg_RequestTimeout {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(65244), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65244), resourceCulture);
             }
         }
 
         public static string FileExtension {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64863), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64863), resourceCulture);
             }
         }
 
         public static string FileFilter {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64842), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64842), resourceCulture);
             }
         }
 
         public static string FileName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64869), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64869), resourceCulture);
             }
         }
 
         public static string SuccessMessage {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64789), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64789), resourceCulture);
             }
         }
 
         public static string SuccessMessageBoxTitle {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64817), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64817), resourceCulture);
             }
         }
     }

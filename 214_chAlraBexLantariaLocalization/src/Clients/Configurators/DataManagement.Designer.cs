@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(64814), typeof(DataManagement).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(64814), typeof(DataManagement).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,385 +57,385 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string AddMachineStateTrigger {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64896), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64896), resourceCulture);
             }
         }
 
         public static string AlarmEvent {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64953), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64953), resourceCulture);
             }
         }
 
         public static string AlarmEventsLogging {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64930), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64930), resourceCulture);
             }
         }
 
         public static string AlarmLimit {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64607), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64607), resourceCulture);
             }
         }
 
         public static string AllItems {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64576), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64576), resourceCulture);
             }
         }
 
         public static string BackupEvery {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64543), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64543), resourceCulture);
             }
         }
 
         public static string CompressOutputFiles {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64563), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64563), resourceCulture);
             }
         }
 
         public static string CopyAllItems {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64559), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64559), resourceCulture);
             }
         }
 
         public static string CopyOnlySelectedItems {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64718), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64718), resourceCulture);
             }
         }
 
         public static string CopyValuesEvery {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64745), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64745), resourceCulture);
             }
         }
 
         public static string CreateLogReportFile {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64642), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64642), resourceCulture);
             }
         }
 
         public static string CreateSummaryFile {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64379), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64379), resourceCulture);
             }
         }
 
         public static string CustomCompressionCommand {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58659), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58659), resourceCulture);
             }
         }
 
         public static string DataBackup {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58842), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58842), resourceCulture);
             }
         }
 
         public static string DataFiles {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57747), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57747), resourceCulture);
             }
         }
 
         public static string DataLogging {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57772), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57772), resourceCulture);
             }
         }
 
         public static string DataLoggingGeneral {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57424), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57424), resourceCulture);
             }
         }
 
         public static string DataLoggingRule {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57421), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57421), resourceCulture);
             }
         }
 
         public static string DataPurge {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57469), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57469), resourceCulture);
             }
         }
 
         public static string DeleteEverythingOlderThan {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57447), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57447), resourceCulture);
             }
         }
 
         public static string DoNotFlag {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60282), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60282), resourceCulture);
             }
         }
 
         public static string Filename {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60163), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60163), resourceCulture);
             }
         }
 
         public static string FileTimeSpan {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60170), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60170), resourceCulture);
             }
         }
 
         public static string FirstValue {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60217), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60217), resourceCulture);
             }
         }
 
         public static string FlagOutputFileDependingOnSeverity {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60194), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60194), resourceCulture);
             }
         }
 
         public static string IncrementalBackup {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59730), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59730), resourceCulture);
             }
         }
 
         public static string Location {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59724), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59724), resourceCulture);
             }
         }
 
         public static string LoggingDuration {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59767), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59767), resourceCulture);
             }
         }
 
         public static string LoggingRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59751), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59751), resourceCulture);
             }
         }
 
         public static string LoggingScope {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59755), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59755), resourceCulture);
             }
         }
 
         public static string LoggingTrigger {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59796), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59796), resourceCulture);
             }
         }
 
         public static string MachineState {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71200), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71200), resourceCulture);
             }
         }
 
         public static string MachineStatesLogging {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71113), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71113), resourceCulture);
             }
         }
 
         public static string MaximumValue {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71140), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71140), resourceCulture);
             }
         }
 
         public static string Measurements {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71147), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71147), resourceCulture);
             }
         }
 
         public static string MinimumValue {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70658), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70658), resourceCulture);
             }
         }
 
         public static string OnlineDatabase {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70219), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70219), resourceCulture);
             }
         }
 
         public static string OnlineDatabaseBackup {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70264), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70264), resourceCulture);
             }
         }
 
         public static string OnlySelectedItems {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70167), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70167), resourceCulture);
             }
         }
 
         public static string Output {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70145), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70145), resourceCulture);
             }
         }
 
         public static string OutputFolderBrowserDescription {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70158), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70158), resourceCulture);
             }
         }
 
         public static string OutputOptions_CustomCompressionToolTooltip {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70191), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70191), resourceCulture);
             }
         }
 
         public static string OutputOptions_FileNameTooltip {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70384), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70384), resourceCulture);
             }
         }
 
         public static string OutputOptions_StorageFolderTooltip {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70294), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70294), resourceCulture);
             }
         }
 
         public static string PercentFDR {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70323), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70323), resourceCulture);
             }
         }
 
         public static string PerformDataReduction {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70022), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70022), resourceCulture);
             }
         }
 
         public static string Periodicity {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(70077), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70077), resourceCulture);
             }
         }
 
         public static string PostLoggingDuration {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(73361), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73361), resourceCulture);
             }
         }
 
         public static string PreLoggingDuration {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(73391), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73391), resourceCulture);
             }
         }
 
         public static string PurgePeriod {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(72812), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72812), resourceCulture);
             }
         }
 
         public static string SeverityAlert {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(72024), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72024), resourceCulture);
             }
         }
 
         public static string SeverityDanger {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(72150), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72150), resourceCulture);
             }
         }
 
         public static string SeverityInformation {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(72135), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72135), resourceCulture);
             }
         }
 
         public static string SeverityLevels {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(72179), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72179), resourceCulture);
             }
         }
 
         public static string SeverityNormal {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(71798), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71798), resourceCulture);
             }
         }
 
         public static string SeverityOutOfRange {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66739), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66739), resourceCulture);
             }
         }
 
         public static string SpeedBasedRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66732), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66732), resourceCulture);
             }
         }
 
         public static string StartBackupAt {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66397), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66397), resourceCulture);
             }
         }
 
         public static string Step_based_scope {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66371), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66371), resourceCulture);
             }
         }
 
         public static string StepBasedRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66418), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66418), resourceCulture);
             }
         }
 
         public static string TimeBasedRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66400), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66400), resourceCulture);
             }
         }
 
         public static string TotalDataSpan {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66326), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66326), resourceCulture);
             }
         }
 
         public static string UseTwoByteFormatForDynamicData {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66308), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66308), resourceCulture);
             }
         }
 
         public static string ValuesToCopy {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(66341), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66341), resourceCulture);
             }
         }
     }

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(64702), typeof(FrequencySpan).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(64702), typeof(FrequencySpan).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,103 +57,103 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string AccordingToIso2954 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(64277), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(64277), resourceCulture);
             }
         }
 
         public static string Attenuation {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58586), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58586), resourceCulture);
             }
         }
 
         public static string CutoffFrequency {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58574), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58574), resourceCulture);
             }
         }
 
         public static string CutoffFrequencyParametersModified {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58622), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58622), resourceCulture);
             }
         }
 
         public static string Dc {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58545), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58545), resourceCulture);
             }
         }
 
         public static string FilterSettingsTitle {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58546), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58546), resourceCulture);
             }
         }
 
         public static string FrequencyResponse {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60786), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60786), resourceCulture);
             }
         }
 
         public static string FrequencySpanFixFreqTooltip {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60780), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60780), resourceCulture);
             }
         }
 
         public static string FrequencySpanParametersModified {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60672), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60672), resourceCulture);
             }
         }
 
         public static string HighPass {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60704), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60704), resourceCulture);
             }
         }
 
         public static string LowLatencyMode {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60715), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60715), resourceCulture);
             }
         }
 
         public static string LowLatencyModeHelpText {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60888), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60888), resourceCulture);
             }
         }
 
         public static string LowPass {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60913), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60913), resourceCulture);
             }
         }
 
         public static string NoneNotchFilter {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60921), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60921), resourceCulture);
             }
         }
 
         public static string NotchFilter {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59698), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59698), resourceCulture);
             }
         }
 
         public static string Slope {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59686), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59686), resourceCulture);
             }
         }
 
         public static string XtoY {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59692), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59692), resourceCulture);
             }
         }
     }

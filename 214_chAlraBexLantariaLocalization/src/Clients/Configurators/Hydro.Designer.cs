@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(59359), typeof(Hydro).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(59359), typeof(Hydro).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string AirGapNotConnectedMessage {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(59280), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(59280), resourceCulture);
             }
         }
     }

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
             {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(59069), typeof(LogicalFunction).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(59069), typeof(LogicalFunction).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,97 +57,97 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators
 
         public static string AndGate_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58744), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58744), resourceCulture);
             }
         }
 
         public static string Conditions_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58735), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58735), resourceCulture);
             }
         }
 
         public static string ConnectorAdded {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58654), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58654), resourceCulture);
             }
         }
 
         public static string ErrorCannotCreateConnection {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(58639), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(58639), resourceCulture);
             }
         }
 
         public static string ErrorCannotSelectInput {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57964), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57964), resourceCulture);
             }
         }
 
         public static string ErrorOnlyOneGateCanBeAdded {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57861), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57861), resourceCulture);
             }
         }
 
         public static string FirstLevelConditions_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57650), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57650), resourceCulture);
             }
         }
 
         public static string Inputs_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57815), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57815), resourceCulture);
             }
         }
 
         public static string NotGate_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57818), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57818), resourceCulture);
             }
         }
 
         public static string OrGate_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57801), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57801), resourceCulture);
             }
         }
 
         public static string OutputGate_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57853), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57853), resourceCulture);
             }
         }
 
         public static string Outputs_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(57837), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57837), resourceCulture);
             }
         }
 
         public static string SecondLevelConditions_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60627), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60627), resourceCulture);
             }
         }
 
         public static string VoteGate_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60663), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60663), resourceCulture);
             }
         }
 
         public static string VotingNumberPopup_Text {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60645), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60645), resourceCulture);
             }
         }
 
         public static string VotingNumberPopup_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(60562), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(60562), resourceCulture);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(ProtectedStrings.Get(25937), typeof(AnalogOutput).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(25937), typeof(AnalogOutput).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,199 +49,199 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
 
         public static string Analog_Output {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25877), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25877), resourceCulture);
             }
         }
         
         public static string Analog_Outputs {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25918), resourceCulture);
             }
         }
         
         public static string BadDataQuality {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25903), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25903), resourceCulture);
             }
         }
         
         public static string ClippedOutput {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26076), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26076), resourceCulture);
             }
         }
         
         public static string ClippedOutputState {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26050), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26050), resourceCulture);
             }
         }
         
         public static string CorrespondsToPhysicalValue {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26111), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26111), resourceCulture);
             }
         }
         
         public static string DC_Current_Outputs_Title {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26000), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26000), resourceCulture);
             }
         }
         
         public static string FlagBadData {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26022), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26022), resourceCulture);
             }
         }
         
         public static string FlagBadDataTooltip {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24588), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24588), resourceCulture);
             }
         }
         
         public static string GoodDataQuality {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24633), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24633), resourceCulture);
             }
         }
         
         public static string GoodOrBadDataQuality {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24617), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24617), resourceCulture);
             }
         }
         
         public static string InputValue {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24772), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24772), resourceCulture);
             }
         }
         
         public static string Maximum {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(37694), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37694), resourceCulture);
             }
         }
         
         public static string Minimum {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40351), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40351), resourceCulture);
             }
         }
         
         public static string ModuleNonOperational {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40327), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40327), resourceCulture);
             }
         }
         
         public static string Normal {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40370), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40370), resourceCulture);
             }
         }
         
         public static string Offset {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40379), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40379), resourceCulture);
             }
         }
         
         public static string OutputScalingMode {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40352), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40352), resourceCulture);
             }
         }
         
         public static string OutputType {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40018), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40018), resourceCulture);
             }
         }
         
         public static string Parameters {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40007), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40007), resourceCulture);
             }
         }
         
         public static string SensitivityElectricalValue {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40008), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40008), resourceCulture);
             }
         }
         
         public static string SensitivityPhysicalUnit {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40045), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40045), resourceCulture);
             }
         }
         
         public static string SetMaximum {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(38998), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38998), resourceCulture);
             }
         }
         
         public static string SetMinimum {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39003), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39003), resourceCulture);
             }
         }
         
         public static string Signal {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(38988), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38988), resourceCulture);
             }
         }
         
         public static string SignalSelection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(38918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38918), resourceCulture);
             }
         }
         
         public static string SignalTransmissionModeChangedTo {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(38966), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38966), resourceCulture);
             }
         }
         
         public static string Slope {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39126), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39126), resourceCulture);
             }
         }
         
         public static string SlopeAndOffset {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39132), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39132), resourceCulture);
             }
         }
         
         public static string TransmissionMode {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39117), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39117), resourceCulture);
             }
         }
         
         public static string TwoPoints {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39164), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39164), resourceCulture);
             }
         }
         
         public static string Unknown {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39142), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39142), resourceCulture);
             }
         }
         
         public static string UnknownScalingMode {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39150), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39150), resourceCulture);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(ProtectedStrings.Get(25404), typeof(Base).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(25404), typeof(Base).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,409 +49,409 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
 
         public static string AllFilesFilter {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25544), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25544), resourceCulture);
             }
         }
         
         public static string Channel {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25593), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25593), resourceCulture);
             }
         }
         
         public static string ConfigurationNode_Description {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25569), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25569), resourceCulture);
             }
         }
         
         public static string ConfigurationNode_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25479), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25479), resourceCulture);
             }
         }
         
         public static string ConfigurationSensors {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25532), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25532), resourceCulture);
             }
         }
         
         public static string CustomMachineState_DefaultName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25515), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25515), resourceCulture);
             }
         }
         
         public static string Disabled {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(25003), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25003), resourceCulture);
             }
         }
         
         public static string EdgeDetection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24658), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24658), resourceCulture);
             }
         }
         
         public static string EdgeOfDetection_Falling {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24640), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24640), resourceCulture);
             }
         }
         
         public static string EdgeOfDetection_Raising {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24696), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24696), resourceCulture);
             }
         }
         
         public static string ExistingSignalInput {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(24592), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24592), resourceCulture);
             }
         }
         
         public static string FileStorageDataReduction {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28636), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28636), resourceCulture);
             }
         }
         
         public static string FileStorageDataSelection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28640), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28640), resourceCulture);
             }
         }
         
         public static string FileStorageGeneral {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28571), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28571), resourceCulture);
             }
         }
         
         public static string FileStorageOutputFileFlagging {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28596), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28596), resourceCulture);
             }
         }
         
         public static string FrequencySpan_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28586), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28586), resourceCulture);
             }
         }
         
         public static string FrequencySpanParameters {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28231), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28231), resourceCulture);
             }
         }
         
         public static string General {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28287), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28287), resourceCulture);
             }
         }
         
         public static string HdaFilesFilter {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28263), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28263), resourceCulture);
             }
         }
         
         public static string HdaGateway_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28180), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28180), resourceCulture);
             }
         }
         
         public static string HdaInputDirectory {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28164), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28164), resourceCulture);
             }
         }
         
         public static string HdaInputDirectoryHelp {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28214), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28214), resourceCulture);
             }
         }
         
         public static string HighPassCutOffFrequency_Enabled {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28204), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28204), resourceCulture);
             }
         }
         
         public static string HighPassCutOffFrequency_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28364), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28364), resourceCulture);
             }
         }
         
         public static string HighPassCutOffFrequencyAttenuation_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(28387), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28387), resourceCulture);
             }
         }
         
         public static string HighPassCutOffFrequencyValidationWarning {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(27916), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27916), resourceCulture);
             }
         }
         
         public static string HighPassSlope_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(26844), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26844), resourceCulture);
             }
         }
         
         public static string InputChannel_LinkedTo {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(37003), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37003), resourceCulture);
             }
         }
         
         public static string InputChannel_LinkedToExternal {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(37025), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37025), resourceCulture);
             }
         }
         
         public static string InputChannel_Position {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40775), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40775), resourceCulture);
             }
         }
         
         public static string InvalidValue {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40829), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40829), resourceCulture);
             }
         }
         
         public static string Jumpers {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40800), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40800), resourceCulture);
             }
         }
         
         public static string Latched {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40486), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40486), resourceCulture);
             }
         }
         
         public static string Lines {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40659), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40659), resourceCulture);
             }
         }
         
         public static string LoggingTriggerMode {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40665), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40665), resourceCulture);
             }
         }
         
         public static string LoggingTriggerMode_AlwaysTriggered {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40674), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40674), resourceCulture);
             }
         }
         
         public static string LoggingTriggerMode_MachineStateOrAlarmEvents {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40591), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40591), resourceCulture);
             }
         }
         
         public static string LowPassCutOffFrequency_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40274), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40274), resourceCulture);
             }
         }
         
         public static string LowPassCutOffFrequencyAttenuation_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40310), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40310), resourceCulture);
             }
         }
         
         public static string LowPassSlope_Name {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40223), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40223), resourceCulture);
             }
         }
         
         public static string MachineComponents {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40201), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40201), resourceCulture);
             }
         }
         
         public static string MachineNoSpeedReferenceButSpeedReferencePresent {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40251), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40251), resourceCulture);
             }
         }
         
         public static string MachineOrMachineTrainSpeedReferenceMustBeSet {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39941), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39941), resourceCulture);
             }
         }
         
         public static string MachineStatesName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39976), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39976), resourceCulture);
             }
         }
         
         public static string MachineTrainNoSpeedReferenceButSpeedReferencePresent {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(40154), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40154), resourceCulture);
             }
         }
         
         public static string Measurement {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(39029), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39029), resourceCulture);
             }
         }
         
         public static string MonitoringConfiguration_DataStorageGroup_DefaultName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34648), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34648), resourceCulture);
             }
         }
         
         public static string MonitoringSection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34583), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34583), resourceCulture);
             }
         }
         
         public static string PhysicalQuantity {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34561), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34561), resourceCulture);
             }
         }
         
         public static string ProtectionSection {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34341), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34341), resourceCulture);
             }
         }
         
         public static string Quality_Bad {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34451), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34451), resourceCulture);
             }
         }
         
         public static string Quality_Good {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34439), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34439), resourceCulture);
             }
         }
         
         public static string Quality_Uncertain {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34442), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34442), resourceCulture);
             }
         }
         
         public static string RemoveHdaFilesAfterProcessing {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34468), resourceCulture);
             }
         }
         
         public static string RemoveInvalidHdaFiles {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34138), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34138), resourceCulture);
             }
         }
         
         public static string RemoveInvalidHdaFilesHelp {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34160), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34160), resourceCulture);
             }
         }
         
         public static string Samples {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(34154), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34154), resourceCulture);
             }
         }
         
         public static string SelectHdaInputDirectory {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(33848), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33848), resourceCulture);
             }
         }
         
         public static string Spectrum_Averages {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(33407), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33407), resourceCulture);
             }
         }
         
         public static string Spectrum_Averaging_Method {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(33385), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33385), resourceCulture);
             }
         }
         
         public static string SpectrumLines {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(33283), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33283), resourceCulture);
             }
         }
         
         public static string SpeedReferenceIsNotPartOfTheMachine {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(33329), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33329), resourceCulture);
             }
         }
         
         public static string SpeedReferenceIsNotPartOfTheMachineTrain {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(35953), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35953), resourceCulture);
             }
         }
         
         public static string Tracking_Range {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(35614), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35614), resourceCulture);
             }
         }
         
         public static string TrackingSpeedRange {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(46875), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46875), resourceCulture);
             }
         }
         
         public static string TransientMachineStates_DefaultName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(46900), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46900), resourceCulture);
             }
         }
         
         public static string CymeDorConfiguration_DefaultName {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(47057), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47057), resourceCulture);
             }
         }
         
         public static string Waveform_Averages {
             get {
-                return ResourceManager.GetString(ProtectedStrings.Get(45886), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(45886), resourceCulture);
             }
         }
     }

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncryptedStrings.Get(40808), typeof(InputChannel).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(40808), typeof(InputChannel).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -47,25 +47,25 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         
         public static string AcInputRange {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(40898), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40898), resourceCulture);
             }
         }
         
         public static string ChannelType_Dynamic {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(40081), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40081), resourceCulture);
             }
         }
         
         public static string ChannelType_QuasiStatic {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(40109), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40109), resourceCulture);
             }
         }
         
         public static string ChannelType_Tacho {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(39749), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39749), resourceCulture);
             }
         }
     }

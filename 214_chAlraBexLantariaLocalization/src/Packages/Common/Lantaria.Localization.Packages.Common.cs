@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name is decoded from EncodedStrings.Get and must stay in step with
                     // the embedded resources, or all alarm texts below fail together.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(26164), typeof(Alarms).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(26164), typeof(Alarms).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -62,13 +62,13 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
             get {
                 // Every property decodes its key through EncodedStrings.Get on each read; the
                 // numbers are not ordered, so a copy-paste slip shows up only at run time.
-                return ResourceManager.GetString(EncodedStrings.Get(25160), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25160), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringAlarmLimit {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25189), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25189), resourceCulture);
             }
         }
         
@@ -79,103 +79,103 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         /// </summary>
         public static string AdaptiveMonitoringAlarmLimitLowerLevelSmallThanUpper {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25133), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25133), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringCoefficentRange {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27987), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27987), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringInputNotEnabled {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(28029), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28029), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringInputNotSet {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27674), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27674), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringMaximalNumberOfBand {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27693), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27693), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringMinimalNumberOfBand {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27776), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27776), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringMultiplierBandsOverlapping {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27213), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27213), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsContinuous {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27152), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27152), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsSameUnitGroup {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27348), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27348), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixNumberOfColumnMax {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27285), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27285), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixNumberOfColumnMin {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26894), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26894), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixNumberOfRowMax {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38332), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38332), resourceCulture);
             }
         }
         
         public static string AdaptiveMonitoringTripMultiplierMatrixNumberOfRowMin {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38038), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38038), resourceCulture);
             }
         }
         
         public static string AdaptiveReference {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38061), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38061), resourceCulture);
             }
         }
         
         public static string AlarmConfigurationWindowTitle {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37727), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37727), resourceCulture);
             }
         }
         
         public static string AlarmLevel {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37736), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37736), resourceCulture);
             }
         }
         
         public static string AlarmLimit {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37842), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37842), resourceCulture);
             }
         }
         
@@ -185,25 +185,25 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         /// </summary>
         public static string AlarmsLimitHysteresisMustBePositive {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37831), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37831), resourceCulture);
             }
         }
         
         public static string AlarmsLimitMustDecrease {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37859), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37859), resourceCulture);
             }
         }
         
         public static string AlarmsLimitMustNotOverlap {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37165), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37165), resourceCulture);
             }
         }
         
         public static string AlarmsText {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37319), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37319), resourceCulture);
             }
         }
         
@@ -213,157 +213,157 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         /// </summary>
         public static string AlertMinus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37320), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37320), resourceCulture);
             }
         }
         
         public static string AlertPlus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37373), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37373), resourceCulture);
             }
         }
         
         public static string BandEnd {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37351), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37351), resourceCulture);
             }
         }
         
         public static string BandStart {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37359), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37359), resourceCulture);
             }
         }
         
         public static string DangerMinus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37265), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37265), resourceCulture);
             }
         }
         
         public static string DangerPlus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37253), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37253), resourceCulture);
             }
         }
         
         public static string Hysteresis {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(40395), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40395), resourceCulture);
             }
         }
         
         public static string InformationMinus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(40444), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40444), resourceCulture);
             }
         }
         
         public static string InformationPlus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(40431), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(40431), resourceCulture);
             }
         }
         
         public static string Limit {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(39241), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39241), resourceCulture);
             }
         }
         
         public static string Multiplier {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(39033), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39033), resourceCulture);
             }
         }
         
         public static string MultiplierAlarmLimit {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(39010), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(39010), resourceCulture);
             }
         }
         
         public static string Normal {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38937), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38937), resourceCulture);
             }
         }
         
         public static string OutOfRangeMinus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(34608), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34608), resourceCulture);
             }
         }
         
         public static string OutOfRangePlus {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32882), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32882), resourceCulture);
             }
         }
         
         public static string SensorOkCheckTimeDelayOutofRange {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32918), resourceCulture);
             }
         }
         
         public static string SingleTripMultiplier {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(36726), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36726), resourceCulture);
             }
         }
         
         public static string SpeedText {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(36597), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36597), resourceCulture);
             }
         }
         
         public static string State {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(36607), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36607), resourceCulture);
             }
         }
         
         public static string TimeDelay {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(36581), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36581), resourceCulture);
             }
         }
         
         public static string TimeDelayOutOfRange {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(35738), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35738), resourceCulture);
             }
         }
         
         public static string TimeDelayRange {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(45864), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(45864), resourceCulture);
             }
         }
         
         public static string TripMultiplierBands {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(46041), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46041), resourceCulture);
             }
         }
         
         public static string TripMultiplierMatrix {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(46069), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46069), resourceCulture);
             }
         }
         
         public static string TripMultiplierOutOfRange {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(47808), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47808), resourceCulture);
             }
         }
         
         public static string Unit {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(47867), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47867), resourceCulture);
             }
         }
         
@@ -373,37 +373,37 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         /// </summary>
         public static string XAdaptiveMonitoringInput {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(47846), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47846), resourceCulture);
             }
         }
         
         public static string XAdaptiveMonitoringInputNotEnabled {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(47769), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47769), resourceCulture);
             }
         }
         
         public static string XAdaptiveMonitoringInputNotSet {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(42894), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42894), resourceCulture);
             }
         }
         
         public static string YAdaptiveMonitoringInput {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(42927), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42927), resourceCulture);
             }
         }
         
         public static string YAdaptiveMonitoringInputNotEnabled {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(42566), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42566), resourceCulture);
             }
         }
         
         public static string YAdaptiveMonitoringInputNotSet {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(42595), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42595), resourceCulture);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringStore.Get(39067), typeof(LogicalFunction).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(39067), typeof(LogicalFunction).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,193 +52,193 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         
         public static string AllGatesConnectedValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(34000), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34000), resourceCulture);
             }
         }
         
         public static string AllInputGatesConnectedValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(34036), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(34036), resourceCulture);
             }
         }
         
         public static string AllOutputGatesConnectedValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(33943), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33943), resourceCulture);
             }
         }
         
         public static string ANDGatesCannotBeUsedAsLogicalFunctionOnTheRLC16Card {
             get {
-                return ResourceManager.GetString(StringStore.Get(33575), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33575), resourceCulture);
             }
         }
         
         public static string AndOrLogicalGateShouldHaveTwoToSixtyFourInputs {
             get {
-                return ResourceManager.GetString(StringStore.Get(32799), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32799), resourceCulture);
             }
         }
         
         public static string ConnectorMoved {
             get {
-                return ResourceManager.GetString(StringStore.Get(32979), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32979), resourceCulture);
             }
         }
         
         public static string Connectors {
             get {
-                return ResourceManager.GetString(StringStore.Get(32960), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32960), resourceCulture);
             }
         }
         
         public static string GateColumnIndex {
             get {
-                return ResourceManager.GetString(StringStore.Get(33013), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33013), resourceCulture);
             }
         }
         
         public static string GatePosition {
             get {
-                return ResourceManager.GetString(StringStore.Get(32997), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32997), resourceCulture);
             }
         }
         
         public static string Gates {
             get {
-                return ResourceManager.GetString(StringStore.Get(33000), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(33000), resourceCulture);
             }
         }
         
         public static string InputNumberReplacement {
             get {
-                return ResourceManager.GetString(StringStore.Get(32945), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32945), resourceCulture);
             }
         }
         
         public static string InputSelected {
             get {
-                return ResourceManager.GetString(StringStore.Get(36551), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36551), resourceCulture);
             }
         }
         
         public static string Invert_MenuItem {
             get {
-                return ResourceManager.GetString(StringStore.Get(36490), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36490), resourceCulture);
             }
         }
         
         public static string Inverted {
             get {
-                return ResourceManager.GetString(StringStore.Get(36538), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(36538), resourceCulture);
             }
         }
         
         public static string LogicalFunction_Name {
             get {
-                return ResourceManager.GetString(StringStore.Get(35402), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35402), resourceCulture);
             }
         }
         
         public static string MaximumOfThirtyTwoFirstLevel {
             get {
-                return ResourceManager.GetString(StringStore.Get(35425), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35425), resourceCulture);
             }
         }
         
         public static string MaximumOfThirtyTwoSecondLevel {
             get {
-                return ResourceManager.GetString(StringStore.Get(35332), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35332), resourceCulture);
             }
         }
         
         public static string MissingInput {
             get {
-                return ResourceManager.GetString(StringStore.Get(35386), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35386), resourceCulture);
             }
         }
         
         public static string NotGatesShouldHaveOnlyOneInput {
             get {
-                return ResourceManager.GetString(StringStore.Get(35369), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35369), resourceCulture);
             }
         }
         
         public static string OnlyActiveInputRequiredValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(35534), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35534), resourceCulture);
             }
         }
         
         public static string OrLogicalGateShouldHaveAtLeastTwoInputs {
             get {
-                return ResourceManager.GetString(StringStore.Get(35560), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35560), resourceCulture);
             }
         }
         
         public static string RemoveGatesAndConnectors {
             get {
-                return ResourceManager.GetString(StringStore.Get(35504), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35504), resourceCulture);
             }
         }
         
         public static string SecondLevelGatesShouldHaveOnlyFirstLevelGatesAsInput {
             get {
-                return ResourceManager.GetString(StringStore.Get(35499), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(35499), resourceCulture);
             }
         }
         
         public static string Tools_Title {
             get {
-                return ResourceManager.GetString(StringStore.Get(46754), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46754), resourceCulture);
             }
         }
         
         public static string UnsupportedInputValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(46422), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46422), resourceCulture);
             }
         }
         
         public static string VoteLogicalGateShouldHaveOneToSixtyFourInputs {
             get {
-                return ResourceManager.GetString(StringStore.Get(46411), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46411), resourceCulture);
             }
         }
         
         public static string VotingNumber {
             get {
-                return ResourceManager.GetString(StringStore.Get(46361), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46361), resourceCulture);
             }
         }
         
         public static string VotingNumber_MenuItem {
             get {
-                return ResourceManager.GetString(StringStore.Get(46348), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46348), resourceCulture);
             }
         }
         
         public static string VotingNumberGreaterThan0Validation {
             get {
-                return ResourceManager.GetString(StringStore.Get(46394), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46394), resourceCulture);
             }
         }
         
         public static string VotingNumberGreaterThanInputCountValidation {
             get {
-                return ResourceManager.GetString(StringStore.Get(46535), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46535), resourceCulture);
             }
         }
         
         public static string VotingNumberReplacement {
             get {
-                return ResourceManager.GetString(StringStore.Get(46571), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46571), resourceCulture);
             }
         }
         
         public static string XooYGateName {
             get {
-                return ResourceManager.GetString(StringStore.Get(46467), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46467), resourceCulture);
             }
         }
     }

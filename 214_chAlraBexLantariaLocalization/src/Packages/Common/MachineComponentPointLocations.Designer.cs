@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringStore.Get(46518), typeof(MachineComponentPointLocations).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(46518), typeof(MachineComponentPointLocations).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,127 +52,127 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         
         public static string AimingAtTheImpeller {
             get {
-                return ResourceManager.GetString(StringStore.Get(46180), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46180), resourceCulture);
             }
         }
         
         public static string AirGap {
             get {
-                return ResourceManager.GetString(StringStore.Get(46096), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46096), resourceCulture);
             }
         }
         
         public static string BottomLayer {
             get {
-                return ResourceManager.GetString(StringStore.Get(46105), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46105), resourceCulture);
             }
         }
         
         public static string Cylinder1 {
             get {
-                return ResourceManager.GetString(StringStore.Get(46093), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46093), resourceCulture);
             }
         }
         
         public static string Cylinder2 {
             get {
-                return ResourceManager.GetString(StringStore.Get(46135), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46135), resourceCulture);
             }
         }
         
         public static string Cylinder3 {
             get {
-                return ResourceManager.GetString(StringStore.Get(46137), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46137), resourceCulture);
             }
         }
         
         public static string Cylinder4 {
             get {
-                return ResourceManager.GetString(StringStore.Get(46115), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46115), resourceCulture);
             }
         }
         
         public static string Cylinder5 {
             get {
-                return ResourceManager.GetString(StringStore.Get(46256), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(46256), resourceCulture);
             }
         }
         
         public static string Cylinder6 {
             get {
-                return ResourceManager.GetString(StringStore.Get(48704), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48704), resourceCulture);
             }
         }
         
         public static string HousingEnd {
             get {
-                return ResourceManager.GetString(StringStore.Get(48714), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48714), resourceCulture);
             }
         }
         
         public static string InputShaftDriveEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(48767), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48767), resourceCulture);
             }
         }
         
         public static string InputShaftNonDriveEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(48657), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48657), resourceCulture);
             }
         }
         
         public static string LeftEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(48692), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48692), resourceCulture);
             }
         }
         
         public static string MiddleLayer {
             get {
-                return ResourceManager.GetString(StringStore.Get(48677), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48677), resourceCulture);
             }
         }
         
         public static string NoSpecificLocation {
             get {
-                return ResourceManager.GetString(StringStore.Get(48681), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48681), resourceCulture);
             }
         }
         
         public static string OutputShaftDriveEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(48858), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48858), resourceCulture);
             }
         }
         
         public static string OutputShaftNonDriveEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(42997), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42997), resourceCulture);
             }
         }
         
         public static string RightEndBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(42987), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42987), resourceCulture);
             }
         }
         
         public static string Rotor {
             get {
-                return ResourceManager.GetString(StringStore.Get(42907), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42907), resourceCulture);
             }
         }
         
         public static string Stator {
             get {
-                return ResourceManager.GetString(StringStore.Get(42881), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(42881), resourceCulture);
             }
         }
         
         public static string TopLayer {
             get {
-                return ResourceManager.GetString(StringStore.Get(55863), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(55863), resourceCulture);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringStore.Get(45743), typeof(MachineComponents).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(45743), typeof(MachineComponents).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,373 +52,373 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
         
         public static string Bearings {
             get {
-                return ResourceManager.GetString(StringStore.Get(45422), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(45422), resourceCulture);
             }
         }
         
         public static string BearingsAxialJournalBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(48935), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(48935), resourceCulture);
             }
         }
         
         public static string BearingsAxialRollingBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(47872), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47872), resourceCulture);
             }
         }
         
         public static string BearingsRadialJournalBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(47332), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47332), resourceCulture);
             }
         }
         
         public static string BearingsRadialRollingBearing {
             get {
-                return ResourceManager.GetString(StringStore.Get(47259), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47259), resourceCulture);
             }
         }
         
         public static string CombustionEngine {
             get {
-                return ResourceManager.GetString(StringStore.Get(47294), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(47294), resourceCulture);
             }
         }
         
         public static string CombustionEngineCombustionEngine {
             get {
-                return ResourceManager.GetString(StringStore.Get(41283), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(41283), resourceCulture);
             }
         }
         
         public static string Compressor {
             get {
-                return ResourceManager.GetString(StringStore.Get(41241), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(41241), resourceCulture);
             }
         }
         
         public static string CompressorCentrifugal {
             get {
-                return ResourceManager.GetString(StringStore.Get(44165), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(44165), resourceCulture);
             }
         }
         
         public static string CompressorReciprocating2Throw {
             get {
-                return ResourceManager.GetString(StringStore.Get(43590), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43590), resourceCulture);
             }
         }
         
         public static string CompressorReciprocating4Throw {
             get {
-                return ResourceManager.GetString(StringStore.Get(43620), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43620), resourceCulture);
             }
         }
         
         public static string CompressorReciprocating6Throw {
             get {
-                return ResourceManager.GetString(StringStore.Get(43546), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43546), resourceCulture);
             }
         }
         
         public static string CompressorScrew {
             get {
-                return ResourceManager.GetString(StringStore.Get(43576), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43576), resourceCulture);
             }
         }
         
         public static string Couplings {
             get {
-                return ResourceManager.GetString(StringStore.Get(43560), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43560), resourceCulture);
             }
         }
         
         public static string CouplingsFamilyClutch {
             get {
-                return ResourceManager.GetString(StringStore.Get(43670), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(43670), resourceCulture);
             }
         }
         
         public static string CouplingsFamilyFlexCoupling {
             get {
-                return ResourceManager.GetString(StringStore.Get(54881), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(54881), resourceCulture);
             }
         }
         
         public static string CouplingsFamilyPulley {
             get {
-                return ResourceManager.GetString(StringStore.Get(53803), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53803), resourceCulture);
             }
         }
         
         public static string CreatingANewMachineComponent {
             get {
-                return ResourceManager.GetString(StringStore.Get(53743), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53743), resourceCulture);
             }
         }
         
         public static string DeletionOfMachineComponent {
             get {
-                return ResourceManager.GetString(StringStore.Get(53634), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53634), resourceCulture);
             }
         }
         
         public static string ElectricMotor {
             get {
-                return ResourceManager.GetString(StringStore.Get(53671), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53671), resourceCulture);
             }
         }
         
         public static string ElectricMotorCompact {
             get {
-                return ResourceManager.GetString(StringStore.Get(53333), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53333), resourceCulture);
             }
         }
         
         public static string ElectricMotorLarge {
             get {
-                return ResourceManager.GetString(StringStore.Get(53312), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53312), resourceCulture);
             }
         }
         
         public static string Fan {
             get {
-                return ResourceManager.GetString(StringStore.Get(53373), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53373), resourceCulture);
             }
         }
         
         public static string FanAxial {
             get {
-                return ResourceManager.GetString(StringStore.Get(53369), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53369), resourceCulture);
             }
         }
         
         public static string FanCentrifugal {
             get {
-                return ResourceManager.GetString(StringStore.Get(53344), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53344), resourceCulture);
             }
         }
         
         public static string GasTurbine {
             get {
-                return ResourceManager.GetString(StringStore.Get(53265), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53265), resourceCulture);
             }
         }
         
         public static string Gearbox {
             get {
-                return ResourceManager.GetString(StringStore.Get(53274), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53274), resourceCulture);
             }
         }
         
         public static string GearboxMultiStage {
             get {
-                return ResourceManager.GetString(StringStore.Get(53300), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53300), resourceCulture);
             }
         }
         
         public static string GearboxSingleStage {
             get {
-                return ResourceManager.GetString(StringStore.Get(53286), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53286), resourceCulture);
             }
         }
         
         public static string Generator {
             get {
-                return ResourceManager.GetString(StringStore.Get(53459), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53459), resourceCulture);
             }
         }
         
         public static string GeneratorCompact {
             get {
-                return ResourceManager.GetString(StringStore.Get(53445), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53445), resourceCulture);
             }
         }
         
         public static string GeneratorLarge {
             get {
-                return ResourceManager.GetString(StringStore.Get(53492), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53492), resourceCulture);
             }
         }
         
         public static string Generic {
             get {
-                return ResourceManager.GetString(StringStore.Get(53477), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53477), resourceCulture);
             }
         }
         
         public static string GenericCircle {
             get {
-                return ResourceManager.GetString(StringStore.Get(53485), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53485), resourceCulture);
             }
         }
         
         public static string GenericRectangle {
             get {
-                return ResourceManager.GetString(StringStore.Get(53395), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53395), resourceCulture);
             }
         }
         
         public static string GenericSquare {
             get {
-                return ResourceManager.GetString(StringStore.Get(53433), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(53433), resourceCulture);
             }
         }
         
         public static string GenericTrapezoid {
             get {
-                return ResourceManager.GetString(StringStore.Get(57200), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57200), resourceCulture);
             }
         }
         
         public static string GroupComponentsAsMachine {
             get {
-                return ResourceManager.GetString(StringStore.Get(57187), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57187), resourceCulture);
             }
         }
         
         public static string HydroTurbine {
             get {
-                return ResourceManager.GetString(StringStore.Get(57114), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57114), resourceCulture);
             }
         }
         
         public static string HydroTurbineFrancis {
             get {
-                return ResourceManager.GetString(StringStore.Get(57097), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57097), resourceCulture);
             }
         }
         
         public static string HydroTurbineKaplan {
             get {
-                return ResourceManager.GetString(StringStore.Get(57125), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57125), resourceCulture);
             }
         }
         
         public static string HydroTurbinePelton {
             get {
-                return ResourceManager.GetString(StringStore.Get(56923), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56923), resourceCulture);
             }
         }
         
         public static string Machines {
             get {
-                return ResourceManager.GetString(StringStore.Get(56948), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56948), resourceCulture);
             }
         }
         
         public static string MoveOfMachineComponent {
             get {
-                return ResourceManager.GetString(StringStore.Get(56959), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56959), resourceCulture);
             }
         }
         
         public static string Pump {
             get {
-                return ResourceManager.GetString(StringStore.Get(56851), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56851), resourceCulture);
             }
         }
         
         public static string PumpCentrifugal {
             get {
-                return ResourceManager.GetString(StringStore.Get(56862), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56862), resourceCulture);
             }
         }
         
         public static string PumpMultiStage {
             get {
-                return ResourceManager.GetString(StringStore.Get(56846), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56846), resourceCulture);
             }
         }
         
         public static string ShaftEnd {
             get {
-                return ResourceManager.GetString(StringStore.Get(56895), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56895), resourceCulture);
             }
         }
         
         public static string Shafts {
             get {
-                return ResourceManager.GetString(StringStore.Get(56870), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56870), resourceCulture);
             }
         }
         
         public static string ShaftsFamilyCollar {
             get {
-                return ResourceManager.GetString(StringStore.Get(56879), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(56879), resourceCulture);
             }
         }
         
         public static string ShaftsFamilyDualTaper {
             get {
-                return ResourceManager.GetString(StringStore.Get(57048), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57048), resourceCulture);
             }
         }
         
         public static string ShaftsFamilyShaftNotch {
             get {
-                return ResourceManager.GetString(StringStore.Get(57078), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57078), resourceCulture);
             }
         }
         
         public static string ShaftsFamilyShaftProjection {
             get {
-                return ResourceManager.GetString(StringStore.Get(57071), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(57071), resourceCulture);
             }
         }
         
         public static string ShaftsFamilySingleTaper {
             get {
-                return ResourceManager.GetString(StringStore.Get(63329), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63329), resourceCulture);
             }
         }
         
         public static string ShaftsFamilyToothedWheel {
             get {
-                return ResourceManager.GetString(StringStore.Get(63246), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63246), resourceCulture);
             }
         }
         
         public static string SteamTurbine {
             get {
-                return ResourceManager.GetString(StringStore.Get(63265), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63265), resourceCulture);
             }
         }
         
         public static string SteamTurbineDoubleFlow {
             get {
-                return ResourceManager.GetString(StringStore.Get(63444), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63444), resourceCulture);
             }
         }
         
         public static string SteamTurbineHpIp {
             get {
-                return ResourceManager.GetString(StringStore.Get(63369), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63369), resourceCulture);
             }
         }
         
         public static string SteamTurbineLeftAbbreviation {
             get {
-                return ResourceManager.GetString(StringStore.Get(63416), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63416), resourceCulture);
             }
         }
         
         public static string SteamTurbineRightAbbreviation {
             get {
-                return ResourceManager.GetString(StringStore.Get(63071), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63071), resourceCulture);
             }
         }
         
         public static string SteamTurbineSingleFlow {
             get {
-                return ResourceManager.GetString(StringStore.Get(63030), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63030), resourceCulture);
             }
         }
         
         public static string UnGroupMachine {
             get {
-                return ResourceManager.GetString(StringStore.Get(63023), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(63023), resourceCulture);
             }
         }
     }

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.CsvGateway {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The encoded base name has to match the embedded resource set of this
                     // assembly.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(26182), typeof(CsvGateway).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(26182), typeof(CsvGateway).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.CsvGateway {
         
         public static string CsvGateway_Name {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26116), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26116), resourceCulture);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Demodulation {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name comes from EncodedStrings.Get; changing that number points
                     // every lookup of this class at another resource set.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(31210), typeof(Demodulation).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(31210), typeof(Demodulation).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -64,43 +64,43 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Demodulation {
             get {
                 // The key is decoded on each read; the returned text depends on both this number
                 // and the chosen culture.
-                return ResourceManager.GetString(EncodedStrings.Get(30804), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30804), resourceCulture);
             }
         }
         
         public static string DefaultName_Env_DataEntity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(30789), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30789), resourceCulture);
             }
         }
         
         public static string DefaultName_Spectrum {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25995), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25995), resourceCulture);
             }
         }
         
         public static string DefaultName_Waveform {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26026), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26026), resourceCulture);
             }
         }
         
         public static string DemodulationMethod {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25722), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25722), resourceCulture);
             }
         }
         
         public static string DemodulationMethod_HilbertTransform {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25623), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25623), resourceCulture);
             }
         }
         
         public static string DemodulationMethod_MovingRms {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25651), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25651), resourceCulture);
             }
         }
         
@@ -110,25 +110,25 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Demodulation {
         /// </summary>
         public static string DemodulationMethod_Undefined {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(24777), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24777), resourceCulture);
             }
         }
         
         public static string DemodulationMethodChanged {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(24812), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24812), resourceCulture);
             }
         }
         
         public static string EnvelopingSpectrum {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(24710), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24710), resourceCulture);
             }
         }
         
         public static string EnvelopingWaveform {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26825), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26825), resourceCulture);
             }
         }
         
@@ -138,73 +138,73 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Demodulation {
         /// </summary>
         public static string ErrorAcquisitionShouldBeFixedFrequencyForDemodulation {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26874), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26874), resourceCulture);
             }
         }
         
         public static string ErrorAuxiliaryWavformShouldBeEnabledForDemodulation {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(26800), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26800), resourceCulture);
             }
         }
         
         public static string ErrorInputWaveformTooLow {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38732), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38732), resourceCulture);
             }
         }
         
         public static string RmsWindowSize {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38704), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38704), resourceCulture);
             }
         }
         
         public static string WindowType {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38694), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38694), resourceCulture);
             }
         }
         
         public static string WindowType_Blackman {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38699), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38699), resourceCulture);
             }
         }
         
         public static string WindowType_BlackmanHarris {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38855), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38855), resourceCulture);
             }
         }
         
         public static string WindowType_Flattop {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38905), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38905), resourceCulture);
             }
         }
         
         public static string WindowType_Hamming {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38890), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38890), resourceCulture);
             }
         }
         
         public static string WindowType_Hanning {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38791), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38791), resourceCulture);
             }
         }
         
         public static string WindowType_Rectangular {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38832), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38832), resourceCulture);
             }
         }
         
         public static string WindowType_Undefined {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(38825), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(38825), resourceCulture);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Dms {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name is resolved through EncodedStrings.Get and must match the
                     // embedded resources of this assembly, or the lookup below fails.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(37520), typeof(Firmware).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(37520), typeof(Firmware).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Dms {
         
         public static string ThisActionCannotBePerformedBecauseOfTheModuleFirmareCompatibility {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37551), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37551), resourceCulture);
             }
         }
     }

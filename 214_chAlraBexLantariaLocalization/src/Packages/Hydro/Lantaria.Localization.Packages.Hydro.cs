@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Hydro {
                     // The base name comes from EncodedStrings.Get rather than a literal, so the
                     // number passed here must keep matching the base name of the embedded
                     // resources in this assembly, or every lookup below fails.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(20192), typeof(HydroProcessingBlock).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(20192), typeof(HydroProcessingBlock).Assembly);
                     // Assigned only after construction finishes, so another thread never sees a
                     // half-built manager through this field.
                     resourceMan = temp;
@@ -68,67 +68,67 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Hydro {
             get {
                 // Each property resolves its resource key through EncodedStrings.Get at every
                 // read; a wrong number gives another text or null, not a compile error.
-                return ResourceManager.GetString(EncodedStrings.Get(19776), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19776), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_GapPerPole {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(19740), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19740), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_MaximumGap {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(19170), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19170), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_MinimumGap {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(19120), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19120), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_RotorCircularity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(18775), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18775), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_RotorEccentricity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(18872), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18872), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_RotorEllipticity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(18468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18468), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_StatorCircularity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(29869), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29869), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_StatorEccentricity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(29513), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29513), resourceCulture);
             }
         }
         
         public static string AirGapMeasurement_StatorEllipticity {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(29460), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29460), resourceCulture);
             }
         }
         
         public static string AirGapMeasurements {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(29488), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29488), resourceCulture);
             }
         }
         
@@ -138,181 +138,181 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Hydro {
         /// </summary>
         public static string AllProbesMustHaveTheSameSamplingSettings {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32735), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32735), resourceCulture);
             }
         }
         
         public static string AllProbesMustHaveTheSameSpeedReference {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32659), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32659), resourceCulture);
             }
         }
         
         public static string AngleRefToNotchCW {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32696), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32696), resourceCulture);
             }
         }
         
         public static string AtLeastOneProbeDoesntHaveTheMachineSpeedReferenceAvailableInItsModule {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32682), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32682), resourceCulture);
             }
         }
         
         public static string Bandwidth {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32272), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32272), resourceCulture);
             }
         }
         
         public static string DcTo {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32282), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32282), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_AverageFlux {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32304), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32304), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_CorrelationCoefficient {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32468), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_FluxPerPole {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32509), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32509), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_MaximumCorrelationDistance {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(32401), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32401), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_MaximumFlux {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31339), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31339), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_MinimumFlux {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31247), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31247), resourceCulture);
             }
         }
         
         public static string FluxMeasurement_TotalHarmonicDistortion {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31267), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31267), resourceCulture);
             }
         }
         
         public static string FluxMeasurements {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31435), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31435), resourceCulture);
             }
         }
         
         public static string FluxProbe {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31482), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31482), resourceCulture);
             }
         }
         
         public static string FrequencySpan {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31468), resourceCulture);
             }
         }
         
         public static string HydroProcessing {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31378), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31378), resourceCulture);
             }
         }
         
         public static string LineFrequency {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31362), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31362), resourceCulture);
             }
         }
         
         public static string MagneticFluxDefaultChannelName {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31406), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31406), resourceCulture);
             }
         }
         
         public static string MaximumAirGap {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31055), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31055), resourceCulture);
             }
         }
         
         public static string NominalAirGap {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31101), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31101), resourceCulture);
             }
         }
         
         public static string NominalMagneticFlux {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31075), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31075), resourceCulture);
             }
         }
         
         public static string NominalSpeed {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31007), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31007), resourceCulture);
             }
         }
         
         public static string NumberingDirection {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(30978), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30978), resourceCulture);
             }
         }
         
         public static string PointCount {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31039), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31039), resourceCulture);
             }
         }
         
         public static string PoleCount {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31008), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31008), resourceCulture);
             }
         }
         
         public static string PoleNumbering {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31018), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31018), resourceCulture);
             }
         }
         
         public static string PolePairCounts {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(31192), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31192), resourceCulture);
             }
         }
         
         public static string Poles {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(25814), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(25814), resourceCulture);
             }
         }
         
         public static string RotorShape {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(27704), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27704), resourceCulture);
             }
         }
         
@@ -322,13 +322,13 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Hydro {
         /// </summary>
         public static string SourceSpeedReferenceMustBeEnable {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37454), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37454), resourceCulture);
             }
         }
         
         public static string SpeedReferenceMustBeEnable {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37481), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37481), resourceCulture);
             }
         }
         
@@ -337,19 +337,19 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Hydro {
         /// </summary>
         public static string TheMachineSpeedReferenceMustBeAvailableInTheModuleOfThisProcessing {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37378), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37378), resourceCulture);
             }
         }
         
         public static string TransactionMessage_Measurements {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37583), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37583), resourceCulture);
             }
         }
         
         public static string UpdateRate {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(37615), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37615), resourceCulture);
             }
         }
     }

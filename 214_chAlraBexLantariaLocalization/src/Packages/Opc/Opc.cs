@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // This manager is bound to this class's assembly, so the resource file must be
                     // compiled into that assembly.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(24217), typeof(Opc).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(24217), typeof(Opc).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -65,127 +65,127 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
             get {
                 // Returns null when the key is absent from both the selected culture and the
                 // neutral resources.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24233), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24233), resourceCulture);
             }
         }
         
         public static string Anonymous {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23894), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23894), resourceCulture);
             }
         }
         
         public static string AuthenticationSettings {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23896), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23896), resourceCulture);
             }
         }
         
         public static string Browsing {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23921), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23921), resourceCulture);
             }
         }
         
         public static string CacheRead {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23928), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23928), resourceCulture);
             }
         }
         
         public static string ChooseOpcServer {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23906), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23906), resourceCulture);
             }
         }
         
         public static string ChooseOpcTag {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23826), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23826), resourceCulture);
             }
         }
         
         public static string Connecting {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23809), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23809), resourceCulture);
             }
         }
         
         public static string DefaultDataEntityName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23818), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23818), resourceCulture);
             }
         }
         
         public static string DefaultScalarComponentName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23840), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23840), resourceCulture);
             }
         }
         
         public static string DeviceRead {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24005), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24005), resourceCulture);
             }
         }
         
         public static string Domain {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24014), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24014), resourceCulture);
             }
         }
         
         public static string HostAuthenticationChanged {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24055), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24055), resourceCulture);
             }
         }
         
         public static string HostNameOrAddress {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24041), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24041), resourceCulture);
             }
         }
         
         public static string ImportCsvFile {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23963), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23963), resourceCulture);
             }
         }
         
         public static string ItemPropertyAccessRights {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23945), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23945), resourceCulture);
             }
         }
         
         public static string ItemPropertyCanonicalDataType {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23968), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23968), resourceCulture);
             }
         }
         
         public static string ItemPropertyEngineeringUnitInfo {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23622), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23622), resourceCulture);
             }
         }
         
         public static string ItemPropertyEngineeringUnitType {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23654), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23654), resourceCulture);
             }
         }
         
         public static string ItemPropertyName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23558), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23558), resourceCulture);
             }
         }
         
         public static string ItemPropertyServerScanRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23601), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23601), resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
             get {
                 // Only the message text comes from here; the check that the count is greater than
                 // zero is done by whatever code shows this message.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22552), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22552), resourceCulture);
             }
         }
         
@@ -201,109 +201,109 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
             get {
                 // Only the text lives here; the comparison with the licence count is done by the
                 // caller.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22587), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22587), resourceCulture);
             }
         }
         
         public static string NumberOfTagsGreaterThanZero {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22744), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22744), resourceCulture);
             }
         }
         
         public static string OpcDevice_Name {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22780), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22780), resourceCulture);
             }
         }
         
         public static string OpcServer {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22765), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22765), resourceCulture);
             }
         }
         
         public static string OpcServerAuthenticationChanged {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22679), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22679), resourceCulture);
             }
         }
         
         public static string OpcServerName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22708), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22708), resourceCulture);
             }
         }
         
         public static string OpcServerUnreachable {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22714), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22714), resourceCulture);
             }
         }
         
         public static string OpcTag {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18257), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18257), resourceCulture);
             }
         }
         
         public static string OpcTagGroup {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18270), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18270), resourceCulture);
             }
         }
         
         public static string Password {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18242), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18242), resourceCulture);
             }
         }
         
         public static string Port {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18293), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18293), resourceCulture);
             }
         }
         
         public static string ProcessingBlocks {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18288), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18288), resourceCulture);
             }
         }
         
         public static string ProcessingBlockSlotShortName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18419), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18419), resourceCulture);
             }
         }
         
         public static string ReadMode {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18326), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18326), resourceCulture);
             }
         }
         
         public static string RemoveTag {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18329), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18329), resourceCulture);
             }
         }
         
         public static string ServerSettings {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18307), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18307), resourceCulture);
             }
         }
         
         public static string Tag {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18352), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18352), resourceCulture);
             }
         }
         
         public static string TagListCleared {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18364), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18364), resourceCulture);
             }
         }
         
@@ -311,49 +311,49 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
             get {
                 // This supplies the message alone; uniqueness of tag names is not checked by this
                 // class.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18349), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18349), resourceCulture);
             }
         }
         
         public static string Tags {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17987), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17987), resourceCulture);
             }
         }
         
         public static string TestConnection {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17777), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17777), resourceCulture);
             }
         }
         
         public static string TestConnection_Failed {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17766), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17766), resourceCulture);
             }
         }
         
         public static string TestConnection_Success {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17692), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17692), resourceCulture);
             }
         }
         
         public static string TestConnectionHost_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17717), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17717), resourceCulture);
             }
         }
         
         public static string TestConnectionServer_Title {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17874), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17874), resourceCulture);
             }
         }
         
         public static string UpdateRate {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17911), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17911), resourceCulture);
             }
         }
         
@@ -361,26 +361,26 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Opc {
             get {
                 // Message text only; the lower limit it describes is enforced elsewhere, not in
                 // this getter.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17912), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17912), resourceCulture);
             }
         }
         
         public static string UpdateRateMultipleOf100Ms {
             get {
                 // Message text only; the code that shows it must do the multiple-of check itself.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17816), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17816), resourceCulture);
             }
         }
         
         public static string UserAuthentication {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17837), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17837), resourceCulture);
             }
         }
         
         public static string UserName {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17374), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17374), resourceCulture);
             }
         }
     }

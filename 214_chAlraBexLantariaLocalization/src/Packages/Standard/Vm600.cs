@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name must match the embedded resource name in this assembly, or
                     // every lookup returns null.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(20973), typeof(Vm600).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(20973), typeof(Vm600).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -68,13 +68,13 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // Looked up on every read; nothing is stored, so a change to Culture shows on the
                 // next access.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20922), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20922), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS1U_AC {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20906), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20906), resourceCulture);
             }
         }
         
@@ -82,55 +82,55 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // Each name and its description are separate keys; a translation may supply one
                 // without the other, and the missing one falls back to the neutral resources.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20551), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20551), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS1U_DC {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20580), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20580), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS1U_DC_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20497), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20497), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_110VDC {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24521), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24521), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_110VDC_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23112), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23112), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_230VAC {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23041), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23041), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_230VAC_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22999), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22999), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_24VDC {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23024), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23024), resourceCulture);
             }
         }
         
         public static string Vm600_Psu_RPS6U_24VDC_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23022), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23022), resourceCulture);
             }
         }
         
@@ -138,19 +138,19 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // The mode name is returned as display text only; nothing here links it to an
                 // actual supply setting.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22920), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22920), resourceCulture);
             }
         }
         
         public static string Vm600_PsuMode_Single {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(22944), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(22944), resourceCulture);
             }
         }
         
         public static string Vm600_PsuMode_Summed {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18155), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18155), resourceCulture);
             }
         }
         
@@ -158,85 +158,85 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // If the key is missing from both the active culture and the neutral resources,
                 // GetString returns null rather than throwing.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18054), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18054), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40C_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18111), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18111), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40I {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17752), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17752), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40I_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(17146), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17146), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40S {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16727), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16727), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40S_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16716), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16716), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40V {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16745), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16745), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C40V_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16646), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16646), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C42S {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16675), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16675), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C42S_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16856), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16856), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C42V {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16869), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16869), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C42V_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16786), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16786), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C56S {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16831), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16831), resourceCulture);
             }
         }
         
         public static string Vm600_RackSubType_C56S_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(16468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16468), resourceCulture);
             }
         }
         
@@ -244,151 +244,151 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // Each rear-panel entry reads the resource again on every access, using the
                 // Culture in effect at that moment.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19815), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19815), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB910_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19763), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19763), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB911 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19932), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19932), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB911_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30386), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30386), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB912 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30077), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30077), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB912_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30058), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30058), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB915 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30007), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30007), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB915_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29824), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29824), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB916 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29485), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29485), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB916_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29658), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29658), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB920 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29671), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29671), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB920_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29596), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29596), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB922 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29625), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29625), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB922_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29270), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29270), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB960 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29299), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29299), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB960_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29288), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29288), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB962 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29237), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29237), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB962_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29218), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29218), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB963 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29391), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29391), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB963_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29412), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29412), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB970 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29363), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29363), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB970_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29352), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29352), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB990 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28697), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28697), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB990_Description {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28726), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28726), resourceCulture);
             }
         }
         
         public static string Vm600_RearPanel_PSB993 {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28883), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28883), resourceCulture);
             }
         }
         
@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Standard {
             get {
                 // A translation missing only this key still falls back to the neutral text, so
                 // mixed-language output is possible.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31177), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31177), resourceCulture);
             }
         }
     }

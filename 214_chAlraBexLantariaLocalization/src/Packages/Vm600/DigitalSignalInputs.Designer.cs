@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(5857), typeof(DigitalSignalInputs).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(5857), typeof(DigitalSignalInputs).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -43,61 +43,61 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
         
         public static string AlarmBypassAuxiliaryChannel1 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(5419), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5419), resourceCulture);
             }
         }
         
         public static string AlarmBypassAuxiliaryChannel2 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(5602), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5602), resourceCulture);
             }
         }
         
         public static string AlarmBypassDynamicChannel1 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(5505), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5505), resourceCulture);
             }
         }
         
         public static string AlarmBypassDynamicChannel2 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(5562), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5562), resourceCulture);
             }
         }
         
         public static string AlarmBypassDynamicChannel3 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(8126), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8126), resourceCulture);
             }
         }
         
         public static string AlarmBypassDynamicChannel4 {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(6574), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6574), resourceCulture);
             }
         }
         
         public static string AlarmControls {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(6357), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6357), resourceCulture);
             }
         }
         
         public static string AlarmReset {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(6363), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6363), resourceCulture);
             }
         }
         
         public static string CardLockedMessage {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(6348), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6348), resourceCulture);
             }
         }
         
         public static string TripMultiply {
             get {
-                return ResourceManager.GetString(EncodedStrings.Get(6398), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6398), resourceCulture);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(5795), typeof(Driver).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(StringTable.Get(5795), typeof(Driver).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(5012), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5012), resourceCulture);
             }
         }
 
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4219), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4219), resourceCulture);
             }
         }
 
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4127), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4127), resourceCulture);
             }
         }
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4151), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4151), resourceCulture);
             }
         }
 
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4292), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4292), resourceCulture);
             }
         }
 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6489), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6489), resourceCulture);
             }
         }
 
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6524), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6524), resourceCulture);
             }
         }
 
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6411), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6411), resourceCulture);
             }
         }
 
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6440), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6440), resourceCulture);
             }
         }
 
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6632), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6632), resourceCulture);
             }
         }
 
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6271), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6271), resourceCulture);
             }
         }
 
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6196), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6196), resourceCulture);
             }
         }
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6306), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6306), resourceCulture);
             }
         }
 
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1859), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1859), resourceCulture);
             }
         }
 
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1888), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1888), resourceCulture);
             }
         }
 
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1793), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1793), resourceCulture);
             }
         }
 
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1830), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1830), resourceCulture);
             }
         }
 
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1936), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1936), resourceCulture);
             }
         }
 
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1958), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1958), resourceCulture);
             }
         }
 
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1632), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1632), resourceCulture);
             }
         }
 
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1537), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1537), resourceCulture);
             }
         }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1730), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1730), resourceCulture);
             }
         }
 
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(3112), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(3112), resourceCulture);
             }
         }
 
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(3278), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(3278), resourceCulture);
             }
         }
 
@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(3308), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(3308), resourceCulture);
             }
         }
 
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(3202), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(3202), resourceCulture);
             }
         }
 
@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(3038), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(3038), resourceCulture);
             }
         }
 
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2967), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2967), resourceCulture);
             }
         }
 
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2995), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2995), resourceCulture);
             }
         }
 
@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2631), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2631), resourceCulture);
             }
         }
 
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2665), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2665), resourceCulture);
             }
         }
 
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2570), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2570), resourceCulture);
             }
         }
 
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2806), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2806), resourceCulture);
             }
         }
 
@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2738), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2738), resourceCulture);
             }
         }
 
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2399), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2399), resourceCulture);
             }
         }
 
@@ -324,7 +324,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(2363), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2363), resourceCulture);
             }
         }
 
@@ -332,7 +332,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12931), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12931), resourceCulture);
             }
         }
 
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12615), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12615), resourceCulture);
             }
         }
 
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12653), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12653), resourceCulture);
             }
         }
 
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12775), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12775), resourceCulture);
             }
         }
 
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12677), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12677), resourceCulture);
             }
         }
 
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12317), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12317), resourceCulture);
             }
         }
 
@@ -380,7 +380,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12339), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12339), resourceCulture);
             }
         }
 
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(12518), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(12518), resourceCulture);
             }
         }
 
@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(14671), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14671), resourceCulture);
             }
         }
 
@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(14616), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14616), resourceCulture);
             }
         }
 
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(14837), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14837), resourceCulture);
             }
         }
 
@@ -420,7 +420,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8813), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8813), resourceCulture);
             }
         }
 
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8704), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8704), resourceCulture);
             }
         }
 
@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8743), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8743), resourceCulture);
             }
         }
 
@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8922), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8922), resourceCulture);
             }
         }
 
@@ -452,7 +452,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8952), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8952), resourceCulture);
             }
         }
 
@@ -460,7 +460,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8879), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8879), resourceCulture);
             }
         }
 
@@ -468,7 +468,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8550), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8550), resourceCulture);
             }
         }
 
@@ -476,7 +476,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(11480), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11480), resourceCulture);
             }
         }
 
@@ -484,7 +484,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(11518), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11518), resourceCulture);
             }
         }
 
@@ -492,7 +492,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(11420), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11420), resourceCulture);
             }
         }
 
@@ -500,7 +500,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(11442), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11442), resourceCulture);
             }
         }
 
@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(11252), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11252), resourceCulture);
             }
         }
 
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10869), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10869), resourceCulture);
             }
         }
 
@@ -524,7 +524,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10806), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10806), resourceCulture);
             }
         }
 
@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10970), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10970), resourceCulture);
             }
         }
 
@@ -540,7 +540,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10985), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10985), resourceCulture);
             }
         }
 
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10936), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10936), resourceCulture);
             }
         }
 
@@ -556,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10590), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10590), resourceCulture);
             }
         }
 
@@ -564,7 +564,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10526), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10526), resourceCulture);
             }
         }
 
@@ -572,7 +572,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10556), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10556), resourceCulture);
             }
         }
 
@@ -580,7 +580,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10652), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10652), resourceCulture);
             }
         }
 
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(10442), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10442), resourceCulture);
             }
         }
 
@@ -596,7 +596,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21711), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21711), resourceCulture);
             }
         }
 
@@ -604,7 +604,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21741), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21741), resourceCulture);
             }
         }
 
@@ -612,7 +612,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21632), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21632), resourceCulture);
             }
         }
 
@@ -620,7 +620,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21670), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21670), resourceCulture);
             }
         }
 
@@ -628,7 +628,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21316), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21316), resourceCulture);
             }
         }
 
@@ -636,7 +636,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21370), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21370), resourceCulture);
             }
         }
 
@@ -644,7 +644,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20175), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20175), resourceCulture);
             }
         }
 
@@ -652,7 +652,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20141), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20141), resourceCulture);
             }
         }
 
@@ -660,7 +660,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19957), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19957), resourceCulture);
             }
         }
 
@@ -668,7 +668,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19845), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19845), resourceCulture);
             }
         }
 
@@ -676,7 +676,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19881), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19881), resourceCulture);
             }
         }
 
@@ -684,7 +684,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19534), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19534), resourceCulture);
             }
         }
 
@@ -692,7 +692,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19567), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19567), resourceCulture);
             }
         }
 
@@ -700,7 +700,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19468), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19468), resourceCulture);
             }
         }
 
@@ -708,7 +708,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(19501), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19501), resourceCulture);
             }
         }
 
@@ -716,7 +716,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18551), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18551), resourceCulture);
             }
         }
 
@@ -724,7 +724,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18439), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18439), resourceCulture);
             }
         }
 
@@ -732,7 +732,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18625), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18625), resourceCulture);
             }
         }
 
@@ -740,7 +740,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18662), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18662), resourceCulture);
             }
         }
 
@@ -748,7 +748,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30266), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30266), resourceCulture);
             }
         }
 
@@ -756,7 +756,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30424), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30424), resourceCulture);
             }
         }
 
@@ -764,7 +764,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30462), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30462), resourceCulture);
             }
         }
 
@@ -772,7 +772,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30364), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30364), resourceCulture);
             }
         }
 
@@ -780,7 +780,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(30047), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30047), resourceCulture);
             }
         }
 
@@ -788,7 +788,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29045), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29045), resourceCulture);
             }
         }
 
@@ -796,7 +796,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29035), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29035), resourceCulture);
             }
         }
 
@@ -804,7 +804,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28937), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28937), resourceCulture);
             }
         }
 
@@ -812,7 +812,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28975), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28975), resourceCulture);
             }
         }
 
@@ -820,7 +820,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29133), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29133), resourceCulture);
             }
         }
 
@@ -828,7 +828,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(29155), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29155), resourceCulture);
             }
         }
 
@@ -836,7 +836,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(28805), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28805), resourceCulture);
             }
         }
 
@@ -844,7 +844,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(32600), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32600), resourceCulture);
             }
         }
 
@@ -852,7 +852,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(32542), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32542), resourceCulture);
             }
         }
 
@@ -860,7 +860,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31918), resourceCulture);
             }
         }
 
@@ -868,7 +868,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31564), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31564), resourceCulture);
             }
         }
 
@@ -876,7 +876,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31586), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31586), resourceCulture);
             }
         }
 
@@ -884,7 +884,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31498), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31498), resourceCulture);
             }
         }
 
@@ -892,7 +892,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31696), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31696), resourceCulture);
             }
         }
 
@@ -900,7 +900,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31735), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31735), resourceCulture);
             }
         }
 
@@ -908,7 +908,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31723), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31723), resourceCulture);
             }
         }
 
@@ -916,7 +916,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31631), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31631), resourceCulture);
             }
         }
 
@@ -924,7 +924,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(31408), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31408), resourceCulture);
             }
         }
 
@@ -932,7 +932,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(26337), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26337), resourceCulture);
             }
         }
 
@@ -940,7 +940,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(26259), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26259), resourceCulture);
             }
         }
 
@@ -948,7 +948,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(26241), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26241), resourceCulture);
             }
         }
 
@@ -956,7 +956,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(26299), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(26299), resourceCulture);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(5649), typeof(Export).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(StringTable.Get(5649), typeof(Export).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4249), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4249), resourceCulture);
             }
         }
 
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8040), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8040), resourceCulture);
             }
         }
 
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(7974), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(7974), resourceCulture);
             }
         }
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(8067), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8067), resourceCulture);
             }
         }
 
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(7768), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(7768), resourceCulture);
             }
         }
 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6219), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6219), resourceCulture);
             }
         }
 
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6172), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6172), resourceCulture);
             }
         }
 
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(6149), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(6149), resourceCulture);
             }
         }
 
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1163), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1163), resourceCulture);
             }
         }
 
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(1198), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1198), resourceCulture);
             }
         }
 
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(833), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(833), resourceCulture);
             }
         }
 
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(894), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(894), resourceCulture);
             }
         }
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(799), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(799), resourceCulture);
             }
         }
 
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(824), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(824), resourceCulture);
             }
         }
     }

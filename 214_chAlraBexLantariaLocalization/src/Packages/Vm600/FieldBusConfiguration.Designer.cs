@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(6089), typeof(FieldBusConfiguration).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(StringTable.Get(6089), typeof(FieldBusConfiguration).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(5089), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(5089), resourceCulture);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(4690), typeof(FrequencySpanParameters).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(StringTable.Get(4690), typeof(FrequencySpanParameters).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4622), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4622), resourceCulture);
             }
         }
 
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4817), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4817), resourceCulture);
             }
         }
 
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4854), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4854), resourceCulture);
             }
         }
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4840), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4840), resourceCulture);
             }
         }
 
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4799), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4799), resourceCulture);
             }
         }
 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4418), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4418), resourceCulture);
             }
         }
 
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4451), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4451), resourceCulture);
             }
         }
 
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4401), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4401), resourceCulture);
             }
         }
 
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600
         {
             get
             {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(4569), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(4569), resourceCulture);
             }
         }
     }

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
         public static System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(ObfuscatedStrings.Get(14654), typeof(Status).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(StringTable.Get(14654), typeof(Status).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -38,67 +38,67 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
         
         public static string ConfigurationSignatureCrc {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(14827), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14827), resourceCulture);
             }
         }
         
         public static string ConfigurationSignatureOperatorName {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(14733), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14733), resourceCulture);
             }
         }
         
         public static string ConfigurationSignatureOperatorPcId {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(14766), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14766), resourceCulture);
             }
         }
         
         public static string ConfigurationSignatureTime {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(14411), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14411), resourceCulture);
             }
         }
         
         public static string ConfigurationSignatureValidity {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(14444), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14444), resourceCulture);
             }
         }
         
         public static string ProtectionConfigurationNotSet {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(10223), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10223), resourceCulture);
             }
         }
         
         public static string ProtectionConfigurationNotSigned {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(10125), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10125), resourceCulture);
             }
         }
         
         public static string ProtectionConfigurationSignatureDetails {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(10156), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10156), resourceCulture);
             }
         }
         
         public static string ProtectionConfigurationSigned {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(9844), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9844), resourceCulture);
             }
         }
         
         public static string ProtectionConfigurationStatus {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(8586), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8586), resourceCulture);
             }
         }
         
         public static string Sign {
             get {
-                return ResourceManager.GetString(ObfuscatedStrings.Get(11647), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(11647), resourceCulture);
             }
         }
     }

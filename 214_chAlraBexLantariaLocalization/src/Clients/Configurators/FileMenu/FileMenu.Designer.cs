@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.FileMenu {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncryptedStrings.Get(70469), typeof(FileMenu).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(70469), typeof(FileMenu).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -37,211 +37,211 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.FileMenu {
         
         public static string About {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70402), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70402), resourceCulture);
             }
         }
         
         public static string ApplyChanges {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70308), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70308), resourceCulture);
             }
         }
         
         public static string CloseConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70315), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70315), resourceCulture);
             }
         }
         
         public static string ConnectToServer {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70049), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70049), resourceCulture);
             }
         }
         
         public static string ConnectToSystem {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69713), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69713), resourceCulture);
             }
         }
         
         public static string Copy {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69734), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69734), resourceCulture);
             }
         }
         
         public static string DarkTheme {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69741), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69741), resourceCulture);
             }
         }
         
         public static string DecryptFile {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73193), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73193), resourceCulture);
             }
         }
         
         public static string DuplicateProtectConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73117), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73117), resourceCulture);
             }
         }
         
         public static string Edit {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72238), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72238), resourceCulture);
             }
         }
         
         public static string EncryptFile {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72020), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72020), resourceCulture);
             }
         }
         
         public static string Exit {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(71949), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71949), resourceCulture);
             }
         }
         
         public static string Export {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(71944), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71944), resourceCulture);
             }
         }
         
         public static string File {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(65964), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65964), resourceCulture);
             }
         }
         
         public static string GlobalSensorsCatalog {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(65645), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65645), resourceCulture);
             }
         }
         
         public static string Help {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69554), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69554), resourceCulture);
             }
         }
         
         public static string LightTheme {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69561), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69561), resourceCulture);
             }
         }
         
         public static string NewConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69538), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69538), resourceCulture);
             }
         }
         
         public static string OpenCaptureConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69213), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69213), resourceCulture);
             }
         }
         
         public static string OpenProtectConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69236), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69236), resourceCulture);
             }
         }
         
         public static string OpenProtectFileToDuplicate {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69231), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69231), resourceCulture);
             }
         }
         
         public static string Options {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69120), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69120), resourceCulture);
             }
         }
         
         public static string Paste {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69128), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69128), resourceCulture);
             }
         }
         
         public static string PasteSettings {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69279), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69279), resourceCulture);
             }
         }
         
         public static string Redo {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69261), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69261), resourceCulture);
             }
         }
         
         public static string RevertToActiveConfiguration {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69102), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69102), resourceCulture);
             }
         }
         
         public static string Save {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(68994), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(68994), resourceCulture);
             }
         }
         
         public static string SaveAsFile {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69001), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69001), resourceCulture);
             }
         }
         
         public static string SaveAsServer {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(79296), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(79296), resourceCulture);
             }
         }
         
         public static string SaveDiagnosticInformation {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78766), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78766), resourceCulture);
             }
         }
         
         public static string SystemActivation {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78439), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78439), resourceCulture);
             }
         }
         
         public static string SystemSignature {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78358), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78358), resourceCulture);
             }
         }
         
         public static string Tools {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78342), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78342), resourceCulture);
             }
         }
         
         public static string Undo {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78348), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78348), resourceCulture);
             }
         }
         
         public static string Window {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(78347), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(78347), resourceCulture);
             }
         }
     }

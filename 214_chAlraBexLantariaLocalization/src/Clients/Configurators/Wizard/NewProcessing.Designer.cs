@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncryptedStrings.Get(71356), typeof(NewProcessing).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(71356), typeof(NewProcessing).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -38,127 +38,127 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard {
         
         public static string Accelerometer {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(71014), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(71014), resourceCulture);
             }
         }
         
         public static string ChannelASignalInput_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70932), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70932), resourceCulture);
             }
         }
         
         public static string ChannelBSignalInput_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70926), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70926), resourceCulture);
             }
         }
         
         public static string ChannelSignalInput_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69901), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69901), resourceCulture);
             }
         }
         
         public static string InputChannelType_Summary {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(70127), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(70127), resourceCulture);
             }
         }
         
         public static string Mathematical_Function_Settings {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69697), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69697), resourceCulture);
             }
         }
         
         public static string ProcessingBlockType_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69694), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69694), resourceCulture);
             }
         }
         
         public static string ProcessingChoice_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69840), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69840), resourceCulture);
             }
         }
         
         public static string ProcessingChoiceChannelA_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73588), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73588), resourceCulture);
             }
         }
         
         public static string ProcessingChoiceChannelB_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73493), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73493), resourceCulture);
             }
         }
         
         public static string ProximityProbe {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73482), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73482), resourceCulture);
             }
         }
         
         public static string SensorFamily {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(73245), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(73245), resourceCulture);
             }
         }
         
         public static string Transducers_Attribution {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72561), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72561), resourceCulture);
             }
         }
         
         public static string VelocitySensor {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72553), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72553), resourceCulture);
             }
         }
         
         public static string Wizard_Title {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72478), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72478), resourceCulture);
             }
         }
         
         public static string XAccelerometer {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72461), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72461), resourceCulture);
             }
         }
         
         public static string XProximityProbe {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72498), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72498), resourceCulture);
             }
         }
         
         public static string XVelocitySensor {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72482), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72482), resourceCulture);
             }
         }
         
         public static string YAccelerometer {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72658), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72658), resourceCulture);
             }
         }
         
         public static string YProximityProbe {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72405), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72405), resourceCulture);
             }
         }
         
         public static string YVelocitySensor {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72389), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72389), resourceCulture);
             }
         }
     }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncryptedStrings.Get(72437), typeof(NewServer).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(72437), typeof(NewServer).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -38,79 +38,79 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard {
         
         public static string ActionResultSummaryFailure {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72371), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72371), resourceCulture);
             }
         }
         
         public static string ActionResultSummarySuccess {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(72040), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(72040), resourceCulture);
             }
         }
         
         public static string ActionResultTitleFailure {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(66863), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(66863), resourceCulture);
             }
         }
         
         public static string ActionResultTitleSuccess {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(67014), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67014), resourceCulture);
             }
         }
         
         public static string ApplyChangesActivationErrors {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(67065), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(67065), resourceCulture);
             }
         }
         
         public static string CreateServerWizardTitle {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(65575), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65575), resourceCulture);
             }
         }
         
         public static string DataRepositoryBrowserDescription {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(65759), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(65759), resourceCulture);
             }
         }
         
         public static string DataRepositoryFileName {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69404), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69404), resourceCulture);
             }
         }
         
         public static string DataRepositoryLocation {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69174), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69174), resourceCulture);
             }
         }
         
         public static string SaveAsServerActivationErrors {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69167), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69167), resourceCulture);
             }
         }
         
         public static string ServerCreationResult {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69314), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69314), resourceCulture);
             }
         }
         
         public static string ServerInstanceName {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69369), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69369), resourceCulture);
             }
         }
         
         public static string ServerPort {
             get {
-                return ResourceManager.GetString(EncryptedStrings.Get(69354), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(69354), resourceCulture);
             }
         }
     }

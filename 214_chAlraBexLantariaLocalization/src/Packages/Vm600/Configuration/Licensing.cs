@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name passed here must match the embedded resource name in this
                     // assembly, or every lookup below finds nothing.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(21827), typeof(Licensing).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(21827), typeof(Licensing).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -67,25 +67,25 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
             get {
                 // GetString returns null when the key is absent from both the chosen culture and
                 // the neutral resources, so callers should not assume a non-null text.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20757), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20757), resourceCulture);
             }
         }
         
         public static string NoLicense {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20762), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20762), resourceCulture);
             }
         }
         
         public static string Unknown {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20748), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20748), resourceCulture);
             }
         }
         
         public static string ValidLicense {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20788), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20788), resourceCulture);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The manager reads from this class's own assembly, so the resources must be
                     // embedded in the same assembly as this type.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(21434), typeof(MonitoringOperatingMode).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(21434), typeof(MonitoringOperatingMode).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -67,31 +67,31 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
             get {
                 // Each property looks up its own key on every call; nothing is cached here, so a
                 // changed Culture takes effect on the next read.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21014), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21014), resourceCulture);
             }
         }
         
         public static string Configured {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(20998), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(20998), resourceCulture);
             }
         }
         
         public static string Configuring {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21003), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21003), resourceCulture);
             }
         }
         
         public static string Failed {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21055), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21055), resourceCulture);
             }
         }
         
         public static string FirmwareIncompatible {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(21028), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(21028), resourceCulture);
             }
         }
         
@@ -99,49 +99,49 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
             get {
                 // A missing key or a missing translation for the active culture falls back to the
                 // neutral resources, and yields null if the key is missing there as well.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24073), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24073), resourceCulture);
             }
         }
         
         public static string FirmwareNotLoaded {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24123), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24123), resourceCulture);
             }
         }
         
         public static string FirmwareNotSupported {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24277), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24277), resourceCulture);
             }
         }
         
         public static string NotConfigured {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24256), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24256), resourceCulture);
             }
         }
         
         public static string NotRunning {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24310), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24310), resourceCulture);
             }
         }
         
         public static string Overflow {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24315), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24315), resourceCulture);
             }
         }
         
         public static string Running {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24290), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24290), resourceCulture);
             }
         }
         
         public static string RunningEmpty {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24298), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24298), resourceCulture);
             }
         }
     }

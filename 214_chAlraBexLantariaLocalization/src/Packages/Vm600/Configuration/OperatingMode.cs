@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The base name must match the embedded resource name, or every property below
                     // returns null.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(FUPGOXUIIG.CQYTMSMVPO(20795), typeof(OperatingMode).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(20795), typeof(OperatingMode).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
         
         public static string FailSafe {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24420), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24420), resourceCulture);
             }
         }
         
@@ -73,61 +73,61 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
             get {
                 // Help texts are looked up the same way as short labels; there is no fallback text
                 // in code when the key is missing.
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24431), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24431), resourceCulture);
             }
         }
         
         public static string HelpTextFailSafeFatalError {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24325), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24325), resourceCulture);
             }
         }
         
         public static string HelpTextPowerUp {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24382), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24382), resourceCulture);
             }
         }
         
         public static string HelpTextRecovery {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24366), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24366), resourceCulture);
             }
         }
         
         public static string HelpTextRunning {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24537), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24537), resourceCulture);
             }
         }
         
         public static string PowerUp {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24154), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24154), resourceCulture);
             }
         }
         
         public static string Recovery {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(24130), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(24130), resourceCulture);
             }
         }
         
         public static string Running {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(23104), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23104), resourceCulture);
             }
         }
         
         public static string RunningAsSil {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18275), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18275), resourceCulture);
             }
         }
         
         public static string RunningLockRequired {
             get {
-                return ResourceManager.GetString(FUPGOXUIIG.CQYTMSMVPO(18198), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18198), resourceCulture);
             }
         }
     }

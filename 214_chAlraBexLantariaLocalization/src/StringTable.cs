@@ -1,0 +1,10 @@
+// Stand-in for this assembly's hidden-string table: the table resource is not in the sources, so no id resolves.
+using System.Collections.Generic;
+
+internal static class StringTable
+{
+	public static string Get(int id)
+	{
+		throw new KeyNotFoundException(id.ToString());
+	}
+}
