@@ -1,4 +1,4 @@
-// Stand-in for this assembly's hidden-string table: the table resource is not in the sources, so no id resolves.
+// Stand-in for the hidden-string table of each assembly that links this file: the table resource is not in the sources, so no id resolves.
 using System.Collections.Generic;
 
 internal static class StringTable
