@@ -6,6 +6,7 @@ namespace NetMulticastDNS.Messages
     public enum ResponseCode: ushort
     {
         NoErrorCondition = 0,
+        NoError = 0,
         FormatError=1,
         ServerFailure=2,
         NameError=3,

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Lantaria.Discovery.Bonjour.DataModel.Serialization;
 
-public class StreamDeserializer : SerializerSize, IStreamDeserializer {
+public class StreamDeserializer : SerializerSize, IStreamDeserializer, IDisposable {
     private readonly NameNotationCompression m_nameCompression;
 
     private readonly BinaryReader m_reader;

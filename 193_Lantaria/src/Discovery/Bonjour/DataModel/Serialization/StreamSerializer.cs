@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Lantaria.Discovery.Bonjour.DataModel.Serialization;
 
-public class StreamSerializer : SerializerSize, IStreamSerializer {
+public class StreamSerializer : SerializerSize, IStreamSerializer, IDisposable {
     private readonly NameNotationCompression m_nameCompression;
 
     private readonly BinaryWriter m_writer;

@@ -1,0 +1,6 @@
+namespace Lantaria.Discovery.Bonjour.DataModel.Serialization
+{
+	public interface ISerializableToStreamWithVariableSize : ISerializableToStream
+	{
+	}
+}
