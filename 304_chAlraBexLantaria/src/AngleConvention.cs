@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using ch.AlraBex.Lantaria.PhysicalValues;
 using ch.AlraBex.Lantaria.Resources;
 using ch.AlraBex.Lantaria.Units;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using ch.AlraBex.Lantaria.PhysicalValues;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria

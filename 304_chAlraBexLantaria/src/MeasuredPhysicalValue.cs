@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.PhysicalValues;
 
 namespace ch.AlraBex.Lantaria
 {

@@ -9,6 +9,7 @@ namespace ch.AlraBex.Lantaria.Units
   [Serializable]
   public class PhysicalQuantityDefinition
   {
+    public const string RESOURCE_KEY = "PhysicalQuantity";
     private readonly Guid m_quantityId;
     private readonly String m_systemName;
     private readonly bool m_isAbsolute;
