@@ -47,7 +47,7 @@ public static class UnicodeExtension
 		}
 	}
 
-	public static bool TryGetUnitFromUnicode(string unicodeValue, PhysicalQuantity physicalQuantity, out Unit quantity)
+	public static bool TryGetUnitFromUnicode(this string unicodeValue, PhysicalQuantity physicalQuantity, out Unit quantity)
 	{
 		string value = Normalize(unicodeValue);
 
