@@ -3,9 +3,8 @@ namespace ch.AlraBex.Lantaria.Model
     /// <summary>
     /// Display name and image for an element.
     /// </summary>
-    public interface IElementDescriptor
+    public partial interface IElementDescriptor
     {
-        string Name { get; }
         Uri Image { get; }
     }
 }

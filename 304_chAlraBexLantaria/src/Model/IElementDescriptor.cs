@@ -4,11 +4,11 @@ namespace ch.AlraBex.Lantaria.Model
     /// <summary>
     /// Interface to define an element of the tree
     /// </summary>
-    public interface IElementDescriptor
+    public partial interface IElementDescriptor
     {
         /// <summary>
         /// Name of the element
         /// </summary>
-        string Name { get; set; }
+        string Name { get; }
     }
 }

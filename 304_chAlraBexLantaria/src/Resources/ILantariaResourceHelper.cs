@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Resources;
 /// <summary>
 /// Global resource interface
 /// </summary>
-public interface ILantariaResourceHelper
+public partial interface ILantariaResourceHelper
 {
     /// <summary>
     /// Called when initializing the resource access.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Persistance;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
 {
@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
     /// Typed view of a dictionary property; T is contravariant, so a definition for a base type can
     /// be used where a derived type is expected.
     /// </summary>
-    public interface
+    public partial interface
         IDictionaryDefinition<in T, TU, TV> : IPropertyDefinition<T>, IDictionaryDefinition
         where T : IDefinedObject
     {
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
     /// <summary>
     /// Untyped view used by the persistence code, working on object keys and values.
     /// </summary>
-    public interface IDictionaryDefinition : IPropertyDefinition
+    public partial interface IDictionaryDefinition : IPropertyDefinition
     {
         #region Methods
 

@@ -1,13 +1,11 @@
 using System;
-using ch.AlraBex.Lantaria.Persistance;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
 {
-    public interface IObjectDefinition<in T, TU> : IPropertyDefinition<T>, IObjectDefinition where T : IDefinedObject
+    public partial interface IObjectDefinition<in T, TU> : IPropertyDefinition<T>, IObjectDefinition where T : IDefinedObject
     {
         #region Properties
-
-        bool IsOwned { get; }
 
         Func<T, TU> GetItem { get; }
 
@@ -19,7 +17,7 @@ namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
     /// <summary>
     /// Untyped access to a single object property for generic readers and writers.
     /// </summary>
-    public interface IObjectDefinition : IPropertyDefinition
+    public partial interface IObjectDefinition : IPropertyDefinition
     {
         #region Methods
 

@@ -6,10 +6,7 @@ namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
     /// <summary>
     /// Name and value type of a persisted property.
     /// </summary>
-    public interface IPropertyDefinition
+    public partial interface IPropertyDefinition
     {
-        string Name { get; }
-
-        Type GetValueType();
     }
 }

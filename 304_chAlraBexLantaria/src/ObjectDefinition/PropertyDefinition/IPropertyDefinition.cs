@@ -1,5 +1,5 @@
 using System;
-using ch.AlraBex.Lantaria.Persistance;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
 {
@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition
     /// <summary>
     /// Dynamic Interface describing a property and how to treat it on reading / writing.
     /// </summary>
-    public interface IPropertyDefinition
+    public partial interface IPropertyDefinition
     {
         #region Methods
 

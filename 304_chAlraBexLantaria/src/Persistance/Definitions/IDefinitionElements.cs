@@ -22,6 +22,8 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         IEnumerable<Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition> GetDefinitions();
         void GetDefinitions(Dictionary<string, Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition> definitions);
         IPersistedElementDefinition ParentDefinition { get; }
+        IEnumerable<Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition> PropertiesDefinitions { get; }
+        IEnumerable<string> ExcludedParentDefinitionNames { get; }
     }
 
     /// <summary>

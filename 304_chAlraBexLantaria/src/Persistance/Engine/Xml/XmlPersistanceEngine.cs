@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
-using ch.AlraBex.Lantaria.Persistance.Engine.Xml.StorageInterfaces;
 
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 {

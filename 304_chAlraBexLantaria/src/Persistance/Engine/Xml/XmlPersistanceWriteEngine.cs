@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
     public class XmlPersistanceWriteEngine
     {
         private readonly PersistanceUpgradeManager _upgradeManager;
-        private readonly Serializers.XmlSerializersManager _serializerManager;
+        private readonly XmlSerializersManager _serializerManager;
 
         private PersistanceFilterSet _filters;
 
@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
         /// </summary>
         /// <param name="upgradeManager">manage the compatibility   level</param>
         /// <param name="serializerManager">serizalize primitive and other more complexe object</param>
-        public XmlPersistanceWriteEngine(PersistanceUpgradeManager upgradeManager, Serializers.XmlSerializersManager serializerManager)
+        public XmlPersistanceWriteEngine(PersistanceUpgradeManager upgradeManager, XmlSerializersManager serializerManager)
         {
             _upgradeManager = upgradeManager ?? throw new ArgumentNullException("upgradeManager");
             _serializerManager = serializerManager ?? throw new ArgumentNullException("serializerManager");

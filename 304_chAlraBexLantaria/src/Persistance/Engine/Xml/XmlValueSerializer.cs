@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
+
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 {
 	/// <summary>

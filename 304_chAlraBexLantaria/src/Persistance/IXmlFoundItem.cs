@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Persistance
+{
+	public interface IXmlFoundItem : IXmlItem
+	{
+	}
+}
