@@ -10,6 +10,9 @@ namespace ch.AlraBex.Lantaria.Persistance
         public const string NAME = "Name";
         public const string VALUE = "Value";    
         public const string TYPE = "Type";
+        public const string PROPERTY_NAME = NAME;
+        public const string PROPERTY_VALUE = VALUE;
+        public const string PROPERTY_TYPE = TYPE;
 
         public string PropertyName { get; }
         public string PropertyType { get; }

@@ -14,7 +14,7 @@ namespace System.Xml
     /// errors. For a Nullable T, null or empty text gives null and counts as success. For any other
     /// T, null text gives default and false.
     /// </summary>
-    public static bool TryConvertTo<T>(string xmlValue, out T parsedValue)
+    public static bool TryConvertTo<T>(this string xmlValue, out T parsedValue)
     {
       var value = (object)default(T);
       bool validValue = true;
@@ -162,7 +162,7 @@ namespace System.Xml
     /// Enums are written by name. Enum.GetName returns null for a value that has no name, for
     /// example combined flags. A null value throws on GetType.
     /// </summary>
-    public static string Write(object value)
+    public static string Write(this object value)
     {
       var type = value.GetType();
       if (type.IsEnum)

@@ -9,6 +9,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 	[System.CLSCompliant(false)]
 	public class XmlPersistanceEngine : IPersistanceEngine
 	{
+		public const string PropertyTagName = "Property";
+		public const string PropertyNameTag = "Name";
+
 		private readonly XmlSerializersManager _serializationManager;
 		private readonly PersistedElementDefinitionRegistry _persistedElementDefinitionRegistry;
 

@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria
+{
+	[AttributeUsage(AttributeTargets.Property)]
+	public class ValidateOnPropertyChangedAttribute : Attribute
+	{
+	}
+}
