@@ -12,5 +12,12 @@ namespace ch.AlraBex.Lantaria
 				action(item);
 			}
 		}
+
+		public static T[] SubArray<T>(this T[] data, int index, int length)
+		{
+			T[] result = new T[length];
+			Array.Copy(data, index, result, 0, length);
+			return result;
+		}
 	}
 }

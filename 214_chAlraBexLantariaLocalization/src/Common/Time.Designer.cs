@@ -1,7 +1,6 @@
 namespace ch.AlraBex.Lantaria.Localization.Common {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     public class Time {
         
         private static global::System.Resources.ResourceManager resourceMan;
