@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria
     /// Entering the 'Upgradeable Read' lock of a <see cref="ReaderWriterLockSlim"/> without
     /// the risk of it not being released.
     /// </summary>
-    public class TryEnterUpgradeableReadLockSlimSafe : IDisposable
+    public partial class TryEnterUpgradeableReadLockSlimSafe : IDisposable
     {
         /// <summary>
         /// Constructor

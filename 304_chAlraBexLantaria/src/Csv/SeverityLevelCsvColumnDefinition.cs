@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.ProcessValues;
 
 namespace ch.AlraBex.Lantaria.Csv
 {

@@ -1,6 +1,5 @@
 using System;
 using SystemExtension;
-using SystemExtension.Enums;
 
 namespace ch.AlraBex.Lantaria.Units;
 

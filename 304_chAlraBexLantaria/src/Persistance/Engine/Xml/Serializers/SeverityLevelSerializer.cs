@@ -1,4 +1,3 @@
-using ch.AlraBex.RalroRen;
 
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers
 {
