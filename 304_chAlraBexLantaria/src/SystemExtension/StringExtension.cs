@@ -2,18 +2,17 @@ namespace SystemExtension
 {
 	public static class StringExtension
 	{
-		public static bool SeparateScientificNumber(this string number, out string significantPart, out string exponentPart)
+		public static bool SeparateScientificNumber(this string number, out string firstPart, out string secondPart)
 		{
-			int index = number?.IndexOfAny(new[] { 'e', 'E' }) ?? -1;
+			int index = number?.IndexOfAny(new char[2] { 'e', 'E' }) ?? -1;
 			if (index < 0)
 			{
-				significantPart = number;
-				exponentPart = null;
+				firstPart = number;
+				secondPart = string.Empty;
 				return false;
 			}
-
-			significantPart = number.Substring(0, index);
-			exponentPart = number.Substring(index + 1);
+			firstPart = number.Substring(0, index);
+			secondPart = number.Substring(index + 1);
 			return true;
 		}
 	}
