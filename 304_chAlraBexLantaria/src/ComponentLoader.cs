@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria
         static ComponentLoader()
         {
             _directory = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.Bin).FullName;
-            _logger = LoggerProvider.GetLogger(UDPSMELTPO.OBWUCBMQUY(17177));
+            _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(17177));
         }
 
         /// <summary>
@@ -54,21 +54,21 @@ namespace ch.AlraBex.Lantaria
           where T : class
         {
             List<T> list = new List<T>();
-            _logger.Trace(UDPSMELTPO.OBWUCBMQUY(17748) + typeof(T).FullName + UDPSMELTPO.OBWUCBMQUY(17715) + _directory + UDPSMELTPO.OBWUCBMQUY(17720) + filters + UDPSMELTPO.OBWUCBMQUY(17607) + searchOption.ToString());
+            _logger.Trace(EncryptedStrings.Get(17748) + typeof(T).FullName + EncryptedStrings.Get(17715) + _directory + EncryptedStrings.Get(17720) + filters + EncryptedStrings.Get(17607) + searchOption.ToString());
             IEnumerable<FileInfo> assemblyFileInfo = GetAssemblyFileInfo(_directory, filters, searchOption);
             foreach (FileInfo fileInfo in assemblyFileInfo)
             {
-                _logger.Trace(UDPSMELTPO.OBWUCBMQUY(17630) + fileInfo);
+                _logger.Trace(EncryptedStrings.Get(17630) + fileInfo);
                 // Failure to load is logged at trace level only; the loop continues with the next
                 // file.
                 if (TryLoadAssembly(fileInfo.FullName, (Assembly assembly) => assembly.IsLantaria(), out var assembly1))
                 {
-                    _logger.Trace(UDPSMELTPO.OBWUCBMQUY(17540) + fileInfo);
+                    _logger.Trace(EncryptedStrings.Get(17540) + fileInfo);
                     LoadComponents(list, assembly1, constructorArgs);
                 }
                 else
                 {
-                    _logger.Trace(UDPSMELTPO.OBWUCBMQUY(17529) + fileInfo);
+                    _logger.Trace(EncryptedStrings.Get(17529) + fileInfo);
                 }
             }
             return list;
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria
 
         public static List<T> LoadComponents<T>(SearchOption searchOption, params object[] constructorArgs) where T : class
         {
-            return LoadComponents<T>(UDPSMELTPO.OBWUCBMQUY(18420), searchOption, constructorArgs);
+            return LoadComponents<T>(EncryptedStrings.Get(18420), searchOption, constructorArgs);
         }
 
         public static List<T> LoadComponents<T>(Assembly assembly, params object[] constructorArgs) where T : class
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria
             Assembly[] array = (from p in AppDomain.CurrentDomain!.GetAssemblies()
                                 where !p.IsDynamic
                                 select p).ToArray();
-            foreach (FileInfo assemblyFile in GetAssemblyFileInfo(_directory, UDPSMELTPO.OBWUCBMQUY(19960), searchOption))
+            foreach (FileInfo assemblyFile in GetAssemblyFileInfo(_directory, EncryptedStrings.Get(19960), searchOption))
             {
                 if (array.All(delegate (Assembly a)
                 {
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria
         {
             try
             {
-                if (!new FileInfo(path).Name.StartsWith(UDPSMELTPO.OBWUCBMQUY(19906)))
+                if (!new FileInfo(path).Name.StartsWith(EncryptedStrings.Get(19906)))
                 {
                     assembly = null;
                     return false;
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria
                 // rejected even if compatible.
                 if (!Equals(version, version2))
                 {
-                    _logger.Error($"{UDPSMELTPO.OBWUCBMQUY(19918)}{path}{UDPSMELTPO.OBWUCBMQUY(19921)}{version2}{UDPSMELTPO.OBWUCBMQUY(19875)}{version}{UDPSMELTPO.OBWUCBMQUY(19851)}");
+                    _logger.Error($"{EncryptedStrings.Get(19918)}{path}{EncryptedStrings.Get(19921)}{version2}{EncryptedStrings.Get(19875)}{version}{EncryptedStrings.Get(19851)}");
                     assembly = null;
                     return false;
                 }
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(13003) + path + UDPSMELTPO.OBWUCBMQUY(12871), Array.Empty<object>());
+                _logger.Error(ex, EncryptedStrings.Get(13003) + path + EncryptedStrings.Get(12871), Array.Empty<object>());
             }
             assembly = null;
             return false;
@@ -229,21 +229,21 @@ namespace ch.AlraBex.Lantaria
                     }
                     else
                     {
-                        _logger.Warning($"{UDPSMELTPO.OBWUCBMQUY(12866)}{type}{UDPSMELTPO.OBWUCBMQUY(12883)}");
+                        _logger.Warning($"{EncryptedStrings.Get(12866)}{type}{EncryptedStrings.Get(12883)}");
                     }
                 }
             }
             catch (BadImageFormatException ex)
             {
-                _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(13750) + assembly.FullName + UDPSMELTPO.OBWUCBMQUY(14947));
+                _logger.Error(ex, EncryptedStrings.Get(13750) + assembly.FullName + EncryptedStrings.Get(14947));
             }
             catch (IOException ex2)
             {
-                _logger.Error(ex2, UDPSMELTPO.OBWUCBMQUY(13750) + assembly.FullName + UDPSMELTPO.OBWUCBMQUY(14947));
+                _logger.Error(ex2, EncryptedStrings.Get(13750) + assembly.FullName + EncryptedStrings.Get(14947));
             }
             catch (ReflectionTypeLoadException ex3)
             {
-                _logger.Trace(ex3, UDPSMELTPO.OBWUCBMQUY(14958) + assembly.FullName + UDPSMELTPO.OBWUCBMQUY(14947));
+                _logger.Trace(ex3, EncryptedStrings.Get(14958) + assembly.FullName + EncryptedStrings.Get(14947));
             }
         }
 
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria
         {
             if (directory == null)
             {
-                throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(14893));
+                throw new ArgumentNullException(EncryptedStrings.Get(14893));
             }
             DirectoryInfo directoryInfo = null;
             try
@@ -260,15 +260,15 @@ namespace ch.AlraBex.Lantaria
             }
             catch (ArgumentException ex)
             {
-                _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(14906));
+                _logger.Error(ex, EncryptedStrings.Get(14906));
             }
             catch (PathTooLongException ex2)
             {
-                _logger.Error(ex2, UDPSMELTPO.OBWUCBMQUY(14906));
+                _logger.Error(ex2, EncryptedStrings.Get(14906));
             }
             catch (NotSupportedException ex3)
             {
-                _logger.Error(ex3, UDPSMELTPO.OBWUCBMQUY(14906));
+                _logger.Error(ex3, EncryptedStrings.Get(14906));
             }
             if (directoryInfo != null)
             {
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria
                             from fi in directoryInfo.GetFiles(f, searchOption)
                             select fi).Distinct(new DistinctFileInfoFile()).ToArray();
                 }
-                _logger.Error($"{UDPSMELTPO.OBWUCBMQUY(15857)}{directoryInfo.FullName}{UDPSMELTPO.OBWUCBMQUY(15819)}");
+                _logger.Error($"{EncryptedStrings.Get(15857)}{directoryInfo.FullName}{EncryptedStrings.Get(15819)}");
             }
             // An invalid or missing directory yields an empty result instead of throwing.
             return Array.Empty<FileInfo>();

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria
         {
             if (items == null)
             {
-                throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(17813));
+                throw new ArgumentNullException(EncryptedStrings.Get(17813));
             }
             lock (_lockObject)
             {
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria
         {
             if (action == null)
             {
-                throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(17766));
+                throw new ArgumentNullException(EncryptedStrings.Get(17766));
             }
             // The action runs under the lock, so it must not call back into this set from another
             // thread or block for long.

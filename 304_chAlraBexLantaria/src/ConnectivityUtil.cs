@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria
     {
         private const int MULTI_PING_TIMEOUT = 30000;
         private const int SYNC_PING_TIMEOUT = 10000;
-        private static readonly Logger _logger = LoggerProvider.GetLogger(UDPSMELTPO.OBWUCBMQUY(20329));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(20329));
 
         public static bool IsAccessible(EndPoint endPoint, CancellationToken cancellationToken = default(CancellationToken))
         {
@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria
             // is rejected with an ArgumentException.
             if (!TryGetHostAndIp(endPoint, out var host, out var port) || !port.HasValue || port == 0)
             {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(17761), UDPSMELTPO.OBWUCBMQUY(18388));
+                throw new ArgumentException(EncryptedStrings.Get(17761), EncryptedStrings.Get(18388));
             }
             return IsAccessible(host, port.Value, cancellationToken);
         }
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria
             List<Task> list = new List<Task>();
             T foundEndpoint = default(T);
             CancellationTokenSource firstRespondingEndPointCancellationTokenSource = new CancellationTokenSource();
-            _logger.Trace(UDPSMELTPO.OBWUCBMQUY(18397), string.Join(UDPSMELTPO.OBWUCBMQUY(18222), endPoints));
+            _logger.Trace(EncryptedStrings.Get(18397), string.Join(EncryptedStrings.Get(18222), endPoints));
             foreach (T endPoint in endPoints)
             {
                 T point = endPoint;
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria
                         {
                             if (!firstRespondingEndPointCancellationTokenSource.IsCancellationRequested)
                             {
-                                _logger.Trace(UDPSMELTPO.OBWUCBMQUY(17694), point);
+                                _logger.Trace(EncryptedStrings.Get(17694), point);
                                 foundEndpoint = point;
                                 // Cancelling here also ends the WaitAll below through the linked
                                 // token, so the method returns without waiting for slower probes.
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria
                             }
                         }
                     }
-                }, firstRespondingEndPointCancellationTokenSource.Token, UDPSMELTPO.OBWUCBMQUY(18218)));
+                }, firstRespondingEndPointCancellationTokenSource.Token, EncryptedStrings.Get(18218)));
             }
             using CancellationTokenSource cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(firstRespondingEndPointCancellationTokenSource.Token, cancellationToken);
             try
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria
                 if (!Task.WaitAll(list.ToArray(), 30000, cancellationTokenSource.Token))
                 {
                     firstRespondingEndPointCancellationTokenSource.Cancel();
-                    _logger.Trace(UDPSMELTPO.OBWUCBMQUY(18201), string.Join(UDPSMELTPO.OBWUCBMQUY(18222), endPoints), 30000);
+                    _logger.Trace(EncryptedStrings.Get(18201), string.Join(EncryptedStrings.Get(18222), endPoints), 30000);
                 }
             }
             catch (OperationCanceledException)
@@ -122,33 +122,33 @@ namespace ch.AlraBex.Lantaria
             try
             {
                 using TcpClient tcpClient = new TcpClient();
-                _logger.Trace(UDPSMELTPO.OBWUCBMQUY(18102), hostOrIpAddress, port);
+                _logger.Trace(EncryptedStrings.Get(18102), hostOrIpAddress, port);
                 Task task = tcpClient.ConnectAsync(hostOrIpAddress, port);
                 try
                 {
                     if (!task.Wait(SYNC_PING_TIMEOUT, cancellationToken))
                     {
-                        _logger.Debug(UDPSMELTPO.OBWUCBMQUY(18078), hostOrIpAddress, port);
+                        _logger.Debug(EncryptedStrings.Get(18078), hostOrIpAddress, port);
                         return false;
                     }
                 }
                 catch (OperationCanceledException ex)
                 {
-                    _logger.Debug($"{UDPSMELTPO.OBWUCBMQUY(17984)}{hostOrIpAddress}{UDPSMELTPO.OBWUCBMQUY(17961)}{port}{UDPSMELTPO.OBWUCBMQUY(19540)}{SYNC_PING_TIMEOUT}{UDPSMELTPO.OBWUCBMQUY(19470)}{cancellationToken.IsCancellationRequested}{UDPSMELTPO.OBWUCBMQUY(20418)}", ex);
+                    _logger.Debug($"{EncryptedStrings.Get(17984)}{hostOrIpAddress}{EncryptedStrings.Get(17961)}{port}{EncryptedStrings.Get(19540)}{SYNC_PING_TIMEOUT}{EncryptedStrings.Get(19470)}{cancellationToken.IsCancellationRequested}{EncryptedStrings.Get(20418)}", ex);
                     return false;
                 }
             }
             catch (SocketException ex2)
             {
-                _logger.Debug(ex2, $"{UDPSMELTPO.OBWUCBMQUY(20417)}{hostOrIpAddress}{UDPSMELTPO.OBWUCBMQUY(17961)}{port}");
+                _logger.Debug(ex2, $"{EncryptedStrings.Get(20417)}{hostOrIpAddress}{EncryptedStrings.Get(17961)}{port}");
                 return false;
             }
             catch (Exception ex3)
             {
-                _logger.Warning(ex3, $"{UDPSMELTPO.OBWUCBMQUY(20398)}{hostOrIpAddress}{UDPSMELTPO.OBWUCBMQUY(17961)}{port}");
+                _logger.Warning(ex3, $"{EncryptedStrings.Get(20398)}{hostOrIpAddress}{EncryptedStrings.Get(17961)}{port}");
                 return false;
             }
-            _logger.Debug(UDPSMELTPO.OBWUCBMQUY(20367), hostOrIpAddress, port);
+            _logger.Debug(EncryptedStrings.Get(20367), hostOrIpAddress, port);
             return true;
         }
     }

@@ -33,7 +33,7 @@ internal sealed class EncryptedStrings
 
 		private StringTable()
 		{
-			Stream stream = UDPSMELTPW.OBWUCBMQWM(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
+			Stream stream = ResourceStreamDecoder.Decode(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			strings = new Dictionary<int, string>();

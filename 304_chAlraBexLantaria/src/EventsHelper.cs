@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria
                             handler(s, e);
                         }
                     }
-                }, UDPSMELTPO.OBWUCBMQUY(17582));
+                }, EncryptedStrings.Get(17582));
             };
         }
     }

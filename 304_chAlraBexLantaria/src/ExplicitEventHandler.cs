@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria
         {
             if (pulser == null)
             {
-                throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(17534));
+                throw new ArgumentNullException(EncryptedStrings.Get(17534));
             }
             m_pulser = pulser;
         }

@@ -41,14 +41,14 @@ sealed class XorSymmetricAlgorithm : SymmetricAlgorithm, ICryptoTransform
     public override void GenerateIV()
     {
         byte[] r = new byte[16];
-        RandomNumberGenerator.Fill(r);
+        RandomNumberGenerator.Create().GetBytes(r);
         IV = r;
     }
 
     public override void GenerateKey()
     {
         byte[] r = new byte[16];
-        RandomNumberGenerator.Fill(r);
+        RandomNumberGenerator.Create().GetBytes(r);
         Key = r;
     }
 
@@ -203,7 +203,7 @@ class ResourceStreamDecoder
                 // Rewinds so decompression reads the decrypted bytes from the start.
                 output.Position = 0;
                 Stream decompressed = new MemoryStream();
-                UDPSMELTPU.OBWUCBMQVU(output, decompressed);
+                Decompress(output, decompressed);
                 output = decompressed;
             }
         }
@@ -212,7 +212,7 @@ class ResourceStreamDecoder
             // Without encryption, decompression happens only when flags equals exactly 1, not
             // whenever bit 1 is set.
             if (flags == 1)
-                UDPSMELTPU.OBWUCBMQVU(reader.BaseStream, output);
+                Decompress(reader.BaseStream, output);
             else
                 CopyStream(reader.BaseStream, output);
         }
@@ -244,6 +244,14 @@ class ResourceStreamDecoder
     /// <summary>
     /// Copies in 4096-byte chunks until Read returns 0. The destination is left open.
     /// </summary>
+    public static void Decompress(Stream source, Stream destination)
+    {
+        MemoryStream memoryStream = new MemoryStream();
+        CopyStream(source, memoryStream);
+        byte[] data = ch.AlraBex.Lantaria.Compression.CompressionUtil.UnzipBytes(memoryStream.ToArray());
+        destination.Write(data, 0, data.Length);
+    }
+
     public static void CopyStream(Stream source, Stream destination)
     {
         byte[] data = new byte[4096];

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Csv {
                 {
                     // The resource base name is looked up in this class's own assembly, so the
                     // .resx must be embedded there.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(UDPSMELTPO.OBWUCBMQUY(45281), typeof(CsvResource).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncryptedStrings.Get(45281), typeof(CsvResource).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         public static string BitNumberFilled {
             get {
                 // Returns null when the key has no entry for the culture or its fallbacks.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45263), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45263), resourceCulture);
             }
         }
         
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // Placeholders in this text are written as "${n}", so String.Format fills only the
                 // "{n}" part and a "$" stays in the output.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45230), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45230), resourceCulture);
             }
         }
         
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string DataTypeBit {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45123), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45123), resourceCulture);
             }
         }
         
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         internal static string DateTimeCsvFieldDefinition_ParsingError {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45839), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45839), resourceCulture);
             }
         }
         
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         internal static string DefaultValueNotUsed {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45815), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45815), resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // Mixes "{n}" and "${n}" placeholders; callers must pass four arguments for
                 // String.Format to succeed.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45763), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45763), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string DuplicateColumn {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45776), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45776), resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string EmptyColumn {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45728), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45728), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string IsDisabledCsvColumnDefinition_ErrorInvalidValue {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45748), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45748), resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string ListCsvColumnDefinition_InvalidSplittedValue {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45685), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45685), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string MappingCsvColumnDefinition_ErrorValueNotInRange {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(45606), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(45606), resourceCulture);
             }
         }
         
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // Callers pass this text unformatted and give the column name separately to
                 // CsvResultInfo.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46590), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46590), resourceCulture);
             }
         }
         
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // Like the mandatory-column text, this one reaches CsvResultInfo unformatted, with
                 // the column passed on its own.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46518), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46518), resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // Formatted with only the default value, so "{0}" gets that value and "{1}" must
                 // be filled some other way.
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46490), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46490), resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string OrderedListCsvColumnDefinition_UnorderedValues {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46407), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46407), resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string PhysicalQuantityCsvColumnDefinition_ErrorNotMatch {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46390), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46390), resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string QualifierCsvColumnDefinition_NoMatchingQualifier {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46308), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46308), resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string QualifierCsvColumnDefinition_UnsupportedQualifier {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46300), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46300), resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string RangeCsvColumnDefinition_ErrorMaxValue {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46231), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46231), resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string RangeCsvColumnDefinition_ErrorMinValue {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46153), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46153), resourceCulture);
             }
         }
         
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string StringCsvFieldDefinition_ErrorMaxLength {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46128), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46128), resourceCulture);
             }
         }
         
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string UnableToOpenFile {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46104), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46104), resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string UnitCsvColumnDefinition_ErrorNoPhysicalQuantity {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(47081), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(47081), resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace ch.AlraBex.Lantaria.Csv {
         /// </summary>
         public static string UnitCsvColumnDefinition_ErrorUnitIsNotCompatibleWithPhysicalQuantity {
             get {
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(47065), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(47065), resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Csv {
             get {
                 // The second argument is the column's 1-based position in the header, even though
                 // the text says "line".
-                return ResourceManager.GetString(UDPSMELTPO.OBWUCBMQUY(46946), resourceCulture);
+                return ResourceManager.GetString(EncryptedStrings.Get(46946), resourceCulture);
             }
         }
     }

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Csv
 			// An unknown system name throws rather than reporting through results.
 			if (!GetDefinition().TryGetField(fieldSystemName, out CsvFieldDefinition fieldDefinition))
 			{
-				throw new ArgumentException("sytemName", UDPSMELTPO.OBWUCBMQUY(45058));
+				throw new ArgumentException("sytemName", EncryptedStrings.Get(45058));
 			}
 
 			try
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Csv
 			}
 			catch (InvalidCastException)
 			{
-				throw new ArgumentException("The field asked is not matching the type T", UDPSMELTPO.OBWUCBMQUY(45058));
+				throw new ArgumentException("The field asked is not matching the type T", EncryptedStrings.Get(45058));
 			}
 		}
 	}

@@ -13,10 +13,10 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement {
 
         public void Register(string type, FileVersionManager fileVersionManager) {
             if (string.IsNullOrEmpty(type)) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(56533));
+                throw new ArgumentException(EncryptedStrings.Get(56533));
             }
             if (fileVersionManager == null) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(56367));
+                throw new ArgumentException(EncryptedStrings.Get(56367));
             }
 
             lock (_lockObject) {
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement {
                 if (_fileVersionManagers.ContainsKey(type)) {
                     // A second registration for the same type is an error, not a replacement; call
                     // Unregister first to swap managers.
-                    throw new Exception(UDPSMELTPO.OBWUCBMQUY(56329) + type + UDPSMELTPO.OBWUCBMQUY(57293));
+                    throw new Exception(EncryptedStrings.Get(56329) + type + EncryptedStrings.Get(57293));
                 }
 
                 _fileVersionManagers.Add(type, fileVersionManager);
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement {
 
         public FileVersionManager GetFileVersionManager(string key) {
             if (string.IsNullOrEmpty(key)) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(57250));
+                throw new ArgumentException(EncryptedStrings.Get(57250));
             }
 
             FileVersionManager fileVersionManager;

@@ -12,18 +12,18 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement {
         /// </summary>
         protected ZipFileVersionConverter(string zipFileName, System.Version versionFrom, System.Version versionTo, Assembly executingAssembly) {
             if (string.IsNullOrEmpty(zipFileName)) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(54658));
+                throw new ArgumentException(EncryptedStrings.Get(54658));
             }
             if (versionFrom == null) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(54593));
+                throw new ArgumentException(EncryptedStrings.Get(54593));
             }
             if (versionTo == null) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(54563));
+                throw new ArgumentException(EncryptedStrings.Get(54563));
             }
             // Equal versions are accepted, so a converter from 2.0 to 2.0 is valid; only a
             // downgrade such as 2.1 to 2.0 is rejected.
             if (versionFrom > versionTo) {
-                throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(56549));
+                throw new ArgumentException(EncryptedStrings.Get(56549));
             }
 
             ZipFileName = zipFileName;

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Initialization {
         /// All shared state below is guarded by _sync in Enable and Disable, but OnAssemblyLoaded
         /// reads and adds to _loadedAssemblies without taking the lock.
         /// </summary>
-        private static readonly Logger _logger = LoggerProvider.GetLogger(UDPSMELTPO.OBWUCBMQUY(48282));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(48282));
         private static readonly List<Assembly> _loadedAssemblies = new List<Assembly>();
 
         public const string LANTARIA_LIB_PREFIX = "Lantaria";
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Initialization {
                         } catch (Exception ex) {
                             // One failing assembly is logged and skipped so the remaining loaded
                             // assemblies still get scanned.
-                            _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(47994), loadedAssembly);
+                            _logger.Error(ex, EncryptedStrings.Get(47994), loadedAssembly);
                         }
                     }
                 }
@@ -113,25 +113,25 @@ namespace ch.AlraBex.Lantaria.Initialization {
                             initializer.InitializeAssembly();
                             initialized = true;
 
-                            _logger.Debug(UDPSMELTPO.OBWUCBMQUY(47933), loadedAssembly, type);
+                            _logger.Debug(EncryptedStrings.Get(47933), loadedAssembly, type);
                         } else {
-                            _logger.Debug(UDPSMELTPO.OBWUCBMQUY(47835), type);
+                            _logger.Debug(EncryptedStrings.Get(47835), type);
                         }
                     }
                 }
 
                 if (initialized == false) {
-                    _logger.Debug(UDPSMELTPO.OBWUCBMQUY(47766), loadedAssembly);
+                    _logger.Debug(EncryptedStrings.Get(47766), loadedAssembly);
                 }
             } catch (ReflectionTypeLoadException ex) {
-                _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(47701), loadedAssembly);
+                _logger.Error(ex, EncryptedStrings.Get(47701), loadedAssembly);
                 // Each loader exception is logged separately because the outer exception alone
                 // does not say which dependency failed.
                 foreach (var loaderEx in ex.LoaderExceptions) {
-                    _logger.Error(loaderEx, UDPSMELTPO.OBWUCBMQUY(47629));
+                    _logger.Error(loaderEx, EncryptedStrings.Get(47629));
                 }
             } catch (Exception ex) {
-                _logger.Error(ex, UDPSMELTPO.OBWUCBMQUY(47701), loadedAssembly);
+                _logger.Error(ex, EncryptedStrings.Get(47701), loadedAssembly);
             }
         }
 
@@ -144,11 +144,11 @@ namespace ch.AlraBex.Lantaria.Initialization {
                 // logged as an error; an identical full name loaded again only warns. Both are
                 // rejected.
                 if (assemblyWithSameName.Any(a => a.FullName != assembly.FullName)) {
-                    _logger.Error($"{UDPSMELTPO.OBWUCBMQUY(48580)}{assembly.GetName().Name}{UDPSMELTPO.OBWUCBMQUY(48563)}{UDPSMELTPO.OBWUCBMQUY(48488)}{assembly.FullName}{UDPSMELTPO.OBWUCBMQUY(48449)}{assembly.CodeBase}{UDPSMELTPO.OBWUCBMQUY(48438)}" +
-                                 $"{UDPSMELTPO.OBWUCBMQUY(48442)}" + string.Concat(assemblyWithSameName.Select(a => a.FullName + UDPSMELTPO.OBWUCBMQUY(48222) + a.CodeBase + UDPSMELTPO.OBWUCBMQUY(48218))));
+                    _logger.Error($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48563)}{EncryptedStrings.Get(48488)}{assembly.FullName}{EncryptedStrings.Get(48449)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
+                                 $"{EncryptedStrings.Get(48442)}" + string.Concat(assemblyWithSameName.Select(a => a.FullName + EncryptedStrings.Get(48222) + a.CodeBase + EncryptedStrings.Get(48218))));
                 } else {
-                    _logger.Warning($"{UDPSMELTPO.OBWUCBMQUY(48580)}{assembly.GetName().Name}{UDPSMELTPO.OBWUCBMQUY(48414)}{UDPSMELTPO.OBWUCBMQUY(48347)}{assembly.CodeBase}{UDPSMELTPO.OBWUCBMQUY(48438)}" +
-                                 $"{UDPSMELTPO.OBWUCBMQUY(48316)}" + string.Concat(assemblyWithSameName.Select(a => a.CodeBase + UDPSMELTPO.OBWUCBMQUY(48216))));
+                    _logger.Warning($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48414)}{EncryptedStrings.Get(48347)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
+                                 $"{EncryptedStrings.Get(48316)}" + string.Concat(assemblyWithSameName.Select(a => a.CodeBase + EncryptedStrings.Get(48216))));
                 }
 
                 return false;

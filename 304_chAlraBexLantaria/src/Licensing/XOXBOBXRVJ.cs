@@ -52,7 +52,7 @@ public class LicenseStateChangedEventArgs : EventArgs
 	{
 		// The other constructor rejects null, so a non-null value is guaranteed only when it is
 		// used.
-		EvaluationInformation = evaluationInfo ?? throw new ArgumentNullException(ProtectedStrings.Get(57969));
+		EvaluationInformation = evaluationInfo ?? throw new ArgumentNullException(EncryptedStrings.Get(57969));
 	}
 }
 [Serializable]
@@ -108,7 +108,7 @@ public class LicenseSystemInformation
 			// the same value.
 			if (_dummyInstance == null)
 			{
-				_dummyInstance = new LicenseSystemInformation(ProtectedStrings.Get(57931), ProtectedStrings.Get(57931), ProtectedStrings.Get(57931));
+				_dummyInstance = new LicenseSystemInformation(EncryptedStrings.Get(57931), EncryptedStrings.Get(57931), EncryptedStrings.Get(57931));
 			}
 			return _dummyInstance;
 		}
@@ -195,12 +195,12 @@ public class LicenseSystemInformation
 
 	public override string ToString()
 	{
-		return string.Format(ProtectedStrings.Get(57929), MacAddress, BiosSerialNumber, MotherboardSerialNumber, ProtectedStrings.Get(57945));
+		return string.Format(EncryptedStrings.Get(57929), MacAddress, BiosSerialNumber, MotherboardSerialNumber, EncryptedStrings.Get(57945));
 	}
 
 	private static LicenseSystemInformation Parse(string systemInfoAsString)
 	{
-		string[] array = System.Text.RegularExpressions.Regex.Split(systemInfoAsString, ProtectedStrings.Get(57893));
+		string[] array = System.Text.RegularExpressions.Regex.Split(systemInfoAsString, EncryptedStrings.Get(57893));
 		// Exactly three parts are required: the MAC, the BIOS serial and the motherboard serial,
 		// in that order. Fewer or more separators are rejected.
 		if (array.Length != 3)
@@ -218,7 +218,7 @@ public static class SystemInfoHelper
 
 	private static string _motherboardSerialNumber = string.Empty;
 
-	private static readonly Logger _logger = LoggerProvider.GetLogger(ProtectedStrings.Get(58699));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(58699));
 
 	public static IEnumerable<string> MacAddresses
 	{
@@ -248,15 +248,15 @@ public static class SystemInfoHelper
 						}
 						catch (Exception exception)
 						{
-							_logger.Error(exception, ProtectedStrings.Get(57902), Array.Empty<object>());
+							_logger.Error(exception, EncryptedStrings.Get(57902), Array.Empty<object>());
 						}
 					}
 				}
 				catch (Exception exception2)
 				{
-					_logger.Error(exception2, ProtectedStrings.Get(57857), Array.Empty<object>());
+					_logger.Error(exception2, EncryptedStrings.Get(57857), Array.Empty<object>());
 				}
-				_logger.Debug(ProtectedStrings.Get(58862), _macAddresses.Count);
+				_logger.Debug(EncryptedStrings.Get(58862), _macAddresses.Count);
 			}
 			return _macAddresses;
 		}
@@ -272,15 +272,15 @@ public static class SystemInfoHelper
 			{
 				try
 				{
-					System.Management.ManagementObject? managementObject = new System.Management.ManagementClass(ProtectedStrings.Get(58820)).GetInstances().OfType<System.Management.ManagementObject>().FirstOrDefault((System.Management.ManagementObject o) => o[ProtectedStrings.Get(58670)] != null);
+					System.Management.ManagementObject? managementObject = new System.Management.ManagementClass(EncryptedStrings.Get(58820)).GetInstances().OfType<System.Management.ManagementObject>().FirstOrDefault((System.Management.ManagementObject o) => o[EncryptedStrings.Get(58670)] != null);
 					if (managementObject != null)
 					{
-						_biosSerialNumber = managementObject[ProtectedStrings.Get(58827)].ToString();
+						_biosSerialNumber = managementObject[EncryptedStrings.Get(58827)].ToString();
 					}
 				}
 				catch (Exception exception)
 				{
-					_logger.Error(exception, ProtectedStrings.Get(58844), Array.Empty<object>());
+					_logger.Error(exception, EncryptedStrings.Get(58844), Array.Empty<object>());
 					_biosSerialNumber = string.Empty;
 				}
 			}
@@ -296,15 +296,15 @@ public static class SystemInfoHelper
 			{
 				try
 				{
-					System.Management.ManagementObject? managementObject = new System.Management.ManagementClass(ProtectedStrings.Get(58758)).GetInstances().OfType<System.Management.ManagementObject>().FirstOrDefault((System.Management.ManagementObject o) => o[ProtectedStrings.Get(59522)] != null);
+					System.Management.ManagementObject? managementObject = new System.Management.ManagementClass(EncryptedStrings.Get(58758)).GetInstances().OfType<System.Management.ManagementObject>().FirstOrDefault((System.Management.ManagementObject o) => o[EncryptedStrings.Get(59522)] != null);
 					if (managementObject != null)
 					{
-						_motherboardSerialNumber = managementObject[ProtectedStrings.Get(58774)].ToString();
+						_motherboardSerialNumber = managementObject[EncryptedStrings.Get(58774)].ToString();
 					}
 				}
 				catch (Exception exception)
 				{
-					_logger.Error(exception, ProtectedStrings.Get(58779), Array.Empty<object>());
+					_logger.Error(exception, EncryptedStrings.Get(58779), Array.Empty<object>());
 					_motherboardSerialNumber = string.Empty;
 				}
 			}
@@ -323,7 +323,7 @@ public static class SystemInfoHelper
 	{
 		// Each address byte is formatted separately and joined with a separator. A 6-byte address
 		// gives six parts.
-		return string.Join(ProtectedStrings.Get(58701), physicalAddress.GetAddressBytes().Select((byte bytes) => bytes.ToString(ProtectedStrings.Get(59549))).ToArray());
+		return string.Join(EncryptedStrings.Get(58701), physicalAddress.GetAddressBytes().Select((byte bytes) => bytes.ToString(EncryptedStrings.Get(59549))).ToArray());
 	}
 }
 public class LantariaEncryptedLicense
@@ -421,7 +421,7 @@ public class LantariaEvaluationInfo
 			case LicenseMode.Invalid:
 				return ch.AlraBex.Lantaria.Localization.Common.License.EvaluationInvalid;
 			case LicenseMode.Expired:
-				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.LicenseExpiredMsg, (object)_licenseExpirationDate.ToString(ProtectedStrings.Get(59544)));
+				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.LicenseExpiredMsg, (object)_licenseExpirationDate.ToString(EncryptedStrings.Get(59544)));
 			default:
 				return ch.AlraBex.Lantaria.Localization.Common.License.EvaluationLicensedMsg;
 			}

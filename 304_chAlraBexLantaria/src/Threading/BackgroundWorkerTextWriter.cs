@@ -26,7 +26,7 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
             {
                 if (value == null)
                 {
-                    throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(10253));
+                    throw new ArgumentNullException(EncryptedStrings.Get(10253));
                 }
                 if (m_backgroundWorker == value)
                 {
@@ -36,7 +36,7 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
                 {
                     // A writer forwards only one worker; once set it cannot be swapped for
                     // another.
-                    throw new NotSupportedException(UDPSMELTPO.OBWUCBMQUY(11248));
+                    throw new NotSupportedException(EncryptedStrings.Get(11248));
                 }
                 m_backgroundWorker = value;
                 m_backgroundWorker.ProgressChanged += OnBackgroundWorkerProgressChanged;
@@ -49,11 +49,11 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
     {
         if (backgroundWorker == null)
         {
-            throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(11230));
+            throw new ArgumentNullException(EncryptedStrings.Get(11230));
         }
         if (textWriters == null)
         {
-            throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(4301));
+            throw new ArgumentNullException(EncryptedStrings.Get(4301));
         }
         // Set through the property so the event handlers get attached and the same checks run.
         BackgroundWorker = backgroundWorker;
@@ -67,7 +67,7 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
     {
         if (textWriters == null)
         {
-            throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(4305));
+            throw new ArgumentNullException(EncryptedStrings.Get(4305));
         }
         m_textWriters = textWriters;
         m_addTimestamp = addTimestamp;
@@ -128,21 +128,21 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
             {
                 m_textWriters.ForEach(delegate(TextWriter w)
                 {
-                    w.WriteLine(UDPSMELTPO.OBWUCBMQUY(11097), timestamp, Properties.Resources.BackgroundWorker_Cancelled);
+                    w.WriteLine(EncryptedStrings.Get(11097), timestamp, Properties.Resources.BackgroundWorker_Cancelled);
                 });
             }
             else if (runWorkerCompletedEventArgs.ErrorMessage != null)
             {
                 m_textWriters.ForEach(delegate(TextWriter w)
                 {
-                    w.WriteLine(UDPSMELTPO.OBWUCBMQUY(11324), timestamp, string.Format(Properties.Resources.BackgroundWorker_Error, runWorkerCompletedEventArgs.ErrorMessage));
+                    w.WriteLine(EncryptedStrings.Get(11324), timestamp, string.Format(Properties.Resources.BackgroundWorker_Error, runWorkerCompletedEventArgs.ErrorMessage));
                 });
             }
             else
             {
                 m_textWriters.ForEach(delegate(TextWriter w)
                 {
-                    w.WriteLine(UDPSMELTPO.OBWUCBMQUY(5003), timestamp, Properties.Resources.BackgroundWorker_Completed);
+                    w.WriteLine(EncryptedStrings.Get(5003), timestamp, Properties.Resources.BackgroundWorker_Completed);
                 });
             }
         }
@@ -169,14 +169,14 @@ public sealed class BackgroundWorkerTextWriter : IBackgroundWorkerTextWriter, ID
             {
                 m_textWriters.ForEach(delegate(TextWriter w)
                 {
-                    w.WriteLine(UDPSMELTPO.OBWUCBMQUY(4930), timestamp, verboseProgressChangedEventArgs.ProgressPercentage, verboseProgressChangedEventArgs.VerboseMessage);
+                    w.WriteLine(EncryptedStrings.Get(4930), timestamp, verboseProgressChangedEventArgs.ProgressPercentage, verboseProgressChangedEventArgs.VerboseMessage);
                 });
             }
             else
             {
                 m_textWriters.ForEach(delegate(TextWriter w)
                 {
-                    w.WriteLine(UDPSMELTPO.OBWUCBMQUY(5618), timestamp, verboseProgressChangedEventArgs.VerboseMessage);
+                    w.WriteLine(EncryptedStrings.Get(5618), timestamp, verboseProgressChangedEventArgs.VerboseMessage);
                 });
             }
         }

@@ -29,7 +29,7 @@ public sealed class TimestampTimeZoneReferenceManager
         {
             if (value == null)
             {
-                throw new ArgumentNullException(UDPSMELTPO.OBWUCBMQUY(10506));
+                throw new ArgumentNullException(EncryptedStrings.Get(10506));
             }
             bool flag = false;
             lock (m_lock)
@@ -148,7 +148,7 @@ public sealed class TimestampTimeZoneReferenceManager
                 result = System.TimeZoneInfo.Utc;
                 break;
                 default:
-                throw new NotSupportedException($"{UDPSMELTPO.OBWUCBMQUY(10516)}{TimestampTimeZone}");
+                throw new NotSupportedException($"{EncryptedStrings.Get(10516)}{TimestampTimeZone}");
             }
         }
         return result;
@@ -180,7 +180,7 @@ public sealed class TimestampTimeZoneReferenceManager
     {
         if (dateTime.Kind != DateTimeKind.Unspecified)
         {
-            throw new ArgumentException(UDPSMELTPO.OBWUCBMQUY(10407));
+            throw new ArgumentException(EncryptedStrings.Get(10407));
         }
         // Unspecified times are already site times, so converting to SiteTime hands the value back
         // unchanged.
@@ -209,7 +209,7 @@ public sealed class TimestampTimeZoneReferenceManager
             case TimestampTimeZone.UtcTime:
             return result;
             default:
-            throw new NotSupportedException($"{UDPSMELTPO.OBWUCBMQUY(10419)}{toTimestampTimeZone}");
+            throw new NotSupportedException($"{EncryptedStrings.Get(10419)}{toTimestampTimeZone}");
         }
     }
     private DateTime ConvertInternal(DateTime dateTime, TimeZoneInfo fromTimeZoneInfo, TimestampTimeZone toTimestampTimeZone)
@@ -261,7 +261,7 @@ public sealed class TimestampTimeZoneReferenceManager
                 result = ((dateTime.Kind == DateTimeKind.Unspecified) ? ConvertFromUnspecified(dateTime, fromTimeZoneInfo, toTimestampTimeZone) : dateTime.ToUniversalTime());
                 break;
                 default:
-                throw new NotSupportedException($"{UDPSMELTPO.OBWUCBMQUY(10385)}{TimestampTimeZone}");
+                throw new NotSupportedException($"{EncryptedStrings.Get(10385)}{TimestampTimeZone}");
             }
         }
         return result;
