@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using Branorio.IO;
+using Aethon.IO;
 using ch.AlraBex.Lantaria.Properties;
 using Rebex.IO.Compression;
 
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria
             else
             {
                 zip.Close();
-                throw new ZipException(Resources.ArchiveFileNotFound, ArchiveProblemType.ItemNotFound);
+                throw new ZipException(Properties.Resources.ArchiveFileNotFound, ArchiveProblemType.ItemNotFound);
             }
         }
 

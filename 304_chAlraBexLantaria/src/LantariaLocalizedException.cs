@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Resources;
 using System.Runtime.Serialization;
-using Lantaria.Localization.Logging;
 
 namespace ch.AlraBex.Lantaria
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Lantaria.Localization.Localization;
 
 namespace ch.AlraBex.Lantaria
 {
@@ -40,7 +39,7 @@ namespace ch.AlraBex.Lantaria
         /// The localized format receives the submitted time first and the reference time second.
         /// </summary>
         public OutOfDateException(DateTime referenceDateTime, DateTime submitedDateTime)
-            : this(referenceDateTime, submitedDateTime, string.Format(Resources.DateTimeShouldNotBeOlderThanReferenceDateTime, submitedDateTime, referenceDateTime))
+            : this(referenceDateTime, submitedDateTime, string.Format(Properties.Resources.DateTimeShouldNotBeOlderThanReferenceDateTime, submitedDateTime, referenceDateTime))
         { }
     }
 }

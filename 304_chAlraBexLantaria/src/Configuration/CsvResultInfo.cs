@@ -1,8 +1,6 @@
-using ch.alrabex.lantaria.configuration;
 using ch.AlraBex.Lantaria.Configuration.Serialization;
 using NLog;
 using System;
-using Lantaria.Serialization.Data;
 
 namespace ch.AlraBex.Lantaria.Configuration;
 
@@ -45,7 +43,7 @@ public class CsvResultInfo:ResultInfo
         set => base.Message = value;
     }
 
-    public CsvResultInfo(string message, Result result, string columnName, int? lineNumber = null ) : base(message, result)
+    public CsvResultInfo(string message, Result result, string columnName = null, int? lineNumber = null ) : base(message, result)
     {
         LineNumber = lineNumber;
         ColumnName = columnName;

@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement
                                 {
                                     _logger.Error($"Unexpected PackageVersion {packageVersion} for Package {entryName} (Expecting {expectedPackageVersion})");
                                     throw new InvalidVersionException(
-                                         Resources.Error_UpdateProjectInvalidVersion,
+                                         Properties.Resources.Error_UpdateProjectInvalidVersion,
                                          CompatibilityResult.TooRecent);
                                 }
                             }

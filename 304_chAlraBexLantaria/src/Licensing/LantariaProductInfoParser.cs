@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime;
 using System.Text;
-using ch.AlraBex.Lantaria.LicenseManager.Properties;
 using System.Reflection;
 
 namespace ch.AlraBex.Lantaria.Licensing

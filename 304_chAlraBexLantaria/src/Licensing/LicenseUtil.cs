@@ -3,21 +3,6 @@ using Infralution.Licensing;
 namespace ch.AlraBex.Lantaria.Licensing
 {
     /// <summary>
-    /// Results of a license installation. NoError is not the zero value.
-    /// </summary>
-    public enum LicenseInstallationErrors
-    {
-        UnknownError,
-        NoError,
-        BackupFailed,
-        WriteError,
-        InvalidLicense,
-        ExpiredLicense,
-        FileDoesNotExists,
-        NoFileToSet
-    }
-
-    /// <summary>
     /// The state a license is currently in.
     /// </summary>
     public enum LicenseMode

@@ -50,6 +50,12 @@ namespace ch.AlraBex.Lantaria.Properties {
             }
         }
         
+        public static string ArchiveFileNotFound {
+            get {
+                return ResourceManager.GetString("ArchiveFileNotFound", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Cancelled.
         /// </summary>
@@ -353,6 +359,12 @@ namespace ch.AlraBex.Lantaria.Properties {
         public static string DataReduction_Min {
             get {
                 return ResourceManager.GetString("DataReduction_Min", resourceCulture);
+            }
+        }
+        
+        public static string DateTimeShouldNotBeOlderThanReferenceDateTime {
+            get {
+                return ResourceManager.GetString("DateTimeShouldNotBeOlderThanReferenceDateTime", resourceCulture);
             }
         }
         

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.TransferFunctions.Properties;
 
 namespace ch.AlraBex.Lantaria.TransferFunctions;
 

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using ch.AlraBex.Lantaria.TransferFunctions.Properties;
 
 namespace ch.AlraBex.Lantaria.TransferFunctions;
 

@@ -2,11 +2,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Extension;
-using ch.AlraBex.Lantaria.MessageParsing.Serialization.Builder;
-using ch.AlraBex.Lantaria.MessagePreprocessing;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.ReferenceSolver;
-using ch.AlraBex.Lantaria.ProRpcSocket.Message;
 
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 {

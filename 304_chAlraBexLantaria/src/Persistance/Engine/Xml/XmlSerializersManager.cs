@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using ch.AlraBex.RalroRen.Colors;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
 using ch.AlraBex.Lantaria.Points;

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+namespace ch.AlraBex.Lantaria
+{
+	public class SafeFinalizerFileStream : FileStream
+	{
+		public SafeFinalizerFileStream(string path, FileMode mode)
+			: base(path, mode)
+		{
+		}
+
+		public SafeFinalizerFileStream(string path, FileMode mode, FileAccess access)
+			: base(path, mode, access)
+		{
+		}
+
+		public SafeFinalizerFileStream(string path, FileMode mode, FileAccess access, FileShare share)
+			: base(path, mode, access, share)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			try
+			{
+				base.Dispose(disposing);
+			}
+			catch (Exception) when (!disposing)
+			{
+			}
+		}
+	}
+}
