@@ -7,7 +7,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using LocalizationLantaria;
-using SystemExtension;
 
 namespace ch.AlraBex.Lantaria.NotifyPropertyChange;
 
