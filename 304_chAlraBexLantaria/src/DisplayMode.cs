@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria
         /// These two instances are the only ones, because the constructor is private; the GUIDs are
         /// what TryParse accepts.
         /// </summary>
-        public static readonly DisplayMode TextMode = new DisplayMode(new Guid("B9AF3EC1-34E9-40d8-8FE9-09BB04A0ACED"), Resources.DisplayModeTextMode);
-        public static readonly DisplayMode GraphicMode = new DisplayMode(new Guid("CC06E344-6305-49be-BEDC-C9927325FB02"), Resources.DisplayModeGraphicMode);
+        public static readonly DisplayMode TextMode = new DisplayMode(new Guid("B9AF3EC1-34E9-40d8-8FE9-09BB04A0ACED"), Properties.Resources.DisplayModeTextMode);
+        public static readonly DisplayMode GraphicMode = new DisplayMode(new Guid("CC06E344-6305-49be-BEDC-C9927325FB02"), Properties.Resources.DisplayModeGraphicMode);
 
         public bool Equals(DisplayMode other)
         {

@@ -17,34 +17,34 @@ namespace ch.AlraBex.Lantaria
             switch (unit)
             {
                 case DurationUnit.Year:
-                    return withSInBrackets ? Resources.DurationUnit_Years_Brackets : Resources.DurationUnit_Year;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Years_Brackets : Properties.Resources.DurationUnit_Year;
 
                 case DurationUnit.Month:
-                    return withSInBrackets ? Resources.DurationUnit_Month_Brackets : Resources.DurationUnit_Month;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Month_Brackets : Properties.Resources.DurationUnit_Month;
 
                 case DurationUnit.Week:
-                    return withSInBrackets ? Resources.DurationUnit_Week_Brackets : Resources.DurationUnit_Week;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Week_Brackets : Properties.Resources.DurationUnit_Week;
 
                 case DurationUnit.Day:
-                    return withSInBrackets ? Resources.DurationUnit_Day_Brackets : Resources.DurationUnit_Day;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Day_Brackets : Properties.Resources.DurationUnit_Day;
 
                 case DurationUnit.Hour:
-                    return withSInBrackets ? Resources.DurationUnit_Hour_Brackets : Resources.DurationUnit_Hour;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Hour_Brackets : Properties.Resources.DurationUnit_Hour;
 
                 case DurationUnit.Minute:
-                    return withSInBrackets ? Resources.DurationUnit_Minute_Brackets : Resources.DurationUnit_Minute;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Minute_Brackets : Properties.Resources.DurationUnit_Minute;
 
                 case DurationUnit.Second:
-                    return withSInBrackets ? Resources.DurationUnit_Second_Brackets : Resources.DurationUnit_Second;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Second_Brackets : Properties.Resources.DurationUnit_Second;
 
                 case DurationUnit.Millisecond:
-                    return withSInBrackets ? Resources.DurationUnit_Millisecond_Brackets : Resources.DurationUnit_Millisecond;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Millisecond_Brackets : Properties.Resources.DurationUnit_Millisecond;
 
                 case DurationUnit.Megabyte:
-                    return withSInBrackets ? Resources.DurationUnit_Megabyte_Brackets : Resources.DurationUnit_Megabyte;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Megabyte_Brackets : Properties.Resources.DurationUnit_Megabyte;
 
                 case DurationUnit.Gigabyte:
-                    return withSInBrackets ? Resources.DurationUnit_Gigabyte_Brackets : Resources.DurationUnit_Gigabyte;
+                    return withSInBrackets ? Properties.Resources.DurationUnit_Gigabyte_Brackets : Properties.Resources.DurationUnit_Gigabyte;
 
                 default:
                     throw new NotImplementedException();

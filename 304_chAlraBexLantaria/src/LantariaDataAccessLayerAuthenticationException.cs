@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria
         /// ErrorCode.
         /// </summary>
         public LantariaDataAccessLayerAuthenticationException()
-            : base(LantariaDataAccessLayerErrorCode.InvalidUserIdOrPassword, Resources.Exception_DatabaseInvalidUserIdOrPassword)
+            : base(LantariaDataAccessLayerErrorCode.InvalidUserIdOrPassword, Properties.Resources.Exception_DatabaseInvalidUserIdOrPassword)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria
         /// Carries the TooManyConnections code together with a localized message.
         /// </summary>
         public LantariaDataAccessLayerConnectionLimitExceededException()
-            : base(LantariaDataAccessLayerErrorCode.TooManyConnections, Resources.Exception_DatabaseConnectionLimitExceeded)
+            : base(LantariaDataAccessLayerErrorCode.TooManyConnections, Properties.Resources.Exception_DatabaseConnectionLimitExceeded)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria
         /// Carries the DbNotFound code together with a localized message.
         /// </summary>
         public LantariaDataAccessLayerDbNotFoundException()
-            : base(LantariaDataAccessLayerErrorCode.DbNotFound, Resources.Exception_DatabaseNotFound)
+            : base(LantariaDataAccessLayerErrorCode.DbNotFound, Properties.Resources.Exception_DatabaseNotFound)
         {
         }
     }

@@ -23,10 +23,10 @@ namespace ch.AlraBex.Lantaria
         {
             // {0} in the resource becomes a capture group for the original name. The rest of the
             // resource text is read as regex syntax.
-            m_copyRegex = new Regex(string.Format("^{0}$", Resources.CopyPrefix.Replace("{0}", "(.*)")));
+            m_copyRegex = new Regex(string.Format("^{0}$", Properties.Resources.CopyPrefix.Replace("{0}", "(.*)")));
             // Here {0} is the copy number and {1} the original name, matching the Format call in
             // GetCopyNameFromOriginalName.
-            m_multipleCopyRegex = new Regex(string.Format("^{0}$", Resources.MultipleCopyPrefix.Replace("{0}", "(\\d+)").Replace("{1}", "(.*)")));
+            m_multipleCopyRegex = new Regex(string.Format("^{0}$", Properties.Resources.MultipleCopyPrefix.Replace("{0}", "(\\d+)").Replace("{1}", "(.*)")));
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria
 
             if (newNamePattern == null)
             {
-                newNamePattern = Resources.NewNamePattern;
+                newNamePattern = Properties.Resources.NewNamePattern;
             }
 
             // {0} becomes the base name and {1} the number slot. For a pattern such as "{0} ({1})"
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria
                 return originalName;
             }
 
-            var firstCopyName = string.Format(Resources.CopyPrefix, originalName);
+            var firstCopyName = string.Format(Properties.Resources.CopyPrefix, originalName);
             if (!existingNames.Any(n => n.Equals(firstCopyName)))
             {
                 return TrimName(firstCopyName);
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria
             int i = 2;
             while (true)
             {
-                var multipleCopyName = string.Format(Resources.MultipleCopyPrefix, i, originalName);
+                var multipleCopyName = string.Format(Properties.Resources.MultipleCopyPrefix, i, originalName);
                 if (!existingNames.Any(n => n.Equals(multipleCopyName)))
                 {
                     return TrimName(multipleCopyName);

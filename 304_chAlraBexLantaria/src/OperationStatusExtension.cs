@@ -20,16 +20,16 @@ namespace ch.AlraBex.Lantaria
             switch (status)
             {
                 case OperationStatus.Waiting:
-                    return Resources.OperationStatus_Waiting;
+                    return Properties.Resources.OperationStatus_Waiting;
 
                 case OperationStatus.InProgress:
-                    return Resources.OperationStatus_InProgress;
+                    return Properties.Resources.OperationStatus_InProgress;
 
                 case OperationStatus.Finished:
-                    return Resources.OperationStatus_Finished;
+                    return Properties.Resources.OperationStatus_Finished;
 
                 case OperationStatus.Error:
-                    return Resources.OperationStatus_Error;
+                    return Properties.Resources.OperationStatus_Error;
 
                 default:
                     // Any other value, including a newly added status or a cast integer, throws.

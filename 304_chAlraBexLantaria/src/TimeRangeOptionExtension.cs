@@ -15,16 +15,16 @@ namespace ch.AlraBex.Lantaria
             {
                 TimeRangeOption.Unspecified or TimeRangeOption.LastXDuration or TimeRangeOption.SpecifiedTimeRange or
                     TimeRangeOption.All => timeRangeOption.ToString(),
-                TimeRangeOption.ThisMonth when !withSInBrackets => Resources.DurationUnit_Month_LowerCase,
-                TimeRangeOption.ThisMonth when withSInBrackets => Resources.DurationUnit_Month_Brackets_LowerCase,
-                TimeRangeOption.ThisWeek when !withSInBrackets => Resources.DurationUnit_Week_LowerCase,
-                TimeRangeOption.ThisWeek when withSInBrackets => Resources.DurationUnit_Week_Brackets_LowerCase,
-                TimeRangeOption.Today when !withSInBrackets => Resources.DurationUnit_Day_LowerCase,
-                TimeRangeOption.Today when withSInBrackets => Resources.DurationUnit_Day_Brackets_LowerCase,
-                TimeRangeOption.ThisHour when !withSInBrackets => Resources.DurationUnit_Hour_LowerCase,
-                TimeRangeOption.ThisHour when withSInBrackets => Resources.DurationUnit_Hour_Brackets_LowerCase,
-                TimeRangeOption.ThisMinute when !withSInBrackets => Resources.DurationUnit_Minute_LowerCase,
-                TimeRangeOption.ThisMinute when withSInBrackets => Resources.DurationUnit_Minute_Brackets_LowerCase,
+                TimeRangeOption.ThisMonth when !withSInBrackets => Properties.Resources.DurationUnit_Month_LowerCase,
+                TimeRangeOption.ThisMonth when withSInBrackets => Properties.Resources.DurationUnit_Month_Brackets_LowerCase,
+                TimeRangeOption.ThisWeek when !withSInBrackets => Properties.Resources.DurationUnit_Week_LowerCase,
+                TimeRangeOption.ThisWeek when withSInBrackets => Properties.Resources.DurationUnit_Week_Brackets_LowerCase,
+                TimeRangeOption.Today when !withSInBrackets => Properties.Resources.DurationUnit_Day_LowerCase,
+                TimeRangeOption.Today when withSInBrackets => Properties.Resources.DurationUnit_Day_Brackets_LowerCase,
+                TimeRangeOption.ThisHour when !withSInBrackets => Properties.Resources.DurationUnit_Hour_LowerCase,
+                TimeRangeOption.ThisHour when withSInBrackets => Properties.Resources.DurationUnit_Hour_Brackets_LowerCase,
+                TimeRangeOption.ThisMinute when !withSInBrackets => Properties.Resources.DurationUnit_Minute_LowerCase,
+                TimeRangeOption.ThisMinute when withSInBrackets => Properties.Resources.DurationUnit_Minute_Brackets_LowerCase,
                 _ => throw new ArgumentOutOfRangeException(nameof(timeRangeOption))
             };
     }

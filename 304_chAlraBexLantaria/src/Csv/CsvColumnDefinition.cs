@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Csv
         {
             // Shows an empty-marker text when the effective default is null. If null is valid, the
             // default is default(T) and not DefaultValue.
-            get { return (IsNullValid ? default : DefaultValue)?.ToString() ?? Resources.IsDisabledCsvColumnDefinition_ToStringEmpty; }
+            get { return (IsNullValid ? default : DefaultValue)?.ToString() ?? Properties.Resources.IsDisabledCsvColumnDefinition_ToStringEmpty; }
         }
 
         public CsvColumnDefinition( string fileColumnName, bool isColumnMandatory, bool isNullValid, bool defaultValueUsed, T defaultValue = default )
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Csv
                 if(isColumnExisting)
                 {
                     var defaultValueUsedMessage = DefaultValueUsed
-                                                      ? string.Format( CsvResource.DefaultValueUsed, DefaultValue == null ? Resources.IsDisabledCsvColumnDefinition_ToStringEmpty : DefaultValue.ToString() )
+                                                      ? string.Format( CsvResource.DefaultValueUsed, DefaultValue == null ? Properties.Resources.IsDisabledCsvColumnDefinition_ToStringEmpty : DefaultValue.ToString() )
                                                       : CsvResource.DefaultValueNotUsed;
 
                     results.Add( new CsvResultInfo( defaultValueUsedMessage, Result.Information, FileColumnName, rowNumber ) );
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Csv
 
             if (!_converter.CanConvertFrom(typeof(string)))
             {
-                throw new NotSupportedException(Resources.CsvColumnDefinition_ConverterNotSupport + typeof(T).Name + Resources.TypeConverter);
+                throw new NotSupportedException(Properties.Resources.CsvColumnDefinition_ConverterNotSupport + typeof(T).Name + Properties.Resources.TypeConverter);
             }
 
             try

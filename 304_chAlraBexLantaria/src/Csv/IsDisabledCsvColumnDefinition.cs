@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Csv
 
         private static string DisabledToString( bool isDisabled )
         {
-            return isDisabled ? Resources.IsDisabledCsvColumnDefinition_ToStringDisabled : Resources.IsDisabledCsvColumnDefinition_ToStringEnabled;
+            return isDisabled ? Properties.Resources.IsDisabledCsvColumnDefinition_ToStringDisabled : Properties.Resources.IsDisabledCsvColumnDefinition_ToStringEnabled;
         }
 
         private static bool TryParse( string inputValue, out bool? isDisabled )

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Evaluators
 {
     public class EvaluatorHelper
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(Resources.Evaluators_Logger);
+        private static readonly Logger _logger = LoggerProvider.GetLogger(Properties.Resources.Evaluators_Logger);
 
         /// <summary>
         /// Each ruleResult entry becomes the variable "ruleResult&lt;key&gt;" for Flee. Any compile
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Evaluators
             }
             catch (Exception e)
             {
-                _logger.Information(e, Resources.Evaluators_LogMessage_FailedEvaluateLogicalExpression + formula + Resources.Evaluators_LogMessage_LogicalExpression, Array.Empty<object>());
+                _logger.Information(e, Properties.Resources.Evaluators_LogMessage_FailedEvaluateLogicalExpression + formula + Properties.Resources.Evaluators_LogMessage_LogicalExpression, Array.Empty<object>());
             }
 
             return result;

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Exceptions
     public class InvalidConfigurationHashException : InvalidConfigurationException
     {
         public InvalidConfigurationHashException()
-            : base(Resources.InvalidConfigurationHash)
+            : base(Properties.Resources.InvalidConfigurationHash)
         { }
     }
 }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Exceptions
         /// </summary>
         private static string GetMessage(string odbcDsn)
         {
-            return string.Format(Resources.Exception_Database_InvalidDsnDatabaseConnector, odbcDsn);
+            return string.Format(Properties.Resources.Exception_Database_InvalidDsnDatabaseConnector, odbcDsn);
         }
     }
 }

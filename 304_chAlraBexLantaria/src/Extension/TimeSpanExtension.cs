@@ -28,18 +28,18 @@ namespace ch.AlraBex.Lantaria.Extension
             // The last part always shows milliseconds when the total is under one second, so zero
             // becomes "0 milliseconds" rather than empty.
             formattedInTimeSpan = string.Format("{0}{1}{2}{3}{4}{5}{6}",
-                                                duration.Days >= 31 ? (duration.Days / 31) + " " + (duration.Days.Equals(31) ? Resources.DurationUnit_Month_LowerCase : Resources.DurationUnit_Months) + " " : string.Empty,
-                                                duration.Days % 31 >= 7 ? (duration.Days % 31 / 7) + " " + (duration.Days.Equals(7) ? Resources.DurationUnit_Week_LowerCase : Resources.DurationUnit_Weeks) + " " : string.Empty,
-                                                duration.Days % 7 >= 1 ? (duration.Days % 7) + " " + (duration.Days.Equals(1) ? Resources.DurationUnit_Day_LowerCase : Resources.DurationUnit_Days) + " " : string.Empty,
-                                                duration.Hours > 0 ? (duration.Hours) + " " + (duration.Hours.Equals(1) ? Resources.DurationUnit_Hour_LowerCase : Resources.DurationUnit_Hours) + " " : string.Empty,
-                                                duration.Minutes > 0 ? (duration.Minutes) + " " + (duration.Minutes.Equals(1) ? Resources.DurationUnit_Minute_LowerCase : Resources.DurationUnit_Minutes) + " " : string.Empty,
-                                                duration.Seconds > 0 ? (duration.Seconds) + decimalPoint + " " + (duration.Seconds.Equals(1) && string.IsNullOrEmpty(decimalPoint) ? Resources.DurationUnit_Second_LowerCase : Resources.DurationUnit_Seconds) + " " : string.Empty,
-                                                ((duration.Milliseconds > 0 && !limitToHundredMilliseconds) || duration.TotalMilliseconds < 1000) ? (duration.Milliseconds + " " + (duration.Milliseconds.Equals(1) ? Resources.DurationUnit_Millisecond_LowerCase : Resources.DurationUnit_Millisconds)) : string.Empty
+                                                duration.Days >= 31 ? (duration.Days / 31) + " " + (duration.Days.Equals(31) ? Properties.Resources.DurationUnit_Month_LowerCase : Properties.Resources.DurationUnit_Months) + " " : string.Empty,
+                                                duration.Days % 31 >= 7 ? (duration.Days % 31 / 7) + " " + (duration.Days.Equals(7) ? Properties.Resources.DurationUnit_Week_LowerCase : Properties.Resources.DurationUnit_Weeks) + " " : string.Empty,
+                                                duration.Days % 7 >= 1 ? (duration.Days % 7) + " " + (duration.Days.Equals(1) ? Properties.Resources.DurationUnit_Day_LowerCase : Properties.Resources.DurationUnit_Days) + " " : string.Empty,
+                                                duration.Hours > 0 ? (duration.Hours) + " " + (duration.Hours.Equals(1) ? Properties.Resources.DurationUnit_Hour_LowerCase : Properties.Resources.DurationUnit_Hours) + " " : string.Empty,
+                                                duration.Minutes > 0 ? (duration.Minutes) + " " + (duration.Minutes.Equals(1) ? Properties.Resources.DurationUnit_Minute_LowerCase : Properties.Resources.DurationUnit_Minutes) + " " : string.Empty,
+                                                duration.Seconds > 0 ? (duration.Seconds) + decimalPoint + " " + (duration.Seconds.Equals(1) && string.IsNullOrEmpty(decimalPoint) ? Properties.Resources.DurationUnit_Second_LowerCase : Properties.Resources.DurationUnit_Seconds) + " " : string.Empty,
+                                                ((duration.Milliseconds > 0 && !limitToHundredMilliseconds) || duration.TotalMilliseconds < 1000) ? (duration.Milliseconds + " " + (duration.Milliseconds.Equals(1) ? Properties.Resources.DurationUnit_Millisecond_LowerCase : Properties.Resources.DurationUnit_Millisconds)) : string.Empty
                                                );
 
             if (string.IsNullOrEmpty(formattedInTimeSpan))
             {
-                formattedInTimeSpan = "0 " + Resources.DurationUnit_Seconds;
+                formattedInTimeSpan = "0 " + Properties.Resources.DurationUnit_Seconds;
             }
 
             formattedInTimeSpan = formattedInTimeSpan.Trim();
@@ -65,37 +65,37 @@ namespace ch.AlraBex.Lantaria.Extension
             if (duration.TotalDays >= 31)
             {
                 value = Math.Round(duration.TotalDays / 31, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Month_LowerCase : Resources.DurationUnit_Months;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Month_LowerCase : Properties.Resources.DurationUnit_Months;
             }
             else if (duration.TotalDays >= 7)
             {
                 value = Math.Round(duration.TotalDays / 7, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Week_LowerCase : Resources.DurationUnit_Weeks;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Week_LowerCase : Properties.Resources.DurationUnit_Weeks;
             }
             else if (duration.TotalDays >= 1)
             {
                 value = Math.Round(duration.TotalDays, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Day_LowerCase : Resources.DurationUnit_Days;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Day_LowerCase : Properties.Resources.DurationUnit_Days;
             }
             else if (duration.TotalHours >= 1)
             {
                 value = Math.Round(duration.TotalHours, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Hour_LowerCase : Resources.DurationUnit_Hours;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Hour_LowerCase : Properties.Resources.DurationUnit_Hours;
             }
             else if (duration.TotalMinutes >= 1)
             {
                 value = Math.Round(duration.TotalMinutes, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Minute_LowerCase : Resources.DurationUnit_Minutes;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Minute_LowerCase : Properties.Resources.DurationUnit_Minutes;
             }
             else if (duration.TotalSeconds >= 1)
             {
                 value = Math.Round(duration.TotalSeconds, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Second_LowerCase : Resources.DurationUnit_Seconds;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Second_LowerCase : Properties.Resources.DurationUnit_Seconds;
             }
             else
             {
                 value = Math.Round(duration.TotalMilliseconds, 1);
-                unit = value.Equals(1d) ? Resources.DurationUnit_Millisecond_LowerCase : Resources.DurationUnit_Millisconds;
+                unit = value.Equals(1d) ? Properties.Resources.DurationUnit_Millisecond_LowerCase : Properties.Resources.DurationUnit_Millisconds;
             }
 
             string durationInTimeSpan = sign + value + " " + unit;

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
         /// dictionary also serves as the monitor the disk thread waits on.
         /// </summary>
         private readonly Dictionary<string, long> _pathRootsToMonitor = new Dictionary<string, long>();
-        private readonly Logger _logger = LoggerProvider.GetLogger(Resources.FileRollManager_Logger);
+        private readonly Logger _logger = LoggerProvider.GetLogger(Properties.Resources.FileRollManager_Logger);
         #endregion
 
         #region Public properties
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
         {
             if (!_started)
             {
-                throw new InvalidOperationException(Resources.FileRollManager_NotStarted);
+                throw new InvalidOperationException(Properties.Resources.FileRollManager_NotStarted);
             }
 
             if (rollingParameters.RollFileMode == RollFileMode.RollDisabled)
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
         {
             if (!_started)
             {
-                throw new InvalidOperationException(Resources.FileRollManager_NotStarted);
+                throw new InvalidOperationException(Properties.Resources.FileRollManager_NotStarted);
             }
 
             // Adds a 1 MiB margin; for example, a request of 10 MiB needs 11 MiB free.
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
             long size;
             if (!DirectoryEx.TryGetFreeSpace(folder, out freeSpace, out size))
             {
-                _logger.Error(Resources.FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format + folder + Resources.FileFolder_Label, Array.Empty<object>());
+                _logger.Error(Properties.Resources.FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format + folder + Properties.Resources.FileFolder_Label, Array.Empty<object>());
                 return false;
             }
 
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
 
                         if (!DirectoryEx.TryGetFreeSpace(folder, out freeSpace, out size))
                         {
-                            _logger.Error(Resources.FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format + folder + Resources.FileFolder_Label, Array.Empty<object>());
+                            _logger.Error(Properties.Resources.FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format + folder + Properties.Resources.FileFolder_Label, Array.Empty<object>());
                             return false;
                         }
                     }
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
         {
             if (_started)
             {
-                throw new InvalidOperationException(Resources.FileRollManager_StartCalledWhenStarted);
+                throw new InvalidOperationException(Properties.Resources.FileRollManager_StartCalledWhenStarted);
             }
             _isRunning = true;
             _diskFreeSpaceMonitoringThread = new Thread(DiskFreeSpaceMonitoringThread);
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.FileRollManagement
                         }
                         catch (Exception e)
                         {
-                            _logger.Warning(e, Resources.FileRollManager_UnexpectedExceptionDuringDiskFreeSpaceMonitoring, Array.Empty<object>());
+                            _logger.Warning(e, Properties.Resources.FileRollManager_UnexpectedExceptionDuringDiskFreeSpaceMonitoring, Array.Empty<object>());
                         }
                     }
                     System.Threading.Monitor.Wait(_pathRootsToMonitor, DiskFreeSpaceMonitoringThreadPeriod);

@@ -1768,5 +1768,108 @@ namespace ch.AlraBex.Lantaria.Properties {
                 return ResourceManager.GetString("LantariaSettingsFileReadError", resourceCulture);
             }
         }
+    
+        
+        public static string CsvColumnDefinition_ConverterNotSupport {
+            get {
+                return ResourceManager.GetString("CsvColumnDefinition_ConverterNotSupport", resourceCulture);
+            }
+        }
+        
+        public static string Evaluators_LogMessage_FailedEvaluateLogicalExpression {
+            get {
+                return ResourceManager.GetString("Evaluators_LogMessage_FailedEvaluateLogicalExpression", resourceCulture);
+            }
+        }
+        
+        public static string Evaluators_LogMessage_LogicalExpression {
+            get {
+                return ResourceManager.GetString("Evaluators_LogMessage_LogicalExpression", resourceCulture);
+            }
+        }
+        
+        public static string Evaluators_Logger {
+            get {
+                return ResourceManager.GetString("Evaluators_Logger", resourceCulture);
+            }
+        }
+        
+        public static string FileFolder_Label {
+            get {
+                return ResourceManager.GetString("FileFolder_Label", resourceCulture);
+            }
+        }
+        
+        public static string FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format {
+            get {
+                return ResourceManager.GetString("FileRollManager_CannotGetDiskFreeSpaceOnDisk_Format", resourceCulture);
+            }
+        }
+        
+        public static string FileRollManager_Logger {
+            get {
+                return ResourceManager.GetString("FileRollManager_Logger", resourceCulture);
+            }
+        }
+        
+        public static string FileRollManager_NotStarted {
+            get {
+                return ResourceManager.GetString("FileRollManager_NotStarted", resourceCulture);
+            }
+        }
+        
+        public static string FileRollManager_StartCalledWhenStarted {
+            get {
+                return ResourceManager.GetString("FileRollManager_StartCalledWhenStarted", resourceCulture);
+            }
+        }
+        
+        public static string FileRollManager_UnexpectedExceptionDuringDiskFreeSpaceMonitoring {
+            get {
+                return ResourceManager.GetString("FileRollManager_UnexpectedExceptionDuringDiskFreeSpaceMonitoring", resourceCulture);
+            }
+        }
+        
+        public static string InvalidPathParameter {
+            get {
+                return ResourceManager.GetString("InvalidPathParameter", resourceCulture);
+            }
+        }
+        
+        public static string IsDisabledCsvColumnDefinition_ToStringDisabled {
+            get {
+                return ResourceManager.GetString("IsDisabledCsvColumnDefinition_ToStringDisabled", resourceCulture);
+            }
+        }
+        
+        public static string IsDisabledCsvColumnDefinition_ToStringEmpty {
+            get {
+                return ResourceManager.GetString("IsDisabledCsvColumnDefinition_ToStringEmpty", resourceCulture);
+            }
+        }
+        
+        public static string IsDisabledCsvColumnDefinition_ToStringEnabled {
+            get {
+                return ResourceManager.GetString("IsDisabledCsvColumnDefinition_ToStringEnabled", resourceCulture);
+            }
+        }
+        
+        public static string TimeZoneDisplayNameDstIndication {
+            get {
+                return ResourceManager.GetString("TimeZoneDisplayNameDstIndication", resourceCulture);
+            }
+        }
+        
+        public static string TimeZoneDisplayNameWithDST {
+            get {
+                return ResourceManager.GetString("TimeZoneDisplayNameWithDST", resourceCulture);
+            }
+        }
+        
+        public static string TypeConverter {
+            get {
+                return ResourceManager.GetString("TypeConverter", resourceCulture);
+            }
+        }
     }
 }

@@ -100,20 +100,20 @@ namespace ch.AlraBex.Lantaria.Settings
             {
                 if (referenceClockSettings.NtpEnabled)
                 {
-                    newValue = string.Format(Resources.ReferenceClock_NTP, referenceClockSettings.NtpServerName);
-                    oldValue  = Resources.ReferenceClock_LocalClock;
+                    newValue = string.Format(Properties.Resources.ReferenceClock_NTP, referenceClockSettings.NtpServerName);
+                    oldValue  = Properties.Resources.ReferenceClock_LocalClock;
 
                 }
                 else
                 {
-                    newValue = Resources.ReferenceClock_LocalClock;
-                    oldValue  = string.Format(Resources.ReferenceClock_NTP, oldSettings.NtpServerName);
+                    newValue = Properties.Resources.ReferenceClock_LocalClock;
+                    oldValue  = string.Format(Properties.Resources.ReferenceClock_NTP, oldSettings.NtpServerName);
                 }
             }
             else if (oldSettings.NtpEnabled && referenceClockSettings.NtpEnabled && referenceClockSettings.NtpServerName != oldSettings.NtpServerName)
             {
-                newValue = string.Format(Resources.ReferenceClock_NTP, referenceClockSettings.NtpServerName);
-                oldValue  = string.Format(Resources.ReferenceClock_NTP, oldSettings.NtpServerName);
+                newValue = string.Format(Properties.Resources.ReferenceClock_NTP, referenceClockSettings.NtpServerName);
+                oldValue  = string.Format(Properties.Resources.ReferenceClock_NTP, oldSettings.NtpServerName);
             }
             else
             {

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 				// Unknown format (ex. Russia Time)
 
 				if (includeDstIndication && timeZoneInfo.SupportsDaylightSavingTime) {
-					return string.Format (Resources.TimeZoneDisplayNameWithDST, displayName, Resources.DaylightSavingTimeAcronym);
+					return string.Format (Properties.Resources.TimeZoneDisplayNameWithDST, displayName, Properties.Resources.DaylightSavingTimeAcronym);
 				} else {
 					return displayName;
 				}
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 
 			if (includeDstIndication && timeZoneInfo.SupportsDaylightSavingTime) {
 				int i = displayName.IndexOf (')');
-				displayName = displayName.Insert (i, string.Format (Resources.TimeZoneDisplayNameDstIndication, Resources.DaylightSavingTimeAcronym));
+				displayName = displayName.Insert (i, string.Format (Properties.Resources.TimeZoneDisplayNameDstIndication, Properties.Resources.DaylightSavingTimeAcronym));
 			}
 
 			// Trim removes only leading and trailing '(' characters; any inner parenthesis stays
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 		public static string GetTimeZoneIdentifier (TimeZoneInfo timeZoneInfo, bool includeDstIndication = true)
 		{
 			if (includeDstIndication && timeZoneInfo.SupportsDaylightSavingTime) {
-				return string.Format (Resources.TimeZoneDisplayNameWithDST, timeZoneInfo.Id, Resources.DaylightSavingTimeAcronym);
+				return string.Format (Properties.Resources.TimeZoneDisplayNameWithDST, timeZoneInfo.Id, Properties.Resources.DaylightSavingTimeAcronym);
 			} else {
 				// Without the DST indication this returns the display name, not the Id, so the two
 				// branches yield different kinds of text.
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 		public static string GetUtcOffsetText (TimeZoneInfo timeZoneInfo, DateTime dateTime)
 		{
 			TimeSpan utcOffset = timeZoneInfo.GetUtcOffset (dateTime);
-			return string.Format (Resources.UTC_OffSet, GetTimeZoneOffsetText (new TimeSpan[] { utcOffset }));
+			return string.Format (Properties.Resources.UTC_OffSet, GetTimeZoneOffsetText (new TimeSpan[] { utcOffset }));
 		}
 
 		/// <summary>
@@ -84,9 +84,9 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 				timeZoneInfo.BaseUtcOffset
 			};
 			if (includeDstIndication && timeZoneInfo.SupportsDaylightSavingTime) {
-				return string.Format (Resources.UTC_OffSetWithDST, GetTimeZoneOffsetText (offsets));
+				return string.Format (Properties.Resources.UTC_OffSetWithDST, GetTimeZoneOffsetText (offsets));
 			} else {
-				return string.Format (Resources.UTC_OffSet, GetTimeZoneOffsetText (offsets));
+				return string.Format (Properties.Resources.UTC_OffSet, GetTimeZoneOffsetText (offsets));
 			}
 		}
 

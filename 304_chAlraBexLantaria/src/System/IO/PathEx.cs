@@ -287,7 +287,7 @@ namespace System.IO
             if (string.IsNullOrEmpty(referenceFilePath) || string.IsNullOrEmpty(targetFilePath) ||
                 !Path.IsPathRooted(referenceFilePath) || !Path.IsPathRooted(targetFilePath))
             {
-                throw new ArgumentException(Resources.InvalidPathParameter);
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Properties.Resources.InvalidPathParameter);
             }
 
             // if the path roots are different, the method is not supported, return the absolute targeted file path
@@ -558,7 +558,7 @@ namespace System.IO
                 // IGNORED EXCEPTION
             }
             // A generic message is used when no step supplied a specific one.
-            error = string.IsNullOrWhiteSpace(error) ? Resources.Error_DataRepositoryNameInvalid : error;
+            error = string.IsNullOrWhiteSpace(error) ? global::ch.AlraBex.Lantaria.Properties.Resources.Error_DataRepositoryNameInvalid : error;
             return false;
         }
 
@@ -785,7 +785,7 @@ namespace System.IO
                 normalizedDataRepositoryName = NormalizeDataRepositoryName(dataRepositoryName, out var timestampPlaceholder, out var stampedFileName, out var isTimestampPlaceholderValid);
                 if (!isTimestampPlaceholderValid)
                 {
-                    error = Resources.Error_TimestampPlaceholderInvalid;
+                    error = global::ch.AlraBex.Lantaria.Properties.Resources.Error_TimestampPlaceholderInvalid;
                     return false;
                 }
 

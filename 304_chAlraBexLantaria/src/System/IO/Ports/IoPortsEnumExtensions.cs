@@ -15,15 +15,15 @@ namespace System.IO.Ports
             switch (parity)
             {
                 case Parity.None:
-                    return Resources.Parity_None;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Parity_None;
                 case Parity.Odd:
-                    return Resources.Parity_Odd;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Parity_Odd;
                 case Parity.Even:
-                    return Resources.Parity_Even;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Parity_Even;
                 case Parity.Mark:
-                    return Resources.Parity_Mark;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Parity_Mark;
                 case Parity.Space:
-                    return Resources.Parity_Space;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Parity_Space;
                 default:
                     throw new NotSupportedException();
             }
@@ -34,13 +34,13 @@ namespace System.IO.Ports
             switch (stopBits)
             {
                 case StopBits.None:
-                    return Resources.StopBits_None;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.StopBits_None;
                 case StopBits.One:
-                    return Resources.StopBits_One;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.StopBits_One;
                 case StopBits.Two:
-                    return Resources.StopBits_Two;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.StopBits_Two;
                 case StopBits.OnePointFive:
-                    return Resources.StopBits_OnePointFive;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.StopBits_OnePointFive;
                 default:
                     throw new NotSupportedException();
             }
@@ -51,13 +51,13 @@ namespace System.IO.Ports
             switch (handshake)
             {
                 case Handshake.None:
-                    return Resources.Handshake_None;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Handshake_None;
                 case Handshake.XOnXOff:
-                    return Resources.Handshake_XOnXOff;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Handshake_XOnXOff;
                 case Handshake.RequestToSend:
-                    return Resources.Handshake_RequestToSend;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Handshake_RequestToSend;
                 case Handshake.RequestToSendXOnXOff:
-                    return Resources.Handshake_RequestToSendXOnXOff;
+                    return global::ch.AlraBex.Lantaria.Properties.Resources.Handshake_RequestToSendXOnXOff;
                 default:
                     throw new NotSupportedException();
             }
