@@ -50,6 +50,12 @@ namespace ch.AlraBex.Lantaria.Localization.Common {
             }
         }
         
+        public static string ComparePropertiesIncompatibleValues {
+            get {
+                return ResourceManager.GetString("ComparePropertiesIncompatibleValues", resourceCulture);
+            }
+        }
+        
         public static string ComparePropertiesLess {
             get {
                 return ResourceManager.GetString(StringTable.Get(49230), resourceCulture);
@@ -65,6 +71,42 @@ namespace ch.AlraBex.Lantaria.Localization.Common {
         public static string ComparePropertiesNotEquals {
             get {
                 return ResourceManager.GetString(StringTable.Get(49178), resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesOrPropertyPath {
+            get {
+                return ResourceManager.GetString("ComparePropertiesOrPropertyPath", resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesOtherPropertyDoesntExistInThisWay {
+            get {
+                return ResourceManager.GetString("ComparePropertiesOtherPropertyDoesntExistInThisWay", resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesOtherPropertyMustBeInBindable {
+            get {
+                return ResourceManager.GetString("ComparePropertiesOtherPropertyMustBeInBindable", resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesPropertyDoesNotExist {
+            get {
+                return ResourceManager.GetString("ComparePropertiesPropertyDoesNotExist", resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesPropertyValueIsNotComparable {
+            get {
+                return ResourceManager.GetString("ComparePropertiesPropertyValueIsNotComparable", resourceCulture);
+            }
+        }
+        
+        public static string ComparePropertiesValueIsNotComparable {
+            get {
+                return ResourceManager.GetString("ComparePropertiesValueIsNotComparable", resourceCulture);
             }
         }
         

@@ -41,6 +41,16 @@ public static class StringEx
 		return text.Substring(0, length);
 	}
 
+	public static string TrimEnd(this string text, string suffix)
+	{
+		if (string.IsNullOrEmpty(suffix) || !text.EndsWith(suffix))
+		{
+			return text;
+		}
+
+		return text.Substring(0, text.Length - suffix.Length);
+	}
+
 	public static bool ContainsChar(this string text, string chars)
 	{
 		foreach (var c in chars)

@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Validation
             }
             catch (Exception ex)
             {
-                return new ValidationResult(Common.ValidationAttributes.ComparePropertiesIncompatibleValues + ex.Message);
+                return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesIncompatibleValues + ex.Message);
             }
 
             switch (comparisonType)
@@ -126,34 +126,34 @@ namespace ch.AlraBex.Lantaria.Validation
                 case ValueComparisonType.Greater:
                     return compareResult > 0
                         ? ValidationResult.Success
-                        : new ValidationResult(string.Format(Common.ValidationAttributes.ComparePropertiesGreater, otherComparableValue));
+                        : new ValidationResult(string.Format(Localization.Common.ValidationAttributes.ComparePropertiesGreater, otherComparableValue));
 
                 case ValueComparisonType.GreaterOrEquals:
                     return compareResult >= 0
                         ? ValidationResult.Success
-                        : new ValidationResult(string.Format(Common.ValidationAttributes.ComparePropertiesGreaterOrEquals, otherComparableValue));
+                        : new ValidationResult(string.Format(Localization.Common.ValidationAttributes.ComparePropertiesGreaterOrEquals, otherComparableValue));
 
                 case ValueComparisonType.Equals:
                     return compareResult == 0
                         ? ValidationResult.Success
-                        : new ValidationResult(string.Format(Common.ValidationAttributes.ComparePropertiesEquals, otherComparableValue));
+                        : new ValidationResult(string.Format(Localization.Common.ValidationAttributes.ComparePropertiesEquals, otherComparableValue));
 
                 case ValueComparisonType.LessOrEquals:
                     return compareResult <= 0
                         ? ValidationResult.Success
-                        : new ValidationResult(string.Format(Common.ValidationAttributes.ComparePropertiesLessOrEquals, otherComparableValue));
+                        : new ValidationResult(string.Format(Localization.Common.ValidationAttributes.ComparePropertiesLessOrEquals, otherComparableValue));
 
                 case ValueComparisonType.Less:
                     return compareResult < 0
                         ? ValidationResult.Success
                         : new ValidationResult(
-                            string.Format(Common.ValidationAttributes.ComparePropertiesLess, otherComparableValue));
+                            string.Format(Localization.Common.ValidationAttributes.ComparePropertiesLess, otherComparableValue));
 
                 case ValueComparisonType.NotEquals:
                     return compareResult != 0
                         ? ValidationResult.Success
                         : new ValidationResult(
-                            string.Format(Common.ValidationAttributes.ComparePropertiesNotEquals, otherComparableValue));
+                            string.Format(Localization.Common.ValidationAttributes.ComparePropertiesNotEquals, otherComparableValue));
                 // Reached only for a ValueComparisonType member that is not handled above.
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Validation
             {
                 if (!(value is IComparable result))
                 {
-                    return new ValidationResult(Common.ValidationAttributes.ComparePropertiesValueIsNotComparable);
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesValueIsNotComparable);
                 }
 
                 comparableValue = result;
@@ -182,14 +182,14 @@ namespace ch.AlraBex.Lantaria.Validation
                 var property = value.GetType().GetProperty(path);
                 if (property == null)
                 {
-                    return new ValidationResult(Common.ValidationAttributes.ComparePropertiesPropertyDoesNotExist + path + "'");
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesPropertyDoesNotExist + path + "'");
                 }
 
                 // Checks the declared property type, so a property typed as object fails even if
                 // its runtime value is comparable.
                 if (!typeof(IComparable).IsAssignableFrom(property.PropertyType))
                 {
-                    return new ValidationResult(Common.ValidationAttributes.ComparePropertiesValueIsNotComparable);
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesValueIsNotComparable);
                 }
 
                 // The property can still return null, which then surfaces as a
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Validation
             var bindable = validationContext.ObjectInstance as Bindable;
             if (bindable == null)
             {
-                return new ValidationResult(Common.ValidationAttributes.ComparePropertiesOtherPropertyMustBeInBindable);
+                return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesOtherPropertyMustBeInBindable);
             }
 
             var value = bindable.GetValue<object>(property);
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Validation
             {
                 if (!(value is IComparable result))
                 {
-                    return new ValidationResult(Common.ValidationAttributes.ComparePropertiesPropertyValueIsNotComparable);
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesPropertyValueIsNotComparable);
                 }
 
                 propertyValue = result;
@@ -229,8 +229,8 @@ namespace ch.AlraBex.Lantaria.Validation
                 if (targetPropertyInfo == null)
                 {
                     return new ValidationResult(
-                        Common.ValidationAttributes.ComparePropertiesOtherPropertyDoesntExistInThisWay + property
-                        + Common.ValidationAttributes.ComparePropertiesOrPropertyPath + propertyPath + "'");
+                        Localization.Common.ValidationAttributes.ComparePropertiesOtherPropertyDoesntExistInThisWay + property
+                        + Localization.Common.ValidationAttributes.ComparePropertiesOrPropertyPath + propertyPath + "'");
                 }
 
                 if (!typeof(IComparable).IsAssignableFrom(targetPropertyInfo.PropertyType))

@@ -41,14 +41,14 @@ namespace ch.AlraBex.Lantaria.Validation
             // Equal to a bound passes, so the range is inclusive at both ends.
             if (duration.CompareTo(_minDuration) < 0)
             {
-                return new ValidationResult(string.Format(Common.ValidationAttributes.DurationMustBeGreaterThan,
-                    _minDuration.ToLocalisedString()));
+                return new ValidationResult(string.Format(Localization.Common.ValidationAttributes.DurationMustBeGreaterThan,
+                    _minDuration.ToLocalizedString()));
             }
 
             if (duration.CompareTo(_maxDuration) > 0)
             {
-                return new ValidationResult(string.Format(Common.ValidationAttributes.DurationMustBeLessThan,
-                    _maxDuration.ToLocalisedString()));
+                return new ValidationResult(string.Format(Localization.Common.ValidationAttributes.DurationMustBeLessThan,
+                    _maxDuration.ToLocalizedString()));
             }
 
             return ValidationResult.Success;
