@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace ch.AlraBex.Lantaria
 {
@@ -18,6 +19,24 @@ namespace ch.AlraBex.Lantaria
 			T[] result = new T[length];
 			Array.Copy(data, index, result, 0, length);
 			return result;
+		}
+
+		public static bool IsOrdered<T>(this IEnumerable<T> source, ListSortDirection direction)
+		{
+			Comparer<T> comparer = Comparer<T>.Default;
+			int sign = (direction == ListSortDirection.Ascending) ? 1 : -1;
+			bool first = true;
+			T previous = default(T);
+			foreach (T item in source)
+			{
+				if (!first && sign * comparer.Compare(previous, item) > 0)
+				{
+					return false;
+				}
+				previous = item;
+				first = false;
+			}
+			return true;
 		}
 	}
 }

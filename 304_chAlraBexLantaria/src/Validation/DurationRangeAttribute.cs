@@ -42,13 +42,13 @@ namespace ch.AlraBex.Lantaria.Validation
             if (duration.CompareTo(_minDuration) < 0)
             {
                 return new ValidationResult(string.Format(Common.ValidationAttributes.DurationMustBeGreaterThan,
-                    _minDuration.ToLocalisedString()));
+                    _minDuration.ToLocalizedString()));
             }
 
             if (duration.CompareTo(_maxDuration) > 0)
             {
                 return new ValidationResult(string.Format(Common.ValidationAttributes.DurationMustBeLessThan,
-                    _maxDuration.ToLocalisedString()));
+                    _maxDuration.ToLocalizedString()));
             }
 
             return ValidationResult.Success;

@@ -66,8 +66,8 @@ namespace System.IO
         {
             // Only the last extension is replaced. For example, CombineExt(@"C:\d", "a.tmp",
             // ".drd") gives @"C:\d\a.drd".
-            ArgumentNullException.ThrowIfNull(folder);
-            ArgumentNullException.ThrowIfNull(fileName);
+            if (folder == null) throw new ArgumentNullException(nameof(folder));
+            if (fileName == null) throw new ArgumentNullException(nameof(fileName));
 
             var updatedFileName = Path.ChangeExtension(fileName, extension);
             return Path.Combine(folder, updatedFileName);
@@ -266,7 +266,7 @@ namespace System.IO
             if (string.IsNullOrEmpty(directoryName))
                 throw new ArgumentException("Directory name cannot be null or empty.");
 
-            if (directoryName[^1] != Path.DirectorySeparatorChar)
+            if (directoryName[directoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
                 directoryName += Path.DirectorySeparatorChar;
             }
