@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria
 		public void WriteXml(XmlWriter writer)
 		{
 			writer.WriteStartElement(SERIALIZATION_NAME);
-			writer.WriteAttributeString(Channel.SERIALIZATION_SYSTEM_NAME_ATTRIBUTE, _conventionDefinition.SystemName);
+			writer.WriteAttributeString(SERIALIZATION_NAME, _conventionDefinition.SystemName);
 			writer.WriteEndElement();
 		}
 

@@ -10,6 +10,7 @@ namespace ch.AlraBex.Lantaria
     {
         None = 0x0,
         Size = 0x1,
-        Duration = 0x2
+        Duration = 0x2,
+        RollDisabled = 0x4
     }
 }
