@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria._004BVKSQPGYY {
 		internal static SingleThreadWorker SingleThreadWorker {
 			get {
 				if ((m_singleThreadWorker == null)) {
-					m_singleThreadWorker = new SingleThreadWorker(EPVKSQPGYZ.ALLPBESBUI(30410), 1000);
+					m_singleThreadWorker = new SingleThreadWorker(StringTable.Get(30410), 1000);
 				}
 				return m_singleThreadWorker;
 			}
