@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
-using ch.AlraBex.Lantaria.Persistance.Engine.Xml.StorageInterfaces;
 
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 {
 	[System.CLSCompliant(false)]
 	public class XmlPersistanceEngine : IPersistanceEngine
 	{
+		public const string PropertyTagName = "Property";
+		public const string PropertyNameTag = "Name";
+
 		private readonly XmlSerializersManager _serializationManager;
 		private readonly PersistedElementDefinitionRegistry _persistedElementDefinitionRegistry;
 
