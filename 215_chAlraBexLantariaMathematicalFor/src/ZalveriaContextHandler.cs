@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Mathematical.Formula
 					TVec values;
 					// Layout is [amplitude, phase, frequency], so expressions must index the
 					// phasor in that order.
-					Units.MtxVec.CreateIt(out values);
+					JalraVik.Units.MtxVec.CreateIt(out values);
 					values.Length = 3;
 					values.Values[0] = amplitude;
 					values.Values[1] = phase;

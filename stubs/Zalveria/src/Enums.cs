@@ -4,49 +4,57 @@ namespace Zalveria.Signal
 	public enum TSignalWindowType
 	{
 		wtRectangular,
-		wtHanning
+		wtHanning,
+		swtHanning = wtHanning
 	}
 
 	public enum TSignalWindowMode
 	{
 		wmSymmetric,
 		wmPeriodic,
-		wmExternal
+		wmExternal,
+		swmPeriodic = wmPeriodic
 	}
 
 	public enum TSpectrumMethod
 	{
-		smFFT
+		smFFT,
+		FFT = smFFT
 	}
 
 	public enum TSpectrumType
 	{
 		spAmplitude,
-		spPower
+		spPower,
+		stFully = spAmplitude
 	}
 
 	public enum TAveraging
 	{
 		averNone,
-		averLinear
+		averLinear,
+		atNone = averNone
 	}
 
 	public enum TPipeState
 	{
 		psWaiting,
 		psReady,
-		psError
+		psError,
+		psOk = psReady
 	}
 
 	public enum TFilterType
 	{
 		ftLowpass,
 		ftHighpass,
-		ftBandpass
+		ftBandpass,
+		ftHigh = ftHighpass
 	}
 
 	public enum TIirFrequencyTransform
 	{
-		tfBandpassAndBandstop
+		tfBandpassAndBandstop,
+		ftMirror
 	}
 }

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.RollingElementBearing.PostProcessing
 {
     public class SignalProcessing : IDisposable
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(NLDMDNYQDB.CAFRUYEIPJ(37106));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(37106));
 
         private readonly TSignal _signal;
         private readonly TSpectrumAnalyzer _spectrumAnalyzer;
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.RollingElementBearing.PostProcessing
                 {
                     // Only Hanning is handled. Any other window type throws before indexVec is
                     // assigned, so the finally block must tolerate a null indexVec.
-                    throw new NotSupportedException(NLDMDNYQDB.CAFRUYEIPJ(36866));
+                    throw new NotSupportedException(StringTable.Get(36866));
                 }
 
                 // Coherent gain is N / sum(w). For a periodic Hanning window the sum is N/2, so
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.RollingElementBearing.PostProcessing
                 }
                 catch (Exception ex)
                 {
-                    _logger.Error(ex, NLDMDNYQDB.CAFRUYEIPJ(36921));
+                    _logger.Error(ex, StringTable.Get(36921));
                 }
             }
         }
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.RollingElementBearing.PostProcessing
             // returned.
             if (_spectrumAnalyzer.Update() != TPipeState.psOk)
             {
-                throw new Exception(NLDMDNYQDB.CAFRUYEIPJ(37072));
+                throw new Exception(StringTable.Get(37072));
             }
 
             var output = new float[_spectrumAnalyzer.Amplt.Length];

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Mathematical.Formula
+{
+	public interface IFormulaValue
+	{
+		string Name { get; }
+	}
+}
