@@ -13,7 +13,7 @@ internal class IfThenFunction : FunctionBase
     {
         get
         {
-            return VOPAHXIWLA.JCTQOLHQNT(30772);
+            return StringTable.Get(30772);
         }
     }
 
@@ -74,7 +74,7 @@ internal class IfThenFunction : FunctionBase
         // even when the unused branch would never be taken.
         if (param.Args[1].ValueType != param.Args[2].ValueType)
         {
-            throw new ArgumentException($"{VOPAHXIWLA.JCTQOLHQNT(32241)}{param.Args[1].ValueType}{VOPAHXIWLA.JCTQOLHQNT(29334)}{param.Args[2].ValueType}{VOPAHXIWLA.JCTQOLHQNT(29505)}");
+            throw new ArgumentException($"{StringTable.Get(32241)}{param.Args[1].ValueType}{StringTable.Get(29334)}{param.Args[2].ValueType}{StringTable.Get(29505)}");
         }
         // The condition is turned into a bool in place on the argument. A double or integer counts
         // as true when it is nonzero; for example, 0.5 gives true and 0 gives false.
@@ -90,18 +90,18 @@ internal class IfThenFunction : FunctionBase
         {
             // A string condition sets BoolValue only when it matches one of two fixed words,
             // compared in lower case. Any other string leaves BoolValue as it was.
-            if (param.Args[0].StringValue.ToLower().Equals(VOPAHXIWLA.JCTQOLHQNT(29466)))
+            if (param.Args[0].StringValue.ToLower().Equals(StringTable.Get(29466)))
             {
                 param.Args[0].BoolValue = true;
             }
-            else if (param.Args[0].StringValue.ToLower().Equals(VOPAHXIWLA.JCTQOLHQNT(29687)))
+            else if (param.Args[0].StringValue.ToLower().Equals(StringTable.Get(29687)))
             {
                 param.Args[0].BoolValue = false;
             }
         }
         else if (param.Args[0].ValueType != TValueType.mvBool)
         {
-            throw new ArgumentException(VOPAHXIWLA.JCTQOLHQNT(29659));
+            throw new ArgumentException(StringTable.Get(29659));
         }
         // Any type not listed here returns without defining a result.
         switch (param.Args[1].ValueType)
@@ -148,7 +148,7 @@ internal class IfThenFunction : FunctionBase
                 IfRange(param);
                 return;
             case TValueType.mvNone:
-                throw new ArgumentException(VOPAHXIWLA.JCTQOLHQNT(29581));
+                throw new ArgumentException(StringTable.Get(29581));
         }
     }
 

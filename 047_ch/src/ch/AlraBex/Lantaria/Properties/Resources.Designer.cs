@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Properties {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resources {
+    internal partial class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Properties {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp =
-                        new global::System.Resources.ResourceManager(VOPAHXIWLA.JCTQOLHQNT(30811), typeof(Resources).Assembly);
+                        new global::System.Resources.ResourceManager(StringTable.Get(30811), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string DataFlag_BadInputVariable {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(32235), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32235), resourceCulture);
             }
         }
         
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string DataFlag_CalculationFailure {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29392), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29392), resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string DataFlag_MissingInputVariable {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29364), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29364), resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string DataFlag_NotEnoughDataToBeComputed {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29540), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29540), resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string DataFlag_UncertainInputVariable {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29498), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29498), resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string MathEpression_EmptyExpression {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29461), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29461), resourceCulture);
             }
         }
         
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         /// </summary>
         internal static string ScalarComponent_Value {
             get {
-                return ResourceManager.GetString(VOPAHXIWLA.JCTQOLHQNT(29681), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29681), resourceCulture);
             }
         }
     }

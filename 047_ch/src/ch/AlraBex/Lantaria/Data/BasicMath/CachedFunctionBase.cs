@@ -15,21 +15,21 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 
         protected override string PreprocessExpression(string expression, ref int uniqueFunctionIndex, IEnumerable<string> variables)
         {
-            var regex = new Regex(string.Concat(FunctionName, VOPAHXIWLA.JCTQOLHQNT(30726)), RegexOptions.Compiled);
+            var regex = new Regex(string.Concat(FunctionName, StringTable.Get(30726)), RegexOptions.Compiled);
             var matches = regex.Matches(expression);
 
             int copyNewToIndex = 0;
             string newExpression = string.Empty;
             for (int i = 0; i < matches.Count; i++)
             {
-                var partitionRegex = new Regex(VOPAHXIWLA.JCTQOLHQNT(32370), RegexOptions.Compiled);
+                var partitionRegex = new Regex(StringTable.Get(32370), RegexOptions.Compiled);
                 // The partition match starts at the call's position. Its first character is
                 // dropped and the rest is trimmed to get the argument text.
                 var arguments = partitionRegex.Match(expression, matches[i].Index).Value.Substring(1).Trim();
 
                 string elementToTag = variables.Contains(arguments)
-                    ? $"{FunctionName}{VOPAHXIWLA.JCTQOLHQNT(32691)}{arguments}{VOPAHXIWLA.JCTQOLHQNT(32688)}"
-                    : string.Concat(FunctionName, VOPAHXIWLA.JCTQOLHQNT(32691), uniqueFunctionIndex++, VOPAHXIWLA.JCTQOLHQNT(32688));
+                    ? $"{FunctionName}{StringTable.Get(32691)}{arguments}{StringTable.Get(32688)}"
+                    : string.Concat(FunctionName, StringTable.Get(32691), uniqueFunctionIndex++, StringTable.Get(32688));
 
                 // Copies the text between the previous match and this one, then appends the tag in
                 // place of the matched call.

@@ -85,11 +85,11 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 
             if (delaySeconds < MINIMUM_DURATION)
             {
-                throw new InvalidOperationException($"{VOPAHXIWLA.JCTQOLHQNT(30958)}{MINIMUM_DURATION.ToString(VOPAHXIWLA.JCTQOLHQNT(30942))}{VOPAHXIWLA.JCTQOLHQNT(30939)}");
+                throw new InvalidOperationException($"{StringTable.Get(30958)}{MINIMUM_DURATION.ToString(StringTable.Get(30942))}{StringTable.Get(30939)}");
             }
             if (delaySeconds > MAXIMUM_DURATION)
             {
-                throw new InvalidOperationException($"{VOPAHXIWLA.JCTQOLHQNT(30936)}{MAXIMUM_DURATION.ToString(VOPAHXIWLA.JCTQOLHQNT(30897))}{VOPAHXIWLA.JCTQOLHQNT(30939)}");
+                throw new InvalidOperationException($"{StringTable.Get(30936)}{MAXIMUM_DURATION.ToString(StringTable.Get(30897))}{StringTable.Get(30939)}");
             }
 
             // Converts seconds to ticks at 10,000,000 per second. For example, 0.25 s gives

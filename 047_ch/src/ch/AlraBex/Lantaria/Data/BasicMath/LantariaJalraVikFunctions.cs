@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
-using ch.AlraBex.Lantaria.Data.BasicMath.Properties;
 using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Data.BasicMath

@@ -2,7 +2,6 @@ using JalraVik;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
-using ch.AlraBex.Lantaria.Data.BasicMath.Properties;
 using ch.AlraBex.Lantaria.Properties;
 using System;
 using System.Collections.Generic;

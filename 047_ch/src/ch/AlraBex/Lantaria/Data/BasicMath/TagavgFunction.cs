@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagavgFunction : RangedFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30794);
+        public override string FunctionName { get; } = StringTable.Get(30794);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagavg_Description;
 

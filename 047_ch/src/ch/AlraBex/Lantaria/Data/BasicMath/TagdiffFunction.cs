@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagdiffFunction : DifferentialFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30787);
+        public override string FunctionName { get; } = StringTable.Get(30787);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagdiff_Description;
 

@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagmaxFunction : RangedFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30833);
+        public override string FunctionName { get; } = StringTable.Get(30833);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagmax_Description;
 

@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagminFunction : RangedFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30840);
+        public override string FunctionName { get; } = StringTable.Get(30840);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagmin_Description;
      

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagstdFunction : RangedFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30733);
+        public override string FunctionName { get; } = StringTable.Get(30733);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagstd_Description;
 

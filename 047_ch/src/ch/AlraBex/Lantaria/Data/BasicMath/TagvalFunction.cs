@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 {
     internal class TagvalFunction : DifferentialFunctionBase
     {
-        public override string FunctionName { get; } = VOPAHXIWLA.JCTQOLHQNT(30741);
+        public override string FunctionName { get; } = StringTable.Get(30741);
 
         public override string FunctionDescription { get; } = LantariaJalraVikFunctionsDescriptions.Tagval_Description;
 
