@@ -8,12 +8,7 @@ using System.Linq;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.BasicMath;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Infrastructure;
-using ch.AlraBex.Lantaria.Infrastructure.Logging;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlHandlers;
-using ch.AlraBex.Lantaria.Persistance.PersistanceHandling;
-using ch.AlraBex.Lantaria.Persistance.Security;
 
 namespace ch.AlraBex.Lantaria.Configuration.BasicMath
 {

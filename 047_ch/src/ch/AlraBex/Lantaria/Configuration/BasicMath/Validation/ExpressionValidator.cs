@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Calculation;
 using JalraVik;
 using ch.AlraBex.Lantaria.Data.BasicMath;
 using ch.AlraBex.Lantaria.Properties;
