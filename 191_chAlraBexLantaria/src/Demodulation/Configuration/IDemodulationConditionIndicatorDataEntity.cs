@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Demodulation.Configuration
+{
+	public interface IDemodulationConditionIndicatorDataEntity : IDemodulationScalarDataEntity
+	{
+	}
+}

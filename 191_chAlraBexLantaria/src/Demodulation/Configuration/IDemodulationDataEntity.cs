@@ -1,0 +1,9 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+namespace ch.AlraBex.Lantaria.Demodulation.Configuration
+{
+	public interface IDemodulationDataEntity : IDataEntity
+	{
+		IDemodulationProvider DemodulationProvider { get; }
+	}
+}

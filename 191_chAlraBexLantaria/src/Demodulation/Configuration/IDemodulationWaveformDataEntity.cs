@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+namespace ch.AlraBex.Lantaria.Demodulation.Configuration
+{
+	public interface IDemodulationWaveformDataEntity : IDemodulationDataEntity, IWaveformDataEntity
+	{
+	}
+}
