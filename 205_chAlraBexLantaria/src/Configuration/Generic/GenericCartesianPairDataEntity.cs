@@ -11,8 +11,6 @@ using ch.AlraBex.Lantaria.Generic;
 using ch.AlraBex.Lantaria.Graphing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Unit;
-using ch.AlraBex.Lantaria.Unit.UnitsManager;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic;
 
@@ -40,11 +38,11 @@ public abstract class GenericCartesianPairDataEntity :
 
     public override DataType DataType => DataType.Cartesian;
 
-    public ch.AlraBex.Lantaria.Rectifier.Rectifier PhasePreferredRectifier { get; }
+    public ch.AlraBex.Lantaria.Rectifier PhasePreferredRectifier { get; }
 
-    public ch.AlraBex.Lantaria.Rectifier.Rectifier PhaseMeasuredDataRectifier { get; }
+    public ch.AlraBex.Lantaria.Rectifier PhaseMeasuredDataRectifier { get; }
 
-    public Unit.UnitsManager.PhysicalQuantity PhasePhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.Angle;
+    public PhysicalQuantity PhasePhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.Angle;
 
     /// <summary>
     /// Phase is always shown over a full turn, 0 to 360 degrees, whatever the entity's own unit.

@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValueObject;
 using ch.AlraBex.Lantaria.Generic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Unit;
-using ch.AlraBex.Lantaria.Unit.UnitsManager;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic;
 
@@ -21,8 +19,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic;
     "generated code requires a lot of inheritance")]
 public abstract class GenericDataEntity : DataEntity
 {
-    private ch.AlraBex.Lantaria.Unit.UnitsManager.PhysicalQuantity _physicalQuantity;
-    private ch.AlraBex.Lantaria.Rectifier.Rectifier _rectifier;
+    private ch.AlraBex.Lantaria.PhysicalQuantity _physicalQuantity;
+    private ch.AlraBex.Lantaria.Rectifier _rectifier;
     public static readonly PersistedElementDefinition<GenericDataEntity> PersistanceDefinition;
 
     protected override ConfigurationNodeType NodeType =>
@@ -30,11 +28,11 @@ public abstract class GenericDataEntity : DataEntity
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-    public override Lantaria.DeviceType.DeviceType DeviceType => GenericPackageGlobalProvider.DeviceType;
+    public override ch.AlraBex.Lantaria.DeviceType DeviceType => GenericPackageGlobalProvider.DeviceType;
 
     public override PackageIdentifier Package => GenericPackageGlobalProvider.PackageId;
 
-    public virtual ch.AlraBex.Lantaria.Rectifier.Rectifier Rectifier
+    public virtual ch.AlraBex.Lantaria.Rectifier Rectifier
     {
         get
         {
@@ -48,13 +46,13 @@ public abstract class GenericDataEntity : DataEntity
         set => _rectifier = value;
     }
 
-    public override ch.AlraBex.Lantaria.Rectifier.Rectifier MeasuredDataRectifier => Rectifier;
+    public override ch.AlraBex.Lantaria.Rectifier MeasuredDataRectifier => Rectifier;
 
     public override TimeSpan QuickestUpdateRate => TimeSpan.Zero;
 
     public override TimeSpan UpdateRate => TimeSpan.Zero;
 
-    public ch.AlraBex.Lantaria.Unit.UnitsManager.PhysicalQuantity EntityPhysicalQuantity
+    public ch.AlraBex.Lantaria.PhysicalQuantity EntityPhysicalQuantity
     {
         get
         {
@@ -68,9 +66,9 @@ public abstract class GenericDataEntity : DataEntity
         set => _physicalQuantity = value;
     }
 
-    public override ch.AlraBex.Lantaria.Unit.UnitsManager.PhysicalQuantity PhysicalQuantity => EntityPhysicalQuantity;
+    public override ch.AlraBex.Lantaria.PhysicalQuantity PhysicalQuantity => EntityPhysicalQuantity;
 
-    public Lantaria.Unit.Unit Unit { get; set; }
+    public ch.AlraBex.Lantaria.Unit Unit { get; set; }
 
     protected GenericDataEntity()
     {
@@ -129,10 +127,10 @@ public abstract class GenericDataEntity : DataEntity
         // check it against the already loaded quantity.
         persistanceDefinition = new PersistedElementDefinition<GenericDataEntity>(typeName, new IPropertyDefinition<GenericDataEntity>[]
         {
-            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Unit.UnitsManager.PhysicalQuantity>("EntityPhysicalQuantity", entity => entity.EntityPhysicalQuantity,
+            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.PhysicalQuantity>("EntityPhysicalQuantity", entity => entity.EntityPhysicalQuantity,
                 (entity, v) => entity.EntityPhysicalQuantity = v),
             new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Unit.Unit>("Unit", entity => entity.Unit, (entity, v) => entity.Unit = v),
-            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Rectifier.Rectifier>("Rectifier", entity => entity.Rectifier,
+            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Rectifier>("Rectifier", entity => entity.Rectifier,
                 (entity, v) => entity.Rectifier = v)
         }, DataEntity.PersistanceDefinition);
 

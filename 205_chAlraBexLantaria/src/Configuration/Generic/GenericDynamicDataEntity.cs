@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValueObject;
 using ch.AlraBex.Lantaria.Generic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Unit.UnitsManager;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic;
 

@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             // The factory rebuilds instances through the id constructor, and chaining to the base
             // definition keeps the inherited static-entity properties in the persisted element.
             PersistanceDefinition =
-                new PersistedElementDefinition<GenericScalarDataEntity>(MDPGVMBIHO.BPLQTNQHEP(11548),
+                new PersistedElementDefinition<GenericScalarDataEntity>(StringTable.Get(11548),
                     properties,
                     id => new GenericScalarDataEntity(id),
                     GenericStaticDataEntity.PersistanceDefinition);

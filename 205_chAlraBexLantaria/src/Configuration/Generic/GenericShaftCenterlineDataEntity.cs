@@ -56,26 +56,26 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         /// </summary>
         static GenericShaftCenterlineDataEntity()
         {
-            string definitionGuid = MDPGVMBIHO.BPLQTNQHEP(9530);
+            string definitionGuid = StringTable.Get(9530);
 
             // Array size must match the number of property definitions assigned below; adding a
             // persisted property means growing it.
             var properties =
                 new IPropertyDefinition<GenericShaftCenterlineDataEntity>[3];
 
-            properties[0] = new ObjectDefinition<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>(MDPGVMBIHO.BPLQTNQHEP(15741),
+            properties[0] = new ObjectDefinition<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>(StringTable.Get(15741),
                 n => n.XGap,
                 (n, v) => n.XGap = v,
                 false);
 
-            properties[1] = new ObjectDefinition<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>(MDPGVMBIHO.BPLQTNQHEP(16003),
+            properties[1] = new ObjectDefinition<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>(StringTable.Get(16003),
                 n => n.YGap,
                 (n, v) => n.YGap = v,
                 false);
 
             // Unlike the two gap references, this definition passes true, so the clearance is
             // handled as a value rather than as a reference to another node.
-            properties[2] = new ObjectDefinition<GenericShaftCenterlineDataEntity, PhysicalValue>(MDPGVMBIHO.BPLQTNQHEP(15918),
+            properties[2] = new ObjectDefinition<GenericShaftCenterlineDataEntity, PhysicalValue>(StringTable.Get(15918),
                 n => n.BearingClearance,
                 (n, v) => n.BearingClearance = v,
                 true);
@@ -236,23 +236,23 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             // the collection.
             base.ValidateNode(results);
 
-            this.ValidateProperty(e => e.XGap, ValidationResultLevel.Error, MDPGVMBIHO.BPLQTNQHEP(9428), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
-            this.ValidateProperty(e => e.YGap, ValidationResultLevel.Error, MDPGVMBIHO.BPLQTNQHEP(9422), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.XGap, ValidationResultLevel.Error, StringTable.Get(9428), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.YGap, ValidationResultLevel.Error, StringTable.Get(9422), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
 
-            this.ValidateProperty(e => e.BearingClearance, ValidationResultLevel.Error, MDPGVMBIHO.BPLQTNQHEP(9417), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(e => e.BearingClearance, ValidationResultLevel.Error, StringTable.Get(9417), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, PhysicalValue>>.Instance, results);
 
             // The unit-group comparison dereferences both gaps, so it only runs when both are set;
             // a missing gap is already reported by the not-null checks above.
             if (XGap != null && YGap != null)
             {
-                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndYGapUnitGroups, MDPGVMBIHO.BPLQTNQHEP(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.YGap.PhysicalQuantity.UnitsGroup, MDPGVMBIHO.BPLQTNQHEP(9422), true), results);
+                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndYGapUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.YGap.PhysicalQuantity.UnitsGroup, StringTable.Get(9422), true), results);
             }
 
             // BearingClearance is read through its getter, which returns null when neither gap has
             // a physical quantity, so this check is skipped in that case.
             if (XGap != null && BearingClearance != null)
             {
-                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndBearingClearanceUnitGroups, MDPGVMBIHO.BPLQTNQHEP(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.BearingClearance.Unit.UnitsGroup, MDPGVMBIHO.BPLQTNQHEP(9417), true), results);
+                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndBearingClearanceUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.BearingClearance.Unit.UnitsGroup, StringTable.Get(9417), true), results);
             }
         }
 

@@ -1,0 +1,10 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+namespace ch.AlraBex.Lantaria.Configuration.Generic
+{
+	public interface IGenericChannelDataEntity : IDataEntity
+	{
+		IConfigurationNode Parent { get; }
+	}
+}
