@@ -1,0 +1,10 @@
+using System;
+using JetBrains.Annotations;
+
+namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States
+{
+    [PublicAPI]
+    public interface IDataConsumerStateEntityController : IDisposable, IDataConsumerEntityController, IStateEntityController
+    {
+    }
+}
