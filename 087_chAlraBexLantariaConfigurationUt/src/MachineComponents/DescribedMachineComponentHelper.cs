@@ -8,9 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurement;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.LowLevelMediaFormatter;
 using ch.AlraBex.Lantaria.UndoRedo;
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.MachineComponents;
 

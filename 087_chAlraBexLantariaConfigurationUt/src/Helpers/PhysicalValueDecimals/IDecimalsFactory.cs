@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Physics;
 using JetBrains.Annotations;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.Helpers.PhysicalValueDecimals
