@@ -305,7 +305,7 @@ public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
                     }
                 }
 
-                iconCache.Add(ActivationState.Disabled | ActivationState.NotActive, disabledWithCrossImage);
+                iconCache.Add(ActivationState.NotActive, disabledWithCrossImage);
             }
 
             return iconCache[activationState];

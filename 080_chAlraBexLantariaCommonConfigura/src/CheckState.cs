@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+    public enum CheckState
+    {
+        NotChecked,
+        Checked,
+        PartCheck
+    }
+}

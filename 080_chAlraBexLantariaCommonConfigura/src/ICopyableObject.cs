@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+    public interface ICopyableObject : IIdentifiableDefinedObject
+    {
+    }
+}
