@@ -17,7 +17,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluators.Measurements;
 using ch.AlraBex.Lantaria.Common.Configuration.Interfaces.ConfigurationValidation;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States.Definitions;
-using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Validators;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {

@@ -1,5 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validator;
-
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
 {
     /// <summary>
@@ -18,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
         {
         }
 
-        public override Validator.Validator GetValidator()
+        public override Validator GetValidator()
         {
             // Each call returns a new validator instance.
             return new NotNullValidator();

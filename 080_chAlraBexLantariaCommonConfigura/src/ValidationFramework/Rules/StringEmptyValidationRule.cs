@@ -2,6 +2,7 @@ using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using IConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
 namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using IConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
 using ch.AlraBex.Lantaria.Localization.Common;
 using System;
 using System.Collections.Generic;
