@@ -4,7 +4,6 @@ using System.ComponentModel;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Customer;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Misc;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.States;

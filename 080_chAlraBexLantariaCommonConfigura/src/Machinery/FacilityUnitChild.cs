@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Misc;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Resources;

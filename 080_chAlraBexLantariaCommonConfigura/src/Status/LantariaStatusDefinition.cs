@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ProtoBuf;
 
-namespace ch.AlraBex.Lantaria.Common.Configuration.Status
+namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Status
 {
     /// <summary>
     /// Equality and hashing use only the Id, so two definitions with the same Id but different Name

@@ -9,6 +9,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
   using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluators.Measurements;
   using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
   using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage;
+  using GenericLoggingRule = ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage.GenericLoggingRule;
   using ch.AlraBex.Lantaria.Common.Configuration.Validation;
   using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
   using ch.AlraBex.Lantaria.Localization.Packages.Common;

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
     /// restored as one shared instance.
     /// </summary>
     [ProtoContract(AsReferenceDefault = true)]
-    public class LogicalFunctionXooYGate : LogicalFunctionGate, IInvertibleLogicalFunctionGate
+    public class LogicalFunctionXooYGate : LogicalFunctionGate, IInvertibleLogicalFunctionGate, ILogicalFunctionOperationGate
     {
         public static readonly PersistedElementDefinition<LogicalFunctionXooYGate> PersistanceDefinition = new(
             nameof(LogicalFunctionXooYGate),
@@ -53,6 +53,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
                                                             !Inputs.Any()
                                                                 ? ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.InputNumberReplacement
                                                                 : Inputs.Count().ToString());
+
+        public override string ShapeName => LogicalFunctionConstants.SHAPE_VOTE_NAME;
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
     }

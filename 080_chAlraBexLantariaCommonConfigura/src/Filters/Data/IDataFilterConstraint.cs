@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Filters.Data
+{
+	public interface IDataFilterConstraint : IFilterConstraint
+	{
+	}
+}

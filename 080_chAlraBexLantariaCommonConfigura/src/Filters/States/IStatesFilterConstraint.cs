@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Filters.States
+{
+	public interface IStatesFilterConstraint : IFilterConstraint
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
+{
+	public interface ILogicalFunctionOperationGate : ILogicalFunctionGate
+	{
+	}
+}
