@@ -4,10 +4,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using Helpers;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
 using Persistance;
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 using Lantaria.Localization.Packages.Common;
 

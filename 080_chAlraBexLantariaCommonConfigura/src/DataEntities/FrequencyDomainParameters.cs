@@ -2,12 +2,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 using System;
 
-using Definitions.Extensions;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 public abstract class FrequencyDomainParameters : DomainParameters.DomainParameters, DomainParameters.IAveragingDomainParameters
 {

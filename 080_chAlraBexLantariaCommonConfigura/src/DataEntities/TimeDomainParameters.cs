@@ -2,14 +2,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 using System;
 
-using Definitions.Extensions;
 
 using Helpers;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 public class TimeDomainParameters : DomainParameters.DomainParameters, DomainParameters.IAveragingDomainParameters
 {

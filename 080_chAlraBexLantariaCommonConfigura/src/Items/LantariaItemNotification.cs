@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ProtoBuf;
 using System;
 

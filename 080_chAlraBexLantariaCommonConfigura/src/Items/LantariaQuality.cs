@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Extensions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 {

@@ -2,8 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Extensions;
-using ch.AlraBex.Lantaria.Resource;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Sensors;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Persistance

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Sensors;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Persistance

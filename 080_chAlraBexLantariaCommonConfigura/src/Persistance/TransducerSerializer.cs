@@ -1,5 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Persistance

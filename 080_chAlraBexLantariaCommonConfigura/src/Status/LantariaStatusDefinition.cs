@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Status
@@ -26,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Status
         
         public string Name => this._name;
 
-        public Persistance.Definitions.Encoding.DataDomain DataDomain => this._dataDomain;
+        public DataDomain DataDomain => this._dataDomain;
 
         public LantariaStatusDefinition(Guid id, string name, DataDomain dataDomain)
         {

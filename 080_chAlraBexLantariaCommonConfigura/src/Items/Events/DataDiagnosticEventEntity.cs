@@ -7,15 +7,10 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Attributes;
 using ProtoBuf;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Object.Types;
-using ch.AlraBex.Lantaria.Persistance.Attributes;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Object;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Collection;
 
 [ProtoContract(AsReferenceDefault = true)]
 public class DataDiagnosticEventEntity : LantariaPersistedEventEntity, IDataDiagnosticEventEntity

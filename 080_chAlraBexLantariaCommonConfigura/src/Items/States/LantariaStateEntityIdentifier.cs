@@ -2,16 +2,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 using System;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.Persistance.Attributes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
 using ProtoBuf;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Object.Types;
-using ch.AlraBex.Lantaria.Persistance.Attributes;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Object;
-using ch.AlraBex.Lantaria.Persistance.Attributes.Collection;
 
 [ProtoContract(AsReferenceDefault = true)]
 public class LantariaStateEntityIdentifier : ILantariaStateEntityIdentifier

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using System;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using System;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates

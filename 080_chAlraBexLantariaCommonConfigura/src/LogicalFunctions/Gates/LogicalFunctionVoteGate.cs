@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 

@@ -1,4 +1,7 @@
 using ch.AlraBex.Lantaria.Extension;
+using ch.AlraBex.Lantaria.Serializing;
+using System.Linq;
+using System.Reflection;
 
 
 namespace System.Xml
@@ -48,7 +51,9 @@ namespace System.Xml
         {
           // Enum.Parse is case-sensitive and also accepts numeric text, so "3" parses even if 3 is
           // not a named member.
-          parsedValue = (T)Enum.Parse(objectType, xmlValue);
+          var serializedField = objectType.GetFields(BindingFlags.Public | BindingFlags.Static)
+            .FirstOrDefault(f => f.GetCustomAttribute<XmlSerializedEnumMemberAttribute>()?.Name == xmlValue);
+          parsedValue = (T)(serializedField != null ? serializedField.GetValue(null) : Enum.Parse(objectType, xmlValue));
           return true;
         }
 
@@ -167,7 +172,9 @@ namespace System.Xml
       var type = value.GetType();
       if (type.IsEnum)
       {
-        return Enum.GetName(type, value);
+        var name = Enum.GetName(type, value);
+        var serializedMember = name == null ? null : type.GetField(name).GetCustomAttribute<XmlSerializedEnumMemberAttribute>();
+        return serializedMember != null ? serializedMember.Name : name;
       }
 
       var typeCode = Type.GetTypeCode(type);
