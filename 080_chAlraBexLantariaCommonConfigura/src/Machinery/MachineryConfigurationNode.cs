@@ -56,6 +56,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
             Initialize();
         }
 
+        protected MachineryConfigurationNode(IIdProvider idProvider)
+            : this(idProvider.GetNewId())
+        {
+        }
+
         public override void GetViews(List<ConfigurationView> views)
         {
             if (!views.Contains(ConfigurationView.Machinery))

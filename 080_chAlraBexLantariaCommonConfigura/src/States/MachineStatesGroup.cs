@@ -102,6 +102,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
             Initialize();
         }
 
+        public MachineStatesGroup(IIdProvider idProvider)
+            : this(idProvider.GetNewId())
+        {
+        }
+
         /// <inheritdoc />
         protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
         {

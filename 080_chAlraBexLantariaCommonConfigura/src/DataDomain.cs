@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration;
+
+public enum DataDomain
+{
+	Undefined,
+	Machine,
+	Device,
+	System
+}

@@ -1,0 +1,41 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
+{
+	public abstract class ProcessingBlock : ConfigurationNode
+	{
+		public static readonly PersistedElementDefinition<ProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<ProcessingBlock>("ProcessingBlock", new IPropertyDefinition<ProcessingBlock>[0], ConfigurationNode.PersistanceDefinition, null);
+
+		public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+		public virtual CheckState CheckState => IsDisabled ? CheckState.NotChecked : CheckState.Checked;
+
+		public virtual ProcessingBlockDescriptor ProcessingBlockDescriptor => null;
+
+		protected ProcessingBlock()
+		{
+		}
+
+		protected ProcessingBlock(Guid id)
+			: base(id)
+		{
+		}
+
+		protected ProcessingBlock(IIdProvider idProvider)
+			: base(idProvider.GetNewId())
+		{
+		}
+
+		public abstract void GetEntities<TEntity>(Dictionary<Guid, TEntity> entities) where TEntity : class, IDataEntity;
+
+		public Dictionary<Guid, TEntity> GetEntities<TEntity>() where TEntity : class, IDataEntity
+		{
+			Dictionary<Guid, TEntity> entities = new Dictionary<Guid, TEntity>();
+			GetEntities(entities);
+			return entities;
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Items;
+
+public interface ILantariaEntityIdentifier
+{
+}
