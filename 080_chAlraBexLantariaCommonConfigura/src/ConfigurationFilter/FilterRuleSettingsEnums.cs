@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Model;
+using InputChannel = ch.AlraBex.Lantaria.Localization.Packages.Common.InputChannel;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 {

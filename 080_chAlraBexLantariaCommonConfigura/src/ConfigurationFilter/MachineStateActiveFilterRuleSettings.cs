@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
 
@@ -38,7 +39,7 @@ public class MachineStateActiveFilterRuleSettings : FilterRuleSettings, IStateFi
         set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Machinery), "MachineState")]
+    [LocalizedDisplayName(typeof(MachineryTexts), "MachineState")]
     public IMachineState MachineState
     {
         get => GetValue<IMachineState>();

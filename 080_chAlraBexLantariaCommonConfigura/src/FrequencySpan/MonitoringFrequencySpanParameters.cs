@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
 {

@@ -24,10 +24,11 @@ using ch.AlraBex.Lantaria.Units.Units;
 using Drawing = System.Drawing;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using Alarms = ch.AlraBex.Lantaria.Localization.Packages.Common.Alarms;
+using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.States
 {
-  [LocalizedDisplayName(typeof(Machinery), nameof(Machinery.TransientMachineStates_Name))]
+  [LocalizedDisplayName(typeof(MachineryTexts), nameof(MachineryTexts.TransientMachineStates_Name))]
   public class TransientMachineStates : StatesGroup, IConfigurationNodeSlotElement, ITransientMachineStatesGroup
   {
     public static readonly PersistedElementDefinition<TransientMachineStates> PersistanceDefinition;
@@ -70,14 +71,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
       set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Machinery), nameof(Machinery.RunUpState))]
+    [LocalizedDisplayName(typeof(MachineryTexts), nameof(MachineryTexts.RunUpState))]
     public TransientMachineState RunUpState
     {
       get => GetValue<TransientMachineState>();
       set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Machinery), nameof(Machinery.RunDownState))]
+    [LocalizedDisplayName(typeof(MachineryTexts), nameof(MachineryTexts.RunDownState))]
     public TransientMachineState RunDownState
     {
       get => GetValue<TransientMachineState>();
@@ -85,14 +86,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     }
 
 
-    [LocalizedDisplayName(typeof(Machinery), nameof(Machinery.AbortedRunUpState))]
+    [LocalizedDisplayName(typeof(MachineryTexts), nameof(MachineryTexts.AbortedRunUpState))]
     public TransientMachineState AbortedRunUpState
     {
       get => GetValue<TransientMachineState>();
       set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Machinery), nameof(Machinery.AbortedRunDownState))]
+    [LocalizedDisplayName(typeof(MachineryTexts), nameof(MachineryTexts.AbortedRunDownState))]
     public TransientMachineState AbortedRunDownState
     {
       get => GetValue<TransientMachineState>();
@@ -182,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
                                                                   t => t.UpperLimit,
                                                                   t => t.LowerLimit,
                                                                   ValueComparisonType.GreaterThanOrEqual,
-                                                                  t => string.Format(Clients.Configurators.Machinery.TransientMachineStateUpperLimitInvalidErrorMessage, t.UpperLimit, t.LowerLimit),
+                                                                  t => string.Format(MachineryTexts.TransientMachineStateUpperLimitInvalidErrorMessage, t.UpperLimit, t.LowerLimit),
                                                                   t => t.UpperLimit != null && t.LowerLimit != null,
                                                                   n => n.UpperLimit),
 
@@ -190,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         new EqualsConstantValidationRule<TransientMachineStates,bool>(ValidationResultLevel.ImportantInfo, 
                                                                       t => t.LimitSource.IsActive,
                                                                       true,
-                                                                      t => Clients.Configurators.Machinery.TheSourceMeasurementIsdisabledNoTransientMachineStateWillBeGenerated,
+                                                                      t => MachineryTexts.TheSourceMeasurementIsdisabledNoTransientMachineStateWillBeGenerated,
                                                                       t => t.LimitSource != null)
       }; 
       

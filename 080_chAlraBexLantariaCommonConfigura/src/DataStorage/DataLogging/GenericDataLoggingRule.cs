@@ -16,6 +16,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
   using ch.AlraBex.Lantaria.Persistance.Definitions;
   using ch.AlraBex.Lantaria.Serialization;
   using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
+  using Machinery = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
+  using DataManagement = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;
 
   /// <summary>
   /// A logging rule that selects its data entities through a configuration filter and logs them

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
@@ -16,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
     /// Purge settings: how long data stays in the online database and which report files a purge
     /// writes.
     /// </summary>
-    [LocalizedDisplayName(typeof(Machinery), @"DatabasePurge")]
+    [LocalizedDisplayName(typeof(MachineryTexts), @"DatabasePurge")]
     public class DataPurge : ConfigurationNode
     {
         /// <summary>

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
+using DataManagementTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {
@@ -75,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// <summary>
         /// Configured interval at which values are copied.
         /// </summary>
-        [LocalizedDisplayName(typeof(Common.DataManagement), nameof(Common.DataManagement.CopyValuesEvery))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.CopyValuesEvery))]
         public Duration ReductionInterval
         {
             get => GetValue<Duration>();
@@ -86,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// Copy First value
         /// </summary>
         [DefaultValue(DEFAULT_COPY_FIRST)]
-        [LocalizedDisplayName(typeof(Common.DataManagement), nameof(Common.DataManagement.FirstValue))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.FirstValue))]
         public bool CopyFirst
         {
             get => GetValue<bool>();
@@ -97,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// Copy Min value
         /// </summary>
         [DefaultValue(DEFAULT_COPY_MIN)]
-        [LocalizedDisplayName(typeof(Common.DataManagement), nameof(Common.DataManagement.MinimumValue))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.MinimumValue))]
         public bool CopyMin
         {
             get => GetValue<bool>();
@@ -108,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// Copy Max value
         /// </summary>
         [DefaultValue(DEFAULT_COPY_MAX)]
-        [LocalizedDisplayName(typeof(Common.DataManagement), nameof(Common.DataManagement.MaximumValue))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.MaximumValue))]
         public bool CopyMax
         {
             get => GetValue<bool>();
@@ -118,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// <summary>
         /// Perform data reduction.
         /// </summary>
-        [LocalizedDisplayName(typeof(Common.DataManagement), nameof(Common.DataManagement.PerformDataReduction))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.PerformDataReduction))]
         public bool ReduceData
         {
             get => GetValue<bool>();
@@ -221,18 +222,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
                                                                     rates => rates.CheckAtLeastOneOptionChecked(),
                                                                     rates => true,
                                                                     ValueComparisonType.Equals,
-                                                                    error => Common.DataManagement.AtLeastOneOptionShouldBeChecked,
+                                                                    error => DataManagementTexts.AtLeastOneOptionShouldBeChecked,
                                                                                 dro => dro.ReduceData),
                                                                 new ValueComparisonValidationRule<DataReductionOptions>(ValidationResultLevel.Error,
                                                                     rates => rates.ReductionInterval,
                                                                     rates => Duration.FromTimeSpan(MinDuration),
                                                                     ValueComparisonType.GreaterOrEquals,
-                                                                    _ => Common.DataManagement.InvalidReductionInterval),
+                                                                    _ => DataManagementTexts.InvalidReductionInterval),
                                                                 new ValueComparisonValidationRule<DataReductionOptions>(ValidationResultLevel.Error,
                                                                     rates => rates.ReductionInterval,
                                                                     rates => Duration.FromTimeSpan(MaxDuration),
                                                                     ValueComparisonType.LessOrEquals,
-                                                                    _ => Common.DataManagement.InvalidReductionInterval),
+                                                                    _ => DataManagementTexts.InvalidReductionInterval),
                                                             },
                                                             baseValidation);
 

@@ -15,10 +15,11 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.UndoRedo;
 using DataManagement = ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement;
 using DataManagementTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;
+using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {
-	[LocalizedDisplayName(typeof (Machinery), "DatabaseBackup")]
+	[LocalizedDisplayName(typeof (MachineryTexts), "DatabaseBackup")]
 	public class DatabaseBackup : ConfigurationNode
 	{
 		#region Protected Properties

@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Localization;
-using Lantaria.Mathematical.MathematicalBase;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 

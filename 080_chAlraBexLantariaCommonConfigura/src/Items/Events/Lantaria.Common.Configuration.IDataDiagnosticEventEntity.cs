@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Mathematical.Formula;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Units.UnitsMatching;
-using Lantaria.Mathematical.MathematicalBase;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Lantaria.Mathematical.MathematicalBase;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 

@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Lantaria.Mathematical.MathematicalBase;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 

@@ -2,7 +2,7 @@ using System.Xml.Linq;
 using ch.AlraBex.Domain.MachineSetup;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using Lantaria.Localization;
+using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 

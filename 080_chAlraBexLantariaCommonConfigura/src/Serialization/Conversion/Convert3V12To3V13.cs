@@ -4,8 +4,8 @@ using System.Xml.Linq;
 using ch.AlraBex.Domain.MachineSetup;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using Ch.AlraBex.Lantaria.Persistance.Helpers;
-using Lantaria.Localization;
+using ch.AlraBex.Lantaria.Persistance.Helpers;
+using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 

@@ -1,9 +1,9 @@
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using Ch.AlraBex.Lantaria.Persistance.Helpers;
+using ch.AlraBex.Lantaria.Persistance.Helpers;
 using System.Xml.Linq;
 using ch.AlraBex.Domain.MachineSetup;
-using Lantaria.Localization;
+using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Helpers;
 using System.Xml.Linq;
-using Lantaria.Localization;
+using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 

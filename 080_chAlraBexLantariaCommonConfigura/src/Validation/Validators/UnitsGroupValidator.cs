@@ -8,12 +8,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
     /// </summary>
     public abstract class UnitsGroupValidator<TValidable, TProperty> : ConfigurationValidatorBase<TValidable, TProperty>
     {
-        private readonly Func<TProperty, UnitsGroup.UnitsGroup> m_unitsGroupGetter;
-        private readonly UnitsGroup.UnitsGroup m_unitsGroup;
+        private readonly Func<TProperty, UnitsGroup> m_unitsGroupGetter;
+        private readonly UnitsGroup m_unitsGroup;
 
         public override Guid DefaultResultMessageId => LantariaValidationResultMessageProvider.DefaultUnitsGroupValidator;
 
-        protected UnitsGroupValidator(Func<TProperty, UnitsGroup.UnitsGroup> unitsGroupGetter, UnitsGroup.UnitsGroup unitsGroup)
+        protected UnitsGroupValidator(Func<TProperty, UnitsGroup> unitsGroupGetter, UnitsGroup unitsGroup)
         {
             m_unitsGroupGetter = unitsGroupGetter;
             m_unitsGroup = unitsGroup;
@@ -42,36 +42,36 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
         /// The getter reads pv.Unit.UnitsGroup, so a non-null value with a null unit throws during
         /// checking.
         /// </summary>
-        public PhysicalValueUnitsGroupValidator(UnitsGroup.UnitsGroup unitsGroup) : base(pv => pv.Unit.UnitsGroup, unitsGroup)
+        public PhysicalValueUnitsGroupValidator(UnitsGroup unitsGroup) : base(pv => pv.Unit.UnitsGroup, unitsGroup)
         {
         }
 
         /// <summary>
         /// Both overloads compare only against the quantity's unit group.
         /// </summary>
-        public PhysicalValueUnitsGroupValidator(ch.AlraBex.Lantaria.Common.Configuration.PhysicalQuantity quantity) : this(quantity.UnitsGroup)
+        public PhysicalValueUnitsGroupValidator(PhysicalQuantity quantity) : this(quantity.UnitsGroup)
         {
         }
     }
 
     public class UnitUnitsGroupValidator<TValidable> : UnitsGroupValidator<TValidable, Unit>
     {
-        public UnitUnitsGroupValidator(UnitsGroup.UnitsGroup unitsGroup) : base(u => u.UnitsGroup, unitsGroup)
+        public UnitUnitsGroupValidator(UnitsGroup unitsGroup) : base(u => u.UnitsGroup, unitsGroup)
         {
         }
 
-        public UnitUnitsGroupValidator(ch.AlraBex.Lantaria.Common.Configuration.PhysicalQuantity quantity) : this(quantity.UnitsGroup)
+        public UnitUnitsGroupValidator(PhysicalQuantity quantity) : this(quantity.UnitsGroup)
         {
         }
     }
 
     public class PhysicalQuantityUnitsGroupValidator<TValidable> : UnitsGroupValidator<TValidable, PhysicalQuantity>
     {
-        public PhysicalQuantityUnitsGroupValidator(UnitsGroup.UnitsGroup unitsGroup) : base(pq => pq.UnitsGroup, unitsGroup)
+        public PhysicalQuantityUnitsGroupValidator(UnitsGroup unitsGroup) : base(pq => pq.UnitsGroup, unitsGroup)
         {
         }
 
-        public PhysicalQuantityUnitsGroupValidator(ch.AlraBex.Lantaria.Common.Configuration.PhysicalQuantity quantity) : this(quantity.UnitsGroup)
+        public PhysicalQuantityUnitsGroupValidator(PhysicalQuantity quantity) : this(quantity.UnitsGroup)
         {
         }
     }

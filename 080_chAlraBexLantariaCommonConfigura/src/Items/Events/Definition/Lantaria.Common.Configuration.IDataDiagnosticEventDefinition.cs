@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Lantaria.Mathematical.MathematicalBase;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using DataManagementTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage.GenericLoggingRule
 {
@@ -40,21 +41,21 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
 
         public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
-        [LocalizedDisplayName(typeof(DataManagement), nameof(DataManagement.PreLoggingDuration))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.PreLoggingDuration))]
         public PhysicalValue PreLoggingDuration
         {
             get { return GetValue<PhysicalValue>(); }
             set { SetValue(value); }
         }
 
-        [LocalizedDisplayName(typeof(DataManagement), nameof(DataManagement.PostLoggingDuration))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.PostLoggingDuration))]
         public PhysicalValue PostLoggingDuration
         {
             get { return GetValue<PhysicalValue>(); }
             set { SetValue(value); }
         }
 
-        [LocalizedDisplayName(typeof(DataManagement), nameof(DataManagement.AlarmRules))]
+        [LocalizedDisplayName(typeof(DataManagementTexts), nameof(DataManagementTexts.AlarmRules))]
         public LantariaObservableCollection<AlarmStateRule> AlarmRules
         {
             get { return GetValue<LantariaObservableCollection<AlarmStateRule>>(); }
@@ -111,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
         }
         public override string GetDefaultName()
         {
-            return DataManagement.AlarmEventLogging;
+            return DataManagementTexts.AlarmEventLogging;
         }
 
         protected override void GetChildren(List<IConfigurationNode> children)
