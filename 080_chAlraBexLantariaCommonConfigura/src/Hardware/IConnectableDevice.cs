@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Common;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 {

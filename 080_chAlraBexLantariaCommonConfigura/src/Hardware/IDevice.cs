@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Common;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

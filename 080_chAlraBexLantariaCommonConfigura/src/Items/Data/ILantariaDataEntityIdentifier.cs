@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Common;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
 {

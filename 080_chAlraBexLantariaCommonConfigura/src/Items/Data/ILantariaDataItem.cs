@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using ch.AlraBex.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
