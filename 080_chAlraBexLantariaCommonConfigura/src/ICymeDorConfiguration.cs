@@ -1,7 +1,5 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-    using ch.AlraBex.Lantaria.Common.Configuration.Definitions;
-    using ch.AlraBex.Lantaria.Common.Configuration.ExternalReferences;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Items;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;

@@ -4,8 +4,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     using System.Diagnostics.CodeAnalysis;
     using System.Xml.XPath;
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-    using ch.AlraBex.Lantaria.Common.Configuration.Definitions;
-    using ch.AlraBex.Lantaria.Common.Configuration.ExternalReferences;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
     using ch.AlraBex.Lantaria.Common.Configuration.Measurables;
@@ -15,7 +13,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
     using ch.AlraBex.Lantaria.Helper;
     using ch.AlraBex.Lantaria.Localization.Common.PhysicalValues;
-    using ch.AlraBex.Lantaria.Localization.Properties;
     using ch.AlraBex.Lantaria.Persistance.Business;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     

@@ -1,8 +1,6 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-    using ch.AlraBex.Lantaria.Common.Configuration.Definitions;
-    using ch.AlraBex.Lantaria.Common.Configuration.ExternalReferences;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
     using ch.AlraBex.Lantaria.Common.Configuration.MeasurementSetup;

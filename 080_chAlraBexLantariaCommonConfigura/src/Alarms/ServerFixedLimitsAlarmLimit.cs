@@ -1,9 +1,7 @@
 using System;
 using System.Linq.Expressions;
-using ch.AlraBex.Lantaria.ObjectDefinition.Factory;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.UnitsManagement;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Serializing;
-using ch.AlraBex.Lantaria.Common.Configuration.Factory;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.DataStorage.DataProvider.Filter;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Common;
-using ch.AlraBex.Lantaria.Common.Configuration.Factory;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 {

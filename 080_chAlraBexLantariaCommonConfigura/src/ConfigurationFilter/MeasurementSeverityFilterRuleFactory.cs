@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.Factory;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 {

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ProtoBuf;
 using System;

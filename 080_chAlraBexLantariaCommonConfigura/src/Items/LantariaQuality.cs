@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ch.AlraBex.Lantaria.Properties;
 

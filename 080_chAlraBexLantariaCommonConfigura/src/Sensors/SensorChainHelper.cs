@@ -4,9 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Components;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Families;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Usage;
-using ch.AlraBex.Lantaria.Common.Configuration.SpectraAndWaveforms.Components;
-using ch.AlraBex.Lantaria.Common.Configuration.SpectraAndWaveforms.Signals;
-using ch.AlraBex.Lantaria.Common.Configuration.SpectraAndWaveforms.TimeDomainFunctions;
 using ch.AlraBex.Lantaria.Sensors;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors

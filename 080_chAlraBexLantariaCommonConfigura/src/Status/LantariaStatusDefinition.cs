@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Encoding;
 using ProtoBuf;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Localization.Packages;
-using ch.AlraBex.Lantaria.UnitsManagement;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
     /// <summary>

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Localization.Packages;
-using ch.AlraBex.Lantaria.UnitsManagement;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
     /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.Common.Configuration.Units;
-using ch.AlraBex.Lantaria.Localization.Helpers;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Status

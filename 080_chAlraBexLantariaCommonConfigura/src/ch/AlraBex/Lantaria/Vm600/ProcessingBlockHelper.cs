@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Monitoring;
 using ch.AlraBex.Lantaria.Common.Configuration.Protection;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Common.Configuration.Units;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600
