@@ -2,7 +2,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 {
     using System;
     using System.Collections.Generic;
-    using Ch.AlraBex.Collections;
     using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Common.Configuration.Items;

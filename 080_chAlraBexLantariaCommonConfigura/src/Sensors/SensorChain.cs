@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Ch.Alrabex.Lantaria.Common.Properties;
-using Ch.AlraBex.Lantaria.Common.Configuration.Sensors.Factories;
+using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Factories;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluator
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Ch.AlraBex.Collections.Extensions;
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents.MachineComponentProviders;
