@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// Gets the element definition.
         /// </summary>
         /// <value>The element definition for the real type of this instance.</value>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

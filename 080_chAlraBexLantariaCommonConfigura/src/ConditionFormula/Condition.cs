@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
             get { return ConfigurationNodeTypeProvider.ConditionFormulaCondition; }
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

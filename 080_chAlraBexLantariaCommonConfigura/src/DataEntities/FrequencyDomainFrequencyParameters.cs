@@ -7,7 +7,7 @@ using ObjectDefinition.PropertyDefinition;
 using ObjectDefinition.ValueProvider;
 
 using Persistance;
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 using Lantaria.Localization.Packages.Common;
 

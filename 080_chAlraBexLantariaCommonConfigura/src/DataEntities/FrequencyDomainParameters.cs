@@ -7,7 +7,7 @@ using Definitions.Extensions;
 using ObjectDefinition.PropertyDefinition;
 using ObjectDefinition.ValueProvider;
 
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 public abstract class FrequencyDomainParameters : DomainParameters.DomainParameters, DomainParameters.IAveragingDomainParameters
 {

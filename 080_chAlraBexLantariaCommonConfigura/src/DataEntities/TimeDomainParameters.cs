@@ -9,7 +9,7 @@ using Helpers;
 using ObjectDefinition.PropertyDefinition;
 using ObjectDefinition.ValueProvider;
 
-using Persistance.Definitions;
+using Lantaria.Persistance.Definitions;
 
 public class TimeDomainParameters : DomainParameters.DomainParameters, DomainParameters.IAveragingDomainParameters
 {

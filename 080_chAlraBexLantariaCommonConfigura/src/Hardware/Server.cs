@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
         /// <summary>
         /// Instance overriden part of <see cref="PersistanceDefinition"/>
         /// </summary>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => Server.PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => Server.PersistanceDefinition;
 
         #endregion public constructors
 

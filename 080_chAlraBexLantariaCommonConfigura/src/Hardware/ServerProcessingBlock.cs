@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
         /// <summary>
         /// Instance overriden part of static <see cref="PersistanceDefinition"/>
         /// </summary>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => ServerProcessingBlock.PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => ServerProcessingBlock.PersistanceDefinition;
 
         #endregion public constructors
 

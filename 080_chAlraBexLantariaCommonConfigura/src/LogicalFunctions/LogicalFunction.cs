@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
     using Extensions;
     using Localization;
     using ObjectDefinition.PropertyDefinition;
-    using Persistance.Definitions;
+    using Lantaria.Persistance.Definitions;
     using Slots;
     using Validation;
     using ValidationFramework.Rules;
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
         /// When implemented in a derived class, returns the element's persistence definition
         /// </summary>
         /// <returns>IElementDefinition.</returns>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// Gets the input gates.

@@ -6,10 +6,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
     public class Bearing : DescribedMachineComponent
     {
         /// <summary>   Persistence definition. </summary>
-        public static readonly Persistance.Definitions.PersistedElementDefinition<Bearing> PersistanceDefinition =
-            new Persistance.Definitions.PersistedElementDefinition<Bearing>(
+        public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<Bearing> PersistanceDefinition =
+            new Lantaria.Persistance.Definitions.PersistedElementDefinition<Bearing>(
                 "Bearing",
-                new Persistance.Definitions.ObjectDefinition<Bearing, int>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<Bearing, int>(
                     "Number",
                     (n => n.Number),
                     (n, v) => { n.Number = v; },
@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
                 parentDefinition: DescribedMachineComponent.PersistanceDefinition);
 
         /// <inheritdoc />
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>   Number. </summary>
         /// <value> The number. </value>

@@ -6,8 +6,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
     public class BearingPlane : MachineComponent
     {
         /// <summary>   Persistence definition. </summary>
-        public static readonly Persistance.Definitions.PersistedElementDefinition<BearingPlane> PersistanceDefinition =
-            new Persistance.Definitions.PersistedElementDefinition<BearingPlane>(
+        public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<BearingPlane> PersistanceDefinition =
+            new Lantaria.Persistance.Definitions.PersistedElementDefinition<BearingPlane>(
                 "BearingPlanetest",
                 id => new BearingPlane(id),
                 parentDefinition: MachineComponent.PersistanceDefinition);
@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.BearingPlane;
 
         /// <inheritdoc />
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <inheritdoc />
         public BearingPlane() { }

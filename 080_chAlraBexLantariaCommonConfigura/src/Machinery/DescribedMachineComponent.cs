@@ -9,25 +9,25 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
     public class DescribedMachineComponent : MachineComponent
     {
         /// <summary>   Persistence definition. </summary>
-        public static readonly Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponent> PersistanceDefinition =
-            new Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponent>(
+        public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponent> PersistanceDefinition =
+            new Lantaria.Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponent>(
                 "DescribedMachineComponent",
-                new Persistance.Definitions.ObjectDefinition<DescribedMachineComponent,Common.Configuration.MachineComponents.MachineComponentDescriptor>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<DescribedMachineComponent,Common.Configuration.MachineComponents.MachineComponentDescriptor>(
                     "Descriptor",
                     n=> n.Descriptor,
                     (n,v)=>n.Descriptor=v),
-                new Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, DescribedMachineComponentConnection>(
+                new Lantaria.Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, DescribedMachineComponentConnection>(
                     "BackFwdConnections",
                     (n => n.BackwardConnections),
                     (n, v) => n.BackwardConnections.Add(v),
                     (n, v) => n.BackwardConnections.Remove(v)),
-                new Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, DescribedMachineComponentConnection>(
+                new Lantaria.Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, DescribedMachineComponentConnection>(
                     "FwdConnections",
                     (n => n.ForwardConnections),
                     (n, v) => n.ForwardConnections.Add(v),
                     (n, v) => n.ForwardConnections.Remove(v),
                     true),
-                new Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, MachineComponentPointLocation>(
+                new Lantaria.Persistance.Definitions.CollectionDefinition<DescribedMachineComponent, MachineComponentPointLocation>(
                     "PointLocations",
                     (n => n.PointLocations),
                     (n, v) => n.PointLocations.Add(v),
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
                 (id => new DescribedMachineComponent(id)),
                 parentDefinition: MachineComponent.PersistanceDefinition);
         /// <inheritdoc />
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>   Gets the descriptor. </summary>
         /// <value> The descriptor. </value>

@@ -7,23 +7,23 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
     public class DescribedMachineComponentConnection : ConfigurationNode
     {
         /// <summary>   Persistence definition. </summary>
-        public static readonly Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponentConnection> PersistanceDefinition =
-            new Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponentConnection>(
+        public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponentConnection> PersistanceDefinition =
+            new Lantaria.Persistance.Definitions.PersistedElementDefinition<DescribedMachineComponentConnection>(
                 "DescribedMachineComponentConnection",
-                new Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, DescribedMachineComponent>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, DescribedMachineComponent>(
                     "FromComponent",
                     n => n.FromComponent,
                     (n, v) => n.FromComponent = v),
-                new Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, Common.Configuration.MachineComponents.MachineComponentConnectionDescriptor>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, Common.Configuration.MachineComponents.MachineComponentConnectionDescriptor>(
                     "FromCompConn",
                     n => n.FromComponentConnectionDescriptor,
                     (n, v) => n.FromComponentConnectionDescriptor = v,
                     true),
-                new Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, DescribedMachineComponent>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, DescribedMachineComponent>(
                     "ToComponent",
                     n => n.ToComponent,
                     (n, v) => n.ToComponent = v),
-                new Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, Common.Configuration.MachineComponents.MachineComponentConnectionDescriptor>(
+                new Lantaria.Persistance.Definitions.ObjectDefinition<DescribedMachineComponentConnection, Common.Configuration.MachineComponents.MachineComponentConnectionDescriptor>(
                     "ToCompConn",
                     n => n.ToComponentConnectionDescriptor,
                     (n, v) => n.ToComponentConnectionDescriptor = v,
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
                 parentDefinition: ConfigurationNode.PersistanceDefinition);
 
         /// <inheritdoc />
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>   Gets the from component. </summary>
         /// <value> The from component. </value>

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
         ///   This is the persistance definition describing the configuration persistance schema that is needed to persist one
         ///   instance of this class to the configuration XML.
         /// </summary>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition {
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition {
             get {
                 return PersistanceDefinition;
             }

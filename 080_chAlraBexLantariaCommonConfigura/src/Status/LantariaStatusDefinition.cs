@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Status
         
         public string Name => this._name;
 
-        public Persistance.Definitions.Encoding.DataDomain DataDomain => this._dataDomain;
+        public Lantaria.Persistance.Definitions.Encoding.DataDomain DataDomain => this._dataDomain;
 
         public LantariaStatusDefinition(Guid id, string name, DataDomain dataDomain)
         {

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
     using CloneManager;
     using DataEntities;
     using ObjectDefinition.PropertyDefinition;
-    using Persistance.Definitions;
+    using Lantaria.Persistance.Definitions;
     using Validation;
     using Validation.Attributes;
     using Validation.Validators;

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
     using Items.Events;
     using Items.States;
     using ObjectDefinition.PropertyDefinition;
-    using Persistance.Definitions;
+    using Lantaria.Persistance.Definitions;
     using CloneManager;
 
     /// <summary>

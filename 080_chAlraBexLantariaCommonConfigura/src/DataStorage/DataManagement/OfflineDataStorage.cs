@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 
         #region Properties (Public)
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         [DependsOnProperty("Parent")]
         public DataManagement DataManagement => GetValue<DataManagement>();

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events
         #region Implementation of ILantariaEventEntity
 
         /// <inheritdoc />
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
         
         /// <inheritdoc />
         public override string Name => _definition.Name;
