@@ -1,6 +1,4 @@
 using ch.AlraBex.Lantaria.Localization.Packages;
-using ch.AlraBex.Lantaria.Common.Configuration.Base.Predefined;
-using ch.AlraBex.Lantaria.Common.Configuration.Base.SensorsAndChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;

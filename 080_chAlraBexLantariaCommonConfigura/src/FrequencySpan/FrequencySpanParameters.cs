@@ -3,8 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan.Validation;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;
-using ch.AlraBex.Lantaria.Localization.Localization;
-using LantariaCommon.Utilities.ObjectDefinition;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
 {

@@ -15,7 +15,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
-using Configurators = ch.AlraBex.Lantaria.Localization.Clients.Configurators;
+using ConfiguratorTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.States
 {
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         public MachineTrain MachineTrain => (Parent as MachineStatesGroup)?.MachineTrain;
 
         [ProtoMember(3)]
-        [LocalizedDisplayName(typeof(Configurators.Machinery), nameof(Color))]
+        [LocalizedDisplayName(typeof(ConfiguratorTexts.Machinery), nameof(Color))]
         public Color Color
         {
             get => GetValue<Color>(nameof(Color));
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
                                                 new EqualsValidationRule<CustomMachineState, bool>(ValidationResultLevel.Error,
                                                                                                    o => o.HasConditionRecursiveReferences(),
                                                                                                    o => false,
-                                                                                                   _ => Configurators.Machinery.RecursiveReferencesToMachineStatesAreNotAllowed)
+                                                                                                   _ => ConfiguratorTexts.Machinery.RecursiveReferencesToMachineStatesAreNotAllowed)
                                             };
             return new ValidationRuleSet(GetType(), rules, defaultRuleSet);
         }

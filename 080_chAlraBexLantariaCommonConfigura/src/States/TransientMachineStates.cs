@@ -20,7 +20,6 @@ using ch.AlraBex.Lantaria.Localization.Common.Attributes;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
-using ch.AlraBex.Lantaria.Units.Units;
 using Drawing = System.Drawing;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using Alarms = ch.AlraBex.Lantaria.Localization.Packages.Common.Alarms;

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.PersistedActions;
-using ch.AlraBex.Lantaria.Mathematical.Operations.Formulas;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 
