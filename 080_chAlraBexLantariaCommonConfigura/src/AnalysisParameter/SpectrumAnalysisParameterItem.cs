@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Physics;
 using JetBrains.Annotations;
 using ProtoBuf;
 

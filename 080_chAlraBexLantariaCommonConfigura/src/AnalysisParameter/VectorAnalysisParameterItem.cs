@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Physics;
 using JetBrains.Annotations;
 using ProtoBuf;
 

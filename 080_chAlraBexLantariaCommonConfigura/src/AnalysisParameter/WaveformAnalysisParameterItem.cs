@@ -3,7 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Physics;
 using JetBrains.Annotations;
 using ProtoBuf;
 

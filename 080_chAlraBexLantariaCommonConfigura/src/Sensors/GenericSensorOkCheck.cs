@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Physics;
 using ch.AlraBex.Lantaria.TransferFunctions;
 using ch.AlraBex.Lantaria.Validation;
 using static ch.AlraBex.Lantaria.Common.Configuration.Sensors.SensorOkCheckConstants;
