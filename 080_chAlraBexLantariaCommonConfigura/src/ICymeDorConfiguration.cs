@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     using ch.AlraBex.Lantaria.Common.Configuration.Items;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-    using ch.AlraBex.Lantaria.Common.Configuration.Resources;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Catalog;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.UndoRedo;

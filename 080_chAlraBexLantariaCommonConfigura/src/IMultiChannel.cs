@@ -6,14 +6,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-    using ch.AlraBex.Lantaria.Common.Configuration.Measurables;
-    using ch.AlraBex.Lantaria.Common.Configuration.Resources;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Catalog;
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-    using ch.AlraBex.Lantaria.Helper;
-    using ch.AlraBex.Lantaria.Localization.Common.PhysicalValues;
-    using ch.AlraBex.Lantaria.Persistance.Business;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     
 

@@ -3,11 +3,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-    using ch.AlraBex.Lantaria.Common.Configuration.MeasurementSetup;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-    using ch.AlraBex.Lantaria.Common.Configuration.VariableMappingRegistry;
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-    using ch.AlraBex.Lantaria.Persistance.Business;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Infrastructure.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ch.AlraBex.Infrastructure.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.ObjectSelector;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

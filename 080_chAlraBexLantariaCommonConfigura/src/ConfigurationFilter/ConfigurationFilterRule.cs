@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.DataStorage.DataProvider.Filter;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Common;

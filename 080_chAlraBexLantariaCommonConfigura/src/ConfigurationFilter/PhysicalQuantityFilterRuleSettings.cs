@@ -1,6 +1,4 @@
-using ch.AlraBex.Lantaria.Configuring.SensorConfiguration;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Common.Configuration.ToplevelNodes;
 using System.Collections.Generic;
 using System;
 

@@ -2,7 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
-using ch.AlraBex.Lantaria.ObjectDefinition.Tools;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.TransferFunctions;
 

@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
-using ch.AlraBex.Lantaria.ObjectDefinition.Tools;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities

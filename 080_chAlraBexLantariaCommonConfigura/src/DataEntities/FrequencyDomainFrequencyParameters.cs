@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using Helpers;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
 using Persistance;
 using Lantaria.Persistance.Definitions;

@@ -2,10 +2,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 using System;
 
-using Definitions.Extensions;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
 using Lantaria.Persistance.Definitions;
 

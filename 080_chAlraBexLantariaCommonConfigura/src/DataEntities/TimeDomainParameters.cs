@@ -2,12 +2,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 using System;
 
-using Definitions.Extensions;
 
 using Helpers;
 
 using ObjectDefinition.PropertyDefinition;
-using ObjectDefinition.ValueProvider;
 
 using Lantaria.Persistance.Definitions;
 

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Persistance.Caching;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Persistance.Caching;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;
 

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common;
-using ch.AlraBex.Lantaria.Common.Configuration.Utilities;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using PhysicalValueRange = ch.AlraBex.Lantaria.Common.PhysicalValueRange;
+using PhysicalValueRange = ch.AlraBex.Lantaria.PhysicalValueRange;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.InputChannels
 {

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Units;
-using PhysicalValueRange = ch.AlraBex.Lantaria.Common.PhysicalValueRange;
+using PhysicalValueRange = ch.AlraBex.Lantaria.PhysicalValueRange;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.InputChannels
 {

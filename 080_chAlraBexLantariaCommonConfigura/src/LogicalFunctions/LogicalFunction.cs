@@ -15,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
     using Slots;
     using Validation;
     using ValidationFramework.Rules;
-    using ValidationFramework.Validator;
 
     using Lantaria.Collections;
 

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Provider;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.DataAcquisition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Extensions;
-using ch.AlraBex.Lantaria.Resource;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 {

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Extensions;
-using ch.AlraBex.Lantaria.Resource;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 {

@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
     using System;
 
     using ch.AlraBex.Lantaria.Common.Configuration.Properties;
-    using ch.AlraBex.Lantaria.Framework.CMS.Ports.Modbus;
 
     public static class DigitalDataTypeExtension
     {

@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
     using System;
     using System.Collections.Generic;
 
-    using ch.AlraBex.Lantaria.BaseUnit.MeasurementProcessing.ExpressionNodes;
 
     public static class ModbusHelper
     {

@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Monitoring
     using System.Linq;
 
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-    using ch.AlraBex.Lantaria.Framework.Instrumentation;
 
     /// <summary>
     /// Process-wide registry; the list has no locking, so registration and lookup from several

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ch.AlraBex.Type;
 using ch.AlraBex.Lantaria.Common.Sensors;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors

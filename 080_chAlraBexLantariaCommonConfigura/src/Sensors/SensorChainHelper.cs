@@ -1,10 +1,7 @@
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.Acquisition.ProcessUnitCoordination;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Components;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Families;
-using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Usage;
-using ch.AlraBex.Lantaria.Sensors;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 {

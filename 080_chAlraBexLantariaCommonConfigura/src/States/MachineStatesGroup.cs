@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     using System.Linq;
 
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-    using ch.AlraBex.Lantaria.Common.Configuration.Constants;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;

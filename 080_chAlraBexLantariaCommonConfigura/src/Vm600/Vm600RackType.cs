@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Configuration.Vm600.TransducerFetection;
 using ch.AlraBex.Lantaria.Model;
 using System.Xml.Serialization;
 

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.Setting
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.TestValues;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Common.Configuration.Views;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.PersistedActions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Formulas.EvaluableExpressions.ScalarExpressions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 

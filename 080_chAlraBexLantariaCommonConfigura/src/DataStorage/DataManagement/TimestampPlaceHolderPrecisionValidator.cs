@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ValidationResultLevels;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Message;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
-using ch.AlraBex.Lantaria.Message;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Mathematical.Formula;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Units.UnitsMatching;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 

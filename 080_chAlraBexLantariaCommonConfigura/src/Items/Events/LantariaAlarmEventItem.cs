@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 using ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Common.Auxiliaries.Designer;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.ObjectDefinition;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.ComponentModel;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validator;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Linq.Expressions;
-using ch.AlraBex.Lantaria.Common.Configuration.Util;
 using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Operands;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.Commons.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluator
     using System.Linq;
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-    using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents.MachineComponentProviders;
+    using static ch.AlraBex.Lantaria.Common.Configuration.MachineComponents.MachineComponentProviders;
     using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluators.Context;
 
     /// <summary>

@@ -1,7 +1,5 @@
 using ch.AlraBex.Lantaria.Collections;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage.CrossCorrelationRule;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Localization.Attributes;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Monitoring;
-using ch.AlraBex.Lantaria.Common.Configuration.StateMonitoring;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.EntityFilter
 {
