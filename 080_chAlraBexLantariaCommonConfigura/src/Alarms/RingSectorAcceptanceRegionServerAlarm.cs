@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
-using Rectifier = ch.AlraBex.Schemas.Domain.Definition.Data.Rectifier;
+using Rectifier = ch.AlraBex.Lantaria.Rectifier;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 {
