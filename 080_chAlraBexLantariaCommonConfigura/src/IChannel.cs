@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+    public interface IChannel : IConfigurationNode
+    {
+        IConfigurationNode ProcessingBlock { get; }
+    }
+}
