@@ -1,5 +1,6 @@
 using System.Text;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 

@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
