@@ -5,6 +5,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
     /// </summary>
     public interface IDomainStaticDataEntityWithInputProvider : IDomainStaticDataEntity
     {
-        DataEntitiesOwner.IInputChannelOwner InputProvider { get; set; }
+        IInputChannelOwner InputProvider { get; set; }
     }
 }

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Gateways
         /// Resolved through GetValue and marked as depending on Parent, so the value follows the
         /// node when it is moved to another parent.
         /// </summary>
-        [ch.AlraBex.Lantaria.Model.DependsOnProperty(nameof(Parent))]
+        [ch.AlraBex.Lantaria.DependsOnProperty(nameof(Parent))]
         public GatewayGroup GatewayGroup => GetValue<GatewayGroup>(nameof(GatewayGroup));
 
         #endregion

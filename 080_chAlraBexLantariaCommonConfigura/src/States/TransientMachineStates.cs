@@ -22,7 +22,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
 using Drawing = System.Drawing;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
-using Alarms = ch.AlraBex.Lantaria.Localization.Packages.Common.Alarms;
+using AlarmsTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.Alarms;
 using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.States
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
       set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Alarms), nameof(Alarms.SpeedText))]
+    [LocalizedDisplayName(typeof(AlarmsTexts), nameof(AlarmsTexts.SpeedText))]
     public IStaticDataEntity LimitSource
     {
       get => GetValue<IStaticDataEntity>();
