@@ -1,6 +1,5 @@
 using System.ComponentModel;
 
-using ch.AlraBex.Lantaria.Wpf.Converters;
 
 using RelaysPackage = ch.AlraBex.Lantaria.Localization.Packages.Common.Relays;
 

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
-using ch.AlraBex.Lantaria.ObjectDefinition.Interfaces;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.UndoRedo;
