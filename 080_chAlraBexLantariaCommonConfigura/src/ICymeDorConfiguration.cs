@@ -1,12 +1,9 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-    using ch.AlraBex.Lantaria.Common.Configuration.Definitions;
-    using ch.AlraBex.Lantaria.Common.Configuration.ExternalReferences;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Items;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-    using ch.AlraBex.Lantaria.Common.Configuration.Resources;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Catalog;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.UndoRedo;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Infrastructure.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
@@ -9,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
-using Rectifier = ch.AlraBex.Schemas.Domain.Definition.Data.Rectifier;
+using Rectifier = ch.AlraBex.Lantaria.Rectifier;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 {

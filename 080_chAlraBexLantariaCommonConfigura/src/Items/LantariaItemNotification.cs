@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ProtoBuf;
 using System;
 

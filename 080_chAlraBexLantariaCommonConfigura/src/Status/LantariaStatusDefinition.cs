@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.Common.Configuration.LantariaObject;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Status

@@ -9,16 +9,16 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
-using ch.AlraBex.Lantaria.ObjectDefinition.Interfaces;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.UndoRedo;
 using DataManagement = ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement;
 using DataManagementTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;
+using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {
-	[LocalizedDisplayName(typeof (Machinery), "DatabaseBackup")]
+	[LocalizedDisplayName(typeof (MachineryTexts), "DatabaseBackup")]
 	public class DatabaseBackup : ConfigurationNode
 	{
 		#region Protected Properties
