@@ -20,7 +20,6 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Service;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
-using static YBKXDVGVSW;
 #pragma warning disable CS1591
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
@@ -78,8 +77,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
         public virtual Guid Id
         {
-            get => GetValue<Guid>(BFFHVLGJFI(35856));
-            set => SetValue(value, BFFHVLGJFI(33680));
+            get => GetValue<Guid>(ResourceStrings.Get(35856));
+            set => SetValue(value, ResourceStrings.Get(33680));
         }
 
         #endregion
@@ -89,8 +88,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
         public virtual IConfigurationNode Parent
         {
-            get => GetValue<IConfigurationNode>(BFFHVLGJFI(33389));
-            set => SetValue(value, BFFHVLGJFI(33522));
+            get => GetValue<IConfigurationNode>(ResourceStrings.Get(33389));
+            set => SetValue(value, ResourceStrings.Get(33522));
         }
 
         public abstract string SerializationDisplayedIdentifier { get; }
@@ -134,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// </summary>
         protected ConfigurationNodeBase()
         {
-            SetValue(Guid.NewGuid(), BFFHVLGJFI(34243));
+            SetValue(Guid.NewGuid(), ResourceStrings.Get(34243));
         }
 
         protected ConfigurationNodeBase(Guid id)
@@ -440,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             {
                 CallValueSetPropertyHooks(propertyName, previousValue, newValue);
             }
-            if (propertyName == BFFHVLGJFI(34573))
+            if (propertyName == ResourceStrings.Get(34573))
             {
                 HandleParentChainChanged();
             }
@@ -609,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// ElementDefinition.
         /// </summary>
         public static readonly PersistedElementDefinition<ConfigurationNodeBase> PersistanceDefinition
-            = new PersistedElementDefinition<ConfigurationNodeBase>(BFFHVLGJFI(34580), new IPropertyDefinition<ConfigurationNodeBase>[0], null, null);
+            = new PersistedElementDefinition<ConfigurationNodeBase>(ResourceStrings.Get(34580), new IPropertyDefinition<ConfigurationNodeBase>[0], null, null);
         #endregion
     }
 }

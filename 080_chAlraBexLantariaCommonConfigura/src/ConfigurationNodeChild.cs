@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.UndoRedo;
-using static YBKXDVGVSW;
 #pragma warning disable CS1591
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
@@ -20,8 +19,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
         public IConfigurationNode Parent
         {
-            get { return GetValue<IConfigurationNode>(BFFHVLGJFI(35997)); }
-            set { SetValue(value, BFFHVLGJFI(36685)); }
+            get { return GetValue<IConfigurationNode>(ResourceStrings.Get(35997)); }
+            set { SetValue(value, ResourceStrings.Get(36685)); }
         }
 
         /// <summary>
@@ -36,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 
-            if (propertyName == BFFHVLGJFI(36771))
+            if (propertyName == ResourceStrings.Get(36771))
             {
                 HandleParentChainChanged();
             }
@@ -48,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// </summary>
         protected override bool ShouldPropertyBeRegistered<T>(string propertyName, T previousValue, T newValue)
         {
-            return propertyName != BFFHVLGJFI(36793)
+            return propertyName != ResourceStrings.Get(36793)
                 && base.ShouldPropertyBeRegistered(propertyName, previousValue, newValue);
         }
 

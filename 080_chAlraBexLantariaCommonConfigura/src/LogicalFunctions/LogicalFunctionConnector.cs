@@ -14,14 +14,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
         /// Guid.
         /// </summary>
         public static readonly PersistedElementDefinition<LogicalFunctionConnector> PersistanceDefinition =
-            new(StringTable.BFFHVLGJFI(113110),
+            new(ResourceStrings.Get(113110),
                 new IPropertyDefinition<LogicalFunctionConnector>[]
                 {
-                    new ObjectDefinition<LogicalFunctionConnector, Guid>(StringTable.BFFHVLGJFI(112718), l => l.Id, (l, id) => l.Id = id, true),
-                    new ObjectDefinition<LogicalFunctionConnector, LogicalFunctionGate>(StringTable.BFFHVLGJFI(112666), l => l.ConnectedFrom, (l, connectedFrom) => l.ConnectedFrom = connectedFrom, false),
-                    new ObjectDefinition<LogicalFunctionConnector, LogicalFunctionGate>(StringTable.BFFHVLGJFI(112839), l => l.ConnectedTo, (l, connectedTo) => l.ConnectedTo = connectedTo, false),
-                    new ObjectDefinition<LogicalFunctionConnector, int>(StringTable.BFFHVLGJFI(112859), l => l.ConnectionFromItemPointIndex, (l, connectionFromItemPointIndex) => l.ConnectionFromItemPointIndex = connectionFromItemPointIndex, true),
-                    new ObjectDefinition<LogicalFunctionConnector, int>(StringTable.BFFHVLGJFI(112793), l => l.ConnectionToItemPointIndex, (l, connectionToItemPointIndex) => l.ConnectionToItemPointIndex = connectionToItemPointIndex, true)
+                    new ObjectDefinition<LogicalFunctionConnector, Guid>(ResourceStrings.Get(112718), l => l.Id, (l, id) => l.Id = id, true),
+                    new ObjectDefinition<LogicalFunctionConnector, LogicalFunctionGate>(ResourceStrings.Get(112666), l => l.ConnectedFrom, (l, connectedFrom) => l.ConnectedFrom = connectedFrom, false),
+                    new ObjectDefinition<LogicalFunctionConnector, LogicalFunctionGate>(ResourceStrings.Get(112839), l => l.ConnectedTo, (l, connectedTo) => l.ConnectedTo = connectedTo, false),
+                    new ObjectDefinition<LogicalFunctionConnector, int>(ResourceStrings.Get(112859), l => l.ConnectionFromItemPointIndex, (l, connectionFromItemPointIndex) => l.ConnectionFromItemPointIndex = connectionFromItemPointIndex, true),
+                    new ObjectDefinition<LogicalFunctionConnector, int>(ResourceStrings.Get(112793), l => l.ConnectionToItemPointIndex, (l, connectionToItemPointIndex) => l.ConnectionToItemPointIndex = connectionToItemPointIndex, true)
                 },
                 id => new LogicalFunctionConnector(id),
                 null,
@@ -32,20 +32,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
 
         public Guid Id
         {
-            get => GetValue<Guid>(StringTable.BFFHVLGJFI(110475));
-            set => SetValue(value, StringTable.BFFHVLGJFI(110125));
+            get => GetValue<Guid>(ResourceStrings.Get(110475));
+            set => SetValue(value, ResourceStrings.Get(110125));
         }
 
         public LogicalFunctionGate ConnectedFrom
         {
-            get => GetValue<LogicalFunctionGate>(StringTable.BFFHVLGJFI(110122));
-            set => SetValue(value, StringTable.BFFHVLGJFI(108366));
+            get => GetValue<LogicalFunctionGate>(ResourceStrings.Get(110122));
+            set => SetValue(value, ResourceStrings.Get(108366));
         }
 
         public LogicalFunctionGate ConnectedTo
         {
-            get => GetValue<LogicalFunctionGate>(StringTable.BFFHVLGJFI(108352));
-            set => SetValue(value, StringTable.BFFHVLGJFI(108348));
+            get => GetValue<LogicalFunctionGate>(ResourceStrings.Get(108352));
+            set => SetValue(value, ResourceStrings.Get(108348));
         }
 
         /// <summary>
@@ -54,14 +54,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
         /// </summary>
         public int ConnectionFromItemPointIndex
         {
-            get => GetValue<int>(StringTable.BFFHVLGJFI(108336));
-            set => SetValue(value, StringTable.BFFHVLGJFI(108262));
+            get => GetValue<int>(ResourceStrings.Get(108336));
+            set => SetValue(value, ResourceStrings.Get(108262));
         }
 
         public int ConnectionToItemPointIndex
         {
-            get => GetValue<int>(StringTable.BFFHVLGJFI(113012));
-            set => SetValue(value, StringTable.BFFHVLGJFI(113123));
+            get => GetValue<int>(ResourceStrings.Get(113012));
+            set => SetValue(value, ResourceStrings.Get(113123));
         }
 
         /// <summary>

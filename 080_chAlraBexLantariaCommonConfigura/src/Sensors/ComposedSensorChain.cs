@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
                                    // The family always comes from the transducer. It cannot be set
                                    // on a composed chain, so the setter always throws.
                                    get => TransducerConfiguration.Transducer.SensorFamily;
-                                   set => throw new InvalidOperationException(LibOneLocalization.BFFHVLGJFI(6009));
+                                   set => throw new InvalidOperationException(ResourceStrings.Get(6009));
                                  }
 
     public ConditionerConfiguration ConditionerConfiguration

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         [ProtoMember(1)]
         private bool _canTriggerDataLogging = true;
 
-        public override Uri Image => new Uri(YBKXDVGVSW.BFFHVLGJFI(48454));
+        public override Uri Image => new Uri(ResourceStrings.Get(48454));
 
         [DependsOnProperty(nameof(Parent))]
         public ISlot Slot => GetValue<ISlot>(nameof(Slot));

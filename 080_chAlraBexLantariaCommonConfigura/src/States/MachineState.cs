@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         static MachineState()
         {
             // Declares no properties of its own and only chains to the state entity definition.
-            PersistanceDefinition = new PersistedElementDefinition<MachineState>(YBKXDVGVSW.BFFHVLGJFI(48620),
+            PersistanceDefinition = new PersistedElementDefinition<MachineState>(ResourceStrings.Get(48620),
                                                                       new IPropertyDefinition<MachineState>[]
                                                                           {
                                                                           },

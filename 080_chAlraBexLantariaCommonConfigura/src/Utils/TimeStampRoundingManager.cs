@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Utils
     /// </summary>
     public class TimeStampRoundingManager
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(YBKXDVGVSW.BFFHVLGJFI(47774));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(ResourceStrings.Get(47774));
 
         private readonly TimeSpan _updateRate;
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Utils
                 // An identical raw timestamp is a repeat of the previous item and is rejected.
                 if (originalTimeStamp == previousData.RawTimeStamp)
                 {
-                    _logger.Debug(YBKXDVGVSW.BFFHVLGJFI(47897), dataEntity.Name, originalTimeStamp);
+                    _logger.Debug(ResourceStrings.Get(47897), dataEntity.Name, originalTimeStamp);
                     return false;
                 }
 
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Utils
                 // entity yields at most one item per slot.
                 if (roundedTimeStamp == previousData.PreviousTimeStamp)
                 {
-                    _logger.Debug(YBKXDVGVSW.BFFHVLGJFI(47684), dataEntity.Name, originalTimeStamp, roundedTimeStamp);
+                    _logger.Debug(ResourceStrings.Get(47684), dataEntity.Name, originalTimeStamp, roundedTimeStamp);
                     return false;
                 }
             }

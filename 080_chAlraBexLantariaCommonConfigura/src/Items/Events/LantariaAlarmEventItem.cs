@@ -97,7 +97,7 @@ public class LantariaAlarmEventItem : LantariaSystemGeneratedEventItem, ILantari
         // An unnamed data entity falls back to a label built from its type name and id. No data
         // entity at all yields an empty string rather than null.
         if (TryGetDataEntity(out IDataEntity dataEntity))
-            return string.IsNullOrEmpty(dataEntity.Name) ? $"{dataEntity.Type.Name}{YBKXDVGVSW.BFFHVLGJFI(113994)}{dataEntity.Id}{YBKXDVGVSW.BFFHVLGJFI(111200)}" : dataEntity.Name;
+            return string.IsNullOrEmpty(dataEntity.Name) ? $"{dataEntity.Type.Name}{ResourceStrings.Get(113994)}{dataEntity.Id}{ResourceStrings.Get(111200)}" : dataEntity.Name;
 
         return string.Empty;
     }

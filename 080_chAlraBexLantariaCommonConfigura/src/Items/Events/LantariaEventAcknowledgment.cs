@@ -38,14 +38,14 @@ public class LantariaEventAcknowledgment : ILantariaEventAcknowledgment
     public LantariaEventAcknowledgment(DateTime timeStamp, string user, string comment = null)
     {
         if (user == null)
-            throw new ArgumentNullException(nameof(user), YBKXDVGVSW.BFFHVLGJFI(111225));
+            throw new ArgumentNullException(nameof(user), ResourceStrings.Get(111225));
 
         // An empty user name is accepted and replaced by a fixed name with a warning. A null user
         // name is rejected.
         if (user == string.Empty)
         {
-            user = YBKXDVGVSW.BFFHVLGJFI(111173);
-            _logger.Warning(YBKXDVGVSW.BFFHVLGJFI(111192) + user + YBKXDVGVSW.BFFHVLGJFI(111108));
+            user = ResourceStrings.Get(111173);
+            _logger.Warning(ResourceStrings.Get(111192) + user + ResourceStrings.Get(111108));
         }
         // Must satisfy round-trip because time stamps are rounded at millisecond
         m_timeStamp = timeStamp.RoundAtMillisecond();
@@ -54,7 +54,7 @@ public class LantariaEventAcknowledgment : ILantariaEventAcknowledgment
         m_comment = comment ?? string.Empty;
     }
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(YBKXDVGVSW.BFFHVLGJFI(111746));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(ResourceStrings.Get(111746));
 
     /// <summary>
     /// Parameterless constructor used by protobuf-net for deserialization.

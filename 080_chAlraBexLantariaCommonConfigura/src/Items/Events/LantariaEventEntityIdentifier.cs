@@ -72,6 +72,6 @@ public class LantariaEventEntityIdentifier : ILantariaEventEntityIdentifier
     public override string ToString()
     {
         return
-            $"{YBKXDVGVSW.BFFHVLGJFI(112196)}{ConfigurationNodeId}{YBKXDVGVSW.BFFHVLGJFI(112213)}{ConfigurationNodeRevision}{YBKXDVGVSW.BFFHVLGJFI(112174)}{DefinitionId}{YBKXDVGVSW.BFFHVLGJFI(112167)}";
+            $"{ResourceStrings.Get(112196)}{ConfigurationNodeId}{ResourceStrings.Get(112213)}{ConfigurationNodeRevision}{ResourceStrings.Get(112174)}{DefinitionId}{ResourceStrings.Get(112167)}";
     }
 }

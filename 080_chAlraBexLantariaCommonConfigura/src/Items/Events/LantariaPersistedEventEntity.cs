@@ -49,12 +49,12 @@ public abstract class LantariaPersistedEventEntity : LantariaEventEntity
         // base entity definition is the parent.
         PersistanceDefinition =
             new PersistedElementDefinition<LantariaPersistedEventEntity>(
-                YBKXDVGVSW.BFFHVLGJFI(112362),
+                ResourceStrings.Get(112362),
                 new IPropertyDefinition<LantariaPersistedEventEntity>[]
                 {
-                    new ObjectDefinition<LantariaPersistedEventEntity, ILantariaPersistedEventDefinition>(YBKXDVGVSW.BFFHVLGJFI(118074), n => n.Definition,
+                    new ObjectDefinition<LantariaPersistedEventEntity, ILantariaPersistedEventDefinition>(ResourceStrings.Get(118074), n => n.Definition,
                                                                                                 (n, v) => n.Definition = v, true),
-                    new ObjectDefinition<LantariaPersistedEventEntity, IConfigurationNode>(YBKXDVGVSW.BFFHVLGJFI(118031), e => e.ConfigurationNode, (e, v) =>
+                    new ObjectDefinition<LantariaPersistedEventEntity, IConfigurationNode>(ResourceStrings.Get(118031), e => e.ConfigurationNode, (e, v) =>
                               {
                                   e.ConfigurationNode = v;
                               }, false)

@@ -15,7 +15,7 @@ public abstract class LantariaProvidedEventEntity : LantariaEventEntity, ILantar
 
     public static readonly new ProvidedElementDefinition<LantariaProvidedEventEntity, IConfigurationNode, Guid>
         PersistanceDefinition =
-            new(YBKXDVGVSW.BFFHVLGJFI(118251), entity => entity.ConfigurationNode, (entity, _) => entity.DefinitionId,
+            new(ResourceStrings.Get(118251), entity => entity.ConfigurationNode, (entity, _) => entity.DefinitionId,
                 (node, guid) => node.EventEntities.OfType<LantariaProvidedEventEntity>().First(e => e.DefinitionId.Equals(guid)));
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;

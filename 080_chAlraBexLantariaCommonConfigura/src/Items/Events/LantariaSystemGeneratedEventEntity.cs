@@ -18,7 +18,7 @@ public class LantariaSystemGeneratedEventEntity : LantariaProvidedEventEntity, I
     private readonly IEnumerable<ILantariaEntity> _sourceEntities;
 
     public static readonly new ProvidedElementDefinition<LantariaSystemGeneratedEventEntity, IConfigurationNode, Guid>
-        PersistanceDefinition = new(YBKXDVGVSW.BFFHVLGJFI(115171), entity => entity.ConfigurationNode, (entity, _) => entity.DefinitionId,
+        PersistanceDefinition = new(ResourceStrings.Get(115171), entity => entity.ConfigurationNode, (entity, _) => entity.DefinitionId,
                                     (node, guid) => (LantariaSystemGeneratedEventEntity)node.EventEntities.First(e => e.DefinitionId.Equals(guid)));
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;

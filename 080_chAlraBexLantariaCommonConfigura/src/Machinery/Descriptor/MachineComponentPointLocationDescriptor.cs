@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor
         /// A <see cref="T:System.String"/> that represents the current <see cref="T:System.Object"/>.
         /// </returns>
         /// <filterpriority>2</filterpriority>
-        public override string ToString() => global::StringTable.BFFHVLGJFI(109038)
+        public override string ToString() => ResourceStrings.Get(109038)
                                            + this.Id.ToString();
     }
 }

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
         /// <summary>
         /// Uses the standard message from the string table when the caller gives no custom message.
         /// </summary>
-        public NotNullValidationAttribute(ValidationResultLevel level) : this(global::StringTable.BFFHVLGJFI(41679), level)
+        public NotNullValidationAttribute(ValidationResultLevel level) : this(ResourceStrings.Get(41679), level)
         {
         }
 

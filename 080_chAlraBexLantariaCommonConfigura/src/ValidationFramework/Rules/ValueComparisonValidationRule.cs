@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
             if (_otherPropertiesChain.Count > 1)
             {
                 int itemsCount = _otherPropertiesChain.Count;
-                errorMessageArguments.Add(GetLocalizedName(_otherPropertiesChain[itemsCount - 2]) + YBKXDVGVSW.BFFHVLGJFI(47922) + GetLocalizedName(_otherPropertiesChain[itemsCount - 1]));
+                errorMessageArguments.Add(GetLocalizedName(_otherPropertiesChain[itemsCount - 2]) + ResourceStrings.Get(47922) + GetLocalizedName(_otherPropertiesChain[itemsCount - 1]));
             }
             else if (_otherPropertiesChain.Count == 1)
             {
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
                     ErrorTemplate = _ => ValidationRule.IsValueNotEqualsReferenceValidation_DefaultMessage;
                     break;
                 default:
-                    throw new ArgumentOutOfRangeException(YBKXDVGVSW.BFFHVLGJFI(47886), _valueComparisonType, null);
+                    throw new ArgumentOutOfRangeException(ResourceStrings.Get(47886), _valueComparisonType, null);
             }
         }
     }
