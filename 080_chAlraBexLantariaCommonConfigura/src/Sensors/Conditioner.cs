@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Common.Sensors;
+using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Components;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
 /// <summary>

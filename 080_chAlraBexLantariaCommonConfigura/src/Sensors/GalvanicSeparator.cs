@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Sensors;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
 /// <summary>

@@ -58,7 +58,7 @@ public class GenericSensorOkCheck : Bindable, ISensorOkCheck
     /// <summary>
     /// Gets or sets the upper limit
     /// </summary>
-    [ComparePhysicalValueValidation(nameof(LowerLimitValue), ValueComparisonType.GreaterThan)]
+    [ComparePhysicalValueValidation(nameof(LowerLimitValue), ValueComparisonType.Greater)]
     [VoltageAndAmpereRangeValidation(VOLTAGE_MIN_VALUE, VOLTAGE_MAX_VALUE, AMPERE_MIN_VALUE, AMPERE_MAX_VALUE)]
     public PhysicalValue UpperLimitValue
     {
@@ -69,7 +69,7 @@ public class GenericSensorOkCheck : Bindable, ISensorOkCheck
     /// <summary>
     /// Gets or sets the lower limit
     /// </summary>
-    [ComparePhysicalValueValidation(nameof(UpperLimitValue), ValueComparisonType.LessThan)]
+    [ComparePhysicalValueValidation(nameof(UpperLimitValue), ValueComparisonType.Less)]
     [VoltageAndAmpereRangeValidation(VOLTAGE_MIN_VALUE, VOLTAGE_MAX_VALUE, AMPERE_MIN_VALUE, AMPERE_MAX_VALUE)]
     public PhysicalValue LowerLimitValue
     {

@@ -1,6 +1,8 @@
 using System.Text;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Validation;
+using ch.AlraBex.Lantaria.TransferFunctions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
@@ -72,7 +74,7 @@ public class Ipc707SilSensorOkCheck
     /// <summary>
     /// Gets or sets the upper limit value.
     /// </summary>
-    [ComparePhysicalValueValidation(nameof(NormalOperationValue), ValueComparisonType.GreaterThan, "")]
+    [ComparePhysicalValueValidation(nameof(NormalOperationValue), ValueComparisonType.Greater, "")]
     [VoltageAndAmpereRangeValidation(-30d, 30d, -0.03f, 0.03f)]
     public PhysicalValue UpperLimitValue
     {

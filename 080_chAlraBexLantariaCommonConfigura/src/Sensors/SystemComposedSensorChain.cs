@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Localization.Packages.Common;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 

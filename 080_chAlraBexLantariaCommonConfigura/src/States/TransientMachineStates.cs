@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         new ValueComparisonValidationRule<TransientMachineStates>(ValidationResultLevel.Info, 
                                                                   t => t.UpperLimit,
                                                                   t => t.LowerLimit,
-                                                                  ValueComparisonType.GreaterThanOrEqual,
+                                                                  ValueComparisonType.GreaterOrEquals,
                                                                   t => string.Format(Clients.Configurators.Machinery.TransientMachineStateUpperLimitInvalidErrorMessage, t.UpperLimit, t.LowerLimit),
                                                                   t => t.UpperLimit != null && t.LowerLimit != null,
                                                                   n => n.UpperLimit),
