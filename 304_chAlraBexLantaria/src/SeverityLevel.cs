@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace ch.AlraBex.Lantaria
 {
-	public struct SeverityLevel : IEquatable<SeverityLevel>
+	public struct SeverityLevel : IEquatable<SeverityLevel>, IComparable<SeverityLevel>
 	{
 		private const byte NegativeFlag = 128;
 
@@ -50,6 +50,10 @@ namespace ch.AlraBex.Lantaria
 
 		public static readonly SeverityLevel[] AllSeverities = new SeverityLevel[12] { Severity0, Severity1, Severity2, Severity3, Severity4, NegativeSeverity0, NegativeSeverity1, NegativeSeverity2, NegativeSeverity3, NegativeSeverity4, NotApplicable, Unknown };
 
+		public static readonly SeverityLevel[] StandardSeverities = new SeverityLevel[5] { Severity0, Severity1, Severity2, Severity3, Severity4 };
+
+		public static SeverityInfoSet SeverityInfoSet { get; set; } = SeverityInfoSetProvider.DefaultSet;
+
 		public byte Value { get; }
 
 		public SeverityLevel(byte value)
@@ -77,6 +81,64 @@ namespace ch.AlraBex.Lantaria
 				return name + " (" + Value.ToString(CultureInfo.InvariantCulture) + ")";
 			}
 			return name;
+		}
+
+		public System.Drawing.Color GetColor()
+		{
+			switch (Value & ~NegativeFlag)
+			{
+			case 0:
+				return System.Drawing.Color.LimeGreen;
+			case 1:
+				return System.Drawing.Color.Yellow;
+			case 2:
+				return System.Drawing.Color.Orange;
+			case 3:
+				return System.Drawing.Color.Red;
+			case 4:
+				return System.Drawing.Color.DarkRed;
+			default:
+				return this == NotApplicable ? System.Drawing.Color.LightGray : System.Drawing.Color.Gray;
+			}
+		}
+
+		public static SeverityLevel Max(params SeverityLevel[] severityLevels)
+		{
+			SeverityLevel max = NotApplicable;
+			if (severityLevels != null)
+			{
+				foreach (SeverityLevel severityLevel in severityLevels)
+				{
+					if (severityLevel.CompareTo(max) > 0)
+					{
+						max = severityLevel;
+					}
+				}
+			}
+			return max;
+		}
+
+		public int CompareTo(SeverityLevel other)
+		{
+			int result = GetRank().CompareTo(other.GetRank());
+			if (result != 0)
+			{
+				return result;
+			}
+			return Value.CompareTo(other.Value);
+		}
+
+		private int GetRank()
+		{
+			if (this == NotApplicable)
+			{
+				return -2;
+			}
+			if (this == Unknown)
+			{
+				return -1;
+			}
+			return Value & ~NegativeFlag;
 		}
 
 		public static bool TryParseByName(string name, out SeverityLevel severityLevel)

@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.TransferFunctions;
+using JetBrains.Annotations;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
