@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage;
+using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {

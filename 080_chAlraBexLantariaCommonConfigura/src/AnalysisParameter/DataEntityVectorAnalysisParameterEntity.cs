@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-using ch.AlraBex.Lantaria.Wpf.Converters;
+using ch.AlraBex.Lantaria.Converters;
 
 using RelaysPackage = ch.AlraBex.Lantaria.Localization.Packages.Common.Relays;
 
