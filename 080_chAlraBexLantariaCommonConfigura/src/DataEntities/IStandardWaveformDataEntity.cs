@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+public interface IStandardWaveformDataEntity : IWaveformDataEntity
+{
+}
