@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Hook
+{
+    public interface IConfigurationHooksService : IConfigurationHook
+    {
+    }
+}
