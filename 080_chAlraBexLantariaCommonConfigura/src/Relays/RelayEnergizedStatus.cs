@@ -1,5 +1,6 @@
 using System.ComponentModel;
 
+using ch.AlraBex.Lantaria.Converters;
 
 using RelaysPackage = ch.AlraBex.Lantaria.Localization.Packages.Common.Relays;
 
