@@ -23,7 +23,7 @@ internal sealed partial class ResourceStrings
 
 		private StringTable()
 		{
-			Stream stream = YXNGWIQMME.HNKPDRSHZY(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
 			BinaryReader binaryReader = new BinaryReader(stream);
 			long length = stream.Length;
 			entries = new Dictionary<int, string>();

@@ -26,7 +26,7 @@ internal sealed class EncryptedStrings
 
 		private StringStore()
 		{
-			Stream ms = ASQWFOUHUE.YKTROVUUWN(Assembly.GetExecutingAssembly().GetManifestResourceStream(NameDecoder(0)));
+			Stream ms = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(NameDecoder(0)));
 			long length = ms.Length;
 			BinaryReader binaryReader = new BinaryReader(ms);
 			strings = new Dictionary<int, string>();

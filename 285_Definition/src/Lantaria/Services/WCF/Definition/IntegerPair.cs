@@ -1,4 +1,3 @@
-using Lantaria.WCF;
 using Lantaria.Services.WCF.Definition;
 using System.ServiceModel;
 

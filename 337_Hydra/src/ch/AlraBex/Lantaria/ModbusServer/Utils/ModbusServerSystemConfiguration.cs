@@ -37,11 +37,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
             // instead of taking the fallback path below.
             if (!systemConfigurationFile.Exists)
             {
-                throw new FileNotFoundException(String.Format(Resources.Exception_ConfigurationFileNotFound, systemConfigurationFile.FullName),
+                throw new FileNotFoundException(String.Format(Properties.Resources.Exception_ConfigurationFileNotFound, systemConfigurationFile.FullName),
                                 systemConfigurationFile.FullName);
             }
 
-            Configuration systemConf = null;
+            System.Configuration.Configuration systemConf = null;
             try
             {
                 ExeConfigurationFileMap systemConfigurationFileMap = new ExeConfigurationFileMap();
@@ -56,10 +56,10 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
                 _logger.Error(ex);
 
                 // We will proceed with null values for the settings so that the node still shows properly in the UI as an invalid config file   
-                DataBaseFileName = Resources.Unknown_DBName;
+                DataBaseFileName = Properties.Resources.Unknown_DBName;
             
                 // Just to make sure we can distinguish different files in such a condition
-                ModbusServerInstanceName = systemConfigurationFile.Name + @"_" + Resources.ConfigurationError_Node_Appendix + @"_";  
+                ModbusServerInstanceName = systemConfigurationFile.Name + @"_" + Properties.Resources.ConfigurationError_Node_Appendix + @"_";  
                 // Port 0 is the fallback marker, together with the unknown database name and the
                 // tagged instance name. The early return keeps these fallback values from being
                 // replaced.
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
             }
             else
             {
-                throw new ConfigurationErrorsException(String.Format(Resources.Exception_KeyMissingInConfiguration, DATABASE_FILE_SETTING));
+                throw new ConfigurationErrorsException(String.Format(Properties.Resources.Exception_KeyMissingInConfiguration, DATABASE_FILE_SETTING));
             }
 
             if (systemConf.AppSettings.Settings.AllKeys.Contains(MODBUS_SERVER_NAME_SETTING))
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
             }
             else
             {
-                throw new ConfigurationErrorsException(String.Format(Resources.Exception_KeyMissingInConfiguration, MODBUS_SERVER_NAME_SETTING));
+                throw new ConfigurationErrorsException(String.Format(Properties.Resources.Exception_KeyMissingInConfiguration, MODBUS_SERVER_NAME_SETTING));
             }
 
             if (systemConf.AppSettings.Settings.AllKeys.Contains(MODBUS_SERVER_PORT))
@@ -94,13 +94,13 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
                 // without a range check.
                 if (!Int32.TryParse(systemConf.AppSettings.Settings[MODBUS_SERVER_PORT].Value, out port))
                 {
-                    throw new ConfigurationErrorsException(String.Format(Resources.Exception_InvalidPort));
+                    throw new ConfigurationErrorsException(String.Format(Properties.Resources.Exception_InvalidPort));
                 }
                 Port = port;
             }
             else
             {
-                throw new ConfigurationErrorsException(String.Format(Resources.Exception_KeyMissingInConfiguration, MODBUS_SERVER_PORT));
+                throw new ConfigurationErrorsException(String.Format(Properties.Resources.Exception_KeyMissingInConfiguration, MODBUS_SERVER_PORT));
             }
         }
         #endregion Constructors
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
             
             ExeConfigurationFileMap systemConfigurationFileMap = new ExeConfigurationFileMap();
             systemConfigurationFileMap.ExeConfigFilename = systemConfigurationFile.FullName;
-            Configuration systemConf = ConfigurationManager.OpenMappedExeConfiguration(systemConfigurationFileMap, ConfigurationUserLevel.None);
+            System.Configuration.Configuration systemConf = ConfigurationManager.OpenMappedExeConfiguration(systemConfigurationFileMap, ConfigurationUserLevel.None);
             systemConf.AppSettings.Settings.Add(DATABASE_FILE_SETTING, databaseFileName);
             systemConf.AppSettings.Settings.Add(MODBUS_SERVER_NAME_SETTING, modbusServerName);
             systemConf.AppSettings.Settings.Add(MODBUS_SERVER_PORT, port.ToString());

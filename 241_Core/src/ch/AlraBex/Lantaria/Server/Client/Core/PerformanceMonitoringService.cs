@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Services;
 
 namespace ch.AlraBex.Lantaria.Server.Client.Core;
 
