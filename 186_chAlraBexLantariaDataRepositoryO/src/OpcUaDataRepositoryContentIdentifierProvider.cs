@@ -21,7 +21,7 @@ public static class OpcUaDataRepositoryContentIdentifierProvider
     /// </summary>
     public static readonly DataRepositoryContentIdentifier OpcUaDataDataRepositoryContentIdentifier = new(
         new Guid("4dc6c9cd-481a-4b8b-82c0-6781147bfd60"),
-        Resources.DataRepositoryContent_OpcUaData,
+        Properties.Resources.DataRepositoryContent_OpcUaData,
         false
     );
 

@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.DataRepository.Properties;
 
 namespace ch.AlraBex.Lantaria.DataRepository
 {
