@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
 /// <summary>
 /// Creates a new FilterRuleSettings instance for a rule.
 /// </summary>
-public interface IFilterRuleSettingsFactory
+public partial interface IFilterRuleSettingsFactory
 {
-    FilterRuleSettings CreateFilterRuleSettings();
 }

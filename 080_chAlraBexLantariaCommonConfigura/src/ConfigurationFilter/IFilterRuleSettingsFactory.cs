@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 	/// Creates default settings for one rule kind; used for new rules and when a rule's kind
 	/// changes.
 	/// </summary>
-	public interface IFilterRuleSettingsFactory
+	public partial interface IFilterRuleSettingsFactory
 	{
 		#region Methods
 		FilterRuleSettings CreateFilterRuleSettings();

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ConfigurationNode;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

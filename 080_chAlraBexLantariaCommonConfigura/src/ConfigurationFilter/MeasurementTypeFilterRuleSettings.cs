@@ -1,10 +1,8 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ConfigurationNode;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Validation;
 using System.Collections.Generic;
 using System;
 

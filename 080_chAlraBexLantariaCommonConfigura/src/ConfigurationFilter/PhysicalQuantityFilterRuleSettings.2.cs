@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Validation;
 using System.Collections.Generic;
 using System;
 
@@ -11,38 +10,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
 /// Where the setting of a physical quantity is of interest, and does not need 
 /// any other setting.
 /// </summary>
-public class PhysicalQuantityFilterRuleSettings : FilterRuleSettings
+public partial class PhysicalQuantityFilterRuleSettings : FilterRuleSettings
 {
     public static readonly PersistedElementDefinition<PhysicalQuantityFilterRuleSettings> PersistanceDefinition;
-
-    public override IEnumerable<ComparisonOperator> SupportedComparisonOperators { get; } =
-    [
-        ComparisonOperator.Equal, ComparisonOperator.NotEqual
-    ];
 
     protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.PhysicalQuantityFilterRuleSettings;
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
-
-    [LocalizedDisplayName(typeof(LogicalExpression), "Value")]
-    public PhysicalQuantity Value
-    {
-        get => GetValue<PhysicalQuantity>();
-        set => SetValue(value);
-    }
-
-    /// <summary>
-    /// Only the operator is defaulted; Value keeps whatever GetValue returns until it is chosen.
-    /// </summary>
-    public PhysicalQuantityFilterRuleSettings()
-    {
-        ComparisonOperator = ComparisonOperator.Equal;
-    }
-
-    public PhysicalQuantityFilterRuleSettings(Guid id)
-        : base(id)
-    {
-    }
 
     protected override void GetChildren(List<IConfigurationNode> children)
     {

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
     /// Settings for a rule that matches a physical quantity; like channel type, it accepts only
     /// equality and inequality.
     /// </summary>
-    public class PhysicalQuantityFilterRuleSettings : FilterRuleSettings
+    public partial class PhysicalQuantityFilterRuleSettings : FilterRuleSettings
     {
         #region Properties
         [LocalizedDisplayName(typeof(Localization.Packages.Common.LogicalExpression), nameof(Localization.Packages.Common.LogicalExpression.Value))]
@@ -50,24 +50,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 
 		#region Factory
 
-		/// <summary>
-		/// Value is stored as an attribute on top of the base settings' definition, so the
-		/// comparison operator is stored with it.
-		/// </summary>
-		private static readonly PersistedElementDefinition<PhysicalQuantityFilterRuleSettings> PersistanceDefinition = new PersistedElementDefinition<PhysicalQuantityFilterRuleSettings>(
-            typeof(PhysicalQuantityFilterRuleSettings).Name,
-            new ObjectDefinition<PhysicalQuantityFilterRuleSettings, PhysicalQuantity>(nameof(Value), n => n.Value, (n, v) => n.Value = v, isAttribute: true),
-			id => new PhysicalQuantityFilterRuleSettings(id),
-            FilterRuleSettings.PersistanceDefinition);
-
-        protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.PhysicalQuantityFilterRuleSettings;
-
-        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
-
-		protected override void GetChildren(List<IConfigurationNode> children)
-		{
-			// NOP
-		}
 		#endregion
 	}
 }

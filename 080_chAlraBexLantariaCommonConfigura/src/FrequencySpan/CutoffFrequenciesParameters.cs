@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 /// <summary>
 /// Parameters to configure the frequency-span signal processing mode.
 /// </summary>
-public class CutoffFrequenciesParameters : ConfigurationNodeChild, IConfigurationValidable
+public class CutoffFrequenciesParameters : ConfigurationNodeChild, IConfigurationValidable, IDefinedObject
 {
     #region Public Fields and Auto-Properties
 
@@ -51,7 +51,7 @@ public class CutoffFrequenciesParameters : ConfigurationNodeChild, IConfiguratio
     /// <summary>
     /// Persistance Schema definition
     /// </summary>
-    public override IElementDefinition ElementDefinition
+    public virtual IElementDefinition ElementDefinition
     {
         get { return PersistanceDefinition; }
     }

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Common;
-using ch.AlraBex.Lantaria.Common.Configuration.Utilities;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
 {

@@ -17,6 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
     using ValidationFramework.Rules;
 
     using Lantaria.Collections;
+    using Packages = ch.AlraBex.Lantaria.Localization.Packages;
 
     /// <summary>
     /// Defines a logical function. 

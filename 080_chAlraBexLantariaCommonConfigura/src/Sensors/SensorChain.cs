@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Ch.Alrabex.Lantaria.Common.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Factories;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

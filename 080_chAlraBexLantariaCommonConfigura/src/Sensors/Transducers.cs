@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Library.Localization;
-using ch.AlraBex.Lantaria.Common.Localization;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.TransferFunctions;
 

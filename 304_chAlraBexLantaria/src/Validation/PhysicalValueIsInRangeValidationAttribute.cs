@@ -12,6 +12,10 @@ public class PhysicalValueIsInRangeValidationAttribute : PropertyIsInRangeValida
         : base(upperValueProperty, lowerValueProperty, includeUpperValue, includeLowerValue, isApplicableProperty)
     { }
 
+    public PhysicalValueIsInRangeValidationAttribute(string upperValueProperty, string lowerValueProperty)
+        : this(upperValueProperty, lowerValueProperty, true, true)
+    { }
+
     public PhysicalValueIsInRangeValidationAttribute()
     { }
 

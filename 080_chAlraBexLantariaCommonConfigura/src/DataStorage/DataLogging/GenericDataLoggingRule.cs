@@ -15,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
   using ch.AlraBex.Lantaria.Localization.Packages.Common;
   using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
   using ch.AlraBex.Lantaria.Persistance.Definitions;
-  using ch.AlraBex.Lantaria.Serialization;
   using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
   using Machinery = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
   using DataManagement = ch.AlraBex.Lantaria.Localization.Packages.Common.DataManagement;

@@ -8,12 +8,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.DataAccess.BinaryPersistor.Loading;
-using ch.AlraBex.Lantaria.DataAccess.BinaryPersistor.Saving;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Serialization.Attributes;
 using ch.AlraBex.Lantaria.UndoRedo;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement {

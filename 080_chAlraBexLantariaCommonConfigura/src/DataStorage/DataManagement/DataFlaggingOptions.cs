@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
@@ -15,8 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluators.Measurements;
-using ch.AlraBex.Lantaria.Common.Configuration.Interfaces.ConfigurationValidation;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.States.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {
