@@ -1,8 +1,8 @@
 using System.Threading.Channels;
+using Channel = System.Threading.Channels.Channel;
 using ProtoBuf.Grpc;
 using ch.AlraBex.Lantaria.Threading;
 using Grpc.Core;
-using AlraBex.Global.Library.Logging;
 namespace ch.AlraBex.Lantaria.Communication;
 
 /// <summary>

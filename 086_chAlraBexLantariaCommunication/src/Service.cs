@@ -1,7 +1,6 @@
 using Grpc.Core;
 using ch.AlraBex.Lantaria.Communication.Declarations;
 using ch.AlraBex.Lantaria.Licensing;
-using AlraBex.Global.Library.Logging;
 using ch.AlraBex.Lantaria.Threading;
 namespace ch.AlraBex.Lantaria.Communication;
 

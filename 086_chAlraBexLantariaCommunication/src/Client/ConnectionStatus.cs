@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Communication.Client
+{
+	public enum ConnectionStatus
+	{
+		Disconnected,
+		Connected,
+		Recovering
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Communication.Declarations
+{
+	public interface IService
+	{
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using ch.AlraBex.Lantaria.Communication;
+using ch.AlraBex.Lantaria.Communication.Declarations;
+using Grpc.Core;
+using ProtoBuf.Grpc.Client;
+using ProtoBuf.Grpc.Configuration;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+	public class CommunicationTests
+	{
+		[ServiceContract]
+		public interface IEchoMainService : IMainService
+		{
+			[OperationContract]
+			void Reject();
+		}
+
+		private class EchoMainService : Service, IEchoMainService
+		{
+			public int HelloCount;
+
+			public void Hello() => ExecuteServerMethodSafely(nameof(Hello), () => HelloCount++);
+
+			public void Reject() => ExecuteServerMethodSafely(nameof(Reject), () => throw new ArgumentException("rejected"));
+		}
+
+		private class GrpcCoreServerBinder : ServerBinder
+		{
+			protected override bool TryBind<TService, TRequest, TResponse>(ServiceBindContext bindContext, Method<TRequest, TResponse> method, MethodStub<TService> stub)
+			{
+				ServerServiceDefinition.Builder builder = (ServerServiceDefinition.Builder)bindContext.State;
+				builder.AddMethod(method, stub.CreateDelegate<UnaryServerMethod<TRequest, TResponse>>());
+				return true;
+			}
+		}
+
+		[Fact]
+		public void ServiceCallsOverGrpcReturnResultsAndMapArgumentErrorsToInvalidArgument()
+		{
+			EchoMainService service = new EchoMainService();
+			ServerServiceDefinition.Builder builder = ServerServiceDefinition.CreateBuilder();
+			new GrpcCoreServerBinder().Bind(builder, typeof(EchoMainService), null, service);
+			Server server = new Server { Services = { builder.Build() }, Ports = { new ServerPort("127.0.0.1", 0, ServerCredentials.Insecure) } };
+			server.Start();
+			Channel channel = new Channel("127.0.0.1", server.Ports.Single().BoundPort, ChannelCredentials.Insecure);
+			try
+			{
+				IEchoMainService client = channel.CreateGrpcService<IEchoMainService>();
+				client.Hello();
+				client.Hello();
+				RpcException error = Assert.Throws<RpcException>(() => client.Reject());
+				Assert.Equal(2, service.HelloCount);
+				Assert.Equal(StatusCode.InvalidArgument, error.StatusCode);
+				Assert.Equal("rejected", error.Status.Detail);
+			}
+			finally
+			{
+				channel.ShutdownAsync().Wait();
+				server.ShutdownAsync().Wait();
+			}
+		}
+	}
+}
