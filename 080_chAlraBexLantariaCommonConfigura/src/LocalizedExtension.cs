@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             {
                 // Edge labels come from the Base localization package, while the other enums use
                 // the Properties resources.
-                case EdgeOfDetection.Raising:
+                case EdgeOfDetection.Rising:
                     return Base.EdgeOfDetection_Raising;
                 case EdgeOfDetection.Falling:
                     return Base.EdgeOfDetection_Falling;

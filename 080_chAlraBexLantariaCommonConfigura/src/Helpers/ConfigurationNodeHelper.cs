@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
         public static bool TryGetMatchingConfigurationNode<T>(
             IConfigurationRootNode? previousConfiguration,
             IConfigurationRootNode? activeConfiguration,
-            [System.Diagnostics.CodeAnalysis.NotNull] IDictionary<Guid, ConfigurationNodeMatchingInfo> matchingDictionary,
+            [JetBrains.Annotations.NotNull] IDictionary<Guid, ConfigurationNodeMatchingInfo> matchingDictionary,
             string usage,
             Guid configurationNodeId,
             out T? matchingConfigurationNode) where T : class, IConfigurationNode

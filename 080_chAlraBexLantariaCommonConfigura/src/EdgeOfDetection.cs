@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+	public enum EdgeOfDetection
+	{
+		Rising,
+		Falling
+	}
+}

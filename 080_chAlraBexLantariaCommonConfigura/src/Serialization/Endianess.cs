@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
+{
+	public enum Endianess
+	{
+		Undefined,
+		BigEndian,
+		LittleEndian
+	}
+}
