@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.ProtoBuf;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml.Persistance;
 using ch.AlraBex.Lantaria.Initialization;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration

@@ -19,7 +19,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Sensors;
-using ch.AlraBex.Lantaria.Features.Configuration;
 using ch.AlraBex.Lantaria.Units;
 using ProtoBuf;
 using ProtoBuf.Meta;

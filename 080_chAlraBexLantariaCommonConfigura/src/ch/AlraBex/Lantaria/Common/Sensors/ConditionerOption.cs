@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
         /// without a match, or with no range list, the base result is used.
         /// </summary>
         public override bool GetSensitivityRange(ComposedSensorChain sensorChain,
-            out (Sensitivity minSensitivity, Sensitivity maxSensitivity) sensitivityRange)
+            out (Sensitivity MinimumSensitivity, Sensitivity MaximumSensitivity) sensitivityRange)
         {
             if (_sensitivityRange != null)
                 foreach (var (transducer, transducerOption, minSensitivity, maxSensitivity) in _sensitivityRange)

@@ -68,6 +68,11 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
             }
         }
 
+        void ITransferFunctionDefaultInputParameters<ILinearSignalConverterInputParameters>.SetDefaults(ILinearSignalConverterInputParameters parameters)
+        {
+            SetDefaults(parameters as SensorComponentSignalConverterParameters);
+        }
+
 
         /// <summary>
         /// Adds to the base result rather than replacing it, so base errors are kept. Missing and

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
     /// Shared base for sensor signal converter parameters. It holds the offsets, the ranges and
     /// InputEqualsOutput; derived types supply the type and the units.
     /// </summary>
-    public abstract class SensorComponentSignalConverterParameters: Bindable, ITransferFunctionInputParameters
+    public abstract class SensorComponentSignalConverterParameters: Bindable, ITransferFunctionInputParameters, IDefinedObject
     {
         #region Persistance
         /// <summary>

@@ -76,6 +76,11 @@ public class GainConverterDefaultInputParameters : SensorComponentSignalConverte
         }
     }
 
+    void ITransferFunctionDefaultInputParameters<IGainInputParameters>.SetDefaults(IGainInputParameters parameters)
+    {
+        SetDefaults(parameters as SensorComponentSignalConverterParameters);
+    }
+
     #endregion
 
     #region ITransferFunctionInputParametersChecks Members.

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Domain.MachineSetup
+{
+	public class CustomAsset
+	{
+		public string SerialNumber { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Domain.MachineSetup
+{
+	public class IndividualRelay
+	{
+		public bool NormState { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Domain.MachineSetup
+{
+	public class LogicalFunction
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Domain.MachineSetup
+{
+	public class MachineTrain
+	{
+		public System.Guid Id { get; set; }
+	}
+}

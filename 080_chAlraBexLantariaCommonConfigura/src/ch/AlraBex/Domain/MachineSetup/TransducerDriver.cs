@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Domain.MachineSetup
+{
+	public class TransducerDriver
+	{
+		public StandardTransducerDriverConfiguration Configuration { get; set; }
+	}
+}
