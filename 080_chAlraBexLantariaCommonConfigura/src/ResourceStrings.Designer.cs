@@ -35,7 +35,7 @@ internal sealed class ResourceStrings
 
         private Store()
         {
-            var stream = YBKXDVGVTE.BFFHVLGJGW(Assembly.GetExecutingAssembly()
+            var stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly()
                 .GetManifestResourceStream(Decoder(0)));
 
             var reader = new System.IO.BinaryReader(stream);
