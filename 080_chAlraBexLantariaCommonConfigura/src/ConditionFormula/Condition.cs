@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-using ch.AlraBex.Lantaria.Common.Configuration.Documentation;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Localization.Packages.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
 {

@@ -5,14 +5,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Localization.Translation;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Validation;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Conditions
 {
-    public abstract class LantariaCondition : ICloneable, IDefinitionCapableObject
+    public abstract class LantariaCondition : ICloneable, IDefinedObject, IDefinitionCapableObject
     {
         public static readonly PersistedElementDefinition<LantariaCondition> PersistanceDefinition = new PersistedElementDefinition<LantariaCondition>(ConditionTag.CONDITION_KEY, new IPropertyDefinition<LantariaCondition>[] { });
 

@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
     using System.Drawing;
     using System.Linq;
 
-    using ch.AlraBex.Lantaria.Bootstrapper;
     using ch.AlraBex.Lantaria.Collections;
     using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
     using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
@@ -16,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
     using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-    using ch.AlraBex.Lantaria.Common.Configuration.MetaData.Validation;
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
     using ch.AlraBex.Lantaria.Model;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -6,7 +6,6 @@ using System.Linq;
 using Configuration.Extensions;
 using Configuration.Measurements;
 
-using Definitions.Items;
 
 using DomainParameters;
 

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters
     /// </summary>
     [LocalizedDisplayNameAttribute(typeof(Localization.Packages.Common.Measurements),
         nameof(Localization.Packages.Common.Measurements.Averaging))]
-    public class Averaging : Bindable, IDefinitionCapableObject
+    public class Averaging : Bindable, IDefinedObject, IDefinitionCapableObject
     {
         #region Constants
 

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 /// <summary>
 /// An event entity links a configuration node to an event definition and carries the event type.
 /// </summary>
-public interface ILantariaEventEntity : ILantariaEntity
+public interface ILantariaEventEntity : ILantariaEntity, IDefinedObject
 {
   ILantariaEventEntityIdentifier Identifier { get; }
   ILantariaEventDefinition Definition { get; }

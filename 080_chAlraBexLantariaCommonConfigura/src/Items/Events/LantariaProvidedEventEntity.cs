@@ -8,7 +8,7 @@ using ProtoBuf;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 
 [ProtoContract(AsReferenceDefault = true)]
-public abstract class LantariaProvidedEventEntity : LantariaEventEntity, ILantariaProvidedEventEntity
+public abstract class LantariaProvidedEventEntity : LantariaEventEntity, ILantariaProvidedEventEntity, IProvidedObject
 {
     [ProtoMember(1)]
     private readonly Guid _definitionId;

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Persistance.Definitions
+{
+	public interface ICustomDefinedObject
+	{
+	}
+}
