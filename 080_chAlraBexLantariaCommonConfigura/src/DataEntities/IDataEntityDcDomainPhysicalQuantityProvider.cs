@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
 {
-	public interface IDataEntityDcDomainPhysicalQuantityProvider
+	public interface IDataEntityDcDomainPhysicalQuantityProvider : IConfigurationNode
 	{
 		PhysicalQuantity DcDomainPhysicalQuantity { get; }
 	}

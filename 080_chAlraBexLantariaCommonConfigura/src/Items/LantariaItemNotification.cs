@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items
             // throws.
             switch (type)
             {
-                case LantariaItemNotificationType.Creation:
+                case LantariaItemNotificationType.Addition:
                 case LantariaItemNotificationType.Update:
                     if (item == null)
                     {
