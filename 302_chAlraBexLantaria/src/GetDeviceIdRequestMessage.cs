@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.V2.Sections;
 
 internal class GetDeviceIdRequestMessage : XnpMessage
 {

@@ -13,9 +13,9 @@ using ch.AlraBex.Lantaria.Collections;
 internal class MultiInterfaceUdpClient
 {
   private const int MAX_RECEIVE_RESULT_COUNT = 30;
-  private static readonly Logger _logger = LoggerProvider.GetLogger(DRTQQLACYW.UOTYRQEMXN(9956));
+  private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(9956));
   private readonly List<UdpClient> _udpClients;
-  private readonly BlockingCollection<DRTQQLACYP> _receiveResults;
+  private readonly BlockingCollection<ch.AlraBex.Lantaria.Xnp.UdpDatagram> _receiveResults;
   private int _receiveTimeout;
 
   public int ReceiveTimeout
@@ -46,7 +46,7 @@ internal class MultiInterfaceUdpClient
   public MultiInterfaceUdpClient(int port, int socketReceiveTimeout)
   {
     _udpClients = new List<UdpClient>();
-    _receiveResults = new BlockingCollection<DRTQQLACYP>(MAX_RECEIVE_RESULT_COUNT);
+    _receiveResults = new BlockingCollection<ch.AlraBex.Lantaria.Xnp.UdpDatagram>(MAX_RECEIVE_RESULT_COUNT);
     _receiveTimeout = socketReceiveTimeout;
 
     foreach (NetworkInterface networkInterface in NetworkInterface.GetAllNetworkInterfaces().Where(i => i.OperationalStatus == OperationalStatus.Up))
@@ -92,7 +92,7 @@ internal class MultiInterfaceUdpClient
 
   public byte[] Receive(ref IPEndPoint remoteEndPoint, CancellationToken cancellationToken)
   {
-    DRTQQLACYP result;
+    ch.AlraBex.Lantaria.Xnp.UdpDatagram result;
     if (_receiveResults.TryTakeSafe(out result, _receiveTimeout, cancellationToken))
     {
       remoteEndPoint = result.RemoteEndPoint;
@@ -112,7 +112,7 @@ internal class MultiInterfaceUdpClient
       }
       catch (Exception e)
       {
-        _logger.Error(e, DRTQQLACYW.UOTYRQEMXN(9495));
+        _logger.Error(e, StringTable.Get(9495));
       }
     });
 
@@ -127,7 +127,7 @@ internal class MultiInterfaceUdpClient
     {
       byte[] datagram = udpClient.EndReceive(ar, ref remoteEndPoint);
 
-      _receiveResults.Add(new DRTQQLACYP { RemoteEndPoint = remoteEndPoint, Datagram = datagram });
+      _receiveResults.Add(new ch.AlraBex.Lantaria.Xnp.UdpDatagram { RemoteEndPoint = remoteEndPoint, Datagram = datagram });
 
       udpClient.BeginReceive(OnReceiveCallback, udpClient);
     }

@@ -3,11 +3,11 @@ using System.IO;
 
 internal static class StreamReadHelper
 {
-  public static byte[] ReadBytes(Stream stream, int size)
+  public static byte[] ReadBytes(this Stream stream, int size)
   {
     if (stream == null)
     {
-      throw new ArgumentNullException(DRTQQLACYW.UOTYRQEMXN(9644));
+      throw new ArgumentNullException(StringTable.Get(9644));
     }
 
     byte[] bytes = new byte[size];

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using Rebex.Time;
 using ch.AlraBex.Lantaria.Initialization;
 
 namespace ch.AlraBex.Lantaria.Xnp
@@ -15,8 +14,8 @@ namespace ch.AlraBex.Lantaria.Xnp
     {
       // Both protocol versions are registered, so sockets for either XNP version can be created
       // once the assembly is initialized.
-      XnpSocketsProvider.RegisterXnpSocketFactory(XnpV1UdpSocketFactory.Instance);
-      XnpSocketsProvider.RegisterXnpSocketFactory(XnpV2UdpSocketFactory.Instance);
+      XnpSocketsProvider.RegisterXnpSocketFactory(XnpPrimarySocketFactory.Instance);
+      XnpSocketsProvider.RegisterXnpSocketFactory(XnpSecondarySocketFactory.Instance);
     }
   }
 }

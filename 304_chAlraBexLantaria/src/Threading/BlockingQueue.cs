@@ -76,6 +76,34 @@ namespace ch.AlraBex.Lantaria.Threading
 			}
 		}
 
+		public bool TryDequeue(int millisecondsTimeout, out T item)
+		{
+			lock (_queue)
+			{
+				DateTime deadline = DateTime.UtcNow.AddMilliseconds(millisecondsTimeout);
+				while (!_isDisposed && _queue.Count == 0)
+				{
+					TimeSpan remaining = deadline - DateTime.UtcNow;
+					if (millisecondsTimeout != Timeout.Infinite && (remaining <= TimeSpan.Zero || !Monitor.Wait(_queue, remaining)))
+					{
+						break;
+					}
+					if (millisecondsTimeout == Timeout.Infinite)
+					{
+						Monitor.Wait(_queue);
+					}
+				}
+				if (_isDisposed || _queue.Count == 0)
+				{
+					item = default(T);
+					return false;
+				}
+				item = _queue.Dequeue();
+				Monitor.PulseAll(_queue);
+				return true;
+			}
+		}
+
 		public void Dispose()
 		{
 			lock (_queue)

@@ -1425,5 +1425,29 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
                 return ResourceManager.GetString("YDimension", resourceCulture);
             }
         }
+        
+        public static string UnknownCommand {
+            get {
+                return ResourceManager.GetString("UnknownCommand", resourceCulture);
+            }
+        }
+        
+        public static string UnsupportedCommandVersion {
+            get {
+                return ResourceManager.GetString("UnsupportedCommandVersion", resourceCulture);
+            }
+        }
+        
+        public static string WrongDevice {
+            get {
+                return ResourceManager.GetString("WrongDevice", resourceCulture);
+            }
+        }
+        
+        public static string WrongService {
+            get {
+                return ResourceManager.GetString("WrongService", resourceCulture);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 
-using ch.AlraBex.Lantaria.Xnp.V2.Sections;
 
 namespace ch.AlraBex.Lantaria.Xnp.V2
 {
@@ -16,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
         {
           return _deviceId;
         }
-        throw new InvalidOperationException(DRTQQLACYW.UOTYRQEMXN(14970));
+        throw new InvalidOperationException(StringTable.Get(14970));
       }
       private set { _deviceId = value; }
     }

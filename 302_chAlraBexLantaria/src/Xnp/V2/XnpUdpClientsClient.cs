@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
     private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger("LantariaXnpUdpClientLogger");
 
     private readonly List<UdpClient> m_udpClients;
-    private readonly System.Collections.Generic.BlockingQueue<ReceiveResult> m_receiveResults;
+    private readonly ch.AlraBex.Lantaria.Threading.BlockingQueue<ReceiveResult> m_receiveResults;
     private int m_receiveTimeout;
 
     public int ReceiveTimeout
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
     public XnpUdpClientsClient(int port, int socketReceiveTimeout)
     {
       m_udpClients = new List<UdpClient>();
-      m_receiveResults = new System.Collections.Generic.BlockingQueue<ReceiveResult>(MAX_RECEIVE_RESULT_COUNT);
+      m_receiveResults = new ch.AlraBex.Lantaria.Threading.BlockingQueue<ReceiveResult>(MAX_RECEIVE_RESULT_COUNT, false);
       m_receiveTimeout = socketReceiveTimeout;
 
       // Find all active network interfaces with IPv4

@@ -1,0 +1,11 @@
+namespace ch.AlraBex.Lantaria.Xnp.V1
+{
+	public enum XnpErrorCode : byte
+	{
+		ERR_XNP_VERSION_NOT_SUPPORTED = XnpGlobalStatus.UNSUPPORTED_VERSION,
+		ERR_WRONG_DEVICE = XnpGlobalStatus.WRONG_DEVICE,
+		ERR_WRONG_SERVICE = XnpGlobalStatus.WRONG_SERVICE,
+		ERR_UNKNOWN_COMMAND = XnpGlobalStatus.UNKNOWN_COMMAND,
+		ERR_UNSUPPORTED_COMMAND_VERSION = XnpGlobalStatus.UNSUPPORTED_COMMAND_VERSION
+	}
+}
