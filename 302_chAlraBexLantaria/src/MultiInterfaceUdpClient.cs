@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Collections;
 internal class MultiInterfaceUdpClient
 {
   private const int MAX_RECEIVE_RESULT_COUNT = 30;
-  private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(9956));
+  private static readonly Logger _logger = LoggerProvider.GetLogger(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9956));
   private readonly List<UdpClient> _udpClients;
   private readonly BlockingCollection<ch.AlraBex.Lantaria.Xnp.UdpDatagram> _receiveResults;
   private int _receiveTimeout;
@@ -112,7 +112,7 @@ internal class MultiInterfaceUdpClient
       }
       catch (Exception e)
       {
-        _logger.Error(e, StringTable.Get(9495));
+        _logger.Error(e, global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9495));
       }
     });
 

@@ -7,7 +7,7 @@ internal static class StreamReadHelper
   {
     if (stream == null)
     {
-      throw new ArgumentNullException(StringTable.Get(9644));
+      throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9644));
     }
 
     byte[] bytes = new byte[size];

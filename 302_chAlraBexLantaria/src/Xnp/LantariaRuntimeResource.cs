@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Xnp
 			private ResourceTable()
 			{	
 				// create resource manager
-				Stream theImagesStream = StringTable.Get(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceReader(0)));
+				Stream theImagesStream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceReader(0)));
 				long theImagesCount = theImagesStream.Length;
 				BinaryReader theImagesReader = new BinaryReader(theImagesStream);
 				myManager = new Dictionary<int, string>();

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Xml;
-using Lantaria.EventLogging;
 
 namespace ch.AlraBex.Lantaria.Xnp;
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using Lantaria.EventLogging;
 
 namespace ch.AlraBex.Lantaria.Xnp;
 

@@ -2,6 +2,7 @@ using System;
 using ch.AlraBex.Lantaria.Xnp.Properties;
 
 namespace ch.AlraBex.Lantaria.Xnp;
+using Resources = ch.AlraBex.Lantaria.Xnp.Properties.Resources;
 
 /// <summary>
 /// Maps delay mechanisms to the lower-case device texts "p2p" and "e2e" and to display texts.

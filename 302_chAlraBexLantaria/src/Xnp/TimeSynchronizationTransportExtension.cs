@@ -2,6 +2,7 @@ using System;
 using ch.AlraBex.Lantaria.Xnp.Properties;
 
 namespace ch.AlraBex.Lantaria.Xnp;
+using Resources = ch.AlraBex.Lantaria.Xnp.Properties.Resources;
 
 /// <summary>
 /// Maps PTP transports to the device texts "Ethernet" and "IPv4" and to display texts.

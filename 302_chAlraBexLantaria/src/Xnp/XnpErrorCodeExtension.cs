@@ -1,6 +1,6 @@
-using ch.AlraBex.Lantaria.Xnp.Properties;
-
 namespace ch.AlraBex.Lantaria.Xnp;
+
+using Resources = ch.AlraBex.Lantaria.Xnp.Properties.Resources;
 
 public static class XnpErrorCodeExtension
 {

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Xnp
 {
   public class XnpUdpSocket : XnpSocket
   {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(27349));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(27349));
     private const int STREAM_CAPACITY = (1024 * 50);
 
     private readonly MultiInterfaceUdpClient _udpClient;
@@ -26,17 +26,17 @@ namespace ch.AlraBex.Lantaria.Xnp
 
     public override bool Connected
     {
-      get { throw new NotSupportedException(StringTable.Get(9671)); }
+      get { throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9671)); }
     }
 
     public override EndPoint LocalEndPoint
     {
-      get { throw new NotSupportedException(StringTable.Get(15137)); }
+      get { throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15137)); }
     }
 
     public override EndPoint RemoteEndPoint
     {
-      get { throw new NotSupportedException(StringTable.Get(13326)); }
+      get { throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(13326)); }
     }
 
     public override int ReceiveTimeout
@@ -78,28 +78,28 @@ namespace ch.AlraBex.Lantaria.Xnp
 
       UnrequestedMessageEnqueueing += OnUnrequestedMessageEnqueued;
 
-      _receiverThread = new MonitoredThread(ReceiveFromNetwork, StringTable.Get(2691));
+      _receiverThread = new MonitoredThread(ReceiveFromNetwork, global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2691));
       _receiverThread.Thread.Start();
     }
 
     public override void Connect(IPEndPoint remoteEndPoint, CancellationToken cancellationToken = default(CancellationToken))
     {
-      throw new NotSupportedException(StringTable.Get(2858));
+      throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2858));
     }
 
     public override void Disconnect(bool reuseSocket)
     {
-      throw new NotSupportedException(StringTable.Get(2833));
+      throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2833));
     }
 
     public override TMessage ExecuteRequest<TMessage>(XnpMessage message, TimeSpan timeout = default(TimeSpan))
     {
-      throw new NotSupportedException(StringTable.Get(3064));
+      throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(3064));
     }
 
     public override List<TMessage> ExecuteRequestWithMultipleResponses<TMessage>(XnpMessage message, TimeSpan timeout = default(TimeSpan))
     {
-      throw new NotSupportedException(StringTable.Get(2983));
+      throw new NotSupportedException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2983));
     }
 
     public override void Close()
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Xnp
       List<TMessage> result = ExecuteRequestWithMultipleResponses<TMessage>(request, destination);
       if (result.Count != 1)
       {
-        throw new InvalidOperationException(StringTable.Get(2973));
+        throw new InvalidOperationException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2973));
       }
       return result[0];
     }
@@ -141,17 +141,17 @@ namespace ch.AlraBex.Lantaria.Xnp
     {
       if (request == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2052));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2052));
       }
 
       if (answer == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2074));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2074));
       }
 
       if (destination == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2275));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2275));
       }
 
       answer.SequenceId = request.SequenceId;
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Xnp
     {
       if (request == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2287));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2287));
       }
 
       uint sequenceId = RegisterRequest(request);
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Xnp
         }
         catch (ThreadInterruptedException)
         {
-          _logger.Trace(StringTable.Get(2225), Thread.CurrentThread.Name);
+          _logger.Trace(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2225), Thread.CurrentThread.Name);
         }
         catch (Exception ex)
         {
@@ -229,12 +229,12 @@ namespace ch.AlraBex.Lantaria.Xnp
     {
       if (message == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2191));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2191));
       }
 
       if (destination == null)
       {
-        throw new ArgumentNullException(StringTable.Get(2408));
+        throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2408));
       }
 
       if (message.NeedToBeFragmented())
@@ -243,14 +243,14 @@ namespace ch.AlraBex.Lantaria.Xnp
         {
           byte[] datagram = fragment.ToBinary();
           _udpClient.Send(datagram, datagram.Length, destination);
-          _logger.Trace(StringTable.Get(2430), fragment.CommandResponseId, fragment.SequenceId, fragment.IsLastMessage);
+          _logger.Trace(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2430), fragment.CommandResponseId, fragment.SequenceId, fragment.IsLastMessage);
         }
       }
       else
       {
         byte[] datagram = message.ToBinary();
         _udpClient.Send(datagram, datagram.Length, destination);
-        _logger.Trace(StringTable.Get(6676), message.CommandResponseId, message.SequenceId);
+        _logger.Trace(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(6676), message.CommandResponseId, message.SequenceId);
       }
     }
 

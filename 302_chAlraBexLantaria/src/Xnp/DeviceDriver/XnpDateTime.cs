@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 using System;
-using Lantaria.Melnotec.V2;
+using ch.AlraBex.Lantaria.Xnp.V2;
 
 /// <summary>
 /// Device timestamp as seconds since 1970 plus nanoseconds, with the matching DateTime kept

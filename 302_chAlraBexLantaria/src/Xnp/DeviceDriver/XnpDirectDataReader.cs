@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DateTimeEx = System.DateTimeEx;
+using DateTimeEx = ch.AlraBex.Lantaria.DateTimeExtension;
 using Logger = ch.AlraBex.Lantaria.Logger;
 using LoggerProvider = ch.AlraBex.Lantaria.LoggerProvider;
 

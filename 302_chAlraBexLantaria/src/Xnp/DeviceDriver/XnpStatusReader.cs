@@ -10,7 +10,7 @@ using Common.Configuration.Items.States;
 using Common.Configuration.Items.Status;
 using Configuration.Utils.DataHandling;
 using Logging;
-using Lantaria.Melnotec.V2;
+using ch.AlraBex.Lantaria.Xnp.V2;
 
 /// <summary>
 /// Base reader for device status and state values; it always reports itself as used, so it is

@@ -8,7 +8,7 @@ using Common.Configuration.Hardware;
 using Common.Configuration.Items.Data;
 using Configuration.Utils.DataHandling;
 using Logging;
-using Lantaria.Melnotec.V2;
+using ch.AlraBex.Lantaria.Xnp.V2;
 
 /// <summary>
 /// Base reader for voltage and temperature data; its polling rate follows the update rates of the

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(14687), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(14687), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string TimeSynchronizationDelayMechanism_E2E {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(15877), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15877), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string TimeSynchronizationDelayMechanism_P2P {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16114), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16114), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string TimeSynchronizationTransport_Ethernet {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16084), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16084), resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string TimeSynchronizationTransport_Ipv4 {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16062), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16062), resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_ConfigurationFileSizeTooBig {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16028), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16028), resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_ConnectionRefused {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16203), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16203), resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_ConnectionTimeout {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16134), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16134), resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_Failure {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16360), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16360), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_InvalidArgument {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16309), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16309), resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_ModuleLocked {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(16286), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(16286), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_ModuleLockedInFailsafe {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(15476), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15476), resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_MonitoringConfiguredButNotRunning {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(15448), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15448), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_NotConfigured {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(15369), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15369), resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_NotPaired {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(15598), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(15598), resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_RequestReceiveTimeout {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(2324), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2324), resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_UnexpectedAnswer {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(2553), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2553), resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_Unknown {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(2523), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2523), resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_UnknownCommand {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(349), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(349), resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_UnsupportedCommand {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(313), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(313), resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_UnsupportedCommandVersion {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(449), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(449), resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_WrongDevice {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(426), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(426), resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_WrongService {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(2033), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(2033), resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
         /// </summary>
         internal static string XnpErrorCode_XnpVersionNotSupported {
             get {
-                return ResourceManager.GetString(global::StringTable.Get(1141), resourceCulture);
+                return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(1141), resourceCulture);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
         return response.DeviceId;
       }
 
-      throw new XnpException(XnpErrorCode.Unknown, StringTable.Get(9604));
+      throw new XnpException(XnpErrorCode.Unknown, global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9604));
     }
   }
 }

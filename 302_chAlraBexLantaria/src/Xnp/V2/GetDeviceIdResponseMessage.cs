@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
         {
           return _deviceId;
         }
-        throw new InvalidOperationException(StringTable.Get(14970));
+        throw new InvalidOperationException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(14970));
       }
       private set { _deviceId = value; }
     }

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 
-using Lantaria.Melnotec.V2;
+using ch.AlraBex.Lantaria.Xnp.V2;
 
 /// <summary>
 /// A factory for creation of V2 request and response message instances.
