@@ -3,11 +3,11 @@ using System.IO;
 
 internal static class StreamReadHelper
 {
-  public static byte[] ReadBytes(Stream stream, int size)
+  public static byte[] ReadBytes(this Stream stream, int size)
   {
     if (stream == null)
     {
-      throw new ArgumentNullException(DRTQQLACYW.UOTYRQEMXN(9644));
+      throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(9644));
     }
 
     byte[] bytes = new byte[size];
