@@ -7,4 +7,9 @@ internal static class HiddenResourceStream
 	{
 		return stream;
 	}
+
+	internal static void Unpack(Stream source, Stream destination)
+	{
+		source.CopyTo(destination);
+	}
 }

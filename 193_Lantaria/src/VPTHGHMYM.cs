@@ -174,13 +174,13 @@ class ResourceDecryptor
                 // The stream is rewound before unpacking because CopyStream leaves it at the end.
                 result.Position = 0;
                 MemoryStream memoryStream = new MemoryStream();
-                VPTHGHMYMG.BUYOWOVDIV(result, memoryStream);
+                HiddenResourceStream.Unpack(result, memoryStream);
                 result = memoryStream;
             }
         }
         else if (b == 1)
         {
-            VPTHGHMYMG.BUYOWOVDIV(binaryReader.BaseStream, result);
+            HiddenResourceStream.Unpack(binaryReader.BaseStream, result);
         }
         else
         {

@@ -38,5 +38,26 @@ namespace ch.AlraBex.Lantaria
 			}
 			return true;
 		}
+
+		public static bool ContentEquals<T>(this IEnumerable<T> sourceA, IEnumerable<T> sourceB)
+		{
+			if (ReferenceEquals(sourceA, sourceB))
+			{
+				return true;
+			}
+			if (sourceA == null || sourceB == null)
+			{
+				return false;
+			}
+			List<T> remaining = new List<T>(sourceB);
+			foreach (T item in sourceA)
+			{
+				if (!remaining.Remove(item))
+				{
+					return false;
+				}
+			}
+			return remaining.Count == 0;
+		}
 	}
 }

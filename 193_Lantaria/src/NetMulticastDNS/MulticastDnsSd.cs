@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Threading;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Threading;
-using Lantaria.Configuration.Utils;
 using Lantaria.Discovery.Bonjour.DataModel.Serialization;
 using Lantaria.Discovery.Bonjour.DnsSd.Data;
 using Lantaria.Discovery.Bonjour.MDns.Data;

@@ -23,7 +23,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
 
         #region Properties
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(VPTHGHMYMA.BUYOWOVDHZ(23886));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(23886));
 
         private readonly bool _comesFromDiscovery;
         private readonly List<IPEndPoint> _remoteEndPoints = new List<IPEndPoint>();
@@ -64,7 +64,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
             set
             {
                 _version = value;
-                Parameters[VPTHGHMYMA.BUYOWOVDHZ(23559)] = value;
+                Parameters[StringTable.Get(23559)] = value;
             }
         }
 
@@ -94,8 +94,8 @@ namespace Lantaria.Discovery.Bonjour.Discover
             
             // Parameters is used as given, so a null dictionary passed to this constructor throws
             // here.
-            if (Parameters.ContainsKey(VPTHGHMYMA.BUYOWOVDHZ(23573)))
-                _version = Parameters[VPTHGHMYMA.BUYOWOVDHZ(23573)];
+            if (Parameters.ContainsKey(StringTable.Get(23573)))
+                _version = Parameters[StringTable.Get(23573)];
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
         public BonjourService(BonjourNodeIdentifier identifier, string serviceType, string domain, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
         {
             _remoteEndPoints = new List<IPEndPoint>(endpoints);
-            HostName = string.Format(VPTHGHMYMA.BUYOWOVDHZ(23597), Dns.GetHostName());
+            HostName = string.Format(StringTable.Get(23597), Dns.GetHostName());
             // A null parameter set becomes an empty dictionary so TxtVersion and lookups never hit
             // null.
             Parameters = (parameters != null) ? parameters : new Dictionary<string, string>();
@@ -118,8 +118,8 @@ namespace Lantaria.Discovery.Bonjour.Discover
             ServiceType = serviceType;
             Domain = domain;
             
-            if (Parameters.ContainsKey(VPTHGHMYMA.BUYOWOVDHZ(23611)))
-                _version = Parameters[VPTHGHMYMA.BUYOWOVDHZ(23611)];
+            if (Parameters.ContainsKey(StringTable.Get(23611)))
+                _version = Parameters[StringTable.Get(23611)];
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
                 //Verify that the remote endpoint is available for this service
                 if (!RemoteEndPoints.Contains(remoteEndPoint))
                 {
-                    _logger.Error(VPTHGHMYMA.BUYOWOVDHZ(23603), remoteEndPoint);
+                    _logger.Error(StringTable.Get(23603), remoteEndPoint);
                     interfaceToHost = null;
                     return false;
                 }
@@ -179,7 +179,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
         {
             //Verify that the service is not from discovery
             if (_comesFromDiscovery)
-                throw new InvalidOperationException(VPTHGHMYMA.BUYOWOVDHZ(23795));
+                throw new InvalidOperationException(StringTable.Get(23795));
             //then submit to hoster
             BonjourServiceHoster.Instance.Register(this);
         }
@@ -191,7 +191,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
 
         public string GetFullServiceName()
         {
-            return string.Format(VPTHGHMYMA.BUYOWOVDHZ(23867), NodeIdentifierType.ServiceName, ServiceType, Domain);
+            return string.Format(StringTable.Get(23867), NodeIdentifierType.ServiceName, ServiceType, Domain);
         }
 
         public virtual void UpdateEndpointsAndNotifyChanges(IEnumerable<IPEndPoint> newEndPoints)
@@ -221,7 +221,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
             // One key is matched without regard to case and updates HostName instead of
             // Parameters; every other name is stored as given, and the event is raised in both
             // cases.
-            if (parameterName.Equals(VPTHGHMYMA.BUYOWOVDHZ(23863), StringComparison.InvariantCultureIgnoreCase))
+            if (parameterName.Equals(StringTable.Get(23863), StringComparison.InvariantCultureIgnoreCase))
                 HostName = newValue;
             else
                 Parameters[parameterName] = newValue;

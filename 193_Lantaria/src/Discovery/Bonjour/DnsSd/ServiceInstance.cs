@@ -41,7 +41,7 @@ public class ServiceInstance : IDisposable
 
         // Splits at the first dot only, so the instance label cannot contain a dot. A name with no
         // dot throws.
-        string[] nameValues = fullName.Split('.', 2);
+        string[] nameValues = fullName.Split(new[] { '.' }, 2);
 
         if (nameValues.Length != 2)
         {

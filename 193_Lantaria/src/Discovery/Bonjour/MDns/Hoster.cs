@@ -48,7 +48,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                 {
                     m_isStarted = true;
 
-                    var nodeManager = NodeManager.Instance;
+                    var nodeManager = MDnsSimplify.Instance;
                     nodeManager.MessageReceived += OnNodeMessageReceived;
                     nodeManager.InterfaceFound  += OnInterfaceFound;
                     nodeManager.InterfaceLost   += OnInterfaceLost;
@@ -67,7 +67,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
 
                     if ( m_nodeToken.HasValue )
                     {
-                        var nodeManager = NodeManager.Instance;
+                        var nodeManager = MDnsSimplify.Instance;
                         nodeManager.InterfaceFound  -= OnInterfaceFound;
                         nodeManager.InterfaceLost   -= OnInterfaceLost;
                         nodeManager.MessageReceived -= OnNodeMessageReceived;
@@ -121,7 +121,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
 
         private void RefreshResourcesForGroup(ResourcesGroup resourcesGroup)
         {
-            resourcesGroup.RefreshResourcesWithAddresses(NodeManager.Instance.AvailableInterfaces.Where(
+            resourcesGroup.RefreshResourcesWithAddresses(MDnsSimplify.Instance.AvailableInterfaces.Where(
                                                              a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback( a )));
         }
 
@@ -286,7 +286,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                 new Message( new MessageHeader( MessageId.MessageIdZero, messageHeaderFlags, 0, (ushort) resources.Count(),
                                                 0, 0 ),
                              new List<Question>(), resources, new List<IResource>(), new List<IResource>() );
-            var nodeManager = NodeManager.Instance;
+            var nodeManager = MDnsSimplify.Instance;
             nodeManager.SendMessageAsync( message, m_localIpsToUse);
         }
 
@@ -319,7 +319,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                     m_probing = true;
                     while ( nbOfProbe > 0 )
                     {
-                        NodeManager.Instance.SendMessageAsync( message, ipAddresses);
+                        MDnsSimplify.Instance.SendMessageAsync( message, ipAddresses);
                         if ( m_questionAnswered.WaitOne( 250 ) )
                         {
                             m_probing = false;
@@ -344,7 +344,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
             var message = new Message(
                 new MessageHeader(MessageId.MessageIdZero, messageHeaderFlags, 0, (ushort) resources.Count(), 0,
                                   0), new List<Question>(), resources, new List<IResource>(), new List<IResource>() );
-            NodeManager.Instance.SendMessageAsync( message, addresses);
+            MDnsSimplify.Instance.SendMessageAsync( message, addresses);
         }
 
         private void CheckCurrentQuestionMatch(Message message)
@@ -380,7 +380,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                                                0);
             resources = resources.Select(r => r.GetResourceWithNoTimeToLive());
             var message = new Message(messageHeader, new List<Question>(), resources, new List<IResource>(), new List<IResource>());
-            NodeManager.Instance.SendMessageAsync(message, m_localIpsToUse);
+            MDnsSimplify.Instance.SendMessageAsync(message, m_localIpsToUse);
         }
     }
 }

@@ -74,7 +74,7 @@ public class NodeDiscovery
     private static readonly ManualResetEvent m_manualCurrentFirstQuestion = new(initialState: false);
     private static Question? m_currentQuestion;
     private static List<ReceivedResource>? m_currentQuestionAnswers;
-    private static readonly QuestionMerger m_questionMerger = new(MulticastNode.Instance.SendMessageAsync); // Help limit extra message in question
+    private static readonly QuestionMerger m_questionMerger = new(MDnsSimplify.Instance.SendMessageAsync); // Help limit extra message in question
     private bool m_isStarted;
     private Guid m_questionMergerId;
 
@@ -105,12 +105,12 @@ public class NodeDiscovery
                 m_isStarted = true;
                 // The IP list is taken before subscribing, so messages that arrive at once are
                 // filtered against known interfaces.
-                m_currentIps = MulticastNode.Instance.AvailableInterfaces.ToList();
-                MulticastNode.Instance.MessageReceived += OnNodeMessageReceived;
-                MulticastNode.Instance.InterfaceFound += OnInstanceInterfaceFound;
-                MulticastNode.Instance.InterfaceLost += OnInstanceInterfaceLost;
+                m_currentIps = MDnsSimplify.Instance.AvailableInterfaces.ToList();
+                MDnsSimplify.Instance.MessageReceived += OnNodeMessageReceived;
+                MDnsSimplify.Instance.InterfaceFound += OnInstanceInterfaceFound;
+                MDnsSimplify.Instance.InterfaceLost += OnInstanceInterfaceLost;
                 m_questionMergerId = m_questionMerger.Start();
-                m_nodeToken = MulticastNode.Instance.Start();
+                m_nodeToken = MDnsSimplify.Instance.Start();
             }
 
             // Each caller gets its own token, so repeated Start calls need the same number of Stop
@@ -140,13 +140,13 @@ public class NodeDiscovery
                 if (!m_startTokens.Any())
                 {
                     m_isStarted = false;
-                    MulticastNode.Instance.MessageReceived -= OnNodeMessageReceived;
-                    MulticastNode.Instance.InterfaceFound -= OnInstanceInterfaceFound;
-                    MulticastNode.Instance.InterfaceLost -= OnInstanceInterfaceLost;
+                    MDnsSimplify.Instance.MessageReceived -= OnNodeMessageReceived;
+                    MDnsSimplify.Instance.InterfaceFound -= OnInstanceInterfaceFound;
+                    MDnsSimplify.Instance.InterfaceLost -= OnInstanceInterfaceLost;
                     m_questionMerger.Stop(m_questionMergerId);
                     if (m_nodeToken.HasValue)
                     {
-                        MulticastNode.Instance.Stop(m_nodeToken.Value);
+                        MDnsSimplify.Instance.Stop(m_nodeToken.Value);
                     }
                 }
             }
@@ -168,15 +168,15 @@ public class NodeDiscovery
         var message = CreateSearchMessage(name, classType, qclass);
         // The query is sent before the handler is attached inside the lock, so answers that arrive
         // before that, or while another query holds the lock, are not collected.
-        MulticastNode.Instance.SendMessageAsync(message);
+        MDnsSimplify.Instance.SendMessageAsync(message);
         lock (m_runUniqueQueryLock)
         {
             m_currentQuestion = message.Questions.First();
             m_currentQuestionAnswers = new List<ReceivedResource>();
-            MulticastNode.Instance.MessageReceived += InstanceMessageReceived;
+            MDnsSimplify.Instance.MessageReceived += InstanceMessageReceived;
             // Blocks the calling thread for the whole duration, even when answers arrive early.
             Thread.Sleep((int)durationToWait.Value.TotalMilliseconds);
-            MulticastNode.Instance.MessageReceived -= InstanceMessageReceived;
+            MDnsSimplify.Instance.MessageReceived -= InstanceMessageReceived;
         }
 
         // Reads the shared list after the lock is released; a query started next may already have
@@ -223,13 +223,13 @@ public class NodeDiscovery
             // Reset before subscribing and sending, so a signal left over from an earlier query
             // cannot end this wait at once.
             m_manualCurrentFirstQuestion.Reset();
-            MulticastNode.Instance.MessageReceived += OnMulticastNodeFirstResponseReceived;
+            MDnsSimplify.Instance.MessageReceived += OnMulticastNodeFirstResponseReceived;
             // Sent after the handler is attached, so a fast reply is not missed.
-            MulticastNode.Instance.SendMessageAsync(message);
+            MDnsSimplify.Instance.SendMessageAsync(message);
             // Returns on the first matching response or after the timeout; either way the handler
             // is detached next.
             m_manualCurrentFirstQuestion.WaitOne(durationToWait.Value);
-            MulticastNode.Instance.MessageReceived -= OnMulticastNodeFirstResponseReceived;
+            MDnsSimplify.Instance.MessageReceived -= OnMulticastNodeFirstResponseReceived;
         }
 
         // Null when nothing matched before the timeout.
@@ -383,7 +383,7 @@ public class NodeDiscovery
     {
         var message = CreateSearchMessageWithMultipleQuestions(resources);
         _logger.Debug("Sends refresh message " + message);
-        MulticastNode.Instance.SendMessageAsync(message);
+        MDnsSimplify.Instance.SendMessageAsync(message);
     }
 
     private Message CreateSearchMessageWithMultipleQuestions(IEnumerable<IResource> resources)

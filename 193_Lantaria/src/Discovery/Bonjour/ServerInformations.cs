@@ -1,0 +1,7 @@
+namespace Lantaria.Discovery.Bonjour
+{
+    public static class ServerInformations
+    {
+        public const string MDNS_TRAILER = "MDNS : ";
+    }
+}
