@@ -13,6 +13,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hook
 
         private readonly List<IConfigurationHook> _configurationHooks = new List<IConfigurationHook>();
 
+        public int Priority => 0;
+
         private ConfigurationHookManager()
         {
         }
@@ -20,6 +22,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hook
         public void AddHook(IConfigurationHook hook)
         {
             _configurationHooks.Add(hook);
+        }
+
+        public void OnBeforeValueSet(IDefinedObject source, string propertyName, object previousValue, object newValue)
+        {
+            _configurationHooks.ForEach(a => a.OnBeforeValueSet(source, propertyName, previousValue, newValue));
         }
 
         public void OnValueSet(IDefinedObject source, string propertyName, object? previousValue, object? newValue)
@@ -36,7 +43,17 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hook
 
         public void OnCollectionItemRemoved(IDefinedObject source, string collectionName, object removedItem)
         {
-            _configurationHooks.ForEach(a => a.OnCollectionItemRemoved(source, collectionName, removedItem));
+            _configurationHooks.ForEach(a => a.OnCollectionItemsRemoved(source, collectionName, removedItem));
+        }
+
+        public void OnCollectionItemAdded(IDefinedObject source, string collectionName, params object[] addedItems)
+        {
+            _configurationHooks.ForEach(a => a.OnCollectionItemAdded(source, collectionName, addedItems));
+        }
+
+        public void OnCollectionItemsRemoved(IDefinedObject source, string collectionName, params object[] removedItems)
+        {
+            _configurationHooks.ForEach(a => a.OnCollectionItemsRemoved(source, collectionName, removedItems));
         }
     }
 }

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.Customer;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Misc;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
-using ch.AlraBex.Lantaria.Common.IO.Validation;
-using ch.AlraBex.Lantaria.Common.Resources;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -70,6 +67,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 				return RotationDirection.NotApplicable;
 			}
 		}
+
+		public override RotationDirection GetMachineryRotationDirection() => RotationDirection;
 
 		/// <summary>
 		/// This key must stay identical to the one in the static persistence definition, since both

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Misc;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-using ch.AlraBex.Lantaria.Common.Resources;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

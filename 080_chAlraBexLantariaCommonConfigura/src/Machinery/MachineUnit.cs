@@ -58,6 +58,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 			}
 		}
 
+		public override RotationDirection GetMachineryRotationDirection() => RotationDirection;
+
 		[ProtoMember(2)]
 		public MachineUnitType Type
 		{

@@ -30,6 +30,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         /// <returns>the rotation direction.</returns>
         public abstract RotationDirection GetMachineryRotationDirection();
 
+        public virtual bool HasRotationDirection => false;
+
+        public virtual RotationDirection RotationDirection => GetMachineryRotationDirection();
+
         public override IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }

@@ -174,6 +174,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
         /// </value>
         public override RotationDirection RotationDirection => RotationSense;
 
+        public override RotationDirection GetMachineryRotationDirection() => RotationDirection;
+
         /// <summary>
         ///     Initializes a new instance of the <see cref="Shaft" /> class.
         /// </summary>

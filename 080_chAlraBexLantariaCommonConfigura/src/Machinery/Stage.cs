@@ -87,5 +87,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 		/// The rotation direction.
 		/// </value>
 		public override RotationDirection RotationDirection => Shaft?.RotationDirection ?? RotationDirection.NotApplicable;
+
+		public override RotationDirection GetMachineryRotationDirection() => RotationDirection;
 	}
 }

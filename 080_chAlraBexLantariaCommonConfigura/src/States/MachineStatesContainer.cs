@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     using System.Collections.Generic;
     using System.Linq;
 
-    using ch.AlraBex.Lantaria.Common.Configuration.Constants;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Range;
     using ch.AlraBex.Lantaria.Common.Configuration.Slots;

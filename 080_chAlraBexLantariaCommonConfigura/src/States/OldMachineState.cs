@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// <summary>
         /// Slot position in the machine state group.
         /// </summary>
-        [DependsOnProperty(nameof(Configuration.Slots.Slot.Parent))]
+        [DependsOnProperty(nameof(Parent))]
         public ISlot Slot => this.GetValue<ISlot>();
 
         /// <summary>

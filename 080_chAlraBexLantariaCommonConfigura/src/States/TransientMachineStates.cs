@@ -5,18 +5,14 @@ using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.PropertyConditions;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Common.Configuration.TransientMachineState.Service;
 using ch.AlraBex.Lantaria.Colors;
-using ch.AlraBex.Lantaria.Configuration.Transaction;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Localization.Common;
-using ch.AlraBex.Lantaria.Localization.Common.Attributes;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
@@ -49,14 +45,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     /// </summary>
     public override ActivationState ActivationState => DetermineActivationState(IsDisabled, Parent, LimitSource);
 
-    [LocalizedDisplayName(typeof(Clients.Configurators.Configurator), nameof(Clients.Configurators.Configurator.LowerLimit_Name))]
+    [LocalizedDisplayName(typeof(Localization.Clients.Configurators.Configurator), nameof(Localization.Clients.Configurators.Configurator.LowerLimit_Name))]
     public PhysicalValue LowerLimit
     {
       get => GetValue<PhysicalValue>();
       set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Clients.Configurators.Configurator), nameof(Clients.Configurators.Configurator.UpperLimit_Name))]
+    [LocalizedDisplayName(typeof(Localization.Clients.Configurators.Configurator), nameof(Localization.Clients.Configurators.Configurator.UpperLimit_Name))]
     public PhysicalValue UpperLimit
     {
       get => GetValue<PhysicalValue>();
@@ -125,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     /// Used only by the persistence factory when loading a saved group. It skips the default names
     /// and limits, which the stored values replace.
     /// </summary>
-    private TransientMachineStates(Guid id) : base(id)
+    protected TransientMachineStates(Guid id) : base(id)
     {
     }
 

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice
     /// Plain rack details carried to the device alongside the card data. The values are stored as
     /// set, with no validation.
     /// </summary>
-    public class DeviceRackInfo : IDefinitionCapableObject
+    public class DeviceRackInfo : IDefinedObject
     {
         public static readonly PersistedElementDefinition<DeviceRackInfo> PersistanceDefinition;
         /// <summary>
@@ -20,5 +20,17 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice
         public string PhysicalLocation { get; set; }
         public Vm600RackType RackType { get; set; }
         public string Description { get; set; }
+
+        static DeviceRackInfo()
+        {
+            PersistanceDefinition = new PersistedElementDefinition<DeviceRackInfo>(nameof(DeviceRackInfo), new IPropertyDefinition<DeviceRackInfo>[]
+            {
+                new ObjectDefinition<DeviceRackInfo, string>(nameof(Name), r => r.Name, (r, v) => r.Name = v),
+                new ObjectDefinition<DeviceRackInfo, string>(nameof(UserId), r => r.UserId, (r, v) => r.UserId = v),
+                new ObjectDefinition<DeviceRackInfo, string>(nameof(PhysicalLocation), r => r.PhysicalLocation, (r, v) => r.PhysicalLocation = v),
+                new ObjectDefinition<DeviceRackInfo, Vm600RackType>(nameof(RackType), r => r.RackType, (r, v) => r.RackType = v),
+                new ObjectDefinition<DeviceRackInfo, string>(nameof(Description), r => r.Description, (r, v) => r.Description = v)
+            }, () => new DeviceRackInfo());
+        }
     }
 }

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Security.Attributes
+{
+	public enum LantariaModifierType
+	{
+		LantariaModified
+	}
+}
