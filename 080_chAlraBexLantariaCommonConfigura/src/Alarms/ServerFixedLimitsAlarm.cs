@@ -84,8 +84,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 			}
 		}
 
-		public bool IsActive => !IsDisabled;
-
 		public PhysicalValue[] Limits => GetEnabledLimits().Select(l => l.Limit).ToArray();
 
 		public SeverityLevel[] Regions
@@ -98,11 +96,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 				{
 					if (i < limits.Length && _minusLimitTypes.Contains(limits[i].EntityLimitType))
 					{
-						regions[i] = limits[i].SeverityLevel;
+						regions[i] = GetSeverityLevel((byte)limits[i].EntityLimitType);
 					}
 					else if (i > 0 && !_minusLimitTypes.Contains(limits[i - 1].EntityLimitType))
 					{
-						regions[i] = limits[i - 1].SeverityLevel;
+						regions[i] = GetSeverityLevel((byte)limits[i - 1].EntityLimitType);
 					}
 					else
 					{

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Gateways
 		protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.GatewayGroup;
 
 		[DependsOnProperty(nameof(Parent))]
-		public LantariaConfiguration Configuration => GetValue<LantariaConfiguration>(nameof(Configuration));
+		public LantariaConfiguration Configuration => Parent as LantariaConfiguration;
 
 		public override string Name
 		{

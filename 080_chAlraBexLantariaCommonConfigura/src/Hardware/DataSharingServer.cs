@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
 		[DependsOnProperty(nameof(Parent))]
-		public LantariaConfiguration Configuration => GetValue<LantariaConfiguration>(nameof(Configuration));
+		public LantariaConfiguration Configuration => Parent as LantariaConfiguration;
 
 		protected DataSharingServer()
 		{

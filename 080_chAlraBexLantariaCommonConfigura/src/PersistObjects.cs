@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+	internal static class PersistObjects
+	{
+		public const string AnalogOutput = "AnalogOutput";
+	}
+}
