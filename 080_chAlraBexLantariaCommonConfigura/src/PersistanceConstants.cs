@@ -12,9 +12,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
 		public const string SeverityDescriptions = "SeverityDescriptions";
 
-		public const string HardwareDevices = "HardwareDevices";
+		public const string HardwareDevices = "hardwareDevicesAttr";
 
-		public const string SensorChainCatalog = "SensorChainCatalog";
+		public const string SensorChainCatalog = "SensorChainCatalogAttr";
 
 		public const string ActivationDate = "ActivationDate";
 
@@ -22,11 +22,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
 		public const string Status = "Status";
 
-		public const string ComputingModule = "ComputingModule";
+		public const string ComputingModule = "computingModuleAttr";
 
-		public const string MachineryContainerChildren = "MachineryContainerChildren";
+		public const string MachineryContainerChildren = "machineryContainerChildrenAttr";
 
-		public const string DataLogging = "DataLogging";
+		public const string DataLogging = "dataLoggingAttr";
 
 		public const string DataManagement = "DataManagement";
 
@@ -36,6 +36,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
 		public const string IsTwoBytesFormatEnabled = "IsTwoBytesFormatEnabled";
 
-		public const string DataServers = "DataServers";
+		public const string DataServers = "dataServersAttr";
 	}
 }

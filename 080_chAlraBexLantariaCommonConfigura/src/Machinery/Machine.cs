@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.Machine;
         public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
-        public RotationDirection RotationDirection
+        public override RotationDirection RotationDirection
         {
             get
             {

@@ -104,8 +104,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
 
         public TransientMachineStates()
     {
-      // The state properties are read here without being assigned first, so GetValue must already
-      // supply an instance for each; otherwise these lines throw.
+      RunUpState = new TransientMachineState();
+      RunDownState = new TransientMachineState();
+      AbortedRunUpState = new TransientMachineState();
+      AbortedRunDownState = new TransientMachineState();
       RunUpState.Name = Lantaria.Properties.Resources.TransientStates_DefaultName_RunUp;
       RunDownState.Name = Lantaria.Properties.Resources.TransientStates_DefaultName_RunDown;
       AbortedRunDownState.Name = Lantaria.Properties.Resources.TransientStates_DefaultName_AbortedRunDown;
