@@ -1,6 +1,6 @@
 using System.Resources;
 using System.Runtime.InteropServices;
-using ch.AlraBex.Lantaria.Configuration.Items;
+using ch.AlraBex.Lantaria.Utilities;
 using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration

@@ -1,7 +1,0 @@
-namespace ch.AlraBex.Lantaria.Common.Security.Attributes
-{
-	public enum LantariaModifierType
-	{
-		LantariaModified
-	}
-}
