@@ -18,7 +18,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.Evaluators.Me
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 {
 	[ModifiedLantariaClass(LantariaVersion.Lantaria2016V1x2, LantariaModifierType.LantariaModified, "Link with the new measurements/channels selection")]
-	public class DataFlaggingOptions : ConfigurationNode, IDataFlaggingOptions
+	public partial class DataFlaggingOptions : ConfigurationNode, IDataFlaggingOptions
 	{
 		private const bool																DEFAULT_SHOULD_FLAG							= false;
 		private const bool																DEFAULT_ONLY_SELECTED_ITEMS					= false;
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 					dfo => GetFilteredDataEntities(dfo.ConfigurationFilter.Root, dfo.ConfigurationFilter), 
 					EnumerableCountValidationType.MinimumCount, 
 					1, 
-					dfo => string.Format(Measurements.TheFileStorageOutputFileFlaggingMeasurementFilterMatchesNoMeasurements, dfo.Name), 
+					dfo => string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.Measurements.TheFileStorageOutputFileFlaggingMeasurementFilterMatchesNoMeasurements, dfo.Name), 
 					dfo => dfo.ConfigurationFilter.IsFormulaValid && dfo.ShouldFlag && !dfo.AllItems),
 				new ValueComparisonValidationRule<DataFlaggingOptions>(ValidationResultLevel.Warning, 
 					dfo => dfo.IsAtLeastOneSeverityLevelActive(), 

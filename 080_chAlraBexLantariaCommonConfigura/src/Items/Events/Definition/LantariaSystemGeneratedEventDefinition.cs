@@ -35,8 +35,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition
             get
             {
                 // Looked up by key "msg", the definition Id, and the resource set
-                // "ResourcesLantariaSystemGeneratedEventDefinitionsProvider".
-                return _messageFormat ?? (_messageFormat = LantariaResourceHelper.GetString(new LantariaResourceIdentifier("msg", Id, $"Resources{nameof(LantariaSystemGeneratedEventDefinitionsProvider)}")));
+                // "ResourcesEventDefinitionsProvider".
+                return _messageFormat ?? (_messageFormat = LantariaResourceHelper.GetString(new LantariaResourceIdentifier("msg", Id, $"Resources{nameof(EventDefinitionsProvider)}")));
             }
         }
 
