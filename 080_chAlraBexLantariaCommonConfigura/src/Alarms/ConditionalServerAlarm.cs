@@ -72,8 +72,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 			// null or incomplete condition.
 			if (ConditionEnabled)
 			{
-				this.ValidateProperty(rule => Condition, ValidationResultLevel.ActivationError, nameof(ConditionalAccelerationAlarm.Condition),
-				                      Singleton<Validation.Validators.NotNullValidator<ConditionalServerAlarm, LantariaCondition>>.Instance, results
+				this.ValidateProperty(rule => Condition, ValidationResultLevel.ActivationError, nameof(ConditionalServerAlarm.Condition),
+				                      Singleton<Configuration.Validation.Validators.NotNullValidator<ConditionalServerAlarm, LantariaCondition>>.Instance, results
 					                     );
 				// This guard keeps the next checks from dereferencing a null condition after the
 				// not-null rule has already reported it.
@@ -81,12 +81,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 				{
 					// A condition that is not well configured blocks activation.
 					this.ValidateProperty(rule => Condition.IsWellConfigured(), ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ConditionNotValid,
-					                      nameof(ConditionalAccelerationAlarm.Condition), new Validation.Validators.ComparisonWithValidator<ConditionalServerAlarm, bool>(Validation.Validators.ComparisonOperator.Equal, rule => true, nameof(ConditionalAccelerationAlarm.Condition)), results);
+					                      nameof(ConditionalServerAlarm.Condition), new Configuration.Validation.Validators.ComparisonWithValidator<ConditionalServerAlarm, bool>(Configuration.Validation.Validators.ComparisonOperator.Equal, rule => true, nameof(ConditionalServerAlarm.Condition)), results);
 
 					// Deactivated elements inside the condition only raise a warning and do not
 					// block activation.
 					this.ValidateProperty(rule => Condition.HasDeactivatedElements(), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ConditionHasDeactivatedElements,
-					                      nameof(ConditionalAccelerationAlarm.Condition), new Validation.Validators.ComparisonWithValidator<ConditionalServerAlarm, bool>(Validation.Validators.ComparisonOperator.Equal, rule => false, nameof(ConditionalAccelerationAlarm.Condition)),
+					                      nameof(ConditionalServerAlarm.Condition), new Configuration.Validation.Validators.ComparisonWithValidator<ConditionalServerAlarm, bool>(Configuration.Validation.Validators.ComparisonOperator.Equal, rule => false, nameof(ConditionalServerAlarm.Condition)),
 					                      results);
 				}
 			}

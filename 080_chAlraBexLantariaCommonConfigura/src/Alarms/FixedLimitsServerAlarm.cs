@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
             PersistanceDefinition =
                 new PersistedElementDefinition<FixedLimitsServerAlarm>
                     (
-                    ConfigurationNode.Resources.PersistanceXmlNodeName,
+                    nameof(FixedLimitsServerAlarm),
                     new IPropertyDefinition<FixedLimitsServerAlarm>[]
                     {
                         new ObjectDefinition<FixedLimitsServerAlarm, Unit>
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
                     },
                     id => new FixedLimitsServerAlarm(id),
                     ServerAlarm.PersistanceDefinition,
-                    new[] { Properties.Resources.FixedLimitsServerAlarm_Name });
+                    new[] { ch.AlraBex.Lantaria.Properties.Resources.FixedLimitsServerAlarm_Name });
 
         public override IElementDefinition ElementDefinition
         {
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
         /// </summary>
         public override String Name
         {
-            get { return Resources.FixedLimitsServerAlarm_Name; }
+            get { return ch.AlraBex.Lantaria.Properties.Resources.FixedLimitsServerAlarm_Name; }
         }
 
         #endregion IServerAlarm Members

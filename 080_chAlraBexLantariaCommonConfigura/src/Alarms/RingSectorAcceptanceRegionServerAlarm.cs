@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
         /// <value>The configuration node name.</value>
         public override string Name
         {
-            get { return Properties.Resources.RingSectorAcceptanceRegionServerAlarm_Name; }
+            get { return ch.AlraBex.Lantaria.Properties.Resources.RingSectorAcceptanceRegionServerAlarm_Name; }
         }
 
 

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
                 if (adaptiveMonitoringAlarmLimit.LowerLimit == null || adaptiveMonitoringAlarmLimit.UpperLimit == null ||
                     adaptiveMonitoringAlarmLimit.LowerLimit.Value >= adaptiveMonitoringAlarmLimit.UpperLimit.Value) {
                     // Stops at the first bad band; later bands are not reported.
-                    return new ValidationResult(string.Format(Common.Alarms.AdaptiveMonitoringAlarmLimitLowerLevelSmallThanUpper));
+                    return new ValidationResult(string.Format(Localization.Packages.Common.Alarms.AdaptiveMonitoringAlarmLimitLowerLevelSmallThanUpper));
                 }
             }
 

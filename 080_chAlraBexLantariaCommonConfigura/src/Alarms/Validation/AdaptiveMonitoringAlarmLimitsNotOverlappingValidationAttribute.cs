@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
                     // Bands with a missing bound are skipped here; the levels check rejects them
                     // separately.
                     if (current.LowerLimit != null && previous.UpperLimit != null && (current.LowerLimit.Value < previous.UpperLimit.Value)) {
-                        return new ValidationResult(string.Format(Common.Alarms.AdaptiveMonitoringMultiplierBandsOverlapping));
+                        return new ValidationResult(string.Format(Localization.Packages.Common.Alarms.AdaptiveMonitoringMultiplierBandsOverlapping));
                     }
 
                     previous = current;

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
             foreach (IAdaptiveMonitoringLimit adaptiveMonitoringAlarmLimit in collection) {
                 // The bounds are read per band, so different bands may allow different ranges.
                 if (adaptiveMonitoringAlarmLimit.Coefficient < adaptiveMonitoringAlarmLimit.CoefficientMinValue || adaptiveMonitoringAlarmLimit.Coefficient > adaptiveMonitoringAlarmLimit.CoefficientMaxValue) {
-                    return new ValidationResult(string.Format(Common.Alarms.AdaptiveMonitoringCoefficentRange, adaptiveMonitoringAlarmLimit.CoefficientMinValue, adaptiveMonitoringAlarmLimit.CoefficientMaxValue));
+                    return new ValidationResult(string.Format(Localization.Packages.Common.Alarms.AdaptiveMonitoringCoefficentRange, adaptiveMonitoringAlarmLimit.CoefficientMinValue, adaptiveMonitoringAlarmLimit.CoefficientMaxValue));
                 }
             }
 

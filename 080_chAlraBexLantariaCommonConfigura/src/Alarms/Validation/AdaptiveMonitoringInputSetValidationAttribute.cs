@@ -24,12 +24,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
             // passes.
             if (!adaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringDisabled) {
                 if (adaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput == null) {
-                    return new ValidationResult(Common.Alarms.AdaptiveMonitoringInputNotSet);
+                    return new ValidationResult(Localization.Packages.Common.Alarms.AdaptiveMonitoringInputNotSet);
                 }
 
                 // Order matters: the null check must come first, or reading IsActive would throw.
                 if (!adaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput.IsActive) {
-                    return new ValidationResult(Common.Alarms.AdaptiveMonitoringInputNotEnabled);
+                    return new ValidationResult(Localization.Packages.Common.Alarms.AdaptiveMonitoringInputNotEnabled);
                 }
             }
 

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
             // Only the count is checked; the other band validators cover content.
             if (collection.Count < 1)
             {
-                return new ValidationResult(string.Format(Common.Alarms.AdaptiveMonitoringMinimalNumberOfBand));
+                return new ValidationResult(string.Format(Localization.Packages.Common.Alarms.AdaptiveMonitoringMinimalNumberOfBand));
             }
 
             return ValidationResult.Success;

@@ -37,14 +37,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation
                         // Unit groups are compared before values, so a value comparison across
                         // incompatible units is never reached.
                         return new ValidationResult(
-                            Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsSameUnitGroup);
+                            Localization.Packages.Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsSameUnitGroup);
                     }
 
                     // given limit is not bigger than previous one
                     if (previousLimitInfo.Limit >= x.Limit)
                     {
                         return new ValidationResult(
-                            Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsContinuous);
+                            Localization.Packages.Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsContinuous);
                     }
 
                     previousLimitInfo = x;
@@ -62,13 +62,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation
                     // limits are of different units
                     if (!previousLimitInfo.Limit.Unit.UnitsGroup.Equals(y.Limit.Unit.UnitsGroup)) {
                         return new ValidationResult(
-                            Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsSameUnitGroup);
+                            Localization.Packages.Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsSameUnitGroup);
                     }
 
                     // given limit is not bigger than previous one
                     if (previousLimitInfo.Limit >= y.Limit) {
                         return new ValidationResult(
-                            Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsContinuous);
+                            Localization.Packages.Common.Alarms.AdaptiveMonitoringTripMultiplierMatrixAlarmLimitsContinuous);
                     }
 
                     previousLimitInfo = y;

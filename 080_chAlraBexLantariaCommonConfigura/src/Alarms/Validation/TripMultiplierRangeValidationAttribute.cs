@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation {
             if (!alarm.TripMultiplierDisabled) {
                 // Range is inclusive: a value equal to either bound is accepted.
                 if (alarm.TripMultiplier < alarm.TripMultiplierMinValue || alarm.TripMultiplier > alarm.TripMultiplierMaxValue) {
-                    return new ValidationResult(string.Format(Common.Alarms.TripMultiplierOutOfRange, alarm.TripMultiplierMinValue, alarm.TripMultiplierMaxValue));
+                    return new ValidationResult(string.Format(Localization.Packages.Common.Alarms.TripMultiplierOutOfRange, alarm.TripMultiplierMinValue, alarm.TripMultiplierMaxValue));
                 }
             }
 

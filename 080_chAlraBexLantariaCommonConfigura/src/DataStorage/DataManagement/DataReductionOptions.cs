@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         #region Public Properties
 
         /// <inheritdoc />
-        public override string Name => Common.LogicalExpression.DataReductionOptions;
+        public override string Name => Localization.Packages.Common.LogicalExpression.DataReductionOptions;
 
         /// <inheritdoc />
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
@@ -167,17 +167,17 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 
                 if (CopyFirst)
                 {
-                    dataReductionPropertyList.Add(Resources.DataReduction_First);
+                    dataReductionPropertyList.Add(ch.AlraBex.Lantaria.Properties.Resources.DataReduction_First);
                 }
 
                 if (CopyMin)
                 {
-                    dataReductionPropertyList.Add(Resources.DataReduction_Min);
+                    dataReductionPropertyList.Add(ch.AlraBex.Lantaria.Properties.Resources.DataReduction_Min);
                 }
 
                 if (CopyMax)
                 {
-                    dataReductionPropertyList.Add(Resources.DataReduction_Max);
+                    dataReductionPropertyList.Add(ch.AlraBex.Lantaria.Properties.Resources.DataReduction_Max);
                 }
 
                 // The order is always First, Min, Max, whatever order the flags were set in. With

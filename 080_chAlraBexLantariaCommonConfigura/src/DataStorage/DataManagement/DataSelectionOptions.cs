@@ -45,15 +45,15 @@ public class DataSelectionOptions : ConfigurationNode, IDataSelectionOptions
       "",
       new IPropertyDefinition<DataSelectionOptions>[]
       {
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.VariablesSelected, (n, b) => n.VariablesSelected = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.SpectraSelected, (n, b) => n.SpectraSelected = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.OrbitsSelected, (n, b) => n.OrbitsSelected = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.WaveformsSelected, (n, b) => n.WaveformsSelected = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.AlarmsAndEventsSelected, (n, b) => n.AlarmsAndEventsSelected = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.OnlySelectedDataEntities, (n, b) => n.OnlySelectedDataEntities = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.AllDataEntities, (n, b) => n.AllDataEntities = b, true),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, Guid>("", n => n.SelectedConfigurationView.Id, (n, v) => n.SelectedConfigurationView = ConfigurationView.GetConfigurationView(v), false),
-        new Persistance.Definitions.ObjectDefinition<DataSelectionOptions, ConfigurationFilter.ConfigurationFilter>("", n => n.ConfigurationFilter, (n, v) => n.ConfigurationFilter = v, true)
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.VariablesSelected, (n, b) => n.VariablesSelected = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.SpectraSelected, (n, b) => n.SpectraSelected = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.OrbitsSelected, (n, b) => n.OrbitsSelected = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.WaveformsSelected, (n, b) => n.WaveformsSelected = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.AlarmsAndEventsSelected, (n, b) => n.AlarmsAndEventsSelected = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.OnlySelectedDataEntities, (n, b) => n.OnlySelectedDataEntities = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, bool>("", n => n.AllDataEntities, (n, b) => n.AllDataEntities = b, true),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, Guid>("", n => n.SelectedConfigurationView.Id, (n, v) => n.SelectedConfigurationView = ConfigurationView.GetConfigurationView(v), false),
+        new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<DataSelectionOptions, ConfigurationFilter.ConfigurationFilter>("", n => n.ConfigurationFilter, (n, v) => n.ConfigurationFilter = v, true)
       },
       id => new DataSelectionOptions(id),
       ConfigurationNode.PersistanceDefinition,

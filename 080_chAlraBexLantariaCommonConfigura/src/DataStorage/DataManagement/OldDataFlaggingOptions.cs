@@ -20,7 +20,7 @@ public class OldDataFlaggingOptions : ConfigurationNode, IDataFlaggingOptions
 {
     #region ConfigurationNode implementation
 
-    public override string Name => LogicalExpression.DataFlaggingOptions;
+    public override string Name => Localization.Packages.Common.LogicalExpression.DataFlaggingOptions;
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

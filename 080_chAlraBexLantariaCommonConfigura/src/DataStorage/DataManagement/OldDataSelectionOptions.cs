@@ -20,7 +20,7 @@ public class OldDataSelectionOptions : ConfigurationNode, IDataSelectionOptions
 {
     #region ConfigurationNode implementation
 
-    public override string Name => LogicalExpression.DataSelectionOptions;
+    public override string Name => Localization.Packages.Common.LogicalExpression.DataSelectionOptions;
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation.AdaptiveMon
                     // Stops at the first out-of-range cell; the message shows only the bounds, not
                     // which cell failed.
                     return new ValidationResult(
-                        string.Format(Common.Alarms.AdaptiveMonitoringCoefficentRange,
+                        string.Format(Localization.Packages.Common.Alarms.AdaptiveMonitoringCoefficentRange,
                             adaptiveMonitoringTripMultiplierMatrix.CoefficientMinValue,
                             adaptiveMonitoringTripMultiplierMatrix.CoefficientMaxValue));
                 }

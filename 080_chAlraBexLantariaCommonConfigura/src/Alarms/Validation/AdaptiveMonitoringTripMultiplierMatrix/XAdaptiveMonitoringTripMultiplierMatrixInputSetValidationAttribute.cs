@@ -27,13 +27,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation.AdaptiveMon
             // always required.
             if (adaptiveMonitoringTripMultiplierMatrix.XAdaptiveMonitoringInput == null)
             {
-                return new ValidationResult(Common.Alarms.XAdaptiveMonitoringInputNotSet);
+                return new ValidationResult(Localization.Packages.Common.Alarms.XAdaptiveMonitoringInputNotSet);
             }
 
             // Checked after the null test so IsActive is never read on a missing input.
             if (!adaptiveMonitoringTripMultiplierMatrix.XAdaptiveMonitoringInput.IsActive)
             {
-                return new ValidationResult(Common.Alarms.XAdaptiveMonitoringInputNotEnabled);
+                return new ValidationResult(Localization.Packages.Common.Alarms.XAdaptiveMonitoringInputNotEnabled);
             }
 
             return ValidationResult.Success;

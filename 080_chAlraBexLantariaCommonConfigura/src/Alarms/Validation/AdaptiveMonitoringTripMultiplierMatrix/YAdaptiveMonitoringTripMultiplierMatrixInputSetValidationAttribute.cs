@@ -26,13 +26,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms.Validation.AdaptiveMon
             // No disabled flag is consulted; the Y input is always required.
             if (adaptiveMonitoringTripMultiplierMatrix.YAdaptiveMonitoringInput == null)
             {
-                return new ValidationResult(Common.Alarms.YAdaptiveMonitoringInputNotSet);
+                return new ValidationResult(Localization.Packages.Common.Alarms.YAdaptiveMonitoringInputNotSet);
             }
 
             // Checked after the null test so IsActive is never read on a missing input.
             if (!adaptiveMonitoringTripMultiplierMatrix.YAdaptiveMonitoringInput.IsActive)
             {
-                return new ValidationResult(Common.Alarms.YAdaptiveMonitoringInputNotEnabled);
+                return new ValidationResult(Localization.Packages.Common.Alarms.YAdaptiveMonitoringInputNotEnabled);
             }
 
             return ValidationResult.Success;
