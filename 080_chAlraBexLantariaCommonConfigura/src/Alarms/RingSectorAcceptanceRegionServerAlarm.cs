@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
     /// Represents an alarm that activates if the peak amplitude and the 1x (on ring sectors only) phase of the vibration monitored by the axis
     /// measurement channel are within a given region for the given duration.
     /// </summary>
-    public class RingSectorAcceptanceRegionServerAlarm : ConditionalServerAlarm, IRingSectorAcceptanceRegionAlarm
+    public class RingSectorAcceptanceRegionServerAlarm : ConditionalServerAlarm, IRingSectorAcceptanceRegionAlarm, IRingSector
     {
         #region Private member fields
 

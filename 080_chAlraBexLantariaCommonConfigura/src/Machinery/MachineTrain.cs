@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 {
     [UniqueValidationClass("MachineryContainerParent", "Name", false, false, "86396af3-ca24-4c8b-a30d-1fdb902fef12", Level = ValidationResultLevel.ActivationError)]
     [LocalizedDisplayName(typeof(Localization.Clients.Configurators.Machinery), "MachineTrain")]
-    public class MachineTrain : MachineryContainer, IMachineStatesContainerOwner, IMachineryWithSpeedReference, IDataDiagnosticEventEntityOwner, IAlarmStateEntityOwner
+    public class MachineTrain : MachineryContainer, IMachineStatesContainerOwner, IStateGroupOwner, IMachineryWithSpeedReference, IDataDiagnosticEventEntityOwner, IAlarmStateEntityOwner
     {
         #region Public fields
 

@@ -11,6 +11,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
+    using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
+    using Relays = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Relays;
 
     /// <summary>
     /// The machine states container.
@@ -21,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// The logger.
         /// </summary>
         private static readonly Logger _logger = LoggerProvider.GetLogger(
-            $"{Package.Folder}.{Folder}.{nameof(MachineStatesContainer)}");
+            typeof(MachineStatesContainer).FullName);
 
         /// <summary>
         /// The _custom machine states slot collection descriptor.
@@ -58,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// </summary>
         public new static readonly PersistedElementDefinition<MachineStatesContainer> PersistanceDefinition =
             new PersistedElementDefinition<MachineStatesContainer>(
-                Folder,
+                nameof(MachineStatesContainer),
                 new IPropertyDefinition<MachineStatesContainer>[]
                 {
                     new ObjectDefinition<MachineStatesContainer, SlotCollection<CustomMachineState>>($"{nameof(CustomMachineStatesSlotCollection)}", n => n.CustomMachineStatesSlotCollection, (n, sc) => n.CustomMachineStatesSlotCollection = sc),
@@ -97,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         {
             // The name always comes from the system node resource, so it follows the UI language
             // and cannot be renamed.
-            get => GetSystemNodeResourceString(SystemDefinedConfigurationNodeProvider.MachineStatesContainer);
+            get => GetSystemNodeResourceString(SystemDefinedConfigurationNodeProvider.MachineStatesContainer, nameof(Name));
             // Assignments are ignored on purpose, so persisted or user-supplied names never
             // replace the resource string.
             set

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// </summary>
         public new static readonly PersistedElementDefinition<MachineStatesGroup> PersistanceDefinition =
             new PersistedElementDefinition<MachineStatesGroup>(
-                Folder,
+                nameof(MachineStatesGroup),
                 new IPropertyDefinition<MachineStatesGroup>[]
                 {
                     new CollectionDefinition<MachineStatesGroup, IMachineState>($"{nameof(MachineStates)}", n => n.MachineStates, (n, v) => n.MachineStates.Add(v), (n, v) => n.MachineStates.Remove(v)),
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         {
             // The name always comes from the system resource and the setter ignores assignments,
             // so the group cannot be renamed.
-            get => GetSystemNodeResourceString(SystemDefinedConfigurationNodeProvider.MachineStatesGroup);
+            get => GetSystemNodeResourceString(SystemDefinedConfigurationNodeProvider.MachineStatesGroup, nameof(Name));
             set
             {
             }
