@@ -100,23 +100,23 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
 
         static Condition()
         {
-            var persistenceId = StringEncryption.DecryptString("SjP+uLIL6Xmm6nV0RqPMaQ==");
+            var persistenceId = HiddenStringDecryption.DecryptString("SjP+uLIL6Xmm6nV0RqPMaQ==");
 
             var definitions = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Condition>[]
             {
                  new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Condition, LantariaEventLevel>(
-                        StringEncryption.DecryptString("Dq5xdVacgEz7EyPaMuN7VA=="),
+                        HiddenStringDecryption.DecryptString("Dq5xdVacgEz7EyPaMuN7VA=="),
                         (c) => c.Level,
                         (c, v) => { c.Level = v; },
                         true),
 
                  new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Condition, string>(
-                        StringEncryption.DecryptString("ETEv8fruGIJOTj/2O8NHLg=="),
+                        HiddenStringDecryption.DecryptString("ETEv8fruGIJOTj/2O8NHLg=="),
                         (c) => c.Expression,
                         (c, v) => { c.Expression = v; },
                         true),
                 new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Condition, string>(
-                    StringEncryption.DecryptString("DP4ofLZiHhPmPH1y4/WZMg=="),
+                    HiddenStringDecryption.DecryptString("DP4ofLZiHhPmPH1y4/WZMg=="),
                     (c) => c.EventMessage,
                     (c, v) => c.EventMessage = v,
                     true),

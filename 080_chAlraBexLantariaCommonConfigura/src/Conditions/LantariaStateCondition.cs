@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Conditions
                 // that a reference can be cleared.
                 if (value != null && !value.CanTriggerDataLogging)
                 {
-                    throw new NotSupportedException(StringEncryption.DecryptString("rPHh8NAO/XqRMJe4XYjEbU8L+osMDHeNLtKNY76HzbA="));
+                    throw new NotSupportedException(HiddenStringDecryption.DecryptString("rPHh8NAO/XqRMJe4XYjEbU8L+osMDHeNLtKNY76HzbA="));
                 }
 
                 _stateEntity = value;
@@ -306,21 +306,21 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Conditions
         static LantariaStateCondition()
         {
 
-            var persistenceId = StringEncryption.DecryptString("SjP+uLIL6Xmm6nV0RqPMaQ==");
+            var persistenceId = HiddenStringDecryption.DecryptString("SjP+uLIL6Xmm6nV0RqPMaQ==");
             var definitions = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<LantariaStateCondition>[]
             {
                 new ObjectDefinition<LantariaStateCondition, ILantariaStateEntity>
-                    (StringEncryption.DecryptString("0rYP8GbUHUHWsxrZaNHq+w=="),
+                    (HiddenStringDecryption.DecryptString("0rYP8GbUHUHWsxrZaNHq+w=="),
                      (condition) => condition.Entity,
                      (condition, entity) => condition.Entity = entity,
                      false),
                 new ObjectDefinition<LantariaStateCondition, ConditionOperator>
-                    (StringEncryption.DecryptString("oqEVWjAdLCQeW+mcwGQ3nA=="),
+                    (HiddenStringDecryption.DecryptString("oqEVWjAdLCQeW+mcwGQ3nA=="),
                      (condition) => condition.Operator,
                      (condition, conditionOperator) => condition.Operator = conditionOperator,
                      false),
                 new CollectionDefinition<LantariaStateCondition, ILantariaStateValue>
-                        (StringEncryption.DecryptString("Wq0y5KFsY1ljq+ezkKpJmQ=="),
+                        (HiddenStringDecryption.DecryptString("Wq0y5KFsY1ljq+ezkKpJmQ=="),
                          (condition) => condition.Values,
                          (condition, value) => condition.Values.Add(value),
                          (o, v) => o.Values.Remove(v),
