@@ -100,5 +100,10 @@ namespace ch.AlraBex.Lantaria
 		{
 			return Name + " (" + Identifier + ")";
 		}
+
+		public static explicit operator Guid(PackageIdentifier packageIdentifier)
+		{
+			return packageIdentifier.Identifier;
+		}
 	}
 }

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Matching;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Compression;
+using ch.AlraBex.Lantaria.ObjectDefinition.Commands;
 using System.IO;
 using System.Linq;
 
@@ -436,12 +437,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Extensions
         {
             // The source path is built without its root, so it can be resolved from the
             // destination root's children (takeIntoAccountRootNode is false below).
-            var hierarchy = sourceConfigurationNode.GetStringHierarchy(configurationView, IHierarchyNodeExtension.HIERARCHY_SEPARATOR, true, false, false, false);
+            var hierarchy = sourceConfigurationNode.GetStringHierarchy(configurationView, HIERARCHY_SEPARATOR, true, false, false, false);
 
             // Candidates are nodes with the same id plus nodes at the same name path. Distinct
             // removes a node found both ways, so one node that matches by id and path counts once.
             var result = destinationConfigurationNode.FindAllFromView(n => n.Id.Equals(sourceConfigurationNode.Id), true, true, configurationView)
-                .Concat(destinationConfigurationNode.GetConfigurationNodesByHierarchyString(configurationView, hierarchy, IHierarchyNodeExtension.HIERARCHY_SEPARATOR, false))
+                .Concat(destinationConfigurationNode.GetConfigurationNodesByHierarchyString(configurationView, hierarchy, HIERARCHY_SEPARATOR, false))
                 .OfType<T>()
                 .Distinct();
             // With checkType set, only nodes of exactly the source's runtime type survive; a
@@ -681,7 +682,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Extensions
              IConfigurationNode maxParent = null,
              Func<IConfigurationNode, bool> filter = null)
         {
-            return GetStringHierarchy(node, view, IHierarchyNodeExtension.HIERARCHY_SEPARATOR, excludeRoot, excludeNode, bottomToTop, filter, escapeSeparatorChar, out configurationNodes, maxParent);
+            return GetStringHierarchy(node, view, HIERARCHY_SEPARATOR, excludeRoot, excludeNode, bottomToTop, filter, escapeSeparatorChar, out configurationNodes, maxParent);
         }
 
         public static string GetStringHierarchy

@@ -2,10 +2,10 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
-using ch.AlraBex.Lantaria.Common.Configuration.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Extensions;
+using ch.AlraBex.Lantaria.Common.Configuration.Properties;
 
 /// <summary>
 /// Convert an enum with a friendlier value or key than the auto-generated one used by dotnet

@@ -4,10 +4,10 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Csv;
-using Resources = ch.AlraBex.Lantaria.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.ImportExport
 {
+    using Resources = ch.AlraBex.Lantaria.Properties.Resources;
     /// <summary>
     /// Holds parsed states groups keyed by string, each paired with a record of which values the
     /// file supplied.

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Persistance
     /// Static helpers that read object, property, provided object and collection elements out of an
     /// Lantaria document and wrap them as found items that keep a reference to their source element.
     /// </summary>
-    public class SerializationConversionHelper
+    public static class SerializationConversionHelper
     {
         /// <summary>
         /// Separates levels in a hierarchical property name such as "Sub.Inner.Value", where all
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// <param name="subProvidedObjectsToInclude">The names of sub provided objects to include.</param>
         /// <param name="subCollectionToInclude">The names of collections to include.</param>
         /// <returns>A list of found objects - the properties of the found objects will be guaranteed only for elements of the list <paramref name="propertiesToInclude"/>, the sub objects of the objects will be guaranteed only for elements of the list <paramref name="subObjectsToInclude"/>.</returns>
-        public static List<XmlFoundObject> GetObjects(XDocument document, string objectNodeType, IEnumerable<string> propertiesToInclude = null, IEnumerable<string> subObjectsToInclude = null, IEnumerable<string> subProvidedObjectsToInclude = null, IEnumerable<string> subCollectionToInclude = null)
+        public static List<XmlFoundObject> GetObjects(this XDocument document, string objectNodeType, IEnumerable<string> propertiesToInclude = null, IEnumerable<string> subObjectsToInclude = null, IEnumerable<string> subProvidedObjectsToInclude = null, IEnumerable<string> subCollectionToInclude = null)
         {
             if (objectNodeType == null)
             {
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// <param name="subProvidedObjectsToInclude">The names of sub provided objects to include.</param>
         /// <param name="subCollectionToInclude">The names of collections to include.</param>
         /// <returns>A list of found objects - the properties of the found objects will be guaranteed only for elements of the list <paramref name="propertiesToInclude"/>, the sub objects of the objects will be guaranteed only for elements of the list <paramref name="subObjectsToInclude"/>.</returns>
-        public static IEnumerable<XmlFoundObject> GetObjectsByName(XDocument document, string name, IEnumerable<string> propertiesToInclude = null, IEnumerable<string> subObjectsToInclude = null, IEnumerable<string> subProvidedObjectsToInclude = null, IEnumerable<string> subCollectionToInclude = null)
+        public static IEnumerable<XmlFoundObject> GetObjectsByName(this XDocument document, string name, IEnumerable<string> propertiesToInclude = null, IEnumerable<string> subObjectsToInclude = null, IEnumerable<string> subProvidedObjectsToInclude = null, IEnumerable<string> subCollectionToInclude = null)
         {
             if (name == null)
             {
@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// <param name="document">The document to search in.</param>
         /// <param name="name">The name to search for.</param>
         /// <returns>A list of found objects with their full content.</returns>
-        public static List<XmlFoundObject> GetWholeObjectsByName(XDocument document, string name)
+        public static List<XmlFoundObject> GetWholeObjectsByName(this XDocument document, string name)
         {
             if (name == null)
             {
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// <param name="document">The document to search in.</param>
         /// <param name="identifier">The node identifier to search for.</param>
         /// <returns>The found object - all properties and sub objects will be guaranteed.</returns>
-        public static XmlFoundObject GetObjectByNodeIdentifier(XDocument document, string identifier)
+        public static XmlFoundObject GetObjectByNodeIdentifier(this XDocument document, string identifier)
         {
             // Single throws when no named object or more than one named object carries this
             // identifier; objects without a Name attribute are ignored. The result has no sub
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// </summary>
         /// <param name="document">The document to apply the modifications to.</param>
         /// <param name="modifications">All modifications with all possible object node types and node identifier.</param>
-        public static void ApplyObjectModifications(XDocument document, List<XmlObjectModification> modifications)
+        public static void ApplyObjectModifications(this XDocument document, List<XmlObjectModification> modifications)
         {
             // Every object element in the document is visited, including nested ones.
             foreach (XElement objectNodeToModify in document.Descendants(XmlObject.OBJECT))
@@ -279,7 +279,7 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// </summary>
         /// <param name="document">The document to apply the transformations to.</param>
         /// <param name="modifications">All modifications with all possible object node types and node identifier.</param>
-        public static void ApplyPropertyModifications(XDocument document, List<XmlPropertyModification> modifications)
+        public static void ApplyPropertyModifications(this XDocument document, List<XmlPropertyModification> modifications)
         {
             //build a dictionary with trafos for faster access
             Dictionary<string, List<XmlPropertyModification>> modificationsToApply = modifications.GroupBy(m => m.PropertyType).ToDictionary(m => m.Key, m => m.ToList());

@@ -52,6 +52,14 @@ namespace ch.AlraBex.Lantaria.Persistance
             GenerateNewNodeIdentifier = generateNewNodeIdentifier;
         }
 
+        public XmlObject(bool generateNewNodeIdentifier, string nodeType, params IXmlItem[] xmlItems) : this(generateNewNodeIdentifier, nodeType, xmlItems, null)
+        {
+        }
+
+        public XmlObject(string nodeIdentifier, string nodeType, params IXmlItem[] xmlItems) : this(nodeIdentifier, nodeType, xmlItems, null)
+        {
+        }
+
         public XmlObject(string nodeIdentifier, string nodeType, IXmlItem[] xmlItems, string name = null)
         {
             NodeIdentifier = nodeIdentifier;

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
 namespace ch.AlraBex.Lantaria.Persistance
@@ -5,6 +6,11 @@ namespace ch.AlraBex.Lantaria.Persistance
     public class XmlPropertyTypeModification : XmlPropertyModification
     {
         public string NewPropertyType { get; }
+
+        public XmlPropertyTypeModification(string propertyType)
+            : this(propertyType, Regex.Replace(propertyType, @",\s*[^,\[\]]+(,\s*(Version|Culture|PublicKeyToken)=[^,\[\]]*)+", string.Empty))
+        {
+        }
 
         public XmlPropertyTypeModification(string propertyType, string newPropertyType) 
             : base(propertyType)

@@ -43,10 +43,10 @@ internal class Convert3V20To3V21()
    private static XmlObject BuildBooleanEntityXmlObject(string commonBooleanEntityType, string propertyDisplayName)
    {
       return new XmlObject(
-         keepObjectReferenceIdentifier: true,
+         generateNewNodeIdentifier: true,
          nodeType: @"BooleanEntity",
-         items: BuildXmlProperty(commonBooleanEntityType, propertyDisplayName),
-         nodeIdentifierKey: propertyDisplayName
+         xmlItems: BuildXmlProperty(commonBooleanEntityType, propertyDisplayName),
+         name: propertyDisplayName
       );
    }
    

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
+{
+	internal enum CultureProfileTable
+	{
+		Generic
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
+{
+	internal class ProcessingTrue
+	{
+	}
+}
