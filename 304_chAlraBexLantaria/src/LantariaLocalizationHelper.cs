@@ -42,6 +42,11 @@ namespace ch.AlraBex.Lantaria
         /// Gives an empty string for null or for a value that matches no declared field, such as a
         /// combined flags value.
         /// </summary>
+        public static string ConvertEnumValueToDisplayName(this Enum value)
+        {
+            return ConvertEnumValueToDisplayName((object)value);
+        }
+
         public static string ConvertEnumValueToDisplayName(object? value)
         {
             if (value != null)

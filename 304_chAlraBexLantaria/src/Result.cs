@@ -10,6 +10,8 @@ namespace ch.AlraBex.Lantaria
         /// </summary>
         Information,
 
+        SuccessWithDifferences,
+
         /// <summary>    
         /// Means that a problem has been discovered and the user has been informed of it but the operation can be done without restriction
         /// </summary>

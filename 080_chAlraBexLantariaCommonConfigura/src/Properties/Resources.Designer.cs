@@ -357,6 +357,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap LantariaServer {
+            get {
+                object obj = ResourceManager.GetObject("LantariaServer", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string LogicalOperation_Equal {
             get {
                 return ResourceManager.GetString("LogicalOperation_Equal", resourceCulture);
@@ -576,6 +583,24 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Properties {
         internal static string SeverityLevel_Unknown_Description {
             get {
                 return ResourceManager.GetString("SeverityLevel_Unknown_Description", resourceCulture);
+            }
+        }
+        
+        internal static string UserId_Devices_IsNotSet {
+            get {
+                return ResourceManager.GetString("UserId_Devices_IsNotSet", resourceCulture);
+            }
+        }
+        
+        internal static string Vm600RackType_SlimLine {
+            get {
+                return ResourceManager.GetString("Vm600RackType_SlimLine", resourceCulture);
+            }
+        }
+        
+        internal static string Vm600RackType_System {
+            get {
+                return ResourceManager.GetString("Vm600RackType_System", resourceCulture);
             }
         }
         

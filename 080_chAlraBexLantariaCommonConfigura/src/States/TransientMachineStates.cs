@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
 using Drawing = System.Drawing;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 using AlarmsTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.Alarms;
 using MachineryTexts = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery;
 

@@ -11,6 +11,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600;
+using ch.AlraBex.Lantaria.Common.Configuration.Properties;
 
 public partial class Vm600Rack : HardwareDevice
 {

@@ -13,6 +13,10 @@ namespace ch.AlraBex.Lantaria.Csv
         private const string STATE_ENABLED = "enabled";
         private const string STATE_DISABLED = "disabled";
 
+        public IsDisabledCsvColumnDefinition(string fileColumnName)
+        : this(fileColumnName, false)
+        { }
+
         public IsDisabledCsvColumnDefinition(  string fileColumnName, bool isColumnMandatory, bool isNullValid = false, bool defaultValue = false )
         : base(fileColumnName, isColumnMandatory, isNullValid, true, defaultValue )
         { }

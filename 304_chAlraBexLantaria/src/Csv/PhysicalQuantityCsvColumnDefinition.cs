@@ -15,6 +15,11 @@ namespace ch.AlraBex.Lantaria.Csv
     /// </summary>
     /// <param name="fileColumnName">name of the column in the csv text file</param>
     /// <param name="isColumnMandatory">column existence is mandatory when reading</param>
+    public PhysicalQuantityCsvColumnDefinition(string fileColumnName)
+      : this(fileColumnName, false, SystemUnitsProvider.PhysicalQuantities.Generic)
+    {
+    }
+
     public PhysicalQuantityCsvColumnDefinition(string fileColumnName,
       bool isColumnMandatory, PhysicalQuantity defaultValue)
       : base(fileColumnName, isColumnMandatory, false, true, defaultValue)

@@ -32,6 +32,11 @@ namespace ch.AlraBex.Lantaria.Csv
     /// </summary>
     /// <param name="fileColumnName">name of the column in the csv text file</param>
     /// <param name="isColumnMandatory">column existence is mandatory when reading</param>
+    public QualifierCsvColumnDefinition(string fileColumnName)
+      : this(fileColumnName, false)
+    {
+    }
+
     public QualifierCsvColumnDefinition(string fileColumnName,
       bool isColumnMandatory)
       : base(fileColumnName, isColumnMandatory, true, true)

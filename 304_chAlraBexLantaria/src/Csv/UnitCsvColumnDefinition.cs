@@ -22,6 +22,11 @@ namespace ch.AlraBex.Lantaria.Csv
     /// </summary>
     /// <param name="fileColumnName">name of the column in the csv text file</param>
     /// <param name="isColumnMandatory">column existence is mandatory when reading</param>
+    public UnitCsvColumnDefinition(string fileColumnName)
+      : this(fileColumnName, false)
+    {
+    }
+
     public UnitCsvColumnDefinition(string fileColumnName,
       bool isColumnMandatory)
       : base(fileColumnName, isColumnMandatory, false, true)

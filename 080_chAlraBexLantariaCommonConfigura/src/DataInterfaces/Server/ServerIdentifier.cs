@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server
 		/// </summary>
 		static ServerIdentifier()
 		{
-			PersistanceDefinition = new PersistedElementDefinition<ServerIdentifier>("de9f6074", Array.Empty<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ServerIdentifier>>(), null);
+			PersistanceDefinition = new PersistedElementDefinition<ServerIdentifier>("de9f6074", Array.Empty<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ServerIdentifier>>(), (Func<Guid, ServerIdentifier>)null);
 			DataInterfaceType = new DataInterfaceType(new Guid("32431c55-be48-401d-b64c-733e63673d06"), "Lantaria Server", true);
 		}
 
