@@ -63,6 +63,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
                                             set => SetValue(value);
                                           }
 
+    public bool SensorChainExpertMode
+                {
+                  get => GetValue<bool>();
+                  set => SetValue(value);
+                }
+
+    public Duration UpdateTime
+                {
+                  get => GetValue<Duration>();
+                  set => SetValue(value);
+                }
+
     public override bool IsGeneric => false;
 
     public override Uri ImageUri => TransducerConfiguration?.Transducer?.ProductImageUri;

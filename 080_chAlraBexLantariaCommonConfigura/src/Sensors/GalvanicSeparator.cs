@@ -27,4 +27,16 @@ public class GalvanicSeparator : SensorComponent<GalvanicSeparatorOption>
     {
         PowerSupplyRange = powerSupplyRange;
     }
+
+    public GalvanicSeparator(
+        Guid id,
+        Uri addOnId,
+        Uri supportLink,
+        Dictionary<string, string> additionalInformation,
+        String description,
+        PhysicalValueRange powerSupplyRange,
+        GalvanicSeparatorOption[] options
+    ) : this(id, addOnId, supportLink, additionalInformation, description, powerSupplyRange, (IEnumerable<GalvanicSeparatorOption>)options)
+    {
+    }
 }

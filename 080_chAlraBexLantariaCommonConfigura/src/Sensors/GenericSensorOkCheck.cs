@@ -246,7 +246,7 @@ public class GenericSensorOkCheck : Bindable, ISensorOkCheck
     public override int GetHashCode()
     {
         // 397 is an odd prime multiplier that spreads the four fields; nulls contribute 0.
-        return (((Enabled.GetHashCode() * 397 ^ (Delay?.GetHashCode() ?? 0)) * 397 ^ (LowerLimitValue?.GetHashCode() ?? 0))
+        return (((Enabled.GetHashCode() * 397 ^ Delay.GetHashCode()) * 397 ^ (LowerLimitValue?.GetHashCode() ?? 0))
             * 397 ^ (UpperLimitValue?.GetHashCode() ?? 0));
     }
 

@@ -60,6 +60,8 @@ public abstract class GenericTransducerSensorChain : SensorChain
 
     public override bool IsGeneric => true;
 
+    public string SensorChainName => Name;
+
     public override Uri ImageUri => SensorFamily?.SketchImageUri;
 
     public override PhysicalValueRange SensorSystemRange => Parameters?.OutputRange;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Factories;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 
 /// <summary>

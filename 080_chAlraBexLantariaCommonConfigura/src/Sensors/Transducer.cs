@@ -37,6 +37,8 @@ public class Transducer : SensorComponent<TransducerOption>
     /// <value>The atex certifications.</value>
     public IEnumerable<AtexCertification> AtexCertifications { get; }
 
+    public Boolean AvailableAsDual { get; }
+
     /// <summary>
     /// Debug info
     /// </summary>
@@ -87,5 +89,28 @@ public class Transducer : SensorComponent<TransducerOption>
         this.Temperature = temperature;
         this.AtexCertifications = atexCertifications;
     }
+
+    public Transducer(Guid id,
+                                 Uri sketchImageUri,
+                                 Uri productImageUri,
+                                 Dictionary<string, string> dataSheetsPaths,
+                                 String name,
+                                 SensorFamily sensorFamily,
+                                 SensorOutputType sensorOutputType,
+                                 PhysicalValueRange frequency,
+                                 PhysicalValueRange temperature,
+                                 IEnumerable<TransducerOption> allAvailableOptions,
+                                 IEnumerable<AtexCertification> atexCertifications,
+                                 Boolean availableAsDual,
+                                 Boolean canChangeTransducerOptions = false)
+     : this(id, sketchImageUri, productImageUri, dataSheetsPaths, name, sensorFamily, sensorOutputType, frequency, temperature, allAvailableOptions, atexCertifications, canChangeTransducerOptions)
+    {
+        this.AvailableAsDual = availableAsDual;
+    }
     #endregion
+
+    public new IEnumerable<TransducerOption> GetAvailableOptions(ComposedSensorChain sensorChain, Boolean getOnlyInternalOptions)
+    {
+        return base.GetAvailableOptions(sensorChain, getOnlyInternalOptions);
+    }
 }

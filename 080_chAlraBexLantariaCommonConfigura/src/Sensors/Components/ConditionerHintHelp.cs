@@ -25,5 +25,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors.Components
 			ImageUri = imageUri;
 			RelatedToSensorSystemSensitivity = relatedToSensorSystemSensitivity;
 		}
+
+		public ConditionerHintHelp(Uri HelpFileUri, string TranslationKey, bool ShowConfigureInstrumentsMessage)
+			: this(TranslationKey, HelpFileUri, ShowConfigureInstrumentsMessage)
+		{
+		}
 	}
 }

@@ -48,6 +48,33 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
             PreferredUnitSensitivityRatio = preferredUnitSensitivityRatio;
         }
 
+        public LinearSignalConverterDefaultParameters(
+            string name,
+            TransferFunctionType transferFunctionType,
+            bool invert,
+            Sensitivity sensitivity,
+            Sensitivity? factorySensitivity,
+            PhysicalValue gain,
+            PhysicalValueRange range,
+            PhysicalValue e0C = null)
+            : this(name, transferFunctionType, invert, sensitivity, factorySensitivity, gain, range, e0C, null)
+        {
+        }
+
+        public LinearSignalConverterDefaultParameters(
+            string name,
+            TransferFunctionType transferFunctionType,
+            bool invert,
+            PhysicalValueRange range,
+            Sensitivity sensitivity,
+            Sensitivity? factorySensitivity,
+            PhysicalValue gain,
+            PhysicalValueRange commonOutputValueRange,
+            PhysicalValue e0C = null)
+            : this(name, transferFunctionType, invert, sensitivity, factorySensitivity, gain, range, e0C, commonOutputValueRange)
+        {
+        }
+
 
         /// <summary>
         /// Copies the base defaults first, then the sensitivity and preferred unit ratio; any

@@ -54,6 +54,14 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
             _applicableWithConditionerOptionsGetter = applicableWithConditionerOptionsGetter;
         }
 
+        public TransducerOption(
+            Guid id,
+            SensorComponentSignalConverterDefaultParameters defaultParameters,
+            Func<IEnumerable<ConditionerOption>> availableConditioners = null)
+            : this(id, defaultParameters, null, availableConditioners)
+        {
+        }
+
 
         /// <summary>
         /// A check of preceding elements only would need carrier frequency and measure point
