@@ -887,7 +887,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             }
             // The pasted node is renamed with the copy-name format before it is added. If auto
             // naming is on, the stored name changes but Name still returns the default name.
-            child.Name = string.Format(Properties.Resources.DefaultCopyName, child.Name);
+            child.Name = string.Format(ch.AlraBex.Lantaria.Properties.Resources.DefaultCopyName, child.Name);
             if (!AddChild(child))
             {
                 // should not happen as soon as only pasteable objects can be pasted

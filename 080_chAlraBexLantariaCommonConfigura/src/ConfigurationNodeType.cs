@@ -73,7 +73,7 @@ public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
 
             // The private GetIcon already substitutes the default icon. This line covers the case
             // where that lookup also returned null.
-            image ??= Properties.Resources.DefaultConfigurationNodeIcon;
+            image ??= ch.AlraBex.Lantaria.Properties.Resources.DefaultConfigurationNodeIcon;
 
             return image;
         }
@@ -277,7 +277,7 @@ public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
                 // stays cached with missing states and later reads of those states throw.
                 nodeTypeIconCache.Add(identifier, iconCache);
 
-                var image = Equals(identifier, _defaultIconIdentifier) ? Properties.Resources.DefaultConfigurationNodeIcon : LantariaResourceHelper.GetImage(new LantariaResourceIdentifier(RESOURCE_KEY, identifier, ICON_RESOURCE_KEY));
+                var image = Equals(identifier, _defaultIconIdentifier) ? ch.AlraBex.Lantaria.Properties.Resources.DefaultConfigurationNodeIcon : LantariaResourceHelper.GetImage(new LantariaResourceIdentifier(RESOURCE_KEY, identifier, ICON_RESOURCE_KEY));
                 for (var i = 0; image == null && i < parents.Length; i++)
                 {
                     // A parent's active icon is used without falling back to the default, so the
@@ -301,7 +301,7 @@ public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
                     {
                         // Draws the disabled overlay in the bottom-right corner. Max clamps the
                         // position to 0 when the overlay is larger than the icon.
-                        gfx.DrawImage(Properties.Resources.DisabledLayer, Math.Max(disabledWithCrossImage.Width - Properties.Resources.DisabledLayer.Width, 0), Math.Max(disabledWithCrossImage.Height - Properties.Resources.DisabledLayer.Height, 0));
+                        gfx.DrawImage(ch.AlraBex.Lantaria.Properties.Resources.DisabledLayer, Math.Max(disabledWithCrossImage.Width - ch.AlraBex.Lantaria.Properties.Resources.DisabledLayer.Width, 0), Math.Max(disabledWithCrossImage.Height - ch.AlraBex.Lantaria.Properties.Resources.DisabledLayer.Height, 0));
                     }
                 }
 

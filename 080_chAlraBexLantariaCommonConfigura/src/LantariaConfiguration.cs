@@ -763,13 +763,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// </summary>
         private void AddDefaultSeverityDescriptions()
         {
-            _severityDescriptions.Add(SeverityLevel.Severity4, Resources.SeverityLevel_Severity4_Description);
-            _severityDescriptions.Add(SeverityLevel.Severity3, Resources.SeverityLevel_Severity3_Description);
-            _severityDescriptions.Add(SeverityLevel.Severity2, Resources.SeverityLevel_Severity2_Description);
-            _severityDescriptions.Add(SeverityLevel.Severity1, Resources.SeverityLevel_Severity1_Description);
-            _severityDescriptions.Add(SeverityLevel.Severity0, Resources.SeverityLevel_Severity0_Description);
-            _severityDescriptions.Add(SeverityLevel.NotApplicable, Resources.SeverityLevel_NotApplicable_Description);
-            _severityDescriptions.Add(SeverityLevel.Unknown, Resources.SeverityLevel_Unknown_Description);
+            _severityDescriptions.Add(SeverityLevel.Severity4, Properties.Resources.SeverityLevel_Severity4_Description);
+            _severityDescriptions.Add(SeverityLevel.Severity3, Properties.Resources.SeverityLevel_Severity3_Description);
+            _severityDescriptions.Add(SeverityLevel.Severity2, Properties.Resources.SeverityLevel_Severity2_Description);
+            _severityDescriptions.Add(SeverityLevel.Severity1, Properties.Resources.SeverityLevel_Severity1_Description);
+            _severityDescriptions.Add(SeverityLevel.Severity0, Properties.Resources.SeverityLevel_Severity0_Description);
+            _severityDescriptions.Add(SeverityLevel.NotApplicable, Properties.Resources.SeverityLevel_NotApplicable_Description);
+            _severityDescriptions.Add(SeverityLevel.Unknown, Properties.Resources.SeverityLevel_Unknown_Description);
         }
 
 

@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                     Name = ConfigurationNodeHelper.GetIncrementalDefaultName(
                         new LantariaConfiguration[] { lantariaConfiguration },
                         ConfigurationNodeTypeProvider.MachineTrain.Name),
-                    ReferenceDirection = Resources.DefaultShaftReferenceDirection
+                    ReferenceDirection = ch.AlraBex.Lantaria.Properties.Resources.DefaultShaftReferenceDirection
                 });
             return lantariaConfiguration;
         }

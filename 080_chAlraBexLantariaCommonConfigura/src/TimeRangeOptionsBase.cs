@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                 case TimeRangeOption.Last4Weeks:
                 case TimeRangeOption.ThisMonth:
                     // these base time range can be calculated and does not need specified start and end time
-                    Utils.ComputeTimeRange(executionTime, TimeRangeOption, LastXValue, out startTime, out endTime);
+                    Lantaria.Utils.ComputeTimeRange(executionTime, TimeRangeOption, LastXValue, out startTime, out endTime);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -78,6 +78,30 @@ namespace ch.AlraBex.Lantaria
         /// <summary>
         /// Specify a custom time range to contained everything
         /// </summary>
-        All
+        All,
+
+        CustomDate,
+
+        SinceBeginning,
+
+        ForAllTimes,
+
+        Last1Minute,
+
+        Last1Hour,
+
+        Last1Day,
+
+        Last1Week,
+
+        Last4Weeks,
+
+        Last1Month,
+
+        Last1Year,
+
+        Yesterday,
+
+        ThisYear
     }
 }

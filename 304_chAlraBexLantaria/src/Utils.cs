@@ -271,6 +271,26 @@ namespace ch.AlraBex.Lantaria
                     }
                     break;
 
+                case TimeRangeOption.Last1Minute:
+                    endTime = referenceTime;
+                    startTime = referenceTime.AddMinutes(-1);
+                    break;
+                case TimeRangeOption.Last1Hour:
+                    endTime = referenceTime;
+                    startTime = referenceTime.AddHours(-1);
+                    break;
+                case TimeRangeOption.Last1Day:
+                    endTime = referenceTime;
+                    startTime = referenceTime.AddDays(-1);
+                    break;
+                case TimeRangeOption.Last1Week:
+                    endTime = referenceTime;
+                    startTime = referenceTime.AddDays(-7);
+                    break;
+                case TimeRangeOption.Last4Weeks:
+                    endTime = referenceTime;
+                    startTime = referenceTime.AddDays(-28);
+                    break;
                 default:
                     throw new NotSupportedException("TimeOption not supported");
             }

@@ -40,7 +40,7 @@ public class OrbitAnalysisParameterItem : DynamicAnalysisParameterItem, ITachoSy
 
     public override string TextualValue
     {
-        get => $"{ XValues?.Length ?? 0 } { Resources.Word_Points }, { XYUnit?.Symbol ?? string.Empty }, { XYRectifier?.Abbreviation ?? string.Empty }";
+        get => $"{ XValues?.Length ?? 0 } { Properties.Resources.Word_Points }, { XYUnit?.Symbol ?? string.Empty }, { XYRectifier?.Abbreviation ?? string.Empty }";
     }
 
     /// <summary>

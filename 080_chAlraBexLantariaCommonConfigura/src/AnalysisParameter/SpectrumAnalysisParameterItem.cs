@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
         public bool IsFullSpectrum { get; set; }
 
         public override string TextualValue =>
-            $"{AmplitudeValues?.Length ?? 0} {Resources.Word_Lines} ({AmplitudeUnit?.Symbol ?? string.Empty}, {AmplitudeRectifier?.Abbreviation ?? string.Empty}";
+            $"{AmplitudeValues?.Length ?? 0} {Properties.Resources.Word_Lines} ({AmplitudeUnit?.Symbol ?? string.Empty}, {AmplitudeRectifier?.Abbreviation ?? string.Empty}";
 
         public override int PointCount => AmplitudeValues?.Length ?? 0;
 

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
         public int TachoSynchronizationIndex { get; set; }
 
         public override string TextualValue =>
-            $"{AmplitudeValues?.Length ?? 0} {global::ch.AlraBex.Lantaria.Properties.Resources.Word_Points} ({AmplitudeUnit?.Symbol ?? string.Empty}, {AmplitudeRectifier?.Abbreviation ?? string.Empty}";
+            $"{AmplitudeValues?.Length ?? 0} {ch.AlraBex.Lantaria.Properties.Resources.Word_Points} ({AmplitudeUnit?.Symbol ?? string.Empty}, {AmplitudeRectifier?.Abbreviation ?? string.Empty}";
 
         public override int PointCount => AmplitudeValues?.Length ?? 0;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
         /// <summary>
         /// The logger category comes from a resource string.
         /// </summary>
-        private static readonly Logger _logger = LoggerProvider.GetLogger(Resources.ConfigurationNodeHelper_ResolveReferences);
+        private static readonly Logger _logger = LoggerProvider.GetLogger(Properties.Resources.ConfigurationNodeHelper_ResolveReferences);
 
         /// <summary>
         /// Resolves an object based on its unique ID based on a provided root node.

@@ -17,11 +17,11 @@ public static class LantariaQualityExtension
         switch (quality)
         {
             case LantariaQuality.Good:
-                return Resources.LantariaQuality_Good;
+                return ch.AlraBex.Lantaria.Properties.Resources.LantariaQuality_Good;
             case LantariaQuality.Bad:
-                return Resources.LantariaQuality_Bad;
+                return ch.AlraBex.Lantaria.Properties.Resources.LantariaQuality_Bad;
             case LantariaQuality.Uncertain:
-                return Resources.LantariaQuality_Uncertain;
+                return ch.AlraBex.Lantaria.Properties.Resources.LantariaQuality_Uncertain;
             default:
                 throw new NotSupportedException();
         }

@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 
             Orientation = ShaftOrientation.Horizontal;
             ViewDirection = ViewDirection.DriverToDriven;
-            ReferenceDirection = Resources.DefaultShaftReferenceDirection;
+            ReferenceDirection = ch.AlraBex.Lantaria.Properties.Resources.DefaultShaftReferenceDirection;
             CustomRotationDirection = RotationDirection.Clockwise;
             // Default nominal speed is 3000 rpm, converted to the default rotation-speed unit and
             // stored as text. If that unit is rpm, the stored text is the same value in the same

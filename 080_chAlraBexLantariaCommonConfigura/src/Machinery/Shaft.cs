@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
             // Set default properties
             Orientation = ShaftOrientation.Horizontal;
             ViewDirection = ViewDirection.DriverToDriven;
-            ReferenceDirection = Resources.DefaultShaftReferenceDirection;
+            ReferenceDirection = ch.AlraBex.Lantaria.Properties.Resources.DefaultShaftReferenceDirection;
             RotationSense = RotationDirection.Clockwise;
             // The nominal speed of 3000 rpm is converted to the default rotation speed unit and
             // stored as text. For example, it becomes 50 if that unit is Hertz, or stays 3000 if

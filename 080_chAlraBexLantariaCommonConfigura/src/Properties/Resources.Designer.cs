@@ -135,6 +135,48 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Properties {
             }
         }
         
+        internal static string ConfigurationNode_AddChild_InvalidNode {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_AddChild_InvalidNode", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNode_NULL_NAME {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_NULL_NAME", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNode_Paste_InvalidObj {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_Paste_InvalidObj", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNode_Paste_InvalidOper {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_Paste_InvalidOper", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNode_Paste_InvalidSource {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_Paste_InvalidSource", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNode_TOO_LONG_NAME {
+            get {
+                return ResourceManager.GetString("ConfigurationNode_TOO_LONG_NAME", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigurationNodeHelper_ResolveReferences {
+            get {
+                return ResourceManager.GetString("ConfigurationNodeHelper_ResolveReferences", resourceCulture);
+            }
+        }
+        
         internal static string DataDomain_Device {
             get {
                 return ResourceManager.GetString("DataDomain_Device", resourceCulture);

@@ -17,17 +17,17 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
             switch (comparisonOperator)
             {
                 case ComparisonOperator.Equal:
-                    return Resources.ComparisonOperator_Equal;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_Equal;
                 case ComparisonOperator.NotEqual:
-                    return Resources.ComparisonOperator_NotEqual;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_NotEqual;
                 case ComparisonOperator.Less:
-                    return Resources.ComparisonOperator_Less;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_Less;
                 case ComparisonOperator.LessOrEqual:
-                    return Resources.ComparisonOperator_LessOrEqual;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_LessOrEqual;
                 case ComparisonOperator.Greater:
-                    return Resources.ComparisonOperator_Greater;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_Greater;
                 case ComparisonOperator.GreaterOrEquals:
-                    return Resources.ComparisonOperator_GreaterOrEquals;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ComparisonOperator_GreaterOrEquals;
                 default:
                     throw new NotSupportedException();
             }

@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Slots
+{
+    public class PasteSlotInformation<T> : PasteTargetInformation<T>
+    {
+        public ISlot Slot { get; }
+
+        public PasteSlotInformation(T referenceOwnerRootNode, ICopyable<T> parent, ISlot slot)
+            : base(referenceOwnerRootNode, parent)
+        {
+            Slot = slot;
+        }
+    }
+}
