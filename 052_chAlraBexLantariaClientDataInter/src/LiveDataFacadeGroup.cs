@@ -172,7 +172,7 @@ public class LiveDataFacadeGroup(ConfigurationFacade configurationFacade) : IDis
 
     public void Start(Action<IEnumerable<ILantariaDataItem>> callback)
     {
-        ArgumentNullException.ThrowIfNull(callback);
+        ExceptionHelper.ThrowIfNull(callback, nameof(callback));
 
         lock (_lock)
         {

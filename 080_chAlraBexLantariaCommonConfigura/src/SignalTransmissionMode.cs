@@ -18,6 +18,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// <summary>
         /// Current transmission.
         /// </summary>
-        Current = 2
+        Current = 2,
+
+        Disabled = Unknown
     }
 }

@@ -14,8 +14,8 @@ internal class StatesReader : IStatesReader
 
     public StatesReader(IStorageManager storageManager, StatesFilter filter)
     {
-        ArgumentNullException.ThrowIfNull(storageManager);
-        ArgumentNullException.ThrowIfNull(filter);
+        ch.AlraBex.Lantaria.ExceptionHelper.ThrowIfNull(storageManager, nameof(storageManager));
+        ch.AlraBex.Lantaria.ExceptionHelper.ThrowIfNull(filter, nameof(filter));
 
         _statesReaderReaderLifecycleManager = ManagedLifeCycleObject<IStatesReader>.Instantiate(() => storageManager.StatesAccess.ExecuteReader(filter), $"{nameof(StatesReader)}");
     }

@@ -6,6 +6,67 @@ namespace ch.AlraBex.Lantaria
 {
 	public static class EnumerableExtension
 	{
+		public static TSource MaxBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
+		{
+			return source.ExtremeBy(keySelector, 1);
+		}
+
+		public static TSource MinBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
+		{
+			return source.ExtremeBy(keySelector, -1);
+		}
+
+		private static TSource ExtremeBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector, int sign)
+		{
+			if (source == null)
+			{
+				throw new ArgumentNullException(nameof(source));
+			}
+			if (keySelector == null)
+			{
+				throw new ArgumentNullException(nameof(keySelector));
+			}
+			Comparer<TKey> comparer = Comparer<TKey>.Default;
+			using (IEnumerator<TSource> enumerator = source.GetEnumerator())
+			{
+				if (!enumerator.MoveNext())
+				{
+					if (default(TSource) == null)
+					{
+						return default(TSource);
+					}
+					throw new InvalidOperationException("Sequence contains no elements");
+				}
+				TSource result = enumerator.Current;
+				TKey resultKey = keySelector(result);
+				while (enumerator.MoveNext())
+				{
+					TKey key = keySelector(enumerator.Current);
+					if (comparer.Compare(key, resultKey) * sign > 0)
+					{
+						result = enumerator.Current;
+						resultKey = key;
+					}
+				}
+				return result;
+			}
+		}
+
+		public static int IndexOf<T>(this IEnumerable<T> source, T value)
+		{
+			int index = 0;
+			EqualityComparer<T> comparer = EqualityComparer<T>.Default;
+			foreach (T item in source)
+			{
+				if (comparer.Equals(item, value))
+				{
+					return index;
+				}
+				index++;
+			}
+			return -1;
+		}
+
 		public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
 		{
 			foreach (T item in source)

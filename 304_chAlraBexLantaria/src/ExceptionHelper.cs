@@ -9,6 +9,14 @@ namespace ch.AlraBex.Lantaria
     /// </summary>
     public class ExceptionHelper
     {
+        public static void ThrowIfNull(object argument, string paramName)
+        {
+            if (argument == null)
+            {
+                throw new ArgumentNullException(paramName);
+            }
+        }
+
         /// <summary>
         /// Returns whether the exception is unwrappable or not.
         /// </summary>

@@ -10,6 +10,22 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items
       /// </summary>
       Addition,
       Update,
-      Deletion
+      Deletion,
+      Added = Addition,
+      Add = Addition,
+      ItemAdded = Addition,
+      New = Addition,
+      Created = Addition,
+      Updated = Update,
+      Changed = Update,
+      Modified = Update,
+      Modify = Update,
+      ItemModified = Update,
+      ItemUpdated = Update,
+      Removed = Deletion,
+      Remove = Deletion,
+      Deleted = Deletion,
+      Delete = Deletion,
+      ItemRemoved = Deletion
    }
 }

@@ -19,7 +19,7 @@ public class TimeDomainRectifiersGroupDefinitionProviderService : ITimeDomainRec
 
     public void RegisterProvider(ITimeDomainRectifiersGroupDefinitionProvider provider)
     {
-        ArgumentNullException.ThrowIfNull(provider);
+        ExceptionHelper.ThrowIfNull(provider, nameof(provider));
 
         _providers.Add(provider);
     }

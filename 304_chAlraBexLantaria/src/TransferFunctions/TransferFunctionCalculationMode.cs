@@ -28,4 +28,8 @@ public enum TransferFunctionCalculationMode
     /// The range(s) are considered as well.
     /// </summary>
     All = Offsets | Ranges,
+
+    RangeCalculation = Offsets,
+
+    GapCalculation = All,
 }

@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Localization.Common;
@@ -9,6 +10,23 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         where T : ConfigurationValidable
     {
         private readonly TProperty _validationConstant;
+
+        public NotEqualsConstantValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, TProperty>> valueGetter,
+            TProperty validationConstant,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : base(level, errorTemplate ?? (_ => ValidationRule.IsValueNotEqualsConstantValidation_DefaultMessage), valueGetter, isApplicable, propertyChainGetterOverride)
+        {
+            _validationConstant = validationConstant;
+        }
+
+        public NotEqualsConstantValidationRule(ValidationResultLevel level, Expression<Func<T, TProperty>> valueGetter)
+            : this(level, valueGetter, default(TProperty))
+        {
+        }
 
         public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
         {

@@ -17,6 +17,12 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 
         public Action<T, TU> SetItem { get; protected set; }
 
+        public bool IsAttribute { get; protected set; }
+
+        public bool IsMandatory { get; protected set; }
+
+        public bool IsPersisted { get; protected set; }
+
         #endregion
 
         #region Constructor
@@ -24,12 +30,21 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         /// <summary>
         /// Ownership defaults to true when not given.
         /// </summary>
-        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true)
+        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true, bool isAttribute = false, bool isMandatory = false, bool isPersisted = true,
+            bool isRequired = false, bool mandatory = false)
             : base(name)
         {
+            IsAttribute = isAttribute;
+            IsMandatory = isMandatory || isRequired || mandatory;
+            IsPersisted = isPersisted;
             IsOwned = isOwned;
             GetItem = getItem;
             SetItem = setItem;
+        }
+
+        public ObjectDefinition(string persistanceKey, Func<T, TU> getValue, Action<T, TU> setValue)
+            : this(persistanceKey, getValue, setValue, true)
+        {
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.Persistance.Definitions
@@ -22,6 +23,14 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         public IPersistedElementDefinition ParentDefinition { get; protected set; }
 
         public IEnumerable<string> ExcludedParentDefinitionNames { get; protected set; }
+
+        public IEnumerable<string> CultureIndependentProperties { get; protected set; }
+
+        public Func<T> DefaultObjectCreator
+        {
+            get { return _initializeObjectWithoutId; }
+            set { _initializeObjectWithoutId = value; }
+        }
 
         #endregion Properties
 
@@ -48,6 +57,44 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         {
             // Built without a factory, both Initialize overloads throw ArgumentException.
             Initialize(propertiesDefinitions, null, null, parentDefinition, excludedParentDefinitionNames);
+        }
+
+        public PersistedElementDefinition(Guid id, IEnumerable<IPropertyDefinition> propertiesDefinitions, Func<Guid, T> initializeObject, IPersistedElementDefinition parentDefinition = null)
+            : this(id.ToString(), propertiesDefinitions, initializeObject, parentDefinition)
+        {
+        }
+
+        public PersistedElementDefinition(string persistedClassName, IEnumerable<IPropertyDefinition<T>> properties, Func<Guid, T> ctor, IPersistedElementDefinition baseElementDefinition = null)
+            : this(persistedClassName, properties, ctor, baseElementDefinition, null)
+        {
+        }
+
+        public PersistedElementDefinition(string identifier, IEnumerable<IPropertyDefinition<T>> propertyDefinitions, Func<Guid, T> initializeObject, IEnumerable<string> cultureIndependentProperties, IPersistedElementDefinition persistedBaseElement)
+            : this(identifier, propertyDefinitions, initializeObject, persistedBaseElement, null)
+        {
+            CultureIndependentProperties = cultureIndependentProperties ?? new string[0];
+        }
+
+        public PersistedElementDefinition(string identifier, IEnumerable<IPropertyDefinition> propertyDefinitions, IEnumerable<string> cultureIndependentProperties, IPersistedElementDefinition persistedBaseElement)
+            : this(identifier, propertyDefinitions, persistedBaseElement, null)
+        {
+            CultureIndependentProperties = cultureIndependentProperties ?? new string[0];
+        }
+
+        public PersistedElementDefinition(string type, PropertyDefinitionCollection<T> propertyDefinitions, Func<T> createDelegate = null, IPersistedElementDefinition baseElement = null)
+            : this(type, propertyDefinitions, createDelegate, baseElement, null)
+        {
+        }
+
+        public PersistedElementDefinition(string type, IPropertyDefinition<T> propertyDefinitions, IPropertyDefinition<T> propertyDefinition2 = null, IPropertyDefinition<T> propertyDefinition3 = null,
+            IPropertyDefinition<T> propertyDefinition4 = null, IPersistedElementDefinition baseElementDefinition = null)
+            : this(type, new[] { propertyDefinitions, propertyDefinition2, propertyDefinition3, propertyDefinition4 }.Where(d => d != null).ToArray(), baseElementDefinition, null)
+        {
+        }
+
+        public PersistedElementDefinition(string type, IPropertyDefinition<T> propertyDefinition, IPersistedElementDefinition parentDefinition)
+            : this(type, new[] { propertyDefinition }, parentDefinition, null)
+        {
         }
 
         #endregion Constructor

@@ -10,7 +10,7 @@ internal class AvgGapFdrComputer : IFdrComputer
     /// <inheritdoc />
     public PhysicalValue? ComputeDefaultMaxFdr(HydroDataEntity dataEntity)
     {
-        ArgumentNullException.ThrowIfNull(dataEntity);
+        ExceptionHelper.ThrowIfNull(dataEntity, nameof(dataEntity));
 
         IEnumerable<HydroScalarDataEntity> subEntities = RetrieveSubEntities(dataEntity);
         // Returns null when this entity has no quantity or any active sub entity uses another
@@ -28,7 +28,7 @@ internal class AvgGapFdrComputer : IFdrComputer
     /// <inheritdoc />
     public PhysicalValue? ComputeDefaultMinFdr(HydroDataEntity dataEntity)
     {
-        ArgumentNullException.ThrowIfNull(dataEntity);
+        ExceptionHelper.ThrowIfNull(dataEntity, nameof(dataEntity));
         IEnumerable<HydroScalarDataEntity> subEntities = RetrieveSubEntities(dataEntity);
         if (dataEntity.PhysicalQuantity is null || !subEntities.All(e => e.PhysicalQuantity is not null && e.PhysicalQuantity.UnitsGroup.Equals(dataEntity.PhysicalQuantity.UnitsGroup)))
         {

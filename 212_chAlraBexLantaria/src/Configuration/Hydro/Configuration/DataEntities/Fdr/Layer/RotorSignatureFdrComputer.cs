@@ -10,7 +10,7 @@ internal class RotorSignatureFdrComputer : IFdrComputer
     /// <inheritdoc />
     public PhysicalValue? ComputeDefaultMaxFdr(HydroDataEntity dataEntity)
     {
-        ArgumentNullException.ThrowIfNull(dataEntity);
+        ExceptionHelper.ThrowIfNull(dataEntity, nameof(dataEntity));
 
         IEnumerable<HydroPoleDataEntity> subEntities = RetrieveSubEntities(dataEntity);
         // Returns null when this entity has no quantity or any active pole entity uses another
@@ -28,7 +28,7 @@ internal class RotorSignatureFdrComputer : IFdrComputer
     /// <inheritdoc />
     public PhysicalValue? ComputeDefaultMinFdr(HydroDataEntity dataEntity)
     {
-        ArgumentNullException.ThrowIfNull(dataEntity);
+        ExceptionHelper.ThrowIfNull(dataEntity, nameof(dataEntity));
         IEnumerable<HydroPoleDataEntity> subEntities = RetrieveSubEntities(dataEntity);
         if (dataEntity.PhysicalQuantity is null || !subEntities.All(e => e.PhysicalQuantity is not null && e.PhysicalQuantity.UnitsGroup.Equals(dataEntity.PhysicalQuantity.UnitsGroup)))
         {

@@ -51,7 +51,7 @@ internal abstract class DataStorageRuleDataLoggingEvaluatorBase<T> : DataLogging
     protected DataStorageRuleDataLoggingEvaluatorBase(IDataLoggingManager dataLoggingManager, EntityControllerGetter controllerGetter, T dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize)
         : base(controllerGetter, logData, dataLoggingEvaluatorsBufferSize)
     {
-        ArgumentNullException.ThrowIfNull(dataLoggingManager);
+        ExceptionHelper.ThrowIfNull(dataLoggingManager, nameof(dataLoggingManager));
         _dataLoggingManager = dataLoggingManager;
         DataStorageRule = dataStorageRule ?? throw new ArgumentNullException(nameof(dataStorageRule));
 
