@@ -262,7 +262,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
             {
               // For minute durations with alignment the value must also divide one hour evenly: 15
               // minutes passes (3600 s / 900 s = 4) but 7 minutes fails.
-              if (m_timeRangeOptions.LastXValue.Unit == DurationUnit.Minutes)
+              if (m_timeRangeOptions.LastXValue.Unit == DurationUnit.Minute)
               {
                 var oneHour = new TimeSpan(1, 0, 0);
                 if (oneHour.Ticks % durationTimeSpan.Ticks != 0)
@@ -489,23 +489,23 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
       //Relative This
       case TimeRangeOption.ThisHour:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
-        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Minutes;
+        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Minute;
         break;
       case TimeRangeOption.ThisDay:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
-        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Hours;
+        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Hour;
         break;
       case TimeRangeOption.ThisWeek:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
-        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Days;
+        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Day;
         break;
       case TimeRangeOption.ThisMonth:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
-        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Weeks;
+        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Week;
         break;
       case TimeRangeOption.ThisYear:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
-        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Months;
+        m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Month;
         break;
 
       //Relative Last
@@ -526,7 +526,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
     // when another option is loaded.
     if (m_imageComboBoxEditRelativeTimeRangeThis.EditValue == null)
     {
-      m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Days;
+      m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Day;
     }
 
     m_checkEditAlignToFullPeriods.Checked = m_timeRangeOptions.AlignRelativeTimePeriods;
@@ -604,19 +604,19 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
         // Each combo unit stands for the next larger period: minutes select the current hour,
         // hours the current day, days the week, weeks the month and months the year.
         // PopulateUserControlFromTimeRangeOptions must use the same mapping.
-        case DurationUnit.Minutes:
+        case DurationUnit.Minute:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisHour;
           break;
-        case DurationUnit.Hours:
+        case DurationUnit.Hour:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisDay;
           break;
-        case DurationUnit.Days:
+        case DurationUnit.Day:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisWeek;
           break;
-        case DurationUnit.Weeks:
+        case DurationUnit.Week:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisMonth;
           break;
-        case DurationUnit.Months:
+        case DurationUnit.Month:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisYear;
           break;
         default:
@@ -660,12 +660,12 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
 
   private static readonly DurationUnit[] m_lastUnits =
   {
-    DurationUnit.Minutes,
-    DurationUnit.Hours,
-    DurationUnit.Days,
-    DurationUnit.Weeks,
-    DurationUnit.Months,
-    DurationUnit.Years
+    DurationUnit.Minute,
+    DurationUnit.Hour,
+    DurationUnit.Day,
+    DurationUnit.Week,
+    DurationUnit.Month,
+    DurationUnit.Year
   };
 
   /// <summary>

@@ -15,14 +15,7 @@ namespace ch.AlraBex.Lantaria
         Second = 6,
         Millisecond = 7,
         Megabyte = 8,
-        Gigabyte = 9,
-        Years = Year,
-        Months = Month,
-        Weeks = Week,
-        Days = Day,
-        Hours = Hour,
-        Minutes = Minute,
-        Seconds = Second
+        Gigabyte = 9
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
             // The defaults give a one hour window ending now, so switching to a relative or
             // absolute option still has usable values.
             TimeRangeOption = TimeRangeOption.SelectedTimeRanges;
-            LastXValue = new Duration(1, DurationUnit.Hours);
+            LastXValue = new Duration(1, DurationUnit.Hour);
             ToTime = LantariaEnvironment.Instance.Now;
             FromTime = ToTime - TimeSpan.FromHours(1);
         }

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
   {
     #region Static
 
-    private static readonly Duration _defaultTimeDelay = new Duration(30.0, DurationUnit.Seconds);
+    private static readonly Duration _defaultTimeDelay = new Duration(30.0, DurationUnit.Second);
 
     /// <summary>
     /// The element names here are the persisted keys. Renaming one breaks loading of data that was

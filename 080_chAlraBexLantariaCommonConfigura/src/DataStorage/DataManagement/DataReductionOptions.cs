@@ -34,10 +34,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// </summary>
         public static readonly IEnumerable<DurationUnit> AllowedDurationUnits = new DurationUnit[]
                                                                                 {
-                                                                                    DurationUnit.Seconds,
-                                                                                    DurationUnit.Minutes,
-                                                                                    DurationUnit.Hours,
-                                                                                    DurationUnit.Days
+                                                                                    DurationUnit.Second,
+                                                                                    DurationUnit.Minute,
+                                                                                    DurationUnit.Hour,
+                                                                                    DurationUnit.Day
                                                                                 };
 
         /// <summary>

@@ -45,12 +45,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// <summary>
         /// The defaults give a total span of 3 days with files of one month each.
         /// </summary>
-        private static readonly Duration _defaultTotalDataSpan = new Duration(3, DurationUnit.Days);
-        private static readonly Duration _defaultDataFileTimeSpan = new Duration(1, DurationUnit.Months);
+        private static readonly Duration _defaultTotalDataSpan = new Duration(3, DurationUnit.Day);
+        private static readonly Duration _defaultDataFileTimeSpan = new Duration(1, DurationUnit.Month);
         /// <summary>
         /// This is the upper bound used by the DataFileTimeSpan rule in GetValidationRules.
         /// </summary>
-        private static readonly Duration _elteToFileTimeSpan = new Duration(1, DurationUnit.Months);
+        private static readonly Duration _elteToFileTimeSpan = new Duration(1, DurationUnit.Month);
 
         #endregion
 
@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
         /// <summary>
         /// These are the lower bounds used by the rules in GetValidationRules.
         /// </summary>
-        public static readonly Duration MinFileTimeSpan = new Duration(1, DurationUnit.Minutes);
-        public static readonly Duration MinTotalDataSpan = new Duration(1, DurationUnit.Minutes);
+        public static readonly Duration MinFileTimeSpan = new Duration(1, DurationUnit.Minute);
+        public static readonly Duration MinTotalDataSpan = new Duration(1, DurationUnit.Minute);
 
         #endregion
 
@@ -230,10 +230,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
             // This checks the raw number of the file span, whatever its unit, against 0.5.
             this.ValidateProperty(x => x.DataFileTimeSpan.Value, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataFileTimeSpanValueTooSmall, "DataFileTimeSpanValueTooSmall", new ComparisonValidator<OfflineDataStorage, double>(ComparisonOperator.GreaterOrEquals, 0.5), results);
             // The file span must be at least one minute, matching MinFileTimeSpan.
-            this.ValidateProperty(x => x.DataFileTimeSpan, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataFileTimeSpanTooSmall, "DataFileTimeSpanValueTooSmall", new ComparisonValidator<OfflineDataStorage, Duration>(ComparisonOperator.GreaterOrEquals, new Duration(1, DurationUnit.Minutes)), results);
+            this.ValidateProperty(x => x.DataFileTimeSpan, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataFileTimeSpanTooSmall, "DataFileTimeSpanValueTooSmall", new ComparisonValidator<OfflineDataStorage, Duration>(ComparisonOperator.GreaterOrEquals, new Duration(1, DurationUnit.Minute)), results);
             // The file span may be at most one month, matching _elteToFileTimeSpan. All three
             // span checks report under the same key.
-            this.ValidateProperty(x => x.DataFileTimeSpan, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataFileTimeSpanTooBig, "DataFileTimeSpanValueTooSmall", new ComparisonValidator<OfflineDataStorage, Duration>(ComparisonOperator.LessOrEqual, new Duration(1, DurationUnit.Months)), results);
+            this.ValidateProperty(x => x.DataFileTimeSpan, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataFileTimeSpanTooBig, "DataFileTimeSpanValueTooSmall", new ComparisonValidator<OfflineDataStorage, Duration>(ComparisonOperator.LessOrEqual, new Duration(1, DurationUnit.Month)), results);
 
             // The folder result is computed once, so the rule and the gate below agree.
             var folderPathValid = IsValidFolderPath(Folder);

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceCloc
 		/// These 0.5–60 s limits are fixed here, while the error text reads its limits from
 		/// ReferenceClockConfiguration, so the two must be kept in step.
 		/// </summary>
-		[TimeSpanRangeValidation(0.5f, DurationUnit.Seconds, 60.0f, DurationUnit.Seconds)]
+		[TimeSpanRangeValidation(0.5f, DurationUnit.Second, 60.0f, DurationUnit.Second)]
 		public TimeSpan PollingInterval
 		{
 			get => GetValue<TimeSpan>();
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceCloc
 		/// <summary>
 		/// Drift must be at least 4 s and has no practical upper limit.
 		/// </summary>
-		[TimeSpanRangeValidation(4f, DurationUnit.Seconds, float.MaxValue, DurationUnit.Seconds)]
+		[TimeSpanRangeValidation(4f, DurationUnit.Second, float.MaxValue, DurationUnit.Second)]
 		public TimeSpan AcceptableDrift
 		{
 			get => GetValue<TimeSpan>();

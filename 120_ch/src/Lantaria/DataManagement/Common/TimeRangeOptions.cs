@@ -109,7 +109,7 @@ namespace Lantaria.DataManagement.Common
                     // gives 1. The 0.01 tolerance absorbs rounding in a fractional value.
                     switch (LastXValue.Unit)
                     {
-                        case DurationUnit.Minutes:
+                        case DurationUnit.Minute:
                             if (Math.Abs((LastXValue.Value % 30)) < 0.01)
                             {
                                 duration = TimeSpan.FromMinutes(30);
@@ -174,27 +174,27 @@ namespace Lantaria.DataManagement.Common
                     // AddMonths clamps the day, so a range ending on the 31st can drift earlier.
                     switch (LastXValue.Unit)
                     {
-                        case DurationUnit.Minutes:
+                        case DurationUnit.Minute:
                             from -= duration;
                             to -= duration;
                             break;
-                        case DurationUnit.Hours:
+                        case DurationUnit.Hour:
                             from = from.AddHours(-1.0d);
                             to = to.AddHours(-1.0d);
                             break;
-                        case DurationUnit.Days:
+                        case DurationUnit.Day:
                             from = from.AddDays(-1.0d);
                             to = to.AddDays(-1.0d);
                             break;
-                        case DurationUnit.Weeks:
+                        case DurationUnit.Week:
                             from = from.AddDays(-7.0d);
                             to = to.AddDays(-7.0d);
                             break;
-                        case DurationUnit.Months:
+                        case DurationUnit.Month:
                             from = from.AddMonths(-1);
                             to = to.AddMonths(-1);
                             break;
-                        case DurationUnit.Years:
+                        case DurationUnit.Year:
                             from = from.AddYears(-1);
                             to = to.AddYears(-1);
                             break;

@@ -26,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
         /// </summary>
         private readonly ImageComboBoxItem[] _timeUnits = new[]
                                                               {
-                                                                  new ImageComboBoxItem(DurationUnit.Days.ToLocalizedString(true), DurationUnit.Days),
-                                                                  new ImageComboBoxItem(DurationUnit.Hours.ToLocalizedString(true), DurationUnit.Hours),
-                                                                  new ImageComboBoxItem(DurationUnit.Minutes.ToLocalizedString(true), DurationUnit.Minutes)
+                                                                  new ImageComboBoxItem(DurationUnit.Day.ToLocalizedString(true), DurationUnit.Day),
+                                                                  new ImageComboBoxItem(DurationUnit.Hour.ToLocalizedString(true), DurationUnit.Hour),
+                                                                  new ImageComboBoxItem(DurationUnit.Minute.ToLocalizedString(true), DurationUnit.Minute)
                                                               };
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
             NumberOfItems = numberOfItems;
             // Opens in size mode. Duration gets a placeholder of one day so the time mode has a
             // starting value.
-            Duration = new Duration(1, DurationUnit.Days);
+            Duration = new Duration(1, DurationUnit.Day);
             this._binder.Interval = interval;
             this.PopulateUnits();
             this.BindComponents();

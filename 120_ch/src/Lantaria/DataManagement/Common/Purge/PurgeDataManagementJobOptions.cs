@@ -44,7 +44,7 @@ namespace Lantaria.DataManagement.Common.Purge
                 ToTime = LantariaEnvironment.Instance.Now.ToUniversalTime(),
                 FromTime = DateTime.Today.ToUniversalTime(),
                 TimeRangeOption = TimeRangeOption.AbsoluteRange,
-                LastXValue = new Duration(1, DurationUnit.Days),
+                LastXValue = new Duration(1, DurationUnit.Day),
                 AlignRelativeTimePeriods = false,
                 IsRelativeTimeRangeInverted = true
             };

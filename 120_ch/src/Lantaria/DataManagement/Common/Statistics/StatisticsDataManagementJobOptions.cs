@@ -39,7 +39,7 @@ namespace Lantaria.DataManagement.Common.Statistics
                 ToTime = executionStartTime,
                 FromTime = executionStartTime.Date,
                 TimeRangeOption = TimeRangeOption.AbsoluteRange,
-                LastXValue = new Duration(1, DurationUnit.Days),
+                LastXValue = new Duration(1, DurationUnit.Day),
                 AlignRelativeTimePeriods = false
             };
             AdvancedStatisticsOptions = new DataRepositoryAdvancedStatisticsOptions();

@@ -107,19 +107,19 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 		        case HistoricalTimeRangeCriterionMode.ByValue:
 		            switch (criterion.SelectedDuration.Unit)
 		            {
-		                case DurationUnit.Hours:
+		                case DurationUnit.Hour:
 		                    m_optHistLastHours.Checked = true;
 		                    break;
-		                case DurationUnit.Days:
+		                case DurationUnit.Day:
 		                    m_optHistLastDays.Checked = true;
 		                    break;
-		                case DurationUnit.Weeks:
+		                case DurationUnit.Week:
 		                    m_optHistLastWeek.Checked = true;
 		                    break;
-		                case DurationUnit.Months:
+		                case DurationUnit.Month:
 		                    m_optHistLastMonth.Checked = true;
 		                    break;
-		                case DurationUnit.Years:
+		                case DurationUnit.Year:
 		                    m_optHistLastYear.Checked = true;
 		                    break;
 		            }
@@ -162,19 +162,19 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 
 		        switch (selectedDuration.Unit)
 		        {
-				    case DurationUnit.Hours:
+				    case DurationUnit.Hour:
 					    m_txtHistLastHours.Text = duration.ToString(LantariaCultureInfo.CurrentCulture);
 					    break;
-				    case DurationUnit.Days:
+				    case DurationUnit.Day:
 					    m_txtHistLastDays.Text = duration.ToString(LantariaCultureInfo.CurrentCulture);
 					    break;
-				    case DurationUnit.Weeks:
+				    case DurationUnit.Week:
 					    m_txtHistLastWeeks.Text = duration.ToString(LantariaCultureInfo.CurrentCulture);
 					    break;
-				    case DurationUnit.Months:
+				    case DurationUnit.Month:
 					    m_txtHistLastMonth.Text = duration.ToString(LantariaCultureInfo.CurrentCulture);
 					    break;
-				    case DurationUnit.Years:
+				    case DurationUnit.Year:
 					    m_txtHistLastYear.Text = duration.ToString(LantariaCultureInfo.CurrentCulture);
 					    break;
 		        }
@@ -193,32 +193,32 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             // All five durations are stored whatever option is selected, so each box round-trips
             // through ShowModelInView. Text that is empty or not a number is stored as 0.
             criterion.Durations.Clear();
-            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastHours.Text), DurationUnit.Hours));
-            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastDays.Text), DurationUnit.Days));
-            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastWeeks.Text), DurationUnit.Weeks));
-            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastMonth.Text), DurationUnit.Months));
-            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastYear.Text), DurationUnit.Years));
+            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastHours.Text), DurationUnit.Hour));
+            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastDays.Text), DurationUnit.Day));
+            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastWeeks.Text), DurationUnit.Week));
+            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastMonth.Text), DurationUnit.Month));
+            criterion.Durations.Add(new Duration(TryConvert(m_txtHistLastYear.Text), DurationUnit.Year));
 
             Duration selectedDuration;
             if (m_optHistLastHours.Checked)
             {
-                selectedDuration = new Duration(TryConvert(m_txtHistLastHours.Text), DurationUnit.Hours);
+                selectedDuration = new Duration(TryConvert(m_txtHistLastHours.Text), DurationUnit.Hour);
             }
             else if (m_optHistLastDays.Checked)
             {
-                selectedDuration = new Duration(TryConvert(m_txtHistLastDays.Text), DurationUnit.Days);
+                selectedDuration = new Duration(TryConvert(m_txtHistLastDays.Text), DurationUnit.Day);
             }
             else if (m_optHistLastWeek.Checked)
             {
-                selectedDuration = new Duration(TryConvert(m_txtHistLastWeeks.Text), DurationUnit.Weeks);
+                selectedDuration = new Duration(TryConvert(m_txtHistLastWeeks.Text), DurationUnit.Week);
             }
             else if (m_optHistLastMonth.Checked)
             {
-                selectedDuration = new Duration(TryConvert(m_txtHistLastMonth.Text), DurationUnit.Months);
+                selectedDuration = new Duration(TryConvert(m_txtHistLastMonth.Text), DurationUnit.Month);
             }
             else if (m_optHistLastYear.Checked)
             {
-                selectedDuration = new Duration(TryConvert(m_txtHistLastYear.Text), DurationUnit.Years);
+                selectedDuration = new Duration(TryConvert(m_txtHistLastYear.Text), DurationUnit.Year);
             }
             else
             {
@@ -730,7 +730,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_optHistLastHours.Properties.RadioGroupIndex = 2;
             m_optHistLastHours.Size = new Size(42, 19);
             m_optHistLastHours.TabIndex = 8;
-            m_optHistLastHours.Tag = DurationUnit.Hours;
+            m_optHistLastHours.Tag = DurationUnit.Hour;
             m_optHistLastHours.CheckedChanged += OnTimeRangeTypeCheckedChanged;
             m_optHistLastHours.Click += OnTimeRangeTypeCheckedChanged;
             // 
@@ -770,7 +770,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_optHistLastDays.Size = new Size(42, 19);
             m_optHistLastDays.TabIndex = 10;
             m_optHistLastDays.TabStop = false;
-            m_optHistLastDays.Tag = DurationUnit.Days;
+            m_optHistLastDays.Tag = DurationUnit.Day;
             m_optHistLastDays.CheckedChanged += OnTimeRangeTypeCheckedChanged;
             m_optHistLastDays.Click += OnTimeRangeTypeCheckedChanged;
             // 
@@ -820,7 +820,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_optHistLastWeek.Size = new Size(42, 19);
             m_optHistLastWeek.TabIndex = 12;
             m_optHistLastWeek.TabStop = false;
-            m_optHistLastWeek.Tag = DurationUnit.Weeks;
+            m_optHistLastWeek.Tag = DurationUnit.Week;
             m_optHistLastWeek.CheckedChanged += OnTimeRangeTypeCheckedChanged;
             m_optHistLastWeek.Click += OnTimeRangeTypeCheckedChanged;
             // 
@@ -884,7 +884,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_optHistLastMonth.Size = new Size(42, 19);
             m_optHistLastMonth.TabIndex = 14;
             m_optHistLastMonth.TabStop = false;
-            m_optHistLastMonth.Tag = DurationUnit.Months;
+            m_optHistLastMonth.Tag = DurationUnit.Month;
             m_optHistLastMonth.CheckedChanged += OnTimeRangeTypeCheckedChanged;
             m_optHistLastMonth.Click += OnTimeRangeTypeCheckedChanged;
             // 
@@ -933,7 +933,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_optHistLastYear.Size = new Size(42, 19);
             m_optHistLastYear.TabIndex = 16;
             m_optHistLastYear.TabStop = false;
-            m_optHistLastYear.Tag = DurationUnit.Years;
+            m_optHistLastYear.Tag = DurationUnit.Year;
             m_optHistLastYear.CheckedChanged += OnTimeRangeTypeCheckedChanged;
             m_optHistLastYear.Click += OnTimeRangeTypeCheckedChanged;
             // 

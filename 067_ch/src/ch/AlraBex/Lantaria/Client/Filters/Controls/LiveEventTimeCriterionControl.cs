@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
         private void FillBufferDurationUnit()
         {
             // ShowModelInView depends on this order for its default unit.
-            DurationUnit[] units = { DurationUnit.Seconds, DurationUnit.Minutes, DurationUnit.Hours, DurationUnit.Days };
+            DurationUnit[] units = { DurationUnit.Second, DurationUnit.Minute, DurationUnit.Hour, DurationUnit.Day };
             ComboBoxItemCollection items = m_cmbBufferDurationType.Properties.Items;
             items.BeginUpdate();
             items.Clear();

@@ -101,7 +101,7 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
       ToTime = DateTime.Now.ToUniversalTime(),
       FromTime = DateTime.Today.ToUniversalTime(),
       TimeRangeOption = TimeRangeOption.LastXDates,
-      LastXValue = new Duration(1.0, DurationUnit.Days),
+      LastXValue = new Duration(1.0, DurationUnit.Day),
       AlignRelativeTimePeriods = false
     };
     this.DataReductionOptions = new DataReductionOptions();

@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
         {
             // The default is a relative range of six hours. The absolute range starts as the same
             // six hours, ending at the current UTC time.
-            _relativeTime = new Duration(6, DurationUnit.Hours);
+            _relativeTime = new Duration(6, DurationUnit.Hour);
             DateTime unspecifiedDateTime = DateTime.UtcNow;
             _absoluteFromTime = unspecifiedDateTime - (TimeSpan)RelativeTime;
             _absoluteToTime = unspecifiedDateTime;

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
         {
             // The default window is the last six hours. The absolute range starts as the same
             // span, ending at the current UTC time.
-            _relativeTime = new Duration(6d, DurationUnit.Hours);
+            _relativeTime = new Duration(6d, DurationUnit.Hour);
 
             var now = DateTime.UtcNow;
             _absoluteFromTime = now - (TimeSpan)RelativeTime;

@@ -35,9 +35,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 
     private static readonly DurationUnit[] m_usedDurationUnits = new[]
     {
-      DurationUnit.Seconds,
-      DurationUnit.Minutes,
-      DurationUnit.Hours
+      DurationUnit.Second,
+      DurationUnit.Minute,
+      DurationUnit.Hour
     };
 
     private IContainer components;
