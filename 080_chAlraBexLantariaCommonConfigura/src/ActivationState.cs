@@ -7,6 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         NotActive = 2,
         Disabled = 6,
         InheritedNotActive = 10,
-        Masked = 16
+        Masked = 16,
+        New = 32
     }
 }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace ch.AlraBex.Lantaria
 {
-	public static class EnumerableExtension
+	public static partial class EnumerableExtension
 	{
 		public static TSource MaxBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
 		{

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Model;
 
 namespace ch.AlraBex.Lantaria
 {
-    public static class LantariaLocalizationHelper
+    public static partial class LantariaLocalizationHelper
     {
         /// <summary>
         /// Reads a static property named by the key, public or not, and returns the key itself when

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
             where T : IConfigurationNode
         {
             // A null destination node skips both lookups and returns null.
-            IConfigurationNode result = destinationNode?.FindFirst(i => i.Id == id);
+            IConfigurationNode result = destinationNode?.FindFirst<IConfigurationNode>(i => i.Id == id);
             if (result != null)
             {
                 return result;

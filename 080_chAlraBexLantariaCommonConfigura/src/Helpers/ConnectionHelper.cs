@@ -12,8 +12,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
         public static string GetDeviceIdentification(IConnectableDevice device)
             => device.ConnectionMode switch
             {
-                ConnectionMode.Ethernet => device.HostNameOrAddress,
-                ConnectionMode.USB => device.SerialNumber,
+                ConnectionMode.HostNameOrIpAddress => device.HostNameOrAddress,
+                ConnectionMode.BonjourDiscovery => device.SerialNumber,
                 _ => throw new ArgumentOutOfRangeException()
             };
     }

@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions
 
             // Configuration nodes print their full hardware-view hierarchy path, including first
             // and last levels; other entities fall back to their plain name.
-            var name = booleanEntity is IConfigurationNode node ? node.GetStringHierarchy<IConfigurationNode>(ConfigurationView.Hardware, true, excludeFirst: false, excludeLast: false, out _, false, null, null) : booleanEntity.Name;
+            var name = booleanEntity is IConfigurationNode node ? node.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null) : booleanEntity.Name;
 
             return @"[" + name + "]";
         }

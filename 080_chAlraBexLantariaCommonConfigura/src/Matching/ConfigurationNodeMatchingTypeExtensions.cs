@@ -15,11 +15,11 @@ public static class ConfigurationNodeMatchingTypeExtensions
         return matchingType switch
                {
                        ConfigurationNodeMatchingType.None                           => Result.Warning,
-                       ConfigurationNodeMatchingType.SingleInMachineryView          => Result.Ok,
-                       ConfigurationNodeMatchingType.SingleInMachineryViewWithSameId => Result.Ok,
-                       ConfigurationNodeMatchingType.SingleInHardwareViewNoneInMachineryView => Result.Ok,
-                       ConfigurationNodeMatchingType.SingleInHardwareViewMultipleInMachineryView => Result.Ok,
-                       ConfigurationNodeMatchingType.SingleInHardwareViewWithId => Result.Ok,
+                       ConfigurationNodeMatchingType.SingleInMachineryView          => Result.Information,
+                       ConfigurationNodeMatchingType.SingleInMachineryViewWithSameId => Result.Information,
+                       ConfigurationNodeMatchingType.SingleInHardwareViewNoneInMachineryView => Result.Information,
+                       ConfigurationNodeMatchingType.SingleInHardwareViewMultipleInMachineryView => Result.Information,
+                       ConfigurationNodeMatchingType.SingleInHardwareViewWithId => Result.Information,
                        ConfigurationNodeMatchingType.MultipleInHardwareView => Result.Warning,
                        ConfigurationNodeMatchingType.MultipleInMachineryView => Result.Warning,
                        _                                                            => throw new ArgumentOutOfRangeException(nameof(matchingType))

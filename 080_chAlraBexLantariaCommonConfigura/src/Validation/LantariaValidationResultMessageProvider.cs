@@ -66,6 +66,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
         /// Group Rules is empty
         /// </summary>
         public const string GroupRulesIsEmpty = "f2c599b4-3330-4967-9c4b-53c505eb0bba";
+        public const string RegexValidator = "9a785fe2-7c32-41ae-90c9-accdabd5b91e";
 
         /// <summary>
         /// Data logging rate should be greater than zero

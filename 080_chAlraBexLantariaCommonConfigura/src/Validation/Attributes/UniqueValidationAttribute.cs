@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
         {
             this.m_caseSensitive = caseSensitive;
             this.m_scope = propertyScope;
-            ActivationStates = new List<ActivationState> { ActivationState.Inactive, ActivationState.Inactive|ActivationState.New};
+            ActivationStates = new List<ActivationState> { ActivationState.NotActive, ActivationState.NotActive|ActivationState.New};
         }
 
         #endregion Constructors and Destructors

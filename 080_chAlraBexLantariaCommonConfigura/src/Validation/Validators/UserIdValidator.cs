@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
             {
                 userIds.Add(id);
             }
-            foreach (var child in currentNode.GetChildren(m_view))
+            foreach (ConfigurationNode child in currentNode.GetChildren(m_view))
             {
                 BuildAllUserIds(child, userIds, alreadyDone);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Localization.Common;
 using ConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
@@ -10,6 +11,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         where T : ConfigurationValidable
     {
         private readonly Func<T, System.Collections.Generic.IEnumerable<TValue>> _allowedValues;
+
+        public AllowedValuesValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, TValue>> valueGetter,
+            Func<T, System.Collections.Generic.IEnumerable<TValue>> allowedValues,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : base(level, errorTemplate ?? (_ => ValidationRule.ValueNotAllowedValidation_DefaultMessage), valueGetter, isApplicable, propertyChainGetterOverride)
+        {
+            _allowedValues = allowedValues;
+        }
 
         public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
         {

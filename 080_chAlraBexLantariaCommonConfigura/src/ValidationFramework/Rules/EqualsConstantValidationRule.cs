@@ -1,4 +1,5 @@
 using System;
+using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Localization.Common;
 using ConfigurationValidable = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable;
@@ -12,6 +13,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         where T : ConfigurationValidable
     {
         private readonly TProperty _validationConstant;
+
+        public EqualsConstantValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, TProperty>> valueGetter,
+            TProperty validationConstant,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : base(level, errorTemplate ?? (_ => ValidationRule.IsValueEqualsConstantValidation_DefaultMessage), valueGetter, isApplicable, propertyChainGetterOverride)
+        {
+            _validationConstant = validationConstant;
+        }
 
         public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
         {

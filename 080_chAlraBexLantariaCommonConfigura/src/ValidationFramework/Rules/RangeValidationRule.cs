@@ -22,6 +22,54 @@ public class RangeValidationRule<T, TRange> : ValidationRule<T, TRange>
     private Func<T, TRange> _boundary1Getter;
     private Func<T, TRange> _boundary2Getter;
 
+    public RangeValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, TRange>> valueGetter,
+            TRange boundary1,
+            TRange boundary2,
+            bool includeBoundary1 = true,
+            bool includeBoundary2 = true,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : base(
+                level,
+                errorTemplate ?? (_ => ValidationRule.IsNotInRangeValidation_DefaultMessage),
+                valueGetter,
+                isApplicable,
+                propertyChainGetterOverride)
+    {
+        _boundary1 = boundary1;
+        _boundary2 = boundary2;
+        _includeBoundary1 = includeBoundary1;
+        _includeBoundary2 = includeBoundary2;
+    }
+
+    public RangeValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, TRange>> valueGetter,
+            Func<T, TRange> boundary1Getter,
+            Func<T, TRange> boundary2Getter,
+            bool includeBoundary1 = true,
+            bool includeBoundary2 = true,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : this(
+                level,
+                valueGetter,
+                default(TRange),
+                default(TRange),
+                includeBoundary1,
+                includeBoundary2,
+                errorTemplate,
+                isApplicable,
+                propertyChainGetterOverride)
+    {
+        _boundary1Getter = boundary1Getter;
+        _boundary2Getter = boundary2Getter;
+    }
+
     public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
     {
         TRange value = ValueGetter(validable);

@@ -19,6 +19,23 @@ public class UserIdValidationRule<T>
     private static readonly Guid _cacheKey = new Guid("43B7EA7C-5058-4B10-821C-1DFB9435CA42");
     private readonly ConfigurationView _view;
 
+    public UserIdValidationRule(
+            ValidationResultLevel level,
+            Expression<Func<T, string>> valueGetter,
+            ConfigurationView view,
+            Func<T, string> errorTemplate = null,
+            Func<T, bool> isApplicable = null,
+            Expression<Func<T, object>> propertyChainGetterOverride = null)
+            : base(
+                level,
+                errorTemplate ?? (_ => ValidationRule.IsUserIdIsValidValidation_DefaultMessage),
+                valueGetter,
+                isApplicable,
+                propertyChainGetterOverride)
+    {
+        _view = view;
+    }
+
     public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
     {
         ConfigurationNode configurationNode = validable as ConfigurationNode;

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Localization
+{
+	public static class CultureInfoExtensions
+	{
+		public const char BlankChar = ' ';
+	}
+}
