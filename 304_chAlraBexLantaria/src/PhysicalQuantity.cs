@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria
     /// Represents a group of unit of the same type: pressure, speed, temperature...
     /// </summary>
     [Serializable]
-    public class PhysicalQuantity : IEquatable<PhysicalQuantity>
+    public partial class PhysicalQuantity : IEquatable<PhysicalQuantity>
     {
         #region Fields
 

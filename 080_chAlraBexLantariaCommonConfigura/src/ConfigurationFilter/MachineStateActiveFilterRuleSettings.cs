@@ -103,7 +103,7 @@ public class MachineStateActiveFilterRuleSettings : FilterRuleSettings, IStateFi
     /// </summary>
     static MachineStateActiveFilterRuleSettings()
     {
-        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeType.MachineStateActiveFilterRuleSettings);
+        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeTypeProvider.MachineStateActiveFilterRuleSettings);
         var properties = new IPropertyDefinition<MachineStateActiveFilterRuleSettings>[]
         {
             new ObjectDefinition<MachineStateActiveFilterRuleSettings, bool>(PropertyId.Value, n => n.Value, (n, v) => n.Value = v, isPersisted: true),

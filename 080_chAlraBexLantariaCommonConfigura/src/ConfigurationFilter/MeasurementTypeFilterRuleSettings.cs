@@ -63,7 +63,7 @@ public class MeasurementTypeFilterRuleSettings : FilterRuleSettings
     /// </summary>
     static MeasurementTypeFilterRuleSettings()
     {
-        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeType.MeasurementTypeFilterRuleSettings);
+        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeTypeProvider.MeasurementTypeFilterRuleSettings);
         var properties = new IPropertyDefinition<MeasurementTypeFilterRuleSettings>[]
         {
             new ObjectDefinition<MeasurementTypeFilterRuleSettings, MeasurementType>(PropertyId.Value, n => n.Value, (n, v) => n.Value = v, isPersisted: true)

@@ -28,7 +28,7 @@ public partial class PhysicalQuantityFilterRuleSettings : FilterRuleSettings
     /// </summary>
     static PhysicalQuantityFilterRuleSettings()
     {
-        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeType.PhysicalQuantityFilterRuleSettings);
+        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeTypeProvider.PhysicalQuantityFilterRuleSettings);
         var properties = new IPropertyDefinition<PhysicalQuantityFilterRuleSettings>[]
         {
             new ObjectDefinition<PhysicalQuantityFilterRuleSettings, PhysicalQuantity>(PropertyId.Value, n => n.Value, (n, v) => n.Value = v, isPersisted: true)

@@ -101,7 +101,7 @@ public class PhysicalValueFilterRuleSettings : FilterRuleSettings, IMeasurementF
                 o => o.Value,
                 _ => LogicalExpression.TheValueMustBeSet),
             new NotEqualsValidationRule<PhysicalValueFilterRuleSettings, Unit>(
-                result: ValidationResultLevel.Error,
+                level: ValidationResultLevel.Error,
                 o => o.Value.Unit,
                 _ => SystemUnitsProvider.Units.NoUnit,
                 _ => "Please select a unit",
@@ -122,7 +122,7 @@ public class PhysicalValueFilterRuleSettings : FilterRuleSettings, IMeasurementF
 
     static PhysicalValueFilterRuleSettings()
     {
-        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeType.PhysicalValueFilterRuleSettings);
+        var id = GuidProvider.GetNodeTypeGuid(ConfigurationNodeTypeProvider.PhysicalValueFilterRuleSettings);
         var properties = new IPropertyDefinition<PhysicalValueFilterRuleSettings>[]
         {
             new ObjectDefinition<PhysicalValueFilterRuleSettings, PhysicalValue>(PropertyId.Value, n => n.Value, (n, v) => n.Value = v, isPersisted: true),

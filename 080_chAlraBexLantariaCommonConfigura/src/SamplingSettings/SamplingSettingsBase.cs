@@ -100,7 +100,7 @@ public abstract class SamplingSettingsBase : ConfigurationNodeChild, ISamplingSe
 
     #region Public Members
 
-    public abstract bool Equals(ISamplingSettings other);
+    public virtual bool Equals(ISamplingSettings other) => other != null && Mode == other.Mode && Bandwidth.Equals(other.Bandwidth);
 
     #endregion
 }

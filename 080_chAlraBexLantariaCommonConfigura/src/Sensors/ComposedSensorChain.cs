@@ -92,12 +92,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 
                                            var minOutPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MinimumPhysicalValue,
                                                                                                                                    this,
-                                                                                                                                   TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                                   out results);
+                                                                                                                                   TransferFunctionCalculationMode.Offsets,
+                                                                                                                                   ref results);
                                            var maxOutPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MaximumPhysicalValue,
                                                                                                                                    this,
-                                                                                                                                   TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                                   out results);
+                                                                                                                                   TransferFunctionCalculationMode.Offsets,
+                                                                                                                                   ref results);
 
                                            // The results variable holds only the list returned by
                                            // the maximum calculation, because the second call
@@ -214,21 +214,21 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 
                                   var minInPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateInputValue(ConditionerConfiguration.ConditionerParameters.OutputRange.MinimumPhysicalValue,
                                                                                                                         ConditionerConfiguration.ConditionerParameters,
-                                                                                                                        TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                        out results);
+                                                                                                                        TransferFunctionCalculationMode.Offsets,
+                                                                                                                        ref results);
                                   minInPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateInputValue(minInPhysicalValue,
                                                                                                                     TransducerConfiguration.TransducerParameters,
-                                                                                                                    TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                    out results);
+                                                                                                                    TransferFunctionCalculationMode.Offsets,
+                                                                                                                    ref results);
 
                                   var maxInPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateInputValue(ConditionerConfiguration.ConditionerParameters.OutputRange.MaximumPhysicalValue,
                                                                                                                         ConditionerConfiguration.ConditionerParameters,
-                                                                                                                        TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                        out results);
+                                                                                                                        TransferFunctionCalculationMode.Offsets,
+                                                                                                                        ref results);
                                   maxInPhysicalValue = TransferFunctionExecutionEngine.Instance.CalculateInputValue(maxInPhysicalValue,
                                                                                                                     TransducerConfiguration.TransducerParameters,
-                                                                                                                    TransferFunctionCalculationMode.PreferredUnitsGroup,
-                                                                                                                    out results);
+                                                                                                                    TransferFunctionCalculationMode.Offsets,
+                                                                                                                    ref results);
 
                                   // Any result entry at all, not only an error, makes this throw,
                                   // so a warning from the last inverse calculation also aborts.
@@ -278,8 +278,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
       // entries of any level.
       sensorSystemOutputOffset = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(SensorSystemInputOffset,
                                                                                                this,
-                                                                                               TransferFunctionCalculationMode.None,
-                                                                                               out results);
+                                                                                               TransferFunctionCalculationMode.SensitivityOnly,
+                                                                                               ref results);
 
       return !results.Any();
     }
@@ -351,8 +351,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
       // We determine the output value for the defined input value.
       var outputValue = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(inputValue,
                                                                                       this,
-                                                                                      TransferFunctionCalculationMode.DefaultUnitsGroup,
-                                                                                      out results);
+                                                                                      TransferFunctionCalculationMode.SensitivityOnly,
+                                                                                      ref results);
 
       // On an error the previous SensorSystemSensitivity is left unchanged rather than cleared.
       if (!results.Any(r => r.ErrorLevel.Equals(TransferFunctionErrorLevels.Error)))

@@ -135,8 +135,8 @@ public class GenericSensorOkCheck : Bindable, ISensorOkCheck
                     break;
                 }
 
-                var outputMin = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MinimumPhysicalValue, composed, TransferFunctionCalculationMode.Normal, ref transferErrorInfos);
-                var outputMax = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MaximumPhysicalValue, composed, TransferFunctionCalculationMode.Normal, ref transferErrorInfos);
+                var outputMin = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MinimumPhysicalValue, composed, TransferFunctionCalculationMode.Offsets, ref transferErrorInfos);
+                var outputMax = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(sensorSystemInputRange.MaximumPhysicalValue, composed, TransferFunctionCalculationMode.Offsets, ref transferErrorInfos);
 
                 // A failed transfer keeps the previous limits rather than storing partial results.
                 if (transferErrorInfos.Any(r => r.ErrorLevel.Equals(TransferFunctionErrorLevels.Error)))

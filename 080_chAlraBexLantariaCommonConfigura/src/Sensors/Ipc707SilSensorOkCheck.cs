@@ -329,7 +329,7 @@ public class Ipc707SilSensorOkCheck
                 PhysicalValue transformedValue = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(
                     ipc707Output,
                     composedSensorChain.GalvanicSeparatorConfiguration.GalvanicSeparatorParameters,
-                    TransferFunctionCalculationMode.OutputFromInput,
+                    TransferFunctionCalculationMode.All,
                     ref resultInfoList
                 );
 

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 using System.Collections.Generic;
@@ -28,19 +29,17 @@ public partial class Vm600Rack : HardwareDevice
 
     #region Public Static Fields
 
-    public static readonly PersistedElementDefinition<Vm600Rack> PersistanceDefinition = new()
-    {
-        ElementTypeUid = ConfigurationNodeTypeProvider.SlimLineRack.Uid,
-        ParentElementUid = ConfigurationNodeTypeProvider.System.Uid,
-        CreationFactoryDelegate = (id) => new Vm600Rack(id),
-        PersistedProperties =
-                                                 [
-                                                     new(c => c.Cards, (n, v) => n.Cards.Add(v), (n, v) => n.Cards.Remove(v), n => n.Cards, HardwareDevice.PersistanceDefinition),
-                                                     new(n => n.UserId, (n, v) => n.UserId = v, ()=>Resources.UserIdConstraints.UserIdMaximumLengthExceptionMessage),
-                                                     new(c => c.PhysicalLocation, (n, v) => n.PhysicalLocation = v),
-                                                     new(c => c.RackType, (n, v) => n.RackType = v),
-                                                 ]
-    };
+    public static readonly PersistedElementDefinition<Vm600Rack> PersistanceDefinition = new PersistedElementDefinition<Vm600Rack>(
+        nameof(Vm600Rack),
+        new IPropertyDefinition<Vm600Rack>[]
+        {
+            new CollectionDefinition<Vm600Rack, Vm600RackCompatibleCard>(nameof(Cards), n => n.Cards, (n, v) => n.Cards.Add(v), (n, v) => n.Cards.Remove(v)),
+            new ObjectDefinition<Vm600Rack, string>(nameof(UserId), n => n.UserId, (n, v) => n.UserId = v),
+            new ObjectDefinition<Vm600Rack, string>(nameof(PhysicalLocation), n => n.PhysicalLocation, (n, v) => n.PhysicalLocation = v),
+            new ObjectDefinition<Vm600Rack, Vm600RackType>(nameof(RackType), n => n.RackType, (n, v) => n.RackType = v)
+        },
+        id => new Vm600Rack(id),
+        HardwareDevice.PersistanceDefinition);
 
     #endregion Public Static Fields
 
@@ -185,6 +184,11 @@ public partial class Vm600Rack : HardwareDevice
     }
 
     public Vm600Rack()
+    {
+        Initialize();
+    }
+
+    protected Vm600Rack(Guid id) : base(id)
     {
         Initialize();
     }

@@ -7,7 +7,7 @@ using Flee.PublicTypes;
 
 namespace ch.AlraBex.Lantaria.Evaluators
 {
-    public class EvaluatorHelper
+    public static class EvaluatorHelper
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(Properties.Resources.Evaluators_Logger);
 
@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Evaluators
         /// Each ruleResult entry becomes the variable "ruleResult&lt;key&gt;" for Flee. Any compile
         /// or evaluation error is logged at information level and gives false.
         /// </summary>
-        public static bool EvaluateLogicalExpression(string formula, Dictionary<int, bool> ruleResult)
+        public static bool EvaluateLogicalExpression(this string formula, Dictionary<int, bool> ruleResult)
         {
             var pattern = @"(\^|\ or\ |\ and\ |<|>|=|!=|>=|<=|!<|!>|(?:\d?\.?\d+)**(?:\da-zA-Z)*)";
 

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
     /// Rule that passes when the value read by the base getter stands in the configured relation to
     /// a second value read from the same node, for example Greater with 5 against 3.
     /// </summary>
-    public class ValueComparisonValidationRule<T> : ValidationRule<T, IComparable> 
+    public partial class ValueComparisonValidationRule<T> : ValidationRule<T, IComparable>
         where T : IConfigurationValidable
     {
         private readonly List<PropertyInfo> _otherPropertiesChain;

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 	/// Describes a collection property of T through delegates, so the persistence code can read,
 	/// add and remove items without knowing the concrete collection.
 	/// </summary>
-	public class CollectionDefinition<T, TU> : PropertyDefinition, ICollectionDefinition<T, TU> where T : IDefinedObject
+	public partial class CollectionDefinition<T, TU> : PropertyDefinition, ICollectionDefinition<T, TU> where T : IDefinedObject
 	{
 		public Action<T, TU> AddItemAction { get; }
 		public Action<T, TU> RemoveItemAction { get; }

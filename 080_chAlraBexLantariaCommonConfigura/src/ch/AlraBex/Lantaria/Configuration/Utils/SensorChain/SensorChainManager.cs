@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.SensorChain
         {
             // The user catalog lives in the application data folder. If it is missing or fails to
             // load, an empty catalog is used, so construction does not fail on a bad file.
-            _userCatalogPath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.ApplicationData), USER_SENSOR_CHAIN);
+            _userCatalogPath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData), USER_SENSOR_CHAIN);
 
             if (!SensorChainCatalog.TryLoad(_userCatalogPath, out _userSensorChains))
                 _userSensorChains = new SensorChainCatalog();

@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria
+{
+    public partial class PhysicalQuantity
+    {
+        public static PhysicalQuantity Unknown { get; } = new PhysicalQuantity(Guid.Empty);
+    }
+}
