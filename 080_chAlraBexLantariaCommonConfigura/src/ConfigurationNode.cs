@@ -1362,7 +1362,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             // Walks up while the base type still exposes a public instance property with the same
             // name and type. For example, Name declared on ConfigurationNodeBase and overridden
             // here resolves to the highest base that has it.
-            while (result.BaseType != null && result != typeof(object) && result.BaseType.GetProperty(propertyDescriptor.Name, BindingFlags.Instance | BindingFlags.Public, null, propertyDescriptor.PropertyType, Type.EmptyTypes, null) != null)
+            while (result.BaseType != null && result != typeof(object) && result.BaseType.GetProperty(propertyDescriptor.Name, BindingFlags.Instance | BindingFlags.Public, null, propertyDescriptor.PropertyType, System.Type.EmptyTypes, null) != null)
             {
                 result = result.BaseType;
             }
@@ -1373,7 +1373,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         {
             // Looks for a static ResourceManager property, public or not, returning
             // ResourceManager and taking no index parameters.
-            PropertyInfo property = type.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, typeof(ResourceManager), Type.EmptyTypes, null);
+            PropertyInfo property = type.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, typeof(ResourceManager), System.Type.EmptyTypes, null);
             if (property != null && property.CanRead)
             {
                 if (property.GetValue(null, null) is ResourceManager value)

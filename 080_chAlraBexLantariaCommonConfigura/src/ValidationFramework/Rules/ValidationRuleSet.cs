@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 /// Rules of the parent set are appended after the type's own, so they run after the specific ones.
 /// The concatenation is lazy and reflects later changes to either sequence.
 /// </summary>
-public class ValidationRuleSet
+public partial class ValidationRuleSet
 {
     public Type TargetType { get; }
     public IEnumerable<IValidationRule> Rules { get; }

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     /// Describes a single nested object property of T as a getter and setter pair, plus whether the
     /// parent owns it.
     /// </summary>
-    public class ObjectDefinition<T, TU> : PropertyDefinition, IObjectDefinition<T, TU> where T : IDefinedObject
+    public partial class ObjectDefinition<T, TU> : PropertyDefinition, IObjectDefinition<T, TU> where T : IDefinedObject
     {
         #region Properties
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     /// Element definition with its own property list, an optional parent whose properties it
     /// inherits, and factories to create instances with or without an id.
     /// </summary>
-    public class PersistedElementDefinition<T> : ElementDefinition<T>, IPersistedElementDefinition<T> where T : IDefinedObject
+    public partial class PersistedElementDefinition<T> : ElementDefinition<T>, IPersistedElementDefinition<T> where T : IDefinedObject
     {
         #region Fields
         private Func<Guid, T> _initializeObject;
@@ -64,8 +64,8 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         {
         }
 
-        public PersistedElementDefinition(string persistedClassName, IEnumerable<IPropertyDefinition<T>> properties, Func<Guid, T> ctor, IPersistedElementDefinition baseElementDefinition = null)
-            : this(persistedClassName, properties, ctor, baseElementDefinition, null)
+        public PersistedElementDefinition(string name, IEnumerable<IPropertyDefinition<T>> properties, Func<Guid, T> constructorDelegate, IPersistedElementDefinition baseDefinition = null)
+            : this(name, properties, constructorDelegate, baseDefinition, null)
         {
         }
 
