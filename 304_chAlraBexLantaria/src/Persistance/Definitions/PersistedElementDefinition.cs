@@ -64,8 +64,8 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         {
         }
 
-        public PersistedElementDefinition(string persistedClassName, IEnumerable<IPropertyDefinition<T>> properties, Func<Guid, T> ctor, IPersistedElementDefinition baseElementDefinition = null)
-            : this(persistedClassName, properties, ctor, baseElementDefinition, null)
+        public PersistedElementDefinition(string name, IEnumerable<IPropertyDefinition<T>> properties, Func<Guid, T> constructorDelegate, IPersistedElementDefinition baseDefinition = null)
+            : this(name, properties, constructorDelegate, baseDefinition, null)
         {
         }
 
