@@ -6,10 +6,11 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     {
         public bool IsComplexValue { get; protected set; }
 
-        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool? isComplexValue)
+        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool? isComplexValue = null, bool? isPublic = null)
             : this(name, getItem, setItem, true)
         {
             IsComplexValue = isComplexValue ?? false;
+            IsPublic = isPublic ?? false;
         }
     }
 }

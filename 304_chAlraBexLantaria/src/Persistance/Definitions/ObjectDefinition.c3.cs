@@ -7,12 +7,6 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     {
         public bool IsPublic { get; protected set; }
 
-        public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool? isPublic)
-            : this(name, getItem, setItem)
-        {
-            IsPublic = isPublic ?? false;
-        }
-
         public ObjectDefinition(Expression<Func<T, TU>> getItem, Action<T, TU> setItem)
             : this(GetMemberName(getItem), getItem.Compile(), setItem)
         {
