@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace ch.AlraBex.Lantaria
 {
-	public struct SeverityLevel : IEquatable<SeverityLevel>, IComparable<SeverityLevel>
+	public partial struct SeverityLevel : IEquatable<SeverityLevel>, IComparable<SeverityLevel>
 	{
 		private const byte NegativeFlag = 128;
 

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
 		/// </summary>
 		public static readonly PersistedElementDefinition<ConfigurationNode> PersistanceDefinition = new(
 			"Expression",
-			new[]
+			new IPropertyDefinition[]
 			{
 				new ObjectDefinition<FormulaInput, FormulaInputSettings>("Settings", n => n.Settings, (n, v) => n.Settings = v),
 				new ObjectDefinition<FormulaInput, Color>("Color", n => n.Color, (n, v) => n.Color = v),

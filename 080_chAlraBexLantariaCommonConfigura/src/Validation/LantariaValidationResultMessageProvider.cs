@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
     /// Guid fields. Consumers comparing them with a Guid must parse the string form, since the two
     /// types are not interchangeable.
     /// </summary>
-    public static class LantariaValidationResultMessageProvider
+    public static partial class LantariaValidationResultMessageProvider
     {
         #region Public Fields
 

@@ -274,14 +274,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
                 this.ValidateProperty(r => r.PostLoggingDurationMode, ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.AlarmEventLoggingRuleNoPrePostLogging, new ComparisonWithValidator<AlarmEventLoggingRule, AlarmEventLoggingRuleDurationMode>(ComparisonOperator.NotEqual, e => e.PreLoggingDurationMode, nameof(PreLoggingDurationMode)), results);
             }
 
-            if (PreLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Duration)
+            if (PreLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Specified)
             {
                 // A negative pre-logging duration blocks activation; there is no upper limit on
                 // the pre side.
                 this.ValidateProperty(r => r.PreLoggingDuration, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataLoggingRuleDurationSetTime, new ComparisonValidator<AlarmEventLoggingRule, TimeSpan>(ComparisonOperator.GreaterOrEquals, TimeSpan.Zero), results);
             }
 
-            if (PostLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Duration)
+            if (PostLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Specified)
             {
                 this.ValidateProperty(r => r.PostLoggingDuration, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DataLoggingRuleMaxDurationSetTime, new ComparisonValidator<AlarmEventLoggingRule, TimeSpan>(ComparisonOperator.GreaterOrEquals, TimeSpan.Zero), results);
                 // Post-logging must lie between zero and one hour inclusive, so 01:00:00 passes

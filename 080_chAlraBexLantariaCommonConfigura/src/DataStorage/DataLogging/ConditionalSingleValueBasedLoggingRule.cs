@@ -72,7 +72,7 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
   {
     // Divides the delta by the factor and keeps the unit: 10 with factor 4 gives 2.5. A null delta
     // or a factor of 0 or less gives null.
-    return this.DeltaValue != (PhysicalValue) null && refinementFactor > 0 ? (object) new PhysicalValue(this.DeltaValue.Value / (double) refinementFactor, this.DeltaValue.Unit, true) : (object) null;
+    return this.DeltaValue != (PhysicalValue) null && refinementFactor > 0 ? (object) new PhysicalValue(this.DeltaValue.Value / (float) refinementFactor, this.DeltaValue.Unit, true) : (object) null;
   }
 
   public override void RemoveReference(

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
 {

@@ -14,6 +14,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
   public abstract class EventsLoggingRule : EventsStorageRule
   {
     public static readonly PersistedElementDefinition<EventsLoggingRule> PersistanceDefinition;
+    private const string PersistedElementName = "eventsLoggingRule";
 
     #region configuration node
 

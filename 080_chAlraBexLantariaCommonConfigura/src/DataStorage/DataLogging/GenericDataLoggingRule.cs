@@ -34,6 +34,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
     private static readonly MeasurementsFilterEvaluator _measurementFilterEvaluator;
 
     public static readonly PersistedElementDefinition<GenericDataLoggingRule> PersistanceDefinition;
+    private const string PersistedElementName = "genericDataLoggingRule";
 
     #endregion
 

@@ -20,6 +20,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
     /// DataStorageGroupBase.
     /// </summary>
     public static readonly PersistedElementDefinition<HiddenDataStorageGroup> PersistanceDefinition;
+    private const string PersistedElementName = "hiddenDataStorageGroup";
 
     #endregion
 

@@ -17,6 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
   public class LogAllGatewayDataLoggingRule : DataLoggingRule
   {
     public static readonly PersistedElementDefinition<LogAllGatewayDataLoggingRule> PersistanceDefinition;
+    private const string PersistedElementName = "logAllGatewayDataLoggingRule";
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
                 new GenericRule<OfflineDataStorage, string>(ValidationResultLevel.ActivationError,
                     _ => Localization.Packages.Common.DataManagement.InvalidFileName,
                     o => o.Filename,
-                    (_, filename) => StampedFileName.TryCreateStampedFileName(filename.Replace("<Database name>", DATABASE_NAME_FOR_VALIDATION), out _, out _), null, o => o.Filename),
+                    (_, filename) => StampedFileName.TryCreateStampedFileName(filename.Replace("<Database name>", DATABASE_NAME_FOR_VALIDATION), out var _, out var _), null, o => o.Filename),
                 new ValueComparisonValidationRule<OfflineDataStorage>(ValidationResultLevel.ActivationError,
                     o => o.DataFileTimeSpan, _ => MinFileTimeSpan, ValueComparisonType.GreaterOrEquals,
                     _ => Localization.Packages.Common.DataManagement.InvalidFileTimeSpan),

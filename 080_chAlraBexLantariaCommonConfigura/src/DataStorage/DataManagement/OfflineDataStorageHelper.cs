@@ -4,6 +4,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 
 public class OfflineDataStorageHelper
 {
+    public const string EXAMPLE_DB_NAME = "Example";
+
     /// <summary>
     /// Returns null when the two spans use different unit quantities (data size versus time), since
     /// they cannot be divided into each other.
@@ -16,14 +18,14 @@ public class OfflineDataStorageHelper
         {
             numberOfDataFiles = 1;
 
-            var dataFileUnitQuantity = dataFileTimeSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.Data
+            var dataFileUnitQuantity = dataFileTimeSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.DataSize
                 ? dataFileTimeSpan.ToMegabytes()
                 : dataFileTimeSpan.ToTimeSpan().TotalMilliseconds;
 
             // A zero-sized file span would make the division meaningless, so the count stays at 1.
             if (!dataFileUnitQuantity.AlmostEquals(0.0))
             {
-                var result = (totalDataSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.Data
+                var result = (totalDataSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.DataSize
                     ? totalDataSpan.ToMegabytes()
                     : totalDataSpan.ToTimeSpan().TotalMilliseconds) / dataFileUnitQuantity;
 

@@ -18,10 +18,14 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 		/// Defaults to true through the constructor; subclasses may change it.
 		/// </summary>
 		public bool AreItemsOwned { get; protected set; }
+		public bool PerformDynamicCasting { get; protected set; }
+		public bool IsInObjectModel { get; protected set; }
 
-		public CollectionDefinition(string name, Func<T, IEnumerable<TU>> getItems, Action<T, TU> addItemAction, Action<T, TU> removeItemAction, bool areItemsOwned = true)
+		public CollectionDefinition(string name, Func<T, IEnumerable<TU>> getItems, Action<T, TU> addItemAction, Action<T, TU> removeItemAction, bool areItemsOwned = true, bool performDynamicCasting = false, bool isInObjectModel = false)
 			: base(name)
 		{
+			PerformDynamicCasting = performDynamicCasting;
+			IsInObjectModel = isInObjectModel;
 			AddItemAction = addItemAction;
 			RemoveItemAction = removeItemAction;
 			AreItemsOwned = areItemsOwned;

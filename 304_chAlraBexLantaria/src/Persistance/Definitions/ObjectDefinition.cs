@@ -19,9 +19,15 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 
         public bool IsAttribute { get; protected set; }
 
-        public bool IsMandatory { get; protected set; }
+        public bool IsMandatory { get; set; }
 
         public bool IsPersisted { get; protected set; }
+
+        public bool IsInObjectModel { get; protected set; }
+
+        public bool IsPublic { get; protected set; }
+
+        public bool IsComplexValue { get; protected set; }
 
         #endregion
 
@@ -31,10 +37,13 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         /// Ownership defaults to true when not given.
         /// </summary>
         public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true, bool isAttribute = false, bool isMandatory = false, bool isPersisted = true,
-            bool isRequired = false, bool mandatory = false)
+            bool isRequired = false, bool mandatory = false, bool isInObjectModel = false, bool isPublic = false, bool isComplexValue = false)
             : base(name)
         {
             IsAttribute = isAttribute;
+            IsInObjectModel = isInObjectModel;
+            IsPublic = isPublic;
+            IsComplexValue = isComplexValue;
             IsMandatory = isMandatory || isRequired || mandatory;
             IsPersisted = isPersisted;
             IsOwned = isOwned;

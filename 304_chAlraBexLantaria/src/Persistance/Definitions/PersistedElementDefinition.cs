@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     /// Element definition with its own property list, an optional parent whose properties it
     /// inherits, and factories to create instances with or without an id.
     /// </summary>
-    public class PersistedElementDefinition<T> : ElementDefinition<T>, IPersistedElementDefinition<T> where T : IDefinedObject
+    public partial class PersistedElementDefinition<T> : ElementDefinition<T>, IPersistedElementDefinition<T> where T : IDefinedObject
     {
         #region Fields
         private Func<Guid, T> _initializeObject;

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
                         true)
                 }, 
                 id => new AlarmStateRule(id), 
-                ConfigurationNodePersistanceDefinition);
+                ConfigurationNode.PersistanceDefinition);
 
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.AlarmStateRule;
 

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
                 "MachineStateRule",
                 new OD.IPropertyDefinition<MachineStateRule>[]
                 { },
-                ConfigurationNodePersistanceDefinition);
+                ConfigurationNode.PersistanceDefinition);
 
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.MachineStateRule;
 
