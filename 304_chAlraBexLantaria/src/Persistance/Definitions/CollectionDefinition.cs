@@ -21,9 +21,10 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 		public bool PerformDynamicCasting { get; protected set; }
 		public bool IsInObjectModel { get; protected set; }
 
-		public CollectionDefinition(string name, Func<T, IEnumerable<TU>> getItems, Action<T, TU> addItemAction, Action<T, TU> removeItemAction, bool areItemsOwned = true, bool performDynamicCasting = false, bool isInObjectModel = false)
+		public CollectionDefinition(string name, Func<T, IEnumerable<TU>> getItems, Action<T, TU> addItemAction, Action<T, TU> removeItemAction, bool areItemsOwned = true, bool performDynamicCasting = false, bool isInObjectModel = false, bool isMandatory = false)
 			: base(name)
 		{
+			IsMandatory = isMandatory;
 			PerformDynamicCasting = performDynamicCasting;
 			IsInObjectModel = isInObjectModel;
 			AddItemAction = addItemAction;

@@ -5,8 +5,6 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 {
     public partial class ObjectDefinition<T, TU>
     {
-        public bool IsPublic { get; protected set; }
-
         public ObjectDefinition(Expression<Func<T, TU>> getItem, Action<T, TU> setItem)
             : this(GetMemberName(getItem), getItem.Compile(), setItem)
         {
