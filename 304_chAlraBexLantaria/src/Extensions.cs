@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria;
 /// <summary>
 /// Collection helpers.
 /// </summary>
-public static class Extensions
+public static partial class Extensions
 {
     //allows null source, where Enumerable.Aggregate does not.
     //for Generic collections returns an empty list if aggregation is not possible

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Misc;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Localization;
@@ -22,6 +23,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 	{
 		[ProtoIgnore]
 		private IFacilityUnitParent _parent;
+		[ProtoIgnore]
+		private readonly List<ILantariaStateEntity> _stateEntities = new List<ILantariaStateEntity>();
 		public static readonly PersistedElementDefinition<FacilityUnitChild> PersistanceDefinition;
 		public override IConfigurationNode Parent
 		{
@@ -67,6 +70,17 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 
 		protected FacilityUnitChild(Guid id) : base(id)
 		{
+		}
+
+		protected void AddStateEntity(ILantariaStateEntity stateEntity)
+		{
+			this._stateEntities.Add(stateEntity);
+		}
+
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+			base.GetChildren(children);
+			children.AddRange(this._stateEntities);
 		}
 
 		/// <summary>

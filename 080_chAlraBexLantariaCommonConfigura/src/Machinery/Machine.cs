@@ -399,7 +399,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 
             if (sourceNode is Machine machine)
             {
-                this.MachineStatesContainer = machine.MachineStatesContainer?.CloneUsingDefinitions<MachineStatesContainer>(null);
+                this.MachineStatesContainer = machine.MachineStatesContainer?.CloneUsingDefinitions<MachineStatesContainer>((IConfigurationNode)null);
                 this.Length = machine.Length;
                 this.NominalSpeed = machine.NominalSpeed;
                 this.Orientation = machine.Orientation;

@@ -176,9 +176,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 			{
 				this.Type = machineUnit.Type;
 				this._machineStatesGroup = cloneManager.GetClone<MachineStatesGroup>(machineUnit.MachineStatesGroup);
-				foreach (MachineState current in machineUnit.MachineStatesGroup.MachineStates)
+				foreach (IMachineState current in machineUnit.MachineStatesGroup.MachineStates)
 				{
-					this._machineStatesGroup.MachineStates.Add(cloneManager.GetClone<MachineState>(current));
+					this._machineStatesGroup.MachineStates.Add(cloneManager.GetClone<IMachineState>(current));
 				}
 				foreach (Shaft current2 in machineUnit.Shafts)
 				{
@@ -201,8 +201,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 		/// </summary>
 		private void SetStateEntities()
 		{
-			base.AddStateEntity(new LantariaStateEntity(StatesDefinitionProvider.AlarmState.Definition, this, () => (from p in this.GetAssociatedPoints(FacilityUnitPointFilter.Local | FacilityUnitPointFilter.Down).Values
-			from s in ((IConfigurationNode)p).StateEntities
+			base.AddStateEntity(new LantariaStateEntity(StatesDefinitionProvider.AlarmState.Definition, this, () => (from p in this.GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down).Values
+			from s in ((IConfigurationNode)p).GetStateEntities()
 			where s.DefinitionId.Equals(StatesDefinitionProvider.AlarmState.Definition.Id) && ((ILantariaEntity)s).IsEntityActive
 			select s).ToArray<ILantariaEntity>()));
 		}

@@ -45,6 +45,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
             get => GetValue<MachineTrain>();
         }
 
+        public MachineUnit MachineUnit
+        {
+            get => GetValue<MachineUnit>();
+            set => SetValue(value);
+        }
+
         /// <inheritdoc />
         public override string Name
         {

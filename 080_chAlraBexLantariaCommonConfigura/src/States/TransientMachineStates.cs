@@ -116,8 +116,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
 
 
       // Both limits start at 0 rpm, so the upper-not-below-lower rule holds for a new group.
-      LowerLimit = new PhysicalValue(0.0, SystemUnitsProvider.Units.RevolutionPerMinute);
-      UpperLimit = new PhysicalValue(0.0, SystemUnitsProvider.Units.RevolutionPerMinute);
+      LowerLimit = new PhysicalValue(0.0f, SystemUnitsProvider.Units.RevolutionPerMinute);
+      UpperLimit = new PhysicalValue(0.0f, SystemUnitsProvider.Units.RevolutionPerMinute);
     }
 
     /// <summary>

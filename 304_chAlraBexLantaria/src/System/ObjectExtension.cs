@@ -3,7 +3,7 @@ namespace System;
 /// <summary>
 /// Función para manejar objetos nulos (no simples valores o estructuras).
 /// </summary>
-public static class ObjectExtension
+public static partial class ObjectExtension
 {
 	/// <summary>
 	/// Realiza la operación 'job' si el objeto 'obj' no es nulo

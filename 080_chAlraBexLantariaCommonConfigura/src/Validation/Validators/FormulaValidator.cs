@@ -679,7 +679,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
         }
     }
 
-    public class NotNullValidator<TValidable, TProperty> : ConfigurationValidatorBase<TValidable, TProperty>
+    public partial class NotNullValidator<TValidable, TProperty> : ConfigurationValidatorBase<TValidable, TProperty>
         where TProperty : class
     {
         private static readonly Logger _logger =

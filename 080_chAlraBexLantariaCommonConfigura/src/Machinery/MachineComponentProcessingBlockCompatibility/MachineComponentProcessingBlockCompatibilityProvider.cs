@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentProcessingBlockCompatibility
+{
+    public static class MachineComponentProcessingBlockCompatibilityProvider
+    {
+        public static void RegisterMachineComponentProcessingBlockCompatibility()
+        {
+        }
+    }
+}
