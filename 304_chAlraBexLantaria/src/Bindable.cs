@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace ch.AlraBex.Lantaria;
 
-public class Bindable : INotifyPropertyChanged, INotifyDataErrorInfo
+public partial class Bindable : INotifyPropertyChanged, INotifyDataErrorInfo
 {
     #region Fields
 

@@ -63,7 +63,7 @@ public class FrequencyDomainFrequencyParameters : FrequencyDomainParameters, IIn
     /// The calculation method is always SingleFrequency for this type.
     /// </summary>
     public FrequencyDomainFrequencyParameters(Rectifier rectifier)
-        : base(Measurements.FrequencyDomainCalculationMethod.SingleFrequency, rectifier)
+        : base(global::ch.AlraBex.Lantaria.Common.Configuration.Measurements.FrequencyDomainCalculationMethod.SingleFrequency, rectifier)
     {
         // Defaults to 1 in orders rather than an absolute frequency, so the value follows the
         // running speed of the machine.

@@ -74,6 +74,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
         public bool IsEntityActive => IsActive;
 
         /// <inheritdoc />
+        public bool IsLocal => true;
+
+        /// <inheritdoc />
         ILantariaEntityIdentifier ILantariaEntity.Identifier => Identifier;
 
         /// <inheritdoc />

@@ -748,7 +748,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Extensions
         }
 
         public static IEnumerable<List<IConfigurationNode>> GetObjectHierarchy
-            (this IConfigurationNode node, ConfigurationView view, bool excludeRoot, bool excludeNode, bool bottomToTop, IConfigurationNode maxParent = null, params ConfigurationView[] optionalViews)
+            (this IConfigurationNode node, ConfigurationView view, bool excludeRoot = false, bool excludeNode = false, bool bottomToTop = false, IConfigurationNode maxParent = null, params ConfigurationView[] optionalViews)
         {
             // Paths are collected from the node upward, so index 0 is always the node itself. That
             // is why excludeNode removes index 0 before any reversal.

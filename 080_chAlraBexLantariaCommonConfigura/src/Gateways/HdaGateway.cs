@@ -131,12 +131,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Gateways
             }
 
             // An empty input directory is reported as an activation error.
-            ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
+            ConfigurationValidable.ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.InputDirectoryIsEmpty,
                 CategoryAttribute.Global, new StringWithLitteralValidator<HdaGateway>(string.Empty, ComparisonOperator.NotEqual, false), results);
 
             // Runs even after the empty check has failed, so an empty path can report both errors.
-            ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
+            ConfigurationValidable.ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.InputDirectoryPathIsInvalid,
                 CategoryAttribute.Global, new FolderValidator<HdaGateway>(), results);
 
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Gateways
             // Each gateway with the same folder adds its own non-unique result.
             foreach (var hdaGateway in GatewayGroup.Gateways.OfType<HdaGateway>().Where(g => !g.Id.Equals(Id)))
             {
-                ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
+                ConfigurationValidable.ValidateProperty(this, a => a.InputDirectory, ValidationResultLevel.ActivationError,
                     LantariaValidationResultMessageProvider.InputDirectoryPathIsNonUnique,
                     CategoryAttribute.Global, new StringWithLitteralValidator<HdaGateway>(hdaGateway.InputDirectory, ComparisonOperator.NotEqual, false), results);
             }

@@ -22,9 +22,9 @@ public class DataDiagnosticEventEntity : LantariaPersistedEventEntity, IDataDiag
 	/// event entity definition passed last.
 	/// </summary>
 	public static readonly PersistedElementDefinition<DataDiagnosticEventEntity> PersistanceDefinition =
-		new PersistedElementDefinition<DataDiagnosticEventEntity>(DATADIAGNOSTICEVENTENTITY, new IPropertyDefinition<DataDiagnosticEventEntity>[] {
-			new ObjectDefinition<DataDiagnosticEventEntity, IDataDiagnosticEventEntityOwner>(XMSSYSTEMGENERATEDEVENTENTITY_EVENTENTITYOWNER, n => n.EventEntityOwner, (n, v) => n.EventEntityOwner = v, false),
-			new ObjectDefinition<DataDiagnosticEventEntity, Condition>(CONDITION, n => n.Condition, (n, v) => n.Condition = v, false)},
+		new PersistedElementDefinition<DataDiagnosticEventEntity>(nameof(DataDiagnosticEventEntity), new IPropertyDefinition<DataDiagnosticEventEntity>[] {
+			new ObjectDefinition<DataDiagnosticEventEntity, IDataDiagnosticEventEntityOwner>(nameof(EventEntityOwner), n => n.EventEntityOwner, (n, v) => n.EventEntityOwner = v, false),
+			new ObjectDefinition<DataDiagnosticEventEntity, Condition>(nameof(Condition), n => n.Condition, (n, v) => n.Condition = v, false)},
 			() => new DataDiagnosticEventEntity(),
 			LantariaPersistedEventEntity.PersistanceDefinition
 			);

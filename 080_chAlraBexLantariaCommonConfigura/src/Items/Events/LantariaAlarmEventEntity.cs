@@ -21,7 +21,7 @@ public class LantariaAlarmEventEntity : LantariaSystemGeneratedEventEntity, ILan
 	/// looked up among the node's event entities by that id.
 	/// </summary>
 	public static readonly ProvidedElementDefinition<LantariaAlarmEventEntity, IConfigurationNode, Guid> PersistanceDefinition =
-	new ProvidedElementDefinition<LantariaAlarmEventEntity, IConfigurationNode, Guid>(XMSALARMEVENTENTITY, 
+	new ProvidedElementDefinition<LantariaAlarmEventEntity, IConfigurationNode, Guid>(nameof(LantariaAlarmEventEntity), 
 		(LantariaAlarmEventEntity entity) => entity.ConfigurationNode,
 		(entity, node) => entity.DefinitionId,
 		(node, guid) => (LantariaAlarmEventEntity)node.EventEntities.First(e => e.DefinitionId.Equals(guid))

@@ -18,10 +18,10 @@ public class LantariaStateEntityIdentifier : ILantariaStateEntityIdentifier
     /// factory builds the empty instance that the setters then fill.
     /// </summary>
     public static readonly PersistedElementDefinition<LantariaStateEntityIdentifier> PersistanceDefinition =
-        new PersistedElementDefinition<LantariaStateEntityIdentifier>(XMSSTATEENTITYIDENTIFIER, new IPropertyDefinition<LantariaStateEntityIdentifier>[] {
-            new ObjectDefinition<LantariaStateEntityIdentifier, Guid>(XMSENTITYIDENTIFIER_ID, n => n.Id, (n, v) => n.Id = v, true),
-            new ObjectDefinition<LantariaStateEntityIdentifier, Int32>(XMSENTITYIDENTIFIER_REVISION, n => n.Revision, (n, v) => n.Revision = v, true),
-            new ObjectDefinition<LantariaStateEntityIdentifier, Guid>(DEFINITIONID, n => n.DefinitionId, (n, v) => n.DefinitionId = v, true)},
+        new PersistedElementDefinition<LantariaStateEntityIdentifier>(nameof(LantariaStateEntityIdentifier), new IPropertyDefinition<LantariaStateEntityIdentifier>[] {
+            new ObjectDefinition<LantariaStateEntityIdentifier, Guid>(nameof(Id), n => n.Id, (n, v) => n.Id = v, true),
+            new ObjectDefinition<LantariaStateEntityIdentifier, Int32>(nameof(Revision), n => n.Revision, (n, v) => n.Revision = v, true),
+            new ObjectDefinition<LantariaStateEntityIdentifier, Guid>(nameof(DefinitionId), n => n.DefinitionId, (n, v) => n.DefinitionId = v, true)},
             () => new LantariaStateEntityIdentifier()
             );
     public IElementDefinition ElementDefinition => PersistanceDefinition;
