@@ -1,41 +1,52 @@
 // Stand-in for the JalraVik math library expression context and its variables (JalraVik.TExprContext).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace JalraVik
 {
-	public class TExprVariable
+	public class TNamedVariable
 	{
-		public TExprVariable(string name)
+		public TNamedVariable(string varName)
 		{
-			Name = name;
+			VarName = varName;
 			Value = new TValueRec();
 		}
 
-		public string Name { get; }
+		public string VarName { get; }
 
 		public TValueRec Value { get; set; }
 	}
 
-	public class TExprVariables
+	public class TExprVariables : IEnumerable<TNamedVariable>
 	{
-		private readonly List<TExprVariable> _items = new List<TExprVariable>();
+		private readonly List<TNamedVariable> _items = new List<TNamedVariable>();
 
-		public TExprVariable Add(string name)
+		public TNamedVariable Add(string name)
 		{
 			if (FindByName(name) != null)
 			{
 				throw new ArgumentException("Variable already defined: " + name, nameof(name));
 			}
 
-			var variable = new TExprVariable(name);
+			var variable = new TNamedVariable(name);
 			_items.Add(variable);
 			return variable;
 		}
 
-		public TExprVariable FindByName(string name)
+		public TNamedVariable FindByName(string name)
 		{
-			return _items.Find(v => string.Equals(v.Name, name, StringComparison.OrdinalIgnoreCase));
+			return _items.Find(v => string.Equals(v.VarName, name, StringComparison.OrdinalIgnoreCase));
+		}
+
+		public IEnumerator<TNamedVariable> GetEnumerator()
+		{
+			return _items.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 

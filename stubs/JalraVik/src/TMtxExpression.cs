@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Numerics;
 
 namespace JalraVik
@@ -25,6 +26,8 @@ namespace JalraVik
 			new[] { "max", "Larger of two values" }
 		};
 
+		private readonly Dictionary<string, Tuple<Action<TExprRec>, int>> _userFunctions = new Dictionary<string, Tuple<Action<TExprRec>, int>>(StringComparer.OrdinalIgnoreCase);
+
 		private TExprContext _context;
 
 		private Func<TValueRec> _compiled;
@@ -37,6 +40,11 @@ namespace JalraVik
 		{
 			_context = context;
 			_compiled = null;
+		}
+
+		public void DefineFunction(string name, Action<TExprRec> function, int argCount)
+		{
+			_userFunctions[name] = Tuple.Create(function, argCount);
 		}
 
 		public void Compile()
@@ -331,6 +339,19 @@ namespace JalraVik
 				return () => Number(number);
 			}
 
+			if (c == '\'' || c == '"')
+			{
+				int end = _text.IndexOf(c, _pos + 1);
+				if (end < 0)
+				{
+					throw new EMtxParseError("Unterminated string at position " + (_pos + 1));
+				}
+
+				string literal = _text.Substring(_pos + 1, end - _pos - 1);
+				_pos = end + 1;
+				return () => new TValueRec { StringValue = literal };
+			}
+
 			if (Accept("("))
 			{
 				Func<TValueRec> inner = ParseOr();
@@ -363,7 +384,7 @@ namespace JalraVik
 					return CompileFunction(name, arguments);
 				}
 
-				TExprVariable variable = _context.Variables.FindByName(name);
+				TNamedVariable variable = _context.Variables.FindByName(name);
 				if (variable != null)
 				{
 					return () => variable.Value;
@@ -385,8 +406,23 @@ namespace JalraVik
 			throw new EMtxParseError("Unexpected character at position " + (_pos + 1));
 		}
 
-		private static Func<TValueRec> CompileFunction(string name, List<Func<TValueRec>> arguments)
+		private Func<TValueRec> CompileFunction(string name, List<Func<TValueRec>> arguments)
 		{
+			if (_userFunctions.TryGetValue(name, out Tuple<Action<TExprRec>, int> userFunction))
+			{
+				if (arguments.Count != userFunction.Item2)
+				{
+					throw new EMtxParseError("Wrong number of arguments for " + name);
+				}
+
+				return () =>
+				{
+					var call = new TExprRec(arguments.Select(a => a()).ToArray());
+					userFunction.Item1(call);
+					return call.Res;
+				};
+			}
+
 			string lower = name.ToLowerInvariant();
 			int expected = lower == "min" || lower == "max" ? 2 : 1;
 			if (Array.FindIndex(Functions, f => f[0] == lower) < 0)
@@ -433,7 +469,7 @@ namespace JalraVik
 
 		private static TValueRec Apply(TValueRec value, Func<Complex, Complex> complexFunction, Func<double, double> realFunction, Func<double, bool> realDomain)
 		{
-			if (value.Kind != TValueKind.Complex && realDomain(value.DoubleValue))
+			if (value.ValueType != TValueType.mvComplex && realDomain(value.DoubleValue))
 			{
 				return Number(realFunction(value.DoubleValue));
 			}
@@ -443,13 +479,13 @@ namespace JalraVik
 
 		private static TValueRec Index(TValueRec vector, TValueRec index)
 		{
-			if (!(vector is TVectorValue vectorValue))
+			if (vector.ValueType != TValueType.mvVector)
 			{
 				throw new InvalidOperationException("Value is not a vector");
 			}
 
 			int i = (int)Math.Round(index.DoubleValue);
-			TVec vec = vectorValue.Vector;
+			TVec vec = vector.VectorValue;
 			if (i < 0 || i >= vec.Length)
 			{
 				throw new IndexOutOfRangeException("Vector index out of range: " + i);
@@ -460,9 +496,14 @@ namespace JalraVik
 
 		private static bool AreEqual(TValueRec left, TValueRec right)
 		{
-			if (left.Kind == TValueKind.Bool && right.Kind == TValueKind.Bool)
+			if (left.ValueType == TValueType.mvBool && right.ValueType == TValueType.mvBool)
 			{
 				return left.BoolValue == right.BoolValue;
+			}
+
+			if (left.ValueType == TValueType.mvString || right.ValueType == TValueType.mvString)
+			{
+				return left.ValueType == right.ValueType && string.Equals(left.StringValue, right.StringValue, StringComparison.Ordinal);
 			}
 
 			return ToComplex(left) == ToComplex(right);
@@ -471,7 +512,7 @@ namespace JalraVik
 		private static TValueRec Arithmetic(TValueRec left, TValueRec right, Func<Complex, Complex, Complex> operation)
 		{
 			Complex result = operation(ToComplex(left), ToComplex(right));
-			if (left.Kind != TValueKind.Complex && right.Kind != TValueKind.Complex && result.Imaginary == 0)
+			if (left.ValueType != TValueType.mvComplex && right.ValueType != TValueType.mvComplex && result.Imaginary == 0)
 			{
 				return Number(result.Real);
 			}

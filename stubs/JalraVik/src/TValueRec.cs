@@ -3,49 +3,136 @@ using System;
 
 namespace JalraVik
 {
-	internal enum TValueKind
+	public enum TValueType
 	{
-		Undefined,
-		Bool,
-		Double,
-		Complex,
-		Vector
+		mvNone,
+		mvBool,
+		mvInteger,
+		mvDouble,
+		mvComplex,
+		mvVector,
+		mvMatrix,
+		mvIntVector,
+		mvIntMatrix,
+		mvBoolVector,
+		mvBoolMatrix,
+		mvString,
+		mvCustomerType,
+		mvRange
 	}
 
 	public class TValueRec
 	{
 		private bool _boolValue;
 
+		private int _integerValue;
+
 		private double _doubleValue;
 
 		private TCplx _complexValue;
 
-		internal TValueKind Kind { get; set; }
+		private string _stringValue;
+
+		public TValueType ValueType { get; protected set; }
+
+		public TVec VectorValue { get; protected set; }
+
+		public TMtx MatrixValue { get; private set; }
+
+		public TVecInt IntVectorValue { get; private set; }
+
+		public TMtxInt IntMatrixValue { get; private set; }
+
+		public TVecInt BoolVectorValue { get; private set; }
+
+		public TMtxInt BoolMatrixValue { get; private set; }
+
+		public object CustomValue { get; set; }
+
+		public TRange Range { get; set; }
 
 		public void DefineBool()
 		{
-			Kind = TValueKind.Bool;
+			ValueType = TValueType.mvBool;
+		}
+
+		public void DefineInteger()
+		{
+			ValueType = TValueType.mvInteger;
 		}
 
 		public void DefineDouble()
 		{
-			Kind = TValueKind.Double;
+			ValueType = TValueType.mvDouble;
 		}
 
 		public void DefineComplex()
 		{
-			Kind = TValueKind.Complex;
+			ValueType = TValueType.mvComplex;
+		}
+
+		public void DefineString()
+		{
+			ValueType = TValueType.mvString;
+		}
+
+		public void DefineVector()
+		{
+			ValueType = TValueType.mvVector;
+			VectorValue = VectorValue ?? new TVec();
+		}
+
+		public void DefineMatrix()
+		{
+			ValueType = TValueType.mvMatrix;
+			MatrixValue = MatrixValue ?? new TMtx();
+		}
+
+		public void DefineIntVector()
+		{
+			ValueType = TValueType.mvIntVector;
+			IntVectorValue = IntVectorValue ?? new TVecInt();
+		}
+
+		public void DefineIntMatrix()
+		{
+			ValueType = TValueType.mvIntMatrix;
+			IntMatrixValue = IntMatrixValue ?? new TMtxInt();
+		}
+
+		public void DefineBoolVector()
+		{
+			ValueType = TValueType.mvBoolVector;
+			BoolVectorValue = BoolVectorValue ?? new TVecInt();
+		}
+
+		public void DefineBoolMatrix()
+		{
+			ValueType = TValueType.mvBoolMatrix;
+			BoolMatrixValue = BoolMatrixValue ?? new TMtxInt();
+		}
+
+		public void DefineCustomValue()
+		{
+			ValueType = TValueType.mvCustomerType;
+		}
+
+		public void DefineRange()
+		{
+			ValueType = TValueType.mvRange;
 		}
 
 		public bool BoolValue
 		{
 			get
 			{
-				switch (Kind)
+				switch (ValueType)
 				{
-					case TValueKind.Bool:
+					case TValueType.mvBool:
 						return _boolValue;
-					case TValueKind.Double:
+					case TValueType.mvInteger:
+						return _integerValue != 0;
+					case TValueType.mvDouble:
 						return _doubleValue != 0;
 					default:
 						throw new InvalidCastException("Value is not a boolean");
@@ -53,8 +140,31 @@ namespace JalraVik
 			}
 			set
 			{
-				Kind = TValueKind.Bool;
+				ValueType = TValueType.mvBool;
 				_boolValue = value;
+			}
+		}
+
+		public int IntegerValue
+		{
+			get
+			{
+				switch (ValueType)
+				{
+					case TValueType.mvInteger:
+						return _integerValue;
+					case TValueType.mvBool:
+						return _boolValue ? 1 : 0;
+					case TValueType.mvDouble:
+						return (int)Math.Round(_doubleValue);
+					default:
+						throw new InvalidCastException("Value is not an integer");
+				}
+			}
+			set
+			{
+				ValueType = TValueType.mvInteger;
+				_integerValue = value;
 			}
 		}
 
@@ -62,13 +172,15 @@ namespace JalraVik
 		{
 			get
 			{
-				switch (Kind)
+				switch (ValueType)
 				{
-					case TValueKind.Double:
+					case TValueType.mvDouble:
 						return _doubleValue;
-					case TValueKind.Bool:
+					case TValueType.mvInteger:
+						return _integerValue;
+					case TValueType.mvBool:
 						return _boolValue ? 1 : 0;
-					case TValueKind.Complex:
+					case TValueType.mvComplex:
 						if (_complexValue.Im == 0)
 						{
 							return _complexValue.Re;
@@ -80,7 +192,7 @@ namespace JalraVik
 			}
 			set
 			{
-				Kind = TValueKind.Double;
+				ValueType = TValueType.mvDouble;
 				_doubleValue = value;
 			}
 		}
@@ -89,7 +201,7 @@ namespace JalraVik
 		{
 			get
 			{
-				if (Kind == TValueKind.Complex)
+				if (ValueType == TValueType.mvComplex)
 				{
 					return _complexValue;
 				}
@@ -98,8 +210,26 @@ namespace JalraVik
 			}
 			set
 			{
-				Kind = TValueKind.Complex;
+				ValueType = TValueType.mvComplex;
 				_complexValue = value;
+			}
+		}
+
+		public string StringValue
+		{
+			get
+			{
+				if (ValueType != TValueType.mvString)
+				{
+					throw new InvalidCastException("Value is not a string");
+				}
+
+				return _stringValue;
+			}
+			set
+			{
+				ValueType = TValueType.mvString;
+				_stringValue = value;
 			}
 		}
 	}
@@ -108,10 +238,8 @@ namespace JalraVik
 	{
 		public TVectorValue(TVec vector)
 		{
-			Vector = vector;
-			Kind = TValueKind.Vector;
+			VectorValue = vector;
+			ValueType = TValueType.mvVector;
 		}
-
-		public TVec Vector { get; }
 	}
 }

@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Configuration
         /// Any change of DataEntity overwrites a chosen unit with the entity's DefaultUnit.
         /// Clearing the entity leaves Unit null.
         /// </summary>
-        protected override void HandleAfterNewValueSet<T>(string propertyName, T? previousValue, T? newValue)
+        protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
     {
         private static readonly Guid m_scalarGuid = new Guid("0A875054-C2CD-4c89-95C9-1B483BF4B41A");
 
-        public override string Name => Resources.ScalarComponent_Value;
+        public override string Name => Properties.Resources.ScalarComponent_Value;
 
         public BasicMathScalarComponent(IStaticDataEntity entity)
             : base(entity, m_scalarGuid, ScalarComponentDimension.Scalar)

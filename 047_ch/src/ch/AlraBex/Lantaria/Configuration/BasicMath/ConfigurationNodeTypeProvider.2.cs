@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Configurables;
 
 namespace ch.AlraBex.Lantaria.Configuration.BasicMath {
-    public class ConfigurationNodeTypeProvider : ConfigurationNodeTypeProviderBase {
+    public partial class ConfigurationNodeTypeProvider : ConfigurationNodeTypeProviderBase {
         /// <summary>
         /// Private so instances are only created through Register.
         /// </summary>

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.Configuration.BasicMath;
 
-public static class ConfigurationNodeTypeProvider
+public partial class ConfigurationNodeTypeProvider
 {
 	/// <summary>
 	/// A processing block is typed both as a common processing block and as a point, so it can be
@@ -27,13 +27,5 @@ public static class ConfigurationNodeTypeProvider
 		// Static constructor, so the resource provider is registered once, the first time any
 		// member of this class is touched.
 		LantariaResourceHelper.RegisterResourceProvider(nameof(ConfigurationNodeTypeProvider), new ResourceManager(typeof(ConfigurationNodeTypeProvider)));
-	}
-
-	/// <summary>
-	/// Empty on purpose: calling it is enough to force the static constructor and the field
-	/// initialisers to run.
-	/// </summary>
-	internal static void Register()
-	{
 	}
 }

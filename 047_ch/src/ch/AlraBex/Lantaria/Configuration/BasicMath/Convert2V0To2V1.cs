@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
 	// This class will conver the standardized version 2.2 into version 2.3
 	//
 	// It will add the alarm state entities
-	internal class Convert2V2To2V3 : GenericXmlUpgrade
+	internal class Convert2V2To2V3() : GenericXmlUpgrade(GlobalProvider.PackageId, new Version(2, 2), new Version(2, 3), DoUpdate)
 	{
 		public static XDocument DoUpdate(XDocument document)
 		{

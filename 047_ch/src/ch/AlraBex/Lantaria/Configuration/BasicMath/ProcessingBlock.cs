@@ -288,7 +288,7 @@ public class ProcessingBlock : ServerProcessingBlock, IMultiPoint, IPoint
 
 		// At least one entity that is not locally disabled is required.
 		this.ValidateProperty<ProcessingBlock, IEnumerable<StaticDataEntity>>(e => e.Entities, ValidationResultLevel.Error, nameof(Entities),
-			new CountValidator<ProcessingBlock, StaticDataEntity>(ComparisonOperator.GreaterThan, 0, CountValidator<StaticDataEntity>.IsNotLocalyDisabled), results);
+			new CountValidator<ProcessingBlock, StaticDataEntity>(ComparisonOperator.Greater, 0, CountValidator<StaticDataEntity>.IsNotLocalyDisabled), results);
 	}
 
 	#endregion ConfigurationNode overrides

@@ -1,7 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Errors;
-using ch.AlraBex.Lantaria.Common.Primitives.Annotations;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
             // Checks that the maximum display value is strictly greater than the minimum, after
             // defaults are applied.
             ConfigurationValidable.ValidateProperty(this, e => e.MaxFullDisplayValue, ValidationResultLevel.Warning, "MaxFullDisplayValue",
-                new ComparisonWithValidator<StaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, "MinFullDisplayValue"), results);
+                new ComparisonWithValidator<StaticDataEntity, PhysicalValue>(ComparisonOperator.Greater, e => e.MinFullDisplayValue, "MinFullDisplayValue"), results);
 
             // The expression is test-evaluated with the subclass's variable names as the only
             // defined variables.

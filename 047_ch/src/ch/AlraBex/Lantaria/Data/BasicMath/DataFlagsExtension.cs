@@ -56,15 +56,15 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
             switch (flags)
             {
                 case DataFlags.MissingInputVariable:
-                    return Resources.DataFlag_MissingInputVariable;
+                    return Properties.Resources.DataFlag_MissingInputVariable;
                 case DataFlags.CalculationFailure:
-                    return Resources.DataFlag_CalculationFailure;
+                    return Properties.Resources.DataFlag_CalculationFailure;
                 case DataFlags.BadInputVariable:
-                    return Resources.DataFlag_BadInputVariable;
+                    return Properties.Resources.DataFlag_BadInputVariable;
                 case DataFlags.UncertainInputVariable:
-                    return Resources.DataFlag_UncertainInputVariable;
+                    return Properties.Resources.DataFlag_UncertainInputVariable;
                 case DataFlags.NotEnoughDataToBeComputed:
-                    return Resources.DataFlag_NotEnoughDataToBeComputed;
+                    return Properties.Resources.DataFlag_NotEnoughDataToBeComputed;
                 default:
                     return string.Empty;
             }

@@ -108,12 +108,12 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 
             if (durationInSeconds < MINIMUM_DURATION)
             {
-                throw new ArgumentException(Resources.TagdiffFunction_BeginnigDurationOutOfRangeError);
+                throw new ArgumentException(Properties.Resources.TagdiffFunction_BeginnigDurationOutOfRangeError);
             }
 
             if (durationInSeconds > MAXIMUM_DURATION)
             {
-                throw new ArgumentException(Resources.TagdiffFunction_BeginnigDurationOutOfRangeError);
+                throw new ArgumentException(Properties.Resources.TagdiffFunction_BeginnigDurationOutOfRangeError);
             }
 
             // 10_000_000.0 because one second (TimeSpan FromSeconds entry) is 10000000 ticks
@@ -126,12 +126,12 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
 
             if (olderRangeBoundInSeconds < 0)
             {
-                throw new ArgumentException(Resources.TagdiffFunction_OlderRangeDurationOutOfRangeError);
+                throw new ArgumentException(Properties.Resources.TagdiffFunction_OlderRangeDurationOutOfRangeError);
             }
 
             if (olderRangeBoundInSeconds > MAXIMUM_DURATION)
             {
-                throw new ArgumentException(Resources.TagdiffFunction_OlderRangeDurationOutOfRangeError);
+                throw new ArgumentException(Properties.Resources.TagdiffFunction_OlderRangeDurationOutOfRangeError);
             }
 
             // 10_000_000.0 because one second (TimeSpan FromSeconds entry) is 10000000 ticks
@@ -142,14 +142,14 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
             // starts.
             if (durationTimeSpan - olderRangeBoundTimeSpan < TimeSpan.Zero)
             {
-                throw new ArgumentException(Resources.TagdiffFunction_OlderRangeDurationMustBeSmallerThanRangeStartDurationError);
+                throw new ArgumentException(Properties.Resources.TagdiffFunction_OlderRangeDurationMustBeSmallerThanRangeStartDurationError);
             }
 
             // The window itself, not only the duration, must be at least MINIMUM_DURATION seconds
             // wide.
             if ((durationTimeSpan - olderRangeBoundTimeSpan).TotalSeconds < MINIMUM_DURATION)
             {
-                throw new ArgumentException($"{Resources.TagdiffFunction_ItsRangeMustBeGreaterThanMinimumDurationError} {MINIMUM_DURATION}){Resources.TagdiffFunction_MinimumDurationClosingParenthesisError}");
+                throw new ArgumentException($"{Properties.Resources.TagdiffFunction_ItsRangeMustBeGreaterThanMinimumDurationError} {MINIMUM_DURATION}){Properties.Resources.TagdiffFunction_MinimumDurationClosingParenthesisError}");
             }
 
             return (durationTimeSpan, olderRangeBoundTimeSpan);

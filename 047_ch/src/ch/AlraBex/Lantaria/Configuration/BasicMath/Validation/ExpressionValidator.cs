@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.Validation
         private bool IsValid(TValidable validable, Func<TValidable, string> propertyGetter, out string errorMessage) {
             var expression = propertyGetter(validable);
             if (string.IsNullOrEmpty(expression)) {
-                errorMessage = Resources.MathEpression_EmptyExpression;
+                errorMessage = Properties.Resources.MathEpression_EmptyExpression;
                 return false;
             }
 
