@@ -8,7 +8,7 @@ using Lantaria.Resources;
 /// A node type identified by a Guid. Equality and hashing use only the Guid. Parents form the type
 /// hierarchy that Is, FindCommonType, Name, Icon and SortIndex all walk.
 /// </summary>
-public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
+public partial class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
 {
     #region Fields
 
@@ -98,13 +98,13 @@ public class ConfigurationNodeType : IEquatable<ConfigurationNodeType>
 
     public ConfigurationNodeType(Guid identifier, int? sortId, params ConfigurationNodeType[] parents) : this(identifier, sortId, null, parents) {}
 
-    public ConfigurationNodeType(string guidIdentifier, string localizedName, params ConfigurationNodeType[] parents) : this(new Guid(guidIdentifier), null, localizedName, parents) {}
+    public ConfigurationNodeType(string guidIdentifier, string localizedName, params ConfigurationNodeType[] parents) : this(ToIdentifier(guidIdentifier), null, localizedName, parents) {}
 
-    public ConfigurationNodeType(string guidIdentifier, params ConfigurationNodeType[] parents) : this(new Guid(guidIdentifier), null, null, parents) {}
+    public ConfigurationNodeType(string guidIdentifier, params ConfigurationNodeType[] parents) : this(ToIdentifier(guidIdentifier), null, null, parents) {}
 
-    public ConfigurationNodeType(string guidIdentifier, int? sortId, string localizedName, params ConfigurationNodeType[] parents) : this(new Guid(guidIdentifier), sortId, localizedName, parents) {}
+    public ConfigurationNodeType(string guidIdentifier, int? sortId, string localizedName, params ConfigurationNodeType[] parents) : this(ToIdentifier(guidIdentifier), sortId, localizedName, parents) {}
 
-    public ConfigurationNodeType(string guidIdentifier, int? sortId, params ConfigurationNodeType[] parents) : this(new Guid(guidIdentifier), sortId, null, parents) {}
+    public ConfigurationNodeType(string guidIdentifier, int? sortId, params ConfigurationNodeType[] parents) : this(ToIdentifier(guidIdentifier), sortId, null, parents) {}
 
     #endregion
 

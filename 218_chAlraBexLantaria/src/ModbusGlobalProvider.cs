@@ -10,8 +10,8 @@ namespace ch.AlraBex.Lantaria
 	/// </summary>
 	public static class ModbusGlobalProvider
 	{
-		public static readonly DeviceType DeviceType = new DeviceType(new Guid(VUWEMCNNNZ.KPUPSEPRXE(30632)));
-		public static readonly PackageIdentifier PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid(VUWEMCNNNZ.KPUPSEPRXE(29386)));
+		public static readonly DeviceType DeviceType = new DeviceType(new Guid(StringTable.Get(30632)));
+		public static readonly PackageIdentifier PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid(StringTable.Get(29386)));
 
 		/// <summary>
 		/// Runs once, before either identifier is first read or Register is called.
@@ -19,8 +19,8 @@ namespace ch.AlraBex.Lantaria
 		static ModbusGlobalProvider()
 		{
 			var resourceManager = new global::System.Resources.ResourceManager(typeof(ModbusGlobalProvider));
-			LantariaResourceHelper.RegisterResourceProvider(VUWEMCNNNZ.KPUPSEPRXE(28941), resourceManager);
-			LantariaResourceHelper.RegisterResourceProvider(VUWEMCNNNZ.KPUPSEPRXE(28948), resourceManager);
+			LantariaResourceHelper.RegisterResourceProvider(StringTable.Get(28941), resourceManager);
+			LantariaResourceHelper.RegisterResourceProvider(StringTable.Get(28948), resourceManager);
 		}
 		/// <summary>
 		/// Intentionally empty: calling it forces the static constructor to run, so the resource

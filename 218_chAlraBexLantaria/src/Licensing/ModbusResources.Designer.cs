@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Licensing {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(VUWEMCNNNZ.KPUPSEPRXE(30613), typeof(ModbusResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(30613), typeof(ModbusResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,61 +49,61 @@ namespace ch.AlraBex.Lantaria.Licensing {
         
         internal static string ClientTagsNumber {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(29317), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29317), resourceCulture);
             }
         }
         
         internal static string InvalidProperty {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(29420), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29420), resourceCulture);
             }
         }
         
         internal static string IsAllowedNotSupported {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(29436), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29436), resourceCulture);
             }
         }
         
         internal static string NoneLabel {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(28983), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28983), resourceCulture);
             }
         }
         
         internal static string PackageName {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(28985), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28985), resourceCulture);
             }
         }
 
         internal static string ServerTagsNumber {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(29098), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(29098), resourceCulture);
             }
         }
 
         internal static string TagsUnit {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(32316), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32316), resourceCulture);
             }
         }
 
         internal static string UndefinedFeature {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(32261), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32261), resourceCulture);
             }
         }
 
         internal static string UnlimitedLabel {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(32372), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32372), resourceCulture);
             }
         }
 
         internal static string VersionNotSupported {
             get {
-                return ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(31558), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(31558), resourceCulture);
             }
         }
     }

@@ -15,9 +15,9 @@ namespace ch.AlraBex.Lantaria.Modbus
             switch ( encoding )
             {
                 case ModbusDeviceMode.Master:
-                    return Resources.ModbusDeviceMode_Master;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ModbusDeviceMode_Master;
                 case ModbusDeviceMode.Slave:
-                    return Resources.ModbusDeviceMode_Slave;
+                    return ch.AlraBex.Lantaria.Properties.Resources.ModbusDeviceMode_Slave;
             }
             throw new NotSupportedException();
         }

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Modbus {
             ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(SerialModbusConnection.PersistanceDefinition);
             // The device mode enum is stored under its own table name rather than as a plain
             // element definition.
-            ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<ModbusDeviceMode>(ModbusDeviceMode.TableName);
+            ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<ModbusDeviceMode>(nameof(ModbusDeviceMode));
         }
     }
 }

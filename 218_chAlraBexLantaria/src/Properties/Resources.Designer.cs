@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Properties
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder",  "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class Resources
+    public partial class Resources
     {
 
         private static global::System.Resources.ResourceManager resourceMan;
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Properties
             {
                 if (ReferenceEquals(resourceMan, null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(VUWEMCNNNZ.KPUPSEPRXE(30529), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(30529), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -60,87 +60,87 @@ namespace ch.AlraBex.Lantaria.Properties
 
         public static string ModbusDeviceMode_Master
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27979), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27979), resourceCulture);
         }
 
         public static string ModbusDeviceMode_Slave
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(28102), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(28102), resourceCulture);
         }
 
         public static string ModbusFunction_ReadCoils
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27650), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27650), resourceCulture);
         }
 
         public static string ModbusFunction_ReadDiscreteInputs
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27744), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27744), resourceCulture);
         }
 
         public static string ModbusFunction_ReadHoldingRegisters
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27046), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27046), resourceCulture);
         }
 
         public static string ModbusFunction_ReadInputRegisters
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27025), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27025), resourceCulture);
         }
 
         public static string ModbusImport_DefaultValueUsed
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27123), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27123), resourceCulture);
         }
 
         public static string ModbusImport_MissingMandatoryData
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(27089), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(27089), resourceCulture);
         }
 
         public static string ModbusImport_NameWasAlreadyExistingDuplicate
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(26675), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(26675), resourceCulture);
         }
 
         public static string ModbusImport_NameWasAlreadyExistingUpdate
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(26720), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(26720), resourceCulture);
         }
 
         public static string ModbusImport_StatesGroup_NameWasAlreadyExistingUpdate
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(26698), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(26698), resourceCulture);
         }
 
         public static string ModbusImport_StatesGroup_TooManyStatesGroup
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(26752), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(26752), resourceCulture);
         }
 
         public static string ModbusImport_ToManyProcessingBlock
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(26817), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(26817), resourceCulture);
         }
 
         public static string ModbusImport_UnrecognizedColumns
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(22280), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(22280), resourceCulture);
         }
 
         public static string ModbusImport_UsingDefaultUnit
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(22392), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(22392), resourceCulture);
         }
 
         public static string ModbusQualitySeverity_Reserved
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(22441), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(22441), resourceCulture);
         }
 
         public static string ScalarComponent_Value
         {
-            get => ResourceManager.GetString(VUWEMCNNNZ.KPUPSEPRXE(22519), resourceCulture);
+            get => ResourceManager.GetString(StringTable.Get(22519), resourceCulture);
         }
     }
 }

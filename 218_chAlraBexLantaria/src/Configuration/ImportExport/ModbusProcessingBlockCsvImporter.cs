@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
-using ch.AlraBex.Lantaria.Constants;
 using ch.AlraBex.Lantaria.Csv;
 
 namespace ch.AlraBex.Lantaria.Configuration.ImportExport

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using ch.AlraBex.Lantaria.Persistance.Migration;
 using ModbusTexts = ch.AlraBex.Lantaria.Localization.Packages.Modbus.Modbus;
 
 namespace ch.AlraBex.Lantaria.Configuration.Modbus

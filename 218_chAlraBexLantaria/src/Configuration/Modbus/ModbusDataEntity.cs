@@ -163,14 +163,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             get
             {
                 ushort shift = 1;
-                if (MemorySpace == ModbusMemorySpace.InputRegister || MemorySpace == ModbusMemorySpace.HoldingRegister)
+                if (MemorySpace == ModbusMemorySpace.InputRegisters || MemorySpace == ModbusMemorySpace.HoldingRegisters)
                 {
                     shift = 16;
                 }
                 ushort bitsSize;
                 switch (SourceType)
                 {
-                    case ModbusType.Bool:
+                    case ModbusType.Bit:
                         bitsSize = 1;
                         break;
                     case ModbusType.Byte:
@@ -184,12 +184,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                         break;
                     case ModbusType.Int32:
                     case ModbusType.UInt32:
-                    case ModbusType.Float32:
+                    case ModbusType.Single:
                         bitsSize = 32;
                         break;
                     case ModbusType.Int64:
                     case ModbusType.UInt64:
-                    case ModbusType.Float64:
+                    case ModbusType.Double:
                         bitsSize = 64;
                         break;
                     default:
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// Floating-point and Bool sources carry no raw integer span, so range scaling is offered
         /// only for integer types.
         /// </summary>
-        public bool RangeAvailable => SourceType != ModbusType.Float64 && SourceType != ModbusType.Float32 && SourceType != ModbusType.Bool;
+        public bool RangeAvailable => SourceType != ModbusType.Double && SourceType != ModbusType.Single && SourceType != ModbusType.Bit;
         public bool RangeEnabled { get; set; }
         public float RangeFrom { get; set; }
         public float RangeTo { get; set; }        
@@ -318,22 +318,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
             switch (MemorySpace)
             {
-                case ModbusMemorySpace.Coil:
+                case ModbusMemorySpace.CoilDiscretes:
                     // The count limits per request are 1 to 2000 for bit areas and 1 to 125 for
                     // register areas. They are checked against Length, which is counted in bits or
                     // registers.
                     this.ValidateProperty(s => s.Length, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.CoilsCountOutOfRange, nameof(Length), 
                         new RangeValidator<ModbusDataEntity, int>(1, true, 2000, true), results);
                     break;
-                case ModbusMemorySpace.Discrete:
+                case ModbusMemorySpace.InputDiscretes:
                     this.ValidateProperty(s => s.Length, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.DiscretesCountOutOfRange, nameof(Length), 
                         new RangeValidator<ModbusDataEntity, int>(1, true, 2000, true), results);
                     break;
-                case ModbusMemorySpace.HoldingRegister:
+                case ModbusMemorySpace.HoldingRegisters:
                     this.ValidateProperty(s => s.Length, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.HoldingRegsCountOutOfRange, nameof(Length), 
                         new RangeValidator<ModbusDataEntity, int>(1, true, 125, true), results);
                     break;
-                case ModbusMemorySpace.InputRegister:
+                case ModbusMemorySpace.InputRegisters:
                     this.ValidateProperty(s => s.Length, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.InputRegsCountOutOfRange, nameof(Length), 
                         new RangeValidator<ModbusDataEntity, int>(1, true, 125, true), results);
                     break;
@@ -348,13 +348,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             if (RangeEnabled)
             {
                 this.ValidateProperty(e => e.RangeTo, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.InvalidMeasurementRangeScalingRange, "RangeFrom, RangeTo", 
-                new ComparisonWithValidator<ModbusDataEntity, float>(ComparisonOperator.GreaterThan, e => e.RangeFrom, Strings.ModbusEntity_RangeFrom), results);
+                new ComparisonWithValidator<ModbusDataEntity, float>(ComparisonOperator.Greater, e => e.RangeFrom, Strings.ModbusEntity_RangeFrom), results);
             }
 
             // The display bounds are compared after GetPreparedFullDisplayValue, so two missing
             // values both read as zero and are reported as an invalid range.
             this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.Warning, ModbusValidationResultMessageProvider.InvalidFullDisplayRange, "FullValueMax",
-                new ComparisonWithValidator<ModbusDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, "FullValueMin"), results);
+                new ComparisonWithValidator<ModbusDataEntity, PhysicalValue>(ComparisonOperator.Greater, e => e.MinFullDisplayValue, "FullValueMin"), results);
             this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.Warning, "FullValueMax", Singleton<NotNullValidator<ModbusDataEntity, PhysicalValue>>.Instance, results);
             this.ValidateProperty(e => e.MinFullDisplayValue, ValidationResultLevel.Warning, "FullValueMin", Singleton<NotNullValidator<ModbusDataEntity, PhysicalValue>>.Instance, results);
 
@@ -440,8 +440,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             RangeTo = 1f;
             ScaleFactor = 1f;
             Offset = 0f;
-            MemorySpace = ModbusMemorySpace.HoldingRegister;
-            Swapping = ModbusSwapping.ByteSwapping;
+            MemorySpace = ModbusMemorySpace.HoldingRegisters;
+            Swapping = ModbusSwapping.SwapBytes;
             SourceType = ModbusType.Int16;
         }
         private void CreateStateEntities()

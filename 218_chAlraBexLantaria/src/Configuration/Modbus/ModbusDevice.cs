@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                 ModbusValidationResultMessageProvider.TooManyClientTagsComparingToLicense,
                 "ClientTags",
                 new CountValidator<ModbusDevice, ILantariaEntity>(
-                    ComparisonOperator.EqualOrLessThan,
+                    ComparisonOperator.LessOrEqual,
                     LicenseManager.TryGetInformation(ModbusProductInfoParser.Instance, ModbusLicenseInformation.NumberOfClientTags, out int num) ? num : 0,
                     e => e.IsActive),
                 results);

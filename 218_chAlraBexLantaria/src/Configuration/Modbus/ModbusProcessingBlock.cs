@@ -15,15 +15,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.ConstrainedDefinition;
-using ch.AlraBex.Lantaria.Persistance.Definitions.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.Configuration.Modbus
 {
     /// <summary>
     /// Representation of a Modbus processing block (master)
     /// </summary>
-    public class ModbusProcessingBlock : ProcessingBlock, ISinglePoint, IExportableProcessingBlock
+    public class ModbusProcessingBlock : ProcessingBlock, ISinglePoint, IExportableProcessingBlock, IConfigurationNodeSlotElement
     {
         #region Fields
         /// <summary>
@@ -159,14 +157,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         private CheckState GetCheckState()
         {
             if (IsDisabled)
-                return CheckState.Unchecked;
+                return CheckState.NotChecked;
 
             // Checked only when every entity is enabled, which includes an empty collection; any
             // disabled entity gives Indeterminate.
             if (Entities.Count(e => !e.IsDisabled) == Entities.Count)
                 return CheckState.Checked;
             
-            return CheckState.Indeterminate;
+            return CheckState.PartCheck;
         }
         #endregion Check State
 
@@ -360,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // minimum and warns.
             this.ValidateProperty(p => p.UpdateRate, ValidationResultLevel.Warning, 
                 ModbusValidationResultMessageProvider.UpdateRateOutOfRange, 
-                "UpdateRate", new ComparisonValidator<ModbusProcessingBlock, TimeSpan>(ComparisonOperator.GreaterEqual, _minimumUpdateRate), results);
+                "UpdateRate", new ComparisonValidator<ModbusProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _minimumUpdateRate), results);
         }
         protected override void GetChildren(List<IConfigurationNode> children)
         {

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         {
             get
             {
-                return Resources.ScalarComponent_Value;
+                return ch.AlraBex.Lantaria.Properties.Resources.ScalarComponent_Value;
             }
         }
 

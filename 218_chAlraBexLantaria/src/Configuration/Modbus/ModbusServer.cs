@@ -15,8 +15,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// No own properties; everything persisted comes from the data sharing server definition
         /// passed as base.
         /// </summary>
-        public static readonly Persistance.Definitions.PersistedElementDefinition<ModbusServer> PersistanceDefinition =
-                                    new Persistance.Definitions.PersistedElementDefinition<ModbusServer>(
+        public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<ModbusServer> PersistanceDefinition =
+                                    new Lantaria.Persistance.Definitions.PersistedElementDefinition<ModbusServer>(
 			"ModbusServer",
 	        new ObjectDefinition.PropertyDefinition.IPropertyDefinition<ModbusServer>[]
             {
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             id =>new ModbusServer(id),
             DataSharingServer.PersistanceDefinition);
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         protected override ConfigurationNodeType NodeType => ModbusConfigurationNodeTypeProvider.ModbusServer;
 

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
    /// Group of state values polled from one Modbus device; it is shown only in the hardware view
    /// and validated against its sibling groups.
    /// </summary>
-   public class ModbusStatesGroup : StatesGroup, IExportableStatesGroup
+   public class ModbusStatesGroup : StatesGroup, IExportableStatesGroup, IConfigurationNodeSlotElement
    {
       #region CONSTANTS
 
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                   ModbusValidationResultMessageProvider.NumberOfEntitiesNotZero,
                   "StateEntitiesProperty",
                   new CountValidator<ModbusStatesGroup, ILantariaStateEntity>(
-                     ComparisonOperator.GreaterThan, 0,
+                     ComparisonOperator.Greater, 0,
                      e => e.IsActive), results);
          }
 
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             ModbusValidationResultMessageProvider.UpdateRateOutOfRange,
             "PollingRateProperty",
             new ComparisonValidator<ModbusStatesGroup, TimeSpan>(
-               ComparisonOperator.GreaterThanOrEqual, _minimumUpdateRate), results);
+               ComparisonOperator.GreaterOrEquals, _minimumUpdateRate), results);
       }
 
       #endregion PROTECTED METHODS

@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
 			ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
 			// Only the exact empty string fails this check, so a name made of spaces passes.
-			ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusConnection, String>(ComparisonOperator.NotEquals, String.Empty), results);
+			ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusConnection, String>(ComparisonOperator.NotEqual, String.Empty), results);
 			ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
 			ValidateProperty(connection => connection.DataBits, ValidationResultLevel.Error, nameof(DataBits), new EnumerationValidator<SerialModbusConnection, int>(PossibleDataBits), results);
 			// StopBits.None is left out of this list, so a node set to None gets an Error.

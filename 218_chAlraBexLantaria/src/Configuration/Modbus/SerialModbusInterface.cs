@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 			base.ValidateNode(results);
 
 			ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
-			ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusInterface, string>(ComparisonOperator.NotEquals, string.Empty), results);
+			ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusInterface, string>(ComparisonOperator.NotEqual, string.Empty), results);
 			ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
 			ValidateProperty(serialInterface => serialInterface.DataBits, ValidationResultLevel.Error, nameof(DataBits), new EnumerationValidator<SerialModbusInterface, int>(SerialModbusConnection.PossibleDataBits), results);
 			// StopBits.None is not in this list and is reported as an Error.

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Upgrades;
-using ch.AlraBex.Lantaria.Persistance.Migration;
 
 namespace ch.AlraBex.Lantaria.Configuration.Modbus
 {

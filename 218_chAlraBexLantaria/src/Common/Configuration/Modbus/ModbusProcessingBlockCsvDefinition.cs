@@ -113,10 +113,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         /// </summary>
         private static readonly List<Tuple<ModbusMemorySpace, string>> _modbusMemorySpaceMapping = new List<Tuple<ModbusMemorySpace, string>>()
         {
-            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.ReadCoils, MODBUS_MEMORY_SPACE_READ_COILS),
-            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.ReadDiscreteInputs, MODBUS_MEMORY_SPACE_READ_DISCRETE_INPUTS),
-            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.ReadHoldingRegisters, MODBUS_MEMORY_SPACE_READ_HOLDING_REGISTERS),
-            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.ReadInputRegisters, MODBUS_MEMORY_SPACE_READ_INPUT_REGISTERS)
+            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.CoilDiscretes, MODBUS_MEMORY_SPACE_READ_COILS),
+            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.InputDiscretes, MODBUS_MEMORY_SPACE_READ_DISCRETE_INPUTS),
+            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.HoldingRegisters, MODBUS_MEMORY_SPACE_READ_HOLDING_REGISTERS),
+            new Tuple<ModbusMemorySpace, string>(ModbusMemorySpace.InputRegisters, MODBUS_MEMORY_SPACE_READ_INPUT_REGISTERS)
         };
 
         private const string BYTE_ORDERING_BIG_ENDIAN = "big endian";
@@ -155,15 +155,15 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         private static readonly List<Tuple<ModbusType, string>> _dataTypeMapping = new List<Tuple<ModbusType, string>>()
         {
             new Tuple<ModbusType, string>(ModbusType.Bit,               DATA_TYPE_BIT),
-            new Tuple<ModbusType, string>(ModbusType.Byte,              DATA_TYPE_BYTE),
+            new Tuple<ModbusType, string>(ModbusType.SByte,             DATA_TYPE_BYTE),
             new Tuple<ModbusType, string>(ModbusType.Int16,             DATA_TYPE_INT16),
-            new Tuple<ModbusType, string>(ModbusType.Int16CpumMpc4,     DATA_TYPE_INT16_FOR_CPUM_MPC4),
+            new Tuple<ModbusType, string>(ModbusType.Int16ForCpumMpc4,     DATA_TYPE_INT16_FOR_CPUM_MPC4),
             new Tuple<ModbusType, string>(ModbusType.Int32,             DATA_TYPE_INT32),
             new Tuple<ModbusType, string>(ModbusType.Int64,             DATA_TYPE_INT64),
-            new Tuple<ModbusType, string>(ModbusType.UInt16Bcd,         DATA_TYPE_UINT16),
-            new Tuple<ModbusType, string>(ModbusType.UInt32Bcd,         DATA_TYPE_UINT32),
-            new Tuple<ModbusType, string>(ModbusType.UInt64Bcd,         DATA_TYPE_UINT64),
-            new Tuple<ModbusType, string>(ModbusType.UByte,             DATA_TYPE_UBYTE),
+            new Tuple<ModbusType, string>(ModbusType.UInt16,         DATA_TYPE_UINT16),
+            new Tuple<ModbusType, string>(ModbusType.UInt32,         DATA_TYPE_UINT32),
+            new Tuple<ModbusType, string>(ModbusType.UInt64,         DATA_TYPE_UINT64),
+            new Tuple<ModbusType, string>(ModbusType.Byte,              DATA_TYPE_UBYTE),
             new Tuple<ModbusType, string>(ModbusType.Single,            DATA_TYPE_SINGLE),
             new Tuple<ModbusType, string>(ModbusType.Double,            DATA_TYPE_DOUBLE),
         };
@@ -276,11 +276,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             // The bit number is a byte and, as the header says, 0-based, with a default of 0.
             DataEntityDestinationBitNumber = Register(new SimpleCsvFieldDefinition<byte>(DATA_ENTITY_DESTINATION_BIT_NUMBER, new CsvColumnDefinition<byte>(DATA_ENTITY_DESTINATION_BIT_NUMBER, false, true, true, 0)));
             // When no memory space is given, the default is ReadInputRegisters.
-            DataEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(DATA_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(DATA_ENTITY_MEMORY_SPACE, true, _modbusMemorySpaceMapping, false, ModbusMemorySpace.ReadInputRegisters)));
+            DataEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(DATA_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(DATA_ENTITY_MEMORY_SPACE, true, _modbusMemorySpaceMapping, false, ModbusMemorySpace.InputRegisters)));
             // When no byte ordering is given, the default is SwapBytes rather than BigEndian.
             DataEntityByteOrdering = Register(new SimpleCsvFieldDefinition<ByteOrder>(DATA_ENTITY_BYTE_ORDERING, new MappingCsvColumnDefinition<ByteOrder>(DATA_ENTITY_BYTE_ORDERING, false, _byteOrderMapping, false, ByteOrder.SwapBytes)));
             // When no data type is given, the default is Int16CpumMpc4.
-            DataEntityDataType = Register(new SimpleCsvFieldDefinition<ModbusType>(DATA_ENTITY_DATA_TYPE, new MappingCsvColumnDefinition<ModbusType>(DATA_ENTITY_DATA_TYPE, false, _dataTypeMapping, false, ModbusType.Int16CpumMpc4)));
+            DataEntityDataType = Register(new SimpleCsvFieldDefinition<ModbusType>(DATA_ENTITY_DATA_TYPE, new MappingCsvColumnDefinition<ModbusType>(DATA_ENTITY_DATA_TYPE, false, _dataTypeMapping, false, ModbusType.Int16ForCpumMpc4)));
             // The full display range minimum spans two columns, a value and a unit, grouped under
             // the "DE FDR min" heading.
             DataEntityMinFullDisplay = Register(new PhysicalValueCsvFieldDefinition(DATA_ENTITY_FDR_MIN_VALUE, DATA_ENTITY_FDR_MIN_UNIT, DATA_ENTITY_FDR_MIN, false));

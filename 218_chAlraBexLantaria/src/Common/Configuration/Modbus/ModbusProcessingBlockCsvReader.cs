@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                 // filled bit number rejects the line.
                 if ( ( readType2.Value != ModbusType.Bit ) && ( readTyp3.IsValuePresent ))
                 {
-                    results.Add( new CsvResultInfo( Csv.CsvResource.BitNumberFilled, Result.Rejected, Resources.ErrBitNumberNotPossible, CurrentLineNumber ) );
+                    results.Add( new CsvResultInfo( Csv.CsvResource.BitNumberFilled, Result.Rejected, ch.AlraBex.Lantaria.Properties.Resources.ErrBitNumberNotPossible, CurrentLineNumber ) );
                     IsCurrentLineValid = false;
                 }
 
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                 // line.
                 if ( ( readType2.Value == ModbusType.Bit ) && (( readTyp3.IsValuePresent ) && ( readTyp3.Value != 0 )) )
                 {
-                    results.Add( new CsvResultInfo( Csv.CsvResource.DataTypeBit, Result.Rejected, Resources.ErrBitFilled, CurrentLineNumber ) );
+                    results.Add( new CsvResultInfo( Csv.CsvResource.DataTypeBit, Result.Rejected, ch.AlraBex.Lantaria.Properties.Resources.ErrBitFilled, CurrentLineNumber ) );
                     IsCurrentLineValid = false;
                 }
 

@@ -50,10 +50,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         /// </summary>
         public void WriteHeaderComments()
         {
-            WriteHeaderComment( Resources.HeaderVersion, CsvValues.HeaderVersion.Value.ToString( CultureInfo.CurrentCulture ) );
-            WriteHeaderComment( Resources.HeaderDate, CsvValues.HeaderDate.Value.ToString( CultureInfo.CurrentCulture ) );
-            WriteHeaderComment( Resources.HeaderLantariaRevision, CsvValues.HeaderRevision.Value.ToString( CultureInfo.CurrentCulture ) );
-            WriteHeaderComment( Resources.HeaderComputer, CsvValues.HeaderComputer.Value.ToString( CultureInfo.CurrentCulture ) );
+            WriteHeaderComment( ch.AlraBex.Lantaria.Properties.Resources.HeaderVersion, CsvValues.HeaderVersion.Value.ToString( CultureInfo.CurrentCulture ) );
+            WriteHeaderComment( ch.AlraBex.Lantaria.Properties.Resources.HeaderDate, CsvValues.HeaderDate.Value.ToString( CultureInfo.CurrentCulture ) );
+            WriteHeaderComment( ch.AlraBex.Lantaria.Properties.Resources.HeaderLantariaRevision, CsvValues.HeaderRevision.Value.ToString( CultureInfo.CurrentCulture ) );
+            WriteHeaderComment( ch.AlraBex.Lantaria.Properties.Resources.HeaderComputer, CsvValues.HeaderComputer.Value.ToString( CultureInfo.CurrentCulture ) );
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         {
             // Each header line is built from a resource format string, with the name first and the
             // value second.
-            WriteLine( string.Format( Resources.FormatNameValueXML, name, value ) );
+            WriteLine( string.Format( ch.AlraBex.Lantaria.Properties.Resources.FormatNameValueXML, name, value ) );
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Csv;
 using ch.AlraBex.Lantaria.Csv.ColumnDefinitions;
-using ch.AlraBex.Lantaria.Modbus.Client.UI.Properties;
 using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGroup {
@@ -15,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
         /// Default group name pattern, built by putting the group base name in place of the base
         /// name keyword and then turning the index keyword into the base name keyword.
         /// </summary>
-        private static readonly string STATES_GROUP_DEFAULT_NAME_PATTERN = Resources.Multi_Name_Pattern.Replace(Resources.BaseName_Keyword, Resources.MODBUS_STATES_GROUP_BaseName).Replace(Resources.InternalIndex_Keyword, Resources.BaseName_Keyword);
+        private static readonly string STATES_GROUP_DEFAULT_NAME_PATTERN = ch.AlraBex.Lantaria.Properties.Resources.Multi_Name_Pattern.Replace(ch.AlraBex.Lantaria.Properties.Resources.BaseName_Keyword, ch.AlraBex.Lantaria.Properties.Resources.MODBUS_STATES_GROUP_BaseName).Replace(ch.AlraBex.Lantaria.Properties.Resources.InternalIndex_Keyword, ch.AlraBex.Lantaria.Properties.Resources.BaseName_Keyword);
         /// <summary>
         /// Project information labels for the header comment lines, not data columns.
         /// </summary>
@@ -38,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
         /// <summary>
         /// Built like the group pattern above, with the state entity base name.
         /// </summary>
-        public static readonly string STATE_ENTITY_DEFAULT_NAME_PATTERN = Resources.Multi_Name_Pattern.Replace(Resources.BaseName_Keyword, Resources.MODBUS_STATE_ENTITY_BaseName).Replace(Resources.InternalIndex_Keyword, Resources.BaseName_Keyword);
+        public static readonly string STATE_ENTITY_DEFAULT_NAME_PATTERN = ch.AlraBex.Lantaria.Properties.Resources.Multi_Name_Pattern.Replace(ch.AlraBex.Lantaria.Properties.Resources.BaseName_Keyword, ch.AlraBex.Lantaria.Properties.Resources.MODBUS_STATE_ENTITY_BaseName).Replace(ch.AlraBex.Lantaria.Properties.Resources.InternalIndex_Keyword, ch.AlraBex.Lantaria.Properties.Resources.BaseName_Keyword);
         public const string STATE_ENTITY_NAME = "State entity name";
         public StringCsvFieldDefinition StateEntityName { get; }
         public SimpleCsvFieldDefinition<bool> StateEntityIsDisable { get; }
@@ -55,10 +54,10 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
         /// </summary>
         private static readonly List<System.Tuple<ModbusMemorySpace, string>> _modbusMemorySpaceMapping = new List<System.Tuple<ModbusMemorySpace, string>>
         {
-            new (ModbusMemorySpace.ReadCoils, MODBUS_MEMORY_SPACE_READ_COILS),
-            new (ModbusMemorySpace.ReadDiscreteInputs, MODBUS_MEMORY_SPACE_READ_DISCRETE_INPUTS),
-            new (ModbusMemorySpace.ReadHoldingRegisters, MODBUS_MEMORY_SPACE_READ_HOLDING_REGISTERS),
-            new (ModbusMemorySpace.ReadInputRegisters, MODBUS_MEMORY_SPACE_READ_INPUT_REGISTERS),
+            new (ModbusMemorySpace.CoilDiscretes, MODBUS_MEMORY_SPACE_READ_COILS),
+            new (ModbusMemorySpace.InputDiscretes, MODBUS_MEMORY_SPACE_READ_DISCRETE_INPUTS),
+            new (ModbusMemorySpace.HoldingRegisters, MODBUS_MEMORY_SPACE_READ_HOLDING_REGISTERS),
+            new (ModbusMemorySpace.InputRegisters, MODBUS_MEMORY_SPACE_READ_INPUT_REGISTERS),
         };
         public SimpleCsvFieldDefinition<ModbusMemorySpace> StateEntityMemorySpace { get; }
         private const string STATE_ENTITY_ADDRESS = "State entity modbus address";
@@ -80,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             StateEntityIsDisable = Register(new SimpleCsvFieldDefinition<bool>(STATE_ENTITY_STATE, new IsDisabledCsvColumnDefinition(STATE_ENTITY_STATE, isOptional: false)));
             // Memory space is optional and falls back to input registers when the column is
             // missing.
-            StateEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, isOptional: true, _modbusMemorySpaceMapping, defaultValue: ModbusMemorySpace.ReadInputRegisters)));
+            StateEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, isOptional: true, _modbusMemorySpaceMapping, defaultValue: ModbusMemorySpace.InputRegisters)));
             // Address and bit index are optional, limited to the ranges of ushort (0 to 65535) and
             // byte (0 to 255).
             StateEntityAddress = Register(new SimpleCsvFieldDefinition<ushort>(STATE_ENTITY_ADDRESS, new CsvColumnDefinition<ushort>(STATE_ENTITY_ADDRESS, isOptional: true)));

@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
 
                         if (knownStatesGroup != null)
                         {
-                            CheckStateEntityUniqueness(knownStatesGroup, importedStateEntity, results, Resources.ModbusQualitySeverity_AlreadyExistant);
+                            CheckStateEntityUniqueness(knownStatesGroup, importedStateEntity, results, ch.AlraBex.Lantaria.Properties.Resources.ModbusQualitySeverity_AlreadyExistant);
                         }
                     }
                 }

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                     // compares them with states already in that group.
                     var stateEntity = ParseStateEntity(existingStatesGroup, _relatedStatesGroup);
 
-                    CheckStateEntityUniqueness(_relatedStatesGroup, stateEntity, results, nameof(Resources.ModbusImport_StatesGroup_StateEntityNotUnique));
+                    CheckStateEntityUniqueness(_relatedStatesGroup, stateEntity, results, nameof(ch.AlraBex.Lantaria.Properties.Resources.ModbusImport_StatesGroup_StateEntityNotUnique));
                 }
                 #endregion
             }
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             var parsedStatesGroupCount = ParsedStatesGroups.Count;
             // More than one parsed group only gives a warning, but the import itself then fails in
             // Single and is logged.
-            if (parsedStatesGroupCount > 1) results.Add(new CsvResultInfo(string.Format(Resources.ModbusImport_StatesGroup_TooManyStatesGroup, parsedStatesGroupCount), Result.Warning, nameof(Resources.ModbusImport_StatesGroup_TooManyStatesGroup), Reader.CurrentLineNumber));
+            if (parsedStatesGroupCount > 1) results.Add(new CsvResultInfo(string.Format(ch.AlraBex.Lantaria.Properties.Resources.ModbusImport_StatesGroup_TooManyStatesGroup, parsedStatesGroupCount), Result.Warning, nameof(ch.AlraBex.Lantaria.Properties.Resources.ModbusImport_StatesGroup_TooManyStatesGroup), Reader.CurrentLineNumber));
         }
         #endregion
     }

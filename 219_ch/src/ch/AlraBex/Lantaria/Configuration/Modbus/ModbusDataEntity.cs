@@ -537,14 +537,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                 s => s.Name,
                 ValidationResultLevel.Error,
                 ModbusValidationResultMessageProvider.ModbusEntityNameNotUnique,
-                global::XGCWBRKYRL.MDLLNIKOYC(19627),
+                global::StringTable.Get(19627),
                 new UniqueValidator<ModbusDataEntity, string>(e => e.ProcessingBlock.Entities.Where(ce => ce != this), e => e.IsActive),
                 results);
 
             this.ValidateProperty(
                 e => e.Unit,
                 ValidationResultLevel.Warning,
-                global::XGCWBRKYRL.MDLLNIKOYC(19638),
+                global::StringTable.Get(19638),
                 NotNullValidator<ModbusDataEntity, Unit>.Instance,
                 results);
 
@@ -557,7 +557,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                         s => s.Length,
                         ValidationResultLevel.Warning,
                         ModbusValidationResultMessageProvider.CoilsCountOutOfRange,
-                        global::XGCWBRKYRL.MDLLNIKOYC(19633),
+                        global::StringTable.Get(19633),
                         new RangeValidator<ModbusDataEntity, int>(1, true, 2000, true),
                         results);
                     break;
@@ -566,7 +566,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                         s => s.Length,
                         ValidationResultLevel.Warning,
                         ModbusValidationResultMessageProvider.DiscretesCountOutOfRange,
-                        global::XGCWBRKYRL.MDLLNIKOYC(19633),
+                        global::StringTable.Get(19633),
                         new RangeValidator<ModbusDataEntity, int>(1, true, 2000, true),
                         results);
                     break;
@@ -575,7 +575,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                         s => s.Length,
                         ValidationResultLevel.Warning,
                         ModbusValidationResultMessageProvider.HoldingRegsCountOutOfRange,
-                        global::XGCWBRKYRL.MDLLNIKOYC(19633),
+                        global::StringTable.Get(19633),
                         new RangeValidator<ModbusDataEntity, int>(1, true, 125, true),
                         results);
                     break;
@@ -584,7 +584,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                         s => s.Length,
                         ValidationResultLevel.Warning,
                         ModbusValidationResultMessageProvider.InputRegsCountOutOfRange,
-                        global::XGCWBRKYRL.MDLLNIKOYC(19633),
+                        global::StringTable.Get(19633),
                         new RangeValidator<ModbusDataEntity, int>(1, true, 125, true),
                         results);
                     break;
@@ -600,8 +600,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                     e => e.RangeTo,
                     ValidationResultLevel.Warning,
                     ModbusValidationResultMessageProvider.InvalidMeasurementRangeScalingRange,
-                    global::XGCWBRKYRL.MDLLNIKOYC(19642),
-                    new ComparisonWithValidator<ModbusDataEntity, float>(ComparisonOperator.GreaterThan, e => e.RangeFrom, global::XGCWBRKYRL.MDLLNIKOYC(19586)),
+                    global::StringTable.Get(19642),
+                    new ComparisonWithValidator<ModbusDataEntity, float>(ComparisonOperator.GreaterThan, e => e.RangeFrom, global::StringTable.Get(19586)),
                     results);
             }
 
@@ -610,21 +610,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                 e => e.MaxFullDisplayValue,
                 ValidationResultLevel.Warning,
                 ModbusValidationResultMessageProvider.InvalidFullDisplayRange,
-                global::XGCWBRKYRL.MDLLNIKOYC(19592),
-                new ComparisonWithValidator<ModbusDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, global::XGCWBRKYRL.MDLLNIKOYC(19684)),
+                global::StringTable.Get(19592),
+                new ComparisonWithValidator<ModbusDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, global::StringTable.Get(19684)),
                 results);
 
             this.ValidateProperty(
                 e => e.MaxFullDisplayValue,
                 ValidationResultLevel.Warning,
-                global::XGCWBRKYRL.MDLLNIKOYC(19592),
+                global::StringTable.Get(19592),
                 NotNullValidator<ModbusDataEntity, PhysicalValue>.Instance,
                 results);
 
             this.ValidateProperty(
                 e => e.MinFullDisplayValue,
                 ValidationResultLevel.Warning,
-                global::XGCWBRKYRL.MDLLNIKOYC(19684),
+                global::StringTable.Get(19684),
                 NotNullValidator<ModbusDataEntity, PhysicalValue>.Instance,
                 results);
 
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
                 e => e.ScaleFactor,
                 ValidationResultLevel.Warning,
                 ModbusValidationResultMessageProvider.ValueMultiplierNonZero,
-                global::XGCWBRKYRL.MDLLNIKOYC(19696),
+                global::StringTable.Get(19696),
                 new ComparisonValidator<ModbusDataEntity, float>(ComparisonOperator.NotEqual, 0),
                 results);
         }

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Configuration.Modbus
+{
+    public enum ModbusDeviceMode
+    {
+        Master,
+        Slave
+    }
+}
