@@ -44,12 +44,12 @@ internal class ResourceDecryptor {
             if ((flags & 1) != 0) {
                 MemoryStream decompressed = new MemoryStream();
                 output.Position = 0;
-                IDKLAKBDXE.EVMRWTTAHI(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
         else if (flags == 1) {
-            IDKLAKBDXE.EVMRWTTAHI(reader.BaseStream, output);
+            HiddenResourceStream.Unpack(reader.BaseStream, output);
         }
         else CopyStream(reader.BaseStream, output);
         output.Position = 0;

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events
 {
     /// <inheritdoc cref="ILantariaSystemGeneratedEventItem" />
     [ProtoContract]
-    public class LantariaSystemGeneratedEventItem : LantariaEventItem, ILantariaSystemGeneratedEventItem
+    public partial class LantariaSystemGeneratedEventItem : LantariaEventItem, ILantariaSystemGeneratedEventItem
     {
         #region Fields
 

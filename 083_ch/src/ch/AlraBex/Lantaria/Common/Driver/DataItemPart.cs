@@ -2,8 +2,6 @@
 
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Common.Interfaces;
-using ch.AlraBex.Lantaria.Common.Interfaces.Models.Devices;
 
 namespace ch.AlraBex.Lantaria.Common.Driver
 {

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Common.Driver;
 ///     <see cref="Lantaria.Configuration.Utils.DataHandling" /> consumer/provider pattern.
 ///     Please note that subclasses do not heavily depend on this framework to work properly, although for any distributed/dependent functionality, it is recommended to use it.
 /// </remarks>
-public abstract class DeviceDriver : IDeviceDriver
+public abstract class DeviceDriver : IDeviceDriver, IDataConsumerController
 {
     private const int QUEUE_SIZE = 128;
 
@@ -306,7 +306,7 @@ public abstract class DeviceDriver : IDeviceDriver
             controller.IsUsed)
         {
             var now = LantariaEnvironment.Instance.Now;
-            ConsumedData consumedData = new(now, Identifier, DataCreationFlag.Live);
+            ConsumedData consumedData = new(now, Identifier, DataCreationFlag.StandardRateData);
             LantariaSystemGeneratedEventItem systemGeneratedEventItem = new(eventEntity, now, now, eventComment);
             EventItemNotification eventItemNotification = new(new EventItemNotificationInformation(LantariaItemNotificationType.Added), systemGeneratedEventItem);
             consumedData.AddItem(eventItemNotification);
@@ -425,7 +425,7 @@ public abstract class DeviceDriver : IDeviceDriver
         // Data flagged as preprovided, such as prelogged history from the worker, is passed on
         // unchanged. Alarm severities, alarm events and alarm states are built only for data that
         // is not preprovided.
-        if (!consumedData.DataCreationFlag.HasFlag(DataCreationFlag.Preprovided))
+        if (!consumedData.DataCreationFlag.HasFlag(DataCreationFlag.PreBufferedData))
         {
             var staticDataItems = consumedData.Data.OfType<ILantariaStaticDataItem>().ToArray();
             if (staticDataItems.Any())
@@ -458,7 +458,7 @@ public abstract class DeviceDriver : IDeviceDriver
     /// Inter-device-driver events and inactive entities are not provided by this driver.
     /// </summary>
     private IEnumerable<ILantariaEventEntity> GetProvidedEventEntities() =>
-        Device.GetEventEntities().Where(e => e.Type != LantariaEventType.InterDeviceDriver && e.IsEntityActive);
+        Device.GetEventEntities().Where(e => e.Type != LantariaEventType.DataDiagnostic && e.IsEntityActive);
 
     private IEnumerable<ILantariaStateEntity> GetProvidedStateEntities() => Device.GetStateEntities().Where(e => e.IsEntityActive);
 
@@ -468,7 +468,7 @@ public abstract class DeviceDriver : IDeviceDriver
     /// Each source entity gets a live consumer controller from this driver.
     /// </summary>
     private IEnumerable<IDataConsumerEntityController> GetSourceDataControllers(ILantariaEntity entity) =>
-        entity.SourceEntities.Select(e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.Live)).ToArray();
+        entity.SourceEntities.Select(e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.StandardRateData)).ToArray();
 
 
     /// <summary>
@@ -522,7 +522,7 @@ public abstract class DeviceDriver : IDeviceDriver
             var eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Added),
                 new LantariaSystemGeneratedEventItem(eventEntity, now, Device.Name));
             var states = _statesItemsCreator.CreateStates(_stateEntityDeviceConnection.Identifier, stateValue, now);
-            ConsumedData consumedData = new(now, Identifier, DataCreationFlag.Live);
+            ConsumedData consumedData = new(now, Identifier, DataCreationFlag.StandardRateData);
             consumedData.AddItem(eventItemNotification);
             consumedData.AddItems(states);
             ProvideData(consumedData);
@@ -566,7 +566,7 @@ public abstract class DeviceDriver : IDeviceDriver
                 var dataByTime = data!.GroupBy(i => i.TimeStamp).OrderBy(i => i.Key);
                 foreach (var group in dataByTime)
                 {
-                    ConsumedData consumedData = new(group.Key, Identifier, DataCreationFlag.Preprovided);
+                    ConsumedData consumedData = new(group.Key, Identifier, DataCreationFlag.PreBufferedData);
                     consumedData.AddItems(group);
                     ProvideData(consumedData);
                 }

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Common.Driver {
 
             // Software events and inactive entities are dropped here, so they never appear in
             // ProvidedEntities and can never get a provider controller or be served to consumers.
-            providedEntities.AddRange(deviceDriver.Device.GetEventEntities().Where(e => e.Type != LantariaEventType.Software && e.IsEntityActive));
+            providedEntities.AddRange(deviceDriver.Device.GetEventEntities().Where(e => e.Type != LantariaEventType.SystemGenerated && e.IsEntityActive));
 
             // ToDictionary throws ArgumentException if two event entities share an identifier, so
             // the device must not report duplicates.
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Common.Driver {
         private IEnumerable<IDataConsumerEntityController> GetSourceDataControllers(ILantariaEntity entity) {
             // ToArray evaluates at once, so consumer controllers for all source entities are
             // created, if missing, when this is called, not lazily later.
-            return entity.SourceEntities.Select(e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.CreateIfMissing)).ToArray();
+            return entity.SourceEntities.Select(e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData)).ToArray();
         }
 
         #endregion

@@ -114,7 +114,7 @@ public abstract class PostProcessing : IPostProcessing
         var providableEntities = new List<ILantariaEntity>();
         // System events are left out here, so the queue capacity events are not listed as provided
         // entities.
-        providableEntities.AddRange(PostProcessingBlock.GetEventEntities().Where(e => e.Type != LantariaEventType.LantariaSystemEvent && e.IsEntityActive));
+        providableEntities.AddRange(PostProcessingBlock.GetEventEntities().Where(e => e.Type != LantariaEventType.SystemGenerated && e.IsEntityActive));
         providableEntities.AddRange(PostProcessingBlock.GetStateEntities().Where(e => e.IsEntityActive));
         providableEntities.AddRange(PostProcessingBlock.GetDataEntities().Where(e => e is not IDependantDataEntity && e.IsActive));
 
@@ -402,8 +402,8 @@ public abstract class PostProcessing : IPostProcessing
             var now = LantariaEnvironment.Instance.Now;
             // Created as live data stamped with the current time and this processor's identifier,
             // and provided directly without passing through the queue.
-            var item = new ConsumedData(now, Identifier, DataCreationFlag.Live);
-            item.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.NewItem), new LantariaSystemGeneratedEventItem(eventEntity, now, now, eventComment)));
+            var item = new ConsumedData(now, Identifier, DataCreationFlag.StandardRateData);
+            item.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(eventEntity, now, now, eventComment)));
 
             _dataProviderEntityControllers.ProvideData(item);
         }

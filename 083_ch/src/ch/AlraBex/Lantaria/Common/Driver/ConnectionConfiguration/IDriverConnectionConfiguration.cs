@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration
+{
+	public interface IDriverConnectionConfiguration
+	{
+	}
+}
