@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Demodulation
 		{
 			// The upgrade chain is registered before the definitions, so older stored
 			// configurations can be upgraded as they are read.
-			ConfigurationPersistanceManager.Instance.UpgradeManager.RegisterPackageUpgrade(DemodulationGlobalProvider.PackageId, PackagesUpgrades.GetPackagesUpgrades());
+			ConfigurationPersistanceManager.Instance.UpgradeManager.RegisterPackageUpgrade(DemodulationGlobalProvider.PackageId, Persistance.DemodulationPackageUpgrades.GetPackagesUpgrades());
 			// Each persisted configuration type needs its definition registered here, or it cannot
 			// be saved or loaded.
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(DemodulationProvider.PersistanceDefinition);

@@ -46,10 +46,10 @@ public class DemodulationCrestFactorDataEntity
     public override PhysicalQuantity PhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.Ratio;
 
     /// <inheritdoc />
-    public override PhysicalValue DefaultMinFullDisplayValue => new PhysicalValue(1, SystemUnitsProvider.Units.None, true);
+    public override PhysicalValue DefaultMinFullDisplayValue => new PhysicalValue(1, SystemUnitsProvider.Units.NoUnit, true);
 
     /// <inheritdoc />
-    public override PhysicalValue DefaultMaxFullDisplayValue => new PhysicalValue(100, SystemUnitsProvider.Units.None, true);
+    public override PhysicalValue DefaultMaxFullDisplayValue => new PhysicalValue(100, SystemUnitsProvider.Units.NoUnit, true);
 
     #endregion
 

@@ -8,18 +8,15 @@ using System.Runtime.CompilerServices;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Diagnostics;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Localization.Translation;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Model;
 
 /// <summary>
 /// Describes an entity owned by an <see cref="IDemodulationProvider"/>.
@@ -272,14 +269,14 @@ public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEnti
         this.ValidateProperty(
             e => e.MaxFullDisplayValue,
             ValidationResultLevel.Error,
-            message: LantariaPropertyKey.ConfigurationErrorMaxFullDisplayNotDefined,
+            propertyName: LantariaPropertyKey.ConfigurationErrorMaxFullDisplayNotDefined,
             validator: NotNullValidator<DemodulationDataEntity, PhysicalValue>.Instance,
             results: results);
 
         this.ValidateProperty(
             e => e.MinFullDisplayValue,
             ValidationResultLevel.Error,
-            message: LantariaPropertyKey.ConfigurationErrorMinFullDisplayNotDefined,
+            propertyName: LantariaPropertyKey.ConfigurationErrorMinFullDisplayNotDefined,
             validator: NotNullValidator<DemodulationDataEntity, PhysicalValue>.Instance,
             results: results);
 
@@ -292,7 +289,7 @@ public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEnti
             DemodulationValidationResultMessageProvider.InvalidFullDisplayRange,
             LantariaPropertyKey.ConfigurationErrorMaxFullDisplayNotDefined,
             new ComparisonWithValidator<DemodulationDataEntity, PhysicalValue>(
-                ComparisonOperator.GreaterThan,
+                ComparisonOperator.Greater,
                 e => e.MinFullDisplayValue,
                 LantariaPropertyKey.ConfigurationErrorMinFullDisplayNotDefined),
             results);

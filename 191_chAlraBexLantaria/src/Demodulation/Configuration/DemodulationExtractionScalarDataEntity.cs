@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.Columns;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Factory;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 
         IStaticDataEntityOwner IDomainStaticDataEntity.EntityOwner => DemodulationProvider as IStaticDataEntityOwner;
 
-        DataAndOutputType IDomainStaticDataEntity.OutputType => DataAndOutputType.Demodulation;
+        DataAndOutputType IDomainStaticDataEntity.OutputType => DataAndOutputType.ScalarAmplitude;
 
         /// <summary>
         /// With no domain parameters, the domain falls back to time domain.
@@ -115,14 +115,14 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                 new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.Error,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics,
                     _ => 1,
-                    ValueComparisonType.GreaterOrEqual,
+                    ValueComparisonType.GreaterOrEquals,
                     null,
                     e => e.DomainParameters is FrequencyDomainHarmonicsParameters,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics),
                 new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.Error,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).SideBands,
                     _ => 0,
-                    ValueComparisonType.GreaterOrEqual,
+                    ValueComparisonType.GreaterOrEquals,
                     null,
                     e => e.DomainParameters is FrequencyDomainHarmonicsParameters,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).SideBands)
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
             // the sideband member key so it shows next to that field.
             this.ValidateProperty(_ => DemodulationProvider.Spectrum.IsDisabled, ValidationResultLevel.Error, DemodulationValidationResultMessageProvider.DemodulationSpectrumEnabled,
                 nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + nameof(FrequencyDomainHarmonicsParameters.SideBandsAt),
-                new ComparisonValidator<DemodulationExtractionScalarDataEntity, bool>(ComparisonOperator.Equals, false), results);
+                new ComparisonValidator<DemodulationExtractionScalarDataEntity, bool>(ComparisonOperator.Equal, false), results);
 
             // The remaining checks apply only to harmonics parameters. Other domain parameter
             // types pass with just the base and spectrum checks.
@@ -203,10 +203,10 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
             {
                 // Any of these changes can alter the physical quantity, so the alarm unit is
                 // refreshed.
-                case nameof(UsedBySystemFunctions.LantariaMonitoring):
+                case nameof(AmplitudeFixedLimitsAlarm):
                     AmplitudeFixedLimitsAlarm?.Update(DomainParameters?.PhysicalQuantity);
                     break;
-                case nameof(UsedBySystemFunctions.VibrationDiagnosis):
+                case nameof(DomainParameters):
                     {
                         // The handler moves from the old parameters object to the new one. Without
                         // the unsubscribe, a replaced object would go on renaming and updating
@@ -223,9 +223,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                         
                         // Output name, name and description column are all built from the domain
                         // parameters, so bound views must refresh all three.
-                        RaisePropertyChanged(nameof(DemodulationExtractionScalarDataEntity.OutputName));
+                        RaisePropertyChanged("OutputName");
                         RaisePropertyChanged(nameof(DemodulationExtractionScalarDataEntity.Name));
-                        RaisePropertyChanged(nameof(DemodulationExtractionScalarDataEntity.DescriptionColumnText));
+                        RaisePropertyChanged("DescriptionColumnText");
 
                     }
                     break;

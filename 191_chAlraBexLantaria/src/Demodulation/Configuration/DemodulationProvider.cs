@@ -2,14 +2,12 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Speed;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Common.Configuration.Signals;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.DataTypes;
@@ -30,7 +28,7 @@ using DemodulationStrings = ch.AlraBex.Lantaria.Localization.Packages.Demodulati
 
 namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 {
-  public class DemodulationProvider : ConfigurationNode, IDataEntityDomainOwnerDemodulationProvider
+  public class DemodulationProvider : ConfigurationNode, IDataEntityDomainOwnerDemodulationProvider, IDataEntityFrequencyDomainOwner, IDataEntityTimeDomainOwner
   {
     private const int MAX_DEMODULATION_DATA_ENTITIES = 20;
     public static new readonly PersistedElementDefinition<DemodulationProvider> PersistanceDefinition;
@@ -220,13 +218,13 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
       switch (domain)
       {
         case DataEntityDomain.TimeDomain:
-          outputType = DataAndOutputType.Default;
+          outputType = DataAndOutputType.ScalarAmplitude;
           return true;
         case DataEntityDomain.FrequencyDomain:
-          outputType = DataAndOutputType.Default;
+          outputType = DataAndOutputType.ScalarAmplitude;
           return true;
         default:
-          outputType = DataAndOutputType.Default;
+          outputType = DataAndOutputType.ScalarAmplitude;
           return false;
       }
     }
@@ -281,9 +279,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                     }) || dp.SpeedReference != null,
                     null,
                     null),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, dp => (IComparable) dp.DomainStaticDataEntities.Count(), _ => (IComparable) MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEqual, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo, (object) MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
+                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, dp => (IComparable) dp.DomainStaticDataEntities.Count(), _ => (IComparable) MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEquals, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo, (object) MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
                 (IValidationRule) new GenericRule<DemodulationProvider, IEnumerable<IDomainStaticDataEntity>>(ValidationResultLevel.Error, dp => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, dp.DomainStaticDataEntities, false), p1 => p1.DomainStaticDataEntities, (dp, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, entities, false), null, p1 => p1.StaticDataEntities),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEqual, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.TimeDomainSpectrum && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
+                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEquals, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.FixedFrequency && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
             }, validationRules);
     }
 
@@ -300,19 +298,19 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
     {
       switch (calculationMethod)
       {
-        case FrequencyDomainCalculationMethod.Frequency:
+        case FrequencyDomainCalculationMethod.SingleFrequency:
           return new FrequencyDomainFrequencyParameters(SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak)
           {
             Averaging = new Averaging()
           };
-        case FrequencyDomainCalculationMethod.Bands1X:
+        case FrequencyDomainCalculationMethod.Band:
           // The bands run from the high-pass cutoff, or 0 Hz when it is disabled, up to the source
           // span bandwidth. This throws when DemodulationSource or its span parameters are null.
           return new FrequencyDomainBandsParameters(calculationMethod, SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak, HighPassCutOffFrequency, DemodulationSource.FrequencySpanParameters.Bandwidth)
           {
             Averaging = new Averaging()
           };
-        case FrequencyDomainCalculationMethod.Bands2X:
+        case FrequencyDomainCalculationMethod.HighestPeak:
           return new FrequencyDomainBandsParameters(calculationMethod, SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak, HighPassCutOffFrequency, DemodulationSource.FrequencySpanParameters.Bandwidth)
           {
             Averaging = new Averaging()
@@ -333,13 +331,13 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
     {
       switch (calculationMethod)
       {
-        case FrequencyDomainCalculationMethod.Frequency:
-        case FrequencyDomainCalculationMethod.Bands1X:
-        case FrequencyDomainCalculationMethod.Bands2X:
+        case FrequencyDomainCalculationMethod.SingleFrequency:
+        case FrequencyDomainCalculationMethod.Band:
+        case FrequencyDomainCalculationMethod.HighestPeak:
         case FrequencyDomainCalculationMethod.Harmonics:
           return (IEnumerable<DataAndOutputType>) new List<DataAndOutputType>()
                 {
-                    DataAndOutputType.Default
+                    DataAndOutputType.ScalarAmplitude
                 };
         default:
           throw new ArgumentOutOfRangeException(nameof (calculationMethod), (object) calculationMethod, (string) null);
@@ -353,15 +351,15 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
     public Dictionary<DataAndOutputType, IEnumerable<(FrequencyDomainCalculationMethod CalculationMethod, bool IsInverted)>> GetOutputTypeAndCalculationMatrix() => new Dictionary<DataAndOutputType, IEnumerable<(FrequencyDomainCalculationMethod, bool)>>()
         {
             {
-                DataAndOutputType.Default,
+                DataAndOutputType.ScalarAmplitude,
                 (IEnumerable<(FrequencyDomainCalculationMethod, bool)>) new List<(FrequencyDomainCalculationMethod, bool)>()
                 {
-                    (FrequencyDomainCalculationMethod.Frequency, true),
-                    (FrequencyDomainCalculationMethod.Frequency, false),
+                    (FrequencyDomainCalculationMethod.SingleFrequency, true),
+                    (FrequencyDomainCalculationMethod.SingleFrequency, false),
                     (FrequencyDomainCalculationMethod.Harmonics, false),
-                    (FrequencyDomainCalculationMethod.Bands1X, true),
-                    (FrequencyDomainCalculationMethod.Bands1X, false),
-                    (FrequencyDomainCalculationMethod.Bands2X, false)
+                    (FrequencyDomainCalculationMethod.Band, true),
+                    (FrequencyDomainCalculationMethod.Band, false),
+                    (FrequencyDomainCalculationMethod.HighestPeak, false)
                 }
             }
         };

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.ScalarPhysicalValueProviders;
 using ch.AlraBex.Lantaria.Demodulation.Configuration.ScalarComponents;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -50,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			// Adds no properties of its own; everything persisted comes from the static base
 			// definition it chains to.
-			PersistanceDefinition = new PersistedElementDefinition<DemodulationScalarDataEntity>(amlazy(258877), new IPropertyDefinition<DemodulationScalarDataEntity>[0], DemodulationStaticDataEntity.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<DemodulationScalarDataEntity>(StringTable.Get(258877), new IPropertyDefinition<DemodulationScalarDataEntity>[0], DemodulationStaticDataEntity.PersistanceDefinition);
 		}
 	}
 }

@@ -32,11 +32,11 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			get
 			{
-				return GetValue<Rectifier>(amlazy(258927));
+				return GetValue<Rectifier>(StringTable.Get(258927));
 			}
 			set
 			{
-				SetValue(value, amlazy(258829));
+				SetValue(value, StringTable.Get(258829));
 			}
 		}
 
@@ -51,11 +51,11 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			get
 			{
-				return GetValue<DemodulationWindowType>(amlazy(258866));
+				return GetValue<DemodulationWindowType>(StringTable.Get(258866));
 			}
 			set
 			{
-				SetValue(value, amlazy(258879));
+				SetValue(value, StringTable.Get(258879));
 			}
 		}
 
@@ -116,8 +116,8 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 					// guessing an axis unit.
 					return DemodulationProvider.SourceWaveform.Sampling.Mode switch
 					{
-						SamplingMode.Fft => new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true), 
-						SamplingMode.Order => new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, true), 
+						SamplingMode.FixedFrequency => new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true), 
+						SamplingMode.OrderTracked => new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, true), 
 						_ => throw new NotSupportedException(), 
 					};
 				}
@@ -158,8 +158,8 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			return samplingMode switch
 			{
-				SamplingMode.Fft => SystemUnitsProvider.PhysicalQuantities.Frequency, 
-				SamplingMode.Order => SystemUnitsProvider.PhysicalQuantities.TrackedFrequency, 
+				SamplingMode.FixedFrequency => SystemUnitsProvider.PhysicalQuantities.Frequency, 
+				SamplingMode.OrderTracked => SystemUnitsProvider.PhysicalQuantities.TrackedFrequency, 
 				_ => throw new NotSupportedException(), 
 			};
 		}
@@ -185,9 +185,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			// One source property change is forwarded under a different property name, so views
 			// bound to this spectrum refresh.
-			if (e.PropertyName == amlazy(258802))
+			if (e.PropertyName == StringTable.Get(258802))
 			{
-				RaisePropertyChanged(amlazy(258823));
+				RaisePropertyChanged(StringTable.Get(258823));
 			}
 		}
 
@@ -197,16 +197,16 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 			// still sets them through the given setters.
 			IPropertyDefinition<DemodulationSpectrumDataEntity>[] properties = new IPropertyDefinition<DemodulationSpectrumDataEntity>[2]
 			{
-				new ObjectDefinition<DemodulationSpectrumDataEntity, DemodulationWindowType>(amlazy(258775), (DemodulationSpectrumDataEntity dataEntity) => dataEntity.WindowType, delegate(DemodulationSpectrumDataEntity dataEntity, DemodulationWindowType windowType)
+				new ObjectDefinition<DemodulationSpectrumDataEntity, DemodulationWindowType>(StringTable.Get(258775), (DemodulationSpectrumDataEntity dataEntity) => dataEntity.WindowType, delegate(DemodulationSpectrumDataEntity dataEntity, DemodulationWindowType windowType)
 				{
 					dataEntity.WindowType = windowType;
 				}, readOnly: true),
-				new ObjectDefinition<DemodulationSpectrumDataEntity, Rectifier>(amlazy(258780), (DemodulationSpectrumDataEntity dataEntity) => dataEntity.PreferredRectifier, delegate(DemodulationSpectrumDataEntity dataEntity, Rectifier preferredRectifier)
+				new ObjectDefinition<DemodulationSpectrumDataEntity, Rectifier>(StringTable.Get(258780), (DemodulationSpectrumDataEntity dataEntity) => dataEntity.PreferredRectifier, delegate(DemodulationSpectrumDataEntity dataEntity, Rectifier preferredRectifier)
 				{
 					dataEntity.PreferredRectifier = preferredRectifier;
 				}, readOnly: true)
 			};
-			PersistanceDefinition = new PersistedElementDefinition<DemodulationSpectrumDataEntity>(amlazy(258727), properties, (Guid id) => new DemodulationSpectrumDataEntity(id), DemodulationDataEntity.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<DemodulationSpectrumDataEntity>(StringTable.Get(258727), properties, (Guid id) => new DemodulationSpectrumDataEntity(id), DemodulationDataEntity.PersistanceDefinition);
 		}
 	}
 }

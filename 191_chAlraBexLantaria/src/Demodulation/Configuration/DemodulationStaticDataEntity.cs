@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 
 		static DemodulationStaticDataEntity()
 		{
-			PersistanceDefinition = new PersistedElementDefinition<DemodulationStaticDataEntity>(amlazy(258643), new IPropertyDefinition<DemodulationStaticDataEntity>[0], DemodulationDataEntity.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<DemodulationStaticDataEntity>(StringTable.Get(258643), new IPropertyDefinition<DemodulationStaticDataEntity>[0], DemodulationDataEntity.PersistanceDefinition);
 		}
 	}
 }

@@ -97,9 +97,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			// The same property name is forwarded as-is, so bindings on this waveform refresh when
 			// the source's value changes.
-			if (e.PropertyName == amlazy(258682))
+			if (e.PropertyName == StringTable.Get(258682))
 			{
-				RaisePropertyChanged(amlazy(258682));
+				RaisePropertyChanged(StringTable.Get(258682));
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 		{
 			// The factory lambda lets loading rebuild the entity with its stored Guid and without
 			// the defaults set by the parameterless constructor.
-			PersistanceDefinition = new PersistedElementDefinition<DemodulationWaveformDataEntity>(amlazy(257275), new IPropertyDefinition<DemodulationWaveformDataEntity>[0], (Guid id) => new DemodulationWaveformDataEntity(id), DemodulationDataEntity.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<DemodulationWaveformDataEntity>(StringTable.Get(257275), new IPropertyDefinition<DemodulationWaveformDataEntity>[0], (Guid id) => new DemodulationWaveformDataEntity(id), DemodulationDataEntity.PersistanceDefinition);
 		}
 	}
 }

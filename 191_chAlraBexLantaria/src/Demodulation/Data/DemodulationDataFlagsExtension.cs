@@ -6,6 +6,8 @@ using ch.AlraBex.Lantaria.Demodulation.Properties;
 
 namespace ch.AlraBex.Lantaria.Demodulation.Data
 {
+	using Resources = ch.AlraBex.Lantaria.Demodulation.Properties.Resources;
+
 	public static class DemodulationDataFlagsExtension
 	{
 		/// <summary>

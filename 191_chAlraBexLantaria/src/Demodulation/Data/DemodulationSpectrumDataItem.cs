@@ -192,12 +192,12 @@ namespace ch.AlraBex.Lantaria.Demodulation.Data
 			var numberSamples = _amplitudeValues.Length;
 			switch (SamplingSettings.Mode)
 			{
-				case SamplingMode.Time:
-					if (samplingMode == SamplingMode.Order)
+				case SamplingMode.FixedFrequency:
+					if (samplingMode == SamplingMode.OrderTracked)
 						return SamplingSettings.Bandwidth / ((numberSamples - 1) * Speed);
 					break;
-				case SamplingMode.Order:
-					if (samplingMode == SamplingMode.Time)
+				case SamplingMode.OrderTracked:
+					if (samplingMode == SamplingMode.FixedFrequency)
 						return SamplingSettings.Bandwidth * Speed / (numberSamples - 1);
 					break;
 			}

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Services;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Demodulation;

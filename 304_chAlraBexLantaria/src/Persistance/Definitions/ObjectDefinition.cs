@@ -37,9 +37,11 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         /// Ownership defaults to true when not given.
         /// </summary>
         public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true, bool isAttribute = false, bool isMandatory = false, bool isPersisted = true,
-            bool isRequired = false, bool mandatory = false, bool isInObjectModel = false, bool isPublic = false, bool isComplexValue = false)
+            bool isRequired = false, bool mandatory = false, bool isInObjectModel = false, bool isPublic = false, bool isComplexValue = false, bool isDesignModeOnly = false, bool readOnly = false)
             : base(name)
         {
+            IsDesignModeOnly = isDesignModeOnly;
+            IsReadOnly = readOnly;
             IsAttribute = isAttribute;
             IsInObjectModel = isInObjectModel;
             IsPublic = isPublic;

@@ -6,6 +6,8 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Demodulation.Configuration.ScalarComponents
 {
+    using Resources = ch.AlraBex.Lantaria.Demodulation.Properties.Resources;
+
     /// <summary>
     /// A dimensionless scalar that reports the demodulated amplitude held by a demodulation scalar
     /// data item.
@@ -13,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration.ScalarComponents
     public class DemodulationScalarComponent : ScalarComponent
     {
         public DemodulationScalarComponent(IStaticDataEntity entity)
-            : base(entity, _scalarGuid, ScalarComponentDimension.NoDimension)
+            : base(entity, _scalarGuid, ScalarComponentDimension.Amplitude)
         {
             // The check runs after the base constructor has already received the entity.
             if(entity == null)
