@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing
             // fixed fallback value is passed instead of None.
             _signalProcessing =
                 new SignalProcessing.SignalProcessing(
-                    windowType != DemodulationWindowType.None
+                    windowType != DemodulationWindowType.Undefined
                         ? windowType.ToTSignalWindowType()
                         : (TSignalWindowType) 1);
         }
@@ -204,9 +204,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing
             _logger.Debug($"Computing envelope waveform using {demodulationMethod} method for {values.Length} values.");
             return demodulationMethod switch
             {
-                DemodulationMethod.Unknown => throw new NotSupportedException(
+                DemodulationMethod.Undefined => throw new NotSupportedException(
                     "Unknown demodulation method is not supported."),
-                DemodulationMethod.Hilbert => SignalProcessing.SignalProcessing.CalculateHilbertTransform(values),
+                DemodulationMethod.HilbertTransform => SignalProcessing.SignalProcessing.CalculateHilbertTransform(values),
                 DemodulationMethod.MovingRms => demodulationMethodParameters is MovingRmsParameters movingRmsParameters
                     ? SignalProcessing.SignalProcessing.CalculateMovingRms(values, movingRmsParameters.WindowSize)
                     : throw new NotSupportedException(

@@ -15,9 +15,9 @@ public static class DemodulationWindowTypeExtensions
     {
         return windowType switch
         {
-            DemodulationWindowType.None => throw new NotSupportedException(),
-            DemodulationWindowType.Hann => TSignalWindowType.Hann,
-            DemodulationWindowType.FlatTop => TSignalWindowType.FlatTop,
+            DemodulationWindowType.Undefined => throw new NotSupportedException(),
+            DemodulationWindowType.Hanning => TSignalWindowType.Hann,
+            DemodulationWindowType.Flattop => TSignalWindowType.FlatTop,
             DemodulationWindowType.Hamming => TSignalWindowType.Hamming,
             DemodulationWindowType.KaiserBessel => TSignalWindowType.KaiserBessel,
             DemodulationWindowType.HfftHanning => TSignalWindowType.HfftHanning,

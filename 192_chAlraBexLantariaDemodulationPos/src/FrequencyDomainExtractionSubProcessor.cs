@@ -17,7 +17,7 @@ public class FrequencyDomainExtractionSubProcessor
   {
     // No window is treated as Hanning, so the energy correction always uses a real window. This
     // matches the Hanning bin width used in GetSideBinIndexes.
-    _windowType = windowType == DemodulationWindowType.None
+    _windowType = windowType == DemodulationWindowType.Undefined
       ? TSignalWindowType.wtHanning
       : windowType.ToTSignalWindowType();
   }
@@ -38,12 +38,12 @@ public class FrequencyDomainExtractionSubProcessor
         return true;
       // Bands parameters are split by CalculationMethod. Any other method falls to default and
       // returns false with a null item.
-      case FrequencyDomainBandsParameters { CalculationMethod: FrequencyDomainCalculationMethod.Bands } bandsParameters:
+      case FrequencyDomainBandsParameters { CalculationMethod: FrequencyDomainCalculationMethod.Band } bandsParameters:
         demodulationScalarDataItem =
           CreateDemodulationFrequencyBandExtraction(demodulationScalarDataEntity, demodulationSpectrumDataItem,
             bandsParameters.IsInverted);
         return true;
-      case FrequencyDomainBandsParameters { CalculationMethod: FrequencyDomainCalculationMethod.Peak }:
+      case FrequencyDomainBandsParameters { CalculationMethod: FrequencyDomainCalculationMethod.HighestPeak }:
         demodulationScalarDataItem =
           CreateDemodulationFrequencyHighestPeakExtraction(demodulationScalarDataEntity, demodulationSpectrumDataItem);
         return true;
@@ -101,7 +101,7 @@ public class FrequencyDomainExtractionSubProcessor
       throw new ArgumentException("Parameters is not FrequencyDomainBandsParameters");
     }
 
-    if (parameters.CalculationMethod != FrequencyDomainCalculationMethod.Bands)
+    if (parameters.CalculationMethod != FrequencyDomainCalculationMethod.Band)
     {
       throw new NotSupportedException("Parameters CalculationMethod is not Bands");
     }
@@ -123,7 +123,7 @@ public class FrequencyDomainExtractionSubProcessor
       throw new ArgumentException("Parameters is not FrequencyDomainBandsParameters");
     }
 
-    if (parameters.CalculationMethod != FrequencyDomainCalculationMethod.Peak)
+    if (parameters.CalculationMethod != FrequencyDomainCalculationMethod.HighestPeak)
     {
       throw new NotSupportedException("Parameters CalculationMethod is not Peak");
     }
