@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
         }
     }
 
-    public class EquatableWithValidator<TValidable, TProperty> : ConfigurationValidatorBase<TValidable, TProperty>
+    public partial class EquatableWithValidator<TValidable, TProperty> : ConfigurationValidatorBase<TValidable, TProperty>
         where TProperty : System.IEquatable<TProperty>
     {
         private readonly System.Func<TValidable, TProperty> m_otherPropertyGetter;
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
             // If either side is missing, the equality check passes and the inequality check fails.
             if (val == null || arg == null)
             {
-                return m_checkForEquality;
+                return m_nullValid || m_checkForEquality;
             }
 
             if (!m_checkForEquality)

@@ -1,14 +1,9 @@
 using System;
-using ch.AlraBex.Lantaria.Command;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.AlarmsConfiguration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.Mapping;
-using ch.AlraBex.Lantaria.Common.Configuration.ValueObject;
 using ch.AlraBex.Lantaria.Generic;
-using ch.AlraBex.Lantaria.Graphing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Queries;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic
 {
@@ -57,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
 
 		public override PointType PointType
 		{
-			get { return PointType.Channel; }
+			get { return PointType.SinglePoint; }
 		}
 
 		/// <summary>

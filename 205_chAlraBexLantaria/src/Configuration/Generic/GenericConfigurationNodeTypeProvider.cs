@@ -96,8 +96,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
 			// Display resources come from this class's resource file; only the shaft centerline
 			// and phasor types get a resource provider here.
 			var resourceManager = new ResourceManager(typeof(GenericConfigurationNodeTypeProvider));
-			LantariaResourceHelper.RegisterResourceProvider(GenericShaftCenterlineDataEntity, resourceManager);
-			LantariaResourceHelper.RegisterResourceProvider(GenericPhasorDataEntity, resourceManager);
+			LantariaResourceHelper.RegisterResourceProvider(ConfigurationNodeType.RESOURCE_KEY, resourceManager);
+			LantariaResourceHelper.RegisterResourceProvider(ConfigurationNodeType.RESOURCE_KEY, resourceManager);
 		}
 
 		/// <summary>

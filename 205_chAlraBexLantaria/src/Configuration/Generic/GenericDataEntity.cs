@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.AlarmsConfiguration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.ValueObject;
 using ch.AlraBex.Lantaria.Generic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -129,7 +127,7 @@ public abstract class GenericDataEntity : DataEntity
         {
             new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.PhysicalQuantity>("EntityPhysicalQuantity", entity => entity.EntityPhysicalQuantity,
                 (entity, v) => entity.EntityPhysicalQuantity = v),
-            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Unit.Unit>("Unit", entity => entity.Unit, (entity, v) => entity.Unit = v),
+            new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Unit>("Unit", entity => entity.Unit, (entity, v) => entity.Unit = v),
             new ObjectDefinition<GenericDataEntity, ch.AlraBex.Lantaria.Rectifier>("Rectifier", entity => entity.Rectifier,
                 (entity, v) => entity.Rectifier = v)
         }, DataEntity.PersistanceDefinition);

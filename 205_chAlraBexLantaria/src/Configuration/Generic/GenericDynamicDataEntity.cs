@@ -1,10 +1,8 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.AlarmsConfiguration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-using ch.AlraBex.Lantaria.Common.Configuration.ValueObject;
 using ch.AlraBex.Lantaria.Generic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -44,7 +42,7 @@ public abstract class GenericDynamicDataEntity : GenericDataEntity, IDynamicData
         var maxFrequency = 1000f;
         // Default is FFT up to 1000 Hz with a sampling rate 2.56 times that, 2560 Hz, keeping the
         // band below the Nyquist limit.
-        SamplingSettings = new StandardSamplingSettings(SamplingMode.FFT, maxFrequency * 2.56f, maxFrequency);
+        SamplingSettings = new StandardSamplingSettings(SamplingMode.FixedFrequency, maxFrequency * 2.56f, maxFrequency);
     }
 
     static GenericDynamicDataEntity()

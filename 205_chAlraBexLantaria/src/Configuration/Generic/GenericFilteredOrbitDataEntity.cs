@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
     using global::ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Validation;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-    using global::ch.AlraBex.Lantaria.Common.Helpers;
     using global::ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using global::ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -226,7 +225,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             // throws.
             switch (samplingMode)
             {
-                case SamplingMode.TimeBased:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
 
                 case SamplingMode.OrderTracked:

@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
     using global::ch.AlraBex.Lantaria.Common.Configuration;
     using global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-    using global::ch.AlraBex.Lantaria.Common.Helpers;
     using global::ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using global::ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -3,8 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Generic.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Generic.Configuration.Validation;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using static ch.AlraBex.Lantaria.SystemRectifierProvider;
@@ -25,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         /// stored id.
         /// </summary>
         public static readonly PersistedElementDefinition<GenericOrbitDataEntity> PersistanceDefinition = new(
-            Global.NULL,
+            nameof(GenericOrbitDataEntity),
             [
                 new ObjectDefinition<GenericOrbitDataEntity, GenericWaveformDataEntity>(nameof(XWaveform), n => n.XWaveform, (n, v) => n.XWaveform = v),
                 new ObjectDefinition<GenericOrbitDataEntity, GenericWaveformDataEntity>(nameof(YWaveform), n => n.YWaveform, (n, v) => n.YWaveform = v),
@@ -99,8 +97,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             // Only time-based sampling has a matching quantity; every other mode throws.
             return samplingMode switch
             {
-                SamplingMode.Time => PhysicalQuantities.Time,
-                SamplingMode.TrackedTime => PhysicalQuantities.TrackedTime,
+                SamplingMode.FixedFrequency => PhysicalQuantities.Time,
+                SamplingMode.OrderTracked => PhysicalQuantities.TrackedTime,
                 _ => throw new NotSupportedException(),
             };
         }

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Configuration.Generic.Configuration;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using static ch.AlraBex.Lantaria.SystemRectifierProvider;
@@ -23,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         /// trailing true passed to each definition is kept the same for all four.
         /// </summary>
         public static readonly PersistedElementDefinition<GenericPhasorDataEntity> PersistanceDefinition = new(
-            Global.NULL,
+            nameof(GenericPhasorDataEntity),
             [
                 new ObjectDefinition<GenericPhasorDataEntity, Rectifier>(nameof(PhaseMeasuredDataRectifier), entity => entity.PhaseMeasuredDataRectifier, (entity, v) => entity.PhaseMeasuredDataRectifier = v, true),
                 new ObjectDefinition<GenericPhasorDataEntity, Rectifier>(nameof(PhasePreferredRectifier), entity => entity.PhasePreferredRectifier, (entity, v) => entity.PhasePreferredRectifier = v, true),
@@ -138,9 +137,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         {
             _phaseMeasuredDataRectifier = SystemRectifierProvider.Phase.PhaseCosLagAllPositive;
             _phasePreferredRectifier = SystemRectifierProvider.Phase.PhaseCosLagAllPositive;
-            FrequencyMinFullDisplayValue = new PhysicalValue(0.0f, Units.Hertz, true);
+            FrequencyMinFullDisplayValue = new PhysicalValue(0.0f, SystemUnitsProvider.Units.Hertz, true);
             // Default frequency range is 0 to 1000 Hz.
-            FrequencyMaxFullDisplayValue = new PhysicalValue(1000.0f, Units.Hertz, true);
+            FrequencyMaxFullDisplayValue = new PhysicalValue(1000.0f, SystemUnitsProvider.Units.Hertz, true);
         }
 
         #region Private Fields

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
@@ -68,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         {
             get
             {
-                return PointType.ShaftRelative;
+                return PointType.MultiPoint;
             }
         }
 

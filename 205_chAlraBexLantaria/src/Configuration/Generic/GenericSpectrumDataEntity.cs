@@ -99,10 +99,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
                 // sampling, orders for tracking. Any other mode throws.
                 switch (SamplingSettings.Mode)
                 {
-                    case SamplingMode.Normal:
+                    case SamplingMode.FixedFrequency:
                         return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true);
 
-                    case SamplingMode.Tracking:
+                    case SamplingMode.OrderTracked:
                         return new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, true);
 
                     default:
@@ -188,9 +188,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         {
             switch (samplingMode)
             {
-                case SamplingMode.Normal:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Frequency;
-                case SamplingMode.Tracking:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedFrequency;
                 default:
                     throw new NotSupportedException();

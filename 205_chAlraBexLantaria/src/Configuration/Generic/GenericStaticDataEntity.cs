@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -110,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             new ObjectDefinition<GenericStaticDataEntity, PhysicalValue>(nameof(BandStart),  entity => entity.BandStart, (entity, v) => entity.BandStart = v, true),
             new ObjectDefinition<GenericStaticDataEntity, PhysicalValue>(nameof(BandStop), entity => entity.BandStop, (entity, v) => entity.BandStop = v, true)
         },
-        dependentDefinition:GenericDataEntity.PersistanceDefinition);
+        GenericDataEntity.PersistanceDefinition);
 
         #endregion Serialization
     }

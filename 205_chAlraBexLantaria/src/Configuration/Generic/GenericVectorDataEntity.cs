@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationCategories;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.UpdateEvents;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.PropertyDescriptor;
-using ch.AlraBex.Lantaria.Persistance.Xml;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic

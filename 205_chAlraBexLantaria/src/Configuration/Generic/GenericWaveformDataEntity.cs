@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationCategories;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Common.Configuration.UpdateEvents;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.PropertyDescriptor;
-using ch.AlraBex.Lantaria.Persistance.Xml;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.Configuration.Generic
@@ -95,10 +91,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
 
                 switch (SamplingSettings.Mode)
                 {
-                    case SamplingMode.Time:
+                    case SamplingMode.FixedFrequency:
                         units = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.Revolution:
+                    case SamplingMode.OrderTracked:
                         units = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     default:
@@ -184,9 +180,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         {
             switch (samplingMode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.Revolution:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();

@@ -69,5 +69,13 @@ public abstract class GenericDynamicDataItem : GenericDataItem, ILantariaDynamic
         m_startSpeedValue = startSpeedValue;
         m_endSpeedValue = endSpeedValue;
     }
+
+    protected GenericDynamicDataItem(ILantariaDataEntityIdentifier identifier, DateTime timeStamp, GenericDataFlags dataFlags) : this(identifier, timeStamp, dataFlags, null, null, null)
+    {
+    }
+
+    protected GenericDynamicDataItem(ILantariaDataEntityIdentifier identifier, DateTime timeStamp) : this(identifier, timeStamp, GenericDataFlags.None)
+    {
+    }
     #endregion
 }

@@ -127,6 +127,26 @@ public class GenericFullSpectrumDataItem : GenericDynamicDataItem, ILantariaSpec
     }
 
     /// <inheritdoc />
+    public LantariaFrequencyLineValue[] Lines
+    {
+        get
+        {
+            var amplitudeValues = AmplitudeValues;
+            var frequencyValues = FrequencyValues;
+            if (amplitudeValues is null || frequencyValues is null)
+            {
+                return null;
+            }
+            var lines = new LantariaFrequencyLineValue[Math.Min(amplitudeValues.Length, frequencyValues.Length)];
+            for (var i = 0; i < lines.Length; i++)
+            {
+                lines[i] = new LantariaFrequencyLineValue(amplitudeValues[i], frequencyValues[i]);
+            }
+            return lines;
+        }
+    }
+
+    /// <inheritdoc />
     public LantariaPhasorValue[] PhaseLines => throw new NotSupportedException();
 
     /// <inheritdoc />

@@ -164,16 +164,16 @@ namespace ch.AlraBex.Lantaria.Data.Generic
             {
                 // Converting from time to order divides by speed. For example, 400 Hz over 400
                 // steps at speed 25 gives 0.04 per line.
-                case SamplingMode.Time:
-                    if (samplingMode == SamplingMode.Order)
+                case SamplingMode.FixedFrequency:
+                    if (samplingMode == SamplingMode.OrderTracked)
                     {
                         return SamplingSettings.Bandwidth / ((count - 1) * Speed);
                     }
                     break;
                 // Converting from order to time multiplies by speed. For example, 20 orders over
                 // 400 steps at speed 25 gives 1.25 per line.
-                case SamplingMode.Order:
-                    if (samplingMode == SamplingMode.Time)
+                case SamplingMode.OrderTracked:
+                    if (samplingMode == SamplingMode.FixedFrequency)
                     {
                         return SamplingSettings.Bandwidth * Speed / (count - 1);
                     }

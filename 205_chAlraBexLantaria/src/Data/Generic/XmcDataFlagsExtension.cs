@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Generic.Properties;
 
 namespace ch.AlraBex.Lantaria.Data.Generic;
+using Resources = ch.AlraBex.Lantaria.Generic.Properties.Resources;
 
 /// <summary>
 /// Extension methods for <see cref="GenericDataFlags"/>

@@ -45,6 +45,24 @@ namespace ch.AlraBex.Lantaria.Generic.Properties {
             }
         }
 
+        internal static string Argument_Spectrum_DifferentSamplingSettings {
+            get {
+                return ResourceManager.GetString("Argument_Spectrum_DifferentSamplingSettings", resourceCulture);
+            }
+        }
+        
+        internal static string Argument_Vector_DifferentDataSize {
+            get {
+                return ResourceManager.GetString("Argument_Vector_DifferentDataSize", resourceCulture);
+            }
+        }
+        
+        internal static string Argument_Vector_DifferentSpeed {
+            get {
+                return ResourceManager.GetString("Argument_Vector_DifferentSpeed", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to , Bad.
         /// </summary>
