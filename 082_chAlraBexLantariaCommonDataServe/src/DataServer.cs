@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Common.DataServer
                 return false;
             }
 
-            entityController = DataConsumerEntityControllers.GetController(providerForDataEntity, dataEntity.Identifier, DataCreationFlag.Create);
+            entityController = DataConsumerEntityControllers.GetController(providerForDataEntity, dataEntity.Identifier, DataCreationFlag.StandardRateData);
             return true;
         }
 

@@ -42,7 +42,7 @@ public class AlarmsEventsController
 				// records the new severity on every call, whether or not an event is created.
 				if (_lastDataSeverityLevel != SeverityLevel.Unknown && !object.Equals(dataItem.SeverityLevel, _lastDataSeverityLevel))
 				{
-					eventItem = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Event), new LantariaAlarmEventItem(_deviceAlarm.SeverityLevelChangeEvent, dataItem.TimeStamp, _lastDataSeverityLevel, dataItem.SeverityLevel));
+					eventItem = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaAlarmEventItem(_deviceAlarm.SeverityLevelChangeEvent, dataItem.TimeStamp, _lastDataSeverityLevel, dataItem.SeverityLevel));
 					return true;
 				}
 			}

@@ -117,7 +117,7 @@ public class StatesItemsCreator : IDisposable
 		{
 			LantariaStateItem lantariaStateItem = new LantariaStateItem(definedState, newStateValue, dateTime);
 			_states.Add(entityId, lantariaStateItem);
-			statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Event, isEssential: true), lantariaStateItem));
+			statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, stateChange: true), lantariaStateItem));
 			return;
 		}
 		// An equal or older time stamp is dropped with no notification, so out-of-order input
@@ -132,7 +132,7 @@ public class StatesItemsCreator : IDisposable
 		{
 			value = ((LantariaStateItem)value).GetUpdatedState(dateTime);
 			_states[entityId] = value;
-			statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.SharedEvent, isEssential: false), value));
+			statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, stateChange: false), value));
 			return;
 		}
 		// A changed value closes the old item at the new time stamp and opens a new one at that
@@ -140,7 +140,7 @@ public class StatesItemsCreator : IDisposable
 		value = ((LantariaStateItem)value).GetClosedState(dateTime);
 		LantariaStateItem lantariaStateItem2 = new LantariaStateItem(definedState, newStateValue, dateTime);
 		_states[entityId] = lantariaStateItem2;
-		statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.SharedEvent, isEssential: true), value));
-		statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Event, isEssential: true), lantariaStateItem2));
+		statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, stateChange: true), value));
+		statesList.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, stateChange: true), lantariaStateItem2));
 	}
 }
