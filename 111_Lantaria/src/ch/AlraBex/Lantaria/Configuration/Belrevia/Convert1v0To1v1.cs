@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.UpdaterHelper;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
+using ch.AlraBex.Lantaria.Belrevia;
 
 namespace ch.AlraBex.Lantaria.Configuration.Belrevia
 {
@@ -12,6 +13,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
 	/// </summary>
 	class Convert1V0To1V1 : GenericXmlUpgrade
 	{
+		public Convert1V0To1V1()
+			: base(Telvodex2GlobalProvider.PackageId, new Version(1, 0), new Version(1, 1), DoUpdate)
+		{
+		}
+
 		private static XDocument DoUpdate(XDocument document)
 		{
 			StatesConfigurationNodesHelper.AddGenericStateEntities(document,

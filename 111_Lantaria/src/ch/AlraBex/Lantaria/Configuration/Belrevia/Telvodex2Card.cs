@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
@@ -265,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
                         // Switching to Direct happens before ManagedBy is set to this, while
                         // removal clears ManagedBy before resetting the mode to None, so the pair
                         // is set in mirror order in the two handlers.
-                        card.ManagedByMode = Vm600ManagedByMode.Direct;
+                        card.ManagedByMode = Vm600ManagedByMode.OtherCardInRack;
                         card.ManagedBy = this;
                     }
                 }
@@ -287,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
                         // Releases the card from this manager. Without this, a card taken out of
                         // ManagedCards would still point back to this instance.
                         card.ManagedBy = null;
-                        card.ManagedByMode = Vm600ManagedByMode.None;
+                        card.ManagedByMode = Vm600ManagedByMode.Server;
                     }
                 }
             }
@@ -369,16 +368,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
             this.ValidateProperty(n => Fieldbus, ValidationResultLevel.Error, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new NotNullValidator<Telvodex2Card, string>(), results);
             // NotNullValidator above catches null and this catches the empty string. Both report
             // FieldbusEmpty, so a null and an empty Fieldbus give the same message.
-            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.Error, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new StringLengthValidator<Telvodex2Card>(minLength: 1), results);
+            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.Error, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new StringLengthValidator<Telvodex2Card>(1, null), results);
 
             // Only active cards count toward the limit of two. With three managed cards of which
             // one is inactive the count is 2 and the check passes.
             this.ValidateProperty<Telvodex2Card, IEnumerable<IVm600ManageableCard>>(c => c.ManagedCards, ValidationResultLevel.Error, ValidationResultMessageProvider.TooManyManagedCards, "ManagedCards",
-                                                  new CountValidator<Telvodex2Card, IVm600ManageableCard>(ComparisonOperator.LessThanOrEqual, 2, null, null, c => c.IsActive), results);
+                                                  new CountValidator<Telvodex2Card, IVm600ManageableCard>(ComparisonOperator.LessOrEqual, 2, null, null, c => c.IsActive), results);
 
             // Only one active card of this type is allowed in the rack
             Rack.ValidateProperty<Vm600Rack, IEnumerable<Vm600RackCompatibleCard>>(c => c.Cards.OfType<Telvodex2Card>(), ValidationResultLevel.Error, ValidationResultMessageProvider.TooMuchTelvodex2Cards, "Rack",
-                             new CountValidator<Vm600Rack, Vm600RackCompatibleCard>(ComparisonOperator.LessThanOrEqual, 1, null, null, c => (c.IsActive && c is Telvodex2Card)), results);
+                             new CountValidator<Vm600Rack, Vm600RackCompatibleCard>(ComparisonOperator.LessOrEqual, 1, null, null, c => (c.IsActive && c is Telvodex2Card)), results);
 
             #endregion
         }
