@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.ObjectDefinition.Commands;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils;
 

@@ -60,12 +60,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
         {
           output.Position = 0L;
           MemoryStream decompressed = new MemoryStream();
-          MNAJSPXWPH.JRSXMMNOOO((Stream) output, (Stream) decompressed);
+          HiddenResourceStream.Unpack((Stream) output, (Stream) decompressed);
           output = decompressed;
         }
       }
       else if ((int) flags == 1)
-        MNAJSPXWPH.JRSXMMNOOO(reader.BaseStream, (Stream) output);
+        HiddenResourceStream.Unpack(reader.BaseStream, (Stream) output);
       else
         CopyStream(reader.BaseStream, (Stream) output);
       // Rewinds so callers read from the start of the decoded data.

@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
         /// </summary>
         /// <param name="items">The items.</param>
         /// <param name="defaultItemName">Default name of the item.</param>
-        public static string GetIncrementalDefaultName(IEnumerable<IConfigurationNode> items, string defaultItemName)
+        public static string GetIncrementalDefaultName(this IEnumerable<IConfigurationNode> items, string defaultItemName)
         {
             // Returns the first free name in the sequence; example: with "Item1" and "Item2"
             // taken, it returns "Item3".

@@ -11,6 +11,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items
       Addition,
       Update,
       Deletion,
+      ExpiredAdded,
       Added = Addition,
       Add = Addition,
       ItemAdded = Addition,

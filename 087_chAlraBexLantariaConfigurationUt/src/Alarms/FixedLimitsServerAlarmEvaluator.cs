@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Alarms
             this._severities = this._alarm.Regions.ToArray();
             // Limits are converted into the rectifier of the measured data, so that they can be
             // compared directly with the item amplitude.
-            this._limits = this._alarm.Limits.Select(this.GetReferenceValue).ToArray();
+            this._limits = this._alarm.Limits.Select(limit => this.GetReferenceValue(new PhysicalValue(limit, this._alarm.Limits.GetLimitsUnit()))).ToArray();
 
             this._limitsOrder = DetermineOrder(this._limits);
 

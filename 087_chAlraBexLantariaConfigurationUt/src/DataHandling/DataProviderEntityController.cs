@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using System;
 using System.Linq;
 using System.Collections.Generic;

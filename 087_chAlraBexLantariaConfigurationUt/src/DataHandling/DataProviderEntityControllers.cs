@@ -688,7 +688,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                                     // A notification whose type is the enum default is treated
                                     // like Created, so an item with no explicit type still
                                     // replaces the cached value.
-                                    case default(LantariaItemNotificationType):
                                     case LantariaItemNotificationType.Created:
                                     {
                                         _itemCache[eventItem.EntityIdentifier] = eventItem;
@@ -739,7 +738,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                             {
                                 switch (stateItemNotification.NotificationInformation.NotificationType)
                                 {
-                                    case default(LantariaItemNotificationType):
                                     case LantariaItemNotificationType.Created:
                                     {
                                         _itemCache[stateItem.EntityIdentifier] = stateItem;

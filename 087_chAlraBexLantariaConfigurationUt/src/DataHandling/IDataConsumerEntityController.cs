@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
         /// <param name="item">LANTARIA item.</param>
         /// <param name="itemNotificationInformation">the item notification information containing the identifier of the consumer that asked the item to send him notifications.</param>
         /// <returns>true if the itemNotificationInformation contains the identifier of the consumer that is associated with this instance of IDataConsumerEntityController.</returns>
-        bool AskedByConsumer(DataCreationFlag dataCreationFlag, ILantariaItem item, IItemNotificationInformation itemNotificationInformation);
+        bool AskedByConsumer(DataCreationFlag dataCreationFlag, ILantariaItem item, IItemNotificationInformation itemNotificationInformation = null);
 
         /// <summary>Send current <see cref="IEntityController.EntityIdentifier"/> to <see cref="IDataProvider"/>.</summary>
         void GetCurrentValues();

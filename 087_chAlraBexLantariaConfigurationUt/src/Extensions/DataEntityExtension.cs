@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 		public static RotationDirection GetRotationDirection(this IDataEntity dataEntity)
 		{
 			// A null entity or an entity without a point gives Undefined instead of throwing.
-			return dataEntity?.Point == null ? RotationDirection.Undefined : GetRotationDirection(dataEntity.Point);
+			return dataEntity?.Point == null ? RotationDirection.Unknown : GetRotationDirection(dataEntity.Point);
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 		{
 			var component = point.AssociatedMachineryNode;
 			// Undefined also covers a point that is not attached to any machinery node.
-			return component?.GetMachineryRotationDirection() ?? RotationDirection.Undefined;
+			return component?.GetMachineryRotationDirection() ?? RotationDirection.Unknown;
 		}
 
 		/// <summary>

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 					amplitudeValue = phasorItem.AmplitudeValue;
 					amplitudeRectifier = phasorItem.AmplitudeRectifier;
 					break;
-				case AnalysisParameterType.Cartesian:
+				case AnalysisParameterType.CartesianPair:
 					var cartesianPairItem = (CartesianPairAnalysisParameterItem)item;
 					// This looks up the extension for the pair type. Without one it binds back to
 					// this method and, because the type is still Cartesian, recurses until the
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 					var phasorItem = (PhasorAnalysisParameterItem)item;
 					amplitude = new MeasuredPhysicalValue(phasorItem.AmplitudeValue, phasorItem.AmplitudeRectifier);
 					return true;
-				case AnalysisParameterType.Cartesian:
+				case AnalysisParameterType.CartesianPair:
 					var cartesianPairItem = (CartesianPairAnalysisParameterItem)item;
 					// A combined amplitude is built only when both axes share rectifier and unit.
 					// The result keeps the X unit and rectifier, so no conversion is involved.

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Helpers
             }
 
             var referenceDirection = string.Empty;
-            var contextNode = entity.Point.AssociatedMachineryNode;
+            IConfigurationNode contextNode = entity.Point.AssociatedMachineryNode;
             // Walks up the machinery tree and uses the nearest enclosing shaft. The result is
             // empty when there is no point or no shaft above it.
             while (contextNode != null)

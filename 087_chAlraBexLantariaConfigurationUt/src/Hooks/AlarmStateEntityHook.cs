@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Visitor;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.Hooks;

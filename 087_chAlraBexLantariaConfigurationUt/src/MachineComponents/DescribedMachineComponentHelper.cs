@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Measurement;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.UndoRedo;
 
@@ -157,7 +156,7 @@ public static class DescribedMachineComponentHelper
         {
 
             Name =  machineTrain.Machines.GetIncrementalDefaultName(ConfigurationNodeTypeProvider.Machine.Name),
-            CustomRotationDirection = RotationDirection.UseSpeedSensorRotationDirection,
+            CustomRotationDirection = RotationDirection.InheritedRotationDirection,
             Color = GetNewMachineColor(machineTrain, availableMachineColors)
         };
 

@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
-using ch.AlraBex.Lantaria.Common.Configuration.Hook.Options;
+using ch.AlraBex.Lantaria.Configuration.Utils.Hooks;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.RemoveReference
 {

@@ -27,19 +27,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 
 		public bool IsCurrentApplicationSettings { get; private set; }
 
-		[LantariaSetting("Environment.TechnicalLogging.RootLogger", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Instance)]
+		[LantariaSetting("Environment.TechnicalLogging.RootLogger", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication)]
 		public LoggerPreferences RootLoggerPreferences { get; set; }
 
-		[LantariaSetting("Environment.TechnicalLogging.Loggers", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Instance)]
+		[LantariaSetting("Environment.TechnicalLogging.Loggers", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication)]
 		public LoggerPreferencesSet LoggersPreferencesSet { get; set; }
 
 		private LantariaTechnicalLogSettings(string applicationName)
-			: base(loadFromUserScope: false)
+			: base(load: false)
 		{
 			// A null or empty name falls back to the current application, and
 			// IsCurrentApplicationSettings compares against it.
 			applicationName = ((!string.IsNullOrEmpty(applicationName)) ? applicationName : GetApplicationName());
-			base.Load(applicationName, loadInApplicationScope: true);
+			base.Load(applicationName, buildFileName: true);
 			IsCurrentApplicationSettings = applicationName == GetApplicationName();
 			ApplicationName = applicationName;
 		}
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 
 		public override void Reload()
 		{
-			Load(ApplicationName, loadInApplicationScope: true);
+			Load(ApplicationName, buildFileName: true);
 		}
 
 		public void CopyFrom(LantariaTechnicalLogSettings source)
@@ -220,9 +220,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 				return NLog.LogLevel.Fatal;
 			case LoggingLevel.Error:
 				return NLog.LogLevel.Error;
-			case LoggingLevel.Warn:
+			case LoggingLevel.Warning:
 				return NLog.LogLevel.Warn;
-			case LoggingLevel.Info:
+			case LoggingLevel.Information:
 				return NLog.LogLevel.Info;
 			case LoggingLevel.Debug:
 				return NLog.LogLevel.Debug;

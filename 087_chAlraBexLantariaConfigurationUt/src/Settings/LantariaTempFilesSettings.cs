@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 
 		public event Action LantariaTempFilesSettingsChanged;
 
-		[LantariaSetting("Environment.TemporaryFiles.StorageLocation", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Instance)]
+		[LantariaSetting("Environment.TemporaryFiles.StorageLocation", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication)]
 		public string StorageLocation { get; set; }
 
 		public static LantariaTempFilesSettings Instance
@@ -35,10 +35,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 		}
 
 		private LantariaTempFilesSettings()
-			: base(loadFromUserScope: true)
+			: base(load: true)
 		{
 			// The default folder is created on first use so callers can write to it directly.
-			StorageLocation = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.AppData, "fenviLia/LANTARIA"), "Temp");
+			StorageLocation = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData, "fenviLia/LANTARIA"), "Temp");
 			if (!Directory.Exists(StorageLocation))
 			{
 				Directory.CreateDirectory(StorageLocation);

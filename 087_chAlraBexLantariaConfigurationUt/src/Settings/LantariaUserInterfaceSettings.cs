@@ -18,16 +18,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 
 		public bool IsCurrentApplicationSettings { get; private set; }
 
-		[LantariaSetting("Environment.UserInterface", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Instance)]
+		[LantariaSetting("Environment.UserInterface", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication)]
 		public UserInterfacePreferences Preferences { get; set; }
 
 		public event EventHandler<UserInterfacePreferences> PreferencesChanged;
 
 		private LantariaUserInterfaceSettings(string applicationName)
-			: base(loadFromUserScope: false)
+			: base(load: false)
 		{
 			applicationName = ((!string.IsNullOrEmpty(applicationName)) ? applicationName : GetApplicationName());
-			base.Load(applicationName, loadInApplicationScope: true);
+			base.Load(applicationName, buildFileName: true);
 			IsCurrentApplicationSettings = applicationName == GetApplicationName();
 			ApplicationName = applicationName;
 			// No handler can be attached while the constructor runs, so this notification is only
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 		/// </summary>
 		public override void Reload()
 		{
-			Load(ApplicationName, loadInApplicationScope: true);
+			Load(ApplicationName, buildFileName: true);
 			if (this.PreferencesChanged != null)
 			{
 				this.PreferencesChanged(this, Preferences);

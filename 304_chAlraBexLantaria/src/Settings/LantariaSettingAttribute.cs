@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Settings
     /// and set the property accordingly.
     /// </remarks>
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
-    public class LantariaSettingAttribute : Attribute
+    public partial class LantariaSettingAttribute : Attribute
     {
         /// <summary>
         /// A setting name is dot-separated segments, each starting with a letter and continuing

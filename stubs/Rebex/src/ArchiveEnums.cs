@@ -4,7 +4,8 @@ namespace Rebex.IO.Compression
 	public enum ArchiveOpenMode
 	{
 		Open,
-		CreateNew
+		CreateNew,
+		Create
 	}
 
 	public enum ArchiveAccessMode
@@ -15,7 +16,8 @@ namespace Rebex.IO.Compression
 
 	public enum ArchiveSaveMode
 	{
-		Default
+		Default,
+		Overwrite
 	}
 
 	public enum ArchiveProblemType
@@ -27,7 +29,8 @@ namespace Rebex.IO.Compression
 	public enum CompressionMethod
 	{
 		Stored,
-		Deflate
+		Deflate,
+		Deflate64
 	}
 
 	public enum EncryptionAlgorithm

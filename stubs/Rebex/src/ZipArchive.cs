@@ -33,7 +33,7 @@ namespace Rebex.IO.Compression
 			{
 				throw new ArgumentNullException("archivePath");
 			}
-			FileMode fileMode = openMode == ArchiveOpenMode.CreateNew ? FileMode.CreateNew : FileMode.Open;
+			FileMode fileMode = openMode == ArchiveOpenMode.CreateNew ? FileMode.CreateNew : (openMode == ArchiveOpenMode.Create ? FileMode.Create : FileMode.Open);
 			if (openMode == ArchiveOpenMode.Open && !File.Exists(archivePath))
 			{
 				throw new ZipException("Archive '" + archivePath + "' not found.", ArchiveProblemType.ItemNotFound);

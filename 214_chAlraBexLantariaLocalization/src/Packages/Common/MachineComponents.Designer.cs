@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class MachineComponents {
+    public partial class MachineComponents {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.PhysicalQuantities;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers.PhysicalValueDecimals;

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration;
+
+public enum DataCategory
+{
+	Unknow,
+	SinglePoint,
+	Collected
+}
