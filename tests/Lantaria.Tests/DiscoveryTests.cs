@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Lantaria.Discovery.Bonjour.DataModel.Messages;
+using Lantaria.Discovery.Bonjour.DataModel.Names;
+using Lantaria.Discovery.Bonjour.DataModel.Serialization;
+using NetMulticastDNS.Messages;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+	public class DiscoveryTests
+	{
+		[Fact]
+		public void MulticastDnsQueryIsWrittenInDnsWireFormatAndReadBack()
+		{
+			var flags = new MessageHeaderFlags(queryResponseFlag: false, operationCode: OperationCode.Query, isTruncated: false, authoritativeAnswer: false, recursionDesired: false, availableRecursion: false, responseCode: ResponseCode.NoError);
+			var questions = new List<Question>
+			{
+				new Question(new SimpleName("_xnp-main._tcp.local"), InternetClassType.PTR, QClass.Internet),
+				new Question(new SimpleName("_xnp-sysconfig._tcp.local"), InternetClassType.PTR, QClass.Internet)
+			};
+			var query = new Message(new MessageHeader(MessageId.MessageIdZero, flags, 2, 0, 0, 0), questions);
+
+			var stream = new MemoryStream();
+			using (var serializer = new StreamSerializer(stream))
+			{
+				query.WriteToStream(serializer);
+			}
+			byte[] bytes = stream.ToArray();
+
+			// RFC 1035 4.1.1 header: id 0 (RFC 6762 18.1), flags 0 for a standard query, QDCOUNT 2 big-endian.
+			Assert.Equal(new byte[] { 0, 0, 0, 0, 0, 2, 0, 0, 0, 0, 0, 0 }, bytes.Take(12).ToArray());
+			// Length-prefixed labels ending in the root label, then QTYPE PTR (12) and QCLASS IN (1).
+			Assert.Equal(9, bytes[12]);
+			Assert.Equal(new byte[] { 4, (byte)'_', (byte)'t', (byte)'c', (byte)'p', 5 }, bytes.Skip(22).Take(6).ToArray());
+			Assert.Equal(new byte[] { 0, 0, 12, 0, 1 }, bytes.Skip(33).Take(5).ToArray());
+			// RFC 1035 4.1.4: the repeated suffix "_tcp.local" becomes a pointer to offset 22.
+			Assert.Equal(14, bytes[38]);
+			Assert.Equal(new byte[] { 0xC0, 22, 0, 12, 0, 1 }, bytes.Skip(53).ToArray());
+
+			Message decoded;
+			using (var deserializer = new StreamDeserializer(new MemoryStream(bytes)))
+			{
+				decoded = new Message(deserializer);
+			}
+
+			Assert.False(decoded.Header.Flags.IsResponse);
+			Assert.Equal(OperationCode.Query, decoded.Header.Flags.OperationCode);
+			Assert.Equal(0, decoded.Header.MessageId.Value);
+			Assert.Equal(questions, decoded.Questions.ToList());
+			Assert.Equal("_xnp-sysconfig._tcp.local", decoded.Questions.Last().Name.GetFullName());
+			Assert.Empty(decoded.Answers);
+		}
+	}
+}
