@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Discovery
+{
+	public class LantariaServerNetworkNodeService : LanneNoNetworkNodeService
+	{
+	}
+}
