@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
 {
-    public static class ConfigurationValidable
+    public static partial class ConfigurationValidable
     {
         public static void ValidateNodeAttributes(IConfigurationNode node, ValidationResultCollection results)
         {

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             {
                 // One representative entity is listed per duplicated Id. For example, if Id A
                 // appears in three groups, A is listed once.
-                return new object[] { string.Join(Resources.Comma, duplicateEntities.Select(e => e.Name)) };
+                return new object[] { string.Join(ch.AlraBex.Lantaria.DurationCounters.Properties.Resources.Comma, duplicateEntities.Select(e => e.Name)) };
             }
             return Array.Empty<object>();
         }

@@ -10,7 +10,6 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-    using ch.AlraBex.Lantaria.Persistance.Definitions.PersistedProperty;
     using ch.AlraBex.Lantaria.DurationCounters;
 
     /// <summary>

@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             // accepted and an eleventh gives a warning.
             this.ValidateProperty(f => f.DurationCounterEntitiesGroups, ValidationResultLevel.Warning,
                 DurationCountersValidationResultMessageProvider.TooManyThresholdsPerDataCountersGroup, "InputEntities",
-                new CountValidator<DurationCountersGroup, DurationCountersEntitiesGroup>(ComparisonOperator.Lower,
+                new CountValidator<DurationCountersGroup, DurationCountersEntitiesGroup>(ComparisonOperator.Less,
                     MAX_DURATION_COUNTER_ENTITIES_GROUPS, CountValidator<DurationCountersEntitiesGroup>.IsNotLocalyDisabled), results);
 
             // At least one enabled threshold group is required; a group whose thresholds are all
@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             this.ValidateProperty(p => p.InputEntities.Select(e => e.PhysicalQuantity).Distinct(),
                                   ValidationResultLevel.Warning,
                                   DurationCountersValidationResultMessageProvider.EntitiesWithDifferentPhysicalQuantities, "InputEntities",
-                                  new CountValidator<DurationCountersGroup, PhysicalQuantity>(ComparisonOperator.Lower, 1), results);
+                                  new CountValidator<DurationCountersGroup, PhysicalQuantity>(ComparisonOperator.Less, 1), results);
 
             // An empty input list is an error.
             this.ValidateProperty(p => p.InputEntities,

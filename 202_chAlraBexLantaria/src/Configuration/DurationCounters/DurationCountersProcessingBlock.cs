@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Common.Discovery;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
@@ -130,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 
         PointType IPoint.PointType
         {
-            get { return PointType.Single; }
+            get { return PointType.SinglePoint; }
         }
 
         /// <inheritdoc />
@@ -292,13 +291,13 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             this.ValidateProperty<DurationCountersProcessingBlock, IEnumerable<DurationCountersGroup>>(configProperty => configProperty.DurationCountersGroups, ValidationResultLevel.Information, new DuplicateInputEntitiesValidator(), results);
             // The count must be at least 0, which any group count meets, so the check always
             // passes.
-            this.ValidateProperty<DurationCountersProcessingBlock, IEnumerable<DurationCountersGroup>>(configProperty => configProperty.DurationCountersGroups, ValidationResultLevel.Information, DurationCountersValidationResultMessageProvider.NoDurationCountersGroupDefined, new CountValidator<DurationCountersProcessingBlock, DurationCountersGroup>(ComparisonOperator.GreaterOrEqual, 0, CountValidator<DurationCountersGroup>.IsNotLocalyDisabled), results);
+            this.ValidateProperty<DurationCountersProcessingBlock, IEnumerable<DurationCountersGroup>>(configProperty => configProperty.DurationCountersGroups, ValidationResultLevel.Information, DurationCountersValidationResultMessageProvider.NoDurationCountersGroupDefined, new CountValidator<DurationCountersProcessingBlock, DurationCountersGroup>(ComparisonOperator.GreaterOrEquals, 0, CountValidator<DurationCountersGroup>.IsNotLocalyDisabled), results);
 
             base.ValidateNode(results);
         }
 
         /// <inheritdoc />
-        protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+        protected override void CopyFrom(ConfigurationNode sourceNode, Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
         {
             // The base state is copied first. The groups are then filled with clones from the
             // clone manager, so the copy never shares group instances with the source.

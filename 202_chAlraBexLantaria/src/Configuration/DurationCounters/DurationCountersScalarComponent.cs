@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
         /// The base constructor receives the entity before the null check runs.
         /// </summary>
         public DurationCountersScalarComponent(IStaticDataEntity entity)
-            : base(entity, _scalarGuid, ScalarComponentDimension.NoDimension)
+            : base(entity, _scalarGuid, ScalarComponentDimension.Amplitude)
         {
             if (entity == null)
             {

@@ -10,9 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-    using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml.V78;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
-    using ch.AlraBex.Lantaria.Persistance.Definitions.PersistedProperty;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using AppConfiguration = ch.AlraBex.Lantaria.Common.Configuration;
     using ConfigurationProperties = ch.AlraBex.Lantaria.Common.Configuration.Properties;

@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Discovery;
 using ch.AlraBex.Lantaria.DurationCounters.Properties;
 using ch.AlraBex.Lantaria.Resources;
 

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Data.DurationCounters
         /// </summary>
         public static string ToLocalizedString(this DataFlags flags)
         {
-            string flagsString = Resources.DataFlags_None;
+            string flagsString = ch.AlraBex.Lantaria.DurationCounters.Properties.Resources.DataFlags_None;
 
             return flagsString;
         }

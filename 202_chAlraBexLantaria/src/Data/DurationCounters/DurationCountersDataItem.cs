@@ -5,10 +5,8 @@ namespace ch.AlraBex.Lantaria.Data.DurationCounters
 
     using ProtoBuf;
 
-    using LantariaColors = ch.AlraBex.Lantaria.Common.Configuration.Colors;
     using ch.AlraBex.Lantaria.Common.Configuration.Items;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-    using ch.AlraBex.Lantaria.DataModel.ChannelDiagnostic;
 
     using ch.AlraBex.Lantaria.DurationCounters;
 

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
+{
+	public abstract partial class ProcessingBlock
+	{
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
+{
+	public enum WarningDisabledChildItemTypeLabel
+	{
+		DuratioCountersGroup
+	}
+}
