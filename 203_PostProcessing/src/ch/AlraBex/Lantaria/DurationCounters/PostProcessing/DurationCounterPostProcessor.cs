@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.DurationCounters;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.DataClipping;
 using ch.AlraBex.Lantaria.DurationCounters.PostProcessing;
 using System;
 using System.Collections.Concurrent;
