@@ -1,7 +1,5 @@
-using ch.AlraBex.Simulation.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
-using ch.AlraBex.Lantaria.Common.Configuration.ImportExport.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentProcessingBlockCompatibility;
 using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;

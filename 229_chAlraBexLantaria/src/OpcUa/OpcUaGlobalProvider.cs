@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using ch.AlraBex.Simulation.Interfaces;
 using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.OpcUa

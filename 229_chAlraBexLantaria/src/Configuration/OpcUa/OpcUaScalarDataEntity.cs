@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         /// <summary>
         /// Any value not greater than zero, including a negative one, gives a warning here.
         /// </summary>
-        [ComparisonValidation(0F, LogicalOperation.GreaterThan, "73C0A6B0-5370-406A-9231-E9E17739E0D3", ValidationResultLevel.Warning)]
+        [ComparisonValidation(0F, LogicalOperation.More, "73C0A6B0-5370-406A-9231-E9E17739E0D3", ValidationResultLevel.Warning)]
         [LocalizedDisplayName(typeof(Localization.Packages.Common.Measurements), "ScaleFactor")]
         public float ScaleFactor
         {

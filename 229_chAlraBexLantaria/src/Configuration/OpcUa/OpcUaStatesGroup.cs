@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         /// <summary>
         /// Gets or sets all states.
         /// </summary>
-        [CountValidation (LogicalOperation.GreaterThan, 0, "D8E2F702-464E-4AAF-BA6F-245EAA36E2E1", Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [CountValidation (LogicalOperation.More, 0, "D8E2F702-464E-4AAF-BA6F-245EAA36E2E1", Common.Configuration.Validation.ValidationResultLevel.Error)]
         [OpcUaLicenseClientTagsAndStatesCountValidation("D032327F-A6FF-409F-9468-0A70103B8329")]
         [LocalizedDisplayName(typeof(OpcUaTexts), nameof(OpcUaTexts.States))]
         [NotNull]

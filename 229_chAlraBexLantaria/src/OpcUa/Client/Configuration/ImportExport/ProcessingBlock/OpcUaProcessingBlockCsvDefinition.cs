@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Csv;
-using ch.AlraBex.Lantaria.Localization.View.OpcUa.Scalar;
-using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.Alarms;
-using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.Scalar;
 using Opc.Ua;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.ProcessingBlock

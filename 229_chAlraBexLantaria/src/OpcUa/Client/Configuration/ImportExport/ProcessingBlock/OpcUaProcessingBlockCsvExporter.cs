@@ -4,10 +4,8 @@ using System.Linq;
 using System.Text;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.Scalar;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.Csv;
-using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.Alarms;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.ProcessingBlock
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
-using ch.AlraBex.Windows.Logging;
 using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;

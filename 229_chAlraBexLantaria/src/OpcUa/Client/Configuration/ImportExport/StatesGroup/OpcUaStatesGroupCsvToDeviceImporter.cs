@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Windows.Logging;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
 using ch.AlraBex.Lantaria.OpcUa.Properties;

@@ -1,0 +1,30 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
+using ch.AlraBex.Lantaria.Configuration.OpcUa;
+using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
+
+namespace ch.AlraBex.Lantaria.OpcUa.Serialization;
+
+public static class SerializationRegister
+{
+	public static void RegisterDefinitions()
+	{
+		ConfigurationPersistanceManager.Instance.UpgradeManager.RegisterPackageUpgrade(OpcUaGlobalProvider.PackageId, ch.AlraBex.Lantaria.OpcUa.SerializationVersionConversions.SerializationVersionConversions.GetPackagesUpgrades());
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaDevice.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaProcessingBlock.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaDataEntity.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaStaticDataEntity.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaScalarDataEntity.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaAmplitudeScalarComponent.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaStatesGroup.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaStateEntity.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaBooleanStateEntity.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcUaServer.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.Slot<OpcUaProcessingBlock>.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.SlotCollection<OpcUaProcessingBlock>.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.Slot<OpcUaStatesGroup>.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.SlotCollection<OpcUaStatesGroup>.PersistanceDefinition);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<OpcUaSecurityPolicy>(typeof(OpcUaSecurityPolicy).FullName);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<OpcUaMessageSecurityMode>(typeof(OpcUaMessageSecurityMode).FullName);
+		ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<OpcUaTimestamping>(typeof(OpcUaTimestamping).FullName);
+	}
+}
