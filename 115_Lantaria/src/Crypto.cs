@@ -152,13 +152,13 @@ internal class ResourceDecryptor
             {
                 memoryStream.Position = 0L;
                 MemoryStream decompressedStream = new MemoryStream();
-                WSUFHMIVUV.SCNLJAUVXL(memoryStream, decompressedStream);
+                HiddenResourceStream.Unpack(memoryStream, decompressedStream);
                 memoryStream = decompressedStream;
             }
         }
         else if (flags == 1)
         {
-            WSUFHMIVUV.SCNLJAUVXL(reader.BaseStream, memoryStream);
+            HiddenResourceStream.Unpack(reader.BaseStream, memoryStream);
         }
         else
         {
@@ -199,8 +199,6 @@ internal class ResourceDecryptor
         }
     }
 }
-internal struct IntPair
+internal partial struct IntPair
 {
-    public int First;
-    public int Second;
 }

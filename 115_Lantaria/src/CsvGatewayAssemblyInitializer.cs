@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Initialization;
 /// Runs the package registrations; the global provider comes first so its resource providers exist
 /// before later registrations can use them.
 /// </summary>
-internal class CsvGatewayAssemblyInitializer : IAssemblyInitializer
+internal partial class CsvGatewayAssemblyInitializer : IAssemblyInitializer
 {
     public void InitializeAssembly()
     {

@@ -1,7 +1,7 @@
 /// <summary>
 /// Mutable value type: assignment and passing copy both fields.
 /// </summary>
-internal struct IntPair
+internal partial struct IntPair
 {
     public int First;
     public int Second;

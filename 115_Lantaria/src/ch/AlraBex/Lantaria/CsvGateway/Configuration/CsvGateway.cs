@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
         /// Scalar settings are copied by reference. Processing blocks are taken from the clone
         /// manager so that the copy holds cloned children instead of sharing the source blocks.
         /// </summary>
-        protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+        protected override void CopyFrom(ConfigurationNode sourceNode, Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
         {
             base.CopyFrom(sourceNode, cloneManager);
             // A source of another gateway type contributes only the base-class state.
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             // Only enabled blocks count; a gateway whose blocks are all disabled gets the same
             // warning as one with none.
             this.ValidateProperty(g => g.ProcessingBlocks.Where(pb => !pb.IsDisabled), ValidationResultLevel.Warning, CsvGatewayValidationResultMessageProvider.GatewayHasNoProcessingBlocks, "ProcessingBlocks",
-                new CountValidator<CsvGateway, CsvGatewayProcessingBlock>(ComparisonOperator.GreaterThan, 0, CountValidator<CsvGatewayProcessingBlock>.IsNotLocalyDisabled), results);
+                new CountValidator<CsvGateway, CsvGatewayProcessingBlock>(ComparisonOperator.Greater, 0, CountValidator<CsvGatewayProcessingBlock>.IsNotLocalyDisabled), results);
 
             // Block names must be unique within the gateway, disabled blocks included.
             this.ValidateProperty(g => g.ProcessingBlocks.Select(e => e.Name), ValidationResultLevel.Error, CsvGatewayValidationResultMessageProvider.GatewayContainsDuplicateProcessingBlocks, "ProcessingBlocks", new UniqueSequenceValidator<CsvGateway, string?>(), results);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Csv;
+using ch.AlraBex.Lantaria.Configuration;
 
 namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 {

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Representations;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.CsvGateway.Configuration

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Representations;
 
 namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 {

@@ -114,12 +114,12 @@ public sealed class CsvGatewayScalarDataItem : CsvGatewayStaticDataItem, ILantar
     /// <summary>
     /// Returns null when the stored configuration is absent or not of type T.
     /// </summary>
-    protected override T? GetConfiguration<T>()
+    protected override T GetConfiguration<T>()
     {
         return _configuration as T;
     }
 
-    protected override void SetConfiguration<T>(T? configuration)
+    protected override void SetConfiguration<T>(T configuration)
     {
         // Any configuration that is not a CsvGatewayScalarDataEntity is silently stored as null.
         _configuration = configuration as CsvGatewayScalarDataEntity;

@@ -130,14 +130,14 @@ public class CsvGatewayVectorDataItem : CsvGatewayStaticDataItem, ILantariaVecto
     #region implementations LantariaDataItemBase<IScalarDataEntity>
 
     /// <inheritdoc/>
-    protected override T? GetConfiguration<T>()
+    protected override T GetConfiguration<T>()
     {
         // Returns null when no configuration is set or when it is not of type T.
         return _configuration as T;
     }
 
     /// <inheritdoc/>
-    protected override void SetConfiguration<T>(T? configuration)
+    protected override void SetConfiguration<T>(T configuration)
     {
         // Only a CsvGatewayVectorDataEntity is kept; any other type clears the field to null.
         _configuration = configuration as CsvGatewayVectorDataEntity;
