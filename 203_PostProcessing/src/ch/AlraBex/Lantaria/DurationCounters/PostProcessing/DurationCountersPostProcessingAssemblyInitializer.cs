@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DurationCounters.PostProcessing
 		/// </summary>
 		public void InitializeAssembly()
 		{
-			OHXVTWGNUH.RegisterDefinitions();
+			SerializationRegister.RegisterDefinitions();
 		}
 		#endregion IAssemblyInitializer Members
 	}
