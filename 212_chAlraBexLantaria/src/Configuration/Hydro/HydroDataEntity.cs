@@ -20,7 +20,6 @@ using ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.Validation;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Serialization.Factory;
 using HydroResources = ch.AlraBex.Lantaria.Localization.Packages.Hydro.Hydro;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro;

@@ -8,19 +8,16 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
-using ch.AlraBex.Lantaria.Common.Configuration.ValueObjects.Constraints;
-using ch.AlraBex.Lantaria.Common.Configuration.Transport.Serialization;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Shared.Measurement;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
     /// <summary>
     /// Fixed Limit Server Alarm for Hydro Static Entity
     /// </summary>
-    public sealed class HydroFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit
+    public sealed class HydroFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit, ILimitRegionContainer
     {
 
         #region Fields

@@ -1,8 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.SystemsUtils;
-using ch.AlraBex.Lantaria.Configuration.Hydro.MeasurementTemplates.Probes.vdI;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

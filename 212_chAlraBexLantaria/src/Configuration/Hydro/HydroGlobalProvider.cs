@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// The device type and package id mark the module's configuration, so changing either one
         /// disconnects existing stored data from this module.
         /// </summary>
-        public static readonly DeviceType DeviceType = new DeviceType(new Guid(global::NDVVEXNIPY.XEFGMNALMO(18751)));
+        public static readonly DeviceType DeviceType = new DeviceType(new Guid(global::StringTable.Get(18751)));
 
         public static readonly PackageIdentifier PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid("f977538e-ab30-438b-97d1-3331a3039e72"));
 
@@ -28,73 +28,73 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// </summary>
         public const int PROBE_SORT_INDEX = 0;
 
-        public static readonly Guid DataEntityLayerPoleNGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18913));
+        public static readonly Guid DataEntityLayerPoleNGapMeasurementId = new Guid(global::StringTable.Get(18913));
 
-        public static readonly Guid DataEntityLayerRotorSignatureMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18539));
+        public static readonly Guid DataEntityLayerRotorSignatureMeasurementId = new Guid(global::StringTable.Get(18539));
 
-        public static readonly Guid DataEntityLayerMinimumGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18582));
+        public static readonly Guid DataEntityLayerMinimumGapMeasurementId = new Guid(global::StringTable.Get(18582));
 
-        public static readonly Guid DataEntityLayerMaximumGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18603));
+        public static readonly Guid DataEntityLayerMaximumGapMeasurementId = new Guid(global::StringTable.Get(18603));
 
-        public static readonly Guid DataEntityLayerAverageGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18246));
+        public static readonly Guid DataEntityLayerAverageGapMeasurementId = new Guid(global::StringTable.Get(18246));
 
-        public static readonly Guid DataEntityLayerRotorEccentricityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18273));
+        public static readonly Guid DataEntityLayerRotorEccentricityMeasurementId = new Guid(global::StringTable.Get(18273));
 
-        public static readonly Guid DataEntityLayerRotorRoundnessMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18236));
+        public static readonly Guid DataEntityLayerRotorRoundnessMeasurementId = new Guid(global::StringTable.Get(18236));
 
-        public static readonly Guid DataEntityLayerRotorEllipticityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18391));
+        public static readonly Guid DataEntityLayerRotorEllipticityMeasurementId = new Guid(global::StringTable.Get(18391));
 
-        public static readonly Guid DataEntityLayerStatorEccentricityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18418));
+        public static readonly Guid DataEntityLayerStatorEccentricityMeasurementId = new Guid(global::StringTable.Get(18418));
 
-        public static readonly Guid DataEntityLayerStatorRoundnessMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18317));
+        public static readonly Guid DataEntityLayerStatorRoundnessMeasurementId = new Guid(global::StringTable.Get(18317));
 
-        public static readonly Guid DataEntityLayerStatorEllipticityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(18344));
+        public static readonly Guid DataEntityLayerStatorEllipticityMeasurementId = new Guid(global::StringTable.Get(18344));
 
-        public static readonly Guid DataEntityLayerStatorShapeMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(17987));
+        public static readonly Guid DataEntityLayerStatorShapeMeasurementId = new Guid(global::StringTable.Get(17987));
 
-        public static readonly Guid DataEntityProbePoleNGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(17950));
+        public static readonly Guid DataEntityProbePoleNGapMeasurementId = new Guid(global::StringTable.Get(17950));
 
-        public static readonly Guid DataEntityProbeRotorSignatureMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(17740));
+        public static readonly Guid DataEntityProbeRotorSignatureMeasurementId = new Guid(global::StringTable.Get(17740));
 
-        public static readonly Guid DataEntityProbeMinimumGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(17672));
+        public static readonly Guid DataEntityProbeMinimumGapMeasurementId = new Guid(global::StringTable.Get(17672));
 
-        public static readonly Guid DataEntityProbeMaximumGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(30716));
+        public static readonly Guid DataEntityProbeMaximumGapMeasurementId = new Guid(global::StringTable.Get(30716));
 
-        public static readonly Guid DataEntityProbeAverageGapMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(30602));
+        public static readonly Guid DataEntityProbeAverageGapMeasurementId = new Guid(global::StringTable.Get(30602));
 
-        public static readonly Guid DataEntityProbeRotorEccentricityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(30629));
+        public static readonly Guid DataEntityProbeRotorEccentricityMeasurementId = new Guid(global::StringTable.Get(30629));
 
-        public static readonly Guid DataEntityProbeRotorRoundnessMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(30272));
+        public static readonly Guid DataEntityProbeRotorRoundnessMeasurementId = new Guid(global::StringTable.Get(30272));
 
-        public static readonly Guid DataEntityProbeRotorEllipticityMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26801));
+        public static readonly Guid DataEntityProbeRotorEllipticityMeasurementId = new Guid(global::StringTable.Get(26801));
 
-        public static readonly Guid DataEntityProbeRotorShapeMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26444));
+        public static readonly Guid DataEntityProbeRotorShapeMeasurementId = new Guid(global::StringTable.Get(26444));
 
-        public static readonly Guid DataEntityFluxProbeShapeMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26471));
+        public static readonly Guid DataEntityFluxProbeShapeMeasurementId = new Guid(global::StringTable.Get(26471));
 
-        public static readonly Guid DataEntityFluxProbeSignatureMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26370));
+        public static readonly Guid DataEntityFluxProbeSignatureMeasurementId = new Guid(global::StringTable.Get(26370));
 
-        public static readonly Guid DataEntityFluxProbePoleNFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26589));
+        public static readonly Guid DataEntityFluxProbePoleNFluxMeasurementId = new Guid(global::StringTable.Get(26589));
 
-        public static readonly Guid DataEntityFluxProbeMinimumFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26616));
+        public static readonly Guid DataEntityFluxProbeMinimumFluxMeasurementId = new Guid(global::StringTable.Get(26616));
 
-        public static readonly Guid DataEntityFluxProbeMaximumFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26515));
+        public static readonly Guid DataEntityFluxProbeMaximumFluxMeasurementId = new Guid(global::StringTable.Get(26515));
 
-        public static readonly Guid DataEntityFluxProbeAverageFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26542));
+        public static readonly Guid DataEntityFluxProbeAverageFluxMeasurementId = new Guid(global::StringTable.Get(26542));
 
-        public static readonly Guid DataEntityFluxProbeTotalHarmonicDistortionMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26185));
+        public static readonly Guid DataEntityFluxProbeTotalHarmonicDistortionMeasurementId = new Guid(global::StringTable.Get(26185));
 
-        public static readonly Guid DataEntityFluxLayerCorrelationCoefficientMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26212));
+        public static readonly Guid DataEntityFluxLayerCorrelationCoefficientMeasurementId = new Guid(global::StringTable.Get(26212));
 
-        public static readonly Guid DataEntityFluxLayerCorrelationDistanceMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26165));
+        public static readonly Guid DataEntityFluxLayerCorrelationDistanceMeasurementId = new Guid(global::StringTable.Get(26165));
 
-        public static readonly Guid DataEntityFluxLayerPoleNFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26309));
+        public static readonly Guid DataEntityFluxLayerPoleNFluxMeasurementId = new Guid(global::StringTable.Get(26309));
 
-        public static readonly Guid DataEntityFluxLayerMinimumFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(26240));
+        public static readonly Guid DataEntityFluxLayerMinimumFluxMeasurementId = new Guid(global::StringTable.Get(26240));
 
-        public static readonly Guid DataEntityFluxLayerMaximumFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(25926));
+        public static readonly Guid DataEntityFluxLayerMaximumFluxMeasurementId = new Guid(global::StringTable.Get(25926));
 
-        public static readonly Guid DataEntityFluxLayerAverageFluxMeasurementId = new Guid(global::NDVVEXNIPY.XEFGMNALMO(25953));
+        public static readonly Guid DataEntityFluxLayerAverageFluxMeasurementId = new Guid(global::StringTable.Get(25953));
 
         /// <summary>
         /// Holds the same two ids as FluxLayerMeasurementsId.
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         static HydroGlobalProvider()
         {
             var resourceManager = new ResourceManager(typeof(HydroGlobalProvider));
-            LantariaResourceHelper.RegisterResourceProvider(global::NDVVEXNIPY.XEFGMNALMO(25916), resourceManager);
+            LantariaResourceHelper.RegisterResourceProvider(global::StringTable.Get(25916), resourceManager);
         }
 
         internal static void Register()
@@ -401,7 +401,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
             // Reached for every id outside the four group lists, including Guid.Empty; callers
             // that may pass such ids must catch this or check membership first.
-            throw new ArgumentOutOfRangeException(global::NDVVEXNIPY.XEFGMNALMO(25908), global::NDVVEXNIPY.XEFGMNALMO(26078));
+            throw new ArgumentOutOfRangeException(global::StringTable.Get(25908), global::StringTable.Get(26078));
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;
-using ch.AlraBex.Lantaria.Common.Configuration.NewSignalProcessingMapping;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
@@ -23,7 +22,6 @@ using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.Localization.Packages.Hydro;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Asn1.Core;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Utils;
-using ch.AlraBex.Lantaria.ObjectDefinition.ElementDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using SerializationTokens = ch.AlraBex.Lantaria.Common.Configuration.SerializationTokens;

@@ -1,8 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Configuration.Api.v1.Items.Metadata;
-using ch.AlraBex.Lantaria.Configuration.Snapshots.v1.Metadata;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro;
 

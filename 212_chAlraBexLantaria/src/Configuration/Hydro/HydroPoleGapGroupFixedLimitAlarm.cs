@@ -5,11 +5,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Sensors;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Shared.Measurement;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
@@ -18,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
     /// enabled state are all read from the fixed limit alarm of the pole gap group of its parent
     /// entity.
     /// </summary>
-    public class HydroPoleGapGroupFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit
+    public class HydroPoleGapGroupFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit, ILimitRegionContainer
     {
         #region PersistanceDefinition
 

@@ -10,8 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Configuration.DataEntities.Axial;
-using ch.AlraBex.Lantaria.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Hydro;

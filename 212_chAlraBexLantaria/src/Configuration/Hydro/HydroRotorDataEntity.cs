@@ -5,7 +5,6 @@ using System.Text;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Zurich.NumericalTools.Calculations;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -5,7 +5,6 @@ using ProtoBuf;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Common.Utilities;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -20,7 +19,7 @@ public class HydroSamplingSettings : SamplingSettingsBase, IDefinedObject
     /// <summary>   Information describing the element. </summary>
     public static readonly PersistedElementDefinition<HydroSamplingSettings> PersistanceDefinition =
         new PersistedElementDefinition<HydroSamplingSettings>(
-            global::NDVVEXNIPY.XEFGMNALMO( 20200 ),
+            global::StringTable.Get( 20200 ),
             Array.Empty<IPropertyDefinition<HydroSamplingSettings>>(),
             () => new HydroSamplingSettings() );
 

@@ -8,10 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Configuration.Definitions.MetaData;
-using ch.AlraBex.Lantaria.Configuration.Hydro.MetaData;
-using ch.AlraBex.Lantaria.Configuration.KeyUserModeling;
-using ch.AlraBex.Lantaria.ObjectDefinition.KeyUserModeling;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Configuration.DataEntities.PhysicalQuantityProvider;
-using ch.AlraBex.Lantaria.Configuration.Hydro.MetaData;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

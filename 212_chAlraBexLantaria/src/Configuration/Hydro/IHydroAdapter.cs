@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.PostProcessing;
 using ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator;
-using ch.AlraBex.Lantaria.Configuration.Base.DeviceAdapter;
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
     /// <summary>

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Hydro.Common;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.Configuration.Validation;

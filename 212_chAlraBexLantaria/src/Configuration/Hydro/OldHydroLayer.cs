@@ -19,7 +19,6 @@ using ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Hydro.Utils;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.XS;
 using ch.AlraBex.Lantaria.Configuration.Hydro.Properties;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -284,7 +284,7 @@ internal class Convert02V05To02V06 : GenericXmlUpgrade
 /// Fails when the source list holds no configuration nodes or when any configuration node in it is
 /// inactive; entities that are not configuration nodes are ignored by both checks.
 /// </summary>
-public class SourceEntitiesValidationRule<THydroProbe, TValue> : ValidationRule<THydroProbe, TValue> where THydroProbe : IHydroProbeBase, IConfigurationValidable where TValue : IEnumerable<ILantariaEntity>
+public class SourceEntitiesValidationRule<THydroProbe, TValue> : ValidationRule<THydroProbe, TValue> where THydroProbe : IHydroProbeBase, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable where TValue : IEnumerable<ILantariaEntity>
 {
     public override bool Validate(THydroProbe validable, ValidationContext validationContext,
         out ValidationResult error)

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.ReferenceTypeResolver;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
@@ -21,7 +20,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro;
 
-public sealed class HydroPoleGapGroup : ConfigurationNode, IAlarmsOwner, IHydroDataEntityParent
+public sealed class HydroPoleGapGroup : ConfigurationNode, IAlarmsOwner, IPoleGapGroup
 {
     #region Properties
 

@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Hook;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
 namespace ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.ConfigurationHooks;
 
 /// <summary>

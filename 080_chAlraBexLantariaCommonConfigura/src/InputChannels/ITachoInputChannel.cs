@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.InputChannels
+{
+   public interface ITachoInputChannel : IInputChannel
+   {
+   }
+}
