@@ -58,11 +58,11 @@ internal class EmbeddedResourceDecoder {
             if ((flags & 1) != 0) {
                 memoryStream.Position = 0L;
                 MemoryStream decompressedStream = new MemoryStream();
-                QWBUJTRKSX.PKBNYKOWTC(memoryStream, decompressedStream);
+                HiddenResourceStream.Unpack(memoryStream, decompressedStream);
                 memoryStream = decompressedStream;
             }
         } else if (flags == 1) {
-            QWBUJTRKSX.PKBNYKOWTC(binaryReader.BaseStream, memoryStream);
+            HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
         } else {
             CopyStream(binaryReader.BaseStream, memoryStream);
         }

@@ -33,13 +33,13 @@ internal sealed class XorCryptoAlgorithm : SymmetricAlgorithm, ICryptoTransform 
 
         public override void GenerateIV() {
             byte[] wIV = new byte[16];
-            RandomNumberGenerator.Fill(wIV);
+            RandomNumberGenerator.Create().GetBytes(wIV);
             this.IV = wIV;
         }
 
         public override void GenerateKey() {
             byte[] wKey = new byte[16];
-            RandomNumberGenerator.Fill(wKey);
+            RandomNumberGenerator.Create().GetBytes(wKey);
             Key = wKey;
         }
 

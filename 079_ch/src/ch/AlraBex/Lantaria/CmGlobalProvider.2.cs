@@ -1,6 +1,5 @@
 namespace ch.AlraBex.Lantaria
 {
-    using ch.AlraBex.Lantaria.Routing;
     using Ch.Alrabex.Lantaria.CM.Efg.Common.ConnectionsManager;
     using global::System;
 

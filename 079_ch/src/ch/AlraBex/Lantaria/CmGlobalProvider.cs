@@ -5,10 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.Cm.Adapter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.ProcessingBlock;
-using ch.AlraBex.Lantaria.Common.Configuration.Spectrum;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.General;
 using ch.AlraBex.Lantaria.Resources;
 using ch.AlraBex.Lantaria.Properties;
 

@@ -146,12 +146,12 @@ namespace ch.AlraBex.Lantaria.Cm
           Double omegaToF = spectrumDataItem.Speed * 2 * System.Math.PI;
           switch (bandSamplingMode)
           {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
               bandStart /= (Single)omegaToF;
               bandStop /= (Single)omegaToF;
               break;
 
-            case SamplingMode.AngularVelocity:
+            case SamplingMode.OrderTracked:
               bandStart *= (Single)omegaToF;
               bandStop *= (Single)omegaToF;
               break;
@@ -220,10 +220,10 @@ namespace ch.AlraBex.Lantaria.Cm
 
           switch (bandSamplingMode)
           {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
               return frequency * (Single)omegaToF;
 
-            case SamplingMode.AngularVelocity:
+            case SamplingMode.OrderTracked:
               return frequency / (Single)omegaToF;
 
             default:

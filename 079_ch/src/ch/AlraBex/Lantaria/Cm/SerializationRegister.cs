@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -2,7 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Scalar;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.Data.Cm;
 using ProtoBuf;

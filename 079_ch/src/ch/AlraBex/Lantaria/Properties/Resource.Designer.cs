@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(QWBUJTRKSR.PKBNYKOWSG(19650), typeof(Resource).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(19650), typeof(Resource).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -36,133 +36,133 @@ namespace ch.AlraBex.Lantaria.Properties {
 
         internal static string CmBand_Name {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(18860), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18860), resourceCulture);
             }
         }
 
         internal static string CmScalarComponent_Amplitude {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(18788), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18788), resourceCulture);
             }
         }
 
         internal static string CmScalarComponent_Frequency {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(18763), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18763), resourceCulture);
             }
         }
 
         internal static string CmScalarComponent_Value {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(18710), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18710), resourceCulture);
             }
         }
         
         internal static string Comma {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(18702), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(18702), resourceCulture);
             }
         }
 
         internal static string DataFlag_BadInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(19165), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19165), resourceCulture);
             }
         }
 
         internal static string DataFlag_CalculationFailure {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(19107), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19107), resourceCulture);
             }
         }
 
         internal static string DataFlag_LineCountNotEqualsOnInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(19413), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19413), resourceCulture);
             }
         }
 
         internal static string DataFlag_MissingInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(19388), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(19388), resourceCulture);
             }
         }
 
         internal static string DataFlag_None {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(16850), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16850), resourceCulture);
             }
         }
 
         internal static string DataFlag_OutOfScale {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(16801), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16801), resourceCulture);
             }
         }
 
         internal static string DataFlag_SamplingSettingsNotEqualsOnInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17125), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17125), resourceCulture);
             }
         }
 
         internal static string DataFlag_SpeedNotEqualsOnInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17058), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17058), resourceCulture);
             }
         }
         
         internal static string DataFlag_UncertainInputData {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17015), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17015), resourceCulture);
             }
         }
 
         internal static string Msg_ExtractionEntityDataTypeInvalid {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(16962), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16962), resourceCulture);
             }
         }
 
         internal static string Msg_ExtractionNoEntities {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(16934), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16934), resourceCulture);
             }
         }
 
         internal static string Msg_ExtractionRangeInvalid {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(16927), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16927), resourceCulture);
             }
         }
 
         internal static string Msg_ExtractionRectifierInvalid {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17352), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17352), resourceCulture);
             }
         }
 
         internal static string Msg_ExtractionsZero {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17323), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17323), resourceCulture);
             }
         }
 
         internal static string SpectrumFunction_Avg {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(17259), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(17259), resourceCulture);
             }
         }
 
         internal static string SpectrumFunction_Max {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(23715), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23715), resourceCulture);
             }
         }
         
         internal static string SpectrumFunction_Min {
             get {
-                return ResourceManager.GetString(QWBUJTRKSR.PKBNYKOWSG(23673), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(23673), resourceCulture);
             }
         }
         #endregion

@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 CmValidationResultMessageProvider.InvalidFullDisplayRange,
                 "MaxFullDisplayValues",
                 new ComparisonWithValidator<CmAggregatedScalarDataEntity, PhysicalValue>(
-                    ComparisonOperator.GreaterEqual,
+                    ComparisonOperator.GreaterOrEquals,
                     e => e.MinFullDisplayValue,
                     "MinFullDisplayValues"),
                 results);

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Xml.Xpath;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.Property.ValueDescription;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
 

@@ -7,8 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using System.ObjectExtension;
-using System.LinqExtension;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Cm
@@ -200,8 +198,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
          var entities = new List<TEntityType>();
          switch (Function)
          {
-            case CmSpectrumFunction.Raw:
-            case CmSpectrumFunction.Accel:
+            case CmSpectrumFunction.Max:
+            case CmSpectrumFunction.Min:
                var aggregatedFrequency_lineDataEntity = AggregatedFrequencyLineDataEntity as TEntityType;
                if (aggregatedFrequency_lineDataEntity != null)
                   entities.Add(aggregatedFrequency_lineDataEntity);
@@ -244,8 +242,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 
          switch (Function)
          {
-            case CmSpectrumFunction.Raw:
-            case CmSpectrumFunction.Accel:
+            case CmSpectrumFunction.Max:
+            case CmSpectrumFunction.Min:
                AggregatedFrequencyLineDataEntity.DoIfNotNull(children.Add);
                DominantBasketScalarDataEntity.DoIfNotNull(children.Add);
                break;

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             }
         }
 
-        public CmFrequencyLineFrequencyScalarComponent(IStaticDataEntity entity) : base(entity, CmFrequencyLineFrequencyScalarComponent._scalarGuid, ScalarComponentDimension.Axis)
+        public CmFrequencyLineFrequencyScalarComponent(IStaticDataEntity entity) : base(entity, CmFrequencyLineFrequencyScalarComponent._scalarGuid, ScalarComponentDimension.Frequency)
         {
             // Only CmAggregatedFrequencyLineDataEntity is accepted; any other entity type, or
             // null, throws, so _entity is never null after construction.

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Validation;
-using ch.AlraBex.Lantaria.Hierarchy;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
@@ -362,14 +361,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 f => f.Processings,
                 ValidationResultLevel.Error,
                 "Processings",
-                new CountValidator<CmProcessingBlock, CmProcessing>(ComparisonOperator.GreaterThan, 0, CountValidator<CmProcessing>.IsNotLocalyDisabled),
+                new CountValidator<CmProcessingBlock, CmProcessing>(ComparisonOperator.Greater, 0, CountValidator<CmProcessing>.IsNotLocalyDisabled),
                 results);
 
             this.ValidateProperty(
                f => f.InputSpectra.Select(x => x.SpectrumDataEntity),
                ValidationResultLevel.Warning,
                "InputSpectra",
-               new CountValidator<CmProcessingBlock, ISpectrumDataEntity>(ComparisonOperator.GreaterThan, 0, CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled),
+               new CountValidator<CmProcessingBlock, ISpectrumDataEntity>(ComparisonOperator.Greater, 0, CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled),
                results);
 
             this.ValidateProperty(
@@ -528,7 +527,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             set { SetValue(value, "Processings"); }
         }
 
-        PointType IPoint.PointType => PointType.Channel;
+        PointType IPoint.PointType => PointType.SinglePoint;
 
         public MachineryConfigurationNode AssociatedMachineryNode
         {

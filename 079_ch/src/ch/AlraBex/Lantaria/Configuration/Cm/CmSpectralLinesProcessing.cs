@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         /// shared, so the copy owns its own entities. A source of another type copies only base
         /// state.
         /// </summary>
-        protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+        protected override void CopyFrom(ConfigurationNode sourceNode, Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
         {
             base.CopyFrom(sourceNode, cloneManager);
             var cmSpectralLinesProcessing = sourceNode as CmSpectralLinesProcessing;
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             base.ValidateNode(results);
             // At least one composite entity that is not locally disabled is required; an empty or
             // fully disabled list is an error.
-            this.ValidateProperty(f => f.CompositeLineSpectrumDataEntities, ValidationResultLevel.Error, "Composite line spectrum data entity list", new Common.Configuration.Validation.Validators.CountValidator<CmSpectralLinesProcessing, CmCompositeLineSpectrumDataEntity>(Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, 0, Common.Configuration.Validation.Validators.CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled), results);
+            this.ValidateProperty(f => f.CompositeLineSpectrumDataEntities, ValidationResultLevel.Error, "Composite line spectrum data entity list", new Common.Configuration.Validation.Validators.CountValidator<CmSpectralLinesProcessing, CmCompositeLineSpectrumDataEntity>(Common.Configuration.Validation.Validators.ComparisonOperator.Greater, 0, Common.Configuration.Validation.Validators.CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled), results);
         }
     }
 }

@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using Persistance.Definitions;
+	using Lantaria.Persistance.Definitions;
 	using Lantaria.Common.Configuration;
 	using Lantaria.Common.Configuration.CloneManager;
 	using Lantaria.Common.Configuration.DataEntities;
@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 
 			// max display must be greater than min display
 			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.Error, CmValidationResultMessageProvider.InvalidFullDisplayRange, "MaxFullDisplayValue must be set",
-				new ComparisonWithValidator<CmSpectrumDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, x => x.MinFullDisplayValue, "MinFullDisplayValue must be set"), results);
+				new ComparisonWithValidator<CmSpectrumDataEntity, PhysicalValue>(ComparisonOperator.Greater, x => x.MinFullDisplayValue, "MinFullDisplayValue must be set"), results);
 
 			// max display must not be null
 			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.Error, "MaxFullDisplayValue must be set", Singleton<NotNullValidator<CmSpectrumDataEntity, PhysicalValue>>.Instance, results);

@@ -2,15 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigRequests.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Missing;
-using ch.AlraBex.Lantaria.Common.Configuration.References;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Requests;
-using ch.AlraBex.Lantaria.Persistance.Types.Exceptions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Cm
 {

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Cm.Adapter;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Common.Settings;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.Properties;
 using ch.AlraBex.Lantaria.Settings;

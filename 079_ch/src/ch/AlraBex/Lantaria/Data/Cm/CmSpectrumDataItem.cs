@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Data.Cm
       // without settings.
       if (value != null && samplingSettings == null)
       {
-        throw new ArgumentNullException(QWBUJTRKSR.PKBNYKOWSG(19685));
+        throw new ArgumentNullException(StringTable.Get(19685));
       }
       _speed = speed;
       _value = value;
@@ -178,17 +178,17 @@ namespace ch.AlraBex.Lantaria.Data.Cm
 
       if (!IsSpeedAvailable)
       {
-        throw new InvalidOperationException(QWBUJTRKSR.PKBNYKOWSG(19526));
+        throw new InvalidOperationException(StringTable.Get(19526));
       }
 
       float valueDelta;
-      if (_samplingSettings.Mode == SamplingMode.FixedFrequency && samplingMode == SamplingMode.Order)
+      if (_samplingSettings.Mode == SamplingMode.FixedFrequency && samplingMode == SamplingMode.OrderTracked)
       {
         // Fixed frequency to order: the rate is divided by speed; a speed of 0 gives infinite or
         // NaN steps, which CanGetFrequencyValues rules out.
         valueDelta = _samplingSettings.Rate/_speed!.Value;
       }
-      else if (_samplingSettings.Mode == SamplingMode.Order && samplingMode == SamplingMode.FixedFrequency)
+      else if (_samplingSettings.Mode == SamplingMode.OrderTracked && samplingMode == SamplingMode.FixedFrequency)
       {
         // Order to fixed frequency: the rate is multiplied by speed.
         valueDelta = _samplingSettings.Rate*_speed!.Value;
