@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     n => n.UserId,
                     (n, v) => n.UserId =v,
                     true),
-                () => new CmSpectrumDataEntityEntry(),
+                id => new CmSpectrumDataEntityEntry(),
                 null, null);
 
         private Guid m_id;
