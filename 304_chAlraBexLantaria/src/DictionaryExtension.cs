@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria;
 /// <summary>
 /// Helpers for moving, printing and comparing dictionary contents.
 /// </summary>
-public static class DictionaryExtension
+public static partial class DictionaryExtension
 {
     #region Public Methods and Operators
 

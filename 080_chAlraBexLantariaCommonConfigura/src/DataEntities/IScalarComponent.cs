@@ -52,4 +52,5 @@ public enum ScalarComponentDimension
     Orientation,
     X,
     Y,
+    Scalar,
 }

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 {
 	public abstract partial class ProcessingBlock : ConfigurationNode
 	{
-		public static readonly PersistedElementDefinition<ProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<ProcessingBlock>("ProcessingBlock", new IPropertyDefinition<ProcessingBlock>[0], ConfigurationNode.PersistanceDefinition, null);
+		public static readonly PersistedElementDefinition<ProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<ProcessingBlock>("ProcessingBlock", CreatePropertyDefinitions(), ConfigurationNode.PersistanceDefinition, null);
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
@@ -17,16 +17,19 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 
 		protected ProcessingBlock()
 		{
+			InitializeStateEntities();
 		}
 
 		protected ProcessingBlock(Guid id)
 			: base(id)
 		{
+			InitializeStateEntities();
 		}
 
 		protected ProcessingBlock(IIdProvider idProvider)
 			: base(idProvider.GetNewId())
 		{
+			InitializeStateEntities();
 		}
 
 		public abstract void GetEntities<TEntity>(Dictionary<Guid, TEntity> entities) where TEntity : class, IDataEntity;

@@ -4,6 +4,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 	{
 		protected override void GetChildren(List<IConfigurationNode> children)
 		{
+			children.AddRange(StateEntities);
 		}
 	}
 }

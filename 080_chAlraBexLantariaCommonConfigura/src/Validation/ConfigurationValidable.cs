@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
 {
-    public static class ConfigurationValidable
+    public static partial class ConfigurationValidable
     {
         public static void ValidateNodeAttributes(IConfigurationNode node, ValidationResultCollection results)
         {
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
         public static void ValidateProperty<TValidable, TProperty>(this TValidable validable, Func<TValidable, TProperty> propertyGetter, ValidationResultLevel validationLevel, string propertyName, IConfigurationValidator<TValidable, TProperty> validator, ValidationResultCollection results)
             where TValidable : IConfigurationNode
         {
-            ValidateProperty(validable, propertyGetter, validationLevel, null, propertyName, validator, results);
+            ValidateProperty(validable, propertyGetter, validationLevel, (Guid?)null, propertyName, validator, results);
         }
 
         public static void ValidateProperty<TValidable, TProperty>(this TValidable validable, Func<TValidable, TProperty> propertyGetter, ValidationResultLevel validationLevel, Guid? errorMessageId, IConfigurationValidator<TValidable, TProperty> validator, ValidationResultCollection results)

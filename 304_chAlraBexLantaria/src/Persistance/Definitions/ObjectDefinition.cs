@@ -37,9 +37,10 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         /// Ownership defaults to true when not given.
         /// </summary>
         public ObjectDefinition(string name, Func<T, TU> getItem, Action<T, TU> setItem, bool isOwned = true, bool isAttribute = false, bool isMandatory = false, bool isPersisted = true,
-            bool isRequired = false, bool mandatory = false, bool isInObjectModel = false, bool isPublic = false, bool isComplexValue = false, bool isDesignModeOnly = false, bool readOnly = false)
+            bool isRequired = false, bool mandatory = false, bool isInObjectModel = false, bool isPublic = false, bool isComplexValue = false, bool isDesignModeOnly = false, bool readOnly = false, bool validateForNull = false)
             : base(name)
         {
+            ValidateForNull = validateForNull;
             IsDesignModeOnly = isDesignModeOnly;
             IsReadOnly = readOnly;
             IsAttribute = isAttribute;
@@ -68,6 +69,11 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         /// </summary>
         public void SetObject(IDefinedObject currentObject, object deserializeValue)
         {
+            if (ValidateForNull && deserializeValue == null)
+            {
+                return;
+            }
+
             SetItem((T)currentObject, (TU)deserializeValue);
         }
 

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.BasicMath
             RuntimeTypeModel.Default[typeof(StaticDataEntity)].AddSubType(subtypeIndex++, typeof(ScalarDataEntity));
 
             //ProcessingBlock
-            RuntimeTypeModel.Default[typeof(ServerProcessingBlock)].AddSubType(subtypeIndex++, typeof(ProcessingBlock));
+            RuntimeTypeModel.Default[typeof(ServerProcessingBlock)].AddSubType(subtypeIndex++, typeof(Configuration.BasicMath.ProcessingBlock));
 
             RuntimeTypeModel.Default[typeof(ScalarComponent)].AddSubType(subtypeIndex++, typeof(BasicMathScalarComponent));
 

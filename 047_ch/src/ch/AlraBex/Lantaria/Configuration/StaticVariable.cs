@@ -31,10 +31,10 @@ namespace ch.AlraBex.Lantaria.Configuration
 
             IPropertyDefinition<StaticVariable>[] properties =
             {
-                new Persistance.Definitions.ObjectDefinition<StaticVariable, string>(nameof(Name), v => v.Name, (v, value) => v.Name = value, true),
-                new Persistance.Definitions.ObjectDefinition<StaticVariable, string>("QualityName", v => v.QualityName, (v, value) => v.QualityName = value, true),
-                new Persistance.Definitions.ObjectDefinition<StaticVariable, IStaticDataEntity>(nameof(DataEntity), v => v.DataEntity, (v, value) => v.DataEntity = value, false),
-                new Persistance.Definitions.ObjectDefinition<StaticVariable, Unit>(nameof(Unit), v => v.Unit, (v, value) => v.Unit = value, true),
+                new ObjectDefinition<StaticVariable, string>(nameof(Name), v => v.Name, (v, value) => v.Name = value, true),
+                new ObjectDefinition<StaticVariable, string>("QualityName", v => v.QualityName, (v, value) => v.QualityName = value, true),
+                new ObjectDefinition<StaticVariable, IStaticDataEntity>(nameof(DataEntity), v => v.DataEntity, (v, value) => v.DataEntity = value, false),
+                new ObjectDefinition<StaticVariable, Unit>(nameof(Unit), v => v.Unit, (v, value) => v.Unit = value, true),
             };
 
             PersistanceDefinition = new PersistedElementDefinition<StaticVariable>(name, properties);

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
                 // kept.
                 AdaptCacheDurationIfNeeded(delay, valueCache);
                 double value2;
-                if (valueCache.TryGetCachedValue(CurrentItemTimestamp - delay, ValueCacheGetMode.InterpolateLinear, cappedDelay, out value2))
+                if (valueCache.TryGetCachedValue(CurrentItemTimestamp - delay, ValueCacheGetMode.Interpolated, cappedDelay, out value2))
                 {
                     // Clears a flag set by an earlier call; only the last call's outcome is
                     // reported by FinishExecution.

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
                 getValueInterval = MAX_DISTANCE_FOR_INTERPOLATION;
             }
             var valuesForTimeRange = valueCache.GetValuesForTimeRange(startingTimeRange, endTimeRange,
-                ValueCacheGetMode.Linear, getValueInterval);
+                ValueCacheGetMode.Interpolated, getValueInterval);
 
             // Calculate is never handed an empty list; no samples gives 0 with the not-enough-data
             // flag.

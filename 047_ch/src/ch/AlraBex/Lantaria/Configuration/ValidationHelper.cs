@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration
+{
+    internal static class ValidationHelper
+    {
+        public const string VariableLabel = "Variables";
+    }
+}

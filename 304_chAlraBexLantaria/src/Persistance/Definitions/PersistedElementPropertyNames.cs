@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Persistance.Definitions
+{
+    public static class PersistedElementPropertyNames
+    {
+        public const string Name = "Name";
+    }
+}
