@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
         public static void ValidateProperty<TValidable, TProperty>(this TValidable validable, Func<TValidable, TProperty> propertyGetter, ValidationResultLevel validationLevel, string propertyName, IConfigurationValidator<TValidable, TProperty> validator, ValidationResultCollection results)
             where TValidable : IConfigurationNode
         {
-            ValidateProperty(validable, propertyGetter, validationLevel, null, propertyName, validator, results);
+            ValidateProperty(validable, propertyGetter, validationLevel, (Guid?)null, propertyName, validator, results);
         }
 
         public static void ValidateProperty<TValidable, TProperty>(this TValidable validable, Func<TValidable, TProperty> propertyGetter, ValidationResultLevel validationLevel, Guid? errorMessageId, IConfigurationValidator<TValidable, TProperty> validator, ValidationResultCollection results)

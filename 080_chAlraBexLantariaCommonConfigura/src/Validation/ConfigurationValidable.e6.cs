@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
         public static void ValidateProperty<TValidable, TProperty>(this TValidable validable, Func<TValidable, TProperty> propertyGetter, ValidationResultLevel validationLevel, IConfigurationValidator<TValidable, TProperty> validator, ValidationResultCollection results)
             where TValidable : IConfigurationNode
         {
-            ValidateProperty(validable, propertyGetter, validationLevel, null, null, validator, results);
+            ValidateProperty(validable, propertyGetter, validationLevel, (Guid?)null, null, validator, results);
         }
     }
 }
