@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Demodulation.Configuration;
 using ch.AlraBex.Lantaria.Demodulation.Data;
 using ch.AlraBex.Lantaria.SignalProcessing;
 using Zalveria.Signal;
-using Logger = ch.AlraBex.Lantaria.Demodulation.PostProcessing.Logger;
+using Logger = ch.AlraBex.Lantaria.Logger;
 using MovingRmsParameters = ch.AlraBex.Lantaria.Demodulation.Configuration.MovingRmsParameters;
 
 namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing

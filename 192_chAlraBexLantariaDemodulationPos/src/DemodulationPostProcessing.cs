@@ -22,13 +22,13 @@ namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing;
 /// their combined results on, one output per timestamp.
 /// </summary>
 public class DemodulationPostProcessing
-    : PostProcessing
+    : Common.PostProcessing.PostProcessing
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DemodulationPostProcessing));
 
     private readonly IDemodulationProvider _demodulationProvider;
 
-    protected override DataCreationFlag ConsumedDataType => DataCreationFlag.TimeRecord;
+    protected override DataCreationFlag ConsumedDataType => DataCreationFlag.StandardRateData;
 
     public override TimeSpan MinimumUpdateRate => _demodulationProvider.UpdateRate;
 

@@ -19,9 +19,9 @@ public static class DemodulationWindowTypeExtensions
             DemodulationWindowType.Hanning => TSignalWindowType.Hann,
             DemodulationWindowType.Flattop => TSignalWindowType.FlatTop,
             DemodulationWindowType.Hamming => TSignalWindowType.Hamming,
-            DemodulationWindowType.KaiserBessel => TSignalWindowType.KaiserBessel,
-            DemodulationWindowType.HfftHanning => TSignalWindowType.HfftHanning,
-            DemodulationWindowType.HfftFlatTop => TSignalWindowType.HfftFlatTop,
+            DemodulationWindowType.Rectangular => TSignalWindowType.wtRectangular,
+            DemodulationWindowType.Blackman => TSignalWindowType.wtBlackman,
+            DemodulationWindowType.BlackmanHarris => TSignalWindowType.wtBlackmanHarris,
             _ => throw new ArgumentOutOfRangeException(nameof(windowType), windowType, null),
         };
     }

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -242,13 +243,13 @@ public class FrequencyDomainExtractionSubProcessor
 
     // Without frequency values no bins can be located, so the caller marks the result as
     // SpectrumIsNotHighEnoughResolution.
-    if (!spectrumDataItem.CanGetFrequencyValues())
+    if (!spectrumDataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
     {
       extractedValue = 0f;
       return false;
     }
 
-    var frequencyValues = spectrumDataItem.GetFrequencyValues();
+    var frequencyValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
     var amplitudeValues = spectrumDataItem.AmplitudeValues;
 
     var extractedRmsSum = 0d;
@@ -313,13 +314,13 @@ public class FrequencyDomainExtractionSubProcessor
       return TryComputeHarmonicsSumValueInRms(spectrumDataItem, frequencyHz, 1, 0,0f, out extractedValue);
     }
 
-    if (!spectrumDataItem.CanGetFrequencyValues())
+    if (!spectrumDataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
     {
       extractedValue = 0f;
       return false;
     }
 
-    var frequencyValues = spectrumDataItem.GetFrequencyValues();
+    var frequencyValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
     var amplitudeValues = spectrumDataItem.AmplitudeValues;
 
     MtxVec.CreateIt(out TVec amplitudeValuesVec);
@@ -359,13 +360,13 @@ public class FrequencyDomainExtractionSubProcessor
   {
     _logger.Debug($"minFrequencyHz={minFrequencyHz}, maxFrequencyHz={maxFrequencyHz}");
 
-    if (!spectrumDataItem.CanGetFrequencyValues())
+    if (!spectrumDataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
     {
       extractedValue = 0f;
       return false;
     }
 
-    var frequencyValues = spectrumDataItem.GetFrequencyValues();
+    var frequencyValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
     var amplitudeValues = spectrumDataItem.AmplitudeValues;
 
     MtxVec.CreateIt(out TVec amplitudeValuesVec);
@@ -413,13 +414,13 @@ public class FrequencyDomainExtractionSubProcessor
   {
     _logger.Debug($"minFrequencyHz={minFrequencyHz}, maxFrequencyHz={maxFrequencyHz}");
 
-    if (!spectrumDataItem.CanGetFrequencyValues())
+    if (!spectrumDataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
     {
       extractedValue = 0f;
       return false;
     }
 
-    var frequencyValues = spectrumDataItem.GetFrequencyValues();
+    var frequencyValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
     var amplitudeValues = spectrumDataItem.AmplitudeValues;
 
     try

@@ -64,8 +64,8 @@ public class TimeDomainExtractionSubProcessor
         // This cast repeats the check already made by the public entry point, so from that path it
         // never throws; it only fires if the method is called some other way.
         var timeDomainParameters = demodulationScalarDataEntity.DomainParameters as TimeDomainParameters ??
-                                   throw new ArgumentException($"{nameof(DemodulationScalarDataEntity.DomainParameters)} is null");
-        var extraction = waveformDataItem.AmplitudeValues.GetRmsOfWaveform();
+                                   throw new ArgumentException($"{nameof(DemodulationExtractionScalarDataEntity.DomainParameters)} is null");
+        var extraction = SignalProcessing.SignalProcessing.GetRmsOfWaveform(waveformDataItem.AmplitudeValues);
         // The raw value is always computed as the group's base measure and then converted to the
         // configured rectifier, so a variant within the RMS group reuses this same computation.
         extraction = SystemRectifierProvider.TimeDomain.TrueRms.Rms.ConvertTo(timeDomainParameters.Rectifier, extraction);
@@ -84,8 +84,8 @@ public class TimeDomainExtractionSubProcessor
     {
         _logger.Debug($"Create {nameof(DemodulationScalarDataItem)} for extraction of true peak");
         var timeDomainParameters = demodulationScalarDataEntity.DomainParameters as TimeDomainParameters ??
-                                   throw new ArgumentException($"{nameof(DemodulationScalarDataEntity.DomainParameters)} is null");
-        var extraction = waveformDataItem.AmplitudeValues.GetPeakOfWaveform();
+                                   throw new ArgumentException($"{nameof(DemodulationExtractionScalarDataEntity.DomainParameters)} is null");
+        var extraction = SignalProcessing.SignalProcessing.GetPeakOfWaveform(waveformDataItem.AmplitudeValues);
         extraction = SystemRectifierProvider.TimeDomain.TruePeak.Peak.ConvertTo(timeDomainParameters.Rectifier, extraction);
 
         return new DemodulationScalarDataItem(
@@ -102,8 +102,8 @@ public class TimeDomainExtractionSubProcessor
     {
         _logger.Debug($"Create {nameof(DemodulationScalarDataItem)} for extraction of true peak-peak");
         var timeDomainParameters = demodulationScalarDataEntity.DomainParameters as TimeDomainParameters ??
-                                   throw new ArgumentException($"{nameof(DemodulationScalarDataEntity.DomainParameters)} is null");
-        var extraction = waveformDataItem.AmplitudeValues.GetPeakToPeakOfWaveform();
+                                   throw new ArgumentException($"{nameof(DemodulationExtractionScalarDataEntity.DomainParameters)} is null");
+        var extraction = SignalProcessing.SignalProcessing.GetPeakToPeakOfWaveform(waveformDataItem.AmplitudeValues);
         // Peak-to-peak is measured from the samples and then converted, so a rectifier of this
         // group always starts from the measured span, not from twice the peak.
         extraction = SystemRectifierProvider.TimeDomain.TruePeakPeak.PeakPeak.ConvertTo(timeDomainParameters.Rectifier, extraction);
@@ -120,8 +120,8 @@ public class TimeDomainExtractionSubProcessor
     {
         _logger.Debug($"Create {nameof(DemodulationScalarDataItem)} for extraction of true average");
         var timeDomainParameters = demodulationScalarDataEntity.DomainParameters as TimeDomainParameters ??
-                                   throw new ArgumentException($"{nameof(DemodulationScalarDataEntity.DomainParameters)} is null");
-        var extraction = waveformDataItem.AmplitudeValues.GetTrueAverageOfWaveform();
+                                   throw new ArgumentException($"{nameof(DemodulationExtractionScalarDataEntity.DomainParameters)} is null");
+        var extraction = SignalProcessing.SignalProcessing.GetTrueAverageOfWaveform(waveformDataItem.AmplitudeValues);
         extraction = SystemRectifierProvider.TimeDomain.TrueAverage.Average.ConvertTo(timeDomainParameters.Rectifier, extraction);
 
         return new DemodulationScalarDataItem(

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Extensions
     /// <summary>
     /// Helper class providing configuration node extension methods.
     /// </summary>
-    public static class ConfigurationNodeExtension
+    public static partial class ConfigurationNodeExtension
     {
         public const string HIERARCHY_SEPARATOR = " / ";
 

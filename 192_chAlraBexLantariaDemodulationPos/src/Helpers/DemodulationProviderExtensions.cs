@@ -17,7 +17,7 @@ public static class DemodulationProviderExtensions
     public static IEnumerable<ILantariaEntity> GetProvidedEntities(this IDemodulationProvider demodulationProvider)
     {
         var dataEntities = demodulationProvider.AllDataEntities.Where(e => e.IsActive);
-        var eventEntities = demodulationProvider.GetEventEntities().Where(e => e.Type != LantariaEventType.Diagnostic && e.IsEntityActive);
+        var eventEntities = demodulationProvider.GetEventEntities().Where(e => e.Type != LantariaEventType.DataDiagnostic && e.IsEntityActive);
         var stateEntities = demodulationProvider.GetStateEntities().Where(e => e.IsEntityActive);
         // Union drops duplicates across the three sets. ToArray fixes the result once, so later
         // changes to activity do not alter the list handed to the base class.

@@ -4,7 +4,7 @@ using System.Numerics;
 
 namespace JalraVik
 {
-	public class TVec
+	public partial class TVec
 	{
 		private double[] _values = new double[0];
 

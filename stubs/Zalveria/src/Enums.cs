@@ -5,7 +5,14 @@ namespace Zalveria.Signal
 	{
 		wtRectangular,
 		wtHanning,
-		swtHanning = wtHanning
+		wtHamming,
+		wtFlatTop,
+		wtBlackman,
+		wtBlackmanHarris,
+		swtHanning = wtHanning,
+		Hann = wtHanning,
+		Hamming = wtHamming,
+		FlatTop = wtFlatTop
 	}
 
 	public enum TSignalWindowMode

@@ -6,7 +6,7 @@ using MathNet.Numerics.IntegralTransforms;
 
 namespace Zalveria.Signal.Units
 {
-	public static class SignalUtils
+	public static partial class SignalUtils
 	{
 		public static void Integrate(TVec src, TVec dst, ref TIntegrateState state, double dt)
 		{

@@ -92,7 +92,7 @@ namespace Zalveria.Signal
 			double windowSum = 0;
 			for (int i = 0; i < n; i++)
 			{
-				double weight = Window == TSignalWindowType.wtHanning ? 0.5 * (1 - Math.Cos(2 * Math.PI * i / (n - 1))) : 1.0;
+				double weight = Units.SignalUtils.WindowWeight(Window, i, n);
 				windowSum += weight;
 				spectrum[i] = new Complex(values[i] * weight, 0);
 			}

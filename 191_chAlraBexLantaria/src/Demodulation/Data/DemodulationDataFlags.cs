@@ -36,5 +36,15 @@ namespace ch.AlraBex.Lantaria.Demodulation.Data
         /// Speed not available
         /// </summary>
         SpeedNotAvailable = 0x20000000u,
+
+        /// <summary>
+        /// The frequency could not be resolved; the value is a fixed replacement.
+        /// </summary>
+        FrequencyValueIsHardCoded = 0x40000000u,
+
+        /// <summary>
+        /// The spectrum resolution is too low for the requested frequencies.
+        /// </summary>
+        SpectrumIsNotHighEnoughResolution = 0x80000000u,
     }
 }

@@ -24,6 +24,8 @@ namespace ch.AlraBex.Lantaria.Demodulation.Data
 				case DemodulationDataFlags.Bad:
 				case DemodulationDataFlags.OutOfScale:
 				case DemodulationDataFlags.SpeedNotAvailable:
+				case DemodulationDataFlags.FrequencyValueIsHardCoded:
+				case DemodulationDataFlags.SpectrumIsNotHighEnoughResolution:
 					return LantariaQuality.Bad;
 				case DemodulationDataFlags.Uncertain:
 					return LantariaQuality.Uncertain;
@@ -62,6 +64,8 @@ namespace ch.AlraBex.Lantaria.Demodulation.Data
 				case DemodulationDataFlags.Good:
 					return Enumerable.Empty<string>();
 				case DemodulationDataFlags.Bad:
+				case DemodulationDataFlags.FrequencyValueIsHardCoded:
+				case DemodulationDataFlags.SpectrumIsNotHighEnoughResolution:
 					return new[] { Resources.Error_BadQuality };
 				case DemodulationDataFlags.Uncertain:
 					return new[] { Resources.Error_UncertainQuality };
