@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using ch.AlraBex.Lantaria.Discovery;
+using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
+using ch.AlraBex.Lantaria.Discovery.CustomBonjour;
 using Lantaria.Discovery.Bonjour.DataModel.Messages;
 using Lantaria.Discovery.Bonjour.DataModel.Names;
 using Lantaria.Discovery.Bonjour.DataModel.Serialization;
@@ -51,6 +56,24 @@ namespace Lantaria.Tests
 			Assert.Equal(questions, decoded.Questions.ToList());
 			Assert.Equal("_xnp-sysconfig._tcp.local", decoded.Questions.Last().Name.GetFullName());
 			Assert.Empty(decoded.Answers);
+		}
+
+		[Fact]
+		public void HostServiceProviderChecksTheRequestBeforeAnyLookup()
+		{
+			using (var provider = new LanneNoNetworkNodeProvider())
+			{
+				LanneNoNetworkNodeService service;
+				var hostIdentifier = new CustomBonjourHostServiceNodeIdentifier("install-1");
+				var serverIdentifier = new CustomBonjourServerServiceNodeIdentifier("install-1", "main");
+
+				Assert.Equal(LanneNoNetworkNodeProvider.HostServiceNetworkNodeType, provider.CompatibleNetworkNodeType);
+				// Only host-service identifiers, and only the host node's service type, can be resolved.
+				Assert.Throws<ArgumentException>(() => provider.TryResolveService(serverIdentifier, LanneNoNetworkNode.ServiceType, TimeSpan.FromSeconds(1), out service));
+				Assert.Throws<NotSupportedException>(() => provider.TryResolveService(hostIdentifier, LantariaServerNetworkNode.ServiceType, TimeSpan.FromSeconds(1), out service));
+				// A mixed list is rejected as a whole.
+				Assert.Throws<ArgumentException>(() => provider.TryResolveServices<LanneNoNetworkNodeService>(new INetworkNodeIdentifier[] { hostIdentifier, serverIdentifier }, LanneNoNetworkNode.ServiceType, CancellationToken.None));
+			}
 		}
 	}
 }
