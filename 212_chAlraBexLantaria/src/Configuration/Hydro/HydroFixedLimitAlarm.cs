@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         #region IFixedLimitsAlarm implementation
 
         /// <summary>Not possible to set !</summary>
-        public override String Name => Resources.FixedLimitsServerAlarm_Name;
+        public override String Name => Properties.Resources.FixedLimitsServerAlarm_Name;
 
         PhysicalValue[] IFixedLimitsAlarm.Limits
         {

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // are added into them.
             Initialize();
 
-            PoleGapGroup = new HydroPoleGapGroup(poleCount, Resources.LayerPoleGap);
+            PoleGapGroup = new HydroPoleGapGroup(poleCount, Properties.Resources.LayerPoleGap);
             CreateInitialLayerDataEntities();
             CreateStateEntities();
         }

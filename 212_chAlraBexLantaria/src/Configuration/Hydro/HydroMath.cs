@@ -58,7 +58,7 @@ public static class HydroMath
         if (lantariaProbe == null)
         {
             throw new ArgumentException(
-                Resources.Error_taskContextLantariaProbeUnavailable,
+                Properties.Resources.Error_taskContextLantariaProbeUnavailable,
                 nameof(waveformDataEntity)
             );
         }
@@ -125,7 +125,7 @@ public static class HydroMath
             default:
                 throw new ArgumentOutOfRangeException(
                     nameof(waveformDataEntity),
-                    Resources.ArgumentOutOfRangeException_NotSupportedProbeType
+                    Properties.Resources.ArgumentOutOfRangeException_NotSupportedProbeType
                 );
         }
         
@@ -883,7 +883,7 @@ public static class HydroMath
                 if (!speed.HasValue)
                 {
                     throw new NotSupportedException(
-                               Resources.Exception_NotSupportedOperationSpeedValueUnavailable
+                               Properties.Resources.Exception_NotSupportedOperationSpeedValueUnavailable
                     );
                 }
 
@@ -900,7 +900,7 @@ public static class HydroMath
                 break;
             default:
                 throw new NotSupportedException(
-                          Resources.Exception_NotSupportedOperationUnknowSignalAnalysisMode
+                          Properties.Resources.Exception_NotSupportedOperationUnknowSignalAnalysisMode
                 );
         }
 

@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         }
 
         /// <summary>Not possible to set !</summary>
-        public override String Name => Resources.FixedLimitsServerAlarm_Name;
+        public override String Name => Properties.Resources.FixedLimitsServerAlarm_Name;
 
         #endregion
         #endregion

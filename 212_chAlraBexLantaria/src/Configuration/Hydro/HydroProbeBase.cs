@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // The group is sized from the given pole count and named with the localized probe
             // pole-gap label.
             PoleGapGroup = new HydroPoleGapGroup(
-               poleCount, Resources.ProbePoleGap);
+               poleCount, Properties.Resources.ProbePoleGap);
             // Only probes built with a pole count start with auto naming on. The Guid constructor
             // leaves IsAutoNaming as it is.
             IsAutoNaming = true;

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
         public override string Name
         {
-            get { return Resources.ScalarComponent_Amplitude; }
+            get { return Properties.Resources.ScalarComponent_Amplitude; }
 		}
 
         /// <summary>

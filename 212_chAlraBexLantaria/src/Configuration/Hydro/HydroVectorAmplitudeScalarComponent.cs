@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
     {
         public override string Name
         {
-            get { return Resources.ScalarComponent_Amplitude; }
+            get { return Properties.Resources.ScalarComponent_Amplitude; }
         }
 
         //{32ba30be-25b0-468f-aaaa-7be7db690201}

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             get
             {
-                StringBuilder autoUserId = new StringBuilder(Resources.E10DataEntityName);
+                StringBuilder autoUserId = new StringBuilder(Properties.Resources.E10DataEntityName);
                 // Numbering counts all static hydro entities in the processing block, not only
                 // vector ones.
                 List < HydroStaticDataEntity > entities = ProcessingBlock?.GetEntities<HydroStaticDataEntity>().Values.ToList();

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
     {
         public override string Name
         {
-            get { return Resources.ScalarComponent_Phase; }
+            get { return Properties.Resources.ScalarComponent_Phase; }
         }
 
         public override Rectifier MeasuredDataRectifier

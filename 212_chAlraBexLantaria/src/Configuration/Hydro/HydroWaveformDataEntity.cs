@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             get
             {
-                StringBuilder autoUserId = new StringBuilder(Resources.WaveformDataEntityName);
+                StringBuilder autoUserId = new StringBuilder(Properties.Resources.WaveformDataEntityName);
                 // Numbering counts every dynamic hydro entity in the block, so a sibling of
                 // another dynamic type shifts the suffix.
                 List < HydroDynamicDataEntity > entities = ProcessingBlock?.GetEntities<HydroDynamicDataEntity>().Values.ToList();

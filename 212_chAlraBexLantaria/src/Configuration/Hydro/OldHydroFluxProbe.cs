@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 		/// </summary>
 		public OldHydroFluxProbe(int poleCount):base()
 		{
-			PoleGapGroup = new HydroPoleGapGroup(poleCount, Resources.ProbePoleFlux);
+			PoleGapGroup = new HydroPoleGapGroup(poleCount, Properties.Resources.ProbePoleFlux);
 			
 			InitializeDefaultValues();
 		}

@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             InitializeDefaultValues(poleCount);
 
             // init pole gap group
-            this.PoleGapGroup = new HydroPoleGapGroup(poleCount, Resources.LayerPoleGap);
+            this.PoleGapGroup = new HydroPoleGapGroup(poleCount, Properties.Resources.LayerPoleGap);
 
             CreateStateEntities();
         }

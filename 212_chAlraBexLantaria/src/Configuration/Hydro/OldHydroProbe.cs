@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
     public OldHydroProbe(int poleCount)
     {
       HydroDataEntities = new ItemCollection<HydroDataEntity>();
-      PoleGapGroup = new HydroPoleGapGroup(poleCount, Resources.ProbePoleGap);
+      PoleGapGroup = new HydroPoleGapGroup(poleCount, Properties.Resources.ProbePoleGap);
 
       CreateInitialProbeDataEntities();
     }

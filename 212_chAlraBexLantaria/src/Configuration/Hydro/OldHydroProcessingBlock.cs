@@ -18,9 +18,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
     {
         private static readonly string[] _layersNames =
         {
-            Resources.Layer_TopLayerName,
-            Resources.Layer_MiddleLayerName,
-            Resources.Layer_BottomLayerName
+            Properties.Resources.Layer_TopLayerName,
+            Properties.Resources.Layer_MiddleLayerName,
+            Properties.Resources.Layer_BottomLayerName
         };
 
         /// <summary>

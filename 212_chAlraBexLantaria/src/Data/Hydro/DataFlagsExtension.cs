@@ -114,35 +114,35 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
             switch (flags)
             {
                 case DataFlags.None:
-                    return Resources.DataFlags_None;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_None;
                 case DataFlags.MissingInputData:
-                    return Resources.DataFlags_MissingInputData;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_MissingInputData;
                 case DataFlags.PartialCalculation:
-                    return Resources.DataFlags_PartialCalculation;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_PartialCalculation;
                 case DataFlags.BadInputData:
-                    return Resources.DataFlags_BadInputData;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_BadInputData;
                 case DataFlags.UncertainInputData:
-                    return Resources.DataFlags_UncertainInputData;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_UncertainInputData;
                 case DataFlags.DuplicatePoleDetectionError:
-                    return Resources.DataFlags_DuplicatePoleDetectionError;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_DuplicatePoleDetectionError;
                 case DataFlags.MissingPoleDetectionError:
-                    return Resources.DataFlags_MissingPoleDetectionError;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_MissingPoleDetectionError;
                 case DataFlags.NoPoleDetected:
-                    return Resources.DataFlags_NoPoleDetectedError;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_NoPoleDetectedError;
                 case DataFlags.NoRotationDirectionInformationOnInputData:
-                    return Resources.DataFlags_NoRotationDirectionInformation;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_NoRotationDirectionInformation;
                 case DataFlags.LessThan4InputValues:
-                    return Resources.DataFlags_LessThan4InputValues;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_LessThan4InputValues;
                 case DataFlags.ChannelDisabled:
-                    return Resources.DataFlags_ChannelDisabled;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_ChannelDisabled;
                 case DataFlags.WaveformDiscarded:
-                    return Resources.DataFlags_WaveformDiscarded;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_WaveformDiscarded;
                 // This flag has no resource text; it returns empty so that it never adds an error
                 // line.
                 case DataFlags.FullRevolutionDetectedCorrectly:
                     return string.Empty;
                 case DataFlags.OutOfScale:
-                    return Resources.DataFlags_OutOfScale;
+                    return ch.AlraBex.Lantaria.Configuration.Hydro.Properties.Resources.DataFlags_OutOfScale;
                 // Values without a case, including combinations, give an empty string instead of
                 // throwing, and ToLantariaError relies on that to skip them.
                 default:

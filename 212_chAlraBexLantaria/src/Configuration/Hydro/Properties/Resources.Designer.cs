@@ -54,6 +54,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro.Properties
             }
         }
 
+        internal static string ArgumentOutOfRangeException_NotSupportedProbeType => ResourceManager.GetString(nameof(ArgumentOutOfRangeException_NotSupportedProbeType), resourceCulture);
+
+        internal static string E10DataEntityName => ResourceManager.GetString(nameof(E10DataEntityName), resourceCulture);
+
+        internal static string Error_taskContextLantariaProbeUnavailable => ResourceManager.GetString(nameof(Error_taskContextLantariaProbeUnavailable), resourceCulture);
+
+        internal static string Exception_NotSupportedOperationSpeedValueUnavailable => ResourceManager.GetString(nameof(Exception_NotSupportedOperationSpeedValueUnavailable), resourceCulture);
+
+        internal static string Exception_NotSupportedOperationUnknowSignalAnalysisMode => ResourceManager.GetString(nameof(Exception_NotSupportedOperationUnknowSignalAnalysisMode), resourceCulture);
+
+        internal static string WaveformDataEntityName => ResourceManager.GetString(nameof(WaveformDataEntityName), resourceCulture);
+
         internal static string DataFlags_BadInputData => ResourceManager.GetString(nameof(DataFlags_BadInputData), resourceCulture);
 
         internal static string DataFlags_ChannelDisabled => ResourceManager.GetString(nameof(DataFlags_ChannelDisabled), resourceCulture);

@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro.Configuration.Validation
             // declared above must stay matched with a resource entry the manager can resolve.
             // Changing these Guid values breaks the link between validation results and their
             // text, and any stored or logged result that refers to an old value.
-            LantariaResourceHelper.RegisterResourceProvider(LantariaResourceHelper.HydroResourceProviderString, new ResourceManager(resourceSource: typeof(HydroValidationResultMessageProvider)));
+            LantariaResourceHelper.RegisterResourceProvider(HydroResourceHelper.HydroResourceProviderId, new ResourceManager(resourceSource: typeof(HydroValidationResultMessageProvider)));
         }
     }
 }
