@@ -278,7 +278,7 @@ public abstract class HydroDataEntity : DataEntity
         // The comparison is strict. A range such as min 0 and max 0 is reported as an error.
         this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.Error, nameof(MaxFullDisplayValue),
             new ComparisonWithValidator<HydroDataEntity, PhysicalValue>(
-                ComparisonOperator.GreaterThan,
+                ComparisonOperator.Greater,
                 e => e.MinFullDisplayValue,
                 nameof(MinFullDisplayValue)),
             results);
@@ -307,14 +307,14 @@ public abstract class HydroDataEntity : DataEntity
                 ValidationResultLevel.Error,
                 dataEntity => dataEntity.MaxFullDisplayValue,
                 dataEntity => dataEntity.MinFullDisplayValue,
-                ValueComparisonType.IsGreater,
+                ValueComparisonType.Greater,
                 _ => Measurements.MaxValueGreaterThanMinValue,
                 e => e.MaxFullDisplayValue != null && e.MinFullDisplayValue != null),
             new ValueComparisonValidationRule<HydroDataEntity>(
                 ValidationResultLevel.Error,
                 dataEntity => dataEntity.GetProcessingBlock<HydroProcessingBlockBase>().FluxProbe.IsActive,
                 _ => true,
-                ValueComparisonType.IsTheSame,
+                ValueComparisonType.Equals,
                 conditionToApplyRule: dataEntity => dataEntity.MeasurementType == MeasurementType.FluxProbeMeasurement || dataEntity.MeasurementType == MeasurementType.LayerFluxMeasurement
             ),
         };

@@ -47,9 +47,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             switch (samplingMode)
             {
-                case SamplingMode.RealTime:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.RpmRelative:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();

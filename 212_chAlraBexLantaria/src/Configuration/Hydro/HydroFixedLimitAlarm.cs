@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
         IDataEntity IAlarm.DataEntity => Entity;
 
-        AlarmCategory IAlarm.Category => AlarmCategory.StaticValue;
+        AlarmCategory IAlarm.Category => AlarmCategory.Server;
 
         /// <summary>
         /// SeverityLevelChangeEvent

@@ -87,8 +87,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // The lambda yields true only for a custom counter-clockwise shaft, so the validator
             // expecting false raises the error just in that case; a clockwise or non-custom mode
             // passes.
-            this.ValidateProperty(g=> g.Machine.CustomRotationDirection == RotationDirection.CounterClockWise &&
-                                      g.Machine.RotationDirectionMode == ShaftRotationDirectionMode.Custom,
+            this.ValidateProperty(g=> g.Machine.CustomRotationDirection == RotationDirection.CounterClockwise &&
+                                      g.Machine.RotationDirectionMode == ShaftRotationDirectionMode.Fixed,
                                       ValidationResultLevel.Error,
                                              HydroValidationResultMessageProvider.GeneratorShaftWrongDirection,
                                              "HYDRO MACH04.2",

@@ -133,7 +133,7 @@ public class HydroMachineryFluxProbe : MachineryConfigurationNode
     public override RotationDirection GetMachineryRotationDirection()
     {
         // Falls back to Forward when no generator is reachable.
-        return this.Generator?.GetMachineryRotationDirection() ?? RotationDirection.Forward;
+        return this.Generator?.GetMachineryRotationDirection() ?? RotationDirection.Clockwise;
     }
     #endregion
 

@@ -72,7 +72,7 @@ public class HydroMachineryLayer : MachineryConfigurationNode
 
     public override RotationDirection GetMachineryRotationDirection()
     {
-        return this.Generator?.GetMachineryRotationDirection() ?? RotationDirection.Forward;
+        return this.Generator?.GetMachineryRotationDirection() ?? RotationDirection.Clockwise;
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ public static class HydroMath
         // Operator precedence makes this (shaft == Clockwise) == (numbering == AntiClockwise):
         // values increase when shaft and numbering run in opposite directions, or when neither is
         // in that pairing, e.g. shaft AntiClockwise with numbering Clockwise.
-        return shaftRotationDirection == RotationDirection.Clockwise == (polesNumerotation == RotationDirection.AntiClockwise);
+        return shaftRotationDirection == RotationDirection.Clockwise == (polesNumerotation == RotationDirection.CounterClockwise);
     }
     
     /// <summary>
@@ -68,9 +68,9 @@ public static class HydroMath
         // Without a usable rotation direction the numbering order is unknown, so no poles are
         // returned.
         if (amplitudeValues == null
-            || waveformDataItem.RotationDirection == RotationDirection.Undefined
-            || waveformDataItem.RotationDirection == RotationDirection.StandStill
-            || waveformDataItem.RotationDirection == RotationDirection.Invalid)
+            || waveformDataItem.RotationDirection == RotationDirection.Unknown
+            || waveformDataItem.RotationDirection == RotationDirection.NotApplicable
+            || waveformDataItem.RotationDirection == RotationDirection.InheritedRotationDirection)
         {
             dataFlagsToUseForCreatedItems |= Data.Hydro.DataFlags.NoPoleDetected | Data.Hydro.DataFlags.NoRotationDirectionInformationOnInputData;
             return Array.Empty<PoleIndexInformation>();
@@ -408,7 +408,7 @@ public static class HydroMath
         var distanceBetweenPoles = 2.0f * MathF.PI / poleCount;
 
         // Clockwise or any other numbering counts angles and offsets in the negative direction.
-        if (processingBlock.NumerotationDirection != RotationDirection.AntiClockwise)
+        if (processingBlock.NumerotationDirection != RotationDirection.CounterClockwise)
         {
             distanceBetweenPoles = -distanceBetweenPoles;
             referenceToFirstPole = -referenceToFirstPole;
@@ -878,7 +878,7 @@ public static class HydroMath
 
         switch (waveformDataItem.SamplingSettings.Mode)
         {
-            case SamplingMode.Time:
+            case SamplingMode.FixedFrequency:
                 //can be null, because not always the speed is available!
                 if (!speed.HasValue)
                 {
@@ -893,7 +893,7 @@ public static class HydroMath
                                     * processingBlock.PoleCount
                                     / waveformDataItem.SamplingSettings.Rate;
                 break;
-            case SamplingMode.Spectrum:
+            case SamplingMode.OrderTracked:
                 // Spectrum mode takes the sample rate as bandwidth × 2.56 and uses no speed
                 // factor.
                 poleCountPerIndex = processingBlock.PoleCount / (waveformDataItem.SamplingSettings.Bandwidth * 2.56F);

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// </summary>
         public IDataEntity DataEntity => TypedDataEntity;
 
-        public AlarmCategory Category => AlarmCategory.StaticValue;
+        public AlarmCategory Category => AlarmCategory.Server;
 
         /// <summary>
         /// SeverityLevelChangeEvent

@@ -466,19 +466,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                                          ValidationResultLevel.Warning, 
                                          pb => pb.MaximalAirgap,
                                          pb => pb.NominalAirgap,
-                                         ValueComparisonType.Superior,
+                                         ValueComparisonType.Greater,
                                          null,
                                          pb => pb.MaximalAirgap != null),
                                      new ValueComparisonValidationRule<HydroProcessingBlock>(
                                          ValidationResultLevel.Warning,
                                          pb => pb.NominalAirgap.Value,
                                          _ => 0f,
-                                         ValueComparisonType.Superior),
+                                         ValueComparisonType.Greater),
                                      new ValueComparisonValidationRule<HydroProcessingBlock>(
                                          ValidationResultLevel.Warning,
                                          pb => pb.NominalMagneticFlux.Value,
                                          _ => 0f,
-                                         ValueComparisonType.Superior,
+                                         ValueComparisonType.Greater,
                                          null,
                                          pb => {
                                              // This condition limits the flux rule to a block
@@ -501,7 +501,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                                                  .Where(p => p.IsActive && p.Waveform != null)
                                                  .Select(p => p.Waveform).AreAllSamplingModeEquals(),
                                          _ => true,
-                                         ValueComparisonType.Equal,
+                                         ValueComparisonType.Equals,
                                          _ => Localization.Packages.Hydro.HydroProcessingBlock.AllProbesMustHaveTheSameSamplingSettings),
                                      new IsNotNullValidationRule<HydroProcessingBlock, IScalarDataEntity>(
                                          ValidationResultLevel.Warning,
@@ -511,14 +511,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                                          ValidationResultLevel.Warning, 
                                          pb => pb.IsSpeedReferenceSetForAllWaveforms(),
                                          _ => true,
-                                         ValueComparisonType.Equal,
+                                         ValueComparisonType.Equals,
                                          _ => Localization.Packages.Hydro.HydroProcessingBlock.AtLeastOneProbeDoesntHaveTheMachineSpeedReferenceAvailableInItsModule,
                                          pb => pb.GetMachineOrMachineTrainSpeedReference() != null),
                                      new ValueComparisonValidationRule<HydroProcessingBlock>(
                                          ValidationResultLevel.Warning,
                                          pb => pb.GetWaveformDataEntities().HaveSameReferenceSpeed(),
                                          _ => true,
-                                         ValueComparisonType.Equal,
+                                         ValueComparisonType.Equals,
                                          _ => Localization.Packages.Hydro.HydroProcessingBlock.AllProbesMustHaveTheSameSpeedReference,
                                          pb => pb.GetMachineOrMachineTrainSpeedReference() != null && pb.IsSpeedReferenceSetForAllWaveforms()),
                                      new AllowedValuesValidationRule<HydroProcessingBlock, PhysicalValue>(

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// entity.
         /// </summary>
         public HydroScalarComponent(IStaticDataEntity entity)
-            : base(entity, m_scalarGuid, ScalarComponentDimension.Primary)
+            : base(entity, m_scalarGuid, ScalarComponentDimension.Scalar)
         {
             if (entity == null)
                 throw new ArgumentNullException("entity");

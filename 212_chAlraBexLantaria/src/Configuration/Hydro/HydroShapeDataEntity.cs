@@ -63,7 +63,7 @@ public abstract class HydroShapeDataEntity : HydroWaveformDataEntity
     /// </summary>
     public override DataType DataType => TypedSourceDataEntity?.DataType ?? DataType.Waveform;
 
-    public override DataDomain DataDomain => TypedSourceDataEntity?.DataDomain ?? DataDomain.Time;
+    public override DataDomain DataDomain => TypedSourceDataEntity?.DataDomain ?? DataDomain.Undefined;
 
     public override DeviceType DeviceType => TypedSourceDataEntity?.DeviceType ?? DeviceType.Unknown;
 

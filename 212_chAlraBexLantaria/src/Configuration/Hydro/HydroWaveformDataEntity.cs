@@ -65,10 +65,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 Unit unit;
                 switch (Sampling.Mode)
                 {
-                    case SamplingMode.Time:
+                    case SamplingMode.FixedFrequency:
                         unit = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.Tracked:
+                    case SamplingMode.OrderTracked:
                         unit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     default:

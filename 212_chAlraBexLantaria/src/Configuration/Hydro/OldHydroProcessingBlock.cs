@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 r => r.NominalAirgap.Value,
                 ValidationResultLevel.Error,
                 nameof(NominalAirgap),
-                new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.GreaterThan, 0f),
+                new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);
 
             // Only active probes on active layers that have a waveform are checked, so inactive or
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 HydroValidationResultMessageProvider.MaximalAirgapShouldBeBiggerThanNominal,
                 Nxt7854,
                 new ComparisonWithValidator<OldHydroProcessingBlock, PhysicalValue>(
-                    ComparisonOperator.GreaterThan,
+                    ComparisonOperator.Greater,
                     temp => temp.NominalAirgap,
                     nameof(NominalAirgap)),
                 results);
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 r => r.NominalMagneticFlux.Value,
                 ValidationResultLevel.Error,
                 Nxt7893,
-                new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.GreaterThan, 0f),
+                new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);
         }
 

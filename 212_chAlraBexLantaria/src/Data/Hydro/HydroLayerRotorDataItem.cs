@@ -647,7 +647,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
             int poleCount = blocConfiguration.PoleCount;
             // Even angular spacing between poles. For example, 12 poles give 2π/12 ≈ 0.5236 rad.
             float deltaAngle = 2F * (float)(Math.PI) / poleCount;
-            if (blocConfiguration.NumerotationDirection == RotationDirection.Anticlockwise)
+            if (blocConfiguration.NumerotationDirection == RotationDirection.CounterClockwise)
             {
                 // Anticlockwise numbering walks the poles the other way, so the step is negated.
                 deltaAngle = -deltaAngle;

@@ -181,7 +181,7 @@ public class HydroStatorShapeWaveformDataItem : HydroDynamicDataItem,
 
 			// Adding one half centres the position on a pole. With 40 poles and a 0.25 turn this
 			// gives 10.5, and against the field pitch 40.5 - 10 = 30.5.
-			if (processingBlock.NumerotationDirection != RotationDirection.AgainstFieldPitch)
+			if (processingBlock.NumerotationDirection != RotationDirection.CounterClockwise)
 			{
 				poleValues[probeNumber++] = (float)(1 / 2d + poleNumber);
 			}

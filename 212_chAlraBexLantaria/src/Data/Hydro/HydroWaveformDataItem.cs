@@ -207,12 +207,12 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
         /// </summary>
         public PhysicalValue Resolution { get {
                 switch (this.SamplingSettings.Mode) {
-                    case (ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.TimeBased):
+                    case (ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency):
                         if (this.SamplingSettings.Rate.Equals(0f)) {
                             return null;
                         }
                         return new PhysicalValue((1f / this.SamplingSettings.Rate), SystemUnitsProvider.Units.Second, true).Normalize();
-                    case (ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.TrackedTimeBased):
+                    case (ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked):
                         if (this.SamplingSettings.Rate.Equals(0f)) {
                             return null;
                         }
