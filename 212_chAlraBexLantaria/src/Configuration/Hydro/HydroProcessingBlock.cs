@@ -29,12 +29,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// <summary>
         /// This is the lower bound of the ReferenceToNotchOffset range rule in GetValidationRules.
         /// </summary>
-        private static readonly PhysicalValue _minRefNotchOffset = new PhysicalValue(0.0, SystemUnitsProvider.Units.Degrees, 0.0, SystemUnitsProvider.Units.Degrees);
+        private static readonly PhysicalValue _minRefNotchOffset = new PhysicalValue(0.0, SystemUnitsProvider.Units.Degree, 0.0, SystemUnitsProvider.Units.Degree);
 
         /// <summary>
         /// This is the upper bound of the same range rule, one full turn.
         /// </summary>
-        private static readonly PhysicalValue _maxRefNotchOffset = new PhysicalValue(360.0, SystemUnitsProvider.Units.Degrees, 360.0, SystemUnitsProvider.Units.Degrees);
+        private static readonly PhysicalValue _maxRefNotchOffset = new PhysicalValue(360.0, SystemUnitsProvider.Units.Degree, 360.0, SystemUnitsProvider.Units.Degree);
 
         /// <summary>
         /// Slot names are 1-based, so index 0 shows as "1". Each slot's object comes from a new
