@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// </summary>
         public IDataEntity DataEntity => TypedDataEntity;
 
-        public AlarmCategory Category => AlarmCategory.StaticValue;
+        public AlarmCategory Category => AlarmCategory.Server;
 
         /// <summary>
         /// SeverityLevelChangeEvent
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         }
 
         /// <summary>Not possible to set !</summary>
-        public override String Name => Resources.FixedLimitsServerAlarm_Name;
+        public override String Name => Properties.Resources.FixedLimitsServerAlarm_Name;
 
         #endregion
         #endregion

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             get
             {
-                StringBuilder autoUserId = new StringBuilder(Resources.WaveformDataEntityName);
+                StringBuilder autoUserId = new StringBuilder(Properties.Resources.WaveformDataEntityName);
                 // Numbering counts every dynamic hydro entity in the block, so a sibling of
                 // another dynamic type shifts the suffix.
                 List < HydroDynamicDataEntity > entities = ProcessingBlock?.GetEntities<HydroDynamicDataEntity>().Values.ToList();
@@ -65,10 +65,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 Unit unit;
                 switch (Sampling.Mode)
                 {
-                    case SamplingMode.Time:
+                    case SamplingMode.FixedFrequency:
                         unit = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.Tracked:
+                    case SamplingMode.OrderTracked:
                         unit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     default:
