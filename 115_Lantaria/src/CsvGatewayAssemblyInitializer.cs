@@ -2,6 +2,7 @@
 
 using ch.AlraBex.Lantaria.CsvGateway.Configuration;
 using ch.AlraBex.Lantaria.CsvGateway.Data;
+using ch.AlraBex.Lantaria.CsvGateway;
 using ch.AlraBex.Lantaria.Initialization;
 
 /// <summary>

@@ -10,6 +10,11 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
     /// </summary>
     class Convert1V0To1V1 : GenericXmlUpgrade
     {
+        public Convert1V0To1V1()
+            : base(CsvGatewayPackageGlobalProvider.PackageId, new Version(1, 0), new Version(1, 1), DoUpdate)
+        {
+        }
+
         private static XDocument DoUpdate(XDocument document)
         {
             StatesConfigurationNodesHelper.AddAlarmStateEntity(document, CsvGatewayAlarmList.LimitStateRelated);

@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
         /// definition. Encoding is saved through EncodingWrapper, not as the raw Encoding.
         /// </summary>
         public static readonly PersistedElementDefinition<CsvGateway> PersistanceDefinition = new PersistedElementDefinition<CsvGateway>(
-        CsvGatewayConfigurationNodeTypeProvider.CsvGateway.Guid.ToString(),
+        CsvGatewayConfigurationNodeTypeProvider.CsvGateway.Id.ToString(),
         new IPropertyDefinition<CsvGateway>[]
         {
             new CollectionDefinition<CsvGateway, CsvGatewayProcessingBlock>("ProcessingBlocks", a => a.ProcessingBlocks, (a, v) => a.ProcessingBlocks.Add(v), (n, v) => n.ProcessingBlocks.Remove(v), true),
@@ -194,14 +194,14 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                 return;
             }
             this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryIsEmpty, "InputDirectory",
-                new StringWithLitteralValidator<CsvGateway>(string.Empty, ComparisonOperator.NotEqual), results);
+                new StringWithLitteralValidator<CsvGateway>(string.Empty, ComparisonOperator.NotEqual, false), results);
             this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryPathIsInvalid, "InputDirectory",
                 new FolderValidator<CsvGateway>(), results);
 
             // Each other CSV gateway in the group adds one comparison, so two gateways sharing a
             // folder each report a non-unique error.
             GatewayGroup.Gateways.OfType<CsvGateway>().Where(g => !g.Id.Equals(Id)).ForEach(n => this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryPathIsNonUnique, "InputDirectory",
-                new StringWithLitteralValidator<CsvGateway>(n.InputDirectory, ComparisonOperator.NotEqual), results));
+                new StringWithLitteralValidator<CsvGateway>(n.InputDirectory, ComparisonOperator.NotEqual, false), results));
 
 
             // Only enabled blocks count; a gateway whose blocks are all disabled gets the same

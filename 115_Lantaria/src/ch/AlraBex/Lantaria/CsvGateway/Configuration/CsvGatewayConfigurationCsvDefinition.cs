@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
     /// and acceptance-region alarm settings. Each field gets a fixed key string, and the visible
     /// header comes from localization.
     /// </summary>
-    public class CsvGatewayConfigurationCsvDefinition: CsvDefinition
+    public partial class CsvGatewayConfigurationCsvDefinition: CsvDefinition
     {
         /// <summary>
         /// Upper bound on text length, shared by processing block names and data entity names.
@@ -296,8 +296,8 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             AcceptanceRegionAlarmMinPhase = Register(new PhysicalValueCsvFieldDefinition(DATAENTITY_ACCEPTANCE_REGION_ALARM_MIN_PHASE, DATAENTITY_ACCEPTANCE_REGION_ALARM_MIN_PHASE_VALUE, DATAENTITY_ACCEPTANCE_REGION_ALARM_MIN_PHASE_UNIT, false));
             AcceptanceRegionAlarmMaxPhase = Register(new PhysicalValueCsvFieldDefinition(DATAENTITY_ACCEPTANCE_REGION_ALARM_MAX_PHASE, DATAENTITY_ACCEPTANCE_REGION_ALARM_MAX_PHASE_VALUE, DATAENTITY_ACCEPTANCE_REGION_ALARM_MAX_PHASE_UNIT, false));
             // Inside and outside severities are separate single-value cells, not "#" lists.
-            AcceptanceRegionAlarmInsideSeverity = Register(new SimpleCsvFieldDefinition<SeverityLevel>(DATAENTITY_ACCEPTANCE_REGION_ALARM_INSIDE_SEVERITY, new SeverityLevelCsvColumnDefinition(LocalizationService.Instance.GetString("loc.gatewayconfiguration.exportfieldname_acceptanceregionalarmseverityinside"))));
-            AcceptanceRegionAlarmOutsideSeverity = Register(new SimpleCsvFieldDefinition<SeverityLevel>(DATAENTITY_ACCEPTANCE_REGION_ALARM_OUTSIDE_SEVERITY, new SeverityLevelCsvColumnDefinition(LocalizationService.Instance.GetString("loc.gatewayconfiguration.exportfieldname_acceptanceregionalarmseverityoutside"))));
+            AcceptanceRegionAlarmInsideSeverity = Register(new SimpleCsvFieldDefinition<SeverityLevel>(DATAENTITY_ACCEPTANCE_REGION_ALARM_INSIDE_SEVERITY, new SeverityLevelCsvColumnDefinition(LocalizationService.Instance.GetString("loc.gatewayconfiguration.exportfieldname_acceptanceregionalarmseverityinside"), false)));
+            AcceptanceRegionAlarmOutsideSeverity = Register(new SimpleCsvFieldDefinition<SeverityLevel>(DATAENTITY_ACCEPTANCE_REGION_ALARM_OUTSIDE_SEVERITY, new SeverityLevelCsvColumnDefinition(LocalizationService.Instance.GetString("loc.gatewayconfiguration.exportfieldname_acceptanceregionalarmseverityoutside"), false)));
             #endregion
         }
     }

@@ -174,14 +174,14 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             CsvValues.DataEntitySpeedColumnName = csvReadValueString5;
 
             //Set speed unit physical quantity
-            _definition.DataEntitySpeedUnit.ColumnDefinition.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.RotationSpeed;
+            ((UnitCsvColumnDefinition)_definition.DataEntitySpeedUnit.ColumnDefinition).PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.RotationSpeed;
 
             //Read speed unit (mandatory)
             IsCurrentLineValid &= TryGetValue(_definition.DataEntitySpeedUnit.SystemName, out CsvReadValue<Unit> csvReadValueUnit, results);
             CsvValues.DataEntitySpeedUnit = csvReadValueUnit;
 
             //Set phase qualifier physical quantity
-            _definition.DataEntityPhaseQualifier.ColumnDefinition.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Phase;
+            ((QualifierCsvColumnDefinition)_definition.DataEntityPhaseQualifier.ColumnDefinition).PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Phase;
 
             //Read phase qualifier (mandatory)
             IsCurrentLineValid &= TryGetValue(_definition.DataEntityPhaseQualifier.SystemName, out CsvReadValue<RectifierFamily> csvReadValueRectifiers, results);
@@ -192,14 +192,14 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             if (CsvValues.DataEntityPhysicalQuantity != null)
             {
                 //Set dataEntity unit physical quantity
-                _definition.DataEntityUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                ((UnitCsvColumnDefinition)_definition.DataEntityUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
 
                 //Read dataEntity unit (mandatory)
                 IsCurrentLineValid &= TryGetValue(_definition.DataEntityUnit.SystemName, out csvReadValueUnit, results);
                 CsvValues.DataEntityUnit = csvReadValueUnit;
 
                 //Set dataEntity qualifier physical quantity
-                _definition.DataEntityQualifier.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                ((QualifierCsvColumnDefinition)_definition.DataEntityQualifier.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
                 
                 //Read dataEntity qualifier (mandatory)
                 IsCurrentLineValid &= TryGetValue(_definition.DataEntityQualifier.SystemName, out csvReadValueRectifiers, results);
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             if (CsvValues.DataEntityPhysicalQuantity != null)
             {
                 //Set unit physical quantity
-                _definition.FixedLimitsAlarmUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                ((UnitCsvColumnDefinition)_definition.FixedLimitsAlarmUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
 
                 //Read physical quantities (mandatory)
                 IsCurrentLineValid &= TryGetValue(_definition.FixedLimitsAlarmUnit.SystemName, out CsvReadValue<Unit> csvReadValueUnit, results);

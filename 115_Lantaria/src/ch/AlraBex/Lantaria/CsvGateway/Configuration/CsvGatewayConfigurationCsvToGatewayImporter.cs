@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                             CheckDataEntityUniqueness(existingProcessingBlock,
                                                       importedDataEntity, 
                                                       results,
-                                                      Resources.Import_DataEntityNameWasAlreadyExisting);
+                                                      Properties.Resources.Import_DataEntityNameWasAlreadyExisting);
                         }
                     }
                 }
@@ -212,16 +212,16 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                 // the existing block will be updated.
                 if (this.DuplicatesExistingNodes)
                 {
-                    results.Add(new CsvResultInfo(String.Format(Resources.Import_NameWasAlreadyExistingDuplicate, processingBlock.Name),
+                    results.Add(new CsvResultInfo(String.Format(Properties.Resources.Import_NameWasAlreadyExistingDuplicate, processingBlock.Name),
                                                   Result.Error,
-                                                  CsvFieldNames.ProcessingBlockName,
+                                                  CsvGatewayConfigurationCsvDefinition.PROCESSINGBLOCK_NAME,
                                                   this.Reader.CurrentLineNumber));
                 }
                 else
                 {
-                    results.Add(new CsvResultInfo(String.Format(Resources.Import_NameWasAlreadyExistingUpdate, processingBlock.Name),
+                    results.Add(new CsvResultInfo(String.Format(Properties.Resources.Import_NameWasAlreadyExistingUpdate, processingBlock.Name),
                                                          Result.Information,
-                                                         CsvFieldNames.ProcessingBlockName,
+                                                         CsvGatewayConfigurationCsvDefinition.PROCESSINGBLOCK_NAME,
                                                          this.Reader.CurrentLineNumber));
                 }
             }

@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             var processingBlocksCount = ParsedProcessingBlocks.Count;
             if (processingBlocksCount > 1)
             {
-                results.Add(new CsvResultInfo(string.Format(Resources.Import_TooManyProcessingBlock, processingBlocksCount),
+                results.Add(new CsvResultInfo(string.Format(Properties.Resources.Import_TooManyProcessingBlock, processingBlocksCount),
                                               Result.Warning, BusCsvWrapperConstants.ParsingIntegrity, Reader.CurrentLineNumber));
             }
         }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 
         public CsvGatewayConfigurationCsvValues CsvValues { get; }
 
-        public CsvGatewayConfigurationCsvWriter(string filePath, string listSeparator, Encoding encoding) : base(filePath, listSeparator, useQuotesForAllDefinitionColumns: true, encoding: encoding)
+        public CsvGatewayConfigurationCsvWriter(string filePath, string listSeparator, Encoding encoding) : base(filePath, listSeparator, useQuoteForStrings: true, encoding: encoding)
         {
             _definition = new CsvGatewayConfigurationCsvDefinition();
             CsvValues = new CsvGatewayConfigurationCsvValues();

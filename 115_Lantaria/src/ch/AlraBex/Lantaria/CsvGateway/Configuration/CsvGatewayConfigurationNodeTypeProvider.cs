@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
         /// persistence key, so changing one breaks loading of saved files.
         /// </summary>
         public static readonly ConfigurationNodeType CsvGateway =
-            new ConfigurationNodeType("{57994F35-09E7-4ee2-AD67-FObF7B68D083}", name: CsvGatewayResources.CsvGateway_Name, parent: new[] { ConfigurationNodeTypeProvider.Gateway });
+            new ConfigurationNodeType("{57994F35-09E7-4ee2-AD67-FObF7B68D083}", localizedName: CsvGatewayResources.CsvGateway_Name, parents: new[] { ConfigurationNodeTypeProvider.Gateway });
 
         /// <summary>
         /// A processing block is registered as both a processing block and a point.
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             new[] { ConfigurationNodeTypeProvider.ProcessingBlock, ConfigurationNodeTypeProvider.Point });
 
         public static readonly ConfigurationNodeType CsvGatewayDataEntity = new ConfigurationNodeType("{EB4AF819-155E-4735-8378-D0E2FA053DC4}",
-                                                 parent: new[] { ConfigurationNodeTypeProvider.DataEntity });
+                                                 parents: new[] { ConfigurationNodeTypeProvider.DataEntity });
 
         /// <summary>
         /// Static entities inherit from CsvGatewayDataEntity, and scalar and vector entities
@@ -32,13 +32,13 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
         /// because static fields initialise in textual order.
         /// </summary>
         public static readonly ConfigurationNodeType CsvGatewayStaticDataEntity = new ConfigurationNodeType("{A335E185-F217-44F6-9500-6C6AC6377FC3}",
-                                                        parent: new[] { ConfigurationNodeTypeProvider.StaticDataEntity, CsvGatewayDataEntity });
+                                                        parents: new[] { ConfigurationNodeTypeProvider.StaticDataEntity, CsvGatewayDataEntity });
 
         public static readonly ConfigurationNodeType CsvGatewayScalarDataEntity = new ConfigurationNodeType("{A156FB8D-9C55-4F5A-9E0E-A72E29FEDB3D}",
-                                                         parent: new[] { ConfigurationNodeTypeProvider.ScalarDataEntity, CsvGatewayStaticDataEntity });
+                                                         parents: new[] { ConfigurationNodeTypeProvider.ScalarDataEntity, CsvGatewayStaticDataEntity });
 
         public static readonly ConfigurationNodeType CsvGatewayVectorDataEntity = new ConfigurationNodeType("{A1BF2C35-C42C-4FDF-AE58-EB5C5A405CE0}",
-                                                         parent: new[] { ConfigurationNodeTypeProvider.VectorDataEntity, CsvGatewayStaticDataEntity });
+                                                         parents: new[] { ConfigurationNodeTypeProvider.VectorDataEntity, CsvGatewayStaticDataEntity });
 
         /// <summary>
         /// Registers one resource manager under the fully qualified names for the gateway and this

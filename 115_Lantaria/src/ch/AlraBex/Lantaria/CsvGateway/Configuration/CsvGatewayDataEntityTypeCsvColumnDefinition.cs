@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
     public class CsvGatewayDataEntityTypeCsvColumnDefinition : CsvColumnDefinition<CsvGatewayDataEntityType>
     {
         public CsvGatewayDataEntityTypeCsvColumnDefinition(string fileColumnName) :
-            base(fileColumnName, isMandatory: true, skipInExportTemplate: false, skipInWriter: true, defaultValue: CsvGatewayDataEntityType.Scalar)
+            base(fileColumnName, isColumnMandatory: true, isNullValid: false, defaultValueUsed: true, defaultValue: CsvGatewayDataEntityType.Scalar)
         {
         }
 

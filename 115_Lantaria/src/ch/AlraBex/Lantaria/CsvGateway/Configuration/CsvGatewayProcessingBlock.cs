@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 {
-    public class CsvGatewayProcessingBlock : ProcessingBlock, ISinglePoint, IExportableProcessingBlock
+    public partial class CsvGatewayProcessingBlock : ProcessingBlock, ISinglePoint, IExportableProcessingBlock
     {
         private MachineryConfigurationNode _associatedMachineryNode;
         private string _pointName;
@@ -66,17 +66,17 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             {
                 if (IsDisabled)
                 {
-                    return CheckState.Disabled;
+                    return CheckState.NotChecked;
                 }
 
                 // All is true on an empty collection, so a block with no entities reports Enable,
                 // not PartiallyEnable.
                 if (Entities.All(e => !e.IsDisabled))
                 {
-                    return CheckState.Enable;
+                    return CheckState.Checked;
                 }
 
-                return CheckState.PartiallyEnable;
+                return CheckState.PartCheck;
             }
         }
 
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 
         PointType IPoint.PointType
         {
-            get { return PointType.DependOnDataType; }
+            get { return PointType.SinglePoint; }
         }
 
         public string PointName

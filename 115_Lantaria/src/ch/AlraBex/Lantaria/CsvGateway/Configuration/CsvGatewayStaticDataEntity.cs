@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                 ValidationResultLevel.Error,
                 CsvGatewayValidationResultMessageProvider.SpeedColumnNameIsEmpty,
                 "SpeedCsvColumnName",
-                new StringWithLitteralValidator<CsvGatewayStaticDataEntity>(String.Empty, ComparisonOperator.NotEqual),
+                new StringWithLitteralValidator<CsvGatewayStaticDataEntity>(String.Empty, ComparisonOperator.NotEqual, false),
                 results);
         }
 

@@ -205,14 +205,14 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                 ValidationResultLevel.Warning,
                 CsvGatewayValidationResultMessageProvider.AmplitudeColumnNameCannotBeEmpty,
                 "AmplitudeCsvColumnName",
-                new StringWithLitteralValidator<CsvGatewayVectorDataEntity>(String.Empty, ComparisonOperator.NotEqual),
+                new StringWithLitteralValidator<CsvGatewayVectorDataEntity>(String.Empty, ComparisonOperator.NotEqual, false),
                 results);
 
             this.ValidateProperty(entity => entity.PhaseCsvColumnNameWithPlaceholders,
                 ValidationResultLevel.Warning,
                 CsvGatewayValidationResultMessageProvider.PhaseColumnNameCannotBeEmpty,
                 "PhaseCsvColumnName",
-                new StringWithLitteralValidator<CsvGatewayVectorDataEntity>(String.Empty, ComparisonOperator.NotEqual),
+                new StringWithLitteralValidator<CsvGatewayVectorDataEntity>(String.Empty, ComparisonOperator.NotEqual, false),
                 results);
         }
 

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Data {
             // when their columns are empty.
             return new CsvFieldDefinition[] {
                     new SimpleCsvFieldDefinition<float>(scalarDefinition.AmplitudeCsvColumnName, new CsvColumnDefinition<float>(scalarDefinition.AmplitudeCsvColumnName, false, false, false, 0.0f)),
-                    new SimpleCsvFieldDefinition<CsvGatewayDataFlags>(scalarDefinition.QualityCsvColumnName, new CsvColumnDefinition<CsvGatewayDataFlags>(scalarDefinition.QualityCsvColumnName, false, false, true, CsvGatewayDataFlags.Valid)),
+                    new SimpleCsvFieldDefinition<CsvGatewayDataFlags>(scalarDefinition.QualityCsvColumnName, new CsvColumnDefinition<CsvGatewayDataFlags>(scalarDefinition.QualityCsvColumnName, false, false, true, CsvGatewayDataFlags.Good)),
                     new SimpleCsvFieldDefinition<float?>(scalarDefinition.SpeedCsvColumnName, new CsvColumnDefinition<float?>(scalarDefinition.SpeedCsvColumnName, false, false, true, null))};
         }
 
