@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria
     /// Global service provider for the combustion-monitoring library; registered when the assembly
     /// initializes.
     /// </summary>
-    public class CmGlobalProvider : GlobalProvider
+    public partial class CmGlobalProvider : GlobalProvider
     {
         public static CmGlobalProvider Instance { get; }
     }

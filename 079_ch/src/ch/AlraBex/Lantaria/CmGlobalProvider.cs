@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria
   /// Holds the package identity and registers this assembly's resources with the shared resource
   /// helper once, on first use of the type.
   /// </summary>
-  public static class CmGlobalProvider
+  public partial class CmGlobalProvider
   {
     public static readonly PackageIdentifier PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid("E4F8E369-42B2-4E21-93FE-8FEC5AE847D9"));
 

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Validation;
+using ch.AlraBex.Lantaria.Hierarchy;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;

@@ -10,6 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
     using ch.AlraBex.Lantaria.Configuration.Validation;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
+    using ch.AlraBex.Lantaria.Validation.Common;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Cm
+{
+	public static class SpectrumFunctionResource
+	{
+		public const string SpectrumFunction = "SpectrumFunction";
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria
+{
+    public abstract class GlobalProvider
+    {
+    }
+}

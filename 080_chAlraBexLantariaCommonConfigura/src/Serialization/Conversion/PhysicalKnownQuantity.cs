@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
+
+public enum PhysicalKnownQuantity
+{
+	MilliVoltPerMilliMeterPeakPeak
+}
