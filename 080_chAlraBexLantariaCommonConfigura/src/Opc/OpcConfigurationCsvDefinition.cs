@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Opc
       /// The two replacements give "{1} {1}": "{0} {1}" becomes "{0} {0}", then every "{0}" becomes
       /// "{1}". Both placeholders therefore take format argument 1.
       /// </summary>
-      private static readonly string PROCESSINGBLOCK_DEFAULT_NAME_PATTERN = DEFAULT_NAMING_PATTERN.Replace("{1}", "{0}").Replace("{0}", "{1}");
+      public static readonly string PROCESSINGBLOCK_DEFAULT_NAME_PATTERN = DEFAULT_NAMING_PATTERN.Replace("{1}", "{0}").Replace("{0}", "{1}");
       private const string PROCESSINGBLOCK_STATE = "PB state";
       private const string PROCESSINGBLOCK_UPDATE_RATE_VALUE = "PB update rate";
       private const string PROCESSINGBLOCK_READ_MODE = "PB read mode";

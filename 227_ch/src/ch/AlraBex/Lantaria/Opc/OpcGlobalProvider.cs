@@ -3,7 +3,6 @@ using System.Resources;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Opc;
-using ch.AlraBex.Lantaria.Common.Runtime.Packages;
 using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.Opc;

@@ -620,7 +620,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
                         ValidationResultLevel.Error,
                         entity => (IComparable)entity.MaxFullDisplayValue,
                         entity => (IComparable)entity.MinFullDisplayValue,
-                        ValueComparisonType.Smaller,
+                        ValueComparisonType.Less,
                         _ => Measurements.MaxValueGreaterThanMinValue,
                         entity => entity.MaxFullDisplayValue != null && entity.MinFullDisplayValue != null),
 
@@ -628,14 +628,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
                         ValidationResultLevel.Error, 
                         entity => (IComparable)entity.ScaleFactor,
                         _ => (IComparable)0f,
-                        ValueComparisonType.NotEqual,
+                        ValueComparisonType.NotEquals,
                         _ => Measurements.ScaleFactorDifferentFromZero),
 
                     new EnumerableComparisonValidationRule<OpcDataEntity>(
                         ValidationResultLevel.Error,
                         entity=> new [] { entity.Name },
                         entity => entity.ProcessingBlock.GetDataEntities().Select(de => de.Name),
-                        EnumerableComparisonType.NotContains,
+                        EnumerableComparisonType.DoNotContains,
                         de => string.Format(Localization.Packages.Opc.Opc.TagNameMustBeUniqueValidation, de.Name),
                         null,
                         entity => entity.ProcessingBlock)

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.PropertyEvaluation;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.PropertyEvaluation.Elements;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
@@ -360,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     /// <summary>
     /// Slots containing the processing blocks
     /// </summary>
-    [CountValidation(LogicalOperation.GreaterThanOrEqual, 0, "9E6CC13D-8C2E-43E1-ABF6-010B68B6FCEC", ValidationResultLevel.Error)]
+    [CountValidation(LogicalOperation.MoreOrEqual, 0, "9E6CC13D-8C2E-43E1-ABF6-010B68B6FCEC", ValidationResultLevel.Error)]
     public SlotCollection<OpcProcessingBlock> ProcessingBlocks
     {
       get { return GetValue<SlotCollection<OpcProcessingBlock>>("338ada6f-94b6-4a3f-a3af-8d4cfa59bcb8"); }
@@ -530,7 +528,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
       var rules = new List<IValidationRule>
       {
         new ValueComparisonValidationRule<OpcDevice>(ValidationResultLevel.Error, d => d.ProcessingBlocks.Count,
-          d => 0, ValueComparisonType.GreaterThan,
+          d => 0, ValueComparisonType.Greater,
           _ => Localization.Packages.Opc.Opc.NumberOfTagGroupsGreaterThanZero),
         new StringEmptyValidationRule<OpcDevice>(ValidationResultLevel.Warning, d=> d.HostNameOrAddress)
       };

@@ -10,11 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
-    using ch.AlraBex.Lantaria.Common.Rights;
     using ch.AlraBex.Lantaria.Configuration.Opc.Validation;
-    using ch.AlraBex.Lantaria.Common.Configuration.Localization;
-    using ch.AlraBex.Lantaria.ConfigurationBase;
-    using ch.AlraBex.Lantaria.Localization.Images;
     using ch.AlraBex.Lantaria.Localization.Packages.Opc;
     using ch.AlraBex.Lantaria.Model;
     using ch.AlraBex.Lantaria.ObjectDefinition;
@@ -22,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     using ch.AlraBex.Lantaria.Persistance.Definitions;
 
     [UniqueValidationClassAttribute("Device", nameof(OpcProcessingBlock.Name), "66E48ACC-B51F-4E5A-B109-F7D6A8FE39F1",
-        Level = ValidationResultLevel.Deny)]
+        Level = ValidationResultLevel.SavingError)]
     public class OpcProcessingBlock : Common.Configuration.Hardware.ProcessingBlock,
         Common.Configuration.Machinery.ISinglePoint,
         Common.Configuration.Machinery.IPoint,
@@ -85,18 +81,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             {
                 if (IsDisabled)
                 {
-                    return CheckState.Disabled;
+                    return CheckState.NotChecked;
                 }
 
                 // All() is true for an empty collection, so a block with no tags reports
                 // Activated. Only a block with at least one disabled tag reports Partially.
                 if (Entities.All(e => !e.IsDisabled))
                 {
-                    return CheckState.Activated;
+                    return CheckState.Checked;
                 }
                 else
                 {
-                    return CheckState.Partially;
+                    return CheckState.PartCheck;
                 }
             }
         }
@@ -104,8 +100,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         [DependsOnProperty(nameof(Parent))]
         public OpcDevice Device => Slot.Parent as OpcDevice;
 
-        [CountValidationAttribute(LogicalOperation.Greater, 0, "81C1C305-E8DA-439D-AFC7-7275C3274B5C",
-            ValidationResultLevel.Deny)]
+        [CountValidationAttribute(LogicalOperation.More, 0, "81C1C305-E8DA-439D-AFC7-7275C3274B5C",
+            ValidationResultLevel.SavingError)]
         [LicenseClientTagCountValidation("D9F38958-0AF4-46c0-B3C1-4DAD34150698")]
         [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc), nameof(ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc.Tags))]
         public ItemCollection<OpcDataEntity> Entities
@@ -116,8 +112,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
 
         IEnumerable<Common.Configuration.DataEntities.DataEntity> Common.Configuration.ImportExport.IExportableProcessingBlock.Entities => Entities;
 
-        [UpdateRateValidation("A0C59DD8-AA23-404D-BE93-DEE8A7C95B9D", "00:00:00.100", Level = ValidationResultLevel.Warn)]
-        [TimeSpanMultipleOfValidation("00:00:00.100", ValidationResultLevel.Warn)]
+        [UpdateRateValidation("A0C59DD8-AA23-404D-BE93-DEE8A7C95B9D", "00:00:00.100", Level = ValidationResultLevel.Warning)]
+        [TimeSpanMultipleOfValidation("00:00:00.100", ValidationResultLevel.Warning)]
         [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc), nameof(ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc.UpdateRate))]
         public TimeSpan SynchronousUpdateRate
         {
@@ -138,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
 
         public override Common.Configuration.Hardware.Descriptor.ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 
-        Common.Configuration.Machinery.PointType Common.Configuration.Machinery.IPoint.PointType => Common.Configuration.Machinery.PointType.Dynamic;
+        Common.Configuration.Machinery.PointType Common.Configuration.Machinery.IPoint.PointType => Common.Configuration.Machinery.PointType.SinglePoint;
 
         public string PointName
         {
@@ -349,25 +345,25 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             // 1.2 s leaves 0. All four rules chain onto the base rule set passed in below.
             var rules = new List<IValidationRule>
             {
-                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.Deny,
+                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.SavingError,
                                                                       p => p.Entities.Count,
                                                                       p => 0,
-                    ValueComparisonType.NotEqual,
+                    ValueComparisonType.NotEquals,
                     _ => Opc.NumberOfTagsGreaterThanZero),
 
-                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.Warn,
+                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.Warning,
                     p => p.Entities.Count,
                     p => ch.AlraBex.Lantaria.Configuration.Opc.Validation.LicenseClientTagCountValidator.GetAllowedClientTagCount(),
-                    ValueComparisonType.LessOrEqual,
+                    ValueComparisonType.LessOrEquals,
                     _ => Opc.NumberOfTagsExceedLicenseCount),
 
-                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.Warn,
+                new ValueComparisonValidationRule<OpcProcessingBlock>(ValidationResultLevel.Warning,
                     p => p.SynchronousUpdateRate,
                     p => _maxUpdateRate,
                     ValueComparisonType.Greater,
                     _ => Opc.UpdateRateGreaterOrEqualTo100Ms),
 
-                new GenericRule<OpcProcessingBlock, TimeSpan>(ValidationResultLevel.Warn,
+                new GenericRule<OpcProcessingBlock, TimeSpan>(ValidationResultLevel.Warning,
                     _ => Opc.UpdateRateMultipleOf100Ms,
                     p => p.SynchronousUpdateRate,
                     (_, updateRate) => updateRate.Ticks % _updateRateBase.Ticks == 0)
@@ -400,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             // The default of 1 s polled is itself a multiple of 100 ms, so a new block passes the
             // update-rate rules.
             SynchronousUpdateRate = TimeSpan.FromSeconds(1);
-            ReadMode = OpcReadMode.Polled;
+            ReadMode = OpcReadMode.DeviceRead;
         }
 
         private void CreateStateEntities()

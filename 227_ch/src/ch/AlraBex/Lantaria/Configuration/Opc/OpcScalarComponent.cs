@@ -11,9 +11,8 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 using System.Collections.Generic;
 using Lantaria.Opc.Localization;
-using static Lantaria.Opc.Localization.Resources.Opc;
+using static ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc;
 using static ch.AlraBex.Lantaria.Opc.Properties.Resources;
-using ValidationException = ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationException;
 
 namespace ch.AlraBex.Lantaria.Configuration.Opc
 {
@@ -46,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
 
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.ScalarComponent;
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
-        public ScalarComponentDimension Dimension => ScalarComponentDimension.AbsoluteValue;
+        public ScalarComponentDimension Dimension => ScalarComponentDimension.Amplitude;
         /// <summary>
         /// The name comes from a resource string rather than from user input, so every instance
         /// shows the same name.

@@ -120,13 +120,13 @@ public class OpcDataItem : LantariaDataItem, ILantariaScalarDataItem
     }
 
     /// <inheritdoc />
-    protected override T? GetConfiguration<T>()
+    protected override T? GetConfiguration<T>() where T : class
     {
         return m_configuration as T;
     }
 
     /// <inheritdoc />
-    protected override void SetConfiguration<T>(T? configuration)
+    protected override void SetConfiguration<T>(T? configuration) where T : class
     {
         // Any configuration that is not an OpcDataEntity, including null, clears the stored one
         // instead of throwing.

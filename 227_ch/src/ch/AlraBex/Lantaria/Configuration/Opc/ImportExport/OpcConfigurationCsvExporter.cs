@@ -19,6 +19,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
     {
         private readonly OpcConfigurationCsvWriter _writer;
         private readonly bool _newAlarmFormat;
+        public const string ExportedPbNameColumnHeader = OpcConfigurationCsvDefinition.PROCESSINGBLOCK_NAME;
+        public const string ExportedPbValueGroupPortColumnHeader = OpcConfigurationCsvDefinition.DATAENTITY_NAME;
 
         public OpcConfigurationCsvExporter(string filePath, bool newAlarmFormat, Encoding encoding = null)
         {

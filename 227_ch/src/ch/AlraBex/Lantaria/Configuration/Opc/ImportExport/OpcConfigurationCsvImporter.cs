@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
         /// Returns the block for the current row, creating it on its first appearance; hadToCreate
         /// tells the caller whether it is new.
         /// </summary>
-        protected OpcProcessingBlock ParseProcessingBlock(out bool hadToCreate, ICollection<CsvResultInfo> results, IEnumerable<OpcProcessingBlock> existingProcessingBlocks)
+        protected OpcProcessingBlock ParseProcessingBlock(out bool hadToCreate, ICollection<CsvResultInfo> results, IEnumerable<OpcProcessingBlock> existingProcessingBlocks = null)
         {
             var parsedProcessingBlockName = _reader.CsvValues.ProcessingBlockName.Value;
             var isDefaultName = _reader.Definition.ProcessingBlockName.IsDefaultValue(parsedProcessingBlockName);

@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
                             {
                                 // Entities are matched by name within the block, and a match is
                                 // overwritten from the imported entity.
-                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity);
+                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity, true);
                             }
                             else
                             {
@@ -176,12 +176,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
                     // In duplicate mode a clash is only a warning, because the block will be added
                     // again; otherwise it is reported as a success because the block will be
                     // updated.
-                    results.Add(new CsvResultInfo(string.Format(Resources.OpcImport_NameWasAlreadyExistingDuplicate, processingBlock.Name), Result.Warning,
+                    results.Add(new CsvResultInfo(string.Format(global::ch.AlraBex.Lantaria.Opc.Properties.Resources.OpcImport_NameWasAlreadyExistingDuplicate, processingBlock.Name), Result.Warning,
                         OpcConfigurationCsvExporter.ExportedPbNameColumnHeader, Reader.CurrentLineNumber));
                 }
                 else
                 {
-                    results.Add(new CsvResultInfo(string.Format(Resources.OpcImport_NameWasAlreadyExistingUpdate, processingBlock.Name), Result.Success,
+                    results.Add(new CsvResultInfo(string.Format(global::ch.AlraBex.Lantaria.Opc.Properties.Resources.OpcImport_NameWasAlreadyExistingUpdate, processingBlock.Name), Result.SuccessWithDifferences,
                         OpcConfigurationCsvExporter.ExportedPbNameColumnHeader, Reader.CurrentLineNumber));
                 }
             }

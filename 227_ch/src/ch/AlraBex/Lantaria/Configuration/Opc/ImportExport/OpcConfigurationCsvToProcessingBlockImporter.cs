@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
                         {
                             if (existingOpcDataEntity != null)
                             {
-                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity);
+                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity, true);
                             }
                             else
                             {
@@ -167,8 +167,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             int currentNrOfProcessingBlocks = ParsedProcessingBlocks.Count;
             if (currentNrOfProcessingBlocks > 1)
             {
-                results.Add(new CsvResultInfo(string.Format(Resources.OpcImport_TooManyProcessingBlock, currentNrOfProcessingBlocks),
-                    Result.Invalid, OpcConfigurationCsvExporter.ExportedPbNameColumnHeader, Reader.CurrentLineNumber));
+                results.Add(new CsvResultInfo(string.Format(global::ch.AlraBex.Lantaria.Opc.Properties.Resources.OpcImport_TooManyProcessingBlock, currentNrOfProcessingBlocks),
+                    Result.Error, OpcConfigurationCsvExporter.ExportedPbNameColumnHeader, Reader.CurrentLineNumber));
             }
         }
     }

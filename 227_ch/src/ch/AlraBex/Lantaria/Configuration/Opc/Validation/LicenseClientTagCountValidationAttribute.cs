@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.Validation
            
             if (enumValue != null)
             {
-                var enumValueCount = enumValue.Count(c => (c.ActivationState & ActivationState.Enabled) == ActivationState.Enabled );
+                var enumValueCount = enumValue.Count(c => (c.ActivationState & ActivationState.Active) == ActivationState.Active );
                 // If this property has no enabled entities, the check passes even when the whole
                 // configuration is over the limit.
                 if(enumValueCount == 0)
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.Validation
                 // this property. For example, 60 tags in one block and 50 in another fail a
                 // 100-tag licence on both blocks.
                 FindNodesInScope(GetScope(configurationNode, ConfigurationScope.Root), typeof(OpcDataEntity), configNodes, true);
-                var whole_tag_count = configNodes.Cast<OpcDataEntity>().Count(c => (c.ActivationState & ActivationState.Enabled) == ActivationState.Enabled);
+                var whole_tag_count = configNodes.Cast<OpcDataEntity>().Count(c => (c.ActivationState & ActivationState.Active) == ActivationState.Active);
 
                 // Retreive the count of client tags authorized
                 int maximum_tag_count = GetAllowedClientTagCount();

@@ -29,7 +29,7 @@ public class OpcBranch
     /// <summary>
     /// Browse all OPCBranches and Items of branch with current browsePosition
     /// </summary>
-    internal void GetChildren(OpcServer server)
+    internal void GetChildren(OPCDA.NET.OpcServer server)
     {
         // The root branch has no parent, and browsing starts at the server's current position, so
         // the root neither moves down nor moves back up.

@@ -1,0 +1,33 @@
+// Stands in for the OPC DA client library: the browse and item property enumerations of OPC DA 2.
+using System;
+
+namespace OPCDA
+{
+	public enum OPCBROWSEDIRECTION
+	{
+		OPC_BROWSE_UP = 1,
+		OPC_BROWSE_DOWN = 2,
+		OPC_BROWSE_TO = 3
+	}
+
+	public enum OPCBROWSETYPE
+	{
+		OPC_BRANCH = 1,
+		OPC_LEAF = 2,
+		OPC_FLAT = 3
+	}
+
+	[Flags]
+	public enum OPCACCESSRIGHTS
+	{
+		OPC_READABLE = 1,
+		OPC_WRITEABLE = 2
+	}
+
+	public enum OPCEUTYPE
+	{
+		OPC_NOENUM = 0,
+		OPC_ANALOG = 1,
+		OPC_ENUMERATED = 2
+	}
+}
