@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
     /// <summary>
     /// Interface defining capabilities of an alarm, which is subject to amplitude  fixed limits.
     /// </summary>
-    public interface IAmplitudeFixedLimitsAlarm : IFixedLimitsAlarm
+    public partial interface IAmplitudeFixedLimitsAlarm : IFixedLimitsAlarm
     {
         /// <summary>
         /// Gets an enumeration allowing to get the fixed limits alarm limits.

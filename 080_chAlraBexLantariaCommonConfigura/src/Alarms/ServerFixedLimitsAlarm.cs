@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 {
-	public class ServerFixedLimitsAlarm : ServerAlarm, IAmplitudeFixedLimitsAlarm
+	public partial class ServerFixedLimitsAlarm : ServerAlarm, IAmplitudeFixedLimitsAlarm
 	{
 		private static readonly AlarmBooleanEntityLimit[] _limitTypes = new AlarmBooleanEntityLimit[4]
 		{

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 {
-    public abstract class HardwareDevice : ConfigurationNode, ISystem
+    public abstract partial class HardwareDevice : ConfigurationNode, ISystem
     {
         public static readonly PersistedElementDefinition<HardwareDevice> PersistanceDefinition = new PersistedElementDefinition<HardwareDevice>(nameof(HardwareDevice), Array.Empty<IPropertyDefinition<HardwareDevice>>(), ConfigurationNode.PersistanceDefinition);
 

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Configuration.Opc;
 using ch.AlraBex.Lantaria.Licensing;
+using ch.AlraBex.Lantaria.Opc.Licensing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
             if (MatchTypes(property.PropertyType, typeof(IEnumerable<OpcDataEntity>)))
             {
                 var enabledTags = (property.GetValue(configurationNode) as IEnumerable<OpcDataEntity>)
-                   .Where(b => b.ActivationState.HasFlag(ConfigurationNodeState.Enabled)
+                   .Where(b => b.ActivationState.HasFlag(ActivationState.Active)
                );
 
                 // The property's own tags only decide whether to check at all; the count below
@@ -31,11 +32,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
                 List<IConfigurationNode> tagsInConfigurationNodes = new List<IConfigurationNode>();
                 // Counting from the driver configuration scope makes the licence limit apply to
                 // all client tags together, not just to this one collection.
-                IConfigurationNode node = GetScope(configurationNode, nameof(LantariaDriverConfiguration));
+                IConfigurationNode node = GetScope(configurationNode, nameof(IConfigurationNode.Root));
 
                 FindNodesInScope(node, typeof(OpcDataEntity), tagsInConfigurationNodes, true);
 
-                var enabledTagsInConfigurationNode = tagsInConfigurationNodes.Cast<OpcDataEntity>().Where(b => b.ActivationState.HasFlag(ConfigurationNodeState.Enabled));
+                var enabledTagsInConfigurationNode = tagsInConfigurationNodes.Cast<OpcDataEntity>().Where(b => b.ActivationState.HasFlag(ActivationState.Active));
                 int enabledOpcTagCount = enabledTagsInConfigurationNode.Count();
 
                 // Passes when the total equals the limit, e.g. 50 enabled tags with a licence for
@@ -48,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
             {
                 // Only collections of OpcDataEntity are supported; any other property type is a
                 // usage error, not an invalid value.
-                throw new NotSupportedException(nameof(OpcDataEntity.Enabled));
+                throw new NotSupportedException(nameof(OpcDataEntity.ActivationState));
             }
         }
 
@@ -60,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
         {
             // If the licence gives no client tag value, the allowed count is 0, so any enabled tag
             // makes the configuration invalid.
-            if (!LicenseManager.TryGetInformation<int>(OpcProductInfoParser.Instance, (int)OpcLicenseObjectType.ClientTags, out int currentValue))
+            if (!LicenseManager.TryGetInformation<int>(OpcProductInfoParser.Instance, (int)OpcProductInfoParser.OpcProperty.ClientTagsNumber, out int currentValue))
             {
                 currentValue = 0;
             }

@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.Validation
                 // Counts enabled entities in the whole configuration from the root, not only in
                 // this property. For example, 60 tags in one block and 50 in another fail a
                 // 100-tag licence on both blocks.
-                FindNodesInScope(GetScope(configurationNode, ConfigurationScope.Root), typeof(OpcDataEntity), configNodes, true);
+                FindNodesInScope(GetScope(configurationNode, nameof(IConfigurationNode.Root)), typeof(OpcDataEntity), configNodes, true);
                 var whole_tag_count = configNodes.Cast<OpcDataEntity>().Count(c => (c.ActivationState & ActivationState.Active) == ActivationState.Active);
 
                 // Retreive the count of client tags authorized

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
+{
+    public partial interface IAmplitudeFixedLimitsAlarm
+    {
+        IFixedLimitsAlarmLimit this[SeverityLevel severity] { get; }
+    }
+}
