@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.Upda
     /// Helpers that upgrade stored configuration documents by adding state entities to the nodes of
     /// a given type, and by rewriting state references into merged identifiers.
     /// </summary>
-    public static class StatesConfigurationNodesHelper
+    public static partial class StatesConfigurationNodesHelper
     {
         private const string STATE_ENTITIES_COLLECTION_NAME = "StateEntities";
 

@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
+using UpdaterHelper = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.UpdaterHelper;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Opc;
 using ch.AlraBex.Lantaria.Persistance;
@@ -223,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         }
     }
     
-    internal class Convert2V2To2V3 : GenericXmlUpgrade
+    internal class Convert2V2To2V3() : GenericXmlUpgrade(OpcGlobalProvider.PackageId, new Version(2, 2), new Version(2, 3), DoUpdate)
     {
         private static XDocument DoUpdate(XDocument document)
         {
