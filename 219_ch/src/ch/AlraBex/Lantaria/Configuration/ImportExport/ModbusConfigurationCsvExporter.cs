@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
     /// Owned by this exporter and disposed with it; every row is built by setting its CsvValues and
     /// then calling Write.
     /// </summary>
-    private readonly ModbusConfigurationCsvWriter m_writer;
+    private readonly ModbusProcessingBlockCsvWriter m_writer;
 
     /// <summary>
     /// Constructor.
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
     {
       // The column separator follows the current culture's list separator, so the file opens in a
       // spreadsheet of the same locale but the importer must be given that same separator.
-      m_writer = new ModbusConfigurationCsvWriter(filePath, CultureInfo.CurrentCulture.TextInfo.ListSeparator, encoding);
+      m_writer = new ModbusProcessingBlockCsvWriter(filePath, CultureInfo.CurrentCulture.TextInfo.ListSeparator, encoding);
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
     /// <summary>
     /// Owned by this importer and disposed in Dispose after the base class.
     /// </summary>
-    private readonly ModbusConfigurationCsvReader _reader;
+    private readonly ModbusProcessingBlockCsvReader _reader;
 
     /// <summary>
     /// First block found with a default name; every later row with a default block name is merged
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
     protected ModbusConfigurationCsvImporter(string filePath, IIdProvider idProvider, char separator, Encoding encoding, bool duplicatesExistingNodes)
       : base(idProvider, duplicatesExistingNodes)
     {
-      _reader = new ModbusConfigurationCsvReader(filePath, separator, encoding);
+      _reader = new ModbusProcessingBlockCsvReader(filePath, separator, encoding);
     }
 
     /// <inheritdoc />
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
       // An entity still carrying the default name pattern gets a fresh name that collides neither
       // with entities already imported into this block nor with those of the matching existing
       // block.
-      if (entity.Name.Equals(ModbusConfigurationCsvDefinition.DataEntityDefaultNamePattern))
+      if (entity.Name.Equals(ModbusProcessingBlockCsvDefinition.DataEntityDefaultNamePattern))
       {
         IEnumerable<ModbusDataEntity> existingEntities = importedProcessingBlock.Entities;
         if (existingProcessingBlock != null)

@@ -647,15 +647,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
         }
 
         /// <see cref="ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNode.GetViews"/>
-        protected override void GetViews(List<ConfigurationView> views) {
+        public override void GetViews(List<ConfigurationView> views) {
             // The check keeps the view list free of duplicates when several nodes add to it.
             if (!views.Contains(ConfigurationView.Hardware)) {
                 views.Add(ConfigurationView.Hardware);
             }
         }
 
-        /// <see cref="ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNode.IsImpliedInDevice"/>
-        protected override bool IsImpliedInDevice(params DeviceType[] devices) {
+        /// <see cref="ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase.IsInvolvedInDevice"/>
+        public override bool IsInvolvedInDevice(params DeviceType[] devices) {
             return new List<DeviceType>(devices).Contains(ModbusGlobalProvider.DeviceType);
         }
 

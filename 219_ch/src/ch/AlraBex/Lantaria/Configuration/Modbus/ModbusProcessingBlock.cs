@@ -19,7 +19,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
-    using ch.AlraBex.Lantaria.Persistance.schemaVersion130;
     using ch.AlraBex.Lantaria.Properties;
 
     using ProtoBuf;
@@ -253,17 +252,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         }
 
         /// <summary>
-        ///     Gets the configuration node type.
-        /// </summary>
-        ConfigurationNodeType IPoint.Type
-        {
-            get
-            {
-                return ConfigurationNodeTypeProvider.Point;
-            }
-        }
-
-        /// <summary>
         ///     Gets a value indicating whether has angle.
         /// </summary>
         bool ISinglePoint.HasAngle
@@ -389,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// <param name="views">
         /// The views.
         /// </param>
-        protected override void GetViews(List<ConfigurationView> views)
+        public override void GetViews(List<ConfigurationView> views)
         {
             if (!views.Contains(ConfigurationView.Hardware))
             {
@@ -429,9 +417,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// <returns>
         /// The <see cref="IEnumerable{T}"/>.
         /// </returns>
-        IEnumerable<TEntityType> IPoint.GetEntities<TEntityType>()
+        Dictionary<Guid, TEntityType> IPoint.GetEntities<TEntityType>()
         {
-            return this.GetEntities<TEntityType>().Values.ToList();
+            return this.GetEntities<TEntityType>();
         }
 
         /// <summary>
@@ -457,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// <returns>
         /// The <see cref="bool"/>.
         /// </returns>
-        protected override bool IsImpliedInDevice(params DeviceType[] devices)
+        public override bool IsInvolvedInDevice(params DeviceType[] devices)
         {
             return new List<DeviceType>(devices).Contains(ModbusGlobalProvider.DeviceType);
         }

@@ -6,8 +6,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
     using ch.AlraBex.Lantaria;
     using ch.AlraBex.Lantaria.Common.Configuration;
     using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-    using ch.AlraBex.Lantaria.Common.Configuration.Common;
-    using ch.AlraBex.Lantaria.Common.Configuration.Events;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
     using ch.AlraBex.Lantaria.Common.Configuration.Items;
@@ -17,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-    using ch.AlraBex.Lantaria.Common.Configuration.Validation.Definitions;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -253,7 +250,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             return Equals(view, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware);
         }
 
-        protected override void GetViews(List<ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView> views)
+        public override void GetViews(List<ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView> views)
         {
             if (!views.Contains(ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware))
             {
@@ -264,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// <summary>
         /// Returns false when no device types are passed.
         /// </summary>
-        protected override bool IsImpliedInDevice(params DeviceType[] devices)
+        public override bool IsInvolvedInDevice(params DeviceType[] devices)
         {
             return new List<DeviceType>(devices).Contains(ModbusGlobalProvider.DeviceType);
         }
