@@ -2,18 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Cm.Adapter;
+using ch.AlraBex.Lantaria.Cm.PostProcessing;
+using ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction;
+using ch.AlraBex.Lantaria.Cm.PostProcessing.CompositeBandSpectrump;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.Data.Cm;
+using LantariaCmPostProcessing;
 
 /// <summary>
 /// Builds composite band spectra and band aggregation extractions from the enabled input spectra of
 /// one processing block, one band cell per input spectrum and frequency band.
 /// </summary>
-internal class SpectralBandsProcessingController : IProcessingController, IDisposable
+internal class SpectralBandsProcessingController : ICmProcessingController, IDisposable
 {
 	public SpectralBandsProcessingController(CmSpectralBandsProcessing processing)
 	{
@@ -23,17 +27,17 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 		}
 		this.m_processing = processing;
 		// Capacity is the full entity count, but only active composite spectra get a controller.
-		this.m_spectrumControllers = new List<CompositeBandSpectrumController>(this.m_processing.CompositeBandSpectrumDataEntities.Count);
+		this.m_spectrumControllers = new List<CmCompositeSpectrumController>(this.m_processing.CompositeBandSpectrumDataEntities.Count);
 		foreach (CmCompositeBandSpectrumDataEntity compositeSpectrum in from e in this.m_processing.CompositeBandSpectrumDataEntities
 		where ((ConfigurationNodeBase)e).IsActive
 		select e)
 		{
-			this.m_spectrumControllers.Add(new CompositeBandSpectrumController(compositeSpectrum));
+			this.m_spectrumControllers.Add(new CmCompositeSpectrumController(compositeSpectrum));
 		}
-		this.m_extractionControllers = new List<BandAggregationExtractionController>(this.m_processing.BandAggregationExtractions.Count);
+		this.m_extractionControllers = new List<CmBandAggregationExtractionController>(this.m_processing.BandAggregationExtractions.Count);
 		foreach (CmBandAggregationExtraction extraction in this.m_processing.BandAggregationExtractions)
 		{
-			this.m_extractionControllers.Add(new BandAggregationExtractionController(extraction));
+			this.m_extractionControllers.Add(new CmBandAggregationExtractionController(extraction));
 		}
 		// Every active data entity of the processing is reported as treated, not only the
 		// composite outputs.
@@ -71,18 +75,18 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 	/// </summary>
 	public void PerformProcessing(DateTime timeStamp, IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, List<ILantariaDataItem> outputDataItems)
 	{
-		BandCalculationData calculationData = this.BuildCalculationData(availableDataItems, timeStamp);
+		CmSpectrumBuildingBlock calculationData = this.BuildCalculationData(availableDataItems, timeStamp);
 		// With no usable data no output is produced at all, not even flagged items.
 		if (!calculationData.HasData)
 		{
 			return;
 		}
 		List<ILantariaDataItem> newOutputDataItems = new List<ILantariaDataItem>();
-		this.m_spectrumControllers.ForEach(delegate(CompositeBandSpectrumController c)
+		this.m_spectrumControllers.ForEach(delegate(CmCompositeSpectrumController c)
 		{
 			c.PerformProcessing(calculationData, newOutputDataItems);
 		});
-		this.m_extractionControllers.ForEach(delegate(BandAggregationExtractionController c)
+		this.m_extractionControllers.ForEach(delegate(CmBandAggregationExtractionController c)
 		{
 			c.PerformProcessing(calculationData, newOutputDataItems);
 		});
@@ -95,12 +99,12 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 
 	public void Dispose()
 	{
-		this.m_spectrumControllers.ForEach(delegate(CompositeBandSpectrumController c)
+		this.m_spectrumControllers.ForEach(delegate(CmCompositeSpectrumController c)
 		{
 			c.Dispose();
 		});
 		this.m_spectrumControllers.Clear();
-		this.m_extractionControllers.ForEach(delegate(BandAggregationExtractionController c)
+		this.m_extractionControllers.ForEach(delegate(CmBandAggregationExtractionController c)
 		{
 			c.Dispose();
 		});
@@ -111,18 +115,18 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 	/// Rows follow the order of enabled input spectra and columns the order of FrequencyBands, so
 	/// row and column indexes stay aligned with the configuration.
 	/// </summary>
-	private BandCalculationData BuildCalculationData(IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, DateTime timeStamp)
+	private CmSpectrumBuildingBlock BuildCalculationData(IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, DateTime timeStamp)
 	{
 		IList<CmSpectrumDataEntityEntry> list = ((CmProcessing)this.m_processing).ProcessingBlock.InputSpectra.Where(delegate(CmSpectrumDataEntityEntry e)
 		{
 			return !e.IsDisabled;
 		}).ToArray<CmSpectrumDataEntityEntry>();
-		BandCalculationData calculationData = new BandCalculationData(timeStamp, this.m_processing.FrequencyBands.Count, list.Count);
+		CmSpectrumBuildingBlock calculationData = new CmSpectrumBuildingBlock(timeStamp, this.m_processing.FrequencyBands.Count, list.Count);
 		int spectrumIndex = 0;
 		foreach (CmSpectrumDataEntityEntry binding in list)
 		{
 			ILantariaSpectrumDataItem spectrumDataItem = null;
-			SpectrumRowInfo bandState = new SpectrumRowInfo
+			CmSpectrumHeader bandState = new CmSpectrumHeader
 			{
 				Index = spectrumIndex++
 			};
@@ -147,7 +151,7 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 			else
 			{
 				// A missing spectrum flags the whole calculation and adds no cells for that row.
-				calculationData.SpectraDataFlags |= DataFlags.MissingMeasure;
+				calculationData.SpectraDataFlags |= DataFlags.MissingInputData;
 				continue;
 			}
 			IEnumerable<FrequencyDomainExtractionInfo> extractionInfos = CmAdapter.GetFrequencyDomainExtractionInfo(binding.SpectrumDataEntity);
@@ -157,8 +161,8 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 				DataFlags dataFlags;
 				// The sampling mode comes from the reference spectrum, not from the one being
 				// processed.
-				BandDataCell bandData = this.BuildCalculationDataCell(band, extractionInfos, availableDataItems, binding, spectrumDataItem, calculationData.SamplingSettings.Mode, out dataFlags);
-				BandCellInfo bandCell = new BandCellInfo(bandIndex++, dataFlags, band);
+				CmBandPeakDataCell bandData = this.BuildCalculationDataCell(band, extractionInfos, availableDataItems, binding, spectrumDataItem, calculationData.SamplingSettings.Mode, out dataFlags);
+				CmBandHeader bandCell = new CmBandHeader(bandIndex++, dataFlags, band);
 				calculationData.AddDataCell(bandData, bandCell, bandState);
 			}
 		}
@@ -169,9 +173,9 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 	/// Returns null when the band has no matching extraction or band peak entity, or when its line
 	/// range cannot be resolved.
 	/// </summary>
-	private BandDataCell BuildCalculationDataCell(CmBand band, IEnumerable<FrequencyDomainExtractionInfo> extractionInfos, IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, CmSpectrumDataEntityEntry spectrumDataEntity, ILantariaSpectrumDataItem spectrumDataItem, SamplingMode samplingMode, out DataFlags bandDataFlags)
+	private CmBandPeakDataCell BuildCalculationDataCell(CmBand band, IEnumerable<FrequencyDomainExtractionInfo> extractionInfos, IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, CmSpectrumDataEntityEntry spectrumDataEntity, ILantariaSpectrumDataItem spectrumDataItem, SamplingMode samplingMode, out DataFlags bandDataFlags)
 	{
-		BandDataCell result = null;
+		CmBandPeakDataCell result = null;
 		bandDataFlags = DataFlags.None;
 		FrequencyDomainExtractionInfo extractionInfo;
 		bool name;
@@ -179,7 +183,7 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 		IStaticDataEntity bandEntity;
 		if (ch.AlraBex.Lantaria.FrequencyDomainExtractionValidator.TryGetExtractionInfoForBand(band, extractionInfos, out extractionInfo, out name, out unit) && ch.AlraBex.Lantaria.FrequencyDomainExtractionValidator.TryGetBandPeakEntityForExtraction(extractionInfo, this.m_processing.IsBandAggregated(band), out bandEntity))
 		{
-			result = new BandDataCell();
+			result = new CmBandPeakDataCell();
 			ILantariaDataItem bandDataItem;
 			// A missing band peak only flags the cell; the spectrum slice below is still filled.
 			if (availableDataItems.TryGetValue(bandEntity.Identifier, out bandDataItem) && bandDataItem != null && bandDataItem.HasMeasurement)
@@ -196,7 +200,7 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 			}
 			else
 			{
-				bandDataFlags |= DataFlags.MissingMeasure;
+				bandDataFlags |= DataFlags.MissingInputData;
 			}
 			int startIndex;
 			int count;
@@ -218,7 +222,7 @@ internal class SpectralBandsProcessingController : IProcessingController, IDispo
 
 	private readonly CmSpectralBandsProcessing m_processing;
 
-	private readonly List<CompositeBandSpectrumController> m_spectrumControllers;
+	private readonly List<CmCompositeSpectrumController> m_spectrumControllers;
 
-	private readonly List<BandAggregationExtractionController> m_extractionControllers;
+	private readonly List<CmBandAggregationExtractionController> m_extractionControllers;
 }

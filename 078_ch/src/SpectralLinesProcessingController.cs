@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ch.AlraBex.Lantaria.Cm.PostProcessing;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -11,7 +12,7 @@ using ch.AlraBex.Lantaria.Data.Cm;
 /// Merges the enabled input spectra line by line into minimum, maximum or average composite
 /// spectra.
 /// </summary>
-internal class SpectralLinesProcessingController : IProcessingController, IDisposable
+internal class SpectralLinesProcessingController : ICmProcessingController, IDisposable
 {
 	public SpectralLinesProcessingController(CmSpectralLinesProcessing processing)
 	{
@@ -115,13 +116,13 @@ internal class SpectralLinesProcessingController : IProcessingController, IDispo
 		// Any function other than Minimum, Maximum or Average throws.
 		default:
 			throw new NotSupportedException();
-		case CmSpectrumFunction.Minimum:
+		case CmSpectrumFunction.Min:
 			strategy = new SpectralLinesProcessingController.MinimumStrategy();
 			break;
-		case CmSpectrumFunction.Maximum:
+		case CmSpectrumFunction.Max:
 			strategy = new SpectralLinesProcessingController.MaximumStrategy();
 			break;
-		case CmSpectrumFunction.Average:
+		case CmSpectrumFunction.Avg:
 			strategy = new SpectralLinesProcessingController.AverageStrategy();
 			break;
 		}
@@ -143,7 +144,7 @@ internal class SpectralLinesProcessingController : IProcessingController, IDispo
 				}
 				catch (IndexOutOfRangeException)
 				{
-					flags |= DataFlags.DataCorrupted;
+					flags |= DataFlags.CalculationFailure;
 				}
 			}
 			result[j] = strategy.GetResult();
@@ -168,7 +169,7 @@ internal class SpectralLinesProcessingController : IProcessingController, IDispo
 			}
 			else
 			{
-				flags |= DataFlags.MissingMeasure;
+				flags |= DataFlags.MissingInputData;
 			}
 		}
 		return inputSpectra;
@@ -201,11 +202,11 @@ internal class SpectralLinesProcessingController : IProcessingController, IDispo
 			// present one as different.
 			if (!object.Equals(speed, currentSpeed))
 			{
-				flags |= DataFlags.SpeedNotConsistent;
+				flags |= DataFlags.SpeedNotEqualsOnInputData;
 			}
 			if (!samplingSettings.Equals(inputSpectra[i].SamplingSettings))
 			{
-				flags |= DataFlags.SamplingSettingsNotConsistent;
+				flags |= DataFlags.SamplingSettingsNotEqualsOnInputData;
 			}
 		}
 	}

@@ -26,7 +26,7 @@ namespace LantariaCmPostProcessing
         {
             var lines = new float[data.LineCount];
 
-            var flags = DataFlags.DST_NONE;
+            var flags = DataFlags.None;
 
             foreach (var bandHeader in data.BandHeaders)
             {
@@ -65,7 +65,7 @@ namespace LantariaCmPostProcessing
                 else
                 {
                     // A band without a selected peak leaves its lines at 0 and is flagged.
-                    flags |= DataFlags.DST_NO_FHORSUM_DATA_WARN;
+                    flags |= DataFlags.MissingInputData;
                 }
             }
 

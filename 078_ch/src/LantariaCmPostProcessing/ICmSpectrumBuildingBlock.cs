@@ -99,26 +99,26 @@ namespace LantariaCmPostProcessing
         {
             var result = true;
 
-            var flags = DataFlags.DST_NONE;
+            var flags = DataFlags.None;
             // Throws if ExtractComplementaryData has not been called first, because
             // SamplingSettings is still null.
             if (!SamplingSettings.Equals(inputSpectrum.SamplingSettings))
             {
-                flags |= DataFlags.DST_SAMPLING_CONFIG_DIFFER;
+                flags |= DataFlags.SamplingSettingsNotEqualsOnInputData;
             }
 
             // A nullable comparison: a stored null speed differs from any input speed.
             if (Speed != inputSpectrum.Speed)
             {
-                flags |= DataFlags.DST_SPEED_DIFFER;
+                flags |= DataFlags.SpeedNotEqualsOnInputData;
             }
 
             if (LineCount != inputSpectrum.LinesCount)
             {
-                flags |= DataFlags.DST_DIFF_FRAME_SIZE;
+                flags |= DataFlags.LineCountNotEqualsOnInputData;
             }
 
-            if (flags != DataFlags.DST_NONE)
+            if (flags != DataFlags.None)
             {
                 if (updateDataFlags)
                 {
@@ -150,7 +150,7 @@ namespace LantariaCmPostProcessing
                     // average.
                     if (cell == null)
                     {
-                        result.DataFlags |= DataFlags.DST_NO_FHORSUM_DATA_WARN;
+                        result.DataFlags |= DataFlags.MissingInputData;
                         continue;
                     }
 
@@ -226,7 +226,7 @@ namespace LantariaCmPostProcessing
 
         public CmBandPeakMetrics()
         {
-            DataFlags = DataFlags.DST_NONE;
+            DataFlags = DataFlags.None;
         }
     }
 }

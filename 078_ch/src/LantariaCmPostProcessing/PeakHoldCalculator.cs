@@ -36,7 +36,7 @@ namespace LantariaCmPostProcessing
                 case CmSpectrumFunction.Min:
                     m_linesCalculator = new MinLinesCalculator();
                     break;
-                case CmSpectrumFunction.Average:
+                case CmSpectrumFunction.Avg:
                     m_linesCalculator = new AverageLinesCalculator();
                     break;
                 default:
@@ -105,18 +105,18 @@ namespace LantariaCmPostProcessing
             }
             else if (!m_samplingSettings.Equals(item.SamplingSettings))
             {
-                m_flags |= DataFlags.DST_SAMPLING_CONFIG_DIFFER;
+                m_flags |= DataFlags.SamplingSettingsNotEqualsOnInputData;
             }
 
             // The saturation flags are set crosswise: downward saturation sets the upper flag and
             // upward sets the lower.
             switch (item.Quality)
             {
-                case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaQuality.DownwardSaturated:
-                    m_flags |= DataFlags.DST_UPPER_SATURATION;
+                case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaQuality.Bad:
+                    m_flags |= DataFlags.BadInputData;
                     break;
-                case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaQuality.UpwardSaturated:
-                    m_flags |= DataFlags.DST_LOW_SATURATION;
+                case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaQuality.Uncertain:
+                    m_flags |= DataFlags.UncertainInputData;
                     break;
             }
 
@@ -127,7 +127,7 @@ namespace LantariaCmPostProcessing
         {
             m_linesCalculator.Clear();
             m_samplingSettings = null;
-            m_flags = DataFlags.DST_NONE;
+            m_flags = DataFlags.None;
         }
 
         private CmSpectrumDataItem GetResult()
@@ -161,7 +161,7 @@ namespace LantariaCmPostProcessing
 
                 if (Result.Length != lines.Length)
                 {
-                    flags |= DataFlags.DST_DIFF_FRAME_SIZE;
+                    flags |= DataFlags.LineCountNotEqualsOnInputData;
                 }
 
                 var count = Math.Min(Result.Length, lines.Length);

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction;
 using ch.AlraBex.Lantaria.Cm.PostProcessing.PeakHold;
-using ch.AlraBex.Lantaria.Cm.PostProcessing.SpectralLines;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
@@ -34,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
         private readonly ItemsSynchronizer m_itemsSynchronizer;
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(CmProcessingBlockPostProcessing));
         /// <inheritdoc/>
-        protected override DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.Original;
+        protected override DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.StandardRateData;
         /// <summary>
         /// Gets the identifier.
         /// </summary>
@@ -97,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
         {
             // Registration comes first so that usage counters reported later by the synchronizer
             // callback have a registered post-processor to attach to.
-            CmLibrary.Instance.RegisterPostProcessor(this, m_performanceMonitoringService, m_clientApplicationInstanceName);
+            CmPostProcessingPerformanceCounters.Instance.RegisterPostProcessor(this, m_performanceMonitoringService, m_clientApplicationInstanceName);
             CreateEntityControllers();
             foreach (var controller in m_dataConsumerDataEntityControllers)
             {
@@ -115,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
             // a new set.
             ClearEntityControllers();
             m_runningTime.Stop();
-            CmLibrary.Instance.UnregisterPostProcessor(this);
+            CmPostProcessingPerformanceCounters.Instance.UnregisterPostProcessor(this);
         }
 
         /// <inheritdoc/>
@@ -154,11 +153,11 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
         {
             if (processing is CmSpectralBandsProcessing spectralBandsProcessing)
             {
-                return new CmSpectralBandsProcessingController(spectralBandsProcessing);
+                return new SpectralBandsProcessingController(spectralBandsProcessing);
             }
             if (processing is CmSpectralLinesProcessing spectralLinesProcessing)
             {
-                return new CmSpectralLinesProcessingController(spectralLinesProcessing);
+                return new SpectralLinesProcessingController(spectralLinesProcessing);
             }
             if (processing is CmPeakHoldProcessing peakHoldProcessing)
             {
@@ -179,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
             var sourceEntities = m_processingBlock.GetEntities<IDataEntity>().SelectMany(e => e.Value.SourceEntities)
                 .Distinct()
                 .OfType<IDataEntity>()
-                .Where(e => !ProvidedEntities.ContainsKey(e.Identifier) && e.ActivationState == LantariaComponentState.IsInUse)
+                .Where(e => !ProvidedEntities.ContainsKey(e.Identifier) && e.ActivationState == ActivationState.Active)
                 .ToArray();
             for (int i = 0; i < sourceEntities.Length; i++)
             {
@@ -190,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
                     .SingleOrDefault(p => p.ProvidedEntities.ContainsKey(sourceEntity.Identifier));
                 if (provider != null)
                 {
-                    controllers.Add(DataConsumerEntityControllers.GetController(provider, sourceEntity.Identifier, DataCreationFlag.Original));
+                    controllers.Add(DataConsumerEntityControllers.GetController(provider, sourceEntity.Identifier, DataCreationFlag.StandardRateData));
                 }
                 else
                 {
@@ -257,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
                     // time.
                     foreach (var group in outputDataItems.GroupBy(i => i.TimeStamp).OrderBy(g => g.Key).ToArray())
                     {
-                        var consumedData = new ConsumedData(group.Key, Identifier, DataCreationFlag.Original);
+                        var consumedData = new ConsumedData(group.Key, Identifier, DataCreationFlag.StandardRateData);
                         consumedData.AddItems(group);
                         ProvideData(consumedData);
                     }
@@ -271,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing
             {
                 var workingTime = m_workingTime.ElapsedMilliseconds;
                 var runningTime = m_runningTime.ElapsedMilliseconds;
-                CmLibrary.Instance.UpdateUsageCounter(this, workingTime, runningTime);
+                CmPostProcessingPerformanceCounters.Instance.UpdateUsageCounter(this, workingTime, runningTime);
                 m_runningTime.Restart();
                 // Both stopwatches restart together, so each report covers exactly one interval.
                 m_workingTime.Reset();

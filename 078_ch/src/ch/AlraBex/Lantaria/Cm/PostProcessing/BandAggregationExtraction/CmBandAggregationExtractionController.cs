@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Cm;
+using LantariaCmPostProcessing;
 using ch.AlraBex.Lantaria.Data;
 using ch.AlraBex.Lantaria.Data.Cm;
 
@@ -19,11 +20,11 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction
                 // average produces one scalar.
                 switch (m_extraction.Function)
                 {
-                    case CmSpectrumFunction.CmSpectrumPeakAmplitude:
-                    case CmSpectrumFunction.CmSpectrumPeakValley:
+                    case CmSpectrumFunction.Max:
+                    case CmSpectrumFunction.Min:
                         return 2;
 
-                    case CmSpectrumFunction.CmSpectrumAverage:
+                    case CmSpectrumFunction.Avg:
                         return 1;
                 }
 
@@ -43,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction
             m_extraction = extraction;
         }
 
-        public void PerformProcessing(CmSpectrumCalculationData calculationData, List<ILantariaDataItem> outputDataItems)
+        public void PerformProcessing(CmSpectrumBuildingBlock calculationData, List<ILantariaDataItem> outputDataItems)
         {
             // A null result means the band produced nothing, so this extraction adds no items.
             var bandPeakMetrics = calculationData.CalculateBandPeakMetrics(m_extraction.Band);
@@ -51,11 +52,11 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction
             {
                 switch (m_extraction.Function)
                 {
-                    case CmSpectrumFunction.CmSpectrumPeakAmplitude:
-                    case CmSpectrumFunction.CmSpectrumPeakValley:
+                    case CmSpectrumFunction.Max:
+                    case CmSpectrumFunction.Min:
                         {
                             // Peak amplitude uses the band maximum; peak valley uses the minimum.
-                            var bandPeak = (m_extraction.Function == CmSpectrumFunction.CmSpectrumPeakAmplitude)
+                            var bandPeak = (m_extraction.Function == CmSpectrumFunction.Max)
                                 ? bandPeakMetrics.BandPeakMax
                                 : bandPeakMetrics.BandPeakMin;
                             // If the chosen peak is null, neither item is added, so fewer items
@@ -69,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.BandAggregationExtraction
                             }
                             break;
                         }
-                    case CmSpectrumFunction.CmSpectrumAverage:
+                    case CmSpectrumFunction.Avg:
                         {
                             var bandSpectrumAverage = new CmScalarDataItem(m_extraction.AggregatedScalarDataEntity, calculationData.TimeStamp, bandPeakMetrics.DataFlags, bandPeakMetrics.BandPeakAverage, calculationData.Speed);
                             outputDataItems.Add(bandSpectrumAverage);

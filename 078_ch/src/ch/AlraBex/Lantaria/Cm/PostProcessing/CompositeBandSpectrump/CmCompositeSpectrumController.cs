@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Cm;
+using LantariaCmPostProcessing;
 
 namespace ch.AlraBex.Lantaria.Cm.PostProcessing.CompositeBandSpectrump
 {
@@ -10,14 +11,14 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.CompositeBandSpectrump
     /// </summary>
     internal class CmCompositeSpectrumController : IDisposable
     {
-        private readonly CmSpectrumCalculator m_calculator;
+        private readonly CompositeBandSpectrumCalculator m_calculator;
 
         public CmCompositeSpectrumController(CmCompositeBandSpectrumDataEntity spectrum)
         {
-            m_calculator = new CmSpectrumCalculator(spectrum);
+            m_calculator = new CompositeBandSpectrumCalculator(spectrum);
         }
 
-        public void PerformProcessing(CmSpectrumCalculationData calculationData, List<ILantariaDataItem> outputDataItems)
+        public void PerformProcessing(CmSpectrumBuildingBlock calculationData, List<ILantariaDataItem> outputDataItems)
         {
             var spectrum = m_calculator.Calculate(calculationData);
             if (spectrum != null)

@@ -4,6 +4,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Cm;
+using LantariaCmPostProcessing;
 
 namespace ch.AlraBex.Lantaria.Cm.PostProcessing.PeakHold
 {
@@ -11,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.PeakHold
     {
         public const int SORT_INDEX = 2;
         private readonly CmPeakHoldProcessing m_processing;
-        private readonly List<CmPeakHoldSpectrumController> m_calculators;
+        private readonly List<PeakHoldCalculator> m_calculators;
 
         public int OutputCount => m_processing.PeakHoldSpectrumDataEntities.Count(e => e.IsActive);
 
@@ -29,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.PeakHold
             m_processing = processing;
             // Capacity covers all entities, including inactive ones; only active ones get a
             // calculator.
-            m_calculators = new List<CmPeakHoldSpectrumController>(m_processing.PeakHoldSpectrumDataEntities.Count);
+            m_calculators = new List<PeakHoldCalculator>(m_processing.PeakHoldSpectrumDataEntities.Count);
 
             var treatedEntities = new List<IDataEntity>();
             foreach (var peakHoldSpectrum in m_processing.PeakHoldSpectrumDataEntities.Where(e => e.IsActive))
@@ -40,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.PeakHold
                 {
                     treatedEntities.Add(peakHoldSpectrum);
                 }
-                m_calculators.Add(new CmPeakHoldSpectrumController(peakHoldSpectrum));
+                m_calculators.Add(new PeakHoldCalculator(peakHoldSpectrum));
             }
             TreatedEntities = treatedEntities;
         }
