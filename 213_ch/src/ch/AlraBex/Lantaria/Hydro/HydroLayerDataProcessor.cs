@@ -14,7 +14,6 @@ namespace ch.AlraBex.Lantaria.Hydro {
     using Configuration.Utils.Items;
     using Data.Hydro;
     using Server.Hydro;
-    using Unit;
     using static Common.Configuration.Extensions.ConfigurationNodeExtension;
 
     internal class HydroLayerDataProcessor
@@ -25,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
 
         // --- Static members ---
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(JAAVPADDHR.OPHHYAQDRU(27139));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(27139));
 
         // --- Readonly members ---
 
@@ -72,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
         /// </param>
         public HydroLayerDataProcessor(HydroLayer layer)
         {
-            _layer = layer ?? throw new ArgumentNullException(JAAVPADDHR.OPHHYAQDRU(27406));
+            _layer = layer ?? throw new ArgumentNullException(global::StringTable.Get(27406));
             // The nominal gap is held in the reference unit, the same unit the stator shape
             // subtracts from.
             _nominalAirGap = _layer.ProcessingBlock.NominalAirgap.ConvertToReference().Value;
@@ -116,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
             // setting.
             _itemsSynchronizer = new ItemsSynchronizer(
                 layer.SourcesEntities.OfType<IDataEntity>(),
-                JAAVPADDHR.OPHHYAQDRU(27444) + layer.GetStringHierarchy(ConfigurationView.Hardware),
+                global::StringTable.Get(27444) + layer.GetStringHierarchy(ConfigurationView.Hardware),
                 TimeSpan.FromSeconds(10));
 
             // All processing runs from this handler, once per synchronized slot.
@@ -133,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
         {
             if (dataProviderControllers == null)
             {
-                throw new ArgumentNullException(JAAVPADDHR.OPHHYAQDRU(27589));
+                throw new ArgumentNullException(global::StringTable.Get(27589));
             }
 
             // Handlers on the previous controllers are detached so that replaced controllers no
@@ -167,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
         {
             if (inputData == null)
             {
-                throw new ArgumentNullException(JAAVPADDHR.OPHHYAQDRU(27645));
+                throw new ArgumentNullException(global::StringTable.Get(27645));
             }
 
             // The data is only buffered here. Results are raised later through DataProcessed once
@@ -193,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
             // The event is raised only when at least one item was produced.
             if (localOutputDataItems.Count > 0)
             {
-                _logger.Debug(JAAVPADDHR.OPHHYAQDRU(27623), synchronizationEventArgs.TimeStamp);
+                _logger.Debug(global::StringTable.Get(27623), synchronizationEventArgs.TimeStamp);
                 DataProcessed?.Invoke(this, new EventArgs<DateTime, IEnumerable<ILantariaDataItem>>(synchronizationEventArgs.TimeStamp, localOutputDataItems));
             }
         }
@@ -210,12 +209,12 @@ namespace ch.AlraBex.Lantaria.Hydro {
         {
             if (dataItems == null)
             {
-                throw new ArgumentNullException(JAAVPADDHR.OPHHYAQDRU(27571));
+                throw new ArgumentNullException(global::StringTable.Get(27571));
             }
 
             if (outputDataItems == null)
             {
-                throw new ArgumentNullException(JAAVPADDHR.OPHHYAQDRU(27581));
+                throw new ArgumentNullException(global::StringTable.Get(27581));
             }
 
             var allRotorDataItems = dataItems.Values.OfType<HydroRotorDataItem>();
@@ -274,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
                 }
                 else if (!dataItem.Speed.AlmostEqualsUsingRelativeTolerance(speed, SPEED_TOLERANCE))
                 {
-                    _logger.Warning(string.Format(JAAVPADDHR.OPHHYAQDRU(27565), dataItem.Speed, speed, SPEED_TOLERANCE));
+                    _logger.Warning(string.Format(global::StringTable.Get(27565), dataItem.Speed, speed, SPEED_TOLERANCE));
                 }
             }
 

@@ -10,9 +10,10 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Hydro.PostProcessing.EntityProcessors;
+using ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors;
+using ch.AlraBex.Lantaria.PostProcessing.Hydro;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -40,13 +41,13 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
 
         private readonly Stopwatch _runningTime = new Stopwatch();
         private readonly Stopwatch _workingTime = new Stopwatch();
-        private readonly List<HydroLayerProcessor> _layerProcessors = new List<HydroLayerProcessor>();
+        private readonly List<HydroLayerInterpretationModule> _layerProcessors = new List<HydroLayerInterpretationModule>();
         private readonly List<ProbeProcessor> _probeProcessors = new List<ProbeProcessor>();
 
         private readonly HydroProcessingBlockBase _hydroProcessingBlock;
         private readonly IPerformanceMonitoringService _performanceMonitoringService;
         private readonly string _clientApplicationInstanceName;
-        private HydroFluxProbeEntityProcessor _fluxProbeEntityProcessor;
+        private FluxProbeProcessor _fluxProbeEntityProcessor;
 
         /// <summary>
         /// Both input sets built for the layer processors and every output set are tagged with this
@@ -262,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
                         break;
 
                     case IHydroLayer hydroLayer:
-                        var layerProcessor = new HydroLayerProcessor(hydroLayer);
+                        var layerProcessor = new HydroLayerInterpretationModule(hydroLayer);
                         layerProcessor.DataProcessed += OnProcessorDataProcessed;
 
                         _layerProcessors.Add(layerProcessor);
@@ -271,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
                     case IHydroFluxProbe hydroFluxProbe:
                         // Only one flux probe processor is kept. A later flux probe parent
                         // replaces the earlier one.
-                        _fluxProbeEntityProcessor = new HydroFluxProbeEntityProcessor(hydroFluxProbe,
+                        _fluxProbeEntityProcessor = new FluxProbeProcessor(hydroFluxProbe,
                             MinimumUpdateRate, REVOLUTION_PER_WAVEFORMS, waveformSynchronizer);
                         break;
 
@@ -283,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
             }
         }
 
-        private void OnProcessorDataProcessed(HydroLayerProcessor sender, EventArgs<DateTime, IEnumerable<ILantariaDataItem>> args)
+        private void OnProcessorDataProcessed(HydroLayerInterpretationModule sender, EventArgs<DateTime, IEnumerable<ILantariaDataItem>> args)
         {
             if (args == null)
             {

@@ -5,14 +5,12 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Utils.Items;
 using ch.AlraBex.Lantaria.Data.Hydro;
-using ch.AlraBex.Lantaria.Data.Hydro.Extensions;
 using ch.AlraBex.Lantaria.Server.Hydro;
 using ch.AlraBex.Lantaria.SignalProcessing;
 

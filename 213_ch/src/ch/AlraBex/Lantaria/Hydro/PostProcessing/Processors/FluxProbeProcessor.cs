@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Server.Hydro;
 using ch.AlraBex.Lantaria.SignalProcessing;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using Zalveria.Signal;
 
 
