@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Modbus
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class Modbus
+    public partial class Modbus
     {
 
         private static global::System.Resources.ResourceManager resourceMan;

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using ch.AlraBex.Lantaria.Csv;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -39,10 +40,10 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
 		{
 			// Header values are set before the header comments and header line are written, since
 			// both are produced from them.
-			m_writer.CsvValues.HeaderVersion = new(projectInformation.Version);
-			m_writer.CsvValues.HeaderDate = new(projectInformation.CurrentDate);
-			m_writer.CsvValues.HeaderRevision = new(projectInformation.ConfigurationRevision);
-			m_writer.CsvValues.HeaderComputer = new(projectInformation.Computer);
+			m_writer.CsvValues.HeaderVersion = new CsvWriteValue<string>(projectInformation.Version);
+			m_writer.CsvValues.HeaderDate = new CsvWriteValue<DateTime>(projectInformation.CurrentDate);
+			m_writer.CsvValues.HeaderRevision = new CsvWriteValue<int>(projectInformation.ConfigurationRevision);
+			m_writer.CsvValues.HeaderComputer = new CsvWriteValue<string>(projectInformation.Computer);
 			m_writer.WriteHeaderComments();
 			m_writer.WriteHeaderLine();
 
@@ -50,41 +51,41 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
 			{
 				// Processing block values stay set for every entity row of that block; each row
 				// repeats the block columns.
-				m_writer.CsvValues.ProcessingBlockName = new(processingBlock.Name);
-				m_writer.CsvValues.ProcessingBlockIsDisable = new(processingBlock.IsDisabled);
-				m_writer.CsvValues.ProcessingBlockUpdateRate = new(processingBlock.UpdateRate);
-				m_writer.CsvValues.ProcessingBlockRequestDataInBlock = new(processingBlock.RequestDataInBlock);
+				m_writer.CsvValues.ProcessingBlockName = new CsvWriteValue<string>(processingBlock.Name);
+				m_writer.CsvValues.ProcessingBlockIsDisable = new CsvWriteValue<bool>(processingBlock.IsDisabled);
+				m_writer.CsvValues.ProcessingBlockUpdateRate = new CsvWriteValue<TimeSpan>(processingBlock.UpdateRate);
+				m_writer.CsvValues.ProcessingBlockRequestDataInBlock = new CsvWriteValue<bool>(processingBlock.RequestDataInBlock);
 
 				foreach (var entity in processingBlock.Entities)
 				{
-					m_writer.CsvValues.DataEntityName = new(entity.Name);
-					m_writer.CsvValues.DataEntityIsDisable = new(entity.IsDisabled);
-					m_writer.CsvValues.DataEntityPhysicalQuantity = new(entity.PhysicalQuantity);
-					m_writer.CsvValues.DataEntityUnit = new(entity.Unit);
+					m_writer.CsvValues.DataEntityName = new CsvWriteValue<string>(entity.Name);
+					m_writer.CsvValues.DataEntityIsDisable = new CsvWriteValue<bool>(entity.IsDisabled);
+					m_writer.CsvValues.DataEntityPhysicalQuantity = new CsvWriteValue<PhysicalQuantity>(entity.PhysicalQuantity);
+					m_writer.CsvValues.DataEntityUnit = new CsvWriteValue<Unit>(entity.Unit);
 					// An entity without rectifier writes an empty qualifier column.
-					m_writer.CsvValues.DataEntityQualifier = entity.Rectifier != null ? new(entity.Rectifier.Family) : null;
-					m_writer.CsvValues.DataEntityValueMultiplier = new(entity.ScaleFactor);
-					m_writer.CsvValues.DataEntityValueOffset = new(entity.Offset);
-					m_writer.CsvValues.DataEntityAddress = new(entity.Address);
-					m_writer.CsvValues.DataEntityMemorySpace = new(entity.MemorySpace);
-					m_writer.CsvValues.DataEntityByteOrdering = new(entity.Swapping.GetCorrespondingByteOrder());
-					m_writer.CsvValues.DataEntityDataType = new(entity.SourceType);
-					m_writer.CsvValues.DataEntityMinFullDisplay = new(entity.MinFullDisplayValue);
-					m_writer.CsvValues.DataEntityMaxFullDisplay = new(entity.MaxFullDisplayValue);
-					m_writer.CsvValues.DataEntityMeasurementRangeScalingEnabled = new(entity.RangeEnabled);
-					m_writer.CsvValues.DataEntityMeasurementRangeScalingMin = new(entity.RangeFrom);
-					m_writer.CsvValues.DataEntityMeasurementRangeScalingMax = new(entity.RangeTo);
+					m_writer.CsvValues.DataEntityQualifier = entity.Rectifier != null ? new CsvWriteValue<RectifierFamily>(entity.Rectifier.Family) : null;
+					m_writer.CsvValues.DataEntityValueMultiplier = new CsvWriteValue<float>(entity.ScaleFactor);
+					m_writer.CsvValues.DataEntityValueOffset = new CsvWriteValue<float>(entity.Offset);
+					m_writer.CsvValues.DataEntityAddress = new CsvWriteValue<long>(entity.Address);
+					m_writer.CsvValues.DataEntityMemorySpace = new CsvWriteValue<ModbusMemorySpace>(entity.MemorySpace);
+					m_writer.CsvValues.DataEntityByteOrdering = new CsvWriteValue<ByteOrder>(entity.Swapping.GetCorrespondingByteOrder());
+					m_writer.CsvValues.DataEntityDataType = new CsvWriteValue<ModbusType>(entity.SourceType);
+					m_writer.CsvValues.DataEntityMinFullDisplay = new CsvWriteValue<PhysicalValue>(entity.MinFullDisplayValue);
+					m_writer.CsvValues.DataEntityMaxFullDisplay = new CsvWriteValue<PhysicalValue>(entity.MaxFullDisplayValue);
+					m_writer.CsvValues.DataEntityMeasurementRangeScalingEnabled = new CsvWriteValue<bool>(entity.RangeEnabled);
+					m_writer.CsvValues.DataEntityMeasurementRangeScalingMin = new CsvWriteValue<float>(entity.RangeFrom);
+					m_writer.CsvValues.DataEntityMeasurementRangeScalingMax = new CsvWriteValue<float>(entity.RangeTo);
 
 					// Only the first fixed limits server alarm is exported; other alarm kinds and
 					// further fixed limit alarms are dropped.
 					var serverAlarm = entity.ServerAlarms.OfType<FixedLimitsServerAlarm>().FirstOrDefault();
 					if (serverAlarm != null)
 					{
-						m_writer.CsvValues.AlarmIsDisabled = new(serverAlarm.IsDisabled);
-						m_writer.CsvValues.AlarmIsEventGenerationDisabled = new(serverAlarm.IsEventGenerationDisabled);
-						m_writer.CsvValues.AlarmUnit = new(serverAlarm.LimitsUnit);
-						m_writer.CsvValues.AlarmLimits = new(serverAlarm.Limits.ToArray());
-						m_writer.CsvValues.AlarmSeverities = new(serverAlarm.Regions.ToArray());
+						m_writer.CsvValues.AlarmIsDisabled = new CsvWriteValue<bool>(serverAlarm.IsDisabled);
+						m_writer.CsvValues.AlarmIsEventGenerationDisabled = new CsvWriteValue<bool>(serverAlarm.IsEventGenerationDisabled);
+						m_writer.CsvValues.AlarmUnit = new CsvWriteValue<Unit>(serverAlarm.LimitsUnit);
+						m_writer.CsvValues.AlarmLimits = new CsvWriteValue<float[]>(serverAlarm.Limits.ToArray());
+						m_writer.CsvValues.AlarmSeverities = new CsvWriteValue<SeverityLevel[]>(serverAlarm.Regions.ToArray());
 					}
 					else
 					{

@@ -94,11 +94,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                     // This must come before reading the unit, because the unit column is parsed
                     // against this line's quantity. The definition object is shared by all lines,
                     // so it is set again each time.
-                    m_definition.DataEntityUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((UnitCsvColumnDefinition)m_definition.DataEntityUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
                     IsCurrentLineValid &= TryGetValue( m_definition.DataEntityUnit.SystemName, out CsvReadValue<Unit> readUnit, results );
                     CsvValues.DataEntityUnit = readUnit;
 
-                    m_definition.DataEntityQualifier.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((QualifierCsvColumnDefinition)m_definition.DataEntityQualifier.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
 
                     IsCurrentLineValid &= TryGetValue( m_definition.DataEntityQualifier.SystemName, out CsvReadValue<RectifierFamily> readProcessingForDisplay, results );
                     CsvValues.DataEntityQualifier = readProcessingForDisplay;
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                 // filled bit number rejects the line.
                 if ( ( readType2.Value != ModbusType.Bit ) && ( readTyp3.IsValuePresent ))
                 {
-                    results.Add( new CsvResultInfo( Csv.CsvResource.BitNumberFilled, Result.Rejected, ch.AlraBex.Lantaria.Properties.Resources.ErrBitNumberNotPossible, CurrentLineNumber ) );
+                    results.Add( new CsvResultInfo( Csv.CsvResource.BitNumberFilled, Result.Error, ch.AlraBex.Lantaria.Properties.Resources.ErrBitNumberNotPossible, CurrentLineNumber ) );
                     IsCurrentLineValid = false;
                 }
 
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                 // line.
                 if ( ( readType2.Value == ModbusType.Bit ) && (( readTyp3.IsValuePresent ) && ( readTyp3.Value != 0 )) )
                 {
-                    results.Add( new CsvResultInfo( Csv.CsvResource.DataTypeBit, Result.Rejected, ch.AlraBex.Lantaria.Properties.Resources.ErrBitFilled, CurrentLineNumber ) );
+                    results.Add( new CsvResultInfo( Csv.CsvResource.DataTypeBit, Result.Error, ch.AlraBex.Lantaria.Properties.Resources.ErrBitFilled, CurrentLineNumber ) );
                     IsCurrentLineValid = false;
                 }
 
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                 {
                     // Alarm limits share the data entity's quantity, so the alarm unit is only
                     // read when that quantity is known.
-                    m_definition.AlarmUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((UnitCsvColumnDefinition)m_definition.AlarmUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
 
                     IsCurrentLineValid &= TryGetValue<Unit>( m_definition.AlarmUnit.SystemName, out CsvReadValue<Unit> readAlarmUnit, results );
                     CsvValues.AlarmUnit = readAlarmUnit;

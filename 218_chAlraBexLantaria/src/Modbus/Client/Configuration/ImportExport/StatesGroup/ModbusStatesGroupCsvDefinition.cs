@@ -68,22 +68,22 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
         public ModbusStatesGroupCsvDefinition() {
             // Group name is required, may not be escaped and is limited to MAX_NAME_LENGTH (100)
             // characters; the pattern gives its default value.
-            StatesGroupName = Register(new StringCsvFieldDefinition(STATES_GROUP_NAME, STATES_GROUP_NAME, isOptional: false, isEscapeAllowed: false, defaultValueTemplate: STATES_GROUP_DEFAULT_NAME_PATTERN, MAX_NAME_LENGTH));
-            StatesGroupIsDisable = Register(new SimpleCsvFieldDefinition<bool>(STATES_GROUP_STATE, new IsDisabledCsvColumnDefinition(STATES_GROUP_STATE, isOptional: false)));
+            StatesGroupName = Register(new StringCsvFieldDefinition(STATES_GROUP_NAME, STATES_GROUP_NAME, isMandatory: true, isNullValid: false, defaultValue: STATES_GROUP_DEFAULT_NAME_PATTERN, maxLength: MAX_NAME_LENGTH));
+            StatesGroupIsDisable = Register(new SimpleCsvFieldDefinition<bool>(STATES_GROUP_STATE, new IsDisabledCsvColumnDefinition(STATES_GROUP_STATE, isColumnMandatory: true)));
             // Polling rate must be at least 100 ms with no practical upper bound; it defaults to 1
             // s.
-            StatesGroupPollingRate = Register(new SimpleCsvFieldDefinition<System.TimeSpan>(STATES_GROUP_POLLING_RATE, new RangeCsvColumnDefinition<System.TimeSpan>(STATES_GROUP_POLLING_RATE, isOptional: false, System.TimeSpan.FromMilliseconds(100), System.TimeSpan.MaxValue, defaultValue: System.TimeSpan.FromSeconds(1))));
+            StatesGroupPollingRate = Register(new SimpleCsvFieldDefinition<System.TimeSpan>(STATES_GROUP_POLLING_RATE, new RangeCsvColumnDefinition<System.TimeSpan>(STATES_GROUP_POLLING_RATE, isColumnMandatory: true, System.TimeSpan.FromMilliseconds(100), System.TimeSpan.MaxValue, isNullValid: false, defaultValue: System.TimeSpan.FromSeconds(1))));
             // Optional column, so files without it can still be read.
-            StatesGroupRequestDataInBlock = Register(new SimpleCsvFieldDefinition<bool>(STATES_GROUP_REQUEST_DATA_IN_BLOCK, new CsvColumnDefinition<bool>(STATES_GROUP_REQUEST_DATA_IN_BLOCK, isOptional: true)));
-            StateEntityName = Register(new StringCsvFieldDefinition(STATE_ENTITY_NAME, STATE_ENTITY_NAME, isOptional: false, isEscapeAllowed: false, defaultValueTemplate: STATE_ENTITY_DEFAULT_NAME_PATTERN, MAX_NAME_LENGTH));
-            StateEntityIsDisable = Register(new SimpleCsvFieldDefinition<bool>(STATE_ENTITY_STATE, new IsDisabledCsvColumnDefinition(STATE_ENTITY_STATE, isOptional: false)));
+            StatesGroupRequestDataInBlock = Register(new SimpleCsvFieldDefinition<bool>(STATES_GROUP_REQUEST_DATA_IN_BLOCK, new CsvColumnDefinition<bool>(STATES_GROUP_REQUEST_DATA_IN_BLOCK, isColumnMandatory: false, isNullValid: true, defaultValueUsed: false)));
+            StateEntityName = Register(new StringCsvFieldDefinition(STATE_ENTITY_NAME, STATE_ENTITY_NAME, isMandatory: true, isNullValid: false, defaultValue: STATE_ENTITY_DEFAULT_NAME_PATTERN, maxLength: MAX_NAME_LENGTH));
+            StateEntityIsDisable = Register(new SimpleCsvFieldDefinition<bool>(STATE_ENTITY_STATE, new IsDisabledCsvColumnDefinition(STATE_ENTITY_STATE, isColumnMandatory: true)));
             // Memory space is optional and falls back to input registers when the column is
             // missing.
-            StateEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, isOptional: true, _modbusMemorySpaceMapping, defaultValue: ModbusMemorySpace.InputRegisters)));
+            StateEntityMemorySpace = Register(new SimpleCsvFieldDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, new MappingCsvColumnDefinition<ModbusMemorySpace>(STATE_ENTITY_MEMORY_SPACE, isColumnMandatory: false, _modbusMemorySpaceMapping, isNullValid: true, defaultValue: ModbusMemorySpace.InputRegisters)));
             // Address and bit index are optional, limited to the ranges of ushort (0 to 65535) and
             // byte (0 to 255).
-            StateEntityAddress = Register(new SimpleCsvFieldDefinition<ushort>(STATE_ENTITY_ADDRESS, new CsvColumnDefinition<ushort>(STATE_ENTITY_ADDRESS, isOptional: true)));
-            StateEntityBitIndex = Register(new SimpleCsvFieldDefinition<byte>(STATE_ENTITY_BIT_INDEX, new CsvColumnDefinition<byte>(STATE_ENTITY_BIT_INDEX, isOptional: true)));
+            StateEntityAddress = Register(new SimpleCsvFieldDefinition<ushort>(STATE_ENTITY_ADDRESS, new CsvColumnDefinition<ushort>(STATE_ENTITY_ADDRESS, isColumnMandatory: false, isNullValid: true, defaultValueUsed: false)));
+            StateEntityBitIndex = Register(new SimpleCsvFieldDefinition<byte>(STATE_ENTITY_BIT_INDEX, new CsvColumnDefinition<byte>(STATE_ENTITY_BIT_INDEX, isColumnMandatory: false, isNullValid: true, defaultValueUsed: false)));
         }
     }
 }

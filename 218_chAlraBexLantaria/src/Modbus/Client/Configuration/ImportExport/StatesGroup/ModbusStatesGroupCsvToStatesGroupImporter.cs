@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                     if (!Reader.IsCurrentLineValid) continue;
 
                     //read the *StatesGroup information to the line
-                    var existingStatesGroup = ParseStatesGroup(out bool statesGroupNameIsValid, results);
+                    var existingStatesGroup = ParseStatesGroup(out bool statesGroupNameIsValid, results, null);
                     // The group count check only runs for lines whose group name parsed as valid.
                     if (statesGroupNameIsValid)
                     {
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                                 {
                                     if (existingOpcStateEntity is not null)
                                     {
-                                        existingOpcStateEntity.CopyFrom(importedOpcStateEntity);
+                                        existingOpcStateEntity.CopyFrom(importedOpcStateEntity, true);
                                     }
                                     else
                                     {
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                             {
                                 if (existingOpcStateEntity is not null)
                                 {
-                                    existingOpcStateEntity.CopyFrom(importedOpcStateEntity);
+                                    existingOpcStateEntity.CopyFrom(importedOpcStateEntity, true);
                                 }
                                 else
                                 {
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                             {
                                 if (existingOpcStateEntity is not null)
                                 {
-                                    existingOpcStateEntity.CopyFrom(importedOpcStateEntity);
+                                    existingOpcStateEntity.CopyFrom(importedOpcStateEntity, true);
                                 }
                                 else
                                 {
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
                         {
                             if (existingOpcStateEntity is not null)
                             {
-                                existingOpcStateEntity.CopyFrom(importedOpcStateEntity);
+                                existingOpcStateEntity.CopyFrom(importedOpcStateEntity, true);
                             }
                             else
                             {
