@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 /// Base for controllers that derive one data entity from configured inputs; the constructor rejects
 /// a null entity, so DataEntity is never null in subclasses.
 /// </summary>
-internal abstract class CalculatedDataController<TDataEntity> : ICalculatedDataController, IDisposable where TDataEntity : ch.AlraBex.Lantaria.Configuration.BasicMath.DataEntity
+internal abstract class CalculatedDataController<TDataEntity> : IDataCalculator, IDisposable where TDataEntity : ch.AlraBex.Lantaria.Configuration.BasicMath.DataEntity
 {
     protected TDataEntity DataEntity { get; }
 
@@ -35,7 +35,7 @@ internal abstract class CalculatedDataController<TDataEntity> : ICalculatedDataC
         Logger = LoggerProvider.GetLogger($"{"CalculatedDataController"}.{dataEntity.DataType}");
     }
 
-    public abstract event EventHandler<ICalculatedDataController, EventArgs<ILantariaDataItem>> DataCalculated;
+    public abstract event EventHandler<IDataCalculator, EventArgs<ILantariaDataItem>> DataCalculated;
 
     public abstract IEnumerable<ILantariaDataEntityIdentifier> InputDataEntitiesIdentifiers { get; }
 

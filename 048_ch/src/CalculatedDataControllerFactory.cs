@@ -7,7 +7,7 @@ internal class CalculatedDataControllerFactory
     /// Only scalar entities have a controller; any other DataEntity type throws
     /// NotSupportedException.
     /// </summary>
-    public static ICalculatedDataController Create(DataEntity entity)
+    public static IDataCalculator Create(DataEntity entity)
     {
         if (entity is ScalarDataEntity scalarEntity)
         {

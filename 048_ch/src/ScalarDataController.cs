@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Configuration.BasicMath;
 using ch.AlraBex.Lantaria.Data.BasicMath;
 using JalraVik;
 
-internal class ScalarDataController : StaticCalculatedDataController<ScalarDataEntity>
+internal class ScalarDataController : PostProcessingBasicMathDataCalculator<ScalarDataEntity>
 {
     public ScalarDataController(ScalarDataEntity entity)
         : base(entity)

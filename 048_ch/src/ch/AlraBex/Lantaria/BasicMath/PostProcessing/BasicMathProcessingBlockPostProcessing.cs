@@ -7,13 +7,11 @@ using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.IsoCodeUnits;
 using ch.AlraBex.Lantaria.Common.PostProcessing;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.Extensions;
 
 namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing;
 
@@ -40,7 +38,7 @@ public class BasicMathProcessingBlockPostProcessing
     /// </summary>
     private readonly Stopwatch _workingTime = new Stopwatch();
 
-    private IEnumerable<ProcessingBlockStaticDataCalculator> _calculators;
+    private IEnumerable<IDataCalculator> _calculators;
 
     private readonly ProcessingBlock _processingBlock;
     private readonly IPerformanceMonitoringService _performanceMonitoringService;
@@ -53,7 +51,7 @@ public class BasicMathProcessingBlockPostProcessing
 
     public override TimeSpan MinimumUpdateRate { get; }
 
-    protected override DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.ProcessingFromSensorData;
+    protected override DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.StandardRateData;
     
     public override DataHandlerIdentifier Identifier { get; } = new DataHandlerIdentifier(new Guid("2d6f3e19-a7ea-4080-b44d-6c7af57e30db"));
 
@@ -137,7 +135,7 @@ public class BasicMathProcessingBlockPostProcessing
         var groups = dataItems.GroupBy(i => i.TimeStamp).OrderBy(i => i.Key);
         foreach (var group in groups)
         {
-            var consumedData = new ConsumedData(group.Key, Identifier, DataCreationFlag.ProcessingFromSensorData);
+            var consumedData = new ConsumedData(group.Key, Identifier, DataCreationFlag.StandardRateData);
             consumedData.AddItems(group);
             ProvideData(consumedData);
         }
@@ -163,7 +161,7 @@ public class BasicMathProcessingBlockPostProcessing
     {
         // ToArray materializes once so each enumeration of _calculators sees the same instances
         // and event subscriptions.
-        _calculators = _processingBlock.Entities.Where(e => e.IsActive).Select(ProcessingBlockStaticDataCalculator.Create).ToArray();
+        _calculators = _processingBlock.Entities.Where(e => e.IsActive).Select(CalculatedDataControllerFactory.Create).ToArray();
                 
         foreach (var calculator in _calculators)
         {
@@ -171,7 +169,7 @@ public class BasicMathProcessingBlockPostProcessing
         }
     }
 
-    private void OnCalculatorDataCalculated(ProcessingBlockStaticDataCalculator sender, EventArgs<ILantariaDataItem> args)
+    private void OnCalculatorDataCalculated(IDataCalculator sender, EventArgs<ILantariaDataItem> args)
     {
         lock (_receivedDataItems)
         {
@@ -183,7 +181,7 @@ public class BasicMathProcessingBlockPostProcessing
                 return;
             }
                             
-            var consumedData = new ConsumedData(args.Data.TimeStamp, Identifier, DataCreationFlag.ProcessingFromSensorData);
+            var consumedData = new ConsumedData(args.Data.TimeStamp, Identifier, DataCreationFlag.StandardRateData);
             consumedData.AddItem(args.Data);
             ProvideData(consumedData);
         }

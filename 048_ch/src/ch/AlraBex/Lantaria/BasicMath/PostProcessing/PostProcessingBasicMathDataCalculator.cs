@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing;
 /// Base for post-processing calculators that evaluate one configured math expression over
 /// synchronized input values and raise DataCalculated with each result.
 /// </summary>
-internal abstract class PostProcessingBasicMathDataCalculator<A> : BasicMathDataCalculatorBase<A>
+internal abstract class PostProcessingBasicMathDataCalculator<A> : CalculatedDataController<A>
     where A : StaticDataEntity
 {
     #region constants
@@ -185,7 +185,7 @@ internal abstract class PostProcessingBasicMathDataCalculator<A> : BasicMathData
         _variableExtractors.Clear();
     }
 
-    public override event EventHandler<IPostProcessingDataCalculator, EventArgs<ILantariaDataItem>> DataCalculated;
+    public override event EventHandler<IDataCalculator, EventArgs<ILantariaDataItem>> DataCalculated;
 
     public override IEnumerable<ILantariaDataEntityIdentifier> InputDataEntitiesIdentifiers { get; }
 
@@ -256,7 +256,7 @@ internal abstract class PostProcessingBasicMathDataCalculator<A> : BasicMathData
                     e.UpdateSourceValues(timeStamp, null, _valueCaches);
                 }
 
-                flags |= DataFlags.NoSampleAvailable;
+                flags |= DataFlags.MissingInputVariable;
 
                 continue;
             }
@@ -270,11 +270,11 @@ internal abstract class PostProcessingBasicMathDataCalculator<A> : BasicMathData
             // unchanged.
             switch (dataItem.Quality)
             {
-                case LantariaQuality.OutOfLimits:
-                    flags |= DataFlags.InputSampleOutOfRange;
+                case LantariaQuality.Uncertain:
+                    flags |= DataFlags.UncertainInputVariable;
                     break;
-                case LantariaQuality.Error:
-                    flags |= DataFlags.InputSampleIsInError;
+                case LantariaQuality.Bad:
+                    flags |= DataFlags.BadInputVariable;
                     break;
             }
         }
@@ -315,7 +315,7 @@ internal abstract class PostProcessingBasicMathDataCalculator<A> : BasicMathData
             Logger.Warning(ex, "Error while calculating value for {0} {1} ({2})",
                 DataEntity.Name, timeStamp);
 
-            flags |= DataFlags.ExpressionSyntaxError;
+            flags |= DataFlags.CalculationFailure;
             result = CreateItem(timeStamp, null, flags);
         }
 

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.IsoCodeUnits;
 using ch.AlraBex.Lantaria.Configuration;
 
 namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing;

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
 
             this.InputDataEntitiesIdentifiers = this._variables.Select(pair => pair.Key);
             // Time slots are built over the input entities, with a 10-second window per slot.
-            this._itemsSynchronizer = new ItemsSynchronizer(variableEntities.Keys, "Sync for math processor for " + entity.GetStringHierarchy(), TimeSpan.FromSeconds(10));
+            this._itemsSynchronizer = new ItemsSynchronizer(variableEntities.Keys, "Sync for math processor for " + entity.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, true, false, false, out _), TimeSpan.FromSeconds(10));
             this._itemsSynchronizer.TimeSlotSynchronized += this.OnItemsSynchronizerTimeSlotSynchronized;
         }
 
@@ -110,9 +110,9 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
 
         #endregion
 
-        #region IMathProcessor
+        #region IDataCalculator
 
-        public override event EventHandler<IMathProcessor, EventArgs<ILantariaDataItem>> DataCalculated;
+        public override event EventHandler<IDataCalculator, EventArgs<ILantariaDataItem>> DataCalculated;
 
         public override void SetDataProviderController(IDataProviderDataEntityController controller)
         {
@@ -189,13 +189,13 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
 
                         // OutOfRange takes precedence, so a single input adds at most one of the
                         // two quality flags.
-                        if (dataItem.Quality == LantariaQuality.OutOfRange)
+                        if (dataItem.Quality == LantariaQuality.Uncertain)
                         {
-                            flags |= DataFlags.OutOfRange;
+                            flags |= DataFlags.UncertainInputVariable;
                         }
-                        else if (dataItem.Quality == LantariaQuality.Disturbed)
+                        else if (dataItem.Quality == LantariaQuality.Bad)
                         {
-                            flags |= DataFlags.DisturbedInput;
+                            flags |= DataFlags.BadInputVariable;
                         }
                     }
                     else
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
 
                             // MissingInput is set once for each variable pair; because it is a
                             // flag, repeating it has no further effect.
-                            flags |= DataFlags.MissingInput;
+                            flags |= DataFlags.MissingInputVariable;
                         }
                     }
                 }
@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
                 catch (EMtxParseError ex)
                 {
                     this.Logger.Warning(ex, "Error while processing processing block {0} for timestamp {1}", this.DataEntity.Name, timeStamp);
-                    flags |= DataFlags.CalculationError;
+                    flags |= DataFlags.CalculationFailure;
                     // The input flags built up before the error are kept on the error item.
                     item = this.CreateItem(timeStamp, null, flags);
                 }

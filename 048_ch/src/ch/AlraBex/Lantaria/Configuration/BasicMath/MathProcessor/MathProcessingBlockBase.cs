@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Data.BasicMath;
 
 namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
 {
-    internal abstract class MathProcessingBlockBase<A> : IMathProcessor, IDisposable
+    internal abstract class MathProcessingBlockBase<A> : IDataCalculator, IDisposable
         where A : DataEntity
     {
         /// <summary>
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
         /// <summary>
         ///     Occurs when a value has been calculated.
         /// </summary>
-        public abstract event EventHandler<IMathProcessor, EventArgs<ILantariaDataItem>> DataCalculated;
+        public abstract event EventHandler<IDataCalculator, EventArgs<ILantariaDataItem>> DataCalculated;
 
         /// <summary>
         ///     Gets the provided data entity.
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath.MathProcessor
         /// <summary>
         /// Only scalar entities are supported; any other type throws NotSupportedException.
         /// </summary>
-        public static IMathProcessor Create(DataEntity entity)
+        public static IDataCalculator Create(DataEntity entity)
         {
             switch (entity)
             {

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing;
+
+internal enum DalneTorWorkingMode
+{
+    CloudAnalysis
+}
