@@ -222,6 +222,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.Vm600Rack.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.Vm600RackCompatibleCard.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice.DeviceRackInfo.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice.Vm600DeviceConfigurationContainer.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.GainConverterInputParameters.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.LinearSignalConverterInputParameters.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.SensorComponentSignalConverterParameters.PersistanceDefinition);
