@@ -6,6 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using ch.AlraBex.Lantaria.Common;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -334,7 +335,7 @@ public class HydroFluxProbe : HydroProbeBase, IHydroFluxProbe
     /// <summary>
     ///     Gets the point type.
     /// </summary>
-    public PointType PointType => PointType.FluxProbe;
+    public PointType PointType => PointType.MultiPoint;
 
     /// <summary>
     ///     Gets or sets the point name.

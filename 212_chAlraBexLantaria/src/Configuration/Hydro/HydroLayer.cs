@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
         public IPoint Point => this;
 
-        public PointType PointType => PointType.Hydro;
+        public PointType PointType => PointType.MultiPoint;
 
         public string PointName
         {

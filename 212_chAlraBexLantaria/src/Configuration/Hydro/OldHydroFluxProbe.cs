@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 		{
 			var propertiesDefinitions = new IPropertyDefinition<OldHydroFluxProbe>[]
 			{
-				new ObjectDefinition<OldHydroFluxProbe, HydroMachineryFluxProbe>("MachineryFluxProbe", o => o.MachineryFluxProbe, (o, v) => o.MachineryFluxProbe = v, isGraphNode: true)
+				new ObjectDefinition<OldHydroFluxProbe, HydroMachineryFluxProbe>("MachineryFluxProbe", o => o.MachineryFluxProbe, (o, v) => o.MachineryFluxProbe = v, isOwned: true)
 			};
 			
 			// The persisted element adds the MachineryFluxProbe property to the definition

@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         public IEnumerable<ISinglePoint> SinglePoints =>
             Probes.Select(p => p.Point).OfType<ISinglePoint>();
 
-        public PointType PointType => PointType.Transducer;
+        public PointType PointType => PointType.MultiPoint;
         
         public string PointName
         {
@@ -544,12 +544,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
             IPropertyDefinition<OldHydroLayer>[] properties =
             {
-                new CollectionDefinition<OldHydroLayer, OldHydroProbe>("Probes", l => l.Probes, (l, v) => l.Probes.Add(v), (l, v) => l.Probes.Remove(v), isComposite: true),
-                new ObjectDefinition<OldHydroLayer, HydroPoleGapGroup>("PoleGapGroup", l => l.PoleGapGroup, (l, v) => l.PoleGapGroup = v, isComposite: true),
-                new CollectionDefinition<OldHydroLayer, HydroDataEntity>("HydroDataEntities", l => l.HydroDataEntities, (l, v) => l.HydroDataEntities.Add(v), (l, v) => l.HydroDataEntities.Remove(v), isComposite: true),
-                new ObjectDefinition<OldHydroLayer, HydroMachineryLayer>("MachineryLayer", l => l.MachineryLayer, (l, v) => l.MachineryLayer = v, isComposite: true),
-                new ObjectDefinition<OldHydroLayer, int>("SortIndex", l => l.SortIndex, (l, v) => l.SortIndex = v, isComposite: true),
-                new CollectionDefinition<OldHydroLayer, ILantariaStateEntity>("StateEntities", l => l.StateEntities, (l, v) => l.StateEntities.Add(v), (l, v) => l.StateEntities.Remove(v), isComposite: true)
+                new CollectionDefinition<OldHydroLayer, OldHydroProbe>("Probes", l => l.Probes, (l, v) => l.Probes.Add(v), (l, v) => l.Probes.Remove(v), areItemsOwned: true),
+                new ObjectDefinition<OldHydroLayer, HydroPoleGapGroup>("PoleGapGroup", l => l.PoleGapGroup, (l, v) => l.PoleGapGroup = v, isOwned: true),
+                new CollectionDefinition<OldHydroLayer, HydroDataEntity>("HydroDataEntities", l => l.HydroDataEntities, (l, v) => l.HydroDataEntities.Add(v), (l, v) => l.HydroDataEntities.Remove(v), areItemsOwned: true),
+                new ObjectDefinition<OldHydroLayer, HydroMachineryLayer>("MachineryLayer", l => l.MachineryLayer, (l, v) => l.MachineryLayer = v, isOwned: true),
+                new ObjectDefinition<OldHydroLayer, int>("SortIndex", l => l.SortIndex, (l, v) => l.SortIndex = v, isOwned: true),
+                new CollectionDefinition<OldHydroLayer, ILantariaStateEntity>("StateEntities", l => l.StateEntities, (l, v) => l.StateEntities.Add(v), (l, v) => l.StateEntities.Remove(v), areItemsOwned: true)
             };
 
             PersistanceDefinition = new PersistedElementDefinition<OldHydroLayer>(id, properties, (Guid i) => new OldHydroLayer(i), ConfigurationNode.PersistanceDefinition);

@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             base.ValidateNode(results);
 
             // NominalAirgap is dereferenced here, so it must be set for this rule to be evaluated.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.NominalAirgap.Value,
                 ValidationResultLevel.Error,
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
             // Only active probes on active layers that have a waveform are checked, so inactive or
             // unassigned probes do not cause synchronization errors.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 hpb => hpb.Layers
                           .ActiveElements
@@ -269,22 +269,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                           .Select(p => p.Waveform),
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.CardNotSynchronizedError,
-                Nxt7889,
+                nameof(Layers),
                 Singleton<SynchronizedValidator<OldHydroProcessingBlock, IWaveformDataEntity>>.Instance,
                 results);
 
             // At least one layer or a flux probe is required; the layers' active state is not
             // considered here.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 hpb => hpb.Layers.ActiveElements.Any() || hpb.FluxProbe != null,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.InvalidLayerAndFluxProbeCount,
-                Nxt7889,
+                nameof(Layers),
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
                 results);
 
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 hpb => HydroAdapter.AreAllSamplingModeEquals(
                     hpb.Layers
@@ -295,28 +295,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                        .Select(p => p.Waveform)),
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.ProbeWaveformSamplingModeNotEquals,
-                Nxt7889,
+                nameof(Layers),
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
                 results);
 
             // The not-null rule comes before the comparison so that a missing maximal air gap is
             // reported on its own.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 rule => rule.MaximalAirgap,
                 ValidationResultLevel.Error,
-                Nxt7854,
+                nameof(MaximalAirgap),
                 Singleton<NotNullValidator<OldHydroProcessingBlock, PhysicalValue>>.Instance,
                 results);
 
             // The maximal air gap must be strictly greater than the nominal air gap; equal values
             // fail.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.MaximalAirgap,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.MaximalAirgapShouldBeBiggerThanNominal,
-                Nxt7854,
+                nameof(MaximalAirgap),
                 new ComparisonWithValidator<OldHydroProcessingBlock, PhysicalValue>(
                     ComparisonOperator.Greater,
                     temp => temp.NominalAirgap,
@@ -335,12 +335,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                                            .Select(g => g.ProcessingBlock));
 
             // A block that no generator uses is reported as an error.
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 p => p,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.ProcessingBlockNotReferenced,
-                Nxt7889,
+                nameof(Layers),
                 new EnumerationValidator<OldHydroProcessingBlock, OldHydroProcessingBlock>(referencingSet),
                 results);
 
@@ -352,11 +352,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 return;
             }
 
-            ValidateProperty(
+            ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.NominalMagneticFlux.Value,
                 ValidationResultLevel.Error,
-                Nxt7893,
+                nameof(NominalMagneticFlux),
                 new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);
         }

@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -106,7 +108,7 @@ public class HydroPostProcessingConfigurationHook : IConfigurationHook
     {
         // Removing the flux probe's link clears the block's first flux probe and may remove the
         // block if no layers remain.
-        if (propertyName == nameof(HydroFluxProbe.LegacyCydara) && newValue == null && previousValue != null)
+        if (propertyName == nameof(HydroFluxProbe.HydroFluxDeviceProcessingBlock) && newValue == null && previousValue != null)
         {
             HydroProcessingBlock hydroProcessingBlock = fluxProbe.HydroProcessingBlock;
             hydroProcessingBlock.FluxProbes[0].Object = null;
