@@ -315,7 +315,7 @@ public abstract class HydroDataEntity : DataEntity
                 dataEntity => dataEntity.GetProcessingBlock<HydroProcessingBlockBase>().FluxProbe.IsActive,
                 _ => true,
                 ValueComparisonType.Equals,
-                conditionToApplyRule: dataEntity => dataEntity.MeasurementType == MeasurementType.FluxProbeMeasurement || dataEntity.MeasurementType == MeasurementType.LayerFluxMeasurement
+                isApplicable: dataEntity => dataEntity.MeasurementType == MeasurementType.FluxProbeMeasurement || dataEntity.MeasurementType == MeasurementType.LayerFluxMeasurement
             ),
         };
 

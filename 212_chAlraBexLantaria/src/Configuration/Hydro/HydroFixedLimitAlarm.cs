@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                     timeDelayPropertyDefinition,
                     limitsUnitPropertyDefinition,
                     isEventGenerationDisabled
-                }, creator, ConfigurationNode.PersistanceDefinition, "IsDisabled");
+                }, creator, ConfigurationNode.PersistanceDefinition, new[] { "IsDisabled" });
         }
 
         #endregion

@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // slots are not counted.
             var validationRules = new List<IValidationRule>
             {
-                new ValueComparisonValidationRule<HydroLayer>(ValidationResultLevel.Warning, n => n.Probes.ActiveElements.Count(), MIN_NUMBER_OF_PROBES_FOR_COMPUTATION, ValueComparisonType.GreaterOrEquals, _ => Hydro.WarningNotEnoughProbesInLayer)
+                new ValueComparisonValidationRule<HydroLayer>(ValidationResultLevel.Warning, n => n.Probes.ActiveElements.Count(), _ => MIN_NUMBER_OF_PROBES_FOR_COMPUTATION, ValueComparisonType.GreaterOrEquals, _ => Hydro.WarningNotEnoughProbesInLayer)
             };
 
             return new ValidationRuleSet(GetType(), validationRules, validationRuleSet);

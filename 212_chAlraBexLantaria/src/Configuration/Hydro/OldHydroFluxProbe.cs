@@ -220,14 +220,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 					// The same-card or same-block check is made only while this probe is active.
 					if (otherWaveForm != null && IsActive)
 					{
-						this.ValidateProperty(hfp => new[]{otherWaveForm, hfp.Waveform}, ValidationResultLevel.Error, HydroValidationResultMessageProvider.FluxProbeMustBeInTheSameCardOrMeasurementBlock, "Waveform", SynchronizedValidator<OldHydroFluxProbe, IWaveformDataEntity>.Instance, results);		
+						this.ValidateProperty(hfp => new[]{otherWaveForm, hfp.Waveform}, ValidationResultLevel.Error, HydroValidationResultMessageProvider.FluxProbeMustBeInTheSameCardOrMeasurementBlock, "Waveform", Singleton<SynchronizedValidator<OldHydroFluxProbe, IWaveformDataEntity>>.Instance, results);		
 					}
 					
 					this.ValidateProperty(r => r.Waveform.IsActive, ValidationResultLevel.Warning, HydroValidationResultMessageProvider.ProbeWaveformDisabled, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
 
-					this.ValidateProperty(r => r.Waveform.PhysicalQuantity, ValidationResultLevel.Error, "Waveform", HydroFluxProbeWaveformPhysicalQuantityValidator<OldHydroFluxProbe>.Instance, results);
+					this.ValidateProperty(r => r.Waveform.PhysicalQuantity, ValidationResultLevel.Error, "Waveform", Singleton<HydroFluxProbeWaveformPhysicalQuantityValidator<OldHydroFluxProbe>>.Instance, results);
 					
-					this.ValidateProperty(r=>r.Waveform.IsAcCoupling(), ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformCouplingMustBeAc, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
+					this.ValidateProperty(r=>HydroAdapter.IsAcCoupling(r.Waveform), ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformCouplingMustBeAc, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
 					this.ValidateProperty(v => v.Waveform.SpeedReference, ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformSpeedNotSet, "Waveform", NotNullValidator<OldHydroFluxProbe, IScalarDataEntity>.Instance, results);
 				}
 

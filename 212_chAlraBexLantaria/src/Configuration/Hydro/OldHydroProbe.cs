@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
-  public class OldHydroProbe : OldHydroProbeBase
+  public class OldHydroProbe : OldHydroProbeBase, IHydroProbe
   {
     #region fields
     private PhysicalValue _sensorThickness;

@@ -211,7 +211,7 @@ internal static class SerializationVersionConversions
 
     private static XDocument Convert2V3To2V4(XDocument document)
     {
-        IList<XmlObjectModification> modifications = new List<XmlObjectModification>()
+        List<XmlObjectModification> modifications = new List<XmlObjectModification>()
         {
             new XmlObjectItemCollectionToSlotCollectionModification("CHydroProbe", "SlotHydroProbeStandard", "HydroProbes")
         };
@@ -226,7 +226,7 @@ internal static class SerializationVersionConversions
 
     private static XDocument Convert2V4To2V5(XDocument document)
     {
-        IList<XmlObjectModification> modifications = new List<XmlObjectModification>()
+        List<XmlObjectModification> modifications = new List<XmlObjectModification>()
         {
             new XmlObjectSubObjectNameModification("DataTransformers", "CHydroShapeStandard", "Standard shape")
         };

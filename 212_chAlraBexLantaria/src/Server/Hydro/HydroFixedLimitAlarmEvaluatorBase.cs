@@ -35,11 +35,11 @@ namespace ch.AlraBex.Lantaria.Server.Hydro
 
             // Regions are copied before the limits so the phase adjustment below can reorder both
             // together.
-            m_severities = Alarm.Regions.ToArray();
+            m_severities = ((ILimitRegionContainer)Alarm).Regions.ToArray();
 
             // Limits are converted from the alarm unit and preferred rectifier into the reference
             // unit and measured rectifier, so they compare directly with measured amplitudes.
-            m_limits = Alarm.Limits.Select(GetMeasuredValue).ToArray();
+            m_limits = ((ILimitRegionContainer)Alarm).Limits.Select(GetMeasuredValue).ToArray();
 
             var hydroDataEntity = Alarm.Entity;
             // For phase, only a lead/lag measured rectifier with an all-positive lag preferred
