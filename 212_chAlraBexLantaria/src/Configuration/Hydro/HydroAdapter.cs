@@ -57,13 +57,13 @@ public static class HydroAdapter
         return _adapters.Select(a => a.IsInputChannelAc(waveform)).Any(c => c);
     }
 
-    public static bool AreAllSamplingModeEquals(IEnumerable<IWaveformDataEntity> waveformDataEntities)
+    public static bool AreAllSamplingModeEquals(this IEnumerable<IWaveformDataEntity> waveformDataEntities)
     {
         // Any single adapter answering true is enough, so one adapter cannot veto another.
         return _adapters.Select(a => a.AreAllSamplingModeEquals(waveformDataEntities)).Any(c => c);
     }
 
-    public static bool HaveSameReferenceSpeed(IEnumerable<IWaveformDataEntity> waveformDataEntities)
+    public static bool HaveSameReferenceSpeed(this IEnumerable<IWaveformDataEntity> waveformDataEntities)
     {
         return _adapters.Select(a => a.HaveSameReferenceSpeed(waveformDataEntities)).Any(c => c);
     }
