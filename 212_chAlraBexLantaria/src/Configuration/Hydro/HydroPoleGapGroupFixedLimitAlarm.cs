@@ -27,8 +27,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                                                                                {
                                                                                },
                                                                                id => new HydroPoleGapGroupFixedLimitAlarm(id),
-                                                                               ConfigurationNode.PersistanceDefinition, "IsEventGenerationDisabled", "Limits", "Limits.Unit",
-                                                                               "Regions");
+                                                                               ConfigurationNode.PersistanceDefinition, new[] { "IsEventGenerationDisabled", "Limits", "Limits.Unit",
+                                                                               "Regions" });
 
         #endregion
 

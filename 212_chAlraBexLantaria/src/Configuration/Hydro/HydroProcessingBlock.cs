@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// These are the allowed Bandwidth values for the AllowedValues rule, 50 kHz and 60 kHz,
         /// each built as a PhysicalValue in kilohertz.
         /// </summary>
-        public static readonly PhysicalValue[] SUPPORTED_FREQUENCIES = new[] { 50.0f, 60.0f }.Select(fmax => new PhysicalValue((double)fmax, SystemUnitsProvider.Units.Kilohertz)).ToArray();
+        public static readonly PhysicalValue[] SUPPORTED_FREQUENCIES = new[] { 50.0f, 60.0f }.Select(fmax => new PhysicalValue(fmax, SystemUnitsProvider.Units.Kilohertz)).ToArray();
 
         /// <summary>
         /// These are powers of two: 4096 = 2^12, 8192 = 2^13, 16384 = 2^14. The default PointCount

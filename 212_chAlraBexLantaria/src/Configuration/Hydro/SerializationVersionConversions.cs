@@ -265,6 +265,11 @@ internal static class SerializationVersionConversions
 
 internal class Convert02V05To02V06 : GenericXmlUpgrade
 {
+    public Convert02V05To02V06()
+        : base(HydroGlobalProvider.PackageId, new Version(2, 5), new Version(2, 6), DoUpdate)
+    {
+    }
+
     private static XDocument DoUpdate(XDocument document)
     {
         // Each call registers one alarm state entity by its fixed identifier, so each of these
@@ -286,6 +291,11 @@ internal class Convert02V05To02V06 : GenericXmlUpgrade
 /// </summary>
 public class SourceEntitiesValidationRule<THydroProbe, TValue> : ValidationRule<THydroProbe, TValue> where THydroProbe : IHydroProbeBase, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable where TValue : IEnumerable<ILantariaEntity>
 {
+    public SourceEntitiesValidationRule(ValidationResultLevel level, System.Linq.Expressions.Expression<Func<THydroProbe, TValue>> valueGetter, Func<THydroProbe, string> errorTemplate = null, Func<THydroProbe, bool> isApplicable = null)
+        : base(level, errorTemplate, valueGetter, isApplicable, null)
+    {
+    }
+
     public override bool Validate(THydroProbe validable, ValidationContext validationContext,
         out ValidationResult error)
     {
