@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
             var tachoPosition = this.Configuration.GetTachoPosition().ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical).ConvertTo(SystemUnitsProvider.Units.Radian);
             // The notch offset is added to the tacho position, so both must be in radians in the
             // mathematical convention before they are combined.
-            tachoPosition.Value = (tachoPosition.Value + this.Configuration.ProcessingBlock.ReferenceToNotchOffset.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
+            tachoPosition.Value = (tachoPosition.Value + ((ch.AlraBex.Lantaria.Configuration.Hydro.HydroProcessingBlockBase)this.Configuration.ProcessingBlock).ReferenceToNotchOffset.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
             var probeReferenceAngle = this.Configuration.GetProbeOrientation().ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical).ConvertTo(SystemUnitsProvider.Units.Radian);
             // The probe angle relative to the tacho is shifted by a quarter turn, pi/2 in radians,
             // before the angle series is built.
@@ -343,7 +343,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
             float roundnessValue;
             ch.AlraBex.Lantaria.Common.Configuration.Items.Data.LantariaPolarValue eccentricity;
             ch.AlraBex.Lantaria.Common.Configuration.Items.Data.LantariaPolarValue ellipticity;
-            ch.AlraBex.Lantaria.Configuration.Hydro.HydroMath.ExtractRotorSignatureComputedData(amplitudeAndPolePositionOffsets, polePosNumber, relAngles, maxCorBuffLen, indexAtMax, this.Configuration.ProcessingBlock.PoleCount, out minimumGapValue, out minimumGapAngle, out minimumGapPoleNumber, out maximumGapValue, out maximumGapAngle, out maximumGapPoleNumber, out averageGapValue, out roundnessValue, out eccentricity, out ellipticity);
+            ch.AlraBex.Lantaria.Configuration.Hydro.HydroMath.ExtractRotorSignatureComputedData(amplitudeAndPolePositionOffsets, polePosNumber, relAngles, maxCorBuffLen, indexAtMax, ((ch.AlraBex.Lantaria.Configuration.Hydro.HydroProcessingBlockBase)this.Configuration.ProcessingBlock).PoleCount, out minimumGapValue, out minimumGapAngle, out minimumGapPoleNumber, out maximumGapValue, out maximumGapAngle, out maximumGapPoleNumber, out averageGapValue, out roundnessValue, out eccentricity, out ellipticity);
             // Flux probes report no eccentricity, ellipticity or roundness, so NaN marks these
             // values as not available instead of results from the gap math.
             if ((this.Configuration?.Parent is ch.AlraBex.Lantaria.Configuration.Hydro.IHydroFluxProbe)) {
