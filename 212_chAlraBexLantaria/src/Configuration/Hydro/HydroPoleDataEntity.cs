@@ -34,6 +34,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
         public override DataType DataType => DataType.Scalar;
 
+        private static string FamilyName => Properties.Resources.PoleDataEntityName;
+
         public override string AutoUserId
         {
             get

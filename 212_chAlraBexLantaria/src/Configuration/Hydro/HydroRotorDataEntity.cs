@@ -37,6 +37,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// </summary>
         public override Rectifier MeasuredDataRectifier => null;
 
+        private static string FamilyName => Properties.Resources.RotorDataEntityName;
+
         public override string AutoUserId
         {
             get

@@ -66,6 +66,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro.Properties
 
         internal static string WaveformDataEntityName => ResourceManager.GetString(nameof(WaveformDataEntityName), resourceCulture);
 
+        internal static string PoleDataEntityName => ResourceManager.GetString(nameof(PoleDataEntityName), resourceCulture);
+
+        internal static string RotorDataEntityName => ResourceManager.GetString(nameof(RotorDataEntityName), resourceCulture);
+
         internal static string DataFlags_BadInputData => ResourceManager.GetString(nameof(DataFlags_BadInputData), resourceCulture);
 
         internal static string DataFlags_ChannelDisabled => ResourceManager.GetString(nameof(DataFlags_ChannelDisabled), resourceCulture);
