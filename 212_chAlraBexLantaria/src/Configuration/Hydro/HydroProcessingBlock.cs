@@ -29,19 +29,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         /// <summary>
         /// This is the lower bound of the ReferenceToNotchOffset range rule in GetValidationRules.
         /// </summary>
-        private static readonly PhysicalValue _minRefNotchOffset = new PhysicalValue(0.0, SystemUnitsProvider.Units.Degree, 0.0, SystemUnitsProvider.Units.Degree);
+        private static readonly PhysicalValue _minRefNotchOffset = new PhysicalValue(0.0f, SystemUnitsProvider.Units.Degree);
 
         /// <summary>
         /// This is the upper bound of the same range rule, one full turn.
         /// </summary>
-        private static readonly PhysicalValue _maxRefNotchOffset = new PhysicalValue(360.0, SystemUnitsProvider.Units.Degree, 360.0, SystemUnitsProvider.Units.Degree);
+        private static readonly PhysicalValue _maxRefNotchOffset = new PhysicalValue(360.0f, SystemUnitsProvider.Units.Degree);
 
         /// <summary>
         /// Slot names are 1-based, so index 0 shows as "1". Each slot's object comes from a new
         /// HydroFluxProbe.
         /// </summary>
         private static readonly FixedSizeCollectionDescriptor _fluxProbesDescriptors
-            = new FixedSizeCollectionDescriptor(GlobalDD.HydroFluxProbeSlotId, i => string.Format(Localization.Packages.Hydro.Hydro.HydroFluxProbeSlot_DefaultName, i + 1), () => new HydroFluxProbe(), 1);
+            = new FixedSizeCollectionDescriptor(new[] { new Tuple<ch.AlraBex.Lantaria.Common.Configuration.Range.IntegerRange, SlotDescriptor>(new ch.AlraBex.Lantaria.Common.Configuration.Range.IntegerRange(0, 0), new SlotDescriptor(HydroConfigurationNodeTypeProvider.FluxProbe, i => string.Format(Localization.Packages.Hydro.Hydro.HydroFluxProbeSlot_DefaultName, i + 1))) }, GlobalDD.HydroFluxProbeSlotId);
         #endregion
 
         #region Constructors
