@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                           .Select(p => p.Waveform),
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.CardNotSynchronizedError,
-                nameof(Layers),
+                Nxt7889,
                 Singleton<SynchronizedValidator<OldHydroProcessingBlock, IWaveformDataEntity>>.Instance,
                 results);
 
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 hpb => hpb.Layers.ActiveElements.Any() || hpb.FluxProbe != null,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.InvalidLayerAndFluxProbeCount,
-                nameof(Layers),
+                Nxt7889,
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
                 results);
 
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                        .Select(p => p.Waveform)),
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.ProbeWaveformSamplingModeNotEquals,
-                nameof(Layers),
+                Nxt7889,
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
                 results);
 
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 this,
                 rule => rule.MaximalAirgap,
                 ValidationResultLevel.Error,
-                nameof(MaximalAirgap),
+                Nxt7854,
                 Singleton<NotNullValidator<OldHydroProcessingBlock, PhysicalValue>>.Instance,
                 results);
 
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 r => r.MaximalAirgap,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.MaximalAirgapShouldBeBiggerThanNominal,
-                nameof(MaximalAirgap),
+                Nxt7854,
                 new ComparisonWithValidator<OldHydroProcessingBlock, PhysicalValue>(
                     ComparisonOperator.Greater,
                     temp => temp.NominalAirgap,
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 p => p,
                 ValidationResultLevel.Error,
                 HydroValidationResultMessageProvider.ProcessingBlockNotReferenced,
-                nameof(Layers),
+                Nxt7889,
                 new EnumerationValidator<OldHydroProcessingBlock, OldHydroProcessingBlock>(referencingSet),
                 results);
 
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 this,
                 r => r.NominalMagneticFlux.Value,
                 ValidationResultLevel.Error,
-                nameof(NominalMagneticFlux),
+                Nxt7893,
                 new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);
         }
