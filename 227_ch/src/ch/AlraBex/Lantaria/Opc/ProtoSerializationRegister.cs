@@ -19,7 +19,7 @@ public static class ProtoSerializationRegister
         var tagIdCount = 20000;
         var runtimeTypeModel = ProtoBuf.Meta.RuntimeTypeModel.Default;
 
-        runtimeTypeModel[typeof(Common.Configuration.DataEntities.DataEntity)]
+        runtimeTypeModel[typeof(Lantaria.Common.Configuration.DataEntities.DataEntity)]
             .AddSubType(tagIdCount++, typeof(OpcDataEntity));
 
         runtimeTypeModel[typeof(HardwareDevice)]

@@ -24,8 +24,8 @@ public static class SerializationRegister
         ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(OpcScalarComponent.PersistanceDefinition);
         // Slot and SlotCollection of OpcProcessingBlock are closed generic types, so they need
         // their own definitions besides OpcProcessingBlock.
-        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.Slot<OpcProcessingBlock>.PersistanceDefinition);
-        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Common.Configuration.Slots.SlotCollection<OpcProcessingBlock>.PersistanceDefinition);
+        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Lantaria.Common.Configuration.Slots.Slot<OpcProcessingBlock>.PersistanceDefinition);
+        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Lantaria.Common.Configuration.Slots.SlotCollection<OpcProcessingBlock>.PersistanceDefinition);
         // The enum is registered under this fixed name, which may differ from its CLR namespace.
         // Renaming it breaks the lookup of stored values.
         ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<OpcReadMode>("ch.AlraBex.Configuration.Opc.OpcReadMode");

@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
                     if (chain.Attributes["RefId"] != null)
                     {
                         // Get the processing chain
-                        XmlNode processingBlock = configuration.GetNodeByRefId(chain.Attributes["RefId"].Value);
+                        XmlNode processingBlock = LantariaSerializationVersionConversions.GetNodeByRefId(configuration, chain.Attributes["RefId"].Value);
 
                         if (processingBlock != null && processingBlock.Attributes["xsi:type"] != null &&
                             processingBlock.Attributes["xsi:type"].Value == OPC_PROCESSINGBLOCK_TYPE)
