@@ -9,7 +9,7 @@ using OpcUaTexts = ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa;
 
 namespace ch.AlraBex.Lantaria.Configuration.OpcUa;
 
-public interface IOpcUaDevice : IDevice
+public interface IOpcUaDevice : IDevice, ISystemWithProcessingSlotCollection
 {
     SlotCollection<OpcUaProcessingBlock> ProcessingBlocks { get; }
     SlotCollection<OpcUaStatesGroup> StatesGroups { get; }

@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
             return new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValidationRuleSet(GetType(), 
                 new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.IValidationRule[]
                 {
-                    new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonValidationRule<OpcUaStatesGroup>(Common.Configuration.Validation.ValidationResultLevel.Error, g => g.OpcUaStateEntities.Count, _ => 0, Common.Configuration.ValidationFramework.Rules.ValueComparisonType.GreaterThan, _ => OpcUaTexts.NumberOfStatesGreaterThanZero)
+                    new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonValidationRule<OpcUaStatesGroup>(Common.Configuration.Validation.ValidationResultLevel.Error, g => g.OpcUaStateEntities.Count, _ => 0, Common.Configuration.ValidationFramework.Rules.ValueComparisonType.Greater, _ => OpcUaTexts.NumberOfStatesGreaterThanZero)
                 }, baseSet);
         }
 

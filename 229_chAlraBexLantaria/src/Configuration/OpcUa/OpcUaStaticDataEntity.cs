@@ -35,7 +35,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-    [NotNullValidation("EAC25021-C4A2-4CBB-A0E3-7AACC8BF1DFB")]
+    [NotNullValidation("EAC25021-C4A2-4CBB-A0E3-7AACC8BF1DFB", Common.Configuration.Validation.ValidationResultLevel.Error)]
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.Unit))]
     public virtual Unit Unit
     {
@@ -44,7 +44,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     }
     
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.Quantity))]
-    [NotNullValidation("B2016FE1-F51F-400A-960E-94F04B10864E")]
+    [NotNullValidation("B2016FE1-F51F-400A-960E-94F04B10864E", Common.Configuration.Validation.ValidationResultLevel.Error)]
     public PhysicalQuantity EntityPhysicalQuantity
     {
         get => GetValue<PhysicalQuantity>();

@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
 		/// <summary>
 		/// Defines the name of the column <see cref="ch.AlraBex.Lantaria.Configuration.OpcUa.OpcUaProcessingBlock.Timestamping"/>.
 		/// </summary>
-		public SimpleCsvFieldDefinition<Configuration.OpcUa.OpcUaTimestamping> ProcessingBlockTimestamping { get; }
+		public SimpleCsvFieldDefinition<Lantaria.Configuration.OpcUa.OpcUaTimestamping> ProcessingBlockTimestamping { get; }
 
 		/// <summary>
 		/// Defines the name of the column <see cref="OpcUaDataEntityContract.Name"/>.
