@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                         LantariaPersistencyStrings.AconcaguaDataSelected,
                         string.Empty,
                         ModbusTexts.NetworkModbusConnection,
-                        nodeIdentifier: foundObject.NodeIdentifier));
+                        objectNodeIdentifier: foundObject.NodeIdentifier));
 
                 // The old IPAddress and Port elements are removed directly from the document,
                 // ahead of the queued modifications; the values were already copied above, and the

@@ -6,6 +6,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 	public class Convert2V4To2V5
 		: GenericXmlUpgrade
 	{
+		public Convert2V4To2V5()
+			: base(
+				ModbusGlobalProvider.PackageId,
+				new System.Version(2, 4),
+				new System.Version(2, 5),
+				DoUpdate)
+		{
+
+		}
+
 		/// <summary>
 		/// Adds the two alarm state entities and the under-range generic state that version 2.5
 		/// documents expect; the same document instance is returned.

@@ -357,12 +357,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                 this.UnitId = ms.UnitId;
                 // Each slot's object is taken from the clone manager, not copied directly. That
                 // way nodes cloned in the same operation share the same clone.
-                foreach (var processingBlock in ms.ProcessingBlocks)
+                foreach (Slot<ModbusProcessingBlock> processingBlock in ms.ProcessingBlocks)
                 {
                     this.ProcessingBlocks.Add(cloneManager.GetClone(processingBlock.Object));
                 }
 
-                foreach (var statesGroup in ms.StatesGroups)
+                foreach (Slot<ModbusStatesGroup> statesGroup in ms.StatesGroups)
                 {
                     this.StatesGroups.Add(cloneManager.GetClone(statesGroup.Object));
                 }

@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
         PointType IPoint.PointType
         {
-            get { return PointType.Modbus; }
+            get { return PointType.SinglePoint; }
         }
 
         public String PointName
@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                 this.ValidateProperty(p => p.Entities, ValidationResultLevel.Warning,
                                       ModbusValidationResultMessageProvider.NumberOfEntitiesNotZero,
                                       "Entities",
-                                      new CountValidator<ModbusProcessingBlock, ModbusDataEntity>(ComparisonOperator.Greater, 0, e => e.IsActive), results);
+                                      new CountValidator<ModbusProcessingBlock, ModbusDataEntity>(ComparisonOperator.Greater, 0, (ModbusDataEntity e) => e.IsActive), results);
             }
             
             // With the default of one second this passes; for example 50 ms is below the 100 ms

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// Initializes a new instance of the <see cref="ModbusScalarComponent"/> class
         /// </summary>
         public ModbusScalarComponent(IStaticDataEntity entity)
-            : base(entity, m_scalarGuid, ScalarComponentDimension.None)
+            : base(entity, m_scalarGuid, ScalarComponentDimension.Scalar)
         {
             // Runs after the base constructor has already received the entity, so the check
             // applies to this component only.

@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                                                                                             },
                                                                                       se => se.ModbusStatesGroup.GetStateEntities()
                                                                                               .Select(stateEntity => stateEntity.Name),
-                                                                                      EnumerableComparisonType.UnEqual,
+                                                                                      EnumerableComparisonType.IsUnique,
                                                                                       se => string.Format(Lantaria.Localization.Packages.OpcUa.OpcUa.StateNameMustBeUniqueValidation, se.Name),
                                                                                       null,
                                                                                       se => se.ModbusStatesGroup)

@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                   "StateEntitiesProperty",
                   new CountValidator<ModbusStatesGroup, ILantariaStateEntity>(
                      ComparisonOperator.Greater, 0,
-                     e => e.IsActive), results);
+                     (ILantariaStateEntity e) => e.IsActive), results);
          }
 
          this.ValidateProperty

@@ -153,11 +153,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                     SerialModbusInterface>("SerialInterface",
                     modbusDevice => modbusDevice.SlaveSerialInterface,
                     (modbusDevice, serialInterface) =>
-                        modbusDevice.SlaveSerialInterface = serialInterface, serializeWithReference:true),
+                        modbusDevice.SlaveSerialInterface = serialInterface, isOwned:true),
                  
                 new ObjectDefinition<SerialModbusDevice, SerialModbusConnection>("SerialConnection", 
                     modbusDevice => modbusDevice.MasterSerialConnection, 
-                    (modbusDevice, serialConnection) => modbusDevice.MasterSerialConnection = serialConnection, serializeWithReference:true),
+                    (modbusDevice, serialConnection) => modbusDevice.MasterSerialConnection = serialConnection, isOwned:true),
             };
 
             // Chains to the ModbusDevice definition and rebuilds loaded devices from their saved

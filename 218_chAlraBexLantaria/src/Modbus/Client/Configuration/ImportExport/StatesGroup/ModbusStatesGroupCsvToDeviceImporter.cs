@@ -184,11 +184,11 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             {
                 if (DuplicatesExistingNodes)
                 {
-                    results.Add(new CsvResultInfo(string.Format(ch.AlraBex.Lantaria.Properties.Resources.ModbusQualitySeverity_Reserved, statesGroup.Name), Result.Error, ((ModbusStatesGroupCsvReader)Reader).Definition.StatesGroupName.UnlocalizedName, Reader.CurrentLineNumber));
+                    results.Add(new CsvResultInfo(string.Format(ch.AlraBex.Lantaria.Properties.Resources.ModbusQualitySeverity_Reserved, statesGroup.Name), Result.Error, ((ModbusStatesGroupCsvReader)Reader).Definition.StatesGroupName.ColumnDefinition.FileColumnName, Reader.CurrentLineNumber));
                 }
                 else
                 {
-                    results.Add(new CsvResultInfo(string.Format(ch.AlraBex.Lantaria.Properties.Resources.ModbusImport_StatesGroup_NameWasAlreadyExistingUpdate, statesGroup.Name), Result.Warning, ((ModbusStatesGroupCsvReader)Reader).Definition.StatesGroupName.UnlocalizedName, Reader.CurrentLineNumber));
+                    results.Add(new CsvResultInfo(string.Format(ch.AlraBex.Lantaria.Properties.Resources.ModbusImport_StatesGroup_NameWasAlreadyExistingUpdate, statesGroup.Name), Result.Warning, ((ModbusStatesGroupCsvReader)Reader).Definition.StatesGroupName.ColumnDefinition.FileColumnName, Reader.CurrentLineNumber));
                 }
             }
         }

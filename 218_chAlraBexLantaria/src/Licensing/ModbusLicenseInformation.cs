@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Licensing {
+	public static class ModbusLicenseInformation {
+		public const int NumberOfClientTags = (int)ModbusProductInfoParser.ModbusProperty.ClientTagsNumber;
+	}
+}
