@@ -179,7 +179,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                         break;
                     case ModbusType.Int16:
                     case ModbusType.UInt16:
-                    case ModbusType.Float16:
                         bitsSize = 16;
                         break;
                     case ModbusType.Int32:
