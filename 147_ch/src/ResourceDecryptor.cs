@@ -78,7 +78,7 @@ internal class ResourceDecryptor
                 // Rewind before reading, because the copy left the position at the end.
                 output.Position = 0;
                 var decompressed = new MemoryStream();
-                XMIFTXABBM.OYJNKUTWZR(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
@@ -86,7 +86,7 @@ internal class ResourceDecryptor
         {
             // This is an exact comparison, so only a flags value of exactly 1 is unpacked here.
             if (flags == 1)
-                XMIFTXABBM.OYJNKUTWZR(reader.BaseStream, output);
+                HiddenResourceStream.Unpack(reader.BaseStream, output);
             else
                 CopyStream(reader.BaseStream, output);
         }

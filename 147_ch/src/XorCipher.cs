@@ -33,14 +33,14 @@ internal sealed class XorCipher : SymmetricAlgorithm, ICryptoTransform, IDisposa
     public override void GenerateIV()
     {
         var iv = new byte[16];
-        RandomNumberGenerator.Fill(iv);
+        RandomNumberGenerator.Create().GetBytes(iv);
         IV = iv;
     }
 
     public override void GenerateKey()
     {
         var key = new byte[16];
-        RandomNumberGenerator.Fill(key);
+        RandomNumberGenerator.Create().GetBytes(key);
         Key = key;
     }
 

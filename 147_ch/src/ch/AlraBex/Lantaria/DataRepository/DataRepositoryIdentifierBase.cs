@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.Storage;
 using System.Drawing;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Properties;

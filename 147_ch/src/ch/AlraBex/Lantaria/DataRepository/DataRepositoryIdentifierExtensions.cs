@@ -7,6 +7,7 @@ using System.Threading;
 
 namespace ch.AlraBex.Lantaria.DataRepository
 {
+  using Resources = ch.AlraBex.Lantaria.DataRepository.Properties.Resources;
   using System;
   using System.Collections.Generic;
   using System.Threading;

@@ -3,6 +3,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.DataRepository
 {
+  using Resources = ch.AlraBex.Lantaria.DataRepository.Properties.Resources;
   /// <summary>
   /// Provides standard identifiers for records, meta data, etc. of data repository content.
   /// </summary>
