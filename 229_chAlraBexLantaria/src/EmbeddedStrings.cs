@@ -26,7 +26,7 @@ internal sealed class EmbeddedStrings
 
 		private Table()
 		{
-			Stream stream = BHFGODDLGX.WGCWPERGTK(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceNameDecoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceNameDecoder(0)));
 			long length = stream.Length;
 			BinaryReader reader = new BinaryReader(stream);
 			entries = new Dictionary<int, string>();

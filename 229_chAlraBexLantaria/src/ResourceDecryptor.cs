@@ -64,13 +64,13 @@ internal class ResourceDecryptor
 			{
 				memoryStream.Position = 0L;
 				var memoryStream2 = new MemoryStream();
-				BHFGODDLGV.WGCWPERGSS(memoryStream, memoryStream2);
+				HiddenResourceStream.Unpack(memoryStream, memoryStream2);
 				memoryStream = memoryStream2;
 			}
 		}
 		else if (flag == 1)
 		{
-			BHFGODDLGV.WGCWPERGSS(binaryReader.BaseStream, memoryStream);
+			HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
 		}
 		else
 		{

@@ -29,7 +29,7 @@ public abstract class OpcUaDataEntity : DataEntity
         new ObjectDefinition<OpcUaDataEntity, string>("OpcUaNode", (OpcUaDataEntity entity) => entity.OpcUaNode, delegate (OpcUaDataEntity entity, string v)
         {
             entity.OpcUaNode = v;
-        }, isOptional: true)
+        })
     }, (IPersistedElementDefinition)DataEntity.PersistanceDefinition, (IEnumerable<string>)null);
 
     protected override ConfigurationNodeType NodeType => OpcUaConfigurationNodeTypeProvider.OpcUaDataEntity;
@@ -128,7 +128,7 @@ public abstract class OpcUaDataEntity : DataEntity
         // The base rules are passed along so they are kept too.
         return new ValidationRuleSet(GetType(), new List<IValidationRule>
         {
-            new EnumerableComparisonValidationRule<OpcUaDataEntity>(ValidationResultLevel.Error, (OpcUaDataEntity de) => new string[1] { de.Name }, (OpcUaDataEntity de) => de.OpcUaProcessingBlock.GetDataEntities().Select((IDataEntity e) => e.Name), EnumerableComparisonType.DataEntityAmongCorrespondingsAreUnique, (OpcUaDataEntity de) => string.Format(ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa.TagNameMustBeUniqueValidation, de.Name), null, (OpcUaDataEntity de) => de.OpcUaProcessingBlock)
+            new EnumerableComparisonValidationRule<OpcUaDataEntity>(ValidationResultLevel.Error, (OpcUaDataEntity de) => new string[1] { de.Name }, (OpcUaDataEntity de) => de.OpcUaProcessingBlock.GetDataEntities().Select((IDataEntity e) => e.Name), EnumerableComparisonType.IsUnique, (OpcUaDataEntity de) => string.Format(ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa.TagNameMustBeUniqueValidation, de.Name), null, (OpcUaDataEntity de) => de.OpcUaProcessingBlock)
         }, validationRules);
     }
 

@@ -205,12 +205,12 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
         nameof(OpcUaDevice),
         new IPropertyDefinition<OpcUaDevice>[]
         {
-            new ObjectDefinition<OpcUaDevice, string>(nameof(OpcUaServerUrl), d => d.OpcUaServerUrl, (d, s) => d.OpcUaServerUrl = s, key: true),
-            new ObjectDefinition<OpcUaDevice, OpcUaSecurityPolicy>(nameof(SecurityPolicy), d => d.SecurityPolicy, (d, s) => d.SecurityPolicy = s, key: true),
-            new ObjectDefinition<OpcUaDevice, OpcUaMessageSecurityMode>(nameof(MessageSecurityMode), d => d.MessageSecurityMode, (d, s) => d.MessageSecurityMode = s, key: true),
-            new ObjectDefinition<OpcUaDevice, OpcUaAuthentication>(nameof(Authentication), d => d.Authentication, (d, s) => d.Authentication = s, key: true),
-            new ObjectDefinition<OpcUaDevice, SlotCollection<OpcUaProcessingBlock>>(nameof(ProcessingBlocks), n => n.ProcessingBlocks, (n, v) => n.ProcessingBlocks = v, key: true),
-            new ObjectDefinition<OpcUaDevice, SlotCollection<OpcUaStatesGroup>>(nameof(StatesGroups), n => n.StatesGroups, (n, v) => n.StatesGroups = v, key: true)
+            new ObjectDefinition<OpcUaDevice, string>(nameof(OpcUaServerUrl), d => d.OpcUaServerUrl, (d, s) => d.OpcUaServerUrl = s),
+            new ObjectDefinition<OpcUaDevice, OpcUaSecurityPolicy>(nameof(SecurityPolicy), d => d.SecurityPolicy, (d, s) => d.SecurityPolicy = s),
+            new ObjectDefinition<OpcUaDevice, OpcUaMessageSecurityMode>(nameof(MessageSecurityMode), d => d.MessageSecurityMode, (d, s) => d.MessageSecurityMode = s),
+            new ObjectDefinition<OpcUaDevice, OpcUaAuthentication>(nameof(Authentication), d => d.Authentication, (d, s) => d.Authentication = s),
+            new ObjectDefinition<OpcUaDevice, SlotCollection<OpcUaProcessingBlock>>(nameof(ProcessingBlocks), n => n.ProcessingBlocks, (n, v) => n.ProcessingBlocks = v),
+            new ObjectDefinition<OpcUaDevice, SlotCollection<OpcUaStatesGroup>>(nameof(StatesGroups), n => n.StatesGroups, (n, v) => n.StatesGroups = v)
         },
         id => new OpcUaDevice(id),
         HardwareDevice.PersistanceDefinition);
@@ -262,25 +262,25 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
         {
             new ValueComparisonValidationRule<OpcUaDevice>(
                 ValidationResultLevel.Error,
-                valueExpression: a => a.ProcessingBlocks.Count + a.StatesGroups.Count,
-                comparisonValueExpression: a => 0,
-                comparisonType: ValueComparisonType.Greater,
-                argsResultMessageExpression: _ => OpcUa.TotalNumberOfTagGroupsAndStatesGroupsGreaterThanZero),
+                valueGetter: a => a.ProcessingBlocks.Count + a.StatesGroups.Count,
+                valueGetterReference: a => 0,
+                valueComparisonType: ValueComparisonType.Greater,
+                errorTemplate: _ => OpcUa.TotalNumberOfTagGroupsAndStatesGroupsGreaterThanZero),
             new StringEmptyValidationRule<OpcUaDevice>(
                 ValidationResultLevel.Warning,
-                deviceIpExpression: a => a.OpcUaServerUrl),
+                valueGetter: a => a.OpcUaServerUrl),
             new ValueComparisonValidationRule<OpcUaDevice>(
                 ValidationResultLevel.Warning,
-                valueExpression: a =>
+                valueGetter: a =>
                     a.ProcessingBlocks.ActiveElements.SelectMany(pb => pb.Entities).Count(e => e.IsActive)
                     + a.StatesGroups.ActiveElements.SelectMany(sg => sg.StateEntities).Count(e => e.IsActive),
-                comparisonValueExpression: a => OpcUaLicenseClientTagAndStateCountValidator.GetAllowedClientTagAndStateCount(),
-                comparisonType: ValueComparisonType.GreaterOrEqual,
-                argsResultMessageExpression: _ => OpcUa.NumberOfTagsAndStatesExceedLicenseCount)
+                valueGetterReference: a => OpcUaLicenseClientTagAndStateCountValidator.GetAllowedClientTagAndStateCount(),
+                valueComparisonType: ValueComparisonType.GreaterOrEquals,
+                errorTemplate: _ => OpcUa.NumberOfTagsAndStatesExceedLicenseCount)
         };
 
         // Chaining to baseSet keeps the HardwareDevice rules in force.
-        return new ValidationRuleSet(this.GetType(), validationRules, parentRuleSet: baseSet);
+        return new ValidationRuleSet(this.GetType(), validationRules, parentValidationRuleSet: baseSet);
     }
 
     /// <inheritdoc />

@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
             var rules = new List<IValidationRule>()
             {
                 new ValueComparisonValidationRule<OpcUaScalarDataEntity>(ValidationResultLevel.Warning, e => e.ScaleFactor,
-                                                                     e => 0f, ValueComparisonType.DifferentFrom,
+                                                                     e => 0f, ValueComparisonType.NotEquals,
                                                                      _ => Localization.Packages.Common.Measurements.ScaleFactorDifferentFromZero,
                                                                      null, null)
             };

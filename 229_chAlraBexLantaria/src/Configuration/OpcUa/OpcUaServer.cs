@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
             validationRules.Add(new EnumerableCountValidationRule<OpcUaServer, IEnumerable<OpcUaServer>>(
                 ValidationResultLevel.Error,
                 o => o.Configuration.DataServers.OfType<OpcUaServer>().Where(d => d.IsActive),
-                EnumerableCountValidationType.Equal,
+                EnumerableCountValidationType.Count,
                 1,
                 x => OpcUa.OnlyOneServerCanBeActive,
                 p => p.Configuration.DataServers.IndexOf(p) == 0));

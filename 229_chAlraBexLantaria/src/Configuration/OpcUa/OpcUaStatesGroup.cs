@@ -32,17 +32,17 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         /// </summary>
         public static readonly PersistedElementDefinition<OpcUaStatesGroup> PersistanceDefinition =
             new PersistedElementDefinition<OpcUaStatesGroup>(
-                "<OpcUaStatesGroup persistence id>",
+                nameof(OpcUaStatesGroup),
                 new IPropertyDefinition<OpcUaStatesGroup>[]
                 {
                     new CollectionDefinition<OpcUaStatesGroup, OpcUaStateEntity>(
-                        "<OpcUaStateEntities persistence name>",
+                        nameof(OpcUaStateEntities),
                         n => n.OpcUaStateEntities,
                         (n, v) => n.OpcUaStateEntities.Add(v),
                         (n, v) => n.OpcUaStateEntities.Remove(v),
                         true),
                     new ObjectDefinition<OpcUaStatesGroup, OpcUaTimestamping>(
-                        "<Timestamping persistence name>",
+                        nameof(Timestamping),
                         n => n.Timestamping,
                         (n, s) => n.Timestamping = s,
                         true)

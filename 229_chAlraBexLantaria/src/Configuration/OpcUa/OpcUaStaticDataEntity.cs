@@ -120,37 +120,37 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     {
         IPropertyDefinition<OpcUaStaticDataEntity>[] propertyDefinitions =
         {
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalQuantity>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalQuantity>(
                 nameof(EntityPhysicalQuantity),
                 entity => entity.EntityPhysicalQuantity,
                 (entity, v) => entity.EntityPhysicalQuantity = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, Rectifier>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, Rectifier>(
                 nameof(Rectifier),
                 entity => entity.Rectifier,
                 (entity, v) => entity.Rectifier = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, Unit>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, Unit>(
                 nameof(Unit),
                 entity => entity.Unit,
                 (entity, v) => entity.Unit = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalValue>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalValue>(
                 nameof(MaximumValue),
                 entity => entity.MaxFullDisplayValue,
                 (entity, v) => entity.MaxFullDisplayValue = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalValue>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, PhysicalValue>(
                 nameof(MinimumValue),
                 entity => entity.MinFullDisplayValue,
                 (entity, v) => entity.MinFullDisplayValue = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, ServerFixedLimitsAlarm>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, ServerFixedLimitsAlarm>(
                 nameof(AmplitudeFixedLimitsAlarm),
                 entity => entity.AmplitudeFixedLimitsAlarm,
                 (entity, v) => entity.AmplitudeFixedLimitsAlarm = v,
                 true),
-            new Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, OpcUaAmplitudeScalarComponent>(
+            new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<OpcUaStaticDataEntity, OpcUaAmplitudeScalarComponent>(
                 nameof(AmplitudeScalarComponent),
                 entity => entity.AmplitudeScalarComponent,
                 (entity, scalarComponent) => entity.AmplitudeScalarComponent = scalarComponent,
@@ -210,7 +210,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
             new ValueComparisonValidationRule<OpcUaStaticDataEntity>(
                 ValidationResultLevel.Error,
                 e => e.MaxFullDisplayValue, e => e.MinFullDisplayValue,
-                ValueComparisonType.LargerThen,
+                ValueComparisonType.Greater,
                 _ => Measurements.MaxValueGreaterThanMinValue, e => e.MaxFullDisplayValue != null && e.MinFullDisplayValue != null,
                 null)
         };

@@ -22,7 +22,7 @@ internal class OpcUaLicenseClientTagAndStateCountValidator : Validator
         // the scope-wide count is skipped.
         if (property.GetValue(configurationNode) is IEnumerable<OpcUaDataEntity> opcUaDataEntities)
         {
-            if (opcUaDataEntities.Count((OpcUaDataEntity b) => (b.ActivationState & ElementActivationState.AddedToLicenseActivationPending) == ElementActivationState.AddedToLicenseActivationPending) == 0)
+            if (opcUaDataEntities.Count((OpcUaDataEntity b) => (b.ActivationState & ActivationState.New) == ActivationState.New) == 0)
             {
                 return true;
             }
@@ -32,7 +32,7 @@ internal class OpcUaLicenseClientTagAndStateCountValidator : Validator
         }
         if (property.GetValue(configurationNode) is IEnumerable<OpcUaStateEntity> opcUaStateEntities)
         {
-            if (opcUaStateEntities.Count((OpcUaStateEntity b) => (b.ActivationState & ElementActivationState.AddedToLicenseActivationPending) == ElementActivationState.AddedToLicenseActivationPending) == 0)
+            if (opcUaStateEntities.Count((OpcUaStateEntity b) => (b.ActivationState & ActivationState.New) == ActivationState.New) == 0)
             {
                 return true;
             }
@@ -60,15 +60,15 @@ internal class OpcUaLicenseClientTagAndStateCountValidator : Validator
         List<IConfigurationNode> result = new List<IConfigurationNode>();
         // Searches the whole "NodeList" scope with inherited types included, so subclasses of the
         // abstract OpcUaDataEntity are found.
-        FindNodesInScope(GetScope(configurationNode, "NodeList"), typeof(OpcUaDataEntity), result, includeInherited: true);
+        FindNodesInScope(GetScope(configurationNode, "NodeList"), typeof(OpcUaDataEntity), result, recurse: true);
         int activationPendingOpcUaDataEntities = (from OpcUaDataEntity b in result.Cast<OpcUaDataEntity>()
-                                                  where (b.ActivationState & ElementActivationState.AddedToLicenseActivationPending) == ElementActivationState.AddedToLicenseActivationPending
+                                                  where (b.ActivationState & ActivationState.New) == ActivationState.New
                                                   select b).Count();
         List<IConfigurationNode> list = new List<IConfigurationNode>();
-        FindNodesInScope(GetScope(configurationNode, "NodeList"), typeof(OpcUaStateEntity), list, includeInherited: true);
+        FindNodesInScope(GetScope(configurationNode, "NodeList"), typeof(OpcUaStateEntity), list, recurse: true);
         // States are counted the same way so that both kinds share one sum.
         int activationPendingOpcUaStateEntities = (from OpcUaStateEntity b in list.Cast<OpcUaStateEntity>()
-                                                   where (b.ActivationState & ElementActivationState.AddedToLicenseActivationPending) == ElementActivationState.AddedToLicenseActivationPending
+                                                   where (b.ActivationState & ActivationState.New) == ActivationState.New
                                                    select b).Count();
         int allowedClientTagAndStateCount = GetAllowedClientTagAndStateCount();
         // The limit is inclusive. For example, 3 pending tags plus 2 pending states against a

@@ -50,9 +50,9 @@ public abstract class OpcUaDataItem : LantariaDataItem
         // than being guessed.
         return OpcUaQuality.QualitySeverity switch
         {
-            OpcUaQualitySeverity.Good => LantariaQuality.Ok,
-            OpcUaQualitySeverity.Bad or OpcUaQualitySeverity.Reserved => LantariaQuality.Error,
-            OpcUaQualitySeverity.Uncertain => LantariaQuality.Warning,
+            OpcUaQualitySeverity.Good => LantariaQuality.Good,
+            OpcUaQualitySeverity.Bad or OpcUaQualitySeverity.Reserved => LantariaQuality.Bad,
+            OpcUaQualitySeverity.Uncertain => LantariaQuality.Uncertain,
             _ => throw new ArgumentOutOfRangeException()
         };
     }

@@ -41,8 +41,7 @@ public class OpcUaBooleanStateEntity : OpcUaStateEntity
                 new ObjectDefinition<OpcUaBooleanStateEntity, string?>(
                     "lantaria.opcua.booleanstateentity.nodeid",
                     entity => entity.OpcUaNode,
-                    (entity, v) => entity.OpcUaNode = v,
-                    isHumanReadable: true
+                    (entity, v) => entity.OpcUaNode = v
                 )
             ];
 
@@ -61,7 +60,7 @@ public class OpcUaBooleanStateEntity : OpcUaStateEntity
         // colon, e.g. "Area\ns=2:Pump1" gives "Pump1".
         if (!string.IsNullOrEmpty(OpcUaNode))
         {
-            var name = OpcUaNode.Split('\\').Last().Split(":").Last();
+            var name = OpcUaNode.Split('\\').Last().Split(':').Last();
             return name;
         }
         // Without a node, the name is built from the position in the group, counted from 1; an

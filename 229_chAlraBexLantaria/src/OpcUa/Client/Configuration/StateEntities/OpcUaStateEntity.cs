@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities
       var uniqueNameValidationRules = new EnumerableComparisonValidationRule(ValidationResultLevel.Error,
                                                                              se => new[] { se.Name },
                                                                              se => se.OpcUaStatesGroup.GetStateEntities().Select(x => x.Name),
-                                                                             EnumerableComparisonType.AnyValueMatches,
+                                                                             EnumerableComparisonType.IsUnique,
                                                                              se => string.Format(OpcUaTexts.StateNameMustBeUniqueValidation, se.Name),
                                                                              null,
                                                                              se => se.OpcUaStatesGroup);
