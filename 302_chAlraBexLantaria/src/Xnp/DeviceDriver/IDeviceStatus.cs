@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
+{
+	public interface IDeviceStatus
+	{
+	}
+}
