@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-//K2 using ch.AlraBex.Lantaria.DriverEnvironment.Interface;
+using ch.AlraBex.Lantaria.DriverEnvironment.Interface;
 using ch.AlraBex.Lantaria.Threading;
 
 
