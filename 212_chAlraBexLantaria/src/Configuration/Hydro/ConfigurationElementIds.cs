@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Hydro
+{
+	public static class ConfigurationElementIds
+	{
+		public const string GeneratorProcessingBlockElementId = nameof(HydroProcessingBlock);
+	}
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Hydro
+{
+	public enum HardwareSlotType
+	{
+		HydroProcessingBlock
+	}
+}
