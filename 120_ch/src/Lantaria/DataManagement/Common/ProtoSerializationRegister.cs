@@ -1,4 +1,4 @@
-namespace Lantaria.DataManagement.Common
+namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
     using Lantaria.Common.Configuration;
     using Lantaria.DataManagement.Common.Backup;

@@ -1,6 +1,6 @@
 #undef TRACE
 
-namespace Lantaria.DataManagement.Common
+namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
     using Lantaria.Common.Configuration;
     using Lantaria.Common.Configuration.Range;

@@ -1,4 +1,4 @@
-namespace Lantaria.DataManagement.Common.Purge
+namespace ch.AlraBex.Lantaria.DataManagement.Common.Purge
 {
     using ProtoBuf;
 
@@ -11,7 +11,6 @@ namespace Lantaria.DataManagement.Common.Purge
 
     using Lantaria.Common.Configuration;
     using Lantaria.Common.Configuration.DataStorage.DataManagement;
-    using Lantaria.DataManagement.Common.Purge.IO;
     using Lantaria.DataRepository;
 
     /// <summary>

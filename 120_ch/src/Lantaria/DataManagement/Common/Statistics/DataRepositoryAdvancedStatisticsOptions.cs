@@ -1,4 +1,4 @@
-namespace Lantaria.DataManagement.Common.Statistics
+namespace ch.AlraBex.Lantaria.DataManagement.Common.Statistics
 {
     using Lantaria.Common.Configuration;
 

@@ -1,4 +1,4 @@
-namespace Lantaria.DataManagement.Common.Statistics
+namespace ch.AlraBex.Lantaria.DataManagement.Common.Statistics
 {
     using System;
     using System.Collections.Generic;

@@ -11,6 +11,7 @@ using Rebex.IO.Compression;
 // ReSharper disable once CheckNamespace
 namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
+    using Resources = ch.AlraBex.Lantaria.DataManagement.Common.Properties.Resources;
     /// <summary>
     /// Compression settings for job output files, persisted both through protobuf and through
     /// PersistanceDefinition.

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 // ReSharper disable once CheckNamespace
 namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
+    using Resources = ch.AlraBex.Lantaria.DataManagement.Common.Properties.Resources;
     public static class DataManagementHelper
     {
         /// <summary>

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.DataManagement.Common.Properties;
 // ReSharper disable once CheckNamespace
 namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
+    using Resources = ch.AlraBex.Lantaria.DataManagement.Common.Properties.Resources;
     public class OptionGroupSummary
     {
         public String GroupTitle { get; set; }

@@ -8,6 +8,7 @@ using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Common.Backup
 {
+    using Resources = ch.AlraBex.Lantaria.DataManagement.Common.Properties.Resources;
     /// <summary>
     /// Only the members with ProtoMember numbers are serialized; the execution time is not, so it
     /// is taken afresh after deserialization.

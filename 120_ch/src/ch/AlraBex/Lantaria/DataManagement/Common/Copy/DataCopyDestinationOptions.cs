@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Reflection;
 
 using System;
 using System.Collections.Generic;

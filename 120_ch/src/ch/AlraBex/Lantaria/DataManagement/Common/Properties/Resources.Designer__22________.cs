@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
           // The base name comes from a helper call and must match the name of the embedded
           // resource set in this assembly. If the two differ, the constructor still succeeds, but
           // every later GetString or GetObject throws MissingManifestResourceException.
-          global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager (global::EPGPXDRRTL.EARPHMAXTT (16430), typeof (Resources).Assembly);
+          global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager (global::StringTable.Get (16430), typeof (Resources).Assembly);
           // Building into a local first means the field only ever holds a fully constructed
           // manager.
           resourceMan = temp;
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
         // Every string property follows this pattern: a key from the helper call plus the shared
         // culture. GetString returns null if the key is absent from both the requested culture and
         // the neutral resources, so callers may receive null.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17385), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17385), resourceCulture);
       }
     }
 
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // This is separate from CompressionCommandLine_ErrorExecuting. That one covers a program
         // that never ran; this one covers a run that did not complete properly.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17357), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17357), resourceCulture);
       }
     }
 
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17324), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17324), resourceCulture);
       }
     }
 
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17286), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17286), resourceCulture);
       }
     }
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17276), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17276), resourceCulture);
       }
     }
 
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17241), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17241), resourceCulture);
       }
     }
 
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17208), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17208), resourceCulture);
       }
     }
 
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17181), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17181), resourceCulture);
       }
     }
 
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17139), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17139), resourceCulture);
       }
     }
 
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17115), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17115), resourceCulture);
       }
     }
 
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17077), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17077), resourceCulture);
       }
     }
 
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17039), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17039), resourceCulture);
       }
     }
 
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // If this key is missing from the resource set, the property returns null rather than
         // throwing.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (16993), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (16993), resourceCulture);
       }
     }
 
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (16952), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (16952), resourceCulture);
       }
     }
 
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (17916), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (17916), resourceCulture);
       }
     }
 
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // GetObject returns null when the entry is missing, and the cast below then passes the
         // null through.
-        object obj = ResourceManager.GetObject (global::EPGPXDRRTL.EARPHMAXTT (17818), resourceCulture);
+        object obj = ResourceManager.GetObject (global::StringTable.Get (17818), resourceCulture);
         // A direct cast, not "as". If the stored entry is not a Bitmap, this throws
         // InvalidCastException instead of returning null.
         return ((System.Drawing.Bitmap)(obj));
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The text holds two messages joined by '|': "Cancelling copy..." and the follow-up line.
         // Keep the separator in every translation so both parts stay apart.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18056), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18056), resourceCulture);
       }
     }
 
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18009), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18009), resourceCulture);
       }
     }
 
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18537), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18537), resourceCulture);
       }
     }
 
@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18491), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18491), resourceCulture);
       }
     }
 
@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Uses the same two-part '|' layout as DataCopy_Cancelling. A translation must keep
         // exactly one separator between the two parts.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18457), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18457), resourceCulture);
       }
     }
 
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18444), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18444), resourceCulture);
       }
     }
 
@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19438), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19438), resourceCulture);
       }
     }
 
@@ -362,7 +362,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19405), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19405), resourceCulture);
       }
     }
 
@@ -373,7 +373,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19353), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19353), resourceCulture);
       }
     }
 
@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19304), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19304), resourceCulture);
       }
     }
 
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19268), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19268), resourceCulture);
       }
     }
 
@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19052), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19052), resourceCulture);
       }
     }
 
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18989), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18989), resourceCulture);
       }
     }
 
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (18944), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (18944), resourceCulture);
       }
     }
 
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19931), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19931), resourceCulture);
       }
     }
 
@@ -450,7 +450,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19903), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19903), resourceCulture);
       }
     }
 
@@ -461,7 +461,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19848), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19848), resourceCulture);
       }
     }
 
@@ -472,7 +472,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19812), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19812), resourceCulture);
       }
     }
 
@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19767), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19767), resourceCulture);
       }
     }
 
@@ -494,7 +494,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19710), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19710), resourceCulture);
       }
     }
 
@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
         // This is a composite format string with one slot. For example, string.Format(text, 3)
         // gives "3 items selected". Translations must keep {0}, or the count disappears from the
         // label.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19660), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19660), resourceCulture);
       }
     }
 
@@ -519,7 +519,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19620), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19620), resourceCulture);
       }
     }
 
@@ -530,7 +530,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19588), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19588), resourceCulture);
       }
     }
 
@@ -541,7 +541,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19526), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19526), resourceCulture);
       }
     }
 
@@ -552,7 +552,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19479), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19479), resourceCulture);
       }
     }
 
@@ -563,7 +563,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20470), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20470), resourceCulture);
       }
     }
 
@@ -574,7 +574,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20437), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20437), resourceCulture);
       }
     }
 
@@ -585,7 +585,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20404), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20404), resourceCulture);
       }
     }
 
@@ -596,7 +596,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20355), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20355), resourceCulture);
       }
     }
 
@@ -607,7 +607,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20287), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20287), resourceCulture);
       }
     }
 
@@ -618,7 +618,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20253), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20253), resourceCulture);
       }
     }
 
@@ -629,7 +629,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20171), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20171), resourceCulture);
       }
     }
 
@@ -640,7 +640,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20143), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20143), resourceCulture);
       }
     }
 
@@ -651,7 +651,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20080), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20080), resourceCulture);
       }
     }
 
@@ -662,7 +662,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20024), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20024), resourceCulture);
       }
     }
 
@@ -673,7 +673,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (19977), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (19977), resourceCulture);
       }
     }
 
@@ -686,7 +686,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The neutral text is identical to the entry above, but the key is different. Changing one
         // does not change the other.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20915), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20915), resourceCulture);
       }
     }
 
@@ -699,7 +699,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The neutral text is spelled as stored in the resources. The property name repeats that
         // spelling, so renaming either one breaks every caller.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20810), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20810), resourceCulture);
       }
     }
 
@@ -711,7 +711,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       get
       {
         // In the resource XML the text holds "&amp;", which is shown to users as a single "&".
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20697), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20697), resourceCulture);
       }
     }
 
@@ -722,7 +722,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20640), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20640), resourceCulture);
       }
     }
 
@@ -733,7 +733,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20586), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20586), resourceCulture);
       }
     }
 
@@ -744,7 +744,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20538), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20538), resourceCulture);
       }
     }
 
@@ -755,7 +755,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20497), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20497), resourceCulture);
       }
     }
 
@@ -766,7 +766,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21440), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21440), resourceCulture);
       }
     }
 
@@ -779,7 +779,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // This entry has the same neutral text as DataRepositoryOperationsOptions_Destination but
         // a separate key, so translations may diverge.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21385), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21385), resourceCulture);
       }
     }
 
@@ -790,7 +790,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21348), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21348), resourceCulture);
       }
     }
 
@@ -801,7 +801,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21290), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21290), resourceCulture);
       }
     }
 
@@ -812,7 +812,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21261), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21261), resourceCulture);
       }
     }
 
@@ -823,7 +823,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21154), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21154), resourceCulture);
       }
     }
 
@@ -834,7 +834,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21119), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21119), resourceCulture);
       }
     }
 
@@ -845,7 +845,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21065), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21065), resourceCulture);
       }
     }
 
@@ -856,7 +856,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21038), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21038), resourceCulture);
       }
     }
 
@@ -867,7 +867,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (20999), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (20999), resourceCulture);
       }
     }
 
@@ -878,7 +878,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21988), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21988), resourceCulture);
       }
     }
 
@@ -889,7 +889,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21935), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21935), resourceCulture);
       }
     }
 
@@ -900,7 +900,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21841), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21841), resourceCulture);
       }
     }
 
@@ -911,7 +911,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21798), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21798), resourceCulture);
       }
     }
 
@@ -922,7 +922,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21716), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21716), resourceCulture);
       }
     }
 
@@ -933,7 +933,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21664), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21664), resourceCulture);
       }
     }
 
@@ -944,7 +944,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21626), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21626), resourceCulture);
       }
     }
 
@@ -955,7 +955,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21596), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21596), resourceCulture);
       }
     }
 
@@ -966,7 +966,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21559), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21559), resourceCulture);
       }
     }
 
@@ -977,7 +977,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (21519), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (21519), resourceCulture);
       }
     }
 
@@ -988,7 +988,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22497), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22497), resourceCulture);
       }
     }
 
@@ -999,7 +999,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22412), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22412), resourceCulture);
       }
     }
 
@@ -1010,7 +1010,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22354), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22354), resourceCulture);
       }
     }
 
@@ -1021,7 +1021,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22305), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22305), resourceCulture);
       }
     }
 
@@ -1032,7 +1032,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22256), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22256), resourceCulture);
       }
     }
 
@@ -1045,7 +1045,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Uses the same two-part '|' layout as the copy and purge cancel texts, with "Cancelling
         // statistics collection..." before the separator.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22208), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22208), resourceCulture);
       }
     }
 
@@ -1056,7 +1056,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22185), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22185), resourceCulture);
       }
     }
 
@@ -1067,7 +1067,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22161), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22161), resourceCulture);
       }
     }
 
@@ -1081,7 +1081,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
         // Needs four format arguments, {0} through {3}. The first three form the slash-separated
         // node path and {3} is the line number. Passing fewer than four arguments to string.Format
         // throws FormatException.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22150), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22150), resourceCulture);
       }
     }
 
@@ -1094,7 +1094,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Takes one argument, the line number. For example, string.Format(text, 12) gives
         // "Malformed line at line 12".
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22110), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22110), resourceCulture);
       }
     }
 
@@ -1106,7 +1106,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       get
       {
         // Has no placeholders; the curly quotes around VIEW are part of the stored text.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22074), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22074), resourceCulture);
       }
     }
 
@@ -1117,7 +1117,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22054), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22054), resourceCulture);
       }
     }
 
@@ -1130,7 +1130,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Takes two arguments: {0} is the line number and {1} is the unsupported view name. For
         // example, (7, "X") gives "Line 7 contains an unsupported hierarchy view of “X”.".
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22025), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22025), resourceCulture);
       }
     }
 
@@ -1141,7 +1141,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23019), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23019), resourceCulture);
       }
     }
 
@@ -1152,7 +1152,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23001), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23001), resourceCulture);
       }
     }
 
@@ -1163,7 +1163,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22984), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22984), resourceCulture);
       }
     }
 
@@ -1174,7 +1174,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22975), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22975), resourceCulture);
       }
     }
 
@@ -1185,7 +1185,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22947), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22947), resourceCulture);
       }
     }
 
@@ -1196,7 +1196,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22927), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22927), resourceCulture);
       }
     }
 
@@ -1207,7 +1207,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22909), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22909), resourceCulture);
       }
     }
 
@@ -1218,7 +1218,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22883), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22883), resourceCulture);
       }
     }
 
@@ -1231,7 +1231,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The neutral text ends with a trailing space, which sets it apart from NotApplicable1.
         // Anything that compares or trims this value must allow for that space.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22865), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22865), resourceCulture);
       }
     }
 
@@ -1244,7 +1244,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // This is the same "N/A" as NotApplicable but without the trailing space, under its own
         // key.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22851), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22851), resourceCulture);
       }
     }
 
@@ -1255,7 +1255,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22844), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22844), resourceCulture);
       }
     }
 
@@ -1266,7 +1266,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22825), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22825), resourceCulture);
       }
     }
 
@@ -1277,7 +1277,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22798), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22798), resourceCulture);
       }
     }
 
@@ -1288,7 +1288,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22773), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22773), resourceCulture);
       }
     }
 
@@ -1299,7 +1299,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22743), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22743), resourceCulture);
       }
     }
 
@@ -1312,7 +1312,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The neutral text matches PurgeSubTask_PurgingConfigurations, but the two are separate
         // keys that can be translated independently.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22705), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22705), resourceCulture);
       }
     }
 
@@ -1323,7 +1323,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22676), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22676), resourceCulture);
       }
     }
 
@@ -1335,7 +1335,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       get
       {
         // The neutral text matches PurgeSubTask_PurgingData, but the key is separate.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22635), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22635), resourceCulture);
       }
     }
 
@@ -1346,7 +1346,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22608), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22608), resourceCulture);
       }
     }
 
@@ -1357,7 +1357,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22599), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22599), resourceCulture);
       }
     }
 
@@ -1368,7 +1368,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22583), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22583), resourceCulture);
       }
     }
 
@@ -1379,7 +1379,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22556), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22556), resourceCulture);
       }
     }
 
@@ -1390,7 +1390,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (22543), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (22543), resourceCulture);
       }
     }
 
@@ -1403,7 +1403,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Takes two arguments: {0} is the start of the range and {1} is the end. The values are
         // inserted as they are passed; no date formatting is applied here.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23542), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23542), resourceCulture);
       }
     }
 
@@ -1414,7 +1414,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23510), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23510), resourceCulture);
       }
     }
 
@@ -1425,7 +1425,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23485), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23485), resourceCulture);
       }
     }
 
@@ -1436,7 +1436,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23452), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23452), resourceCulture);
       }
     }
 
@@ -1447,7 +1447,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23419), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23419), resourceCulture);
       }
     }
 
@@ -1458,7 +1458,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23397), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23397), resourceCulture);
       }
     }
 
@@ -1469,7 +1469,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23360), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23360), resourceCulture);
       }
     }
 
@@ -1482,7 +1482,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The property name says StateAndRefData, but the stored neutral text reads "Alarm and
         // event data". The key, not the text, ties it to callers.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23333), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23333), resourceCulture);
       }
     }
 
@@ -1493,7 +1493,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23290), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23290), resourceCulture);
       }
     }
 
@@ -1504,7 +1504,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23265), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23265), resourceCulture);
       }
     }
 
@@ -1517,7 +1517,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Uses the same two-slot layout as SummaryFile_CopyTimeRangeFromTo, with {0} as the start
         // and {1} as the end.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23242), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23242), resourceCulture);
       }
     }
 
@@ -1528,7 +1528,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23209), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23209), resourceCulture);
       }
     }
 
@@ -1541,7 +1541,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // Uses the same two-slot layout as the copy and purge range texts, here for the data
         // summary operation.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23199), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23199), resourceCulture);
       }
     }
 
@@ -1552,7 +1552,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23164), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23164), resourceCulture);
       }
     }
 
@@ -1563,7 +1563,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23134), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23134), resourceCulture);
       }
     }
 
@@ -1576,7 +1576,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
       {
         // The neutral text reads "To copy all time range" even though the property name refers to
         // enabling incremental copy. Callers rely on the key.
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23103), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23103), resourceCulture);
       }
     }
 
@@ -1587,7 +1587,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23068), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23068), resourceCulture);
       }
     }
 
@@ -1598,7 +1598,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (24055), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (24055), resourceCulture);
       }
     }
 
@@ -1609,7 +1609,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (24009), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (24009), resourceCulture);
       }
     }
 
@@ -1620,7 +1620,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23983), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23983), resourceCulture);
       }
     }
 
@@ -1631,7 +1631,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23939), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23939), resourceCulture);
       }
     }
 
@@ -1642,7 +1642,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23906), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23906), resourceCulture);
       }
     }
 
@@ -1653,7 +1653,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23864), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23864), resourceCulture);
       }
     }
 
@@ -1664,7 +1664,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23824), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23824), resourceCulture);
       }
     }
 
@@ -1675,7 +1675,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23788), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23788), resourceCulture);
       }
     }
 
@@ -1686,7 +1686,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Properties
     {
       get
       {
-        return ResourceManager.GetString(global::EPGPXDRRTL.EARPHMAXTT (23748), resourceCulture);
+        return ResourceManager.GetString(global::StringTable.Get (23748), resourceCulture);
       }
     }
   }

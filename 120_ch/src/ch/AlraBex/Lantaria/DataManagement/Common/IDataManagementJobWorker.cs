@@ -1,0 +1,9 @@
+using System;
+using ch.AlraBex.Lantaria.Threading;
+
+namespace ch.AlraBex.Lantaria.DataManagement.Common
+{
+   public interface IDataManagementJobWorker : IBackgroundWorker, IDisposable
+   {
+   }
+}
