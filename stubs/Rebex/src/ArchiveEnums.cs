@@ -17,7 +17,8 @@ namespace Rebex.IO.Compression
 	public enum ArchiveSaveMode
 	{
 		Default,
-		Overwrite
+		Overwrite,
+		Immediate
 	}
 
 	public enum ArchiveProblemType

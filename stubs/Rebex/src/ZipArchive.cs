@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace Rebex.IO.Compression
 {
-	public class ZipArchive : IDisposable
+	public partial class ZipArchive : IDisposable
 	{
 		private readonly FileStream _fileStream;
 

@@ -245,7 +245,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
         var iGoAfterMaxSizeOne = false;
 
         // Get the value for the max size kept
-        if ((DestinationOptions.RollFileOptions.RollFileMode & RollFileMode.MaxKeptSize) == RollFileMode.MaxKeptSize)
+        if ((DestinationOptions.RollFileOptions.RollFileMode & RollFileMode.Size) == RollFileMode.Size)
         {
             // With a size of 500 and a duration of 30 days, the text ends in ", 500 MB, ...". With
             // only the duration it ends in ", 30 days max".
@@ -255,8 +255,8 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
         }
 
         // Get the value for the max duration kept
-        if ((DestinationOptions.RollFileOptions.RollFileMode & RollFileMode.MaxKeptDuration) ==
-            RollFileMode.MaxKeptDuration)
+        if ((DestinationOptions.RollFileOptions.RollFileMode & RollFileMode.Duration) ==
+            RollFileMode.Duration)
             maxKeptSourceDataRepositoryFilesOptions += iGoAfterMaxSizeOne
                 ? ", ..."
                 : ", " + DestinationOptions.RollFileOptions.MaxKeptDuration.ToString(@"d' days'") + " max";

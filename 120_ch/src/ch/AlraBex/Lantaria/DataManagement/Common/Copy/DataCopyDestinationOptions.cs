@@ -349,16 +349,16 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Copy
             
             // TotalDataSpan must be either a size or a duration; any other unit quantity makes the
             // whole populate operation fail after the earlier fields are already set.
-            if (offlineDataStorage.TotalDataSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.FileSize)
+            if (offlineDataStorage.TotalDataSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.DataSize)
             {
-                RollFileOptions.RollFileMode |= RollFileMode.BySize;
+                RollFileOptions.RollFileMode |= RollFileMode.Size;
                 // Stored in GB. For example, 2048 MB / 1024.0 gives 2.0, which RollingParameters
                 // turns back into bytes.
                 RollFileOptions.MaxKeptSize = offlineDataStorage.TotalDataSpan.ToMegabytes() / 1024.0d; // GB
             }
             else if(offlineDataStorage.TotalDataSpan.Unit.GetUnitQuantity() == DurationUnitQuantity.Time)
             {
-                RollFileOptions.RollFileMode |= RollFileMode.ByDuration;
+                RollFileOptions.RollFileMode |= RollFileMode.Duration;
                 RollFileOptions.MaxKeptDuration = (TimeSpan)offlineDataStorage.TotalDataSpan;
             }
             else
