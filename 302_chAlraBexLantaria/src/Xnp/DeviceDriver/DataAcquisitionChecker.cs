@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using ch.AlraBex.Lantaria.DriverEnvironment.Interface;
 using ch.AlraBex.Lantaria.Threading;
 
 

@@ -5,12 +5,8 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.Configuration.Utils.Driver;
-using ch.AlraBex.Lantaria.Harmonies;
-using ch.AlraBex.Lantaria.Harmonies.DataEntities;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
