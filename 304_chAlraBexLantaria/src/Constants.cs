@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria
 {
-	public static class Constants
+	public static partial class Constants
 	{
 		public static readonly TimeSpan MinTimeResolution = TimeSpan.FromMilliseconds(1);
 	}

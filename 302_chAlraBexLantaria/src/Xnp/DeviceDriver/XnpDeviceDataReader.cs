@@ -126,5 +126,5 @@ public abstract class XnpDeviceDataReader : XnpDataReader
         return dataItems;
     }
 
-    protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket);
+    protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket);
 }

@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             return result;
         }
 
-        protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket, Byte channelId, IEnumerable<XnpDateTime> timestamps);
+        protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, Byte channelId, IEnumerable<XnpDateTime> timestamps);
         protected virtual void HandleItemCreated(XnpDateTime timestamp, ILantariaDynamicDataItem dataItem)
         {
         }

@@ -147,6 +147,6 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
         protected abstract string GetDataPacketDescription(IXnpSocket socket);
         protected abstract bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to, out DataAvailability dataAvailability);
-        protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
+        protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
     }
 }

@@ -303,6 +303,6 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             }
         }
 
-        protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
+        protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
     }
 }

@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
         }
 
         protected abstract IEnumerable<DirectDataAvailability> GetDirectDataAvailability(IXnpSocket socket, IEnumerable<byte> channels);
-        protected abstract IEnumerable<XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp, uint numberOfSamples, byte channelId);
+        protected abstract IEnumerable<V2.XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp, uint numberOfSamples, byte channelId);
 
         protected override TimeSpan GetCurrentDataRate(byte channelId)
         {

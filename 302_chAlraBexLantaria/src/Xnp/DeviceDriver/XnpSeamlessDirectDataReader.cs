@@ -102,10 +102,10 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
         protected abstract IEnumerable<DirectDataAvailability> GetDirectDataAvailability(IXnpSocket socket,
             IEnumerable<byte> channels, IEnumerable<byte> tachoChannels);
 
-        protected abstract IEnumerable<XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp,
+        protected abstract IEnumerable<V2.XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp,
             System.TimeSpan duration, byte channelId);
 
-        protected abstract IEnumerable<XnpMessage> GetTachoDirectData(IXnpSocket socket, XnpDateTime timestamp,
+        protected abstract IEnumerable<V2.XnpMessage> GetTachoDirectData(IXnpSocket socket, XnpDateTime timestamp,
             System.TimeSpan duration, byte channelId);
 
         public IEnumerable<ILantariaWaveformDataItem> GetNextDirectData()

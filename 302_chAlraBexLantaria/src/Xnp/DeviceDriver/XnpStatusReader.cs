@@ -107,5 +107,5 @@ public abstract class XnpStatusReader : XnpReader<IEntityController>, IXnpStatus
 
     protected abstract string GetDataPacketDescription(IXnpSocket socket);
 
-    protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket);
+    protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket);
 }

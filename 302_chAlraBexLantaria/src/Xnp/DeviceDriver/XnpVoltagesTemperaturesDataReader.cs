@@ -150,5 +150,5 @@ public abstract class XnpVoltagesTemperaturesDataReader : XnpReader<IDataEntityC
 
     protected abstract string GetDataPacketDescription(IXnpSocket socket);
 
-    protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket);
+    protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket);
 }
