@@ -44,7 +44,7 @@ public abstract class XnpVoltagesTemperaturesDataReader : XnpReader<IDataEntityC
         }
         catch (NotSupportedException)
         {
-            _logger.Warning(Resources.XnpRawDataNotSupported, Device.Name);
+            _logger.Warning(Properties.Resources.XnpRawDataNotSupported, Device.Name);
             return false;
         }
         catch (Exception e)

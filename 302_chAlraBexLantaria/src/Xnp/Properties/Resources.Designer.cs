@@ -253,5 +253,11 @@ namespace ch.AlraBex.Lantaria.Xnp.Properties {
                 return ResourceManager.GetString(global::ch.AlraBex.Lantaria.Xnp.LantariaRuntimeResource.Str(1141), resourceCulture);
             }
         }
+        
+        internal static string XnpRawDataNotSupported {
+            get {
+                return ResourceManager.GetString("XnpRawDataNotSupported", resourceCulture);
+            }
+        }
     }
 }
