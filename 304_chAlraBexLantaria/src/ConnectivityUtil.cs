@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria
 {
-    public static class ConnectivityUtil
+    public static partial class ConnectivityUtil
     {
         private const int MULTI_PING_TIMEOUT = 30000;
         private const int SYNC_PING_TIMEOUT = 10000;

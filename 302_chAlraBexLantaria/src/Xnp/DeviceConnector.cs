@@ -163,9 +163,9 @@ namespace ch.AlraBex.Lantaria.Xnp
         {
             switch (device.ConnectionMode)
             {
-                case ConnectionMode.IpAddress:
+                case ConnectionMode.HostNameOrIpAddress:
                     return ConnectWithIpAddress(device.HostNameOrAddress, clientName);
-                case ConnectionMode.DiscoveryService:
+                case ConnectionMode.BonjourDiscovery:
                     return ConnectWithSerialNumber(device.SerialNumber, clientName);
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -15,8 +15,8 @@ public static class XnpDeviceDriverHelper
     {
         return connectableDevice.ConnectionMode switch
         {
-            ch.AlraBex.Lantaria.Common.Configuration.Hardware.ConnectionMode.Manual => new ManualDriverConnectionConfiguration(connectableDevice.HostNameOrAddress),
-            ch.AlraBex.Lantaria.Common.Configuration.Hardware.ConnectionMode.Automatic => new DiscoveredDriverConnectionConfiguration(connectableDevice.SerialNumber),
+            ch.AlraBex.Lantaria.ConnectionMode.HostNameOrIpAddress => new ManualDriverConnectionConfiguration(connectableDevice.HostNameOrAddress),
+            ch.AlraBex.Lantaria.ConnectionMode.BonjourDiscovery => new DiscoveredDriverConnectionConfiguration(connectableDevice.SerialNumber),
             _ => throw new ArgumentOutOfRangeException()
         };
     }
