@@ -30,14 +30,14 @@ internal sealed class SymmetricEncryptor : SymmetricAlgorithm, ICryptoTransform
     public override void GenerateIV()
     {
         byte[] ivInBytes = new byte[BlockSize / 8];
-        RandomNumberGenerator.Fill(ivInBytes);
+        RandomNumberGenerator.Create().GetBytes(ivInBytes);
         IV = ivInBytes;
     }
 
     public override void GenerateKey()
     {
         byte[] keyInBytes = new byte[KeySize / 8];
-        RandomNumberGenerator.Fill(keyInBytes);
+        RandomNumberGenerator.Create().GetBytes(keyInBytes);
         Key = keyInBytes;
     }
 
@@ -139,14 +139,14 @@ class CounterMeasureCryptoStream
                 // Decompress too
                 var ms1 = new MemoryStream();
                 outstream.Position = 0;
-                StreamDecompressor.Decompress(outstream, ms1);
+                HiddenResourceStream.Unpack(outstream, ms1);
                 outstream = ms1;
             }
         }
         else
         {
             if (op == 1)
-                StreamDecompressor.Decompress(br.BaseStream, outstream);
+                HiddenResourceStream.Unpack(br.BaseStream, outstream);
             else
                 CopyStream(br.BaseStream, outstream);
         }

@@ -18,13 +18,13 @@ using JetBrains.Annotations;
 public static class XnpEventDefinitionsProvider
 {
     public static readonly LantariaSystemGeneratedEventDefinition DataAcquisitionNotStartedFirmwareTooRecent =
-        new(28, DataDomain.SYSTEM, LantariaEventLevel.FATAL);
+        new(28, DataDomain.System, LantariaEventLevel.Error);
 
     public static readonly LantariaSystemGeneratedEventDefinition DataAcquisitionNotStartedFirmwareTooOld =
-        new(29, DataDomain.SYSTEM, LantariaEventLevel.FATAL);
+        new(29, DataDomain.System, LantariaEventLevel.Error);
 
     public static readonly LantariaSystemGeneratedEventDefinition DataAcquisitionNotStartedDifferentConfigurations =
-        new(30, DataDomain.SYSTEM, LantariaEventLevel.FATAL);
+        new(30, DataDomain.System, LantariaEventLevel.Error);
 
     static XnpEventDefinitionsProvider()
     {

@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             _dataParser = dataParser;
             // Only entities flagged for data acquisition get a buffer. The query is deferred, so
             // every enumeration of _entities re-runs the filter against the device.
-            _entities = device.GetEntities<IStaticDataEntity>().Where(p => p.Value.ActivationState.HasFlag(ActivationState.DATA_ACQUISITION))
+            _entities = device.GetEntities<IStaticDataEntity>().Where(p => p.Value.ActivationState.HasFlag(ActivationState.Active))
                 .Select(p => p.Value);
             // Buffers are created once here, so AddDataToBuffer fails with a missing key for any
             // item whose entity was not active at construction.

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Drivers.DataProviders
+{
+	public static class DataProviderFactory
+	{
+		public const string TimeFormatWithoutMs = "HH:mm:ss";
+	}
+}
