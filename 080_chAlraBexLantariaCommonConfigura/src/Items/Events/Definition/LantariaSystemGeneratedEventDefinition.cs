@@ -5,7 +5,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition
 {
    [ProtoContract]
-   public class LantariaSystemGeneratedEventDefinition : LantariaEventDefinition, ILantariaSystemGeneratedEventDefinition
+   public partial class LantariaSystemGeneratedEventDefinition : LantariaEventDefinition, ILantariaSystemGeneratedEventDefinition
    {
        public const string RESOURCE_MSG_KEY = "msg";
 
