@@ -5,7 +5,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Driver.Technical;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -127,5 +126,5 @@ public abstract class XnpDeviceDataReader : XnpDataReader
         return dataItems;
     }
 
-    protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket);
+    protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket);
 }

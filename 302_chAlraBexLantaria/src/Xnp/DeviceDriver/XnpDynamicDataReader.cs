@@ -5,12 +5,8 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.Configuration.Utils.Driver;
-using ch.AlraBex.Lantaria.Harmonies;
-using ch.AlraBex.Lantaria.Harmonies.DataEntities;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
@@ -174,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             return result;
         }
 
-        protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket, Byte channelId, IEnumerable<XnpDateTime> timestamps);
+        protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, Byte channelId, IEnumerable<XnpDateTime> timestamps);
         protected virtual void HandleItemCreated(XnpDateTime timestamp, ILantariaDynamicDataItem dataItem)
         {
         }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Configuration.Utils.Driver;
-using ch.AlraBex.Lantaria.Harmonies;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Driver;
@@ -150,6 +147,6 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
         protected abstract string GetDataPacketDescription(IXnpSocket socket);
         protected abstract bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to, out DataAvailability dataAvailability);
-        protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
+        protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, IEnumerable<XnpDateTime> timestamps);
     }
 }

@@ -44,7 +44,7 @@ public abstract class XnpVoltagesTemperaturesDataReader : XnpReader<IDataEntityC
         }
         catch (NotSupportedException)
         {
-            _logger.Warning(Resources.XnpRawDataNotSupported, Device.Name);
+            _logger.Warning(Properties.Resources.XnpRawDataNotSupported, Device.Name);
             return false;
         }
         catch (Exception e)
@@ -150,5 +150,5 @@ public abstract class XnpVoltagesTemperaturesDataReader : XnpReader<IDataEntityC
 
     protected abstract string GetDataPacketDescription(IXnpSocket socket);
 
-    protected abstract IEnumerable<XnpMessage> GetData(IXnpSocket socket);
+    protected abstract IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket);
 }
