@@ -1,10 +1,10 @@
 using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Resources;
-using Localization = ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa;
 
 namespace ch.AlraBex.Lantaria.OpcUa
 {
+    using Localization = ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa;
     /// <summary>
     /// Defines the configuration node types that this package adds to the configuration tree, each
     /// keyed by a fixed GUID string.

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.OpcUa {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class OpcUa {
+    public partial class OpcUa {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.OpcUa
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// A configuration node providing the amplitude of a scalar data item.
     /// </summary>

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.OpcUa.Properties;
 using System;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Data.Quality;
+using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
 
 /// <summary>
 /// Maps each quality severity to its localized text from the resources.

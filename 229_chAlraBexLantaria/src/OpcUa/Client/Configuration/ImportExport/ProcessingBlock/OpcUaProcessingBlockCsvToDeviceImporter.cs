@@ -12,6 +12,7 @@ using Helper = ch.AlraBex.Lantaria.Opc.Common.OpcClientHelper;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.ProcessingBlock
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// Imports a CSV file into a device, adding new processing blocks or merging rows into existing
     /// blocks that share the same name.

@@ -12,6 +12,7 @@ using Helper = ch.AlraBex.Lantaria.Opc.Common.OpcClientHelper;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.ProcessingBlock
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// Imports a CSV file into one given processing block, so every row is merged into that block
     /// regardless of the block name in the file.

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.OpcUa.Properties;
 using OpcUaStrings = ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGroup;
+using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
 
 /// <summary>
 /// Imports into a device: new groups go to the add-group delegate, and entities added to groups

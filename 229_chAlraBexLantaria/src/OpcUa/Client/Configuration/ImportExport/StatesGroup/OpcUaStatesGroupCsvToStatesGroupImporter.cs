@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.OpcUa.Properties;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGroup
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// Imports a single states group from CSV into an existing group. Validation runs first and
     /// only collects results. ImportLoadedElements then merges the parsed entities into
