@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Csv
 	/// <summary>
 	/// Use this writer to handle CSV files.
 	/// </summary>
-	public abstract class CsvWriter : IDisposable
+	public abstract partial class CsvWriter : IDisposable
 	{
 		private readonly string m_listSeparator;
 		private readonly bool m_useQuoteForStrings;

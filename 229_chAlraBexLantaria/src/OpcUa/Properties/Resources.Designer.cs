@@ -173,5 +173,17 @@ namespace ch.AlraBex.Lantaria.OpcUa.Properties {
                 return ResourceManager.GetString("Timestamping_CymedorServerTimestamp", resourceCulture);
             }
         }
+        
+        internal static string GetValue_ArgumentException {
+            get {
+                return ResourceManager.GetString("GetValue_ArgumentException", resourceCulture);
+            }
+        }
+        
+        internal static string OpcUaImport_StatesGroup_StateEntitiesWithSameName {
+            get {
+                return ResourceManager.GetString("OpcUaImport_StatesGroup_StateEntitiesWithSameName", resourceCulture);
+            }
+        }
     }
 }

@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                             var existingOpcDataEntity = existingOpcuaProcessingBlock.Entities.FirstOrDefault(e => e.Name == importedOpcDataEntity.Name);
                             if (existingOpcDataEntity != null)
                             {
-                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity);
+                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity, true);
                             }
                             else
                             {
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                 {
                     results.Add(new CsvResultInfo(
                         string.Format(Resources.OpcUaQualitySeverity_Reserved, processingBlock.Name),
-                        Result.NoImport,
+                        Result.Error,
                         "Variants",
                         Reader.CurrentLineNumber));
                 }
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                     results.Add(new CsvResultInfo(
                         string.Format(Resources.OpcUaImport_ProcessingBlock_NameWasAlreadyExistingUpdate,
                             processingBlock.Name),
-                        Result.Import,
+                        Result.Information,
                         "Variants", Reader.CurrentLineNumber));
                 }
             }

@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
         {
             if (existingOpcDataEntity != null)
             {
-                existingOpcDataEntity.CopyFrom(importedOpcDataEntity);
+                existingOpcDataEntity.CopyFrom(importedOpcDataEntity, true);
             }
             else
             {

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGrou
     /// Puts the states group base name into the device naming format and turns the escaped
     /// "{{{0}}}" back into a "{0}" placeholder, which is later filled with the group's index.
     /// </summary>
-    private static readonly string STATES_GROUP_DEFAULT_NAME_PATTERN =
+    public static readonly string STATES_GROUP_DEFAULT_NAME_PATTERN =
         DEVICE_DEFAULT_NAME_PATTERN_FORMAT
         .Replace("{0}", STATES_GROUP_BASE_NAME)
         .Replace("{{{0}}}", "{0}");

@@ -82,7 +82,7 @@ public abstract class OpcUaStatesGroupCsvImporter : StatesGroupConfigurationCsvI
     }
 
     [SuppressMessage("Design", "CC0068:Avoid out parameters", Justification = "Refactoring has to be done to remove it")]
-    protected OpcUaStatesGroup ParseStatesGroup(out bool hadToCreate, ICollection<CsvResultInfo> results, IEnumerable<OpcUaStatesGroup> existingStatesGroups)
+    protected OpcUaStatesGroup ParseStatesGroup(out bool hadToCreate, ICollection<CsvResultInfo> results, IEnumerable<OpcUaStatesGroup> existingStatesGroups = null)
     {
         string statesGroupName = _reader.CsvValues.StatesGroupName.Value;
         
