@@ -21,10 +21,10 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         public static readonly PersistedElementDefinition<OpcUaScalarDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<OpcUaScalarDataEntity>("OpcUaScalarDataDefinition", new IPropertyDefinition<OpcUaScalarDataEntity>[]
                 {
-                    new ObjectDefinition<OpcUaScalarDataEntity, float>(ScalarDataEntityAttributes.ScaleFactor, e => e.ScaleFactor, (e, v) =>
+                    new ObjectDefinition<OpcUaScalarDataEntity, float>(nameof(ScaleFactor), e => e.ScaleFactor, (e, v) =>
                         {e.ScaleFactor = v;}, true),
 
-                    new ObjectDefinition<OpcUaScalarDataEntity, float>(ScalarDataEntityAttributes.Offset, e => e.Offset, (e, v) =>
+                    new ObjectDefinition<OpcUaScalarDataEntity, float>(nameof(Offset), e => e.Offset, (e, v) =>
                         {e.Offset = v;}, true)
                 },
                 id => new OpcUaScalarDataEntity(id), OpcUaStaticDataEntity.PersistanceDefinition, null);
@@ -56,15 +56,15 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         [LocalizedDisplayName(typeof(Localization.Packages.Common.Measurements), "ScaleFactor")]
         public float ScaleFactor
         {
-            get { return GetValue<float>(ScalarDataEntityAttributes.ScaleFactor); }
-            set { SetValue<float>(value, ScalarDataEntityAttributes.ScaleFactor); }
+            get { return GetValue<float>(nameof(ScaleFactor)); }
+            set { SetValue<float>(value, nameof(ScaleFactor)); }
         }
 
         [LocalizedDisplayName(typeof(Localization.Packages.Common.Measurements), "Offset")]
         public float Offset
         {
-            get { return GetValue<float>(ScalarDataEntityAttributes.Offset); }
-            set { SetValue<float>(value, ScalarDataEntityAttributes.Offset); }
+            get { return GetValue<float>(nameof(Offset)); }
+            set { SetValue<float>(value, nameof(Offset)); }
         }
 
         public override DataType DataType
