@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
 using ch.AlraBex.Lantaria.OpcUa.Properties;
+using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGroup
 {
