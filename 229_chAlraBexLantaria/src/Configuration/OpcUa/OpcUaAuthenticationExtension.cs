@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.OpcUa.Configuration.Security.Authentication;
+using AuthenticationFactory = ch.AlraBex.Lantaria.OpcUa.Configuration.Security.Authentication.AuthenticationFactory;
 using Opc.Ua;
 
 #pragma warning disable IDE0130 // Namespace does not match folder structure

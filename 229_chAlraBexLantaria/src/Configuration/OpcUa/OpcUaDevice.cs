@@ -546,12 +546,12 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
 
             // All groups are copied, active or not, through the clone manager. They are appended
             // to the collections this instance already created in Initialize.
-            foreach (var processingBlock in opcUaDevice.ProcessingBlocks)
+            foreach (var processingBlock in opcUaDevice.ProcessingBlocks.ActiveElements)
             {
                 this.ProcessingBlocks.Add(cloneManager.GetClone(processingBlock));
             }
 
-            foreach (var stateGroup in opcUaDevice.StatesGroups)
+            foreach (var stateGroup in opcUaDevice.StatesGroups.ActiveElements)
             {
                 this.StatesGroups.Add(cloneManager.GetClone<OpcUaStatesGroup>(stateGroup));
             }
