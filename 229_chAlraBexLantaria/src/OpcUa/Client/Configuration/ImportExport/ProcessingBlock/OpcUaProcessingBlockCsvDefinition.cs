@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
 					TimeSpan.FromMilliseconds(100), TimeSpan.MaxValue,
 					false, defaultValue: TimeSpan.FromSeconds(1.0))));
 			// When a cell is absent, timestamping defaults to the server timestamp value.
-			ProcessingBlockTimestamping = Register(new SimpleCsvFieldDefinition<Configuration.OpcUa.OpcUaTimestamping>(PROCESSING_BLOCK_TIMESTAMPING, new OpcUaTimestampingCsvColumnDefinition(PROCESSING_BLOCK_TIMESTAMPING, Configuration.OpcUa.OpcUaTimestamping.CymedorServerTimestamp)));
+			ProcessingBlockTimestamping = Register(new SimpleCsvFieldDefinition<Lantaria.Configuration.OpcUa.OpcUaTimestamping>(PROCESSING_BLOCK_TIMESTAMPING, new OpcUaTimestampingCsvColumnDefinition(PROCESSING_BLOCK_TIMESTAMPING, Lantaria.Configuration.OpcUa.OpcUaTimestamping.CymedorServerTimestamp)));
 
 			// Data entity names follow the same 100-character limit as processing block names.
 			// Their default-name pattern is built from the data entity wording rather than from
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
 			// This is the only column declared optional and not mandatory on import, so rows
 			// without a node are accepted.
 			DataEntityOpcUaNode = Register(new StringCsvFieldDefinition(DATA_ENTITY_OPC_UA_NODE,
-					DATA_ENTITY_OPC_UA_NODE, optional: true, mandatoryOnImport: false));
+					DATA_ENTITY_OPC_UA_NODE, isMandatory: false));
 			// An unknown or empty physical quantity falls back to Generic.
 			DataEntityPhysicalQuantity = Register(new SimpleCsvFieldDefinition<PhysicalQuantity>(DATA_ENTITY_PHYSICAL_QUANTITY, new PhysicalQuantityCsvColumnDefinition(DATA_ENTITY_PHYSICAL_QUANTITY, false, SystemUnitsProvider.PhysicalQuantities.Generic)));
 			DataEntityUnit = Register(new SimpleCsvFieldDefinition<Unit>(DATA_ENTITY_PHYSICAL_QUANTITY_UNIT, new UnitCsvColumnDefinition(DATA_ENTITY_PHYSICAL_QUANTITY_UNIT, false)));

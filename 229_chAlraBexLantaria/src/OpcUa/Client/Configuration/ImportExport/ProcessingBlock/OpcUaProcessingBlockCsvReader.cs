@@ -76,10 +76,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                 // parsed.
                 if (CsvValues.DataEntityPhysicalQuantity is not null)
                 {
-                    _definition.DataEntityUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((UnitCsvColumnDefinition)_definition.DataEntityUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
                     IsCurrentLineValid &= TryGetValue<Unit>(_definition.DataEntityUnit.SystemName, out var csvReadDataEntityUnit, results);
                     CsvValues.DataEntityUnit = csvReadDataEntityUnit;
-                    _definition.DataEntityQualifier.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((QualifierCsvColumnDefinition)_definition.DataEntityQualifier.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
                     IsCurrentLineValid &= TryGetValue<RectifierFamily>(_definition.DataEntityQualifier.SystemName, out var csvReadDataEntityQualifier, results);
                     CsvValues.DataEntityQualifier = csvReadDataEntityQualifier;
                     _definition.DataEntityMinFullDisplay.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                 // it, AlarmUnit keeps the value it had before.
                 if (CsvValues.DataEntityPhysicalQuantity is not null)
                 {
-                    _definition.AlarmUnit.ColumnDefinition.PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
+                    ((UnitCsvColumnDefinition)_definition.AlarmUnit.ColumnDefinition).PhysicalQuantity = CsvValues.DataEntityPhysicalQuantity.Value;
                     IsCurrentLineValid &= TryGetValue<Unit>(_definition.AlarmUnit.SystemName, out var csvReadAlarmUnit, results);
                     CsvValues.AlarmUnit = csvReadAlarmUnit;
                 }
