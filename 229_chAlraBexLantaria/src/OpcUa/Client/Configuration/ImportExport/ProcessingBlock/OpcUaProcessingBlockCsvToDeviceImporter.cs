@@ -12,6 +12,7 @@ using Helper = ch.AlraBex.Lantaria.Opc.Common.OpcClientHelper;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.ProcessingBlock
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// Imports a CSV file into a device, adding new processing blocks or merging rows into existing
     /// blocks that share the same name.
@@ -125,7 +126,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                             var existingOpcDataEntity = existingOpcuaProcessingBlock.Entities.FirstOrDefault(e => e.Name == importedOpcDataEntity.Name);
                             if (existingOpcDataEntity != null)
                             {
-                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity);
+                                existingOpcDataEntity.CopyFrom(importedOpcDataEntity, true);
                             }
                             else
                             {
@@ -175,7 +176,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                 {
                     results.Add(new CsvResultInfo(
                         string.Format(Resources.OpcUaQualitySeverity_Reserved, processingBlock.Name),
-                        Result.NoImport,
+                        Result.Error,
                         "Variants",
                         Reader.CurrentLineNumber));
                 }
@@ -184,7 +185,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                     results.Add(new CsvResultInfo(
                         string.Format(Resources.OpcUaImport_ProcessingBlock_NameWasAlreadyExistingUpdate,
                             processingBlock.Name),
-                        Result.Import,
+                        Result.Information,
                         "Variants", Reader.CurrentLineNumber));
                 }
             }

@@ -9,9 +9,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
 using ch.AlraBex.Lantaria.OpcUa.Properties;
+using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGroup
 {
+    using Resources = ch.AlraBex.Lantaria.OpcUa.Properties.Resources;
     /// <summary>
     /// Imports a single states group from CSV into an existing group. Validation runs first and
     /// only collects results. ImportLoadedElements then merges the parsed entities into
