@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
     /// Base type for V1 processing-card messages; every instance is stamped with the card's device,
     /// service and command version.
     /// </summary>
-    public class TelvodexMessage : Lantaria.Melnotec.V1.XnpMessage
+    public class TelvodexMessage : ch.AlraBex.Lantaria.Xnp.V1.XnpMessage
     {
         /// <summary>
         /// Device, service and command id together select the builder in the V1 factories, so these
@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
         /// <summary>
         /// Wraps received sections but still overwrites the header with the fixed card values.
         /// </summary>
-        public TelvodexMessage(Lantaria.Melnotec.XnpSectionCollection sectionCollection)
+        public TelvodexMessage(ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sectionCollection)
             : base(sectionCollection)
         {
             DeviceId = TELVODEX_DEVICE_ID;

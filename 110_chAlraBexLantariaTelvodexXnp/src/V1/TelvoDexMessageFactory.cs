@@ -8,8 +8,8 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
     /// </summary>
     public class TelvodexMessageFactory
     {
-        private static Lantaria.Melnotec.V1.XnpMessageFactory _telvodexResponseFactory;
-        private static Lantaria.Melnotec.V1.XnpMessageFactory _telvodexRequestFactory;
+        private static ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory _telvodexResponseFactory;
+        private static ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory _telvodexRequestFactory;
         
         private TelvodexMessageFactory()
          {
@@ -18,13 +18,13 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
         /// <summary>
         /// Built lazily on first access and reused afterwards.
         /// </summary>
-        public static Lantaria.Melnotec.V1.XnpMessageFactory TelvoDexResponseFactory
+        public static ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory TelvoDexResponseFactory
         {
             get
             {
                 if (_telvodexResponseFactory == null)
                 {
-                    _telvodexResponseFactory = new Lantaria.Melnotec.V1.XnpMessageFactory();
+                    _telvodexResponseFactory = new ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory();
 
                     // Every reply is registered under the standard response status only; a reply
                     // with any other status finds no builder here.
@@ -98,13 +98,13 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
         /// Decodes requests arriving in the card's direction, built lazily like the response
         /// factory.
         /// </summary>
-        public static Lantaria.Melnotec.V1.XnpMessageFactory TelvoDexRequestFactory
+        public static ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory TelvoDexRequestFactory
         {
             get
             {
                 if (_telvodexRequestFactory == null)
                 {
-                    _telvodexRequestFactory = new Lantaria.Melnotec.V1.XnpMessageFactory();
+                    _telvodexRequestFactory = new ch.AlraBex.Lantaria.Xnp.V1.XnpMessageFactory();
 
                     // The extra false argument is passed on every request registration and on none
                     // of the response ones.

@@ -1,6 +1,8 @@
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2
 {
     /// <summary>

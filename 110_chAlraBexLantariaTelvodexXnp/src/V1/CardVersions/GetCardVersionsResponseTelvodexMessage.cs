@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
 {
     public class GetCardVersionsResponseTelvodexMessage : TelvodexMessage
@@ -56,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
 
             if (StatusId == XnpStatus.Successful)
             {
-                if (ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions versions))
+                if (ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions versions))
                 {
                     DeviceVersions = versions;
                     m_configurationParsedSuccessfully = true;
@@ -74,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
 
             CommandResponseId = XnpCommands.GetDeviceHwInfo | XnpCommands.ResponseFlag;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(versions.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(versions.ToXmlString())));
         }
 
 

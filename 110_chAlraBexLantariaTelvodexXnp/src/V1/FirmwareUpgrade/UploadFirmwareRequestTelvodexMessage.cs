@@ -2,6 +2,8 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
 {
     public class UploadFirmwareRequestTelvodexMessage : TelvodexMessage
@@ -25,9 +27,9 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
 
             if (StatusId == statusId)
             {
-                if (sectionCollection.Contains(XnpWordSize.Bit64))
+                if (sectionCollection.Contains(XnpWordSize.Word64))
                 {
-                    FirmwareData = sectionCollection[XnpWordSize.Bit64].Data;
+                    FirmwareData = sectionCollection[XnpWordSize.Word64].Data;
                 }
                 else
                 {
@@ -48,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
             CommandResponseId = XnpCommands.UploadFirmware;
             StatusId = XnpStatus.Request;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, firmwareData));
+            Sections.Add(new XnpSection(XnpWordSize.Word64, firmwareData));
         }
 
 

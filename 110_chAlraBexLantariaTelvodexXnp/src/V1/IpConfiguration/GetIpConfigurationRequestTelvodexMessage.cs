@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 {
     public class GetIpConfigurationRequestTelvodexMessage : TelvodexMessage
@@ -28,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 
             if (StatusId == statusId)
             {
-                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out XnpDeviceIpConfiguration config))
+                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out XnpDeviceIpConfiguration config))
                 {
                     Destination = config.To;
                 }
@@ -51,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
             CommandResponseId = XnpCommands.GetDeviceIpConf;
             StatusId = XnpStatus.Request;
             
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(
                 Environment.MachineName, destination))));
         }
 

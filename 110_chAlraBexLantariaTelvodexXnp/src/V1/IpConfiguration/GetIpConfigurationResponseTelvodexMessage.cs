@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 {
     public class GetIpConfigurationResponseTelvodexMessage : TelvodexMessage
@@ -55,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 
             if (StatusId == XnpStatus.Successful)
             {
-                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out XnpDeviceIpConfiguration config))
+                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out XnpDeviceIpConfiguration config))
                 {
                     Configuration = config;
                     m_configurationParsedSuccessfully = true;
@@ -73,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 
             CommandResponseId = XnpCommands.GetDeviceIpConf | XnpCommands.ResponseFlag;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(configuration.ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(configuration.ToXmlString(
                 Environment.MachineName, destination))));
         }
 

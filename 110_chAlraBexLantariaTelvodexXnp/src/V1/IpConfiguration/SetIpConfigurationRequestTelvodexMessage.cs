@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 {
     public class SetIpConfigurationRequestTelvodexMessage : TelvodexMessage
@@ -30,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 
             if (StatusId == XnpStatus.Request)
             {
-                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out XnpDeviceIpConfiguration config))
+                if (XnpDeviceIpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out XnpDeviceIpConfiguration config))
                 {
                     Configuration = config;
                     Destination = config.To;
@@ -56,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
             CommandResponseId = XnpCommands.SetDeviceIpConf;
             StatusId = XnpStatus.Request;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(Configuration.ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(Configuration.ToXmlString(
                 Environment.MachineName, Destination))));
         }
 

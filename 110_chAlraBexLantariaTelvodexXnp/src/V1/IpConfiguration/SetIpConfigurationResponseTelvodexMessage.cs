@@ -1,6 +1,8 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V1;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
 {
     public class SetIpConfigurationResponseTelvodexMessage : TelvodexMessage
@@ -18,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
         {
             CommandResponseId = XnpCommands.SetDeviceIpConf | XnpCommands.ResponseFlag;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(
                 System.Environment.MachineName, destination))));
         }
 

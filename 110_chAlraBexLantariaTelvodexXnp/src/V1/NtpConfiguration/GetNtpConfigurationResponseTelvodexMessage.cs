@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 {
     public class GetNtpConfigurationResponseTelvodexMessage : TelvodexMessage
@@ -56,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 
             if (StatusId == XnpStatus.Successful)
             {
-                if (ch.AlraBex.Lantaria.Xnp.NtpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out ch.AlraBex.Lantaria.Xnp.NtpConfiguration config))
+                if (ch.AlraBex.Lantaria.Xnp.NtpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out ch.AlraBex.Lantaria.Xnp.NtpConfiguration config))
                 {
                     Configuration = config;
                     m_configurationParsedSuccessfully = true;
@@ -74,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 
             CommandResponseId = XnpCommands.GetExtNtpConf | XnpCommands.ResponseFlag;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(configuration.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(configuration.ToXmlString())));
         }
 
 

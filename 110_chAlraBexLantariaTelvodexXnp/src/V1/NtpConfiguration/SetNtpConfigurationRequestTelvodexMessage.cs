@@ -2,6 +2,8 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V1;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 {
     public class SetNtpConfigurationRequestTelvodexMessage : TelvodexMessage
@@ -25,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 
             if (StatusId == XnpStatus.Request)
             {
-                if(ch.AlraBex.Lantaria.Xnp.NtpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out ch.AlraBex.Lantaria.Xnp.NtpConfiguration config))
+                if(ch.AlraBex.Lantaria.Xnp.NtpConfiguration.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out ch.AlraBex.Lantaria.Xnp.NtpConfiguration config))
                 {
                     Configuration = config;
                 }
@@ -49,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
             CommandResponseId = XnpCommands.SetExtNtpConf;
             StatusId = XnpStatus.Request;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(configuration.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(configuration.ToXmlString())));
         }
 
 

@@ -1,6 +1,8 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V1;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
 {
     public class SetNtpConfigurationResponseTelvodexMessage : TelvodexMessage

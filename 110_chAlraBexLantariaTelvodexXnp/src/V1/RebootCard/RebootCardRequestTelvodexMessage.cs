@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 using System;
 using System.Diagnostics.CodeAnalysis;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
 {
     public class RebootCardRequestTelvodexMessage : TelvodexMessage
@@ -27,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
 
             if (StatusId == XnpStatus.Request)
             {
-                if (TransportAddressSet.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bit64].Data), out _, out string destination))
+                if (TransportAddressSet.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out _, out string destination))
                 {
                     Destination = destination;
                 }
@@ -50,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
             CommandResponseId = XnpCommands.RebootDevice;
             StatusId = XnpStatus.Request;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bit64, XnpMessage.GetBytesFromString(TransportAddressSet.ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(TransportAddressSet.ToXmlString(
                 Environment.MachineName, Destination))));
         }
 

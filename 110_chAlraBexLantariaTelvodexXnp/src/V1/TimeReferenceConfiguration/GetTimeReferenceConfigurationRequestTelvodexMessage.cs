@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// </summary>
         /// <param name="statusId">The status of the received message.</param>
         /// <param name="sections">The collection of sections of the received message.</param>
-        private GetTimeReferenceConfigurationRequestTelvodexMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sections)
+        private GetTimeReferenceConfigurationRequestTelvodexMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sections)
         {
             Sections = sections;
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
             // status against the expected 0.
             if (StatusId != statusId)
             {
-                throw new Lantaria.Melnotec.XnpException(Lantaria.Melnotec.XnpErrorCode.ErrorReceivingResponse, "Message StatusId is not Expected Status", this);
+                throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.ErrorReceivingResponse, "Message StatusId is not Expected Status", this);
             }
         }
 
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// <param name="statusId">The status of the received message.</param>
         /// <param name="sectionCollection">The collection of sections of the received message.</param>
         /// <returns>The specific command request message.</returns>
-        public static XnpMessage CreateMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sectionCollection)
+        public static XnpMessage CreateMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sectionCollection)
         {
             return new GetTimeReferenceConfigurationRequestTelvodexMessage(statusId, sectionCollection);
         }

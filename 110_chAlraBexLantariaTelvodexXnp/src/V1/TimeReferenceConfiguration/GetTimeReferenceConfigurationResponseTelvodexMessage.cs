@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// </summary>
         /// <param name="statusId">The status returned by the cpu-R.</param>
         ///<param name="sections">The collection of sections returned by the cpu-R.</param>
-        private GetTimeReferenceConfigurationResponseTelvodexMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sections)
+        private GetTimeReferenceConfigurationResponseTelvodexMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sections)
         {
             // The top bit 0x8000 is set on the command id to mark this message as a reply.
             CommandResponseId = (ushort)((ushort)XnpCommandId.Telvodex_GetTimeReferenceConfiguration | 0x8000);
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
             {
                 TimeReferenceConfigurationData configurationTemp;
                 // The configuration travels as an XML string in the 32-bit section.
-                if (TimeReferenceConfigurationData.TryParse(GetStringFromBytes(Sections[Lantaria.Melnotec.XnpWordSize.ThirtyTwoBit].Data),
+                if (TimeReferenceConfigurationData.TryParse(GetStringFromBytes(Sections[ch.AlraBex.Lantaria.Xnp.XnpWordSize.Word32].Data),
                                                             out configurationTemp))
                 {
                     Configuration = configurationTemp;
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// <param name="statusId">The status returned by the cpu-R.</param>
         /// <param name="sectionCollection">The collection of sections returned by the cpu-R.</param>
         /// <returns>The specific command response message.</returns>
-        public static GetTimeReferenceConfigurationResponseTelvodexMessage CreateMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sectionCollection)
+        public static GetTimeReferenceConfigurationResponseTelvodexMessage CreateMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sectionCollection)
         {
             return new GetTimeReferenceConfigurationResponseTelvodexMessage(statusId, sectionCollection);
         }

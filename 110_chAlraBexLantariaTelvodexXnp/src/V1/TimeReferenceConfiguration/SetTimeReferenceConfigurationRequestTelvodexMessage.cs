@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// </summary>
         /// <param name="statusId">The status of the received message.</param>
         /// <param name="sections">The collection of sections of the received message.</param>
-        private SetTimeReferenceConfigurationRequestTelvodexMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sections)
+        private SetTimeReferenceConfigurationRequestTelvodexMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sections)
         {
            
             StatusId = statusId;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
           
             string configurationString = configuration.ToXmlString();
 
-            Sections.Add(new Lantaria.Melnotec.XnpSection(Lantaria.Melnotec.XnpWordSize.ThirtyTwoBit, GetBytesFromString(configurationString)));
+            Sections.Add(new ch.AlraBex.Lantaria.Xnp.XnpSection(ch.AlraBex.Lantaria.Xnp.XnpWordSize.Word32, GetBytesFromString(configurationString)));
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// <param name="statusId">The status of the received message.</param>
         /// <param name="sectionCollection">The collection of sections of the received message.</param>
         /// <returns>The specific command request message.</returns>
-        public static XnpMessage CreateMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sectionCollection)
+        public static XnpMessage CreateMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sectionCollection)
         {
             return new SetTimeReferenceConfigurationRequestTelvodexMessage(statusId, sectionCollection);
         }

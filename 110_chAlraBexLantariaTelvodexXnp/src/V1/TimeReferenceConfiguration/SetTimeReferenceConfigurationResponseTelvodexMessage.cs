@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// </summary>
         /// <param name="statusId">The status returned by the cpu-R.</param>
         /// <param name="sections">The collection of sections returned by the cpu-R.</param>
-        private SetTimeReferenceConfigurationResponseTelvodexMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sections)
+        private SetTimeReferenceConfigurationResponseTelvodexMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sections)
         {
             StatusId = statusId;
             Sections = sections;
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// <param name="statusId">The status returned by the cpu-R.</param>
         /// <param name="sectionCollection">The collection of sections returned by the cpu-R.</param>
         /// <returns>The specific command response message.</returns>
-        public static SetTimeReferenceConfigurationResponseTelvodexMessage CreateMessage(byte statusId, Lantaria.Melnotec.XnpSectionCollection sectionCollection)
+        public static SetTimeReferenceConfigurationResponseTelvodexMessage CreateMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sectionCollection)
         {
             return new SetTimeReferenceConfigurationResponseTelvodexMessage(statusId, sectionCollection);
         }

@@ -2,6 +2,8 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using System;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2.GetDebugInfo
 {
     /// <summary>
@@ -44,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2.GetDebugInfo
             CommandResponseId = (ushort)TelvodexCommandId.GetDebugInfo;
             if(StatusId==1)
             {
-                _tarGzFile = sectionCollection[XnpWordSize.ThirtyTwoBit].Data;
+                _tarGzFile = sectionCollection[XnpWordSize.Word32].Data;
                 
             }
         }

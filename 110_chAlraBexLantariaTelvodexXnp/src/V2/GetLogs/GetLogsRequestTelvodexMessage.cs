@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2.GetLogs
             // The enum is byte-backed, so the cast keeps its value, for example
             // MeasurementValuesLog becomes the single byte 2.
             var data = new byte[] { (byte)logId };
-            Sections.Add( new XnpSection(XnpWordSize.ThirtyTwoBit, data));
+            Sections.Add( new XnpSection(XnpWordSize.Word32, data));
 
         }
 

@@ -2,6 +2,8 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using System;
 
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2.GetLogs
 {
     /// <summary>
@@ -29,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V2.GetLogs
             // does not fail here.
             if (StatusId == 1)
             {
-                _logData = sectionCollection[XnpWordSize.ThirtyTwoBit].Data;
+                _logData = sectionCollection[XnpWordSize.Word32].Data;
             }
         }
 

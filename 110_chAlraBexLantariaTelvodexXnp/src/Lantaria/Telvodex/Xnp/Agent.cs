@@ -1,5 +1,4 @@
 using Lantaria.Melnotec;
-using Lantaria.Telvodex.Xnp.Requests;
 
 namespace Lantaria.Telvodex.Xnp
 {
