@@ -29,7 +29,7 @@ internal sealed class EmbeddedStringTable
 
     private Store()
     {
-      Stream manifestResourceStream = TTMIYNMMPA.MKMJAYKRIL(Assembly.GetExecutingAssembly().GetManifestResourceStream(EmbeddedStringTable.Store.decoder(0)));
+      Stream manifestResourceStream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(EmbeddedStringTable.Store.decoder(0)));
       long length = manifestResourceStream.Length;
       BinaryReader binaryReader = new BinaryReader(manifestResourceStream);
       this.strings = new Dictionary<int, string>();

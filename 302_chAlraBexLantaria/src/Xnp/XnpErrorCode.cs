@@ -97,6 +97,9 @@ namespace ch.AlraBex.Lantaria.Xnp
         /// <summary>
         /// The device has been locked in failsafe mode. This state can be removed only by performing an ASIC Reset.
         /// </summary>
-        ModuleLockedInFailsafe = 0x00000017
+        ModuleLockedInFailsafe = 0x00000017,
+        StatusIdNotAllowedForCommand = 0x00000018,
+        UnableToParseSectionData = 0x00000019,
+        ErrorReceivingResponse = 0x0000001a
     }
 }

@@ -13,6 +13,15 @@ namespace ch.AlraBex.Lantaria.Xnp
 			ErrorCode = errorCode;
 		}
 
+		public XnpMessage XnpMessage { get; }
+
+		public XnpException(XnpErrorCode errorCode, string message, XnpMessage xnpMessage)
+			: base(message)
+		{
+			ErrorCode = errorCode;
+			XnpMessage = xnpMessage;
+		}
+
 		public XnpException(XnpErrorCode errorCode, string message, Exception innerException)
 			: base(message, innerException)
 		{

@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.Xnp.V1;
 
 using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
 
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
 {
     public class GetCardVersionsRequestTelvodexMessage : TelvodexMessage

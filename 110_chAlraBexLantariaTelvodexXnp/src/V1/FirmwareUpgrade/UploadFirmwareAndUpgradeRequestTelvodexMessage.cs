@@ -4,6 +4,8 @@ using System;
 
 using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
 
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
 {
     public class UploadFirmwareAndUpgradeRequestTelvodexMessage : TelvodexMessage

@@ -5,6 +5,8 @@ using System.Diagnostics.CodeAnalysis;
 
 using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
 
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
+
 namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
 {
     public class RebootCardRequestTelvodexMessage : TelvodexMessage
