@@ -70,6 +70,10 @@ namespace ch.AlraBex.Lantaria.Xnp
 		private const string NETMASK_ATTRIBUTE_NAME = "NetMask";
 		private const string GATEWAY_ATTRIBUTE_NAME = "Gateway";
 
+		public string From { get; private set; }
+
+		public string To { get; private set; }
+
 		public List<Interface> Interfaces { get; } = new List<Interface>();
 
 		public static bool TryParse(string value, out XnpDeviceIpConfiguration configuration)
@@ -90,7 +94,11 @@ namespace ch.AlraBex.Lantaria.Xnp
 				{
 					return false;
 				}
-				XnpDeviceIpConfiguration result = new XnpDeviceIpConfiguration();
+				XnpDeviceIpConfiguration result = new XnpDeviceIpConfiguration
+				{
+					From = xmlDocument.DocumentElement.GetAttribute(FROM_ATTRIBUTE_NAME),
+					To = xmlDocument.DocumentElement.GetAttribute(TO_ATTRIBUTE_NAME)
+				};
 				foreach (XmlNode node in xmlDocument.DocumentElement.ChildNodes)
 				{
 					if (node is XmlElement element && element.Name == INTERFACE_ELEMENT_NAME)

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
 
             if (StatusId == XnpStatus.Request)
             {
-                if (TransportAddressSet.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out _, out string destination))
+                if (RebootCardXml.TryParse(XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word64].Data), out _, out string destination))
                 {
                     Destination = destination;
                 }
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard
             CommandResponseId = XnpCommands.RebootDevice;
             StatusId = XnpStatus.Request;
 
-            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(TransportAddressSet.ToXmlString(
+            Sections.Add(new XnpSection(XnpWordSize.Word64, XnpMessage.GetBytesFromString(RebootCardXml.ToXmlString(
                 Environment.MachineName, Destination))));
         }
 

@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V1
             byte serviceId,
 			ushort commandResponseId,
             byte commandVersion,
-			XnpMessageReaderHandler<XnpMessage> messageReaderHandler, bool isResponse)
+			XnpMessageReaderHandler<XnpMessage> messageReaderHandler, bool isResponse = true)
 		{
 
             if (isResponse)
