@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
             // Only UTC execution times are accepted, since every bound below is computed and
             // compared in UTC.
             if (executionTime.Kind != DateTimeKind.Utc) throw new ArgumentException(
-                             ApplicationDataManagementCommonResources.DMT_TimeRange_From_To_MustUseUTCTime, nameof(executionTime)
+                             Properties.Resources.DMT_TimeRange_From_To_MustUseUTCTime, nameof(executionTime)
                          );
 
             TimeSpan duration;
@@ -98,9 +98,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
             // never apply to them.
             switch (TimeRangeOption)
             {
-                case TimeRangeOption.NotRelated:
+                case TimeRangeOption.Unspecified:
                 case TimeRangeOption.All:
-                case TimeRangeOption.AbsoluteRange:
+                case TimeRangeOption.SpecifiedTimeRange:
                     return base.CalculateUtcTimeRange(executionTime);
 
                 default:
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
             // Past ranges are aligned to full intervals, and the loop below then shifts them back
             // until they end no later than the execution time, so a still running interval is
             // never included.
-            if (AlignRelativeTimePeriods && TimeRangeOption == TimeRangeOption.Past)
+            if (AlignRelativeTimePeriods && TimeRangeOption == TimeRangeOption.LastXDuration)
             {
                 from = DateTime.MinValue.ToUniversalTime();
                 to = executionTime;
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
                     }
                 }
             }
-            else if (AlignRelativeTimePeriods && TimeRangeOption == TimeRangeOption.Current)
+            else if (AlignRelativeTimePeriods && TimeRangeOption == TimeRangeOption.NextXDuration)
             {
                 // Current ranges start from the execution time and are aligned to the interval
                 // that contains it, so they can reach past the execution time.

@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Purge
             {
                 ToTime = LantariaEnvironment.Instance.Now.ToUniversalTime(),
                 FromTime = DateTime.Today.ToUniversalTime(),
-                TimeRangeOption = TimeRangeOption.AbsoluteRange,
+                TimeRangeOption = TimeRangeOption.SpecifiedTimeRange,
                 LastXValue = new Duration(1, DurationUnit.Day),
                 AlignRelativeTimePeriods = false,
                 IsRelativeTimeRangeInverted = true
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Purge
             TimeRangeOptions = new TimeRangeOptions
             {
                 AlignRelativeTimePeriods = false,
-                TimeRangeOption = TimeRangeOption.Past,
+                TimeRangeOption = TimeRangeOption.LastXDuration,
                 LastXValue = dataPurge.OnlineDatabaseTimeSpan,
                 IsRelativeTimeRangeInverted = true
             };

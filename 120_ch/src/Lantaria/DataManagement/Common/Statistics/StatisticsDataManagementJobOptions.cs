@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Statistics
             {
                 ToTime = executionStartTime,
                 FromTime = executionStartTime.Date,
-                TimeRangeOption = TimeRangeOption.AbsoluteRange,
+                TimeRangeOption = TimeRangeOption.SpecifiedTimeRange,
                 LastXValue = new Duration(1, DurationUnit.Day),
                 AlignRelativeTimePeriods = false
             };

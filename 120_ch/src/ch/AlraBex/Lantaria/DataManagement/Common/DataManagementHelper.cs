@@ -19,6 +19,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
         /// </summary>
         const String DEFAULT_TIMESTAMP_PLACEHOLDER = "yyyyMMddHHmmss";
 
+        public const string SOURCE_DATAREPOSITORY_PLACEHOLDERNAME = @"<Source data repository>";
+
         /// <summary>
         /// Build the output file path and name based on the source repository name.
         /// </summary>

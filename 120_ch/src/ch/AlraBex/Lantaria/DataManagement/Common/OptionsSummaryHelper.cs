@@ -31,16 +31,15 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
             // Any option not listed leaves Options null, and callers must handle that.
             switch (timeRangeOptions.TimeRangeOption)
             {
-                case TimeRangeOption.AllRecordingPeriod:
+                case TimeRangeOption.All:
                     summary.Options = new List<String> { relativeTimeRangeAllLabel };
                     break;
                 // Both "last" kinds show the amount together with the alignment flag.
-                case TimeRangeOption.LastYearsMonthsDaysHours:
-                case TimeRangeOption.LastXMilliSeconds:
+                case TimeRangeOption.LastXDuration:
                     summary.Options = new List<String> { relativeTimeRangeLastLabel + timeRangeOptions.LastXValue.ToLocalizedString(), Resources.DataRepositoryOperationsOptions_Align_to_full_periods__ + (timeRangeOptions.AlignRelativeTimePeriods ? Resources.DataRepositoryOperationsOptions_Yes : Resources.DataRepositoryOperationsOptions_No)};
                     break;     
                 case TimeRangeOption.ThisHour:
-                case TimeRangeOption.ThisDay:
+                case TimeRangeOption.Today:
                 case TimeRangeOption.ThisWeek:
                 case TimeRangeOption.ThisMonth:
                 case TimeRangeOption.ThisYear:
@@ -48,7 +47,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
                     // first, as in "This " followed by the period name.
                     summary.Options = new List<String> { relativeTimeRangeThisLabel + timeRangeOptions.TimeRangeOption.ToLocalizedString(false) };
                     break;
-                case TimeRangeOption.FromTo:
+                case TimeRangeOption.SpecifiedTimeRange:
                     summary.Options = new List<String>
                     {
                         relativeTimeRangeFromLabel + timeRangeOptions.FromTime.ToLocalTime().ToString(LantariaCultureInfo.CurrentCulture),

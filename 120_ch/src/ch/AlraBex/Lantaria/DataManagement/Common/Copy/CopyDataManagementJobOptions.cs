@@ -124,7 +124,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
         // between calls.
         CopyDefinition = new CopyDefinition
         {
-            ConfigurationNodesToCopy = selectionOptions.SelectedDataEntities.ToList(),
+            ConfigurationNodesToCopy = selectionOptions.SelectedDataEntities.ToList<IConfigurationNode>(),
             ConfigurationOnly = false,
             ConfigurationView = selectionOptions.SelectedConfigurationView,
             CopyAlarmsAndEvents = selectionOptions.AlarmsAndEventsSelected,
@@ -138,7 +138,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
             TimeRangeOptions = new TimeRangeOptions
             {
                 AlignRelativeTimePeriods = true,
-                TimeRangeOption = incrementalCopy ? TimeRangeOption.LastXTime : TimeRangeOption.LastX,
+                TimeRangeOption = TimeRangeOption.LastXDuration,
                 LastXValue = offlineDataStorage.DataFileTimeSpan
             }
         };
@@ -273,7 +273,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
 
                 Properties.Resources.DataRepositoryOperationsOptions_File__ +
                 (DestinationOptions.CreateLogReportFile
-                    ? DestinationOptions.GetLogReportFilename()
+                    ? DestinationOptions.GetLogReportFilename(false, true)
                     : Properties.Resources.DataRepositoryOperationsOptions_NA),
 
                 Properties.Resources.DataRepositoryOperationsOptions_Create_summary_file__ +
@@ -283,7 +283,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
 
                 Properties.Resources.DataRepositoryOperationsOptions_File__ +
                 (DestinationOptions.CreateSummaryFile
-                    ? DestinationOptions.GetSummaryFilename()
+                    ? DestinationOptions.GetSummaryFilename(false, true)
                     : Properties.Resources.DataRepositoryOperationsOptions_NA),
 
                 DestinationOptions.GetSummaryOutputOptions(),
@@ -301,7 +301,7 @@ public class CopyDataManagementJobOptions : IDataManagementJobOptions
                     ? string.Format(
                         Properties.Resources.DataRepositoryCopyOptions_FlagOutput_options_Flag,
                         string.Join(COMMA_SEPARATOR, DestinationOptions.FlaggingOptions.Severities
-                            .Select(severity => ReadConfiguration.Root.GetSeverityName(severity))))
+                            .Select(severity => ReadConfiguration.Root.GetSeverityName(severity, false))))
                     : Properties.Resources.DataRepositoryCopyOptions_FlagOutput_options_Do_not_flag
             }
         };

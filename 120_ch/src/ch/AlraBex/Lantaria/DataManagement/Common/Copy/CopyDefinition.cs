@@ -100,7 +100,7 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
     {
       ToTime = DateTime.Now.ToUniversalTime(),
       FromTime = DateTime.Today.ToUniversalTime(),
-      TimeRangeOption = TimeRangeOption.LastXDates,
+      TimeRangeOption = TimeRangeOption.LastXDuration,
       LastXValue = new Duration(1.0, DurationUnit.Day),
       AlignRelativeTimePeriods = false
     };

@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using AccessProperty = ch.AlraBex.Lantaria.Persistance.Definitions.AccessProperty<ch.AlraBex.Lantaria.DataManagement.Common.Copy.DataCopyDestinationOptions>;
 
 using System;
 using System.Collections.Generic;

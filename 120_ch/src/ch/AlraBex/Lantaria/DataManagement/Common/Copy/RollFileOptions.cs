@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using AccessProperty = ch.AlraBex.Lantaria.Persistance.Definitions.AccessProperty<ch.AlraBex.Lantaria.DataManagement.Common.Copy.RollFileOptions>;
 using ch.AlraBex.Lantaria.FileRollManagement;
 using System;
 using System.ComponentModel;

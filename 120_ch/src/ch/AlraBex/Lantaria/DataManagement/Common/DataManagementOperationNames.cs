@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataManagement.Common
+{
+	public static class DataManagementOperationNames
+	{
+		public const string Statistics = "Statistics";
+	}
+}

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Persistance.Definitions
+{
+	public enum PersistanceScope
+	{
+		Undefined,
+		Default
+	}
+}
