@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
     /// Identifies a configuration by its unique identifier.
     /// </summary>
     [ProtoContract()]
-    public class LantariaConfigurationIdentifier : IEquatable<LantariaConfigurationIdentifier>, IDefinedObject, IDefinitionCapableObject
+    public partial class LantariaConfigurationIdentifier : IEquatable<LantariaConfigurationIdentifier>, IDefinedObject, IDefinitionCapableObject
     {
         #region Persistance Layer Definition
 

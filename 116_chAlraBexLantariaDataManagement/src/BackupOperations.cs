@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         /// <summary>
         /// Gets the name of this data management operation.
         /// </summary>
-        public string DataManagementOperationName => Resources.Backup_Name;
+        public string DataManagementOperationName => Properties.Resources.Backup_Name;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="BackupOperations"/> class.
@@ -60,11 +60,11 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 // would have to run remotely, which this path does not support.
                 if (ShouldCopyBeDoneRemotly(backupOptions))
                 {
-                    throw new InvalidOperationException(Resources.Error_RepositoryUnavailable);
+                    throw new InvalidOperationException(Properties.Resources.Error_RepositoryUnavailable);
                 }
                 if (backupOptions.IsServerRunningRequired)
                 {
-                    throw new InvalidOperationException(Resources.Error_RepositoryIdentifierAccessError);
+                    throw new InvalidOperationException(Properties.Resources.Error_RepositoryIdentifierAccessError);
                 }
             }
 

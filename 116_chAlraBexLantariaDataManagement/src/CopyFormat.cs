@@ -30,7 +30,7 @@ public sealed partial class CopyFormat : IEquatable<CopyFormat>, IComparable<Cop
     /// <inheritdoc />
     public override string ToString()
     {
-        return CopyFormat_CopyFormat + Name;
+        return Properties.Resources.CopyFormat_CopyFormat + Name;
     }
 
     #region Overrides of Object
@@ -85,7 +85,7 @@ public sealed partial class CopyFormat : IEquatable<CopyFormat>, IComparable<Cop
     #endregion
 
     public static readonly CopyFormat CsvCopyFormat =
-        new(new Guid(CopyFormat_CsvCopyFormatId), CopyFormat_CsvCopyFormatName, 5);
+        new(new Guid(Properties.Resources.CopyFormat_CsvCopyFormatId), Properties.Resources.CopyFormat_CsvCopyFormatName, 5);
 
     #region Properties
 

@@ -46,7 +46,7 @@ public partial class CopyFormatManager
         // the first.
         if (_dataRepositoryTypeCompatibleFormats.ContainsKey(dataRepositoryType))
         {
-            throw new ArgumentException(CopyFormatManager_RegisterRepositoryFormat_Duplicate,
+            throw new ArgumentException(Properties.Resources.CopyFormatManager_RegisterRepositoryFormat_Duplicate,
                 nameof(dataRepositoryType));
         }
 

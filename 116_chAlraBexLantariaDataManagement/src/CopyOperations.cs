@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
 		public string DataManagementOperationName
 		{
-			get { return Resources.Copy_Name; }
+			get { return Properties.Resources.Copy_Name; }
 		}
 
 		internal CopyOperations(ILantariaDataManagementService dataManagementService, IEnumerable<IDataManagementPlugin> plugins)
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 				}
 				else if (copyOptions.IsServerRunningRequired)
 				{
-					throw new InvalidOperationException(Resources.CopyOperations_CopyFromOpenedReapository_CannotOpenSourceRepository);
+					throw new InvalidOperationException(Properties.Resources.CopyOperations_CopyFromOpenedReapository_CannotOpenSourceRepository);
 				}
 			}
 

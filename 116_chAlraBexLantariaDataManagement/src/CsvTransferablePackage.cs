@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         /// An empty package has no file, so HasData is false and Fill must not be called for it.
         /// </summary>
         public override bool HasData => !string.IsNullOrEmpty(CsvFile);
-        public override IEnumerable<(LantariaConfigurationIdentifier, int)> ConfigurationRevisions { get; protected set; }
+        public override IEnumerable<(LantariaConfigurationIdentifier identifier, int revision)> ConfigurationRevisions { get; protected set; }
 
         public string CsvFile { get; }
 

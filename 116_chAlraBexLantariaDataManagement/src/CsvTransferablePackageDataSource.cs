@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         public override int ItemsCount { get; protected set; }
         public override DateTime? FirstEntry { get; protected set; }
         public override DateTime? LastEntry { get; protected set; }
-        public override IEnumerable<(LantariaConfigurationIdentifier, int)> ConfigurationRevisions { get; protected set; }
+        public override IEnumerable<(LantariaConfigurationIdentifier identifier, int revision)> ConfigurationRevisions { get; protected set; }
 
         public CsvTransferablePackageDataSource(IEnumerable<ICsvTransferablePackageReducer> reducers, DataRepositoryContentIdentifier contentIdentifier)
         {

@@ -166,7 +166,7 @@ internal class ResourceDecryptor
 
       MemoryStream ds = new MemoryStream();
       DecryptedStream.Position = 0;
-      DDLLMJMSHL.LFGDILSVXB(DecryptedStream, ds);
+      HiddenResourceStream.Unpack(DecryptedStream, ds);
       DecryptedStream = ds;
       DecryptedStream.Position = 0;
       return DecryptedStream;
@@ -175,7 +175,7 @@ internal class ResourceDecryptor
     // Without encryption, only a flags value of exactly 1 triggers the LFGDILSVXB pass; anything
     // else is copied through unchanged.
     if (flags == 1)
-      DDLLMJMSHL.LFGDILSVXB(br.BaseStream, DecryptedStream);
+      HiddenResourceStream.Unpack(br.BaseStream, DecryptedStream);
     else
       CopyStream(br.BaseStream, DecryptedStream);
     // The result is rewound, so callers can read it from the start.

@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                     if (_backupOptions.CreateLogReportFile)
                     {
-                        _dataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Resources.BackupSubTask_BackupData), false, 0);
+                        _dataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Properties.Resources.BackupSubTask_BackupData), false, 0);
                     }
                 }
                 catch (Exception ex)
@@ -247,10 +247,10 @@ namespace ch.AlraBex.Lantaria.DataManagement
         private void NotifySubTaskStarted()
         {
             // A new subtask always starts at 0 percent.
-            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(0, Resources.BackupSubTask_BackupData, Resources.Backup_StartingMessage, false));
+            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(0, Properties.Resources.BackupSubTask_BackupData, Properties.Resources.Backup_StartingMessage, false));
             if (_backupOptions.CreateLogReportFile)
             {
-                _dataRepositoryJobLog?.AppendLine(Resources.Backup_StartingMessage, true, 0);
+                _dataRepositoryJobLog?.AppendLine(Properties.Resources.Backup_StartingMessage, true, 0);
             }
         }
 
@@ -261,10 +261,10 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             // The finished step reports 100 percent. The log entry records the subtask name, not
             // the finished message.
-            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(100, Resources.BackupSubTask_BackupData, Resources.Backup_FinishedMessage, false));
+            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(100, Properties.Resources.BackupSubTask_BackupData, Properties.Resources.Backup_FinishedMessage, false));
             if (_backupOptions.CreateLogReportFile)
             {
-                _dataRepositoryJobLog?.AppendLine(Resources.BackupSubTask_BackupData, true, 100);
+                _dataRepositoryJobLog?.AppendLine(Properties.Resources.BackupSubTask_BackupData, true, 100);
             }
         }
 
@@ -275,10 +275,10 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             // Cancelling is reported at 100 percent, the same value used when the subtask
             // finishes.
-            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(100, Resources.BackupSubTask_BackupData, Resources.DataBackup_Cancelling, false));
+            ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(100, Properties.Resources.BackupSubTask_BackupData, Properties.Resources.DataBackup_Cancelling, false));
             if (_backupOptions.CreateLogReportFile)
             {
-                _dataRepositoryJobLog?.AppendLine(Resources.BackupSubTask_BackupData, true, 100);
+                _dataRepositoryJobLog?.AppendLine(Properties.Resources.BackupSubTask_BackupData, true, 100);
             }
         }
 
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         private string LogHeader()
         {
             // The header also goes to InformationGenerated subscribers, not only to the log file.
-            var header = DataManagementHelper.GetLogReportHeader(_dataManagementService.BackupOperations.DataManagementOperationName, null, Resources.LogReport_Backup);
+            var header = DataManagementHelper.GetLogReportHeader(_dataManagementService.BackupOperations.DataManagementOperationName, null, Properties.Resources.LogReport_Backup);
             NotifyInformationGenerated(header);
             return header;
         }

@@ -1,4 +1,4 @@
-using ch.AlraBex.Errors;
+using ch.AlraBex.Lantaria.Annotations;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataManagement.Common.DataReduction;
-using ch.AlraBex.Lantaria.DataManagement.Compress;
 using ch.AlraBex.Lantaria.DataManagement.Properties;
 using ch.AlraBex.Lantaria.DataManagement.Summary;
 using ch.AlraBex.Lantaria.DataRepository;
@@ -75,7 +74,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 }
                 else
                 {
-                    throw new InvalidOperationException(Resources.DestinationRepositoryAlreadyInUse);
+                    throw new InvalidOperationException(Properties.Resources.DestinationRepositoryAlreadyInUse);
                 }
             }
         }
@@ -160,7 +159,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             if (_isBusy)
             {
-                NotifyProgressChanged(false, _currentSubTask, Resources.DataCopy_Cancelling);
+                NotifyProgressChanged(false, _currentSubTask, Properties.Resources.DataCopy_Cancelling);
                 _logger.Information($"Cancelling copy of following time range {CopyTimeRange.Min.ToLocalTime()} - {CopyTimeRange.Max.ToLocalTime()}");
                 // Blocks until the finally block of Copy sets the event, so completion with
                 // cancelled=true is reported only after the repositories are released. Copy also
@@ -179,7 +178,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
             try
             {
-                NotifySubTaskStarted(Resources.CopySubTask_CopyingData);
+                NotifySubTaskStarted(Properties.Resources.CopySubTask_CopyingData);
 
                 var configurations = new List<LantariaConfiguration>(CopyActiveAndCurrentConfigurations());
                 var revisions = configurations.Select(c => c.Revision);
@@ -206,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                         {
                             // Progress advances once per new content identifier, which matches one
                             // operation per exported data type in InitializeProgressCounters.
-                            NotifyProgressChanged(true, Resources.CopySubTask_CopyingData, string.Format(Resources.CopyingData_VerboseMessage, package.Identifier.Name, progressiveCount), false);
+                            NotifyProgressChanged(true, Properties.Resources.CopySubTask_CopyingData, string.Format(Properties.Resources.CopyingData_VerboseMessage, package.Identifier.Name, progressiveCount), false);
                             dataRepositoryContentIdentifierForProgressText = package.Identifier;
                         }
 
@@ -275,8 +274,8 @@ namespace ch.AlraBex.Lantaria.DataManagement
                         // from zero.
                         if (progressiveCount != 0)
                         {
-                            NotifyProgressChanged(false, Resources.CopySubTask_CopyingData,
-                                string.Format(Resources.CopyingData_VerboseMessage,
+                            NotifyProgressChanged(false, Properties.Resources.CopySubTask_CopyingData,
+                                string.Format(Properties.Resources.CopyingData_VerboseMessage,
                                     package.Identifier.Name ,progressiveCount),
                                 true);
                         }
@@ -295,7 +294,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                 if (!_cancellationPending)
                 {
-                    NotifySubTaskFinished(Resources.CopySubTask_CopyingData);
+                    NotifySubTaskFinished(Properties.Resources.CopySubTask_CopyingData);
                 }
             }
             catch (Exception ex)
@@ -420,12 +419,12 @@ namespace ch.AlraBex.Lantaria.DataManagement
         private void NotifySubTaskStarted(string subTask, bool updateProgress = false)
         {
             _currentSubTask = subTask;
-            NotifyProgressChanged(updateProgress, subTask, $"{subTask} - {Resources.SubTask_Started}");
+            NotifyProgressChanged(updateProgress, subTask, $"{subTask} - {Properties.Resources.SubTask_Started}");
         }
 
         private void NotifySubTaskFinished(string subTask, bool updateProgress = true)
         {
-            NotifyProgressChanged(updateProgress, subTask, $"{subTask} - {Resources.SubTask_Finished}");
+            NotifyProgressChanged(updateProgress, subTask, $"{subTask} - {Properties.Resources.SubTask_Finished}");
         }
 
         private void InitializeProgressCounters(int dataTypesToExportCount)
@@ -469,11 +468,11 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     // range, null lines are skipped, and all other lines are copied as they are.
                     if (s == DataManagementConstants.CymeDorVersionPlaceholder)
                     {
-                        builder.AppendFormat(Resources.LogHeader_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion).AppendLine();
+                        builder.AppendFormat(Properties.Resources.LogHeader_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion).AppendLine();
                     }
                     else if (s == DataManagementConstants.CopyFromToMessagePlaceholder)
                     {
-                        builder.AppendFormat(Resources.LogHeader_FromTo, Resources.CopySubTask_LogHeader,
+                        builder.AppendFormat(Properties.Resources.LogHeader_FromTo, Properties.Resources.CopySubTask_LogHeader,
                             CopyTimeRange.Min.ToLocalTime().ToString(LantariaCultureInfo.CurrentCulture), CopyTimeRange.Max.ToLocalTime().ToString(LantariaCultureInfo.CurrentCulture)).AppendLine();
                     }
                     else
@@ -558,7 +557,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     }
                 }
 
-                NotifyProgressChanged(false, _currentSubTask, string.Format(Resources.FlagingFile, currentFile, flaggedFile));
+                NotifyProgressChanged(false, _currentSubTask, string.Format(Properties.Resources.FlagingFile, currentFile, flaggedFile));
                 File.Move(currentFile, flaggedFile);
             }
         }
@@ -684,9 +683,9 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 // removed to make space first.
                 if (_fileRollManager != null && CopyOptions.DestinationOptions.RollFileOptions.RollFileMode != RollFileMode.None)
                 {
-                    NotifySubTaskStarted(Resources.CopySubTask_DeletingOldestOutputFiles);
+                    NotifySubTaskStarted(Properties.Resources.CopySubTask_DeletingOldestOutputFiles);
                     _fileRollManager.PerformCleaning(CopyOptions.DestinationOptions.GetRollingParameters());
-                    NotifySubTaskFinished(Resources.CopySubTask_DeletingOldestOutputFiles);
+                    NotifySubTaskFinished(Properties.Resources.CopySubTask_DeletingOldestOutputFiles);
                 }
 
                 if (CopyOptions.DestinationOptions.CreateLogReportFile)
@@ -694,7 +693,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     DataRepositoryJobLog = new DataRepositoryJobLog(CopyOptions.DestinationOptions.GetLogReportFilename(true, true), CopyOptions.CopyDefinition.IncrementalCopy);
                     if (CopyOptions.CopyDefinition.IncrementalCopy)
                     {
-                        DataRepositoryJobLog.AppendLine(string.Format(Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence), false);
+                        DataRepositoryJobLog.AppendLine(string.Format(Properties.Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence), false);
                     }
                     DataRepositoryJobLog.AppendLine(LogHeader(), false);
                 }
@@ -705,7 +704,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                 if (CopyOptions.CopyDefinition.IncrementalCopy)
                 {
-                    NotifyInformationGenerated(string.Format(Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence));
+                    NotifyInformationGenerated(string.Format(Properties.Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence));
                 }
 
                 _configurationReader = SourceRepository.ConfigurationAccess.GetReader();
@@ -715,11 +714,11 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     // entity-loading notifications have a total before the exporter reports the
                     // real count. They are initialised again once that count is known.
                     InitializeProgressCounters(0);
-                    NotifySubTaskStarted(Resources.CopySubTask_LoadingEntities);
+                    NotifySubTaskStarted(Properties.Resources.CopySubTask_LoadingEntities);
                     CopyOptions.CopyDefinition.LoadEntities(((ConfigurationNode)_configurationReader.GetActiveConfiguration()).Root);
                     // Finishing entity loading does not advance the counter, because it is not
                     // counted in _totalOperations.
-                    NotifySubTaskFinished(Resources.CopySubTask_LoadingEntities, false);
+                    NotifySubTaskFinished(Properties.Resources.CopySubTask_LoadingEntities, false);
                 }
 
                 var requireFlagging = false;
@@ -727,7 +726,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 {
                     InitializeProgressCounters(exporter.DataTypesToExportCount);
 
-                    NotifySubTaskStarted(Resources.CopySubTask_CreatingDestinationDataRepository);
+                    NotifySubTaskStarted(Properties.Resources.CopySubTask_CreatingDestinationDataRepository);
 
                     if (!Directory.Exists(CopyOptions.DestinationOptions.GetFinalDestinationDataRepositoryFolder()) &&
                         !DirectoryEx.CreateIfNotExists(CopyOptions.DestinationOptions.GetFinalDestinationDataRepositoryFolder(),(s,l) => _fileRollManager.TryToFreeSpaceOnDisk(s, l)))
@@ -743,7 +742,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     _destinationRepository.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
                     notEnoughFreeSpaceDelegateRegistered = true;
 
-                    NotifySubTaskFinished(Resources.CopySubTask_CreatingDestinationDataRepository);
+                    NotifySubTaskFinished(Properties.Resources.CopySubTask_CreatingDestinationDataRepository);
                     // The writer must exist before any configuration is copied, both in the
                     // configuration-only path and in CopyData.
                     _configurationWriter = _destinationRepository.ConfigurationAccess.GetWriter();
@@ -754,28 +753,28 @@ namespace ch.AlraBex.Lantaria.DataManagement
                         {
                             var incrementalCopyInfo = string.Empty;
 
-                            var title = string.Format(Resources.DataManagementOperation_CopyData, CopyOptions.SourceOptions.SourceDataRepositoryIdentifier.StartFilePath, CopyOptions.DestinationOptions.DataRepositoryIdentifier.StartFilePath);
+                            var title = string.Format(Properties.Resources.DataManagementOperation_CopyData, CopyOptions.SourceOptions.SourceDataRepositoryIdentifier.StartFilePath, CopyOptions.DestinationOptions.DataRepositoryIdentifier.StartFilePath);
 
                             if (CopyOptions.DestinationOptions.SaveSummaryFileInJson)
                             {
                                 DataRepositorySummary = new DataRepositorySummaryJson(
-                                    $"{title}{Environment.NewLine}{string.Format(Resources.SummaryFile_CopyTimeRangeFromTo, CopyTimeRange.Min.GetDateTimeText(TimestampTimeZone.Local), CopyTimeRange.Max.GetDateTimeText(TimestampTimeZone.Local))}",
+                                    $"{title}{Environment.NewLine}{string.Format(Properties.Resources.SummaryFile_CopyTimeRangeFromTo, CopyTimeRange.Min.GetDateTimeText(TimestampTimeZone.LocalComputerTime), CopyTimeRange.Max.GetDateTimeText(TimestampTimeZone.LocalComputerTime))}",
                                     importer.GetTypesToImport(), false);
 
                                 if (CopyOptions.CopyDefinition.IncrementalCopy)
                                 {
-                                    incrementalCopyInfo = string.Format(Resources.CopyJobFile_Incremental_Copy, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence);
+                                    incrementalCopyInfo = string.Format(Properties.Resources.CopyJobFile_Incremental_Copy, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence);
                                 }
                             }
                             else
                             {
                                 DataRepositorySummary = new DataRepositorySummaryFlatFile(
-                                $"{title}{Environment.NewLine}{string.Format(Resources.SummaryFile_CopyTimeRangeFromTo, CopyTimeRange.Min.GetDateTimeText(TimestampTimeZone.Local), CopyTimeRange.Max.GetDateTimeText(TimestampTimeZone.Local))}",
-                                Resources.CopySummaryFile_TotalHeading, Resources.CopySummaryFile_CountHeading, importer.GetTypesToImport(), false);
+                                $"{title}{Environment.NewLine}{string.Format(Properties.Resources.SummaryFile_CopyTimeRangeFromTo, CopyTimeRange.Min.GetDateTimeText(TimestampTimeZone.LocalComputerTime), CopyTimeRange.Max.GetDateTimeText(TimestampTimeZone.LocalComputerTime))}",
+                                Properties.Resources.CopySummaryFile_TotalHeading, Properties.Resources.CopySummaryFile_CountHeading, importer.GetTypesToImport(), false);
 
                                 if (CopyOptions.CopyDefinition.IncrementalCopy)
                                 {
-                                    incrementalCopyInfo = string.Format(Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence);
+                                    incrementalCopyInfo = string.Format(Properties.Resources.CopyJobFile_Incremental_Copy_Spacer, _executionOccurrence + 1, _totalNumberOfExecutionOccurrence);
                                 }
                             }
 
@@ -784,9 +783,9 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                         if (CopyOptions.CopyDefinition.ConfigurationOnly)
                         {
-                            NotifySubTaskStarted(Resources.CopySubTask_CopyingConfigurations);
+                            NotifySubTaskStarted(Properties.Resources.CopySubTask_CopyingConfigurations);
                             CopyActiveAndCurrentConfigurations();
-                            NotifySubTaskFinished(Resources.CopySubTask_CopyingConfigurations);
+                            NotifySubTaskFinished(Properties.Resources.CopySubTask_CopyingConfigurations);
                         }
                         else
                         {
@@ -801,7 +800,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                     if (CopyOptions.DestinationOptions.FlaggingOptions.ShouldFlag && _noMoreWorkOnRepository)
                     {
-                        NotifySubTaskStarted(Resources.CopySubTask_FlaggingFile);
+                        NotifySubTaskStarted(Properties.Resources.CopySubTask_FlaggingFile);
                         if (_alarmDetectedInFile)
                         {
                             // The repository is disposed before the file is renamed, so the move
@@ -813,7 +812,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                             FlagFile();
                         }
 
-                        NotifySubTaskFinished(Resources.CopySubTask_FlaggingFile);
+                        NotifySubTaskFinished(Properties.Resources.CopySubTask_FlaggingFile);
                     }
 
                     // On cancellation the summary, compression and log footer are skipped, but the
@@ -825,21 +824,21 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                     if (CopyOptions.DestinationOptions.CreateSummaryFile)
                     {
-                        NotifySubTaskStarted(Resources.SubTask_WritingSummaryFile);
+                        NotifySubTaskStarted(Properties.Resources.SubTask_WritingSummaryFile);
                         DataRepositorySummary.WriteSummaryToFile(CopyOptions.DestinationOptions.GetSummaryFilename(true, true), CopyOptions.CopyDefinition.IncrementalCopy);
-                        NotifySubTaskFinished(Resources.SubTask_WritingSummaryFile);
+                        NotifySubTaskFinished(Properties.Resources.SubTask_WritingSummaryFile);
                     }
 
                     if (CopyOptions.DestinationOptions is ICompressibleDestination compressionDestination && compressionDestination.CompressionOptions.CompressOutputFiles)
                     {
-                        NotifySubTaskStarted(Resources.CopySubTask_CompressingOutputFiles);
+                        NotifySubTaskStarted(Properties.Resources.CopySubTask_CompressingOutputFiles);
                         CompressOutputFiles(compressionDestination);
-                        NotifySubTaskFinished(Resources.CopySubTask_CompressingOutputFiles);
+                        NotifySubTaskFinished(Properties.Resources.CopySubTask_CompressingOutputFiles);
                     }
 
                     if (CopyOptions.DestinationOptions.CreateLogReportFile)
                     {
-                        DataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Resources.CopySubTask_CopyingData), false);
+                        DataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Properties.Resources.CopySubTask_CopyingData), false);
                     }
 
                 }

@@ -125,16 +125,16 @@ namespace ch.AlraBex.Lantaria.DataManagement
                         // requested, so the purger works on exactly PurgeTimeRange.
                         _purgeOptions.TimeRangeOptions.FromTime = PurgeTimeRange.Min;
                         _purgeOptions.TimeRangeOptions.ToTime = PurgeTimeRange.Max;
-                        _purgeOptions.TimeRangeOptions.TimeRangeOption = TimeRangeOption.AbsoluteTimeRange;
+                        _purgeOptions.TimeRangeOptions.TimeRangeOption = TimeRangeOption.SpecifiedTimeRange;
                         
                         var repositoryPurger = _dataManagementService.PurgeOperations.GetDataRepositoryPurger(_dataRepository, _purgeOptions);
                         if (_purgeOptions.CreateSummaryFile)
                         {
                             _dataRepositorySummaryFlatFile = new DataRepositorySummaryFlatFile(
-                                String.Format(Resources.DataManagementOperation_PurgeData, _dataRepository.Identifier.StartFilePath) + Environment.NewLine +
-                                String.Format(Resources.SummaryFile_PurgeTimeRangeFromTo, PurgeTimeRange.Min.GetDateTimeText(TimestampTimeZone.UseSettings), PurgeTimeRange.Max.GetDateTimeText(TimestampTimeZone.UseSettings)),
-                                Resources.PurgeSummaryFile_TotalHeading,
-                                Resources.PurgeSummaryFile_CountHeading,
+                                String.Format(Properties.Resources.DataManagementOperation_PurgeData, _dataRepository.Identifier.StartFilePath) + Environment.NewLine +
+                                String.Format(Properties.Resources.SummaryFile_PurgeTimeRangeFromTo, PurgeTimeRange.Min.GetDateTimeText(), PurgeTimeRange.Max.GetDateTimeText()),
+                                Properties.Resources.PurgeSummaryFile_TotalHeading,
+                                Properties.Resources.PurgeSummaryFile_CountHeading,
                                 repositoryPurger.GetTypesToPurge());
                         }
                         
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                             _dataRepositoryJobLog.AppendLine(LogHeader());
                         }
 
-                        NotifySubTaskStarted(Resources.PurgeSubTask_PurgingData);
+                        NotifySubTaskStarted(Properties.Resources.PurgeSubTask_PurgingData);
                         // Resets the counters with the real number of data types, which also sets
                         // the progress back to 0.
                         InitializeProgressCounters(repositoryPurger.DataTypesToPurgeCount);
@@ -161,23 +161,23 @@ namespace ch.AlraBex.Lantaria.DataManagement
                             return;
                         }
 
-                        NotifySubTaskFinished(Resources.PurgeSubTask_PurgingData);
+                        NotifySubTaskFinished(Properties.Resources.PurgeSubTask_PurgingData);
 
-                        NotifySubTaskStarted(Resources.PurgeSubTask_PurgingConfigurations);
+                        NotifySubTaskStarted(Properties.Resources.PurgeSubTask_PurgingConfigurations);
                         PurgeConfigurations(repositoryPurger);
-                        NotifySubTaskFinished(Resources.PurgeSubTask_PurgingConfigurations);
+                        NotifySubTaskFinished(Properties.Resources.PurgeSubTask_PurgingConfigurations);
 
                         if (_purgeOptions.CreateSummaryFile)
                         {
-                            NotifySubTaskStarted(Resources.SubTask_WritingSummaryFile);
+                            NotifySubTaskStarted(Properties.Resources.SubTask_WritingSummaryFile);
                             WriteSummary(_dataRepository);
-                            NotifySubTaskFinished(Resources.SubTask_WritingSummaryFile);
+                            NotifySubTaskFinished(Properties.Resources.SubTask_WritingSummaryFile);
                         }
 
 
                         if (_purgeOptions.CreateLogReportFile)
                         {
-                            _dataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Resources.PurgeSubTask_PurgingData));
+                            _dataRepositoryJobLog.AppendLine(DataManagementHelper.GetLogReportFooter(Properties.Resources.PurgeSubTask_PurgingData));
                         }
                     }
                     catch (Exception exception)
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
             await MonitoredTask.ExecuteTask(
                 () =>
                 {
-                    NotifyProgressChanged(false, _currentSubTask, Resources.DataPurge_Cancelling);
+                    NotifyProgressChanged(false, _currentSubTask, Properties.Resources.DataPurge_Cancelling);
                     _logger.Information($"PurgeTimeRange = {_purgeOptions.TimeRangeOptions.FromTime} to {_purgeOptions.TimeRangeOptions.ToTime} wait for cancel response");
                     if (_isBusy)
                     {
@@ -298,7 +298,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 // purged nothing, so progress is advanced each time that holds.
                 if (purgeSizeInBytes == 0)
                 {
-                    NotifyProgressChanged(true, Resources.PurgeSubTask_PurgingData, string.Format(Resources.PurgingData_VerboseMessage, purgeStatistics.ContentIdentifier.Name, purgeSizeInBytes, string.Empty));
+                    NotifyProgressChanged(true, Properties.Resources.PurgeSubTask_PurgingData, string.Format(Properties.Resources.PurgingData_VerboseMessage, purgeStatistics.ContentIdentifier.Name, purgeSizeInBytes, string.Empty));
                 }
 
                 purgeSizeInBytes += purgeStatistics.PurgedSizeInBytes;
@@ -311,14 +311,14 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 // Batches that removed nothing and carry no extra text are not reported.
                 if (purgeStatistics.PurgedSizeInBytes != 0 || !string.IsNullOrEmpty(purgeStatistics.AdditionalInformation))
                 {
-                    NotifyProgressChanged(false, Resources.PurgeSubTask_PurgingData, string.Format(Resources.PurgingData_VerboseMessage, purgeStatistics.ContentIdentifier.Name, purgeSizeInBytes, purgeStatistics.AdditionalInformation), true);
+                    NotifyProgressChanged(false, Properties.Resources.PurgeSubTask_PurgingData, string.Format(Properties.Resources.PurgingData_VerboseMessage, purgeStatistics.ContentIdentifier.Name, purgeSizeInBytes, purgeStatistics.AdditionalInformation), true);
                 }
 
                 // Resetting the total makes the next data type start its progress step again.
                 if (purgeStatistics.IsLastPurgeForDataType)
                 {
                     purgeSizeInBytes = 0;
-                    NotifyProgressChanged(false, Resources.PurgeSubTask_PurgingData, string.Format(Resources.PurgingData_FinishedMessage, purgeStatistics.ContentIdentifier.Name));
+                    NotifyProgressChanged(false, Properties.Resources.PurgeSubTask_PurgingData, string.Format(Properties.Resources.PurgingData_FinishedMessage, purgeStatistics.ContentIdentifier.Name));
                 }
             } while (!CancellationPending);
         }
@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 return null;
             }
 
-            NotifyProgressChanged(false, Resources.PurgeSubTask_PurgingData, string.Format(Resources.PurgingData_StartingMessage, pair.Item1.Name));
+            NotifyProgressChanged(false, Properties.Resources.PurgeSubTask_PurgingData, string.Format(Properties.Resources.PurgingData_StartingMessage, pair.Item1.Name));
             return dataRepositoryPurger.PurgeData(out finished);
         }
 
@@ -349,12 +349,12 @@ namespace ch.AlraBex.Lantaria.DataManagement
             repositoryPurger.PurgeUnusedConfigurations(out var deletedConfigurations);
             if (!deletedConfigurations.Any())
             {
-                NotifyProgressChanged(false, Resources.PurgeSubTask_PurgingConfigurations, Resources.PurgingConfigurations_ZeroPurged);
+                NotifyProgressChanged(false, Properties.Resources.PurgeSubTask_PurgingConfigurations, Properties.Resources.PurgingConfigurations_ZeroPurged);
             }
 
             foreach (var lantariaConfiguration in deletedConfigurations)
             {
-                NotifyProgressChanged(false, Resources.PurgeSubTask_PurgingConfigurations, string.Format(Resources.PurgingConfigurations_VerboseMessage, lantariaConfiguration.Revision));
+                NotifyProgressChanged(false, Properties.Resources.PurgeSubTask_PurgingConfigurations, string.Format(Properties.Resources.PurgingConfigurations_VerboseMessage, lantariaConfiguration.Revision));
 
                 if (_purgeOptions.CreateSummaryFile)
                 {
@@ -385,12 +385,12 @@ namespace ch.AlraBex.Lantaria.DataManagement
         private void NotifySubTaskStarted(string subTask, bool updateProgress = false)
         {
             _currentSubTask = subTask;
-            NotifyProgressChanged(updateProgress, subTask, subTask + " " + Resources.SubTask_Started);
+            NotifyProgressChanged(updateProgress, subTask, subTask + " " + Properties.Resources.SubTask_Started);
         }
 
         private void NotifySubTaskFinished(string subTask, bool updateProgress = true)
         {
-            NotifyProgressChanged(updateProgress, subTask, subTask + " " + Resources.SubTask_Finished);
+            NotifyProgressChanged(updateProgress, subTask, subTask + " " + Properties.Resources.SubTask_Finished);
         }
 
         private void NotifyProgressChanged(bool increment, string subTask, string verboseMessage, bool isVerboseMessageUpdate = false)
@@ -418,7 +418,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
             var timeRange = DataManagementHelper.CalculateAbsoluteUtcTimeRange(_purgeOptions.TimeRangeOptions, _purgeOptions.ExecutionTime);
             
             // The range is stored in UTC but shown in local time in the header.
-            var header = DataManagementHelper.GetLogReportHeader(_dataManagementService.PurgeOperations.DataManagementOperationName, timeRange.ToLocalTime(), Resources.LogReport_Purging);
+            var header = DataManagementHelper.GetLogReportHeader(_dataManagementService.PurgeOperations.DataManagementOperationName, timeRange.ToLocalTime(), Properties.Resources.LogReport_Purging);
             NotifyInformationGenerated(header);
 
             return header;

@@ -20,7 +20,7 @@ public class DataRepositoryJobLog : IDisposable
     /// </summary>
     private readonly StringBuilder m_stringBuilder = new();
 
-    public DataRepositoryJobLog(string fileName, bool appendToFileIfFileExists)
+    public DataRepositoryJobLog(string fileName, bool appendToFileIfFileExists = false)
     {
         m_fileName = fileName;
         m_appendToFileIfFileExists = appendToFileIfFileExists;
@@ -33,7 +33,7 @@ public class DataRepositoryJobLog : IDisposable
         }
     }
 
-    public void AppendLine(string text, bool displayDateAndProgressionPercentage, int progressionPercentage)
+    public void AppendLine(string text, bool displayDateAndProgressionPercentage = false, int progressionPercentage = 0)
     {
         //We want the log info to be identical at machine-level and at professional-level
         //for that reason we need to round down to the wanted DateTime precision (10000000 = seconds)
@@ -42,7 +42,7 @@ public class DataRepositoryJobLog : IDisposable
         // across levels.
         date = date.AddTicks(-(date.Ticks % TimeSpan.TicksPerSecond));
         m_stringBuilder.AppendLine(displayDateAndProgressionPercentage
-            ? string.Format(Resources.CopyJobFile_Date_Percentage_Log, date.ToLocalTime().TimeOfDay, progressionPercentage, text)
+            ? string.Format(Properties.Resources.CopyJobFile_Date_Percentage_Log, date.ToLocalTime().TimeOfDay, progressionPercentage, text)
             : text);
     }
 

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             // Reports the cancel at the current percentage without advancing it. DoWork checks the
             // token only between statistic reads.
-            NotifyProgressChanged(false, _currentSubTask, Resources.DataSummary_Cancelling);
+            NotifyProgressChanged(false, _currentSubTask, Properties.Resources.DataSummary_Cancelling);
             _cancellationTokenSource.Cancel();
 
             await Task.Delay(0).ConfigureAwait(false);
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                     // An IOException while creating the reader is reported as the repository being
                     // in use elsewhere. The original exception is only logged.
-                    throw new ApplicationException(Resources.Summary_RepositoryIsInUseElsewhere);
+                    throw new ApplicationException(Properties.Resources.Summary_RepositoryIsInUseElsewhere);
                 }
 
                 InitializeProgressCounters(dataRepositoryStatisticsReader.DataTypesToQuery);
@@ -172,11 +172,11 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 //
                 // Collect statistics from data repository
                 //
-                NotifySubTaskStarted(Resources.SummarySubTask_CollectingDataStatistics);
+                NotifySubTaskStarted(Properties.Resources.SummarySubTask_CollectingDataStatistics);
                 IEnumerable<Tuple<DataRepositoryContentIdentifier, DataType>> typesToQuery = dataRepositoryStatisticsReader.GetTypesToQuery();
 
-                var summary = new DataRepositorySummaryFlatFile(string.Format(Resources.DataManagementOperation_DataRepositorySummary, repository.Identifier.StartFilePath) + Environment.NewLine +
-                    string.Format(Resources.SummaryFile_SummaryTimeRangeFromTo, calculatedAbsoluteUtcTimeRange.Min.GetDateTimeText(TimestampTimeZone.DisplayTimeZone), calculatedAbsoluteUtcTimeRange.Max.GetDateTimeText(TimestampTimeZone.DisplayTimeZone)), string.Empty, string.Empty, typesToQuery, true);
+                var summary = new DataRepositorySummaryFlatFile(string.Format(Properties.Resources.DataManagementOperation_DataRepositorySummary, repository.Identifier.StartFilePath) + Environment.NewLine +
+                    string.Format(Properties.Resources.SummaryFile_SummaryTimeRangeFromTo, calculatedAbsoluteUtcTimeRange.Min.GetDateTimeText(), calculatedAbsoluteUtcTimeRange.Max.GetDateTimeText()), string.Empty, string.Empty, typesToQuery, true);
 
                 ISummaryStatistics statistic;
 
@@ -192,16 +192,16 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
                     summary.AddStatistic(statistic.ContentIdentifier, statistic.TotalItems, statistic.CountItems, statistic.FirstEntry, statistic.LastEntry);
 
-                    string verboseMessage = string.Format(Resources.CollectingStatistics_VerboseMessage, statistic.ContentIdentifier.Name, statistic.CountItems, statistic.TotalItems);
-                    NotifyProgressChanged(true, Resources.SummarySubTask_CollectingDataStatistics, verboseMessage);
+                    string verboseMessage = string.Format(Properties.Resources.CollectingStatistics_VerboseMessage, statistic.ContentIdentifier.Name, statistic.CountItems, statistic.TotalItems);
+                    NotifyProgressChanged(true, Properties.Resources.SummarySubTask_CollectingDataStatistics, verboseMessage);
                 }
 
-                NotifySubTaskFinished(Resources.SummarySubTask_CollectingDataStatistics);
+                NotifySubTaskFinished(Properties.Resources.SummarySubTask_CollectingDataStatistics);
 
                 //
                 // Collecting configuration information
                 //
-                NotifySubTaskStarted(Resources.SummarySubTask_CollectingConfigStatistics);
+                NotifySubTaskStarted(Properties.Resources.SummarySubTask_CollectingConfigStatistics);
                 IConfigurationReader configurationReader = repository.ConfigurationAccess.GetReader();
 
                 // The current configuration is always listed. Other configurations are listed only
@@ -224,17 +224,17 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 // fails.
                 summary.WriteSummaryToFile(summaryFilename);
 
-                NotifySubTaskFinished(Resources.SummarySubTask_CollectingConfigStatistics);
+                NotifySubTaskFinished(Properties.Resources.SummarySubTask_CollectingConfigStatistics);
 
                 //
                 // Advanced Statistics
                 //
                 if (_statisticsOptions.AdvancedStatisticsOptions.GenerateAdvancedStatistics)
                 {
-                    NotifySubTaskStarted(Resources.SummarySubTask_GeneratingAdvancedStatistics);
+                    NotifySubTaskStarted(Properties.Resources.SummarySubTask_GeneratingAdvancedStatistics);
                     dataRepositoryStatisticsReader.GenerateAdvancedStatistics();
 
-                    NotifySubTaskFinished(Resources.SummarySubTask_GeneratingAdvancedStatistics);
+                    NotifySubTaskFinished(Properties.Resources.SummarySubTask_GeneratingAdvancedStatistics);
                 }
             }
             catch (Exception ex)
@@ -275,12 +275,12 @@ namespace ch.AlraBex.Lantaria.DataManagement
         private void NotifySubTaskStarted(string subTask, bool updateProgress = false)
         {
             _currentSubTask = subTask;
-            NotifyProgressChanged(updateProgress, subTask, subTask + "..." + Resources.SubTask_Started);
+            NotifyProgressChanged(updateProgress, subTask, subTask + "..." + Properties.Resources.SubTask_Started);
         }
 
         private void NotifySubTaskFinished(string subTask, bool updateProgress = true)
         {
-            NotifyProgressChanged(updateProgress, subTask, subTask + "..." + Resources.SubTask_Finished);
+            NotifyProgressChanged(updateProgress, subTask, subTask + "..." + Properties.Resources.SubTask_Finished);
         }
 
         private void NotifyProgressChanged(bool increment, string subTask, string verboseMessage, bool isVerboseMessageUpdate = false)

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.DataManagement.Properties;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using Lantaria;
-using Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.DataManagement
 {
@@ -177,17 +176,17 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     {
                         fileWriter.WriteLine(m_additionnalHeader);
                     }
-                    fileWriter.WriteLine(Resources.SummaryFile_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion);
+                    fileWriter.WriteLine(Properties.Resources.SummaryFile_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion);
                     fileWriter.WriteLine(DataManagementHelper.GetLocalComputerTimestampDescription());
                     // DateTime.Now is local time and is not formatted through GetDateTimeText, so
                     // this line does not follow the UTC setting above.
-                    fileWriter.WriteLine(Resources.SummaryFile_CreationTime, DateTime.Now);
+                    fileWriter.WriteLine(Properties.Resources.SummaryFile_CreationTime, DateTime.Now);
 
                     if (!String.IsNullOrEmpty(m_operationDescription))
                     {
                         fileWriter.WriteLine(m_operationDescription);
                     }
-                    WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingMeasurementData);
+                    WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingMeasurementData);
 
                     // These types form the state and reference section; every other DataType,
                     // including Event, counts as measurement data.
@@ -234,7 +233,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     }
                     fileWriter.Write(Environment.NewLine);
 
-                    WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingStateAndRefData);
+                    WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingStateAndRefData);
 
                     // Unlike the measurement section, this one is explicitly ordered by the
                     // DataType enum value, then by name.
@@ -287,7 +286,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 throw new ArgumentNullException("fileWriter");
             }
 
-            WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingConfiguration);
+            WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingConfiguration);
             // Newest activation first.
             var configurationInformationLines = m_configurations.OrderByDescending(c => c.Configuration.ActivationDate);
 
@@ -297,13 +296,13 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 var prefix = string.Format("- {0} (rev. {1})", config.ConfigurationName, config.Configuration.Revision);
                 if (config.IsActiveConfiguration)
                 {
-                    prefix += " " + Resources.Word_Active;
+                    prefix += " " + Properties.Resources.Word_Active;
                 }
 
                 // The active configuration has no real end of validity, so its deactivation column
                 // shows the not-applicable text instead of a date.
                 fileWriter.WriteLine(m_statisticLineFormatToUse, prefix, config.TotalCount, config.CurrentCount, config.Configuration.ActivationDate.GetDateTimeText(), 
-                    config.IsActiveConfiguration ? Resources.NotApplicable : config.Configuration.DeactivationDate.GetDateTimeText());
+                    config.IsActiveConfiguration ? Properties.Resources.NotApplicable : config.Configuration.DeactivationDate.GetDateTimeText());
             }
         }
 
@@ -321,8 +320,8 @@ namespace ch.AlraBex.Lantaria.DataManagement
             }
 
             fileWriter.Write(Environment.NewLine);
-            fileWriter.WriteLine(m_statisticLineFormatToUse, dataType, Resources.SummaryFile_HeadingTotal, Resources.SummaryFile_HeadingCount,
-                Resources.SummaryFile_HeadingFirstEntry, Resources.SummaryFile_HeadingLastEntry);
+            fileWriter.WriteLine(m_statisticLineFormatToUse, dataType, Properties.Resources.SummaryFile_HeadingTotal, Properties.Resources.SummaryFile_HeadingCount,
+                Properties.Resources.SummaryFile_HeadingFirstEntry, Properties.Resources.SummaryFile_HeadingLastEntry);
 
             // The caller-supplied sub-heading row appears only when both headings are non-empty.
             if (!String.IsNullOrEmpty(m_countHeading) && !String.IsNullOrEmpty(m_totalHeading))

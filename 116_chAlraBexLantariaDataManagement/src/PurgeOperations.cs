@@ -21,7 +21,7 @@ public sealed class PurgeOperations : IPurgeOperations
 {
     private readonly ILantariaDataManagementService _dataManagementService;
     private readonly IEnumerable<IDataManagementPlugin> _plugins;
-    public string DataManagementOperationName => Resources.Purge_Name;
+    public string DataManagementOperationName => Properties.Resources.Purge_Name;
 
     internal PurgeOperations(ILantariaDataManagementService dataManagementService, IEnumerable<IDataManagementPlugin> plugins)
     {

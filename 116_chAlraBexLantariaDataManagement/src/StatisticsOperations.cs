@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 {
     public sealed class StatisticsOperations : IStatisticsOperations
     {
-        public string DataManagementOperationName => Resources.Summary_Name;
+        public string DataManagementOperationName => Properties.Resources.Summary_Name;
 
         private readonly IEnumerable<IDataManagementPlugin> _plugins;
         private readonly ILantariaDataManagementService _dataManagementService;

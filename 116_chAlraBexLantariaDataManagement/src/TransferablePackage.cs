@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
     {
         public abstract DataRepositoryContentIdentifier Identifier { get; protected set; }
         public abstract bool HasData { get; }
-        public abstract IEnumerable<(LantariaConfigurationIdentifier, int)> ConfigurationRevisions { get; protected set; }
+        public abstract IEnumerable<(LantariaConfigurationIdentifier identifier, int revision)> ConfigurationRevisions { get; protected set; }
         public abstract int PackageContentsCount { get; }
         public abstract DateTime? FirstEntry { get; protected set; }
         public abstract DateTime? LastEntry { get; protected set; }

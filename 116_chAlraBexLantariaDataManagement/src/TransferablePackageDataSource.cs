@@ -12,7 +12,7 @@ public abstract class TransferablePackageDataSource<T> where T : TransferablePac
     public abstract int ItemsCount { get; protected set; }
     public abstract DateTime? FirstEntry { get; protected set; }
     public abstract DateTime? LastEntry { get; protected set; }
-    public abstract IEnumerable<(LantariaConfigurationIdentifier, int)> ConfigurationRevisions { get; protected set; }
+    public abstract IEnumerable<(LantariaConfigurationIdentifier identifier, int revision)> ConfigurationRevisions { get; protected set; }
 
     /// <summary>
     /// Writes the data for the given package into output.

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
 
             // An unparsable amplitude becomes a FormatException whose message ends with the
             // offending cell text.
-            throw new FormatException(Resources.ExceptionMessageInvalidMagnitudeFormat + splitLine[m_csvIndexAmplitude]);
+            throw new FormatException(Properties.Resources.ExceptionMessageInvalidMagnitudeFormat + splitLine[m_csvIndexAmplitude]);
         }
 
         public DateTime ExtractTimestamp(string[] splitLine)

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Properties;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.TimeDisplay;
-using ch.AlraBex.Lantaria.Framework;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Summary
 {
@@ -26,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
         /// </summary>
         private const string STATISTIC_LINE_FORMAT_WITHOUT_TOTALS = "{0,-40}\t{2,20}\t{3,-20}\t{4,-20}";
 
-        public DataRepositorySummaryFlatFile(string operationDescription, string totalHeading, string countHeading, IEnumerable<Tuple<DataRepositoryContentIdentifier, DataType>> dataTypes, bool shouldIncludeTotals)
+        public DataRepositorySummaryFlatFile(string operationDescription, string totalHeading, string countHeading, IEnumerable<Tuple<DataRepositoryContentIdentifier, DataType>> dataTypes, bool shouldIncludeTotals = true)
         {
             // Ordering by a bool puts false first, so every non-Event type comes before Event
             // types, and each group is sorted by name. Add throws if two items share the same
@@ -83,7 +82,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                     WriteSummarySection(fileWriter);
 
                     // Measurement Data
-                    WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingMeasurementData);
+                    WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingMeasurementData);
 
                     // Undefined, State and GeneralInformations go in the state and reference
                     // section. Every other type counts as measurement data.
@@ -96,7 +95,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                     fileWriter.Write(Environment.NewLine);
 
                     // State and reference data
-                    WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingStateAndRefData);
+                    WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingStateAndRefData);
                     WriteSectionStatistics(fileWriter, statisticStatesAndAnalysisParameters);
                     WriteStatistics(fileWriter, statisticStatesAndAnalysisParameters);
                     fileWriter.Write(Environment.NewLine);
@@ -118,7 +117,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 throw new ArgumentNullException("fileWriter");
             }
 
-            WriteSectionHeader(fileWriter, Resources.SummaryFile_HeadingConfiguration);
+            WriteSectionHeader(fileWriter, Properties.Resources.SummaryFile_HeadingConfiguration);
             // Newest activation first.
             foreach (var cs in Configurations.OrderByDescending(c => c.Configuration.ActivationDate))
             {
@@ -127,12 +126,12 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 {
                     // The opening parenthesis is added without a closing one, so the active
                     // configuration's name reads as "name:rev (Active".
-                    configurationName += @" (" + Resources.Word_Active;
+                    configurationName += @" (" + Properties.Resources.Word_Active;
                 }
 
                 fileWriter.WriteLine(_statisticLineFormatToUse,
-                    configurationName, cs.TotalCount, cs.CurrentCount, cs.Configuration.ActivationDate.GetDateTimeText(TimestampTimeZone.AsSiteTimeZone),
-                    cs.IsActiveConfiguration ? Resources.NotApplicable : cs.Configuration.DeactivationDate.GetDateTimeText(TimestampTimeZone.AsSiteTimeZone));
+                    configurationName, cs.TotalCount, cs.CurrentCount, cs.Configuration.ActivationDate.GetDateTimeText(TimestampTimeZone.SiteTime),
+                    cs.IsActiveConfiguration ? Properties.Resources.NotApplicable : cs.Configuration.DeactivationDate.GetDateTimeText(TimestampTimeZone.SiteTime));
             }
         }
 
@@ -144,7 +143,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             }
 
             fileWriter.Write(Environment.NewLine);
-            fileWriter.WriteLine(_statisticLineFormatToUse, dataType, Resources.SummaryFile_HeadingTotal, Resources.SummaryFile_HeadingCount, Resources.SummaryFile_HeadingFirstEntry, Resources.SummaryFile_HeadingLastEntry);
+            fileWriter.WriteLine(_statisticLineFormatToUse, dataType, Properties.Resources.SummaryFile_HeadingTotal, Properties.Resources.SummaryFile_HeadingCount, Properties.Resources.SummaryFile_HeadingFirstEntry, Properties.Resources.SummaryFile_HeadingLastEntry);
             // The extra sub-heading row is written only when both headings are non-empty.
             if (!string.IsNullOrEmpty(_countHeading) && !string.IsNullOrEmpty(_totalHeading))
             {
@@ -154,9 +153,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
 
         private void WriteSummarySection(TextWriter fileWriter)
         {
-            fileWriter.WriteLine(Resources.SummaryFile_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion);
+            fileWriter.WriteLine(Properties.Resources.SummaryFile_CymeDorVersion, LantariaEnvironment.Instance.InformationalVersion);
             fileWriter.WriteLine(DataManagementHelper.GetLocalComputerTimestampDescription());
-            fileWriter.WriteLine(Resources.SummaryFile_CreationTime, DateTime.Now);
+            fileWriter.WriteLine(Properties.Resources.SummaryFile_CreationTime, DateTime.Now);
             if (!string.IsNullOrEmpty(OperationDescription))
             {
                 fileWriter.WriteLine(OperationDescription);
@@ -175,16 +174,16 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             var firstEntryTimestamp = statistics.Select(s => s.Value.FirstTimestamp).Where(t => t.HasValue).Min();
             var lastEntryTimestamp = statistics.Select(s => s.Value.LastTimestamp).Where(t => t.HasValue).Max();
 
-            fileWriter.WriteLine(_statisticLineFormatToUse, string.Empty, totalCountOfEntriesInRepository, totalCountOfEntriesMatchingConfiguration, firstEntryTimestamp.HasValue ? firstEntryTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone) : string.Empty, 
-                lastEntryTimestamp.HasValue ? lastEntryTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone) : string.Empty);
+            fileWriter.WriteLine(_statisticLineFormatToUse, string.Empty, totalCountOfEntriesInRepository, totalCountOfEntriesMatchingConfiguration, firstEntryTimestamp.HasValue ? firstEntryTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime) : string.Empty, 
+                lastEntryTimestamp.HasValue ? lastEntryTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime) : string.Empty);
         }
 
         private void WriteStatistics(TextWriter fileWriter, IEnumerable<KeyValuePair<DataRepositoryContentIdentifier, DataTypeStatistic>> statistics)
         {
             foreach (var s in statistics)
             {
-                var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone);
-                var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone);
+                var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
+                var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
 
                 fileWriter.WriteLine(_statisticLineFormatToUse, s.Key.Name, s.Value.TotalCount, s.Value.CurrentCount, firstTimestamp, lastTimestamp);
             }

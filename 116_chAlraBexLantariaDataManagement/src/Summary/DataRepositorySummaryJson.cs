@@ -6,7 +6,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.TimeDisplay;
-using ch.AlraBex.Lantaria.Framework;
 using Newtonsoft.Json;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Summary
@@ -122,8 +121,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
         {
             foreach (var s in statistics)
             {
-                var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone);
-                var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.AsSiteTimeZone);
+                var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
+                var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
 
                 // The total is always passed as 0 here, unlike the flat file, which writes the
                 // collected TotalCount.

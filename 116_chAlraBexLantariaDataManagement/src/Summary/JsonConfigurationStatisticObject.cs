@@ -36,19 +36,19 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             TotalCount = configuration.TotalCount;
             CurrentCount = configuration.CurrentCount;
 
-            FirstEntry = configuration.Configuration.ActivationDate.GetDateTimeText(TimestampTimeZone.Utc);
+            FirstEntry = configuration.Configuration.ActivationDate.GetDateTimeText(TimestampTimeZone.UtcTime);
             // An active configuration has no deactivation date yet, so the not-applicable text is
             // written instead of a timestamp.
             LastEntry = configuration.IsActiveConfiguration
-                ? Resources.NotApplicable
-                : configuration.Configuration.DeactivationDate.GetDateTimeText(TimestampTimeZone.Utc);
+                ? Properties.Resources.NotApplicable
+                : configuration.Configuration.DeactivationDate.GetDateTimeText(TimestampTimeZone.UtcTime);
             IsConfigurationActive = configuration.IsActiveConfiguration;
             // For example, a configuration "Main" at revision 3 gives "Main - Rev 3", followed by
             // the active word when it is the active one.
             Name = $@"{configuration.ConfigurationName} - Rev {configuration.Configuration.Revision}";
             if (IsConfigurationActive)
             {
-                Name += $@" {Resources.Word_Active}";
+                Name += $@" {Properties.Resources.Word_Active}";
             }
         }
     }

@@ -43,8 +43,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             CurrentCount = currentCount;
             // With no timestamps at all, both FirstEntry and LastEntry become empty strings rather
             // than null.
-            FirstEntry = min?.GetDateTimeText(TimestampTimeZone.Utc) ?? string.Empty;
-            LastEntry = max?.GetDateTimeText(TimestampTimeZone.Utc) ?? string.Empty;
+            FirstEntry = min?.GetDateTimeText(TimestampTimeZone.UtcTime) ?? string.Empty;
+            LastEntry = max?.GetDateTimeText(TimestampTimeZone.UtcTime) ?? string.Empty;
         }
     }
 }

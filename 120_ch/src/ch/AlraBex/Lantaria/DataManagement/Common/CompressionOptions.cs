@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
     /// PersistanceDefinition.
     /// </summary>
     [ProtoContract]
-    public sealed class CompressionOptions : IDefinedObject
+    public sealed partial class CompressionOptions : IDefinedObject
     {
         private static readonly Logger _logger;
 

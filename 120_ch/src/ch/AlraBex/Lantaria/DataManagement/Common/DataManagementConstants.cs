@@ -1,7 +1,7 @@
 // ReSharper disable once CheckNamespace
 namespace ch.AlraBex.Lantaria.DataManagement.Common
 {
-    public static class DataManagementConstants
+    public static partial class DataManagementConstants
     {
         /// <summary>
         /// These are static fields that anyone can assign, not const. Log header lines use them as

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Copy
 
       DataRepositoryContentIdentifier Identifier { get; }
 
-      IEnumerable<(LantariaConfigurationIdentifier, int)> ConfigurationRevisions { get; }
+      IEnumerable<(LantariaConfigurationIdentifier identifier, int revision)> ConfigurationRevisions { get; }
 
       DateTime? FirstEntry { get; }
 

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataManagement.Common
+{
+	public static partial class DataManagementConstants
+	{
+		public static string TemporaryDownloadFolderName = "TemporaryDownload";
+	}
+}
