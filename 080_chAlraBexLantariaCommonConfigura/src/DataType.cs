@@ -14,5 +14,6 @@ public enum DataType
 	Event,
 	State,
 	Rotor,
-	WaveformPoint
+	WaveformPoint,
+	GeneralInformations
 }

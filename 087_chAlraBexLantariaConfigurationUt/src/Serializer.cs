@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils
 {
-	public static class Serializer
+	public static partial class Serializer
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger("Configuration.Utils.Serializer");
 

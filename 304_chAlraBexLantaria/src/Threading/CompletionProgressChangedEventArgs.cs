@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Threading;
 /// Completion arrives as a progress event at 100 percent, carrying an error message or a cancel
 /// flag.
 /// </summary>
-public class CompletionProgressChangedEventArgs : ProgressChangedEventArgs
+public partial class CompletionProgressChangedEventArgs : ProgressChangedEventArgs
 {
     public string ErrorMessage { get; set; }
     public bool Cancelled { get; set; }
