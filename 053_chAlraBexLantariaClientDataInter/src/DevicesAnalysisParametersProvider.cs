@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
 			configurationNodeParameterItems[item.DefinitionId] = item;
 			AnalysisParameterItemChanged?.Invoke(this, new EventArgs<AnalysisParameterItemChangedNotification>(
 				new AnalysisParameterItemChangedNotification(
-					parameterItemExisted ? LantariaItemNotificationType.Modified : LantariaItemNotificationType.Added,
+					parameterItemExisted ? LantariaItemNotificationType.Update : LantariaItemNotificationType.Addition,
 					item.ConfigurationNodeId,
 					item.DefinitionId,
 					item)));
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
 				configurationNodeParameterItems.Remove(item.DefinitionId);
 				AnalysisParameterItemChanged?.Invoke(this, new EventArgs<AnalysisParameterItemChangedNotification>(
 					new AnalysisParameterItemChangedNotification(
-						LantariaItemNotificationType.Removed,
+						LantariaItemNotificationType.Deletion,
 						item.ConfigurationNodeId,
 						item.DefinitionId,
 						item)));

@@ -251,11 +251,11 @@ public partial class AnalysisParameterManager : IAnalysisParameterManager, IDisp
         
         switch (notification.ModificationType)
         {
-            case LantariaItemNotificationType.ItemAdded:
-            case LantariaItemNotificationType.ItemUpdated:
+            case LantariaItemNotificationType.Addition:
+            case LantariaItemNotificationType.Update:
                 itemsDic[notification.ConfigurationNodeId] = item;
                 return true;
-            case LantariaItemNotificationType.ItemRemoved:
+            case LantariaItemNotificationType.Deletion:
                 return false;
             default:
                 // Any other modification type throws to the provider's event raiser while the

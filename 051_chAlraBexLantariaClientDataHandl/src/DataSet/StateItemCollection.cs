@@ -265,24 +265,24 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
                         if (UpdateRequired(item, existingItem))
                         {
                             _items[item.Identifier] = item;
-                            notifications.Add((LantariaItemNotificationType.Updated, item));
+                            notifications.Add((LantariaItemNotificationType.Update, item));
                         }
                     }
                     else
                     {
                         _items.Add(item.Identifier, item);
-                        notifications.Add((LantariaItemNotificationType.Added, item));
+                        notifications.Add((LantariaItemNotificationType.Addition, item));
                     }
                 }
 
                 // Trimming runs only when new identifiers were inserted, because updates alone
                 // never grow the buffer.
-                if (notifications.Any(n => n.Item1 == LantariaItemNotificationType.Added))
+                if (notifications.Any(n => n.Item1 == LantariaItemNotificationType.Addition))
                 {
                     Clean(out var removedItems);
                     // Evictions are added after all Added and Updated entries, so they are raised
                     // last.
-                    removedItems.ForEach(removedItem => notifications.Add((LantariaItemNotificationType.Removed, removedItem)));
+                    removedItems.ForEach(removedItem => notifications.Add((LantariaItemNotificationType.Deletion, removedItem)));
                 }
             }
             finally
@@ -290,8 +290,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
                 _itemsLock.ExitWriteLock();
             }
 
-            var addedItemNotifications = notifications.Where(n => n.Item1 == LantariaItemNotificationType.Added);
-            var removedItemNotifications = notifications.Where(n => n.Item1 == LantariaItemNotificationType.Removed);
+            var addedItemNotifications = notifications.Where(n => n.Item1 == LantariaItemNotificationType.Addition);
+            var removedItemNotifications = notifications.Where(n => n.Item1 == LantariaItemNotificationType.Deletion);
             if (addedItemNotifications.Any() && removedItemNotifications.Any())
             {
                 // These are records that were added and then evicted within the same batch,
@@ -318,13 +318,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
             {
                 switch (notification.Item1)
                 {
-                    case LantariaItemNotificationType.Added:
+                    case LantariaItemNotificationType.Addition:
                         NotifyItemsAdded([notification.Item2], eventType);
                         break;
-                    case LantariaItemNotificationType.Updated:
+                    case LantariaItemNotificationType.Update:
                         NotifyItemsUpdated([notification.Item2], eventType);
                         break;
-                    case LantariaItemNotificationType.Removed:
+                    case LantariaItemNotificationType.Deletion:
                         NotifyItemsRemoved([notification.Item2]);
                         break;
                     default:

@@ -555,13 +555,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 									// then discarded because the list lives inside the try block.
 									switch (eventItemNotification.NotificationInformation.NotificationType)
 									{
-										case LantariaItemNotificationType.Added:
+										case LantariaItemNotificationType.Addition:
 											{
 												eventOk = MatchConstraints(eventItemNotification.Item);
 												break;
 											}
-										case LantariaItemNotificationType.Updated:
-										case LantariaItemNotificationType.Removed:
+										case LantariaItemNotificationType.Update:
+										case LantariaItemNotificationType.Deletion:
 											eventOk = true;
 											break;
 										default:

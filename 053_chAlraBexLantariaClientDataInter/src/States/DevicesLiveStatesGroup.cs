@@ -229,7 +229,7 @@ public class DevicesLiveStatesGroup : ILiveStatesGroup
 			if (!_statesByDataEntityIdentifier.ContainsKey(entityId))
 			{
 				_statesByDataEntityIdentifier.Add(entityId, newStateItem);
-				notify = () => NotifyState(newStateItem, LantariaItemNotificationType.New, isStateChange: true);
+				notify = () => NotifyState(newStateItem, LantariaItemNotificationType.Addition, isStateChange: true);
 			}
 			else
 			{
@@ -251,7 +251,7 @@ public class DevicesLiveStatesGroup : ILiveStatesGroup
 					notify = delegate
 					{
 						NotifyState(currentStateItem, LantariaItemNotificationType.Update, isStateChange: true);
-						NotifyState(newStateItem, LantariaItemNotificationType.New, isStateChange: true);
+						NotifyState(newStateItem, LantariaItemNotificationType.Addition, isStateChange: true);
 					};
 				}
 			}

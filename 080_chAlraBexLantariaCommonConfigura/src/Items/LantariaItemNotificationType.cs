@@ -11,22 +11,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items
       Addition,
       Update,
       Deletion,
-      ExpiredAdded,
-      Added = Addition,
-      Add = Addition,
-      ItemAdded = Addition,
-      New = Addition,
-      Created = Addition,
-      Updated = Update,
-      Changed = Update,
-      Modified = Update,
-      Modify = Update,
-      ItemModified = Update,
-      ItemUpdated = Update,
-      Removed = Deletion,
-      Remove = Deletion,
-      Deleted = Deletion,
-      Delete = Deletion,
-      ItemRemoved = Deletion
+      ExpiredAdded
    }
 }

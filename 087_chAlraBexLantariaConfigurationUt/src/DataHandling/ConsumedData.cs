@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
             switch (stateItemNotification.NotificationInformation.NotificationType)
             {
                 // Added passes when either the begin or the end matches the rounded batch time.
-                case LantariaItemNotificationType.Added:
+                case LantariaItemNotificationType.Addition:
                     if (stateItemNotification.Item.TimeStampBegin != roundedTimeStamp &&
                         stateItemNotification.Item.TimeStampEnd != roundedTimeStamp)
                     {
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                     }
                     break;
                 // Removed notifications carry no timestamp requirement.
-                case LantariaItemNotificationType.Removed:
+                case LantariaItemNotificationType.Deletion:
                     break;
                 default:
                     // Any other notification type is rejected even if its timestamps match.

@@ -688,13 +688,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                                     // A notification whose type is the enum default is treated
                                     // like Created, so an item with no explicit type still
                                     // replaces the cached value.
-                                    case LantariaItemNotificationType.Created:
+                                    case LantariaItemNotificationType.Addition:
                                     {
                                         _itemCache[eventItem.EntityIdentifier] = eventItem;
                                         break;
                                     }
 
-                                    case LantariaItemNotificationType.Removed:
+                                    case LantariaItemNotificationType.Deletion:
                                     {
                                         // Only the cached item with the same item identifier is
                                         // dropped; a Removed notification for an older item leaves
@@ -738,13 +738,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                             {
                                 switch (stateItemNotification.NotificationInformation.NotificationType)
                                 {
-                                    case LantariaItemNotificationType.Created:
+                                    case LantariaItemNotificationType.Addition:
                                     {
                                         _itemCache[stateItem.EntityIdentifier] = stateItem;
                                         break;
                                     }
 
-                                    case LantariaItemNotificationType.Removed:
+                                    case LantariaItemNotificationType.Deletion:
                                     {
                                         if (_itemCache.TryGetValue(stateItem.EntityIdentifier, out var cachedItem)
                                             && cachedItem is ILantariaStateItem cachedState
@@ -800,7 +800,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                         // A cached event or state is always resent as a Created notification,
                         // since the cache only keeps items whose last notification was not a
                         // removal.
-                        consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Created),
+                        consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition),
                                                                        lastEventItem));
                         break;
 
@@ -808,7 +808,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                         // States are stamped with their end time, while data and events use their
                         // own time stamp.
                         consumedData = new ConsumedData(lastStateItem.TimeStampEnd, DataProvider.Identifier, DataCreationFlag.StandardRateData);
-                        consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Created, true),
+                        consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, true),
                                                                        lastStateItem));
                         break;
                 }

@@ -236,11 +236,11 @@ public class ItemsSynchronizer : IDisposable
             DateTime dataNotificationTimeStamp;
             switch (stateItemNotification.NotificationInformation.NotificationType)
             {
-                case LantariaItemNotificationType.Added:
+                case LantariaItemNotificationType.Addition:
                     dataNotificationTimeStamp = stateItemNotification.Item.TimeStampBegin;
                     break;
-                case LantariaItemNotificationType.Modified:
-                case LantariaItemNotificationType.Removed:
+                case LantariaItemNotificationType.Update:
+                case LantariaItemNotificationType.Deletion:
                     dataNotificationTimeStamp = stateItemNotification.Item.TimeStampEnd;
                     break;
                 default:

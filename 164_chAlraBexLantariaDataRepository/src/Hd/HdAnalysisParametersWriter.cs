@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                     // Stays Added unless an existing item with the same DefinitionId is found
                     // below, which turns it into Replaced.
-                    notificationType = LantariaItemNotificationType.Added;
+                    notificationType = LantariaItemNotificationType.Addition;
                     IHdFileMapping fileMapping;
                     // An existing mapping means the node already has a file; its whole content is
                     // rebuilt from the new item plus every stored item with a different
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                             _analysisParametersFilesMapping.RemoveMapping(item.ConfigurationNodeId);
                         }
-                        notificationItemChanged = new AnalysisParameterItemChangedNotification(LantariaItemNotificationType.Removed, item.ConfigurationNodeId, item.DefinitionId, item);
+                        notificationItemChanged = new AnalysisParameterItemChangedNotification(LantariaItemNotificationType.Deletion, item.ConfigurationNodeId, item.DefinitionId, item);
                     }
 
 

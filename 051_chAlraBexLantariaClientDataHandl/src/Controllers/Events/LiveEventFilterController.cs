@@ -235,8 +235,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
 			{
 				switch (notificationGroup.Key)
 				{
-					case LantariaItemNotificationType.New:
-					case LantariaItemNotificationType.Changed:
+					case LantariaItemNotificationType.Addition:
+					case LantariaItemNotificationType.Update:
 					{
 						lock (m_eventCollection)
 						{
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
 
 						break;
 					}
-					case LantariaItemNotificationType.Deleted:
+					case LantariaItemNotificationType.Deletion:
 					{
 						var deletedIdentifiers = notificationGroup.Select(n => n.Item.Identifier).ToList();
 						lock (m_eventCollection)

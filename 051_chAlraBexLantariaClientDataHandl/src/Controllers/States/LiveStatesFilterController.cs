@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
                     {
                         switch (item.Key)
                         {
-                            case LantariaItemNotificationType.Add:
+                            case LantariaItemNotificationType.Addition:
                                 // An empty state value list means no value filter, so every item
                                 // passes.
                                 if (m_statesFilter.StateValuesCriterion.StateValues.Any())
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
                                 m_stateItemCollection.SetRange(from n in item
                                                                select n.Item, EventType.Live);
                                 break;
-                            case LantariaItemNotificationType.Delete:
+                            case LantariaItemNotificationType.Deletion:
                                 {
                                     List<ILantariaStateItemIdentifier> deletedIdentifiers;
                                     // Deletes use the value filter too; removing an item that is

@@ -157,8 +157,8 @@ internal class StatesSubFilterControllerLive : ISubStatesFilterController {
         try {
             foreach (var stateNotification in states) {
                 switch (stateNotification.NotificationInformation.NotificationType) {
-                    case LantariaItemNotificationType.Changed:
-                    case LantariaItemNotificationType.Added:
+                    case LantariaItemNotificationType.Update:
+                    case LantariaItemNotificationType.Addition:
                         // An empty value list means no filtering by value. Otherwise only items
                         // whose StateValue is listed are set or removed. Removals for unlisted
                         // values are ignored.
@@ -173,7 +173,7 @@ internal class StatesSubFilterControllerLive : ISubStatesFilterController {
 
                         break;
 
-                    case LantariaItemNotificationType.Removed:
+                    case LantariaItemNotificationType.Deletion:
                         if (_statesFilter.StateValuesCriterion.StateValues.Any()) {
                             if (_statesFilter.StateValuesCriterion.StateValues.Contains(stateNotification.Item.StateValue)) {
                                 _stateItemCollection.Remove(stateNotification.Item);

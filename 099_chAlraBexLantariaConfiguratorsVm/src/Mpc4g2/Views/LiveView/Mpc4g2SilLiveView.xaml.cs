@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView
                 var notificationType = notification.NotificationInformation.NotificationType;
                 // Only New and Update notifications change Status. Any other type keeps the last
                 // value shown.
-                if (notificationType == LantariaItemNotificationType.New || notificationType == LantariaItemNotificationType.Update)
+                if (notificationType == LantariaItemNotificationType.Addition || notificationType == LantariaItemNotificationType.Update)
                 {
                     if (notification.Item.EntityIdentifier.DefinitionId.Equals(Mpc4g2StatusDefinitionProvider.DeviceStatus.ProtectionConfigurationStatus.Id))
                     {

@@ -78,7 +78,7 @@ namespace Braincase.RalroRen.Database
 
         public LantariaItemNotificationType Write(IAnalysisParameterItem item)
         {
-            return LantariaItemNotificationType.Changed;
+            return LantariaItemNotificationType.Update;
         }
         /// <summary>
         /// The adapter is chosen by item.Type, so an unregistered type throws KeyNotFoundException.

@@ -466,8 +466,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.DigitalS
                 {
                     // Remove notifications and any other types are ignored, so the last shown
                     // value stays until the watcher is restarted.
-                    case LantariaItemNotificationType.Add:
-                    case LantariaItemNotificationType.Modify:
+                    case LantariaItemNotificationType.Addition:
+                    case LantariaItemNotificationType.Update:
                         {
                             if (notification.Item.EntityIdentifier.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.DsiStatus.TripMultiplyDefinition.Id))
                             {

@@ -190,8 +190,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.LiveView.RelayStat
                 // Only Added and Changed carry a new value. Other notification types leave the
                 // last stored value in place.
                 switch (notification.NotificationInformation.NotificationType) {
-                    case LantariaItemNotificationType.Added:
-                    case LantariaItemNotificationType.Changed: {
+                    case LantariaItemNotificationType.Addition:
+                    case LantariaItemNotificationType.Update: {
                         // Neue Werte sind verfügbar
                         if (notification.Item.EntityIdentifier.DefinitionId.Equals(
                             Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id)) {

@@ -335,13 +335,13 @@ namespace ch.AlraBex.Launcher.Dialogs
                 {
                     switch (notification.NotificationInformation.NotificationType)
                     {
-                        case LantariaItemNotificationType.Add:
+                        case LantariaItemNotificationType.Addition:
                             AddEvent(notification.Item, addedEvents, updatedEvents, removedEvents);
                             break;
                         case LantariaItemNotificationType.Update:
                             UpdateEvent(notification.Item, updatedEvents);
                             break;
-                        case LantariaItemNotificationType.Remove:
+                        case LantariaItemNotificationType.Deletion:
                             RemoveEvent(notification.Item.Identifier, addedEvents, updatedEvents, removedEvents);
                             break;
                         default:

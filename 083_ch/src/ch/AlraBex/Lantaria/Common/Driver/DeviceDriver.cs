@@ -308,7 +308,7 @@ public abstract class DeviceDriver : IDeviceDriver, IDataConsumerController
             var now = LantariaEnvironment.Instance.Now;
             ConsumedData consumedData = new(now, Identifier, DataCreationFlag.StandardRateData);
             LantariaSystemGeneratedEventItem systemGeneratedEventItem = new(eventEntity, now, now, eventComment);
-            EventItemNotification eventItemNotification = new(new EventItemNotificationInformation(LantariaItemNotificationType.Added), systemGeneratedEventItem);
+            EventItemNotification eventItemNotification = new(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), systemGeneratedEventItem);
             consumedData.AddItem(eventItemNotification);
             _dataProviderEntityControllers.ProvideData(consumedData);
         }
@@ -519,7 +519,7 @@ public abstract class DeviceDriver : IDeviceDriver, IDataConsumerController
             var now = LantariaEnvironment.Instance.Now;
             // The event and the state share the same timestamp and are sent together in one live
             // consumed data, which goes through alarm handling like other live data.
-            var eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Added),
+            var eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition),
                 new LantariaSystemGeneratedEventItem(eventEntity, now, Device.Name));
             var states = _statesItemsCreator.CreateStates(_stateEntityDeviceConnection.Identifier, stateValue, now);
             ConsumedData consumedData = new(now, Identifier, DataCreationFlag.StandardRateData);

@@ -914,7 +914,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
                 case LantariaItemNotificationType.InsertedAsRemoved:
                     RemoveLine(args.Data.Item);
                     break;
-                case LantariaItemNotificationType.Updated:
+                case LantariaItemNotificationType.Update:
                     UpdateLine(args.Data.Item);
                     break;
             }

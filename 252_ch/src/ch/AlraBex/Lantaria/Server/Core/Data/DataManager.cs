@@ -427,7 +427,7 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
             // The event is sent as full data under this manager's own handler identifier, with the
             // same timestamp used for its start and end.
             var consumedData = new ConsumedData(eventTimestamp, Identifier, DataCreationFlag.Full);
-            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Updated),
+            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                                            new LantariaSystemGeneratedEventItem(eventEntity, eventTimestamp, eventTimestamp, eventComment)));
 
             _dataProviderEntityControllers.ProvideData(consumedData);

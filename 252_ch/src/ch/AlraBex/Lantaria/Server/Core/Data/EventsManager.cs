@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
       {
         if (activeEventEntity.IsUsed)
         {
-          var notificationItem = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.New), newItem);
+          var notificationItem = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), newItem);
           // The caller's event timestamp, not the server time, keys the data sent downstream.
           ConsumedData consumedData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.CalculatedValue);
           consumedData.AddItem(notificationItem);
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
       });
 
 
-      ProvideData(eventItems, LantariaItemNotificationType.Delete);
+      ProvideData(eventItems, LantariaItemNotificationType.Deletion);
     }
 
     public void RegisterDataConsumer(IDataConsumer dataConsumer)

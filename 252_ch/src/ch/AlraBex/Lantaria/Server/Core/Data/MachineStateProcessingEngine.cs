@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
           // name.
           if (m_lastStateValue != null && !m_lastStateValue.Equals(machineStateValue))
           {
-            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Updated),
+            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                                            new LantariaSystemGeneratedEventItem(m_eventEntity,
                                                                                            consumedData.TimeStamp,
                                                                                            new[]

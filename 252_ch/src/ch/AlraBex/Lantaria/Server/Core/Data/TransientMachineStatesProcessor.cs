@@ -355,24 +355,24 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
 
         private void AddAddedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData)
         {
-            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.New, true), item));
+            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, true), item));
         }
 
         private void AddUpdatedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData, bool changed)
         {
-            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Updated, changed), item));
+            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, changed), item));
         }
 
         private void AddDeletedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData)
         {
             // A deleted item is sent closed, at the sample time if it was still open, so the
             // notification always carries an end timestamp.
-            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Deleted, true), item.IsClosed ? item : item.GetClosedState(consumedData.TimeStamp.RoundAtMillisecond())));
+            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Deletion, true), item.IsClosed ? item : item.GetClosedState(consumedData.TimeStamp.RoundAtMillisecond())));
         }
 
         private void AddAddedEventToConsumedData(ILantariaEventItem item, IConsumedData consumedData)
         {
-            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.New), item));
+            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), item));
         }
     }
 }

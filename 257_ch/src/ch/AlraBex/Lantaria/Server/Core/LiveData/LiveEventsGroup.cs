@@ -384,15 +384,15 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
                                     var notName = lantariaEventItemNotification.NotificationInformation.NotificationType;
                                     switch (notName)
                                     {
-                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.ItemAdded:
+                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.Addition:
                                             lock (_constraints)
                                             {
                                                 validEvent = _constraints.MatchConstaints(lantariaEventItemNotification.Item);
                                             }
 
                                             break;
-                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.ItemModified:
-                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.ItemRemoved:
+                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.Update:
+                                        case ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType.Deletion:
                                             validEvent = true;
                                             break;
                                         default:

@@ -426,7 +426,7 @@ public class HdaGatewayController : FolderWatcherGatewayController
                     var consumedData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.Imported);
 
                     consumedData.AddItem(new EventItemNotification(
-                        new EventItemNotificationInformation(LantariaItemNotificationType.Added), eventItem));
+                        new EventItemNotificationInformation(LantariaItemNotificationType.Addition), eventItem));
 
                     ProvideData(consumedData);
 
@@ -491,7 +491,7 @@ public class HdaGatewayController : FolderWatcherGatewayController
                     var consumedData = new ConsumedData(stateItem.TimeStamp, Identifier, DataCreationFlag.Imported);
                     // The second argument of StateItemNotificationInformation is passed as true
                     // for every imported state.
-                    consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Added, true), stateItem));
+                    consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, true), stateItem));
                     ProvideData(consumedData);
 
                     importedCount++;

@@ -415,12 +415,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.Services.MemoryManagementService
 
         private void AddAddedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData)
         {
-            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Added, true), item));
+            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Addition, true), item));
         }
 
         private void AddUpdatedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData, bool changed)
         {
-            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Updated, changed), item));
+            consumedData.AddItem(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, changed), item));
         }
         /// <summary>
         /// Deleted notifications always carry a closed item. Open items are closed at the current
@@ -429,14 +429,14 @@ namespace ch.AlraBex.Lantaria.Server.Core.Services.MemoryManagementService
         private void AddDeletedStateToConsumedData(ILantariaStateItem item, IConsumedData consumedData)
         {
             consumedData.AddItem(new StateItemNotification(
-                new StateItemNotificationInformation(LantariaItemNotificationType.Deleted, true),
+                new StateItemNotificationInformation(LantariaItemNotificationType.Deletion, true),
                 item.IsClosed ? item : item.GetClosedState(consumedData.TimeStamp.RoundAtMillisecond())
                 ));
         }
 
         private void AddAddedEventToConsumedData(ILantariaEventItem item, IConsumedData consumedData)
         {
-            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Added), item));
+            consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), item));
         }
 
     }

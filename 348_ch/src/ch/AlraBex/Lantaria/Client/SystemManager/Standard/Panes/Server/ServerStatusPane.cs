@@ -212,18 +212,18 @@ public class ServerStatusPane : SystemManagerNodePane
 			ILantariaStateItem item = stateItemNotification.Item;
 			switch (stateItemNotification.NotificationInformation.NotificationType)
 			{
-			case LantariaItemNotificationType.Added:
+			case LantariaItemNotificationType.Addition:
 				m_stateList.StateItems.SetUniqueStateItem(item);
 				break;
 			// Modifications for identifiers not yet in the list are dropped. Only Added inserts
 			// items.
-			case LantariaItemNotificationType.Modified:
+			case LantariaItemNotificationType.Update:
 				if (m_stateList.StateItems.ContainsKey(item.Identifier))
 				{
 					m_stateList.StateItems[item.Identifier] = item;
 				}
 				break;
-			case LantariaItemNotificationType.Removed:
+			case LantariaItemNotificationType.Deletion:
 				break;
 			}
 		}
