@@ -1392,7 +1392,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             => new ValidationRuleSet(
                 GetType(),
                 new StringEmptyValidationRule<ConfigurationNode>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     conf => conf.Name),
                 new StringLengthValidationRule<ConfigurationNode>(
                     ValidationResultLevel.Warning,

@@ -260,7 +260,7 @@ class ConfigurationProvider
 
             // Only errors are forced into the shown levels. Blocking errors throw before the
             // HasChanges check, so an invalid configuration fails even when it is unchanged.
-            var results = ValidateConfiguration(new[] { ValidationResultLevel.Error });
+            var results = ValidateConfiguration(new[] { ValidationResultLevel.ActivationError });
             if (results.ContainsBlockingErrorForSaving())
             {
                 throw new ConfigurationSaveException(results);
@@ -326,7 +326,7 @@ class ConfigurationProvider
 
             if (_configuration != null)
             {
-                var results = ValidateConfiguration(new[] { ValidationResultLevel.Error });
+                var results = ValidateConfiguration(new[] { ValidationResultLevel.ActivationError });
                 if (results.ContainsBlockingErrorForSaving())
                 {
                     throw new ConfigurationSaveException(results);
@@ -373,7 +373,7 @@ class ConfigurationProvider
 
         // Activation also validates at Warning level. Warnings need an explicit Yes, and a
         // registered handler is mandatory when warnings exist.
-        var results = ValidateConfiguration(new[] { ValidationResultLevel.Error, ValidationResultLevel.Warning });
+        var results = ValidateConfiguration(new[] { ValidationResultLevel.ActivationError, ValidationResultLevel.Warning });
         if (results.ContainsBlockingErrorForActivation())
         {
             throw new ConfigurationSaveException(results);

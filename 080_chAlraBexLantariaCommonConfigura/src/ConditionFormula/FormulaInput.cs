@@ -70,8 +70,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
 
 			List<IValidationRule> rules = new List<IValidationRule>
 			{
-				new IsNotNullValidationRule<FormulaInput, FormulaInputSettings>(ValidationResultLevel.Error, n => n.Settings),
-				new NotEqualsConstantValidationRule<FormulaInput, Color>(ValidationResultLevel.Error, t => t.Color, default(Color)),
+				new IsNotNullValidationRule<FormulaInput, FormulaInputSettings>(ValidationResultLevel.ActivationError, n => n.Settings),
+				new NotEqualsConstantValidationRule<FormulaInput, Color>(ValidationResultLevel.ActivationError, t => t.Color, default(Color)),
 			};
 
 			return new ValidationRuleSet(GetType(), rules, baseRules);

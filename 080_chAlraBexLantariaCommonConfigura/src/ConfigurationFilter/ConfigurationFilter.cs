@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 
 			List<IValidationRule> validationRules = new List<IValidationRule>
 			{
-				new EqualsConstantValidationRule<ConfigurationFilter, bool>(ValidationResultLevel.Error, n => n.ValidateFormula(), true, _ => ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalExpression.InvalidFormula, null, null)
+				new EqualsConstantValidationRule<ConfigurationFilter, bool>(ValidationResultLevel.ActivationError, n => n.ValidateFormula(), true, _ => ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalExpression.InvalidFormula, null, null)
 			};
 
             return new ValidationRuleSet(base.GetType(), validationRules, baseValidationRules);

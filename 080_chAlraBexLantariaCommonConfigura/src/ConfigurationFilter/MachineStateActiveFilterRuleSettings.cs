@@ -80,7 +80,7 @@ public class MachineStateActiveFilterRuleSettings : FilterRuleSettings, IStateFi
         var rules = new List<IValidationRule>
         {
             new IsNotNullValidationRule<MachineStateActiveFilterRuleSettings, IConfigurationNode>(
-                result: ValidationResultLevel.Error,
+                result: ValidationResultLevel.ActivationError,
                 selector: o => o.MachineState,
                 getMessage: _ => LogicalExpression.MachineStateMustBeSet)
         };

@@ -93,15 +93,15 @@ public class PhysicalValueFilterRuleSettings : FilterRuleSettings, IMeasurementF
         var rules = new List<IValidationRule>
         {
             new IsNotNullValidationRule<PhysicalValueFilterRuleSettings, IConfigurationNode>(
-                result: ValidationResultLevel.Error,
+                result: ValidationResultLevel.ActivationError,
                 selector: o => o.ConfigurationNode,
                 getMessage: _ => LogicalExpression.TheSourceMustBeSet),
             new IsNotNullValidationRule<PhysicalValueFilterRuleSettings, PhysicalValue>(
-                result: ValidationResultLevel.Error,
+                result: ValidationResultLevel.ActivationError,
                 o => o.Value,
                 _ => LogicalExpression.TheValueMustBeSet),
             new NotEqualsValidationRule<PhysicalValueFilterRuleSettings, Unit>(
-                level: ValidationResultLevel.Error,
+                level: ValidationResultLevel.ActivationError,
                 o => o.Value.Unit,
                 _ => SystemUnitsProvider.Units.NoUnit,
                 _ => "Please select a unit",

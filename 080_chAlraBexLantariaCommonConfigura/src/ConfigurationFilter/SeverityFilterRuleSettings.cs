@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
             var collectionRules = new List<IValidationRule>
             {
                 new IsNotNullValidationRule<SeverityFilterRuleSettings, IConfigurationNode>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (SeverityFilterRuleSettings settings) => settings.ConfigurationNode,
                     (_) => LogicalExpression.TheSourceMustBeSet)
             };

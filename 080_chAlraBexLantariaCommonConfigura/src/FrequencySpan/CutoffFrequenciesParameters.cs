@@ -150,9 +150,9 @@ public class CutoffFrequenciesParameters : ConfigurationNodeChild, IConfiguratio
         // because equal values are not Less.
         var validationRulesFormStartSpeed = new IValidationRule[]
         {
-            new IsNotNullValidationRule<CutoffFrequenciesParameters, PhysicalValue>(ValidationResultLevel.Error, nameof(CutoffFrequenciesParameters.HighPassCutOffFrequency), p => p.HighPassEnabled),
-            new IsNotNullValidationRule<CutoffFrequenciesParameters, PhysicalValue>(ValidationResultLevel.Error, nameof(CutoffFrequenciesParameters.LowPassCutOffFrequency), p => p.LowPassEnabled),
-            new ValueComparisonValidationRule<CutoffFrequenciesParameters>(ValidationResultLevel.Error, nameof(CutoffFrequenciesParameters.HighPassCutOffFrequency), nameof(CutoffFrequenciesParameters.LowPassCutOffFrequency), ValidationFramework.Rules.ValueComparisonType.Less,
+            new IsNotNullValidationRule<CutoffFrequenciesParameters, PhysicalValue>(ValidationResultLevel.ActivationError, nameof(CutoffFrequenciesParameters.HighPassCutOffFrequency), p => p.HighPassEnabled),
+            new IsNotNullValidationRule<CutoffFrequenciesParameters, PhysicalValue>(ValidationResultLevel.ActivationError, nameof(CutoffFrequenciesParameters.LowPassCutOffFrequency), p => p.LowPassEnabled),
+            new ValueComparisonValidationRule<CutoffFrequenciesParameters>(ValidationResultLevel.ActivationError, nameof(CutoffFrequenciesParameters.HighPassCutOffFrequency), nameof(CutoffFrequenciesParameters.LowPassCutOffFrequency), ValidationFramework.Rules.ValueComparisonType.Less,
                 p => p.HighPassEnabled && p.LowPassEnabled),
         };
 

@@ -313,7 +313,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
                         (machine, speedReference) => machine.Equals(speedReference.FindClosestParentOfType<Machine>(ConfigurationView.Machinery)),
                         machine => machine.SpeedReference != null),
                     new GenericRule<Machine, IScalarDataEntity>(
-                        ValidationResultLevel.ActivationWarning,
+                        ValidationResultLevel.Warning,
                         _ => Localization.Packages.Common.Base.MachineNoSpeedReferenceButSpeedReferencePresent,
                         p => p.SpeedReference,
                         (machine, _) => machine.SpeedReference != null,

@@ -321,20 +321,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
             // These rules come first and the base rules are appended after them.
             return new ValidationRuleSet(GetType(), new IValidationRule[]
                 {
-                    new GenericRule<MachineTrain, IScalarDataEntity>(ValidationResultLevel.OptionalRequirement,
+                    new GenericRule<MachineTrain, IScalarDataEntity>(ValidationResultLevel.Information,
                         _ => Base.SpeedReferenceIsNotPartOfTheMachineTrain,
                         machineTrain => machineTrain.SpeedReference,
                         (machineTrain, speedReference) =>
                             machineTrain.Equals(speedReference.FindClosestParentOfType<MachineTrain>(ConfigurationView.Machinery)),
                         machineTrain => machineTrain.SpeedReference != null
                     ),
-                    new GenericRule<MachineTrain, IScalarDataEntity>(ValidationResultLevel.WarningEmptyProperty,
+                    new GenericRule<MachineTrain, IScalarDataEntity>(ValidationResultLevel.Warning,
                         _ => Base.MachineTrainNoSpeedReferenceButSpeedReferencePresent,
                         machineTrain => machineTrain.SpeedReference,
                         (machineTrain, speedReference) => machineTrain.SpeedReference != null,
                         machineTrain => machineTrain.FindAllChildrenOfType<IScalarDataEntity>().Any(d => EntityFilterManager.Instance.IsSpeedEntity(d))
                     ),
-                    new EnumerableComparisonValidationRule<MachineTrain>(ValidationResultLevel.OptionalRequirement,
+                    new EnumerableComparisonValidationRule<MachineTrain>(ValidationResultLevel.Information,
                         machineTrain => new string[]
                             {
                                 machineTrain.Name

@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
             ValidationRuleSet defaultRuleSet = base.GetValidationRules();
             List<IValidationRule> rules = new List<IValidationRule>
                                             {
-                                                new EqualsValidationRule<CustomMachineState, bool>(ValidationResultLevel.Error,
+                                                new EqualsValidationRule<CustomMachineState, bool>(ValidationResultLevel.ActivationError,
                                                                                                    o => o.HasConditionRecursiveReferences(),
                                                                                                    o => false,
                                                                                                    _ => ConfiguratorTexts.Machinery.RecursiveReferencesToMachineStatesAreNotAllowed)

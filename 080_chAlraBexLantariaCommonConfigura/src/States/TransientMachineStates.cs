@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
       // example, upper 100 rpm with lower 200 rpm is reported, while equal limits pass.
       List<IValidationRule> list = new List<IValidationRule>
       {
-        new ValueComparisonValidationRule<TransientMachineStates>(ValidationResultLevel.Info, 
+        new ValueComparisonValidationRule<TransientMachineStates>(ValidationResultLevel.Information, 
                                                                   t => t.UpperLimit,
                                                                   t => t.LowerLimit,
                                                                   ValueComparisonType.GreaterOrEquals,
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
                                                                   n => n.UpperLimit),
 
         new IsNotNullValidationRule<TransientMachineStates, IConfigurationNode>(ValidationResultLevel.Warning, n => n.LimitSource ),
-        new EqualsConstantValidationRule<TransientMachineStates,bool>(ValidationResultLevel.ImportantInfo, 
+        new EqualsConstantValidationRule<TransientMachineStates,bool>(ValidationResultLevel.Information, 
                                                                       t => t.LimitSource.IsActive,
                                                                       true,
                                                                       t => MachineryTexts.TheSourceMeasurementIsdisabledNoTransientMachineStateWillBeGenerated,

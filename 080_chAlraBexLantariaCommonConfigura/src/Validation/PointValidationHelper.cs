@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
 
             PropertyInfo property = point.GetType().GetProperties().FirstOrDefault(p => p.Name == nameof(IPoint.PointName));
             ValidationResultSource source = property != null ? new ValidationResultSource(point, property) : new ValidationResultSource(point);
-            results.Add(new ValidationResult(ValidationResultLevel.Error, new ValidationResultMessage(LantariaValidationResultMessageProvider.PointNameNotEmpty), source, source));
+            results.Add(new ValidationResult(ValidationResultLevel.ActivationError, new ValidationResultMessage(LantariaValidationResultMessageProvider.PointNameNotEmpty), source, source));
         }
     }
 }

@@ -11,28 +11,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
 
         Warning,
 
-        Information,
-
-        Error = ActivationError,
-
-        CriticalError = SavingError,
-
-        Critical = SavingError,
-
-        Blocking = SavingError,
-
-        Fatal = SavingError,
-
-        ActivationWarning = Warning,
-
-        WarningEmptyProperty = Warning,
-
-        Diagnostic = Information,
-
-        Info = Information,
-
-        ImportantInfo = Information,
-
-        OptionalRequirement = Information
+        Information
     }
 }

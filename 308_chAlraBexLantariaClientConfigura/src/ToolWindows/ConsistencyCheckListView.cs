@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.ToolWindows
             {
                 switch (result.Level)
                 {
-                    case ValidationResultLevel.Error:
+                    case ValidationResultLevel.ActivationError:
                         errorOnActivationCount++;
                         if (m_cmdActivationErrors.Checked)
                         {
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.ToolWindows
         {
             switch (resultLevel)
             {
-                case ValidationResultLevel.Error:
+                case ValidationResultLevel.ActivationError:
                     return 0;
                 case ValidationResultLevel.Warning:
                     return 1;

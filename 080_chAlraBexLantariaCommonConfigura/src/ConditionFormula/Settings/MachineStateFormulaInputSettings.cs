@@ -83,10 +83,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings
             var rules = new List<IValidationRule>
                 {
                     new StringEmptyValidationRule<MachineStateFormulaInputSettings>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         n => n.TargetMachineState),
                     new StatesMatchOneValueRule<MachineStateFormulaInputSettings>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         n => n.TargetMachineState,
                         n => n.TargetMachineState != null)
                 };

@@ -102,13 +102,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings
             var rules = new List<IValidationRule>
                 {
                     new StringEmptyValidationRule<MeasurementQualityFormulaInputSettings>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         n => n.MeasurementRelativePath),
                     new PathOnlyMatchOneElementRule<MeasurementQualityFormulaInputSettings>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         n => n.MeasurementRelativePath,
                             n => n.MeasurementRelativePath != null),
-                    new PathOnlyMatchStaticEntityRule<MeasurementQualityFormulaInputSettings>(ValidationResultLevel.Error,
+                    new PathOnlyMatchStaticEntityRule<MeasurementQualityFormulaInputSettings>(ValidationResultLevel.ActivationError,
                         n => n.MeasurementRelativePath,
                         n => n.MeasurementRelativePath != null)
                 };

@@ -88,12 +88,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings
             // rules.
             var rules = new List<IValidationRule>
             {
-                new StringEmptyValidationRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.Error,
+                new StringEmptyValidationRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.ActivationError,
                     (n) => n.MeasurementRelativePath),
-                new PathOnlyMatchOneElementRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.Error,
+                new PathOnlyMatchOneElementRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.ActivationError,
                     (n) => n.MeasurementRelativePath,
                     (n) => n.MeasurementRelativePath != null),
-                new PathOnlyMatchStaticEntityRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.Error,
+                new PathOnlyMatchStaticEntityRule<MeasurementSeverityFormulaInputSettings>(ValidationResultLevel.ActivationError,
                     (n) => n.MeasurementRelativePath,
                     (n) => n.MeasurementRelativePath != null)
             };

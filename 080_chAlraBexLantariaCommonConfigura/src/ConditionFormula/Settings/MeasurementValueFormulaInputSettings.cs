@@ -152,14 +152,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings
             // by every rule.
             var rules = new List<IValidationRule>
             {
-                new StringEmptyValidationRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath),
-                new PathOnlyMatchOneElementRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
-                new PathOnlyMatchSamePhysicalQuantityRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
-                new PathOnlyMatchStaticEntityRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
-                new IsNotNullValidationRule<MeasurementValueFormulaInputSettings, PhysicalQuantity>(ValidationResultLevel.Diagnostic, n => n.MeasurementPhysicalQuantity),
-                new IsNotNullValidationRule<MeasurementValueFormulaInputSettings, Unit>(ValidationResultLevel.Diagnostic, n => n.MeasurementUnit),
-                new PathDataEntityAreCompatibleWithRectifierRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath, n => n.MeasurementQualifier, n => n.MeasurementRelativePath != null),
-                new PathDataEntityAreCompatibleWithUnitRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Diagnostic, n => n.MeasurementRelativePath, n => n.MeasurementUnit, n => n.MeasurementRelativePath != null && n.MeasurementUnit != null),
+                new StringEmptyValidationRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath),
+                new PathOnlyMatchOneElementRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
+                new PathOnlyMatchSamePhysicalQuantityRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
+                new PathOnlyMatchStaticEntityRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath, n => n.MeasurementRelativePath != null),
+                new IsNotNullValidationRule<MeasurementValueFormulaInputSettings, PhysicalQuantity>(ValidationResultLevel.Information, n => n.MeasurementPhysicalQuantity),
+                new IsNotNullValidationRule<MeasurementValueFormulaInputSettings, Unit>(ValidationResultLevel.Information, n => n.MeasurementUnit),
+                new PathDataEntityAreCompatibleWithRectifierRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath, n => n.MeasurementQualifier, n => n.MeasurementRelativePath != null),
+                new PathDataEntityAreCompatibleWithUnitRule<MeasurementValueFormulaInputSettings>(ValidationResultLevel.Information, n => n.MeasurementRelativePath, n => n.MeasurementUnit, n => n.MeasurementRelativePath != null && n.MeasurementUnit != null),
             };
 
             return new ValidationRuleSet(GetType(), rules, baseSet);

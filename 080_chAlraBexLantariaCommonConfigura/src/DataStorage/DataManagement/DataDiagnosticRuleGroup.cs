@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement {
             // then have no machine to be evaluated on.
             var rules = new List<IValidationRule> {
                 new EnumerableCountValidationRule<DataDiagnosticRuleGroup, LantariaObservableCollection<IDataDiagnosticEventEntityOwner>>(
-                    ValidationResultLevel.Critical, _ => _.MachineryNodes, EnumerableCountValidationType.MinimumCount, 1,
+                    ValidationResultLevel.SavingError, _ => _.MachineryNodes, EnumerableCountValidationType.MinimumCount, 1,
                     _ => DiagnosticRule.DiagnosticRuleGroupsRequireAtLeastOneSelectedMachineOrMachineTrainToBeEvaluated)
             };
             return new ValidationRuleSet(GetType(), rules, baseRuleSet);

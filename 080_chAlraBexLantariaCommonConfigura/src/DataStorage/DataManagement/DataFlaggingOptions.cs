@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 			var specificRules = new List<IValidationRule>
 			{
 				new EnumerableCountValidationRule<DataFlaggingOptions, IEnumerable<IDataEntity>>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dfo => GetFilteredDataEntities(dfo.ConfigurationFilter.Root, dfo.ConfigurationFilter), 
 					EnumerableCountValidationType.MinimumCount, 
 					1, 

@@ -225,7 +225,7 @@ public class DataSelectionOptions : ConfigurationNode, IDataSelectionOptions
     {
       new EnumerableCountValidationRule<DataSelectionOptions, IEnumerable<IDataEntity>>
       (
-        ValidationResultLevel.Error,
+        ValidationResultLevel.ActivationError,
         name => GetFilteredDataEntities(name.Root, name.ConfigurationFilter),
         EnumerableCountValidationType.MinimumCount,
         1,

@@ -268,14 +268,14 @@ public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEnti
         // Full display value
         this.ValidateProperty(
             e => e.MaxFullDisplayValue,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             propertyName: LantariaPropertyKey.ConfigurationErrorMaxFullDisplayNotDefined,
             validator: NotNullValidator<DemodulationDataEntity, PhysicalValue>.Instance,
             results: results);
 
         this.ValidateProperty(
             e => e.MinFullDisplayValue,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             propertyName: LantariaPropertyKey.ConfigurationErrorMinFullDisplayNotDefined,
             validator: NotNullValidator<DemodulationDataEntity, PhysicalValue>.Instance,
             results: results);
@@ -285,7 +285,7 @@ public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEnti
         // range.
         this.ValidateProperty(
             e => e.MaxFullDisplayValue,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             DemodulationValidationResultMessageProvider.InvalidFullDisplayRange,
             LantariaPropertyKey.ConfigurationErrorMaxFullDisplayNotDefined,
             new ComparisonWithValidator<DemodulationDataEntity, PhysicalValue>(
@@ -302,7 +302,7 @@ public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEnti
         // state at that moment.
         this.ValidateProperty(
             e => names,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             DemodulationValidationResultMessageProvider.ExtractionNameNotUnique,
             LantariaPropertyKey.SignalProcessingDataEntityName,
             new UniqueInSequenceValidator<DataEntity, string, IEnumerable<string>>(

@@ -112,14 +112,14 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
             // where 0 means no sidebands.
             var validationRules = new List<IValidationRule>
             {
-                new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.Error,
+                new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.ActivationError,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics,
                     _ => 1,
                     ValueComparisonType.GreaterOrEquals,
                     null,
                     e => e.DomainParameters is FrequencyDomainHarmonicsParameters,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics),
-                new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.Error,
+                new ValueComparisonValidationRule<DemodulationExtractionScalarDataEntity>(ValidationResultLevel.ActivationError,
                     e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).SideBands,
                     _ => 0,
                     ValueComparisonType.GreaterOrEquals,
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 
             // Reports an error when the provider's spectrum is disabled. The result is attached to
             // the sideband member key so it shows next to that field.
-            this.ValidateProperty(_ => DemodulationProvider.Spectrum.IsDisabled, ValidationResultLevel.Error, DemodulationValidationResultMessageProvider.DemodulationSpectrumEnabled,
+            this.ValidateProperty(_ => DemodulationProvider.Spectrum.IsDisabled, ValidationResultLevel.ActivationError, DemodulationValidationResultMessageProvider.DemodulationSpectrumEnabled,
                 nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + nameof(FrequencyDomainHarmonicsParameters.SideBandsAt),
                 new ComparisonValidator<DemodulationExtractionScalarDataEntity, bool>(ComparisonOperator.Equal, false), results);
 
@@ -175,11 +175,11 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                 if (SystemUnitsProvider.UnitsGroups.TrackedFrequency.Equals(frequencyDomainHarmonicsParameters.SideBandsAt?.Unit?.UnitsGroup) ||
                     SystemUnitsProvider.UnitsGroups.TrackedFrequency.Equals(frequencyDomainHarmonicsParameters.MainFrequency?.Unit?.UnitsGroup))
                 {
-                    this.ValidateProperty(_ => DemodulationProvider.SpeedReference, ValidationResultLevel.Error, DemodulationValidationResultMessageProvider.SpeedReferenceNotNull,
+                    this.ValidateProperty(_ => DemodulationProvider.SpeedReference, ValidationResultLevel.ActivationError, DemodulationValidationResultMessageProvider.SpeedReferenceNotNull,
                         nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + nameof(FrequencyDomainHarmonicsParameters.SideBandsAt),
                         new NotNullValidator<DemodulationExtractionScalarDataEntity, IScalarDataEntity>(), results);
                 }
-                this.ValidateProperty(e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics, ValidationResultLevel.Error,
+                this.ValidateProperty(e => ((FrequencyDomainHarmonicsParameters)e.DomainParameters).Harmonics, ValidationResultLevel.ActivationError,
                     nameof(FrequencyDomainHarmonicsParameters.Harmonics),
                      new ComparisonValidator<DemodulationExtractionScalarDataEntity, int>(ComparisonOperator.GreaterOrEquals, 0),
                      results);

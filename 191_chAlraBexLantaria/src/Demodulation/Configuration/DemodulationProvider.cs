@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
       return new ValidationRuleSet(GetType(), new List<IValidationRule>()
             {
                 (IValidationRule) new GenericRule<DemodulationProvider, IScalarDataEntity>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     _ => ProcessingBlocks.TheSpeedReferenceMustBeSetWhenTheInputChannelContainsAFrequencyDomainMeasurementConfiguredInOrders,
                     p1 => p1.SpeedReference,
                     (dp, _) => !dp.DomainStaticDataEntities.Any(sde =>
@@ -279,9 +279,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                     }) || dp.SpeedReference != null,
                     null,
                     null),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, dp => (IComparable) dp.DomainStaticDataEntities.Count(), _ => (IComparable) MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEquals, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo, (object) MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
-                (IValidationRule) new GenericRule<DemodulationProvider, IEnumerable<IDomainStaticDataEntity>>(ValidationResultLevel.Error, dp => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, dp.DomainStaticDataEntities, false), p1 => p1.DomainStaticDataEntities, (dp, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, entities, false), null, p1 => p1.StaticDataEntities),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.Error, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEquals, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.FixedFrequency && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
+                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, dp => (IComparable) dp.DomainStaticDataEntities.Count(), _ => (IComparable) MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEquals, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo, (object) MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
+                (IValidationRule) new GenericRule<DemodulationProvider, IEnumerable<IDomainStaticDataEntity>>(ValidationResultLevel.ActivationError, dp => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, dp.DomainStaticDataEntities, false), p1 => p1.DomainStaticDataEntities, (dp, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, entities, false), null, p1 => p1.StaticDataEntities),
+                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEquals, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.FixedFrequency && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
             }, validationRules);
     }
 

@@ -256,28 +256,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
       base.ValidateNode(results);
       // Only active modules count toward the limit of 16, so inactive modules may push the stored
       // total above it without an error.
-      this.ValidateProperty(mb => mb.Modules, ValidationResultLevel.Error, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsModule>(ComparisonOperator.LessOrEqualThan, MAX_INCLUSIVE_MODULE_COUNT, m => m.IsActive), results);
+      this.ValidateProperty(mb => mb.Modules, ValidationResultLevel.ActivationError, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsModule>(ComparisonOperator.LessOrEqualThan, MAX_INCLUSIVE_MODULE_COUNT, m => m.IsActive), results);
       // At most 2 active XMSI modules are allowed per block, on top of the overall module limit.
-      this.ValidateProperty(mb => mb.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.MaximumActiveXmsiModule, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsXmsiModule>(ComparisonOperator.LessOrEqualThan, MAX_XMSI_MODULE_COUNT, m => m.IsActive), results);
+      this.ValidateProperty(mb => mb.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.MaximumActiveXmsiModule, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsXmsiModule>(ComparisonOperator.LessOrEqualThan, MAX_XMSI_MODULE_COUNT, m => m.IsActive), results);
       // Blocks with a Redbox module are exempt from the ID uniqueness rule and may share an ID
       // with any other block.
       if (!HasRedboxModule)
       {
         // The ID is compared only against active blocks without a Redbox module under the same
         // root.
-        this.ValidateProperty(v => v.MeasurementBlockId, ValidationResultLevel.Error, "DMS_MB_BLCK_ID", new UniqueValidator<DmsMeasurementBlock, int>(v => v.Root.HardwareDevices.OfType<DmsMeasurementBlock>().Where(m => !m.HasRedboxModule && m.IsActive)), results);
+        this.ValidateProperty(v => v.MeasurementBlockId, ValidationResultLevel.ActivationError, "DMS_MB_BLCK_ID", new UniqueValidator<DmsMeasurementBlock, int>(v => v.Root.HardwareDevices.OfType<DmsMeasurementBlock>().Where(m => !m.HasRedboxModule && m.IsActive)), results);
       }
 
       // The master module is checked only when enabled. A stale or null master on a disabled block
       // raises no error.
       if (DsiMasterModuleEnabled)
       {
-        this.ValidateProperty(mb => mb.DsiMasterModule, ValidationResultLevel.Error, "DMS_MB_DSI_MODULE_NULL", new NotNullValidator<DmsMeasurementBlock, DmsModule>(), results);
+        this.ValidateProperty(mb => mb.DsiMasterModule, ValidationResultLevel.ActivationError, "DMS_MB_DSI_MODULE_NULL", new NotNullValidator<DmsMeasurementBlock, DmsModule>(), results);
         // This guard keeps the IsActive check from dereferencing a null master. The null case is
         // already reported by the check above.
         if (DsiMasterModule != null)
         {
-          this.ValidateProperty(p => p.DsiMasterModule.IsActive, ValidationResultLevel.Error, DmsValidationResultMessageProvider.DsiMasterModuleNotActive, "DMS_MB_DSI_MODULE_NULL", new ComparisonValidator<DmsMeasurementBlock, bool>(ComparisonOperator.Equal, true), results);
+          this.ValidateProperty(p => p.DsiMasterModule.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.DsiMasterModuleNotActive, "DMS_MB_DSI_MODULE_NULL", new ComparisonValidator<DmsMeasurementBlock, bool>(ComparisonOperator.Equal, true), results);
         }
       }
     }

@@ -213,9 +213,9 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 		protected override void ValidateNode(ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			this.ValidateProperty(f => f.Rectifier, ValidationResultLevel.Error, "DurationCounterRectifier",
+			this.ValidateProperty(f => f.Rectifier, ValidationResultLevel.ActivationError, "DurationCounterRectifier",
 								  new DurationCounterEntitiesGroupRectifierValidator(), results);
-			this.ValidateProperty(f => f.ThresholdValue, ValidationResultLevel.Error, "DurationCounterThreshold",
+			this.ValidateProperty(f => f.ThresholdValue, ValidationResultLevel.ActivationError, "DurationCounterThreshold",
 								  new DurationCounterEntitiesGroupUnitValidator(), results);
 		}
 

@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 
             // Duplicate thresholds are an error. Each result is reported against "InputEntities",
             // which places it on the inputs property.
-            this.ValidateProperty(f => f.DurationCounterEntitiesGroups, ValidationResultLevel.Error,
+            this.ValidateProperty(f => f.DurationCounterEntitiesGroups, ValidationResultLevel.ActivationError,
                 DurationCountersValidationResultMessageProvider.DuplicateThresholds, "InputEntities",
                 new DuplicateThresholdsValidator(), results);
 
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 
             // At least one enabled threshold group is required; a group whose thresholds are all
             // disabled locally fails this check.
-            this.ValidateProperty(f => f.DurationCounterEntitiesGroups, ValidationResultLevel.Error,
+            this.ValidateProperty(f => f.DurationCounterEntitiesGroups, ValidationResultLevel.ActivationError,
                 DurationCountersValidationResultMessageProvider.NoDurationCountersDefined, "InputEntities", 
                 new CountValidator<DurationCountersGroup, DurationCountersEntitiesGroup>(ComparisonOperator.Greater,
                     0, CountValidator<DurationCountersEntitiesGroup>.IsNotLocalyDisabled), results);
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 
             // An empty input list is an error.
             this.ValidateProperty(p => p.InputEntities,
-              ValidationResultLevel.Error,
+              ValidationResultLevel.ActivationError,
               DurationCountersValidationResultMessageProvider.NoEntitiesForGroup, "InputEntities",
               new CountValidator<DurationCountersGroup, IDataEntity>(ComparisonOperator.Greater, 0), results);
         }

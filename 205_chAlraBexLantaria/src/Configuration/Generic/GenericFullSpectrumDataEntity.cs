@@ -85,7 +85,7 @@ public class GenericFullSpectrumDataEntity : GenericDynamicDataEntity, ISpectrum
 	/// </summary>
 	public PhysicalValue DefaultMinFullDisplayValue => (PhysicalQuantity != null) ? new PhysicalValue(0f, PhysicalQuantity.DefaultUnit, true) : null;
 
-	[NotNullValidation(ValidationResultLevel.Fatal)]
+	[NotNullValidation(ValidationResultLevel.SavingError)]
 	public PhysicalValue FrequencyMaxFullDisplayValue
 	{
 		get
@@ -98,7 +98,7 @@ public class GenericFullSpectrumDataEntity : GenericDynamicDataEntity, ISpectrum
 		}
 	}
 
-	[NotNullValidation(ValidationResultLevel.Fatal)]
+	[NotNullValidation(ValidationResultLevel.SavingError)]
 	public PhysicalValue FrequencyMinFullDisplayValue
 	{
 		get
@@ -184,8 +184,8 @@ public class GenericFullSpectrumDataEntity : GenericDynamicDataEntity, ISpectrum
 	protected override void ValidateNode(ValidationResultCollection results)
 	{
 		base.ValidateNode(results);
-		this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum, ValidationResultLevel.Fatal, "55D5A2D5-E46E-40D2-8155-09DFC586B910", NotNullValidator<GenericFullSpectrumDataEntity, GenericSpectrumDataEntity>.Instance, results);
-		this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.YSpectrum, ValidationResultLevel.Fatal, "8F9F8E43-7675-4EA2-9A35-68732009D476", NotNullValidator<GenericFullSpectrumDataEntity, GenericSpectrumDataEntity>.Instance, results);
+		this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum, ValidationResultLevel.SavingError, "55D5A2D5-E46E-40D2-8155-09DFC586B910", NotNullValidator<GenericFullSpectrumDataEntity, GenericSpectrumDataEntity>.Instance, results);
+		this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.YSpectrum, ValidationResultLevel.SavingError, "8F9F8E43-7675-4EA2-9A35-68732009D476", NotNullValidator<GenericFullSpectrumDataEntity, GenericSpectrumDataEntity>.Instance, results);
 		// The consistency checks dereference both spectra, so they run only when the not-null
 		// checks above could pass.
 		if (XSpectrum != null && YSpectrum != null)
@@ -193,11 +193,11 @@ public class GenericFullSpectrumDataEntity : GenericDynamicDataEntity, ISpectrum
 			// Both spectra must have equal line counts, or the combined count and the mirrored
 			// axis would not line up. The result is reported under the X and Y spectrum
 			// identifiers.
-			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum.LineCount, ValidationResultLevel.Fatal, GenericValidationResultMessageProvider.NotSameXWaveformAndYWaveformPointCount, "55D5A2D5-E46E-40D2-8155-09DFC586B910", new EquatableWithValidator<GenericFullSpectrumDataEntity, int>((GenericFullSpectrumDataEntity e) => e.YSpectrum.LineCount, "8F9F8E43-7675-4EA2-9A35-68732009D476", nullValid: true), results);
+			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum.LineCount, ValidationResultLevel.SavingError, GenericValidationResultMessageProvider.NotSameXWaveformAndYWaveformPointCount, "55D5A2D5-E46E-40D2-8155-09DFC586B910", new EquatableWithValidator<GenericFullSpectrumDataEntity, int>((GenericFullSpectrumDataEntity e) => e.YSpectrum.LineCount, "8F9F8E43-7675-4EA2-9A35-68732009D476", nullValid: true), results);
 			// Each spectrum must come from the channel block that the parent shaft block assigns
 			// to the same axis, so X and Y cannot be swapped or taken from another shaft.
-			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum.GenericChannelProcessingBlock, ValidationResultLevel.Fatal, GenericValidationResultMessageProvider.XSpectrumPbNotConsistentWithXPb, "55D5A2D5-E46E-40D2-8155-09DFC586B910", new EquatableWithValidator<GenericFullSpectrumDataEntity, GenericChannelProcessingBlock>((GenericFullSpectrumDataEntity e) => e.GenericShaftRelativeProcessingBlock.XProcessingBlock, "55D5A2D5-E46E-40D2-8155-09DFC586B910", nullValid: true), results);
-			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.YSpectrum.GenericChannelProcessingBlock, ValidationResultLevel.Fatal, GenericValidationResultMessageProvider.YSpectrumPbNotConsistentWithYPb, "8F9F8E43-7675-4EA2-9A35-68732009D476", new EquatableWithValidator<GenericFullSpectrumDataEntity, GenericChannelProcessingBlock>((GenericFullSpectrumDataEntity e) => e.GenericShaftRelativeProcessingBlock.YProcessingBlock, "8F9F8E43-7675-4EA2-9A35-68732009D476", nullValid: true), results);
+			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.XSpectrum.GenericChannelProcessingBlock, ValidationResultLevel.SavingError, GenericValidationResultMessageProvider.XSpectrumPbNotConsistentWithXPb, "55D5A2D5-E46E-40D2-8155-09DFC586B910", new EquatableWithValidator<GenericFullSpectrumDataEntity, GenericChannelProcessingBlock>((GenericFullSpectrumDataEntity e) => e.GenericShaftRelativeProcessingBlock.XProcessingBlock, "55D5A2D5-E46E-40D2-8155-09DFC586B910", nullValid: true), results);
+			this.ValidateProperty((GenericFullSpectrumDataEntity e) => e.YSpectrum.GenericChannelProcessingBlock, ValidationResultLevel.SavingError, GenericValidationResultMessageProvider.YSpectrumPbNotConsistentWithYPb, "8F9F8E43-7675-4EA2-9A35-68732009D476", new EquatableWithValidator<GenericFullSpectrumDataEntity, GenericChannelProcessingBlock>((GenericFullSpectrumDataEntity e) => e.GenericShaftRelativeProcessingBlock.YProcessingBlock, "8F9F8E43-7675-4EA2-9A35-68732009D476", nullValid: true), results);
 		}
 	}
 

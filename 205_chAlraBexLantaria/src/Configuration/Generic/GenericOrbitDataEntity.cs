@@ -108,19 +108,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            this.ValidateProperty(e => e.XWaveform, ValidationResultLevel.Error, "red out", Singleton<NotNullValidator<GenericOrbitDataEntity, GenericWaveformDataEntity>>.Instance, results);
-            this.ValidateProperty(e => e.YWaveform, ValidationResultLevel.Error, "green in", Singleton<NotNullValidator<GenericOrbitDataEntity, GenericWaveformDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.XWaveform, ValidationResultLevel.ActivationError, "red out", Singleton<NotNullValidator<GenericOrbitDataEntity, GenericWaveformDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.YWaveform, ValidationResultLevel.ActivationError, "green in", Singleton<NotNullValidator<GenericOrbitDataEntity, GenericWaveformDataEntity>>.Instance, results);
 
             // The cross-checks dereference both waveforms, so they run only once the null checks
             // above have passed; otherwise a missing waveform would throw instead of reporting an
             // error.
             if (XWaveform is not null && YWaveform is not null)
             {
-                this.ValidateProperty(e => e.XWaveform.PointCount, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXWaveformAndYWaveformPointCount, "red out", new EquatableWithValidator<GenericOrbitDataEntity, int>(e => e.YWaveform.PointCount, "green in", true), results);
+                this.ValidateProperty(e => e.XWaveform.PointCount, ValidationResultLevel.ActivationError, GenericValidationResultMessageProvider.NotSameXWaveformAndYWaveformPointCount, "red out", new EquatableWithValidator<GenericOrbitDataEntity, int>(e => e.YWaveform.PointCount, "green in", true), results);
                 // Each waveform must come from the same channel block the parent shaft-relative
                 // block assigns to that axis.
-                this.ValidateProperty(e => e.XWaveform.GenericChannelProcessingBlock, ValidationResultLevel.Error, GenericValidationResultMessageProvider.XWaveformPbNotConsistentWithXPb, "red out", new EquatableWithValidator<GenericOrbitDataEntity, GenericChannelProcessingBlock>(e => e.GenericShaftRelativeProcessingBlock.XProcessingBlock, "green in", true), results);
-                this.ValidateProperty(e => e.YWaveform.GenericChannelProcessingBlock, ValidationResultLevel.Error, GenericValidationResultMessageProvider.YWaveformPbNotConsistentWithYPb, "green in", new EquatableWithValidator<GenericOrbitDataEntity, GenericChannelProcessingBlock>(e => e.GenericShaftRelativeProcessingBlock.YProcessingBlock, "green in", true), results);
+                this.ValidateProperty(e => e.XWaveform.GenericChannelProcessingBlock, ValidationResultLevel.ActivationError, GenericValidationResultMessageProvider.XWaveformPbNotConsistentWithXPb, "red out", new EquatableWithValidator<GenericOrbitDataEntity, GenericChannelProcessingBlock>(e => e.GenericShaftRelativeProcessingBlock.XProcessingBlock, "green in", true), results);
+                this.ValidateProperty(e => e.YWaveform.GenericChannelProcessingBlock, ValidationResultLevel.ActivationError, GenericValidationResultMessageProvider.YWaveformPbNotConsistentWithYPb, "green in", new EquatableWithValidator<GenericOrbitDataEntity, GenericChannelProcessingBlock>(e => e.GenericShaftRelativeProcessingBlock.YProcessingBlock, "green in", true), results);
             }
         }
     }

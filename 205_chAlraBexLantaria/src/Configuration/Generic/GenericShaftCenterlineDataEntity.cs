@@ -236,23 +236,23 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
             // the collection.
             base.ValidateNode(results);
 
-            this.ValidateProperty(e => e.XGap, ValidationResultLevel.Error, StringTable.Get(9428), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
-            this.ValidateProperty(e => e.YGap, ValidationResultLevel.Error, StringTable.Get(9422), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.XGap, ValidationResultLevel.ActivationError, StringTable.Get(9428), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
+            this.ValidateProperty(e => e.YGap, ValidationResultLevel.ActivationError, StringTable.Get(9422), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, GenericStaticDataEntity>>.Instance, results);
 
-            this.ValidateProperty(e => e.BearingClearance, ValidationResultLevel.Error, StringTable.Get(9417), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(e => e.BearingClearance, ValidationResultLevel.ActivationError, StringTable.Get(9417), Singleton<NotNullValidator<GenericShaftCenterlineDataEntity, PhysicalValue>>.Instance, results);
 
             // The unit-group comparison dereferences both gaps, so it only runs when both are set;
             // a missing gap is already reported by the not-null checks above.
             if (XGap != null && YGap != null)
             {
-                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndYGapUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.YGap.PhysicalQuantity.UnitsGroup, StringTable.Get(9422), true), results);
+                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.ActivationError, GenericValidationResultMessageProvider.NotSameXGapAndYGapUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.YGap.PhysicalQuantity.UnitsGroup, StringTable.Get(9422), true), results);
             }
 
             // BearingClearance is read through its getter, which returns null when neither gap has
             // a physical quantity, so this check is skipped in that case.
             if (XGap != null && BearingClearance != null)
             {
-                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.Error, GenericValidationResultMessageProvider.NotSameXGapAndBearingClearanceUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.BearingClearance.Unit.UnitsGroup, StringTable.Get(9417), true), results);
+                this.ValidateProperty(e => e.XGap.PhysicalQuantity.UnitsGroup, ValidationResultLevel.ActivationError, GenericValidationResultMessageProvider.NotSameXGapAndBearingClearanceUnitGroups, StringTable.Get(9428), new EquatableWithValidator<GenericShaftCenterlineDataEntity, Lantaria.UnitsGroup>(e => e.BearingClearance.Unit.UnitsGroup, StringTable.Get(9417), true), results);
             }
         }
 

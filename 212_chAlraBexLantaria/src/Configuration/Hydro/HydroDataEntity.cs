@@ -269,14 +269,14 @@ public abstract class HydroDataEntity : DataEntity
     protected override void ValidateNode(ValidationResultCollection results)
     {
         base.ValidateNode(results);
-        this.ValidateProperty(e => e.PhysicalQuantity, ValidationResultLevel.Error, nameof(PhysicalQuantity), Singleton<NotNullValidator<HydroDataEntity, PhysicalQuantity>>.Instance, results);
+        this.ValidateProperty(e => e.PhysicalQuantity, ValidationResultLevel.ActivationError, nameof(PhysicalQuantity), Singleton<NotNullValidator<HydroDataEntity, PhysicalQuantity>>.Instance, results);
         // Null limits are errors here whatever the activation state, unlike the rules in
         // GetValidationRules.
-        this.ValidateProperty(e => e.MinFullDisplayValue, ValidationResultLevel.Error, nameof(MinFullDisplayValue), Singleton<NotNullValidator<HydroDataEntity, PhysicalValue>>.Instance, results);
-        this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.Error, nameof(MaxFullDisplayValue), Singleton<NotNullValidator<HydroDataEntity, PhysicalValue>>.Instance, results);
+        this.ValidateProperty(e => e.MinFullDisplayValue, ValidationResultLevel.ActivationError, nameof(MinFullDisplayValue), Singleton<NotNullValidator<HydroDataEntity, PhysicalValue>>.Instance, results);
+        this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue), Singleton<NotNullValidator<HydroDataEntity, PhysicalValue>>.Instance, results);
 
         // The comparison is strict. A range such as min 0 and max 0 is reported as an error.
-        this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.Error, nameof(MaxFullDisplayValue),
+        this.ValidateProperty(e => e.MaxFullDisplayValue, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue),
             new ComparisonWithValidator<HydroDataEntity, PhysicalValue>(
                 ComparisonOperator.Greater,
                 e => e.MinFullDisplayValue,
@@ -286,7 +286,7 @@ public abstract class HydroDataEntity : DataEntity
         // The active flux probe is required only for flux probe and layer flux measurements.
         if (MeasurementType == MeasurementType.FluxProbeMeasurement || MeasurementType == MeasurementType.LayerFluxMeasurement)
         {
-            this.ValidateProperty(n => GetProcessingBlock<HydroProcessingBlockBase>().FluxProbe.IsActive, ValidationResultLevel.Error,
+            this.ValidateProperty(n => GetProcessingBlock<HydroProcessingBlockBase>().FluxProbe.IsActive, ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.FluxProbeDisabled, nameof(MeasurementIdentifier),
                 new EquatableValidator<HydroDataEntity, bool>(true), results);
         }
@@ -299,19 +299,19 @@ public abstract class HydroDataEntity : DataEntity
         List<IValidationRule> ruleSet = new()
         {
             new IsNotNullValidationRule<HydroDataEntity, PhysicalQuantity
-                >(ValidationResultLevel.Error, e => e.PhysicalQuantity),
+                >(ValidationResultLevel.ActivationError, e => e.PhysicalQuantity),
             new IsNotNullValidationRule<HydroDataEntity, PhysicalValue
-                >(ValidationResultLevel.Error, e => e.MinFullDisplayValue, hydroDataEntity => hydroDataEntity.IsEntityActive && hydroDataEntity.SourceEntities.Any(entity => entity.IsEntityActive)),
-            new IsNotNullValidationRule<HydroDataEntity, PhysicalValue>(ValidationResultLevel.Error, e => e.MaxFullDisplayValue, hydroDataEntity => hydroDataEntity.IsEntityActive && hydroDataEntity.SourceEntities.Any(entity => entity.IsEntityActive)),
+                >(ValidationResultLevel.ActivationError, e => e.MinFullDisplayValue, hydroDataEntity => hydroDataEntity.IsEntityActive && hydroDataEntity.SourceEntities.Any(entity => entity.IsEntityActive)),
+            new IsNotNullValidationRule<HydroDataEntity, PhysicalValue>(ValidationResultLevel.ActivationError, e => e.MaxFullDisplayValue, hydroDataEntity => hydroDataEntity.IsEntityActive && hydroDataEntity.SourceEntities.Any(entity => entity.IsEntityActive)),
             new ValueComparisonValidationRule<HydroDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 dataEntity => dataEntity.MaxFullDisplayValue,
                 dataEntity => dataEntity.MinFullDisplayValue,
                 ValueComparisonType.Greater,
                 _ => Measurements.MaxValueGreaterThanMinValue,
                 e => e.MaxFullDisplayValue != null && e.MinFullDisplayValue != null),
             new ValueComparisonValidationRule<HydroDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 dataEntity => dataEntity.GetProcessingBlock<HydroProcessingBlockBase>().FluxProbe.IsActive,
                 _ => true,
                 ValueComparisonType.Equals,

@@ -192,12 +192,12 @@ public class HydroFluxProbe : HydroProbeBase, IHydroFluxProbe
         return new(GetType(),
                    new List<IValidationRule>
                    {
-                       new EqualsValidationRule<HydroFluxProbe, PhysicalQuantity>(ValidationResultLevel.Critical,
+                       new EqualsValidationRule<HydroFluxProbe, PhysicalQuantity>(ValidationResultLevel.SavingError,
                                                                                   hydroFluxProbe => hydroFluxProbe.Waveform.PhysicalQuantity,
                                                                                   _ => PhysicalQuantities.MagneticFlux,
                                                                                   null,
                                                                                   hydroFluxProbe => hydroFluxProbe.Waveform != null),
-                       new EqualsValidationRule<HydroFluxProbe, bool>(ValidationResultLevel.Critical,
+                       new EqualsValidationRule<HydroFluxProbe, bool>(ValidationResultLevel.SavingError,
                                                                       hydroProbeBase => HydroAdapter.IsAcCoupling(hydroProbeBase.Waveform), _ => true,
                                                                       null,
                                                                       hydroProbeBase => hydroProbeBase.Waveform != null)

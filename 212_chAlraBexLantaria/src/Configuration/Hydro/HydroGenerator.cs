@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            this.ValidateProperty(g => g.ProcessingBlock, ValidationResultLevel.Error, "HYDRO MACH04.2",
+            this.ValidateProperty(g => g.ProcessingBlock, ValidationResultLevel.ActivationError, "HYDRO MACH04.2",
                 Singleton<NotNullValidator<HydroGenerator, OldHydroProcessingBlock>>.Instance, results);
 
             // The lambda yields true only for a custom counter-clockwise shaft, so the validator
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // passes.
             this.ValidateProperty(g=> g.Machine.CustomRotationDirection == RotationDirection.CounterClockwise &&
                                       g.Machine.RotationDirectionMode == ShaftRotationDirectionMode.Fixed,
-                                      ValidationResultLevel.Error,
+                                      ValidationResultLevel.ActivationError,
                                              HydroValidationResultMessageProvider.GeneratorShaftWrongDirection,
                                              "HYDRO MACH04.2",
                                               new EquatableValidator<HydroGenerator, bool>(false),

@@ -140,19 +140,19 @@ public class HydroProbe : HydroProbeBase, IHydroProbe
         var rules = new List<IValidationRule>
                         {
                             new EqualsValidationRule<HydroProbe, PhysicalQuantity>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 static hydroProbe => hydroProbe.Waveform.PhysicalQuantity,
                                 static _ => SystemUnitsProvider.PhysicalQuantities.Airgap,
                                 null,
                                 static hydroProbe => hydroProbe.Waveform != null),
                             new EqualsValidationRule<HydroProbe, bool>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 static hydroProbe =>
                                     hydroProbe.IsAngleUnique(),
                                 static _ => true, static _ => HydroProbeTexts.AngleValueNotUnique,
                                 static hydroProbe => hydroProbe.Waveform != null),
                             new EqualsValidationRule<HydroProbe, bool>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 static hydroProbeBase =>
                                     HydroAdapter.IsAcDcCoupling(hydroProbeBase.Waveform),
                                 static _ => true, null, static hydroProbeBase => hydroProbeBase.Waveform != null)

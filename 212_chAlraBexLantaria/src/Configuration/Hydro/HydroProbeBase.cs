@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                new List<IValidationRule>
                 {
                     new SourceEntitiesValidationRule<IHydroProbeBase, IEnumerable<ILantariaEntity>>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 n => new IWaveformDataEntity[]
                      {
                          n.SourcesEntities.OfType<HydroShapeDataEntity>()

@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 		{
 			base.ValidateNode(results);
 			
-			this.ValidateProperty(v => v.InputChannel, ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeInputChannelNotSet, "Parent", NotNullValidator<OldHydroFluxProbe, IPoint>.Instance, results);
+			this.ValidateProperty(v => v.InputChannel, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeInputChannelNotSet, "Parent", NotNullValidator<OldHydroFluxProbe, IPoint>.Instance, results);
 
 			// Checks on the channel and waveform run only once a channel is set, so a missing
 			// channel reports just the one error above.
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 			{
 				this.ValidateProperty(r => r.InputChannel.IsActive, ValidationResultLevel.Warning, HydroValidationResultMessageProvider.ProbeInputChannelDisabled, "Parent", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
 			
-				this.ValidateProperty(v => v.Waveform, ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformNotSet, "Waveform", NotNullValidator<OldHydroFluxProbe, IWaveformDataEntity>.Instance, results);
+				this.ValidateProperty(v => v.Waveform, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeWaveformNotSet, "Waveform", NotNullValidator<OldHydroFluxProbe, IWaveformDataEntity>.Instance, results);
 
 				if (Waveform != null)
 				{
@@ -220,15 +220,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 					// The same-card or same-block check is made only while this probe is active.
 					if (otherWaveForm != null && IsActive)
 					{
-						this.ValidateProperty(hfp => new[]{otherWaveForm, hfp.Waveform}, ValidationResultLevel.Error, HydroValidationResultMessageProvider.FluxProbeMustBeInTheSameCardOrMeasurementBlock, "Waveform", Singleton<SynchronizedValidator<OldHydroFluxProbe, IWaveformDataEntity>>.Instance, results);		
+						this.ValidateProperty(hfp => new[]{otherWaveForm, hfp.Waveform}, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.FluxProbeMustBeInTheSameCardOrMeasurementBlock, "Waveform", Singleton<SynchronizedValidator<OldHydroFluxProbe, IWaveformDataEntity>>.Instance, results);		
 					}
 					
 					this.ValidateProperty(r => r.Waveform.IsActive, ValidationResultLevel.Warning, HydroValidationResultMessageProvider.ProbeWaveformDisabled, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
 
-					this.ValidateProperty(r => r.Waveform.PhysicalQuantity, ValidationResultLevel.Error, "Waveform", Singleton<HydroFluxProbeWaveformPhysicalQuantityValidator<OldHydroFluxProbe>>.Instance, results);
+					this.ValidateProperty(r => r.Waveform.PhysicalQuantity, ValidationResultLevel.ActivationError, "Waveform", Singleton<HydroFluxProbeWaveformPhysicalQuantityValidator<OldHydroFluxProbe>>.Instance, results);
 					
-					this.ValidateProperty(r=>HydroAdapter.IsAcCoupling(r.Waveform), ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformCouplingMustBeAc, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
-					this.ValidateProperty(v => v.Waveform.SpeedReference, ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformSpeedNotSet, "Waveform", NotNullValidator<OldHydroFluxProbe, IScalarDataEntity>.Instance, results);
+					this.ValidateProperty(r=>HydroAdapter.IsAcCoupling(r.Waveform), ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeWaveformCouplingMustBeAc, "Waveform", new EquatableValidator<OldHydroFluxProbe, bool>(true), results);
+					this.ValidateProperty(v => v.Waveform.SpeedReference, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeWaveformSpeedNotSet, "Waveform", NotNullValidator<OldHydroFluxProbe, IScalarDataEntity>.Instance, results);
 				}
 
 			}

@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             // Counts the active probes; validation reports an error unless the count is between 1
             // and 16, both bounds inclusive. For example, a layer whose probes are all inactive
             // fails with a count of 0.
-            ConfigurationValidable.ValidateProperty<OldHydroLayer, int>(this, l => l.Probes.Where(p => p.IsActive).Count(p => p.IsActive), ValidationResultLevel.Error, HydroValidationResultMessageProvider.LayerMaxProbes, nameof(Probes), new RangeValidator<OldHydroLayer, int>(1, true, 16, true), results);
+            ConfigurationValidable.ValidateProperty<OldHydroLayer, int>(this, l => l.Probes.Where(p => p.IsActive).Count(p => p.IsActive), ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.LayerMaxProbes, nameof(Probes), new RangeValidator<OldHydroLayer, int>(1, true, 16, true), results);
         }
 
         /// <summary>

@@ -198,14 +198,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
       {
         this.ValidateProperty(
           r => r.Waveform.PhysicalQuantity,
-          ValidationResultLevel.Error,
+          ValidationResultLevel.ActivationError,
           "0a84246d-a0e9-486c-a198-ec37d8029345",
           Singleton<HydroProbeWaveformPhysicalQuantityValidator<OldHydroProbe>>.Instance,
           results);
 
         this.ValidateProperty(
           r => HydroAdapter.IsAcDcCoupling(r.Waveform),
-          ValidationResultLevel.Error,
+          ValidationResultLevel.ActivationError,
           HydroValidationResultMessageProvider.ProbeWaveformCouplingMustBeAcDc,
           "0a84246d-a0e9-486c-a198-ec37d8029345",
           new EquatableValidator<OldHydroProbe, bool>(true),
@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         // unique among those siblings on the same layer.
         this.ValidateProperty(
           p => p.Waveform?.Point is ISinglePoint ? ((ISinglePoint)p.Waveform.Point).Angle : new AngleValue(),
-          ValidationResultLevel.Error,
+          ValidationResultLevel.ActivationError,
           HydroValidationResultMessageProvider.WaveformAngleNotUnique,
           "0a84246d-a0e9-486c-a198-ec37d8029345",
           new UniqueValidator<OldHydroProbe, AngleValue>(m => m.HydroLayer.Probes, p => ((ConfigurationNodeBase)p).IsActive && p.Waveform != null),

@@ -354,7 +354,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             base.ValidateNode(results);
 
             this.ValidateProperty(n => n.InputChannel,
-                ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeInputChannelNotSet,
+                ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeInputChannelNotSet,
                 nameof(InputChannel), Singleton<NotNullValidator<OldHydroProbeBase, IPoint>>.Instance, results);
 
             // The channel-active and waveform checks only make sense when a channel is set; a
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 // This uses the filtered Waveform, so a stored waveform that does not belong to
                 // the channel is reported as not set.
                 this.ValidateProperty(n => n.Waveform,
-                ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformNotSet,
+                ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeWaveformNotSet,
                 nameof(Waveform), Singleton<NotNullValidator<OldHydroProbeBase, IWaveformDataEntity>>.Instance, results);
 
                 if (Waveform != null)
@@ -386,7 +386,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                     // A missing speed reference is an error, because GetSpeedReference depends on
                     // the waveform.
                     this.ValidateProperty(n => n.Waveform.SpeedReference,
-                        ValidationResultLevel.Error, HydroValidationResultMessageProvider.ProbeWaveformSpeedNotSet,
+                        ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.ProbeWaveformSpeedNotSet,
                         nameof(Waveform), Singleton<NotNullValidator<OldHydroProbeBase, IScalarDataEntity>>.Instance, results);
                 }
             }

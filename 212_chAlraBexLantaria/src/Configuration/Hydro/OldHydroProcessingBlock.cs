@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.NominalAirgap.Value,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 nameof(NominalAirgap),
                 new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                           .SelectMany(l => l.Probes)
                           .Where(p => p.IsActive && p.Waveform != null)
                           .Select(p => p.Waveform),
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.CardNotSynchronizedError,
                 Nxt7889,
                 Singleton<SynchronizedValidator<OldHydroProcessingBlock, IWaveformDataEntity>>.Instance,
@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 hpb => hpb.Layers.ActiveElements.Any() || hpb.FluxProbe != null,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.InvalidLayerAndFluxProbeCount,
                 Nxt7889,
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                        .SelectMany(l => l.Probes)
                        .Where(p => p.IsActive && p.Waveform != null)
                        .Select(p => p.Waveform)),
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.ProbeWaveformSamplingModeNotEquals,
                 Nxt7889,
                 new EquatableValidator<OldHydroProcessingBlock, bool>(true),
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 rule => rule.MaximalAirgap,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 Nxt7854,
                 Singleton<NotNullValidator<OldHydroProcessingBlock, PhysicalValue>>.Instance,
                 results);
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.MaximalAirgap,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.MaximalAirgapShouldBeBiggerThanNominal,
                 Nxt7854,
                 new ComparisonWithValidator<OldHydroProcessingBlock, PhysicalValue>(
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 p => p,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 HydroValidationResultMessageProvider.ProcessingBlockNotReferenced,
                 Nxt7889,
                 new EnumerationValidator<OldHydroProcessingBlock, OldHydroProcessingBlock>(referencingSet),
@@ -355,7 +355,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             ConfigurationValidable.ValidateProperty(
                 this,
                 r => r.NominalMagneticFlux.Value,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 Nxt7893,
                 new ComparisonValidator<OldHydroProcessingBlock, float>(ComparisonOperator.Greater, 0f),
                 results);

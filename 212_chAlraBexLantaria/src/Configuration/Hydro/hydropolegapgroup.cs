@@ -320,8 +320,8 @@ public sealed class HydroPoleGapGroup : ConfigurationNode, IAlarmsOwner, IPoleGa
     {
         base.ValidateNode(results);
         // Name and output id must both be non-empty. Either missing is an error, not a warning.
-        ConfigurationValidable.ValidateProperty(this, l => l.Name, ValidationResultLevel.Error, HydroValidationResultMessageProvider.PoleGapGroupNameMissingPlaceHolder, nameof(Name), new ContainsStringValidator<HydroPoleGapGroup>(AutoOutputId), results);
-        ConfigurationValidable.ValidateProperty(this, l => l.OutputId, ValidationResultLevel.Error, HydroValidationResultMessageProvider.PoleGapGroupOutputIdMissingPlaceHolder, nameof(OutputId), new ContainsStringValidator<HydroPoleGapGroup>(AutoOutputId), results);
+        ConfigurationValidable.ValidateProperty(this, l => l.Name, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.PoleGapGroupNameMissingPlaceHolder, nameof(Name), new ContainsStringValidator<HydroPoleGapGroup>(AutoOutputId), results);
+        ConfigurationValidable.ValidateProperty(this, l => l.OutputId, ValidationResultLevel.ActivationError, HydroValidationResultMessageProvider.PoleGapGroupOutputIdMissingPlaceHolder, nameof(OutputId), new ContainsStringValidator<HydroPoleGapGroup>(AutoOutputId), results);
     }
 
     protected override void GetChildren(List<IConfigurationNode> children)

@@ -310,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            this.ValidateProperty(s => s.Name, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.ModbusEntityNameNotUnique, nameof(Name), new UniqueValidator<ModbusDataEntity, string>(
+            this.ValidateProperty(s => s.Name, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ModbusEntityNameNotUnique, nameof(Name), new UniqueValidator<ModbusDataEntity, string>(
                 e => e.ProcessingBlock.Entities.Where(ce => !ReferenceEquals(ce, this)), entity => entity.IsActive), results);
             
             this.ValidateProperty(e => e.Unit, ValidationResultLevel.Warning, nameof(Unit), Singleton<NotNullValidator<ModbusDataEntity, Unit>>.Instance, results);

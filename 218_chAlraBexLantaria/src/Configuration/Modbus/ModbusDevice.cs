@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // The name must be unique only among the other Modbus devices in the configuration;
             // the lambda leaves this device out of the comparison.
             this.ValidateProperty(s => s.Name,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 ModbusValidationResultMessageProvider.ModbusDeviceNameNotUnique,
                 "Name",
                 new UniqueValidator<ModbusDevice, string>(

@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // its group; the group is also the node the result is reported against.
             var rules = new List<IValidationRule>
                         {
-                            new EnumerableComparisonValidationRule<ModbusStateEntity>(ValidationResultLevel.Error,
+                            new EnumerableComparisonValidationRule<ModbusStateEntity>(ValidationResultLevel.ActivationError,
                                                                                       se => new[]
                                                                                             {
                                                                                                 se.Name

@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
          // dereferences Device, so validation expects the group to sit in a device slot.
          this.ValidateProperty
          (node => node.Name,
-                  ValidationResultLevel.Error,
+                  ValidationResultLevel.ActivationError,
                   ModbusValidationResultMessageProvider.ProcessingNameNotUnique,
                   "Name",
                   new UniqueValidator<ModbusStatesGroup, string>(pb => pb.Device.StatesGroups.ActiveElements.Where(p => p != this), pb => pb.IsActive), results);
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             this.ValidateProperty
                (
                   node => node.StateEntities,
-                  ValidationResultLevel.Error,
+                  ValidationResultLevel.ActivationError,
                   ModbusValidationResultMessageProvider.NumberOfEntitiesNotZero,
                   "StateEntitiesProperty",
                   new CountValidator<ModbusStatesGroup, ILantariaStateEntity>(

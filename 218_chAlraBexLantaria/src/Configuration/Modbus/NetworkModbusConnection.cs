@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         {
             base.ValidateNode(results);
 
-            this.ValidateProperty(connection => connection.ReadWriteTimeout, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, nameof(ReadWriteTimeout),
+            this.ValidateProperty(connection => connection.ReadWriteTimeout, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, nameof(ReadWriteTimeout),
                 new RangeValidator<NetworkModbusConnection, TimeSpan>(_minimumReadWriteTimeout, true, _maximumReadWriteTimeout, true), results);
         }
 

@@ -113,7 +113,7 @@ public class NetworkModbusConnectionInfo : ConfigurationNode
 
         // HostNameOrAddress
         this.ValidateProperty(s => s.HostNameOrAddress,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             ModbusValidationResultMessageProvider.HostNameEmpty,
             "NoHostName",
             new ComparisonValidator<NetworkModbusConnectionInfo, string>(ComparisonOperator.NotEqual, string.Empty),
@@ -121,7 +121,7 @@ public class NetworkModbusConnectionInfo : ConfigurationNode
 
         // HostNameOrAddress
         this.ValidateProperty(s => s.HostNameOrAddress,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             ModbusValidationResultMessageProvider.HostNameEmpty,
             "NoHostName",
             new NotNullValidator<NetworkModbusConnectionInfo, string>(),
@@ -129,7 +129,7 @@ public class NetworkModbusConnectionInfo : ConfigurationNode
 
         // Port
         this.ValidateProperty(s => s.Port,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             ModbusValidationResultMessageProvider.PortOutOfRange,
             "PortOutOfRange",
             new RangeValidator<NetworkModbusConnectionInfo, int>(0, false, ushort.MaxValue, false),

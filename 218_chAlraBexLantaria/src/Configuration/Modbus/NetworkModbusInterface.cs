@@ -63,8 +63,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         {
             base.ValidateNode(results);
 
-            this.ValidateProperty(networkInterface => networkInterface.Address, ValidationResultLevel.Error, nameof(Address), new NotNullValidator<NetworkModbusInterface, IPAddress>(), results);
-            this.ValidateProperty(networkInterface => networkInterface.Port, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortOutOfRange, nameof(Port), new RangeValidator<NetworkModbusInterface, int>(0, true, ushort.MaxValue, true), results);
+            this.ValidateProperty(networkInterface => networkInterface.Address, ValidationResultLevel.ActivationError, nameof(Address), new NotNullValidator<NetworkModbusInterface, IPAddress>(), results);
+            this.ValidateProperty(networkInterface => networkInterface.Port, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortOutOfRange, nameof(Port), new RangeValidator<NetworkModbusInterface, int>(0, true, ushort.MaxValue, true), results);
         }
 
         private void Initialize()

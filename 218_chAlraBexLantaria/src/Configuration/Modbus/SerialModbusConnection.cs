@@ -156,14 +156,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 		{
 			base.ValidateNode(results);
 
-			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
+			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.ActivationError, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
 			// Only the exact empty string fails this check, so a name made of spaces passes.
-			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusConnection, String>(ComparisonOperator.NotEqual, String.Empty), results);
-			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
-			this.ValidateProperty(connection => connection.DataBits, ValidationResultLevel.Error, nameof(DataBits), new EnumerationValidator<SerialModbusConnection, int>(PossibleDataBits), results);
+			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusConnection, String>(ComparisonOperator.NotEqual, String.Empty), results);
+			this.ValidateProperty(connection => connection.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusConnection, String>(), results);
+			this.ValidateProperty(connection => connection.DataBits, ValidationResultLevel.ActivationError, nameof(DataBits), new EnumerationValidator<SerialModbusConnection, int>(PossibleDataBits), results);
 			// StopBits.None is left out of this list, so a node set to None gets an Error.
-			this.ValidateProperty(connection => connection.StopBits, ValidationResultLevel.Error, nameof(StopBits), new EnumerationValidator<SerialModbusConnection, StopBits>(new List<StopBits> { StopBits.One, StopBits.OnePointFive, StopBits.Two }), results);
-			this.ValidateProperty(connection => connection.BaudRate, ValidationResultLevel.Error, nameof(BaudRate), new EnumerationValidator<SerialModbusConnection, int>(PossibleBaudRates), results);
+			this.ValidateProperty(connection => connection.StopBits, ValidationResultLevel.ActivationError, nameof(StopBits), new EnumerationValidator<SerialModbusConnection, StopBits>(new List<StopBits> { StopBits.One, StopBits.OnePointFive, StopBits.Two }), results);
+			this.ValidateProperty(connection => connection.BaudRate, ValidationResultLevel.ActivationError, nameof(BaudRate), new EnumerationValidator<SerialModbusConnection, int>(PossibleBaudRates), results);
 		}
 
 		/// <summary>

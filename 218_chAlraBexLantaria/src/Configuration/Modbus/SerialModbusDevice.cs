@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // HardwareDevices has the same master connection port name; the s != this test keeps a
             // device from clashing with itself.
             this.ValidateProperty(s => s.MasterSerialConnection.PortName,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 ModbusValidationResultMessageProvider.PortNameUnique,
                 "PortName",
                 new UniqueValidator<SerialModbusDevice, string>(

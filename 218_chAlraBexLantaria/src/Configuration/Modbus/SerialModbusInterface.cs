@@ -141,13 +141,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 		{
 			base.ValidateNode(results);
 
-			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
-			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusInterface, string>(ComparisonOperator.NotEqual, string.Empty), results);
-			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
-			this.ValidateProperty(serialInterface => serialInterface.DataBits, ValidationResultLevel.Error, nameof(DataBits), new EnumerationValidator<SerialModbusInterface, int>(SerialModbusConnection.PossibleDataBits), results);
+			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.ActivationError, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
+			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new ComparisonValidator<SerialModbusInterface, string>(ComparisonOperator.NotEqual, string.Empty), results);
+			this.ValidateProperty(serialInterface => serialInterface.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName), new NotNullValidator<SerialModbusInterface, string>(), results);
+			this.ValidateProperty(serialInterface => serialInterface.DataBits, ValidationResultLevel.ActivationError, nameof(DataBits), new EnumerationValidator<SerialModbusInterface, int>(SerialModbusConnection.PossibleDataBits), results);
 			// StopBits.None is not in this list and is reported as an Error.
-			this.ValidateProperty(serialInterface => serialInterface.StopBits, ValidationResultLevel.Error, nameof(StopBits), new EnumerationValidator<SerialModbusInterface, StopBits>(new List<StopBits> { StopBits.One, StopBits.OnePointFive, StopBits.Two }), results);
-			this.ValidateProperty(serialInterface => serialInterface.BaudRate, ValidationResultLevel.Error, nameof(BaudRate), new EnumerationValidator<SerialModbusInterface, int>(SerialModbusConnection.PossibleBaudRates), results);
+			this.ValidateProperty(serialInterface => serialInterface.StopBits, ValidationResultLevel.ActivationError, nameof(StopBits), new EnumerationValidator<SerialModbusInterface, StopBits>(new List<StopBits> { StopBits.One, StopBits.OnePointFive, StopBits.Two }), results);
+			this.ValidateProperty(serialInterface => serialInterface.BaudRate, ValidationResultLevel.ActivationError, nameof(BaudRate), new EnumerationValidator<SerialModbusInterface, int>(SerialModbusConnection.PossibleBaudRates), results);
 		}
 
 		/// <summary>

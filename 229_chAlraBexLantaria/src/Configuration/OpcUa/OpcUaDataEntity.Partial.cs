@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa;
 /// <summary>
 /// Entity names must be unique within their OpcUaProcessingBlock. A duplicate is an error.
 /// </summary>
-[UniqueValidationClass("OpcUaProcessingBlock", "Name", "A659AFA4-5024-4315-8596-FFEA656FAF7E", Level = ValidationResultLevel.Error)]
+[UniqueValidationClass("OpcUaProcessingBlock", "Name", "A659AFA4-5024-4315-8596-FFEA656FAF7E", Level = ValidationResultLevel.ActivationError)]
 public abstract class OpcUaDataEntity : DataEntity
 {
     /// <summary>
@@ -128,7 +128,7 @@ public abstract class OpcUaDataEntity : DataEntity
         // The base rules are passed along so they are kept too.
         return new ValidationRuleSet(GetType(), new List<IValidationRule>
         {
-            new EnumerableComparisonValidationRule<OpcUaDataEntity>(ValidationResultLevel.Error, (OpcUaDataEntity de) => new string[1] { de.Name }, (OpcUaDataEntity de) => de.OpcUaProcessingBlock.GetDataEntities().Select((IDataEntity e) => e.Name), EnumerableComparisonType.IsUnique, (OpcUaDataEntity de) => string.Format(ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa.TagNameMustBeUniqueValidation, de.Name), null, (OpcUaDataEntity de) => de.OpcUaProcessingBlock)
+            new EnumerableComparisonValidationRule<OpcUaDataEntity>(ValidationResultLevel.ActivationError, (OpcUaDataEntity de) => new string[1] { de.Name }, (OpcUaDataEntity de) => de.OpcUaProcessingBlock.GetDataEntities().Select((IDataEntity e) => e.Name), EnumerableComparisonType.IsUnique, (OpcUaDataEntity de) => string.Format(ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa.TagNameMustBeUniqueValidation, de.Name), null, (OpcUaDataEntity de) => de.OpcUaProcessingBlock)
         }, validationRules);
     }
 

@@ -24,7 +24,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 /// <summary>
 /// The object model for the OPC UA device used in CymeDor.
 /// </summary>
-[UniqueValidationClass("Root", "Name", "E16342C7-773A-46C2-B14D-61D7881B66A6", Level = ValidationResultLevel.Error)]
+[UniqueValidationClass("Root", "Name", "E16342C7-773A-46C2-B14D-61D7881B66A6", Level = ValidationResultLevel.ActivationError)]
 [LocalizedDisplayName(typeof(OpcUa), nameof(OpcUa.OpcUaDevice_Name))]
 public class OpcUaDevice : HardwareDevice, IOpcUaDevice
 {
@@ -261,7 +261,7 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
         var validationRules = new List<IValidationRule>
         {
             new ValueComparisonValidationRule<OpcUaDevice>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 valueGetter: a => a.ProcessingBlocks.Count + a.StatesGroups.Count,
                 valueGetterReference: a => 0,
                 valueComparisonType: ValueComparisonType.Greater,
@@ -499,7 +499,7 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
         // children plus all tag groups and state groups.
         this.ValidateProperty(
             d => d.GetChildren(),
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             new Guid("1E6B9467-5ACA-41B4-92DB-F6CC8A651157"),
             nameof(OpcUa.NoDataContainerConfigured),
             new CountValidator<OpcUaDevice, IConfigurationNode>(ComparisonOperator.Greater, 0, CountValidator<IConfigurationNode>.IsNotLocalyDisabled),

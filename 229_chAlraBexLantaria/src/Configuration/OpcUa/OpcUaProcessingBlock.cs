@@ -26,7 +26,7 @@ using OpcUaTexts = ch.AlraBex.Lantaria.Localization.Packages.OpcUa.OpcUa;
 
 namespace ch.AlraBex.Lantaria.Configuration.OpcUa;
 
-[UniqueValidationClass("Device", "Name", OpcUaValidationResultMessageProvider.PROCESSING_BLOCK_NAME_NOT_UNIQUE, Level = ValidationResultLevel.Error)]
+[UniqueValidationClass("Device", "Name", OpcUaValidationResultMessageProvider.PROCESSING_BLOCK_NAME_NOT_UNIQUE, Level = ValidationResultLevel.ActivationError)]
 public class OpcUaProcessingBlock : ProcessingBlock, ISinglePoint, IPoint, IPointProcessingBlock, IExportableProcessingBlock, IConfigurationNodeSlotElement, IAlarmStateEntityOwner
 {
 	private const string MinimumPublishingInterval = "00:00:00.100";
@@ -77,7 +77,7 @@ public class OpcUaProcessingBlock : ProcessingBlock, ISinglePoint, IPoint, IPoin
 
 	public bool CanRemove => true;
 
-	[CountValidation(LogicalOperation.More, 0, OpcUaValidationResultMessageProvider.NUMBER_OF_DATA_ENTITIES_NOT_ZERO, ValidationResultLevel.Error)]
+	[CountValidation(LogicalOperation.More, 0, OpcUaValidationResultMessageProvider.NUMBER_OF_DATA_ENTITIES_NOT_ZERO, ValidationResultLevel.ActivationError)]
 	[OpcUaLicenseClientTagsAndStatesCountValidation(OpcUaValidationResultMessageProvider.TOO_MANY_CLIENT_TAGS_AND_STATES_COMPARING_TO_LICENSE)]
 	[LocalizedDisplayName(typeof(OpcUaTexts), nameof(OpcUaTexts.Tags))]
 	public ItemCollection<OpcUaDataEntity> Entities
@@ -257,7 +257,7 @@ public class OpcUaProcessingBlock : ProcessingBlock, ISinglePoint, IPoint, IPoin
 		ValidationRuleSet baseSet = base.GetValidationRules();
 		return new ValidationRuleSet(GetType(), new IValidationRule[]
 		{
-			new ValueComparisonValidationRule<OpcUaProcessingBlock>(ValidationResultLevel.Error, p => p.Entities.Count, _ => 0, ValueComparisonType.Greater, _ => OpcUaTexts.NumberOfTagsGreaterThanZero)
+			new ValueComparisonValidationRule<OpcUaProcessingBlock>(ValidationResultLevel.ActivationError, p => p.Entities.Count, _ => 0, ValueComparisonType.Greater, _ => OpcUaTexts.NumberOfTagsGreaterThanZero)
 		}, baseSet);
 	}
 

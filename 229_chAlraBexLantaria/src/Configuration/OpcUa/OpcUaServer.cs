@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
             // The count must be exactly 1, so zero active OPC UA servers is an error as well as
             // two or more.
             validationRules.Add(new EnumerableCountValidationRule<OpcUaServer, IEnumerable<OpcUaServer>>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 o => o.Configuration.DataServers.OfType<OpcUaServer>().Where(d => d.IsActive),
                 EnumerableCountValidationType.Count,
                 1,
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
                 // fails on zero active servers as well as on several.
                 this.ValidateProperty(
                     s => s.Configuration.DataServers.OfType<OpcUaServer>().Where(d => d.IsActive),
-                    ValidationResultLevel.Error, 
+                    ValidationResultLevel.ActivationError, 
                     OpcUaValidationResultMessageProvider.OnlyOneActiveOpcUaServer, 
                     nameof(IsActive),
                     new CountValidator<OpcUaServer, OpcUaServer>(ComparisonOperator.Equal, 1),

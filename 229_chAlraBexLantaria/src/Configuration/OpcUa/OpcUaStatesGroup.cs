@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
     /// <summary>
     /// Provides a <see cref="StatesGroup"/> customized for an OPC UA System.
     /// </summary>
-    [UniqueValidationClass ("Device", "Name","3868B358-262A-4DE5-9EC2-37F08B52F803", Level = Common.Configuration.Validation.ValidationResultLevel.Error)]
+    [UniqueValidationClass ("Device", "Name","3868B358-262A-4DE5-9EC2-37F08B52F803", Level = Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
     public class OpcUaStatesGroup : StatesGroup, IExportableStatesGroup, IConfigurationNodeSlotElement
     {
         #region fields
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
         /// <summary>
         /// Gets or sets all states.
         /// </summary>
-        [CountValidation (LogicalOperation.More, 0, "D8E2F702-464E-4AAF-BA6F-245EAA36E2E1", Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [CountValidation (LogicalOperation.More, 0, "D8E2F702-464E-4AAF-BA6F-245EAA36E2E1", Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         [OpcUaLicenseClientTagsAndStatesCountValidation("D032327F-A6FF-409F-9468-0A70103B8329")]
         [LocalizedDisplayName(typeof(OpcUaTexts), nameof(OpcUaTexts.States))]
         [NotNull]
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
             return new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValidationRuleSet(GetType(), 
                 new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.IValidationRule[]
                 {
-                    new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonValidationRule<OpcUaStatesGroup>(Common.Configuration.Validation.ValidationResultLevel.Error, g => g.OpcUaStateEntities.Count, _ => 0, Common.Configuration.ValidationFramework.Rules.ValueComparisonType.Greater, _ => OpcUaTexts.NumberOfStatesGreaterThanZero)
+                    new ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonValidationRule<OpcUaStatesGroup>(Common.Configuration.Validation.ValidationResultLevel.ActivationError, g => g.OpcUaStateEntities.Count, _ => 0, Common.Configuration.ValidationFramework.Rules.ValueComparisonType.Greater, _ => OpcUaTexts.NumberOfStatesGreaterThanZero)
                 }, baseSet);
         }
 

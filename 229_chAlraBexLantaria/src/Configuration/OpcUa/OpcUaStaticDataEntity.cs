@@ -35,7 +35,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-    [NotNullValidation("EAC25021-C4A2-4CBB-A0E3-7AACC8BF1DFB", Common.Configuration.Validation.ValidationResultLevel.Error)]
+    [NotNullValidation("EAC25021-C4A2-4CBB-A0E3-7AACC8BF1DFB", Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.Unit))]
     public virtual Unit Unit
     {
@@ -44,7 +44,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     }
     
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.Quantity))]
-    [NotNullValidation("B2016FE1-F51F-400A-960E-94F04B10864E", Common.Configuration.Validation.ValidationResultLevel.Error)]
+    [NotNullValidation("B2016FE1-F51F-400A-960E-94F04B10864E", Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
     public PhysicalQuantity EntityPhysicalQuantity
     {
         get => GetValue<PhysicalQuantity>();
@@ -65,8 +65,8 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
     
     public override Unit DefaultUnit => Unit;
 
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.ActivationError)]
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.MaximumValue))]
     public PhysicalValue MaximumValue
     {
@@ -74,8 +74,8 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
         set => SetValue(value);
     }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.ActivationError)]
     [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.MinimumValue))]
     public PhysicalValue MinimumValue
     {
@@ -201,14 +201,14 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
         List<IValidationRule> rules = new()
         {
             new IsNotNullValidationRule<OpcUaStaticDataEntity, PhysicalQuantity>(
-                ValidationResultLevel.Error, e => e.EntityPhysicalQuantity, null, null, null),
-            new IsNotNullValidationRule<OpcUaStaticDataEntity, Unit>(ValidationResultLevel.Error, e => e.Unit, null, null, null),    
+                ValidationResultLevel.ActivationError, e => e.EntityPhysicalQuantity, null, null, null),
+            new IsNotNullValidationRule<OpcUaStaticDataEntity, Unit>(ValidationResultLevel.ActivationError, e => e.Unit, null, null, null),    
             new IsNotNullValidationRule<OpcUaStaticDataEntity, PhysicalValue>(
-                ValidationResultLevel.Error, e => e.MaxFullDisplayValue, null, null, null),
+                ValidationResultLevel.ActivationError, e => e.MaxFullDisplayValue, null, null, null),
             new IsNotNullValidationRule<OpcUaStaticDataEntity, PhysicalValue>(
-                ValidationResultLevel.Error, e => e.MinFullDisplayValue, null, null, null),
+                ValidationResultLevel.ActivationError, e => e.MinFullDisplayValue, null, null, null),
             new ValueComparisonValidationRule<OpcUaStaticDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 e => e.MaxFullDisplayValue, e => e.MinFullDisplayValue,
                 ValueComparisonType.Greater,
                 _ => Measurements.MaxValueGreaterThanMinValue, e => e.MaxFullDisplayValue != null && e.MinFullDisplayValue != null,

@@ -19,7 +19,7 @@ public class OpcUaLicenseClientTagsAndStatesCountValidationAttribute : Validatio
         : base(resultMessageGuid)
     {
         // A breach is always reported as an error, not a warning.
-        base.Level = ValidationResultLevel.Error;
+        base.Level = ValidationResultLevel.ActivationError;
     }
 
     public override Validator GetValidator()

@@ -119,7 +119,7 @@ public abstract class Mpc4g2AirGapProcessingBlockMonitoringSection : Mpc4g2Hydro
 		// when SpeedReference is null, so a missing reference is not reported by this rule.
 		return new ValidationRuleSet(GetType(), new List<IValidationRule>
 		{
-			new PredicateValidationRule<Mpc4g2AirGapProcessingBlockMonitoringSection, IMpc4g2ScalarDataEntity>(ValidationResultLevel.Error, (Mpc4g2AirGapProcessingBlockMonitoringSection pbms) => pbms.SpeedReference, (Mpc4g2AirGapProcessingBlockMonitoringSection _, IMpc4g2ScalarDataEntity speedReference) => speedReference.IsActive, (Mpc4g2AirGapProcessingBlockMonitoringSection _) => global::ch.AlraBex.Lantaria.Localization.Packages.Hydro.HydroProcessingBlock.SpeedReferenceMustBeEnable, (Mpc4g2AirGapProcessingBlockMonitoringSection pbms) => pbms.SpeedReference != null)
+			new PredicateValidationRule<Mpc4g2AirGapProcessingBlockMonitoringSection, IMpc4g2ScalarDataEntity>(ValidationResultLevel.ActivationError, (Mpc4g2AirGapProcessingBlockMonitoringSection pbms) => pbms.SpeedReference, (Mpc4g2AirGapProcessingBlockMonitoringSection _, IMpc4g2ScalarDataEntity speedReference) => speedReference.IsActive, (Mpc4g2AirGapProcessingBlockMonitoringSection _) => global::ch.AlraBex.Lantaria.Localization.Packages.Hydro.HydroProcessingBlock.SpeedReferenceMustBeEnable, (Mpc4g2AirGapProcessingBlockMonitoringSection pbms) => pbms.SpeedReference != null)
 		}, validationRules);
 	}
 }

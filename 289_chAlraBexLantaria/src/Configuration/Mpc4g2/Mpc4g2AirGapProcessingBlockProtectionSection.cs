@@ -206,13 +206,13 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
             // sensor thickness not null
             new IsNotNullValidationRule<Mpc4g2AirGapProcessingBlockProtectionSection, PhysicalValue>
             (
-                 ValidationResultLevel.Error,
+                 ValidationResultLevel.ActivationError,
                 prop=> prop.SensorThickness
             ),
             // sensor thickness min
             new ValueComparisonValidationRule<Mpc4g2AirGapProcessingBlockProtectionSection>
             (
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 prop => prop.SensorThickness!.ConvertToReference().Value,
                 _ => sensorThicknessMinValue.ConvertToReference().Value,
                 ValueComparisonType.Greater,
@@ -226,7 +226,7 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
             // sensor thickness max
             new ValueComparisonValidationRule<Mpc4g2AirGapProcessingBlockProtectionSection>
             (
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 prop => prop.SensorThickness!.ConvertToReference().Value,
                 _ => sensorThicknessMaxValue.ConvertToReference().Value,
                 ValueComparisonType.Less,
@@ -239,7 +239,7 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
             ),
             // Observation period
             new RangeValidationRule<Mpc4g2AirGapProcessingBlockProtectionSection, PhysicalValue>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 protectionSection => protectionSection.ObservationPeriod!,
                 OBSERVATION_PERIOD_MIN_VALUE,
                 OBSERVATION_PERIOD_MAX_VALUE,

@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
       {
         new EnumerableCountValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection,
             IEnumerable<IDataEntity>>(
-                                    ValidationResultLevel.Error, 
+                                    ValidationResultLevel.ActivationError, 
                                     p => p.DcDomainDataEntities.Where(e => e.IsActive), 
                                     EnumerableCountValidationType.NotEquals, 
                                     1,
@@ -189,18 +189,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                     null, 
                                     p => p.DcDomainDataEntities),
         new EqualsValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection, SamplingMode>(
-                                    ValidationResultLevel.Error, 
+                                    ValidationResultLevel.ActivationError, 
                                     p => p.Sampling.Mode,
                                     p => SamplingMode.SynchronousOversampled),
         new RangeValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection, int>(
-                                    ValidationResultLevel.Error, 
+                                    ValidationResultLevel.ActivationError, 
                                     p => p.WaveformAverageNumber, 
                                     p => 1, 
                                     p => 100,
                                     true,
                                     true),
         new RangeValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection, int>(
-                                    ValidationResultLevel.Error, 
+                                    ValidationResultLevel.ActivationError, 
                                     p => p.SpectrumAverageNumber, 
                                     p => 1,
                                     p => 100,

@@ -126,21 +126,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             List<IValidationRule> rules =
             [
                 new IsNotNullValidationRule<Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection,
-                    Mpc4g2QuasiStaticPressureProcessingBlock>(ValidationResultLevel.Error,
+                    Mpc4g2QuasiStaticPressureProcessingBlock>(ValidationResultLevel.ActivationError,
                     p => p.XProcessingBlock),
                 new IsNotNullValidationRule<Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection,
-                    Mpc4g2QuasiStaticPressureProcessingBlock>(ValidationResultLevel.Error,
+                    Mpc4g2QuasiStaticPressureProcessingBlock>(ValidationResultLevel.ActivationError,
                     p => p.YProcessingBlock),
                 new
                     EqualsValidationRule<Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection, Guid>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         p => p.XProcessingBlock.Device.Id,
                         p => p.YProcessingBlock.Device.Id,
                         _ => Base.ProcessingBlocksMustResideOnSameModuleValidation,
                         s => s.XProcessingBlock is not null && s.YProcessingBlock is not null),
                 new EqualsValidationRule<
                     Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection, PhysicalQuantity>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     p => p.XProcessingBlock.PhysicalQuantity,
                     p => p.YProcessingBlock.PhysicalQuantity,
                     _ => Base.ProcessingBlocksMustHaveSamePhysicalQuantityValidation,

@@ -138,21 +138,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // Both X and Y slots of the parent dual channel must hold a quasi-static temperature
             // block. A missing one, or a parent channel that is not a dual channel, is an error.
             rules.Add(new IsNotNullValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection,
-                Mpc4g2QuasiStaticTemperatureProcessingBlock>(ValidationResultLevel.Error,
+                Mpc4g2QuasiStaticTemperatureProcessingBlock>(ValidationResultLevel.ActivationError,
                 d => d.XProcessingBlock));
 
             rules.Add(new IsNotNullValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection,
-                Mpc4g2QuasiStaticTemperatureProcessingBlock>(ValidationResultLevel.Error,
+                Mpc4g2QuasiStaticTemperatureProcessingBlock>(ValidationResultLevel.ActivationError,
                 d => d.YProcessingBlock));
 
             // The guard lambda runs these comparisons only when both blocks exist, so the
             // dereferences of Device and PhysicalQuantity are not reached on a missing channel.
             // The missing case is reported by the two null rules above instead.
-            rules.Add(new EqualsValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection, Guid>(ValidationResultLevel.Error,
+            rules.Add(new EqualsValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection, Guid>(ValidationResultLevel.ActivationError,
                 s => s.XProcessingBlock.Device.Id, s => s.YProcessingBlock.Device.Id,
                 _ => Base.ProcessingBlocksMustResideOnSameModuleValidation, s => s.XProcessingBlock != null && s.YProcessingBlock != null));
 
-            rules.Add(new EqualsValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error,
+            rules.Add(new EqualsValidationRule<Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError,
                 s => s.XProcessingBlock.PhysicalQuantity, s => s.YProcessingBlock.PhysicalQuantity,
                  _ => Base.ProcessingBlocksMustHaveSamePhysicalQuantityValidation,
                 s => s.XProcessingBlock != null && s.YProcessingBlock != null));

@@ -85,17 +85,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // fails both the first rule and the equality rule, giving two errors.
             List<IValidationRule> localValidationRules = [
                 new IsNotNullValidationRule<Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-                    Common.Configuration.Validation.ValidationResultLevel.Error,
+                    Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                     dataEntity => ((DcDomainParameters)dataEntity.DataEntity.DomainParameters).PhysicalQuantity
                     ),
 
                 new IsNotNullValidationRule<Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection, PhysicalValue>(
-                    Common.Configuration.Validation.ValidationResultLevel.Error,
+                    Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                     dataEntity => ((DcDomainParameters)dataEntity.DataEntity.DomainParameters).Gap
                     ),
 
                 new EqualsValidationRule<Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-                    Common.Configuration.Validation.ValidationResultLevel.Error,
+                    Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                     dataEntity => ((DcDomainParameters)dataEntity.DataEntity.DomainParameters).PhysicalQuantity,
                     dataEntity => SystemUnitsProvider.PhysicalQuantities.Expansion
                     )

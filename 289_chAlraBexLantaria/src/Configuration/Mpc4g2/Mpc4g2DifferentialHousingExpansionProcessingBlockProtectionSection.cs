@@ -83,51 +83,51 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // the length units group.
             var rules = new List<IValidationRule>
             {
-                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.Error, valueGetter: s => s.XProcessingBlock),
-                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.Error, valueGetter: s => s.YProcessingBlock),
+                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.ActivationError, valueGetter: s => s.XProcessingBlock),
+                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.ActivationError, valueGetter: s => s.YProcessingBlock),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Guid>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         s => s.XProcessingBlock.Device.Id,
                         s => s.YProcessingBlock.Device.Id,
                         s => Localization.Packages.Vm600.Base.ProcessingBlocksMustResideOnSameModuleValidation,
                         s => s.XProcessingBlock != null && s.YProcessingBlock != null),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, PhysicalQuantity>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     s => s.XProcessingBlock.PhysicalQuantity,
                     s => s.YProcessingBlock.PhysicalQuantity,
                     s => Localization.Packages.Vm600.Base.ProcessingBlocksMustHaveSamePhysicalQuantityValidation,
                     s => s.XProcessingBlock != null && s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, IMpc4g2ScalarDataEntity>(
-                                validationResultLevel: ValidationResultLevel.Error,
+                                validationResultLevel: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.XProcessingBlock.Protection.DataEntity,
                                 ifStatement: s => s.XProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, IMpc4g2ScalarDataEntity>(
-                                validationResultLevel: ValidationResultLevel.Error,
+                                validationResultLevel: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.YProcessingBlock.Protection.DataEntity,
                                 ifStatement: s => s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, PhysicalValue>(
-                                validationResultLevel: ValidationResultLevel.Error,
+                                validationResultLevel: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.XInitialExpansion,
                                 ifStatement: s => s.XProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, PhysicalValue>(
-                                validationResultLevel: ValidationResultLevel.Error,
+                                validationResultLevel: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.YInitialExpansion,
                                 ifStatement: s => s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Unit>(
-                    validationResultLevel: ValidationResultLevel.Error,
+                    validationResultLevel: ValidationResultLevel.ActivationError,
                     valueGetter: s => s.XInitialExpansion.Unit,
                     ifStatement: s => s.XInitialExpansion != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Unit>(
-                    validationResultLevel: ValidationResultLevel.Error,
+                    validationResultLevel: ValidationResultLevel.ActivationError,
                     valueGetter: s => s.YInitialExpansion.Unit,
                     ifStatement: s => s.YInitialExpansion != null),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, UnitsGroup>(
-                    validationResultLevel: ValidationResultLevel.Error,
+                    validationResultLevel: ValidationResultLevel.ActivationError,
                     left: s => s.XInitialExpansion.Unit.UnitsGroup,
                     right: s => SystemUnitsProvider.UnitsGroups.Length,
                     ifStatement: s => s.XInitialExpansion?.Unit != null),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection,UnitsGroup>(
-                    validationResultLevel: ValidationResultLevel.Error,
+                    validationResultLevel: ValidationResultLevel.ActivationError,
                     left: s => YInitialExpansion.Unit.UnitsGroup,
                     right: s => SystemUnitsProvider.UnitsGroups.Length,
                     ifStatement: s => s.YInitialExpansion?.Unit != null),

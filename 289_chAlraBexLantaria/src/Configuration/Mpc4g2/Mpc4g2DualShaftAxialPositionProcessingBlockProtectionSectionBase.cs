@@ -119,7 +119,7 @@ public abstract class Mpc4g2DualShaftAxialPositionProcessingBlockProtectionSecti
                 GenericRule<Mpc4g2DualShaftAxialPositionProcessingBlockProtectionSectionBase,
                     Mpc4g2QuasiStaticProcessingBlock>
                 (
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     _ => Base.TheMeasurementRangeOfTheTwoSensorChainsMustOverlap,
                     x => x.YProcessingBlock,
                     ValidateXAndYProcessingBlocksSensorChainRange,

@@ -94,27 +94,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			{
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalQuantity>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).PhysicalQuantity
 				),
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).Gap
 					),
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					obj => obj.Length1
 				),
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					obj => obj.Length2
 				),
 				new EqualsValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalQuantity>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).PhysicalQuantity,
 					obj => (PhysicalQuantities.Expansion)
 				)

@@ -188,8 +188,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
             var rules = new List<IValidationRule>()
             {
-                new IsNotNullValidationRule<Mpc4g2FilteredOrbitDataEntity, Mpc4g2VectorDomainDataEntity>(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, e => e.XVector, _ => Localization.Packages.Vm600.Mpc4g2.NoCompatibleXVector),
-                new IsNotNullValidationRule<Mpc4g2FilteredOrbitDataEntity, Mpc4g2VectorDomainDataEntity>(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, e => e.YVector, _ => Localization.Packages.Vm600.Mpc4g2.NoCompatibleYVector),
+                new IsNotNullValidationRule<Mpc4g2FilteredOrbitDataEntity, Mpc4g2VectorDomainDataEntity>(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, e => e.XVector, _ => Localization.Packages.Vm600.Mpc4g2.NoCompatibleXVector),
+                new IsNotNullValidationRule<Mpc4g2FilteredOrbitDataEntity, Mpc4g2VectorDomainDataEntity>(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, e => e.YVector, _ => Localization.Packages.Vm600.Mpc4g2.NoCompatibleYVector),
             };
 
             return new ValidationRuleSet(GetType(), rules, baseValidationRules);

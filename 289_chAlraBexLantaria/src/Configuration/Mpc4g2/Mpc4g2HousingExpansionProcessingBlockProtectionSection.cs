@@ -44,8 +44,8 @@ public abstract class Mpc4g2HousingExpansionProcessingBlockProtectionSection : M
         // not-null error, never both.
         List<IValidationRule> rules = new List<IValidationRule>
         {
-            new IsNotNullValidationRule<Mpc4g2HousingExpansionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity),
-            new EqualsValidationRule<Mpc4g2HousingExpansionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => PhysicalQuantities.Expansion, null, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity != null)
+            new IsNotNullValidationRule<Mpc4g2HousingExpansionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity),
+            new EqualsValidationRule<Mpc4g2HousingExpansionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => PhysicalQuantities.Expansion, null, (Mpc4g2HousingExpansionProcessingBlockProtectionSection pb) => ((Mpc4g2HousingExpansionProcessingBlock)pb.ProcessingBlock).PhysicalQuantity != null)
         };
         return new ValidationRuleSet(GetType(), rules, validationRules);
     }

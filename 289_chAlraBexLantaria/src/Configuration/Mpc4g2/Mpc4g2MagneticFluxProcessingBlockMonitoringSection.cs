@@ -151,7 +151,7 @@ public abstract class Mpc4g2MagneticFluxProcessingBlockMonitoringSection : Mpc4g
         // speed reference must be set
         validationRules.Add(new PredicateValidationRule<Mpc4g2MagneticFluxProcessingBlockMonitoringSection,
             IMpc4g2ScalarDataEntity>(
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             pbms => pbms.SpeedReference,
             (pbms, ent) => ent.IsActive,
             _ => HydroProcessingBlock.SpeedReferenceMustBeEnable, pbms => pbms.SpeedReference != null));

@@ -93,9 +93,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			ValidationRuleSet validationRules = base.GetValidationRules();
 			List<IValidationRule> item = new List<IValidationRule>
 			{
-				new IsNotNullValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, Rectifier>(ValidationResultLevel.Error, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.MeasuredDataRectifier),
-				new RangeValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, TimeSpan>(ValidationResultLevel.Error, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.DecayTime, TimeSpan.FromMilliseconds(100.0), TimeSpan.FromSeconds(90.0), true, true),
-				new PredicateValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, TimeSpan>(ValidationResultLevel.Error, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.DecayTime, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x, TimeSpan decayTime) => (decayTime.TotalMilliseconds % 100.0).AlmostEquals(0.0), (Mpc4g2PhysicalQuantityMaxStaticDataEntity _) => Packages.Vm600.DataEntities.DecayTimeShouldBeMultipleOf100Ms)
+				new IsNotNullValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, Rectifier>(ValidationResultLevel.ActivationError, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.MeasuredDataRectifier),
+				new RangeValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, TimeSpan>(ValidationResultLevel.ActivationError, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.DecayTime, TimeSpan.FromMilliseconds(100.0), TimeSpan.FromSeconds(90.0), true, true),
+				new PredicateValidationRule<Mpc4g2PhysicalQuantityMaxStaticDataEntity, TimeSpan>(ValidationResultLevel.ActivationError, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x) => x.DecayTime, (Mpc4g2PhysicalQuantityMaxStaticDataEntity x, TimeSpan decayTime) => (decayTime.TotalMilliseconds % 100.0).AlmostEquals(0.0), (Mpc4g2PhysicalQuantityMaxStaticDataEntity _) => Packages.Vm600.DataEntities.DecayTimeShouldBeMultipleOf100Ms)
 			};
 			return new ValidationRuleSet(GetType(), item, validationRules);
 		}

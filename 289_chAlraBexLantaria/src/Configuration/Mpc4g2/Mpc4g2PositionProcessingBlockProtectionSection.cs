@@ -45,11 +45,11 @@ public abstract class Mpc4g2PositionProcessingBlockProtectionSection : Mpc4g2Qua
         List<IValidationRule> list = new List<IValidationRule>();
         // The casts assume DomainParameters is a DcDomainParameters. Any other type throws instead
         // of producing a validation result.
-        list.Add(new IsNotNullValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, null, null, null));
-        list.Add(new IsNotNullValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.Error, section => ((DcDomainParameters)section.DataEntity.DomainParameters).Gap, null, null, null));
+        list.Add(new IsNotNullValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, null, null, null));
+        list.Add(new IsNotNullValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, section => ((DcDomainParameters)section.DataEntity.DomainParameters).Gap, null, null, null));
         // Both rules are at error level. A quantity other than position is reported even when it
         // is not null.
-        list.Add(new EqualsValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, section => PhysicalQuantities.Position, null, null, null));
+        list.Add(new EqualsValidationRule<Mpc4g2PositionProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, section => PhysicalQuantities.Position, null, null, null));
         // The rules of this type are combined with the base rule set, so base checks still apply.
         return new ValidationRuleSet(GetType(), list, validationRules);
     }

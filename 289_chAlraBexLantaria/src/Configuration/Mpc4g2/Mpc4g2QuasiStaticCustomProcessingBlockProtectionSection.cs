@@ -35,7 +35,7 @@ public abstract class Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection : 
     {
         ValidationRuleSet validationRules = base.GetValidationRules();
         List<IValidationRule> list = new List<IValidationRule>();
-        list.Add(new IsNotNullValidationRule<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.Error, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, null, null, null));
+        list.Add(new IsNotNullValidationRule<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, section => ((DcDomainParameters)section.DataEntity.DomainParameters).PhysicalQuantity, null, null, null));
         return new ValidationRuleSet(GetType(), list, validationRules);
     }
 

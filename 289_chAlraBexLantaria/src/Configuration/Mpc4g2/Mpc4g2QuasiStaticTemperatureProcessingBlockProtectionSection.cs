@@ -56,11 +56,11 @@ public abstract class Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSecti
         var validations = new List<IValidationRule>()
         {
             new IsNotNullValidationRule<Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection,
-                    PhysicalQuantity>(Common.Configuration.Validation.ValidationResultLevel.Error,
+                    PhysicalQuantity>(Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                     n => n.DataEntity.DomainParameters.PhysicalQuantity),
 
             new EqualsValidationRule<Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection, PhysicalQuantity>(
-                Common.Configuration.Validation.ValidationResultLevel.Error, n => n.DataEntity.DomainParameters.PhysicalQuantity,
+                Common.Configuration.Validation.ValidationResultLevel.ActivationError, n => n.DataEntity.DomainParameters.PhysicalQuantity,
                 n => PhysicalQuantities.Temperature)
         };
 

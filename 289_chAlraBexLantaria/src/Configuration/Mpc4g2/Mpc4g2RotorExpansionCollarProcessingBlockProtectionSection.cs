@@ -68,17 +68,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 // Field Validation
                 new IsNotNullValidationRule<Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection, PhysicalQuantity>
                 (
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (x) => ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity
                 ),
                 new IsNotNullValidationRule<Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection,PhysicalValue>
                 (
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (x) => ((DcDomainParameters)x.DataEntity.DomainParameters).Gap
                 ),
                 new EqualsValidationRule<Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection, PhysicalQuantity>
                 (
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (x) => ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity,
                     (x) => PhysicalQuantities.Expansion
                 ),

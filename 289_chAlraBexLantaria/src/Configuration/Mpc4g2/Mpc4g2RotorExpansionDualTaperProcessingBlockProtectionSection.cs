@@ -114,9 +114,9 @@ public abstract class Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSect
         ValidationRuleSet ruleSet = base.GetValidationRules();
         List<IValidationRule> rules =
         [
-            new IsNotNullValidationRule<Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.Error, ps => ps.RampAngleY),
+            new IsNotNullValidationRule<Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, ps => ps.RampAngleY),
             new RangeValidationRule<Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 ps => ps.RampAngleY,
                 MinRampAngle,
                 MaxRampAngle,

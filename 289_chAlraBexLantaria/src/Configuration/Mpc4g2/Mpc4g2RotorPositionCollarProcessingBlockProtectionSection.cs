@@ -63,15 +63,15 @@ public abstract class Mpc4g2RotorPositionCollarProcessingBlockProtectionSection
     var rules = new List<IValidationRule>
     {
       new IsNotNullValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.Error,
+        validationLevel: ValidationResultLevel.ActivationError,
         expression: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity),
       new IsNotNullValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalValue>(
-        validationLevel: ValidationResultLevel.Error,
+        validationLevel: ValidationResultLevel.ActivationError,
         expression: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).Gap),
       new EqualsValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.Error,
+        validationLevel: ValidationResultLevel.ActivationError,
         expression: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity,
         compareTo: x => PhysicalQuantities.Position)

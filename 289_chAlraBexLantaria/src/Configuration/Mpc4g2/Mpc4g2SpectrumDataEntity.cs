@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             var localRuleList = new List<IValidationRule>
                                 {
                                     new ValueComparisonValidationRule<Mpc4g2SpectrumDataEntity>(
-                                     ValidationResultLevel.Error,
+                                     ValidationResultLevel.ActivationError,
                                      de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                                      _ => true,
                                      ValueComparisonType.Equal,
@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                      de => de.CustomMinFullDisplayValue != null &&
                                            de.CustomMaxFullDisplayValue != null),
                                     new ValueComparisonValidationRule<Mpc4g2SpectrumDataEntity>(
-                                     ValidationResultLevel.Error, de => de.CustomMinFullDisplayValue,
+                                     ValidationResultLevel.ActivationError, de => de.CustomMinFullDisplayValue,
                                      de => de.CustomMaxFullDisplayValue,
                                      ValueComparisonType.LessThan,
                                      _ => Localization.Packages.Common.DataEntities

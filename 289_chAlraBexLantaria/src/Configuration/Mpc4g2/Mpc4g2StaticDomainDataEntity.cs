@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             List<IValidationRule> validationRules = new()
             {
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
                     new(1, Orders, isReference: true),
@@ -216,14 +216,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         && _.EntityOwner is IMpc4g2SpectrumDataEntityOwner spectrumDataEntityOwner
                         && !((ISpectrumDataEntity)spectrumDataEntityOwner.Spectrum).IsFullSpectrum),
                 new GenericRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     _ => Localization.Packages.Vm600.Mpc4g2.FrequencyNotDecimal,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
                     (_, v) => !v!.Value.HasDecimals(),
                     _ => _.DomainParameters is FrequencyDomainFrequencyParameters),
                 new ValueComparisonValidationRule<Mpc4g2StaticDomainDataEntity>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
                         _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue.ConvertToReference()),
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue)),
 
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
                     _responseTimeLimitTrueAverage.MinimumPhysicalValue,
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         && _.MeasuredDataRectifier == TrueAverage.Average),
 
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
                     _responseTimeLimitTrueRms.MinimumPhysicalValue,
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         => _.DomainParameters is TimeDomainParameters
                         && TrueRms.Rms.Definition.Group.Equals(_.MeasuredDataRectifier?.Definition.Group)),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
                     _decayTimeLimitTruePeak.MinimumPhysicalValue,
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         => _.DomainParameters is TimeDomainParameters
                         && _.MeasuredDataRectifier == TruePeak.Peak),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
                     _decayTimeLimitTruePeakPeak.MinimumPhysicalValue,
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         (_.DomainParameters is TimeDomainParameters
                         && _.MeasuredDataRectifier == TruePeakPeak.PeakPeak)),
                 new PredicateValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?, bool>>)((
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                              _.MeasuredDataRectifier?.Definition.Group)
                              || _.MeasuredDataRectifier == TrueAverage.Average)),
                 new PredicateValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?, bool>>)((
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                          && (_.MeasuredDataRectifier == TruePeak.Peak
                              || _.MeasuredDataRectifier == TruePeakPeak.PeakPeak))),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, int>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, int>>)(
                         _ => ((IAveragingDomainParameters?)_.DomainParameters)!.Averaging!.Averages),
                     1,

@@ -273,17 +273,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             validationRuleSet.AddRules(
                 new List<IValidationRule>
                 {
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.PulsesPerRevolution, (a) => MIN_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.PulsesPerRevolution, (a) => MAX_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MIN_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.GreaterThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MAX_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.LesserThanOrEqualTo),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.ShaftCircumference!, (a) => MIN_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.ShaftCircumference!, (a) => MAX_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MIN_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.GreaterThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MAX_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.LesserThanOrEqualTo),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.ShaftProjectionOrNotchLength!, (a) => MIN_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.ShaftProjectionOrNotchLength!, (a) => MAX_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MIN_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.GreaterThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MAX_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.LesserThanOrEqualTo),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.FastestMeasurableSpeed!, (a) => MIN_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Error, ic => ic.FastestMeasurableSpeed!, (a) => MAX_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MIN_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.GreaterThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MAX_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.LesserThanOrEqualTo),
 
                     new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MIN_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.GreaterThanOrEqualTo, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),
                     new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MAX_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.LesserThanOrEqualTo, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),

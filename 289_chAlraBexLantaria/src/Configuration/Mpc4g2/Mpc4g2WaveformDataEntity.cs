@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // Fires only when both custom values are set, so the unit lookups below never see a
             // null value; a unit mismatch is reported as an error.
             customFullDisplayValueValidationRules.Add(new ValueComparisonValidationRule<Mpc4g2WaveformDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                 de => true,
                 ValueComparisonType.Equal,
@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // comparison is never made across units; a mismatch is reported by the rule above
             // instead.
             customFullDisplayValueValidationRules.Add(new ValueComparisonValidationRule<Mpc4g2WaveformDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 de => de.CustomMinFullDisplayValue,
                 de => de.CustomMaxFullDisplayValue,
                 ValueComparisonType.LessThan,

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 		/// or error.
 		/// </summary>
 		public FullDisplayRangeValidationAttribute(string resultMessageGuid)
-			: base(resultMessageGuid, ValidationResultLevel.Info)
+			: base(resultMessageGuid, ValidationResultLevel.Information)
 		{
 		}
 

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 	/// </summary>
 	public class OrbitWaveformSizeValidationAttribute : ValidationAttribute
 	{
-		public OrbitWaveformSizeValidationAttribute(string resultMessageGuid) : base(resultMessageGuid, ValidationResultLevel.Error)
+		public OrbitWaveformSizeValidationAttribute(string resultMessageGuid) : base(resultMessageGuid, ValidationResultLevel.ActivationError)
 		{
 		}
 

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 	/// </summary>
 	internal class RelativeShaftDataEntityProcessingBlockValidationAttribute : ValidationAttribute
 	{
-		public RelativeShaftDataEntityProcessingBlockValidationAttribute(string resultMessageGuid) : base(resultMessageGuid, ValidationResultLevel.Error)
+		public RelativeShaftDataEntityProcessingBlockValidationAttribute(string resultMessageGuid) : base(resultMessageGuid, ValidationResultLevel.ActivationError)
 		{
 		}
 

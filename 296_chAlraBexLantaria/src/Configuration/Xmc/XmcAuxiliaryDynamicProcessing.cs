@@ -442,7 +442,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       {
         this.ValidateProperty(
           p => p.Waveform.IsActive,
-          ValidationResultLevel.Error,
+          ValidationResultLevel.ActivationError,
           XmcValidationResultMessageProvider.AuxiliaryWaveformMustBeEnabled,
           "AuxiliaryDynamicProcessing",
           new ComparisonValidator<XmcAuxiliaryDynamicProcessing, bool>(
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       {
         this.ValidateProperty(
           p => p.SensitivityPhysicalUnit.UnitsGroup,
-          ValidationResultLevel.Error,
+          ValidationResultLevel.ActivationError,
           XmcValidationResultMessageProvider.InputUnitMustBeAcceleration,
           "SensitivityPhysicalUnit",
           new EquatableValidator<XmcAuxiliaryDynamicProcessing, UnitsGroup>(
@@ -473,7 +473,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
           this.ValidateProperty(
             p => p.SourceWaveform.Sampling.BandwidthPhysicalValue.Unit.UnitsGroup,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             DemodulationValidationResultMessageProvider
               .ProcessingBlockMustBeInFixedFrequency,
             "AuxiliaryDynamicProcessing",
@@ -487,7 +487,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
           // bandwidth fails and 5 kHz passes.
           this.ValidateProperty(
             p => p.SourceWaveform.Sampling.BandwidthPhysicalValue,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             DemodulationValidationResultMessageProvider
               .InputWaveformBandwidthTooLow,
             "AuxiliaryDynamicProcessing",

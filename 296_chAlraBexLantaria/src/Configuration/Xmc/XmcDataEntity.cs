@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // once among the entities of its processing block.
                 var names = ProcessingBlock.GetDataEntities().Select(de => de.Name);
                 ConfigurationValidable.ValidateProperty(this, pb => names,
-                    ValidationResultLevel.Error, new System.Guid("1a5370e4-9046-45e7-874b-244059fce43b"), nameof(Name),
+                    ValidationResultLevel.ActivationError, new System.Guid("1a5370e4-9046-45e7-874b-244059fce43b"), nameof(Name),
                     new UniqueInSequenceValidator<XmcDataEntity, string, IEnumerable<String>>(f => Name, _ => names),
                     results);
             }

@@ -75,7 +75,7 @@ public class XmcDcExtraction : XmcExtractionProcessing
 	/// <summary>
 	/// Gets or sets the mode.
 	/// </summary>
-	[DcExtractionModeValidation(ValidationResultLevel.Error)]
+	[DcExtractionModeValidation(ValidationResultLevel.ActivationError)]
 	public XmcDcExtractionMode Mode { get; set; }
 
 	/// <summary>
@@ -94,8 +94,8 @@ public class XmcDcExtraction : XmcExtractionProcessing
 	/// <summary>
 	/// Gets the offset.
 	/// </summary>
-	[NotNullValidation(ValidationResultLevel.Error)]
-	[DcExtractionOffsetValidation(ValidationResultLevel.Error)]
+	[NotNullValidation(ValidationResultLevel.ActivationError)]
+	[DcExtractionOffsetValidation(ValidationResultLevel.ActivationError)]
 	public PhysicalValue Offset
 	{
 		// A stored offset is returned through GetMatchingPhysicalValue against the current

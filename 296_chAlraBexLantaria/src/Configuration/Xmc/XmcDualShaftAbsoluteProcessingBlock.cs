@@ -91,7 +91,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       get { return PersistanceDefinition; }
     }    
 
-    [OutputCountValidation(LogicalOperation.ExactlyEqual, 20, ValidationResultLevel.Error)]
+    [OutputCountValidation(LogicalOperation.ExactlyEqual, 20, ValidationResultLevel.ActivationError)]
     public override XmcProcessingBlockType ProcessingBlockType
     {
       get { return XmcProcessingBlockType.MultiChannel; }
@@ -112,7 +112,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       private set { SetValue(value, "PrincipalSpectrum"); }
     }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     [PropertyComparisonWithValidation(nameof(XmcProcessingBlock.Card),LogicalOperation.Equal, nameof(AbsoluteProcessingBlock))]
     [PropertyComparisonWithValidation(nameof(IXmcFrequencyDomainProcessingBlock.SamplingSettings), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), "3D970588-0A57-4DCD-A747-53BCBB4C5D23")]
     [PropertyComparisonWithValidation(nameof(SpeedReference), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock))]
@@ -124,15 +124,15 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       set { SetValue(value, "RelativeProcessingBlock"); }
     }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     public XmcDynamicProcessingBlock AbsoluteProcessingBlock
     {
       get { return GetValue<XmcDynamicProcessingBlock>("AbsoluteProcessingBlock"); }
       set { SetValue(value, "AbsoluteProcessingBlock"); }
     }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [PhysicalQuantityComparisonValidation("Displacement", LogicalOperation.Equal, ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [PhysicalQuantityComparisonValidation("Displacement", LogicalOperation.Equal, ValidationResultLevel.ActivationError)]
     public PhysicalQuantity RelativeChannelPhysicalQuantity
     {
       get
@@ -161,8 +161,8 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       set { _relativeChannelPhysicalQuantity = value; }
     }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [PhysicalQuantityComparisonValidation("Displacement", LogicalOperation.Equal, ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [PhysicalQuantityComparisonValidation("Displacement", LogicalOperation.Equal, ValidationResultLevel.ActivationError)]
     public PhysicalQuantity AbsoluteChannelPhysicalQuantity
     {
       get
@@ -256,13 +256,13 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       get { return this; }
     }
 
-    [TimeSpanMultipleOfValidation(@"00:00:00.100", ValidationResultLevel.Error)]
+    [TimeSpanMultipleOfValidation(@"00:00:00.100", ValidationResultLevel.ActivationError)]
     public TimeSpan DynamicData100MsBufferLength { get; set; }
 
-    [TimeSpanMultipleOfValidation(@"00:00:01.000", ValidationResultLevel.Error)]
+    [TimeSpanMultipleOfValidation(@"00:00:01.000", ValidationResultLevel.ActivationError)]
     public TimeSpan DynamicData1SBufferLength { get; set; }
 
-    [TimeSpanMultipleOfValidation(@"00:00:10.000", ValidationResultLevel.Error)]
+    [TimeSpanMultipleOfValidation(@"00:00:10.000", ValidationResultLevel.ActivationError)]
     public TimeSpan DynamicData10SBufferLength { get; set; }
 
     public override PhysicalQuantity ElectricalPhysicalQuantity
@@ -664,31 +664,31 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       // cards need at least 100 ms.
       if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
       {
-        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.Error, new Guid("71E2A37A-144B-4C7A-A084-3FC85AE4337F"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, new Guid("71E2A37A-144B-4C7A-A084-3FC85AE4337F"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
           new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
       }
       else
       {
-        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.Error, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
           new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData100MsBufferMinLength), results);
       }
 
-      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData1SBufferLength, ValidationResultLevel.Error, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData1SBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
         new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData1SBufferMinLength), results);
 
-      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData10SBufferLength, ValidationResultLevel.Error, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData10SBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
         new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData10SBufferMinLength), results);
 
       // The total slot count must stay strictly below 42. Note that the defaults computed in
       // SetDefaultDynamicBuffersLength add up to exactly 42.
-      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicDataTotalBufferLength, ValidationResultLevel.Error, new Guid("D23D3DD7-9500-49C0-866B-88389375B32D"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError, new Guid("D23D3DD7-9500-49C0-866B-88389375B32D"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
         new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, int>(ComparisonOperator.Less, 42), results);
 
       // The point-count comparison needs both waveforms present. Otherwise the selector would
       // dereference null.
       if (RelativeProcessingBlock?.PrincipalProcessing?.Waveform != null && AbsoluteProcessingBlock?.PrincipalProcessing?.Waveform != null)
       {
-        ConfigurationValidable.ValidateProperty<XmcDualShaftAbsoluteProcessingBlock, long>(this, pb => pb.RelativeProcessingBlock.PrincipalProcessing.Waveform.PointCount, ValidationResultLevel.Error, XmcValidationResultMessageProvider.ProcessingBlockWaveformSizesMustBeEqual, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+        ConfigurationValidable.ValidateProperty<XmcDualShaftAbsoluteProcessingBlock, long>(this, pb => pb.RelativeProcessingBlock.PrincipalProcessing.Waveform.PointCount, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.ProcessingBlockWaveformSizesMustBeEqual, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
           new ComparisonWithValidator<XmcDualShaftAbsoluteProcessingBlock, long>(ComparisonOperator.Equal, pb => pb.AbsoluteProcessingBlock.PrincipalProcessing.Waveform.PointCount), results);
       }
     }

@@ -164,13 +164,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             get { return false; }
         }
 
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue MaxFullDisplayValue
         {
             get { return DefaultMaxFullDisplayValue; }
         }
 
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue MinFullDisplayValue
         {
             get { return DefaultMinFullDisplayValue; }
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
 
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue FrequencyMaxFullDisplayValue
         {
             get
@@ -225,7 +225,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
 
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue FrequencyMinFullDisplayValue
         {
             get

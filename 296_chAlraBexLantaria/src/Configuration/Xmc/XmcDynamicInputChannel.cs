@@ -71,8 +71,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// card.
         /// </summary>
         [UniqueValidation(nameof(XmcInputChannel.Card), "F71B8292-AF54-4d1e-B803-1A47AEC57AFA",
-            Level = ValidationResultLevel.Error)]
-        [RangeValidation(0f, true, 15f, true, "DA214102-5A74-45ba-A074-4FCFF17CCAEC", Level = ValidationResultLevel.Error)]
+            Level = ValidationResultLevel.ActivationError)]
+        [RangeValidation(0f, true, 15f, true, "DA214102-5A74-45ba-A074-4FCFF17CCAEC", Level = ValidationResultLevel.ActivationError)]
         public int InputId { get; set; }
 
         public XmcDynamicInputChannelSignalOrigin SignalOrigin
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// The gain must be strictly greater than zero.
         /// </summary>
         [SingleComparisonValidation(0f, LogicalOperation.Superior, "CCC3F16F-AA1F-4d99-B76D-8CD1200A4C89",
-            ValidationResultLevel.Error)]
+            ValidationResultLevel.ActivationError)]
         public float InputGain { get; set; }
 
         [OffsetAndCouplingValidation("BAC97E9B-2407-4D75-8733-235BB08CFA0E")]
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         public ch.AlraBex.Lantaria.AngleValue SensorOrientation { get; set; }
 
         [SingleComparisonValidation(0f, LogicalOperation.Superior, "C349EDAD-A956-4c01-BD34-D566A4015640",
-            ValidationResultLevel.Error)]
+            ValidationResultLevel.ActivationError)]
         public float Sensitivity { get; set; }
 
         [NotNullValidation("1F925EC4-1FB8-47cb-8815-F232607C9AD7")]
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             base.ValidateNode(results);
 
-            this.ValidateProperty(s => s.SignalTransmissionMode, ValidationResultLevel.Error,
+            this.ValidateProperty(s => s.SignalTransmissionMode, ValidationResultLevel.ActivationError,
                 XmcValidationResultMessageProvider.SignalTransmissionModeNotSupported, "4040FB90-DE35-4D97-8A67-4C5AF525C7BC",
                 new DynamicInputChannelSignalOriginValidator(), results);
 
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.InputChannelNotUsed, "380DBC76-C5EE-43e8-8CB5-1DFBB3C9A089",
                 new ComparisonValidator<XmcDynamicInputChannel, bool>(Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.Equal, true), results);
 
-            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.Error,
+            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError,
                 DataValidation.CompatibilityIssue,
                 new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.UnitUnitsGroupValidator<XmcDynamicInputChannel>(
                     this.SensitivityPhysicalQuantity), results);
@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 PhysicalValue minRange = maxRange * -1;
 
                 this.ValidateProperty(i => i.SensitivityElectricalUnit != null ? new PhysicalValue(i.Offset, i.SensitivityElectricalUnit) : null,
-                        ValidationResultLevel.Error, XmcValidationResultMessageProvider.OffsetOutOfRange, "90F56899-0750-48d6-B9F9-E656AE0C5ED3",
+                        ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.OffsetOutOfRange, "90F56899-0750-48d6-B9F9-E656AE0C5ED3",
                         validator: new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.RangeValidator<XmcDynamicInputChannel, PhysicalValue>(
                             minRange, true, maxRange, true),
                         results: results);

@@ -137,18 +137,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         #endregion
         #region Properties
 
-        [OutputCountValidation(LogicalOperation.LessThanOrEqual, 20, ValidationResultLevel.Error)]
+        [OutputCountValidation(LogicalOperation.LessThanOrEqual, 20, ValidationResultLevel.ActivationError)]
         public override XmcProcessingBlockType ProcessingBlockType => XmcProcessingBlockType.Dynamic;
 
         #region Main Configuration
 
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public XmcDynamicInputChannel InputChannel { get; set; }
 
         public XmcSamplingSettings SamplingSettings { get; set; }
 
-        [SpeedDataEntityValidation("4D67ADB0-A156-40c4-9DBE-6E9BAE054773", ValidationResultLevel.Error)]
-        [OrderTrackedNotNullValidation(ValidationResultLevel.Error)]
+        [SpeedDataEntityValidation("4D67ADB0-A156-40c4-9DBE-6E9BAE054773", ValidationResultLevel.ActivationError)]
+        [OrderTrackedNotNullValidation(ValidationResultLevel.ActivationError)]
         public XmcMachineScalarDataEntity SpeedReference { get; set; }
         
         public PhysicalValue TechnicalComputedMinSpeed
@@ -165,14 +165,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
         
 
-        [IntegrationCountValidation("133B7F84-5FEE-4ef5-9510-7A5673BA2979", Level = ValidationResultLevel.Error)]
+        [IntegrationCountValidation("133B7F84-5FEE-4ef5-9510-7A5673BA2979", Level = ValidationResultLevel.ActivationError)]
         public XmcPrincipalDynamicProcessing PrincipalProcessing
         {
             get { return GetValue<XmcPrincipalDynamicProcessing>("principalProcessing"); }
             private set { SetValue(value, "principalProcessing"); } 
         }
 
-        [AuxiliaryUpdateRateValidation("00:01:00.000", ValidationResultLevel.Error)]
+        [AuxiliaryUpdateRateValidation("00:01:00.000", ValidationResultLevel.ActivationError)]
         public XmcAuxiliaryDynamicProcessing AuxiliaryProcessing
         {
             get { return GetValue<XmcAuxiliaryDynamicProcessing>("auxiliaryProcessing"); }
@@ -235,20 +235,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
 
-        [TimeSpanMultipleOfValidation("00:00:00.100", ValidationResultLevel.Error)]
+        [TimeSpanMultipleOfValidation("00:00:00.100", ValidationResultLevel.ActivationError)]
         public TimeSpan DynamicData100MsBufferLength { get; set; }
 
-        [TimeSpanMultipleOfValidation("00:00:01.000", ValidationResultLevel.Error)]
+        [TimeSpanMultipleOfValidation("00:00:01.000", ValidationResultLevel.ActivationError)]
         public TimeSpan DynamicData1SBufferLength { get; set; }
 
-        [TimeSpanMultipleOfValidation("00:00:10.000", ValidationResultLevel.Error)]
+        [TimeSpanMultipleOfValidation("00:00:10.000", ValidationResultLevel.ActivationError)]
         public TimeSpan DynamicData10SBufferLength { get; set; }
 
 
         #region preprocessing
 
         [NotNullValidation(ValidationResultLevel.Warning)]
-        [PhysicalValueEnumerationValidation(ValidationResultLevel.Error, new[] { "0 [Hertz]", "1 [Hertz]", "3 [Hertz]", "10 [Hertz]"})]
+        [PhysicalValueEnumerationValidation(ValidationResultLevel.ActivationError, new[] { "0 [Hertz]", "1 [Hertz]", "3 [Hertz]", "10 [Hertz]"})]
         [HighPassCutoffFrequencyValidation]
         public PhysicalValue HighPassFilterCutoffFrequency { get; set; }
 
@@ -256,8 +256,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         public bool SensorOkCheckEnabled { get; set; }
 
         [NotNullValidation(ValidationResultLevel.Warning)]
-        [ElectricalUnitValidation(ValidationResultLevel.Error)]
-        [SensorOkCheckValidation(LogicalOperation.GreaterThan,"SensorOkCheckLowerLimit", ValidationResultLevel.Error)]
+        [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
+        [SensorOkCheckValidation(LogicalOperation.GreaterThan,"SensorOkCheckLowerLimit", ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckUpperLimit
         {
             // When the stored limit's unit group differs from the sensor's electrical quantity,
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         [NotNullValidation(ValidationResultLevel.Warning)]
-        [ElectricalUnitValidation(ValidationResultLevel.Error)]
+        [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckLowerLimit
         {
             // Same unit-group correction as SensorOkCheckUpperLimit.
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public TimeSpan SensorOkCheckTimeDelay { get; set; }
 
-        [TimeSpanMultipleOfValidation("00:00:10.000", ValidationResultLevel.Error)]
+        [TimeSpanMultipleOfValidation("00:00:10.000", ValidationResultLevel.ActivationError)]
         public TimeSpan DirectDataBufferSize { get; set; }
         #endregion
 
@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
         #endregion
-        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterThanOrEqual, ValidationResultLevel.Error)]
+        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterThanOrEqual, ValidationResultLevel.ActivationError)]
         public TimeSpan AuxiliaryModeUpdateRate => AuxiliaryProcessing?.UpdateRate ?? TimeSpan.Zero;
 
 
@@ -544,7 +544,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // The sample-count limit applies only while the direct waveform is active.
             if ((DirectProcessing?.Waveform != null) && ((ConfigurationNodeBase)DirectProcessing.Waveform).IsActive)
             {
-                this.ValidateProperty(o => o.DirectDataSampleCount, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.DirectDataSampleCount, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SampleCountToHigh,
                     new ComparisonValidator<XmcDynamicProcessingBlock, double>(ComparisonOperator.LessThanOrEqual, MAXIMUM_SAMPLE),
                     results);
@@ -556,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // for the other types.
                 if (PrincipalProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
                 {
-                    this.ValidateProperty(o => o.PrincipalProcessing.AveragingParameter, ValidationResultLevel.Error,
+                    this.ValidateProperty(o => o.PrincipalProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.PrincipalAverageParameterLessThanOne,
                         new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
                         results);
@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // Complex (time-domain) averaging needs a speed reference.
                 if (PrincipalProcessing.AveragingType == XmcDynamicProcessingAveragingType.Complex)
                 {
-                    this.ValidateProperty(o => o.SpeedReference, ValidationResultLevel.Error,
+                    this.ValidateProperty(o => o.SpeedReference, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.SpeedNotNullValidationWhenTimeDomainAveragingOnPrincipal, Singleton<NotNullValidator<XmcDynamicProcessingBlock, XmcMachineScalarDataEntity>>.Instance, results);
                 }
             }
@@ -574,7 +574,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 if (AuxiliaryProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
                 {
-                    this.ValidateProperty(o => o.AuxiliaryProcessing.AveragingParameter, ValidationResultLevel.Error,
+                    this.ValidateProperty(o => o.AuxiliaryProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.AuxiliaryAverageParameterLessThanOne,
                         new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
                         results);
@@ -582,7 +582,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                 if (AuxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Complex)
                 {
-                    this.ValidateProperty(o => o.SpeedReference, ValidationResultLevel.Error,
+                    this.ValidateProperty(o => o.SpeedReference, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.SpeedNotNullValidationWhenTimeDomainAveragingOnAuxiliary, Singleton<NotNullValidator<XmcDynamicProcessingBlock, XmcMachineScalarDataEntity>>.Instance, results);
                 }
             }
@@ -591,7 +591,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // inactive.
             if (SamplingSettings.Mode == SamplingMode.OrderTracked)
             {
-                this.ValidateProperty(o => ((ConfigurationNodeBase)o.DirectProcessing.Waveform).IsActive, ValidationResultLevel.Error,
+                this.ValidateProperty(o => ((ConfigurationNodeBase)o.DirectProcessing.Waveform).IsActive, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equals, false),
                     results);
 
@@ -607,12 +607,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
             if (SamplingSettings.Mode == SamplingMode.FixedFrequency)
             {
-                this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
                     new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, XmcSamplingSettings.MinFixedFrequencyBandwidth),
                     results);
 
-                this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
                     new ComparisonValidator<XmcDynamicProcessingBlock, float>(
                         ComparisonOperator.LessThanOrEqual, XmcSamplingSettings.MaxFixedFrequencyBandwidth),
@@ -620,7 +620,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                 // WaveformSize must not exceed Rate · 30, which is the same relation that
                 // TechnicalComputedMinSpeed uses.
-                this.ValidateProperty(o => o.PrincipalProcessing.WaveformSize, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.PrincipalProcessing.WaveformSize, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SpectrumTooLarge,
                     new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, SamplingSettings.Rate * 30),
                     results);
@@ -632,28 +632,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // Other cards require at least 1 s.
             if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
             {
-                this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
                     new Guid("DC048385-B3C6-4892-93BB-08884DA53C9E"), new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
             }
             else
             {
-                this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.Error,
+                this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicDataHighRateBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLength), results);
             }
 
-            this.ValidateProperty(o => o.DynamicData1SBufferLength, ValidationResultLevel.Error,
+            this.ValidateProperty(o => o.DynamicData1SBufferLength, ValidationResultLevel.ActivationError,
                 XmcValidationResultMessageProvider.DynamicData1SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData1SBufferMinLength), results);
 
-            this.ValidateProperty(o => o.DynamicData10SBufferLength, ValidationResultLevel.Error,
+            this.ValidateProperty(o => o.DynamicData10SBufferLength, ValidationResultLevel.ActivationError,
                 XmcValidationResultMessageProvider.DynamicData10SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData10SBufferMinLength), results);
 
-            this.ValidateProperty(o => o.DynamicDataTotalBufferLength, ValidationResultLevel.Error,
+            this.ValidateProperty(o => o.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError,
                 new Guid("9DBAED80-2F9B-4b32-8BD2-D4E62B937EE2"), new ComparisonValidator<XmcDynamicProcessingBlock, int>(ComparisonOperator.LessThanOrEqual, 42), results);
 
-            this.ValidateProperty(o => o.SensorOkCheckTimeDelay, ValidationResultLevel.Error,
+            this.ValidateProperty(o => o.SensorOkCheckTimeDelay, ValidationResultLevel.ActivationError,
                XmcValidationResultMessageProvider.SensorOkCheckTimeDelay, new RangeValidator<XmcDynamicProcessingBlock, TimeSpan>(_minDuration, true, _maxDuration, true), results);
 
-            this.ValidateProperty(o => o.DirectDataBufferSize.Ticks, ValidationResultLevel.Error,
+            this.ValidateProperty(o => o.DirectDataBufferSize.Ticks, ValidationResultLevel.ActivationError,
                 XmcValidationResultMessageProvider.DirectDataBufferSize, new ComparisonValidator<XmcDynamicProcessingBlock, long>(ComparisonOperator.GreaterThanOrEqual, 0), results);
         }
         #endregion

@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             base.ValidateNode(results);
             // Raises an error unless at least one entity is active; an empty Entities collection
             // also fails this check.
-            ConfigurationValidable.ValidateProperty(this, p => p.Entities.Any(e => e.IsActive), ValidationResultLevel.Error, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "Entities",
+            ConfigurationValidable.ValidateProperty(this, p => p.Entities.Any(e => e.IsActive), ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "Entities",
                 new ComparisonValidator<XmcExtractionProcessing,bool>(ComparisonOperator.Equal, true), results);
         }
     }

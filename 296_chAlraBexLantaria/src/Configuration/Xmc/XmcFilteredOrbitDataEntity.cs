@@ -111,20 +111,20 @@ public class XmcFilteredOrbitDataEntity
     /// Cross-vector checks sit on X only and compare against Y, so each is reported once per orbit
     /// rather than twice.
     /// </summary>
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [TypeValidation(typeof(IVectorDataEntity), "7BB74E68-742E-45a3-8030-096ADAF0A850", ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [TypeValidation(typeof(IVectorDataEntity), "7BB74E68-742E-45a3-8030-096ADAF0A850", ValidationResultLevel.ActivationError)]
     [XmcFilteredOrbitVectorSamplingModeValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorBandwidthValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorResidualValidation(ValidationResultLevel.Warning)]
-    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.Error)]
-    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.Error)]
-    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.Error)]
+    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
     [OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
     [XmcFilteredOrbitVectorComparisonValidation("YVector", "635D39B2-D316-4520-AAB9-D05405657AF9", ValidationResultLevel.Warning)]
     public XmcMachineStaticDataEntity XVector { get; set; }
 
-    [NotNullValidation(ValidationResultLevel.Error)]
-    [TypeValidation(typeof(IVectorDataEntity), "7BB74E68-742E-45a3-8030-096ADAF0A850", ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
+    [TypeValidation(typeof(IVectorDataEntity), "7BB74E68-742E-45a3-8030-096ADAF0A850", ValidationResultLevel.ActivationError)]
     [XmcFilteredOrbitVectorSamplingModeValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorBandwidthValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorResidualValidation(ValidationResultLevel.Warning)]

@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// TimeSpan.MaxValue => alarm shall be OFF forever      => Alarm State OK forever
         /// </remarks>
         public TimeSpan TimeDelay { get; set; }
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public virtual Unit LimitsUnit
         {
             get

@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		public float BandStart { get; set; }
 		public float BandStop { get; set; }
 
-		[SideBandValidation("9E41694F-97D4-4060-9C5D-FC0DBB591918", Level = ValidationResultLevel.Error)]
+		[SideBandValidation("9E41694F-97D4-4060-9C5D-FC0DBB591918", Level = ValidationResultLevel.ActivationError)]
 		public bool AddSidebands { get; set; }
 
 		public bool Residual { get; set; }

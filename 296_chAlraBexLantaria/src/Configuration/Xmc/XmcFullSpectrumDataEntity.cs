@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Gets or sets the x spectrum.
         /// </summary>
         /// <value>The x spectrum.</value>
-        [NotNullValidation("7C6394D3-FE9F-4d33-B3C0-4EDF01F6B16D", ValidationResultLevel.Error)]
+        [NotNullValidation("7C6394D3-FE9F-4d33-B3C0-4EDF01F6B16D", ValidationResultLevel.ActivationError)]
         [FullSpectrumSizeValidation("8BA1CE97-A359-48d3-8C79-CBFE1DADA177")]
         [RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcSpectrumDataEntity XSpectrum
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Gets or sets the y spectrum.
         /// </summary>
         /// <value>The y spectrum.</value>
-        [NotNullValidation("F6482AAA-70CA-45f3-8139-BE41EC1216F8", ValidationResultLevel.Error)]
+        [NotNullValidation("F6482AAA-70CA-45f3-8139-BE41EC1216F8", ValidationResultLevel.ActivationError)]
         [RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcSpectrumDataEntity YSpectrum
         {
@@ -258,13 +258,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// Describes the maximum full display value.
         /// </summary>
-        [NotNullValidation("DDC6FB81-A4D7-4ddc-9D20-D6E8BEC514AE", ValidationResultLevel.Error)]
+        [NotNullValidation("DDC6FB81-A4D7-4ddc-9D20-D6E8BEC514AE", ValidationResultLevel.ActivationError)]
         public PhysicalValue MaxFullDisplayValue => DefaultMaxFullDisplayValue;
 
         /// <summary>
         /// Describes the minimum full display value.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue MinFullDisplayValue => DefaultMinFullDisplayValue;
 
         /// <summary>
@@ -290,13 +290,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// Gets the max frequency of the X or Y spectrum.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue FrequencyMaxFullDisplayValue => (XSpectrum != null) ? ((ISpectrumDataEntity)XSpectrum).FrequencyMaxFullDisplayValue : ((ISpectrumDataEntity)YSpectrum)?.FrequencyMaxFullDisplayValue;
 
         /// <summary>
         /// Gets the min frequency of the X or Y spectrum.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue FrequencyMinFullDisplayValue
         {
             get
@@ -441,13 +441,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 // A full spectrum cannot use phase, so a source spectrum with HasPhase true is
                 // reported as an error.
-                this.ValidateProperty(c => c.XSpectrum.HasPhase, ValidationResultLevel.Error,
+                this.ValidateProperty(c => c.XSpectrum.HasPhase, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.XSpectrumHasPhase, "XSpectrum", new ComparisonValidator<XmcFullSpectrumDataEntity, bool>(ComparisonOperator.Equal, true), results);
             }
 
             if (YSpectrum != null)
             {
-                this.ValidateProperty(c => c.YSpectrum.HasPhase, ValidationResultLevel.Error,
+                this.ValidateProperty(c => c.YSpectrum.HasPhase, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.YSpectrumHasPhase, "YSpectrum", new ComparisonValidator<XmcFullSpectrumDataEntity, bool>(ComparisonOperator.Equal, true), results);
             }
         }

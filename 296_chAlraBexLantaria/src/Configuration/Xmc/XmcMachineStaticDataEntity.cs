@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 this.ValidateProperty(
                     e => e.AveragingParameter,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DataEntityAverageParameterLessThanOne,
                     ValidationResultMessageProvider.ParameterName,
                     new ComparisonValidator<XmcMachineStaticDataEntity, float>(ComparisonOperator.Less, 1f),

@@ -613,7 +613,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             ConfigurationValidable.ValidateProperty<XmcOneSecondSpectralDataAggregationProcessingBlock, XmcDynamicProcessingBlock>(
                 this,
                 pb => pb.DynamicProcessingBlock,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 nameof(DynamicProcessingBlock),
                 Singleton<NotNullValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, XmcDynamicProcessingBlock>>.Instance,
                 results);
@@ -625,7 +625,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ConfigurationValidable.ValidateProperty<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(
                     this,
                     pb => pb.DynamicProcessingBlock.IsActive,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockNotActive,
                     nameof(DynamicProcessingBlock),
                     new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(ComparisonOperator.Equals, true),
@@ -636,7 +636,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ConfigurationValidable.ValidateProperty<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(
                     this,
                     pb => pb.DynamicProcessingBlock.SamplingSettings.Mode,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockSamplingModeFixedFrequency,
                     nameof(DynamicProcessingBlock),
                     new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(ComparisonOperator.Equals, SamplingMode.Fixed),

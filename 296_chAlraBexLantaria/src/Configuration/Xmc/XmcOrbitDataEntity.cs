@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("DE4EFF83-929D-4576-907B-5DD3CF84FBC7", Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("DE4EFF83-929D-4576-907B-5DD3CF84FBC7", Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         [Validation.OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
         [Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcWaveformDataEntity XWaveform
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             get;
             set;
         }
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("6D2EDF0F-686A-4b6c-9ABB-C449ADF4CF8C", Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("6D2EDF0F-686A-4b6c-9ABB-C449ADF4CF8C", Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         [Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcWaveformDataEntity YWaveform
         {
@@ -289,16 +289,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// processing block. Any missing link in the chain gives null, which the not-null
         /// validation reports as an error.
         /// </summary>
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         public PhysicalValue XMaxFullDisplayValue { get { return this.DualShaftRelativeProcessingBlock?.XProcessingBlock?.PrincipalProcessing?.Waveform?.MaxFullDisplayValue; } }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         public PhysicalValue XMinFullDisplayValue { get { return this.DualShaftRelativeProcessingBlock?.XProcessingBlock?.PrincipalProcessing?.Waveform?.MinFullDisplayValue; } }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         public PhysicalValue YMaxFullDisplayValue { get { return this.DualShaftRelativeProcessingBlock?.YProcessingBlock?.PrincipalProcessing?.Waveform?.MaxFullDisplayValue; } }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
         public PhysicalValue YMinFullDisplayValue { get { return this.DualShaftRelativeProcessingBlock?.YProcessingBlock?.PrincipalProcessing?.Waveform?.MinFullDisplayValue; } }
 
         public PhysicalValue XDefaultMaxFullDisplayValue { get { return this.DualShaftRelativeProcessingBlock?.XProcessingBlock?.PrincipalProcessing?.Waveform?.DefaultMaxFullDisplayValue; } }

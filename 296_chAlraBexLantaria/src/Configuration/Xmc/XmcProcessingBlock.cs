@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
       // The custom id is validated against the hardware view at critical level, even while the
       // automatic id is in use.
-      this.ValidateProperty(de => de.CustomUserId, ValidationResultLevel.Critical, "UserId", new UserIdValidator<XmcProcessingBlock>(ConfigurationView.Hardware), results);
+      this.ValidateProperty(de => de.CustomUserId, ValidationResultLevel.SavingError, "UserId", new UserIdValidator<XmcProcessingBlock>(ConfigurationView.Hardware), results);
     }
 
     #region DeviceType and BaseName

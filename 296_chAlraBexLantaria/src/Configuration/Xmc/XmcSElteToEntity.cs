@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             // A missing preferred rectifier is an error, because PreferredRectifier returns it
             // directly.
-            ConfigurationValidable.ValidateProperty(this, pb => pb.SMaxPreferredRectifier, ValidationResultLevel.Error, Resources.SMaxRectifierNotNull, NotNullValidator<XmcSElteToEntity, Rectifier>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.SMaxPreferredRectifier, ValidationResultLevel.ActivationError, Resources.SMaxRectifierNotNull, NotNullValidator<XmcSElteToEntity, Rectifier>.Instance, results);
 
             // Averaging parameter is checked only when averaging is on; a value below 1 raises a
             // warning, not an error.

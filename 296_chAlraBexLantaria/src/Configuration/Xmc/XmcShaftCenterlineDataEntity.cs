@@ -143,7 +143,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     /// </summary>
     [NotNullValidation]
     [RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
-    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.Error)]
+    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.ActivationError)]
     public XmcMachineStaticDataEntity YGap { get; set; }
 
     /// <inheritdoc />
@@ -176,7 +176,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     ///     Shaft journal bearing clearance (actually it is diameter).
     /// </summary>
     [NotNullValidation]
-    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.Error)]
+    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.ActivationError)]
     public PhysicalValue BearingClearance
     {
         // The stored clearance is reported in the X gap's units: zero in its default unit when
@@ -307,9 +307,9 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
         base.ValidateNode(results);
 
         // Both validators are attached to XGap but report under FullDisplayRange.
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.Error, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
             new ShaftCenterlineFullDisplayRangeValidator(), results);
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.Error, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
             new ShaftCenterlineMeasuredRectifierValidator(), results);
     }
 

@@ -59,13 +59,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// <summary>
 		/// Inputs 0 to 3 inclusive; anything outside is reported as an error.
 		/// </summary>
-		[RangeValidation(0, true, 3, true, "83F4DC9D-D6C8-4e00-87B8-F5A4EA9DB097", Level = ValidationResultLevel.Error)]
+		[RangeValidation(0, true, 3, true, "83F4DC9D-D6C8-4e00-87B8-F5A4EA9DB097", Level = ValidationResultLevel.ActivationError)]
 		public int InputId { get; set; }
 
 		/// <summary>
 		/// Bus lines 0 to 5 inclusive, reported as an error when out of range.
 		/// </summary>
-		[InputTachoBusLineValidator(0, true, 5, true, "D7409D37-2232-4130-8D6D-C8EFFE6F712B", Level = ValidationResultLevel.Error)]
+		[InputTachoBusLineValidator(0, true, 5, true, "D7409D37-2232-4130-8D6D-C8EFFE6F712B", Level = ValidationResultLevel.ActivationError)]
 		public int InputTachoBusLine { get; set; }
 
 		public SignalTransmissionMode SignalTransmissionMode { get; set; }
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			// fed from the tacho bus are left out of both the check and the comparison set.
 			if (SignalOrigin != XmcTachoInputChannelSignalOrigin.TachoBus)
 			{
-				ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel d) => d.InputId, ValidationResultLevel.Error, XmcValidationResultMessageProvider.TachoInputChanelNotSupported, REPCOIMDVC.RLIBHEJIYO(40475), new UniqueValidator<XmcTachoInputChannel, int>((XmcTachoInputChannel m) => from d in m.Card.InputChannels.OfType<XmcTachoInputChannel>()
+				ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel d) => d.InputId, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.TachoInputChanelNotSupported, REPCOIMDVC.RLIBHEJIYO(40475), new UniqueValidator<XmcTachoInputChannel, int>((XmcTachoInputChannel m) => from d in m.Card.InputChannels.OfType<XmcTachoInputChannel>()
 				where d.SignalOrigin != XmcTachoInputChannelSignalOrigin.TachoBus
 				select d), results);
 			}

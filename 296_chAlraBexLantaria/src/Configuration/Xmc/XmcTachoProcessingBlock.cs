@@ -58,13 +58,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <inheritdoc/>
-        [OutputCountValidation(LogicalOperation.EqualTo, 19, ValidationResultLevel.Error)]
+        [OutputCountValidation(LogicalOperation.EqualTo, 19, ValidationResultLevel.ActivationError)]
         public override XmcProcessingBlockType ProcessingBlockType => XmcProcessingBlockType.Tacho;
 
         /// <summary>
         /// Gets and sets the input channels source for this tachometer block.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public XmcTachoInputChannel InputChannel { get; set; }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Gets and sets the pulse per revolution for this tachometer block.
         /// </summary>
         [SingleComparisonValidation(1.0f, LogicalOperation.GreaterThanOrEqual, "AA4DC234-EA4F-4f7c-99C4-31AFE1A8ED09",
-            ValidationResultLevel.Error)]
+            ValidationResultLevel.ActivationError)]
         public float PulsePerRev { get; set; }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         [NotNullValidation]
         [PhysicalValueComparisonValidation("0[RotationalHertz]", LogicalOperation.GreaterThanOrEqual,
-            ValidationResultLevel.Error)]
+            ValidationResultLevel.ActivationError)]
         public PhysicalValue MinTrackedSpeed { get; set; }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Gets and sets the raw edge modulo.
         /// </summary>
         [Int32ComparisonValidation(1, LogicalOperation.GreaterThanOrEqual,
-            "38AF8FE2-626A-4c62-A28D-35B489B74436", ValidationResultLevel.Error)]
+            "38AF8FE2-626A-4c62-A28D-35B489B74436", ValidationResultLevel.ActivationError)]
         public int RawEdgeModulo { get; set; }
 
         /// <summary>
@@ -127,8 +127,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// property, a sensor not ok condition is raised.
         /// </summary>
         [NotNullValidation]
-        [ElectricalUnitValidation(ValidationResultLevel.Error)]
-        [SensorOkCheckValidation(LogicalOperation.GreaterThan, nameof(SensorOkCheckLowerLimit), ValidationResultLevel.Error)]
+        [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
+        [SensorOkCheckValidation(LogicalOperation.GreaterThan, nameof(SensorOkCheckLowerLimit), ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckUpperLimit
         {
             get
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// property, a sensor not ok condition is raised.
         /// </summary>
         [NotNullValidation]
-        [ElectricalUnitValidation(ValidationResultLevel.Error)]
+        [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckLowerLimit
         {
             get
@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // The delay must lie in the range 1 s to 24 h, both inclusive. This range is checked
             // here and not by an attribute.
             this.ValidateProperty(
-                pb => pb.SensorOkCheckTimeDelay, ValidationResultLevel.Error,
+                pb => pb.SensorOkCheckTimeDelay, ValidationResultLevel.ActivationError,
                 nameof(this.SensorOkCheckTimeDelay),
                 new RangeValidator<XmcTachoProcessingBlock, TimeSpan>(_minDuration, true, _maxDuration, true), results);
 
@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // predicate is true exactly in that forbidden case, so the validator expects false.
             this.ValidateProperty(
                 p => p.Extractions.Any(e => e.IsActive && e is XmcDcExtraction && p.InputChannel != null && p.InputChannel.SignalOrigin.Equals(XmcTachoInputChannelSignalOrigin.TachoBus)),
-                ValidationResultLevel.Error, LantariaValidationResultMessageProvider.DcMeasurementsAreNotSupportedWhenSpeedSignalOriginIsTachoBus,
+                ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DcMeasurementsAreNotSupportedWhenSpeedSignalOriginIsTachoBus,
                 nameof(this.Extractions),
                 new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.EqualTo, false), results);
         }

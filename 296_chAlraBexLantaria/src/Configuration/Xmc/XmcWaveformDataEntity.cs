@@ -109,8 +109,8 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 		}
 	}
 
-	[NotNullValidation(ValidationResultLevel.Error)]
-	[FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.Blocking)]
+	[NotNullValidation(ValidationResultLevel.ActivationError)]
+	[FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.SavingError)]
 	public PhysicalValue MaxFullDisplayValue
 	{
 		get
@@ -126,7 +126,7 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 		}
 	}
 
-	[NotNullValidation(ValidationResultLevel.Error)]
+	[NotNullValidation(ValidationResultLevel.ActivationError)]
 	public PhysicalValue MinFullDisplayValue
 	{
 		get

@@ -379,22 +379,22 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
         {
             base.ValidateNode(results);
 
-            this.ValidateProperty(c => c.UpdateRate, ValidationResultLevel.Error, new Guid("6E9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
+            this.ValidateProperty(c => c.UpdateRate, ValidationResultLevel.ActivationError, new Guid("6E9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
                 ResW.ID_KEY_OPC_UPDATE_RATE, new ComparisonValidator<OpcServerConfiguration, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, TimeSpan.FromMilliseconds(500)),
                 results);
 
-            this.ValidateProperty(c => c.ServerIdentifier, ValidationResultLevel.Error, new Guid("7B9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
+            this.ValidateProperty(c => c.ServerIdentifier, ValidationResultLevel.ActivationError, new Guid("7B9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
                 ResW.ID_KEY_OPC_IDENTIFIER, new NotNullValidator<OpcServerConfiguration, ServerIdentifier>(),
                 results);
 
-            this.ValidateProperty(c => c.PublishedTypes.Count, ValidationResultLevel.Error, new Guid("669534E3-95F7-DE11-8BCA-001CC01B8FCF"),
+            this.ValidateProperty(c => c.PublishedTypes.Count, ValidationResultLevel.ActivationError, new Guid("669534E3-95F7-DE11-8BCA-001CC01B8FCF"),
                 ResW.ID_KEY_OPC_DATA_TYPES_TO_PUBLISH, new ComparisonValidator<OpcServerConfiguration, int>(ComparisonOperator.GreaterThan, 0),
                 results);
 
             // The two flags are combined into one value before validating, so a single error
             // covers the case where both access modes are off.
             this.ValidateProperty(r => r.LiveDataAccessEnabled || r.HistoricalDataAccessEnabled,
-                ValidationResultLevel.Error, new Guid("5C9534E3-95F7-DE11-8BCA-001CC01B8FCF"), ResW.ID_KEY_OPC_DATA_ACCESS_OPTIONS,
+                ValidationResultLevel.ActivationError, new Guid("5C9534E3-95F7-DE11-8BCA-001CC01B8FCF"), ResW.ID_KEY_OPC_DATA_ACCESS_OPTIONS,
                 new EquatableValidator<OpcServerConfiguration, bool>(true),
                 results);
         }

@@ -111,12 +111,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             base.ValidateNode(results);
             ValidateProperty<DmsXmsiAdvancedLogicalFunction, int>(f => f.FunctionId,
-                ValidationResultLevel.Error, new EnumerationValidator<DmsXmsiAdvancedLogicalFunction, int>(FunctionIds), results);
+                ValidationResultLevel.ActivationError, new EnumerationValidator<DmsXmsiAdvancedLogicalFunction, int>(FunctionIds), results);
 
             // At most 8 active inputs; inactive inputs are not counted, so more may be configured
             // as long as no more than 8 are active.
             ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
-                ValidationResultLevel.Error, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
+                ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
                     ComparisonOperator.LessEqual, 8, i => i.IsActive),
                 results);

@@ -139,12 +139,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             base.ValidateNode(results);
             ValidateProperty<DmsXmsiBasicLogicalFunction, int>(f => f.FunctionId,
-                ValidationResultLevel.Error, new EnumerationValidator<DmsXmsiBasicLogicalFunction, int>(FunctionIds), results);
+                ValidationResultLevel.ActivationError, new EnumerationValidator<DmsXmsiBasicLogicalFunction, int>(FunctionIds), results);
 
             // Basic functions allow up to 80 active inputs, against 8 for advanced ones; inactive
             // inputs are not counted.
             ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
-                ValidationResultLevel.Error, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
+                ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
                     ComparisonOperator.LessEqual, 80, i => i.IsActive),
                 results);

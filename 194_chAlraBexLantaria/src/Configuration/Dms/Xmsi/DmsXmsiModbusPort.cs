@@ -347,12 +347,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             if (SelectedInterface == XmsiPortType.Ethernet)
             {
-                this.ValidateProperty(c => c.NetworkIpAddress, ValidationResultLevel.Error, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
-                this.ValidateProperty(c => c.NetworkNetMask, ValidationResultLevel.Error, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
+                this.ValidateProperty(c => c.NetworkIpAddress, ValidationResultLevel.ActivationError, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
+                this.ValidateProperty(c => c.NetworkNetMask, ValidationResultLevel.ActivationError, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
             }
             else
             {
-                this.ValidateProperty(c => c.SerialInterfaceSlaveId, ValidationResultLevel.Error, null, new RangeValidator<DmsXmsiModbusPort, int>(1, true, 247, true), results);
+                this.ValidateProperty(c => c.SerialInterfaceSlaveId, ValidationResultLevel.ActivationError, null, new RangeValidator<DmsXmsiModbusPort, int>(1, true, 247, true), results);
             }
 
 
@@ -364,41 +364,41 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // mapping the same item too many times.
             foreach (IGrouping<object, FieldbusRegister> itemGrouping in Registers.GroupBy(r => r.ConfigurationItem))
             {
-                this.ValidateProperty(p => itemGrouping, ValidationResultLevel.Error, null, new FieldbusMaxMappingDuplicationValidator(), results);
+                this.ValidateProperty(p => itemGrouping, ValidationResultLevel.ActivationError, null, new FieldbusMaxMappingDuplicationValidator(), results);
             }
 
             // Each count limit applies only while the port is enabled, and an error is raised when
             // the count is greater than the limit. The limits are: at most 1 sign-of-life
             // register, 1024 scalar components, 8192 (1024 * 8) validity flags, 64 (16 * 4) DSI
             // status registers, 96 sensor status registers and 192 logical-function output bytes.
-            this.ValidateProperty(f => f.Registers.OfType<ModbusSignOfLifeFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusSignOfLifeFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusSignOfLifeFieldbusRegister>(ComparisonOperator.Greater, 1, p => !p.Port.IsDisabled), results);
 
-            this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusExtractedDataCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusExtractedDataCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentFieldbusRegister>(ComparisonOperator.Greater, 1024, p => !p.Port.IsDisabled), results);
 
-            this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentValidityFlagFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentValidityFlagFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.Greater, 1024 * 8, p => !p.Port.IsDisabled), results);
 
-            this.ValidateProperty(f => f.Registers.OfType<ModbusDsiStatusFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusDsiStatusCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusDsiStatusFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusDsiStatusCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusDsiStatusFieldbusRegister>(ComparisonOperator.Greater, 16 * 4, p => !p.Port.IsDisabled), results);
 
-            this.ValidateProperty(f => f.Registers.OfType<ModbusSensorStatusFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusSensorStatusCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusSensorStatusFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSensorStatusCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusSensorStatusFieldbusRegister>(ComparisonOperator.Greater, 96, p => !p.Port.IsDisabled), results);
 
-            this.ValidateProperty(f => f.Registers.OfType<ModbusLogicalFunctionOutputByteFieldbusRegister>(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusLogicalFunctionOutputByteFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.Greater, 192, p => !p.Port.IsDisabled), results);
 
             // Alarm and alarm-validity registers share one limit of 1920 (120 * 16). Union also
             // removes any register that appears in both type filters.
-            this.ValidateProperty(f => f.Registers.OfType<ModbusAlarmValidityFieldbusRegister>().Union(f.Registers.OfType<ModbusAlarmFieldbusRegister>()), ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusAlarmCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusAlarmValidityFieldbusRegister>().Union(f.Registers.OfType<ModbusAlarmFieldbusRegister>()), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusAlarmCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.Greater, 120*16, p => !p.Port.IsDisabled), results);
 
             // The float, integer and boolean constants together may number at most 720 (120 * 6).
             var constantsRegisters = Registers.OfType<ModbusFloatConstantFieldbusRegister>()
                     .Union(Registers.OfType<ModbusIntegerConstantFieldbusRegister>())
                     .Union(Registers.OfType<ModbusBooleanConstantFieldbusRegister>());
-            this.ValidateProperty(p => constantsRegisters, ValidationResultLevel.Error, DmsValidationResultMessageProvider.FieldbusConstantCount, null,
+            this.ValidateProperty(p => constantsRegisters, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusConstantCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.Greater, 120*6, p => !p.Port.IsDisabled), results);
         }
 
@@ -465,8 +465,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 var firstRegister = registerList[i];
                 var secondRegister = registerList[i + 1];
-                this.ValidateProperty(r => firstRegister, ValidationResultLevel.Error, null, new FieldbusAddressesUsageValidator(secondRegister), results);
-                this.ValidateProperty(r => firstRegister, ValidationResultLevel.Error, null, new FieldbusBitDuplicationValidator(secondRegister), results);
+                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, null, new FieldbusAddressesUsageValidator(secondRegister), results);
+                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, null, new FieldbusBitDuplicationValidator(secondRegister), results);
             }
         }
     }

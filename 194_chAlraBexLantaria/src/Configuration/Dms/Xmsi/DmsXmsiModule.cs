@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Host name validation applies only when connecting by host name or address.
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.ByHostNameOrAddress)
             {
-                ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.Error, "DanglingReference",
+                ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
                     HostNameOrIpAddressValidator<DmsXmsiModule>.Instance, results);
             }
             // The serial number is a warning-level check allowing up to 100 characters in any
@@ -618,13 +618,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // Validate Goose interfaces count.
             ValidateProperty(this, f => f.CommunicationInterfaces.OfType<DmsXmsiGooseInterface>(),
-                ValidationResultLevel.Error, DmsValidationResultMessageProvider.ModuleActiveGooseInterfaceCount,
+                ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveGooseInterfaceCount,
                 "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiGooseInterface>(ComparisonOperator.GreaterThanOrEqual, 1,
                     p => !p.IsDisabled), results);
 
             // Validate ports count.
-            ValidateProperty(this, f => f.CommunicationInterfaces, ValidationResultLevel.Error,
+            ValidateProperty(this, f => f.CommunicationInterfaces, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.ModuleActivePortsCount, "OutOfRange",
                 new CountValidator<DmsXmsiModule, CommunicationInterface>(ComparisonOperator.GreaterThanOrEqual, 2,
                     p => !p.IsDisabled), results);
@@ -632,7 +632,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Validate modbus Ethernet ports count.
             ValidateProperty(this,
                 f => f.CommunicationInterfaces.OfType<DmsXmsiModbusPort>().Where(p => p.PortType == XmsiPortType.Ethernet),
-                ValidationResultLevel.Error, DmsValidationResultMessageProvider.ModuleActiveModbusEthernetPortsCount,
+                ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveModbusEthernetPortsCount,
                 "OutOfRange", new CountValidator<DmsXmsiModule, DmsXmsiModbusPort>(ComparisonOperator.GreaterThanOrEqual, 1,
                     p => !p.IsDisabled), results);
 
@@ -641,40 +641,40 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 ValidateProperty(this,
                     f => f.CommunicationInterfaces.OfType<DmsXmsiModbusPort>().Where(p => p.PortType == XmsiPortType.Ethernet),
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.ModuleModbusEthernetAndSerialPortsNotSupported,
                     "OutOfRange", new CountValidator<DmsXmsiModule, DmsXmsiModbusPort>(ComparisonOperator.Equal, 0,
                         p => !p.IsDisabled),
                     results);
             }
 
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiProfibusPort>(), ValidationResultLevel.Error, "NotValid", new XmsiModuleUniqueProfibusSerialPortIdsValidator(), results);
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiModbusPort>(), ValidationResultLevel.Error, "NotValid", new XmsiModuleUniqueModbusSerialPortIdsValidator(), results);
+            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiProfibusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusSerialPortIdsValidator(), results);
+            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiModbusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueModbusSerialPortIdsValidator(), results);
 
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiPort>(), ValidationResultLevel.Error, "NotValid", new XmsiModuleCommunicationPortsConflictValidator(), results);
+            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleCommunicationPortsConflictValidator(), results);
 
             // At least two active relays are required.
-            ValidateProperty(this, m => m.Relays, ValidationResultLevel.Error, "OutOfRange",
+            ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterThanOrEqual, 2, r => r.IsActive), results);
 
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BySerialNumber)
             {
                 // Serial mode requires a non-empty serial number, measured after trimming.
-                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.Error, "NullOrEmptyString",
+                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NullOrEmptyString",
                     new StringLengthValidator<DmsXmsiModule>(1, null), results);
 
                 // Uniqueness is checked against every active XMSI module found anywhere under the
                 // configuration root.
-                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.Error, "NotUnique",
+                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NotUnique",
                     new UniqueValidator<DmsXmsiModule, string>(m => m.Root.FindAll(n => n is DmsXmsiModule, true, false).Cast<DmsXmsiModule>().Where(module => module.IsActive)),
                     results);
             }
             // Profibus bus addresses are checked across all XMSI modules in the same measurement
             // block, not only this one.
-            ValidateProperty(this, x => x.MeasurementBlock.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.Error, "NotValid", new XmsiModuleUniqueProfibusBusAddressesValidator(), results);
+            ValidateProperty(this, x => x.MeasurementBlock.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusBusAddressesValidator(), results);
 
             ValidateProperty(this, f => f.Constants,
-                ValidationResultLevel.Error, DmsValidationResultMessageProvider.ModuleConstantsCount, "OutOfRange",
+                ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleConstantsCount, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiConstant>(ComparisonOperator.GreaterThanOrEqual, 20, constant => !constant.Module.IsDisabled), results);
 
             if (RedundancyEnabled)
@@ -683,12 +683,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // added nothing. A missing primary skips the circular check. A circular chain
                 // skips the bus address checks, which walk the chain.
                 var numberOfResults = results.Count;
-                ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.Error, "NullOrEmptyString",
+                ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError, "NullOrEmptyString",
                     new NotNullValidator<DmsXmsiModule, DmsXmsiModule>(), results);
 
                 if (results.Count == numberOfResults)
                 {
-                    ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.Error,
+                    ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError,
                         DmsValidationResultMessageProvider.RedundancyPrimaryModuleCircularReference, "CircularReference",
                         new CircularReferenceValidator<DmsXmsiModule>(m => m.RedundancyEnabled), results);
 
@@ -700,7 +700,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         {
                             // The allowed range is 0 to 126 inclusive, so 126 passes and 127
                             // fails.
-                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort0BusAddress, ValidationResultLevel.Error,
+                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort0BusAddress, ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.ProfibusPortBusAddressRange,
                                 "OutOfRange", new RangeValidator<DmsXmsiModule, int>(MIN_INCLUSIVE_BUS_ADDRESS, true, MAX_INCLUSIVE_BUS_ADDRESS, true),
                                 results);
@@ -708,7 +708,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
                         if (RedundancyPrimaryModuleProfibusPort1 != null)
                         {
-                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort1BusAddress, ValidationResultLevel.Error,
+                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort1BusAddress, ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.ProfibusPortBusAddressRange,
                                 "OutOfRange", new RangeValidator<DmsXmsiModule, int>(MIN_INCLUSIVE_BUS_ADDRESS, true, MAX_INCLUSIVE_BUS_ADDRESS, true),
                                 results);

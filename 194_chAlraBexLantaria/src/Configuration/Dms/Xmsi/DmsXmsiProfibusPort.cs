@@ -302,14 +302,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
          if (!Module.RedundancyEnabled && !Module.IsDisabled)
          {
-            ConfigurationValidable.ValidateProperty(this, m => m.SerialInterfaceBusAddress, ValidationResultLevel.Error, DmsValidationResultMessageProvider.ProfibusPortBusAddressRange, "SerialInterfaceBusAddress",
+            ConfigurationValidable.ValidateProperty(this, m => m.SerialInterfaceBusAddress, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ProfibusPortBusAddressRange, "SerialInterfaceBusAddress",
                             new RangeValidator<DmsXmsiProfibusPort,int>(MIN_INCLUSIVE_BUS_ADDRESS, true, MAX_INCLUSIVE_BUS_ADDRESS, true), results);
             // The error count is taken after the bus address check, so a bad bus address does not
             // stop the slot checks. Only errors from the slot count check gate the next block.
             var initialCountOfErrors = results.Count;
 
             ConfigurationValidable.ValidateProperty(this, port => port.Slots.Where(y => !y.IsDisabled && !y.Port.Module.RedundancyEnabled),
-                            ValidationResultLevel.Error,
+                            ValidationResultLevel.ActivationError,
                             DmsValidationResultMessageProvider.MinimumActiveSlotsCount,
                             "Slots",
                             new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.LowerThan, 0),
@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                ConfigurationValidable.ValidateProperty(this, port => port.Slots.Where(s => !s.IsDisabled
                                                               && !s.Port.Module.RedundancyEnabled
                                                               && (s.SlotType == XmsiProfibusSlotType.Output || s.SlotType == XmsiProfibusSlotType.InputOutput)),
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaximumProfibusActiveOutputSlotsCount,
                 "Slots",
                 new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_SLOT_COUNT),
@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                      !s.IsDisabled
                                                      && !s.Port.Module.RedundancyEnabled
                                                      && (s.SlotType == XmsiProfibusSlotType.Input || s.SlotType == XmsiProfibusSlotType.InputOutput)),
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveInputSlotsCount,
                                 "Slots",
                                 new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_SLOT_COUNT),
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                      && !s.Port.Module.RedundancyEnabled
                                                      && (s.SlotType == XmsiProfibusSlotType.Output || s.SlotType == XmsiProfibusSlotType.InputOutput)
                                                      && s.IsProfiSafe),
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveOutputProfiSafeSlotsCount,
                                 "Slots",
                                 new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_PROFISAFE_SLOT_COUNT),
@@ -362,7 +362,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                            !s.IsDisabled
                                                            && !s.Port.Module.RedundancyEnabled
                                                            && (s.SlotType == XmsiProfibusSlotType.Input || s.SlotType == XmsiProfibusSlotType.InputOutput)),
-                                      ValidationResultLevel.Error,
+                                      ValidationResultLevel.ActivationError,
                                       DmsValidationResultMessageProvider.ProfibusInputSlotsTotalLength,
                                       "Slots",
                                       new ProfibusConcatenatedSlotLengthValidator(),
@@ -374,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                            !s.IsDisabled
                                                            && !s.Port.Module.RedundancyEnabled
                                                            && (s.SlotType == XmsiProfibusSlotType.Output || s.SlotType == XmsiProfibusSlotType.InputOutput)),
-                                      ValidationResultLevel.Error,
+                                      ValidationResultLevel.ActivationError,
                                       DmsValidationResultMessageProvider.ProfibusOutputSlotsTotalLength,
                                       "Slots",
                                       new ProfibusConcatenatedSlotLengthValidator(),
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             var allSlotsRegisters = Slots.SelectMany(s => s.Registers).ToList<FieldbusRegister>();
             // At most one sign-of-life register may be active across all slots of the port.
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusSignOfLifeFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSignOfLifeCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusSignOfLifeFieldbusRegister>(ComparisonOperator.GreaterThan, 1,
@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusScalarComponentFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentFieldbusRegister>(ComparisonOperator.GreaterThan, 1024,
@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusScalarComponentValidityFlagFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.GreaterThan, 8192,
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusDsiStatusFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusDsiStatusCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusDsiStatusFieldbusRegister>(ComparisonOperator.GreaterThan, 64,
@@ -420,7 +420,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusOperatingModeFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusOperatingModeStatusCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusOperatingModeFieldbusRegister>(ComparisonOperator.GreaterThan, 160,
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusSensorStatusFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSensorStatusCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusSensorStatusFieldbusRegister>(ComparisonOperator.GreaterThan, 96,
@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            results);
 
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusLogicalFunctionOutputByteFieldbusRegister>(),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.GreaterThan, 192,
@@ -446,7 +446,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Alarm and alarm-validity registers share one limit of 1920. Union also drops any
             // register that appears in both sequences, so it is counted once.
             ConfigurationValidable.ValidateProperty(this, port => allSlotsRegisters.OfType<ProfibusAlarmValidityFieldbusRegister>().Union<ProfibusFieldbusRegister>(allSlotsRegisters.OfType<ProfibusAlarmFieldbusRegister>()),
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusAlarmCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.GreaterThan, 1920,
@@ -457,7 +457,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // slots.
             var constantsRegisters = allSlotsRegisters.OfType<ProfibusFloatConstantFieldbusRegister>().Union<ProfibusFieldbusRegister>(allSlotsRegisters.OfType<ProfibusIntegerConstantFieldbusRegister>()).Union(allSlotsRegisters.OfType<ProfibusBooleanConstantFieldbusRegister>());
             ConfigurationValidable.ValidateProperty(this, port => constantsRegisters,
-                                           ValidationResultLevel.Error,
+                                           ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusConstantCount,
                                            "Slots",
                                            new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.GreaterThan, 80,
@@ -471,7 +471,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             foreach (var itemGrouping in groups)
             {
                ConfigurationValidable.ValidateProperty<IConfigurationNode, IGrouping<object, FieldbusRegister>>(this, x => itemGrouping,
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 "Slots",
                                 new FieldbusMaxMappingDuplicationValidator(), results);
             }

@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
 
             // Inactive registers report address range problems only as information.
-            ValidationResultLevel validationLevel = IsActive ? ValidationResultLevel.Warning : ValidationResultLevel.Info;
+            ValidationResultLevel validationLevel = IsActive ? ValidationResultLevel.Warning : ValidationResultLevel.Information;
             // Checks the last word used by the register: address plus (ByteSize - 1) / 2 must lie
             // in 0 up to below 720, so a one-byte register at 719 passes and one at 720 fails.
             ConfigurationValidable.ValidateProperty<ModbusFieldbusRegister, int>(this, s => s.DestinationAddress + (ByteSize - 1) / 2, validationLevel, nameof(DestinationAddress),

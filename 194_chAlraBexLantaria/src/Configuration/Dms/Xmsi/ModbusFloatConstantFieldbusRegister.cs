@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 		protected override void ValidateNode(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatConstantFieldbusRegister fr) => Constant, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, ObfuscatedStrings.Get(60254), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(), results);
+			ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatConstantFieldbusRegister fr) => Constant, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(60254), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(), results);
 		}
 
 		static ModbusFloatConstantFieldbusRegister()

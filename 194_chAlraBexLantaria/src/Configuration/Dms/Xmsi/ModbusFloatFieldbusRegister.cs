@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 				float? minEngValue = MinEngValue;
 				if (minEngValue.HasValue)
 				{
-					ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxEngValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, ObfuscatedStrings.Get(59577), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, float>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinEngValue.Value), results);
+					ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxEngValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(59577), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, float>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinEngValue.Value), results);
 				}
 			}
 			if (!MaxFieldbusValue.HasValue)
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			decimal? minFieldbusValue = MinFieldbusValue;
 			if (minFieldbusValue.HasValue)
 			{
-				ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxFieldbusValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, ObfuscatedStrings.Get(59547), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinFieldbusValue.Value), results);
+				ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxFieldbusValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(59547), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinFieldbusValue.Value), results);
 			}
 		}
 

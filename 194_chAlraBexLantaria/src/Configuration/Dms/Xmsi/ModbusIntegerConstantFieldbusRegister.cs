@@ -117,7 +117,7 @@ public class ModbusIntegerConstantFieldbusRegister : ModbusIntegerFieldbusRegist
 
         // A register without a constant is an error, which is the state left behind after
         // RemoveReference clears it.
-        this.ValidateProperty(fr => Constant, ValidationResultLevel.Error, "#1147768040#", new NotNullValidator<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(), results);
+        this.ValidateProperty(fr => Constant, ValidationResultLevel.ActivationError, "#1147768040#", new NotNullValidator<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(), results);
     }
 
     #region ICloneAble Members

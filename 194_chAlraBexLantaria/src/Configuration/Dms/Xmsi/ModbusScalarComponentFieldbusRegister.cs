@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // A missing scalar component is an error.
             Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                              s => ScalarComponent,
-                                                                             ValidationResultLevel.Error,
+                                                                             ValidationResultLevel.ActivationError,
                                                                              TextIdentifiers.Validation.COMMON,
                                                                              new NotNullValidator<IDmsScalarComponentFieldbusRegister, IDmsScalarComponent>(),
                                                                              results);
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                                  s => ScalarComponent.IsActive,
-                                                                                 ValidationResultLevel.Error,
+                                                                                 ValidationResultLevel.ActivationError,
                                                                                  DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
                                                                                  TextIdentifiers.Validation.COMMON,
                                                                                  new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),

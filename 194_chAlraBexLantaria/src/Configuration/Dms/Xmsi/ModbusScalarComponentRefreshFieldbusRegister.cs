@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // one, so changes to sibling registers can raise errors here.
             Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                              register => Port.Registers.ToList(),
-                                                                             ValidationResultLevel.Error,
+                                                                             ValidationResultLevel.ActivationError,
                                                                              TextIdentifiers.Validation.COMMON,
                                                                              new FieldbusRefreshOkRegistersValidator(),
                                                                              results);

@@ -184,11 +184,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // The activity check runs only when an entity is present, so a missing entity yields
             // one error, not two.
-            this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.Error, "Error.BooleanEntityMissing", new NotNullValidator<ProfibusBooleanEntityFieldbusRegister, IBooleanEntity>(), results);
+            this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.ActivationError, "Error.BooleanEntityMissing", new NotNullValidator<ProfibusBooleanEntityFieldbusRegister, IBooleanEntity>(), results);
 
             if (BooleanEntity != null)
             {
-                this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.Error, "Error.BooleanEntityMissing", new FieldbusBooleanEntityActiveValidator(), results);
+                this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.ActivationError, "Error.BooleanEntityMissing", new FieldbusBooleanEntityActiveValidator(), results);
             }
         }
         #endregion

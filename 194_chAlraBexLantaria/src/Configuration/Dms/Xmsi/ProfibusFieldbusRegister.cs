@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            var validationLevel = IsActive ? ValidationResultLevel.Error : ValidationResultLevel.Warning;
+            var validationLevel = IsActive ? ValidationResultLevel.ActivationError : ValidationResultLevel.Warning;
 
             // Checks the offset DestinationAddress + (ByteSize - 1) / 2 against the slot size,
             // inclusive of 0 and exclusive of Slot.ByteSize; for a 4-byte register at 10 the

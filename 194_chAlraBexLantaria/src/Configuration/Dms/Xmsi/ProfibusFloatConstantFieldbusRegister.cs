@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             base.ValidateNode(results);
 
-            this.ValidateProperty(fr => Constant, ValidationResultLevel.Error, "Error.ConstantMissing",
+            this.ValidateProperty(fr => Constant, ValidationResultLevel.ActivationError, "Error.ConstantMissing",
                 new NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(),
                 results);
         }

@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     {
                         this.ValidateProperty<IDmsFloatFieldbusRegister, float>(
                             (IDmsFloatFieldbusRegister fr) => (float)this.MaxEngValue,
-                            ValidationResultLevel.Error, "MaxEngValue should be greater then MinEngValue.",
+                            ValidationResultLevel.ActivationError, "MaxEngValue should be greater then MinEngValue.",
                             new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan, (float)this.MinEngValue),
                             results);
                     }
@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     {
                         this.ValidateProperty<IDmsFloatFieldbusRegister, decimal>(
                             (IDmsFloatFieldbusRegister fr) => (decimal)this.MaxFieldbusValue,
-                            ValidationResultLevel.Error, "MaxFieldbusValue should be greater then MinFieldbusValue.",
+                            ValidationResultLevel.ActivationError, "MaxFieldbusValue should be greater then MinFieldbusValue.",
                             new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan, (decimal)this.MinFieldbusValue),
                             results);
                     }

@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // the constant is chosen through its module.
             this.ValidateProperty<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(
                     (IDmsIntegerConstantFieldbusRegister fr) => this.Constant,
-                    ValidationResultLevel.Error, "A module must be selected",
+                    ValidationResultLevel.ActivationError, "A module must be selected",
                     new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.NotNullValidator<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(),
                     results);
         }

@@ -205,13 +205,13 @@ public abstract class ProfinetBooleanEntityFieldbusRegister : ProfinetFieldbusRe
     {
         base.ValidateNode(results);
 
-        this.ValidateProperty(_ => BooleanEntity, ValidationResultLevel.Error, nameof(BooleanEntity),
+        this.ValidateProperty(_ => BooleanEntity, ValidationResultLevel.ActivationError, nameof(BooleanEntity),
             new NotNullValidator<ProfinetBooleanEntityFieldbusRegister, IBooleanEntity>(), results);
         // The active-state check runs only on a set entity, so a missing entity yields only the
         // not-null error.
         if (BooleanEntity != null)
         {
-            this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.Error, nameof(BooleanEntity),
+            this.ValidateProperty(fr => BooleanEntity, ValidationResultLevel.ActivationError, nameof(BooleanEntity),
                 new FieldbusBooleanEntityActiveValidator(), results);
         }
     }

@@ -186,7 +186,7 @@ public abstract class ProfinetFieldbusRegister : FieldbusRegister
         base.ValidateNode(results);
         // An out-of-range address is an error only on an active register; on an inactive one it is
         // only a warning.
-        var resultLevel = IsActive ? ValidationResultLevel.Error : ValidationResultLevel.Warning;
+        var resultLevel = IsActive ? ValidationResultLevel.ActivationError : ValidationResultLevel.Warning;
         // Checks the address plus half of the extra bytes against the slot size, lower bound 0
         // included and upper bound excluded; a 4-byte register at address 10 is checked as 10 + 3
         // / 2 = 11.

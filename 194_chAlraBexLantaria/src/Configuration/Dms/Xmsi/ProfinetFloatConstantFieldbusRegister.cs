@@ -240,7 +240,7 @@ public class ProfinetFloatConstantFieldbusRegister : ProfinetFloatFieldbusRegist
         base.ValidateNode(results);
 
         // A register without a constant is always an error, regardless of whether it is active.
-        this.ValidateProperty(fr => Constant, ValidationResultLevel.Error, nameof(Constant),
+        this.ValidateProperty(fr => Constant, ValidationResultLevel.ActivationError, nameof(Constant),
             new NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(), results);
     }
 

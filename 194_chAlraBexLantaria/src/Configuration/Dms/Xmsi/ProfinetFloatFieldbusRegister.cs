@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         // MinEngValue; equal limits would make ScalingFactor divide by zero.
                         this.ValidateProperty<IDmsFloatFieldbusRegister, float>(
                             fr => (float)MaxEngValue.Value,
-                            ValidationResultLevel.Error,
+                            ValidationResultLevel.ActivationError,
                             "No valid value.",
                             new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan,
                                                                                       (float)MinEngValue.Value),
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         // decimal.
                         this.ValidateProperty<IDmsFloatFieldbusRegister, decimal>(
                             fr => (decimal)MaxFieldbusValue.Value,
-                            ValidationResultLevel.Error,
+                            ValidationResultLevel.ActivationError,
                             "No valid value.",
                             new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan,
                                                                                         (decimal)MinFieldbusValue.Value),

@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
             // A register without a constant is an error.
             this.ValidateProperty<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(fr => Constant,
-                ValidationResultLevel.Error, "No constant defined",
+                ValidationResultLevel.ActivationError, "No constant defined",
                 new NotNullValidator<IDmsIntegerConstantFieldbusRegister, DmsXmsiIntegerConstant>(), results);
         }
         #endregion

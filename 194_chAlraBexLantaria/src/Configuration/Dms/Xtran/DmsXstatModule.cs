@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             ConfigurationValidable.ValidateProperty(
                 this,
                 m => m.ProcessingBlocks,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.XstatModuleDoesNotSupportBbpProcessingBlock,
                 nameof(DmsValidationResultMessageProvider.XstatModuleDoesNotSupportBbpProcessingBlock),
                 new CountValidator<DmsXstatModule, DmsXtranProcessingBlock>(

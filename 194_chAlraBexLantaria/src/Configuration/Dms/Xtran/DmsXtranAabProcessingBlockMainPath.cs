@@ -326,10 +326,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
 
             //HP upper limit
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
             //HP lower limit
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
             //vs analog hardware
             if (ProcessingBlock.InputChannel != null)
             {
@@ -338,43 +338,43 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, ProcessingBlock.InputChannel.HighPassAnalogFilter), results);
             }
             //HP cutoff slope validation
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
 
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
 
             //HP attenuation validation
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             // Low-pass limits apply only when the filter is on. In ISO mode the filter is always
             // on.
             if (LowPassEnabled)
             {
                 //LP Cutoff validation
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
                 // The low-pass cutoff must be strictly above the high-pass cutoff. Equal values
                 // fail.
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonWithValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonWithValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency), results);
             }
 
             //LP slope validation
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
 
             //LP attenuation validation
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             // Two checks on the extraction list: the dedicated count validator, and at most 3
             // extractions with IsActive set. Inactive extractions do not count toward the 3.
-            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.Error, DmsConfigNodePropertyIds.Extraction, Singleton<AabMainPathExtractionCountValidator>.Instance, results);
-            this.ValidateProperty(p => (IEnumerable<DmsXtranIntegratedTimeDomainExtraction>)p.Extractions, ValidationResultLevel.Error, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessThanOrEqual, 3, e => e.IsActive), results);
+            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, Singleton<AabMainPathExtractionCountValidator>.Instance, results);
+            this.ValidateProperty(p => (IEnumerable<DmsXtranIntegratedTimeDomainExtraction>)p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessThanOrEqual, 3, e => e.IsActive), results);
 
             if (HighPassEnabled)
             {
@@ -388,13 +388,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 float lowPassFrequencyValue = LowPassEnabled ? LowPassCutOffFrequency.ConvertToReference().Value : DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency.ConvertToReference().Value;
                 // Both cutoffs are converted to reference units before dividing, so mixed units
                 // such as Hz and kHz give the right ratio.
-                this.ValidateProperty(p => lowPassFrequencyValue / HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.Error, DmsValidationResultMessageProvider.HpLpRatioNotRespected, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, float>(ComparisonOperator.LessThanOrEqual, highPassRatio), results);
+                this.ValidateProperty(p => lowPassFrequencyValue / HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, float>(ComparisonOperator.LessThanOrEqual, highPassRatio), results);
             }
             else
             {
                 // With high-pass off, no extraction may integrate at all. The highest
                 // IntegrationCount must be 0.
-                this.ValidateProperty(p => p.GetIntegrationCountFromExtractions(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.NoIntegrationPossibleWhenHpDisabled, DmsConfigNodePropertyIds.Extraction, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, int>(ComparisonOperator.Equal, 0), results);
+                this.ValidateProperty(p => p.GetIntegrationCountFromExtractions(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.NoIntegrationPossibleWhenHpDisabled, DmsConfigNodePropertyIds.Extraction, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, int>(ComparisonOperator.Equal, 0), results);
             }
         }
 

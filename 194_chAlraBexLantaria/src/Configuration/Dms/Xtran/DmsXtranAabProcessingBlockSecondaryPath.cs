@@ -627,30 +627,30 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         // These checks go through the property, so they see the snapped filter value rather than
         // the stored field. The rules are not null, at most the secondary maximum cutoff, and at
         // least the minimum cutoff.
-        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError,
             nameof(LowPassFilterFrequency),
             Singleton<NotNullValidator<DmsXtranAabProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
-        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError,
             nameof(LowPassFilterFrequency),
             new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, PhysicalValue>(
                 ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
-        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError,
             nameof(LowPassFilterFrequency), new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, PhysicalValue>(
                 ComparisonOperator.GreaterOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
         // Only active extractions count: at most 3 time-domain and 5 frequency-domain extractions
         // may be active, and inactive ones are not limited.
-        this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError,
             nameof(TimeDomainExtractions), new CountValidator<DmsXtranAabProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(
                 ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
-        this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.ActivationError,
             nameof(FrequencyDomainExtractions), new CountValidator<DmsXtranAabProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(
                 ComparisonOperator.LessOrEqual, 5, e => e.IsActive), results);
         // FftLineCount must be one of PossibleFftLineCount, and the exponential average number
         // must be from 1 to 100, both ends inclusive.
-        this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.ActivationError,
             nameof(FftLineCount),
             new EnumerationValidator<DmsXtranAabProcessingBlockSecondaryPath, int>(PossibleFftLineCount), results);
-        this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.ActivationError,
             nameof(FftSpectrumExponentialAverageNumber),
             new RangeValidator<DmsXtranAabProcessingBlockSecondaryPath, int>(1, true, 100, true), results);
         // A missing waveform or spectrum only gives a warning, unlike the errors above.
@@ -660,7 +660,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         this.ValidateProperty(p => p.Spectrum, ValidationResultLevel.Warning,
             nameof(Spectrum),
             Singleton<NotNullValidator<DmsXtranAabProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>>.Instance, results);
-        this.ValidateProperty(p => p.SpectrumIntegratedPhysicalQuantity, ValidationResultLevel.Error,
+        this.ValidateProperty(p => p.SpectrumIntegratedPhysicalQuantity, ValidationResultLevel.ActivationError,
             nameof(SpectrumIntegratedPhysicalQuantity),
             Singleton<NotNullValidator<DmsXtranAabProcessingBlockSecondaryPath, PhysicalQuantity>>.Instance, results);
 
@@ -669,7 +669,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         // true.
         if (!DemodulationSpectrum.IsDisabled || ConditionIndicatorDataEntities.Any(e => !e.IsDisabled))
         {
-            this.ValidateProperty(c => c.Waveform.IsActive, ValidationResultLevel.Error,
+            this.ValidateProperty(c => c.Waveform.IsActive, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheWaveFormMustBeEnabledWhenThereAreEnabledDemodulationSpectrumOrConditionIndicatorsInAabProcessingBlock,
                 Resources.ProcessingBlockSecondary_Waveform_IsActive,
                 new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, bool>(
@@ -680,7 +680,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         // acceleration group. Without a sensitivity unit the check is skipped.
         if (!DemodulationSpectrum.IsDisabled && SensitivityPhysicalUnit != null)
         {
-            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.Error,
+            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheInputUnitMustBeAccelerationWhenDemodulationSpectrumIsEnabledInAabProcessingBlock,
                 Resources.ProcessingBlockSecondary_SensitivityPhysicalUnit_ErrorMessage,
                 new UnitUnitsGroupValidator<DmsXtranAabProcessingBlockSecondaryPath>(SystemUnitsProvider.UnitsGroups.Acceleration), results);

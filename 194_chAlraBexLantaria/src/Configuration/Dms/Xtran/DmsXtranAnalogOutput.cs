@@ -580,14 +580,14 @@ public class DmsXtranAnalogOutput : AnalogOutput
 
 
         // OutputId
-        this.ValidateProperty(o => o.OutputId, ValidationResultLevel.Blocking,
+        this.ValidateProperty(o => o.OutputId, ValidationResultLevel.SavingError,
             validationResultMessageId: DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
             validator: new UniqueValidator<DmsXtranAnalogOutput, int>(o => o.Module.AnalogOutputs,
                 o => o.IsActive),
             results: results);
 
         // OutputId/rangeValidator
-        this.ValidateProperty(o => o.OutputId, ValidationResultLevel.Blocking,
+        this.ValidateProperty(o => o.OutputId, ValidationResultLevel.SavingError,
             validator: new EnumerationValidator<DmsXtranAnalogOutput, int>(OutputIds), results: results);
 
 
@@ -597,16 +597,16 @@ public class DmsXtranAnalogOutput : AnalogOutput
             // Only the input matching the output type is required. The other input may stay set
             // without being validated.
             case DmsXtranAnalogOutputType.Dc:
-                this.ValidateProperty(f => f.DcInput, ValidationResultLevel.Blocking,
+                this.ValidateProperty(f => f.DcInput, ValidationResultLevel.SavingError,
                     validator: new NotNullValidator<DmsXtranAnalogOutput, IDmsScalarComponent>(), results: results);
-                this.ValidateProperty(x => x.DcInput, ValidationResultLevel.Blocking,
+                this.ValidateProperty(x => x.DcInput, ValidationResultLevel.SavingError,
                     validator: new DcInputSignalExistsValidator(), results: results);
                 break;
             case DmsXtranAnalogOutputType.Ac:
-                this.ValidateProperty(f => f.AcInput, ValidationResultLevel.Blocking,
+                this.ValidateProperty(f => f.AcInput, ValidationResultLevel.SavingError,
                     validator: new NotNullValidator<DmsXtranAnalogOutput, IDmsXtranProcessedWaveform>(),
                     results: results);
-                this.ValidateProperty(x => x.AcInput, ValidationResultLevel.Blocking,
+                this.ValidateProperty(x => x.AcInput, ValidationResultLevel.SavingError,
                     validator: new AcInputSignalExistsValidator(), results: results);
                 break;
         }
@@ -616,32 +616,32 @@ public class DmsXtranAnalogOutput : AnalogOutput
         switch (OutputScalingMode)
         {
             case DmsXtranOutputScalingMode.SensitivityOffset:
-                this.ValidateProperty(f => f.SensitivityElectricalValue, ValidationResultLevel.Blocking,
+                this.ValidateProperty(f => f.SensitivityElectricalValue, ValidationResultLevel.SavingError,
                     validator:
                     new NotNullValidator<DmsXtranAnalogOutput, PhysicalValue>(),
                     results: results);
-                this.ValidateProperty(f => f.SensitivityPhysicalUnit, ValidationResultLevel.Blocking,
+                this.ValidateProperty(f => f.SensitivityPhysicalUnit, ValidationResultLevel.SavingError,
                     validator:
                     new NotNullValidator<DmsXtranAnalogOutput, Unit>(),
                     results: results);
-                this.ValidateProperty(f => f.Offset, ValidationResultLevel.Blocking,
+                this.ValidateProperty(f => f.Offset, ValidationResultLevel.SavingError,
                     validator: new NotNullValidator<DmsXtranAnalogOutput, PhysicalValue>(),
                     results: results);
                 // A sensitivity of zero or below is blocking. A zero sensitivity would map every
                 // physical value to the offset alone.
                 this.ValidateProperty(e => e.SensitivityElectricalValue.ConvertToReference().Value,
-                    ValidationResultLevel.Blocking, validator:
+                    ValidationResultLevel.SavingError, validator:
                     new ComparisonValidator<DmsXtranAnalogOutput, float>(ComparisonOperator.Greater, 0), results: results);
                 break;
 
             case DmsXtranOutputScalingMode.MinimumMaximum:
-                this.ValidateProperty(f => f.Minimum, ValidationResultLevel.Blocking, validator:
+                this.ValidateProperty(f => f.Minimum, ValidationResultLevel.SavingError, validator:
                     new NotNullValidator<DmsXtranAnalogOutput, PhysicalValue>(), results: results);
-                this.ValidateProperty(f => f.Maximum, ValidationResultLevel.Blocking, validator:
+                this.ValidateProperty(f => f.Maximum, ValidationResultLevel.SavingError, validator:
                     new NotNullValidator<DmsXtranAnalogOutput, PhysicalValue>(), results: results);
                 // Maximum must exceed Minimum. This keeps the span used as the divisor in
                 // ResultingSensitivityElectricalValue non-zero and positive.
-                this.ValidateProperty(e => e.Maximum, ValidationResultLevel.Blocking,
+                this.ValidateProperty(e => e.Maximum, ValidationResultLevel.SavingError,
                     validator: new ComparisonWithValidator<DmsXtranAnalogOutput, PhysicalValue>(
                         ComparisonOperator.Greater, e => e.Minimum, nameof(Minimum)), results: results);
                 break;

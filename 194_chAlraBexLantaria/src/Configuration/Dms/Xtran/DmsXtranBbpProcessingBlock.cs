@@ -213,20 +213,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            this.ValidateProperty(pb => pb.InputChannel, ValidationResultLevel.Error, nameof(InputChannel), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
+            this.ValidateProperty(pb => pb.InputChannel, ValidationResultLevel.ActivationError, nameof(InputChannel), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
 
             // A missing path is reported only at info level, while a missing input channel is an
             // error.
-            this.ValidateProperty(pb => pb.MainPath, ValidationResultLevel.Info, nameof(MainPath), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockMainPath>>.Instance, results);
-            this.ValidateProperty(pb => pb.SecondaryPath, ValidationResultLevel.Info, nameof(SecondaryPath), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockSecondaryPath>>.Instance, results);
-            this.ValidateProperty<DmsXtranBbpProcessingBlock, DmsXtranInputChannel>(pb => pb.InputChannel, ValidationResultLevel.Info, nameof(InputChannel), Singleton<InputChannelModuleValidator<DmsXtranBbpProcessingBlock>>.Instance, results);
+            this.ValidateProperty(pb => pb.MainPath, ValidationResultLevel.Information, nameof(MainPath), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockMainPath>>.Instance, results);
+            this.ValidateProperty(pb => pb.SecondaryPath, ValidationResultLevel.Information, nameof(SecondaryPath), Singleton<NotNullValidator<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockSecondaryPath>>.Instance, results);
+            this.ValidateProperty<DmsXtranBbpProcessingBlock, DmsXtranInputChannel>(pb => pb.InputChannel, ValidationResultLevel.Information, nameof(InputChannel), Singleton<InputChannelModuleValidator<DmsXtranBbpProcessingBlock>>.Instance, results);
 
             // Coupling is read only when a channel is set, since the expression dereferences
             // InputChannel.
             if (InputChannel != null)
             {
                 this.ValidateProperty(pb => pb.InputChannel.Coupling,
-                                      ValidationResultLevel.Error,
+                                      ValidationResultLevel.ActivationError,
                                       DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc,
                                       nameof(InputChannel),
                                       new ComparisonValidator<DmsXtranBbpProcessingBlock, DynamicInputChannelCoupling>(
@@ -241,14 +241,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 {
                     // Only checked once the block sits under a hardware module; the speed
                     // reference must come from a block on that same module.
-                    this.ValidateProperty(pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.Error,
+                    this.ValidateProperty(pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.ActivationError,
                                           DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule,
                                           nameof(SpeedReference),
                                           new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.EqualTo, true),
                                           results);
                 }
 
-                this.ValidateProperty(pb => pb.SpeedReference.IsActive, ValidationResultLevel.Error, DmsValidationResultMessageProvider.SpeedReferenceNotActive,
+                this.ValidateProperty(pb => pb.SpeedReference.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotActive,
                                       nameof(SpeedReference),
                                       new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.EqualTo, true), results);
             }

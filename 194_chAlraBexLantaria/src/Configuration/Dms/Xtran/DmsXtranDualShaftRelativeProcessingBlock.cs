@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// Declared not-null here, but ValidateNode also checks both X and Y explicitly at error
         /// level.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public DmsXtranProcessingBlock YProcessingBlock
         {
             get => GetValue<DmsXtranProcessingBlock>(nameof(YProcessingBlock));
@@ -791,60 +791,60 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             base.ValidateNode(results);
             PointValidationHelper.Validate(this, results);
-            this.ValidateProperty(v => v.XProcessingBlock, ValidationResultLevel.Error, this, "XProcessingBlock",
+            this.ValidateProperty(v => v.XProcessingBlock, ValidationResultLevel.ActivationError, this, "XProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
-            this.ValidateProperty(v => v.YProcessingBlock, ValidationResultLevel.Error, this, "YProcessingBlock",
+            this.ValidateProperty(v => v.YProcessingBlock, ValidationResultLevel.ActivationError, this, "YProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
             if (XProcessingBlock is not null && YProcessingBlock is not null)
             {
-                this.ValidateProperty(p => p.XProcessingBlock.Module.Id, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.XProcessingBlock.Module.Id, validationLevel: ValidationResultLevel.ActivationError,
                         propertyName: "XProcessingBlock", errorMessageId: DmsValidationResultMessageProvider.ModuleMustBeSame,
                         validator: new EquatableWithValidator<DmsXtranDualShaftRelativeProcessingBlock, Guid>
                                     (p => p.YProcessingBlock.Module.Id, "YProcessingBlock", true), results: results);
 
-                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).SamplingSettings, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).SamplingSettings, validationLevel: ValidationResultLevel.ActivationError,
                     propertyName: "XProcessingBlock",
                     errorMessageId: DmsValidationResultMessageProvider.SamplingSettingsMustBeSame,
                     validator: new EquatableWithValidator<DmsXtranDualShaftRelativeProcessingBlock, ISamplingSettings>
                                     (p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.YProcessingBlock).SamplingSettings, "YProcessingBlock", true), results: results);
 
-                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).Waveform.PointCount, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).Waveform.PointCount, validationLevel: ValidationResultLevel.ActivationError,
                             propertyName: "XProcessingBlock",
                             errorMessageId: DmsValidationResultMessageProvider.WaveformSizeMustBeSame,
                             validator: new EquatableWithValidator<DmsXtranDualShaftRelativeProcessingBlock, int>
                                         (p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.YProcessingBlock).Waveform.PointCount, "YProcessingBlock", true), results: results);
 
-                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).TachoInputChannel?.Id?? Guid.Empty, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).TachoInputChannel?.Id?? Guid.Empty, validationLevel: ValidationResultLevel.ActivationError,
                     propertyName: "XProcessingBlock",
                     errorMessageId: DmsValidationResultMessageProvider.TachoReferenceSettingsMustBeSame,
                     validator: new EquatableWithValidator<DmsXtranDualShaftRelativeProcessingBlock, Guid>
                                 (p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.YProcessingBlock).TachoInputChannel?.Id??Guid.Empty, "YProcessingBlock", true), results: results);
 
-                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).PhysicalQuantity, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.XProcessingBlock).PhysicalQuantity, validationLevel: ValidationResultLevel.ActivationError,
                     propertyName: "XProcessingBlock",
                     errorMessageId: DmsValidationResultMessageProvider.PhysicalQuantityMustBeSame,
                     validator: new EquatableWithValidator<DmsXtranDualShaftRelativeProcessingBlock, PhysicalQuantity>
                                 (p => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)p.YProcessingBlock).PhysicalQuantity, "YProcessingBlock", true), results: results);
 
-                this.ValidateProperty(p => p.XProcessingBlock, validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.XProcessingBlock, validationLevel: ValidationResultLevel.ActivationError,
                     propertyName: "XProcessingBlock",
                     validator: new DualShaftAngleValidator(new AngleValue(15.0F, SystemUnitsProvider.Units.Degree, AngleConvention.ReferenceConvention, true)), results: results);
 
-                this.ValidateProperty(r => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)r.XProcessingBlock).IsFilterEquals((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)r.YProcessingBlock), validationLevel: ValidationResultLevel.Error,
+                this.ValidateProperty(r => ((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)r.XProcessingBlock).IsFilterEquals((IDmsXtranDualShaftRelativeCompatibleProcessingBlock)r.YProcessingBlock), validationLevel: ValidationResultLevel.ActivationError,
                     errorMessageId: DmsValidationResultMessageProvider.FilterAreNotEquals,
                     propertyName: "XProcessingBlock",
                     validator: new EquatableValidator<DmsXtranDualShaftRelativeProcessingBlock, bool>(true), results: results);
             }
 
             // At most one active entity of each kind: Smax, centreline and full spectrum.
-            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.Error, DmsValidationResultMessageProvider.MaxOneSelteToEntity, "DataEntities",
+            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.MaxOneSelteToEntity, "DataEntities",
                 new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual, DmsXtranDualShaftRelativeProcessingBlock.MAX_SMAX_DATA_ENTITIES, de => de is DmsXtranSElteToEntity && de.IsActive), results);
 
-            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.Error,
+            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaxOneShaftCenterlineDataEntity, "DataEntities",
                 new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual, MAX_SHAFT_CENTERLINE_DATA_ENTITIES, de => de is DmsXtranShaftCenterlineDataEntity && de.IsActive), results);
 
-            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.Error,
+            this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaxOneFUllSpectrumDataEntity, "DataEntities", new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual,
                 MAX_FULL_SPECTRUM_DATA_ENTITIES, de => de is DmsXtranFullSpectrumDataEntity && de.IsActive), results);
         }

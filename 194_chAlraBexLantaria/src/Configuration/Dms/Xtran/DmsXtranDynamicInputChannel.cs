@@ -205,34 +205,34 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
 
             //physicalQuantity check
-            this.ValidateProperty(c => c.PhysicalQuantity, ValidationResultLevel.Error, "PhysicalQuantity", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalQuantity>>.Instance, results);
+            this.ValidateProperty(c => c.PhysicalQuantity, ValidationResultLevel.ActivationError, "PhysicalQuantity", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalQuantity>>.Instance, results);
 
             //sensitivityElectricalValue check
-            this.ValidateProperty(c => c.SensitivityElectricalValue, ValidationResultLevel.Error, "SensitivityElectricalValue", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(c => c.SensitivityElectricalValue, ValidationResultLevel.ActivationError, "SensitivityElectricalValue", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalValue>>.Instance, results);
 
             //sensitivityPhysicalUnit check
-            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.Error, "SensitivityPhysicalUnit", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, Unit>>.Instance, results);
+            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError, "SensitivityPhysicalUnit", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, Unit>>.Instance, results);
 
             //inputRange check
-            this.ValidateProperty(c => c.InputRange, ValidationResultLevel.Error, "InputRange", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(c => c.InputRange, ValidationResultLevel.ActivationError, "InputRange", Singleton<NotNullValidator<DmsXtranDynamicInputChannel, PhysicalValue>>.Instance, results);
 
             //identifiers uniqueness check
-            this.ValidateProperty(c => c.InputId, ValidationResultLevel.Error, DmsValidationResultMessageProvider.DmsXtranDynamicInputIdNotUnique, "InputId",
+            this.ValidateProperty(c => c.InputId, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.DmsXtranDynamicInputIdNotUnique, "InputId",
                 new UniqueValidator<DmsXtranDynamicInputChannel, DmsXtranDynamicInputId>(c => c.Module.InputChannels.OfType<DmsXtranDynamicInputChannel>(), c => c.IsActive), results);
 
             //sensitivityElectricalValue value groups check
-            this.ValidateProperty(c => c.SensitivityElectricalValue, ValidationResultLevel.Error, "SensitivityElectricalValue",
+            this.ValidateProperty(c => c.SensitivityElectricalValue, ValidationResultLevel.ActivationError, "SensitivityElectricalValue",
                 new PhysicalValueUnitsGroupValidator<DmsXtranDynamicInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
 
             //sensitivityPhysicalUnit value groups check
-            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.Error, "SensitivityPhysicalUnit",
+            this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError, "SensitivityPhysicalUnit",
                 new UnitUnitsGroupValidator<DmsXtranDynamicInputChannel>(PhysicalQuantity), results);
 
             //inputRange value groups check
-            this.ValidateProperty(c => c.InputRange, ValidationResultLevel.Error, "InputRange", new PhysicalValueUnitsGroupValidator<DmsXtranDynamicInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
+            this.ValidateProperty(c => c.InputRange, ValidationResultLevel.ActivationError, "InputRange", new PhysicalValueUnitsGroupValidator<DmsXtranDynamicInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
 
             //sensitivityElectricalValue zero value check
-            this.ValidateProperty(c => c.SensitivityElectricalValue != null ? c.SensitivityElectricalValue.Value : 1.0f, ValidationResultLevel.Error, "SensitivityElectricalValue",
+            this.ValidateProperty(c => c.SensitivityElectricalValue != null ? c.SensitivityElectricalValue.Value : 1.0f, ValidationResultLevel.ActivationError, "SensitivityElectricalValue",
                 new ComparisonValidator<DmsXtranDynamicInputChannel, Single>(ComparisonOperator.NotEqual, 0.0f), results);
 
             // In current mode the allowed ranges are converted to milliamperes before the
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 DmsXtranInputChannel.AcdcRangeCurrentMode.Select(v => v.ConvertTo(SystemUnitsProvider.Units.Milliampere));
 
             //input range acdcRange value check
-            this.ValidateProperty(s => s.InputRange, ValidationResultLevel.Error, "InputRange", new EnumerationValidator<DmsXtranDynamicInputChannel, PhysicalValue>(enumerationValues), results);
+            this.ValidateProperty(s => s.InputRange, ValidationResultLevel.ActivationError, "InputRange", new EnumerationValidator<DmsXtranDynamicInputChannel, PhysicalValue>(enumerationValues), results);
 
             // AC coupling needs one of the enabled filter frequencies, and DC needs the filter
             // disabled.
@@ -250,14 +250,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 case DynamicInputChannelCoupling.AC:
 
-                    this.ValidateProperty(s => s.HighPassAnalogFilter, ValidationResultLevel.Error,
+                    this.ValidateProperty(s => s.HighPassAnalogFilter, ValidationResultLevel.ActivationError,
                         "HighPassAnalogFilter", new EnumerationValidator<DmsXtranDynamicInputChannel, PhysicalValue>(EnabledHpAnalogFilterValue), results);
                     break;
 
                 case DynamicInputChannelCoupling.DC:
 
                     this.ValidateProperty(r => r.HighPassAnalogFilter,
-                        ValidationResultLevel.Error, "HighPassAnalogFilter",
+                        ValidationResultLevel.ActivationError, "HighPassAnalogFilter",
                         new EquatableValidator<DmsXtranDynamicInputChannel, PhysicalValue>(DisableHpAnalogFilterValue), results);
                     break;
 

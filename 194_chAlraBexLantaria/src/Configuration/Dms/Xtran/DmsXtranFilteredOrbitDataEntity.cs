@@ -488,14 +488,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(
                 e => e.XVector,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 "XVector",
                 Singleton<NotNullValidator<IDmsFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
                 results);
 
             this.ValidateProperty(
                 e => e.YVector,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 "YVector",
                 Singleton<NotNullValidator<DmsXtranFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
                 results);
@@ -506,7 +506,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 this.ValidateProperty(
                     e => e.XVector.PhysicalQuantity,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorAndYVectorPhysicalQuantityNotEqual,
                     "XVector",
                     new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, PhysicalQuantity>(e => e.YVector.PhysicalQuantity, "YVector", true),
@@ -514,7 +514,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
                 this.ValidateProperty(
                     e => e.XVector.PreferredRectifier,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorAndYVectorPreferredRectifierNotEqual,
                     "XVector",
                     new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, Lantaria.Rectifier>(e => e.YVector.PreferredRectifier, "YVector", true),
@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // non-null check above does not guard against that.
                 this.ValidateProperty(
                     e => e.XVectorExtraction.BandStart,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorAndYVectorExtractionBandStartNotEqual,
                     "XVector",
                     new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, PhysicalValue>(e => e.YVectorExtraction.BandStart, "YVector", true),
@@ -533,7 +533,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
                 this.ValidateProperty(
                     e => e.XVectorExtraction.BandStop,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorAndYVectorExtractionBandStopNotEqual,
                     "XVector",
                     new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, PhysicalValue>(e => e.YVectorExtraction.BandStop, "YVector", true),
@@ -541,7 +541,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
                 this.ValidateProperty(
                     e => e.XVectorExtraction.Rectifier,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorAndYVectorExtractionRectifierNotEqual,
                     "XVector",
                     new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, Lantaria.Rectifier>(e => e.YVectorExtraction.Rectifier, "YVector", true),
@@ -552,14 +552,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // validation.
                 this.ValidateProperty(
                     e => e.XVectorExtraction.ExtractionType,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.XVectorExtractionTypeRectifierNotEqualToHarmonics, "XVector",
                     new EnumerationValidator<DmsXtranFilteredOrbitDataEntity, DmsXtranFrequencyDomainExtractionType>(new[] { DmsXtranFrequencyDomainExtractionType.Harmonics }),
                     results);
 
                 this.ValidateProperty(
                     e => e.YVectorExtraction.ExtractionType,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.YVectorExtractionTypeRectifierNotEqualToHarmonics,
                     "YVector",
                     new EnumerationValidator<DmsXtranFilteredOrbitDataEntity, DmsXtranFrequencyDomainExtractionType>(new[] { DmsXtranFrequencyDomainExtractionType.Harmonics }),
@@ -572,7 +572,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 {
                     this.ValidateProperty(
                         e => e.DualShaftRelativeProcessingBlock.XSourceWaveformDataEntity.PointCount,
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         DmsValidationResultMessageProvider.XVectorAndYVectorWaveformSizeNotEqual,
                         "XVector",
                         new EquatableWithValidator<DmsXtranFilteredOrbitDataEntity, int>(e => e.DualShaftRelativeProcessingBlock.YSourceWaveformDataEntity.PointCount, "YVector", true),

@@ -350,68 +350,68 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		// other modules to the Xtran set.
 		if (base.ProcessingBlock.Module is DmsXstatModule)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionType, ValidationResultLevel.Error, "PTY", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, DmsXtranFrequencyDomainExtractionType>(XstatSupportedRectifiers), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionType, ValidationResultLevel.ActivationError, "PTY", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, DmsXtranFrequencyDomainExtractionType>(XstatSupportedRectifiers), results);
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.BandSelective || ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.Error, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.Error, "PER", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
 			// The unit of BandStop is read immediately, not through the lambda. This line and the
 			// ones after it dereference both band edges even when the not-null checks above have
 			// just reported them as null.
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart.Unit.UnitsGroup, ValidationResultLevel.Error, DmsValidationResultMessageProvider.FrequencyExtractionHaveNotTheSameBandStartStopUnitGroup, "PBR", new EquatableValidator<DmsXtranFrequencyDomainExtraction, UnitsGroup>(BandStop.Unit.UnitsGroup), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart.Unit.UnitsGroup, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FrequencyExtractionHaveNotTheSameBandStartStopUnitGroup, "PBR", new EquatableValidator<DmsXtranFrequencyDomainExtraction, UnitsGroup>(BandStop.Unit.UnitsGroup), results);
 			// Start and stop are compared only when they are in the same units group. Values in
 			// different groups cannot be ordered, and that mismatch is already reported above.
 			if (BandStart.Unit.UnitsGroup.Equals(BandStop.Unit.UnitsGroup))
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.Error, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
 			}
 			// If either edge is given in orders, a speed reference is required and the start must
 			// be at least 0 orders. The parent's absolute limits are checked only for bands given
 			// purely in frequency.
 			if (SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStart.Unit) || SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStop.Unit))
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ProcessingBlock.GetSpeedReference(), ValidationResultLevel.Error, DmsValidationResultMessageProvider.BandStartStopExpressedInOrderMustHaveSpeedReference, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, IScalarDataEntity>>.Instance, results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.Error, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ProcessingBlock.GetSpeedReference(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandStartStopExpressedInOrderMustHaveSpeedReference, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, IScalarDataEntity>>.Instance, results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
 			}
 			else
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.Error, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.Error, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
 			}
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics || ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new PhysicalValueUnitsGroupValidator<DmsXtranFrequencyDomainExtraction>(SystemUnitsProvider.PhysicalQuantities.TrackedFrequency), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new PhysicalValueUnitsGroupValidator<DmsXtranFrequencyDomainExtraction>(SystemUnitsProvider.PhysicalQuantities.TrackedFrequency), results);
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, MinInclusiveHarmonicNumber), results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, MaxInclusiveHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, MinInclusiveHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, MaxInclusiveHarmonicNumber), results);
 			// Harmonics must be whole multiples of 1 order within 1 to 100. Subharmonics below
 			// must lie strictly between 0 and 1 order.
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, DmsValidationResultMessageProvider.FrequencyDomainExtractionHarmonicNumberInt, "HNR", new PhysicalValueMultipleOfValidator<DmsXtranFrequencyDomainExtraction>(new PhysicalValue(1f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FrequencyDomainExtractionHarmonicNumberInt, "HNR", new PhysicalValueMultipleOfValidator<DmsXtranFrequencyDomainExtraction>(new PhysicalValue(1f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
 			// The check against the upper band limit applies only when both values share a units
 			// group. This line assumes MaxInclusiveBandLimit is not null, which requires a parent.
 			if (HarmonicNumber.Unit.UnitsGroup.Equals(MaxInclusiveBandLimit.Unit.UnitsGroup))
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
 			}
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThan, MinExclusiveSubHarmonicNumber), results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.Error, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, MaxExclusiveSubHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThan, MinExclusiveSubHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, MaxExclusiveSubHarmonicNumber), results);
 		}
 		if (DmsXtranFrequencyDomainExtractionTypeExtension.IsTachoInputChannelNeeded(ExtractionType))
 		{
 			// Tacho-dependent types report a missing tacho input against the type field, PTY.
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionParent, ValidationResultLevel.Error, "PTY", new SubPropertyValidator<DmsXtranFrequencyDomainExtraction, IDmsXtranFrequencyDomainExtractionParent, IDmsRealTimeNetworkTachoChannel>(Singleton<NotNullValidator<IDmsXtranFrequencyDomainExtractionParent, IDmsRealTimeNetworkTachoChannel>>.Instance, (IDmsXtranFrequencyDomainExtractionParent p) => p.TachoInputChannel, DmsValidationResultMessageProvider.FrequencyDomainExtractionTachoInputNeeded), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionParent, ValidationResultLevel.ActivationError, "PTY", new SubPropertyValidator<DmsXtranFrequencyDomainExtraction, IDmsXtranFrequencyDomainExtractionParent, IDmsRealTimeNetworkTachoChannel>(Singleton<NotNullValidator<IDmsXtranFrequencyDomainExtractionParent, IDmsRealTimeNetworkTachoChannel>>.Instance, (IDmsXtranFrequencyDomainExtractionParent p) => p.TachoInputChannel, DmsValidationResultMessageProvider.FrequencyDomainExtractionTachoInputNeeded), results);
 		}
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.Error, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegratedPhysicalQuantity, ValidationResultLevel.Error, "ICO", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalQuantity>>.Instance, results);
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.Error, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.ActivationError, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegratedPhysicalQuantity, ValidationResultLevel.ActivationError, "ICO", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalQuantity>>.Instance, results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.ActivationError, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
 		// If no output data entity is active, this produces only a warning, not an error.
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.EqualsTo, expectedValue: true), results);
 	}

@@ -57,10 +57,10 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 	public PhysicalValue DefaultMinFullDisplayValue =>
 		PhysicalValue.Min(XSpectrum?.DefaultMinFullDisplayValue, YSpectrum?.DefaultMinFullDisplayValue);
 
-	[NotNullValidation(ValidationResultLevel.Error)]
+	[NotNullValidation(ValidationResultLevel.ActivationError)]
 	public PhysicalValue FrequencyMaxFullDisplayValue => XSpectrum?.FrequencyMaxFullDisplayValue ?? YSpectrum?.FrequencyMaxFullDisplayValue;
 
-	[NotNullValidation(ValidationResultLevel.Error)]
+	[NotNullValidation(ValidationResultLevel.ActivationError)]
 	public PhysicalValue FrequencyMinFullDisplayValue => XSpectrum is not null
 		? XSpectrum.FrequencyMaxFullDisplayValue * -1f
 		: YSpectrum is not null ? YSpectrum.FrequencyMaxFullDisplayValue * -1f : null;
@@ -152,12 +152,12 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 		base.ValidateNode(results);
 		// If these two checks report null, the range cannot be built from the channel data, so
 		// they are errors.
-		this.ValidateProperty(c => c.MinFullDisplayValue, ValidationResultLevel.Error,
+		this.ValidateProperty(c => c.MinFullDisplayValue, ValidationResultLevel.ActivationError,
 			DmsValidationResultMessageProvider.MinimumFullDisplayRangeCannotBeDeterminedBasedOnXAndYChannelsBecauseSomeDataAreMissing,
 			null,
 			new NotNullValidator<DmsXtranFullSpectrumDataEntity, PhysicalValue>(),
 			results);
-		this.ValidateProperty(c => c.MaxFullDisplayValue, ValidationResultLevel.Error,
+		this.ValidateProperty(c => c.MaxFullDisplayValue, ValidationResultLevel.ActivationError,
 			DmsValidationResultMessageProvider.MaximumFullDisplayRangeCannotBeDeterminedBasedOnXAndYChannelsBecauseSomeDataAreMissing,
 			null,
 			new NotNullValidator<DmsXtranFullSpectrumDataEntity, PhysicalValue>(),
@@ -167,7 +167,7 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 		// result here.
 		if (XSpectrum is not null)
 		{
-			this.ValidateProperty(c => c.XSpectrum.HasPhase, ValidationResultLevel.Error,
+			this.ValidateProperty(c => c.XSpectrum.HasPhase, ValidationResultLevel.ActivationError,
 				DmsValidationResultMessageProvider.XSpectrumHasPhase,
 				null,
 				new ComparisonValidator<DmsXtranFullSpectrumDataEntity, bool>(ComparisonOperator.Equal, true),
@@ -176,7 +176,7 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 
 		if (YSpectrum is not null)
 		{
-			this.ValidateProperty(c => c.YSpectrum.HasPhase, ValidationResultLevel.Error,
+			this.ValidateProperty(c => c.YSpectrum.HasPhase, ValidationResultLevel.ActivationError,
 				DmsValidationResultMessageProvider.YSpectrumHasPhase,
 				null,
 				new ComparisonValidator<DmsXtranFullSpectrumDataEntity, bool>(ComparisonOperator.Equal, true),

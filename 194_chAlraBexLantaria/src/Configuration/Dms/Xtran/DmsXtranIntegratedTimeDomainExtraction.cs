@@ -156,8 +156,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
             // Both checks use the same message key, so a bad integration count is reported under
             // the integrated quantity text.
-            this.ValidateProperty(e => e.IntegratedPhysicalQuantity, ValidationResultLevel.Error, @"#IDS_CFG_ELEMENT_DAM_XTRAN_INTEGRATED_PHYSICAL_QUANTITY", Singleton<NotNullValidator<DmsXtranIntegratedTimeDomainExtraction, PhysicalQuantity>>.Instance, results);
-            this.ValidateProperty(e => e.IntegrationCount, ValidationResultLevel.Error, @"#IDS_CFG_ELEMENT_DAM_XTRAN_INTEGRATED_PHYSICAL_QUANTITY", new EnumerationValidator<DmsXtranIntegratedTimeDomainExtraction, Int32>(SupportedIntegrationCount), results);
+            this.ValidateProperty(e => e.IntegratedPhysicalQuantity, ValidationResultLevel.ActivationError, @"#IDS_CFG_ELEMENT_DAM_XTRAN_INTEGRATED_PHYSICAL_QUANTITY", Singleton<NotNullValidator<DmsXtranIntegratedTimeDomainExtraction, PhysicalQuantity>>.Instance, results);
+            this.ValidateProperty(e => e.IntegrationCount, ValidationResultLevel.ActivationError, @"#IDS_CFG_ELEMENT_DAM_XTRAN_INTEGRATED_PHYSICAL_QUANTITY", new EnumerationValidator<DmsXtranIntegratedTimeDomainExtraction, Int32>(SupportedIntegrationCount), results);
         }
     }
 }

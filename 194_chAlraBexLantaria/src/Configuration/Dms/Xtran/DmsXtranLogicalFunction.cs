@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 			// Only active functions take part, so an inactive function may share a number with an
 			// active one; basic and advanced functions on the same module are checked together.
-			this.ValidateProperty(f => f.FunctionId, ValidationResultLevel.Error,
+			this.ValidateProperty(f => f.FunctionId, ValidationResultLevel.ActivationError,
 				      DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
 				      "NotUniqueOnModuleActiveOnes",
 				      new UniqueValidator<DmsXtranLogicalFunction, int>(f => f.ConcreteModule.LogicalFunctions, f => ((ConfigurationNodeBase)f).IsActive), results);

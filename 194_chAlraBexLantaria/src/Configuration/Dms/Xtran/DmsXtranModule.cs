@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The only Error-level check on channels. It counts channels that are not locally
             // disabled, while the two warnings below count only active channels of one type each.
-            this.ValidateProperty(m => m.InputChannels, ValidationResultLevel.Error, DmsValidationResultMessageProvider.WrongAmountInputChannels,
+            this.ValidateProperty(m => m.InputChannels, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.WrongAmountInputChannels,
                 ValidatorMessageFreezed, new CountValidator<DmsXtranModule, DmsXtranInputChannel>(
                     ComparisonOperator.GreaterThan, 0, CountValidator<DmsXtranInputChannel>.IsNotLocalyDisabled), results);
 
@@ -466,7 +466,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // Error-level check on user blocks not locally disabled. The warnings that follow
             // count active blocks by the type of their input channel.
-            this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.Error, ValidatorMessageInput,
+            this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.ActivationError, ValidatorMessageInput,
                 new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(ComparisonOperator.GreaterThan, 0, CountValidator<DmsXtranProcessingBlock>.IsNotLocalyDisabled), results);
 
             this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.MoreThanTwoDynamicProcessingBlocks,

@@ -287,25 +287,25 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 		protected override void ValidateNode(ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.InputChannel, ValidationResultLevel.Error, "InputChannel", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference, ValidationResultLevel.Error, "SpeedReference", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranScalarDataEntity>>.Instance, results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.InputChannel, ValidationResultLevel.ActivationError, "InputChannel", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference, ValidationResultLevel.ActivationError, "SpeedReference", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranScalarDataEntity>>.Instance, results);
 			// A missing main path is reported only as information, although Waveform,
 			// SamplingSettings, Extractions and GetBooleanEntities dereference it without a null
 			// check.
 			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.MainPath, ValidationResultLevel.Information, "MainPath", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockMainPath>>.Instance, results);
 			// Both speed limits must lie within the inclusive range of 0.0256 to 624 rotational
 			// hertz, which equals the defaults, so a block left at its defaults passes.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, ValidationResultLevel.Error, "SpeedLimitMin", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.Error, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, ValidationResultLevel.ActivationError, "SpeedLimitMin", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
 			// This is strictly greater, so equal minimum and maximum speeds fail even though each
 			// lies within the range checked above.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.Error, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.GreaterThan, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.Bandwidth, ValidationResultLevel.Error, "Bandwidth", new EnumerationValidator<DmsXtranNbProcessingBlock, PhysicalValue>(AllowedBandwidths), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.GreaterThan, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.Bandwidth, ValidationResultLevel.ActivationError, "Bandwidth", new EnumerationValidator<DmsXtranNbProcessingBlock, PhysicalValue>(AllowedBandwidths), results);
 			// Caps the highest tracked frequency: points per rotation times the maximum speed in
 			// reference units must not exceed the 10 kHz limit. Example, assuming rotational hertz
 			// and orders convert to themselves as reference: 50 orders gives 128 points, and 128 ×
 			// 624 far exceeds the limit, so wide bandwidths need a lower SpeedLimitMax.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.Error, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, _maxBandwidth.ConvertToReference().Value), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, _maxBandwidth.ConvertToReference().Value), results);
 			// The placement and activity checks dereference SpeedReference, so they run only once
 			// the not-null check above has something to test.
 			if (SpeedReference != null)
@@ -315,9 +315,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 				// so it is skipped otherwise.
 				if (parent is DmsModule module)
 				{
-					ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.Error, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, requested: true), results);
+					ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, requested: true), results);
 				}
-				ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.IsActive, ValidationResultLevel.Error, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, requested: true), results);
+				ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, requested: true), results);
 			}
 			// Having no active extraction is only a warning, so the block stays valid without any.
 			ValidateProperty((DmsXtranNbProcessingBlock p) => p.Extractions.Any((DmsXtranExtraction e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "Extractions", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, requested: true), results);

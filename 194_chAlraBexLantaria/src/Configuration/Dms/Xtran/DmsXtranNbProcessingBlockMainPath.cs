@@ -416,10 +416,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
       // A missing waveform or spectrum is an error, while a missing integrated quantity below is
       // only a warning.
-      this.ValidateProperty( p => p.Waveform , ValidationResultLevel.Error , ObfuscatedStrings.Get(113584) ,
+      this.ValidateProperty( p => p.Waveform , ValidationResultLevel.ActivationError , ObfuscatedStrings.Get(113584) ,
                             NotNullValidator<DmsXtranNbProcessingBlockMainPath , DmsXtranWaveformDataEntity>.Instance , results );
 
-      this.ValidateProperty( p => p.Spectrum , ValidationResultLevel.Error , ObfuscatedStrings.Get(113510) ,
+      this.ValidateProperty( p => p.Spectrum , ValidationResultLevel.ActivationError , ObfuscatedStrings.Get(113510) ,
                             NotNullValidator<DmsXtranNbProcessingBlockMainPath , DmsXtranSpectrumDataEntity>.Instance , results );
 
       this.ValidateProperty( p => p.WaveformAverageNumber , ValidationResultLevel.Warning , ObfuscatedStrings.Get(113519) ,

@@ -112,16 +112,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// These four display bounds are validated as errors when null, so an orbit without both source
     /// waveforms fails validation.
     /// </summary>
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     public PhysicalValue XMaxFullDisplayValue => ((IWaveformDataEntity) XWaveform)?.MaxFullDisplayValue;
 
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     public PhysicalValue XMinFullDisplayValue => ((IWaveformDataEntity) XWaveform)?.MinFullDisplayValue;
 
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     public PhysicalValue YMaxFullDisplayValue => ((IWaveformDataEntity) YWaveform)?.MaxFullDisplayValue;
 
-    [NotNullValidation(ValidationResultLevel.Error)]
+    [NotNullValidation(ValidationResultLevel.ActivationError)]
     public PhysicalValue YMinFullDisplayValue => ((IWaveformDataEntity) YWaveform)?.MinFullDisplayValue;
 
     public PhysicalValue XDefaultMaxFullDisplayValue => ((IWaveformDataEntity) XWaveform)?.DefaultMaxFullDisplayValue;

@@ -257,13 +257,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The NotNull check fails when Gap is null, which happens when GapPhysicalQuantity is
             // null.
-            this.ValidateProperty(extraction => extraction.Gap, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, "Gap", Singleton<NotNullValidator<DmsXtranPositionExtraction, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(extraction => extraction.Gap, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, "Gap", Singleton<NotNullValidator<DmsXtranPositionExtraction, PhysicalValue>>.Instance, results);
             var physicalQuantity = GapPhysicalQuantity;
             // The units group check needs a quantity to compare against, so it is skipped when
             // none can be resolved.
             if (physicalQuantity != null)
             {
-                this.ValidateProperty(extraction => extraction.Gap, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error, "Gap", new PhysicalValueUnitsGroupValidator<DmsXtranPositionExtraction>(physicalQuantity), results);
+                this.ValidateProperty(extraction => extraction.Gap, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, "Gap", new PhysicalValueUnitsGroupValidator<DmsXtranPositionExtraction>(physicalQuantity), results);
             }
         }
     }

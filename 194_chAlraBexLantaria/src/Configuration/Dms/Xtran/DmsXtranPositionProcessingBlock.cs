@@ -222,14 +222,14 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
             results: results);
 
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             message: Strings.XTRANPositionProcessingBlock_InputChannel_NotSet,
             validator: Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>.Instance,
             results: results);
 
         // A missing extraction is an error because the block cannot extract anything without one.
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             message: Strings.XTRANPositionProcessingBlock_Extraction_IsMissing,
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranPositionExtraction>>.Instance,
             results: results);

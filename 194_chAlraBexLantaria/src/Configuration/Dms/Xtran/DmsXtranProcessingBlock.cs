@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             this.ValidateProperty(
                 p => p.Module.AnalogOutputs.Where(o => o.OutputType == DmsXtranAnalogOutputType.Ac).Select(o => o.AcInput).Where(
                 pw => pw != null && pw.IsActive && this.ProcessedWaveforms.Contains(pw)).Distinct(),
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MultipleUsageOfProcessedWaveforms,
                 "Module.AnalogOutputs.OutputType|Module.AnalogOutputs.AcInput",
                 new CountValidator<DmsXtranProcessingBlock, IDmsXtranProcessedWaveform>(ComparisonOperator.Greater, 1),

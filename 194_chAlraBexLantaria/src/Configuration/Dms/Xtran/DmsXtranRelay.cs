@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // relays are ignored, so an inactive relay may share its number with an active one.
             this.ValidateProperty(
                 r => r.RelayId,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
                 "DmsDuplicateRelayNumberInstance", 
                 new UniqueValidator<DmsXtranRelay, int>(
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 this.ValidateProperty(
                     r => r.Energized,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.RelayNotEnergized,
                     "DmsFailsafeRelayMustBeEnergized", 
                     new EquatableValidator<DmsXtranRelay, bool>(true),

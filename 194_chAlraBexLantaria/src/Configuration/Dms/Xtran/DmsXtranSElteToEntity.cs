@@ -586,11 +586,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // Averaging count must lie between 1 and 100, both inclusive. The default of 1 is the
             // lower bound.
-            this.ValidateProperty(p => p.ExponentialAverage, ValidationResultLevel.Error, "AttributeValue.Generic.ExponentialAverage", new RangeValidator<DmsXtranSElteToEntity, int>(1, true, 100, true), results);
+            this.ValidateProperty(p => p.ExponentialAverage, ValidationResultLevel.ActivationError, "AttributeValue.Generic.ExponentialAverage", new RangeValidator<DmsXtranSElteToEntity, int>(1, true, 100, true), results);
             // Response time must lie between 100 ms and 100 s, both inclusive.
-            this.ValidateProperty(p => p.ResponseTime, ValidationResultLevel.Error, "AttributeValue.Generic.ResponseTime", new RangeValidator<DmsXtranSElteToEntity, TimeSpan>(TimeSpan.FromMilliseconds(100), true, TimeSpan.FromSeconds(100), true), results);
+            this.ValidateProperty(p => p.ResponseTime, ValidationResultLevel.ActivationError, "AttributeValue.Generic.ResponseTime", new RangeValidator<DmsXtranSElteToEntity, TimeSpan>(TimeSpan.FromMilliseconds(100), true, TimeSpan.FromSeconds(100), true), results);
             // A qualifier is required. PreferredRectifier returns this value directly.
-            this.ValidateProperty(p => p.SMaxPreferredQualifier, ValidationResultLevel.Error, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
+            this.ValidateProperty(p => p.SMaxPreferredQualifier, ValidationResultLevel.ActivationError, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
         }
 
         #endregion Validation

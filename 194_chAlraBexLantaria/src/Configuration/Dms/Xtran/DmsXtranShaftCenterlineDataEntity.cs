@@ -218,32 +218,32 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         #region IShaftCenterlineDataEntity implementation
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public override PhysicalValue XMaxFullDisplayValue
         {
             get { return XGap?.MaxFullDisplayValue; }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public override PhysicalValue XMinFullDisplayValue
         {
             get { return XGap?.MinFullDisplayValue; }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public override PhysicalValue YMaxFullDisplayValue
         {
             get { return YGap?.MaxFullDisplayValue; }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public override PhysicalValue YMinFullDisplayValue
         {
             get { return YGap?.MinFullDisplayValue; }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
-        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
+        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.ActivationError)]
         public PhysicalValue BearingClearance
         {
             get
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             return result;
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public DmsXtranScalarDataEntity XGap
         {
             get { return GetValue<DmsXtranScalarDataEntity>("XGapDataEntity"); }
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public DmsXtranScalarDataEntity YGap
         {
             get { return GetValue<DmsXtranScalarDataEntity>("YGapDataEntity"); }
@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             get { return YGap; }
         }
 
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         IStaticDataEntity IShaftCenterlineDataEntity.XGap
         {
             get { return XGap; }
@@ -324,8 +324,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// <summary>
         /// The units-group check ties YGap to XGap, so mismatched gaps are reported as an error.
         /// </summary>
-        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.Error)]
-        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.Error)]
+        [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
+        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.ActivationError)]
         IStaticDataEntity IShaftCenterlineDataEntity.YGap
         {
             get { return YGap; }
@@ -471,13 +471,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Both validators are attached to the XGap property, so their results appear against
             // XGap.
             this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(d => d.XGap,
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 "XGap",
                                 new ShaftCenterlineFullDisplayRangeValidator(),
                                 results);
 
             this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(d => d.XGap,
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 "XGap",
                                 new ShaftCenterlineMeasuredRectifierValidator(),
                                 results);

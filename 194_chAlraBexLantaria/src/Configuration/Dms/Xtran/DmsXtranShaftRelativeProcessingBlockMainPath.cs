@@ -318,14 +318,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
             // The getter already replaces null with a default, so this fails only if that default
             // is itself null.
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequency), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                 results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency),
                 results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency),
                 results);
@@ -340,26 +340,26 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     results);
             }
             
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(HighPassTransitionBandwidthSlope), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                 results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(HighPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
                 results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(HighPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
                 results);
 
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequencyAttenuation), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                 results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
                 results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation),
                 results);
@@ -369,53 +369,53 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // checked, whatever HighPassEnabled is.
             if (LowPassEnabled)
             {
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                     results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                         ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency),
                     results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                         ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency),
                     results);
                 // The low-pass cutoff must be strictly above the high-pass cutoff; equal values
                 // are an error.
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.Error,
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency),
                     new ComparisonWithValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                         ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency,
                         nameof(HighPassCutOffFrequency)), results);
             }
 
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(LowPassTransitionBandwidthSlope), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                 results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(LowPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
                 results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(LowPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
                 results);
 
 
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(LowPassCutOffFrequencyAttenuation), Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>>.Instance,
                 results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error,
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(LowPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
                 results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.Error, nameof(LowPassCutOffFrequencyAttenuation),
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, nameof(LowPassCutOffFrequencyAttenuation),
                 new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
                     ComparisonOperator.GreaterOrEqualThan,
                     DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
             
             // At most 4 extractions may be active; inactive ones are not counted.
-            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.Error, nameof(Extractions), new CountValidator<DmsXtranShaftRelativeProcessingBlockMainPath, DmsXtranTimeDomainExtraction>
+            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, nameof(Extractions), new CountValidator<DmsXtranShaftRelativeProcessingBlockMainPath, DmsXtranTimeDomainExtraction>
             (ComparisonOperator.LessOrEqualThan, 4, e => e.IsActive), results);
 
             // The HP/LP ratio check applies only with the high-pass enabled and a cutoff below 3
@@ -432,7 +432,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // low-pass 250 Hz gives 500, which fails. The error is reported on
                 // LowPassCutOffFrequency.
                 this.ValidateProperty(_ => lowPassFrequencyValue/HighPassCutOffFrequency.ConvertToReference().Value,
-                    ValidationResultLevel.Error, DmsValidationResultMessageProvider.HpLpRatioNotRespected,
+                    ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected,
                     nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, float>(ComparisonOperator.LessOrEqualThan,
                         HP_LP_MAX_RATIO), results);
             }

@@ -406,8 +406,8 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
         this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.Warning, Ordinal.Three, new RangeValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, int>(1, true, 100, true),
                                                      results);
         // A missing waveform or spectrum is an error, while the other checks only raise warnings.
-        this.ValidateProperty(p => p.Waveform, ValidationResultLevel.Error, Ordinal.Four, Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranWaveformDataEntity>>.Instance, results);
-        this.ValidateProperty(p => p.Spectrum, ValidationResultLevel.Error, Ordinal.Four, Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>>.Instance, results);
+        this.ValidateProperty(p => p.Waveform, ValidationResultLevel.ActivationError, Ordinal.Four, Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranWaveformDataEntity>>.Instance, results);
+        this.ValidateProperty(p => p.Spectrum, ValidationResultLevel.ActivationError, Ordinal.Four, Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>>.Instance, results);
     }
 
     #endregion

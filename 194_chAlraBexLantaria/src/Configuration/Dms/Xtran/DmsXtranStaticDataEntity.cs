@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // A mismatch between this entity type and the extraction type is reported as an error
             // against UsedOutputNumbers.
-            this.ValidateProperty(de => de.UsedOutputNumbers, ValidationResultLevel.Error,
+            this.ValidateProperty(de => de.UsedOutputNumbers, ValidationResultLevel.ActivationError,
                                   DmsValidationResultMessageProvider.DataEntityTypeNotValidComparingToExtractionType,
                                   nameof(UsedOutputNumbers),
                                   new ContainsValidator<DmsXtranStaticDataEntity, int>(-1, de => de.IsActive, true),

@@ -189,13 +189,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The two rules on PulsesPerRevolution keep it within 1..255. They are always errors,
             // whether or not the filter is on.
-            this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.Error,
+            this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.ActivationError,
                 nameof(PulsesPerRevolution),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.GreaterOrEqualThan,
                     MIN_INCLUSIVE_TEETH_COUNT),
                 results);
 
-            this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.Error,
+            this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.ActivationError,
                 nameof(PulsesPerRevolution),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.SmallerThan,
                     MAX_EXCLUSIVE_TEETH_COUNT),
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // because they only feed the debounce time. When the filter is off they are warnings.
             this.ValidateProperty(c => c.ShaftCircumference,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftCircumference),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.ShaftCircumference,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftCircumference),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.ShaftProjectionOrNotchLength,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftProjectionOrNotchLength),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.ShaftProjectionOrNotchLength,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftProjectionOrNotchLength),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.FastestMeasurableSpeed,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(FastestMeasurableSpeed),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
@@ -250,7 +250,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.FastestMeasurableSpeed,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(FastestMeasurableSpeed),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // in ComputeDebounceTime is zero or negative.
             this.ValidateProperty(c => c.ShaftProjectionOrNotchLength * (float)c.PulsesPerRevolution,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.ShaftProjectionOrNotchLengthMultipliedByPulsesPerRevolutionSmallerThanShaftCircumference,
                 nameof(ShaftProjectionOrNotchLength),
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.DebounceTime,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(DebounceTime),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.DebounceTime,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(DebounceTime),
                 new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(c => c.DebounceTime,
                 IsDebounceFilterEnabled
-                    ? ValidationResultLevel.Error
+                    ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(DebounceTime),
                 new NotNullValidator<DmsXtranTachoInputChannel, PhysicalValue>(),
@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Together with the next rule, this keeps the index within 0..4, so at most five tacho
             // channels can be broadcast.
             this.ValidateProperty(c => c.RealTimeNetworkChannelId,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.RealTimeNetworkChannelIdNotInRange,
                 nameof(RealTimeNetworkChannelId),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
 
             this.ValidateProperty(c => c.RealTimeNetworkChannelId,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.RealTimeNetworkChannelIdNotInRange,
                 nameof(RealTimeNetworkChannelId),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(

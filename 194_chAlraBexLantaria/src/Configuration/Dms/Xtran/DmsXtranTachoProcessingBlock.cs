@@ -182,19 +182,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
 
             // A tacho block without an input channel is an error.
-            this.ValidateProperty(pb => pb.InputChannel, ValidationResultLevel.Error, "InputChannel",
+            this.ValidateProperty(pb => pb.InputChannel, ValidationResultLevel.ActivationError, "InputChannel",
                 Singleton<NotNullValidator<DmsXtranTachoProcessingBlock, DmsXtranTachoInputChannel>>.Instance,
                 results);
 
             // Multiplier and divider must both be at least 1; zero would make the gear ratio
             // undefined or zero, and negatives are rejected too. For example, 3 and 2 scale a
             // measured 1000 rpm to 1500 rpm if speed is multiplied by the ratio.
-            this.ValidateProperty(pb => pb.TachoRatioDivider, ValidationResultLevel.Error,
+            this.ValidateProperty(pb => pb.TachoRatioDivider, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxDividerOutOfRange, "TachoRatioDivider",
                 new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
                 results);
 
-            this.ValidateProperty(pb => pb.TachoRatioMultiplier, ValidationResultLevel.Error,
+            this.ValidateProperty(pb => pb.TachoRatioMultiplier, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxMultiplierOutOfRange, "TachoRatioMultiplier",
                 new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
                 results);
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 Singleton<NotNullValidator<DmsXtranTachoProcessingBlock, DmsXtranSpeedExtraction>>.Instance,
                 results);
 
-            this.ValidateProperty(p => p.Extraction.IsActive, ValidationResultLevel.Info,
+            this.ValidateProperty(p => p.Extraction.IsActive, ValidationResultLevel.Information,
                 LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "Extraction.IsActive",
                 new ComparisonValidator<DmsXtranTachoProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
         }

@@ -332,25 +332,25 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
             // The update rate must be one of the supported rates listed above.
             var rules = new List<IValidationRule>
             {
-                new EnumerableComparisonValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.Error, d => new[] { d.StandardUpdateRate }, _ => SupportedUpdateRates,
+                new EnumerableComparisonValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.ActivationError, d => new[] { d.StandardUpdateRate }, _ => SupportedUpdateRates,
                     EnumerableComparisonType.CollectionRightContainsLeft, _ => String.Format(Localization.Packages.Vm600.Mpc4g2.Mpc4g2InvalidUpdateRateValidation,
                                                                    StandardUpdateRate.ToString(@"mm\:ss\.ffff"),
                                                                    string.Join(", ", SupportedUpdateRates.Select(u => u.ToString(@"mm\:ss\.ffff"))))),
-                new EnumerableCountValidationRule<Mpc4g2SilDevice, IEnumerable<Slot<Mpc4g2Channel>>>(ValidationResultLevel.Error,
+                new EnumerableCountValidationRule<Mpc4g2SilDevice, IEnumerable<Slot<Mpc4g2Channel>>>(ValidationResultLevel.ActivationError,
                         d => d.Channels.Where(c => !c.IsSlotEmpty && c.Object.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock),
                         EnumerableCountValidationType.Maximum, MAX_NUMBER_OF_SPEED_PROCESSINGS),
-                new GenericRule<Mpc4g2SilDevice, Mpc4g2Device>(ValidationResultLevel.Error, _ => Localization.Packages.Vm600.Mpc4g2.Mpc4g2SilCannotCreateSpeedProcessingBecauseAlreadyExistingAuxiliary,
+                new GenericRule<Mpc4g2SilDevice, Mpc4g2Device>(ValidationResultLevel.ActivationError, _ => Localization.Packages.Vm600.Mpc4g2.Mpc4g2SilCannotCreateSpeedProcessingBecauseAlreadyExistingAuxiliary,
                         d => d, (d, _) => !d.Channels.Any(c => c.Object?.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock) || !d.GetInputChannels<IMpc4g2QuasiStaticInputChannel>().Any()),
-                new IsNotNullValidationRule<Mpc4g2SilDevice, Mpc4g2FaultRelay>(ValidationResultLevel.Error, d => d.FaultRelay, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeConfiguredInMpc4Sil),
-                new EqualsConstantValidationRule<Mpc4g2SilDevice, bool>(ValidationResultLevel.Error, d => d.FaultRelay.IsDisabled, false, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeActiveInMpc4Sil, d => d.FaultRelay != null),
+                new IsNotNullValidationRule<Mpc4g2SilDevice, Mpc4g2FaultRelay>(ValidationResultLevel.ActivationError, d => d.FaultRelay, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeConfiguredInMpc4Sil),
+                new EqualsConstantValidationRule<Mpc4g2SilDevice, bool>(ValidationResultLevel.ActivationError, d => d.FaultRelay.IsDisabled, false, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeActiveInMpc4Sil, d => d.FaultRelay != null),
 
-                new StringLengthValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.Error, d => d.Ioc4SerialNumber, 0, 100),
-                new StringEmptyValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.Error, d => d.Ioc4SerialNumber),
-                new EqualsValidationRule<Mpc4g2SilDevice, string>(ValidationResultLevel.Error, d => d.Ioc4SerialNumber, d => d.Ioc4SerialNumber.ToUpper(), _ => "This serial number must contain only upper case letters.", device => !String.IsNullOrWhiteSpace(device.Ioc4SerialNumber)),
+                new StringLengthValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.ActivationError, d => d.Ioc4SerialNumber, 0, 100),
+                new StringEmptyValidationRule<Mpc4g2SilDevice>(ValidationResultLevel.ActivationError, d => d.Ioc4SerialNumber),
+                new EqualsValidationRule<Mpc4g2SilDevice, string>(ValidationResultLevel.ActivationError, d => d.Ioc4SerialNumber, d => d.Ioc4SerialNumber.ToUpper(), _ => "This serial number must contain only upper case letters.", device => !String.IsNullOrWhiteSpace(device.Ioc4SerialNumber)),
 
                 new GenericRule<Mpc4g2SilDevice, Mpc4g2Device>(ValidationResultLevel.Warning, _ => Localization.Packages.Vm600.Base.Mpc4g2SilWatchRlc16StatusDisabled,
                     d => d, (d, _)=> d.RequireRedLineAndStatusLine),
-                new GenericRule<Mpc4g2SilDevice, bool>(ValidationResultLevel.Error, _ => Localization.Packages.Vm600.Base.Mpc4g2SilCanOnlyBeUsedInRlc16LogicalFuncViaRawBus,
+                new GenericRule<Mpc4g2SilDevice, bool>(ValidationResultLevel.ActivationError, _ => Localization.Packages.Vm600.Base.Mpc4g2SilCanOnlyBeUsedInRlc16LogicalFuncViaRawBus,
                     d => AreRlc16LogicalFunctionConnectionUsagesValid(d), (device, result)=> result),
             };
 

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 			// enabled and low-latency mode is on, so 500 Hz passes with low latency off but fails
 			// with it on; 200 Hz itself passes.
 			specificRules.Add(new ValueComparisonValidationRule<Mpc4g2SilDynamicCustomProcessingBlockProtectionSection>(
-				ValidationResultLevel.Error,
+				ValidationResultLevel.ActivationError,
 				ps => ps.FrequencySpanParameters.HighPassCutOffFrequency,
 				ps => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
 				ValueComparisonType.IsLessOrEqualThan,

@@ -92,12 +92,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
             // false.
             var validationRules = new List<IValidationRule>
             {                
-                new PredicateValidationRule<Mpc4g2SilRelay, RelayNormalMode>(ValidationResultLevel.Error,
+                new PredicateValidationRule<Mpc4g2SilRelay, RelayNormalMode>(ValidationResultLevel.ActivationError,
                     ch => ch.RelayNormalMode,
                     (_, relayNormalMode) => (int)relayNormalMode == (int)RelayNormalMode.Energized,
                     _ => BaseLocalization.SilRelayMustBeNormallyEnergized,
                     r => r.Device != null),
-                new PredicateValidationRule<Mpc4g2SilRelay, bool>(ValidationResultLevel.Error,
+                new PredicateValidationRule<Mpc4g2SilRelay, bool>(ValidationResultLevel.ActivationError,
                     ch => ch.Latched,
                     (r, v) => v,
                     _ => BaseLocalization.SilRelayMustBeLatched,

@@ -68,21 +68,21 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             var rules = new IValidationRule[]
                         {
                             new IsNotNullValidationRule<XmxDynamicDualChannel, Common.Configuration.Slots.Slot<XmxChannel>>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 dc => dc.XSingleChannelSlot),
                             new IsNotNullValidationRule<XmxDynamicDualChannel, Common.Configuration.Slots.Slot<XmxChannel>>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 dc => dc.YSingleChannelSlot),
                             new IsNotNullValidationRule<XmxDynamicDualChannel, XmxChannel>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 dc => dc.XSingleChannelSlot.Object,
                                 dc => dc.XSingleChannelSlot != null),
                             new IsNotNullValidationRule<XmxDynamicDualChannel, XmxChannel>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 dc => dc.YSingleChannelSlot.Object,
                                 dc => dc.YSingleChannelSlot != null),
                             new EqualsValidationRule<XmxDynamicDualChannel, PhysicalValue>(
-                                ValidationResultLevel.Error,
+                                ValidationResultLevel.ActivationError,
                                 dc => ((IXmxDynamicInputChannel)dc.XSingleChannelSlot.Object.ProcessingBlock.
                                     InputChannel).HighPassAnalogFilter,
                                 dc => ((IXmxDynamicInputChannel)dc.YSingleChannelSlot.Object.ProcessingBlock.

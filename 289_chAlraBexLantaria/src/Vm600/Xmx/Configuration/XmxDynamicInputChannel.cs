@@ -278,23 +278,23 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			{
 				// The physical quantity must not be null.
 				new IsNotNullValidationRule<XmxDynamicInputChannel, PhysicalQuantity>(
-					ValidationResultLevel.Error, inputChannel => inputChannel.PhysicalQuantity),
+					ValidationResultLevel.ActivationError, inputChannel => inputChannel.PhysicalQuantity),
 
 				// The sensitivity must not be null.
 				new IsNotNullValidationRule<XmxDynamicInputChannel, PhysicalValue>(
-					ValidationResultLevel.Error, inputChannel => inputChannel.SensitivityElectricalValue),
+					ValidationResultLevel.ActivationError, inputChannel => inputChannel.SensitivityElectricalValue),
 
 				// The physical unit must not be null.
 				new IsNotNullValidationRule<XmxDynamicInputChannel, Unit>(
-					ValidationResultLevel.Error, inputChannel => inputChannel.SensitivityPhysicalUnit),
+					ValidationResultLevel.ActivationError, inputChannel => inputChannel.SensitivityPhysicalUnit),
 
 				// The AC input range must not be null.
 				new IsNotNullValidationRule<XmxDynamicInputChannel, PhysicalValue>(
-					ValidationResultLevel.Error, inputChannel => inputChannel.AcInputRange),
+					ValidationResultLevel.ActivationError, inputChannel => inputChannel.AcInputRange),
 
 				// The sensitivity unit and the element physical quantity must have the same physical quantity.
 				new EqualsValidationRule<XmxDynamicInputChannel, UnitsGroup>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					inputChannel => inputChannel.SensitivityElectricalValue.Unit.UnitsGroup,
 					inputChannel => inputChannel.SignalTransmissionMode.GetPhysicalQuantity().UnitsGroup,
 					inputChannel =>
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 				// The input range unit and the element physical unit must have the same physical quantity.
 				new EqualsValidationRule<XmxDynamicInputChannel, UnitsGroup>(
-					ValidationResultLevel.Error, inputChannel => inputChannel.AcInputRange.Unit.UnitsGroup,
+					ValidationResultLevel.ActivationError, inputChannel => inputChannel.AcInputRange.Unit.UnitsGroup,
 					inputChannel => inputChannel.SignalTransmissionMode.GetPhysicalQuantity().UnitsGroup,
 					inputChannel =>
 						String.Format(Base.UnexpectedElectricalPhysicalQuantityValidation, inputChannel.PhysicalQuantity,
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 				// The sensitivity and physical quantity must have the same physical quantity.
 				new EqualsValidationRule<XmxDynamicInputChannel, UnitsGroup>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					inputChannel => inputChannel.PhysicalQuantity.UnitsGroup,
 					inputChannel => inputChannel.SensitivityPhysicalUnit.UnitsGroup,
 					inputChannel =>
@@ -325,7 +325,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 				// The high pass filter value must be from possible values.
 				new EnumerableComparisonValidationRule<XmxDynamicInputChannel>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					inputChannel => new[] {inputChannel.HighPassAnalogFilter},
 					inputChannel => PossibleHighPassAnalogFilterValues,
 					EnumerableComparisonType.SourceEnumerableMembersMustBeFrom,
@@ -335,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 				// The high pass filter value must be null in case of DC signal.
 				new EqualsValidationRule<XmxDynamicInputChannel, Boolean>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					inputChannel => inputChannel.HasHighPassAnalogFilter,
 					inputChannel => false,
 					ia => String.Format(CommonBase.InvalidValue, "Coupling"),

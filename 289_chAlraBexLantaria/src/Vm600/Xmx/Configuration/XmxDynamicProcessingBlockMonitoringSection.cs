@@ -100,7 +100,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
         List<IValidationRule> rules = [
             new PredicateValidationRule<XmxDynamicProcessingBlockMonitoringSection, IXmxScalarDataEntity>
             (
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 pb => pb.SpeedReference,
                 (pb, speedReference) => speedReference.IsActive,
                 _ => ProcessingBlocks.SpeedReferenceMustBeEnableIfItIsReferenced,
@@ -108,13 +108,13 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 pb => pb.SpeedReference
             ),
             new AllowedValuesValidationRule<XmxDynamicProcessingBlockMonitoringSection, float>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 s => s.Sampling.Rate,
                 _ => XmxSamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES,
                 predicate: s => s.Sampling.Mode == SamplingMode.OrderTracked),
             new ValueComparisonValidationRule<XmxDynamicProcessingBlockMonitoringSection>
             (
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 x => x.FrequencySpanParameters.Bandwidth.ConvertToReference().Value,
                 _ => 6.25f,
                 ValueComparisonType.GreaterThanOrEqual,
@@ -123,7 +123,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
             ),
             new ValueComparisonValidationRule<XmxDynamicProcessingBlockMonitoringSection>
             (
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 x => x.FrequencySpanParameters.Bandwidth.ConvertToReference().Value,
                 _ => 38146.97f,
                 ValueComparisonType.LessThanOrEqual,

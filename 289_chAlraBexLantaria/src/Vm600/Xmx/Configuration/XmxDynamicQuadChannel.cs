@@ -67,37 +67,37 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			var ownRules = new List<IValidationRule>
 			{
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, Slot<XmxChannel>>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotA),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, Slot<XmxChannel>>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotB),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, Slot<XmxChannel>>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotC),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, Slot<XmxChannel>>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotD),
 
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, XmxChannel>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotA.Object,
 					dc => dc.SingleChannelSlotA != null),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, XmxChannel>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotB.Object,
 					dc => dc.SingleChannelSlotB != null),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, XmxChannel>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotC.Object,
 					dc => dc.SingleChannelSlotC != null),
 				new IsNotNullValidationRule<XmxDynamicQuadChannel, XmxChannel>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => dc.SingleChannelSlotD.Object,
 					dc => dc.SingleChannelSlotD != null),
 
 				new EqualsValidationRule<XmxDynamicQuadChannel, PhysicalValue>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotA.Object.ProcessingBlock.InputChannel).
 						HighPassAnalogFilter,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotB.Object.ProcessingBlock.InputChannel).
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 					_ => Localization.Packages.Vm600.Base.ProcessingsMustHaveSameHighPassAnalogFilterValidation,
 					dc => dc.SingleChannelSlotA?.Object != null && dc.SingleChannelSlotB?.Object != null),
 				new EqualsValidationRule<XmxDynamicQuadChannel, PhysicalValue>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotA.Object.ProcessingBlock.InputChannel).
 						HighPassAnalogFilter,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotC.Object.ProcessingBlock.InputChannel).
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 					_ => Localization.Packages.Vm600.Base.ProcessingsMustHaveSameHighPassAnalogFilterValidation,
 					dc => dc.SingleChannelSlotA?.Object != null && dc.SingleChannelSlotC?.Object != null),
 				new EqualsValidationRule<XmxDynamicQuadChannel, PhysicalValue>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotA.Object.ProcessingBlock.InputChannel).
 						HighPassAnalogFilter,
 					dc => ((IXmxDynamicInputChannel)dc.SingleChannelSlotD.Object.ProcessingBlock.InputChannel).

@@ -259,8 +259,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // usually means no vector exists at this Frequency.
             var rules = new List<IValidationRule>
             {
-                new IsNotNullValidationRule<XmxFilteredOrbitDataEntity, XmxVectorDomainDataEntity>(ValidationResultLevel.Error, _ => _.XVector, rule => ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx.NoCompatibleXVector),
-                new IsNotNullValidationRule<XmxFilteredOrbitDataEntity, XmxVectorDomainDataEntity>(ValidationResultLevel.Error, _ => _.YVector, rule => ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx.NoCompatibleYVector)
+                new IsNotNullValidationRule<XmxFilteredOrbitDataEntity, XmxVectorDomainDataEntity>(ValidationResultLevel.ActivationError, _ => _.XVector, rule => ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx.NoCompatibleXVector),
+                new IsNotNullValidationRule<XmxFilteredOrbitDataEntity, XmxVectorDomainDataEntity>(ValidationResultLevel.ActivationError, _ => _.YVector, rule => ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx.NoCompatibleYVector)
             };
 
             return new ValidationRuleSet(GetType(), rules, validationRules);

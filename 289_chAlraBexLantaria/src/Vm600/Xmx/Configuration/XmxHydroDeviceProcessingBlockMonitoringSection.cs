@@ -59,7 +59,7 @@ public abstract class XmxHydroDeviceProcessingBlockMonitoringSection : XmxDynami
         List<IValidationRule> list = new()
         {
             new PredicateValidationRule<XmxHydroDeviceProcessingBlockMonitoringSection, IXmxScalarDataEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 (XmxHydroDeviceProcessingBlockMonitoringSection p) => p.SpeedReference,
                 (XmxHydroDeviceProcessingBlockMonitoringSection p, IXmxScalarDataEntity v) => v != null && v.IsActive,
                 (XmxHydroDeviceProcessingBlockMonitoringSection _) => HydroProcessingBlock.SpeedReferenceMustBeEnable)

@@ -206,10 +206,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 
 			var rules = new List<IValidationRule>
 			{
-				new IsNotNullValidationRule<XmxInputChannelReference, IVm600InputChannel>(ValidationResultLevel.Info,
+				new IsNotNullValidationRule<XmxInputChannelReference, IVm600InputChannel>(ValidationResultLevel.Information,
 					inputChanelRef => inputChanelRef.Vm600InputChannel),
 
-				new PredicateValidationRule<XmxInputChannelReference, IVm600InputChannel>(ValidationResultLevel.Info,
+				new PredicateValidationRule<XmxInputChannelReference, IVm600InputChannel>(ValidationResultLevel.Information,
 					inputChanelRef => inputChanelRef.Vm600InputChannel,
 					(inputChanelRef, inputChannel) => ((ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable)inputChannel).IsActive,
 					delegate {
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 					},
 					icr => icr.Vm600InputChannel != null),
 
-				new ValueComparisonValidationRule<XmxInputChannelReference>(ValidationResultLevel.Info,
+				new ValueComparisonValidationRule<XmxInputChannelReference>(ValidationResultLevel.Information,
 					c => Vm600BusAgent.HasConnections(c.Device.Rack.SystemBusUsage, c.Vm600InputChannel),
 					inputChanelRef => true,
 					ValueComparisonType.IsEqualTo,

@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			{
 				new IsNotNullValidationRule<XmxPhysicalQuantityMaxStaticDataEntity, Rectifier>
 				(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					entity => entity.MeasuredDataRectifier
 				)
 			};

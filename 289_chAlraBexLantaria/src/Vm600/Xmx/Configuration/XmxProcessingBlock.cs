@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             IEnumerable<IValidationRule> validationRules = new List<IValidationRule>
             {
                 new ValueComparisonValidationRule<XmxProcessingBlock>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     pb => MachineComponentProcessingBlockCompatibilityManager.Instance.IsCompatible(pb, (DescribedMachineComponent)pb.AssociatedMachineryNode.Parent),
                     _ => true,
                     ValueComparisonType.Equal,
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     pb => pb.AssociatedMachineryNode != null && !pb.HasMultiProcessingConnectedToSameMachineryNode(),
                     pb => pb.AssociatedMachineryNode.Parent),
                 new AllowedValuesValidationRule<XmxProcessingBlock, MachineComponentPointLocationDescriptor>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     pb => ((MachineComponentPointLocation)pb.AssociatedMachineryNode).Descriptor,
                     pb => MachineComponentProcessingBlockCompatibilityManager.Instance.GetCompatiblePointLocations(pb, (DescribedMachineComponent)pb.AssociatedMachineryNode.Parent),
                     _ => Connect.InvalidProcessingLocation,

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         {
             return new ValidationRuleSet(GetType(), new List<IValidationRule>
             {
-                new RangeValidationRule<XmxSMaxStaticDataEntity, int>(ValidationResultLevel.Error,
+                new RangeValidationRule<XmxSMaxStaticDataEntity, int>(ValidationResultLevel.ActivationError,
                     n => n.Averages, MIN_AVERAGES, MAX_AVERAGES)
             }, base.GetValidationRules());
         }

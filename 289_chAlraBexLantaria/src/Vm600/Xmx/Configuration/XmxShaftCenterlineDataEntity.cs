@@ -159,9 +159,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             return new ValidationRuleSet(GetType(), new List<IValidationRule>
             {
                 new IsNotNullValidationRule<XmxShaftCenterlineDataEntity, XmxScalarDomainDataEntity> (
-                    ValidationResultLevel.Error, n => n.XGap, _ => Localization.Packages.Vm600.Xmx.NoCompatibleXGap),
+                    ValidationResultLevel.ActivationError, n => n.XGap, _ => Localization.Packages.Vm600.Xmx.NoCompatibleXGap),
                 new IsNotNullValidationRule<XmxShaftCenterlineDataEntity, XmxScalarDomainDataEntity> (
-                    ValidationResultLevel.Error, n => n.YGap, _ => Localization.Packages.Vm600.Xmx.NoCompatibleYGap),
+                    ValidationResultLevel.ActivationError, n => n.YGap, _ => Localization.Packages.Vm600.Xmx.NoCompatibleYGap),
                 
             }, base.GetValidationRules());
         }

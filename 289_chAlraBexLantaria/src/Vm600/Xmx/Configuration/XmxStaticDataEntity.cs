@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 				 *				customMaxFullDisplayValue != null 
 				 *				=>	customMinFullDisplayValue.unit == customMaxFullDisplayValue.unit
 				 */
-				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.Error,
+				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.ActivationError,
 					de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
 					_ => true,
 					ValueComparisonType.Equal,
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 				 *				customMinFullDisplayValue.unit == customMaxFullDisplayValue.unit
 				 *				=>	customMinFullDisplayValue < customMaxFullDisplayValue
 				 */
-				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.Error,
+				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.ActivationError,
 					de => de.CustomMinFullDisplayValue,
 					de => de.CustomMaxFullDisplayValue,
 					ValueComparisonType.LessThan,

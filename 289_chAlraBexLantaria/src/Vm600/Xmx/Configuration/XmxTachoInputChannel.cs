@@ -108,13 +108,13 @@ public class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoInputChan
                => new ValidationRuleSet (
                      GetType(), new List<IValidationRule> {
                         new ValueComparisonValidationRule<XmxTachoInputChannel> (
-                           ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error,
+                           ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                            inputChannel => inputChannel.PulsesPerRevolution,
                            inputChannel => MIN_INCLUSIVE_PULSES_PER_REVOLUTION,
                            ValueComparisonType.GreaterThanOrEqualTo
                         ),
                         new ValueComparisonValidationRule<XmxTachoInputChannel> (
-                           ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.Error,
+                           ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                            inputChannel => inputChannel.PulsesPerRevolution,
                            inputChannel => MAX_INCLUSIVE_PULSES_PER_REVOLUTION,
                            ValueComparisonType.LessThanOrEqualTo

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			// The bounds are inclusive, so 1 and 100 pass and 0 or 101 fail.
 			var rules = new List<IValidationRule>
 			{
-					new RangeValidationRule<XmxVMaxStaticDataEntity, int>(ValidationResultLevel.Error,(entity)=>entity.Averages,MIN_AVERAGES,MAX_AVERAGES,true,true)
+					new RangeValidationRule<XmxVMaxStaticDataEntity, int>(ValidationResultLevel.ActivationError,(entity)=>entity.Averages,MIN_AVERAGES,MAX_AVERAGES,true,true)
 			};
 			return new ValidationRuleSet( GetType( ), rules, baseSet );
 		}

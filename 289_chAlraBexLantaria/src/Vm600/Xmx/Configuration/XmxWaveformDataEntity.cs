@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             List<IValidationRule> rules = new List<IValidationRule>();
             // Reports an error when the two custom bounds differ in unit. It applies only when
             // both are set, so the unit access never runs on a missing bound.
-            rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.Error,
+            rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.ActivationError,
                                                                                de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                                                                                de => true,
                                                                                ValueComparisonType.Equal,
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                                                                                de => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null));
             // Ordering is checked only when both custom bounds are set and share a unit. Mixed
             // units are reported by the rule above instead of being compared here.
-            rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.Error,
+            rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.ActivationError,
                                                                                de => de.CustomMinFullDisplayValue,
                                                                                de => de.CustomMaxFullDisplayValue,
                                                                                ValueComparisonType.LessThan,

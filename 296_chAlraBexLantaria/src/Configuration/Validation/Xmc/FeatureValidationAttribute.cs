@@ -24,7 +24,7 @@ public class FeatureValidationAttribute : ValidationAttribute
     /// Always reported as an error; the protected overload lets subclasses supply an extractor.
     /// </summary>
     protected FeatureValidationAttribute( String resultMessageGuid, FeatureValidator.Device device, FeatureValidator.Right right, Object reference,
-                                          Func<Object, Object> extractor ) : base( resultMessageGuid, ValidationResultLevel.Error )
+                                          Func<Object, Object> extractor ) : base( resultMessageGuid, ValidationResultLevel.ActivationError )
     {
         m_device    = device;
         m_right     = right;

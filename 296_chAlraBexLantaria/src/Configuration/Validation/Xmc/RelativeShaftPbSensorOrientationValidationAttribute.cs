@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Xmc
 		/// Each allowed angle is parsed once here; a bad string throws when the attribute is
 		/// created.
 		/// </summary>
-		public RelativeShaftPbSensorOrientationValidationAttribute(params string[] allowedAngles) : base("1E1ECB71-997E-402D-A9F9-57D052705049", ValidationResultLevel.Error)
+		public RelativeShaftPbSensorOrientationValidationAttribute(params string[] allowedAngles) : base("1E1ECB71-997E-402D-A9F9-57D052705049", ValidationResultLevel.ActivationError)
 		{
 			this.m_allowedDifferences = (from s in allowedAngles
 			select AngleValue.Parse(s)).ToArray<AngleValue>();

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Xmc
 	{
 		private readonly AngleValue[] m_allowedDifferences;
 
-		public AbsoluteShaftPbSensorOrientationValidationAttribute(params string[] allowedAngles) : base("D0E19783-C714-4683-BF55-FD28DF4CB87B", ValidationResultLevel.Error)
+		public AbsoluteShaftPbSensorOrientationValidationAttribute(params string[] allowedAngles) : base("D0E19783-C714-4683-BF55-FD28DF4CB87B", ValidationResultLevel.ActivationError)
 		{
 			this.m_allowedDifferences = (from s in allowedAngles
 			select AngleValue.Parse(s)).ToArray<AngleValue>();

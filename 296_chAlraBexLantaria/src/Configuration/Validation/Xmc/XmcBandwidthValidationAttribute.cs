@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Xmc
 	{
 		private readonly SamplingMode m_samplingMode;
 
-		public BandwidthValidationAttribute(string resultMessageGuid, SamplingMode samplingMode) : base(resultMessageGuid, ValidationResultLevel.Error)
+		public BandwidthValidationAttribute(string resultMessageGuid, SamplingMode samplingMode) : base(resultMessageGuid, ValidationResultLevel.ActivationError)
 		{
 			this.m_samplingMode = samplingMode;
 		}

@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Configuration
         /// </summary>
         internal virtual void ValidateVariable(ScalarDataEntity parent, ValidationResultCollection results, IEnumerable<string> otherVariableNames)
         {
-            ConfigurationValidable.ValidateProperty(this, v => v.Name, ValidationResultLevel.Error,
+            ConfigurationValidable.ValidateProperty(this, v => v.Name, ValidationResultLevel.ActivationError,
                 new Guid("7411d648-c8d7-41bb-8fa4-0f4504e9b73f"),
                 parent, ValidationHelper.VariableLabel,
                 new CountValidator<StaticVariable, char>(ComparisonOperator.Greater, 20),

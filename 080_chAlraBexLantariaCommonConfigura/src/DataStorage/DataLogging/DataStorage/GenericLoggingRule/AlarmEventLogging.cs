@@ -101,9 +101,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
             // the same flag. A value outside that range is an error, not a warning.
             var rules = new List<IValidationRule>
             {
-                new RangeValidationRule<AlarmEventLogging, PhysicalValue>(Validation.ValidationResultLevel.Error,
+                new RangeValidationRule<AlarmEventLogging, PhysicalValue>(Validation.ValidationResultLevel.ActivationError,
                      owner => owner.PreLoggingDuration, new PhysicalValue(0, SystemUnitsProvider.Units.Millisecond, true), new PhysicalValue(99, SystemUnitsProvider.Units.Minute, true)),
-                new RangeValidationRule<AlarmEventLogging, PhysicalValue>(Validation.ValidationResultLevel.Error,
+                new RangeValidationRule<AlarmEventLogging, PhysicalValue>(Validation.ValidationResultLevel.ActivationError,
                      owner => owner.PostLoggingDuration, new PhysicalValue(0, SystemUnitsProvider.Units.Millisecond, true), new PhysicalValue(99, SystemUnitsProvider.Units.Minute, true))
             };
             return new ValidationRuleSet(GetType(), rules);

@@ -70,10 +70,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
             var rules = new IValidationRule[]
             {
                 new StringEmptyValidationRule<MachineStateGenericLogging>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     r => r.MachineState),
                 new AllowedValuesValidationRule<MachineStateGenericLogging, string>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     r => r.MachineState,
                     r => ((IMachineryContainer)r.Parent.Root).MachineryContainerChildren
                         .SelectMany(c => c.FindAllChildrenOfType<IMachineState>())

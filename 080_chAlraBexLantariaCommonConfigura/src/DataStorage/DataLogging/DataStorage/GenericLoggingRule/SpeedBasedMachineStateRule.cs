@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
             var parameter = Expression.Parameter(typeof(SpeedBasedMachineStateRule), "ocorpc");
             List<IValidationRule> rules = new List<IValidationRule>
             {
-                new RangeValidationRule<SpeedBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.Fatal,
+                new RangeValidationRule<SpeedBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.SavingError,
 
                     Expression.Lambda<Func<SpeedBasedMachineStateRule, PhysicalValue>>(Expression.Property(
                             parameter,

@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
             var parameter = Expression.Parameter(typeof(StepBasedMachineStateRule), "wzmwly");
             List<IValidationRule> rules = new List<IValidationRule>
             {
-                new RangeValidationRule<StepBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.Fatal,
+                new RangeValidationRule<StepBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.SavingError,
                   
                     Expression.Lambda<Func<StepBasedMachineStateRule, PhysicalValue>>(Expression.Property(
                             parameter,

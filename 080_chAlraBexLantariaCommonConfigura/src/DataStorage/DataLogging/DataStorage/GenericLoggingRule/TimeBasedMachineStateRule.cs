@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataS
             var parameter = Expression.Parameter(typeof(TimeBasedMachineStateRule), "ocorpc");
             List<IValidationRule> rules = new List<IValidationRule>
             {
-                new RangeValidationRule<TimeBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.Fatal,
+                new RangeValidationRule<TimeBasedMachineStateRule, PhysicalValue>(ValidationResultLevel.SavingError,
 
                     Expression.Lambda<Func<TimeBasedMachineStateRule, PhysicalValue>>(Expression.Property(
                             parameter,

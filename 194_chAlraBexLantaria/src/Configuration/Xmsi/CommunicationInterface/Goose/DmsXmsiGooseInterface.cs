@@ -275,7 +275,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // AppId is a ushort, so the 0..65535 range can never fail; the check is kept alongside the
         // others for a uniform set of results.
         this.ValidateProperty(c => c.AppId,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_AppIdRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(0, true, 65535, true),
             results);
@@ -283,33 +283,33 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // Both ends of the range are inclusive; 100 to 60000 is read as thousandths of a second,
         // i.e. 0.1 s to 60 s.
         this.ValidateProperty(c => c.TimeAllowedToLive,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_TTLRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(100, true, 60000, true),
             results);
 
         this.ValidateProperty(c => c.MinTimeBetweenGooseTransmission,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_MinTimeRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(100, true, 60000, true),
             results);
 
         this.ValidateProperty(c => c.MaxRetransmissionTimeout,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_MaxTimeRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(100, true, 60000, true),
             results);
 
         // VLAN ids 0..4095 inclusive are accepted whether or not ConfigureVLan is set.
         this.ValidateProperty(c => c.VLanId,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_VlanIdRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(0, true, 4095, true),
             results);
 
         // Priority is 0..7 inclusive; the default set in Initialize is 4.
         this.ValidateProperty(c => c.VLanPriority,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_VlanPriorityRange",
             new RangeValidator<DmsXmsiGooseInterface, int>(0, true, 7, true),
             results);
@@ -317,13 +317,13 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // A GocbRef of 1 to 65 characters is required, so the empty default set by Initialize
         // fails validation until a value is given.
         this.ValidateProperty(_ => GocbRef,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_GoocbRefLength",
             new StringLengthValidator<DmsXmsiGooseInterface>(1, 65),
             results);
 
         this.ValidateProperty(_ => DataSet,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_DataSetLength",
             new StringLengthValidator<DmsXmsiGooseInterface>(1, 65),
             results);
@@ -331,7 +331,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // Unlike GocbRef and DataSet, an empty GoId is allowed; it is read through Length, so a
         // null GoId would throw here.
         this.ValidateProperty(c => c.GoId.Length,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_GoIdLength",
             new RangeValidator<DmsXmsiGooseInterface, int>(0, true, 65, true),
             results);
@@ -339,7 +339,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // Six hex byte pairs separated by hyphens, for example 01-0C-CD-01-00-00; colons or a
         // missing pair are rejected.
         this.ValidateProperty(c => c.DestAddress,
-            ValidationResultLevel.Error,
+            ValidationResultLevel.ActivationError,
             "XmsiInterfaceGoose_DestAddressRegex",
             new RegexValidator<DmsXmsiGooseInterface>(@"^[0-9A-Fa-f]{2}-[0-9A-Fa-f]{2}-[0-9A-Fa-f]{2}-[0-9A-Fa-f]{2}-[0-9A-Fa-f]{2}-[0-9A-Fa-f]{2}$"),
             results);
@@ -353,7 +353,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
             // and fail. Duplicates also fail, since they lower the distinct count.
             var maxIndex = Registers.OrderBy(r => r.DestinationAddress).Last().DestinationAddress + 1;
             this.ValidateProperty(c => c.Registers.Select(r => r.DestinationAddress).Distinct().Count(),
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                DmsValidationResultMessageProvider.GooseAddressConsecutive,
                "XmsiInterfaceGoose_DuplicateAddresses",
                new ComparisonValidator<DmsXmsiGooseInterface, int>(ComparisonOperator.Equal, maxIndex),
@@ -363,7 +363,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
         // Registers without a deadband are ignored; a single negative deadband fails the whole
         // interface.
         this.ValidateProperty(c => c.Registers.OfType<GooseScalarComponentRegister>().Select(r => r.DeadBandValue).Where(dbv => dbv != null).All(dbv => dbv.Value >= 0),
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                DmsValidationResultMessageProvider.GooseDeadBandEqualOrGreaterThanZero,
                "XmsiInterfaceGoose_DeadBandGreaterThanZero",
                new ComparisonValidator<DmsXmsiGooseInterface, bool>(ComparisonOperator.Equal, true),
@@ -371,7 +371,7 @@ public class DmsXmsiGooseInterface : CommunicationInterface
 
         // The register count is capped at 60 inclusive.
         this.ValidateProperty(c => c.Registers.Count(),
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                DmsValidationResultMessageProvider.GooseAddressConsecutive,
                "XmsiInterfaceGoose_MaxThirtyRegistersRequired",
                new ComparisonValidator<DmsXmsiGooseInterface, int>(ComparisonOperator.LessOrEqual, 60),

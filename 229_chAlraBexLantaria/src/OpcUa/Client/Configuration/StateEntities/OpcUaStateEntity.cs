@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities
   /// <summary>
   /// Represents a single entity that contains a status, which is determined depending on the data of an OPC server.
   /// </summary>
-  [UniqueValidationClass("OpcUaStatesGroup", "Name", "331EBB59-B6F5-482C-8DE7-6402A5D01F0D", Level = ValidationResultLevel.Error)]
+  [UniqueValidationClass("OpcUaStatesGroup", "Name", "331EBB59-B6F5-482C-8DE7-6402A5D01F0D", Level = ValidationResultLevel.ActivationError)]
   public abstract class OpcUaStateEntity : LantariaStateEntity
   {
     /// <summary>
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities
     {
       // The name must not match any other state entity name in the same states group; the group is
       // also given as the node the failure relates to.
-      var uniqueNameValidationRules = new EnumerableComparisonValidationRule(ValidationResultLevel.Error,
+      var uniqueNameValidationRules = new EnumerableComparisonValidationRule(ValidationResultLevel.ActivationError,
                                                                              se => new[] { se.Name },
                                                                              se => se.OpcUaStatesGroup.GetStateEntities().Select(x => x.Name),
                                                                              EnumerableComparisonType.IsUnique,

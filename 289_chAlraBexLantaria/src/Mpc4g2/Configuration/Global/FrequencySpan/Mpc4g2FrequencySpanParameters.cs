@@ -107,18 +107,18 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 			// missing rather than out of range. Checks for a disabled filter are skipped entirely.
 			return new IValidationRule[]
 			{
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequency, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequency, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
 
 				new RangeValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequency, 
 															Mpc4g2BandFiltering.MinInclusiveHighPassCutOffFrequency, Mpc4g2BandFiltering.MaxInclusiveHighPassCutOffFrequency, 
 															true, true, 
 															null, 
-															p => p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.Error),
+															p => p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.ActivationError),
 
 				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 													 p => p.FrequencySpanParameters.LowPassCutOffFrequency,
-													 ValueComparisonType.LessThan, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null, ValidationResultLevel.Error),
+													 ValueComparisonType.LessThan, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null, ValidationResultLevel.ActivationError),
 
 				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 											 p => ((IMpc4g2DynamicInputChannel)p.ProcessingBlock.InputChannel).HighPassAnalogFilter,
@@ -128,33 +128,33 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 											 p => (IMpc4g2DynamicInputChannel)p.ProcessingBlock?.InputChannel != null && p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.Warning),
 
 				
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.HighPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.HighPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
 
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
 				new AllowedValuesValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation, 
-																														null, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
+																														null, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
 
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassCutOffNotInRangeMessage, ValidateLowPassCutoffFrequencyRange, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
+				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassCutOffNotInRangeMessage, ValidateLowPassCutoffFrequencyRange, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
 				new GenericRule<T, int>(p => ((IProtectionFrequencySpanParametersOwner)p.FrequencySpanParameters.Parent).MaxIntegrationCount, GenerateHighLowPassRatioErrorMessage, ValidateHighPassLowPassRatio, 
-										p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
+										p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
 
 				new GenericRule<T, bool>(p => p.FrequencySpanParameters.HighPassEnabled, p => Localization.Packages.Vm600.ProcessingBlocks.HighpassShouldBeEnabledIfMoreThanOneIntegration, (_, value) => value,
-					 p => p.MaxIntegrationCount > 0, ValidationResultLevel.Error),
+					 p => p.MaxIntegrationCount > 0, ValidationResultLevel.ActivationError),
 				
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
+				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
 
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
+				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
 				new AllowedValuesValidationRule <T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation,
-															null, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.Error),
+															null, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
 
 				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.NotchFilterFrequency, p => Localization.Packages.Vm600.FrequencySpanParameters.NotchNotInRange, ValidateNotchRange,
-				                                  p => ((PhysicalValue)p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.Error),
+				                                  p => ((PhysicalValue)p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
 
 				new EqualsValidationRule<T, bool>(p => p.FrequencySpanParameters.LowPassEnabled, p => true, 
 												  p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassFilterNotEnabledWhenHighPassBelowLimit, 
-												  p => p.FrequencySpanParameters.LowPassFilterMandatoryAccordingToHighPassFilterSettings, ValidationResultLevel.Error)
+												  p => p.FrequencySpanParameters.LowPassFilterMandatoryAccordingToHighPassFilterSettings, ValidationResultLevel.ActivationError)
 			};
 		}
 

@@ -86,7 +86,7 @@ public class Mpc4g2SilMagneticFluxProcessingBlockProtectionSection : Mpc4g2Magne
         List<IValidationRule> rules = new List<IValidationRule>
             {
                 new ValueComparisonValidationRule<Mpc4g2SilMagneticFluxProcessingBlockProtectionSection>(
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     m => m.FrequencySpanParameters.HighPassCutOffFrequency,
                     m => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
                     ValueComparisonType.LessThanOrEqual,

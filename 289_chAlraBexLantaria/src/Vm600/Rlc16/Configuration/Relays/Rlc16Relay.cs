@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
             // this rule when the relay has no card or relay collection, so an unplaced relay is
             // not reported here.
             rules.Add(new EnumerableComparisonValidationRule<Rlc16Relay>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 _ => new[] { _.RelayId },
                 _ => _.Device.Relays.ActiveElements
                                .Where(r => r.IsActive)
@@ -95,11 +95,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
             // An unset input is an error on its own. The two rules below skip a null input, so
             // that case is reported only once.
             rules.Add(new IsNotNullValidationRule<Rlc16Relay, IBooleanEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 r => r.Input));
 
             rules.Add(new PredicateValidationRule<Rlc16Relay, IBooleanEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 r => r.Input,
                 (r, input) => input.IsActive,
                 _ => Vm600Texts.Base.InputActiveValidation,
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
                 r => r.Input));
 
             rules.Add(new PredicateValidationRule<Rlc16Relay, IBooleanEntity>(
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 r => r.Input,
                 (r, input) => r.IsInputSupported(input),
                 _ => Vm600Texts.Base.InputNotValid,

@@ -109,15 +109,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.AirGap
 
             var rules = new List<IValidationRule>
             {
-                new IsNotNullValidationRule<XmxAirGapProcessingBlockMonitoringSection, PhysicalValue>(ValidationResultLevel.Error, section => section.SensorThickness),
+                new IsNotNullValidationRule<XmxAirGapProcessingBlockMonitoringSection, PhysicalValue>(ValidationResultLevel.ActivationError, section => section.SensorThickness),
                 
-                new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.Error, 
+                new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.ActivationError, 
                                                                                         section => section.SensorThickness.ConvertToReference().Value, 
                                                                                         section => _sensorThicknessMinValue.ConvertToReference().Value, 
                                                                                         ValueComparisonType.GreaterOrEqual, 
                                                                                         _ => string.Format(ProcessingBlocks.SensorThicknessBelowMin, _sensorThicknessMinValue),
                                                                                         monitoringSection => monitoringSection.SensorThickness != null),
-                new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.Error, section => section.SensorThickness.ConvertToReference().Value,
+                new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.ActivationError, section => section.SensorThickness.ConvertToReference().Value,
                                                                                                                        section => _sensorThicknessMaxValue.ConvertToReference().Value,
                                                                                                                        ValueComparisonType.LesserOrEqual,
                                                                                                                        _ => string.Format(ProcessingBlocks.SensorThicknessAboveMax, _sensorThicknessMaxValue),

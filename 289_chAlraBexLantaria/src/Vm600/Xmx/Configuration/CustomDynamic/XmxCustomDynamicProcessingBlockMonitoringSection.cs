@@ -85,7 +85,7 @@ public class XmxCustomDynamicProcessingBlockMonitoringSection : XmxDynamicWithPr
         var validationRuleSets = new List<IValidationRule>
         {
             new ValueComparisonValidationRule<XmxCustomDynamicProcessingBlockMonitoringSection>(
-                Validation.ValidationResultLevel.Error,
+                Validation.ValidationResultLevel.ActivationError,
                 p => p.AuxiliaryProcessing.Waveform.IsActive,
                 _ => true,
                 ValueComparisonType.NotEqual,

@@ -245,21 +245,21 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
                 {
                     // Tacho ratio divider must be within the allowed range.
                     new RangeValidationRule<XmxSpeedProcessingBlockMonitoringSection, long>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.TachoRatioDivider,
                         _ => TACHO_RATIO_DIVIDER_MIN_VALUE,
                         _ => TACHO_RATIO_DIVIDER_MAX_VALUE),
 
                     // Tacho ratio multiplier must be within the allowed range.
                     new RangeValidationRule<XmxSpeedProcessingBlockMonitoringSection, long>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.TachoRatioMultiplier,
                         _ => TACHO_RATIO_MULTIPLIER_MIN_VALUE,
                         _ => TACHO_RATIO_MULTIPLIER_MAX_VALUE),
 
                     // Tacho ratio (multiplier / divider) cannot be smaller than minimum requested value.
                     new ValueComparisonValidationRule<XmxSpeedProcessingBlockMonitoringSection>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.TachoRatioMultiplier / (float)processingBlock.TachoRatioDivider >= TACHO_RATIO_MIN_VALUE,
                         processingBlock => true,
                         ValueComparisonType.Equal,
@@ -267,12 +267,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
 
                     // The minimum tracking speed must be defined.
                     new IsNotNullValidationRule<XmxSpeedProcessingBlockMonitoringSection, PhysicalValue>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.MinimumTrackingSpeed),
 
                     // The minimum tracking speed must not be below its minimum value.
                     new ValueComparisonValidationRule<XmxSpeedProcessingBlockMonitoringSection>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.MinimumTrackingSpeed,
                         processingBlock => MINIMUM_TRACKING_SPEED_MIN_VALUE, 
                         ValueComparisonType.GreaterOrEqualThan,
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
 
                     // If an InputChannel is defined, measuring DC is not allowed when level signal origin is tacho bus and we are in local mode.
                     new ValueComparisonValidationRule<XmxSpeedProcessingBlockMonitoringSection>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.DcDataEntity.IsActive, 
                         _ => false,
                         ValueComparisonType.Equal,

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// <summary>
         /// Rejects update rates below 100 ms; the default of 1 s passes.
         /// </summary>
-        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterOrEqual, "FE46CB76-3131-4202-9EA7-70FC8D7A91C8", ValidationResultLevel.Error)]
+        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterOrEqual, "FE46CB76-3131-4202-9EA7-70FC8D7A91C8", ValidationResultLevel.ActivationError)]
         public Duration UpdateRate { get; set; }
         
         public Duration DataValidity { get; set; }
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// At least one data mapping is required for the configuration to pass validation as an
         /// error-free one.
         /// </summary>
-        [CountValidation(LogicalOperation.GreaterThan, 0, "26E9DB50-5FB0-4CA0-88EA-C12264BAA546", ValidationResultLevel.Error)]
+        [CountValidation(LogicalOperation.GreaterThan, 0, "26E9DB50-5FB0-4CA0-88EA-C12264BAA546", ValidationResultLevel.ActivationError)]
         [LicenseServerTagCountValidation("CF35B074-5FCF-4d75-980A-308567C0969F")]
         public ItemCollection<DataMapping> DataMappings
         {
@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
             base.ValidateNode(results);
             // Missing ServerIdentifier is reported as an error in addition to the attribute-based
             // checks run by the base class.
-            this.ValidateProperty(c => c.ServerIdentifier, ValidationResultLevel.Error, new Guid("aaab24b2-e6a3-482a-ad9b-3c28d589ec18"), "ServerIdentifier", new NotNullValidator<ModbusServer, ServerIdentifier>(), results);
+            this.ValidateProperty(c => c.ServerIdentifier, ValidationResultLevel.ActivationError, new Guid("aaab24b2-e6a3-482a-ad9b-3c28d589ec18"), "ServerIdentifier", new NotNullValidator<ModbusServer, ServerIdentifier>(), results);
         }
         #endregion
 

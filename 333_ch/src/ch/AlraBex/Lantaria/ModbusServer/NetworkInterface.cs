@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// <summary>
         /// Inclusive on both ends, so 0 through 65535 are valid ports.
         /// </summary>
-        [RangeValidation(0.0f, true, 65535.0f, true, "D36C27D8-780D-4B4E-911A-0F435DDD24CE", Level=ValidationResultLevel.Error)]
+        [RangeValidation(0.0f, true, 65535.0f, true, "D36C27D8-780D-4B4E-911A-0F435DDD24CE", Level=ValidationResultLevel.ActivationError)]
         public int Port { get; set; }
         
         /// <summary>
@@ -62,13 +62,13 @@ namespace ch.AlraBex.Lantaria.ModbusServer
             }
         }
 
-        [NotNullValidation("95997FA9-E44B-4A90-9B4F-401883DA9E22", ValidationResultLevel.Error)]
+        [NotNullValidation("95997FA9-E44B-4A90-9B4F-401883DA9E22", ValidationResultLevel.ActivationError)]
         public IPAddress Address { get; set; }
 
         /// <summary>
         /// ProtocolType is an enum, so this property can never be null.
         /// </summary>
-        [NotNullValidation("868319AA-A67B-4083-96F1-7D5BDB40B0ED", ValidationResultLevel.Error)]
+        [NotNullValidation("868319AA-A67B-4083-96F1-7D5BDB40B0ED", ValidationResultLevel.ActivationError)]
         public ProtocolType UsedProtocol { get; set; }
 
         #endregion

@@ -96,28 +96,28 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.StringType</generatorType>
-        [StringLengthValidation(1, 1000, "6E471421-9A19-4AD7-86DA-D3DF0AC956B0", Level = ValidationResultLevel.Error)]
+        [StringLengthValidation(1, 1000, "6E471421-9A19-4AD7-86DA-D3DF0AC956B0", Level = ValidationResultLevel.ActivationError)]
         public string PortName { get; set; }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.IntType</generatorType>
-        [BaudRateValidatorAttribute("4E7FD77B-67A3-4912-ACAE-E58CC0601299", Level = ValidationResultLevel.Error)]
+        [BaudRateValidatorAttribute("4E7FD77B-67A3-4912-ACAE-E58CC0601299", Level = ValidationResultLevel.ActivationError)]
         public int BaudRate { get; set; }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.EnumType;NotNullValidationAttribute</generatorType>
-        [NotNullValidation("5C666AA5-A2D4-4D02-8C86-FE056097A949", ValidationResultLevel.Error)]
+        [NotNullValidation("5C666AA5-A2D4-4D02-8C86-FE056097A949", ValidationResultLevel.ActivationError)]
         public System.IO.Ports.Parity Parity { get; set; }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.IntType</generatorType>
-        [RangeValidation(7, true, 8, true, "E4C2470A-23AD-4422-B7D6-E72EA1A8C684", Level = ValidationResultLevel.Error)]
+        [RangeValidation(7, true, 8, true, "E4C2470A-23AD-4422-B7D6-E72EA1A8C684", Level = ValidationResultLevel.ActivationError)]
         public int DataBits { get; set; }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.EnumType;StopBitsValidatorAttribute</generatorType>
-        [NotNullValidation("3B9F9532-1823-4A2E-B05F-D9AA6D97F648", ValidationResultLevel.Error)]
-        [StopBitsValidatorAttribute("BA354F1F-70EB-4F65-B7C6-D628DB0E7B5A", Level = ValidationResultLevel.Error)]
+        [NotNullValidation("3B9F9532-1823-4A2E-B05F-D9AA6D97F648", ValidationResultLevel.ActivationError)]
+        [StopBitsValidatorAttribute("BA354F1F-70EB-4F65-B7C6-D628DB0E7B5A", Level = ValidationResultLevel.ActivationError)]
         public System.IO.Ports.StopBits StopBits { get; set; }
 
         /// <generatorType>ch.AlraBex.CodeGeneratorManager.Generators.ConfigurationNodeGenerator.AppearanceDefinition.EnumType;NotNullValidationAttribute</generatorType>
-        [NotNullValidation("652C0922-094B-4B69-A55A-67F9BC7C6A9B", ValidationResultLevel.Error)]
+        [NotNullValidation("652C0922-094B-4B69-A55A-67F9BC7C6A9B", ValidationResultLevel.ActivationError)]
         public SerialTransmissionMode TransmissionMode { get; set; }
 
         /// <summary>

@@ -282,12 +282,12 @@ public class ProcessingBlock : ServerProcessingBlock, IMultiPoint, IPoint
 		PointValidationHelper.Validate(this, results);
 
 		// The name must be unique among the other active processing blocks on the same server.
-		this.ValidateProperty(pb => pb.Name, ValidationResultLevel.Error, ValidationResultMessageProvider.ProcessingBlockDuplicatedName, nameof(Name),
+		this.ValidateProperty(pb => pb.Name, ValidationResultLevel.ActivationError, ValidationResultMessageProvider.ProcessingBlockDuplicatedName, nameof(Name),
 			new UniqueValidator<ProcessingBlock, string>(pb => pb.Server.ProcessingBlocks.ActiveElements.OfType<ProcessingBlock>().Where(b =>
 				!ReferenceEquals(b, this)), s => s.IsActive), results);
 
 		// At least one entity that is not locally disabled is required.
-		this.ValidateProperty<ProcessingBlock, IEnumerable<StaticDataEntity>>(e => e.Entities, ValidationResultLevel.Error, nameof(Entities),
+		this.ValidateProperty<ProcessingBlock, IEnumerable<StaticDataEntity>>(e => e.Entities, ValidationResultLevel.ActivationError, nameof(Entities),
 			new CountValidator<ProcessingBlock, StaticDataEntity>(ComparisonOperator.Greater, 0, CountValidator<StaticDataEntity>.IsNotLocalyDisabled), results);
 	}
 

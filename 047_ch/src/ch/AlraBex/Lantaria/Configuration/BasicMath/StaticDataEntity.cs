@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
 
             // Names must be unique among the other active entities of the same processing block;
             // this dereferences ProcessingBlock, so it needs one.
-            ConfigurationValidable.ValidateProperty(this, e => e.Name, ValidationResultLevel.Error, ValidationResultMessageProvider.StaticDataEntityDuplicatedName, PersistedElementPropertyNames.Name,
+            ConfigurationValidable.ValidateProperty(this, e => e.Name, ValidationResultLevel.ActivationError, ValidationResultMessageProvider.StaticDataEntityDuplicatedName, PersistedElementPropertyNames.Name,
                 new UniqueValidator<StaticDataEntity, string>(e => e.ProcessingBlock.Entities.Where(ce => ce != this), ce => ce.IsActive), results);
 
             ConfigurationValidable.ValidateProperty(this, e => e.OutputPhysicalQuantity, ValidationResultLevel.Warning, "OutputPhysicalQuantity", Singleton<NotNullValidator<StaticDataEntity, PhysicalQuantity>>.Instance, results);

@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             // are reported as an invalid range.
             this.ValidateProperty(
                     e => e.MaxFullDisplayValue,
-                    ValidationResultLevel.Error,
+                    ValidationResultLevel.ActivationError,
                     CmValidationResultMessageProvider.InvalidFullDisplayRange,
                     "DisplayMaxIsMinCheck",
                     new ComparisonWithValidator<CmAggregatedFrequencyLineDataEntity, PhysicalValue>(ComparisonOperator.Greater, e => e.MinFullDisplayValue, "MinFullDisplay"),
@@ -160,14 +160,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             // or a missing custom value.
             this.ValidateProperty(
                 e => e.MaxFullDisplayValue,
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         "DisplayMaxIsMinCheck",
                         NotNullValidator<CmAggregatedFrequencyLineDataEntity, PhysicalValue>.Instance,
                         results);
 
             this.ValidateProperty(
                 e => e.MinFullDisplayValue,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 "MinFullDisplay",
                 NotNullValidator<CmAggregatedFrequencyLineDataEntity, PhysicalValue>.Instance,
                 results);

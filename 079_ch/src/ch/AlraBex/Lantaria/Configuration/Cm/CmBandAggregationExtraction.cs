@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
          base.ValidateNode(results);
          // A missing band is an error, because the frequency range and extraction both depend on
          // it.
-         this.ValidateProperty(e => e.Band, ValidationResultLevel.Error, nameof(Band), Singleton<NotNullValidator<CmBandAggregationExtraction, CmBand>>.Instance, results);
+         this.ValidateProperty(e => e.Band, ValidationResultLevel.ActivationError, nameof(Band), Singleton<NotNullValidator<CmBandAggregationExtraction, CmBand>>.Instance, results);
       }
 
       /// <summary>

@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
       {
          base.ValidateNode(results);
          // A missing input spectrum is an error because every derived property depends on it.
-         this.ValidateProperty(e => e.PeakHoldInputSpectrum, ValidationResultLevel.Error, nameof(PeakHoldInputSpectrum), Singleton<NotNullValidator<CmPeakHoldProcessing, ISpectrumDataEntity>>.Instance, results);
+         this.ValidateProperty(e => e.PeakHoldInputSpectrum, ValidationResultLevel.ActivationError, nameof(PeakHoldInputSpectrum), Singleton<NotNullValidator<CmPeakHoldProcessing, ISpectrumDataEntity>>.Instance, results);
          this.ValidateProperty(f => f.PeakHoldSpectrumDataEntities, ValidationResultLevel.Warning, nameof(PeakHoldSpectrumDataEntities), new CountValidator<CmPeakHoldProcessing, CmPeakHoldSpectrumDataEntity>(ComparisonOperator.GreaterOrEquals, 0, CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled), results);
       }
 

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             base.ValidateNode(results);
             // Duration must be strictly greater than MinimumDuration; e.g. 1 s is an error, 1.5 s
             // passes.
-            ConfigurationValidable.ValidateProperty(this, x => (TimeSpan)x.Duration, ValidationResultLevel.Error, nameof(Duration), new ComparisonWithValidator<CmPeakHoldSpectrumDataEntity, TimeSpan>(ComparisonOperator.Greater, x => this.MinimumDuration, (string)null), results);
+            ConfigurationValidable.ValidateProperty(this, x => (TimeSpan)x.Duration, ValidationResultLevel.ActivationError, nameof(Duration), new ComparisonWithValidator<CmPeakHoldSpectrumDataEntity, TimeSpan>(ComparisonOperator.Greater, x => this.MinimumDuration, (string)null), results);
         }
 
         protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)

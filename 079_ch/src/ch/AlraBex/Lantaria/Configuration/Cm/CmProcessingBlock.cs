@@ -360,7 +360,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 
             this.ValidateProperty(
                 f => f.Processings,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 "Processings",
                 new CountValidator<CmProcessingBlock, CmProcessing>(ComparisonOperator.Greater, 0, CountValidator<CmProcessing>.IsNotLocalyDisabled),
                 results);

@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             // Configuration specific validation
             this.ValidateProperty(
                node => node.FrequencyBands,
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                ValidationCategories.DataIntegrity,
                new FrequencyBandOverlapValidator(),
                results);
@@ -385,7 +385,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             // with UserId 3 produce one error.
             this.ValidateProperty(
                node => node.FrequencyBands.Select(x => x.UserId),
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                CmValidationResultMessageProvider.FrequencyBandsUserIdDuplicates,
                ValidationCategories.DataIntegrity,
                new UniqueSequenceValidator<CmSpectralBandsProcessing, int>(),
@@ -393,14 +393,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 
             this.ValidateProperty(
                node => node.FrequencyBands,
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                ValidationCategories.DataIntegrity,
                new FrequencyBandRangeValidator(),
                results);
 
             this.ValidateProperty(
                node => node.FrequencyBands,
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                ValidationCategories.DataIntegrity,
                new FrequencyBandExtractionValidator(),
                results);
@@ -408,7 +408,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             // At least one band must not be locally disabled.
             this.ValidateProperty(
                node => node.FrequencyBands,
-               ValidationResultLevel.Error,
+               ValidationResultLevel.ActivationError,
                ValidationCategories.DataIntegrity,
                new CountValidator<CmSpectralBandsProcessing, CmBand>(ComparisonOperator.Greater, 0, CountValidator<CmBand>.IsNotLocalyDisabled), 
                results);

@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             base.ValidateNode(results);
             // At least one composite entity that is not locally disabled is required; an empty or
             // fully disabled list is an error.
-            this.ValidateProperty(f => f.CompositeLineSpectrumDataEntities, ValidationResultLevel.Error, "Composite line spectrum data entity list", new Common.Configuration.Validation.Validators.CountValidator<CmSpectralLinesProcessing, CmCompositeLineSpectrumDataEntity>(Common.Configuration.Validation.Validators.ComparisonOperator.Greater, 0, Common.Configuration.Validation.Validators.CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled), results);
+            this.ValidateProperty(f => f.CompositeLineSpectrumDataEntities, ValidationResultLevel.ActivationError, "Composite line spectrum data entity list", new Common.Configuration.Validation.Validators.CountValidator<CmSpectralLinesProcessing, CmCompositeLineSpectrumDataEntity>(Common.Configuration.Validation.Validators.ComparisonOperator.Greater, 0, Common.Configuration.Validation.Validators.CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled), results);
         }
     }
 }

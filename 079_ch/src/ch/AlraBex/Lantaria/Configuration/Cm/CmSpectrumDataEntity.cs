@@ -378,14 +378,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 			base.ValidateNode(results);
 
 			// max display must be greater than min display
-			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.Error, CmValidationResultMessageProvider.InvalidFullDisplayRange, "MaxFullDisplayValue must be set",
+			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.ActivationError, CmValidationResultMessageProvider.InvalidFullDisplayRange, "MaxFullDisplayValue must be set",
 				new ComparisonWithValidator<CmSpectrumDataEntity, PhysicalValue>(ComparisonOperator.Greater, x => x.MinFullDisplayValue, "MinFullDisplayValue must be set"), results);
 
 			// max display must not be null
-			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.Error, "MaxFullDisplayValue must be set", Singleton<NotNullValidator<CmSpectrumDataEntity, PhysicalValue>>.Instance, results);
+			this.ValidateProperty(x => x.MaxFullDisplayValue, ValidationResultLevel.ActivationError, "MaxFullDisplayValue must be set", Singleton<NotNullValidator<CmSpectrumDataEntity, PhysicalValue>>.Instance, results);
 			// Both checks run on the effective values, so they look at the processing range or the
 			// custom range depending on UseCustomFullDisplayValues.
-			this.ValidateProperty(x => x.MinFullDisplayValue, ValidationResultLevel.Error, "MinFullDisplayValue must be set", Singleton<NotNullValidator<CmSpectrumDataEntity, PhysicalValue>>.Instance, results);
+			this.ValidateProperty(x => x.MinFullDisplayValue, ValidationResultLevel.ActivationError, "MinFullDisplayValue must be set", Singleton<NotNullValidator<CmSpectrumDataEntity, PhysicalValue>>.Instance, results);
 		}
 		/// <summary>
 		/// Copies from.

@@ -74,7 +74,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
                 {
                     // CriticalError and Error are both governed by DisplayErrors, matching
                     // NumberOfErrors, which counts both levels.
-                    case ValidationResultLevel.CriticalError:
+                    case ValidationResultLevel.SavingError:
                         if (!DisplayErrors)
                         {
                             return false;
@@ -82,7 +82,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
 
                         break;
 
-                    case ValidationResultLevel.Error:
+                    case ValidationResultLevel.ActivationError:
                         if (!DisplayErrors)
                         {
                             return false;
@@ -159,7 +159,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
         [UsedImplicitly]
         public int NumberOfErrors
             => ValidationResultCollection.Count(
-                v => v.Level.Equals(ValidationResultLevel.Error) || v.Level.Equals(ValidationResultLevel.CriticalError));
+                v => v.Level.Equals(ValidationResultLevel.ActivationError) || v.Level.Equals(ValidationResultLevel.SavingError));
 
         public string SearchText
         {

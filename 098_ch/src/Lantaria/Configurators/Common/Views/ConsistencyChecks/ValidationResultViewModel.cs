@@ -56,14 +56,14 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
             {
                 // Both error levels share one icon; the list does not distinguish unchangeable
                 // errors visually.
-                case ValidationResultLevel.Error:
+                case ValidationResultLevel.ActivationError:
                 case ValidationResultLevel.UnchangeableError:
                     IconUri = new Uri(LKPRAJOOLL.CCVCEZOIXT);
                     break;
                 case ValidationResultLevel.Warning:
                     IconUri = new Uri(LKPRAJOOLL.CCJWKWFIYX);
                     break;
-                case ValidationResultLevel.Info:
+                case ValidationResultLevel.Information:
                     IconUri = new Uri(LKPRAJOOLL.CCZDLAMMLZ);
                     break;
                 default:

@@ -365,18 +365,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
             #region Device Validation
 
             // Fieldbus must not be null            
-            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.Error, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new NotNullValidator<Telvodex2Card, string>(), results);
+            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.ActivationError, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new NotNullValidator<Telvodex2Card, string>(), results);
             // NotNullValidator above catches null and this catches the empty string. Both report
             // FieldbusEmpty, so a null and an empty Fieldbus give the same message.
-            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.Error, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new StringLengthValidator<Telvodex2Card>(1, null), results);
+            this.ValidateProperty(n => Fieldbus, ValidationResultLevel.ActivationError, ValidationResultMessageProvider.FieldbusEmpty, "Fieldbus", new StringLengthValidator<Telvodex2Card>(1, null), results);
 
             // Only active cards count toward the limit of two. With three managed cards of which
             // one is inactive the count is 2 and the check passes.
-            this.ValidateProperty<Telvodex2Card, IEnumerable<IVm600ManageableCard>>(c => c.ManagedCards, ValidationResultLevel.Error, ValidationResultMessageProvider.TooManyManagedCards, "ManagedCards",
+            this.ValidateProperty<Telvodex2Card, IEnumerable<IVm600ManageableCard>>(c => c.ManagedCards, ValidationResultLevel.ActivationError, ValidationResultMessageProvider.TooManyManagedCards, "ManagedCards",
                                                   new CountValidator<Telvodex2Card, IVm600ManageableCard>(ComparisonOperator.LessOrEqual, 2, null, null, c => c.IsActive), results);
 
             // Only one active card of this type is allowed in the rack
-            Rack.ValidateProperty<Vm600Rack, IEnumerable<Vm600RackCompatibleCard>>(c => c.Cards.OfType<Telvodex2Card>(), ValidationResultLevel.Error, ValidationResultMessageProvider.TooMuchTelvodex2Cards, "Rack",
+            Rack.ValidateProperty<Vm600Rack, IEnumerable<Vm600RackCompatibleCard>>(c => c.Cards.OfType<Telvodex2Card>(), ValidationResultLevel.ActivationError, ValidationResultMessageProvider.TooMuchTelvodex2Cards, "Rack",
                              new CountValidator<Vm600Rack, Vm600RackCompatibleCard>(ComparisonOperator.LessOrEqual, 1, null, null, c => (c.IsActive && c is Telvodex2Card)), results);
 
             #endregion

@@ -193,14 +193,14 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             {
                 return;
             }
-            this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryIsEmpty, "InputDirectory",
+            this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.InputDirectoryIsEmpty, "InputDirectory",
                 new StringWithLitteralValidator<CsvGateway>(string.Empty, ComparisonOperator.NotEqual, false), results);
-            this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryPathIsInvalid, "InputDirectory",
+            this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.InputDirectoryPathIsInvalid, "InputDirectory",
                 new FolderValidator<CsvGateway>(), results);
 
             // Each other CSV gateway in the group adds one comparison, so two gateways sharing a
             // folder each report a non-unique error.
-            GatewayGroup.Gateways.OfType<CsvGateway>().Where(g => !g.Id.Equals(Id)).ForEach(n => this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.Error, LantariaValidationResultMessageProvider.InputDirectoryPathIsNonUnique, "InputDirectory",
+            GatewayGroup.Gateways.OfType<CsvGateway>().Where(g => !g.Id.Equals(Id)).ForEach(n => this.ValidateProperty(a => a.InputDirectory, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.InputDirectoryPathIsNonUnique, "InputDirectory",
                 new StringWithLitteralValidator<CsvGateway>(n.InputDirectory, ComparisonOperator.NotEqual, false), results));
 
 
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                 new CountValidator<CsvGateway, CsvGatewayProcessingBlock>(ComparisonOperator.Greater, 0, CountValidator<CsvGatewayProcessingBlock>.IsNotLocalyDisabled), results);
 
             // Block names must be unique within the gateway, disabled blocks included.
-            this.ValidateProperty(g => g.ProcessingBlocks.Select(e => e.Name), ValidationResultLevel.Error, CsvGatewayValidationResultMessageProvider.GatewayContainsDuplicateProcessingBlocks, "ProcessingBlocks", new UniqueSequenceValidator<CsvGateway, string?>(), results);
+            this.ValidateProperty(g => g.ProcessingBlocks.Select(e => e.Name), ValidationResultLevel.ActivationError, CsvGatewayValidationResultMessageProvider.GatewayContainsDuplicateProcessingBlocks, "ProcessingBlocks", new UniqueSequenceValidator<CsvGateway, string?>(), results);
 
             // Columns from every block and entity are compared case-insensitively. For example,
             // "Temp" in one block and "temp" in another count as duplicates.
@@ -219,10 +219,10 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                     .SelectMany(e => e.GetCsvColumnNames()))
                 .Select(c => c.ToLower());// Cannot have columns with the same name but a different case
 
-            this.ValidateProperty(g => columnNames, ValidationResultLevel.Error, CsvGatewayValidationResultMessageProvider.GatewayContainsDuplicateColumnNames, "ProcessingBlocks", new UniqueSequenceValidator<CsvGateway, string>(), results);
+            this.ValidateProperty(g => columnNames, ValidationResultLevel.ActivationError, CsvGatewayValidationResultMessageProvider.GatewayContainsDuplicateColumnNames, "ProcessingBlocks", new UniqueSequenceValidator<CsvGateway, string>(), results);
             // No data column may match the timestamp column, ignoring case. TimestampColumn must
             // be non-null here, or ToLower throws.
-            this.ValidateProperty(g => columnNames, ValidationResultLevel.Error, CsvGatewayValidationResultMessageProvider.GatewayCantContainsDataEntitiesColumnNamesEqualToTimeStamp, "ProcessingBlocks", new ContainsValidator<CsvGateway, string>(this.TimestampColumn.ToLower(), true), results);
+            this.ValidateProperty(g => columnNames, ValidationResultLevel.ActivationError, CsvGatewayValidationResultMessageProvider.GatewayCantContainsDataEntitiesColumnNamesEqualToTimeStamp, "ProcessingBlocks", new ContainsValidator<CsvGateway, string>(this.TimestampColumn.ToLower(), true), results);
 
             base.ValidateNode(results);
         }

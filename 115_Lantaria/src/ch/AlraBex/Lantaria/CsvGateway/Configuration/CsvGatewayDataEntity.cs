@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             // the resolved name is empty.
             this.ValidateProperty(
                 x => x.QualityCsvColumnNameWithPlaceholders,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 CsvGatewayValidationResultMessageProvider.QualityColumnNameIsEmpty,
                 string.Empty,
                 new StringWithLitteralValidator<CsvGatewayDataEntity>(

@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
 
             // Error when no locally enabled entity remains: the count must be greater than zero
             // after disabled entities are left out.
-            ConfigurationValidable.ValidateProperty<CsvGatewayProcessingBlock, IEnumerable<CsvGatewayDataEntity>>(this, pb => pb.Entities, ValidationResultLevel.Error, CsvGatewayValidationResultMessageProvider.ProcessingBlockHasNoDataEntities, StringTable.Get(8590),
+            ConfigurationValidable.ValidateProperty<CsvGatewayProcessingBlock, IEnumerable<CsvGatewayDataEntity>>(this, pb => pb.Entities, ValidationResultLevel.ActivationError, CsvGatewayValidationResultMessageProvider.ProcessingBlockHasNoDataEntities, StringTable.Get(8590),
                              new CountValidator<CsvGatewayProcessingBlock, CsvGatewayDataEntity>(ComparisonOperator.Greater, 0, CountValidator<CsvGatewayDataEntity>.IsNotLocalyDisabled), results);
 
             // Duplicate entity names only raise a warning; comparison is on Name values as

@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             // An empty speed template is an error. The check runs on the template, so a template
             // that resolves to an empty name passes.
             this.ValidateProperty(entity => entity.SpeedCsvColumnNameWithPlaceholders,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 CsvGatewayValidationResultMessageProvider.SpeedColumnNameIsEmpty,
                 "SpeedCsvColumnName",
                 new StringWithLitteralValidator<CsvGatewayStaticDataEntity>(String.Empty, ComparisonOperator.NotEqual, false),

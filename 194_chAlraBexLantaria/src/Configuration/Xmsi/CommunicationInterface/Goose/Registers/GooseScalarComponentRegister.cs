@@ -337,14 +337,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Re
 
             // Missing component is an error; IsActive is checked only after, to avoid a null
             // dereference.
-            this.ValidateProperty(s => ScalarComponent, ValidationResultLevel.Error,
+            this.ValidateProperty(s => ScalarComponent, ValidationResultLevel.ActivationError,
                                   DmsValidationResultMessageProvider.ScalarComponentNotSet,
                                   new NotNullValidator<IDmsScalarComponentCommunicationInterfaceRegister, IDmsScalarComponent>(),
                                   results);
 
             if (ScalarComponent != null)
             {
-                this.ValidateProperty(s => ScalarComponent.IsActive, ValidationResultLevel.Error,
+                this.ValidateProperty(s => ScalarComponent.IsActive, ValidationResultLevel.ActivationError,
                                   DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
                                   DmsValidationResultMessageProvider.ScalarComponentNotSet,
                                   new ComparisonValidator<IDmsScalarComponentCommunicationInterfaceRegister, bool>(ComparisonOperator.Equal, true),

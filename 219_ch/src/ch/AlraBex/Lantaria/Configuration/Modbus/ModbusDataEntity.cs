@@ -535,7 +535,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
             // ProcessingBlock to be set, or validation throws.
             this.ValidateProperty(
                 s => s.Name,
-                ValidationResultLevel.Error,
+                ValidationResultLevel.ActivationError,
                 ModbusValidationResultMessageProvider.ModbusEntityNameNotUnique,
                 global::StringTable.Get(19627),
                 new UniqueValidator<ModbusDataEntity, string>(e => e.ProcessingBlock.Entities.Where(ce => ce != this), e => e.IsActive),

@@ -504,7 +504,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // blocks are taken into account.
             this.ValidateProperty(
                 s => s.Name, 
-                ValidationResultLevel.Error, 
+                ValidationResultLevel.ActivationError, 
                 ModbusValidationResultMessageProvider.ProcessingNameNotUnique, 
                 "NameNotUnique", 
                 new UniqueValidator<ModbusProcessingBlock, string>(

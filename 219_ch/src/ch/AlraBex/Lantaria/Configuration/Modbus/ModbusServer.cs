@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
             // Compares against every other ModbusServer in the configuration, excluding this one,
             // so a server never clashes with its own name.
-            this.ValidateProperty(s => s.Name, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.ModbusDeviceNameNotUnique, ConfigurationEntityValidationCategory, new UniqueValidator<ModbusServer, string>(s => s.Configuration.HardwareDevices.AsEnumerable().OfType<ModbusServer>().Where(ms => ms != this), s => s.IsActive), results);
+            this.ValidateProperty(s => s.Name, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ModbusDeviceNameNotUnique, ConfigurationEntityValidationCategory, new UniqueValidator<ModbusServer, string>(s => s.Configuration.HardwareDevices.AsEnumerable().OfType<ModbusServer>().Where(ms => ms != this), s => s.IsActive), results);
 
             // An empty block list is only reported for an active server, and only active blocks
             // count toward the minimum.

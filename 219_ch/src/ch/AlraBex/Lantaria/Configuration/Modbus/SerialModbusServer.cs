@@ -169,23 +169,23 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             base.ValidateNode(results);
 
             // Generic validations
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
                 new ComparisonValidator<SerialModbusServer, string>(ComparisonOperator.Different, string.Empty), results);
 
             // The port name is checked for being empty and for being null, and both failures
             // report the same PortNameEmpty message.
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
                 new NotNullValidator<SerialModbusServer, string>(), results);
 
             // The port must not be used by any other serial Modbus server among the
             // configuration's hardware devices; the server itself is excluded by reference, not by
             // value.
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortNameUnique, ModbusInformationCategory,
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameUnique, ModbusInformationCategory,
                 new UniqueValidator<SerialModbusServer, string>(s => s.Configuration.HardwareDevices.AsEnumerable().OfType<SerialModbusServer>(), s => !ReferenceEquals(s, this) && s.PortName == this.PortName), results);
 
             // Only the baud rates in PossibleBaudRates are accepted, so 19200 fails validation
             // even though it is a common serial rate.
-            this.ValidateProperty(s => s.BaudRate, ValidationResultLevel.Error, ModbusInformationCategory,
+            this.ValidateProperty(s => s.BaudRate, ValidationResultLevel.ActivationError, ModbusInformationCategory,
                 new EnumerationValidator<SerialModbusServer, int>(PossibleBaudRates), results);
         }
 

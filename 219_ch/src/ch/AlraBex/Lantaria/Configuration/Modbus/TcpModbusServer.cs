@@ -155,16 +155,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             base.ValidateNode(results);
 
             // Generic validations
-            this.ValidateProperty(s => s.HostNameOrAddress, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.HostNameEmpty, ModbusInformationCategory,
+            this.ValidateProperty(s => s.HostNameOrAddress, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.HostNameEmpty, ModbusInformationCategory,
                 new ComparisonValidator<TcpModbusServer, string>(ComparisonOperator.Different, string.Empty), results);
 
             // Both bounds are excluded, so 1 to 65534 pass and 0 and 65535 fail.
-            this.ValidateProperty(s => s.Port, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.PortOutOfRange, ModbusInformationCategory,
+            this.ValidateProperty(s => s.Port, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortOutOfRange, ModbusInformationCategory,
                 new RangeValidator<TcpModbusServer, int>(0, false, 65535, false), results);
 
             // Both bounds are included: 1 s and 120 s pass, and the 15 s default lies inside the
             // range.
-            this.ValidateProperty(s => s.ReadWriteTimeout, ValidationResultLevel.Error, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, ModbusInformationCategory,
+            this.ValidateProperty(s => s.ReadWriteTimeout, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, ModbusInformationCategory,
                 new RangeValidator<TcpModbusServer, TimeSpan>(_minimumReadWriteTimeout, true, _maximumReadWriteTimeout, true), results);
         }
 

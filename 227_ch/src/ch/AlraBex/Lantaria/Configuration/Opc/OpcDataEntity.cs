@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     /// </summary>
     [UniqueValidationClass("ProcessingBlock", "Name",
      "492E49DB-D685-410F-9CC8-4DA4AD472516",
-        Level = ValidationResultLevel.Error)]
+        Level = ValidationResultLevel.ActivationError)]
     [LocalizedDisplayName( typeof(Localization.Packages.Opc.Opc),nameof(Localization.Packages.Opc.Opc.DefaultDataEntityName))]
     public class OpcDataEntity : DataEntity, IScalarDataEntity, IAlarmStaticDataEntity, IAlarmStateEntityOwner
     {
@@ -172,8 +172,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         /// <summary>
         /// The maximum value that can be measured.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
-        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
+        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.ActivationError)]
         [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.MaximumValue))]
         public PhysicalValue MaximumValue
         {
@@ -184,8 +184,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         /// <summary>
         /// The minimum value that can be measured.
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
-        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
+        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.ActivationError)]
         [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.MinimumValue))]
         public PhysicalValue MinimumValue
         {
@@ -208,8 +208,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         /// <summary>
         /// Min value for fulldisplay
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
-        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
+        [FullDisplayRangeValidation("9C217A7F-18FD-4d31-93E0-187DB39433A4", Level = ValidationResultLevel.ActivationError)]
         [LocalizedDisplayName( typeof(Measurements), nameof(Measurements.MinimumValue))]
         public PhysicalValue MinFullDisplayValue
         {
@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         /// <summary>
         /// Scalar component associated with the amplitude
         /// </summary>
-        [NotNullValidation(ValidationResultLevel.Error)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public OpcScalarComponent AmplitudeScalarComponent
         {
             get { return GetValue<OpcScalarComponent>(); }
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
         /// Conversion factor to go from the unit provided by the OPC tag
         /// to this entitiy's unit.
         /// </summary>
-        [ComparisonValidation(0f, LogicalOperation.NotEqual, "DBAB8F21-FF27-4F2E-B3C1-531751CEA9D3", ValidationResultLevel.Error)]
+        [ComparisonValidation(0f, LogicalOperation.NotEqual, "DBAB8F21-FF27-4F2E-B3C1-531751CEA9D3", ValidationResultLevel.ActivationError)]
         [LocalizedDisplayName(typeof(Measurements), nameof(Measurements.ScaleFactor))]
         public float ScaleFactor
         {
@@ -611,13 +611,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             return new ValidationRuleSet(GetType(),
                 new List<IValidationRule>
                 {
-                    new IsNotNullValidationRule<OpcDataEntity, PhysicalQuantity>(ValidationResultLevel.Error, entity => entity.EntityPhysicalQuantity),
-                    new IsNotNullValidationRule<OpcDataEntity, Unit>(ValidationResultLevel.Error, entity => entity.Unit),
-                    new IsNotNullValidationRule<OpcDataEntity, PhysicalValue>(ValidationResultLevel.Error, entity => entity.MaxFullDisplayValue),
-                    new IsNotNullValidationRule<OpcDataEntity, PhysicalValue>(ValidationResultLevel.Error, entity => entity.MinFullDisplayValue),
+                    new IsNotNullValidationRule<OpcDataEntity, PhysicalQuantity>(ValidationResultLevel.ActivationError, entity => entity.EntityPhysicalQuantity),
+                    new IsNotNullValidationRule<OpcDataEntity, Unit>(ValidationResultLevel.ActivationError, entity => entity.Unit),
+                    new IsNotNullValidationRule<OpcDataEntity, PhysicalValue>(ValidationResultLevel.ActivationError, entity => entity.MaxFullDisplayValue),
+                    new IsNotNullValidationRule<OpcDataEntity, PhysicalValue>(ValidationResultLevel.ActivationError, entity => entity.MinFullDisplayValue),
 
                     new ValueComparisonValidationRule<OpcDataEntity>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         entity => (IComparable)entity.MaxFullDisplayValue,
                         entity => (IComparable)entity.MinFullDisplayValue,
                         ValueComparisonType.Less,
@@ -625,14 +625,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
                         entity => entity.MaxFullDisplayValue != null && entity.MinFullDisplayValue != null),
 
                     new ValueComparisonValidationRule<OpcDataEntity>(
-                        ValidationResultLevel.Error, 
+                        ValidationResultLevel.ActivationError, 
                         entity => (IComparable)entity.ScaleFactor,
                         _ => (IComparable)0f,
                         ValueComparisonType.NotEquals,
                         _ => Measurements.ScaleFactorDifferentFromZero),
 
                     new EnumerableComparisonValidationRule<OpcDataEntity>(
-                        ValidationResultLevel.Error,
+                        ValidationResultLevel.ActivationError,
                         entity=> new [] { entity.Name },
                         entity => entity.ProcessingBlock.GetDataEntities().Select(de => de.Name),
                         EnumerableComparisonType.DoNotContains,

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
   /// Class OpcDevice.
   /// </summary>
   [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Opc.Opc), "OpcDevice_Name")]
-  [UniqueValidationClass("Root", "Name", "5726621B-725A-4CEF-9B44-CC41E4C9C18A", Level = ValidationResultLevel.Error)]
+  [UniqueValidationClass("Root", "Name", "5726621B-725A-4CEF-9B44-CC41E4C9C18A", Level = ValidationResultLevel.ActivationError)]
   public class OpcDevice : HardwareDevice, IOpcDevice
   {
     #region constants
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     /// <summary>
     /// Slots containing the processing blocks
     /// </summary>
-    [CountValidation(LogicalOperation.MoreOrEqual, 0, "9E6CC13D-8C2E-43E1-ABF6-010B68B6FCEC", ValidationResultLevel.Error)]
+    [CountValidation(LogicalOperation.MoreOrEqual, 0, "9E6CC13D-8C2E-43E1-ABF6-010B68B6FCEC", ValidationResultLevel.ActivationError)]
     public SlotCollection<OpcProcessingBlock> ProcessingBlocks
     {
       get { return GetValue<SlotCollection<OpcProcessingBlock>>("338ada6f-94b6-4a3f-a3af-8d4cfa59bcb8"); }
@@ -527,7 +527,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
       // warning.
       var rules = new List<IValidationRule>
       {
-        new ValueComparisonValidationRule<OpcDevice>(ValidationResultLevel.Error, d => d.ProcessingBlocks.Count,
+        new ValueComparisonValidationRule<OpcDevice>(ValidationResultLevel.ActivationError, d => d.ProcessingBlocks.Count,
           d => 0, ValueComparisonType.Greater,
           _ => Localization.Packages.Opc.Opc.NumberOfTagGroupsGreaterThanZero),
         new StringEmptyValidationRule<OpcDevice>(ValidationResultLevel.Warning, d=> d.HostNameOrAddress)

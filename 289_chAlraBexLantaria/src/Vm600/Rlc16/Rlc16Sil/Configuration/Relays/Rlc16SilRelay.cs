@@ -88,21 +88,21 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 			var relayValidationRuleSet = new List<IValidationRule>()
 			{
 				new PredicateValidationRule<Rlc16SilRelay, RelayNormalMode>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					item => item.RelayNormalMode,
 					(r, m) => (int) m == 1,
 					_ => Base.SilRelayMustBeNormallyEnergized,
 					r => r.Device != null),
 
 				new PredicateValidationRule<Rlc16SilRelay, bool>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					item => item.Latched,
 					(r, v) => v,
 					_ => Base.SilRelayMustBeLatched,
 					r => r.Device != null),
 
 				new PredicateValidationRule<Rlc16SilRelay, IBooleanEntity>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					item => item.Input,
 					(r, input) => ValidateRelayInput(r, input),
 					_ => RelayTexts.Rlc16SilInputFromMpc4G2SilConnectedViaRawBus,
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 
 				// MPC SIL - Relay (CARE collector not available)
 				new GenericRule<Rlc16SilRelay, IBooleanEntity>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					_ => RelayTexts.Mpc4G2OutputsUsedAsRlc16SilRelayInput,
 					item => item.Input,
 					(_, i) => i.Device is Mpc4g2SilDevice,
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 
 				// MPC SIL - Relay logical front-panel functions (no support by SM)
 				new GenericRule<Rlc16SilRelay, IBooleanEntity>(
-					ValidationResultLevel.Error,
+					ValidationResultLevel.ActivationError,
 					_ => RelayTexts.RLC16LogicalFunctionsIsNotSupportedBySafetyManual,
 					item => item.Input,
 					(r, i) => !(i is Rlc16LogicalFunctionBooleanEntity),

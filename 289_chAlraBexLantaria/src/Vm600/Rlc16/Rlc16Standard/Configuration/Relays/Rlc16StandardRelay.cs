@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays
             // Error raised when a relay is driven directly by an output of an
             // Mpc4g2StandardDevice. Inputs that come through an RLC16 logic function are not
             // checked by this rule.
-            validationsRules.Add(new GenericRule<Rlc16StandardRelay, IBooleanEntity>(ValidationResultLevel.Error,
+            validationsRules.Add(new GenericRule<Rlc16StandardRelay, IBooleanEntity>(ValidationResultLevel.ActivationError,
                 _ => Localization.Packages.Vm600.Relays.Mpc4G2SilOutputsUsedAsRlc16RelayInput,
                 r => r.Input,
                 (_, i) => i.Device is Mpc4g2StandardDevice,

@@ -147,7 +147,7 @@ public class CoreManager : ICoreManager, IDisposable
       {
         foreach (ValidationResult validationResult in validationResults)
         {
-          if (validationResult.Level == ValidationResultLevel.Error || validationResult.Level == ValidationResultLevel.Blocking)
+          if (validationResult.Level == ValidationResultLevel.ActivationError || validationResult.Level == ValidationResultLevel.SavingError)
           {
             EmitMessage(new MessageEventArgs(String.Format(Resources.LantariaServer_Message_ValidationError,
                                                            validationResult.ValidationSource.Node.Name,

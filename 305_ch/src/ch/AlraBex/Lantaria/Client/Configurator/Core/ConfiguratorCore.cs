@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
             {
                 _isExecutingAction = true;
                 // Errors that block saving stop the save even when there are no changes.
-                var validationResults = ValidateConfiguration(ValidationResultLevel.Error);
+                var validationResults = ValidateConfiguration(ValidationResultLevel.ActivationError);
                 if (validationResults.ContainsBlockingErrorForSaving())
                 {
                     throw new ConfigurationValidationException(validationResults);
@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                 _isExecutingAction = true;
                 if (Configuration != null)
                 {
-                    var validationResults = ValidateConfiguration(ValidationResultLevel.Error);
+                    var validationResults = ValidateConfiguration(ValidationResultLevel.ActivationError);
                     if (validationResults.ContainsBlockingErrorForSaving())
                     {
                         throw new ConfigurationValidationException(validationResults);
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                 _logger.Warning("Aborting activation process because Configuration is null");
                 throw new InvalidOperationException("Aborting activation process because Configuration is null");
             }
-            var validationResults = ValidateConfiguration(ValidationResultLevel.Error, ValidationResultLevel.Warning);
+            var validationResults = ValidateConfiguration(ValidationResultLevel.ActivationError, ValidationResultLevel.Warning);
             if (validationResults.ContainsBlockingErrorForActivation())
             {
                 throw new ConfigurationValidationException(validationResults);

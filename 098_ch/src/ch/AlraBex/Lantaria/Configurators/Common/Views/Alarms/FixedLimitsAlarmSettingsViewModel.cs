@@ -324,7 +324,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
 
          // Only errors on active nodes block confirmation. Warnings, and errors on inactive nodes,
          // still allow OK.
-         return validationResults.All(r => !r.IsOnActiveNode || (r.IsOnActiveNode && r.Level != ValidationResultLevel.Error));
+         return validationResults.All(r => !r.IsOnActiveNode || (r.IsOnActiveNode && r.Level != ValidationResultLevel.ActivationError));
       }
 
       private void UpdateAdaptiveMonitoringUnit()
