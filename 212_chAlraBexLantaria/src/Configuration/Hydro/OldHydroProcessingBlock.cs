@@ -16,6 +16,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
     public class OldHydroProcessingBlock : HydroProcessingBlockBase
     {
+        private static readonly string Nxt7854 = global::StringTable.Get(7854);
+
+        private static readonly string Nxt7889 = global::StringTable.Get(7889);
+
+        private static readonly string Nxt7893 = global::StringTable.Get(7893);
+
         private static readonly string[] _layersNames =
         {
             Properties.Resources.Layer_TopLayerName,
