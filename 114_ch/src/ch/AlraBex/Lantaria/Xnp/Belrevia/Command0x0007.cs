@@ -15,16 +15,16 @@ internal class Command0X0007 : TelvodexXnpBase
 
         if (StatusId != statusId)
         {
-            throw new XnpException(XnpErrorCode.Busy, "Invalid status id.", this);
+            throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "Invalid status id.", this);
         }
 
-        if (sectionCollection.Contains(XnpWordSize.Bit64))
+        if (sectionCollection.Contains(XnpWordSize.Word64))
         {
-            FirmwareData = sectionCollection[XnpWordSize.Bit64].Data;
+            FirmwareData = sectionCollection[XnpWordSize.Word64].Data;
         }
         else
         {
-            throw new XnpException(XnpErrorCode.GeneralCommunicationError, "Firmware data section (64 bit) missing.", this);
+            throw new XnpException(XnpErrorCode.UnableToParseSectionData, "Firmware data section (64 bit) missing.", this);
         }
     }
 
@@ -33,7 +33,7 @@ internal class Command0X0007 : TelvodexXnpBase
         FirmwareData       = firmwareData;
         CommandResponseId  = 0x0007;
         StatusId         = 0x00;
-        Sections.Add(new XnpSection(XnpWordSize.Bit64, firmwareData));
+        Sections.Add(new XnpSection(XnpWordSize.Word64, firmwareData));
     }
 
     public static XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)
