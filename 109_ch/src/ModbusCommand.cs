@@ -75,7 +75,7 @@ internal abstract class ModbusCommand<TResponse>where TResponse:ModbusResponse
     }
     byte[]Read(int size)
     {
-        ArgumentOutOfRangeException.ThrowIfNegative(size);
+        if(size<0)throw new ArgumentOutOfRangeException(nameof(size));
         byte[]data=new byte[Math.Min(size,READ_BUFFER_SIZE)];
         int offset=0;
         while(offset<size)

@@ -36,7 +36,7 @@ file sealed class ResourceStrings
 	{
 		checked
 		{
-			using Stream stream = QPBERBYQOM.LSLYTFUXDI(Assembly.GetExecutingAssembly().GetManifestResourceStream(s_decoder.Invoke(0)));
+			using Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(s_decoder.Invoke(0)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			m_strings = new Dictionary<int, string>();

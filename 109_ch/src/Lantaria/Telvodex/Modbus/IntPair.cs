@@ -1,9 +1,6 @@
 using Lantaria.Telvodex.Modbus;
-using LantariaSystem;
 using System.IO.Ports;
 using System.Net.Sockets;
-using LantariaSystem.UtilityClass;
-using LantariaSystem.DataModel;
 namespace Lantaria.Telvodex.Modbus
 {
     /// <summary>

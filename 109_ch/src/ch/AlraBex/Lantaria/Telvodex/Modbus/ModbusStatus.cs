@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Telvodex.Modbus;
+public enum ModbusStatus
+{
+    Success=0
+}
