@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.Configuration.Modbus
 {
-    public static class ModbusConfigurationNodeTypeProvider
+    public static partial class ModbusConfigurationNodeTypeProvider
     {
         /// <summary>
         /// Static fields are initialized in textual order, so a parent must stay declared above its

@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria
             switch (modbusFunction)
             {
                 case ModbusFunction.ReadCoils:
-                    return ModbusMemorySpace.Coils.ToLocalizedString();
+                    return ModbusMemorySpace.CoilDiscretes.ToLocalizedString();
                 case ModbusFunction.ReadDiscreteInputs:
-                    return ModbusMemorySpace.DiscreteInputs.ToLocalizedString();
+                    return ModbusMemorySpace.InputDiscretes.ToLocalizedString();
                 case ModbusFunction.ReadHoldingRegisters:
                     return ModbusMemorySpace.HoldingRegisters.ToLocalizedString();
                 case ModbusFunction.ReadInputRegisters:
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria
                     return Properties.Resources.ModbusType_Int16;
                 // The resource key drops the "And" that appears in the enum member's name. Both
                 // names must be kept as they are here.
-                case ModbusType.Int16ForCpumAndMpc4:
+                case ModbusType.Int16ForCpumMpc4:
                     return Properties.Resources.ModbusType_Int16ForCpumMpc4;
                 case ModbusType.Int32:
                     return Properties.Resources.ModbusType_Int32;

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
           m_writer.CsvValues.DataEntityValueMultiplier = new CsvWriteValue<float>(dataEntity.ScaleFactor);
           m_writer.CsvValues.DataEntityValueOffset = new CsvWriteValue<float>(dataEntity.Offset);
           m_writer.CsvValues.DataEntityAddress = new CsvWriteValue<long>(dataEntity.Address);
-          m_writer.CsvValues.DataEntityMemorySpace = new CsvWriteValue<ModbusMemorySpace>(dataEntity.Function.GetCorrespondingMemorySpace());
+          m_writer.CsvValues.DataEntityMemorySpace = new CsvWriteValue<ModbusMemorySpace>(dataEntity.MemorySpace);
           m_writer.CsvValues.DataEntityByteOrdering = new CsvWriteValue<ByteOrder>(dataEntity.Swapping.GetCorrespondingByteOrder());
           m_writer.CsvValues.DataEntityDataType = new CsvWriteValue<ModbusType>(dataEntity.SourceType);
           m_writer.CsvValues.DataEntityMinFullDisplay = new CsvWriteValue<PhysicalValue>(dataEntity.MinFullDisplayValue);

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
   /// <summary>
   /// Represents a CSV importer of a modbus configuration.
   /// </summary>
-  public abstract class ModbusConfigurationCsvImporter : ConfigurationCsvImporter
+  public abstract class ModbusConfigurationCsvImporter : ProcessingBlockConfigurationCsvImporter
   {
     /// <summary>
     /// Structure defining if the properties of the processing block have a value in the CSV.
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
     /// <param name="encoding">The encoding used in the CSV file.</param>
     /// <param name="duplicatesExistingNodes">Value indicating if duplicates should be imported (true) or ignored (false).</param>
     protected ModbusConfigurationCsvImporter(string filePath, IIdProvider idProvider, char separator, Encoding encoding, bool duplicatesExistingNodes)
-      : base(idProvider, duplicatesExistingNodes)
+      : base(duplicatesExistingNodes)
     {
       _reader = new ModbusProcessingBlockCsvReader(filePath, separator, encoding);
     }
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
           .FirstOrDefault(r => GenericSupportedRectifiersHelper.SupportedPhaseRectifiers.Concat(GenericSupportedRectifiersHelper.SupportedNonPhaseRectifiers).Contains(r));
       }
 
-      var entity = new ModbusDataEntity(IdProvider)
+      var entity = new ModbusDataEntity()
       {
         Name = _reader.CsvValues.DataEntityName.Value,
         IsDisabled = _reader.CsvValues.DataEntityIsDisable.Value,
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
         Swapping = _reader.CsvValues.DataEntityByteOrdering.Value.GetCorrespondingSwapping(),
         SourceType = _reader.CsvValues.DataEntityDataType.Value,
         Address = (ushort)_reader.CsvValues.DataEntityAddress.Value,
-        Function = _reader.CsvValues.DataEntityMemorySpace.Value.GetCorrespondingFunction(),
+        MemorySpace = _reader.CsvValues.DataEntityMemorySpace.Value,
         RangeEnabled = _reader.CsvValues.DataEntityMeasurementRangeScalingEnabled.Value,
         RangeFrom = _reader.CsvValues.DataEntityMeasurementRangeScalingMin.Value,
         RangeTo = _reader.CsvValues.DataEntityMeasurementRangeScalingMax.Value
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
       // entity gets no server alarm.
       if (_reader.IsAlarmExisting)
       {
-        var alarm = new FixedLimitsServerAlarm(IdProvider)
+        var alarm = new FixedLimitsServerAlarm()
         {
           IsDisabled = _reader.CsvValues.AlarmIsDisabled.Value,
           IsEventGenerationDisabled = _reader.CsvValues.AlarmIsEventGenerationDisabled.Value,
@@ -133,9 +133,9 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
         {
           existingEntities = existingEntities.Union(existingProcessingBlock.Entities);
         }
-        entity.Name = NamingHelper.GetNewName(ArabicStrings.DataEntityName,
+        entity.Name = NamingHelper.GetNewName(ConfigurationConstants.ModbusEntityDefaultName,
                                               existingEntities.Select(e => e.Name).ToArray(),
-                                              ArabicStrings.Data, true);
+                                              LantariaConfigurationConstants.CopyPasteSuffix, true);
       }
 
       // Adding the entity before returning makes its name visible to the unique-name check of the
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
       }
       else
       {
-        processingBlock = new ModbusProcessingBlock(IdProvider)
+        processingBlock = new ModbusProcessingBlock()
         {
           Name = _reader.CsvValues.ProcessingBlockName.Value,
           IsDisabled = _reader.CsvValues.ProcessingBlockIsDisable.Value,
@@ -199,9 +199,9 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
           {
             existingNames = existingNames.Union(existingProcessingBlocks.Select(pb => pb.Name));
           }
-          processingBlock.Name = NamingHelper.GetNewName(ArabicStrings.ProcessingBlockName,
+          processingBlock.Name = NamingHelper.GetNewName(ConfigurationConstants.ModbusProcessingBlockDefaultName,
                                                          existingNames,
-                                                         ArabicStrings.Block, true);
+                                                         ConfigurationConstants.FtpProcessingBlockDefaultName, true);
         }
         // Presence flags record which block columns actually had a value, so Update can later
         // leave the others of an existing block untouched.

@@ -184,11 +184,11 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
                 // the existing block will be updated.
                 if (DuplicatesExistingNodes)
                 {
-                    results.Add(new CsvResultInfo(string.Format(Resources.ModbusImport_NameWasAlreadyExistingDuplicate, processingBlock.Name), Result.Warning, "ModbusImport", Reader.CurrentLineNumber));  
+                    results.Add(new CsvResultInfo(string.Format(Properties.Resources.ModbusImport_NameWasAlreadyExistingDuplicate, processingBlock.Name), Result.Warning, "ModbusImport", Reader.CurrentLineNumber));  
                 }
                 else
                 {
-                    results.Add(new CsvResultInfo(string.Format(Resources.ModbusImport_NameWasAlreadyExistingUpdate, processingBlock.Name), Result.Information, "ModbusImport", Reader.CurrentLineNumber));
+                    results.Add(new CsvResultInfo(string.Format(Properties.Resources.ModbusImport_NameWasAlreadyExistingUpdate, processingBlock.Name), Result.Information, "ModbusImport", Reader.CurrentLineNumber));
                 }
             }
         }

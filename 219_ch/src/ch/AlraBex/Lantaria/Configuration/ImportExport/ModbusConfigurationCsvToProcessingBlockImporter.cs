@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
         /// non-null and attached to a root.
         /// </summary>
         public ModbusConfigurationCsvToProcessingBlockImporter(string filePath, ModbusProcessingBlock modbusProcessingBlock, Action<ModbusDataEntity> addDataEntityDelegate, char delimiter, Encoding fileEncoding, bool duplicatesExistingNodes)
-            : base(filePath, modbusProcessingBlock.Root.IdProvider, delimiter, fileEncoding, duplicatesExistingNodes)
+            : base(filePath, new Common.Configuration.IdProvider(), delimiter, fileEncoding, duplicatesExistingNodes)
         {
             _relatedProcessingBlock = modbusProcessingBlock;
             _addDataEntityDelegate = addDataEntityDelegate;
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             var numberOfParsedProcessingBlocks = ParsedProcessingBlocks.Count;
             if (numberOfParsedProcessingBlocks > 1)
             {
-                results.Add(new CsvResultInfo(string.Format(Resources.ModbusImport_ToManyProcessingBlock, numberOfParsedProcessingBlocks), Result.Error, "ModbusImport", Reader.CurrentLineNumber));
+                results.Add(new CsvResultInfo(string.Format(Properties.Resources.ModbusImport_ToManyProcessingBlock, numberOfParsedProcessingBlocks), Result.Error, "ModbusImport", Reader.CurrentLineNumber));
             }
         }
     }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
     /// Defines a Modbus/Serial server module.
     /// </summary>
     [ProtoContract(AsReferenceDefault = true)]
-    public class SerialModbusServer : ModbusServer, ISerialModbusServer, IDevice
+    public class SerialModbusServer : ModbusDevice, ISerialModbusServer, IDevice
     {
         #region Public and internal properties
 
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         ///   Initializes a new instance of the <see cref="SerialModbusServer" /> class.
         /// </summary>
         /// <param name="idProvider">The id provider.</param>
-        public SerialModbusServer(IIdProvider idProvider) : base(idProvider)
+        public SerialModbusServer(IIdProvider idProvider) : base(idProvider.GetNewId())
         {
             // Same default as the private constructor, so a new server starts with 8 data bits.
             this.DataBits = 8;
@@ -169,23 +169,23 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             base.ValidateNode(results);
 
             // Generic validations
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
-                new ComparisonValidator<SerialModbusServer, string>(ComparisonOperator.Different, string.Empty), results);
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName),
+                new ComparisonValidator<SerialModbusServer, string>(ComparisonOperator.NotEqual, string.Empty), results);
 
             // The port name is checked for being empty and for being null, and both failures
             // report the same PortNameEmpty message.
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, ModbusInformationCategory,
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameEmpty, nameof(PortName),
                 new NotNullValidator<SerialModbusServer, string>(), results);
 
             // The port must not be used by any other serial Modbus server among the
             // configuration's hardware devices; the server itself is excluded by reference, not by
             // value.
-            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameUnique, ModbusInformationCategory,
+            this.ValidateProperty(s => s.PortName, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortNameUnique, nameof(PortName),
                 new UniqueValidator<SerialModbusServer, string>(s => s.Configuration.HardwareDevices.AsEnumerable().OfType<SerialModbusServer>(), s => !ReferenceEquals(s, this) && s.PortName == this.PortName), results);
 
             // Only the baud rates in PossibleBaudRates are accepted, so 19200 fails validation
             // even though it is a common serial rate.
-            this.ValidateProperty(s => s.BaudRate, ValidationResultLevel.ActivationError, ModbusInformationCategory,
+            this.ValidateProperty(s => s.BaudRate, ValidationResultLevel.ActivationError, nameof(BaudRate),
                 new EnumerationValidator<SerialModbusServer, int>(PossibleBaudRates), results);
         }
 

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
     ///   Defines a Modbus/Tcp server module.
     /// </summary>
     [ProtoContract(AsReferenceDefault = true)]
-    public class TcpModbusServer : ModbusServer, ITcpModbusServer
+    public class TcpModbusServer : ModbusDevice, ITcpModbusServer
     {
         #region Public and internal properties
 
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// </summary>
         /// <param name="idProvider">The id provider.</param>
         public TcpModbusServer(IIdProvider idProvider)
-            :base(idProvider)
+            : base(idProvider.GetNewId())
         {
             this.Initialize();
         }
@@ -155,16 +155,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             base.ValidateNode(results);
 
             // Generic validations
-            this.ValidateProperty(s => s.HostNameOrAddress, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.HostNameEmpty, ModbusInformationCategory,
-                new ComparisonValidator<TcpModbusServer, string>(ComparisonOperator.Different, string.Empty), results);
+            this.ValidateProperty(s => s.HostNameOrAddress, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.HostNameEmpty, nameof(HostNameOrAddress),
+                new ComparisonValidator<TcpModbusServer, string>(ComparisonOperator.NotEqual, string.Empty), results);
 
             // Both bounds are excluded, so 1 to 65534 pass and 0 and 65535 fail.
-            this.ValidateProperty(s => s.Port, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortOutOfRange, ModbusInformationCategory,
+            this.ValidateProperty(s => s.Port, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.PortOutOfRange, nameof(Port),
                 new RangeValidator<TcpModbusServer, int>(0, false, 65535, false), results);
 
             // Both bounds are included: 1 s and 120 s pass, and the 15 s default lies inside the
             // range.
-            this.ValidateProperty(s => s.ReadWriteTimeout, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, ModbusInformationCategory,
+            this.ValidateProperty(s => s.ReadWriteTimeout, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ReadWriteTimeoutRateOutOfRange, nameof(ReadWriteTimeout),
                 new RangeValidator<TcpModbusServer, TimeSpan>(_minimumReadWriteTimeout, true, _maximumReadWriteTimeout, true), results);
         }
 
@@ -195,10 +195,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             var readWriteTimeout = new ObjectDefinition<TcpModbusServer, TimeSpan>(nameof(ReadWriteTimeout), tcpModbusServer => tcpModbusServer.ReadWriteTimeout, (tcpModbusServer, timeout) => tcpModbusServer.ReadWriteTimeout = timeout, true);
 
             // Stored files hold these three properties in addition to those of
-            // ModbusServer.PersistanceDefinition, and the definition creates instances through the
+            // ModbusDevice.PersistanceDefinition, and the definition creates instances through the
             // Guid constructor so the defaults are applied first.
             PersistanceDefinition = new PersistedElementDefinition<TcpModbusServer>(definitionName, new IPropertyDefinition<TcpModbusServer>[] { hostName, port, readWriteTimeout }, id => new TcpModbusServer(id),
-                                                                                    ModbusServer.PersistanceDefinition, null);
+                                                                                    ModbusDevice.PersistanceDefinition, null);
         }
 
         #endregion
