@@ -1,5 +1,4 @@
 using System.Security.Principal;
-using Lantaria.DataManagement.Common;
 
 namespace Lantaria.DataManagement.CommandLine
 {
