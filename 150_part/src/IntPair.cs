@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
-using Lantaria.DataRepository;
 
 /// <summary>
 /// Mutable value type, so copies do not share field changes.
