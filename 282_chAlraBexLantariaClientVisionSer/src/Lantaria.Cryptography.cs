@@ -189,7 +189,7 @@ internal class LantariaCrypto
                 clearStream.Position = 0;
                 Stream compressedStream = clearStream;
                 clearStream = new MemoryStream();
-                LantariaCompression.Decompress(compressedStream, clearStream);
+                HiddenResourceStream.Unpack(compressedStream, clearStream);
             }
             else
             {
@@ -201,7 +201,7 @@ internal class LantariaCrypto
             if (flag == 1)
             {
                 // Decompress data
-                LantariaCompression.Decompress(dataStream, clearStream);
+                HiddenResourceStream.Unpack(dataStream, clearStream);
             } // Neither compressed nor encrypted
             else
             {
