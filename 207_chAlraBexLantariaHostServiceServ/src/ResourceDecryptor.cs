@@ -71,7 +71,7 @@ internal class ResourceDecryptor
       {
         output.Position = 0;
         var decompressed = new MemoryStream();
-        StreamCompression.Decompress(output, decompressed);
+        HiddenResourceStream.Unpack(output, decompressed);
         output = decompressed;
       }
     }
@@ -80,7 +80,7 @@ internal class ResourceDecryptor
       // An unencrypted payload is decompressed only when the flags equal exactly 1.
       if (flags == 1)
       {
-        StreamCompression.Decompress(reader.BaseStream, output);
+        HiddenResourceStream.Unpack(reader.BaseStream, output);
       }
       else
       {
