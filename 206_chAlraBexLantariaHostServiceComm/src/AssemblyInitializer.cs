@@ -1,8 +1,5 @@
 using System.Threading;
-using ch.AlraBex.Lantaria.Applications;
-using ch.AlraBex.Lantaria.Applications.Configuration;
 using ch.AlraBex.Lantaria.Communication.Client;
-using ch.AlraBex.Lantaria.Communication.Configuration;
 using ch.AlraBex.Lantaria.HostService.Communication.Client.ServiceProxies;
 using ch.AlraBex.Lantaria.HostService.Services.Licensing;
 using ch.AlraBex.Lantaria.HostService.Services.Main;
@@ -10,7 +7,6 @@ using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
 using ch.AlraBex.Lantaria.Initialization;
-using Lantaria.HostService.Communication.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.HostService.Communication.Client
 {
