@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 {
     using Hydro = ch.AlraBex.Lantaria.Localization.Packages.Hydro.Hydro;
 
-    public class HydroLayer : ConfigurationNode, IHydroLayer, IConfigurationNodeChild
+    public partial class HydroLayer : ConfigurationNode, IHydroLayer, IConfigurationNodeChild
     {
         // For a computation to be valid there must be a minimum amount
         // of probes in a layer.

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 namespace ch.AlraBex.Lantaria.Configuration.Hydro;
 
 /// <remarks><inheritdoc cref="LantariaMath" path="/remarks"/></remarks>
-public static class HydroMath
+public static partial class HydroMath
 {
     private static readonly Logger _logger
         = LoggerProvider.GetLogger(nameof(HydroMath));

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Configuration.Hydro;
 
-internal static class MathF
+public static class MathF
 {
 	public const float PI = 3.14159265f;
 }

@@ -20,6 +20,15 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
         LessThan4InputValues = 0x0200,
         ChannelDisabled = 0x0400,
         WaveformDiscarded = 0x0800,
+        GapTooSmall = 0x1000,
+        SensorNotPlugged = 0x2000,
+        SensorOutOfRange = 0x4000,
+        SignalOutOfRange = 0x8000,
+        NotMeasuredOrCalculated = 0x10000,
+        Warning = 0x20000,
+        Major = 0x40000,
+        Excessive = 0x80000,
+        PreProcessingDependencyViolated = 0x100000,
 
         /// <summary>
         /// Kept in a high bit, far from the low detection flags.

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
             _nominalAirGap = _layer.ProcessingBlock.NominalAirgap.ConvertToReference().Value;
             _activeProbesRotorDataEntities = _layer.Probes
                 .Where(p => p.IsActive)
-                .SelectMany(p => p.HydroDataEntities.OfType<HydroRotorDataEntity>().Where(e => e.IsActive))
+                .SelectMany(p => p.Object.HydroDataEntities.OfType<HydroRotorDataEntity>().Where(e => e.IsActive))
                 .ToArray();
             // Any inactive probe marks every output of this layer with ChannelDisabled.
             _channelsDisabled = _layer.Probes.Any(p => !p.IsActive);
@@ -89,20 +89,20 @@ namespace ch.AlraBex.Lantaria.Hydro {
             _rotorSignatureDataEntity = providedEntities.OfType<HydroRotorDataEntity>().Single();
 
             var vectorProvidedEntities = providedEntities.OfType<HydroVectorDataEntity>();
-            _rotorEccentricityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorEccentricity));
-            _rotorEllipticityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorEllipticity));
-            _statorEccentricityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorEccentricity));
-            _statorEllipticityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorEllipticity));
+            _rotorEccentricityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorEccentricityMeasurementId));
+            _rotorEllipticityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorEllipticityMeasurementId));
+            _statorEccentricityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorEccentricityMeasurementId));
+            _statorEllipticityDataEntity = vectorProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorEllipticityMeasurementId));
 
             var scalarProvidedEntities = providedEntities.OfType<HydroScalarDataEntity>();
-            _rotorRoundnessDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorRoundness));
-            _statorRoundnessDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorRoundness));
-            _averageGapDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerAverageGap));
+            _rotorRoundnessDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerRotorRoundnessMeasurementId));
+            _statorRoundnessDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerStatorRoundnessMeasurementId));
+            _averageGapDataEntity = scalarProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerAverageGapMeasurementId));
             _statorShape = providedEntities.OfType<HydroWaveformDataEntity>().Single();
 
             var poleProvidedEntities = providedEntities.OfType<HydroPoleDataEntity>();
-            _minGapDataEntity = poleProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerMinimumGap));
-            _maxGapDataEntity = poleProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerMaximumGap));
+            _minGapDataEntity = poleProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerMinimumGapMeasurementId));
+            _maxGapDataEntity = poleProvidedEntities.Single(e => e.MeasurementIdentifier.Equals(HydroGlobalProvider.DataEntityLayerMaximumGapMeasurementId));
             // The evaluators are sorted by pole number so that index poleValue - 1 picks the
             // evaluator for that pole. This holds only if pole numbers run 1..N without gaps.
             _poleGapGroupPoleDataEntityAlarmEvaluators = providedEntities
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
             // nothing for this slot set NoData.
             if (allRotorDataItems.Count() < _activeProbesRotorDataEntities.Length)
             {
-                accumulatedFlags |= DataFlags.NoData;
+                accumulatedFlags |= DataFlags.MissingInputData;
             }
 
             if (_channelsDisabled)
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
                 var angleStep = (float)(Math.PI * 2) / poles.Length;
 
                 var rotorSignatureConfiguration = (HydroProcessingBlock)_rotorSignatureDataEntity.ProcessingBlock;
-                if (rotorSignatureConfiguration.NumerotationDirection == RotationDirection.CW)
+                if (rotorSignatureConfiguration.NumerotationDirection == RotationDirection.Clockwise)
                 {
                     angleStep = -angleStep;
                 }
@@ -536,7 +536,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
                     // rotor items were created, so only the stator items carry it.
                     if (syncedGroundedProbes < 4)
                     {
-                        accumulatedFlags |= DataFlags.NotEnoughValues;
+                        accumulatedFlags |= DataFlags.LessThan4InputValues;
                     }
 
                     // compute

@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
         /// same flag.
         /// </summary>
         protected override DataCreationFlag ConsumedDataType { get; }
-            = LantariaDataItem.DATA_TYPE_FLAG;
+            = DataCreationFlag.StandardRateData;
 
         #endregion // Members
 
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
                         // Layer processors only receive the rotor items of this timestamp. Other
                         // probe output goes on unchanged.
                         var inputDataForLayer = new ConsumedData(probeOutputDataGroupByDate.Key, Identifier,
-                            LantariaDataItem.DATA_TYPE_FLAG);
+                            DataCreationFlag.StandardRateData);
                         inputDataForLayer.AddItems(rotorDataItems);
 
                         // Layer results do not come back through this loop. They are raised
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
 
                     // Every timestamp group is provided, including groups without rotor items.
                     var dataToProvide = new ConsumedData(probeOutputDataGroupByDate.Key, Identifier,
-                        LantariaDataItem.DATA_TYPE_FLAG);
+                        DataCreationFlag.StandardRateData);
                     dataToProvide.AddItems(probeOutputDataGroupByDate);
 
                     this.ProvideData(dataToProvide);
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
                 // Empty layer results are dropped instead of being provided as empty sets.
                 if (args.Data2.Any())
                 {
-                    var dataToProvide = new ConsumedData(args.Data, Identifier, LantariaDataItem.DATA_TYPE_FLAG);
+                    var dataToProvide = new ConsumedData(args.Data, Identifier, DataCreationFlag.StandardRateData);
                     dataToProvide.AddItems(args.Data2);
 
                     ProvideData(dataToProvide);

@@ -269,12 +269,12 @@ namespace ch.AlraBex.Lantaria.PostProcessing.Hydro
             // out does not raise InValid here.
             if (probeRotorSignatureDataItemsEnumerable.Count() < _activeProbesRotorDataEntities.Length)
             {
-                flags |= DataFlags.InValid;
+                flags |= DataFlags.MissingInputData;
             }
 
             if (_channelsDisabled)
             {
-                flags |= DataFlags.ChannelsDisabled;
+                flags |= DataFlags.ChannelDisabled;
             }
 
             // This is a deferred query. Every later Count() and foreach runs the alarm filter
@@ -394,7 +394,7 @@ namespace ch.AlraBex.Lantaria.PostProcessing.Hydro
                 // The angular pitch is based on the poles actually seen. For example, 36 poles
                 // give 2π/36 ≈ 0.1745 rad per pole. The sign is flipped for reverse numbering.
                 float signaturePoleRadAngleConfiguration = 2 * MathF.PI / poleNumbers.Length;
-                if (_hydroProcessingBlock.NumerotationDirection == RotationDirection.ReverseRotating)
+                if (_hydroProcessingBlock.NumerotationDirection == RotationDirection.Clockwise)
                 {
                     signaturePoleRadAngleConfiguration = -signaturePoleRadAngleConfiguration;
                 }
@@ -589,7 +589,7 @@ namespace ch.AlraBex.Lantaria.PostProcessing.Hydro
                     // computed and emitted.
                     if (index < 4)
                     {
-                        flags |= DataFlags.Invalid;
+                        flags |= DataFlags.LessThan4InputValues;
                     }
 
                     // Only the average, roundness and the two vectors are used from the stator

@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.EntityProcessors
 				HydroMath.ExtractRotorSignatureComputedData(
 					gaps, poleNumbers, angles,
 					revolutionCount, startCount,
-					item.Configuration.ProcessingBlock.PoleCount,
+					((HydroProcessingBlockBase)item.Configuration.ProcessingBlock).PoleCount,
 					out var gapMin,
 					out var gapMinAngle,
 					out var gapMinPoleNumber,

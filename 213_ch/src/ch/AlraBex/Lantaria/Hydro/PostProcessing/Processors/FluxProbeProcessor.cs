@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors
         /// <summary>
         /// Rectangular window, meaning no tapering before spectral analysis.
         /// </summary>
-        private static readonly TSignalWindowType _windowType = TSignalWindowType.swtRectangular;
+        private static readonly TSignalWindowType _windowType = TSignalWindowType.wtRectangular;
 
         /// <summary>
         /// Empty until SetDataProviderControllers is called. ProcessDataItems looks up every active
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors
             _signalProcessing = new SignalProcessing.SignalProcessing(_windowType);
 
             // Pole count from the flux shape's processing block, used for the THD fundamental.
-            _poleCount = _fluxShapeDataEntity.ProcessingBlock.PoleCount;
+            _poleCount = ((HydroProcessingBlockBase)_fluxShapeDataEntity.ProcessingBlock).PoleCount;
         }
 
         public void SetDataProviderControllers(IEnumerable<IDataProviderDataEntityController> dataProviderControllers)
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors
                     }
 
 
-                    var poleCount = item2.Configuration.ProcessingBlock.PoleCount;
+                    var poleCount = ((HydroProcessingBlockBase)item2.Configuration.ProcessingBlock).PoleCount;
 
                     HydroMath.ExtractRotorSignatureComputedData(
                         voltages, poleNumbers, angles, 
