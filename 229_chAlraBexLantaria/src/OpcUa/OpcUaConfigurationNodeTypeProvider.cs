@@ -28,6 +28,10 @@ namespace ch.AlraBex.Lantaria.OpcUa
 
         public static readonly ConfigurationNodeType OpcUaBooleanStateEntity;
 
+        public static readonly ConfigurationNodeType OpcUaAlarmHighHighBooleanStateEntity;
+
+        public static readonly ConfigurationNodeType OpcUaAlarmLowLowBooleanStateEntity;
+
         public static readonly ConfigurationNodeType OpcUaServer;
 
         /// <summary>
@@ -68,6 +72,12 @@ namespace ch.AlraBex.Lantaria.OpcUa
                 "{cd759eb0-aa09-47c0-8fc9-aa3074535a06}",
                 Localization.OpcUaBooleanStateEntity,
                 OpcUaStateEntity, ConfigurationNodeTypeProvider.BooleanStateEntity);
+            OpcUaAlarmHighHighBooleanStateEntity = new ConfigurationNodeType(
+                "{b1db6edb-2d7e-4da2-ac45-e673889f1f8e}",
+                OpcUaBooleanStateEntity);
+            OpcUaAlarmLowLowBooleanStateEntity = new ConfigurationNodeType(
+                "{c7ef5c69-bd72-40b3-839b-97f286f0477a}",
+                OpcUaBooleanStateEntity);
             OpcUaServer = new ConfigurationNodeType(
                 "{fb7eded4-6262-4ed3-82f1-48c0fb5ed3bb}", null,
                 Localization.OpcUaServer_Name,

@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
 
                 // Gives an entity that still carries the default name pattern a unique indexed
                 // name.
-                newEntity.Name = NamingHelper.GetNewName(OpcUaResources.OpcUaProcessingBlock_EntityDefaultNamePattern, existingEntities.Select(e => e.Name).ToArray(), "", allowIndexedNames: true);
+                newEntity.Name = NamingHelper.GetNewName(OpcUaResources.OpcUaProcessingBlock_EntityDefaultNamePattern, existingEntities.Select(e => e.Name).ToArray(), "", useNumberOnFirstElement: true);
             }
 
             // Add new entity.
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
                         existingNames = existingNames.Union(existingProcessingBlocks.Select(pb => pb.Name));
                     }
 
-                    newProcessingBlock.Name = NamingHelper.GetNewName(OpcUaResources.OpcUaProcessingBlock_EntityDefaultNamePattern, existingNames, "", allowIndexedNames: true);
+                    newProcessingBlock.Name = NamingHelper.GetNewName(OpcUaResources.OpcUaProcessingBlock_EntityDefaultNamePattern, existingNames, "", useNumberOnFirstElement: true);
                 }
 
                 // Presence flags record which columns were actually filled, so that Update

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Csv;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGroup
 {
-  public class OpcUaStatesGroupCsvDefinition : CsvDefinition
+  public partial class OpcUaStatesGroupCsvDefinition : CsvDefinition
   {
     /// <summary>
     /// Upper limit for both group names and entity names in imported files.
