@@ -41,9 +41,12 @@ namespace ch.AlraBex.Lantaria.Modbus {
             ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(NetworkModbusConnection.PersistanceDefinition);
             ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(NetworkModbusConnectionInfo.PersistanceDefinition);
             ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(SerialModbusConnection.PersistanceDefinition);
+            ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(SerialModbusServer.PersistanceDefinition);
+            ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(TcpModbusServer.PersistanceDefinition);
             // The device mode enum is stored under its own table name rather than as a plain
             // element definition.
             ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<ModbusDeviceMode>(nameof(ModbusDeviceMode));
+            ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<SerialModbusEncoding>("SerialModbusEncoding");
         }
     }
 }

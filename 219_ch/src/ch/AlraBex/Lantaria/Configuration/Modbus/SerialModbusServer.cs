@@ -255,5 +255,23 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             return GetEntities<TEntity>();
         }
         #endregion
+
+        static SerialModbusServer()
+        {
+            const string definitionName = "ModbusSerialDevice";
+
+            var properties = new IPropertyDefinition<SerialModbusServer>[]
+            {
+                new ObjectDefinition<SerialModbusServer, string>(nameof(PortName), s => s.PortName, (s, v) => s.PortName = v, true),
+                new ObjectDefinition<SerialModbusServer, int>(nameof(BaudRate), s => s.BaudRate, (s, v) => s.BaudRate = v, true),
+                new ObjectDefinition<SerialModbusServer, int>(nameof(DataBits), s => s.DataBits, (s, v) => s.DataBits = v, true),
+                new ObjectDefinition<SerialModbusServer, Parity>(nameof(Parity), s => s.Parity, (s, v) => s.Parity = v, true),
+                new ObjectDefinition<SerialModbusServer, StopBits>(nameof(StopBits), s => s.StopBits, (s, v) => s.StopBits = v, true),
+                new ObjectDefinition<SerialModbusServer, Handshake>(nameof(HandShake), s => s.HandShake, (s, v) => s.HandShake = v, true),
+                new ObjectDefinition<SerialModbusServer, SerialModbusEncoding>(nameof(Encoding), s => s.Encoding, (s, v) => s.Encoding = v, true)
+            };
+
+            PersistanceDefinition = new PersistedElementDefinition<SerialModbusServer>(definitionName, properties, id => new SerialModbusServer(id), ModbusDevice.PersistanceDefinition, null);
+        }
     }
 }
