@@ -18,7 +18,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Modbus
 {
-    public class ModbusDataEntity : DataEntity, IScalarDataEntity, IStaticDataEntity, IAlarmsOwner, IAlarmStateEntityOwner
+    public partial class ModbusDataEntity : DataEntity, IScalarDataEntity, IStaticDataEntity, IAlarmsOwner, IAlarmStateEntityOwner
     {
         private PhysicalQuantity _physicalQuantity;
         private PhysicalValue _maxFullDisplayValue;

@@ -2,12 +2,10 @@ using System;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
-using ch.AlraBex.Lantaria.Common.Configuration.Oids;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
 using Modbus.Data;
 using Modbus.Message;
 using Lantaria.Modbus;
-using LantariaCommon;
 
 namespace Lantaria.Modbus.Driver;
 
@@ -29,7 +27,7 @@ internal static class Helper
 
         switch (modbusDataEntity.SourceType)
         {
-            case ModbusType.Boolean:
+            case ModbusType.Bit:
                 // Any nonzero register counts as true, so 1 and 0xFFFF both give 1.
                 if (rawData[0] != 0)
                 {
@@ -44,7 +42,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedByte:
+            case ModbusType.Byte:
                 // Only the low byte of the first register is used. The high byte is dropped.
                 convertedValue = rawData[0] & 0x00FF;
 
@@ -55,7 +53,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedByte:
+            case ModbusType.SByte:
                 // Masks the low byte the same way as the unsigned case before range mapping
                 // against the sbyte bounds.
                 convertedValue = rawData[0] & 0x00FF;
@@ -67,7 +65,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedShort:
+            case ModbusType.Int16:
                 convertedValue = BinaryConverter.DecodeFromUshort<short>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -77,7 +75,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedShort:
+            case ModbusType.UInt16:
                 convertedValue = BinaryConverter.DecodeFromUshort<ushort>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -87,7 +85,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedInt:
+            case ModbusType.Int32:
                 convertedValue = BinaryConverter.DecodeFromUshort<int>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -96,7 +94,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedInt:
+            case ModbusType.UInt32:
                 convertedValue = BinaryConverter.DecodeFromUshort<uint>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -105,7 +103,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedLong:
+            case ModbusType.Int64:
                 convertedValue = BinaryConverter.DecodeFromUshort<long>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -114,7 +112,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedLong:
+            case ModbusType.UInt64:
                 convertedValue = BinaryConverter.DecodeFromUshort<ulong>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -123,7 +121,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SinglePrecision:
+            case ModbusType.Single:
                 convertedValue = BinaryConverter.DecodeFromUshort<float>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -132,7 +130,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.DoublePrecision:
+            case ModbusType.Double:
                 // The double is narrowed to float, so precision beyond float is lost before
                 // scaling.
                 convertedValue = Convert.ToSingle(BinaryConverter.DecodeFromUshort<double>(rawData, byteSwap, pairsSwap));
@@ -146,7 +144,7 @@ internal static class Helper
             // The register is changed in place, so the caller's array holds the adjusted word
             // afterwards. Bit 15 is copied into bit 14 before decoding. Example: 0x8001 becomes
             // 0xC001, and 0x4001 becomes 0x0001.
-            case ModbusType.SignedShortBriletroInverted:
+            case ModbusType.Int16ForCpumMpc4:
                 if ((rawData[0] & 0x8000) != 0)
                 {
                     rawData[0] |= 0x4000;
@@ -205,7 +203,7 @@ internal static class Helper
 
         switch (modbusDataEntity.SourceType)
         {
-            case ModbusType.Boolean:
+            case ModbusType.Bit:
                 if (rawData[0])
                 {
                     convertedValue = 1;
@@ -218,7 +216,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedByte:
+            case ModbusType.Byte:
                 convertedValue = BinaryConverter.DecodeFromBits<byte>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -228,7 +226,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedByte:
+            case ModbusType.SByte:
                 convertedValue = BinaryConverter.DecodeFromBits<sbyte>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -238,7 +236,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedShort:
+            case ModbusType.Int16:
                 convertedValue = BinaryConverter.DecodeFromBits<short>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -248,7 +246,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedShort:
+            case ModbusType.UInt16:
                 convertedValue = BinaryConverter.DecodeFromBits<ushort>(rawData, byteSwap, pairsSwap);
 
                 if (modbusDataEntity.RangeEnabled)
@@ -258,7 +256,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedInt:
+            case ModbusType.Int32:
                 convertedValue = BinaryConverter.DecodeFromBits<int>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -267,7 +265,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedInt:
+            case ModbusType.UInt32:
                 convertedValue = BinaryConverter.DecodeFromBits<uint>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -276,7 +274,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SignedLong:
+            case ModbusType.Int64:
                 convertedValue = BinaryConverter.DecodeFromBits<long>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -285,7 +283,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.UnsignedLong:
+            case ModbusType.UInt64:
                 convertedValue = BinaryConverter.DecodeFromBits<ulong>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -294,7 +292,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.SinglePrecision:
+            case ModbusType.Single:
                 convertedValue = BinaryConverter.DecodeFromBits<float>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -303,7 +301,7 @@ internal static class Helper
 
                 break;
 
-            case ModbusType.DoublePrecision:
+            case ModbusType.Double:
                 convertedValue = Convert.ToSingle(BinaryConverter.DecodeFromBits<double>(rawData, byteSwap, pairsSwap));
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -314,7 +312,7 @@ internal static class Helper
 
             // The bit array is changed in place. Bit 15 is copied over bit 14, as the register
             // overload does. This needs at least 16 entries in rawData.
-            case ModbusType.SignedShortBriletroInverted:
+            case ModbusType.Int16ForCpumMpc4:
                 rawData[14] = rawData[15];
                 convertedValue = BinaryConverter.DecodeFromBits<short>(rawData, byteSwap, pairsSwap);
                 if (modbusDataEntity.RangeEnabled)
@@ -358,9 +356,9 @@ internal static class Helper
                 return ModbusDataType.HoldingRegister;
             case ModbusMemorySpace.InputRegisters:
                 return ModbusDataType.InputRegister;
-            case ModbusMemorySpace.Coils:
+            case ModbusMemorySpace.CoilDiscretes:
                 return ModbusDataType.Coil;
-            case ModbusMemorySpace.DiscreteInputs:
+            case ModbusMemorySpace.InputDiscretes:
                 return ModbusDataType.Input;
             default:
                 throw new ArgumentOutOfRangeException(nameof(memorySpace), memorySpace, null);

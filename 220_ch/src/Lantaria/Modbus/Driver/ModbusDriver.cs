@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using ch.AlraBex.Lantaria.Threading;
 using Modbus.Device;
+using ch.AlraBex.Lantaria.Modbus.Driver;
 
 namespace Lantaria.Modbus.Driver;
 internal abstract class ModbusDriver : DeviceDriver
@@ -28,8 +29,8 @@ internal abstract class ModbusDriver : DeviceDriver
 
     private readonly object _sync = new();
     private readonly AutoResetEvent _stopServerAutoResetEvent = new(false);
-    private readonly Dictionary<ModbusProcessingBlock, IEnumerable<ModbusProcessingBlockGroupUpdater>> _processingBlocksGroups = [];
-    private readonly Dictionary<ModbusStatesGroup, IEnumerable<ModbusStatesGroupGroupUpdater>> _statesGroupGroups = [];
+    private readonly Dictionary<ModbusProcessingBlock, IEnumerable<ModbusGroupUpdater>> _processingBlocksGroups = [];
+    private readonly Dictionary<ModbusStatesGroup, IEnumerable<ModbusDeviceDatasUpdater>> _statesGroupGroups = [];
 
     private readonly TimeSpan _reconnectionWaitTime = TimeSpan.FromSeconds(5);
     private readonly TimeSpan _acceptableDelay = TimeSpan.FromMilliseconds(50);
@@ -420,7 +421,7 @@ internal abstract class ModbusDriver : DeviceDriver
         return pollingRate;
     }
 
-    private IEnumerable<ILantariaDataItem> UpdateProcessingBlockGroup(IEnumerable<ModbusProcessingBlockGroupUpdater> processingBlockGroupsUpdaters)
+    private IEnumerable<ILantariaDataItem> UpdateProcessingBlockGroup(IEnumerable<ModbusGroupUpdater> processingBlockGroupsUpdaters)
     {
         List<ILantariaDataItem> updatedEntities = [];
 
@@ -467,7 +468,7 @@ internal abstract class ModbusDriver : DeviceDriver
         return updatedEntities;
     }
 
-    private IEnumerable<StateItemNotification> UpdateStatesGroupGroup(IEnumerable<ModbusStatesGroupGroupUpdater> groupsUpdaters)
+    private IEnumerable<StateItemNotification> UpdateStatesGroupGroup(IEnumerable<ModbusDeviceDatasUpdater> groupsUpdaters)
     {
         List<StateItemNotification> statesItemNotifications = [];
 
@@ -514,7 +515,7 @@ internal abstract class ModbusDriver : DeviceDriver
     /// Builds one updater per memory space. Entities are sorted by address so that each one joins
     /// the first existing group whose range covers it.
     /// </summary>
-    private IEnumerable<ModbusProcessingBlockGroupUpdater> CreateProcessingBlockGroups(
+    private IEnumerable<ModbusGroupUpdater> CreateProcessingBlockGroups(
         ModbusDevice modbusDevice,
         ModbusProcessingBlock processingBlock)
     {
@@ -522,11 +523,11 @@ internal abstract class ModbusDriver : DeviceDriver
             .Where(e => e.IsActive)
             .GroupBy(e => e.MemorySpace);
 
-        var blockGroupsPerMemorySpace = new Dictionary<ModbusMemorySpace, List<ModbusProcessingBlockGroup>>();
+        var blockGroupsPerMemorySpace = new Dictionary<ModbusMemorySpace, List<ModbusRegisterGroup>>();
 
         foreach (var entitiesGroup in entitiesPerMemorySpace)
         {
-            blockGroupsPerMemorySpace.Add(entitiesGroup.Key, new List<ModbusProcessingBlockGroup>());
+            blockGroupsPerMemorySpace.Add(entitiesGroup.Key, new List<ModbusRegisterGroup>());
 
             foreach (var modbusDataEntity in entitiesGroup.OrderBy(e => e.Address))
             {
@@ -546,7 +547,7 @@ internal abstract class ModbusDriver : DeviceDriver
                 // its own request.
                 if (defaultAssociatedBlockGroup == null || !processingBlock.RequestDataInBlock)
                 {
-                    blockGroupsPerMemorySpace[entitiesGroup.Key].Add(new ModbusProcessingBlockGroup(modbusDataEntity, entityController));
+                    blockGroupsPerMemorySpace[entitiesGroup.Key].Add(new ModbusRegisterGroup(modbusDataEntity, entityController));
                 }
                 else
                 {
@@ -556,7 +557,7 @@ internal abstract class ModbusDriver : DeviceDriver
         }
 
         return blockGroupsPerMemorySpace
-            .Select(blockGroup => new ModbusProcessingBlockGroupUpdater(modbusDevice, blockGroup.Value))
+            .Select(blockGroup => new ModbusGroupUpdater(modbusDevice, blockGroup.Value))
             .ToArray();
     }
 
@@ -564,7 +565,7 @@ internal abstract class ModbusDriver : DeviceDriver
     /// Only active ModbusStateEntity entries are grouped. Other state entity types are ignored
     /// here.
     /// </summary>
-    private IEnumerable<ModbusStatesGroupGroupUpdater> CreateStatesGroupGroups(
+    private IEnumerable<ModbusDeviceDatasUpdater> CreateStatesGroupGroups(
         ModbusDevice modbusDevice,
         ModbusStatesGroup statesGroup)
     {
@@ -572,11 +573,11 @@ internal abstract class ModbusDriver : DeviceDriver
             .OfType<ModbusStateEntity>().Where(e => e.IsActive)
             .GroupBy(e => e.MemorySpace);
 
-        var blockGroupsPerMemorySpace = new Dictionary<ModbusMemorySpace, List<ModbusStatesGroupGroup>>();
+        var blockGroupsPerMemorySpace = new Dictionary<ModbusMemorySpace, List<ModbusStateRegisterGroup>>();
 
         foreach (var entitiesGroup in entitiesPerMemorySpace)
         {
-            blockGroupsPerMemorySpace.Add(entitiesGroup.Key, new List<ModbusStatesGroupGroup>());
+            blockGroupsPerMemorySpace.Add(entitiesGroup.Key, new List<ModbusStateRegisterGroup>());
 
             foreach (var entity in entitiesGroup.OrderBy(e => e.Address))
             {
@@ -592,7 +593,7 @@ internal abstract class ModbusDriver : DeviceDriver
 
                 if (defaultAssociatedBlockGroup == null || !statesGroup.RequestDataInBlock)
                 {
-                    blockGroupsPerMemorySpace[entitiesGroup.Key].Add(new ModbusStatesGroupGroup(entity, entityController));
+                    blockGroupsPerMemorySpace[entitiesGroup.Key].Add(new ModbusStateRegisterGroup(entity, entityController));
                 }
                 else
                 {
@@ -604,7 +605,7 @@ internal abstract class ModbusDriver : DeviceDriver
         // All state updaters share the one creator built in OnStart, which therefore has to exist
         // before this runs.
         return blockGroupsPerMemorySpace
-            .Select(blockGroup => new ModbusStatesGroupGroupUpdater(modbusDevice, blockGroup.Value, _statesItemsCreator))
+            .Select(blockGroup => new ModbusDeviceDatasUpdater(modbusDevice, blockGroup.Value, _statesItemsCreator))
             .ToArray();
     }
 

@@ -20,18 +20,18 @@ internal class StateValueGetterRegistry
 		}
 	}
 
-	private readonly List<StateValueGetter> _valueGetters = new List<StateValueGetter>();
+	private readonly List<IModbusStateValueConverter> _valueGetters = new List<IModbusStateValueConverter>();
 
 	private StateValueGetterRegistry()
 	{
-		_valueGetters.Add(new DefaultStateValueGetter());
+		_valueGetters.Add(new ModbusBooleanStateValueConverter());
 	}
 
-	public bool TryGetValueGetter(ModbusStateEntity stateEntity, out StateValueGetter valueGetter)
+	public bool TryGetValueGetter(ModbusStateEntity stateEntity, out IModbusStateValueConverter valueGetter)
 	{
 		// List order decides: the first getter whose IsSupported accepts the entry is returned,
 		// and later getters are never consulted.
-		valueGetter = _valueGetters.FirstOrDefault((StateValueGetter vg) => vg.IsSupported(stateEntity));
+		valueGetter = _valueGetters.FirstOrDefault((IModbusStateValueConverter vg) => vg.IsSupported(stateEntity));
 		// False, with a null getter, when no registered getter supports the entry.
 		return valueGetter != null;
 	}

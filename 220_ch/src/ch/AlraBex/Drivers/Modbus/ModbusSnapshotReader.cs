@@ -6,10 +6,10 @@ using Modbus.Device;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Configuration.Utils.Processing;
 using ch.AlraBex.Lantaria.Data.Modbus;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
+using ch.AlraBex.Lantaria.Modbus.Driver.Contexts.Master;
 
 namespace ch.AlraBex.Drivers.Modbus
 {
@@ -18,11 +18,11 @@ namespace ch.AlraBex.Drivers.Modbus
     /// </summary>
     internal class ModbusSnapshotReader
     {
-        private readonly ModbusServer m_modbusServer;
-        private readonly IEnumerable<ProcessingBlockGroup> m_groups;
+        private readonly ModbusDevice m_modbusServer;
+        private readonly IEnumerable<ModbusDataEntityBlock> m_groups;
         private static readonly Logger _logger = LoggerProvider.GetLogger("Modbus Snapshot Reader");
 
-        public ModbusSnapshotReader(ModbusServer modbusServer, IEnumerable<ProcessingBlockGroup> groups)
+        public ModbusSnapshotReader(ModbusDevice modbusServer, IEnumerable<ModbusDataEntityBlock> groups)
         {
             if (modbusServer == null)
             {
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
             switch (modbusDataEntity.SourceType)
             {
-                case ModbusType.Binary:
+                case ModbusType.Bit:
                     // Any non-zero register counts as 1; only zero gives 0.
                     if (rawData[0] != 0)
                     {
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Uint8:
+                case ModbusType.Byte:
                     // Only the low byte of the register is kept; the high byte is discarded by the
                     // cast.
                     value = (byte)rawData[0];
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Int8:
+                case ModbusType.SByte:
                     value = (byte)rawData[0];
                     if (modbusDataEntity.RangeEnabled)
                     {
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Uint16:
+                case ModbusType.UInt16:
 
                     value = BinaryConverter.DecodeFromUshort<UInt16>(rawData, swapBytes, swapPairsBytes);
 
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Uint32:
+                case ModbusType.UInt32:
                     value = BinaryConverter.DecodeFromUshort<uint>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
@@ -239,14 +239,14 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Uint64:
+                case ModbusType.UInt64:
                     value = BinaryConverter.DecodeFromUshort<ulong>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
                         value = (float)RangeConvert(modbusDataEntity, value, ulong.MaxValue, ulong.MinValue);
                     }
                     break;
-                case ModbusType.Real32:
+                case ModbusType.Single:
 
                     value = BinaryConverter.DecodeFromUshort<float>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Real64:
+                case ModbusType.Double:
                     // Decoded as double and then narrowed to float, so values beyond float range
                     // become infinity and precision is reduced.
                     value = Convert.ToSingle(BinaryConverter.DecodeFromUshort<double>(rawData, swapBytes, swapPairsBytes));
@@ -270,7 +270,7 @@ namespace ch.AlraBex.Drivers.Modbus
                 // The register is then decoded as a signed 16-bit value. This mutates the
                 // per-entity copy built by the caller, not the block buffer, so other entities
                 // reading the same register are unaffected.
-                case ModbusType.Bool:
+                case ModbusType.Bit:
 
                     if ((rawData[0] & 0x8000) != 0)
                     {
@@ -331,7 +331,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
             switch (modbusDataEntity.SourceType)
             {
-                case ModbusType.Binary:
+                case ModbusType.Bit:
                     // Only the first bit of the slice is used for Binary.
                     if (rawData[0])
                     {
@@ -344,7 +344,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Uint8:
+                case ModbusType.Byte:
                     value = BinaryConverter.DecodeFromBits<byte>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Int8:
+                case ModbusType.SByte:
                     value = BinaryConverter.DecodeFromBits<sbyte>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
@@ -368,7 +368,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Uint16:
+                case ModbusType.UInt16:
 
                     value = BinaryConverter.DecodeFromBits<UInt16>(rawData, swapBytes, swapPairsBytes);
 
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Uint32:
+                case ModbusType.UInt32:
                     value = BinaryConverter.DecodeFromBits<uint>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
@@ -407,14 +407,14 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Uint64:
+                case ModbusType.UInt64:
                     value = BinaryConverter.DecodeFromBits<ulong>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
                         value = (float)RangeConvert(modbusDataEntity, value, ulong.MaxValue, ulong.MinValue);
                     }
                     break;
-                case ModbusType.Real32:
+                case ModbusType.Single:
 
                     value = BinaryConverter.DecodeFromBits<float>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
@@ -424,7 +424,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
 
-                case ModbusType.Real64:
+                case ModbusType.Double:
                     // Decoded as double and then narrowed to float.
                     value = Convert.ToSingle(BinaryConverter.DecodeFromBits<double>(rawData, swapBytes, swapPairsBytes));
                     if (modbusDataEntity.RangeEnabled)
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Bool:
+                case ModbusType.Bit:
                     // Copies element 15 into element 14, mirroring the register variant. This
                     // needs at least 16 bits in rawData; a shorter entity length throws
                     // IndexOutOfRangeException, which is not caught by the reader's
@@ -490,7 +490,7 @@ namespace ch.AlraBex.Drivers.Modbus
             return (float)(point.RangeTo - ((typeMax - value) / (typeMax - typeMin)) * (point.RangeTo - point.RangeFrom));
         }
 
-        private void ReadInputRegisters(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ProcessingBlockGroup processingBlockGroup)
+        private void ReadInputRegisters(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ModbusDataEntityBlock processingBlockGroup)
         {
             ushort[] rawData;
             try
@@ -552,7 +552,7 @@ namespace ch.AlraBex.Drivers.Modbus
             }
         }
 
-        private void ReadHoldingRegisters(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ProcessingBlockGroup processingBlockGroup)
+        private void ReadHoldingRegisters(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ModbusDataEntityBlock processingBlockGroup)
         {
             ushort[] rawData;
             try
@@ -611,7 +611,7 @@ namespace ch.AlraBex.Drivers.Modbus
             }
         }
 
-        private void ReadDiscreteInputs(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ProcessingBlockGroup processingBlockGroup)
+        private void ReadDiscreteInputs(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ModbusDataEntityBlock processingBlockGroup)
         {
             bool[] rawData;
             try
@@ -666,7 +666,7 @@ namespace ch.AlraBex.Drivers.Modbus
             }
         }
 
-        private void ReadCoils(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ProcessingBlockGroup processingBlockGroup)
+        private void ReadCoils(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ModbusDataEntityBlock processingBlockGroup)
         {
             bool[] rawData;
             try

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Modbus.Common
     /// Serial driver for one configured port, framing either RTU or ASCII according to the
     /// configured encoding.
     /// </summary>
-    internal sealed class SerialModbusDriver : ModbusDriverBase
+    internal sealed class SerialModbusDriver : ch.AlraBex.Lantaria.Driver.Modbus.ModbusServer
     {
         /// <summary>
         /// One serial line carries one exchange at a time, so requests must not overlap.

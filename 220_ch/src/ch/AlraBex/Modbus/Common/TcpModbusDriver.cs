@@ -12,7 +12,7 @@ namespace ch.AlraBex.Modbus.Common
     /// Network driver that connects on creation and applies the configured timeout to both
     /// directions.
     /// </summary>
-    internal sealed class TcpModbusDriver : ModbusDriverBase
+    internal sealed class TcpModbusDriver : ch.AlraBex.Lantaria.Driver.Modbus.ModbusServer
     {
         private readonly ITcpModbusServer m_configuration;
         /// <summary>

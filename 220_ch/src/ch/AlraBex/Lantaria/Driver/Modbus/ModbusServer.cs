@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Threading;
 using Modbus.Device;
+using ch.AlraBex.Lantaria.Modbus.Driver;
 using ModbusConfiguration = ch.AlraBex.Lantaria.Configuration.Modbus;
 
 namespace ch.AlraBex.Lantaria.Driver.Modbus
@@ -27,13 +28,13 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
 
         private readonly object m_sync = new object();
 
-        private readonly ModbusConfiguration.ModbusServer m_configuration;
+        private readonly ModbusDevice m_configuration;
         private readonly IPerformanceCounter m_dataItemAcquiredPerSecond;
         private IDataProviderEntityControllersProvider m_dataProviderEntityControllersProvider;
 
-        private readonly Dictionary<ModbusConfiguration.ModbusProcessingBlock, IEnumerable<ModbusProcessingBlockGroup>>
+        private readonly Dictionary<ModbusConfiguration.ModbusProcessingBlock, IEnumerable<ModbusGroupUpdater>>
             m_processingBlocksGroups =
-                new Dictionary<ModbusConfiguration.ModbusProcessingBlock, IEnumerable<ModbusProcessingBlockGroup>>();
+                new Dictionary<ModbusConfiguration.ModbusProcessingBlock, IEnumerable<ModbusGroupUpdater>>();
 
         private readonly TimeSpan m_reconnectionWaitTime = TimeSpan.FromSeconds(5.0);
 
@@ -55,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
             if (configuration == null) throw new ArgumentNullException(nameof(configuration));
 
             ModbusPerformanceCounters.Initialize(serverInstanceName);
-            m_configuration = configuration as ModbusConfiguration.ModbusServer;
+            m_configuration = configuration as ModbusDevice;
             if (m_configuration == null)
                 throw new NotSupportedException(Name + ": Configuration must support ModbusServer, but type " +
                                                 configuration.DeviceType.Name + " given");
@@ -351,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
         }
 
         private IEnumerable<ILantariaDataItem> UpdateGroup(
-            IEnumerable<ModbusProcessingBlockGroup> processingBlockGroupsUpdaters)
+            IEnumerable<ModbusGroupUpdater> processingBlockGroupsUpdaters)
         {
             var consumedItems = new List<ILantariaDataItem>();
 
@@ -400,8 +401,8 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
         /// address go into the first group whose range contains them, so neighbouring registers can
         /// be read in one request. Otherwise every entity gets its own group.
         /// </summary>
-        private IEnumerable<ModbusProcessingBlockGroup> CreateGroups(
-            ModbusConfiguration.ModbusServer modbusServer,
+        private IEnumerable<ModbusGroupUpdater> CreateGroups(
+            ModbusDevice modbusServer,
             ModbusConfiguration.ModbusProcessingBlock processingBlock)
         {
             var functionsEntities = processingBlock.Entities
@@ -409,11 +410,11 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
                 .GroupBy(e => e.Function);
 
             var functionsEntitiesBlockGroups =
-                new Dictionary<ModbusFunction, List<ModbusUniversalProcessingBlockGroup>>();
+                new Dictionary<ModbusFunction, List<ModbusRegisterGroup>>();
 
             foreach (var functionsEntity in functionsEntities)
             {
-                functionsEntitiesBlockGroups.Add(functionsEntity.Key, new List<ModbusUniversalProcessingBlockGroup>());
+                functionsEntitiesBlockGroups.Add(functionsEntity.Key, new List<ModbusRegisterGroup>());
 
                 foreach (var modbusDataEntity in functionsEntity.OrderBy(e => e.Address))
                 {
@@ -428,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
                         if (blockGroup == null || !processingBlock.RequestDataInBlock)
                         {
                             functionsEntitiesBlockGroups[functionsEntity.Key].Add(
-                                new ModbusUniversalProcessingBlockGroup(
+                                new ModbusRegisterGroup(
                                     modbusDataEntity, dataProviderEntityController));
                         }
                         else
@@ -445,7 +446,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
             }
 
             return functionsEntitiesBlockGroups.Select(blockGroup =>
-                new ModbusProcessingBlockGroup(modbusServer, blockGroup.Value)).ToArray();
+                new ModbusGroupUpdater(modbusServer, blockGroup.Value)).ToArray();
         }
 
 

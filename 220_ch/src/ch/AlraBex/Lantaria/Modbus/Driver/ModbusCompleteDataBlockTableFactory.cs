@@ -18,10 +18,10 @@ internal class ModbusCompleteDataBlockTableFactory
     {
         // Coils and discrete inputs carry bits, so they use the boolean table. Registers carry
         // 16-bit words and use the short table.
-        _dataTableConstructorByDataType.Add(ModbusDataType.Coil, (entities, dataStore) => new ModbusCompleteDataBlockTableBooleanData(entities, dataStore.CoilDiscretes));
-        _dataTableConstructorByDataType.Add(ModbusDataType.Input, (entities, dataStore) => new ModbusCompleteDataBlockTableBooleanData(entities, dataStore.InputDiscretes));
-        _dataTableConstructorByDataType.Add(ModbusDataType.HoldingRegister, (entities, dataStore) => new ModbusCompleteDataBlockTableShortData(entities, dataStore.HoldingRegisters));
-        _dataTableConstructorByDataType.Add(ModbusDataType.InputRegister, (entities, dataStore) => new ModbusCompleteDataBlockTableShortData(entities, dataStore.InputRegisters));
+        _dataTableConstructorByDataType.Add(ModbusDataType.Coil, (entities, dataStore) => new ModbusDataEntityBoolParser(entities, dataStore.CoilDiscretes));
+        _dataTableConstructorByDataType.Add(ModbusDataType.Input, (entities, dataStore) => new ModbusDataEntityBoolParser(entities, dataStore.InputDiscretes));
+        _dataTableConstructorByDataType.Add(ModbusDataType.HoldingRegister, (entities, dataStore) => new ModbusDataEntityUshortParser(entities, dataStore.HoldingRegisters));
+        _dataTableConstructorByDataType.Add(ModbusDataType.InputRegister, (entities, dataStore) => new ModbusDataEntityUshortParser(entities, dataStore.InputRegisters));
     }
 
     /// <summary>

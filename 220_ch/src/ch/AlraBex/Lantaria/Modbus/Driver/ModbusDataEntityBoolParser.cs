@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// <summary>
     /// Builds bool values for each entity from a shared coil or input store, one bit per address.
     /// </summary>
-    internal class ModbusDataEntityBoolParser : ModbusDataEntityParser
+    internal class ModbusDataEntityBoolParser : ModbusCompleteDataBlockTable
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.Modbus.Driver.ModbusDeviceDatasUpdater");
 
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                 readBuffer[i] = data;
             }
             
-            return ModbusDataEntityConversionHelpers.GetConvertedValue(dataEntity, readBuffer, _logger);
+            return global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(dataEntity, readBuffer, _logger);
         }
     }
 }

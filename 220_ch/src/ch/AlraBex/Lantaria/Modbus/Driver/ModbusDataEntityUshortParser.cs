@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// <summary>
     /// Builds register values for each entity from a shared store, one ushort per address.
     /// </summary>
-    internal class ModbusDataEntityUshortParser : ModbusDataEntityParser
+    internal class ModbusDataEntityUshortParser : ModbusCompleteDataBlockTable
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.Modbus.Driver.ModbusDeviceDatasUpdater");
 
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                 readBuffer[i] = data;
             }
             
-            return ModbusDataEntityConversionHelpers.GetConvertedValue(dataEntity, readBuffer, _logger);
+            return global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(dataEntity, readBuffer, _logger);
         }
     }
 }

@@ -19,12 +19,12 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 		private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.Modbus.Driver.ModbusDeviceDatasUpdater");
 
 		private readonly ModbusDevice _modbusDevice;
-		private readonly IEnumerable<ModbusStatesGroup> _groups;
+		private readonly IEnumerable<ModbusStateRegisterGroup> _groups;
 		private readonly StatesItemsCreator _statesItemsCreator;
 
 		public ModbusDeviceDatasUpdater(
 			ModbusDevice modbusDevice, 
-			IEnumerable<ModbusStatesGroup> groups,
+			IEnumerable<ModbusStateRegisterGroup> groups,
 			StatesItemsCreator statesItemsCreator)
 		{
 			if (modbusDevice == null)
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					{
 						switch (processingBlockGroup.ModbusFunction)
 						{
-							case ModbusMemorySpace.Coil:
+							case ModbusMemorySpace.CoilDiscretes:
 								_logger.Trace("[{0}|{1}|{2}-{3}] Reading Coils",
 									_modbusDevice,
 									processingBlockGroup.StateEntities.Count(),
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 								ReadCoils(createdStateItems, timestamp, server, processingBlockGroup);
 								break;
 
-							case ModbusMemorySpace.Input:
+							case ModbusMemorySpace.InputDiscretes:
 								_logger.Trace("[{0}|{1}|{2}-{3}] Reading Discrete Inputs",
 									_modbusDevice,
 									processingBlockGroup.StateEntities.Count(),
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 								ReadDiscreteInputs(createdStateItems, timestamp, server, processingBlockGroup);
 								break;
 
-							case ModbusMemorySpace.HoldingRegister:
+							case ModbusMemorySpace.HoldingRegisters:
 								_logger.Trace("[{0}|{1}|{2}-{3}] Reading Holding Registers",
 									_modbusDevice,
 									processingBlockGroup.StateEntities.Count(),
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 								ReadHoldingRegisters(createdStateItems, timestamp, server, processingBlockGroup);
 								break;
 
-							case ModbusMemorySpace.InputRegister:
+							case ModbusMemorySpace.InputRegisters:
 								_logger.Trace("[{0}|{1}|{2}-{3}] Reading Input Registers",
 									_modbusDevice,
 									processingBlockGroup.StateEntities.Count(),
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 			List<StateItemNotification> createdDataItems, 
 			DateTime timestamp,
 			IModbusMaster server,
-			ModbusStatesGroup processingBlockGroup)
+			ModbusStateRegisterGroup processingBlockGroup)
 		{
 			ushort[] readData;
 			try
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					_modbusDevice,
 					processingBlockGroup.BeginAddress,
 					processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-					ModbusDataEntityConversionHelpers.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
+					global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
 
 				// Rethrown after logging so that Update skips the rest of this group; any items
 				// for it are simply missing.
@@ -156,9 +156,9 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					stateEntity.Name,
 					stateEntity.Address);
 				
-				ModbusStateEntityParser parser;
+				IModbusStateValueConverter parser;
 				// Entities with no parser give no state item, and nothing is logged.
-				if (ModbusStateEntityParserFactory.Instance.TryGetValueGetter(stateEntity, out parser))
+				if (global::Lantaria.Modbus.Driver.StateValueGetterRegistry.Instance.TryGetValueGetter(stateEntity, out parser))
 				{
 					// The offset is the entity address minus the block start, e.g. address 105 in
 					// a block starting at 100 is readData[5]. Only one register is passed, so the
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 			List<StateItemNotification> createdDataItems, 
 			DateTime timestamp,
 			IModbusMaster server,
-			ModbusStatesGroup processingBlockGroup)
+			ModbusStateRegisterGroup processingBlockGroup)
 		{
 			ushort[] readData;
 			try
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					_modbusDevice,
 					processingBlockGroup.BeginAddress,
 					processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-					ModbusDataEntityConversionHelpers.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
+					global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
 
 				throw;
 			}
@@ -209,8 +209,8 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					stateEntity.Name,
 					stateEntity.Address);
 
-				ModbusStateEntityParser parser;
-				if (ModbusStateEntityParserFactory.Instance.TryGetValueGetter(stateEntity, out parser))
+				IModbusStateValueConverter parser;
+				if (global::Lantaria.Modbus.Driver.StateValueGetterRegistry.Instance.TryGetValueGetter(stateEntity, out parser))
 				{
 					var valueStartIndex = stateEntity.Address - processingBlockGroup.BeginAddress;
 					var value = parser.GetValue(stateEntity, readData[valueStartIndex]);
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 			List<StateItemNotification> createdDataItems, 
 			DateTime timestamp,
 			IModbusMaster server,
-			ModbusStatesGroup statesGroup)
+			ModbusStateRegisterGroup statesGroup)
 		{
 			bool[] readData;
 			try
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					_modbusDevice,
 					statesGroup.BeginAddress,
 					statesGroup.BeginAddress + statesGroup.Length - 1,
-					ModbusDataEntityConversionHelpers.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
+					global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
 
 				throw;
 			}
@@ -259,8 +259,8 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					stateEntity.Name,
 					stateEntity.Address);
 
-				ModbusStateEntityParser parser;
-				if (ModbusStateEntityParserFactory.Instance.TryGetValueGetter(stateEntity, out parser))
+				IModbusStateValueConverter parser;
+				if (global::Lantaria.Modbus.Driver.StateValueGetterRegistry.Instance.TryGetValueGetter(stateEntity, out parser))
 				{
 					var valueStartIndex = stateEntity.Address - statesGroup.BeginAddress;
 					var value = parser.GetValue(stateEntity, readData[valueStartIndex]);
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 			List<StateItemNotification> createdDataItems, 
 			DateTime timestamp,
 			IModbusMaster server, 
-			ModbusStatesGroup statesGroup)
+			ModbusStateRegisterGroup statesGroup)
 		{
 			bool[] readData;
 			try
@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					_modbusDevice, 
 					statesGroup.BeginAddress,
 					statesGroup.BeginAddress + statesGroup.Length - 1, 
-					ModbusDataEntityConversionHelpers.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
+					global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(e.SlaveExceptionCode));
 
 				throw;
 			}
@@ -309,8 +309,8 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 					stateEntity.Name,
 					stateEntity.Address);
 
-				ModbusStateEntityParser parser;
-				if (ModbusStateEntityParserFactory.Instance.TryGetValueGetter(stateEntity, out parser))
+				IModbusStateValueConverter parser;
+				if (global::Lantaria.Modbus.Driver.StateValueGetterRegistry.Instance.TryGetValueGetter(stateEntity, out parser))
 				{
 					var valueStartIndex = stateEntity.Address - statesGroup.BeginAddress;
 					var value = parser.GetValue(stateEntity, readData[valueStartIndex]);

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Data.Modbus;
-using ch.AlraBex.Lantaria.Modbus.Data.Converter;
 using ch.AlraBex.Lantaria.Modbus.Driver;
 using ch.AlraBex.Lantaria.Threading;
 using Modbus.Data;
@@ -41,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// <summary>
     /// Dictionary that holds the modbus tables for each data entity.
     /// </summary>
-    private readonly Dictionary<ModbusDataType, ModbusDataTable> _modbusDataTables = new Dictionary<ModbusDataType, ModbusDataTable>();
+    private readonly Dictionary<ModbusDataType, ModbusCompleteDataBlockTable> _modbusDataTables = new Dictionary<ModbusDataType, ModbusCompleteDataBlockTable>();
 
     /// <summary>
     /// Acceptable delay of data acquisition tasks execution.
@@ -122,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
         throw new ArgumentNullException(nameof(configuration));
       }
 
-      DriverPerformanceCounters.Initialize(serverInstanceName);
+      ModbusDeviceDriverPerformanceCountersCreator.Initialize(serverInstanceName);
 
       _configuration = configuration as ModbusDevice;
 
@@ -133,10 +132,10 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
           DriverStrings.UnsupportedDevicePart1 + configuration.DeviceType.Name + DriverStrings.UnsupportedDevicePart2);
       }
 
-      _dataItemAcquiredPerSecond = DriverPerformanceCounters.CounterCreator.CreateCounterInstance(
-        DriverStrings.DataItemsAcquiredCounterName,
+      _dataItemAcquiredPerSecond = ModbusDeviceDriverPerformanceCountersCreator.CounterCreator.CreateCounterInstance(
+        ModbusDeviceDriverPerformanceCountersCreator.DATA_ITEM_ACQUIRED_PER_SECOND,
         string.Format(
-          DriverPerformanceCounters.CounterInstanceNamePattern,
+          ModbusDeviceDriverPerformanceCountersCreator.CounterInstanceNamePattern,
           configuration.Name));
     }
 
@@ -189,8 +188,8 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
         foreach (var g in groupedEntities)
         {
-          var dataType = ModbusMemorySpaceExtensions.ToModbusDataType(g.Key);
-          _modbusDataTables.Add(dataType, ModbusDataTableFactory.Instance.CreateDataTable(dataType, g, _dataStore));
+          var dataType = global::Lantaria.Modbus.Driver.Helper.ToModbusDataType(g.Key);
+          _modbusDataTables.Add(dataType, ModbusCompleteDataBlockTableFactory.Instance.CreateDataTable(dataType, g, _dataStore));
         }
 
         foreach (var p in _configuration.ProcessingBlocks.ActiveElements.Where(p => p.IsActive))
@@ -222,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     private void OnDataStoreDataWritten(object sender, DataStoreEventArgs e)
     {
       // Writes to memory spaces with no configured table are ignored.
-      if (_modbusDataTables.TryGetValue(e.ModbusDataType, out ModbusDataTable value))
+      if (_modbusDataTables.TryGetValue(e.ModbusDataType, out ModbusCompleteDataBlockTable value))
       {
         value.UpdateDataEntityValues(e.StartAddress, e.Data);
       }

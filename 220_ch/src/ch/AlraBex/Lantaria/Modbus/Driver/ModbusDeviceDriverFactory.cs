@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver {
                     {
                         if (device.Mode == ModbusDeviceMode.Slave)
                         {
-                            return new ModbusTcpDeviceSlaveDriver(device, y, z);
+                            return new NetworkModbusDriver(device, y, z);
                         }
 
                         return new ModbusRtuOverTcpDeviceDriver(device, y, z);
@@ -47,10 +47,10 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver {
                     {
                         if (device.Mode == ModbusDeviceMode.Slave)
                         {
-                            return new ModbusSerialRTUSlaveDriver(device, y, z);
+                            return new SerialModbusDriver(device, y, z);
                         }
 
-                        return new ModbusSerialRTUConfigurationDriver(device, y, z);
+                        return new ModbusSerialSlaveAccess(device, y, z);
                     }
 
                     throw new NotSupportedException("SerialModbusDevice instance expected.");

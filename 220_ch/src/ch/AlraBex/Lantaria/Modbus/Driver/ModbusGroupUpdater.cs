@@ -71,14 +71,14 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
                     switch (group.ModbusFunction)
                     {
-                        case ModbusMemorySpace.Coils:
+                        case ModbusMemorySpace.CoilDiscretes:
                             _logger.Trace(
                                 "Reading {1} Modbus entities of Modbus Device {0} from Coils. Addresses: {2}-{3}.",
                                 _modbusDevice, group.DataEntities.Count(), group.BeginAddress,
                                 group.Length);
                             ReadCoils(createdDataItems, timestamp, server, group);
                             break;
-                        case ModbusMemorySpace.DiscreteInputs:
+                        case ModbusMemorySpace.InputDiscretes:
                             _logger.Trace(
                             "Reading {1} Modbus entities of Modbus Device {0} from DiscreteInputs. Addresses: {2}-{3}.",
                                 _modbusDevice, group.DataEntities.Count(), group.BeginAddress,
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                     "Reading DataEntities of Modbus Device {0} while reading {1}. Addresses: {2}-{3}. Exception Message: {4}",
                     _modbusDevice,
                     processingBlockGroup.BeginAddress, processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-                    ModbusGroupUpdaterUtilities.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
+                    global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
                 // The exception is rethrown so Update skips the rest of this group; no items are
                 // added for it.
                 throw;
@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                 // still added.
                 try
                 {
-                    var floatValue = ModbusGroupUpdaterUtilities.GetConvertedValue(entity, registerValues, _logger);
+                    var floatValue = global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(entity, registerValues, _logger);
                     createdDataItems.Add(new ModbusDataItem(entity, timestamp, floatValue));
                 }
                 catch (InvalidOperationException ex)
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                     "Reading DataEntities of Modbus Device {0} while reading {1}. Addresses: {2}-{3}. Exception Message: {4}",
                     _modbusDevice,
                     processingBlockGroup.BeginAddress, processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-                    ModbusGroupUpdaterUtilities.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
+                    global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
                 throw;
             }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
                 try
                 {
-                    var floatValue = ModbusGroupUpdaterUtilities.GetConvertedValue(entity, registerValues, _logger);
+                    var floatValue = global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(entity, registerValues, _logger);
                     createdDataItems.Add(new ModbusDataItem(entity, timestamp, floatValue));
                 }
                 catch (InvalidOperationException ex)
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                     "Reading DataEntities of Modbus Device {0} while reading {1}. Addresses: {2}-{3}. Exception Message: {4}",
                     _modbusDevice,
                     processingBlockGroup.BeginAddress, processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-                    ModbusGroupUpdaterUtilities.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
+                    global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
                 throw;
             }
 
@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
                 try
                 {
-                    var floatValue = ModbusGroupUpdaterUtilities.GetConvertedValue(entity, registerValues, _logger);
+                    var floatValue = global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(entity, registerValues, _logger);
                     createdDataItems.Add(new ModbusDataItem(entity, timestamp, floatValue));
                 }
                 catch (InvalidOperationException ex)
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                     "Reading DataEntities of Modbus Device {0} while reading {1}. Addresses: {2}-{3}. Exception Message: {4}",
                     _modbusDevice,
                     processingBlockGroup.BeginAddress, processingBlockGroup.BeginAddress + processingBlockGroup.Length - 1,
-                    ModbusGroupUpdaterUtilities.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
+                    global::Lantaria.Modbus.Driver.Helper.GetSlaveExceptionCodeDetails(ex.SlaveExceptionCode));
                 throw;
             }
 
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
                 try
                 {
-                    var floatValue = ModbusGroupUpdaterUtilities.GetConvertedValue(entity, registerValues, _logger);
+                    var floatValue = global::Lantaria.Modbus.Driver.Helper.GetConvertedValue(entity, registerValues, _logger);
                     createdDataItems.Add(new ModbusDataItem(entity, timestamp, floatValue));
                 }
                 catch (InvalidOperationException ex)

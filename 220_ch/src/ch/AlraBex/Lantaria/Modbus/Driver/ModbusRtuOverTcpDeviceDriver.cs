@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// Master driver that polls a TCP device. It tries the last endpoint that worked first, then
     /// the other active endpoints.
     /// </summary>
-    internal sealed class ModbusRtuOverTcpDeviceDriver : ModbusDeviceDriverBase
+    internal sealed class ModbusRtuOverTcpDeviceDriver : ch.AlraBex.Lantaria.Driver.Modbus.ModbusServer
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.Modbus.Driver.ModbusSerialRTUConfigurationDeviceDriver");
 

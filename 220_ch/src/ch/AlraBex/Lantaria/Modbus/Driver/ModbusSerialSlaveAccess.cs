@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// Serial Modbus access that allows no parallel requests because one port is shared by every
     /// request.
     /// </summary>
-    internal sealed class ModbusSerialSlaveAccess : ModbusSlaveAccessStrategy
+    internal sealed class ModbusSerialSlaveAccess : ch.AlraBex.Lantaria.Driver.Modbus.ModbusServer
     {
         private static readonly Logger _logger
             = LoggerProvider.GetLogger(typeof(ModbusSerialSlaveAccess));

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver;
 /// Driver for a network Modbus device. The configured protocol decides between a TCP and a UDP
 /// slave.
 /// </summary>
-internal class NetworkModbusDriver : ModbusDriverBase
+internal class NetworkModbusDriver : ModbusDeviceDriverBase
 {
     private readonly NetworkModbusDevice _networkModbusDevice;
 

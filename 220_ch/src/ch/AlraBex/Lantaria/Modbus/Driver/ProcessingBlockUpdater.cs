@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Data.Modbus;
-using ch.AlraBex.Lantaria.Modbus.Data.Converter;
 using Modbus.Data;
 
 namespace ch.AlraBex.Lantaria.Modbus.Driver
@@ -73,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
     /// <param name="modbusDataTables">Modbus data tables as LANTARIA data holders.</param>
     public void CreateDataItems(
       List<ILantariaDataItem> createdDataItems, DateTime timestamp,
-      Dictionary<ModbusDataType, ModbusDataTable> modbusDataTables)
+      Dictionary<ModbusDataType, ModbusCompleteDataBlockTable> modbusDataTables)
     {
       // Only entities whose controller reports IsUsed produce an item, so a block with no
       // consumers adds nothing to the list.
@@ -82,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
         // Throws if no table exists for the entity's memory space; the base driver builds one
         // table for each memory space of its active entities.
         ModbusDataItem item =
-          modbusDataTables[ModbusMemorySpaceExtensions.ToModbusDataType(e.Key.MemorySpace)].CreateDataItem(e.Key, timestamp);
+          modbusDataTables[global::Lantaria.Modbus.Driver.Helper.ToModbusDataType(e.Key.MemorySpace)].CreateDataItem(e.Key, timestamp);
 
         createdDataItems.Add(item);
       }

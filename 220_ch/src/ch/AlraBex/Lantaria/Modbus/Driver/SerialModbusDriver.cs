@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver;
 /// <summary>
 /// Driver for a Modbus device on a serial line, served through SerialModbusDriverInterface.
 /// </summary>
-internal class SerialModbusDriver : ModbusDriverBase
+internal class SerialModbusDriver : ModbusDeviceDriverBase
 {
     private readonly SerialModbusDevice _serialModbusDevice;
 

@@ -23,12 +23,12 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver.Contexts.Master
         {
             if (dataEntity == null)
             {
-                throw new ArgumentNullException(FIUJCSXAFW.DFKQJHKDDU(38564));
+                throw new ArgumentNullException(global::StringTable.Get(38564));
             }
 
             if (dataEntityController == null)
             {
-                throw new ArgumentNullException(FIUJCSXAFW.DFKQJHKDDU(38617));
+                throw new ArgumentNullException(global::StringTable.Get(38617));
             }
 
             BeginAddress = dataEntity.Address;
@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver.Contexts.Master
         {
             if (dataEntity == null)
             {
-                throw new ArgumentNullException(FIUJCSXAFW.DFKQJHKDDU(38596));
+                throw new ArgumentNullException(global::StringTable.Get(38596));
             }
 
             // The extra +1 on each length makes the ranges inclusive of the end address, so a
@@ -96,28 +96,28 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver.Contexts.Master
         {
             if (dataEntity == null)
             {
-                throw new ArgumentNullException(FIUJCSXAFW.DFKQJHKDDU(38649));
+                throw new ArgumentNullException(global::StringTable.Get(38649));
             }
 
             if (dataEntityController == null)
             {
-                throw new ArgumentNullException(FIUJCSXAFW.DFKQJHKDDU(38638));
+                throw new ArgumentNullException(global::StringTable.Get(38638));
             }
             if (!IsInRange(dataEntity))
             {
-                throw new ArgumentException(FIUJCSXAFW.DFKQJHKDDU(38681), FIUJCSXAFW.DFKQJHKDDU(38649));
+                throw new ArgumentException(global::StringTable.Get(38681), global::StringTable.Get(38649));
             }
 
             if (ModbusFunction != dataEntity.Function)
             {
-                throw new ArgumentException(FIUJCSXAFW.DFKQJHKDDU(38692), FIUJCSXAFW.DFKQJHKDDU(38649));
+                throw new ArgumentException(global::StringTable.Get(38692), global::StringTable.Get(38649));
             }
 
             // Processing settings must be the very same instance; an equal but separate object is
             // rejected.
             if (!ReferenceEquals(ProcessingBlock, dataEntity.ProcessingBlock))
             {
-                throw new ArgumentException(FIUJCSXAFW.DFKQJHKDDU(38792), FIUJCSXAFW.DFKQJHKDDU(38649));
+                throw new ArgumentException(global::StringTable.Get(38792), global::StringTable.Get(38649));
             }
 
             // Both collections are updated before the bounds grow; a duplicate Identifier throws
