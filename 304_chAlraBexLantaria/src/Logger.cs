@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace ch.AlraBex.Lantaria
 {
-	public class Logger
+	public partial class Logger
 	{
 		public const string ReaderChainCategory = "ReaderChain";
 

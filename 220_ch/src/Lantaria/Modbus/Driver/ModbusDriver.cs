@@ -71,12 +71,12 @@ internal abstract class ModbusDriver : DeviceDriver
         // unsupported device type.
         _ = configuration ?? throw new ArgumentNullException("configuration");
 
-        ModbusDriverServices.Initialize(serverInstanceName);
+        ModbusDeviceDriverPerformanceCountersCreator.Initialize(serverInstanceName);
 
         _configuration = configuration as ModbusDevice;
         _ = _configuration ?? throw new NotSupportedException(Name + " only supports ModbusDevice devices (trying to configure device '" + configuration.DeviceType.Name + "').");
 
-        _dataItemAcquiredPerSecond = ModbusDriverServices.CounterCreator.CreateCounterInstance("Data items acquired / second", String.Format(ModbusDriverServices.CounterInstanceNamePattern, configuration.Name));
+        _dataItemAcquiredPerSecond = ModbusDeviceDriverPerformanceCountersCreator.CounterCreator.CreateCounterInstance("Data items acquired / second", String.Format(ModbusDeviceDriverPerformanceCountersCreator.CounterInstanceNamePattern, configuration.Name));
     }
     #endregion
 
@@ -285,7 +285,7 @@ internal abstract class ModbusDriver : DeviceDriver
 
                         // Data items and state notifications of one iteration are sent together,
                         // stamped with the trigger time and not the completion time.
-                        var consumedData = new ConsumedData(_triggerTime, Identifier, DataCreationFlag.Acquisition);
+                        var consumedData = new ConsumedData(_triggerTime, Identifier, DataCreationFlag.StandardRateData);
                         consumedData.AddItems(acquiredDataItemsPerIteration);
                         consumedData.AddItems(acquiredStatesItemsPerInteration);
 

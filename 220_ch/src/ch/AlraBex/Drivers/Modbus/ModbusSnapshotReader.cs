@@ -270,7 +270,7 @@ namespace ch.AlraBex.Drivers.Modbus
                 // The register is then decoded as a signed 16-bit value. This mutates the
                 // per-entity copy built by the caller, not the block buffer, so other entities
                 // reading the same register are unaffected.
-                case ModbusType.Bit:
+                case ModbusType.Int16ForCpumMpc4:
 
                     if ((rawData[0] & 0x8000) != 0)
                     {
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     }
 
                     break;
-                case ModbusType.Bit:
+                case ModbusType.Int16ForCpumMpc4:
                     // Copies element 15 into element 14, mirroring the register variant. This
                     // needs at least 16 bits in rawData; a shorter entity length throws
                     // IndexOutOfRangeException, which is not caught by the reader's
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Drivers.Modbus
                 // A SlaveException is logged with readable details and rethrown, so Update skips
                 // this group. Other exceptions from the master, such as I/O errors, are not caught
                 // here and propagate.
-                rawData = server.ReadInputRegisters(processingBlockGroup.ProcessingBlock.Server.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
+                rawData = server.ReadInputRegisters(processingBlockGroup.ProcessingBlock.Device.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
             }
             catch (SlaveException slaveException)
             {
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Drivers.Modbus
             try
             {
                 // A SlaveException is logged and rethrown so the caller skips only this group.
-                rawData = server.ReadHoldingRegisters(processingBlockGroup.ProcessingBlock.Server.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
+                rawData = server.ReadHoldingRegisters(processingBlockGroup.ProcessingBlock.Device.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
             }
             catch (SlaveException slaveException)
             {
@@ -617,7 +617,7 @@ namespace ch.AlraBex.Drivers.Modbus
             try
             {
                 // Discrete inputs come back as one bool per address, starting at BeginAddress.
-                rawData = server.ReadInputs(processingBlockGroup.ProcessingBlock.Server.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
+                rawData = server.ReadInputs(processingBlockGroup.ProcessingBlock.Device.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
             }
             catch (SlaveException slaveException)
             {
@@ -672,7 +672,7 @@ namespace ch.AlraBex.Drivers.Modbus
             try
             {
                 // Coils come back as one bool per address, starting at BeginAddress.
-                rawData = server.ReadCoils(processingBlockGroup.ProcessingBlock.Server.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
+                rawData = server.ReadCoils(processingBlockGroup.ProcessingBlock.Device.UnitId, processingBlockGroup.BeginAddress, processingBlockGroup.Length);
             }
             catch (SlaveException slaveException)
             {

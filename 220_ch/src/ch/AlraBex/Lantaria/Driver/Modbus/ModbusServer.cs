@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
 
                 m_dataProviderEntityControllersProvider = dataProviderEntityControllersProvider;
 
-                foreach (var processingBlock in m_configuration.ProcessingBlocks.Where(p => p.IsActive))
+                foreach (var processingBlock in m_configuration.ProcessingBlocks.ActiveElements.Where(p => p.IsActive))
                 {
                     m_processingBlocksGroups.Add(processingBlock, CreateGroups(m_configuration, processingBlock));
                 }
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
                             m_dataItemAcquiredPerSecond.IncrementBy(consumedItems.LongCount());
 
 
-                            var consumedData = new ConsumedData(m_triggerTime, Identifier, DataCreationFlag.DataCompleted);
+                            var consumedData = new ConsumedData(m_triggerTime, Identifier, DataCreationFlag.StandardRateData);
 
                             consumedData.AddItems(consumedItems);
                             ProvideData(consumedData);

@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
               // nothing.
               _dataItemAcquiredPerSecond.IncrementBy(createdDataItems.LongCount());
 
-              var consumedData = new ConsumedData(_triggerTime, Identifier, DataCreationFlag.Acquisition);
+              var consumedData = new ConsumedData(_triggerTime, Identifier, DataCreationFlag.StandardRateData);
               consumedData.AddItems(createdDataItems);
               ProvideData(consumedData);
 

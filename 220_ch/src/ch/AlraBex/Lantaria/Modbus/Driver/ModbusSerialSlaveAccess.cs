@@ -98,12 +98,12 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
                 {
                     case SerialTransmissionMode.Rtu:
                         server = ModbusSerialMaster.CreateRtu(_port);
-                        _logger.Debug("The communication of driver {0} with device {1} on port {2} has been established.", Name, Configuration.Name, _configuration.MasterSerialConnection.PortName);
+                        _logger.Debug("The communication of driver {0} with device {1} on port {2} has been established.", Name, Device.Name, _configuration.MasterSerialConnection.PortName);
                         return true;
 
                     case SerialTransmissionMode.Ascii:
                         server = ModbusSerialMaster.CreateAscii(_port);
-                        _logger.Debug("The communication of driver {0} with device {1} on port {2} has been established.", Name, Configuration.Name, _configuration.MasterSerialConnection.PortName);
+                        _logger.Debug("The communication of driver {0} with device {1} on port {2} has been established.", Name, Device.Name, _configuration.MasterSerialConnection.PortName);
                         return true;
 
                     default:
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
         {
             base.HandleDeviceDisconnection();
 
-            _logger.Information(Name + ": after communication error with device " + Configuration.Name + ". The communication to the device will be reestablished.");
+            _logger.Information(Name + ": after communication error with device " + Device.Name + ". The communication to the device will be reestablished.");
         }
     }
 }

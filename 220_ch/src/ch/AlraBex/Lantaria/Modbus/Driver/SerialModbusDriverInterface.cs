@@ -75,7 +75,7 @@ public class SerialModbusDriverInterface : IModbusDriverInterface
                 _port.Open();
 
                 _cancellationTokenSource = new CancellationTokenSource();
-                _listenerThread = new MonitoredThread(Listen, $"{_description} listener thread", isPriorityThread: false);
+                _listenerThread = new MonitoredThread(Listen, $"{_description} listener thread", isCritical: false);
                 _listenerThread.Thread.Start();
                 // Set last, so an exception earlier in Start leaves the interface marked as not
                 // started.

@@ -47,7 +47,7 @@ public class UdpModbusDriverInterface : IModbusDriverInterface
                 _modbusSlave.DataStore = _dataStore;
 
                 _cancellationTokenSource = new CancellationTokenSource();
-                _listenerThread = new MonitoredThread(Listen, $"{_description} listener thread", isPriorityThread: false);
+                _listenerThread = new MonitoredThread(Listen, $"{_description} listener thread", isCritical: false);
                 _listenerThread.Thread.Start();
                 _isStarted = true;
             }
