@@ -44,7 +44,7 @@ internal sealed class ResourceStrings
 
         private Table()
         {
-            Stream stream = PUTTBREUFW.CBIYHFWVIP(Assembly.GetExecutingAssembly().GetManifestResourceStream(s_nameDecoder.Invoke(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(s_nameDecoder.Invoke(0)));
             long length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             m_entries = new Dictionary<int, string>();

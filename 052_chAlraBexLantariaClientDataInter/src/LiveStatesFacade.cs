@@ -5,7 +5,6 @@ using System.Threading;
 
 using ch.AlraBex.Lantaria.Client.DataInterfaces.States;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
-using ch.AlraBex.Lantaria.DataManagement.Common.DataInterfaces;
 
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces

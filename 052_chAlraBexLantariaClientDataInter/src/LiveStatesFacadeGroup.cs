@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.States;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.DataManagement.Common.DataInterfaces;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 {

@@ -10,12 +10,13 @@ using System.Timers;
 
 using ch.AlraBex.Lantaria.Client.DataInterfaces.CacheManagement;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Resource;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends;
 
 #endregion
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 {
-    internal abstract class SQLiteLocalCacheBase<TKeyType, TData> : LocalCacheBase<TKeyType, TData>, IDisposable
+    internal abstract class SQLiteLocalCacheBase<TKeyType, TData> : IPersistentCacheStore<TKeyType, TData>, IDisposable
     {
         #region Abstract Methods
 
@@ -59,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Constructors
 
-        protected SQLiteLocalCacheBase(SQLiteConnectionParam connectionParam)
+        protected SQLiteLocalCacheBase(LantariaDataCacheSystemSqLiteBackendParameter connectionParam)
         {
             if (connectionParam == null)
             {
@@ -157,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Private Methods
 
-        private static string BuildConnectionString(SQLiteConnectionParam param)
+        private static string BuildConnectionString(LantariaDataCacheSystemSqLiteBackendParameter param)
         {
             var connectionStringBuilder = new SQLiteConnectionStringBuilder
             {
@@ -217,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         #region Fields
 
         private SQLiteConnection m_connection;
-        private readonly SQLiteConnectionParam m_connectionParam;
+        private readonly LantariaDataCacheSystemSqLiteBackendParameter m_connectionParam;
 
         #endregion
     }
@@ -235,18 +236,18 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Constructors
 
-        public SQLiteLocalCacheOfTStringForTKeyILantariaResourceIdentifier(SQLiteConnectionParam connectionParam)
+        public SQLiteLocalCacheOfTStringForTKeyILantariaResourceIdentifier(LantariaDataCacheSystemSqLiteBackendParameter connectionParam)
             : base(connectionParam)
         {
         }
 
         public SQLiteLocalCacheOfTStringForTKeyILantariaResourceIdentifier(string filePath, string password)
-            : base(new SQLiteConnectionParam(filePath, password))
+            : base(new LantariaDataCacheSystemSqLiteBackendParameter(filePath, password))
         {
         }
 
         public SQLiteLocalCacheOfTStringForTKeyILantariaResourceIdentifier(string filePath)
-            : base(new SQLiteConnectionParam(filePath))
+            : base(new LantariaDataCacheSystemSqLiteBackendParameter(filePath))
         {
         }
 
@@ -562,7 +563,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
     {
         #region Constructors
 
-        public LocalCacheThreadSafeWrapper(LocalCacheBase<TKeyType, TData> localStorage)
+        public LocalCacheThreadSafeWrapper(IPersistentCacheStore<TKeyType, TData> localStorage)
         {
             m_syncObj = new object();
             Initialize(localStorage);    
@@ -572,7 +573,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Methods
 
-        private void Initialize(LocalCacheBase<TKeyType, TData> localStorage)
+        private void Initialize(IPersistentCacheStore<TKeyType, TData> localStorage)
         {
             lock (m_syncObj)
             {
@@ -753,7 +754,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Fields
 
-        private LocalCacheBase<TKeyType, TData> m_storage;
+        private IPersistentCacheStore<TKeyType, TData> m_storage;
         protected object m_syncObj;
         protected bool m_enabled;
 
@@ -910,7 +911,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         #region Constructors
 
-        public SQLiteLocalLanguageImageCacheThreadSafe(string cultureName, LocalCacheBase<ILantariaVersionedResourceIdentifier, Image> localStorage)
+        public SQLiteLocalLanguageImageCacheThreadSafe(string cultureName, IPersistentCacheStore<ILantariaVersionedResourceIdentifier, Image> localStorage)
             : base(localStorage)
         {
             CultureName = cultureName;
@@ -966,7 +967,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         
         #region Constructors
 
-        public SQLiteLocalLanguageTextCacheThreadSafe(string cultureName, LocalCacheBase<ILantariaVersionedResourceIdentifier, string> localStorage)
+        public SQLiteLocalLanguageTextCacheThreadSafe(string cultureName, IPersistentCacheStore<ILantariaVersionedResourceIdentifier, string> localStorage)
             : base(localStorage)
         {
             CultureName = cultureName;

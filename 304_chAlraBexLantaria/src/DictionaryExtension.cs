@@ -18,13 +18,15 @@ public static partial class DictionaryExtension
     /// Does nothing when the old key is missing; an existing entry under the new key is
     /// overwritten.
     /// </summary>
-    public static void MoveItemsSafely<TU, TV>(Dictionary<TU, TV> dictionary, TU oldKey, TU newKey)
+    public static bool MoveItemsSafely<TU, TV>(this Dictionary<TU, TV> dictionary, TU oldKey, TU newKey)
     {
         if(dictionary.TryGetValue(oldKey, out TV value))
         {
             dictionary.Remove(oldKey);
             dictionary[newKey] = value;
+            return true;
         }
+        return false;
     }
 
     public static string ToDebugString<TKey, TValue>(this IDictionary<TKey, TValue> dictionary)

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Persistance.Managers;
 
 namespace ch.AlraBex.Lantaria.Client
 {
@@ -61,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client
 		public void ConfigureInstance(string historyFileName)
 		{
 			_historyFileName = historyFileName;
-			_filePath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.ApplicationDataPath), _historyFileName);
+			_filePath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData), _historyFileName);
 
 			LoadData();
 		}

@@ -4,8 +4,6 @@ namespace ch.AlraBex.Lantaria.Client
     using System.Resources;
 
     using ch.AlraBex.Lantaria.Client.Configuration;
-    using ch.AlraBex.Lantaria.Client.XmlPersistance.Engine;
-    using ch.AlraBex.Lantaria.Client.XmlPersistance.Engine.Xml;
     using ch.AlraBex.Lantaria.Common.Configuration;
     using ch.AlraBex.Lantaria.Persistance.Engine;
     using ch.AlraBex.Lantaria.Resources;
@@ -68,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client
             m_persistanceManager.ElementDefinitionRegistry.RegisterDefinition(DataInterfaceConfigurationCollection.PersistanceDefinition);
             m_persistanceManager.ElementDefinitionRegistry.RegisterDefinition(LantariaConfigurationIdentifier.PersistanceDefinition);
 
-            m_persistanceManager.StructureUpdaterManager.RegisterUpdater(new XmlStructureFor5V6ToCurrentUpdater());
+            m_persistanceManager.StructureUpdaterManager.RegisterUpdater(new DalneTorConfigurationStructureUpdater());
 
             // Upgrade steps are listed in version order, each starting where the previous one
             // ends: 1.0 to 1.1, then 1.1 to 1.2. A new step belongs at the end of the list.

@@ -400,7 +400,7 @@ namespace ch.AlraBex.Lantaria.Client
                 // makes the method return false.
                 if (!subId.Equals(DataEntitySubIdProvider.MainDataEntity))
                 {
-                    dataEntity = dataEntity.GetSubDataEntity(subId);
+                    dataEntity = dataEntity.GetSubDataEntity<IDataEntity>(subId);
                 }
 
                 return dataEntity != null;

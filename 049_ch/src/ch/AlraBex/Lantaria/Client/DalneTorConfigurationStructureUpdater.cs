@@ -33,7 +33,7 @@ internal class DalneTorConfigurationStructureUpdater : IStructureUpdater
                                       new XElement(nameof(PackageIdentifier),
                                                    new XAttribute(nameof(PackageIdentifier.Name), ClientPersistence.PackageIdentifier.Name),
                                                    new XAttribute(nameof(PackageIdentifier.Identifier), ClientPersistence.PackageIdentifier.Identifier),
-                                                   new XAttribute(nameof(PackageIdentifier.Version), m_originalVersion)));
+                                                   new XAttribute(XmlSerializationConstants.PACKAGE_VERSION, m_originalVersion)));
         var newConfigElement = new XElement(NODE_TYPE,
                                             new XAttribute(nameof(PackageIdentifier.Name), "MERGED"),
                                             new XAttribute(nameof(PackageIdentifier.Identifier), "MERGED_GENERATED"),

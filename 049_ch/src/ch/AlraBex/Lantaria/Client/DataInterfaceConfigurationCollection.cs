@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Primitives;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Client;

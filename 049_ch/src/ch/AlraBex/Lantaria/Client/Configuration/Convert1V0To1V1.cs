@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
-using ch.AlraBex.Lantaria.Client.Security;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Linq;
 using System.Linq;
-using ch.AlraBex.Lantaria.Configuration.Management;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Tracing.Logging;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.Threading;

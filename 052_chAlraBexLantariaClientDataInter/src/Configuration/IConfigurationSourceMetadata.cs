@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration
+{
+	public interface IConfigurationSourceMetadata
+	{
+	}
+}
