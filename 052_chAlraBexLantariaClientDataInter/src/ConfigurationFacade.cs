@@ -505,7 +505,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
             if (newConfiguration == null)
             {
                 _logger.Warning($"The active configuration for the data interface '{interfaceIdentifier}' could not be found.");
-                SetOperationStatusAsync(gettingConfigurationOperation, OperationStatus.Failed);
+                SetOperationStatusAsync(gettingConfigurationOperation, OperationStatus.Error);
             }
             else
             {
@@ -536,7 +536,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
             catch (Exception ex)
             {
                 _logger.Error(ex, "Cannot get merged configuration.");
-                SetOperationStatusAsync(_mergeConfigurationOperationInfo, OperationStatus.Failed);
+                SetOperationStatusAsync(_mergeConfigurationOperationInfo, OperationStatus.Error);
             }
 
 

@@ -494,9 +494,9 @@ public class DataInterfaceFacade : IDisposable
     }
 
     private static bool SupportHistoricalData(IDataInterface dataInterface) =>
-        dataInterface.HistoricalDataSupport == DataSupport.Yes;
+        dataInterface.HistoricalDataSupport == DataSupport.Supported;
 
-    private static bool SupportLiveData(IDataInterface dataInterface) => dataInterface.LiveDataSupport == DataSupport.Yes;
+    private static bool SupportLiveData(IDataInterface dataInterface) => dataInterface.LiveDataSupport == DataSupport.Supported;
     /// <summary>
     /// States need both the interface flag and a non-null StatesProvider that reports the specific
     /// kind. A null provider counts as unsupported.
@@ -533,11 +533,10 @@ public class DataInterfaceFacade : IDisposable
         // providers, because capabilities may differ after the reconnect.
         switch (args.Data)
         {
-            case ConnectedObjectConnectionState.Connecting:
+            case ConnectedObjectConnectionState.Recovering:
                 return;
 
             case ConnectedObjectConnectionState.Disconnected:
-            case ConnectedObjectConnectionState.ReconnectionFailed:
                 NotifyConnectionsChanged();
                 return;
 

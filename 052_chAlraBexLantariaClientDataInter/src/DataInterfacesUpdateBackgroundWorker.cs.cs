@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
             if (!dataInterfacesToUpdate.Any())
             {
-                throw new ArgumentException(Resources.DataInterfacesToUpdateCannotBeEmpty);
+                throw new ArgumentException(Properties.Resources.DataInterfacesToUpdateCannotBeEmpty);
             }
 
             m_dataInterfacesUpdaterWorkers = dataInterfacesToUpdate.ToDictionary(i => i, i => i.GetUpdater());
@@ -257,15 +257,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
             // text.
             if (runWorkerCompletedEventArgs.ErrorMessage != null)
             {
-                workerStatus = string.Format(Resources.UpdateError, runWorkerCompletedEventArgs.ErrorMessage);
+                workerStatus = string.Format(Properties.Resources.UpdateError, runWorkerCompletedEventArgs.ErrorMessage);
             }
             else if (runWorkerCompletedEventArgs.Cancelled)
             {
-                workerStatus = Resources.UpdateCanceled;
+                workerStatus = Properties.Resources.UpdateCanceled;
             }
             else
             {
-                workerStatus = Resources.UpdateDone;
+                workerStatus = Properties.Resources.UpdateDone;
             }
 
             this.NotifyProgressChanged(progressPercentage, subTaskName, $"{subTaskName}: {workerStatus}");

@@ -114,13 +114,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 			{
 				_currentPacketSum += packetNumber; // The Gauss sum can be deducted successively
 				
-				if((packetIdentifier & DataPacketIdentifier.TotalNumberOfPacketInformation) == DataPacketIdentifier.TotalNumberOfPacketInformation)
+				if((packetIdentifier & DataPacketIdentifier.LastPacket) == DataPacketIdentifier.LastPacket)
 				{
 					_total = packetNumber * (packetNumber + 1) / 2; // Gauss sum
 					_logger.Trace("Total number of packets is known.");
 				}
-				else if((packetIdentifier & DataPacketIdentifier.PacketOutOfSynchronizationError) == DataPacketIdentifier.PacketOutOfSynchronizationError ||
-				        (packetIdentifier & DataPacketIdentifier.InconsistentDataError) == DataPacketIdentifier.InconsistentDataError)
+				else if((packetIdentifier & DataPacketIdentifier.ErrorPacket) == DataPacketIdentifier.ErrorPacket ||
+				        (packetIdentifier & DataPacketIdentifier.ErrorPacket) == DataPacketIdentifier.ErrorPacket)
 				{
 					RequestTerminated = true;
 					_logger.Trace("Inconsistent packets. Terminating request.");
@@ -1074,7 +1074,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 					: $"Processed Data packet with provider requestId: {providerRequestId}, waiting for more data, client requestId: {requestId}.");
 				
 				// Decimation informations management
-				if((args.PacketId & DataPacketIdentifier.TotalNumberOfPacketInformation) == DataPacketIdentifier.TotalNumberOfPacketInformation && args.DecimationInformation != null)
+				if((args.PacketId & DataPacketIdentifier.LastPacket) == DataPacketIdentifier.LastPacket && args.DecimationInformation != null)
 				{
 					foreach(var di in args.DecimationInformation)
 					{

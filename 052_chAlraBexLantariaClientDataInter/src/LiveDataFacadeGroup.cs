@@ -128,8 +128,8 @@ public class LiveDataFacadeGroup(ConfigurationFacade configurationFacade) : IDis
                         // Stale identifiers are removed before the missing ones are added, so
                         // identifiers that are already live stay untouched. For example, live {A,
                         // B} and wanted {B, C} removes A and adds C.
-                        _ = provider.RemoveLiveIdentifiers(groupId, liveDataGroupIdentifiers.Where(i => !validDataEntityIdentifiers.Contains(i)).ToArray());
-                        _ = provider.AddLiveIdentifiers(groupId, validDataEntityIdentifiers.Where(i => !liveDataGroupIdentifiers.Contains(i)).ToArray());
+                        provider.RemoveLiveIdentifiers(groupId, liveDataGroupIdentifiers.Where(i => !validDataEntityIdentifiers.Contains(i)).ToArray());
+                        provider.AddLiveIdentifiers(groupId, validDataEntityIdentifiers.Where(i => !liveDataGroupIdentifiers.Contains(i)).ToArray());
                     }
                     else
                     {

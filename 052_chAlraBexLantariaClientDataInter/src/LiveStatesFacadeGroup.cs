@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
       /// Maps a data interface to its provider and the live group id created there. A provider
       /// whose AddLiveGroup failed has no entry here.
       /// </summary>
-      private readonly Dictionary<IDataInterfaceIdentifier, (IStatesProvider, Guid)> _liveStatesGroups = new Dictionary<IDataInterfaceIdentifier, (IStatesProvider, Guid)>();
+      private readonly Dictionary<IDataInterfaceIdentifier, (IStatesProvider StatesProvider, Guid StatesGroupId)> _liveStatesGroups = new Dictionary<IDataInterfaceIdentifier, (IStatesProvider StatesProvider, Guid StatesGroupId)>();
       /// <summary>
       /// Latest item per entity, used on stop or clear to close states that are still open.
       /// </summary>
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                   state.EntityIdentifier);
                StateItemNotification closedStateNotification = new StateItemNotification
                   (
-                     new StateItemNotificationInformation(LantariaItemNotificationType.Closed, true),
+                     new StateItemNotificationInformation(LantariaItemNotificationType.Update, true),
                      state.GetClosedState(LantariaEnvironment.Instance.Now)
                   );
                ExecuteCallback(new[] { closedStateNotification });

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         {
             get
             {
-                return m_connection != null && m_connection.State.Equals(ConnectionState.Open);
+                return m_connection != null && m_connection.State.Equals(System.Data.ConnectionState.Open);
             }
         }
 

@@ -16,6 +16,8 @@ namespace ch.AlraBex.Lantaria
         [LocalizedDisplayName(typeof(NetworkSettings), "HostNameOrIpAddress")]
         HostNameOrIpAddress = 0,
         [LocalizedDisplayName(typeof(NetworkSettings), "BonjourDiscovery")]
-        BonjourDiscovery = 1
+        BonjourDiscovery = 1,
+        [LocalizedDisplayName(typeof(NetworkSettings), "SerialNumber")]
+        Serial = 2
     }
 }

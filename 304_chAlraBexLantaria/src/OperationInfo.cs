@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria
     /// Defines an operation that can be performed by the manager's main class. Most often, these information will be displayed in a
     /// progress window. You can customize what is displayed during the progress by handling the events provided.
     /// </summary>
-    public class OperationInfo : IOperationInfo
+    public partial class OperationInfo : IOperationInfo
     {
         /// <summary>
         /// Displayed next to the progress window.

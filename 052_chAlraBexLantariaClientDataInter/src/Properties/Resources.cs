@@ -29,6 +29,16 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Properties
 			get { return ResourceManager.GetString("DataInterfacesToUpdateCannotBeEmpty", resourceCulture); }
 		}
 
+		internal static string OperationInfoGetConfigFromDataSource
+		{
+			get { return ResourceManager.GetString("OperationInfoGetConfigFromDataSource", resourceCulture); }
+		}
+
+		internal static string OperationInfoMergeConfigurations
+		{
+			get { return ResourceManager.GetString("OperationInfoMergeConfigurations", resourceCulture); }
+		}
+
 		internal static string UpdateCanceled
 		{
 			get { return ResourceManager.GetString("UpdateCanceled", resourceCulture); }

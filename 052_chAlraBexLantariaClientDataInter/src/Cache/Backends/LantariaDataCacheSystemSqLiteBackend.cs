@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends
 			{
 				if (m_connection != null)
 				{
-					return m_connection.State == ConnectionState.Open;
+					return m_connection.State == System.Data.ConnectionState.Open;
 				}
 				return false;
 			}

@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Protection
                 {
                     outStream.Position = 0;
                     MemoryStream uncompressStream = new MemoryStream();
-                    VAGOCCJCKH.WHQUODEGTK(outStream, uncompressStream);
+                    HiddenResourceStream.Unpack(outStream, uncompressStream);
                     outStream = uncompressStream;
                 }
             }
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Protection
             {
                 if(flags == (byte)ProtectionCode.Compressed)
                 {
-                    VAGOCCJCKH.WHQUODEGTK(fileReader.BaseStream, outStream);
+                    HiddenResourceStream.Unpack(fileReader.BaseStream, outStream);
                 }
                 else
                 {

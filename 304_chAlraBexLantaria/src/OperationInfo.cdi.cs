@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria
+{
+	public partial class OperationInfo
+	{
+		public OperationInfo(string text)
+			: this(text, false)
+		{
+		}
+	}
+}
