@@ -21,12 +21,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (connection == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37099));
+                throw new ArgumentNullException(StringTable.Get(37099));
             }
 
             if (deviceDatabaseAccesses == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37104));
+                throw new ArgumentNullException(StringTable.Get(37104));
             }
 
             m_connection = connection;
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37001));
+                throw new ArgumentNullException(StringTable.Get(37001));
             }
 
             long totalCount = 0;
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37010));
+                throw new ArgumentNullException(StringTable.Get(37010));
             }
 
             //prepare queries for existence check

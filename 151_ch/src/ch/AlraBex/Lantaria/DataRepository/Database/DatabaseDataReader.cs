@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// TryDequeue.
         /// </summary>
         private const int TIMEOUT = 1000;
-        private static readonly Logger _logger = LoggerProvider.GetLogger(JPJQFBAEQE.JCAGLHLNCX(36926));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(36926));
         /// <summary>
         /// Pending items that TryRead has not returned yet. They always take priority over the
         /// queue, so they come out before any newer measurement.
@@ -86,17 +86,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37285));
+                throw new ArgumentNullException(StringTable.Get(37285));
             }
 
             if (connection == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37294));
+                throw new ArgumentNullException(StringTable.Get(37294));
             }
 
             if (deviceDbAccessList == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37307));
+                throw new ArgumentNullException(StringTable.Get(37307));
             }
 
             try
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(JPJQFBAEQE.JCAGLHLNCX(36936), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(36936), ex);
             }
         }
 
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(JPJQFBAEQE.JCAGLHLNCX(36980), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(36980), ex);
             }
         }
 
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                         // reported, and all threads have been joined.
                         if (lcHasErrorInAThread)
                         {
-                            throw new Exception(JPJQFBAEQE.JCAGLHLNCX(36896));
+                            throw new Exception(StringTable.Get(36896));
                         }
 
                         return false;

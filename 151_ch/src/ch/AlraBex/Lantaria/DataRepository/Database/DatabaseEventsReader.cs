@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// </summary>
     internal class DatabaseEventsReader : IDatabaseEventsReader
     {
-        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(EncodedStrings.Get(44844));
+        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(StringTable.Get(44844));
 
         private int m_queryIndex;
 
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44883), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44883), ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44801), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44801), ex);
             }
         }
 

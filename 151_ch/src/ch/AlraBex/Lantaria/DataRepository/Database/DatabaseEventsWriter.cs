@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// </summary>
     internal class DatabaseEventsWriter : IEventsWriter
     {
-        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(EncodedStrings.Get(44584));
+        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(StringTable.Get(44584));
 
         private readonly Dictionary<LantariaEventType, EventsDatabaseWriter> m_eventWriters;
         private readonly IPerformanceCounter m_eventInsertedPerSecond;
@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (dbConnection == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(45015));
+                throw new ArgumentNullException(StringTable.Get(45015));
             }
 
             // The cast throws InvalidCastException for any connection that is not an SAConnection,
@@ -37,10 +37,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                             {LantariaEventType.Action, new ActionEventsDatabaseWriter(saConnection)}
                            };
 
-            m_eventInsertedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(EncodedStrings.Get(45026),
+            m_eventInsertedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(StringTable.Get(45026),
                                               DatabaseCounters.CounterInstanceName, null, null, null, null, null);
 
-            m_eventUpdatedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(EncodedStrings.Get(45046),
+            m_eventUpdatedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(StringTable.Get(45046),
                                              DatabaseCounters.CounterInstanceName, null, null, null, null, null);
         }
 
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (item == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(44939));
+                throw new ArgumentNullException(StringTable.Get(44939));
             }
 
             try
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44942), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44942), ex);
             }
         }
 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (item == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(44988));
+                throw new ArgumentNullException(StringTable.Get(44988));
             }
 
             try
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44615), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44615), ex);
             }
         }
 
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (item == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(44662));
+                throw new ArgumentNullException(StringTable.Get(44662));
             }
 
             try
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44665), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44665), ex);
             }
         }
 

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (tableDefinition == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(43325));
+                throw new ArgumentNullException(StringTable.Get(43325));
             }
 
             m_tableDefinition = tableDefinition;
@@ -66,12 +66,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (identifiers == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(43469));
+                throw new ArgumentNullException(StringTable.Get(43469));
             }
 
             if (!identifiers.Any())
             {
-                throw new ArgumentException(EncodedStrings.Get(43481), EncodedStrings.Get(43469));
+                throw new ArgumentException(StringTable.Get(43481), StringTable.Get(43469));
             }
 
             var result = new List<Query>();
@@ -83,9 +83,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             var queryCommand = new StringBuilder();
 
-            queryCommand.Append(EncodedStrings.Get(43501));
+            queryCommand.Append(StringTable.Get(43501));
             queryCommand.Append(GetFields(false));
-            queryCommand.Append(EncodedStrings.Get(43509));
+            queryCommand.Append(StringTable.Get(43509));
             queryCommand.Append(TableName);
 
             string whereClause = BuildWhereClause(identifiers);
@@ -119,15 +119,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             var queryCommand = new StringBuilder();
 
-            queryCommand.Append(EncodedStrings.Get(43518));
+            queryCommand.Append(StringTable.Get(43518));
             // The top clause is placed ahead of the field list and is null, appending nothing,
             // when there is no positive most-recent count.
             queryCommand.Append(GetTopClause(filter.Filter.Constraints));
             queryCommand.Append(GetFields(headerOnly));
-            queryCommand.Append(EncodedStrings.Get(43398));
+            queryCommand.Append(StringTable.Get(43398));
             queryCommand.Append(TableName);
-            queryCommand.Append(EncodedStrings.Get(43407));
-            queryCommand.Append(EncodedStrings.Get(43416));
+            queryCommand.Append(StringTable.Get(43407));
+            queryCommand.Append(StringTable.Get(43416));
 
             var whereSubClauses = new List<string>();
 
@@ -165,17 +165,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             if ((whereSubClauses.Any()))
             {
-                queryCommand.Append(EncodedStrings.Get(43432));
+                queryCommand.Append(StringTable.Get(43432));
                 // Each sub-clause is wrapped in its own pair of delimiters and a joining fragment
                 // goes between neighbours only, never after the last one.
                 for (int i = 0; i < whereSubClauses.Count; i++)
                 {
-                    queryCommand.Append(EncodedStrings.Get(43440));
+                    queryCommand.Append(StringTable.Get(43440));
                     queryCommand.Append(whereSubClauses[i]);
-                    queryCommand.Append(EncodedStrings.Get(43446));
+                    queryCommand.Append(StringTable.Get(43446));
                     if ((i < whereSubClauses.Count - 1))
                     {
-                        queryCommand.Append(EncodedStrings.Get(43444));
+                        queryCommand.Append(StringTable.Get(43444));
                     }
                 }
             }
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(EncodedStrings.Get(43454));
+                throw new ArgumentNullException(StringTable.Get(43454));
             }
 
             return filter.EntityIdentifiers.Any();
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
         protected virtual String GetFields(bool headerOnly)
         {
-            return EncodedStrings.Get(43079);
+            return StringTable.Get(43079);
         }
 
         protected virtual IEnumerable<ILantariaEventEntityIdentifier> GetSupportedIdentifiers(EventFilterWrapper filter)
@@ -227,26 +227,26 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             {
                 if (queryCommand.Length > 0)
                 {
-                    queryCommand.Append(EncodedStrings.Get(43077));
+                    queryCommand.Append(StringTable.Get(43077));
                 }
 
-                queryCommand.Append(EncodedStrings.Get(43080));
+                queryCommand.Append(StringTable.Get(43080));
 
-                parameters.Add(new ParameterInformation(EncodedStrings.Get(43135), definitionGroup.Key));
+                parameters.Add(new ParameterInformation(StringTable.Get(43135), definitionGroup.Key));
 
                 var count = definitionGroup.Count();
 
                 // One placeholder is written per identifier in the group, so placeholder and
                 // parameter counts stay equal.
-                queryCommand.Append(String.Join(EncodedStrings.Get(43009), Enumerable.Repeat(EncodedStrings.Get(43015), count)));
+                queryCommand.Append(String.Join(StringTable.Get(43009), Enumerable.Repeat(StringTable.Get(43015), count)));
 
                 foreach (var identifier in definitionGroup)
                 {
-                    parameters.Add(new ParameterInformation(EncodedStrings.Get(43013),
+                    parameters.Add(new ParameterInformation(StringTable.Get(43013),
                                                             identifier.ConfigurationNodeId));
                 }
 
-                queryCommand.Append(EncodedStrings.Get(43033));
+                queryCommand.Append(StringTable.Get(43033));
             }
 
             return queryCommand.ToString();
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 return null;
             }
 
-            return EncodedStrings.Get(43037);
+            return StringTable.Get(43037);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             return constraints
                    .Where(constraint => IsSupportedConstraint(constraint) && constraint is MostRecentConstraint && ((MostRecentConstraint) constraint).Count > 0)
-                   .Select(constraint => EncodedStrings.Get(44874) + ((MostRecentConstraint) constraint).Count + EncodedStrings.Get(44877)).FirstOrDefault();
+                   .Select(constraint => StringTable.Get(44874) + ((MostRecentConstraint) constraint).Count + StringTable.Get(44877)).FirstOrDefault();
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             var queryCommand = new StringBuilder();
 
-            queryCommand.Append(EncodedStrings.Get(43067));
+            queryCommand.Append(StringTable.Get(43067));
 
             bool headCriteria = true;
 
@@ -358,14 +358,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             {
                 if (!headCriteria)
                 {
-                    queryCommand.Append(EncodedStrings.Get(43203));
+                    queryCommand.Append(StringTable.Get(43203));
                 }
 
                 headCriteria = false;
 
-                queryCommand.Append(EncodedStrings.Get(43206));
+                queryCommand.Append(StringTable.Get(43206));
                 queryCommand.Append(IdColumnName);
-                queryCommand.Append(EncodedStrings.Get(43204));
+                queryCommand.Append(StringTable.Get(43204));
 
                 Parameters.Add(new ParameterInformation(IdColumnName,
                                                         identifier.EntityIdentifier.ConfigurationNodeId));
@@ -373,7 +373,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 Parameters.Add(new ParameterInformation(m_tableDefinition.TimestampColumnName,
                                                         identifier.TimeStamp));
 
-                Parameters.Add(new ParameterInformation(EncodedStrings.Get(43255),
+                Parameters.Add(new ParameterInformation(StringTable.Get(43255),
                                                         identifier.EntityIdentifier.DefinitionId));
             }
 
@@ -393,12 +393,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             if (constraint.Acknowledged)
             {
-                return EncodedStrings.Get(43138);
+                return StringTable.Get(43138);
             }
 
             if (constraint.NotAcknowledged)
             {
-                return EncodedStrings.Get(43172);
+                return StringTable.Get(43172);
             }
 
             throw new NotSupportedException();

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public interface IDatabaseConfigurationAccess : IConfigurationAccess, IDisposable
+	{
+		new IDatabaseConfigurationReader GetReader();
+
+		new IDatabaseConfigurationWriter GetWriter();
+	}
+}
