@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// <remarks>
     /// The goal of this class is to provide consistent encapsulation of database facility and services.
     /// </remarks>
-    internal class DatabaseEventsAccess : DataRepository_Database::IDatabaseEventsAccess, DataRepository::IEventsAccess, IDisposable
+    internal partial class DatabaseEventsAccess : DataRepository_Database::IDatabaseEventsAccess, DataRepository::IEventsAccess, IDisposable
     {
         #region Public properties ************************************************
 

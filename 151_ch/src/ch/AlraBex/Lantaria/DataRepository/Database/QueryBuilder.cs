@@ -34,6 +34,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
 		protected abstract IEnumerable<Query> GetQueries(TFilter filter, bool headerOnly);
 
+		public IEnumerable<Query> GetQueries(IEnumerable<ILantariaItemIdentifier> identifiers)
+		{
+			if (identifiers == null)
+			{
+				throw new ArgumentNullException(nameof(identifiers));
+			}
+			return GetQueries(identifiers.OfType<TIdentifier>().ToArray());
+		}
+
 		public QueryBatch GetQueryBatch(TFilter filter, bool headerOnly)
 		{
 			if (filter == null)

@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public abstract class TableDefinition
+	{
+		public abstract string TableName { get; }
+
+		public abstract string IdColumnName { get; }
+
+		public abstract string RevisionColumnName { get; }
+
+		public abstract Type EntityType { get; }
+	}
+}
