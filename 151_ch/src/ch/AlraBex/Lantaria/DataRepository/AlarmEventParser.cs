@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 	/// Turns one alarm row into an alarm event item; column order must match the index constants
 	/// below.
 	/// </summary>
-	internal class AlarmEventParser : EventParser
+	internal class AlarmEventParser : RowParser
 	{
 		#region ctor
 

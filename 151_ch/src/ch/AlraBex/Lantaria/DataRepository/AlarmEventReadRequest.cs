@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Parameterization.Schema;
 
 namespace ch.AlraBex.Lantaria.DataRepository
 {
-	internal class AlarmEventReadRequest : EventReadRequest
+	internal class AlarmEventReadRequest : EventsQueryBuilder
 	{
 		#region ctor
 

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// Consecutive items from the same revision then skip repeated _getEntity lookups.
         /// </summary>
         private Common.Configuration.DataEntities.IDependantDataEntity _otherRevisionDependantEntity;
-        private System.Collections.Generic.BlockingQueue<ILantariaDataItem> _dataBuffer;
+        private ch.AlraBex.Lantaria.Threading.BlockingQueue<ILantariaDataItem> _dataBuffer;
         private JPJQFBAENR[] _producers;
         private readonly JPJQFBAENT<ILantariaDataItem> _queries;
         private readonly Func<ILantariaDataEntityIdentifier, Common.Configuration.DataEntities.IDataEntity> _getEntity;
@@ -369,7 +369,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             // The queue is created before any producer, since each producer receives it at
             // construction.
-            _dataBuffer = new System.Collections.Generic.BlockingQueue<ILantariaDataItem>(TIMEOUT);
+            _dataBuffer = new ch.AlraBex.Lantaria.Threading.BlockingQueue<ILantariaDataItem>(TIMEOUT, true);
             if (ProducersStillRunning)
             {
                 AbortProducers();

@@ -280,24 +280,24 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             m_eventsTables.Add(
                 Common_Configuration_Items_Events::LantariaEventType.Alarm,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new AlarmEventsQueryBuilder(
-                        new AlarmEventItemFactory(m_eventEntityCache)),
+                    new AlarmEventReadRequest(
+                        new AlarmEventParser(m_eventEntityCache)),
                     DataRepository_Database::AlarmEventsTableDefinition.Instance));
 
             // Define the System table
             m_eventsTables.Add(
                 Common_Configuration_Items_Events::LantariaEventType.System,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new SystemEventsQueryBuilder(
-                        new SystemEventItemFactory(m_eventEntityCache)),
+                    new EventSelectProcedures_Database(
+                        new EventSelectProcedure_Database(m_eventEntityCache)),
                     DataRepository_Database::SystemEventsTableDefinition.Instance));
 
             // Define the User table
             m_eventsTables.Add(
                 Common_Configuration_Items_Events::LantariaEventType.User,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new UserEventsQueryBuilder(
-                        new UserEventItemFactory(m_eventEntityCache)),
+                    new UserEventsTableReader(
+                        new UserEventSelectProcedure_Database(m_eventEntityCache)),
                     DataRepository_Database::UserEventsTableDefinition.Instance));
         }
 

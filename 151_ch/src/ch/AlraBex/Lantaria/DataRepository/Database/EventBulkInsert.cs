@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-    internal class EventBulkInsert : DatabaseBaseWriterBulkInsert
+    internal class EventBulkInsert : EventUpdateQuery_Database
     {
         /// <summary>
         /// Positions in m_insertCommand.Parameters; they must match the order of the Add calls in

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// Maps one row of the system events table to a system-generated event item. The column indexes
     /// below must match the column order the select returns.
     /// </summary>
-    internal class EventSelectProcedure_Database : EventSelectProcedure_System
+    internal class EventSelectProcedure_Database : RowParser
     {
         private const int CONFIGURATION_NODE_ID_COLUMN_INDEX = 0;
         private const int CONFIGURATION_NODE_REVISION_COLUMN_INDEX = 1;

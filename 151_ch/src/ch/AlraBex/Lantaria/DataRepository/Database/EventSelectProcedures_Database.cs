@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// <summary>
     /// Builds select queries for system events against the system events table definition.
     /// </summary>
-    internal class EventSelectProcedures_Database : EventSelectProcedures_System
+    internal class EventSelectProcedures_Database : EventsQueryBuilder
     {
         public EventSelectProcedures_Database(IRowParser parser)
             : base(parser, SystemEventsTableDefinition.Instance)

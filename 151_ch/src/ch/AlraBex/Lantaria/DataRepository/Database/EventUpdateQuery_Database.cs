@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// parameter indexes follow the table's column order; the update indexes follow the placeholder
     /// order in the UPDATE text.
     /// </summary>
-    internal class EventUpdateQuery_Database : EventUpdateQuery_System
+    internal class EventUpdateQuery_Database : Event
     {
         private const int PRM_INSERT_CONFIGURATION_NODE_ID = 0;
         private const int PRM_INSERT_CONFIGURATION_NODE_REVISION = 1;

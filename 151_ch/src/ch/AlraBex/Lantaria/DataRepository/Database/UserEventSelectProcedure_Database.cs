@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// level, acknowledgeable flag, message and author are read from the row instead of the entity
     /// definition.
     /// </summary>
-    internal class UserEventSelectProcedure_Database : EventSelectProcedure_System
+    internal class UserEventSelectProcedure_Database : RowParser
     {
         private const int CONFIGURATION_NODE_ID_COLUMN_INDEX = 0;
         private const int CONFIGURATION_NODE_REVISION_COLUMN_INDEX = 1;

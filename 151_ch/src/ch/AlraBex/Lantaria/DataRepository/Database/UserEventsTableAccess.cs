@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// Writes user-generated events one row at a time through prepared commands; lot buffering is
     /// not supported.
     /// </summary>
-    internal class UserEventsTableAccess : SAEventTableAccess
+    internal class UserEventsTableAccess : Event
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("UserEventsTableAccess");
 

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// Reads rows of the user events table and turns level constraints into SQL filters; other
     /// constraints go to the base reader.
     /// </summary>
-    internal class UserEventsTableReader : EventTableReader
+    internal class UserEventsTableReader : EventsQueryBuilder
     {
         public UserEventsTableReader(IRowParser parser)
             : base(parser, UserEventsTableDefinition.Instance)
