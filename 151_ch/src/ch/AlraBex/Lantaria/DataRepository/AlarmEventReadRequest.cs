@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.DataRepository.Database;
-using ch.AlraBex.Lantaria.Parameterization.Schema;
 
 namespace ch.AlraBex.Lantaria.DataRepository
 {

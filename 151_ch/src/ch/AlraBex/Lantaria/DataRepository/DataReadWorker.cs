@@ -144,14 +144,14 @@ namespace ch.AlraBex.Lantaria.DataRepository
 				}
 			} }
 
-		public DataReadWorkerState ExecutionState { get {
+		public ML.Ipac.Serial.Services.WorkerThreadState ExecutionState { get {
 				// Error is reported ahead of stopped because Run sets both flags when it fails.
 				if (this.m_errorInThread) {
-					return DataReadWorkerState.ErrorInThread;
+					return ML.Ipac.Serial.Services.WorkerThreadState.ErrorInThread;
 				} else if (this.Stopped) {
-					return DataReadWorkerState.Stoppped;
+					return ML.Ipac.Serial.Services.WorkerThreadState.Stoppped;
 				} else {
-					return DataReadWorkerState.Running;
+					return ML.Ipac.Serial.Services.WorkerThreadState.Running;
 				} } }
 
 		#endregion

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     internal class DatabaseDataCounter
     {
         private readonly IDbConnection m_connection;
-        private readonly JPJQFBAEOU m_queryBuilder;
+        private readonly DatabaseQueryGroup m_queryBuilder;
 
         public DatabaseDataCounter(IDbConnection connection, IEnumerable<IDeviceDatabaseAccess> deviceDatabaseAccesses)
         {
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             }
 
             m_connection = connection;
-            m_queryBuilder = new JPJQFBAEOU(deviceDatabaseAccesses);
+            m_queryBuilder = new DatabaseQueryGroup(deviceDatabaseAccesses);
         }
 
         public long GetDataCount(DataFilterWrapper filter)

@@ -31,8 +31,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// </summary>
         private Common.Configuration.DataEntities.IDependantDataEntity _otherRevisionDependantEntity;
         private ch.AlraBex.Lantaria.Threading.BlockingQueue<ILantariaDataItem> _dataBuffer;
-        private JPJQFBAENR[] _producers;
-        private readonly JPJQFBAENT<ILantariaDataItem> _queries;
+        private DataReadWorker[] _producers;
+        private readonly QueryBatchDataReaderCollection<ILantariaDataItem> _queries;
         private readonly Func<ILantariaDataEntityIdentifier, Common.Configuration.DataEntities.IDataEntity> _getEntity;
         /// <summary>
         /// Maps a source definition id to the definitions that depend on it. The flag is true when
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 for (int lcIndex = 0; lcIndex < _producers.Length; lcIndex++)
                 {
-                    if (_producers[lcIndex].ExecutionState == JPJQFBAENQ.Running)
+                    if (_producers[lcIndex].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.Running)
                     {
                         return true;
                     }
@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             try
             {
-                _queries = new JPJQFBAENT<ILantariaDataItem>();
+                _queries = new QueryBatchDataReaderCollection<ILantariaDataItem>();
                 _getEntity = filter.GetEntity;
                 // Groups the dependent definitions by source id. For example, two definitions
                 // depending on source A give A → ([d1, d2], filter also contains A).
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                _queries = new JPJQFBAENT<ILantariaDataItem>();
+                _queries = new QueryBatchDataReaderCollection<ILantariaDataItem>();
                 BuildQueries(deviceDatabaseAccesses, connection, ids, dataType);
             }
             catch (LantariaDataAccessLayerException)
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                             // Joins every producer before reading its state and decimation
                             // figures, so the figures are final.
                             _producers[lcThreadIndex].Join();
-                            if (_producers[lcThreadIndex].ExecutionState == JPJQFBAENQ.ErrorInThread)
+                            if (_producers[lcThreadIndex].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.ErrorInThread)
                             {
                                 lcHasErrorInAThread = true;
                             }
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                         // the figures twice.
                         _decimationInformationCollection.Clear();
 
-                        foreach (JPJQFBAENR producer in _producers)
+                        foreach (DataReadWorker producer in _producers)
                         {
                             _decimationInformationCollection.AddRange(producer.GetDecimationInformation());
 
@@ -315,19 +315,19 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // An empty filter builds no queries, so no producers start and TryRead ends at once.
             if (filter.EntityIdentifiers.Any())
             {
-                JPJQFBAEOU builder = new JPJQFBAEOU(deviceDbAccessList);
+                DatabaseQueryGroup builder = new DatabaseQueryGroup(deviceDbAccessList);
                 //prepare queries
                 IEnumerable<QueryBatch> queryBatchList = builder.GetQueries(filter, headerOnly);
                 foreach (QueryBatch item in queryBatchList)
                 {
-                    _queries.Add(new JPJQFBAENS<ILantariaDataItem>(connection, item));
+                    _queries.Add(new QueryBatchDataReader<ILantariaDataItem>(connection, item));
                 }
             }
         }
 
         private void BuildQueries(IEnumerable<IDeviceDatabaseAccess> deviceDbAccessList, IDbConnection connection, IEnumerable<ILantariaDataItemIdentifier> ids, Common.Configuration.DataType dataType)
         {
-            JPJQFBAEOU queryBuilder = new JPJQFBAEOU(deviceDbAccessList);
+            DatabaseQueryGroup queryBuilder = new DatabaseQueryGroup(deviceDbAccessList);
 
             List<Query> processedQueries = new List<Query>();
             // These data types are queried through the builders of each device's own tables. Every
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // thread.
                 QueryBatch batch = new QueryBatch();
                 batch.AddQuery(query);
-                _queries.Add(new JPJQFBAENS<ILantariaDataItem>(connection, batch));
+                _queries.Add(new QueryBatchDataReader<ILantariaDataItem>(connection, batch));
             }
         }
 
@@ -375,12 +375,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 AbortProducers();
             }
 
-            _producers = new JPJQFBAENR[_queries.Count];
+            _producers = new DataReadWorker[_queries.Count];
 
             for (int lcIThd = 0; lcIThd < _producers.Length; lcIThd++)
             {
                 // The loop index is passed as the producer's thread index.
-                _producers[lcIThd] = new JPJQFBAENR(_queries[lcIThd], _dataBuffer, lcIThd);
+                _producers[lcIThd] = new DataReadWorker(_queries[lcIThd], _dataBuffer, lcIThd);
                 _producers[lcIThd].Start();
             }
         }
@@ -391,7 +391,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             {
                 for (int lcIThd = 0; lcIThd < _producers.Length; lcIThd++)
                 {
-                    if (_producers[lcIThd].ExecutionState == JPJQFBAENQ.Running)
+                    if (_producers[lcIThd].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.Running)
                     {
                         _producers[lcIThd].Abort();
                     }

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
-using ch.AlraBex.Lantaria.DataRepository.Database.QueryManager;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {

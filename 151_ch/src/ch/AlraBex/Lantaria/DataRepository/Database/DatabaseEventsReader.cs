@@ -18,12 +18,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         private int m_queryIndex;
 
         private readonly Dictionary<LantariaEventType, EventsDatabaseTable> m_eventsTables;
-        private readonly DatabaseReaderCollection<ILantariaEventItem> m_queries;
+        private readonly QueryBatchDataReaderCollection<ILantariaEventItem> m_queries;
 
         public DatabaseEventsReader(IDbConnection connection, EventFilterWrapper filter, Dictionary<LantariaEventType, EventsDatabaseTable> dataTables)
         {
             m_eventsTables = dataTables;
-            m_queries = new DatabaseReaderCollection<ILantariaEventItem>();
+            m_queries = new QueryBatchDataReaderCollection<ILantariaEventItem>();
 
             BuildQueries(connection, filter, false);
             m_queryIndex = 0;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         public DatabaseEventsReader(IDbConnection connection, ILantariaEventItemIdentifier[] identifiers, ILantariaEventEntity[] entities, Dictionary<LantariaEventType, EventsDatabaseTable> eventsTables)
         {
             m_eventsTables = eventsTables;
-            m_queries = new DatabaseReaderCollection<ILantariaEventItem>();
+            m_queries = new QueryBatchDataReaderCollection<ILantariaEventItem>();
 
             BuildQueries(connection, identifiers, entities);
             m_queryIndex = 0;
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                foreach (DatabaseReader<ILantariaEventItem> query in m_queries)
+                foreach (QueryBatchDataReader<ILantariaEventItem> query in m_queries)
                 {
                     // Readers that are already closed are skipped so that none is disposed twice.
                     if (!query.IsClosed)
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     continue;
                 }
 
-                m_queries.Add(new DatabaseReader<ILantariaEventItem>(connection, batch));
+                m_queries.Add(new QueryBatchDataReader<ILantariaEventItem>(connection, batch));
 
             }
         }
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     var batch = new QueryBatch();
                     batch.AddQuery(item);
 
-                    m_queries.Add(new DatabaseReader<ILantariaEventItem>(connection, batch));
+                    m_queries.Add(new QueryBatchDataReader<ILantariaEventItem>(connection, batch));
                 }
 
             }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         private static readonly Logger _logger = LoggerProvider.GetLogger("ch.AlraBex.Lantaria.DataRepository.Database.DatabaseStatesReader:" + nameof(Common_Configuration_Items_States::ILantariaStateItem));
 
         private readonly DataRepository_Database::StatesDatabaseTable m_databaseTable;
-        private readonly QueryBatchReaderCollection<Common_Configuration_Items_States::ILantariaStateItem> m_queries;
+        private readonly QueryBatchDataReaderCollection<Common_Configuration_Items_States::ILantariaStateItem> m_queries;
 
         /// <summary>
         /// The current query.
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             // The collection must exist before BuildQueries runs, because BuildQueries adds
             // readers to it.
-            m_queries = new QueryBatchReaderCollection<Common_Configuration_Items_States::ILantariaStateItem>();
+            m_queries = new QueryBatchDataReaderCollection<Common_Configuration_Items_States::ILantariaStateItem>();
             BuildQueries(connection, filter, false);
             m_queryIndex = 0;
         }
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             m_databaseTable = databaseTable;
 
-            m_queries = new QueryBatchReaderCollection<Common_Configuration_Items_States::ILantariaStateItem>();
+            m_queries = new QueryBatchDataReaderCollection<Common_Configuration_Items_States::ILantariaStateItem>();
             BuildQueries(connection, identifiers);
             m_queryIndex = 0;
         }
@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // A null batch adds no reader, so TryRead returns false straight away.
                 if (queryBatch != null)
                 {
-                    m_queries.Add(new QueryBatchReader<Common_Configuration_Items_States::ILantariaStateItem>(
+                    m_queries.Add(new QueryBatchDataReader<Common_Configuration_Items_States::ILantariaStateItem>(
                         connection,
                         queryBatch));
                 }
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 batch.AddQuery(query);
 
                 m_queries.Add(
-                    new QueryBatchReader<Common_Configuration_Items_States::ILantariaStateItem>(connection, batch));
+                    new QueryBatchDataReader<Common_Configuration_Items_States::ILantariaStateItem>(connection, batch));
             }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
-using ch.AlraBex.Lantaria.Common.Configuration.DataRepository;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Properties;
 
