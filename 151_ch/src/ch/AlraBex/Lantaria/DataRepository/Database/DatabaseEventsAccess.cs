@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // count reader is given m_eventsTables. Dictionary.Add throws on a duplicate event
                 // type, so this runs once, from the constructor only.
                 BuildDataTableList();
-                m_eventsCountReader = new DatabaseEventsCountReader(connection, m_eventsTables);
+                m_eventsCountReader = new EventDatabaseManager(connection, m_eventsTables);
             }
             catch (Exception e)
             {
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// <summary>
         /// The events count reader.
         /// </summary>
-        private readonly DatabaseEventsCountReader m_eventsCountReader;
+        private readonly EventDatabaseManager m_eventsCountReader;
 
         #endregion
     }

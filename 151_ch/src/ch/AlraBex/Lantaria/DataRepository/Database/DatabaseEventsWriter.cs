@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     {
         private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(StringTable.Get(44584));
 
-        private readonly Dictionary<LantariaEventType, EventsDatabaseWriter> m_eventWriters;
+        private readonly Dictionary<LantariaEventType, Event> m_eventWriters;
         private readonly IPerformanceCounter m_eventInsertedPerSecond;
         private readonly IPerformanceCounter m_eventUpdatedPerSecond;
 
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             // Only alarm, acknowledgement and action events have writers; any other type causes a
             // KeyNotFoundException at lookup.
-            m_eventWriters = new Dictionary<LantariaEventType, EventsDatabaseWriter>
+            m_eventWriters = new Dictionary<LantariaEventType, Event>
                            {
                             {LantariaEventType.Alarm, new AlarmEventsDatabaseWriter(saConnection)},
                             {LantariaEventType.Acknowledgment, new AcknowledgmentEventsDatabaseWriter(saConnection)},
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                foreach (EventsDatabaseWriter writer in m_eventWriters.Values)
+                foreach (Event writer in m_eventWriters.Values)
                 {
                     writer.Close();
                 }

@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public abstract class AnalysisParametersTableDefinition
+	{
+		public abstract string TableName { get; }
+
+		public abstract string IdColumnName { get; }
+
+		public abstract string DefinitionIdColumnName { get; }
+
+		public abstract string TimeStampColumnName { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public abstract class DataTableDefinition : TableDefinition
+	{
+	}
+}

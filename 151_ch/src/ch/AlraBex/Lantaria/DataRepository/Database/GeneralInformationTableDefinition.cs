@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public sealed class GeneralInformationTableDefinition
+	{
+		public static GeneralInformationTableDefinition Instance { get; } = new GeneralInformationTableDefinition();
+
+		public string TableName => "GeneralInformation";
+
+		private GeneralInformationTableDefinition()
+		{
+		}
+	}
+}
