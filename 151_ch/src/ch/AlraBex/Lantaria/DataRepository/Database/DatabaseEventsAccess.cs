@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             // Define the System table
             m_eventsTables.Add(
-                Common_Configuration_Items_Events::LantariaEventType.System,
+                Common_Configuration_Items_Events::LantariaEventType.SystemGenerated,
                 new DataRepository_Database::EventsDatabaseTable(
                     new EventSelectProcedures_Database(
                         new EventSelectProcedure_Database(m_eventEntityCache)),
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             // Define the User table
             m_eventsTables.Add(
-                Common_Configuration_Items_Events::LantariaEventType.User,
+                Common_Configuration_Items_Events::LantariaEventType.UserGenerated,
                 new DataRepository_Database::EventsDatabaseTable(
                     new UserEventsTableReader(
                         new UserEventSelectProcedure_Database(m_eventEntityCache)),
