@@ -6,6 +6,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
 	public abstract class DatabaseBaseWriterWithBulkInsert : IDisposable
 	{
+		protected const int DEFAULT_COMMAND_TIMEOUT = 600;
+
 		private static readonly Logger _logger = LoggerProvider.GetLogger("DatabaseBaseWriterWithBulkInsert");
 
 		protected DataTable m_bulkCopyBuffer;
