@@ -15,29 +15,29 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     internal class DatabaseDataCounter
     {
         private readonly IDbConnection m_connection;
-        private readonly JPJQFBAEOU m_queryBuilder;
+        private readonly DatabaseQueryGroup m_queryBuilder;
 
         public DatabaseDataCounter(IDbConnection connection, IEnumerable<IDeviceDatabaseAccess> deviceDatabaseAccesses)
         {
             if (connection == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37099));
+                throw new ArgumentNullException(StringTable.Get(37099));
             }
 
             if (deviceDatabaseAccesses == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37104));
+                throw new ArgumentNullException(StringTable.Get(37104));
             }
 
             m_connection = connection;
-            m_queryBuilder = new JPJQFBAEOU(deviceDatabaseAccesses);
+            m_queryBuilder = new DatabaseQueryGroup(deviceDatabaseAccesses);
         }
 
         public long GetDataCount(DataFilterWrapper filter)
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37001));
+                throw new ArgumentNullException(StringTable.Get(37001));
             }
 
             long totalCount = 0;
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37010));
+                throw new ArgumentNullException(StringTable.Get(37010));
             }
 
             //prepare queries for existence check

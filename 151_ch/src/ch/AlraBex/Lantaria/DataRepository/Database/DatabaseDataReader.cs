@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// TryDequeue.
         /// </summary>
         private const int TIMEOUT = 1000;
-        private static readonly Logger _logger = LoggerProvider.GetLogger(JPJQFBAEQE.JCAGLHLNCX(36926));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(36926));
         /// <summary>
         /// Pending items that TryRead has not returned yet. They always take priority over the
         /// queue, so they come out before any newer measurement.
@@ -30,9 +30,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// Consecutive items from the same revision then skip repeated _getEntity lookups.
         /// </summary>
         private Common.Configuration.DataEntities.IDependantDataEntity _otherRevisionDependantEntity;
-        private System.Collections.Generic.BlockingQueue<ILantariaDataItem> _dataBuffer;
-        private JPJQFBAENR[] _producers;
-        private readonly JPJQFBAENT<ILantariaDataItem> _queries;
+        private ch.AlraBex.Lantaria.Threading.BlockingQueue<ILantariaDataItem> _dataBuffer;
+        private DataReadWorker[] _producers;
+        private readonly QueryBatchDataReaderCollection<ILantariaDataItem> _queries;
         private readonly Func<ILantariaDataEntityIdentifier, Common.Configuration.DataEntities.IDataEntity> _getEntity;
         /// <summary>
         /// Maps a source definition id to the definitions that depend on it. The flag is true when
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 for (int lcIndex = 0; lcIndex < _producers.Length; lcIndex++)
                 {
-                    if (_producers[lcIndex].ExecutionState == JPJQFBAENQ.Running)
+                    if (_producers[lcIndex].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.Running)
                     {
                         return true;
                     }
@@ -86,22 +86,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             if (filter == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37285));
+                throw new ArgumentNullException(StringTable.Get(37285));
             }
 
             if (connection == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37294));
+                throw new ArgumentNullException(StringTable.Get(37294));
             }
 
             if (deviceDbAccessList == null)
             {
-                throw new ArgumentNullException(JPJQFBAEQE.JCAGLHLNCX(37307));
+                throw new ArgumentNullException(StringTable.Get(37307));
             }
 
             try
             {
-                _queries = new JPJQFBAENT<ILantariaDataItem>();
+                _queries = new QueryBatchDataReaderCollection<ILantariaDataItem>();
                 _getEntity = filter.GetEntity;
                 // Groups the dependent definitions by source id. For example, two definitions
                 // depending on source A give A → ([d1, d2], filter also contains A).
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(JPJQFBAEQE.JCAGLHLNCX(36936), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(36936), ex);
             }
         }
 
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                _queries = new JPJQFBAENT<ILantariaDataItem>();
+                _queries = new QueryBatchDataReaderCollection<ILantariaDataItem>();
                 BuildQueries(deviceDatabaseAccesses, connection, ids, dataType);
             }
             catch (LantariaDataAccessLayerException)
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(JPJQFBAEQE.JCAGLHLNCX(36980), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(36980), ex);
             }
         }
 
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                             // Joins every producer before reading its state and decimation
                             // figures, so the figures are final.
                             _producers[lcThreadIndex].Join();
-                            if (_producers[lcThreadIndex].ExecutionState == JPJQFBAENQ.ErrorInThread)
+                            if (_producers[lcThreadIndex].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.ErrorInThread)
                             {
                                 lcHasErrorInAThread = true;
                             }
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                         // the figures twice.
                         _decimationInformationCollection.Clear();
 
-                        foreach (JPJQFBAENR producer in _producers)
+                        foreach (DataReadWorker producer in _producers)
                         {
                             _decimationInformationCollection.AddRange(producer.GetDecimationInformation());
 
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                         // reported, and all threads have been joined.
                         if (lcHasErrorInAThread)
                         {
-                            throw new Exception(JPJQFBAEQE.JCAGLHLNCX(36896));
+                            throw new Exception(StringTable.Get(36896));
                         }
 
                         return false;
@@ -315,19 +315,19 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // An empty filter builds no queries, so no producers start and TryRead ends at once.
             if (filter.EntityIdentifiers.Any())
             {
-                JPJQFBAEOU builder = new JPJQFBAEOU(deviceDbAccessList);
+                DatabaseQueryGroup builder = new DatabaseQueryGroup(deviceDbAccessList);
                 //prepare queries
                 IEnumerable<QueryBatch> queryBatchList = builder.GetQueries(filter, headerOnly);
                 foreach (QueryBatch item in queryBatchList)
                 {
-                    _queries.Add(new JPJQFBAENS<ILantariaDataItem>(connection, item));
+                    _queries.Add(new QueryBatchDataReader<ILantariaDataItem>(connection, item));
                 }
             }
         }
 
         private void BuildQueries(IEnumerable<IDeviceDatabaseAccess> deviceDbAccessList, IDbConnection connection, IEnumerable<ILantariaDataItemIdentifier> ids, Common.Configuration.DataType dataType)
         {
-            JPJQFBAEOU queryBuilder = new JPJQFBAEOU(deviceDbAccessList);
+            DatabaseQueryGroup queryBuilder = new DatabaseQueryGroup(deviceDbAccessList);
 
             List<Query> processedQueries = new List<Query>();
             // These data types are queried through the builders of each device's own tables. Every
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // thread.
                 QueryBatch batch = new QueryBatch();
                 batch.AddQuery(query);
-                _queries.Add(new JPJQFBAENS<ILantariaDataItem>(connection, batch));
+                _queries.Add(new QueryBatchDataReader<ILantariaDataItem>(connection, batch));
             }
         }
 
@@ -369,18 +369,18 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             // The queue is created before any producer, since each producer receives it at
             // construction.
-            _dataBuffer = new System.Collections.Generic.BlockingQueue<ILantariaDataItem>(TIMEOUT);
+            _dataBuffer = new ch.AlraBex.Lantaria.Threading.BlockingQueue<ILantariaDataItem>(TIMEOUT, true);
             if (ProducersStillRunning)
             {
                 AbortProducers();
             }
 
-            _producers = new JPJQFBAENR[_queries.Count];
+            _producers = new DataReadWorker[_queries.Count];
 
             for (int lcIThd = 0; lcIThd < _producers.Length; lcIThd++)
             {
                 // The loop index is passed as the producer's thread index.
-                _producers[lcIThd] = new JPJQFBAENR(_queries[lcIThd], _dataBuffer, lcIThd);
+                _producers[lcIThd] = new DataReadWorker(_queries[lcIThd], _dataBuffer, lcIThd);
                 _producers[lcIThd].Start();
             }
         }
@@ -391,7 +391,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             {
                 for (int lcIThd = 0; lcIThd < _producers.Length; lcIThd++)
                 {
-                    if (_producers[lcIThd].ExecutionState == JPJQFBAENQ.Running)
+                    if (_producers[lcIThd].ExecutionState == ML.Ipac.Serial.Services.WorkerThreadState.Running)
                     {
                         _producers[lcIThd].Abort();
                     }

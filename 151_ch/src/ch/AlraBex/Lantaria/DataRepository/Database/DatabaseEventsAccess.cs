@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// <remarks>
     /// The goal of this class is to provide consistent encapsulation of database facility and services.
     /// </remarks>
-    internal class DatabaseEventsAccess : DataRepository_Database::IDatabaseEventsAccess, DataRepository::IEventsAccess, IDisposable
+    internal partial class DatabaseEventsAccess : DataRepository_Database::IDatabaseEventsAccess, DataRepository::IEventsAccess, IDisposable
     {
         #region Public properties ************************************************
 
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // count reader is given m_eventsTables. Dictionary.Add throws on a duplicate event
                 // type, so this runs once, from the constructor only.
                 BuildDataTableList();
-                m_eventsCountReader = new DatabaseEventsCountReader(connection, m_eventsTables);
+                m_eventsCountReader = new EventDatabaseManager(connection, m_eventsTables);
             }
             catch (Exception e)
             {
@@ -280,24 +280,24 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             m_eventsTables.Add(
                 Common_Configuration_Items_Events::LantariaEventType.Alarm,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new AlarmEventsQueryBuilder(
-                        new AlarmEventItemFactory(m_eventEntityCache)),
+                    new AlarmEventReadRequest(
+                        new AlarmEventParser(m_eventEntityCache)),
                     DataRepository_Database::AlarmEventsTableDefinition.Instance));
 
             // Define the System table
             m_eventsTables.Add(
-                Common_Configuration_Items_Events::LantariaEventType.System,
+                Common_Configuration_Items_Events::LantariaEventType.SystemGenerated,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new SystemEventsQueryBuilder(
-                        new SystemEventItemFactory(m_eventEntityCache)),
+                    new EventSelectProcedures_Database(
+                        new EventSelectProcedure_Database(m_eventEntityCache)),
                     DataRepository_Database::SystemEventsTableDefinition.Instance));
 
             // Define the User table
             m_eventsTables.Add(
-                Common_Configuration_Items_Events::LantariaEventType.User,
+                Common_Configuration_Items_Events::LantariaEventType.UserGenerated,
                 new DataRepository_Database::EventsDatabaseTable(
-                    new UserEventsQueryBuilder(
-                        new UserEventItemFactory(m_eventEntityCache)),
+                    new UserEventsTableReader(
+                        new UserEventSelectProcedure_Database(m_eventEntityCache)),
                     DataRepository_Database::UserEventsTableDefinition.Instance));
         }
 
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// <summary>
         /// The events count reader.
         /// </summary>
-        private readonly DatabaseEventsCountReader m_eventsCountReader;
+        private readonly EventDatabaseManager m_eventsCountReader;
 
         #endregion
     }

@@ -13,17 +13,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// </summary>
     internal class DatabaseEventsReader : IDatabaseEventsReader
     {
-        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(EncodedStrings.Get(44844));
+        private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(StringTable.Get(44844));
 
         private int m_queryIndex;
 
         private readonly Dictionary<LantariaEventType, EventsDatabaseTable> m_eventsTables;
-        private readonly DatabaseReaderCollection<ILantariaEventItem> m_queries;
+        private readonly QueryBatchDataReaderCollection<ILantariaEventItem> m_queries;
 
         public DatabaseEventsReader(IDbConnection connection, EventFilterWrapper filter, Dictionary<LantariaEventType, EventsDatabaseTable> dataTables)
         {
             m_eventsTables = dataTables;
-            m_queries = new DatabaseReaderCollection<ILantariaEventItem>();
+            m_queries = new QueryBatchDataReaderCollection<ILantariaEventItem>();
 
             BuildQueries(connection, filter, false);
             m_queryIndex = 0;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         public DatabaseEventsReader(IDbConnection connection, ILantariaEventItemIdentifier[] identifiers, ILantariaEventEntity[] entities, Dictionary<LantariaEventType, EventsDatabaseTable> eventsTables)
         {
             m_eventsTables = eventsTables;
-            m_queries = new DatabaseReaderCollection<ILantariaEventItem>();
+            m_queries = new QueryBatchDataReaderCollection<ILantariaEventItem>();
 
             BuildQueries(connection, identifiers, entities);
             m_queryIndex = 0;
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44883), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44883), ex);
             }
         }
 
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                foreach (DatabaseReader<ILantariaEventItem> query in m_queries)
+                foreach (QueryBatchDataReader<ILantariaEventItem> query in m_queries)
                 {
                     // Readers that are already closed are skipped so that none is disposed twice.
                     if (!query.IsClosed)
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                 _logger.Error(ex);
 
-                throw new LantariaDataAccessLayerException(EncodedStrings.Get(44801), ex);
+                throw new LantariaDataAccessLayerException(StringTable.Get(44801), ex);
             }
         }
 
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     continue;
                 }
 
-                m_queries.Add(new DatabaseReader<ILantariaEventItem>(connection, batch));
+                m_queries.Add(new QueryBatchDataReader<ILantariaEventItem>(connection, batch));
 
             }
         }
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     var batch = new QueryBatch();
                     batch.AddQuery(item);
 
-                    m_queries.Add(new DatabaseReader<ILantariaEventItem>(connection, batch));
+                    m_queries.Add(new QueryBatchDataReader<ILantariaEventItem>(connection, batch));
                 }
 
             }

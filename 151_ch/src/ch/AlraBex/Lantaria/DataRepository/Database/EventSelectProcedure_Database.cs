@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Common.Configuration.DataRepository;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
@@ -14,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
     /// Maps one row of the system events table to a system-generated event item. The column indexes
     /// below must match the column order the select returns.
     /// </summary>
-    internal class EventSelectProcedure_Database : EventSelectProcedure_System
+    internal class EventSelectProcedure_Database : RowParser
     {
         private const int CONFIGURATION_NODE_ID_COLUMN_INDEX = 0;
         private const int CONFIGURATION_NODE_REVISION_COLUMN_INDEX = 1;
