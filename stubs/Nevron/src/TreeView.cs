@@ -1,0 +1,402 @@
+// Stand-in for Nevron UI tree view: light tree nodes shown through a Windows Forms TreeView
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Nevron.GraphicsCore;
+
+namespace Nevron.UI.WinForm.Controls
+{
+	public class NTreeNode : NLightUIItem
+	{
+		private ItemCheckState m_checkState;
+
+		public NTreeNode()
+		{
+			Native = new TreeNode
+			{
+				Tag = this
+			};
+			Nodes = new NTreeNodeCollection(this);
+		}
+
+		public NTreeNode(string text)
+			: this()
+		{
+			Text = text;
+		}
+
+		internal TreeNode Native { get; }
+
+		public NTreeNodeCollection Nodes { get; }
+
+		public NTreeNode Parent { get; internal set; }
+
+		public NTreeViewEx TreeView
+		{
+			get
+			{
+				if (Parent != null)
+				{
+					return Parent.TreeView;
+				}
+				return OwnerView;
+			}
+		}
+
+		internal NTreeViewEx OwnerView { get; set; }
+
+		internal override Control HostControl => TreeView;
+
+		public bool Checked
+		{
+			get
+			{
+				return m_checkState == ItemCheckState.Checked;
+			}
+			set
+			{
+				CheckState = value ? ItemCheckState.Checked : ItemCheckState.Unchecked;
+			}
+		}
+
+		public ItemCheckState CheckState
+		{
+			get
+			{
+				return m_checkState;
+			}
+			set
+			{
+				if (m_checkState != value)
+				{
+					m_checkState = value;
+					if (Native.Checked != (value == ItemCheckState.Checked))
+					{
+						Native.Checked = value == ItemCheckState.Checked;
+					}
+					OnNotify(NLightUIItemNotifyData.CheckStateChanged);
+				}
+			}
+		}
+
+		public bool Expanded => Native.IsExpanded;
+
+		public bool Selected => TreeView != null && TreeView.SelectedNodes.Contains(this);
+
+		public int Level => Parent == null ? 0 : Parent.Level + 1;
+
+		public void Expand()
+		{
+			Native.Expand();
+		}
+
+		public void ExpandAll()
+		{
+			Native.ExpandAll();
+		}
+
+		public void Collapse()
+		{
+			Native.Collapse();
+		}
+
+		public void EnsureVisible()
+		{
+			Native.EnsureVisible();
+		}
+
+		internal virtual string DisplayText => Text;
+
+		internal void RefreshNative()
+		{
+			string displayText = DisplayText;
+			if (Native.Text != displayText)
+			{
+				Native.Text = displayText;
+			}
+			Color color = Enabled ? ForeColor : SystemColors.GrayText;
+			if (Native.ForeColor != color)
+			{
+				Native.ForeColor = color;
+			}
+		}
+
+		protected override void OnNotify(int notifyCode)
+		{
+			RefreshNative();
+			base.OnNotify(notifyCode);
+		}
+	}
+
+	public class NTreeNodeCollection : NLightUIItemCollection<NTreeNode>
+	{
+		private readonly NTreeNode m_ownerNode;
+
+		private readonly NTreeViewEx m_ownerView;
+
+		internal NTreeNodeCollection(NTreeNode owner)
+		{
+			m_ownerNode = owner;
+		}
+
+		internal NTreeNodeCollection(NTreeViewEx owner)
+		{
+			m_ownerView = owner;
+		}
+
+		public void AddRange(NTreeNode[] nodes)
+		{
+			base.AddRange(nodes);
+		}
+
+		public NTreeNode[] GetItemsByCheckState(ItemCheckState checkState)
+		{
+			List<NTreeNode> list = new List<NTreeNode>();
+			Collect(this, checkState, list);
+			return list.ToArray();
+		}
+
+		private static void Collect(NTreeNodeCollection nodes, ItemCheckState checkState, List<NTreeNode> list)
+		{
+			foreach (NTreeNode node in nodes)
+			{
+				if (node.CheckState == checkState)
+				{
+					list.Add(node);
+				}
+				Collect(node.Nodes, checkState, list);
+			}
+		}
+
+		private NTreeViewEx View => m_ownerView ?? m_ownerNode?.TreeView;
+
+		protected override void InsertItem(int index, NTreeNode item)
+		{
+			item.Parent = m_ownerNode;
+			item.OwnerView = m_ownerView;
+			base.InsertItem(index, item);
+		}
+
+		protected override void SetItem(int index, NTreeNode item)
+		{
+			Detach(this[index]);
+			item.Parent = m_ownerNode;
+			item.OwnerView = m_ownerView;
+			base.SetItem(index, item);
+		}
+
+		protected override void RemoveItem(int index)
+		{
+			Detach(this[index]);
+			base.RemoveItem(index);
+		}
+
+		protected override void ClearItems()
+		{
+			foreach (NTreeNode item in this)
+			{
+				Detach(item);
+			}
+			base.ClearItems();
+		}
+
+		private static void Detach(NTreeNode item)
+		{
+			item.Parent = null;
+			item.OwnerView = null;
+		}
+
+		protected override void OnChanged()
+		{
+			base.OnChanged();
+			View?.RebuildNative();
+		}
+	}
+
+	public class NTreeViewEx : TreeView, INLightUIItemHost
+	{
+		private readonly List<NTreeNode> m_selectedNodes = new List<NTreeNode>();
+
+		private bool m_rebuilding;
+
+		private int m_updateCount;
+
+		private ItemCheckStyle m_itemCheckStyle;
+
+		public NTreeViewEx()
+		{
+			Nodes = new NTreeNodeCollection(this);
+			HideSelection = false;
+		}
+
+		public new NTreeNodeCollection Nodes { get; }
+
+		public IList<NTreeNode> SelectedNodes => m_selectedNodes;
+
+		public new NTreeNode SelectedNode
+		{
+			get
+			{
+				return m_selectedNodes.FirstOrDefault();
+			}
+			set
+			{
+				base.SelectedNode = value?.Native;
+			}
+		}
+
+		public ItemCheckStyle ItemCheckStyle
+		{
+			get
+			{
+				return m_itemCheckStyle;
+			}
+			set
+			{
+				m_itemCheckStyle = value;
+				CheckBoxes = value != ItemCheckStyle.None;
+			}
+		}
+
+		public ItemSelectionMode SelectionMode { get; set; } = ItemSelectionMode.One;
+
+		public ItemTextProcessMode ItemTextProcessMode { get; set; }
+
+		public bool TrackHotState { get; set; }
+
+		public bool ShowFocusedItemCues { get; set; }
+
+		public NLightUIItemComparer Comparer { get; set; }
+
+		public event NLightUIItemNotifyEventHandler ItemNotify;
+
+		public NTreeNode ItemFromPoint(NPoint point)
+		{
+			return GetNodeAt(point.X, point.Y)?.Tag as NTreeNode;
+		}
+
+		public NTreeNode ItemFromPoint(Point point)
+		{
+			return GetNodeAt(point)?.Tag as NTreeNode;
+		}
+
+		public void ClearAllNodes()
+		{
+			Nodes.Clear();
+			m_selectedNodes.Clear();
+		}
+
+		public new void BeginUpdate()
+		{
+			m_updateCount++;
+			base.BeginUpdate();
+		}
+
+		public new void EndUpdate()
+		{
+			if (m_updateCount > 0)
+			{
+				m_updateCount--;
+			}
+			if (m_updateCount == 0)
+			{
+				RebuildNative();
+			}
+			base.EndUpdate();
+		}
+
+		public new void Sort()
+		{
+			RebuildNative();
+		}
+
+		protected virtual bool IsNodeVisible(NTreeNode node)
+		{
+			return true;
+		}
+
+		internal void RebuildNative()
+		{
+			if (m_updateCount > 0 || m_rebuilding)
+			{
+				return;
+			}
+			m_rebuilding = true;
+			base.BeginUpdate();
+			try
+			{
+				base.Nodes.Clear();
+				AddNative(Nodes, base.Nodes);
+				m_selectedNodes.RemoveAll(n => n.TreeView != this);
+			}
+			finally
+			{
+				base.EndUpdate();
+				m_rebuilding = false;
+			}
+		}
+
+		private void AddNative(NTreeNodeCollection nodes, TreeNodeCollection target)
+		{
+			IEnumerable<NTreeNode> enumerable = nodes;
+			if (Comparer != null)
+			{
+				enumerable = enumerable.OrderBy(n => n, Comparer);
+			}
+			foreach (NTreeNode item in enumerable)
+			{
+				if (IsNodeVisible(item))
+				{
+					item.Native.Nodes.Clear();
+					item.RefreshNative();
+					item.Native.Checked = item.CheckState == ItemCheckState.Checked;
+					target.Add(item.Native);
+					AddNative(item.Nodes, item.Native.Nodes);
+				}
+			}
+		}
+
+		void INLightUIItemHost.OnItemNotify(NLightUIItemNotifyData data)
+		{
+			OnItemNotify(data);
+		}
+
+		protected virtual void OnItemNotify(NLightUIItemNotifyData data)
+		{
+			ItemNotify?.Invoke(this, data);
+		}
+
+		protected override void OnAfterCheck(TreeViewEventArgs e)
+		{
+			base.OnAfterCheck(e);
+			if (!m_rebuilding && e.Node?.Tag is NTreeNode nTreeNode)
+			{
+				nTreeNode.CheckState = e.Node.Checked ? ItemCheckState.Checked : ItemCheckState.Unchecked;
+			}
+		}
+
+		protected override void OnAfterSelect(TreeViewEventArgs e)
+		{
+			base.OnAfterSelect(e);
+			if (e.Node?.Tag is NTreeNode nTreeNode)
+			{
+				bool flag = SelectionMode == ItemSelectionMode.MultiExtended || SelectionMode == ItemSelectionMode.MultiSimple;
+				if (!flag || (ModifierKeys & (Keys.Control | Keys.Shift)) == Keys.None)
+				{
+					m_selectedNodes.Clear();
+				}
+				if (!m_selectedNodes.Contains(nTreeNode))
+				{
+					m_selectedNodes.Add(nTreeNode);
+				}
+				OnItemNotify(new NLightUIItemNotifyData(nTreeNode, NLightUIItemNotifyData.Selected));
+			}
+		}
+	}
+
+	public class NTreeView : NTreeViewEx
+	{
+	}
+}
