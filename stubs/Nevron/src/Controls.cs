@@ -95,10 +95,30 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NVScrollBar : VScrollBar
 	{
+		private int m_lastValue;
+
+		public new event ScrollBarEventHandler ValueChanged;
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			ValueChanged?.Invoke(this, new ScrollBarEventArgs(m_lastValue, Value));
+			m_lastValue = Value;
+		}
 	}
 
 	public class NHScrollBar : HScrollBar
 	{
+		private int m_lastValue;
+
+		public new event ScrollBarEventHandler ValueChanged;
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			ValueChanged?.Invoke(this, new ScrollBarEventArgs(m_lastValue, Value));
+			m_lastValue = Value;
+		}
 	}
 
 	public class NProgressBarProperties

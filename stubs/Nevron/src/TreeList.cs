@@ -165,9 +165,8 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public interface INTreeListColumnFilter
+	public interface INTreeListColumnFilter : Nevron.Filters.INFilter
 	{
-		bool Filter(object value);
 	}
 
 	public abstract class NTreeListNodeSubItem
