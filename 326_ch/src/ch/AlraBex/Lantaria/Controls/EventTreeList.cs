@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // Takes the first column in display order with a sort mode. For example, if Message
             // and TimeStamp both have one, only Message is sorted. Add and TrySetValue never call
             // this, so callers run it again after changing rows.
-            var column = m_treeList.Columns.Cast<NTreeListColumn>().Where(c => c.SortMode != SortMode.None).FirstOrDefault();
+            var column = m_treeList.Columns.Cast<NTreeListColumn>().Where(c => c.SortMode != TreeListSortMode.None).FirstOrDefault();
             if (column is not null)
             {
                 m_treeList.SortColumn(column, column.SortMode);
