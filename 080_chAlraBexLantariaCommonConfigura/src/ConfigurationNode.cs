@@ -31,7 +31,7 @@ using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-    public abstract class ConfigurationNode : ConfigurationNodeBase, ICustomTypeDescriptor
+    public abstract partial class ConfigurationNode : ConfigurationNodeBase, ICustomTypeDescriptor
     {
         #region PersistanceDefinition
         public static readonly PersistedElementDefinition<ConfigurationNode> PersistanceDefinition

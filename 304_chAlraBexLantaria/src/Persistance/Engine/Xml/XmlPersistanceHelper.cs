@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 {
-	public static class XmlPersistanceHelper
+	public static partial class XmlPersistanceHelper
 	{
 		/// <summary>
 		/// Returns null for a null value so that callers can add the result directly, since
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 		/// Throws InvalidOperationException if no sub-collection with that name exists, and
 		/// NullReferenceException if one lacks a name attribute; the first match wins.
 		/// </summary>
-		public static void AddElementToSubCollection(XElement parent, string collectionName, XElement childElement)
+		public static void AddElementToSubCollection(this XElement parent, string collectionName, XElement childElement)
 		{
 			parent.Elements(ElementNames.SubCollection).First(o => o.Attribute(AttributeNames.Name).Value == collectionName).Add(childElement);
 		}
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 		/// An existing name attribute on the child is overwritten rather than duplicated, because
 		/// XML forbids two attributes with the same name.
 		/// </summary>
-		public static void AddElementToElement(XElement parent, string childName, XElement child)
+		public static void AddElementToElement(this XElement parent, string childName, XElement child)
 		{
 			var nameAttribute = child.Attribute(AttributeNames.Name);
 			if (nameAttribute != null)

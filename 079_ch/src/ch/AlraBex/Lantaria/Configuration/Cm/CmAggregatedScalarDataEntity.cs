@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
     /// providing additional functionality specific to aggregated values.</remarks>
     [NonAggregatedNodeDataMember(Name = CmNodeDataMemberNames.AggregatedValue)]
     [LantariaXmlSerializable(ContributesToSharedSchema = true)]
-    public class CmAggregatedScalarDataEntity : CmScalarDataEntity, ICmAggregatedValueDataEntity
+    public partial class CmAggregatedScalarDataEntity : CmScalarDataEntity, ICmAggregatedValueDataEntity
     {
         /// <summary>
         /// Registered in the static constructor; it chains to the scalar base definition, so only

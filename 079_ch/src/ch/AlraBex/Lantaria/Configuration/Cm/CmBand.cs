@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
    /// <summary>
    /// A frequency band in hertz with a user number, persisted through PersistanceDefinition.
    /// </summary>
-   public class CmBand : ConfigurationNode
+   public partial class CmBand : ConfigurationNode
    {
       public static readonly PersistedElementDefinition<CmBand> PersistanceDefinition;
 

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
    /// Configuration node that pulls aggregated values out of one band of a spectrum; which data
    /// entities it exposes depends on Function.
    /// </summary>
-   public class CmBandAggregationExtraction : ConfigurationNode
+   public partial class CmBandAggregationExtraction : ConfigurationNode
    {
       private CmBand _band;
 

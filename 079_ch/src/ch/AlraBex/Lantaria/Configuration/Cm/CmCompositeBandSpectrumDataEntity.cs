@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
     /// environments.</remarks>
     [NonAggregatedNodeDataMember(Name = CmNodeDataMemberNames.CompositeBandSpectrum)]
     [LantariaXmlSerializable(ContributesToSharedSchema = true)]
-    public class CmCompositeBandSpectrumDataEntity : CmSpectrumDataEntity, ICmCompositeSpectrumDataEntity
+    public partial class CmCompositeBandSpectrumDataEntity : CmSpectrumDataEntity, ICmCompositeSpectrumDataEntity
     {
         /// <summary>
         /// This definition adds no properties of its own; all persisted state comes from the

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
     /// analysis.</remarks>
     [NonAggregatedNodeDataMember(Name = CmNodeDataMemberNames.CompositeLineSpectrum)]
     [LantariaXmlSerializable(ContributesToSharedSchema = true)]
-    public class CmCompositeLineSpectrumDataEntity : CmSpectrumDataEntity, ICmCompositeSpectrumDataEntity
+    public partial class CmCompositeLineSpectrumDataEntity : CmSpectrumDataEntity, ICmCompositeSpectrumDataEntity
     {
         public static readonly PersistedElementDefinition<CmCompositeLineSpectrumDataEntity> PersistanceDefinition;
 

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
     /// implementations.</remarks>
     [LantariaXmlSerializable(ContributesToSharedSchema = true)]
     [NonAggregatedNodeDataMember]
-    public abstract class CmDataEntity : DataEntity
+    public abstract partial class CmDataEntity : DataEntity
     {
         public static readonly PersistedElementDefinition<CmDataEntity> PersistanceDefinition;
 

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 	/// <summary>
 	/// Data entity that holds the spectrum data resulting from a processing
 	/// </summary>
-	public abstract class CmSpectrumDataEntity : CmDataEntity, ISpectrumDataEntity
+	public abstract partial class CmSpectrumDataEntity : CmDataEntity, ISpectrumDataEntity
 	{
 		#region Public Static Fields
 		/// <summary>

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.Standard;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using iAnywhere.Data.SQLAnywhere;
@@ -63,15 +64,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             // The empty properties node carries only the PROPERTIES_SET name for this type.
             return new XElement(ConfigurationNode.NODE_NODE,
-                          new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmAggregatedScalarData.TYPE),
-                          new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvert.Write(entityID)),
-                          StandardParsingHelper.GeneratePhysicalValueElement(Standard.CmAggregatedScalarData.PROPERTY_CUSTOM_MIN_VALUE, minFullDisplayValue, minUnit),
-                          StandardParsingHelper.GeneratePhysicalValueElement(Standard.CmAggregatedScalarData.PROPERTY_CUSTOM_MAX_VALUE, maxFullDisplayValue, maxUnit),
+                          new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmAggregatedScalarDataEntity.TYPE),
+                          new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvertExtension.Write(entityID)),
+                          StandardParsingHelper.GeneratePhysicalValueElement(CmAggregatedScalarDataEntity.PROPERTY_CUSTOM_MIN_VALUE, minFullDisplayValue, minUnit),
+                          StandardParsingHelper.GeneratePhysicalValueElement(CmAggregatedScalarDataEntity.PROPERTY_CUSTOM_MAX_VALUE, maxFullDisplayValue, maxUnit),
                           XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_NAME, name, ParsingStrings.STRING_PARSER),
                           XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_DESCRIPTION, description, ParsingStrings.STRING_PARSER),
                           XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_ISDISABLED, isDisabled, ParsingBooleans.BOOL_PARSER),
-                          XmlPersistanceHelper.GeneratePropertyElement(Standard.CmDataEntity.PROPERTY_USE_DEFAULT_SCALES_FOR_FULL_DISPLAY_VALUES, useCustomFullDisplayValues, ParsingBooleans.BOOL_PARSER),
-                          new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, Standard.CmAggregatedScalarData.PROPERTIES_SET)));
+                          XmlPersistanceHelper.GeneratePropertyElement(CmDataEntity.PROPERTY_USE_DEFAULT_SCALES_FOR_FULL_DISPLAY_VALUES, useCustomFullDisplayValues, ParsingBooleans.BOOL_PARSER),
+                          new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, CmAggregatedScalarDataEntity.PROPERTIES_SET)));
         }
 
         protected override string GetCommand()

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using iAnywhere.Data.SQLAnywhere;
@@ -74,7 +75,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                                              (parent, child) =>
                                                  XmlPersistanceHelper
                                                     .AddElementToSubCollection(parent,
-                                                                               Persistance.CmBandAggregationExtractions
+                                                                               CmBandAggregationExtraction
                                                                                           .REF_COLLECTION,
                                                                                child));
             //Foreign Key
@@ -136,7 +137,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             return new XElement(ConfigurationNode.NODE_NODE,
                                 new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE,
                                                CmBandAggregationExtraction.TYPE),
-                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvert.Write(entityID)),
+                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvertExtension.Write(entityID)),
                                 XmlPersistanceHelper.GeneratePropertyElement(ConfigurationNode.PROPERTY_NAME,
                                                                              name,
                                                                              ParsingStrings.STRING_PARSER),
@@ -146,7 +147,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                                 XmlPersistanceHelper.GeneratePropertyElement(ConfigurationNode.PROPERTY_ISDISABLED,
                                                                              isDisabled,
                                                                              ParsingBooleans.BOOL_PARSER),
-                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumData.PROPERTY_FUNCTION,
+                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumDataEntity.PROPERTY_FUNCTION,
                                                                              CmParsingHelper.ParseCmSpectrumFunction(function),
                                                                              CmParsingHelper.StringParser));
         }

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.Standard;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using iAnywhere.Data.SQLAnywhere;
@@ -61,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                                                  (parent, child) =>
                                                      XmlPersistanceHelper
                                                         .AddElementToSubCollection(parent,
-                                                                                   Persistance.CmBands
+                                                                                   CmBand
                                                                                               .CMCONFKEYBAND_COLLECTION,
                                                                                    child));
             }
@@ -69,7 +70,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // UserId is emitted as an Int32 property and may be null when the column is null.
             return new XElement(ConfigurationNode.NODE_NODE,
                                 new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmBand.TYPE),
-                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvert.Write(entityID)),
+                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvertExtension.Write(entityID)),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_NAME,
                                                                              name,
                                                                              ParsingStrings.STRING_PARSER),

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring;
 using ch.AlraBex.Lantaria.DataRepository.Database.Standard;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
@@ -69,22 +70,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // processing node, the same collection the composite line class uses.
                 RelationManager.RegisterRelation(new ConfigurationNodeIdentifier(processingId.Value),
                                                                 id,
-                                                                (parent, child) => XmlPersistanceHelper.AddElementToSubCollection(parent, Persistance.CmSpectrumData.CMCONFKEYSPECTRUMDATACOLLECTION, child));
+                                                                (parent, child) => XmlPersistanceHelper.AddElementToSubCollection(parent, CmSpectrumDataEntity.CMCONFKEYSPECTRUMDATACOLLECTION, child));
             }
 
             // The function code is turned to text by CmParsingHelper; a null code is passed to it
             // unchanged.
             return new XElement(ConfigurationNode.NODE_NODE,
-                                new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmCompositeBandSpectrumData.TYPE),
-                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvert.Write(entityID)),
+                                new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmCompositeBandSpectrumDataEntity.TYPE),
+                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvertExtension.Write(entityID)),
                                 StandardParsingHelper.GeneratePhysicalValueElement(CmDataEntity.PROPERTY_CUSTOM_MIN_VALUE, minFullDisplayValue, minUnit),
                                 StandardParsingHelper.GeneratePhysicalValueElement(CmDataEntity.PROPERTY_CUSTOM_MAX_VALUE, maxFullDisplayValue, maxUnit),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_NAME, name, ParsingStrings.STRING_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_DESCRIPTION, description, ParsingStrings.STRING_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_ISDISABLED, isDisabled, ParsingBooleans.BOOL_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(CmDataEntity.PROPERTY_USE_DEFAULT_SCALES_FOR_FULL_DISPLAY_VALUES, useCustomFullDisplayValues, ParsingBooleans.BOOL_PARSER),
-                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumData.PROPERTY_FUNCTION, CmParsingHelper.ParseCmSpectrumFunction(function), CmParsingHelper.StringParser),
-                                new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, CmCompositeBandSpectrumData.PROPERTIES_SET)));
+                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumDataEntity.PROPERTY_FUNCTION, CmParsingHelper.ParseCmSpectrumFunction(function), CmParsingHelper.StringParser),
+                                new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, CmCompositeBandSpectrumDataEntity.PROPERTIES_SET)));
         }
 
         protected override string GetCommand()

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring;
 using ch.AlraBex.Lantaria.DataRepository.Database.Standard;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
@@ -72,7 +73,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                                                  (parent, child) =>
                                                  XmlPersistanceHelper
                                                     .AddElementToSubCollection(parent,
-                                                                               Persistance.CmSpectrumData
+                                                                               CmSpectrumDataEntity
                                                                                           .CMCONFKEYSPECTRUMDATACOLLECTION,
                                                                                child));
             }
@@ -80,16 +81,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // The properties node names this type's PROPERTIES_SET; the elements before it carry
             // the values read from the row.
             return new XElement(ConfigurationNode.NODE_NODE,
-                                new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmCompositeLineSpectrumData.TYPE),
-                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvert.Write(entityID)),
+                                new XAttribute(ConfigurationNode.NODE_TYPE_ATTRIBUTE, CmCompositeLineSpectrumDataEntity.TYPE),
+                                new XAttribute(ConfigurationNode.ID_ATTRIBUTE, XmlConvertExtension.Write(entityID)),
                                 StandardParsingHelper.GeneratePhysicalValueElement(CmDataEntity.PROPERTY_CUSTOM_MIN_VALUE, minFullDisplayValue, minUnit),
                                 StandardParsingHelper.GeneratePhysicalValueElement(CmDataEntity.PROPERTY_CUSTOM_MAX_VALUE, maxFullDisplayValue, maxUnit),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_NAME, name, ParsingStrings.STRING_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_DESCRIPTION, description, ParsingStrings.STRING_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(DataEntity.PROPERTY_ISDISABLED, isDisabled, ParsingBooleans.BOOL_PARSER),
                                 XmlPersistanceHelper.GeneratePropertyElement(CmDataEntity.PROPERTY_USE_DEFAULT_SCALES_FOR_FULL_DISPLAY_VALUES, useCustomFullDisplayValues, ParsingBooleans.BOOL_PARSER),
-                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumData.PROPERTY_FUNCTION, CmParsingHelper.ParseCmSpectrumFunction(function), CmParsingHelper.StringParser),
-                                new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, CmCompositeLineSpectrumData.PROPERTIES_SET)));
+                                XmlPersistanceHelper.GeneratePropertyElement(CmSpectrumDataEntity.PROPERTY_FUNCTION, CmParsingHelper.ParseCmSpectrumFunction(function), CmParsingHelper.StringParser),
+                                new XElement(ConfigurationNode.PROPERTIES_NODE, new XAttribute(XmlPersistanceHelper.NAME_ATTRIBUTE, CmCompositeLineSpectrumDataEntity.PROPERTIES_SET)));
         }
 
         protected override string GetCommand()
