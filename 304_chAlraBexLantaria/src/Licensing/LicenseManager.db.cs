@@ -1,0 +1,31 @@
+namespace ch.AlraBex.Lantaria.Licensing
+{
+	public enum Feature
+	{
+		XSR = 1,
+		DynamicData = 2,
+		StaticData = 3
+	}
+
+	public static partial class LicenseManager
+	{
+		public static event EventHandler<LicenseStateChangedEventArgs> LicenseStateChanged;
+
+		public static bool IsAllowed(IProductInfoParser productInfoParser, int feature)
+		{
+			if (productInfoParser == null || string.IsNullOrEmpty(productInfoParser.ProductInfo))
+			{
+				return false;
+			}
+			return productInfoParser.IsAllowed(feature);
+		}
+
+		public static void Validate(IProductInfoParser productInfoParser, int feature)
+		{
+			if (!IsAllowed(productInfoParser, feature))
+			{
+				throw new LicenseException(productInfoParser?.Guid ?? Guid.Empty, feature, LantariaResources.ResourceManager, nameof(LantariaResources.PackageName));
+			}
+		}
+	}
+}
