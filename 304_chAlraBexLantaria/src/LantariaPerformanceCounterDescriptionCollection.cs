@@ -2,7 +2,7 @@ using System.Diagnostics;
 
 namespace ch.AlraBex.Lantaria;
 
-public class LantariaPerformanceCounterDescriptionCollection
+public partial class LantariaPerformanceCounterDescriptionCollection
 {
     private readonly Dictionary<string, PerformanceCounterType> m_performanceCounterDescription = new Dictionary<string, PerformanceCounterType>();
     private readonly Dictionary<string, string> m_globalPerformanceCounter = new Dictionary<string, string>();

@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 			{
 				// Validate is called here so the licence manager can raise its own error; if it
 				// returns normally the write still goes ahead below.
-				if((item.DataType.GetCategory () == DataCategory.Dynamic) &&
+				if((item.DataType.GetCategory () == DataCategory.Collected) &&
 					!m_canWriteDynamicData)
 				{
 					DataWriter._logger.Warning (
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 						LantariaProductInfoParser.Instance,
 						(int)Feature.DynamicData);
 				}
-				else if((item.DataType.GetCategory () == DataCategory.Static) &&
+				else if((item.DataType.GetCategory () == DataCategory.SinglePoint) &&
 					!m_canWriteStaticData)
 				{
 					DataWriter._logger.Warning (

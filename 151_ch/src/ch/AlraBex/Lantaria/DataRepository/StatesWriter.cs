@@ -73,8 +73,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
             this.BuildUpdateCommand();
             this.InitializeBulkObjects();
 
-            m_stateInsertedPerSecond = MetricsConst.CounterCreator.CreateCounterInstance( MetricsConst.DbStateWriterCounters.StatesInsertedPerSecond, MetricsConst.CounterInstanceName );
-            m_stateUpdatedPerSecond = MetricsConst.CounterCreator.CreateCounterInstance( MetricsConst.DbStateWriterCounters.StatesUpdatedPerSecond, MetricsConst.CounterInstanceName );
+            m_stateInsertedPerSecond = DataAccessPerformance.CounterCreator.CreateCounterInstance( DataAccessPerformance.STATES_INSERTED_PER_SECOND, DataAccessPerformance.CounterInstanceName );
+            m_stateUpdatedPerSecond = DataAccessPerformance.CounterCreator.CreateCounterInstance( DataAccessPerformance.STATES_UPDATED_PER_SECOND, DataAccessPerformance.CounterInstanceName );
         }
         #endregion
 

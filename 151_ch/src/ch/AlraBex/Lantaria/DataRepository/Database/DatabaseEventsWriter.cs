@@ -37,11 +37,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                             {LantariaEventType.Action, new ActionEventsDatabaseWriter(saConnection)}
                            };
 
-            m_eventInsertedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(StringTable.Get(45026),
-                                              DatabaseCounters.CounterInstanceName, null, null, null, null, null);
+            m_eventInsertedPerSecond = DataAccessPerformance.CounterCreator.CreateCounterInstance(StringTable.Get(45026),
+                                              DataAccessPerformance.CounterInstanceName, null, null, null, null, null);
 
-            m_eventUpdatedPerSecond = DatabaseCounters.CounterCreator.CreateCounterInstance(StringTable.Get(45046),
-                                             DatabaseCounters.CounterInstanceName, null, null, null, null, null);
+            m_eventUpdatedPerSecond = DataAccessPerformance.CounterCreator.CreateCounterInstance(StringTable.Get(45046),
+                                             DataAccessPerformance.CounterInstanceName, null, null, null, null, null);
         }
 
         public void Insert(ILantariaEventItem item)
