@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Cm;
 using ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring;
