@@ -4,13 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Comparison;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Configuration.Xtran.ProcessingBlocks;
-using ch.AlraBex.Lantaria.Dms.Discovery;
-using ch.AlraBex.Lantaria.Dms.Discovery.NetworkNodeProviders;
-using ch.AlraBex.Lantaria.Dms.Discovery.NetworkNodeServices;
-using ch.AlraBex.Lantaria.Dms.Discovery.Requests;
-using ch.AlraBex.Lantaria.Dms.Discovery.Responses;
 using ch.AlraBex.Lantaria.Initialization;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Types.ValueProxies;
 using ch.AlraBex.Lantaria.States;
 
 namespace ch.AlraBex.Lantaria.Dms;

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::SKHLTOYOXZ.YPIWCUOVNP(40112), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(40112), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -48,1357 +48,1357 @@ namespace ch.AlraBex.Lantaria.Properties {
         
         internal static string AlarmBooleanEntityLimit_AlertMinusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(40037), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40037), resourceCulture);
             }
         }
         
         internal static string AlarmBooleanEntityLimit_AlertPlusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(40013), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40013), resourceCulture);
             }
         }
         
         internal static string AlarmBooleanEntityLimit_DangerMinusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39491), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39491), resourceCulture);
             }
         }
         
         internal static string AlarmBooleanEntityLimit_DangerPlusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39476), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39476), resourceCulture);
             }
         }
         
         internal static string AlarmConstantEntityLimit_AlertMinusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39452), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39452), resourceCulture);
             }
         }
         
         internal static string AlarmConstantEntityLimit_AlertPlusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39877), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39877), resourceCulture);
             }
         }
         
         internal static string AlarmConstantEntityLimit_DangerMinusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39853), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39853), resourceCulture);
             }
         }
         
         internal static string AlarmConstantEntityLimit_DangerPlusLimit {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39831), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39831), resourceCulture);
             }
         }
         
         internal static string AlarmValidity_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39800), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39800), resourceCulture);
             }
         }
         
         internal static string Comma {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39755), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39755), resourceCulture);
             }
         }
         
         internal static string DataEntityType_FrequencyLine {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39761), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39761), resourceCulture);
             }
         }
         
         internal static string DataEntityType_Phasor {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39734), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39734), resourceCulture);
             }
         }
         
         internal static string DataEntityType_Scalar {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39692), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39692), resourceCulture);
             }
         }
         
         internal static string DataEntityType_Vector {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39706), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39706), resourceCulture);
             }
         }
         
         internal static string DmsAdvancedLogicalFunction_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39152), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39152), resourceCulture);
             }
         }
         
         internal static string DmsAlarmBooleanEntity_NameSuffix {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39132), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39132), resourceCulture);
             }
         }
         
         internal static string DmsAlarmBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39101), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39101), resourceCulture);
             }
         }
         
         internal static string DmsAlarmConstantEntity_NameSuffix {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39068), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39068), resourceCulture);
             }
         }
         
         internal static string DmsAlarmConstantEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39038), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39038), resourceCulture);
             }
         }
         
         internal static string DmsAlarmValidityFlagBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39006), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39006), resourceCulture);
             }
         }
         
         internal static string DmsBasicLogicalFunction_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38913), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38913), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_AdaptiveNotValid {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39394), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39394), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_AnalogHpFilterPhaseCompensated {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39360), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39360), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_CmvNotValid {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(39294), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39294), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_None {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38747), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38747), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_OutOfScale {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38709), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38709), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_OutOfSynch {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38669), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38669), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_OverAccelaration {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38082), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38082), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_OverDeccelaration {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38076), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38076), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_OverSpeed {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(37975), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(37975), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_ResamplingFreqOutOfSpec {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(37934), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(37934), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_Reserved {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(37899), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(37899), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_SaturationAc {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(38384), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38384), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_SaturationDc {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(44815), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(44815), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_SensorBypass {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(44257), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(44257), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_SensorNotOk {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43066), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43066), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_SensorNotOkAux {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43027), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43027), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_Stabilization {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43511), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43511), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_TachoNotReceived {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43375), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43375), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_TachoValid {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43341), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43341), resourceCulture);
             }
         }
         
         internal static string DmsDataFlags_UnderSpeed {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43301), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43301), resourceCulture);
             }
         }
         
         internal static string DmsExtractedDataRefreshOk_RefreshOk {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43325), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43325), resourceCulture);
             }
         }
         
         internal static string DmsExtractedDataRefreshOk_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(43289), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(43289), resourceCulture);
             }
         }
         
         internal static string DmsLogicalFunctionDataEntity_Output {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(42692), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(42692), resourceCulture);
             }
         }
         
         internal static string DmsLogicalFunctionDataEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(42656), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(42656), resourceCulture);
             }
         }
         
         internal static string DmsLogicalFunctionInput_SerializationDisplayedIdentifier {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(42599), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(42599), resourceCulture);
             }
         }
         
         internal static string DmsModuleType_Redbox {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(49001), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(49001), resourceCulture);
             }
         }
         
         internal static string DmsModuleType_Unknown {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(48989), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(48989), resourceCulture);
             }
         }
         
         internal static string DmsModuleType_Xmsi {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(48945), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(48945), resourceCulture);
             }
         }
         
         internal static string DmsModuleType_Xstat {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(47814), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(47814), resourceCulture);
             }
         }
         
         internal static string DmsModuleType_Xtran {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(45989), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(45989), resourceCulture);
             }
         }
         
         internal static string DmsXmsiConstantBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(45979), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(45979), resourceCulture);
             }
         }
         
         internal static string DmsXmsiExtractedDataStatus_DataHealthy {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(45889), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(45889), resourceCulture);
             }
         }
         
         internal static string DmsXmsiExtractedDataStatus_Overflow {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(45194), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(45194), resourceCulture);
             }
         }
         
         internal static string DmsXmsiExtractedDataStatusBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(52944), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(52944), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_1_2K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(52846), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(52846), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_115_2K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(52780), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(52780), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_19_2K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53145), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53145), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_2_4K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(51444), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(51444), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_38_4K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(56679), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(56679), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_4_8K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(56620), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(56620), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_57_6K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(56579), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(56579), resourceCulture);
             }
         }
         
         internal static string DmsXmsiModbusPortBaudRate_9_6K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(56058), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(56058), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_Alarm {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55908), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55908), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ChannelId {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55526), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55526), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ChannelName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55486), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55486), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_DataEntity {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55376), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55376), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_DataEntityName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55308), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55308), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_EntityType {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55748), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55748), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ExtractedDataTagId {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(55728), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(55728), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_Measurement_Amplitude {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53461), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53461), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_Measurement_Frequency {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53349), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53349), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_Measurement_Phase {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53284), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53284), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_MeasurementType {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53279), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53279), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ModuleName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53712), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53712), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ModuleStatus {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53644), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53644), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ModuleStatus_ChannelName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53626), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53626), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_NodeId {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(53508), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(53508), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ProcessingBlockName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(61172), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61172), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ProfibusAddress {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(61097), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61097), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_ProfibusAddressNibble {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(59401), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59401), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_SensorsOk {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(59818), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59818), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusMemoryOrganisationMapping_SensorsOk_ChannelName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(59696), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59696), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_1_5M {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(58282), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58282), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_12M {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(65293), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65293), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_187_5K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64749), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64749), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_19_2K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64712), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64712), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_31_25K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64682), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64682), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_3M {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64670), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64670), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_45_45K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64637), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64637), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_500K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64600), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64600), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_6M {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64536), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64536), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_9_6K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(65023), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65023), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_93_75K {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64984), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64984), resourceCulture);
             }
         }
         
         internal static string DmsXmsiProfibusPortBaudRate_Auto {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64908), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64908), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Ch0 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(64206), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64206), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Ch0MinusCh1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(61703), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61703), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Ch0PlusCh1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6158), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6158), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Ch1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6639), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6639), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Ch1MinusCh0 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6574), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6574), resourceCulture);
             }
         }
         
         internal static string DmsXtranAcInputSignal_Dual {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6536), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6536), resourceCulture);
             }
         }
         
         internal static string DmsXtranAnalogOutput_Minus {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6499), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6499), resourceCulture);
             }
         }
         
         internal static string DmsXtranAnalogOutput_Plus {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6470), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6470), resourceCulture);
             }
         }
         
         internal static string DmsXtranAnalogOutputType_AC {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6488), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6488), resourceCulture);
             }
         }
         
         internal static string DmsXtranAnalogOutputType_AdvancedAC {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6460), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6460), resourceCulture);
             }
         }
         
         internal static string DmsXtranAnalogOutputType_DC {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(6424), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6424), resourceCulture);
             }
         }
         
         internal static string DmsXtranAuxiliaryInputSensorPowerSupply_Disabled {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5884), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5884), resourceCulture);
             }
         }
         
         internal static string DmsXtranAuxiliaryInputSensorPowerSupply_VoltageMinus24V {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5805), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5805), resourceCulture);
             }
         }
         
         internal static string DmsXtranAuxiliaryInputSensorPowerSupply_VoltagePlus24V {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5733), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5733), resourceCulture);
             }
         }
         
         internal static string DmsXtranDcInputId_Channel {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5724), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5724), resourceCulture);
             }
         }
         
         internal static string DmsXtranDcOutputBehaviour_Mode1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5686), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5686), resourceCulture);
             }
         }
         
         internal static string DmsXtranDcOutputBehaviour_Mode2 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5654), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5654), resourceCulture);
             }
         }
         
         internal static string DmsXtranDualShaftRelativeProcessingBlock_Smax {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(5969), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(5969), resourceCulture);
             }
         }
         
         internal static string DmsXtranDualShaftRelativeProcessingBlock_Smax_Orientation {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(12187), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12187), resourceCulture);
             }
         }
         
         internal static string DmsXtranDualShaftRelativeProcessingBlock_X {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(12125), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12125), resourceCulture);
             }
         }
         
         internal static string DmsXtranDualShaftRelativeProcessingBlock_Y {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(12032), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12032), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputId_Channel1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11440), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11440), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputId_Channel2 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11356), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11356), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputSensorPowerSupply_Current6mA {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11324), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11324), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputSensorPowerSupply_Disabled {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11757), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11757), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputSensorPowerSupply_VoltageMinus24V {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11740), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11740), resourceCulture);
             }
         }
         
         internal static string DmsXtranDynamicInputSensorPowerSupply_VoltagePlus24V {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11658), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11658), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtractionType_BandEnergy {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11591), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11591), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtractionType_BandPeak {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11568), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11568), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtractionType_Harmonics {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10983), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10983), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtractionType_Not1X {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10940), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10940), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtractionType_SubHarmonics {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10848), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10848), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtrationOutputText_Amplitude {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10835), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10835), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtrationOutputText_Frequency {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10760), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10760), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtrationOutputText_None {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11205), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11205), resourceCulture);
             }
         }
         
         internal static string DmsXtranFrequencyDomainExtrationOutputText_Phase {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11189), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11189), resourceCulture);
             }
         }
         
         internal static string DmsXtranPositionExtractionGapType_ElectricalValue {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11110), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11110), resourceCulture);
             }
         }
         
         internal static string DmsXtranPositionExtractionGapType_PhysicalValue {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11088), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11088), resourceCulture);
             }
         }
         
         internal static string DmsXtranPositionExtrationOutputText_Position {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(11008), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11008), resourceCulture);
             }
         }
         
         internal static string DmsXtranProcessedWaveform_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10485), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10485), resourceCulture);
             }
         }
         
         internal static string DmsXtranSensorOkCheckBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10452), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10452), resourceCulture);
             }
         }
         
         internal static string DmsXtranSMaxExtractionType_TriggeredPeak {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(10341), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10341), resourceCulture);
             }
         }
         
         internal static string DmsXtranSMaxExtractionType_TruePeak {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9244), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9244), resourceCulture);
             }
         }
         
         internal static string DmsXtranSpeedExtrationOutputText_Speed {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9720), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9720), resourceCulture);
             }
         }
         
         internal static string DmsXtranTemperatureProcessingBlock_OutputText_Temperature {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9613), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9613), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_AveragedPhaseTriggeredValue {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9543), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9543), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_AverageValuePerRotationSlice {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9476), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9476), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_MultipleRotationsAverage {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8954), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8954), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_PhaseTriggerredValue {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8772), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8772), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_TriggeredPeak {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8754), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8754), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_TriggeredPeakPeak {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9185), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9185), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtractionType_Waveform {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9180), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9180), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtrationOutputText_Amplitude {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9059), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9059), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtrationOutputText_None {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(9043), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9043), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtrationOutputText_Phase {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8419), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8419), resourceCulture);
             }
         }
         
         internal static string DmsXtranTimeDomainExtrationOutputText_Slice {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8407), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8407), resourceCulture);
             }
         }
         
         internal static string DmsXtranVoltageProcessingBlock_OutputText_Voltage {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8379), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8379), resourceCulture);
             }
         }
         
         internal static string Dsi_AlarmBypass {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8309), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8309), resourceCulture);
             }
         }
         
         internal static string Dsi_AlarmReset {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8213), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8213), resourceCulture);
             }
         }
         
         internal static string Dsi_MultiPurpose {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8676), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8676), resourceCulture);
             }
         }
         
         internal static string Dsi_TripMultiply {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8693), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8693), resourceCulture);
             }
         }
         
         internal static string DsiBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8646), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8646), resourceCulture);
             }
         }
         
         internal static string ExtractedData_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8588), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8588), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_Int16 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8568), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8568), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_Int32 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8494), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8494), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_Int64 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(8476), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8476), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_Int8 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(16066), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(16066), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_Single {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(16055), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(16055), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_UInt16 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15974), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15974), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_UInt32 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15955), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15955), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_UInt64 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15874), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15874), resourceCulture);
             }
         }
         
         internal static string ExtractedDataFieldbusMemoryMapEntryType_UInt8 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(16369), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(16369), resourceCulture);
             }
         }
         
         internal static string FieldbusRegister_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15078), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15078), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_FirmwareVersion_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15065), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15065), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_MeasurementBlockId_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14969), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14969), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_MultipledDsiMasterInMeasurementBlockConfigConflict_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14911), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14911), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_NodeId_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15325), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15325), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_None_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15247), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15247), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_TachoConfigConflict_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15231), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15231), resourceCulture);
             }
         }
         
         internal static string IncompatibilityOperatingModeStatus_Unknown_Message {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(15166), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15166), resourceCulture);
             }
         }
         
         internal static string LogicalFunctionType_AdvancedLogicalFunctions {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14351), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14351), resourceCulture);
             }
         }
         
         internal static string LogicalFunctionType_BasicLogicalFunctions {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14726), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14726), resourceCulture);
             }
         }
         
         internal static string NewXtranDcInputChannel {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14696), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14696), resourceCulture);
             }
         }
         
         internal static string NewXtranTachoInputChannel {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14002), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14002), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Fail {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(13972), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13972), resourceCulture);
             }
         }
         
         internal static string OperatingMode_FailSafe {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(13900), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13900), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Incompatibility {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(13915), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13915), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Initialization {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(13881), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13881), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Operational {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(13854), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13854), resourceCulture);
             }
         }
         
         internal static string OperatingMode_PowerOnSelfTest {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14320), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14320), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Programming {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14254), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14254), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Record {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(14208), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14208), resourceCulture);
             }
         }
         
         internal static string OperatingMode_SlowRoll {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(12373), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12373), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Stabilization {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(12332), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12332), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Test {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20474), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20474), resourceCulture);
             }
         }
         
         internal static string OperatingMode_Unknown {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20437), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20437), resourceCulture);
             }
         }
         
         internal static string OperatingModeBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20387), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20387), resourceCulture);
             }
         }
         
         internal static string ProcessedWaveform_IntegratedOnce {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20367), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20367), resourceCulture);
             }
         }
         
         internal static string ProcessedWaveform_IntegratedTwice {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20328), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20328), resourceCulture);
             }
         }
         
         internal static string ProcessedWaveform_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20306), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20306), resourceCulture);
             }
         }
         
         internal static string ProcessedWaveform_NotIntegrated {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20265), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20265), resourceCulture);
             }
         }
         
         internal static string ProcessingBlockMainPath_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(20233), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(20233), resourceCulture);
             }
         }
         
         internal static string ProcessingBlockSecondaryPath_Name {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19694), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19694), resourceCulture);
             }
         }
         
         internal static string SensorOkBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19679), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19679), resourceCulture);
             }
         }
         
         internal static string SlotNameFormat {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19646), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19646), resourceCulture);
             }
         }
         
         internal static string ValidityFlagBooleanEntity_TypeName {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19597), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19597), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowFlatTop {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19560), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19560), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowHamming {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19521), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19521), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowHanning {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19546), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19546), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowKaiserAlpha1 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19507), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19507), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowKaiserAlpha10 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19966), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19966), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowKaiserAlpha20 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19136), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19136), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowKaiserAlpha25 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19438), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19438), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowKaiserAlpha5 {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19254), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19254), resourceCulture);
             }
         }
         
         internal static string WindowType_WindowRectangle {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(19220), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(19220), resourceCulture);
             }
         }
         
         internal static string XmsiPortProtocol_Modbus {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(18671), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(18671), resourceCulture);
             }
         }
         
         internal static string XmsiPortProtocol_Profibus {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(18639), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(18639), resourceCulture);
             }
         }
         
         internal static string XmsiPortProtocol_Profinet {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(18229), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(18229), resourceCulture);
             }
         }
         
         internal static string XmsiPortType_Ethernet {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(18197), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(18197), resourceCulture);
             }
         }
         
         internal static string XmsiPortType_Serial {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(16402), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(16402), resourceCulture);
             }
         }
         
         internal static string XmsiProfinetInputRegister_AlarmBypass {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(16782), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(16782), resourceCulture);
             }
         }
         
         internal static string XmsiProfinetInputRegister_AlarmReset {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(23638), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(23638), resourceCulture);
             }
         }
         
         internal static string XmsiProfinetInputRegister_MultiPurpose {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(23239), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(23239), resourceCulture);
             }
         }
         
         internal static string XmsiProfinetInputRegister_TripMultiply {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(23178), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(23178), resourceCulture);
             }
         }
         
         internal static string XmsiSlotFormat_Byte {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(23134), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(23134), resourceCulture);
             }
         }
         
         internal static string XmsiSlotFormat_Word {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(23082), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(23082), resourceCulture);
             }
         }
         
         internal static string XmsiSlotType_Input {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(22710), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(22710), resourceCulture);
             }
         }
         
         internal static string XmsiSlotType_InputOutput {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(22657), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(22657), resourceCulture);
             }
         }
         
         internal static string XmsiSlotType_Output {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(22682), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(22682), resourceCulture);
             }
         }
         
         internal static string XtranSmaxMethod_Smax {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(22646), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(22646), resourceCulture);
             }
         }
         
         internal static string XtranSmaxMethod_XYDiscriminator {
             get {
-                return ResourceManager.GetString(global::SKHLTOYOXZ.YPIWCUOVNP(22595), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(22595), resourceCulture);
             }
         }
     }

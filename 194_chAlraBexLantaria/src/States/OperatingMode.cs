@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.States
         /// Static field initializers run before the static constructor body, so this logger is
         /// already assigned when the catch block below uses it.
         /// </summary>
-        private static readonly Logger _logger = LoggerProvider.GetLogger(SKHLTOYOXZ.YPIWCUOVNP(36437));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(36437));
         /// <summary>
         /// Runs at most once per process, before the first use of a static member of this class. If
         /// an exception escaped from here, every later use of the class would throw a
@@ -62,13 +62,13 @@ namespace ch.AlraBex.Lantaria.States
                 // the same type, so both keys resolve texts from the same resource set. Each
                 // registration gets its own ResourceManager instance.
                 Resources.LantariaResourceHelper.RegisterResourceProvider(
-                    SKHLTOYOXZ.YPIWCUOVNP(35536),
+                    StringTable.Get(35536),
                     new System.Resources.ResourceManager(typeof(DmsStatesDefinitionProvider)));
 
                 // This is a second key for the same resource set as the registration above. If
                 // this call fails after the first one succeeded, the first key stays registered.
                 Resources.LantariaResourceHelper.RegisterResourceProvider(
-                    SKHLTOYOXZ.YPIWCUOVNP(35545),
+                    StringTable.Get(35545),
                     new System.Resources.ResourceManager(typeof(DmsStatesDefinitionProvider)));
             }
             catch (System.Exception ex)
@@ -105,17 +105,17 @@ namespace ch.AlraBex.Lantaria.States
             /// Unknown appears both as the first entry of AllStates and as the default passed to
             /// Definition.
             /// </summary>
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36483)));
-            public static LantariaStateValue Post = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36734)));
-            public static LantariaStateValue Initialization = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36699)));
-            public static LantariaStateValue Operational = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36608)));
-            public static LantariaStateValue SelfTest = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36077)));
-            public static LantariaStateValue Record = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36042)));
-            public static LantariaStateValue Slowroll = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36023)));
-            public static LantariaStateValue FailSafe = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35996)));
-            public static LantariaStateValue Fail = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35961)));
-            public static LantariaStateValue Programming = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35878)));
-            public static LantariaStateValue Stabilization = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35843)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36483)));
+            public static LantariaStateValue Post = new LantariaStateValue(new System.Guid(StringTable.Get(36734)));
+            public static LantariaStateValue Initialization = new LantariaStateValue(new System.Guid(StringTable.Get(36699)));
+            public static LantariaStateValue Operational = new LantariaStateValue(new System.Guid(StringTable.Get(36608)));
+            public static LantariaStateValue SelfTest = new LantariaStateValue(new System.Guid(StringTable.Get(36077)));
+            public static LantariaStateValue Record = new LantariaStateValue(new System.Guid(StringTable.Get(36042)));
+            public static LantariaStateValue Slowroll = new LantariaStateValue(new System.Guid(StringTable.Get(36023)));
+            public static LantariaStateValue FailSafe = new LantariaStateValue(new System.Guid(StringTable.Get(35996)));
+            public static LantariaStateValue Fail = new LantariaStateValue(new System.Guid(StringTable.Get(35961)));
+            public static LantariaStateValue Programming = new LantariaStateValue(new System.Guid(StringTable.Get(35878)));
+            public static LantariaStateValue Stabilization = new LantariaStateValue(new System.Guid(StringTable.Get(35843)));
 
             /// <summary>
             /// The list captures the objects the fields hold at this moment. These fields are not
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.States
             /// Only this field is readonly. The default is passed explicitly as the last argument,
             /// so it does not depend on Unknown's position in AllStates.
             /// </summary>
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36328)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36328)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             /// <summary>
             /// This method has an empty body. Its only role is to be called by name from the static
             /// constructor of the outer class.
@@ -144,15 +144,15 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct LockedStatus
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36357)));
-            public static LantariaStateValue Locked = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(39348)));
-            public static LantariaStateValue Unlocked = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(39219)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36357)));
+            public static LantariaStateValue Locked = new LantariaStateValue(new System.Guid(StringTable.Get(39348)));
+            public static LantariaStateValue Unlocked = new LantariaStateValue(new System.Guid(StringTable.Get(39219)));
 
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown,Locked,Unlocked
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(38546)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(38546)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -163,43 +163,43 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct PtpSynchronizationStatus
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36753)));
-            public static LantariaStateValue Synchronized = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35813)));
-            public static LantariaStateValue NotSynchronized = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35778)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36753)));
+            public static LantariaStateValue Synchronized = new LantariaStateValue(new System.Guid(StringTable.Get(35813)));
+            public static LantariaStateValue NotSynchronized = new LantariaStateValue(new System.Guid(StringTable.Get(35778)));
 
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Synchronized, NotSynchronized
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35759)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35759)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct PtpMasterStatus
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36834)));
-            public static LantariaStateValue Master = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35500)));
-            public static LantariaStateValue NotMaster = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35446)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36834)));
+            public static LantariaStateValue Master = new LantariaStateValue(new System.Guid(StringTable.Get(35500)));
+            public static LantariaStateValue NotMaster = new LantariaStateValue(new System.Guid(StringTable.Get(35446)));
 
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown,Master, NotMaster
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35384)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35384)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct GlobalSynchronization
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36815)));
-            public static LantariaStateValue Synchronized = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36164)));
-            public static LantariaStateValue NotSynchronized = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35465)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36815)));
+            public static LantariaStateValue Synchronized = new LantariaStateValue(new System.Guid(StringTable.Get(36164)));
+            public static LantariaStateValue NotSynchronized = new LantariaStateValue(new System.Guid(StringTable.Get(35465)));
 
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                      {
                                                                          Unknown, Synchronized, NotSynchronized
                                                                      };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35411)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35411)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -210,14 +210,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct XnpMaxConnections
         {
-            public static LantariaStateValue NotReached = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36456)));
-            public static LantariaStateValue Reached = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36309)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36274)));
+            public static LantariaStateValue NotReached = new LantariaStateValue(new System.Guid(StringTable.Get(36456)));
+            public static LantariaStateValue Reached = new LantariaStateValue(new System.Guid(StringTable.Get(36309)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36274)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown,Reached, NotReached
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36255)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36255)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -227,9 +227,9 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct MemoryStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36788)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36129)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(36110)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(36788)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(36129)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(36110)));
             /// <summary>
             /// The trailing comma after NotOk is allowed by the collection initializer and adds no
             /// element. The list has three entries.
@@ -238,98 +238,98 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk,
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35563)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35563)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct AnalogChainStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35732)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35678)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35643)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(35732)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(35678)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(35643)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35021)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35021)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct PowerSupplyStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35697)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40611)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40584)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(35697)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(40611)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(40584)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40530)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40530)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct TemperatureStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35040)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34986)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34967)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(35040)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(34986)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(34967)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34940)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34940)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
         public struct DspCpuLoadStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34905)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35299)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35199)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(34905)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(35299)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(35199)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35073)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35073)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
         public struct RealTimeNetworkStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34822)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35272)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35253)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(34822)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(35272)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(35253)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35218)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35218)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
         public struct EthernetLeftPortRxQualityStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(35108)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34542)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34507)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(35108)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(34542)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(34507)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34480)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34480)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
         public struct EthernetRightPortRxQualityStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34461)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34426)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34343)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(34461)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(34426)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(34343)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34793)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34793)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -339,15 +339,15 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct RelayStatus
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34316)));
-            public static LantariaStateValue ActivatedNdeLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34774)));
-            public static LantariaStateValue ActivatedNdeNotLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34739)));
-            public static LantariaStateValue ActivatedNeLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34712)));
-            public static LantariaStateValue ActivatedNeNotLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34629)));
-            public static LantariaStateValue NotActivatedNdeLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34594)));
-            public static LantariaStateValue NotActivatedNdeNotLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34575)));
-            public static LantariaStateValue NotActivatedNeLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34036)));
-            public static LantariaStateValue NotActivatedNeNotLatched = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34001)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(34316)));
+            public static LantariaStateValue ActivatedNdeLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34774)));
+            public static LantariaStateValue ActivatedNdeNotLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34739)));
+            public static LantariaStateValue ActivatedNeLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34712)));
+            public static LantariaStateValue ActivatedNeNotLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34629)));
+            public static LantariaStateValue NotActivatedNdeLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34594)));
+            public static LantariaStateValue NotActivatedNdeNotLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34575)));
+            public static LantariaStateValue NotActivatedNeLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34036)));
+            public static LantariaStateValue NotActivatedNeNotLatched = new LantariaStateValue(new System.Guid(StringTable.Get(34001)));
 
 
             /// <summary>
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                     NotActivatedNeLatched,NotActivatedNeNotLatched
                                                                 };
 
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33982)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33982)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -377,9 +377,9 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct EthernetLinkStatus
         {
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33947)));
-            public static LantariaStateValue Connected = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33856)));
-            public static LantariaStateValue NotConnected = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33837)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(33947)));
+            public static LantariaStateValue Connected = new LantariaStateValue(new System.Guid(StringTable.Get(33856)));
+            public static LantariaStateValue NotConnected = new LantariaStateValue(new System.Guid(StringTable.Get(33837)));
 
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
@@ -390,9 +390,9 @@ namespace ch.AlraBex.Lantaria.States
             /// Connected reading on either port is the same LantariaStateValue instance. Only the
             /// definition Guid tells the ports apart.
             /// </summary>
-            public static readonly LantariaStateDefinition LeftPortDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34295)), Common.Configuration.DataDomain.Dynamic,
+            public static readonly LantariaStateDefinition LeftPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34295)), Common.Configuration.DataDomain.Dynamic,
                 AllStates, Unknown);
-            public static readonly LantariaStateDefinition RightPortDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34268)), Common.Configuration.DataDomain.Dynamic,
+            public static readonly LantariaStateDefinition RightPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34268)), Common.Configuration.DataDomain.Dynamic,
                 AllStates, Unknown);
 
             public static void InitializeStruct() { }
@@ -405,21 +405,21 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct DsiStatus
         {
-            public static LantariaStateValue CombinedStatusLocalContacts = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33802)));
-            public static LantariaStateValue CombinedStatusXnpCommands = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34233)));
-            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatus = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34115)));
-            public static LantariaStateValue CombinedStatusLocalContactsXnpCommands = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33503)));
-            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusLocalContacts = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33377)));
-            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusXnpCommands = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33789)));
-            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusLocalContactsXnpCommands = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33671)));
-            public static LantariaStateValue NotActive = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33644)));
+            public static LantariaStateValue CombinedStatusLocalContacts = new LantariaStateValue(new System.Guid(StringTable.Get(33802)));
+            public static LantariaStateValue CombinedStatusXnpCommands = new LantariaStateValue(new System.Guid(StringTable.Get(34233)));
+            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatus = new LantariaStateValue(new System.Guid(StringTable.Get(34115)));
+            public static LantariaStateValue CombinedStatusLocalContactsXnpCommands = new LantariaStateValue(new System.Guid(StringTable.Get(33503)));
+            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusLocalContacts = new LantariaStateValue(new System.Guid(StringTable.Get(33377)));
+            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusXnpCommands = new LantariaStateValue(new System.Guid(StringTable.Get(33789)));
+            public static LantariaStateValue CombinedStatusDsiMasterReceivedStatusLocalContactsXnpCommands = new LantariaStateValue(new System.Guid(StringTable.Get(33671)));
+            public static LantariaStateValue NotActive = new LantariaStateValue(new System.Guid(StringTable.Get(33644)));
             /// <summary>
             /// CombinedStatus names none of the three sources. It is listed next to the seven
             /// combinations as a separate value.
             /// </summary>
-            public static LantariaStateValue CombinedStatus = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33609)));
+            public static LantariaStateValue CombinedStatus = new LantariaStateValue(new System.Guid(StringTable.Get(33609)));
 
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33590)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(33590)));
             /// <summary>
             /// The list order swaps two entries relative to the declarations:
             /// LocalContactsXnpCommands comes after DsiMasterReceivedStatusLocalContacts here. The
@@ -444,16 +444,16 @@ namespace ch.AlraBex.Lantaria.States
             /// objects and the Unknown default. They differ only by their definition Guid. A value
             /// read from any of them can be compared against these same fields.
             /// </summary>
-            public static readonly LantariaStateDefinition AlarmResetDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33555)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
-            public static readonly LantariaStateDefinition TripMultiplyDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33016)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
-            public static readonly LantariaStateDefinition AlarmBypassDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32933)),
+            public static readonly LantariaStateDefinition AlarmResetDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33555)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition TripMultiplyDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33016)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition AlarmBypassDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32933)),
                 Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
 
-            public static readonly LantariaStateDefinition SensorBypassDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32879)),
+            public static readonly LantariaStateDefinition SensorBypassDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32879)),
                 Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
-            public static readonly LantariaStateDefinition SensorBypassResetDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32817)),
+            public static readonly LantariaStateDefinition SensorBypassResetDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32817)),
                 Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
-            public static readonly LantariaStateDefinition MultiPurposeDefinition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33275)),
+            public static readonly LantariaStateDefinition MultiPurposeDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33275)),
                 Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
 
             public static void InitializeStruct() { }
@@ -464,14 +464,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct DsiMasterStatus
         {
-            public static LantariaStateValue Master = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34150)));
-            public static LantariaStateValue Slave = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34088)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(34069)));
+            public static LantariaStateValue Master = new LantariaStateValue(new System.Guid(StringTable.Get(34150)));
+            public static LantariaStateValue Slave = new LantariaStateValue(new System.Guid(StringTable.Get(34088)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(34069)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown,Master,Slave
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33522)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33522)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -480,27 +480,27 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct SensorPowerSupplyStatus
         {
-            public static LantariaStateValue On = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33412)));
-            public static LantariaStateValue Off = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33358)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33323)));
+            public static LantariaStateValue On = new LantariaStateValue(new System.Guid(StringTable.Get(33412)));
+            public static LantariaStateValue Off = new LantariaStateValue(new System.Guid(StringTable.Get(33358)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(33323)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, On, Off
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33296)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33296)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
         public struct SensorOkStatus
         {
-            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33754)));
-            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32898)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32852)));
+            public static LantariaStateValue Ok = new LantariaStateValue(new System.Guid(StringTable.Get(33754)));
+            public static LantariaStateValue NotOk = new LantariaStateValue(new System.Guid(StringTable.Get(32898)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(32852)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(32798)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32798)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -509,14 +509,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct SensorBypassStatus
         {
-            public static LantariaStateValue Bypassed = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33184)));
-            public static LantariaStateValue NotBypassed = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33165)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33130)));
+            public static LantariaStateValue Bypassed = new LantariaStateValue(new System.Guid(StringTable.Get(33184)));
+            public static LantariaStateValue NotBypassed = new LantariaStateValue(new System.Guid(StringTable.Get(33165)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(33130)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Bypassed, NotBypassed
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33084)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33084)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -525,14 +525,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct LogicalFunctionStatus
         {
-            public static LantariaStateValue Activated = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(39988)));
-            public static LantariaStateValue NotActivated = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40435)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40408)));
+            public static LantariaStateValue Activated = new LantariaStateValue(new System.Guid(StringTable.Get(39988)));
+            public static LantariaStateValue NotActivated = new LantariaStateValue(new System.Guid(StringTable.Get(40435)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(40408)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Activated, NotActivated
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40325)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40325)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -541,14 +541,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct ProfiSafePortOk
         {
-            public static LantariaStateValue Error = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33111)));
-            public static LantariaStateValue NoError = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(33049)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40646)));
+            public static LantariaStateValue Error = new LantariaStateValue(new System.Guid(StringTable.Get(33111)));
+            public static LantariaStateValue NoError = new LantariaStateValue(new System.Guid(StringTable.Get(33049)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(40646)));
             public static IEnumerable<LantariaStateValueBase> AllStates = new List<LantariaStateValueBase>
                                                                 {
                                                                     Unknown, Error, NoError
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40565)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40565)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -558,14 +558,14 @@ namespace ch.AlraBex.Lantaria.States
         /// </summary>
         public struct FieldbusPortLinkStatus
         {
-            public static LantariaStateValue Linked = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40511)));
-            public static LantariaStateValue NotLinked = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40932)));
-            public static LantariaStateValue NegotiatingLink = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40897)));
-            public static LantariaStateValue NoPlcDetected = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40878)));
-            public static LantariaStateValue NetXNotResponding = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40843)));
-            public static LantariaStateValue SlotConfigurationMismatch = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40816)));
-            public static LantariaStateValue FParametersMismatch = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40797)));
-            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40762)));
+            public static LantariaStateValue Linked = new LantariaStateValue(new System.Guid(StringTable.Get(40511)));
+            public static LantariaStateValue NotLinked = new LantariaStateValue(new System.Guid(StringTable.Get(40932)));
+            public static LantariaStateValue NegotiatingLink = new LantariaStateValue(new System.Guid(StringTable.Get(40897)));
+            public static LantariaStateValue NoPlcDetected = new LantariaStateValue(new System.Guid(StringTable.Get(40878)));
+            public static LantariaStateValue NetXNotResponding = new LantariaStateValue(new System.Guid(StringTable.Get(40843)));
+            public static LantariaStateValue SlotConfigurationMismatch = new LantariaStateValue(new System.Guid(StringTable.Get(40816)));
+            public static LantariaStateValue FParametersMismatch = new LantariaStateValue(new System.Guid(StringTable.Get(40797)));
+            public static LantariaStateValue Unknown = new LantariaStateValue(new System.Guid(StringTable.Get(40762)));
 
             /// <summary>
             /// This is the only list with Unknown at the end rather than the start, giving 8
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.States
             /// The definition is built from the list above and Unknown. Both are assigned by this
             /// point, since they are declared earlier in the struct.
             /// </summary>
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(SKHLTOYOXZ.YPIWCUOVNP(40167)), Common.Configuration.DataDomain.Dynamic,
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40167)), Common.Configuration.DataDomain.Dynamic,
                     AllStates, Unknown);
             public static void InitializeStruct() { }
         }

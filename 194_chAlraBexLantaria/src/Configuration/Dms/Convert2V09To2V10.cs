@@ -21,13 +21,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
     {
       List<XmlObjectModification> modifications = new List<XmlObjectModification>
         {
-          new XmlObjectPropertyValueModification (global::SKHLTOYOXZ.YPIWCUOVNP(56538), global::SKHLTOYOXZ.YPIWCUOVNP(56409), global::SKHLTOYOXZ.YPIWCUOVNP(53930), global::SKHLTOYOXZ.YPIWCUOVNP(54259))
+          new XmlObjectPropertyValueModification (global::StringTable.Get(56538), global::StringTable.Get(56409), global::StringTable.Get(53930), global::StringTable.Get(54259))
         };
 
       // The sensor type key matches the first argument of the modification above; the list
       // restricts the lookup to the one named provided object.
-      IEnumerable<XmlFoundObject> foundSensors = SerializationConversionHelper.GetObjects(document, global::SKHLTOYOXZ.YPIWCUOVNP(56538), null, null,
-                                                                                          new List<string> {global::SKHLTOYOXZ.YPIWCUOVNP(53396)});
+      IEnumerable<XmlFoundObject> foundSensors = SerializationConversionHelper.GetObjects(document, global::StringTable.Get(56538), null, null,
+                                                                                          new List<string> {global::StringTable.Get(53396)});
 
       foreach (XmlFoundObject foundSensor in foundSensors)
       {

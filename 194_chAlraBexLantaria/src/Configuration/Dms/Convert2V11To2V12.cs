@@ -27,11 +27,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
     {
       // The GUIDs are fixed strings, so every upgraded configuration gets identical identifiers. A
       // malformed string makes Guid.Parse throw and stops the step.
-      StatesConfigurationNodesHelper.AddGenericStateEntities(document, global::SKHLTOYOXZ.YPIWCUOVNP(17849), new[]
+      StatesConfigurationNodesHelper.AddGenericStateEntities(document, global::StringTable.Get(17849), new[]
       {
-          new ValueTuple<string, Guid>(global::SKHLTOYOXZ.YPIWCUOVNP(17749), Guid.Parse(global::SKHLTOYOXZ.YPIWCUOVNP(17704))),
-          new ValueTuple<string, Guid>(global::SKHLTOYOXZ.YPIWCUOVNP(17685), Guid.Parse(global::SKHLTOYOXZ.YPIWCUOVNP(17126))),
-          new ValueTuple<string, Guid>(global::SKHLTOYOXZ.YPIWCUOVNP(17091), Guid.Parse(global::SKHLTOYOXZ.YPIWCUOVNP(17112)))
+          new ValueTuple<string, Guid>(global::StringTable.Get(17749), Guid.Parse(global::StringTable.Get(17704))),
+          new ValueTuple<string, Guid>(global::StringTable.Get(17685), Guid.Parse(global::StringTable.Get(17126))),
+          new ValueTuple<string, Guid>(global::StringTable.Get(17091), Guid.Parse(global::StringTable.Get(17112)))
         });
 
       // The same document instance is returned, modified in place.

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ch.AlraBex.Lantaria.Common.Communication.ConfigWrites;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;

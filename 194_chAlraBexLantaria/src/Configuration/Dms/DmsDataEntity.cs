@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Lantaria.Configuration.Utils;
-using Lantaria.Configuration.Utils.Entity;
 using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DeviceBlocks;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Dms;
@@ -14,7 +11,6 @@ using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Protobuf.Definition.Elements.Serialization;
 using LantariaCommon.Configuration.DataEntity;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms;

@@ -1,16 +1,8 @@
 using System;
-using Lantaria.Configuration.Utils;
-using Lantaria.Configuration.Utils.Entity;
 using System.Linq;
-using ch.AlraBex.Lantaria.Xcf.DataEntity;
 using LantariaCommon.Configuration.DataEntity;
-using ch.AlraBex.Lantaria.Dasp;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
-using ch.AlraBex.Lantaria.Protobuf.Definition.Elements.Serialization;
-using ch.AlraBex.Lantaria.Rel.MeasurementSession.Storage.Package.Definitions;
-using ch.AlraBex.Lantaria.Rel.MeasurementSession.Storage.Package.Definitions.DataBlockLinks;
-using ch.AlraBex.Lantaria.Rel.MeasurementSession.Storage.Package.Definitions.Setup;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms;
 

@@ -3,17 +3,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
-    using ch.AlraBex.Lantaria.Common.Communication.ConfigWrites;
     using ch.AlraBex.Lantaria.Common.Configuration;
     using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-    using ch.AlraBex.Lantaria.Common.Configuration.DataBlocks;
     using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Configuration.Dms;
     using ch.AlraBex.Lantaria.Persistance;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
-    using ch.AlraBex.Lantaria.Persistance.Exceptions;
     using ch.AlraBex.Lantaria.Properties;
 
     /// <summary>
@@ -86,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
         internal DmsLogicalFunctionBooleanEntity(DmsLogicalFunction logicalFunction, Guid definitionId)
             : base(Resources.DmsLogicalFunctionDataEntity_TypeName) {
             if (logicalFunction == null) {
-                throw new ArgumentNullException($"{"SKHLTOYOXZ.YPIWCUOVNP"}(52034)");
+                throw new ArgumentNullException(StringTable.Get(52034));
             }
             _logicalFunction = logicalFunction;
             _definitionId = definitionId;
@@ -98,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
         /// type.
         /// </summary>
         public static readonly ProvidedElementDefinition<DmsLogicalFunctionBooleanEntity, IBooleanEntityProvider, Guid> PersistanceDefinition =
-            new ProvidedElementDefinition<DmsLogicalFunctionBooleanEntity, IBooleanEntityProvider, Guid>($"{"SKHLTOYOXZ.YPIWCUOVNP"}(51974)",
+            new ProvidedElementDefinition<DmsLogicalFunctionBooleanEntity, IBooleanEntityProvider, Guid>(StringTable.Get(51974),
                                                     entity => entity._logicalFunction,
                                                     (entity, node) => entity.DefinitionId,
                                                     (node, guid) => (DmsLogicalFunctionBooleanEntity) node.BooleanEntities.First(e => e.DefinitionId == guid));

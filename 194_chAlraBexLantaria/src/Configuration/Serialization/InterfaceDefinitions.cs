@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Communication.ConfigWrites;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
@@ -16,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
         /// component has the stored index.
         /// </summary>
         public static readonly ProvidedElementDefinition<IDmsScalarComponent, IDmsStaticDataEntity, int> DmsExtractedDataDefinition =
-            new ProvidedElementDefinition<IDmsScalarComponent, IDmsStaticDataEntity, int>($"{"SKHLTOYOXZ.YPIWCUOVNP"}(51737)",
+            new ProvidedElementDefinition<IDmsScalarComponent, IDmsStaticDataEntity, int>(StringTable.Get(51737),
                 extractedData => extractedData.DataEntity,
                 (extractedData, entity) => extractedData.Index,
                 (entity, index) => entity.ScalarComponents.First(e => e.Index == index));
@@ -26,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
         /// provider for the lookup to find the intended one.
         /// </summary>
         public static readonly ProvidedElementDefinition<IDmsConstantEntity, IDmsConstantEntityProvider, Guid> DmsConstantEntityPersistanceDefinition =
-            new ProvidedElementDefinition<IDmsConstantEntity, IDmsConstantEntityProvider, Guid>($"{"SKHLTOYOXZ.YPIWCUOVNP"}(52221)",
+            new ProvidedElementDefinition<IDmsConstantEntity, IDmsConstantEntityProvider, Guid>(StringTable.Get(52221),
                 entity => entity.Provider,
                 (entity, node) => entity.DefinitionId,
                 (node, guid) => node.ConstantEntities.First(e => e.DefinitionId == guid));
@@ -36,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
         /// DmsXtranProcessedWaveform.
         /// </summary>
         public static readonly ProvidedElementDefinition<IDmsXtranProcessedWaveform, DmsXtranProcessingBlock, int> DmsXtranProcessedWaveform =
-            new ProvidedElementDefinition<IDmsXtranProcessedWaveform, DmsXtranProcessingBlock, int>($"{"SKHLTOYOXZ.YPIWCUOVNP"}(52176)",
+            new ProvidedElementDefinition<IDmsXtranProcessedWaveform, DmsXtranProcessingBlock, int>(StringTable.Get(52176),
                 extractedData => extractedData.ProcessingBlock,
                 (extractedData, entity) => extractedData.Index,
                 (entity, index) => (DmsXtranProcessedWaveform)entity.ProcessedWaveforms.First(e => e.Index == index));

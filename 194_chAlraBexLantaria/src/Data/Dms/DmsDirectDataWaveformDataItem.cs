@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Data.Dms
     using ch.AlraBex.Lantaria.Configuration.Dms;
     using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
     using Logger = ch.AlraBex.Lantaria.Logger;
-    using ch.AlraBex.Lantaria.Warnings;
     using ProtoBuf;
     using System;
     using System.Collections.Generic;

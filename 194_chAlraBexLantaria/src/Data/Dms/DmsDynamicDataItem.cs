@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Data.Dms
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
     using ch.AlraBex.Lantaria.Configuration.Dms;
-    using ch.AlraBex.Lantaria.Warnings;
     using ProtoBuf;
     using System;
 

@@ -7,9 +7,6 @@ namespace ch.AlraBex.Lantaria.Data.Dms
     using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
     using ch.AlraBex.Lantaria.Configuration;
     using ch.AlraBex.Lantaria.Configuration.Dms;
-    using ch.AlraBex.Lantaria.Helpers.Dms;
-    using ch.AlraBex.Lantaria.WarningSettings;
-    using ch.AlraBex.Lantaria.Warnings;
     using ProtoBuf;
     using System;
     using System.Linq;

@@ -4,8 +4,6 @@ namespace ch.AlraBex.Lantaria.Data.Dms
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Configuration.Dms;
-    using ch.AlraBex.Lantaria.Configuration.Dms.DataEntities;
-    using ch.AlraBex.Lantaria.Warnings;
     using ProtoBuf;
     using System;
 

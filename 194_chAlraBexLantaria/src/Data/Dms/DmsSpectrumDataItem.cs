@@ -2,8 +2,6 @@ using System;
 using ProtoBuf;
 using System.Linq;
 using ch.AlraBex.Lantaria.Utils;
-using ch.AlraBex.Lantaria.Measure;
-using ch.AlraBex.Lantaria.Longitudinal;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;

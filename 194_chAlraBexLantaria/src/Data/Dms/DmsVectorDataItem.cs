@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using ch.AlraBex.Lantaria.Longitudinal;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 

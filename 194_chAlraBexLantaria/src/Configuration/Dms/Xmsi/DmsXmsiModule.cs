@@ -11,16 +11,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-using ch.AlraBex.Lantaria.Definition;
 using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
-using ch.AlraBex.Lantaria.ExtensionMethods;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation.DmsXmsiConfigurationValidators;
-using ch.AlraBex.Lantaria.Configuration.Idio.Xmsi.Validations.IdioXmsiConfigurationValidators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Properties;
 using ch.AlraBex.Lantaria.Settings;

@@ -10,8 +10,6 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Modules;
-using ch.AlraBex.Lantaria.Configuration.Dms.Operations;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {

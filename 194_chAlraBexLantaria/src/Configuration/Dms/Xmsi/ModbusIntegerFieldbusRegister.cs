@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.Validation.Validator;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.Collection;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

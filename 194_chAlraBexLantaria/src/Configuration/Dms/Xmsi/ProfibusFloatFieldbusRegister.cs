@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Xmsi;
-using ch.AlraBex.Lantaria.Persistance.Common;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {

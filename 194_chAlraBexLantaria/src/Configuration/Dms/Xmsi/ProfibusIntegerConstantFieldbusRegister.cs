@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.Persistance.Common;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi

@@ -2,7 +2,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {
     using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
     using ch.AlraBex.Lantaria.Configuration.Serialization;
-    using ch.AlraBex.Lantaria.Configuration.Utils.SmartUnit;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using JetBrains.Annotations;

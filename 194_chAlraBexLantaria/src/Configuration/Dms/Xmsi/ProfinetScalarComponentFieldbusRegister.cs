@@ -6,11 +6,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Dms.Sensors.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Sensors.DataEntities.HealthStatus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-using ch.AlraBex.RalroRen.DomainObject.ObjectLink;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;

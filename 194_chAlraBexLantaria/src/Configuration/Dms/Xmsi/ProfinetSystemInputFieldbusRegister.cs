@@ -1,6 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
-using ch.AlraBex.Lantaria.Configuration.Dms.Constants;
-using ch.AlraBex.Lantaria.Configuration.Dms.Measurement.Scalar.Lantaria.Fieldbus.Registers;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;

@@ -1,13 +1,10 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using System.Collections.Generic;
-using Lantaria.Melnotec.Configuration.Dms;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Dms;
-using ch.AlraBex.Lantaria.Aab.Configuration;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.Xnp.Configuration;
 using ch.AlraBex.Lantaria;
 using System.Linq;
 using System;

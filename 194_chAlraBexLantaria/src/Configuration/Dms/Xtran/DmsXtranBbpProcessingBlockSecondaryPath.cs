@@ -4,16 +4,11 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Language;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Hierarchy;
-using ch.AlraBex.Lantaria.Discovery.Bonjour;
 using ch.AlraBex.Lantaria.Model;
-using ch.AlraBex.Lantaria.Model.XnpNetwork;
-using ch.AlraBex.Lantaria.PhysicalValues;
 using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran

@@ -3,8 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.XnpApi;
-using ch.AlraBex.Lantaria.Configuration.Demodulation;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;

@@ -1,6 +1,5 @@
 using System;
 
-using ch.AlraBex.Configuration.Dms.Xtran;
 
 using Properties = ch.AlraBex.Lantaria.Properties;
 

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Validation;
-using ch.AlraBex.Lantaria.DeviceModels;
 using ch.AlraBex.Lantaria.Dms;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

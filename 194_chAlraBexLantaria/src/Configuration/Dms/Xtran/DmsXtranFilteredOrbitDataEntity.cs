@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Common.Configuration.ObjectDefinitions.SimpleOperands;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;

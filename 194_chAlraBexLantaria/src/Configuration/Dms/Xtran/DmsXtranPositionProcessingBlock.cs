@@ -5,13 +5,9 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using Common.Configuration;
 using Common.Configuration.CloneManager;
-using Common.Configuration.ConfigurationAspects;
 using Common.Configuration.Serialization.Xml;
 using Common.Configuration.Validation;
 using Common.Configuration.Validation.Validators;
-using Common.Configuration.Visitor;
-using Persistance.Definitions;
-using Persistance.Definitions.Types;
 using Properties;
 using LantariaCommon;
 

@@ -5,8 +5,6 @@ using System.Linq;
 using Common.Configuration;
 using Common.Configuration.CloneManager;
 using Common.Configuration.Serialization.Xml;
-using Persistance.Definitions;
-using Persistance.Definitions.Types;
 using Properties;
 using LantariaCommon;
 

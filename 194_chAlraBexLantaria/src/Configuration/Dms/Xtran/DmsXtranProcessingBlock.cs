@@ -10,14 +10,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Alarms.LantariaAlarms;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 
-using ch.AlraBex.Lantaria.Common.Presentation.Composition.I18N;
 using ch.AlraBex.Lantaria.Properties;
-using System.ComponentModel.Composition;
 
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran

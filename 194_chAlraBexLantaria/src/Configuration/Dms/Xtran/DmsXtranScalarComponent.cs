@@ -3,8 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Configuration.Dms.Properties;
-using ch.AlraBex.Lantaria.Configuration.Dms.StateEntity;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
 using ch.AlraBex.Lantaria.Properties;

@@ -14,12 +14,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     using Common.Configuration.Validation.Validators;
     using Common.Configuration.Items;
     using Common.Configuration.Items.Data;
-    using Common.Configuration.Items.Expressions;
     using Common.Configuration.DataEntities;
     using Common.Configuration.CloneManager;
     using ObjectDefinition.PropertyDefinition;
-    using Persistance.Definitions;
-    using Persistance.ObjectsPersister;
 
     public class DmsXtranShaftCenterlineDataEntity : DmsXtranCartesianPairDataEntity, IShaftCenterlineDataEntity, IDmsXtranDualShaftRelativeDataEntity
     {

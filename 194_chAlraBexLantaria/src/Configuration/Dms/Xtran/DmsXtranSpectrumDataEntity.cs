@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using static SKHLTOYOXZ;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 
@@ -26,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
               /// <summary>
               /// PersistanceDefinition static object. This object is used when the object is serialized with SystemConfigurationSerializer.
               /// </summary>
-              public static readonly PersistedElementDefinition<DmsXtranSpectrumDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranSpectrumDataEntity>(YPIWCUOVNP(101062), new IPropertyDefinition<DmsXtranSpectrumDataEntity>[0], id => new DmsXtranSpectrumDataEntity(id), DmsXtranDataEntity.PersistanceDefinition);
+              public static readonly PersistedElementDefinition<DmsXtranSpectrumDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranSpectrumDataEntity>(StringTable.Get(101062), new IPropertyDefinition<DmsXtranSpectrumDataEntity>[0], id => new DmsXtranSpectrumDataEntity(id), DmsXtranDataEntity.PersistanceDefinition);
 /// <summary>
 /// Get Node Type
 /// </summary>
@@ -43,7 +42,7 @@ get { return DmsConfigurationNodeTypeProvider.DmsXtranSpectrumDataEntity; }
                      // Every spectrum-specific value below is delegated to this parent, which is
                      // looked up by key rather than held in a field. Most getters use the
                      // null-conditional operator and return null while no parent is attached.
-                     get { return GetValue<IDmsXtranSpectrumDataEntityParent>(YPIWCUOVNP(101119)); }
+                     get { return GetValue<IDmsXtranSpectrumDataEntityParent>(StringTable.Get(101119)); }
               }
 /// <summary>
 /// Boolean Entities to memory segmentation assignment

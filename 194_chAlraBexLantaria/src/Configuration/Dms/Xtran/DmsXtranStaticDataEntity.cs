@@ -11,8 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Core;
-using ch.AlraBex.RalroRen.Extensions;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -14,7 +14,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition;
-using ch.AlraBex.Lantaria.Common.Computation;
 
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran

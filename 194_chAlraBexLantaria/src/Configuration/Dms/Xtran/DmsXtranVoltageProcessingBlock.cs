@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 	using Common.Configuration.CloneManager;
 	using Definitions;
 	using ObjectDefinition.PropertyDefinition;
-	using Persistance.Definitions;
 	using Properties;
 
 	using System;

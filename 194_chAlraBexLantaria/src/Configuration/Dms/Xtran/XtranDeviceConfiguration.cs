@@ -7,8 +7,6 @@ using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.NetworkDataStructures;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xbus;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Data.Dms;

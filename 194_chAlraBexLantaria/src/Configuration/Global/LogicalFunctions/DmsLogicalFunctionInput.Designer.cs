@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Global.LogicalFunctions {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager($"{"SKHLTOYOXZ.YPIWCUOVNP"}(51818)", typeof(DmsLogicalFunctionInput).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(51818), typeof(DmsLogicalFunctionInput).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Global.LogicalFunctions {
         /// </summary>
         internal static string DmsLogicalFunctionInput_BooleanEntity {
             get {
-                return ResourceManager.GetString($"{"SKHLTOYOXZ.YPIWCUOVNP"}(52147)", resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(52147), resourceCulture);
             }
         }
     }

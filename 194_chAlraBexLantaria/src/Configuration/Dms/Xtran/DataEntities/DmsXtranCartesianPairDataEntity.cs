@@ -1,11 +1,9 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Common.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using static SKHLTOYOXZ;
 
-namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DataEntities;
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 /// <summary>
 /// Base class describing an X Tran cartesian pair data entity.
@@ -19,7 +17,7 @@ public abstract class DmsXtranCartesianPairDataEntity : DmsXtranStaticDataEntity
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranCartesianPairDataEntity> PersistanceDefinition =
         new PersistedElementDefinition<DmsXtranCartesianPairDataEntity>(
-            YPIWCUOVNP(18816),
+            StringTable.Get(18816),
             DmsXtranStaticDataEntity.PersistanceDefinition);
 
     #endregion Persistance
@@ -81,8 +79,8 @@ public abstract class DmsXtranCartesianPairDataEntity : DmsXtranStaticDataEntity
     {
         // The read key and the write key below are produced by separate calls with different
         // arguments; changing one without the other would make a stored sort index unreadable.
-        get { return GetValue<int>(YPIWCUOVNP(18466)); }
-        set { SetValue(value, YPIWCUOVNP(18453)); }
+        get { return GetValue<int>(StringTable.Get(18466)); }
+        set { SetValue(value, StringTable.Get(18453)); }
     }
 
     #endregion Construction

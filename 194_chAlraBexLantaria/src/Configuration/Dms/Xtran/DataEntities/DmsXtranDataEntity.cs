@@ -1,10 +1,8 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Engine.Xtran.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using static SKHLTOYOXZ;
 
-namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DataEntities;
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 /// <summary>
 /// Base implementation of <see cref="DmsXtranDataEntity" />.
@@ -16,7 +14,7 @@ public abstract class DmsXtranDataEntity : DmsDataEntity
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranDataEntity> PersistanceDefinition =
         new PersistedElementDefinition<DmsXtranDataEntity>(
-            YPIWCUOVNP(18782),
+            StringTable.Get(18782),
             DmsDataEntity.PersistanceDefinition);
 
     /// <summary>

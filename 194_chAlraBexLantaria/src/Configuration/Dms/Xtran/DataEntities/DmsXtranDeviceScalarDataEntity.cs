@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Common.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using static SKHLTOYOXZ;
 
-namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DataEntities;
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 /// <summary>
 /// Implementation from device scalar data entity.
@@ -35,7 +33,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranDeviceScalarDataEntity> PersistanceDefinition =
         new PersistedElementDefinition<DmsXtranDeviceScalarDataEntity>(
-            YPIWCUOVNP(18168),
+            StringTable.Get(18168),
             id => new DmsXtranDeviceScalarDataEntity(id),
             DmsXtranScalarDataEntity.PersistanceDefinition);
 
@@ -122,7 +120,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
             {
                 // The name comes from a system resource keyed by the device block's resource id
                 // for this entity, so it follows the UI language in use when first read.
-                _name = GetSystemNodeResourceString(DeviceProcessingBlock.GetDataEntityResourceId(this), YPIWCUOVNP(18718));
+                _name = GetSystemNodeResourceString(DeviceProcessingBlock.GetDataEntityResourceId(this), StringTable.Get(18718));
             }
 
             return _name;
@@ -152,7 +150,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
             }
 
             // Unlike the name, the description is not cached and is looked up again on each read.
-            return GetSystemNodeResourceString(DeviceProcessingBlock.GetDataEntityResourceId(this), YPIWCUOVNP(18164));
+            return GetSystemNodeResourceString(DeviceProcessingBlock.GetDataEntityResourceId(this), StringTable.Get(18164));
         }
 
         // Assignments are ignored; the description always comes from the resources.
@@ -290,7 +288,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
     {
         // Resolved from the parent; the DependsOnProperty attribute ties change notifications of
         // this property to Parent.
-        get { return GetValue<DmsXtranDeviceProcessingBlock>(YPIWCUOVNP(18161)); }
+        get { return GetValue<DmsXtranDeviceProcessingBlock>(StringTable.Get(18161)); }
     }
 
     /// <summary>

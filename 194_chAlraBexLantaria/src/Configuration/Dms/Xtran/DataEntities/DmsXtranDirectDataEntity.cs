@@ -3,15 +3,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Configuration.Dms.Common.Waveforms;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.ProcessingBlocks;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DataEntities;
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 /// <summary>
 /// Direct data entity for the X Tran DMS implementation.
@@ -28,11 +26,11 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranDirectDataEntity> PersistanceDefinition =
         new PersistedElementDefinition<DmsXtranDirectDataEntity>(
-            SKHLTOYOXZ.YPIWCUOVNP(18077),
+            StringTable.Get(18077),
             new IPropertyDefinition<DmsXtranDirectDataEntity>[]
             {
                 new ObjectDefinition<DmsXtranDirectDataEntity, DirectDataQueryMode>(
-                    SKHLTOYOXZ.YPIWCUOVNP(18013),
+                    StringTable.Get(18013),
                     n => n.QueryMode,
                     (n, v) => n.QueryMode = v,
                     true),
@@ -110,7 +108,7 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
     {
         // Resolved from the parent node; every waveform related property below returns null or a
         // fallback when this is null.
-        get { return GetValue<IDmsXtranDirectDataEntityParent>(SKHLTOYOXZ.YPIWCUOVNP(18094)); }
+        get { return GetValue<IDmsXtranDirectDataEntityParent>(StringTable.Get(18094)); }
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     internal static global::System.Resources.ResourceManager ResourceManager {
       get {
         if (object.ReferenceEquals(resourceMan, null)) {
-          global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(SKHLTOYOXZ.YPIWCUOVNP(110180), typeof(DmsXtranModule).Assembly);
+          global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(110180), typeof(DmsXtranModule).Assembly);
           resourceMan = temp;
         }
         return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_HostNameOrAddress {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(110133), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(110133), resourceCulture);
       }
     }
     
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_InputChannels {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(110555), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(110555), resourceCulture);
       }
     }
     
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_ProcessingBlocks {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(110520), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(110520), resourceCulture);
       }
     }
     
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_Relays {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(110488), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(110488), resourceCulture);
       }
     }
     
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_SerialNumber {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(110454), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(110454), resourceCulture);
       }
     }
     
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Resources {
     /// </summary>
     internal static string DmsXtranModule_StandardUpdateRate {
       get {
-        return ResourceManager.GetString(SKHLTOYOXZ.YPIWCUOVNP(108959), resourceCulture);
+        return ResourceManager.GetString(StringTable.Get(108959), resourceCulture);
       }
     }
   }

@@ -6,7 +6,6 @@ using Dms;
 using Common.Configuration;
 using Common.Configuration.Validation;
 using ObjectDefinition.PropertyDefinition;
-using Persistance.Definitions;
 using Registers;
 using SystemUnitsProvider;
 using SystemRectifierProvider;

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
-using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.FieldBus;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

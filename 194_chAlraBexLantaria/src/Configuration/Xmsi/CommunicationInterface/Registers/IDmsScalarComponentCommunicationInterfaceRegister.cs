@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using ch.AlraBex.Lantaria.Configuration.Dms.SerializationExtention;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers
 {

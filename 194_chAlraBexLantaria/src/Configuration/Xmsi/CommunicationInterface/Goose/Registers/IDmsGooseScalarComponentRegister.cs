@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
-using ch.AlraBex.Lantaria.Configuration.Dms.SerializationExtention;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Registers
