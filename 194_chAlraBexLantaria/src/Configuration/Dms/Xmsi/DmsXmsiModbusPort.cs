@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.RemoveReference(objToRemove, modifiedObjects);
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

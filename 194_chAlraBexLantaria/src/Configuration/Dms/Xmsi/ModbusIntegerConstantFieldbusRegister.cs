@@ -36,7 +36,7 @@ public class ModbusIntegerConstantFieldbusRegister : ModbusIntegerFieldbusRegist
     /// <summary>
     /// Element definition
     /// </summary>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <summary>
     /// Constant of the register.

@@ -30,7 +30,7 @@ public class ModbusLogicalFunctionOutputByteFieldbusRegister : ModbusBooleanEnti
     /// <summary>
     /// Element definition
     /// </summary>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <summary>
     /// Creates the register for the given logic-function boolean entity.

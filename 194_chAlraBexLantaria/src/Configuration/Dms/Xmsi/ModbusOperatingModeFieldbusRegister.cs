@@ -28,7 +28,7 @@ public class ModbusOperatingModeFieldbusRegister : ModbusBooleanEntityFieldbusRe
     /// <summary>
     /// Element definition
     /// </summary>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <summary>
     /// Creates the register for the given operating-mode boolean entity.

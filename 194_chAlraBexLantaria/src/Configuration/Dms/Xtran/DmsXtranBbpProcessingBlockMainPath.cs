@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             set { }
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// <summary>
         /// Gets the element definition for the current instance.
         /// </summary>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// Gets or sets the index which should be used for sorting. This may differ 

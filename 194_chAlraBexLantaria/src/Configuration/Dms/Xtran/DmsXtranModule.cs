@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             }
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// Gets or sets the remote name or IP address of the DMS

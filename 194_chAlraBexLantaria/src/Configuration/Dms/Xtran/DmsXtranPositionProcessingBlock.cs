@@ -43,7 +43,7 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
     protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranPositionProcessingBlock;
 
     /// <inheritdoc/>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <inheritdoc />
     public DmsXtranInputChannel? InputChannel

@@ -35,7 +35,7 @@ public class DmsXtranProcessedWaveform : IDmsXtranProcessedWaveform
                     (DmsXtranProcessedWaveform)entity.ProcessedWaveforms.First(e => e.Index == index));
 
     /// <inheritdoc/>
-    public Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <inheritdoc />
     public DmsXtranProcessingBlock ProcessingBlock => m_processingBlock;

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface
                 ConfigurationNode.PersistanceDefinition);
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

@@ -148,7 +148,7 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
     /// <value>
     /// The element definition.
     /// </value>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
     {
         get
         {

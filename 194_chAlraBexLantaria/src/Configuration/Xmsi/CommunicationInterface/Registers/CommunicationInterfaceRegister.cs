@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Register
             PersistanceDefinition = definition;
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }
