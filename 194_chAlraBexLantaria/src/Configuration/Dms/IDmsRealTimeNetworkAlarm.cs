@@ -1,0 +1,14 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms
+{
+	public interface IDmsRealTimeNetworkAlarm : IConfigurationNode
+	{
+		IDmsScalarComponent ScalarComponent { get; }
+
+		DmsDataEntity DataEntity { get; }
+
+		bool IsLimitDisabled(AlarmBooleanEntityLimit limit);
+	}
+}
