@@ -21,6 +21,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// Sampling tracked to the rotating speed.
         /// </summary>
         [LocalizedDisplayName(typeof(ProcessingBlockTexts), "OrderTracking")]
-        OrderTracked = 2
+        OrderTracked = 2,
+
+        LowPass = 3,
+
+        ConstantBandwidth = 4,
+
+        Automatic = 5
     }
 }

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms
 {
-	public interface IDmsRealTimeNetworkAlarm : IConfigurationNode
+	public interface IDmsRealTimeNetworkAlarm : IConfigurationNode, IBooleanEntityProvider
 	{
 		IDmsScalarComponent ScalarComponent { get; }
 

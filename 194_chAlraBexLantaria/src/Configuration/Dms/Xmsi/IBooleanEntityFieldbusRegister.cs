@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
+{
+	public interface IBooleanEntityFieldbusRegister : IBooleanEntityCommunicationInterfaceRegister, IFieldbusRegister
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
+{
+	public interface IDmsSignOfLifeFieldbusRegister : IDmsIntegerFieldbusRegister
+	{
+	}
+}
