@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+	public enum DynamicInputChannelCoupling
+	{
+		AC,
+		DC
+	}
+}

@@ -1,0 +1,11 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms
+{
+	public interface IDmsStaticDataEntity : IStaticDataEntity
+	{
+		new IEnumerable<IDmsScalarComponent> ScalarComponents { get; }
+
+		IDmsScalarComponent AmplitudeScalarComponent { get; }
+	}
+}
