@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -56,6 +57,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		}
 
 		public abstract bool IsSupportedForInput(IBooleanEntity booleanEntity);
+
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+		}
 
 		protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
 		{

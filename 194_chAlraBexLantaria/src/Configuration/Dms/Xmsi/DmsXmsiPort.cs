@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -21,6 +23,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
 		protected DmsXmsiPort(Guid id)
 			: base(id)
+		{
+		}
+
+		protected override void GetChildren(List<IConfigurationNode> children)
 		{
 		}
 

@@ -176,7 +176,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		protected override void GetChildren(List<IConfigurationNode> children)
 		{
-			base.GetChildren(children);
 			children.AddRange(AdaptiveMonitoringLimits);
 		}
 

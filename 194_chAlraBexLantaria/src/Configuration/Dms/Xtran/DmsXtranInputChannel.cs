@@ -228,6 +228,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		protected abstract void HandleSignalTransmissionModeChanged();
 
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+		}
+
 		protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
 		{
 			base.CopyFrom(sourceNode, cloneManager);
