@@ -27,6 +27,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
         ConstantBandwidth = 4,
 
-        Automatic = 5
+        Automatic = 5,
+
+        HighSpeed = 6
     }
 }

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using LantariaCommon.Configuration.DataEntity;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms;
 

@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms
 {
-	public abstract class DmsModule : HardwareDevice, IDevice, IBooleanEntityProvider
+	public abstract class DmsModule : HardwareDevice, IDmsModule, IDevice, IBooleanEntityProvider
 	{
 		protected const string ValidatorMessageFreezed = "Freezed";
 
@@ -76,6 +76,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		public abstract CurrentConsumption ConsumptionPerDcOutput { get; }
 
 		public abstract IEnumerable<IBooleanEntity> BooleanEntities { get; }
+
+		IEnumerable<DmsLogicalFunction> IDmsModule.LogicalFunctions => GetLogicalFunctions();
+
+		IEnumerable<DmsRelay> IDmsModule.Relays => GetRelays();
 
 		public override IEnumerable<IDevice> Devices => new IDevice[] { this };
 

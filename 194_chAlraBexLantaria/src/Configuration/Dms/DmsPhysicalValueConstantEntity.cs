@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using LantariaCommon.Configuration.DataEntity;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
 

@@ -167,6 +167,25 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         }
 
 
+        public LantariaFrequencyLineValue[] Lines
+        {
+            get
+            {
+                float[] amplitudeValues = AmplitudeValues;
+                float[] frequencyValues = FrequencyValues;
+                if (amplitudeValues == null || frequencyValues == null)
+                {
+                    return null;
+                }
+                LantariaFrequencyLineValue[] lines = new LantariaFrequencyLineValue[Math.Min(amplitudeValues.Length, frequencyValues.Length)];
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    lines[i] = new LantariaFrequencyLineValue(amplitudeValues[i], frequencyValues[i]);
+                }
+                return lines;
+            }
+        }
+
         /// <see cref="ILantariaSpectrumDataItem.LinesCount"/>
         /// <remarks>
         /// Implementation notes:<br />

@@ -1,7 +1,7 @@
 using System;
 using ProtoBuf;
 using System.Linq;
-using ch.AlraBex.Lantaria.Utils;
+using static ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;

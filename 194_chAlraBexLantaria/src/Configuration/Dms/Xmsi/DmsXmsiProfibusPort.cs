@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
       /// Copies port settings from another profibus port. Any other source type gets only the base
       /// copy.
       /// </summary>
-      protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+      protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
       {
          base.CopyFrom(sourceNode, cloneManager);
 

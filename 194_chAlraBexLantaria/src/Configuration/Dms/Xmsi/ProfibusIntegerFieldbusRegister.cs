@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
-using Resources;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {

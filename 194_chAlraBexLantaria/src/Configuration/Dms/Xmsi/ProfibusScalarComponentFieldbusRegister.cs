@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
@@ -9,7 +10,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantity.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 
 using System;
-using Serialization;
+using ch.AlraBex.Lantaria.Configuration.Serialization;
 
 /// <summary>
 /// Fieldbus register for an on/off value taken from a logic function; it persists nothing beyond

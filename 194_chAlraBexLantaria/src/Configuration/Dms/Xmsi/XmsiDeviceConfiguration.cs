@@ -1234,7 +1234,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         }
 
         private static void WriteCommunicationInterfaces(DmsXmsiModule module, XmlWriter writer, int evolution,
-            ItemCollection<CommunicationInterface.CommunicationInterface> communicationInterfaces)
+            ItemCollection<ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.CommunicationInterface> communicationInterfaces)
         {
             writer.WriteStartElement("communicationInterfaces");
 
@@ -1461,7 +1461,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// Every mapping below throws for values it does not list, so a new enum member must be
         /// added here before it can be written.
         /// </summary>
-        private static string ToDeviceValue(Modbus.ByteOrder byteOrder)
+        private static string ToDeviceValue(ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder byteOrder)
         {
             switch (byteOrder)
             {

@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// survive even when the source is in ISO mode, because the setters would have dropped
         /// them. Clone stops the copy from sharing PhysicalValue instances with the source.
         /// </summary>
-        protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+        protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
         {
             base.CopyFrom(sourceNode, cloneManager);
             if (sourceNode is DmsXtranAabProcessingBlockMainPath sourceProcessingBlock)

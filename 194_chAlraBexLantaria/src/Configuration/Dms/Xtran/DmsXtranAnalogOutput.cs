@@ -523,7 +523,7 @@ public class DmsXtranAnalogOutput : AnalogOutput
         base.RemoveReference(objToRemove, modifiedObjects);
     }
 
-    protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+    protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
     {
         base.CopyFrom(sourceNode, cloneManager);
 

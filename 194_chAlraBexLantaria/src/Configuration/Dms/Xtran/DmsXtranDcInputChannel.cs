@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 {
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             }
         }
 
-        [NotNullValidation(ValidationResultLevel.ConfigError)]
+        [NotNullValidation(ValidationResultLevel.ActivationError)]
         public PhysicalQuantity PhysicalQuantity
         {
             get;
@@ -134,20 +134,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.PhysicalQuantity, ValidationResultLevel.ConfigError, "PHYSICAL QUANTITY", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalQuantity>>.Instance, results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityElectricalValue, ValidationResultLevel.ConfigError, "SENSITIVITY ELECTRICAL VALUE", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalValue>>.Instance, results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityPhysicalUnit, ValidationResultLevel.ConfigError, "SENSITIVITY PHYSICAL UNIT", Singleton<NotNullValidator<DmsXtranDcInputChannel, Unit>>.Instance, results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.InputRange, ValidationResultLevel.ConfigError, "INPUT RANGE", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalValue>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.PhysicalQuantity, ValidationResultLevel.ActivationError, "PHYSICAL QUANTITY", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalQuantity>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityElectricalValue, ValidationResultLevel.ActivationError, "SENSITIVITY ELECTRICAL VALUE", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalValue>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError, "SENSITIVITY PHYSICAL UNIT", Singleton<NotNullValidator<DmsXtranDcInputChannel, Unit>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.InputRange, ValidationResultLevel.ActivationError, "INPUT RANGE", Singleton<NotNullValidator<DmsXtranDcInputChannel, PhysicalValue>>.Instance, results);
             // The sensitivity's electrical unit must belong to the quantity of the active
             // transmission mode, and the sensitivity's physical unit must belong to the configured
             // physical quantity.
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityElectricalValue, ValidationResultLevel.ConfigError, "SENSITIVITY ELECTRICAL VALUE", new PhysicalValueUnitsGroupValidator<DmsXtranDcInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityPhysicalUnit, ValidationResultLevel.ConfigError, "SENSITIVITY PHYSICAL UNIT", new UnitUnitsGroupValidator<DmsXtranDcInputChannel>(PhysicalQuantity), results);
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.InputRange, ValidationResultLevel.ConfigError, "INPUT RANGE", new PhysicalValueUnitsGroupValidator<DmsXtranDcInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityElectricalValue, ValidationResultLevel.ActivationError, "SENSITIVITY ELECTRICAL VALUE", new PhysicalValueUnitsGroupValidator<DmsXtranDcInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError, "SENSITIVITY PHYSICAL UNIT", new UnitUnitsGroupValidator<DmsXtranDcInputChannel>(PhysicalQuantity), results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => c.InputRange, ValidationResultLevel.ActivationError, "INPUT RANGE", new PhysicalValueUnitsGroupValidator<DmsXtranDcInputChannel>(SignalTransmissionMode.GetPhysicalQuantity()), results);
             // Checks that the sensitivity is not zero, because it is the divisor in the
             // measurement range. When it is null this check sees 1 and passes, leaving the
             // not-null check to report it.
-            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => (c.SensitivityElectricalValue != null) ? c.SensitivityElectricalValue.Value : 1f, ValidationResultLevel.ConfigError, "SENSITIVITY ELECTRICAL VALUE", new ComparisonValidator<DmsXtranDcInputChannel, float>(ComparisonOperator.NotEqual, 0f), results);
+            ConfigurationValidable.ValidateProperty(this, (DmsXtranDcInputChannel c) => (c.SensitivityElectricalValue != null) ? c.SensitivityElectricalValue.Value : 1f, ValidationResultLevel.ActivationError, "SENSITIVITY ELECTRICAL VALUE", new ComparisonValidator<DmsXtranDcInputChannel, float>(ComparisonOperator.NotEqual, 0f), results);
         }
 
         protected override IBooleanEntity[] BuildBooleanEntities()

@@ -1,6 +1,7 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Common.Configuration;
@@ -9,7 +10,6 @@ using Common.Configuration.Serialization.Xml;
 using Common.Configuration.Validation;
 using Common.Configuration.Validation.Validators;
 using Properties;
-using LantariaCommon;
 
 /// <summary>
 /// Processing block for position tacho extractions.

@@ -1,12 +1,13 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
 using System.Linq;
 using Common.Configuration;
 using Common.Configuration.CloneManager;
 using Common.Configuration.Serialization.Xml;
 using Properties;
-using LantariaCommon;
 
 /// <summary>
 /// Waveform extracted from an <see cref="DmsXtranProcessingBlock"/>

@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
@@ -8,7 +9,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     using Common.Configuration;
     using Common.Configuration.Helpers;
     using Common.Configuration.Serialization.Xml;
-    using Common.Configuration.Serialization.Xml.Configuration;
     using Common.Configuration.Validation;
     using Common.Configuration.Validation.Attributes;
     using Common.Configuration.Validation.Validators;
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         }
 
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
-        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.ActivationError)]
+        [UnitsGroupComparisonWithValidation(LogicalOperation.Equal, "XGap", ValidationResultLevel.ActivationError)]
         public PhysicalValue BearingClearance
         {
             get
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// The units-group check ties YGap to XGap, so mismatched gaps are reported as an error.
         /// </summary>
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
-        [UnitsGroupComparisonWithValidation(LogicalOperation.Or, "XGap", ValidationResultLevel.ActivationError)]
+        [UnitsGroupComparisonWithValidation(LogicalOperation.Equal, "XGap", ValidationResultLevel.ActivationError)]
         IStaticDataEntity IShaftCenterlineDataEntity.YGap
         {
             get { return YGap; }

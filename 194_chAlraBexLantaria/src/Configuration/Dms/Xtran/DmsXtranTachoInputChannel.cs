@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// channel type, only the base fields are copied. The PhysicalValue instances are assigned
         /// by reference.
         /// </summary>
-        protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+        protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
         {
             base.CopyFrom(sourceNode, cloneManager);
             var sourceChannel = sourceNode as DmsXtranTachoInputChannel;

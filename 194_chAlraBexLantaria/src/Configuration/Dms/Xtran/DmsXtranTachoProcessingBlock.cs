@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Collections;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using Description = ch.AlraBex.Lantaria.Common.Presentation.Composition.Descriptions.DescriptionAttribute;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;

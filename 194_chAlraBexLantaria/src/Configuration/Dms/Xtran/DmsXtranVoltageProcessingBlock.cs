@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 {
+	using ch.AlraBex.Lantaria.Persistance.Definitions;
 	using Common.Configuration.CloneManager;
-	using Definitions;
 	using ObjectDefinition.PropertyDefinition;
 	using Properties;
 

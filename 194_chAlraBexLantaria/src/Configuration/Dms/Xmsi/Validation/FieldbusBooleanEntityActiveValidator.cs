@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using LANTARIA.Configuration.Common.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation
 {

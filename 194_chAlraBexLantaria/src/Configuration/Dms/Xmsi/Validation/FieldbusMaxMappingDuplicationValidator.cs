@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using LANTARIA.Configuration.Common.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation
 {

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using System;
 using System.Linq;
-using LANTARIA.Configuration.Common.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation
 {

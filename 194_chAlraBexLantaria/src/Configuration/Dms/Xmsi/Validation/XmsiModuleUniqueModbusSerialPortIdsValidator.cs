@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LANTARIA.Configuration.Common.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation
 {

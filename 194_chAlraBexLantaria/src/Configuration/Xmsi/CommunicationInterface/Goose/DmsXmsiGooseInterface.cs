@@ -1,5 +1,6 @@
 namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose;
 
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using Common.Configuration.CloneManager;
 using Common.Configuration.Validation.Validators;
 using Dms;
@@ -7,8 +8,8 @@ using Common.Configuration;
 using Common.Configuration.Validation;
 using ObjectDefinition.PropertyDefinition;
 using Registers;
-using SystemUnitsProvider;
-using SystemRectifierProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemRectifierProvider;
 using Settings;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
+{
+	public interface IDmsXtranSpeedExtractionParent : IDmsXtranExtractionParent
+	{
+	}
+}
