@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms;
 /// <summary>
 /// Defines a DMS boolean value.
 /// </summary>
-public abstract class DmsBooleanEntity : BooleanEntity, IDefinitionCapableObject
+public abstract class DmsBooleanEntity : BooleanEntity, IProvidedObject
 {
     #region Constructors
 

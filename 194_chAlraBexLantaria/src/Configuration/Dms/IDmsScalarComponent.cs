@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
     /// An interface for a Dms scalar component.
     /// </summary>
     /// <seealso cref="IScalarComponent"/>
-    public interface IDmsScalarComponent : IScalarComponent
+    public interface IDmsScalarComponent : IScalarComponent, IProvidedObject
     {
         /// <summary>
         /// Gets the device reference.

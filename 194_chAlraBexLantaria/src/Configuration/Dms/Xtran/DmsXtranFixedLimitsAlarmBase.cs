@@ -90,6 +90,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		public SeverityLevel[] SeverityLevels => _severityLevels;
 
+		public IFixedLimitsAlarmLimit this[SeverityLevel severity] => new DmsXtranFixedLimitsAlarmLimit[4] { DangerPlusLimit, AlarmPlusLimit, AlarmMinusLimit, DangerMinusLimit }.FirstOrDefault(l => l != null && l.SeverityLevel == severity);
+
 		public SeverityLevel NormalSeverityLevel
 		{
 			get => _severityLevels[2];
