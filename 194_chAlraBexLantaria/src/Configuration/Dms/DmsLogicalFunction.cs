@@ -113,10 +113,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		protected override void ValidateNode(ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionActiveMinInputsCount, "LogicalFunctionActiveMinInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.GreaterOrEqualThan, 1, booleanEntity => booleanEntity != null && booleanEntity.IsActive), results);
+			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionActiveMinInputsCount, "LogicalFunctionActiveMinInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.GreaterOrEquals, 1, booleanEntity => booleanEntity != null && booleanEntity.IsActive), results);
 			if (Function == LogicalOperator.Voting)
 			{
-				this.ValidateProperty(f => f.VotingNumber, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionVotingNumberGreaterThanInputCount, "LogicalFunctionVotingNumberGreaterThanInputCount", new ComparisonValidator<DmsLogicalFunction, int>(ComparisonOperator.LessThanOrEqual, Inputs.Count), results);
+				this.ValidateProperty(f => f.VotingNumber, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionVotingNumberGreaterThanInputCount, "LogicalFunctionVotingNumberGreaterThanInputCount", new ComparisonValidator<DmsLogicalFunction, int>(ComparisonOperator.LessOrEqual, Inputs.Count), results);
 			}
 			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity).All(b => b == null || IsSupportedForInput(b)), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionContainsUnsupportedInputs, "LogicalFunctionContainsUnsupportedInputs", new ComparisonValidator<DmsLogicalFunction, bool>(ComparisonOperator.Equal, true), results);
 		}

@@ -256,9 +256,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
       base.ValidateNode(results);
       // Only active modules count toward the limit of 16, so inactive modules may push the stored
       // total above it without an error.
-      this.ValidateProperty(mb => mb.Modules, ValidationResultLevel.ActivationError, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsModule>(ComparisonOperator.LessOrEqualThan, MAX_INCLUSIVE_MODULE_COUNT, m => m.IsActive), results);
+      this.ValidateProperty(mb => mb.Modules, ValidationResultLevel.ActivationError, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsModule>(ComparisonOperator.LessOrEqual, MAX_INCLUSIVE_MODULE_COUNT, m => m.IsActive), results);
       // At most 2 active XMSI modules are allowed per block, on top of the overall module limit.
-      this.ValidateProperty(mb => mb.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.MaximumActiveXmsiModule, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsXmsiModule>(ComparisonOperator.LessOrEqualThan, MAX_XMSI_MODULE_COUNT, m => m.IsActive), results);
+      this.ValidateProperty(mb => mb.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.MaximumActiveXmsiModule, "DMS_MB_MODULE", new CountValidator<DmsMeasurementBlock, DmsXmsiModule>(ComparisonOperator.LessOrEqual, MAX_XMSI_MODULE_COUNT, m => m.IsActive), results);
       // Blocks with a Redbox module are exempt from the ID uniqueness rule and may share an ID
       // with any other block.
       if (!HasRedboxModule)

@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
-                    ComparisonOperator.LessEqual, 8, i => i.IsActive),
+                    ComparisonOperator.LessOrEqual, 8, i => i.IsActive),
                 results);
         }
 

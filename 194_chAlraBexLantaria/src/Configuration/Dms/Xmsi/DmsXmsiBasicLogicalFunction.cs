@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
-                    ComparisonOperator.LessEqual, 80, i => i.IsActive),
+                    ComparisonOperator.LessOrEqual, 80, i => i.IsActive),
                 results);
         }
 

@@ -617,20 +617,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             ValidateProperty(this, f => f.CommunicationInterfaces.OfType<DmsXmsiGooseInterface>(),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveGooseInterfaceCount,
                 "OutOfRange",
-                new CountValidator<DmsXmsiModule, DmsXmsiGooseInterface>(ComparisonOperator.GreaterThanOrEqual, 1,
+                new CountValidator<DmsXmsiModule, DmsXmsiGooseInterface>(ComparisonOperator.GreaterOrEquals, 1,
                     p => !p.IsDisabled), results);
 
             // Validate ports count.
             ValidateProperty(this, f => f.CommunicationInterfaces, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.ModuleActivePortsCount, "OutOfRange",
-                new CountValidator<DmsXmsiModule, CommunicationInterface>(ComparisonOperator.GreaterThanOrEqual, 2,
+                new CountValidator<DmsXmsiModule, CommunicationInterface>(ComparisonOperator.GreaterOrEquals, 2,
                     p => !p.IsDisabled), results);
 
             // Validate modbus Ethernet ports count.
             ValidateProperty(this,
                 f => f.CommunicationInterfaces.OfType<DmsXmsiModbusPort>().Where(p => p.PortType == XmsiPortType.Ethernet),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveModbusEthernetPortsCount,
-                "OutOfRange", new CountValidator<DmsXmsiModule, DmsXmsiModbusPort>(ComparisonOperator.GreaterThanOrEqual, 1,
+                "OutOfRange", new CountValidator<DmsXmsiModule, DmsXmsiModbusPort>(ComparisonOperator.GreaterOrEquals, 1,
                     p => !p.IsDisabled), results);
 
             // Validate modbus serial ports not allowed with Ethernet port.
@@ -652,7 +652,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // At least two active relays are required.
             ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
-                new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterThanOrEqual, 2, r => r.IsActive), results);
+                new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterOrEquals, 2, r => r.IsActive), results);
 
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BySerialNumber)
             {
@@ -672,7 +672,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             ValidateProperty(this, f => f.Constants,
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleConstantsCount, "OutOfRange",
-                new CountValidator<DmsXmsiModule, DmsXmsiConstant>(ComparisonOperator.GreaterThanOrEqual, 20, constant => !constant.Module.IsDisabled), results);
+                new CountValidator<DmsXmsiModule, DmsXmsiConstant>(ComparisonOperator.GreaterOrEquals, 20, constant => !constant.Module.IsDisabled), results);
 
             if (RedundancyEnabled)
             {

@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                      ValidationResultLevel.Warning,
                                      DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
                                      nameof(DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits),
-                                     new ComparisonValidator<ModbusBooleanEntityFieldbusRegister, bool>(ComparisonOperator.Equals, false),
+                                     new ComparisonValidator<ModbusBooleanEntityFieldbusRegister, bool>(ComparisonOperator.Equal, false),
                                      results);
                 }
             }

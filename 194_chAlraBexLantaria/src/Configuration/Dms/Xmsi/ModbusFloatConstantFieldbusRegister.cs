@@ -164,16 +164,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 		protected override void ValidateNode(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatConstantFieldbusRegister fr) => Constant, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(60254), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(), results);
+			ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatConstantFieldbusRegister fr) => Constant, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, global::StringTable.Get(60254), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.NotNullValidator<IDmsFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(), results);
 		}
 
 		static ModbusFloatConstantFieldbusRegister()
 		{
-			string name = ObfuscatedStrings.Get(60217);
+			string name = global::StringTable.Get(60217);
 			ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ModbusFloatConstantFieldbusRegister>[] propertyDefinitions = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ModbusFloatConstantFieldbusRegister>[1]
 			{
 				new ObjectDefinition<ModbusFloatConstantFieldbusRegister, DmsXmsiFloatConstant>(
-ObfuscatedStrings.Get(59629),
+global::StringTable.Get(59629),
 (fieldbusRegister) => fieldbusRegister.Constant, delegate(ModbusFloatConstantFieldbusRegister fieldbusRegister, DmsXmsiFloatConstant constant)
 				{
 					fieldbusRegister.Constant = constant;

@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 				// type unchanged.
 				if (value != DigitalDataType.Single && value != DigitalDataType.Int8 && value != DigitalDataType.UInt8 && value != DigitalDataType.Int16 && value != DigitalDataType.UInt16 && value != DigitalDataType.Int32 && value != DigitalDataType.UInt32 && value != DigitalDataType.Int64 && value != DigitalDataType.UInt64 && value != DigitalDataType.Double && value != DigitalDataType.Half)
 				{
-					throw new ArgumentException(ObfuscatedStrings.Get(59638));
+					throw new ArgumentException(global::StringTable.Get(59638));
 				}
 				_dataType = value;
 				// Floating-point types carry the value unscaled, so all four range bounds are
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 				float? minEngValue = MinEngValue;
 				if (minEngValue.HasValue)
 				{
-					ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxEngValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(59577), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, float>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinEngValue.Value), results);
+					ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxEngValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, global::StringTable.Get(59577), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, float>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.Greater, MinEngValue.Value), results);
 				}
 			}
 			if (!MaxFieldbusValue.HasValue)
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			decimal? minFieldbusValue = MinFieldbusValue;
 			if (minFieldbusValue.HasValue)
 			{
-				ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxFieldbusValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, ObfuscatedStrings.Get(59547), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.GreaterThan, MinFieldbusValue.Value), results);
+				ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this, (IDmsFloatFieldbusRegister fr) => MaxFieldbusValue.Value, ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, global::StringTable.Get(59547), new ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators.ComparisonOperator.Greater, MinFieldbusValue.Value), results);
 			}
 		}
 
@@ -191,47 +191,47 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
 		static ModbusFloatFieldbusRegister()
 		{
-			string name = ObfuscatedStrings.Get(59508);
+			string name = global::StringTable.Get(59508);
 			ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ModbusFloatFieldbusRegister>[] propertyDefinitions = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<ModbusFloatFieldbusRegister>[7]
 			{
 				new ObjectDefinition<ModbusFloatFieldbusRegister, Unit>(
-ObfuscatedStrings.Get(59432),
+global::StringTable.Get(59432),
 (fieldbusRegister) => fieldbusRegister.Unit, delegate(ModbusFloatFieldbusRegister fieldbusRegister, Unit unit)
 				{
 					fieldbusRegister.Unit = unit;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, Rectifier>(
-ObfuscatedStrings.Get(59445),
+global::StringTable.Get(59445),
 (fieldbusRegister) => fieldbusRegister.Rectifier, delegate(ModbusFloatFieldbusRegister fieldbusRegister, Rectifier rectifier)
 				{
 					fieldbusRegister.Rectifier = rectifier;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, DigitalDataType>(
-ObfuscatedStrings.Get(59392),
+global::StringTable.Get(59392),
 (fieldbusRegister) => fieldbusRegister.DataType, delegate(ModbusFloatFieldbusRegister fieldbusRegister, DigitalDataType dataType)
 				{
 					fieldbusRegister.DataType = dataType;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, float?>(
-ObfuscatedStrings.Get(59814),
+global::StringTable.Get(59814),
 (fieldbusRegister) => fieldbusRegister.MaxEngValue, delegate(ModbusFloatFieldbusRegister fieldbusRegister, float? value)
 				{
 					fieldbusRegister.MaxEngValue = value;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, float?>(
-ObfuscatedStrings.Get(59068),
+global::StringTable.Get(59068),
 (fieldbusRegister) => fieldbusRegister.MinEngValue, delegate(ModbusFloatFieldbusRegister fieldbusRegister, float? value)
 				{
 					fieldbusRegister.MinEngValue = value;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, decimal?>(
-ObfuscatedStrings.Get(59008),
+global::StringTable.Get(59008),
 (fieldbusRegister) => fieldbusRegister.MaxFieldbusValue, delegate(ModbusFloatFieldbusRegister fieldbusRegister, decimal? value)
 				{
 					fieldbusRegister.MaxFieldbusValue = value;
 				}, isReferencable: true),
 				new ObjectDefinition<ModbusFloatFieldbusRegister, decimal?>(
-ObfuscatedStrings.Get(59025),
+global::StringTable.Get(59025),
 (fieldbusRegister) => fieldbusRegister.MinFieldbusValue, delegate(ModbusFloatFieldbusRegister fieldbusRegister, decimal? value)
 				{
 					fieldbusRegister.MinFieldbusValue = value;

@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         this.ValidateProperty<IDmsFloatFieldbusRegister, float>(
                             (IDmsFloatFieldbusRegister fr) => (float)this.MaxEngValue,
                             ValidationResultLevel.ActivationError, "MaxEngValue should be greater then MinEngValue.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan, (float)this.MinEngValue),
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.Greater, (float)this.MinEngValue),
                             results);
                     }
                 }
@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         this.ValidateProperty<IDmsFloatFieldbusRegister, decimal>(
                             (IDmsFloatFieldbusRegister fr) => (decimal)this.MaxFieldbusValue,
                             ValidationResultLevel.ActivationError, "MaxFieldbusValue should be greater then MinFieldbusValue.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan, (decimal)this.MinFieldbusValue),
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.Greater, (decimal)this.MinFieldbusValue),
                             results);
                     }
                 }

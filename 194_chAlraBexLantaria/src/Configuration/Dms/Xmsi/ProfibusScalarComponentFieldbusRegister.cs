@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     ValidationResultLevel.Warning,
                     DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
                     DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNoScalarComponent,
-                    new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.EqualsOperator, true),
+                    new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                     results);
             }
         }

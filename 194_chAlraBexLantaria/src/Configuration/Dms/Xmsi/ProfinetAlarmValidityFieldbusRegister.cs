@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.UpperLevelAlert)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.UpperLevelDanger),
                                     DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
-                                    new ComparisonValidator<ProfinetBooleanEntityFieldbusRegister, Boolean>(ComparisonOperator.EqualsTo, false),
+                                    new ComparisonValidator<ProfinetBooleanEntityFieldbusRegister, Boolean>(ComparisonOperator.Equal, false),
                                         results);
                 }
             }

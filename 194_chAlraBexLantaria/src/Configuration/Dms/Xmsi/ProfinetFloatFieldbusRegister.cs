@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             fr => (float)MaxEngValue.Value,
                             ValidationResultLevel.ActivationError,
                             "No valid value.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan,
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.Greater,
                                                                                       (float)MinEngValue.Value),
                             results);
                     }
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             fr => (decimal)MaxFieldbusValue.Value,
                             ValidationResultLevel.ActivationError,
                             "No valid value.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan,
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.Greater,
                                                                                         (decimal)MinFieldbusValue.Value),
                             results);
                     }

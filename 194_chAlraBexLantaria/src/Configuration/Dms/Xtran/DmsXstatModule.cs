@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 DmsValidationResultMessageProvider.XstatModuleDoesNotSupportBbpProcessingBlock,
                 nameof(DmsValidationResultMessageProvider.XstatModuleDoesNotSupportBbpProcessingBlock),
                 new CountValidator<DmsXstatModule, DmsXtranProcessingBlock>(
-                    ComparisonOperator.EqualTo,
+                    ComparisonOperator.Equal,
                     0,
                     pb => pb is DmsXtranBbpProcessingBlock),
                 results);

@@ -278,14 +278,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // set. A missing channel is already reported as Critical above.
             if (InputChannel != null)
             {
-                ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equals, DynamicInputChannelCoupling.AcCoupling), results);
+                ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AcCoupling), results);
 
                 // This assumes MainPath is not null. A null MainPath is only reported as an Error
                 // above, so evaluation would still reach this line.
                 if (MainPath.Iso2954Compatible)
                 {
                     // In ISO 2954 mode the analog high-pass filter must equal exactly 3 Hz.
-                    ValidateProperty(this, pb => pb.InputChannel.HighPassAnalogFilter, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidAnalogHpFilterForIso, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, PhysicalValue>(ComparisonOperator.Equals, new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true)), results);
+                    ValidateProperty(this, pb => pb.InputChannel.HighPassAnalogFilter, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidAnalogHpFilterForIso, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, PhysicalValue>(ComparisonOperator.Equal, new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true)), results);
                 }
             }
 
@@ -296,14 +296,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 var module = GetParent(ConfigurationView.Hardware) as DmsModule;
                 if (module != null)
                 {
-                    ValidateProperty(this, pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equals, true), results);
+                    ValidateProperty(this, pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
                 }
 
-                ValidateProperty(this, pb => pb.SpeedReference.IsActive, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equals, true), results);
+                ValidateProperty(this, pb => pb.SpeedReference.IsActive, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
             }
 
             // Only a Warning, so a block with no active extraction is still accepted.
-            ValidateProperty(this, p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "66E96512-926D-412F-90BE-8BEEDA8ED1AC", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equals, true),results);
+            ValidateProperty(this, p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "66E96512-926D-412F-90BE-8BEEDA8ED1AC", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true),results);
         }
     }
 }

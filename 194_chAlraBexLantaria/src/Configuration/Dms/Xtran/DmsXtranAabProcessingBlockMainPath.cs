@@ -327,26 +327,26 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             //HP upper limit
             this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
             //HP lower limit
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
             //vs analog hardware
             if (ProcessingBlock.InputChannel != null)
             {
                 // Only a warning: a cutoff below the analog input filter is allowed but flagged.
                 // The check is skipped when no input channel is set.
-                this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, ProcessingBlock.InputChannel.HighPassAnalogFilter), results);
+                this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, ProcessingBlock.InputChannel.HighPassAnalogFilter), results);
             }
             //HP cutoff slope validation
             this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
 
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
 
             //HP attenuation validation
             this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             // Low-pass limits apply only when the filter is on. In ISO mode the filter is always
             // on.
@@ -354,27 +354,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 //LP Cutoff validation
                 this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
                 // The low-pass cutoff must be strictly above the high-pass cutoff. Equal values
                 // fail.
-                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonWithValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency), results);
+                this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonWithValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.Greater, p => p.HighPassCutOffFrequency, DmsConfigNodePropertyIds.DmsXtranBandFilteringHighPassCutOffFrequency), results);
             }
 
             //LP slope validation
             this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringFilterSlope, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
 
             //LP attenuation validation
             this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, Singleton<NotNullValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequencyAttenuation, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             // Two checks on the extraction list: the dedicated count validator, and at most 3
             // extractions with IsActive set. Inactive extractions do not count toward the 3.
             this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, Singleton<AabMainPathExtractionCountValidator>.Instance, results);
-            this.ValidateProperty(p => (IEnumerable<DmsXtranIntegratedTimeDomainExtraction>)p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessThanOrEqual, 3, e => e.IsActive), results);
+            this.ValidateProperty(p => (IEnumerable<DmsXtranIntegratedTimeDomainExtraction>)p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
 
             if (HighPassEnabled)
             {
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 float lowPassFrequencyValue = LowPassEnabled ? LowPassCutOffFrequency.ConvertToReference().Value : DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency.ConvertToReference().Value;
                 // Both cutoffs are converted to reference units before dividing, so mixed units
                 // such as Hz and kHz give the right ratio.
-                this.ValidateProperty(p => lowPassFrequencyValue / HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, float>(ComparisonOperator.LessThanOrEqual, highPassRatio), results);
+                this.ValidateProperty(p => lowPassFrequencyValue / HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected, DmsConfigNodePropertyIds.DmsXtranBandFilteringLowPassCutOffFrequency, new ComparisonValidator<DmsXtranAabProcessingBlockMainPath, float>(ComparisonOperator.LessOrEqual, highPassRatio), results);
             }
             else
             {

@@ -636,7 +636,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
                 ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
         this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError,
             nameof(LowPassFilterFrequency), new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, PhysicalValue>(
-                ComparisonOperator.GreaterOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+                ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
         // Only active extractions count: at most 3 time-domain and 5 frequency-domain extractions
         // may be active, and inactive ones are not limited.
         this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError,
@@ -673,7 +673,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
                 LantariaValidationResultMessageProvider.TheWaveFormMustBeEnabledWhenThereAreEnabledDemodulationSpectrumOrConditionIndicatorsInAabProcessingBlock,
                 Resources.ProcessingBlockSecondary_Waveform_IsActive,
                 new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, bool>(
-                    ComparisonOperator.GreaterOrEqual, true), results);
+                    ComparisonOperator.GreaterOrEquals, true), results);
         }
 
         // An enabled demodulation spectrum requires the input sensitivity unit to be in the

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 			this.ValidateProperty(f => f.FunctionId, ValidationResultLevel.ActivationError, "IllegalLogicalFunctionFunctionId", new EnumerationValidator<DmsXtranAdvancedLogicalFunction, int>(FunctionIds), results);
 			// At most 4 active inputs; inactive inputs are not counted, so more may be configured
 			// as long as only 4 are active.
-			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XtranAdvancedLogicalFunctionActiveMaxInputsCount, "XtranAdvancedLogicalFunctionActiveMaxInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.LessThanOrEqual, 4, (i) => i.IsActive), results);
+			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XtranAdvancedLogicalFunctionActiveMaxInputsCount, "XtranAdvancedLogicalFunctionActiveMaxInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.LessOrEqual, 4, (i) => i.IsActive), results);
 		}
 	}
 }

@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 			base.ValidateNode(results);
 			this.ValidateProperty(f => f.FunctionId, ValidationResultLevel.ActivationError, "IllegalLogicalFunctionFunctionId", new EnumerationValidator<DmsXtranBasicLogicalFunction, int>(FunctionIds), results);
 			// At most 64 active inputs; null entries are skipped rather than counted.
-			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XtranLogicalFunctionActiveMaxInputsCount, "XtranLogicalFunctionActiveMaxInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.LessThanOrEqual, 64, booleanEntity => booleanEntity != null && booleanEntity.IsActive), results);
+			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XtranLogicalFunctionActiveMaxInputsCount, "XtranLogicalFunctionActiveMaxInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.LessOrEqual, 64, booleanEntity => booleanEntity != null && booleanEntity.IsActive), results);
 		}
 	}
 }

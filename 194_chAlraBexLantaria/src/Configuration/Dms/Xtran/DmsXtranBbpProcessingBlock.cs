@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                                       DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc,
                                       nameof(InputChannel),
                                       new ComparisonValidator<DmsXtranBbpProcessingBlock, DynamicInputChannelCoupling>(
-                                          ComparisonOperator.EqualTo, DynamicInputChannelCoupling.Ac),
+                                          ComparisonOperator.Equal, DynamicInputChannelCoupling.Ac),
                                       results);
             }
 
@@ -243,13 +243,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     this.ValidateProperty(pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.ActivationError,
                                           DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule,
                                           nameof(SpeedReference),
-                                          new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.EqualTo, true),
+                                          new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.Equal, true),
                                           results);
                 }
 
                 this.ValidateProperty(pb => pb.SpeedReference.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotActive,
                                       nameof(SpeedReference),
-                                      new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.EqualTo, true), results);
+                                      new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
             }
 
             // An empty extraction set fails this check the same way as a set with no active
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             this.ValidateProperty(p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning,
                                   LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions,
                                   nameof(Extractions),
-                                  new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.EqualTo, true),
+                                  new ComparisonValidator<DmsXtranBbpProcessingBlock, bool>(ComparisonOperator.Equal, true),
                                   results);
         }
     }

@@ -351,40 +351,40 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
 
             this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency), results);
 
 
             // The warning that the digital high-pass should not sit below the channel's analog
             // high-pass is only raised when an input channel is assigned.
             if (ProcessingBlock.InputChannel != null)
             {
-                this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, ProcessingBlock.InputChannel.HighPassAnalogFilter), results);
+                this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, ProcessingBlock.InputChannel.HighPassAnalogFilter), results);
             }
 
             this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
             
             this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
 
             // Low-pass cut-off must be strictly above high-pass cut-off; equal values are an
             // error. This runs whether or not either filter is enabled.
-            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonWithValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency, "NullValueError"), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonWithValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.Greater, p => p.HighPassCutOffFrequency, "NullValueError"), results);
             
             this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
-            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope), results);
+            this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope), results);
 
             this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
-            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation), results);
+            this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
 
             this.ValidateProperty(p => p.Notch, ValidationResultLevel.ActivationError, "NullValueError", Singleton<NotNullValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>>.Instance, results);
             // Notch must be one of the listed possible notch frequencies, not just any frequency
@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             this.ValidateProperty(p => p.Notch, ValidationResultLevel.ActivationError, "NullValueError", new EnumerationValidator<DmsXtranBbpProcessingBlockMainPath, PhysicalValue>(DmsXtranBandFiltering.PossibleNotchFrequencies), results);
             
             // At most one extraction may be active at a time; inactive ones do not count.
-            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, "NullValueError", new CountValidator<DmsXtranBbpProcessingBlockMainPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessThanOrEqual, 1, e => e.IsActive), results);
+            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, "NullValueError", new CountValidator<DmsXtranBbpProcessingBlockMainPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 1, e => e.IsActive), results);
             
             // The measured quantity of this path must belong to the pressure units group.
             this.ValidateProperty(p => p.PhysicalQuantity, ValidationResultLevel.ActivationError, "NullValueError", new PhysicalQuantityUnitsGroupValidator<DmsXtranBbpProcessingBlockMainPath>(SystemUnitsProvider.UnitsGroups.Pressure), results);
@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // Both frequencies are converted to reference units before dividing, so mixed
                 // units compare correctly. Example: low-pass 800 with high-pass 2 gives 400 and
                 // passes; high-pass 1 gives 800 and fails the 400 limit.
-                this.ValidateProperty(_ => (float)lowPassFrequencyValue / (float)HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, float>(ComparisonOperator.LessThanOrEqual, HP_LP_MAX_RATIO), results);
+                this.ValidateProperty(_ => (float)lowPassFrequencyValue / (float)HighPassCutOffFrequency.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected, "NullValueError", new ComparisonValidator<DmsXtranBbpProcessingBlockMainPath, float>(ComparisonOperator.LessOrEqual, HP_LP_MAX_RATIO), results);
             }
         }
 

@@ -838,14 +838,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // At most one active entity of each kind: Smax, centreline and full spectrum.
             this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.MaxOneSelteToEntity, "DataEntities",
-                new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual, DmsXtranDualShaftRelativeProcessingBlock.MAX_SMAX_DATA_ENTITIES, de => de is DmsXtranSElteToEntity && de.IsActive), results);
+                new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.LessOrEqual, DmsXtranDualShaftRelativeProcessingBlock.MAX_SMAX_DATA_ENTITIES, de => de is DmsXtranSElteToEntity && de.IsActive), results);
 
             this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaxOneShaftCenterlineDataEntity, "DataEntities",
-                new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual, MAX_SHAFT_CENTERLINE_DATA_ENTITIES, de => de is DmsXtranShaftCenterlineDataEntity && de.IsActive), results);
+                new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.LessOrEqual, MAX_SHAFT_CENTERLINE_DATA_ENTITIES, de => de is DmsXtranShaftCenterlineDataEntity && de.IsActive), results);
 
             this.ValidateProperty(m => m.DataEntities, ValidationResultLevel.ActivationError,
-                DmsValidationResultMessageProvider.MaxOneFUllSpectrumDataEntity, "DataEntities", new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.SmallerWithEqual,
+                DmsValidationResultMessageProvider.MaxOneFUllSpectrumDataEntity, "DataEntities", new CountValidator<DmsXtranDualShaftRelativeProcessingBlock, IDmsXtranDualShaftRelativeDataEntity>(ComparisonOperator.LessOrEqual,
                 MAX_FULL_SPECTRUM_DATA_ENTITIES, de => de is DmsXtranFullSpectrumDataEntity && de.IsActive), results);
         }
 

@@ -362,7 +362,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 			// different groups cannot be ordered, and that mismatch is already reported above.
 			if (BandStart.Unit.UnitsGroup.Equals(BandStop.Unit.UnitsGroup))
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.Less, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
 			}
 			// If either edge is given in orders, a speed reference is required and the start must
 			// be at least 0 orders. The parent's absolute limits are checked only for bands given
@@ -370,12 +370,12 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 			if (SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStart.Unit) || SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStop.Unit))
 			{
 				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ProcessingBlock.GetSpeedReference(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandStartStopExpressedInOrderMustHaveSpeedReference, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, IScalarDataEntity>>.Instance, results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
 			}
 			else
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessOrEqual, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
 			}
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics || ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
@@ -385,8 +385,8 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThanOrEqualTo, MinInclusiveHarmonicNumber), results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, MaxInclusiveHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, MinInclusiveHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessOrEqual, MaxInclusiveHarmonicNumber), results);
 			// Harmonics must be whole multiples of 1 order within 1 to 100. Subharmonics below
 			// must lie strictly between 0 and 1 order.
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FrequencyDomainExtractionHarmonicNumberInt, "HNR", new PhysicalValueMultipleOfValidator<DmsXtranFrequencyDomainExtraction>(new PhysicalValue(1f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
@@ -394,13 +394,13 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 			// group. This line assumes MaxInclusiveBandLimit is not null, which requires a parent.
 			if (HarmonicNumber.Unit.UnitsGroup.Equals(MaxInclusiveBandLimit.Unit.UnitsGroup))
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThanOrEqualTo, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessOrEqual, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
 			}
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
 		{
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterThan, MinExclusiveSubHarmonicNumber), results);
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessThan, MaxExclusiveSubHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.Greater, MinExclusiveSubHarmonicNumber), results);
+			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.HarmonicNumber, ValidationResultLevel.ActivationError, "HNR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.Less, MaxExclusiveSubHarmonicNumber), results);
 		}
 		if (DmsXtranFrequencyDomainExtractionTypeExtension.IsTachoInputChannelNeeded(ExtractionType))
 		{
@@ -411,6 +411,6 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegratedPhysicalQuantity, ValidationResultLevel.ActivationError, "ICO", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalQuantity>>.Instance, results);
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.ActivationError, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
 		// If no output data entity is active, this produces only a warning, not an error.
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.EqualsTo, expectedValue: true), results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, expectedValue: true), results);
 	}
 }

@@ -449,41 +449,41 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // disabled, while the two warnings below count only active channels of one type each.
             this.ValidateProperty(m => m.InputChannels, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.WrongAmountInputChannels,
                 ValidatorMessageFreezed, new CountValidator<DmsXtranModule, DmsXtranInputChannel>(
-                    ComparisonOperator.GreaterThan, 0, CountValidator<DmsXtranInputChannel>.IsNotLocalyDisabled), results);
+                    ComparisonOperator.Greater, 0, CountValidator<DmsXtranInputChannel>.IsNotLocalyDisabled), results);
 
             this.ValidateProperty(m => m.InputChannels, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongAmountOfXtranDynamicInputChannels,
                 ValidatorMessageFreezed, new CountValidator<DmsXtranModule, DmsXtranInputChannel>(
-                    ComparisonOperator.GreaterOrEqualTo, 2, ch => ch.IsActive && ch is DmsXtranDynamicInputChannel), results);
+                    ComparisonOperator.GreaterOrEquals, 2, ch => ch.IsActive && ch is DmsXtranDynamicInputChannel), results);
 
             this.ValidateProperty(m => m.InputChannels, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongAmountOfXtranAuxiliaryInputChannels,
                 ValidatorMessageFreezed, new CountValidator<DmsXtranModule, DmsXtranInputChannel>(
-                    ComparisonOperator.GreaterOrEqualTo, 1, ch => ch.IsActive && ch is DmsXtranAuxiliaryInputChannel), results);
+                    ComparisonOperator.GreaterOrEquals, 1, ch => ch.IsActive && ch is DmsXtranAuxiliaryInputChannel), results);
 
             this.ValidateProperty(m => m.UserProcessingBlocks.OfType<DmsXtranDualShaftRelativeProcessingBlock>(), ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.WrongAmountOfDualShaftRelativeProcessingBlocks, ValidatorMessageInput,
-                new CountValidator<DmsXtranModule, DmsXtranDualShaftRelativeProcessingBlock>(ComparisonOperator.GreaterOrEqualTo, 1,
+                new CountValidator<DmsXtranModule, DmsXtranDualShaftRelativeProcessingBlock>(ComparisonOperator.GreaterOrEquals, 1,
                     CountValidator<DmsXtranDualShaftRelativeProcessingBlock>.IsNotLocalyDisabled), results);
 
             // Error-level check on user blocks not locally disabled. The warnings that follow
             // count active blocks by the type of their input channel.
             this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.ActivationError, ValidatorMessageInput,
-                new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(ComparisonOperator.GreaterThan, 0, CountValidator<DmsXtranProcessingBlock>.IsNotLocalyDisabled), results);
+                new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(ComparisonOperator.Greater, 0, CountValidator<DmsXtranProcessingBlock>.IsNotLocalyDisabled), results);
 
             this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.MoreThanTwoDynamicProcessingBlocks,
                 ValidatorMessageInput, new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(
-                    ComparisonOperator.GreaterOrEqualTo, 2, pb => pb.IsActive && pb.InputChannel is DmsXtranDynamicInputChannel), results);
+                    ComparisonOperator.GreaterOrEquals, 2, pb => pb.IsActive && pb.InputChannel is DmsXtranDynamicInputChannel), results);
 
             this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.MoreThanOneDcProcessingBlocks,
                 ValidatorMessageInput, new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(
-                    ComparisonOperator.GreaterOrEqualTo, 1, pb => pb.IsActive && pb.InputChannel is DmsXtranDcInputChannel), results);
+                    ComparisonOperator.GreaterOrEquals, 1, pb => pb.IsActive && pb.InputChannel is DmsXtranDcInputChannel), results);
 
             this.ValidateProperty(m => m.UserProcessingBlocks, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.MoreThanTwoTachoProcessingBlocks,
                 ValidatorMessageInput, new CountValidator<DmsXtranModule, DmsXtranProcessingBlock>(
-                    ComparisonOperator.GreaterOrEqualTo, 2, pb => pb.IsActive && pb.InputChannel is DmsXtranTachoInputChannel), results);
+                    ComparisonOperator.GreaterOrEquals, 2, pb => pb.IsActive && pb.InputChannel is DmsXtranTachoInputChannel), results);
 
             // Only active relays are counted.
             this.ValidateProperty(m => m.Relays, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.MoreThanTwoRelaysConfigured,
-                new CountValidator<DmsXtranModule, DmsXtranRelay>(ComparisonOperator.GreaterOrEqualTo, 2, r => r.IsActive), results);
+                new CountValidator<DmsXtranModule, DmsXtranRelay>(ComparisonOperator.GreaterOrEquals, 2, r => r.IsActive), results);
 
             // The host address is only checked in FixedConfiguration mode. In other modes an empty
             // or malformed address raises nothing.
@@ -518,7 +518,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             this.ValidateProperty(m => m.UserProcessingBlocks.OfType<DmsXtranDualProcessingBlock>(), ValidationResultLevel.Warning, DmsValidationResultMessageProvider.DualProcessingBlocks,
                 ValidatorMessageInput, new CountValidator<DmsXtranModule, DmsXtranDualProcessingBlock>(
-                    ComparisonOperator.GreaterOrEqualTo, 1, pb => pb.IsActive), results);
+                    ComparisonOperator.GreaterOrEquals, 1, pb => pb.IsActive), results);
 
             // Any rate not listed in SupportedUpdateRates gives a warning. It is compared exactly,
             // so 1000 ms matches the 1 s entry but 1001 ms does not.

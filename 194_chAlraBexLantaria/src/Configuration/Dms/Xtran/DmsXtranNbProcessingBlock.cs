@@ -299,13 +299,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
 			// This is strictly greater, so equal minimum and maximum speeds fail even though each
 			// lies within the range checked above.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.GreaterThan, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.Greater, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
 			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.Bandwidth, ValidationResultLevel.ActivationError, "Bandwidth", new EnumerationValidator<DmsXtranNbProcessingBlock, PhysicalValue>(AllowedBandwidths), results);
 			// Caps the highest tracked frequency: points per rotation times the maximum speed in
 			// reference units must not exceed the 10 kHz limit. Example, assuming rotational hertz
 			// and orders convert to themselves as reference: 50 orders gives 128 points, and 128 ×
 			// 624 far exceeds the limit, so wide bandwidths need a lower SpeedLimitMax.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, _maxBandwidth.ConvertToReference().Value), results);
+			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessOrEqual, _maxBandwidth.ConvertToReference().Value), results);
 			// The placement and activity checks dereference SpeedReference, so they run only once
 			// the not-null check above has something to test.
 			if (SpeedReference != null)

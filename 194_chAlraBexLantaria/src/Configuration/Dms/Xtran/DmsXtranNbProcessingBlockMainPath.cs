@@ -63,8 +63,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public ItemCollection<DmsXtranFrequencyDomainExtraction> Extractions
     {
-      get { return GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>(ObfuscatedStrings.Get(113910)); }
-      set { SetValue(value , ObfuscatedStrings.Get(113870)); }
+      get { return GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>(global::StringTable.Get(113910)); }
+      set { SetValue(value , global::StringTable.Get(113870)); }
     }
 
     public bool IsFrequencyDomainProcessingDisabled
@@ -132,14 +132,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public DmsXtranWaveformDataEntity Waveform
     {
-      get { return GetValue<DmsXtranWaveformDataEntity>(ObfuscatedStrings.Get(113792)); }
-      set { SetValue(value , ObfuscatedStrings.Get(113810)); }
+      get { return GetValue<DmsXtranWaveformDataEntity>(global::StringTable.Get(113792)); }
+      set { SetValue(value , global::StringTable.Get(113810)); }
     }
 
     public DmsXtranSpectrumDataEntity Spectrum
     {
-      get { return GetValue<DmsXtranSpectrumDataEntity>(ObfuscatedStrings.Get(113779)); }
-      set { SetValue(value , ObfuscatedStrings.Get(113704)); }
+      get { return GetValue<DmsXtranSpectrumDataEntity>(global::StringTable.Get(113779)); }
+      set { SetValue(value , global::StringTable.Get(113704)); }
     }
 
     public int WaveformAverageNumber
@@ -155,8 +155,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       Initialize();
 
-      Waveform = new DmsXtranWaveformDataEntity { Name = ObfuscatedStrings.Get(113713)};
-      Spectrum = new DmsXtranSpectrumDataEntity { Name = ObfuscatedStrings.Get(113669)};
+      Waveform = new DmsXtranWaveformDataEntity { Name = global::StringTable.Get(113713)};
+      Spectrum = new DmsXtranSpectrumDataEntity { Name = global::StringTable.Get(113669)};
     }
 
     /// <summary>
@@ -402,29 +402,29 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       base.ValidateNode( results );
 
       // Only active extractions are counted against the limit of 11.
-      this.ValidateProperty( p => p.Extractions , ValidationResultLevel.Warning , ObfuscatedStrings.Get(113673) ,
+      this.ValidateProperty( p => p.Extractions , ValidationResultLevel.Warning , global::StringTable.Get(113673) ,
                             new CountValidator<DmsXtranNbProcessingBlockMainPath , DmsXtranFrequencyDomainExtraction>( ComparisonOperator.Greater , 11 , e => e.IsActive ) , results );
 
       // The line count must be one of PossibleFftLineCount.
-      this.ValidateProperty( p => p.FftLineCount , ValidationResultLevel.Warning , ObfuscatedStrings.Get(114134) ,
+      this.ValidateProperty( p => p.FftLineCount , ValidationResultLevel.Warning , global::StringTable.Get(114134) ,
                             new EnumerationValidator<DmsXtranNbProcessingBlockMainPath , int>( PossibleFftLineCount ) , results );
 
       // Both averaging counts are checked against 1 to 100, inclusive at both ends.
-      this.ValidateProperty( p => p.FftSpectrumExponentialAverageNumber , ValidationResultLevel.Warning , ObfuscatedStrings.Get(113647) ,
+      this.ValidateProperty( p => p.FftSpectrumExponentialAverageNumber , ValidationResultLevel.Warning , global::StringTable.Get(113647) ,
                             new RangeValidator<DmsXtranNbProcessingBlockMainPath , int>( 1 , true , 100 , true ) , results );
 
       // A missing waveform or spectrum is an error, while a missing integrated quantity below is
       // only a warning.
-      this.ValidateProperty( p => p.Waveform , ValidationResultLevel.ActivationError , ObfuscatedStrings.Get(113584) ,
+      this.ValidateProperty( p => p.Waveform , ValidationResultLevel.ActivationError , global::StringTable.Get(113584) ,
                             NotNullValidator<DmsXtranNbProcessingBlockMainPath , DmsXtranWaveformDataEntity>.Instance , results );
 
-      this.ValidateProperty( p => p.Spectrum , ValidationResultLevel.ActivationError , ObfuscatedStrings.Get(113510) ,
+      this.ValidateProperty( p => p.Spectrum , ValidationResultLevel.ActivationError , global::StringTable.Get(113510) ,
                             NotNullValidator<DmsXtranNbProcessingBlockMainPath , DmsXtranSpectrumDataEntity>.Instance , results );
 
-      this.ValidateProperty( p => p.WaveformAverageNumber , ValidationResultLevel.Warning , ObfuscatedStrings.Get(113519) ,
+      this.ValidateProperty( p => p.WaveformAverageNumber , ValidationResultLevel.Warning , global::StringTable.Get(113519) ,
                             new RangeValidator<DmsXtranNbProcessingBlockMainPath , int>( 1 , true , 100 , true ) , results );
 
-      this.ValidateProperty( p => p.SpectrumIntegratedPhysicalQuantity , ValidationResultLevel.Warning , ObfuscatedStrings.Get(113529) ,
+      this.ValidateProperty( p => p.SpectrumIntegratedPhysicalQuantity , ValidationResultLevel.Warning , global::StringTable.Get(113529) ,
                             NotNullValidator<DmsXtranNbProcessingBlockMainPath , PhysicalQuantity>.Instance , results );
     }
 
@@ -466,7 +466,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         CreationFunction = id => new DmsXtranNbProcessingBlockMainPath( id )
         , ElementsDefinitions = new IPropertyDefinition[]
                                 {
-                                  new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , ItemCollection<DmsXtranFrequencyDomainExtraction>>( ObfuscatedStrings.Get(7552) )
+                                  new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , ItemCollection<DmsXtranFrequencyDomainExtraction>>( global::StringTable.Get(7552) )
                                   {
                                     // Extractions are restored item by item through Add and
                                     // removed through Remove, not by replacing the collection.
@@ -475,43 +475,43 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                                     , Resetter = ( n , v ) => n.Extractions.Remove( v )
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( ObfuscatedStrings.Get(7664) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7664) )
                                   {
                                     Getter = processingBlock => processingBlock.FftLineCount
                                     , Setter = ( processingBlock , fftLineCount ) => processingBlock.FftLineCount = fftLineCount
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( ObfuscatedStrings.Get(7719) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7719) )
                                   {
                                     Getter = processingBlock => processingBlock.FftSpectrumExponentialAverageNumber
                                     , Setter = ( processingBlock , fftSpectrumExponentialAverageNumber ) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( ObfuscatedStrings.Get(7630) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7630) )
                                   {
                                     Getter = processingBlock => processingBlock.SpectrumIntegrationCount
                                     , Setter = ( processingBlock , spectrumIntegrationCount ) => processingBlock.SpectrumIntegrationCount = spectrumIntegrationCount
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , PhysicalQuantity>( ObfuscatedStrings.Get(7541) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , PhysicalQuantity>( global::StringTable.Get(7541) )
                                   {
                                     Getter = n => n.SpectrumIntegratedPhysicalQuantity
                                     , Setter = ( n , v ) => n.SpectrumIntegratedPhysicalQuantity = v
                                     , HasPersistedDefaultValue = false
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranWaveformDataEntity>( ObfuscatedStrings.Get(7501) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranWaveformDataEntity>( global::StringTable.Get(7501) )
                                   {
                                     Getter = processingBlock => processingBlock.Waveform
                                     , Setter = ( processingBlock , waveform ) => processingBlock.Waveform = waveform
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranSpectrumDataEntity>( ObfuscatedStrings.Get(7458) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranSpectrumDataEntity>( global::StringTable.Get(7458) )
                                   {
                                     Getter = processingBlock => processingBlock.Spectrum
                                     , Setter = ( processingBlock , spectrum ) => processingBlock.Spectrum = spectrum
                                     , HasPersistedDefaultValue = true
                                   }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( ObfuscatedStrings.Get(7428) )
+                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7428) )
                                   {
                                     Getter = processingBlock => processingBlock.WaveformAverageNumber
                                     , Setter = ( processingBlock , waveformAverageNumber ) => processingBlock.WaveformAverageNumber = waveformAverageNumber

@@ -323,11 +323,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
             this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency),
+                    ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveHighPassCutOffFrequency),
                 results);
             this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency),
+                    ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveHighPassCutOffFrequency),
                 results);
             // Compared against the input channel's analog high-pass filter only when an input
             // channel is set; a lower digital cutoff gives only a warning.
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 this.ValidateProperty(p => p.HighPassCutOffFrequency, ValidationResultLevel.Warning,
                     DmsValidationResultMessageProvider.HighPassCutOffFrequencyValidationWarning,
                     nameof(HighPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                        ComparisonOperator.GreaterOrEqualThan, ProcessingBlock.InputChannel.HighPassAnalogFilter),
+                        ComparisonOperator.GreaterOrEquals, ProcessingBlock.InputChannel.HighPassAnalogFilter),
                     results);
             }
             
@@ -345,11 +345,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
             this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(HighPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
+                    ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
                 results);
             this.ValidateProperty(p => p.HighPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(HighPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
+                    ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
                 results);
 
             this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
@@ -357,11 +357,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
             this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
+                    ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
                 results);
             this.ValidateProperty(p => p.HighPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(HighPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation),
+                    ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation),
                 results);
 
             // Low-pass cutoff limits apply only when the low-pass is enabled. Its slope and
@@ -374,18 +374,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     results);
                 this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                        ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency),
+                        ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveLowPassCutOffFrequency),
                     results);
                 this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                        ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency),
+                        ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency),
                     results);
                 // The low-pass cutoff must be strictly above the high-pass cutoff; equal values
                 // are an error.
                 this.ValidateProperty(p => p.LowPassCutOffFrequency, ValidationResultLevel.ActivationError,
                     nameof(LowPassCutOffFrequency),
                     new ComparisonWithValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                        ComparisonOperator.GreaterThan, p => p.HighPassCutOffFrequency,
+                        ComparisonOperator.Greater, p => p.HighPassCutOffFrequency,
                         nameof(HighPassCutOffFrequency)), results);
             }
 
@@ -394,11 +394,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
             this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(LowPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
+                    ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveTransitionBandwidthSlope),
                 results);
             this.ValidateProperty(p => p.LowPassTransitionBandwidthSlope, ValidationResultLevel.ActivationError,
                 nameof(LowPassTransitionBandwidthSlope), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.GreaterOrEqualThan, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
+                    ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveTransitionBandwidthSlope),
                 results);
 
 
@@ -407,16 +407,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 results);
             this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError,
                 nameof(LowPassCutOffFrequencyAttenuation), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.LessOrEqualThan, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
+                    ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveCutOffFrequencyAttenuation),
                 results);
             this.ValidateProperty(p => p.LowPassCutOffFrequencyAttenuation, ValidationResultLevel.ActivationError, nameof(LowPassCutOffFrequencyAttenuation),
                 new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, PhysicalValue>(
-                    ComparisonOperator.GreaterOrEqualThan,
+                    ComparisonOperator.GreaterOrEquals,
                     DmsXtranBandFiltering.MinInclusiveCutOffFrequencyAttenuation), results);
             
             // At most 4 extractions may be active; inactive ones are not counted.
             this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, nameof(Extractions), new CountValidator<DmsXtranShaftRelativeProcessingBlockMainPath, DmsXtranTimeDomainExtraction>
-            (ComparisonOperator.LessOrEqualThan, 4, e => e.IsActive), results);
+            (ComparisonOperator.LessOrEqual, 4, e => e.IsActive), results);
 
             // The HP/LP ratio check applies only with the high-pass enabled and a cutoff below 3
             // Hz. When the low-pass is disabled, the highest allowed low-pass cutoff is used as
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // LowPassCutOffFrequency.
                 this.ValidateProperty(_ => lowPassFrequencyValue/HighPassCutOffFrequency.ConvertToReference().Value,
                     ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.HpLpRatioNotRespected,
-                    nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, float>(ComparisonOperator.LessOrEqualThan,
+                    nameof(LowPassCutOffFrequency), new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockMainPath, float>(ComparisonOperator.LessOrEqual,
                         HP_LP_MAX_RATIO), results);
             }
         }

@@ -395,12 +395,12 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
         // These checks read through the getter, so they see the normalized frequency.
         this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Warning, Ordinal.Zero, Singleton<NotNullValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
-        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Warning, Ordinal.Zero, new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessThanOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency),
+        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Warning, Ordinal.Zero, new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency),
                                                      results);
-        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Warning, Ordinal.Zero, new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency),
+        this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.Warning, Ordinal.Zero, new ComparisonValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency),
                                                      results);
         // At most 8 extractions may be active. Inactive ones are not counted.
-        this.ValidateProperty(p => p.Extractions, ValidationResultLevel.Warning, Ordinal.One, new CountValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessThanOrEqual, 8, e => e.IsActive), results);
+        this.ValidateProperty(p => p.Extractions, ValidationResultLevel.Warning, Ordinal.One, new CountValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessOrEqual, 8, e => e.IsActive), results);
         this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.Warning, Ordinal.Two, new EnumerationValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, int>(PossibleFftLineCount), results);
         // The exponential average number must lie in 1..100, both ends inclusive.
         this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.Warning, Ordinal.Three, new RangeValidator<DmsXtranShaftRelativeProcessingBlockSecondaryPath, int>(1, true, 100, true),

@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // Reports an error unless at least one data entity is active. An empty DataEntities
             // collection also fails.
-            this.ValidateProperty(p => p.DataEntities.Any(e => e.IsActive), ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.SpeedExtractionMustHaveOneValidOutput, nameof(DmsXtranExtraction.DataEntities), new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.EqualTo, true), results);
+            this.ValidateProperty(p => p.DataEntities.Any(e => e.IsActive), ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.SpeedExtractionMustHaveOneValidOutput, nameof(DmsXtranExtraction.DataEntities), new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, true), results);
         }
     }
 }

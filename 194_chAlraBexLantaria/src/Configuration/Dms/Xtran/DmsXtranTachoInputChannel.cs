@@ -191,13 +191,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // whether or not the filter is on.
             this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.ActivationError,
                 nameof(PulsesPerRevolution),
-                new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.GreaterOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.GreaterOrEquals,
                     MIN_INCLUSIVE_TEETH_COUNT),
                 results);
 
             this.ValidateProperty(c => c.PulsesPerRevolution, ValidationResultLevel.ActivationError,
                 nameof(PulsesPerRevolution),
-                new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.SmallerThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, int>(ComparisonOperator.Less,
                     MAX_EXCLUSIVE_TEETH_COUNT),
                 results);
 
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftCircumference),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEquals,
                     MIN_INCLUSIVE_SHAFT_CIRCUMFERENCE),
                 results);
 
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftCircumference),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.LessOrEqual,
                     MAX_INCLUSIVE_SHAFT_CIRCUMFERENCE),
                 results);
 
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftProjectionOrNotchLength),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEquals,
                     MIN_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH),
                 results);
 
@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(ShaftProjectionOrNotchLength),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.LessOrEqual,
                     MAX_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH),
                 results);
 
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(FastestMeasurableSpeed),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEquals,
                     MIN_INCLUSIVE_FASTEST_MEASURABLE_SPEED),
                 results);
 
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(FastestMeasurableSpeed),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.LessOrEqual,
                     MAX_INCLUSIVE_FASTEST_MEASURABLE_SPEED),
                 results);
 
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     : ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.ShaftProjectionOrNotchLengthMultipliedByPulsesPerRevolutionSmallerThanShaftCircumference,
                 nameof(ShaftProjectionOrNotchLength),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.Less,
                     ShaftCircumference),
                 results);
 
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(DebounceTime),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.GreaterOrEquals,
                     MIN_INCLUSIVE_DEBOUNCE_TIME),
                 results);
 
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,
                 nameof(DebounceTime),
-                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.SmallerOrEqualThan,
+                new ComparisonValidator<DmsXtranTachoInputChannel, PhysicalValue>(ComparisonOperator.LessOrEqual,
                     MAX_INCLUSIVE_DEBOUNCE_TIME),
                 results);
 
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 DmsValidationResultMessageProvider.RealTimeNetworkChannelIdNotInRange,
                 nameof(RealTimeNetworkChannelId),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(
-                    ComparisonOperator.GreaterOrEqualThan, 0),
+                    ComparisonOperator.GreaterOrEquals, 0),
                 results);
 
             this.ValidateProperty(c => c.RealTimeNetworkChannelId,
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 DmsValidationResultMessageProvider.RealTimeNetworkChannelIdNotInRange,
                 nameof(RealTimeNetworkChannelId),
                 new ComparisonValidator<DmsXtranTachoInputChannel, int>(
-                    ComparisonOperator.SmallerOrEqualThan, 4),
+                    ComparisonOperator.LessOrEqual, 4),
                 results);
         }
 

@@ -189,12 +189,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // measured 1000 rpm to 1500 rpm if speed is multiplied by the ratio.
             this.ValidateProperty(pb => pb.TachoRatioDivider, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxDividerOutOfRange, "TachoRatioDivider",
-                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
+                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEquals, 1),
                 results);
 
             this.ValidateProperty(pb => pb.TachoRatioMultiplier, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxMultiplierOutOfRange, "TachoRatioMultiplier",
-                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
+                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEquals, 1),
                 results);
 
             // A missing extraction only warns, but the next check dereferences Extraction, so that
