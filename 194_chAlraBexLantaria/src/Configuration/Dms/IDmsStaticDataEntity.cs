@@ -7,5 +7,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		new IEnumerable<IDmsScalarComponent> ScalarComponents { get; }
 
 		IDmsScalarComponent AmplitudeScalarComponent { get; }
+
+		new DmsProcessingBlock ProcessingBlock { get; }
 	}
 }

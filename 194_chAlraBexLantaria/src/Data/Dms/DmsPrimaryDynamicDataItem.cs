@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
 				// end is used (e.g. 2000 and 2100 Hz give 2050 Hz); in time mode the configured
 				// rate is fixed.
 				return new PhysicalValue(
-					this.SamplingSettings.Mode == Common.Configuration.SamplingMode.Order ? (this.StartSamplingFrequency + this.EndSamplingFrequency) / 2 : this.SamplingSettings.Rate,
+					this.SamplingSettings.Mode == Common.Configuration.SamplingMode.OrderTracked ? (this.StartSamplingFrequency + this.EndSamplingFrequency) / 2 : this.SamplingSettings.Rate,
 					SystemUnitsProvider.Units.Hertz,
 					true);
 			}

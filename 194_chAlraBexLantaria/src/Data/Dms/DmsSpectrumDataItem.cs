@@ -115,12 +115,12 @@ namespace ch.AlraBex.Lantaria.Data.Dms
 			{
 				switch (this.SamplingSettings.Mode)
 				{
-                    case Common.Configuration.SamplingMode.Time:
+                    case Common.Configuration.SamplingMode.FixedFrequency:
 						// Line spacing in Hz; for example a bandwidth of 1000 with 400 lines gives
 						// 2.5 Hz.
 						return ((this.ConfiguredLinesCount == 0) ? null :
                             new PhysicalValue(this.GetFrequencyStep(), SystemUnitsProvider.Units.Hertz, true).Normalize());
-					case Common.Configuration.SamplingMode.Order:
+					case Common.Configuration.SamplingMode.OrderTracked:
 						// In order mode the same spacing is expressed in orders of rotation.
 						return ((this.ConfiguredLinesCount == 0) ? null :
                             new PhysicalValue(this.GetFrequencyStep(), SystemUnitsProvider.Units.Orders, true).Normalize());
@@ -278,13 +278,13 @@ namespace ch.AlraBex.Lantaria.Data.Dms
                 throw new InvalidOperationException(My.Resources.FailedOrderToFrequencyConversionBecauseNoSpeed);
             }
 
-            if (this.SamplingSettings.Mode == Common.Configuration.SamplingMode.Time && samplingMode == Common.Configuration.SamplingMode.Order)
+            if (this.SamplingSettings.Mode == Common.Configuration.SamplingMode.FixedFrequency && samplingMode == Common.Configuration.SamplingMode.OrderTracked)
             {
                 // Time to orders: Hz per line divided by speed; e.g. bandwidth 1000 over 400
                 // intervals at speed 25 gives 0.1 orders per line.
                 return this.SamplingSettings.Bandwidth / ((this.RawValue.Length - 1) * this.Speed);
             }
-            if (this.SamplingSettings.Mode == Common.Configuration.SamplingMode.Order && samplingMode == Common.Configuration.SamplingMode.Time)
+            if (this.SamplingSettings.Mode == Common.Configuration.SamplingMode.OrderTracked && samplingMode == Common.Configuration.SamplingMode.FixedFrequency)
             {
                 // Orders to time: orders per line times speed; e.g. bandwidth 40 over 400
                 // intervals at speed 25 gives 2.5 Hz per line.

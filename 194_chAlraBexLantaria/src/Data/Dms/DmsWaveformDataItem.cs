@@ -78,7 +78,7 @@ public sealed class DmsWaveformDataItem : DmsPrimaryDynamicDataItem, ILantariaWa
                                      : _value.Length - 1;
 
   /// <summary>
-  /// The offset to add to <see cref="DataItem.TimeStamp"/> is the <see cref="SamplingSettings"/> is in <see cref="SamplingMode.Time"/> mode, to Speed if <see cref="SamplingMode.Tracked"/>.
+  /// The offset to add to <see cref="DataItem.TimeStamp"/> is the <see cref="SamplingSettings"/> is in <see cref="SamplingMode.FixedFrequency"/> mode, to Speed if <see cref="SamplingMode.OrderTracked"/>.
   /// </summary>
   public TimeSpan SynchronizationIndexOffset
   {
@@ -102,7 +102,7 @@ public sealed class DmsWaveformDataItem : DmsPrimaryDynamicDataItem, ILantariaWa
     get
     {
       // In tracked mode the tacho sample is taken to be the last one.
-      if (SamplingSettings.Mode == SamplingMode.Tracked)
+      if (SamplingSettings.Mode == SamplingMode.OrderTracked)
       {
         return _value is null
                  ? -1

@@ -145,7 +145,7 @@ get { return Enumerable.Empty<IBooleanEntity>(); }
                                    {
                                           case SamplingMode.Frequency:
                                                  return new PhysicalValue(0, SystemUnitsProvider.Units.Hertz);
-                                          case SamplingMode.Order:
+                                          case SamplingMode.OrderTracked:
                                                  return new PhysicalValue(0, SystemUnitsProvider.Units.Orders);
                                           default:
                                                  // Any sampling mode other than Frequency or Order
@@ -310,7 +310,7 @@ get { return Enumerable.Empty<IBooleanEntity>(); }
                      {
                             case SamplingMode.Frequency:
                                    return SystemUnitsProvider.PhysicalQuantities.Frequency;
-                            case SamplingMode.Order:
+                            case SamplingMode.OrderTracked:
                                    return SystemUnitsProvider.PhysicalQuantities.TrackedFrequency;
                             default:
                                    throw new NotSupportedException();

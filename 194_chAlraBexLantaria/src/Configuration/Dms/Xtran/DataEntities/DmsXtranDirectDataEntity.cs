@@ -246,11 +246,11 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
 
             switch (Sampling.Mode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     // Duration is points divided by rate; for example 1024 points at 2048 per
                     // second give 0.5 s.
                     return new PhysicalValue((PointCount * 1.0f) / Sampling.Rate, SystemUnitsProvider.Units.Second, true);
-                case SamplingMode.Tracked:
+                case SamplingMode.OrderTracked:
                     // In tracked mode the same ratio is expressed in revolutions; for example 512
                     // points at 128 per revolution give 4 revolutions. Without a parent the count
                     // is -1, giving a negative value.
@@ -379,9 +379,9 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
         // units used by SamplingDuration.
         switch (samplingMode)
         {
-            case SamplingMode.Time:
+            case SamplingMode.FixedFrequency:
                 return SystemUnitsProvider.PhysicalQuantities.Time;
-            case SamplingMode.Tracked:
+            case SamplingMode.OrderTracked:
                 return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
             default:
                 throw new NotSupportedException();
