@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		protected override void ValidateNode(ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionActiveMinInputsCount, "LogicalFunctionActiveMinInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.GreaterOrEquals, 1, booleanEntity => booleanEntity != null && booleanEntity.IsActive), results);
+			this.ValidateProperty(f => f.Inputs.Select(i => i.BooleanEntity), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionActiveMinInputsCount, "LogicalFunctionActiveMinInputsCount", new CountValidator<DmsLogicalFunction, IBooleanEntity>(ComparisonOperator.GreaterOrEquals, 1, (IBooleanEntity booleanEntity) => booleanEntity != null && booleanEntity.IsActive), results);
 			if (Function == LogicalOperator.Voting)
 			{
 				this.ValidateProperty(f => f.VotingNumber, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.LogicalFunctionVotingNumberGreaterThanInputCount, "LogicalFunctionVotingNumberGreaterThanInputCount", new ComparisonValidator<DmsLogicalFunction, int>(ComparisonOperator.LessOrEqual, Inputs.Count), results);

@@ -9,6 +9,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 
 		DmsDataEntity DataEntity { get; }
 
+		int RealTimeNetworkSlotId { get; }
+
+		bool RealTimeNetworkBroadcastEnabled { get; }
+
 		bool IsLimitDisabled(AlarmBooleanEntityLimit limit);
 	}
 }

@@ -9,5 +9,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		IDmsScalarComponent AmplitudeScalarComponent { get; }
 
 		new DmsProcessingBlock ProcessingBlock { get; }
+
+		PhysicalValue DefaultMinFullDisplayValue { get; }
+
+		PhysicalValue DefaultMaxFullDisplayValue { get; }
 	}
 }

@@ -178,7 +178,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		protected override void GetChildren(List<IConfigurationNode> children)
 		{
-			children.AddRange(AdaptiveMonitoringLimits);
 		}
 
 		public override void RemoveReference(ConfigurationNode objToRemove, List<ConfigurationNode> modifiedObjects)

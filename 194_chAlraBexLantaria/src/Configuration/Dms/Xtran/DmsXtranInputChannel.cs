@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		public static readonly PhysicalValue AuxiliaryInputChannelCurrentMode = new PhysicalValue(20f, SystemUnitsProvider.Units.Milliampere, true);
 
-		private static readonly Duration _defaultSensorOkCheckDelay = new Duration(TimeSpan.FromSeconds(1.0));
+		private static readonly Duration _defaultSensorOkCheckDelay = new Duration(1.0, DurationUnit.Second);
 
 		private SignalTransmissionMode _signalTransmissionMode;
 
@@ -188,7 +188,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 		protected DmsXtranInputChannel()
 		{
 			SensorOkCheckDelay = _defaultSensorOkCheckDelay;
-			SensorOrientation = new SensorOrientationValue(0f);
 			SignalTransmissionMode = SignalTransmissionMode.Voltage;
 		}
 
