@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			{
 				// Only numeric types are accepted; any other value throws and leaves the current
 				// type unchanged.
-				if (value != DigitalDataType.Single && value != DigitalDataType.Int8 && value != DigitalDataType.UInt8 && value != DigitalDataType.Int16 && value != DigitalDataType.UInt16 && value != DigitalDataType.Int32 && value != DigitalDataType.UInt32 && value != DigitalDataType.Int64 && value != DigitalDataType.UInt64 && value != DigitalDataType.Double && value != DigitalDataType.Half)
+				if (value != DigitalDataType.Single && value != DigitalDataType.SByte && value != DigitalDataType.Byte && value != DigitalDataType.Int16 && value != DigitalDataType.UInt16 && value != DigitalDataType.Int32 && value != DigitalDataType.UInt32 && value != DigitalDataType.Int64 && value != DigitalDataType.UInt64 && value != DigitalDataType.Double && value != DigitalDataType.Half)
 				{
 					throw new ArgumentException(global::StringTable.Get(59638));
 				}

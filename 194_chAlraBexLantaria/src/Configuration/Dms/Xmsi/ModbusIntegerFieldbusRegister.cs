@@ -49,10 +49,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			{
 				// Only these data types are accepted; any other value throws and leaves the
 				// previous data type in place.
-				if (value == DigitalDataType.UInt8 ||
+				if (value == DigitalDataType.Byte ||
 				    value == DigitalDataType.Int16 || value == DigitalDataType.UInt16 || value == DigitalDataType.Int32 ||
 				    value == DigitalDataType.UInt32 || value == DigitalDataType.Int64 || value == DigitalDataType.UInt64 ||
-				    value == DigitalDataType.Float32 || value == DigitalDataType.Float64)
+				    value == DigitalDataType.Single || value == DigitalDataType.Double)
 				{
 					_dataType = value;
 				}

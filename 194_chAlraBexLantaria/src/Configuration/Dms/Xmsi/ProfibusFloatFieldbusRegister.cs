@@ -171,13 +171,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             }
             set 
             { 
-                if(value == DigitalDataType.Unsigned16Bits
-                || value == DigitalDataType.Unsigned32Bits
-                || value == DigitalDataType.Unsigned64Bits
-                || value == DigitalDataType.Signed16Bits
-                || value == DigitalDataType.Signed32Bits
-                || value == DigitalDataType.Signed64Bits
-                || value == DigitalDataType.Float
+                if(value == DigitalDataType.UInt16
+                || value == DigitalDataType.UInt32
+                || value == DigitalDataType.UInt64
+                || value == DigitalDataType.Int16
+                || value == DigitalDataType.Int32
+                || value == DigitalDataType.Int64
+                || value == DigitalDataType.Single
                 || value == DigitalDataType.Double)
 
                 {
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         protected ProfibusFloatFieldbusRegister(Guid id)
             : base(id)
         {
-            this._dataType = DigitalDataType.Signed32Bits;
+            this._dataType = DigitalDataType.Int32;
             this.ByteOrder = ByteOrder.LittleEndian;
         }
         #endregion
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         #region ProfibusFloatFieldbusRegister()
         protected ProfibusFloatFieldbusRegister()
         {
-            this._dataType = DigitalDataType.Signed32Bits;
+            this._dataType = DigitalDataType.Int32;
             this.ByteOrder = ByteOrder.LittleEndian;
         }
         #endregion

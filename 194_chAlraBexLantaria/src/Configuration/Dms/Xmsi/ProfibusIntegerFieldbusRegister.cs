@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			{
 				// Only these eight types are accepted; every other DigitalDataType throws, and
 				// _dataType keeps its previous value.
-				if (value is DigitalDataType.INT8 or DigitalDataType.UINT8 or DigitalDataType.INT16 or DigitalDataType.UINT16 or DigitalDataType.INT32 or DigitalDataType.UINT32 or DigitalDataType.FLOAT32 or DigitalDataType.FLOAT64)
+				if (value is DigitalDataType.SByte or DigitalDataType.Byte or DigitalDataType.Int16 or DigitalDataType.UInt16 or DigitalDataType.Int32 or DigitalDataType.UInt32 or DigitalDataType.Single or DigitalDataType.Double)
 				{
 					_dataType = value;
 				}
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			// Writes the field directly so the DataType setter check is skipped; UINT16 is in the
 			// allowed set anyway. Must come before the raw limits, which are derived from
 			// DataType.
-			_dataType = DigitalDataType.UINT16;
+			_dataType = DigitalDataType.UInt16;
 			// ReSharper disable once VirtualMemberCallInConstructor
 			ByteOrder = default(ByteOrder);
 			// The raw limits start at the full range of UINT16; later DataType changes do not

@@ -73,10 +73,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 if (value != DigitalDataType.UInt16 &&
                     value != DigitalDataType.Int16 &&
                     value != DigitalDataType.Int32 &&
-                    value != DigitalDataType.Float &&
+                    value != DigitalDataType.Single &&
                     value != DigitalDataType.UInt32 &&
                     value != DigitalDataType.Int64 &&
-                    value != DigitalDataType.Float64)
+                    value != DigitalDataType.Double)
                 {
                     throw new ArgumentException("No valid 16 or 32bit type for XMSi.");
                 }

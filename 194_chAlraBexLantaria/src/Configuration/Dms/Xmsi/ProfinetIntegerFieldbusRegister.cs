@@ -77,11 +77,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                              DigitalDataType.Int64,
                                              DigitalDataType.Int32,
                                              DigitalDataType.Int16,
-                                             DigitalDataType.Int8,
+                                             DigitalDataType.SByte,
                                              DigitalDataType.UInt64,
                                              DigitalDataType.UInt32,
                                              DigitalDataType.UInt16,
-                                             DigitalDataType.UInt8,
+                                             DigitalDataType.Byte,
                                              DigitalDataType.Int24
                                          };
                 // Only integer types pass; any other type throws and leaves the previous type in

@@ -22,10 +22,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// </summary>
         public override DigitalDataType DataType
         {
-            get => DigitalDataType.UnsignedInt32;
+            get => DigitalDataType.UInt32;
             set
             {
-                if (value != DigitalDataType.UnsignedInt32)
+                if (value != DigitalDataType.UInt32)
                 {
                     throw new ArgumentException($"Data type property of {nameof(ProfinetSignOfLifeFieldbusRegister)} must be U-Int32");
                 }

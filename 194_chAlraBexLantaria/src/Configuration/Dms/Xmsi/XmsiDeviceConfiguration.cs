@@ -1484,7 +1484,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 case DigitalDataType.Bit:
                     return "bit";
-                case DigitalDataType.Int8:
+                case DigitalDataType.SByte:
                     return "int8";
                 case DigitalDataType.Int16:
                     return "int16";
@@ -1492,7 +1492,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     return "int32";
                 case DigitalDataType.Int64:
                     return "int64";
-                case DigitalDataType.UInt8:
+                case DigitalDataType.Byte:
                     return "uint8";
                 case DigitalDataType.UInt16:
                     return "uint16";
@@ -1502,7 +1502,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     return "uint32";
                 case DigitalDataType.UInt64:
                     return "uint64";
-                case DigitalDataType.Float:
+                case DigitalDataType.Single:
                     return "float";
                 case DigitalDataType.Double:
                     return "double";
