@@ -605,29 +605,29 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Host name validation applies only when connecting by host name or address.
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.ByHostNameOrAddress)
             {
-                ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
+                ConfigurationValidable.ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
                     HostNameOrIpAddressValidator<DmsXmsiModule>.Instance, results);
             }
             // The serial number is a warning-level check allowing up to 100 characters in any
             // mode. Mode BySerialNumber adds the stricter checks below.
-            ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.Warning, "NullOrEmptyString",
+            ConfigurationValidable.ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.Warning, "NullOrEmptyString",
                 new StringLengthValidator<DmsXmsiModule>(null, 100), results);
 
             // Validate Goose interfaces count.
-            ValidateProperty(this, f => f.CommunicationInterfaces.OfType<DmsXmsiGooseInterface>(),
+            ConfigurationValidable.ValidateProperty(this, f => f.CommunicationInterfaces.OfType<DmsXmsiGooseInterface>(),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveGooseInterfaceCount,
                 "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiGooseInterface>(ComparisonOperator.GreaterOrEquals, 1,
                     p => !p.IsDisabled), results);
 
             // Validate ports count.
-            ValidateProperty(this, f => f.CommunicationInterfaces, ValidationResultLevel.ActivationError,
+            ConfigurationValidable.ValidateProperty(this, f => f.CommunicationInterfaces, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.ModuleActivePortsCount, "OutOfRange",
                 new CountValidator<DmsXmsiModule, CommunicationInterface>(ComparisonOperator.GreaterOrEquals, 2,
                     p => !p.IsDisabled), results);
 
             // Validate modbus Ethernet ports count.
-            ValidateProperty(this,
+            ConfigurationValidable.ValidateProperty(this,
                 f => f.CommunicationInterfaces.OfType<DmsXmsiModbusPort>().Where(p => p.PortType == XmsiPortType.Ethernet),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleActiveModbusEthernetPortsCount,
                 "OutOfRange", new CountValidator<DmsXmsiModule, DmsXmsiModbusPort>(ComparisonOperator.GreaterOrEquals, 1,
@@ -636,7 +636,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Validate modbus serial ports not allowed with Ethernet port.
             if (CommunicationInterfaces.OfType<DmsXmsiPort>().Any(p => !p.IsDisabled && p.PortType == XmsiPortType.Serial))
             {
-                ValidateProperty(this,
+                ConfigurationValidable.ValidateProperty(this,
                     f => f.CommunicationInterfaces.OfType<DmsXmsiModbusPort>().Where(p => p.PortType == XmsiPortType.Ethernet),
                     ValidationResultLevel.ActivationError,
                     DmsValidationResultMessageProvider.ModuleModbusEthernetAndSerialPortsNotSupported,
@@ -645,32 +645,32 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     results);
             }
 
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiProfibusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusSerialPortIdsValidator(), results);
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiModbusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueModbusSerialPortIdsValidator(), results);
+            ConfigurationValidable.ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiProfibusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusSerialPortIdsValidator(), results);
+            ConfigurationValidable.ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiModbusPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueModbusSerialPortIdsValidator(), results);
 
-            ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleCommunicationPortsConflictValidator(), results);
+            ConfigurationValidable.ValidateProperty(this, x => x.CommunicationInterfaces.OfType<DmsXmsiPort>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleCommunicationPortsConflictValidator(), results);
 
             // At least two active relays are required.
-            ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
+            ConfigurationValidable.ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterOrEquals, 2, r => r.IsActive), results);
 
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BySerialNumber)
             {
                 // Serial mode requires a non-empty serial number, measured after trimming.
-                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NullOrEmptyString",
+                ConfigurationValidable.ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NullOrEmptyString",
                     new StringLengthValidator<DmsXmsiModule>(1, null), results);
 
                 // Uniqueness is checked against every active XMSI module found anywhere under the
                 // configuration root.
-                ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NotUnique",
+                ConfigurationValidable.ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NotUnique",
                     new UniqueValidator<DmsXmsiModule, string>(m => m.Root.FindAll(n => n is DmsXmsiModule, true, false).Cast<DmsXmsiModule>().Where(module => module.IsActive)),
                     results);
             }
             // Profibus bus addresses are checked across all XMSI modules in the same measurement
             // block, not only this one.
-            ValidateProperty(this, x => x.MeasurementBlock.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusBusAddressesValidator(), results);
+            ConfigurationValidable.ValidateProperty(this, x => x.MeasurementBlock.Modules.OfType<DmsXmsiModule>(), ValidationResultLevel.ActivationError, "NotValid", new XmsiModuleUniqueProfibusBusAddressesValidator(), results);
 
-            ValidateProperty(this, f => f.Constants,
+            ConfigurationValidable.ValidateProperty(this, f => f.Constants,
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ModuleConstantsCount, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiConstant>(ComparisonOperator.GreaterOrEquals, 20, constant => !constant.Module.IsDisabled), results);
 
@@ -680,12 +680,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // added nothing. A missing primary skips the circular check. A circular chain
                 // skips the bus address checks, which walk the chain.
                 var numberOfResults = results.Count;
-                ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError, "NullOrEmptyString",
+                ConfigurationValidable.ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError, "NullOrEmptyString",
                     new NotNullValidator<DmsXmsiModule, DmsXmsiModule>(), results);
 
                 if (results.Count == numberOfResults)
                 {
-                    ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError,
+                    ConfigurationValidable.ValidateProperty(this, m => m.RedundancyPrimaryModule, ValidationResultLevel.ActivationError,
                         DmsValidationResultMessageProvider.RedundancyPrimaryModuleCircularReference, "CircularReference",
                         new CircularReferenceValidator<DmsXmsiModule>(m => m.RedundancyEnabled), results);
 
@@ -697,7 +697,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         {
                             // The allowed range is 0 to 126 inclusive, so 126 passes and 127
                             // fails.
-                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort0BusAddress, ValidationResultLevel.ActivationError,
+                            ConfigurationValidable.ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort0BusAddress, ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.ProfibusPortBusAddressRange,
                                 "OutOfRange", new RangeValidator<DmsXmsiModule, int>(MIN_INCLUSIVE_BUS_ADDRESS, true, MAX_INCLUSIVE_BUS_ADDRESS, true),
                                 results);
@@ -705,7 +705,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
                         if (RedundancyPrimaryModuleProfibusPort1 != null)
                         {
-                            ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort1BusAddress, ValidationResultLevel.ActivationError,
+                            ConfigurationValidable.ValidateProperty(this, m => m.RedundancyPrimaryModuleProfibusPort1BusAddress, ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.ProfibusPortBusAddressRange,
                                 "OutOfRange", new RangeValidator<DmsXmsiModule, int>(MIN_INCLUSIVE_BUS_ADDRESS, true, MAX_INCLUSIVE_BUS_ADDRESS, true),
                                 results);

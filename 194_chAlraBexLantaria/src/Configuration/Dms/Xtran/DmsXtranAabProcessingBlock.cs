@@ -266,26 +266,26 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             base.ValidateNode(results);
 
-            ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.SavingError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranDynamicInputChannel>.Instance, results);
-            ValidateProperty(this, pb => pb.MainPath, ValidationResultLevel.ActivationError, "0C1203FC-8604-4324-BF6A-297234C61037", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockMainPath>.Instance, results);
-            ValidateProperty(this, pb => pb.SecondaryPath, ValidationResultLevel.ActivationError, "6E0534EB-F860-4931-B105-B90BC50C7D0B", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockSecondaryPath>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.SavingError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranDynamicInputChannel>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.MainPath, ValidationResultLevel.ActivationError, "0C1203FC-8604-4324-BF6A-297234C61037", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockMainPath>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.SecondaryPath, ValidationResultLevel.ActivationError, "6E0534EB-F860-4931-B105-B90BC50C7D0B", NotNullValidator<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockSecondaryPath>.Instance, results);
 
             // This reuses the same id as the not-null check above, so both results point to the
             // InputChannel property.
-            ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.ActivationError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", InputChannelModuleValidator<DmsXtranAabProcessingBlock>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.ActivationError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", InputChannelModuleValidator<DmsXtranAabProcessingBlock>.Instance, results);
 
             // The coupling and filter checks dereference InputChannel, so they run only when it is
             // set. A missing channel is already reported as Critical above.
             if (InputChannel != null)
             {
-                ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AcCoupling), results);
+                ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AcCoupling), results);
 
                 // This assumes MainPath is not null. A null MainPath is only reported as an Error
                 // above, so evaluation would still reach this line.
                 if (MainPath.Iso2954Compatible)
                 {
                     // In ISO 2954 mode the analog high-pass filter must equal exactly 3 Hz.
-                    ValidateProperty(this, pb => pb.InputChannel.HighPassAnalogFilter, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidAnalogHpFilterForIso, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, PhysicalValue>(ComparisonOperator.Equal, new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true)), results);
+                    ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.HighPassAnalogFilter, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidAnalogHpFilterForIso, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, PhysicalValue>(ComparisonOperator.Equal, new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true)), results);
                 }
             }
 
@@ -296,14 +296,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 var module = GetParent(ConfigurationView.Hardware) as DmsModule;
                 if (module != null)
                 {
-                    ValidateProperty(this, pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
+                    ConfigurationValidable.ValidateProperty(this, pb => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
                 }
 
-                ValidateProperty(this, pb => pb.SpeedReference.IsActive, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
+                ConfigurationValidable.ValidateProperty(this, pb => pb.SpeedReference.IsActive, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "37B896D9-A064-4A4D-9944-75CD5FEC7905", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
             }
 
             // Only a Warning, so a block with no active extraction is still accepted.
-            ValidateProperty(this, p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "66E96512-926D-412F-90BE-8BEEDA8ED1AC", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true),results);
+            ConfigurationValidable.ValidateProperty(this, p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "66E96512-926D-412F-90BE-8BEEDA8ED1AC", new ComparisonValidator<DmsXtranAabProcessingBlock, bool>(ComparisonOperator.Equal, true),results);
         }
     }
 }
