@@ -2,11 +2,9 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Navigation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
-using ch.AlraBex.Lantaria.Configuration.Utils.Dispatching;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -270,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.RemoveReference(objToRemove, modifiedObjects);
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

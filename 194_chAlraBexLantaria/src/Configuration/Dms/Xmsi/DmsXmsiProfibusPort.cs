@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation.DmsXmsiConfigurationValidators;
-using ch.AlraBex.Lantaria.Configuration.Idio.Xmsi.Validations.IdioXmsiConfigurationValidators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Properties;
 using ch.AlraBex.Lantaria.Settings;
@@ -250,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
       /// Copies port settings from another profibus port. Any other source type gets only the base
       /// copy.
       /// </summary>
-      protected override void CopyFrom(ConfigurationNode sourceNode, CloneManager.ConfigCloneManager cloneManager)
+      protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)
       {
          base.CopyFrom(sourceNode, cloneManager);
 
@@ -312,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             ValidationResultLevel.ActivationError,
                             DmsValidationResultMessageProvider.MinimumActiveSlotsCount,
                             "Slots",
-                            new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.LowerThan, 0),
+                            new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Less, 0),
                             results);
 
             // The per-direction limits run only when the slot count check added no error.
@@ -324,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaximumProfibusActiveOutputSlotsCount,
                 "Slots",
-                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_SLOT_COUNT),
+                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_SLOT_COUNT),
                 results);
 
                ConfigurationValidable.ValidateProperty(this, port => port.Slots
@@ -336,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                 ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveInputSlotsCount,
                                 "Slots",
-                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_SLOT_COUNT),
+                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_SLOT_COUNT),
                                 results);
 
                ConfigurationValidable.ValidateProperty(this, port => port.Slots
@@ -349,7 +347,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                 ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveOutputProfiSafeSlotsCount,
                                 "Slots",
-                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.GreaterThan, MAX_INCLUSIVE_PROFISAFE_SLOT_COUNT),
+                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_PROFISAFE_SLOT_COUNT),
                                 results);
 
                // The total-length checks run only when none of the count checks above reported an
@@ -391,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSignOfLifeCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSignOfLifeFieldbusRegister>(ComparisonOperator.GreaterThan, 1,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSignOfLifeFieldbusRegister>(ComparisonOperator.Greater, 1,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -399,7 +397,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentFieldbusRegister>(ComparisonOperator.GreaterThan, 1024,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentFieldbusRegister>(ComparisonOperator.Greater, 1024,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -407,7 +405,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.GreaterThan, 8192,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.Greater, 8192,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -415,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusDsiStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusDsiStatusFieldbusRegister>(ComparisonOperator.GreaterThan, 64,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusDsiStatusFieldbusRegister>(ComparisonOperator.Greater, 64,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -423,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusOperatingModeStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusOperatingModeFieldbusRegister>(ComparisonOperator.GreaterThan, 160,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusOperatingModeFieldbusRegister>(ComparisonOperator.Greater, 160,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -431,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSensorStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSensorStatusFieldbusRegister>(ComparisonOperator.GreaterThan, 96,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSensorStatusFieldbusRegister>(ComparisonOperator.Greater, 96,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -439,7 +437,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.GreaterThan, 192,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.Greater, 192,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -449,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusAlarmCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.GreaterThan, 1920,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.Greater, 1920,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -460,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusConstantCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.GreaterThan, 80,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.Greater, 80,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 

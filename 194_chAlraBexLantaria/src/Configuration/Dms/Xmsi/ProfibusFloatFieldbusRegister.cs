@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Xmsi;
-using ch.AlraBex.Lantaria.Persistance.Common;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {
@@ -172,13 +171,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             }
             set 
             { 
-                if(value == DigitalDataType.Unsigned16Bits
-                || value == DigitalDataType.Unsigned32Bits
-                || value == DigitalDataType.Unsigned64Bits
-                || value == DigitalDataType.Signed16Bits
-                || value == DigitalDataType.Signed32Bits
-                || value == DigitalDataType.Signed64Bits
-                || value == DigitalDataType.Float
+                if(value == DigitalDataType.UInt16
+                || value == DigitalDataType.UInt32
+                || value == DigitalDataType.UInt64
+                || value == DigitalDataType.Int16
+                || value == DigitalDataType.Int32
+                || value == DigitalDataType.Int64
+                || value == DigitalDataType.Single
                 || value == DigitalDataType.Double)
 
                 {
@@ -285,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         protected ProfibusFloatFieldbusRegister(Guid id)
             : base(id)
         {
-            this._dataType = DigitalDataType.Signed32Bits;
+            this._dataType = DigitalDataType.Int32;
             this.ByteOrder = ByteOrder.LittleEndian;
         }
         #endregion
@@ -293,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         #region ProfibusFloatFieldbusRegister()
         protected ProfibusFloatFieldbusRegister()
         {
-            this._dataType = DigitalDataType.Signed32Bits;
+            this._dataType = DigitalDataType.Int32;
             this.ByteOrder = ByteOrder.LittleEndian;
         }
         #endregion
@@ -340,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         this.ValidateProperty<IDmsFloatFieldbusRegister, float>(
                             (IDmsFloatFieldbusRegister fr) => (float)this.MaxEngValue,
                             ValidationResultLevel.ActivationError, "MaxEngValue should be greater then MinEngValue.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan, (float)this.MinEngValue),
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.Greater, (float)this.MinEngValue),
                             results);
                     }
                 }
@@ -352,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         this.ValidateProperty<IDmsFloatFieldbusRegister, decimal>(
                             (IDmsFloatFieldbusRegister fr) => (decimal)this.MaxFieldbusValue,
                             ValidationResultLevel.ActivationError, "MaxFieldbusValue should be greater then MinFieldbusValue.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan, (decimal)this.MinFieldbusValue),
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.Greater, (decimal)this.MinFieldbusValue),
                             results);
                     }
                 }

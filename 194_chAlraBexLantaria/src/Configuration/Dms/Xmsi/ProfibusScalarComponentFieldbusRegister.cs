@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Package;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantity.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 {
@@ -271,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     ValidationResultLevel.Warning,
                     DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
                     DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNoScalarComponent,
-                    new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.EqualsOperator, true),
+                    new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                     results);
             }
         }

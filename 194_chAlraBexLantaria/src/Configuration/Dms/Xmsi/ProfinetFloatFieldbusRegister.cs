@@ -73,10 +73,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 if (value != DigitalDataType.UInt16 &&
                     value != DigitalDataType.Int16 &&
                     value != DigitalDataType.Int32 &&
-                    value != DigitalDataType.Float &&
+                    value != DigitalDataType.Single &&
                     value != DigitalDataType.UInt32 &&
                     value != DigitalDataType.Int64 &&
-                    value != DigitalDataType.Float64)
+                    value != DigitalDataType.Double)
                 {
                     throw new ArgumentException("No valid 16 or 32bit type for XMSi.");
                 }
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             fr => (float)MaxEngValue.Value,
                             ValidationResultLevel.ActivationError,
                             "No valid value.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.GreaterThan,
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, float>(ComparisonOperator.Greater,
                                                                                       (float)MinEngValue.Value),
                             results);
                     }
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             fr => (decimal)MaxFieldbusValue.Value,
                             ValidationResultLevel.ActivationError,
                             "No valid value.",
-                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.GreaterThan,
+                            new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.Greater,
                                                                                         (decimal)MinFieldbusValue.Value),
                             results);
                     }

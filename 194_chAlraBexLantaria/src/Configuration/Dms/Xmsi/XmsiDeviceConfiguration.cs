@@ -11,23 +11,15 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Schema.Xmsi.CommunicationInterface;
-using ch.AlraBex.Lantaria.Communication.Device.Common;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
-using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Common;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Registers;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers.Bridge;
-using ch.AlraBex.Lantaria.Configuration.Xnp;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Data.XtranChannel;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.IofBoard;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.RelayBoard;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -1242,7 +1234,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         }
 
         private static void WriteCommunicationInterfaces(DmsXmsiModule module, XmlWriter writer, int evolution,
-            ItemCollection<CommunicationInterface.CommunicationInterface> communicationInterfaces)
+            ItemCollection<ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.CommunicationInterface> communicationInterfaces)
         {
             writer.WriteStartElement("communicationInterfaces");
 
@@ -1469,7 +1461,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// Every mapping below throws for values it does not list, so a new enum member must be
         /// added here before it can be written.
         /// </summary>
-        private static string ToDeviceValue(Modbus.ByteOrder byteOrder)
+        private static string ToDeviceValue(ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder byteOrder)
         {
             switch (byteOrder)
             {
@@ -1492,7 +1484,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 case DigitalDataType.Bit:
                     return "bit";
-                case DigitalDataType.Int8:
+                case DigitalDataType.SByte:
                     return "int8";
                 case DigitalDataType.Int16:
                     return "int16";
@@ -1500,7 +1492,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     return "int32";
                 case DigitalDataType.Int64:
                     return "int64";
-                case DigitalDataType.UInt8:
+                case DigitalDataType.Byte:
                     return "uint8";
                 case DigitalDataType.UInt16:
                     return "uint16";
@@ -1510,7 +1502,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     return "uint32";
                 case DigitalDataType.UInt64:
                     return "uint64";
-                case DigitalDataType.Float:
+                case DigitalDataType.Single:
                     return "float";
                 case DigitalDataType.Double:
                     return "double";

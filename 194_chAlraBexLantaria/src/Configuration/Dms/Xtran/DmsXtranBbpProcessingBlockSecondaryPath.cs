@@ -4,16 +4,11 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Language;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Hierarchy;
-using ch.AlraBex.Lantaria.Discovery.Bonjour;
 using ch.AlraBex.Lantaria.Model;
-using ch.AlraBex.Lantaria.Model.XnpNetwork;
-using ch.AlraBex.Lantaria.PhysicalValues;
 using ch.AlraBex.Lantaria.Properties;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
@@ -520,13 +515,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // The getter never returns null, so this check passes. The range checks below see the
             // snapped value.
             this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessThenOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
-            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterThenOrEqual, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
 
             // Only active extractions are counted: at most 3 time domain and at most 5 frequency
             // domain. Inactive ones may exceed these counts.
-            this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_TimeDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessThenOrEqual, 3, e => e.IsActive), results);
-            this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FrequencyDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessThenOrEqual, 5, e => e.IsActive), results);
+            this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_TimeDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
+            this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FrequencyDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessOrEqual, 5, e => e.IsActive), results);
             // The line count must be one of PossibleFftLineCount.
             this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FftLineCount, new EnumerationValidator<DmsXtranBbpProcessingBlockSecondaryPath, int>(PossibleFftLineCount), results);
             // Inclusive range 1 to 100, and the initial value 1 is its lower end.
@@ -542,13 +537,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
                 this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
                 // Strict comparison: a stop equal to the start is reported.
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterThen, e => e.BandRejectionFilterBandStart, Resources.SLIC_MD_DMS_XTRAN_BandStart), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterThenOrEqual, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.Greater, e => e.BandRejectionFilterBandStart, Resources.SLIC_MD_DMS_XTRAN_BandStart), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
                 // Both limits must lie at or below the snapped low-pass frequency. For example,
                 // with the low pass at 1000 CPM, a start of 3000 CPM is reported.
-                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessThenOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterThenOrEqual, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessThenOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
             }
         }
 

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Common.Configuration.ObjectDefinitions.SimpleOperands;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
@@ -78,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// <summary>
         /// Gets the element definition for the current instance.
         /// </summary>
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// Gets or sets the index which should be used for sorting. This may differ 

@@ -1,19 +1,15 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Common.Configuration;
 using Common.Configuration.CloneManager;
-using Common.Configuration.ConfigurationAspects;
 using Common.Configuration.Serialization.Xml;
 using Common.Configuration.Validation;
 using Common.Configuration.Validation.Validators;
-using Common.Configuration.Visitor;
-using Persistance.Definitions;
-using Persistance.Definitions.Types;
 using Properties;
-using LantariaCommon;
 
 /// <summary>
 /// Processing block for position tacho extractions.
@@ -47,7 +43,7 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
     protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranPositionProcessingBlock;
 
     /// <inheritdoc/>
-    public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <inheritdoc />
     public DmsXtranInputChannel? InputChannel

@@ -1,14 +1,13 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 using System;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Persistance.Definitions.Types;
 using System.Linq;
 using Common.Configuration;
 using Common.Configuration.CloneManager;
 using Common.Configuration.Serialization.Xml;
-using Persistance.Definitions;
-using Persistance.Definitions.Types;
 using Properties;
-using LantariaCommon;
 
 /// <summary>
 /// Waveform extracted from an <see cref="DmsXtranProcessingBlock"/>
@@ -37,7 +36,7 @@ public class DmsXtranProcessedWaveform : IDmsXtranProcessedWaveform
                     (DmsXtranProcessedWaveform)entity.ProcessedWaveforms.First(e => e.Index == index));
 
     /// <inheritdoc/>
-    public Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+    public ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <inheritdoc />
     public DmsXtranProcessingBlock ProcessingBlock => m_processingBlock;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Collections;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using Description = ch.AlraBex.Lantaria.Common.Presentation.Composition.Descriptions.DescriptionAttribute;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
@@ -14,7 +13,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition;
-using ch.AlraBex.Lantaria.Common.Computation;
 
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
@@ -191,12 +189,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // measured 1000 rpm to 1500 rpm if speed is multiplied by the ratio.
             this.ValidateProperty(pb => pb.TachoRatioDivider, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxDividerOutOfRange, "TachoRatioDivider",
-                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
+                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEquals, 1),
                 results);
 
             this.ValidateProperty(pb => pb.TachoRatioMultiplier, ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.GearboxMultiplierOutOfRange, "TachoRatioMultiplier",
-                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEqual, 1),
+                new ComparisonValidator<DmsXtranTachoProcessingBlock, int>(ComparisonOperator.GreaterOrEquals, 1),
                 results);
 
             // A missing extraction only warns, but the next check dereferences Extraction, so that

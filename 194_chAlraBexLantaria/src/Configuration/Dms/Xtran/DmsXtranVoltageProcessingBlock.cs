@@ -1,9 +1,8 @@
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 {
+	using ch.AlraBex.Lantaria.Persistance.Definitions;
 	using Common.Configuration.CloneManager;
-	using Definitions;
 	using ObjectDefinition.PropertyDefinition;
-	using Persistance.Definitions;
 	using Properties;
 
 	using System;

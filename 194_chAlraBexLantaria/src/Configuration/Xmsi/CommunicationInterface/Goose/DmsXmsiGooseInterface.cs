@@ -1,15 +1,15 @@
 namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose;
 
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using Common.Configuration.CloneManager;
 using Common.Configuration.Validation.Validators;
 using Dms;
 using Common.Configuration;
 using Common.Configuration.Validation;
 using ObjectDefinition.PropertyDefinition;
-using Persistance.Definitions;
 using Registers;
-using SystemUnitsProvider;
-using SystemRectifierProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemRectifierProvider;
 using Settings;
 using System;
 using System.Collections.Generic;

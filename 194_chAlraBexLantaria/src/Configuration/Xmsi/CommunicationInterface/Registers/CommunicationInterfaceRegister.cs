@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
-using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.FieldBus;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Properties;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -43,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Register
             PersistanceDefinition = definition;
         }
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }
