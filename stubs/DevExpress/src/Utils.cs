@@ -1,0 +1,710 @@
+// Stand-in for DevExpress.Utils: shared enums, appearance holders, tool tips and image lists of the WinForms suite
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+	public enum DefaultBoolean
+	{
+		True,
+		False,
+		Default
+	}
+
+	public enum HorzAlignment
+	{
+		Default,
+		Near,
+		Center,
+		Far
+	}
+
+	public enum VertAlignment
+	{
+		Default,
+		Top,
+		Center,
+		Bottom
+	}
+
+	public enum WordWrap
+	{
+		Default,
+		Wrap,
+		NoWrap
+	}
+
+	public enum Trimming
+	{
+		Default,
+		None,
+		Character,
+		Word,
+		EllipsisCharacter,
+		EllipsisWord,
+		EllipsisPath
+	}
+
+	public enum FormatType
+	{
+		None,
+		Numeric,
+		DateTime,
+		Custom
+	}
+
+	public enum EditorShowMode
+	{
+		Default,
+		MouseDown,
+		MouseUp,
+		Click,
+		MouseDownFocused,
+		DoubleClick
+	}
+
+	public enum ToolTipType
+	{
+		Default,
+		Standard,
+		SuperTip,
+		Flyout
+	}
+
+	public enum ToolTipIconType
+	{
+		None,
+		Application,
+		Asterisk,
+		Error,
+		Exclamation,
+		Hand,
+		Information,
+		Question,
+		Warning
+	}
+
+	public class FormatInfo
+	{
+		public FormatType FormatType { get; set; }
+
+		public string FormatString { get; set; } = string.Empty;
+
+		public IFormatProvider Format { get; set; }
+
+		public string GetDisplayText(object value)
+		{
+			if (value == null)
+			{
+				return string.Empty;
+			}
+			if (!string.IsNullOrEmpty(FormatString) && value is IFormattable formattable)
+			{
+				return formattable.ToString(FormatString, Format);
+			}
+			return value.ToString();
+		}
+	}
+
+	public class TextOptions
+	{
+		public HorzAlignment HAlignment { get; set; }
+
+		public VertAlignment VAlignment { get; set; }
+
+		public WordWrap WordWrap { get; set; }
+
+		public Trimming Trimming { get; set; }
+
+		public ContentAlignment ToContentAlignment()
+		{
+			int row = VAlignment == VertAlignment.Top ? 0 : (VAlignment == VertAlignment.Bottom ? 2 : 1);
+			int col = HAlignment == HorzAlignment.Center ? 1 : (HAlignment == HorzAlignment.Far ? 2 : 0);
+			return (ContentAlignment)(1 << (row * 4 + col));
+		}
+	}
+
+	public class AppearanceOptions
+	{
+		public bool UseBackColor { get; set; }
+
+		public bool UseForeColor { get; set; }
+
+		public bool UseFont { get; set; }
+
+		public bool UseTextOptions { get; set; }
+
+		public bool UseBorderColor { get; set; }
+
+		public bool UseImage { get; set; }
+
+		public bool UseImageAlign { get; set; }
+	}
+
+	public class AppearanceObject
+	{
+		private Font m_font;
+
+		public AppearanceObject()
+		{
+			Options = new AppearanceOptions();
+			TextOptions = new TextOptions();
+		}
+
+		public event EventHandler Changed;
+
+		public Color BackColor { get; set; }
+
+		public Color BackColor2 { get; set; }
+
+		public Color ForeColor { get; set; }
+
+		public Color BorderColor { get; set; }
+
+		public Font Font
+		{
+			get { return m_font ?? Control.DefaultFont; }
+			set { m_font = value; Options.UseFont = value != null; OnChanged(); }
+		}
+
+		public Image Image { get; set; }
+
+		public ContentAlignment ImageAlign { get; set; }
+
+		public AppearanceOptions Options { get; }
+
+		public TextOptions TextOptions { get; }
+
+		public void Assign(AppearanceObject source)
+		{
+			if (source == null)
+			{
+				return;
+			}
+			BackColor = source.BackColor;
+			BackColor2 = source.BackColor2;
+			ForeColor = source.ForeColor;
+			BorderColor = source.BorderColor;
+			m_font = source.m_font;
+			Image = source.Image;
+			ImageAlign = source.ImageAlign;
+			OnChanged();
+		}
+
+		public void Reset()
+		{
+			BackColor = Color.Empty;
+			ForeColor = Color.Empty;
+			BorderColor = Color.Empty;
+			m_font = null;
+			Image = null;
+			OnChanged();
+		}
+
+		protected void OnChanged()
+		{
+			Changed?.Invoke(this, EventArgs.Empty);
+		}
+	}
+
+	public class AppearanceObjectEx : AppearanceObject
+	{
+	}
+
+	public class PaddingInfo
+	{
+		public PaddingInfo()
+		{
+		}
+
+		public PaddingInfo(int all)
+			: this(all, all, all, all)
+		{
+		}
+
+		public PaddingInfo(int left, int right, int top, int bottom)
+		{
+			Left = left;
+			Right = right;
+			Top = top;
+			Bottom = bottom;
+		}
+
+		public int Left { get; set; }
+
+		public int Right { get; set; }
+
+		public int Top { get; set; }
+
+		public int Bottom { get; set; }
+
+		public int All
+		{
+			get { return (Left == Right && Left == Top && Left == Bottom) ? Left : -1; }
+			set { Left = Right = Top = Bottom = value; }
+		}
+	}
+
+	public class ImageCollection : Component
+	{
+		private readonly ImageList m_imageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
+
+		public ImageCollection()
+		{
+		}
+
+		public ImageCollection(IContainer container)
+		{
+			container?.Add(this);
+		}
+
+		public ImageList.ImageCollection Images => m_imageList.Images;
+
+		public Size ImageSize
+		{
+			get { return m_imageList.ImageSize; }
+			set { m_imageList.ImageSize = value; }
+		}
+
+		public ImageList ImageList => m_imageList;
+
+		public object ImageStream { get; set; }
+
+		public Color TransparentColor
+		{
+			get { return m_imageList.TransparentColor; }
+			set { m_imageList.TransparentColor = value; }
+		}
+
+		public void AddImage(Image image)
+		{
+			m_imageList.Images.Add(image);
+		}
+
+		public void AddImage(Image image, string key)
+		{
+			m_imageList.Images.Add(key, image);
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_imageList.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	public class ToolTipControllerShowEventArgs : EventArgs
+	{
+		public ToolTipControllerShowEventArgs()
+		{
+		}
+
+		public string ToolTip { get; set; }
+
+		public string Title { get; set; }
+
+		public object SelectedObject { get; set; }
+
+		public Control SelectedControl { get; set; }
+
+		public ToolTipType ToolTipType { get; set; }
+
+		public ToolTipIconType IconType { get; set; }
+
+		public bool Show { get; set; } = true;
+
+		public bool AllowHtmlText { get; set; }
+	}
+
+	public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+	{
+		public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point point)
+		{
+			SelectedControl = control;
+			ControlMousePosition = point;
+		}
+
+		public Control SelectedControl { get; }
+
+		public Point ControlMousePosition { get; }
+
+		public object Info { get; set; }
+	}
+
+	public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
+
+	public class ToolTipController : Component
+	{
+		private readonly ToolTip m_toolTip = new ToolTip();
+
+		public ToolTipController()
+		{
+		}
+
+		public ToolTipController(IContainer container)
+		{
+			container?.Add(this);
+		}
+
+		public event ToolTipControllerBeforeShowEventHandler BeforeShow;
+
+		public static ToolTipController DefaultController { get; } = new ToolTipController();
+
+		public bool AllowHtmlText { get; set; }
+
+		public int InitialDelay
+		{
+			get { return m_toolTip.InitialDelay; }
+			set { m_toolTip.InitialDelay = value; }
+		}
+
+		public int AutoPopDelay
+		{
+			get { return m_toolTip.AutoPopDelay; }
+			set { m_toolTip.AutoPopDelay = value; }
+		}
+
+		public int ReshowDelay
+		{
+			get { return m_toolTip.ReshowDelay; }
+			set { m_toolTip.ReshowDelay = value; }
+		}
+
+		public bool Rounded { get; set; }
+
+		public bool ShowBeak { get; set; }
+
+		public ToolTipType ToolTipType { get; set; }
+
+		public ToolTipIconType IconType { get; set; }
+
+		public bool Active
+		{
+			get { return m_toolTip.Active; }
+			set { m_toolTip.Active = value; }
+		}
+
+		public void SetToolTip(Control control, string text)
+		{
+			m_toolTip.SetToolTip(control, text);
+		}
+
+		public string GetToolTip(Control control)
+		{
+			return m_toolTip.GetToolTip(control);
+		}
+
+		public void SetTitle(Control control, string title)
+		{
+			m_toolTip.ToolTipTitle = title;
+		}
+
+		public void ShowHint(string text, Control control, Point location)
+		{
+			ToolTipControllerShowEventArgs args = new ToolTipControllerShowEventArgs { ToolTip = text, SelectedControl = control };
+			BeforeShow?.Invoke(this, args);
+			if (args.Show && control != null)
+			{
+				m_toolTip.Show(args.ToolTip, control, control.PointToClient(location));
+			}
+		}
+
+		public void ShowHint(string text, Point location)
+		{
+			ShowHint(text, Form.ActiveForm, location);
+		}
+
+		public void ShowHint(ToolTipControllerShowEventArgs args)
+		{
+			BeforeShow?.Invoke(this, args);
+			if (args.Show && args.SelectedControl != null)
+			{
+				m_toolTip.Show(args.ToolTip, args.SelectedControl);
+			}
+		}
+
+		public void HideHint()
+		{
+			foreach (Control control in Application.OpenForms)
+			{
+				m_toolTip.Hide(control);
+			}
+		}
+
+		public ToolTipControllerShowEventArgs CreateShowArgs()
+		{
+			return new ToolTipControllerShowEventArgs();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_toolTip.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	public class SuperToolTip
+	{
+		public List<string> Items { get; } = new List<string>();
+	}
+}
+
+namespace DevExpress.Utils.Menu
+{
+	public class DXMenuItem
+	{
+		public DXMenuItem()
+		{
+		}
+
+		public DXMenuItem(string caption)
+		{
+			Caption = caption;
+		}
+
+		public DXMenuItem(string caption, EventHandler click)
+			: this(caption)
+		{
+			if (click != null)
+			{
+				Click += click;
+			}
+		}
+
+		public DXMenuItem(string caption, EventHandler click, Image image)
+			: this(caption, click)
+		{
+			Image = image;
+		}
+
+		public event EventHandler Click;
+
+		public string Caption { get; set; }
+
+		public object Tag { get; set; }
+
+		public bool Visible { get; set; } = true;
+
+		public bool Enabled { get; set; } = true;
+
+		public bool BeginGroup { get; set; }
+
+		public Image Image { get; set; }
+
+		public Shortcut Shortcut { get; set; }
+
+		public void GenerateClickEvent()
+		{
+			Click?.Invoke(this, EventArgs.Empty);
+		}
+
+		public virtual ToolStripItem CreateToolStripItem()
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(Caption, Image);
+			item.Enabled = Enabled;
+			item.Tag = this;
+			item.Click += delegate { GenerateClickEvent(); };
+			return item;
+		}
+	}
+
+	public class DXMenuCheckItem : DXMenuItem
+	{
+		public DXMenuCheckItem()
+		{
+		}
+
+		public DXMenuCheckItem(string caption, bool check)
+			: base(caption)
+		{
+			Checked = check;
+		}
+
+		public bool Checked { get; set; }
+
+		public override ToolStripItem CreateToolStripItem()
+		{
+			ToolStripMenuItem item = (ToolStripMenuItem)base.CreateToolStripItem();
+			item.Checked = Checked;
+			return item;
+		}
+	}
+
+	public class DXMenuItemCollection : CollectionBase
+	{
+		public DXMenuItem this[int index] => (DXMenuItem)List[index];
+
+		public int Add(DXMenuItem item)
+		{
+			return List.Add(item);
+		}
+
+		public void Insert(int index, DXMenuItem item)
+		{
+			List.Insert(index, item);
+		}
+
+		public void Remove(DXMenuItem item)
+		{
+			List.Remove(item);
+		}
+
+		public bool Contains(DXMenuItem item)
+		{
+			return List.Contains(item);
+		}
+
+		public int IndexOf(DXMenuItem item)
+		{
+			return List.IndexOf(item);
+		}
+	}
+
+	public class DXSubMenuItem : DXMenuItem
+	{
+		public DXSubMenuItem()
+		{
+		}
+
+		public DXSubMenuItem(string caption)
+			: base(caption)
+		{
+		}
+
+		public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
+
+		public override ToolStripItem CreateToolStripItem()
+		{
+			ToolStripMenuItem item = (ToolStripMenuItem)base.CreateToolStripItem();
+			foreach (DXMenuItem child in Items)
+			{
+				if (child.Visible)
+				{
+					item.DropDownItems.Add(child.CreateToolStripItem());
+				}
+			}
+			return item;
+		}
+	}
+
+	public class DXPopupMenu : DXSubMenuItem
+	{
+		public DXPopupMenu()
+		{
+		}
+
+		public void ShowPopup(Control control, Point position)
+		{
+			ContextMenuStrip menu = new ContextMenuStrip();
+			foreach (DXMenuItem child in Items)
+			{
+				if (child.Visible)
+				{
+					if (child.BeginGroup && menu.Items.Count > 0)
+					{
+						menu.Items.Add(new ToolStripSeparator());
+					}
+					menu.Items.Add(child.CreateToolStripItem());
+				}
+			}
+			menu.Show(control, position);
+		}
+	}
+}
+
+namespace DevExpress.Utils.Drawing
+{
+	public enum ObjectState
+	{
+		Normal = 0,
+		Hot = 1,
+		Pressed = 2,
+		Disabled = 4,
+		Selected = 8
+	}
+
+	public class GraphicsCache : IDisposable
+	{
+		public GraphicsCache(Graphics graphics)
+		{
+			Graphics = graphics;
+		}
+
+		public GraphicsCache(PaintEventArgs e)
+			: this(e.Graphics)
+		{
+		}
+
+		public Graphics Graphics { get; }
+
+		public Brush GetSolidBrush(Color color)
+		{
+			return new SolidBrush(color);
+		}
+
+		public Pen GetPen(Color color)
+		{
+			return new Pen(color);
+		}
+
+		public void FillRectangle(Color color, Rectangle rect)
+		{
+			using (SolidBrush brush = new SolidBrush(color))
+			{
+				Graphics.FillRectangle(brush, rect);
+			}
+		}
+
+		public void DrawImage(Image image, Rectangle rect)
+		{
+			Graphics.DrawImage(image, rect);
+		}
+
+		public void DrawString(string text, Font font, Brush brush, Rectangle rect, StringFormat format)
+		{
+			Graphics.DrawString(text, font, brush, rect, format);
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+
+	public class ObjectInfoArgs
+	{
+		public ObjectInfoArgs()
+		{
+		}
+
+		public ObjectInfoArgs(GraphicsCache cache)
+		{
+			Cache = cache;
+		}
+
+		public GraphicsCache Cache { get; set; }
+
+		public Graphics Graphics => Cache?.Graphics;
+
+		public Rectangle Bounds { get; set; }
+
+		public ObjectState State { get; set; }
+	}
+}
