@@ -18,6 +18,26 @@ namespace DevExpress.Data
 		Object
 	}
 
+	public class SelectionChangedEventArgs : EventArgs
+	{
+		public SelectionChangedEventArgs()
+			: this(System.ComponentModel.CollectionChangeAction.Refresh, -1)
+		{
+		}
+
+		public SelectionChangedEventArgs(System.ComponentModel.CollectionChangeAction action, int controllerRow)
+		{
+			Action = action;
+			ControllerRow = controllerRow;
+		}
+
+		public System.ComponentModel.CollectionChangeAction Action { get; }
+
+		public int ControllerRow { get; }
+	}
+
+	public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
 	public enum ColumnSortOrder
 	{
 		None,

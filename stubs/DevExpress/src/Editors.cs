@@ -1712,3 +1712,21 @@ namespace DevExpress.XtraEditors
 		}
 	}
 }
+
+namespace DevExpress.XtraSplashScreen
+{
+	public class SplashScreen : DevExpress.XtraEditors.XtraForm
+	{
+		public SplashScreen()
+		{
+			FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			ShowInTaskbar = false;
+			TopMost = true;
+		}
+
+		public virtual void ProcessCommand(Enum cmd, object arg)
+		{
+		}
+	}
+}

@@ -196,6 +196,23 @@ namespace DevExpress.XtraEditors.ViewInfo
 		}
 	}
 
+	public class SimpleButtonViewInfo
+	{
+		public SimpleButtonViewInfo(SimpleButton owner)
+		{
+			Owner = owner;
+		}
+
+		public SimpleButton Owner { get; }
+
+		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel => Owner?.LookAndFeel;
+
+		protected virtual EditorButtonPainter GetButtonPainter()
+		{
+			return new EditorButtonPainter();
+		}
+	}
+
 	public class ButtonEditViewInfo : TextEditViewInfo
 	{
 		public ButtonEditViewInfo(RepositoryItem item)
@@ -249,6 +266,59 @@ namespace DevExpress.XtraEditors.Drawing
 
 	public class TextEditPainter : BaseEditPainter
 	{
+	}
+
+	public class EditorButtonObjectInfoArgs : ObjectInfoArgs
+	{
+		public EditorButtonObjectInfoArgs(GraphicsCache cache, DevExpress.XtraEditors.Controls.EditorButton button, AppearanceObject appearance)
+			: base(cache)
+		{
+			Button = button;
+			Appearance = appearance;
+		}
+
+		public DevExpress.XtraEditors.Controls.EditorButton Button { get; }
+
+		public AppearanceObject Appearance { get; }
+
+		public SizeF CaptionSize { get; set; }
+	}
+
+	public class EditorButtonPainter
+	{
+		public virtual void DrawObject(ObjectInfoArgs e)
+		{
+			DrawContent(e);
+		}
+
+		protected virtual void DrawContent(ObjectInfoArgs e)
+		{
+			EditorButtonObjectInfoArgs args = e as EditorButtonObjectInfoArgs;
+			if (args?.Graphics == null || args.Button == null)
+			{
+				return;
+			}
+			ButtonRenderer.DrawButton(args.Graphics, args.Bounds, args.Button.DisplayText, args.Appearance?.Font ?? Control.DefaultFont, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
+		}
+
+		protected void CalcCaptionSize(EditorButtonObjectInfoArgs e)
+		{
+			if (e?.Button == null)
+			{
+				return;
+			}
+			e.CaptionSize = TextRenderer.MeasureText(e.Button.DisplayText ?? string.Empty, e.Appearance?.Font ?? Control.DefaultFont);
+		}
+	}
+
+	public class SkinEditorButtonPainter : EditorButtonPainter
+	{
+		public SkinEditorButtonPainter(DevExpress.Skins.ISkinProvider provider)
+		{
+			Provider = provider;
+		}
+
+		public DevExpress.Skins.ISkinProvider Provider { get; }
 	}
 
 	public class ButtonEditPainter : TextEditPainter
@@ -369,7 +439,7 @@ namespace DevExpress.LookAndFeel
 		Skin
 	}
 
-	public class UserLookAndFeel
+	public class UserLookAndFeel : DevExpress.Skins.ISkinProvider
 	{
 		public UserLookAndFeel(object owner)
 		{

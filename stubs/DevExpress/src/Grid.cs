@@ -616,7 +616,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public event CellValueChangedEventHandler CellValueChanged;
 
-		public event EventHandler SelectionChanged;
+		public event SelectionChangedEventHandler SelectionChanged;
 
 		public event EventHandler ShownEditor;
 
@@ -929,7 +929,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			{
 				SetFocusedRow(grid.CurrentRow.Index);
 			}
-			SelectionChanged?.Invoke(this, EventArgs.Empty);
+			SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, grid.CurrentRow == null ? -1 : grid.CurrentRow.Index));
 		}
 
 		private void OnGridCellValueChanged(object sender, DataGridViewCellEventArgs e)

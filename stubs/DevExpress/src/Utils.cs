@@ -708,3 +708,26 @@ namespace DevExpress.Utils.Drawing
 		public ObjectState State { get; set; }
 	}
 }
+
+namespace DevExpress.Utils.Menu
+{
+	public class DXButtonGroupItem : DXSubMenuItem
+	{
+		public DXButtonGroupItem()
+		{
+		}
+
+		public DXButtonGroupItem(string caption)
+			: base(caption)
+		{
+		}
+	}
+}
+
+namespace DevExpress.Utils.Localization
+{
+}
+
+namespace DevExpress.Utils.Extensions
+{
+}
