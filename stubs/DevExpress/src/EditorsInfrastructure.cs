@@ -222,9 +222,6 @@ namespace DevExpress.XtraEditors.ViewInfo
 	}
 }
 
-namespace DevExpress.XtraEditors.ViewInfo.Paint
-{
-}
 
 namespace DevExpress.XtraEditors.Drawing
 {
@@ -482,5 +479,37 @@ namespace DevExpress.Drawing
 		Italic = 2,
 		Underline = 4,
 		Strikeout = 8
+	}
+}
+
+namespace DevExpress.XtraEditors.Filtering
+{
+	public enum FilterColumnClauseClass
+	{
+		Generic,
+		String,
+		DateTime,
+		Lookup,
+		Blob
+	}
+
+	public abstract class FilterColumn
+	{
+		public abstract string ColumnCaption { get; }
+
+		public abstract string FieldName { get; }
+
+		public abstract Type ColumnType { get; }
+
+		public abstract FilterColumnClauseClass ClauseClass { get; }
+
+		public abstract RepositoryItem ColumnEditor { get; }
+
+		public abstract Image Image { get; }
+
+		public override string ToString()
+		{
+			return ColumnCaption;
+		}
 	}
 }

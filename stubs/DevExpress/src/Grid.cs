@@ -1449,6 +1449,3 @@ namespace DevExpress.XtraGrid.Localization
 	}
 }
 
-namespace DevExpress.XtraGrid.Locations
-{
-}

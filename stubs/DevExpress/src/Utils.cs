@@ -724,10 +724,4 @@ namespace DevExpress.Utils.Menu
 	}
 }
 
-namespace DevExpress.Utils.Localization
-{
-}
 
-namespace DevExpress.Utils.Extensions
-{
-}

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Threading;
-using DevExpress.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria;
 

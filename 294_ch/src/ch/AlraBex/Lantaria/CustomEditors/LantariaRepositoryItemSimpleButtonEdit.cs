@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;

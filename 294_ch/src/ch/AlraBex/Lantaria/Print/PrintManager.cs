@@ -12,7 +12,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Localization;
 using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraPrintingLinks;
-using DevExpress.Utils.Localization;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;

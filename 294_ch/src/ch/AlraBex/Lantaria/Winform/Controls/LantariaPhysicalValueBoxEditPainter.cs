@@ -5,7 +5,6 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.ViewInfo.Paint;
 
 namespace ch.AlraBex.Lantaria.Winform.Controls
 {
