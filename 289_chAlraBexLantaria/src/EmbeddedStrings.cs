@@ -25,7 +25,7 @@ sealed class EmbeddedStrings
 
         StringCache()
         {
-            var stream = CBOHRJYBDN.DSJGNYIMFE(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(key: 0)));
+            var stream = ResourceDecryptor.Decrypt(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(key: 0)));
             var inputLength = stream.Length;
             var reader = new BinaryReader(stream);
             strings = new Dictionary<int, string>();

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Converters;
 using ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Firmware;
 
 namespace ch.AlraBex.Lantaria.Firmware
 {

@@ -1,8 +1,6 @@
-using ch.AlraBex.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.MeasurementRangeDefinition.EngineeringUnitMeasurementRangeDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 using System.Collections.Generic;

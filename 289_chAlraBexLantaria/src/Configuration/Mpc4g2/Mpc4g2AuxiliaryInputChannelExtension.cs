@@ -1,4 +1,3 @@
-using ch.AlraBex.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Vm600.Mpc4g2.ExtensionMethods;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -14,16 +13,10 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Data;
-using ch.AlraBex.Lantaria.DataDomains;
-using ch.AlraBex.Lantaria.DataEntities;
 using ch.AlraBex.Lantaria.DataTypes;
-using ch.AlraBex.Lantaria.Dm.DataProcessing.DigitalFilters;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Data;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.OrderTrackedFilterSettings;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.SpectrumWindowing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

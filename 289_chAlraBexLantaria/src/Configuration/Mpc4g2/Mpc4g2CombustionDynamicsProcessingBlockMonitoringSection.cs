@@ -9,9 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
-using ch.AlraBex.Lantaria.Common.Configuration.Sections;
-using ch.AlraBex.Lantaria.Common.Configuration.SpectrumAveraging;
-using ch.AlraBex.Lantaria.Common.Configuration.SpectrumRateFilter;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.DataTypes;
@@ -21,7 +18,6 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
-using ch.AlraBex.Lantaria.Vm600.SpectrumRateDetection;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Extension;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 using System;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2

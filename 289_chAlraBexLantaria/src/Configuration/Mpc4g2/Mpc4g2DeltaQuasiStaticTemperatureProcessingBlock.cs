@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
-using ch.AlraBex.Lantaria.Mpc4g2.ConfigurationToHardwareMapping.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

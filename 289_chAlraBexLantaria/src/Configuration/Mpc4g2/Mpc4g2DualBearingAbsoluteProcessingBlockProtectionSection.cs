@@ -12,13 +12,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DataEntities;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Interfaces;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Item;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
-using ch.AlraBex.Lantaria.Vm600.InputChannels;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 using MathematicalFunctionTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.MathematicalFunction;
 using Vm600BaseTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
@@ -17,7 +16,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 using DefinedObjectClonerExtensions = ch.AlraBex.Lantaria.DefinedObjectClonerExtensions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;

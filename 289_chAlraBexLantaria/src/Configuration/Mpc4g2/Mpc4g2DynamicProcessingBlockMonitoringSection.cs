@@ -17,7 +17,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DataEntities;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.ElementSchema.Attributes;
 using ch.AlraBex.Lantaria.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.FrequencySpan;
 

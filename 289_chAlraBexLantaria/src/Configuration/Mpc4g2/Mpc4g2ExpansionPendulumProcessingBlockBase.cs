@@ -1,7 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.MultipointConfiguration;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -1,8 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.MultipointConfiguration;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 

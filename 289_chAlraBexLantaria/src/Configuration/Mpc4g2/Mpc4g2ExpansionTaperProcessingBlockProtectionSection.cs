@@ -12,9 +12,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	using Lantaria.Localization.Packages.Common;
 	using Lantaria.Localization;
 	using Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
-	using Lantaria.Mpc4g2.DataEntities;
-	using Lantaria.Mpc4g2.DataEntities.Global;
-	using Lantaria.Mpc4g2.DataEntities.Global.QuasiStatic;
 	using Lantaria.Persistance;
 	using Lantaria.Persistance.Definitions;
 

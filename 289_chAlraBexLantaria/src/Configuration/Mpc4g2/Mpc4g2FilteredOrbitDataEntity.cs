@@ -11,9 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Lookup;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Single;
-using ch.AlraBex.Lantaria.PhysicalQuantities.Impl;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
-using ch.AlraBex.Lantaria.Events.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -7,15 +7,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.DataTypes;
-using ch.AlraBex.Lantaria.LocalizationProxy;
-using ch.AlraBex.Lantaria.Localization.Utils;
-using ch.AlraBex.Lantaria.ObjectDefinition.ObjectChangeListener;
-using ch.AlraBex.Lantaria.ObjectDefinition.PropertyChangeInserter;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Util;
-using ch.AlraBex.Lantaria.WikiDocAttribute;
-using Microsoft.EntityFrameworkCore;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntities), "PhasorDataEntity_Name")]
 public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g2PhasorDataEntity, IPhasorDataEntity, IVectorDataEntity, IStaticDataEntity, IDataEntity, ILantariaEntity, IAlarmsOwner, IConfigurationNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ILantariaCloneable, ICloneable, ch.AlraBex.Lantaria.Common.Configuration.Validation.IConfigurationValidable, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable, ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml.IConfigurationSerializationReferenceable, ISupportAutoNaming, ch.AlraBex.Lantaria.Model.IElementDescriptor, System.ComponentModel.INotifyPropertyChanged, IConfigurationNodeChild, ICopyableObject, ch.AlraBex.Lantaria.Persistance.Definitions.IIdentifiableDefinedObject, ch.AlraBex.Lantaria.Persistance.Definitions.IDefinedObject, ch.AlraBex.Lantaria.Persistance.Definitions.IDefinitionCapableObject, IRenewIdAble, IFrequencyLineDataEntity, IMpc4g2VectorDataEntity, IMpc4g2StaticDataEntity, IMpc4g2DataEntity, IAlarmStaticDataEntity, ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner.IAlarmStateEntityOwner, ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner.IStateEntitiesOwner, ch.AlraBex.Lantaria.Common.Configuration.DataEntities.INumberedStaticDataEntity, ch.AlraBex.Lantaria.Common.Configuration.DataEntities.ICustomFullDisplayRangeDataEntity, IMpc4g2FrequencyLineDataEntity, IMpc4g2PhaseExtractedDataOwnerDataEntity, IMpc4g2FrequencyExtractedDataOwnerDataEntity

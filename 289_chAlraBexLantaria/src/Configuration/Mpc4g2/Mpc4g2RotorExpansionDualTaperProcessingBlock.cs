@@ -3,15 +3,11 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
-using ch.AlraBex.Lantaria.Common.Configuration.SectionValidationLogic;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Dynamic;
-using ch.AlraBex.Lantaria.ObjectDefinition.EntityProperty;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2

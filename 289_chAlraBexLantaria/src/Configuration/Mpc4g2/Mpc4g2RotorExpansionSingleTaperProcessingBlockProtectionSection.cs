@@ -4,7 +4,6 @@ using System;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 
-using Persistance.Definitions;
 
 /// <summary>
 /// MPC4 Expansion Single Taper PB Protection Section configuration.

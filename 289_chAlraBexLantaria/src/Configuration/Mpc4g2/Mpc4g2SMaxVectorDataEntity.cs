@@ -4,9 +4,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using Common.Configuration;
     using Common.Configuration.DataEntities;
     using Common.Configuration.Serialization.Xml;
-    using Config;
     using LocalizedDisplayNameAttribute = global::ch.AlraBex.Lantaria.LocalizedDisplayNameAttribute;
-    using Persistance.Definitions;
 
     /// <summary>
     /// Orientation and Amplitude StaticDataEntity for MPC.

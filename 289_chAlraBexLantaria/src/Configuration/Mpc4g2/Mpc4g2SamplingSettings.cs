@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
-using ch.AlraBex.Lantaria.Discovery.Model;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Hydro;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Member;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Action;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ProtoBuf;
 

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Events.EventArgs;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Digital.States;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.States;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;

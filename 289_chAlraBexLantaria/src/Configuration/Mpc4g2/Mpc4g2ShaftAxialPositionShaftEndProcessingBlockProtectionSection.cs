@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 /// <summary>
 /// Protection section for the axial-position shaft-end block; its domain parameters must carry the

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Channels.ProcessingBlocks;
-using ch.AlraBex.Lantaria.Common.Configuration.ICPElements.AoModules;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation;
     using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-    using ch.AlraBex.Lantaria.DeviceConfiguration;
     using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
     using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

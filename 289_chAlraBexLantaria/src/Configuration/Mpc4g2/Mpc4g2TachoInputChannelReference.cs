@@ -3,21 +3,12 @@ using System.ComponentModel;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using ch.AlraBex.Lantaria.Common.DataElements;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Definition;
-using ch.AlraBex.Lantaria.Deviation.Configuration;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration.Definition;
-using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration.Persistance;
-using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration.Persistance.DefinitionPropertyLoader;
-using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration.Persistance.DefinitionProperties;
-using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration.Validation;
 using Mpc4g2Resources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Mpc4g2;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2

@@ -4,13 +4,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Persistence.Extensions;
-using ch.AlraBex.Lantaria.LinearisationTables.Linearisation;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantityManagement;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using DataEntities = ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2

@@ -7,12 +7,10 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Persistance.Values;
 #if !CROSS_NET
 #else
 using ch.AlraBex.Lantaria.Geometry;
 #endif
-using ch.AlraBex.Lantaria.PrimitiveValues;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

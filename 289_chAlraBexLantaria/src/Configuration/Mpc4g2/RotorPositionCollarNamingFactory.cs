@@ -1,9 +1,6 @@
 using System.Composition;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Factory;
-using ch.AlraBex.Lantaria.Common.Configuration.IMetadataDefinition;
-using ch.AlraBex.Lantaria.Common.Protection.ProcessingBlocks.DataEntities;
-using ch.AlraBex.Lantaria.Common.Protection.DataEntities.Factory;
 using ch.AlraBex.Lantaria.Localization.Packages;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2

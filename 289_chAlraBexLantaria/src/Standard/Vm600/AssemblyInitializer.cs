@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DeviceRule;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Utils.EntityFilter;
-using ch.AlraBex.Lantaria.Configuration.Utils.Factories;
 
 using ch.AlraBex.Lantaria.Initialization;
 
@@ -24,13 +23,10 @@ using ch.AlraBex.Lantaria.States;
 
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Cpu;
-using ch.AlraBex.Lantaria.Vm600.Cpu.Bus;
 using ch.AlraBex.Lantaria.Vm600.Cpu.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Cpu.Configuration.DeviceRules;
 using ch.AlraBex.Lantaria.Vm600.Cpu.Discovery;
 using ch.AlraBex.Lantaria.Vm600.Events;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Bus;
-using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ConfigurationComparison;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DeviceRules;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Monitoring;
 using ch.AlraBex.Lantaria.Vm600.Rlc16;

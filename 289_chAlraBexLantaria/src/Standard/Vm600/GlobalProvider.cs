@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Resources;
 using ch.AlraBex.Lantaria.Resources;
-using Lantaria.Standard.Properties;
 
 namespace ch.AlraBex.Lantaria.Standard.Vm600
 {

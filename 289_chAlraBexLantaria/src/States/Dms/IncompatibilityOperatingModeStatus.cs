@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 using ch.AlraBex.Lantaria.Vm600.Extension;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 using ch.AlraBex.Lantaria.Xml;
 
 namespace ch.AlraBex.Lantaria.States.Dms

@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 
 namespace ch.AlraBex.Lantaria.Vm600.Bus
 {

@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 
 namespace ch.AlraBex.Lantaria.Vm600.Bus;
 

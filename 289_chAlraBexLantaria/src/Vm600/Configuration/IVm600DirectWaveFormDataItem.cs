@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Scalar;
-using ch.AlraBex.Lantaria.OperatingCircumstances.DataFlags;
 
 namespace ch.AlraBex.Lantaria.Vm600.Configuration
 {

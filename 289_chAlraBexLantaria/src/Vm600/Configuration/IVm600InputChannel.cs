@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Bus.Signals;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 

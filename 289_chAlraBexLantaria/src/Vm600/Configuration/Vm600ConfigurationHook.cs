@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-using ch.AlraBex.Lantaria.Common.Const;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 

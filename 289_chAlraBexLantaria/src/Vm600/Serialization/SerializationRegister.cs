@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DualShaftAxialPositionShaf
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
-using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.Alarms;
 
 namespace ch.AlraBex.Lantaria.Vm600.Serialization;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using ch.AlraBex.Lantaria.Persistance.Extensions;
 using ch.AlraBex.Lantaria.Persistance.Helpers;
 
 namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions

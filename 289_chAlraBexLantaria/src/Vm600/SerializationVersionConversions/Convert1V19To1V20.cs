@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Helpers;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using ch.AlraBex.Lantaria.Persistance.Extensions;
 
 namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
 {

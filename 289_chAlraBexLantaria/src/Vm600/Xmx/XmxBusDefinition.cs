@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
-using ch.AlraBex.Lantaria.Common.Configuration.Device;
-using ch.AlraBex.Lantaria.Common.Configuration.Settings;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx
 {

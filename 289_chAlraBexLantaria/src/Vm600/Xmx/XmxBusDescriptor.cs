@@ -5,8 +5,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Smcs;
-using ch.AlraBex.Lantaria.Configuration.Utils.Bus.Descriptors;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
 using Lantaria.Discovery.Bonjour.Discover;
-using Lantaria.Discovery.Bonjour.Models;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Discovery.Bonjour
 {

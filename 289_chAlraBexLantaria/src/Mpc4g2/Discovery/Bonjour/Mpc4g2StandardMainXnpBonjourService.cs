@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Lantaria.Discovery.Bonjour.Discover;
-using Lantaria.Discovery.Bonjour.Models;
 using System.Net;
 
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lantaria.Discovery.Bonjour.Discover;
-using Lantaria.Discovery.Bonjour.Models;
 using System.Net;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Discovery.Bonjour

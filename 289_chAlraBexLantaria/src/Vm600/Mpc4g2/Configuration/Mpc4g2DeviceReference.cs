@@ -3,8 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Mpc4g2;
-using ch.AlraBex.Lantaria.PhysicalUnits;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 
 using System;

@@ -9,7 +9,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.Standard.Vm600;
-    using ch.AlraBex.Lantaria.Utility.Reflection;
 
     /// <summary>
     /// Protection section for absolute bearing vibration on the SIL device type; it persists no

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.SystemRectifierProvider.FrequencyDomain;
 using GlobalProvider = ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider;
 using ValueComparisonType = ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonType;
 

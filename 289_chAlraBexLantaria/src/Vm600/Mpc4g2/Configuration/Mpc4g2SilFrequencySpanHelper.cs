@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 {

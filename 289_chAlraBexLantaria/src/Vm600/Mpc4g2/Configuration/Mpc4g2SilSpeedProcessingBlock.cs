@@ -1,24 +1,17 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Branding;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.EntityRules;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Conversions;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Frequency;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.SingleChannel;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Thresholds;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using Localization = ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.ThresholdStatic;
 using ProcessingBlocksLocalization = ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.Branding;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.TimeDomainDataEntities;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

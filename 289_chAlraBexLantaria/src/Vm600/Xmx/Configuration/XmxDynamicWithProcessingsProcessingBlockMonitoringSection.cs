@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.DynamicProcessing;
 
-using ch.AlraBex.Lantaria.Common.Annotations.AnnotationHandling;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.DataFilters;
-using ch.AlraBex.Lantaria.Common.Configuration.Packages;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -16,7 +16,6 @@ using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Xnp.Configuration;
 using ch.AlraBex.Lantaria.Units;
 using ch.AlraBex.Common;
 

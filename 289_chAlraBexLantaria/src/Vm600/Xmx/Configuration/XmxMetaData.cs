@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using ch.AlraBex.Lantaria.Annotations;
-using ch.AlraBex.Lantaria.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.DataAcquisition;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.ChannelDescription;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Configuration;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Materialization;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.DataTypes;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

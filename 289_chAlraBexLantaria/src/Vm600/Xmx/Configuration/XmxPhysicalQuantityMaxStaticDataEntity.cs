@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Selectors;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -10,7 +9,6 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Hydro;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Materialization;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {

@@ -24,11 +24,7 @@ using CommonConfiguration = ch.AlraBex.Lantaria.Common.Configuration;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.ProcessingBlockProperty;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockProperty;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Persistance.Model;
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
     /// <summary>

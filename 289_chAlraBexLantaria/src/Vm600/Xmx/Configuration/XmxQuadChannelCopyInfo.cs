@@ -1,14 +1,8 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Definitions;
-using ch.AlraBex.Lantaria.Disciplines.Configuration;
-using ch.AlraBex.Lantaria.Disciplines.Scaling;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Generic;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Functions;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Processor;
 using DbfAlarmMonitoring = ch.AlraBex.Lantaria.Vm600.Xmx.Processor.DbfAlarmMonitoring;
 using Disciplines = ch.AlraBex.Lantaria.Disciplines.Disciplines;
 

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.Helpers;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 

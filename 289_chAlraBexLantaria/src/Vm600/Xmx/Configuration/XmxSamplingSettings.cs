@@ -8,7 +8,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Runtime.Serialization;
 
 using JetBrains.Annotations;
 

@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-using ch.AlraBex.Lantaria.Common.Lantaria600.Configuration;
-using ch.AlraBex.Lantaria.Common.Lantaria600.Configuration.Hardware;
 using ch.AlraBex.Lantaria.DataTypes;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

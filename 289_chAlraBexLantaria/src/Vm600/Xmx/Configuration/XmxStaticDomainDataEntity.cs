@@ -11,7 +11,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     using Common.Configuration.DataEntitiesOwner;
     using Common.Configuration.ValidationFramework.Rules;
     using Common.Configuration.Validation;
-    using Common.Persistence;
     using Localization.Packages.Vm600;
     using ObjectDefinition.PropertyDefinition;
     using Persistance.Definitions;

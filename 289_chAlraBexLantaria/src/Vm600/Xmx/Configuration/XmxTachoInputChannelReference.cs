@@ -10,9 +10,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Xnet;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Vm600.Vm600;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;

@@ -4,8 +4,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 	using System.Collections.Generic;
 	using Common.Configuration;
 	using Common.Configuration.DataEntities;
-	using Common.Xml.Serialization;
-	using LocalizedAttributes;
 	using Model;
 	using ObjectDefinition.PropertyDefinition;
 	using Persistance;

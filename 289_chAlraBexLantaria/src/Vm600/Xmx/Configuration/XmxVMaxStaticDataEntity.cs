@@ -3,12 +3,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 	using System.Collections.Generic;
 	using Common.Configuration.Validation;
 	using Common.Configuration.ValidationFramework.Rules;
-	using LocalizedAttributes;
 	using Localization.Packages.Common;
 	using static Localization.Packages.Vm600.Xmx;
 	using ObjectDefinition.PropertyDefinition;
 	using Persistance;
-	using Vm600.Definitions;
 	using Lantaria;
 	using Persistance.Definitions;
 	using Bmc = ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DualBearingAbsoluteVibration.XmxDualBearingAbsoluteVibrationProcessingBlock;

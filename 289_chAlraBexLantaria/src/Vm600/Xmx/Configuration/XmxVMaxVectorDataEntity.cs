@@ -5,9 +5,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 	using Common.Configuration;
 	using Common.Configuration.DataEntities;
-	using Common.Xml.Serialization;
 
-	using LocalizedAttributes;
 	using Model;
 	using ObjectDefinition.PropertyDefinition;
 	using Persistance;

@@ -6,17 +6,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 	using Common.Configuration.Alarms;
 	using Common.Configuration.DataEntities;
 	using Common.Configuration.ValidationFramework.Rules;
-	using Common.Xml.Serialization;
 	using DataTypes;
-	using LocalizedAttributes;
 	using Model;
 	using Persistance.Definitions;
-	using Vm600.Definitions;
 	using Lantaria;
 	using Localization.Packages.Vm600;
 	using ObjectDefinition.PropertyDefinition;
-	using Persistance.ObjectRelationalMapping;
-	using Localization.Packages.Vm600.ConfigurationDataEntities;
 
 	[LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.VectorDataEntity_Name))]
 	public class XmxVectorDomainDataEntity : XmxStaticDomainDataEntity, IXmxVectorDataEntity, IXmxPhaseExtractedDataOwnerDataEntity

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.SystemUnits.DomainSpecific.LengthBased;
 using System;
 using System.Linq;
 

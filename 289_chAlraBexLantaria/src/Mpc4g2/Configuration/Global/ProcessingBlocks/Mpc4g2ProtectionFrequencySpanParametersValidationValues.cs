@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Channels;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.ProcessingBlocks;
 /// <summary>

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Channels;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.ProcessingBlocks;
 /// <summary>

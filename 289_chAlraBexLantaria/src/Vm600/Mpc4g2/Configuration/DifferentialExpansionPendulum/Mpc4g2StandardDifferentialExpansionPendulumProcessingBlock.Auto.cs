@@ -7,14 +7,10 @@ using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Demodulation;
 using ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Localization.Tasks.Variables;
-using ch.AlraBex.Lantaria.ObjectDefinition.ObjectAccess;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
-using ch.AlraBex.Lantaria.Tools;
-using ch.AlraBex.Lantaria.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DifferentialExpansionPendulum
 {

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
-using ch.AlraBex.Lantaria.SystemRectifierProvider.FrequencyDomain;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DynamicCustom;
 

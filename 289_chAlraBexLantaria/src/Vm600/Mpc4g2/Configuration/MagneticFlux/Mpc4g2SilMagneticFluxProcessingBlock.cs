@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.ObjectDefinition;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Model.Monitoring.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Monitoring;
 

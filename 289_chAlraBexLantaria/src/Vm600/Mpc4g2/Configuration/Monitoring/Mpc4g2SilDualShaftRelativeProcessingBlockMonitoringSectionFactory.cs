@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Model.Monitoring.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Monitoring;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Monitoring

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.ObjectDefinition;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;

@@ -5,8 +5,6 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
-using ch.AlraBex.Lantaria.Configuration.Section;
-using ch.AlraBex.Lantaria.Sample.Processing;
 using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.RotorPositionCollar

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Vm600.Extension;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DifferentialExpansionDualTaper;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DifferentialExpansionSingleTaper;
@@ -18,13 +17,10 @@ using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute;
 using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice;
-using ch.AlraBex.Lantaria.Common.Configuration.HardwareDevices;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Outputs;
 using ch.AlraBex.Lantaria.Mpc4g2;
-using ch.AlraBex.Lantaria.System.ProtectionModuleManager;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 {

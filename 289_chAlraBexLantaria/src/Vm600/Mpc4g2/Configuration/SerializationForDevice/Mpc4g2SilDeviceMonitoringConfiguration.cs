@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Acquisition;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.MagneticFlux;
@@ -16,11 +15,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Mpc4g2;
-using ch.AlraBex.Lantaria.MeasurementUnits;
 using ch.AlraBex.Lantaria.SystemRectifierProvider.DcDomain;
-using ch.AlraBex.Lantaria.SystemRectifierProvider.FrequencyDomain;
-using ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDomain;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 {
     /// <summary>

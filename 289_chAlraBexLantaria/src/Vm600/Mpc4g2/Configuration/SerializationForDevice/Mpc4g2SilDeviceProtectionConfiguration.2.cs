@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Xnp.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.MagneticFlux;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.RotorExpansionPendulum;
 using System.Linq;

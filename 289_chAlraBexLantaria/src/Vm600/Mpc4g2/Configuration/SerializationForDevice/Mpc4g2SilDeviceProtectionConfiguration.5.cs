@@ -6,9 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
-using ch.AlraBex.Lantaria.Common.Configuration.IntegratedActions;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
-using ch.AlraBex.Lantaria.Common.Configuration.ProtectionStates;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice;

@@ -4,27 +4,16 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml;
 using JetBrains.Annotations;
-using ch.AlraBex.Licensing;
-using ch.AlraBex.Toolbox.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.Buffers;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
-using ch.AlraBex.Lantaria.Common.Configuration.Manual;
-using ch.AlraBex.Lantaria.Common.Configuration.PersistableElements;
 using ch.AlraBex.Lantaria.Common.Configuration.Relays;
-using ch.AlraBex.Lantaria.Common.Configuration.System;
 using ch.AlraBex.Lantaria.Mpc4g2.Bus;
 using ch.AlraBex.Lantaria.Vm600.Bus;
-using ch.AlraBex.Lantaria.Vm600.Configuration.Buffer;
-using ch.AlraBex.Lantaria.Vm600.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rack;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
-using Lantaria.Configuration.Mpc4g2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice;
 

@@ -7,18 +7,11 @@ using System.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
-using ch.AlraBex.Lantaria.Common.Configuration.Tasks.Device;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
-using ch.AlraBex.Lantaria.Common.Xml;
-using ch.AlraBex.Lantaria.Configuration.Data;
-using ch.AlraBex.Lantaria.Configuration.Dfs;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
-using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Schemas;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
-using ch.AlraBex.Lantaria.Vm600.Versions.Configuration;
-using ch.AlraBex.Lantaria.Xnp.Bay;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice

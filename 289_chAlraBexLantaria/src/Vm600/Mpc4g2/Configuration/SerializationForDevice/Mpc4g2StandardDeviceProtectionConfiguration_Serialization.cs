@@ -5,7 +5,6 @@ using System.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Vm600.Configuration.MechanicalSpeeds;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Relays;
 
@@ -22,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         /// </summary>
         private static void WriteFirstLevelLogicalFunction(int id, string function, int votingNumber, IEnumerable<(Mpc4g2BooleanEntity booleanEntity, bool entityNeedsToBeInvertedAsLogicFunctionInputOn2ndLevel)> booleanEntities, XmlWriter writer)
         {
-            WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EncryptedStrings.Get(204182), writer);
+            WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EmbeddedStrings.GetString(204182), writer);
             // The inverted flag is applied per input, so the same entity can feed one function
             // inverted and another not.
             foreach (var (inputEntity, inverted) in booleanEntities.Where(p => p.booleanEntity.IsActive))
@@ -71,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         /// </summary>
         private static void WriteSecondLevelLogicalFunction(int id, string function, int votingNumber, List<int> firstLevelLogicFunctionIds, XmlWriter writer)
         {
-            WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EncryptedStrings.Get(204152), writer);
+            WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EmbeddedStrings.GetString(204152), writer);
             foreach (var firstLevelLogicFunctionId in firstLevelLogicFunctionIds)
             {
                 WriteLogicalFunctionInputForDevice(firstLevelLogicFunctionId, false, writer);
@@ -89,49 +88,49 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 XmlWriter writer)
         {
             writer.WriteStartElement(elementName);
-            writer.WriteAttributeString(EncryptedStrings.Get(204131), id);
-            writer.WriteAttributeString(EncryptedStrings.Get(204126), function);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204131), id);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204126), function);
             // A voting number of zero or less omits the attribute entirely; the Math.Max clamp to
             // 1 therefore never changes a value that reaches it.
             if (votingNumber > 0)
             {
-                writer.WriteAttributeString(EncryptedStrings.Get(204119), Math.Max(votingNumber, 1));
+                writer.WriteAttributeString(EmbeddedStrings.GetString(204119), Math.Max(votingNumber, 1));
             }
         }
 
         private static void WriteLogicalFunctionInputForDevice(int inputId, bool inverted, XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(204100));
-            writer.WriteAttributeString(EncryptedStrings.Get(204081), inverted);
-            writer.WriteAttributeString(EncryptedStrings.Get(204074), inputId);
+            writer.WriteStartElement(EmbeddedStrings.GetString(204100));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204081), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204074), inputId);
             writer.WriteEndElement();
         }
 
         private static void WriteMeasurementInputForDevice(Mpc4g2MeasurementInputBooleanEntity inputEntity,
             bool inverted, XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(204061));
-            writer.WriteAttributeString(EncryptedStrings.Get(204046), inverted);
+            writer.WriteStartElement(EmbeddedStrings.GetString(204061));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204046), inverted);
 
             switch (inputEntity)
             {
                 case Mpc4g2AlarmBooleanEntity alarmMseInput:
-                    writer.WriteAttributeString(EncryptedStrings.Get(204039),
+                    writer.WriteAttributeString(EmbeddedStrings.GetString(204039),
                         ToDeviceValue(alarmMseInput.Limit));
                     break;
                 case Mpc4g2BadDataQualityFlagBooleanEntity:
-                    writer.WriteAttributeString(EncryptedStrings.Get(204039), EncryptedStrings.Get(204035));
+                    writer.WriteAttributeString(EmbeddedStrings.GetString(204039), EmbeddedStrings.GetString(204035));
                     break;
             }
 
-            WriteOutputIdentifier(EncryptedStrings.Get(205554), inputEntity.ScalarComponent, writer);
+            WriteOutputIdentifier(EmbeddedStrings.GetString(205554), inputEntity.ScalarComponent, writer);
             writer.WriteEndElement();
         }
 
         private static void WriteSensorNokForDevice(Mpc4g2SensorNokCheckBooleanEntity inputEntity, bool inverted,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205534));
+            writer.WriteStartElement(EmbeddedStrings.GetString(205534));
 
             // The null-forgiving operator assumes every single-sensor check sits under an
             // Mpc4g2SingleChannel; otherwise this throws NullReferenceException.
@@ -149,35 +148,35 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 deviceValue = Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock);
             }
 
-            writer.WriteAttributeString(EncryptedStrings.Get(205517), deviceValue);
-            writer.WriteAttributeString(EncryptedStrings.Get(205497), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205517), deviceValue);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205497), inverted);
             writer.WriteEndElement();
         }
 
         private static void WriteSensorNokForDevice(Mpc4g2DualSensorNokCheckBooleanEntity inputEntity, bool inverted,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205490));
-            writer.WriteAttributeString(EncryptedStrings.Get(205473),
+            writer.WriteStartElement(EmbeddedStrings.GetString(205490));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205473),
                 Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(inputEntity.ProcessingBlock));
-            writer.WriteAttributeString(EncryptedStrings.Get(205453), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205453), inverted);
             writer.WriteEndElement();
         }
 
         private static void WriteTripMultiplyInputForDevice(bool inverted, XmlWriter writer)
         {
-            WriteInvertableInput(EncryptedStrings.Get(205446), inverted, writer);
+            WriteInvertableInput(EmbeddedStrings.GetString(205446), inverted, writer);
         }
 
         private static void WriteInvertableInput(string elementName, bool inverted, XmlWriter writer)
         {
             writer.WriteStartElement(elementName);
-            writer.WriteAttributeString(EncryptedStrings.Get(205424), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205424), inverted);
             writer.WriteEndElement();
         }
         private static void WriteMpc4NotRunningInputForDevice(bool inverted, XmlWriter writer)
         {
-            WriteInvertableInput(EncryptedStrings.Get(205417), inverted, writer);
+            WriteInvertableInput(EmbeddedStrings.GetString(205417), inverted, writer);
         }
 
         private static void
@@ -189,20 +188,20 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             switch (commonBooleanEntity.CommonBooleanEntityType)
             {
                 case Mpc4g2CommonBooleanEntityType.Alert:
-                    WriteInvertableInput(EncryptedStrings.Get(205397), inverted, writer);
+                    WriteInvertableInput(EmbeddedStrings.GetString(205397), inverted, writer);
                     break;
                 case Mpc4g2CommonBooleanEntityType.Danger:
-                    WriteInvertableInput(EncryptedStrings.Get(205382), inverted, writer);
+                    WriteInvertableInput(EmbeddedStrings.GetString(205382), inverted, writer);
                     break;
                 case Mpc4g2CommonBooleanEntityType.SensorNok:
-                    WriteInvertableInput(EncryptedStrings.Get(205360), inverted, writer);
+                    WriteInvertableInput(EmbeddedStrings.GetString(205360), inverted, writer);
                     break;
             }
         }
 
         private static void WriteCardLockedInputForDevice(bool inverted, XmlWriter writer)
         {
-            WriteInvertableInput(EncryptedStrings.Get(205341), inverted, writer);
+            WriteInvertableInput(EmbeddedStrings.GetString(205341), inverted, writer);
         }
 
         private static void WriteInputChannelBypassForDevice(
@@ -210,9 +209,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             bool inverted,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205325));
-            writer.WriteAttributeString(EncryptedStrings.Get(205816), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(inputEntity.InputChannel));
-            writer.WriteAttributeString(EncryptedStrings.Get(205807), inverted);
+            writer.WriteStartElement(EmbeddedStrings.GetString(205325));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205816), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(inputEntity.InputChannel));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205807), inverted);
             writer.WriteEndElement();
         }
         private static string ToDeviceValue(
@@ -221,15 +220,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             switch (limit)
             {
                 case Common.Configuration.Alarms.AlarmBooleanEntityLimit.Higher:
-                    return EncryptedStrings.Get(205792);
+                    return EmbeddedStrings.GetString(205792);
                 case Common.Configuration.Alarms.AlarmBooleanEntityLimit.HigherOrEqual:
-                    return EncryptedStrings.Get(205780);
+                    return EmbeddedStrings.GetString(205780);
                 case Common.Configuration.Alarms.AlarmBooleanEntityLimit.HigherOrLower:
-                    return EncryptedStrings.Get(205775);
+                    return EmbeddedStrings.GetString(205775);
                 case Common.Configuration.Alarms.AlarmBooleanEntityLimit.Lower:
-                    return EncryptedStrings.Get(205766);
+                    return EmbeddedStrings.GetString(205766);
                 case Common.Configuration.Alarms.AlarmBooleanEntityLimit.LowerOrEqual:
-                    return EncryptedStrings.Get(205752);
+                    return EmbeddedStrings.GetString(205752);
                 default:
                     throw new NotSupportedException();
             }
@@ -240,13 +239,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             switch (logicalFunctionGate)
             {
                 case Common.Configuration.LogicalFunctions.Gates.LogicalFunctionAndGate andGate:
-                    return andGate.Inverted ? EncryptedStrings.Get(205743) : EncryptedStrings.Get(205747);
+                    return andGate.Inverted ? EmbeddedStrings.GetString(205743) : EmbeddedStrings.GetString(205747);
                 case Common.Configuration.LogicalFunctions.Gates.LogicalFunctionOrGate orGate:
-                    return orGate.Inverted ? EncryptedStrings.Get(205735) : EncryptedStrings.Get(205732);
+                    return orGate.Inverted ? EmbeddedStrings.GetString(205735) : EmbeddedStrings.GetString(205732);
                 case Common.Configuration.LogicalFunctions.Gates.LogicalFunctionNotGate:
-                    return EncryptedStrings.Get(205731);
+                    return EmbeddedStrings.GetString(205731);
                 case Common.Configuration.LogicalFunctions.Gates.LogicalFunctionVoteGate:
-                    return EncryptedStrings.Get(205727);
+                    return EmbeddedStrings.GetString(205727);
                 default:
                     throw new NotSupportedException();
             }
@@ -304,19 +303,19 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             bool invertSignalSentOnBusLine,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205718));
-            writer.WriteAttributeString(EncryptedStrings.Get(205708),
+            writer.WriteStartElement(EmbeddedStrings.GetString(205718));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205708),
                 relay.RelayNormalMode == Common.Configuration.Relays.RelayNormalMode.NormallyEnergized);
-            writer.WriteAttributeString(EncryptedStrings.Get(205694), relay.Latched);
-            writer.WriteAttributeString(EncryptedStrings.Get(205686), ToDeviceValue(relayLocation));
-            writer.WriteAttributeString(EncryptedStrings.Get(205679), RelayCommandIdToDeviceValue(relayCommandId, relayLocation));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205694), relay.Latched);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205686), ToDeviceValue(relayLocation));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205679), RelayCommandIdToDeviceValue(relayCommandId, relayLocation));
 
             // Only standard relays carry an input inversion flag; remote relays always pass false
             // here and use invertSignalSentOnBusLine for logic function inputs instead.
             var inverted = relay is Mpc4g2StandardRelay standardRelay && standardRelay.IsInputInverted;
             if (inputBooleanEntity != null)
             {
-                writer.WriteStartElement(EncryptedStrings.Get(205674));
+                writer.WriteStartElement(EmbeddedStrings.GetString(205674));
 
                 switch (inputBooleanEntity)
                 {
@@ -393,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             if (relayCommandId >= 1 && relayCommandId <= maxCommandId)
             {
-                return $"{EncryptedStrings.Get(205651)}{relayCommandId}";
+                return $"{EmbeddedStrings.GetString(205651)}{relayCommandId}";
             }
             else
             {
@@ -409,9 +408,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 case Mpc4g2FaultRelayInputType.NotDefined:
                     throw new NotSupportedException();
                 case Mpc4g2FaultRelayInputType.CardOrPowerSupplyFailure:
-                    return EncryptedStrings.Get(205636);
+                    return EmbeddedStrings.GetString(205636);
                 case Mpc4g2FaultRelayInputType.CardOrSensorChainOrPowerSupplyFailure:
-                    return EncryptedStrings.Get(205612);
+                    return EmbeddedStrings.GetString(205612);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(faultRelayInputType), faultRelayInputType, null);
             }
@@ -446,9 +445,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             bool inverted,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205049));
-            writer.WriteAttributeString(EncryptedStrings.Get(205027), inverted);
-            writer.WriteAttributeString(EncryptedStrings.Get(205012), firstLevelLogicalFunctionId);
+            writer.WriteStartElement(EmbeddedStrings.GetString(205049));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205027), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(205012), firstLevelLogicalFunctionId);
             writer.WriteEndElement();
         }
 
@@ -457,9 +456,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             bool inverted,
             XmlWriter writer)
         {
-            writer.WriteStartElement(EncryptedStrings.Get(205007));
-            writer.WriteAttributeString(EncryptedStrings.Get(204978), inverted);
-            writer.WriteAttributeString(EncryptedStrings.Get(204971), secondLevelLogicalFunctionId);
+            writer.WriteStartElement(EmbeddedStrings.GetString(205007));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204978), inverted);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204971), secondLevelLogicalFunctionId);
             writer.WriteEndElement();
         }
 
@@ -475,16 +474,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 new PhysicalValue(1f, analogOutput.SensitivityPhysicalUnit, true)
                     .ConvertToReference().Value;
 
-            writer.WriteStartElement(EncryptedStrings.Get(204958));
-            writer.WriteAttributeString(EncryptedStrings.Get(204943), sensitivity);
-            writer.WriteAttributeString(EncryptedStrings.Get(204931),
+            writer.WriteStartElement(EmbeddedStrings.GetString(204958));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204943), sensitivity);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204931),
                 analogOutput.Offset.ConvertToReference().Value);
             // The mode is written by its enum name, so renaming an enum member changes the device
             // file.
-            writer.WriteAttributeString(EncryptedStrings.Get(204908), analogOutput.SignalTransmissionMode.ToString());
-            writer.WriteAttributeString(EncryptedStrings.Get(204905), Mpc4g2DeviceReference.GetAnalogueOutputIdDeviceValue(analogOutput));
-            writer.WriteAttributeString(EncryptedStrings.Get(204900), analogOutput.FlagBadData);
-            WriteOutputIdentifier(EncryptedStrings.Get(204887), analogOutput.DcInput, writer);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204908), analogOutput.SignalTransmissionMode.ToString());
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204905), Mpc4g2DeviceReference.GetAnalogueOutputIdDeviceValue(analogOutput));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(204900), analogOutput.FlagBadData);
+            WriteOutputIdentifier(EmbeddedStrings.GetString(204887), analogOutput.DcInput, writer);
             writer.WriteEndElement();
         }
     }

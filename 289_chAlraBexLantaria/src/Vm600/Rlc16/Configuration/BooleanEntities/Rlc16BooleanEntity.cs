@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Vm600.Configuration.Hardware;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities
 {

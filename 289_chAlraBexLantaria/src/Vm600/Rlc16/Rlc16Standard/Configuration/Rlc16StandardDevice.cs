@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Blocks;
 using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Relays;
@@ -18,7 +17,6 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration

@@ -1,16 +1,11 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.BooleanEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Factory.Extension;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Rescaling;
-using ch.AlraBex.Lantaria.Common.Configuration.Rescaling.Factory;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 using ch.AlraBex.Lantaria.Vm600.Extension;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities

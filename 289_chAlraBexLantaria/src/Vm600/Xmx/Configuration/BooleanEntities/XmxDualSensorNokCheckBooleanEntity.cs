@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Vm600.Properties;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities
 {

@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.QuadJournalBearingVibration;
-using ch.AlraBex.Lantaria.Collections.Specialized;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ConfigurationHooks
 {

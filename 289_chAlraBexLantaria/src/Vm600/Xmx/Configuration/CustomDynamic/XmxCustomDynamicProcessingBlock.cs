@@ -7,8 +7,6 @@ using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Custom.Configuration.Global.ProcessingBlocks.DynamicProcessing;
-using ch.AlraBex.Lantaria.Vm600.Custom.Configuration.Global.ProcessingBlocks.DynamicProcessing.DataEntities.StaticDataEntities;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks;
 
 

@@ -6,12 +6,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Vm600.Custom.Configuration.Global.ProcessingBlocks.DynamicProcessing.DataEntities.StaticDataEntities;
-using ch.AlraBex.Lantaria.Vm600.Custom.Configuration.SystemMode;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.DynamicProcessing;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.DynamicProcessing.DataEntities.StaticDataEntities;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SystemMode.SetupMode;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 

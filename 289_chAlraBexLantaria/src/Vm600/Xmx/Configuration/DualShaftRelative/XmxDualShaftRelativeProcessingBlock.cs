@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationCache;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Interfaces;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ShaftRelative;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DualShaftRelative;

@@ -4,18 +4,8 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using ch.AlraBex.Lantaria.Common.Configuration.ProcessingChannels;
-using ch.AlraBex.Lantaria.Common.Configuration.ProcessingChannels.Combined;
-using ch.AlraBex.Lantaria.Common.Configuration.Transducer.Filters;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Analog;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Demodulation;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Dsp;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DynamicData;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Gap;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Hydro;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Integration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;

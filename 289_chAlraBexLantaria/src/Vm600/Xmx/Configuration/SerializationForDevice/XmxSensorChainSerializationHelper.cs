@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using ch.AlraBex.Lantaria.Common.Configuration.Transducer.UnitSystems;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 

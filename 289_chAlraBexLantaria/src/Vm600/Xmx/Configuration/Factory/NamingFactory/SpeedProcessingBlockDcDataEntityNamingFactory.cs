@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Factory;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Factory.Extension;
 using ch.AlraBex.Lantaria.Localization.Packages;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Factory.NamingFactory

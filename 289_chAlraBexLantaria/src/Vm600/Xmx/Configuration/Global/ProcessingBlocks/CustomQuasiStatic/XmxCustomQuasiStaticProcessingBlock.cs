@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using ch.AlraBex.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
-using ch.AlraBex.Lantaria.Common.Configuration.Rescaling;
-using ch.AlraBex.Lantaria.Common.Configuration.Rescaling.Factory;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantities;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Factory;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.CustomQuasiStatic
