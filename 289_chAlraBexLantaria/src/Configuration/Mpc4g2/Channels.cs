@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -25,6 +25,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
+using FrequencySpanParameters = ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan.FrequencySpanParameters;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 

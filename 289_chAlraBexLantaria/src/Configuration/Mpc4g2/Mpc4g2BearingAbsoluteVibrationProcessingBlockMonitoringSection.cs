@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
@@ -49,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         #region Public Properties
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// The name is fixed to the localized section name. The setter ignores assigned values, so

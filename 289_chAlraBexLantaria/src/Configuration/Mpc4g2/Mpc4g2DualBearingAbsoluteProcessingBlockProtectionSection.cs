@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DataEntities;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
+using FrequencySpanParameters = ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan.FrequencySpanParameters;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using DependsOnPropertyAttribute = ch.AlraBex.Lantaria.DependsOnPropertyAttribute;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;

@@ -1,3 +1,8 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
+using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 /// <summary>

@@ -14,6 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	using Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 	using Lantaria.Persistance;
 	using Lantaria.Persistance.Definitions;
+	using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 	[LocalizedDisplayName(typeof(Base), nameof(Base.ProtectionSection))]
 	public abstract class Mpc4g2ExpansionTaperProcessingBlockProtectionSection : Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection

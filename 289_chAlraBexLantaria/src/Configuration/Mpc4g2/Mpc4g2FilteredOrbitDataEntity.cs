@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

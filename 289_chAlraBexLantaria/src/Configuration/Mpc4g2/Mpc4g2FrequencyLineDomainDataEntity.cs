@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public override DataType DataType => DataType.FrequencyLine;
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         public override IEnumerable<IAlarm> SpecificAlarms
         {

@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         
         protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2FullSpectrumDataEntity;
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         public override DataType DataType => DataType.Spectrum;
 

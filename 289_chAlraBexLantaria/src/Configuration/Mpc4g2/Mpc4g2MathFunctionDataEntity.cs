@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     /// <summary>
     /// MPC4G2 implementation of IMathFunctionDataEntity
     /// </summary>
-    [LocalizedDisplayName(typeof(DataEntities), "MathFunctionDataEntity_Name")]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), "MathFunctionDataEntity_Name")]
     public class Mpc4g2MathFunctionDataEntity : Mpc4g2StaticDataEntity, IMpc4g2ScalarDataEntity
     {
         /// <summary>
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         #endregion Protected methods
         #region Public properties
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         #endregion
     

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         #region Public properties
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         public override Common.Configuration.DataType DataType => Common.Configuration.DataType.Orbit;
 

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 using System;

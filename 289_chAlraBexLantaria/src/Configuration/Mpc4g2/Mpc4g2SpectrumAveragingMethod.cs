@@ -12,13 +12,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     [TypeConverter(typeof(EnumDisplayNameTypeConverter))]
     public enum Mpc4g2SpectrumAveragingMethod
     {
-        [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.SpectrumAveragingMethod_Rms))]
+        [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.SpectrumAveragingMethod_Rms))]
         RMS = 0,
 
-        [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.SpectrumAveragingMethod_PeakHold))]
+        [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.SpectrumAveragingMethod_PeakHold))]
         PeakHold = 1,
 
-        [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.SpectrumAveragingMethod_Mean))]
+        [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.SpectrumAveragingMethod_Mean))]
         Mean = 2,
     }
 }

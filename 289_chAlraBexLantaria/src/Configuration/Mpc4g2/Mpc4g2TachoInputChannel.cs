@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.Vm600.Configuration;
     using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-    using static Persistance.Definitions.DefinitionHelperFactory;
+    using static global::ch.AlraBex.Lantaria.Persistance.Definitions.DefinitionHelperFactory;
 
     /// <summary>
     /// Class representing a MPC4G2 tacho input channel.

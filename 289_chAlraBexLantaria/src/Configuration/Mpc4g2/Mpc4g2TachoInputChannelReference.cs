@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using Mpc4g2Resources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Mpc4g2;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

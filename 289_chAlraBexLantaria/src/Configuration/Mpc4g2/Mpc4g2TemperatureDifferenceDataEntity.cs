@@ -11,7 +11,7 @@ using DataEntities = ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntitie
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.TemperatureDifferenceDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.TemperatureDifferenceDataEntity_Name))]
     public class Mpc4g2TemperatureDifferenceDataEntity : Mpc4g2StaticDataEntity, IMpc4g2ScalarDataEntity
     {
         /// <summary>

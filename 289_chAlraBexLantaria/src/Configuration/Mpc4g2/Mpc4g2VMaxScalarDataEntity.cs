@@ -13,7 +13,7 @@ using TimeDomainRectifier = ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDoma
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.VMaxScalarDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.VMaxScalarDataEntity_Name))]
     public class Mpc4g2VMaxScalarDataEntity : Mpc4g2VMaxStaticDataEntity, IMpc4g2ScalarDataEntity
     {
         protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2VMaxScalarDataEntity;

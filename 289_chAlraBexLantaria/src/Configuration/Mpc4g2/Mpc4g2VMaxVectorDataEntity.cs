@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Geometry;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	[LocalizedDisplayName(typeof(DataEntities), "VMaxVectorDataEntity_Name")]
+	[LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), "VMaxVectorDataEntity_Name")]
 	public class Mpc4g2VMaxVectorDataEntity : Mpc4g2VMaxStaticDataEntity, IMpc4g2VectorDataEntity, IMpc4g2OrientationExtractedDataOwnerDataEntity
 	{
 		/// <summary>

@@ -15,7 +15,7 @@ using TimeDomainRectifier = ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDoma
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.VectorDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.VectorDataEntity_Name))]
     public class Mpc4g2VectorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g2VectorDataEntity
     {
         /// <summary>

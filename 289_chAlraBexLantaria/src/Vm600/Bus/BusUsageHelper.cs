@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.Bus
 {

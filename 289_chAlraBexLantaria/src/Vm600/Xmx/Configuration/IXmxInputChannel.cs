@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 

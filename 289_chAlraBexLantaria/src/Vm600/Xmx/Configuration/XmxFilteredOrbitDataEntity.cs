@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.DynamicProcessing;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {

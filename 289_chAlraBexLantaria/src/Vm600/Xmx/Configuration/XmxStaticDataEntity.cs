@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.DataTypes;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {

@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 

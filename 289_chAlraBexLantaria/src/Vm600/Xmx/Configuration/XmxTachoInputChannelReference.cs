@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Vm600.Vm600;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Standard.Vm600;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.QuasiStaticCustom

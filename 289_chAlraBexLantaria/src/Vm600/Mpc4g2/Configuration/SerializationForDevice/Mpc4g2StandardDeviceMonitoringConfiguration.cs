@@ -348,29 +348,29 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
 
         // Blocks are grouped by type in this fixed order, not in the order they appear in the
         // device list.
-        foreach (var standardShaftRelativeProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<Vm600.Mpc4g2.Configuration.ShaftRelative.Mpc4g2StandardShaftRelativeProcessingBlock>().ToArray())
+        foreach (var standardShaftRelativeProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftRelative.Mpc4g2StandardShaftRelativeProcessingBlock>().ToArray())
         {
             WriteForDevice(standardShaftRelativeProcessingBlock, writer);
         }
 
-        foreach (var standardBearingAbsoluteVibrationProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<Vm600.Mpc4g2.Configuration.BearingAbsoluteVibration.Mpc4g2StandardBearingAbsoluteVibrationProcessingBlock>().ToArray())
+        foreach (var standardBearingAbsoluteVibrationProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.BearingAbsoluteVibration.Mpc4g2StandardBearingAbsoluteVibrationProcessingBlock>().ToArray())
         {
             WriteForDevice(standardBearingAbsoluteVibrationProcessingBlock, writer);
         }
 
-        foreach (var standardCombustionDynamicsProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<Vm600.Mpc4g2.Configuration.CombustionDynamics.Mpc4g2StandardCombustionDynamicsProcessingBlock>().ToArray())
+        foreach (var standardCombustionDynamicsProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.CombustionDynamics.Mpc4g2StandardCombustionDynamicsProcessingBlock>().ToArray())
         {
             WriteForDevice(standardCombustionDynamicsProcessingBlock, writer);
         }
 
         // Air-gap, magnetic-flux and dynamic custom blocks are written only when their channel is
         // a dynamic channel; blocks on other channel types are skipped here.
-        foreach (var standardAirGapProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<Vm600.Mpc4g2.Configuration.AirGap.Mpc4g2StandardAirGapProcessingBlock>().Where(p => p.Channel is Mpc4g2DynamicChannel).ToArray())
+        foreach (var standardAirGapProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.AirGap.Mpc4g2StandardAirGapProcessingBlock>().Where(p => p.Channel is Mpc4g2DynamicChannel).ToArray())
         {
             WriteForDevice(standardAirGapProcessingBlock, writer);
         }
 
-        foreach (var standardMagneticFluxProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<Vm600.Mpc4g2.Configuration.MagneticFlux.Mpc4g2StandardMagneticFluxProcessingBlock>().Where(p => p.Channel is Mpc4g2DynamicChannel).ToArray())
+        foreach (var standardMagneticFluxProcessingBlock in activeProcessingBlocksConnectedToMachineComponent.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.MagneticFlux.Mpc4g2StandardMagneticFluxProcessingBlock>().Where(p => p.Channel is Mpc4g2DynamicChannel).ToArray())
         {
             WriteForDevice(standardMagneticFluxProcessingBlock, writer);
         }
@@ -387,7 +387,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
     {
         writer.WriteStartElement("AuxiliaryProcessings");
 
-        foreach (var standardSpeedProcessingBlock in activeProcessingBlocks.OfType<Vm600.Mpc4g2.Configuration.Speed.Mpc4g2StandardSpeedProcessingBlock>().ToArray())
+        foreach (var standardSpeedProcessingBlock in activeProcessingBlocks.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Speed.Mpc4g2StandardSpeedProcessingBlock>().ToArray())
         {
             WriteForDevice(standardSpeedProcessingBlock, writer);
             activeProcessingBlocks.Remove(standardSpeedProcessingBlock);
@@ -400,12 +400,12 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
     {
         writer.WriteStartElement("MultiProcessings");
 
-        foreach (var standardDualShaftAbsoluteProcessingBlock in activeProcessingBlocks.OfType<Vm600.Mpc4g2.Configuration.DualShaftAbsolute.Mpc4g2StandardDualShaftAbsoluteProcessingBlock>().ToArray())
+        foreach (var standardDualShaftAbsoluteProcessingBlock in activeProcessingBlocks.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute.Mpc4g2StandardDualShaftAbsoluteProcessingBlock>().ToArray())
         {
             WriteForDevice(standardDualShaftAbsoluteProcessingBlock, writer);
         }
 
-        foreach (var standardDualShaftRelativeProcessingBlock in activeProcessingBlocks.OfType<Vm600.Mpc4g2.Configuration.DualShaftRelative.Mpc4g2StandardDualShaftRelativeProcessingBlock>().ToArray())
+        foreach (var standardDualShaftRelativeProcessingBlock in activeProcessingBlocks.OfType<global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftRelative.Mpc4g2StandardDualShaftRelativeProcessingBlock>().ToArray())
         {
             WriteForDevice(standardDualShaftRelativeProcessingBlock, writer);
         }
@@ -413,7 +413,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement(); // MultiProcessings
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.MagneticFlux.Mpc4g2StandardMagneticFluxProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.MagneticFlux.Mpc4g2StandardMagneticFluxProcessingBlock processingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("MagneticFluxMonitoring");
         writer.WriteAttributeString("InputChannel", Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
@@ -433,7 +433,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement(); // MagneticFluxMonitoring
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.DynamicCustom.Mpc4g2StandardDynamicCustomProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DynamicCustom.Mpc4g2StandardDynamicCustomProcessingBlock processingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("DynamicCustomMonitoring");
         writer.WriteAttributeString("Integration", Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(processingBlock.Monitoring.IntegrationCount));
@@ -504,7 +504,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.ShaftRelative.Mpc4g2StandardShaftRelativeProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftRelative.Mpc4g2StandardShaftRelativeProcessingBlock processingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("ShaftRelativeMonitoring");
         writer.WriteAttributeString("InputChannel", Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
@@ -565,7 +565,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.BearingAbsoluteVibration.Mpc4g2StandardBearingAbsoluteVibrationProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.BearingAbsoluteVibration.Mpc4g2StandardBearingAbsoluteVibrationProcessingBlock processingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("BearingAbsoluteVibrationMonitoring");
         writer.WriteAttributeString("InputChannel", Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
@@ -625,7 +625,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.CombustionDynamics.Mpc4g2StandardCombustionDynamicsProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.CombustionDynamics.Mpc4g2StandardCombustionDynamicsProcessingBlock processingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("CombustionDynamicsMonitoring");
         writer.WriteAttributeString("InputChannel", Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
@@ -672,7 +672,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.Speed.Mpc4g2StandardSpeedProcessingBlock processingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Speed.Mpc4g2StandardSpeedProcessingBlock processingBlock, XmlWriter writer)
     {
         // One GearRatio element is written per gear ratio, even when its speed data entity is
         // inactive; in that case only the Speed child is left out. A speed block produces no
@@ -696,7 +696,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         }
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.DualShaftAbsolute.Mpc4g2StandardDualShaftAbsoluteProcessingBlock dualShaftAbsoluteProcessingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute.Mpc4g2StandardDualShaftAbsoluteProcessingBlock dualShaftAbsoluteProcessingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("DualShaftAbsoluteMonitoring");
         writer.WriteAttributeString("YInputChannel", dualShaftAbsoluteProcessingBlock.Monitoring.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
@@ -720,7 +720,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.DualShaftRelative.Mpc4g2StandardDualShaftRelativeProcessingBlock dualShaftRelativeProcessingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftRelative.Mpc4g2StandardDualShaftRelativeProcessingBlock dualShaftRelativeProcessingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("DualShaftRelativeMonitoring");
         writer.WriteAttributeString("XInputChannel", dualShaftRelativeProcessingBlock.Monitoring.XProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
@@ -749,7 +749,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteEndElement();
     }
 
-    private static void WriteForDevice(Vm600.Mpc4g2.Configuration.AirGap.Mpc4g2StandardAirGapProcessingBlock airGapProcessingBlock, XmlWriter writer)
+    private static void WriteForDevice(global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.AirGap.Mpc4g2StandardAirGapProcessingBlock airGapProcessingBlock, XmlWriter writer)
     {
         writer.WriteStartElement("AirGapMonitoring");
         writer.WriteAttributeString("InputChannel", Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(airGapProcessingBlock.InputChannel));
