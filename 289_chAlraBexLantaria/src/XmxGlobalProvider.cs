@@ -8,8 +8,8 @@ public static class XmxGlobalProvider
 	{
 		// Both keys share this one manager.
 		ResourceManager resourceManager = new ResourceManager(typeof(XmxGlobalProvider));
-		Resources.LantariaResourceHelper.RegisterResourceProvider(global::CBOHRJYBDF.DSJGNYIMDQ(17009), resourceManager);
-		Resources.LantariaResourceHelper.RegisterResourceProvider(global::CBOHRJYBDF.DSJGNYIMDQ(17349), resourceManager);
+		Resources.LantariaResourceHelper.RegisterResourceProvider(EmbeddedStrings.GetString(17009), resourceManager);
+		Resources.LantariaResourceHelper.RegisterResourceProvider(EmbeddedStrings.GetString(17349), resourceManager);
 	}
 
 	/// <summary>

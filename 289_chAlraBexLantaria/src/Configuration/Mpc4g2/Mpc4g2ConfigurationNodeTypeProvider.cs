@@ -20,7 +20,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// must stay the first node type declared.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2Device = new(
-        CBOHRJYBDF.DSJGNYIMDQ(53250), 
+        EmbeddedStrings.GetString(53250), 
         ConfigurationNodeTypeProvider.RackCompatibleCard);
         
     /// <summary>
@@ -29,25 +29,25 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// initialization, so every member of this class then fails with TypeInitializationException,
     /// not just the one field.
     /// </summary>
-    public static readonly Guid DcCh1 = new(CBOHRJYBDF.DSJGNYIMDQ(53721));
-    public static readonly Guid DcCh2 = new(CBOHRJYBDF.DSJGNYIMDQ(53686));
-    public static readonly Guid DcCh3 = new(CBOHRJYBDF.DSJGNYIMDQ(56002));
-    public static readonly Guid DcCh4 = new(CBOHRJYBDF.DSJGNYIMDQ(55925));
-    public static readonly Guid DcAux1 = new(CBOHRJYBDF.DSJGNYIMDQ(55890));
-    public static readonly Guid DcAux2 = new(CBOHRJYBDF.DSJGNYIMDQ(55835));
-    public static readonly Guid DigitalPowerSupply_M10V = new(CBOHRJYBDF.DSJGNYIMDQ(56304));
-    public static readonly Guid DigitalPowerSupply_P10V = new(CBOHRJYBDF.DSJGNYIMDQ(56269));
-    public static readonly Guid DigitalPowerSupply_AGND = new(CBOHRJYBDF.DSJGNYIMDQ(57113));
-    public static readonly Guid DigitalPowerSupply_REF = new(CBOHRJYBDF.DSJGNYIMDQ(56566));
-    public static readonly Guid IvpTemperature = new(CBOHRJYBDF.DSJGNYIMDQ(56531));
-    public static readonly Guid AnalogOutput1Value = new(CBOHRJYBDF.DSJGNYIMDQ(56488));
-    public static readonly Guid AnalogOutput2Value = new(CBOHRJYBDF.DSJGNYIMDQ(56453));
-    public static readonly Guid AnalogOutput3Value = new(CBOHRJYBDF.DSJGNYIMDQ(56418));
-    public static readonly Guid AnalogOutput4Value = new(CBOHRJYBDF.DSJGNYIMDQ(56383));
-    public static readonly Guid AnalogOutput1State = new(CBOHRJYBDF.DSJGNYIMDQ(56340));
-    public static readonly Guid AnalogOutput2State = new(CBOHRJYBDF.DSJGNYIMDQ(56817));
-    public static readonly Guid AnalogOutput3State = new(CBOHRJYBDF.DSJGNYIMDQ(56782));
-    public static readonly Guid AnalogOutput4State = new(CBOHRJYBDF.DSJGNYIMDQ(56747));
+    public static readonly Guid DcCh1 = new(EmbeddedStrings.GetString(53721));
+    public static readonly Guid DcCh2 = new(EmbeddedStrings.GetString(53686));
+    public static readonly Guid DcCh3 = new(EmbeddedStrings.GetString(56002));
+    public static readonly Guid DcCh4 = new(EmbeddedStrings.GetString(55925));
+    public static readonly Guid DcAux1 = new(EmbeddedStrings.GetString(55890));
+    public static readonly Guid DcAux2 = new(EmbeddedStrings.GetString(55835));
+    public static readonly Guid DigitalPowerSupply_M10V = new(EmbeddedStrings.GetString(56304));
+    public static readonly Guid DigitalPowerSupply_P10V = new(EmbeddedStrings.GetString(56269));
+    public static readonly Guid DigitalPowerSupply_AGND = new(EmbeddedStrings.GetString(57113));
+    public static readonly Guid DigitalPowerSupply_REF = new(EmbeddedStrings.GetString(56566));
+    public static readonly Guid IvpTemperature = new(EmbeddedStrings.GetString(56531));
+    public static readonly Guid AnalogOutput1Value = new(EmbeddedStrings.GetString(56488));
+    public static readonly Guid AnalogOutput2Value = new(EmbeddedStrings.GetString(56453));
+    public static readonly Guid AnalogOutput3Value = new(EmbeddedStrings.GetString(56418));
+    public static readonly Guid AnalogOutput4Value = new(EmbeddedStrings.GetString(56383));
+    public static readonly Guid AnalogOutput1State = new(EmbeddedStrings.GetString(56340));
+    public static readonly Guid AnalogOutput2State = new(EmbeddedStrings.GetString(56817));
+    public static readonly Guid AnalogOutput3State = new(EmbeddedStrings.GetString(56782));
+    public static readonly Guid AnalogOutput4State = new(EmbeddedStrings.GetString(56747));
 
     /// <summary>
     /// Identifies the processing block that carries the voltage and temperature readings above. It
@@ -55,30 +55,30 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// further down.
     /// </summary>
     public static readonly Guid Mpc4g2VoltagesAndTemperatureProcessingBlock = 
-        new(CBOHRJYBDF.DSJGNYIMDQ(56704));
+        new(EmbeddedStrings.GetString(56704));
     public static readonly Guid TemperatureDigitalCard =
-        new(CBOHRJYBDF.DSJGNYIMDQ(56629));
+        new(EmbeddedStrings.GetString(56629));
     /// <summary>
     /// Depends on Mpc4g2Device already being initialized, as does the SIL variant below.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2StandardDevice = new(
-        CBOHRJYBDF.DSJGNYIMDQ(58080), 
+        EmbeddedStrings.GetString(58080), 
         Mpc4g2Device);
     public static readonly ConfigurationNodeType Mpc4g2SilDevice = new(
-        CBOHRJYBDF.DSJGNYIMDQ(58025), 
+        EmbeddedStrings.GetString(58025), 
         Mpc4g2Device);
     /// <summary>
     /// Common base for all channel kinds of this card. The single and dual channel types below
     /// combine it with the shared single or dual channel type, so they inherit from two parents.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2Channel = new(
-        CBOHRJYBDF.DSJGNYIMDQ(57550), 
+        EmbeddedStrings.GetString(57550), 
         ConfigurationNodeTypeProvider.Channel);
     public static readonly ConfigurationNodeType Mpc4g2SingleChannel = new(
-        CBOHRJYBDF.DSJGNYIMDQ(57407), 
+        EmbeddedStrings.GetString(57407), 
         Mpc4g2Channel, ConfigurationNodeTypeProvider.SingleChannel);
     public static readonly ConfigurationNodeType Mpc4g2DualChannel = new(
-        CBOHRJYBDF.DSJGNYIMDQ(60102), 
+        EmbeddedStrings.GetString(60102), 
         Mpc4g2Channel, ConfigurationNodeTypeProvider.DualChannel);
 
     /// <summary>
@@ -86,10 +86,10 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// channel type reaches them through that parent.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DynamicDualChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(38920), Mpc4g2DualChannel);
+        new(EmbeddedStrings.GetString(38920), Mpc4g2DualChannel);
 
     public static readonly ConfigurationNodeType Mpc4g2AuxiliaryDualChannel = 
-        new(CBOHRJYBDF.DSJGNYIMDQ(39381), Mpc4g2DualChannel);
+        new(EmbeddedStrings.GetString(39381), Mpc4g2DualChannel);
 
     /// <summary>
     /// The dynamic and auxiliary channels derive from Mpc4g2SingleChannel. The tacho and
@@ -97,38 +97,38 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// levels deep below Mpc4g2Channel.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DynamicChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(40519), Mpc4g2SingleChannel);
+        new(EmbeddedStrings.GetString(40519), Mpc4g2SingleChannel);
 
     public static readonly ConfigurationNodeType Mpc4g2AuxiliaryChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(40465), Mpc4g2SingleChannel);
+        new(EmbeddedStrings.GetString(40465), Mpc4g2SingleChannel);
 
     public static readonly ConfigurationNodeType Mpc4g2TachoChannel = 
-        new(CBOHRJYBDF.DSJGNYIMDQ(40907), Mpc4g2AuxiliaryChannel);
+        new(EmbeddedStrings.GetString(40907), Mpc4g2AuxiliaryChannel);
 
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticChannel = 
-        new(CBOHRJYBDF.DSJGNYIMDQ(40864), Mpc4g2AuxiliaryChannel);
+        new(EmbeddedStrings.GetString(40864), Mpc4g2AuxiliaryChannel);
         
     /// <summary>
     /// Input channels form their own branch under the shared input channel type. They are not
     /// channels in the Mpc4g2Channel sense.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2InputChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(40829), ConfigurationNodeTypeProvider.InputChannel);
+        new(EmbeddedStrings.GetString(40829), ConfigurationNodeTypeProvider.InputChannel);
     public static readonly ConfigurationNodeType Mpc4g2DynamicInputChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(40759), 
+        new(EmbeddedStrings.GetString(40759), 
             Mpc4g2InputChannel);
     public static readonly ConfigurationNodeType Mpc4g2TachoInputChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(41054), 
+        new(EmbeddedStrings.GetString(41054), 
             Mpc4g2InputChannel);
     public static readonly ConfigurationNodeType Mpc4g2DcInputChannel =
-        new(CBOHRJYBDF.DSJGNYIMDQ(42094), 
+        new(EmbeddedStrings.GetString(42094), 
             Mpc4g2InputChannel);
     /// <summary>
     /// The reference kind derives from Mpc4g2InputChannel like the concrete input kinds. Code that
     /// tests for "is an input channel" therefore also matches references.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2InputChannelReference =
-        new(CBOHRJYBDF.DSJGNYIMDQ(41984), 
+        new(EmbeddedStrings.GetString(41984), 
             Mpc4g2InputChannel);
 
     /// <summary>
@@ -137,7 +137,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// this base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(42426), 
+        new(EmbeddedStrings.GetString(42426), 
             ConfigurationNodeTypeProvider.ProcessingBlock, 
             ConfigurationNodeTypeProvider.Point);
     /// <summary>
@@ -145,7 +145,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// blocks that follow.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2VoltageAndTemperatureProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(43772), 
+        new(EmbeddedStrings.GetString(43772), 
             Mpc4g2ProcessingBlock);
     /// <summary>
     /// Measurement blocks take four arguments: the identifier, a localized display name from
@@ -154,123 +154,123 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// derive from Mpc4g2ProcessingBlock.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2BearingAbsoluteVibrationProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(43728),
+        new(EmbeddedStrings.GetString(43728),
             ProcessingBlocks.BearingAbsoluteVibration_Name,
             ConfigurationNodeTypeProvider.BearingAbsoluteVibrationProcessingBlock,
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(43643),
+        new(EmbeddedStrings.GetString(43643),
             ConfigurationNodeTypeProvider.BearingAbsoluteVibrationProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(43600),
+        new(EmbeddedStrings.GetString(43600),
             ConfigurationNodeTypeProvider.BearingAbsoluteVibrationProcessingBlockMonitoringSection);
     public static readonly ConfigurationNodeType Mpc4g2ShaftRelativeProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(43550), 
+        new(EmbeddedStrings.GetString(43550), 
             ProcessingBlocks.ShaftRelativeProcessingBlock_Name,
             ConfigurationNodeTypeProvider.ShaftRelativeProcessingBlock,
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2ShaftRelativeProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(45012),
+        new(EmbeddedStrings.GetString(45012),
             ConfigurationNodeTypeProvider.ShaftRelativeProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2ShaftRelativeProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(45517),
+        new(EmbeddedStrings.GetString(45517),
             ConfigurationNodeTypeProvider.ShaftRelativeProcessingBlockMonitoringSection);
     public static readonly ConfigurationNodeType Mpc4g2SpeedProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(45447), 
+        new(EmbeddedStrings.GetString(45447), 
             ProcessingBlocks.SpeedProcessingBlock_Name,
             ConfigurationNodeTypeProvider.SpeedProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2SpeedProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(45328), 
+        new(EmbeddedStrings.GetString(45328), 
             ConfigurationNodeTypeProvider.SpeedProcessingBlockProtectionSection);
     /// <summary>
     /// The gear ratio has a localized name but no card base type, so it is not a processing block
     /// of this card.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2GearRatio =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46794), 
+        new(EmbeddedStrings.GetString(46794), 
             ProcessingBlocks.GearRatio_Name, 
             ConfigurationNodeTypeProvider.GearRatio);
     public static readonly ConfigurationNodeType Mpc4g2PositionProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46716), 
+        new(EmbeddedStrings.GetString(46716), 
             ProcessingBlocks.PositionProcessingBlock_Name,
             ConfigurationNodeTypeProvider.PositionProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2PositionProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46681), 
+        new(EmbeddedStrings.GetString(46681), 
             ConfigurationNodeTypeProvider.PositionProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticPressureProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46646), 
+        new(EmbeddedStrings.GetString(46646), 
             ProcessingBlocks.QuasiStaticPressureProcessingBlock_Name,
             ConfigurationNodeTypeProvider.QuasiStaticPressureProcessingBlock, 
             Mpc4g2ProcessingBlock);
 
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticPressureProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47080), 
+        new(EmbeddedStrings.GetString(47080), 
             ConfigurationNodeTypeProvider.QuasiStaticPressureProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticTemperatureProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47045), 
+        new(EmbeddedStrings.GetString(47045), 
             ProcessingBlocks.QuasiStaticTemperatureProcessingBlock_Name,
             ConfigurationNodeTypeProvider.QuasiStaticTemperatureProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47010),
+        new(EmbeddedStrings.GetString(47010),
             ConfigurationNodeTypeProvider.QuasiStaticTemperatureProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2ShaftAxialPositionShaftEndProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46932), 
+        new(EmbeddedStrings.GetString(46932), 
             ProcessingBlocks.ShaftAxialPositionShaftEndProcessingBlock_Name,
             ConfigurationNodeTypeProvider.ShaftAxialPositionShaftEndProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46862), 
+        new(EmbeddedStrings.GetString(46862), 
             ConfigurationNodeTypeProvider.ShaftAxialPositionShaftEndProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2ShaftAxialPositionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46272), 
+        new(EmbeddedStrings.GetString(46272), 
             ProcessingBlocks.ShaftAxialPositionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.ShaftAxialPositionCollarProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46202), 
+        new(EmbeddedStrings.GetString(46202), 
             ConfigurationNodeTypeProvider.ShaftAxialPositionCollarProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2ShaftEccentricityProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46124), 
+        new(EmbeddedStrings.GetString(46124), 
             ProcessingBlocks.ShaftEccentricityProcessingBlock_Name,
             ConfigurationNodeTypeProvider.ShaftEccentricityProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2ShaftEccentricityProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46531), 
+        new(EmbeddedStrings.GetString(46531), 
             ConfigurationNodeTypeProvider.ShaftEccentricityProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2RotorPositionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46453), 
+        new(EmbeddedStrings.GetString(46453), 
             ProcessingBlocks.RotorPositionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.RotorPositionCollarProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2RotorPositionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(46383), 
+        new(EmbeddedStrings.GetString(46383), 
             ConfigurationNodeTypeProvider.RotorPositionCollarProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47841), 
+        new(EmbeddedStrings.GetString(47841), 
             ProcessingBlocks.DifferentialExpansionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionCollarProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47771), 
+        new(EmbeddedStrings.GetString(47771), 
             ConfigurationNodeTypeProvider.DifferentialExpansionCollarProcessingBlockProtectionSection);
     /// <summary>
     /// Unlike its neighbours, this block passes no localized name, so it uses the constructor
     /// overload without one.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47693), 
+        new(EmbeddedStrings.GetString(47693), 
             ConfigurationNodeTypeProvider.DualProximitySensorsQuasiStaticProcessingBlock,
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47623),
+        new(EmbeddedStrings.GetString(47623),
             ConfigurationNodeTypeProvider.DualProximitySensorsQuasiStaticProcessingBlockProtectionSection);
 
     /// <summary>
@@ -279,20 +279,20 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// it.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48057), 
+        new(EmbeddedStrings.GetString(48057), 
             ConfigurationNodeTypeProvider.DifferentialExpansionTaperProcessingBlock,
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47987), 
+        new(EmbeddedStrings.GetString(47987), 
             ConfigurationNodeTypeProvider.RotorExpansionTaperProcessingBlock,
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionDualTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47909), 
+        new(EmbeddedStrings.GetString(47909), 
             ProcessingBlocks.DifferentialExpansionDualTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionSingleTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47298), 
+        new(EmbeddedStrings.GetString(47298), 
             ProcessingBlocks.DifferentialExpansionSingleTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
@@ -301,7 +301,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// Mpc4g2ProcessingBlock. Checks against the taper parent therefore also match it.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualDifferentialExpansionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47220), 
+        new(EmbeddedStrings.GetString(47220), 
             ProcessingBlocks.DualDifferentialExpansionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualDifferentialExpansionCollarProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
@@ -311,7 +311,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// from the differential one.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionDualTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47150), 
+        new(EmbeddedStrings.GetString(47150), 
             ProcessingBlocks.RotorExpansionDualTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.RotorExpansionDualTaperProcessingBlock,
             Mpc4g2RotorExpansionTaperProcessingBlock);
@@ -320,7 +320,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// rotor taper parent.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualRotorExpansionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47584), 
+        new(EmbeddedStrings.GetString(47584), 
             ProcessingBlocks.DualRotorExpansionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualRotorExpansionCollarProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
@@ -331,18 +331,18 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// single taper, dual collar and expansion single taper sections that pass it as a base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47514), 
+        new(EmbeddedStrings.GetString(47514), 
             ConfigurationNodeTypeProvider.DifferentialExpansionTaperProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47436),
+        new(EmbeddedStrings.GetString(47436),
             ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlockProtectionSection,
             Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionSingleTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(47366),
+        new(EmbeddedStrings.GetString(47366),
             ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlockProtectionSection,
             Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48676),
+        new(EmbeddedStrings.GetString(48676),
             ConfigurationNodeTypeProvider.DualDifferentialExpansionCollarProcessingBlockProtectionSection,
             Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection);
 
@@ -352,7 +352,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// apart.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ExpansionSingleTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(49118), 
+        new(EmbeddedStrings.GetString(49118), 
             ProcessingBlocks.DifferentialExpansionSingleTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
@@ -362,7 +362,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// apart.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ExpansionDualTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(49040),
+        new(EmbeddedStrings.GetString(49040),
             ProcessingBlocks.DifferentialExpansionDualTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock,
             Mpc4g2DifferentialExpansionTaperProcessingBlock);
@@ -370,14 +370,14 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// Parent section for the rotor taper family. The dual taper section below passes it as a base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48970), 
+        new(EmbeddedStrings.GetString(48970), 
             ConfigurationNodeTypeProvider.RotorExpansionTaperProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48379),
+        new(EmbeddedStrings.GetString(48379),
             ConfigurationNodeTypeProvider.RotorExpansionDualTaperProcessingBlockProtectionSection,
             Mpc4g2RotorExpansionTaperProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionSingleTaperProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48301), 
+        new(EmbeddedStrings.GetString(48301), 
             ProcessingBlocks.RotorExpansionSingleTaperProcessingBlock_Name,
             ConfigurationNodeTypeProvider.RotorExpansionSingleTaperProcessingBlock,
             Mpc4g2RotorExpansionTaperProcessingBlock);
@@ -386,7 +386,7 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// this field as its only base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ExpansionSingleTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48231),
+        new(EmbeddedStrings.GetString(48231),
             ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlockProtectionSection,
             Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection);
     /// <summary>
@@ -394,14 +394,14 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// parent section through that section rather than through the rotor taper parent.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionSingleTaperProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48153),
+        new(EmbeddedStrings.GetString(48153),
             Mpc4g2ExpansionSingleTaperProcessingBlockProtectionSection);
     /// <summary>
     /// Derives from the differential taper parent section, matching how its block derives from the
     /// differential taper parent.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualRotorExpansionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48595),
+        new(EmbeddedStrings.GetString(48595),
             ConfigurationNodeTypeProvider.DualRotorExpansionCollarProcessingBlockProtectionSection,
             Mpc4g2DifferentialExpansionTaperProcessingBlockProtectionSection);
 
@@ -410,51 +410,51 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// outside the taper family.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48517), 
+        new(EmbeddedStrings.GetString(48517), 
             ProcessingBlocks.RotorExpansionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.RotorExpansionCollarProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(48447), 
+        new(EmbeddedStrings.GetString(48447), 
             ConfigurationNodeTypeProvider.RotorExpansionCollarProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2HousingExpansionProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82673), 
+        new(EmbeddedStrings.GetString(82673), 
             ProcessingBlocks.HousingExpansionProcessingBlock_Name,
             ConfigurationNodeTypeProvider.HousingExpansionProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2HousingExpansionProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82603), 
+        new(EmbeddedStrings.GetString(82603), 
             ConfigurationNodeTypeProvider.HousingExpansionProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionPendulumProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82741), 
+        new(EmbeddedStrings.GetString(82741), 
             ProcessingBlocks.DifferentialExpansionPendulumProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialExpansionPendulumProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialExpansionPendulumProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82011),
+        new(EmbeddedStrings.GetString(82011),
             ConfigurationNodeTypeProvider.DifferentialExpansionPendulumProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionPendulumProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82354), 
+        new(EmbeddedStrings.GetString(82354), 
             ProcessingBlocks.RotorExpansionPendulumProcessingBlock_Name,
             ConfigurationNodeTypeProvider.RotorExpansionPendulumProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2RotorExpansionPendulumProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82276),
+        new(EmbeddedStrings.GetString(82276),
             ConfigurationNodeTypeProvider.RotorExpansionPendulumProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2CombustionDynamicsProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(82206), 
+        new(EmbeddedStrings.GetString(82206), 
             ProcessingBlocks.CombustionDynamics_Name,
             ConfigurationNodeTypeProvider.CombustionDynamicsProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2CombustionDynamicsProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(83664), 
+        new(EmbeddedStrings.GetString(83664), 
             ConfigurationNodeTypeProvider.CombustionDynamicsProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(83714), 
+        new(EmbeddedStrings.GetString(83714), 
             ConfigurationNodeTypeProvider.CombustionDynamicsProcessingBlockMonitoringSection);
 
 
@@ -465,83 +465,83 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// Point explicitly as well as inheriting it from Mpc4g2ProcessingBlock.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualShaftRelativeProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(85908), 5, 
+        new(EmbeddedStrings.GetString(85908), 5, 
             ProcessingBlocks.DualShaftRelativeProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualShaftRelativeProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftRelativeProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(85797),
+        new(EmbeddedStrings.GetString(85797),
             ConfigurationNodeTypeProvider.DualShaftRelativeProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftRelativeProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(85154),
+        new(EmbeddedStrings.GetString(85154),
             ConfigurationNodeTypeProvider.DualShaftRelativeProcessingBlockMonitoringSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAbsoluteProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(87562), 6, 
+        new(EmbeddedStrings.GetString(87562), 6, 
             ProcessingBlocks.DualShaftAbsoluteProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualShaftAbsoluteProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(87509),
+        new(EmbeddedStrings.GetString(87509),
             ConfigurationNodeTypeProvider.DualShaftAbsoluteProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAbsoluteProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(88166),
+        new(EmbeddedStrings.GetString(88166),
             ConfigurationNodeTypeProvider.DualShaftAbsoluteProcessingBlockMonitoringSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DeltaQuasiStaticPressureProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(88088), 7, 
+        new(EmbeddedStrings.GetString(88088), 7, 
             ProcessingBlocks.DeltaQuasiStaticPressureProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DeltaQuasiStaticPressureProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(88530),
+        new(EmbeddedStrings.GetString(88530),
             ConfigurationNodeTypeProvider.DeltaQuasiStaticPressureProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DeltaQuasiStaticTemperatureProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(88452), 8, 
+        new(EmbeddedStrings.GetString(88452), 8, 
             ProcessingBlocks.DeltaQuasiStaticTemperatureProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DeltaQuasiStaticTemperatureProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(88382),
+        new(EmbeddedStrings.GetString(88382),
             ConfigurationNodeTypeProvider.DeltaQuasiStaticTemperatureProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DualMathematicalFunctionProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89840), 9, 
+        new(EmbeddedStrings.GetString(89840), 9, 
             ProcessingBlocks.DualMathematicalFunctionProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualMathematicalFunctionProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89770),
+        new(EmbeddedStrings.GetString(89770),
             ConfigurationNodeTypeProvider.DualMathematicalFunctionProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DifferentialHousingExpansionProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89692), 10, 
+        new(EmbeddedStrings.GetString(89692), 10, 
             ProcessingBlocks.DifferentialHousingExpansionProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DifferentialHousingExpansionProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89622),
+        new(EmbeddedStrings.GetString(89622),
             ConfigurationNodeTypeProvider.DifferentialHousingExpansionProcessingBlockProtectionSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAxialPositionShaftEndProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(90056), 11, 
+        new(EmbeddedStrings.GetString(90056), 11, 
             ProcessingBlocks.DualShaftAxialPositionShaftEndProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualShaftAxialPositionShaftEndProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAxialPositionShaftEndProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89986),
+        new(EmbeddedStrings.GetString(89986),
             ConfigurationNodeTypeProvider.DualShaftAxialPositionShaftEndProcessingBlockProtectionSection);
     /// <summary>
     /// Passes the same integer, 11, as the shaft end variant above.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAxialPositionCollarProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(89908), 11, 
+        new(EmbeddedStrings.GetString(89908), 11, 
             ProcessingBlocks.DualShaftAxialPositionCollarProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualShaftAxialPositionCollarProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualShaftAxialPositionCollarProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(91979),
+        new(EmbeddedStrings.GetString(91979),
             ConfigurationNodeTypeProvider.DualShaftAxialPositionCollarProcessingBlockProtectionSection);
 
     /// <summary>
@@ -549,46 +549,46 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// Point through Mpc4g2ProcessingBlock.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2AirGapProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(91936), 12, 
+        new(EmbeddedStrings.GetString(91936), 12, 
             ProcessingBlocks.AirGapProcessingBlock_Name,
             ConfigurationNodeTypeProvider.AirGapProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2AirGapProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(91386), 
+        new(EmbeddedStrings.GetString(91386), 
             ConfigurationNodeTypeProvider.AirGapProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2AirGapProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(91528),
+        new(EmbeddedStrings.GetString(91528),
             ConfigurationNodeTypeProvider.AirGapProcessingBlockMonitoringSection);
 
     /// <summary>
     /// Passes the same integer, 5, as Mpc4g2DualShaftRelativeProcessingBlock.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DualBearingAbsoluteProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(91434), 5, 
+        new(EmbeddedStrings.GetString(91434), 5, 
             ProcessingBlocks.DualBearingAbsoluteProcessingBlock_Name,
             ConfigurationNodeTypeProvider.DualBearingAbsoluteProcessingBlock, 
             Mpc4g2ProcessingBlock, ConfigurationNodeTypeProvider.Point);
     public static readonly ConfigurationNodeType Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94087),
+        new(EmbeddedStrings.GetString(94087),
             ConfigurationNodeTypeProvider.DualBearingAbsoluteProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DualBearingAbsoluteProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94009),
+        new(EmbeddedStrings.GetString(94009),
             ConfigurationNodeTypeProvider.DualBearingAbsoluteProcessingBlockMonitoringSection);
 
     public static readonly ConfigurationNodeType Mpc4g2MagneticFluxProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93427), 13, 
+        new(EmbeddedStrings.GetString(93427), 13, 
             ProcessingBlocks.Magnetic_Flux_Name,
             ConfigurationNodeTypeProvider.MagneticFluxProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2MagneticFluxProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93349), 
+        new(EmbeddedStrings.GetString(93349), 
             ConfigurationNodeTypeProvider.MagneticFluxProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2MagneticFluxProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93279), 
+        new(EmbeddedStrings.GetString(93279), 
             ConfigurationNodeTypeProvider.MagneticFluxProcessingBlockMonitoringSection);
 
     public static readonly ConfigurationNodeType Mpc4g2DynamicCustomProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93201), 14, 
+        new(EmbeddedStrings.GetString(93201), 14, 
             ProcessingBlocks.Dynamic_Custom_Name,
             ConfigurationNodeTypeProvider.DynamicCustomProcessingBlock, 
             Mpc4g2ProcessingBlock);
@@ -597,29 +597,29 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// of this field's name.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DynamicCustomProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93643), 
+        new(EmbeddedStrings.GetString(93643), 
             ConfigurationNodeTypeProvider.CustomDynamicProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2DynamicCustomProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93565), 
+        new(EmbeddedStrings.GetString(93565), 
             ConfigurationNodeTypeProvider.CustomDynamicProcessingBlockMonitoringSection);
 
     /// <summary>
     /// Passes the same integer, 14, as the dynamic custom block.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticCustomProcessingBlock =
-        new(CBOHRJYBDF.DSJGNYIMDQ(93495), 14, 
+        new(EmbeddedStrings.GetString(93495), 14, 
             ProcessingBlocks.QuasiStaticCustomProcessingBlock_Name,
             ConfigurationNodeTypeProvider.QuasiStaticCustomProcessingBlock, 
             Mpc4g2ProcessingBlock);
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94953),
+        new(EmbeddedStrings.GetString(94953),
             ConfigurationNodeTypeProvider.CustomQuasiStaticProcessingBlockProtectionSection);
     public static readonly ConfigurationNodeType Mpc4g2QuasiStaticCustomProcessingBlockMonitoringSection =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94883), 
+        new(EmbeddedStrings.GetString(94883), 
             ConfigurationNodeTypeProvider.CustomQuasiStaticProcessingBlockMonitoringSection);
 
     public static readonly ConfigurationNodeType Mpc4g2LogicalFunction =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94257), 
+        new(EmbeddedStrings.GetString(94257), 
             ConfigurationNodeTypeProvider.LogicalFunction);
 
     /// <summary>
@@ -628,55 +628,55 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// directly and are therefore not static entities.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94699),
+        new(EmbeddedStrings.GetString(94699),
             ConfigurationNodeTypeProvider.DataEntity);
     public static readonly ConfigurationNodeType Mpc4g2StaticDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94621), Mpc4g2DataEntity, 
+        new(EmbeddedStrings.GetString(94621), Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.StaticDataEntity);
     /// <summary>
     /// The scalar and device scalar entities have the same bases and differ only by identifier.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ScalarDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(94551),
+        new(EmbeddedStrings.GetString(94551),
             Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.ScalarDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2DeviceScalarDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(96259),
+        new(EmbeddedStrings.GetString(96259),
             Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.ScalarDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2VectorDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(96728), Mpc4g2StaticDataEntity, 
+        new(EmbeddedStrings.GetString(96728), Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.VectorDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2EccentricityDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(96655), Mpc4g2StaticDataEntity, 
+        new(EmbeddedStrings.GetString(96655), Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.EccentricityDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2PhasorDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(96612), 
+        new(EmbeddedStrings.GetString(96612), 
             Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.PhasorDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2FrequencyLineDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(66520), 
+        new(EmbeddedStrings.GetString(66520), 
             Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.FrequencyLineDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2CartesianPairDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(66450), Mpc4g2StaticDataEntity, 
+        new(EmbeddedStrings.GetString(66450), Mpc4g2StaticDataEntity, 
             ConfigurationNodeTypeProvider.CartesianDataEntity);
     /// <summary>
     /// Its only base is the cartesian pair entity, so it gets the static and cartesian traits
     /// through that entity.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ShaftCenterlineDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(66372), Mpc4g2CartesianPairDataEntity);
+        new(EmbeddedStrings.GetString(66372), Mpc4g2CartesianPairDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2WaveformDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(65790), 
+        new(EmbeddedStrings.GetString(65790), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.WaveformDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2SpectrumDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(65747), 
+        new(EmbeddedStrings.GetString(65747), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.SpectrumDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2OrbitDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(65687), 
+        new(EmbeddedStrings.GetString(65687), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.OrbitDataEntity);
     /// <summary>
@@ -684,44 +684,44 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// data entity base appears twice in its ancestry.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2FilteredOrbitDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(65628), 
+        new(EmbeddedStrings.GetString(65628), 
             Mpc4g2DataEntity,
             Mpc4g2OrbitDataEntity);
     /// <summary>
     /// Has the same bases as Mpc4g2SpectrumDataEntity and differs only by identifier.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2FullSpectrumDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(65562), 
+        new(EmbeddedStrings.GetString(65562), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.SpectrumDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2SMaxScalarDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67040), 
+        new(EmbeddedStrings.GetString(67040), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.ScalarDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2SMaxVectorDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67005), 
+        new(EmbeddedStrings.GetString(67005), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.VectorDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2VMaxScalarDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(66899), 
+        new(EmbeddedStrings.GetString(66899), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.ScalarDataEntity);
     public static readonly ConfigurationNodeType Mpc4g2VMaxVectorDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68391), 
+        new(EmbeddedStrings.GetString(68391), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.VectorDataEntity);
     /// <summary>
     /// Lists the shared scalar type again even though Mpc4g2ScalarDataEntity already carries it.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2MathFunctionDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67748), 
+        new(EmbeddedStrings.GetString(67748), 
             Mpc4g2ScalarDataEntity, 
             ConfigurationNodeTypeProvider.ScalarDataEntity);
     /// <summary>
     /// Uses the waveform data entity as its shared type, like Mpc4g2WaveformDataEntity.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2DirectDataEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67678), 
+        new(EmbeddedStrings.GetString(67678), 
             Mpc4g2DataEntity, 
             ConfigurationNodeTypeProvider.WaveformDataEntity);
     
@@ -730,16 +730,16 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// limit.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2FixedLimitAlarm =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68088), 
+        new(EmbeddedStrings.GetString(68088), 
             ConfigurationNodeTypeProvider.Alarm);
     public static readonly ConfigurationNodeType Mpc4g2AmplitudeFixedLimitAlarm =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68042), 
+        new(EmbeddedStrings.GetString(68042), 
             Mpc4g2FixedLimitAlarm);
     public static readonly ConfigurationNodeType Mpc4g2PhaseFixedLimitAlarm =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67980), 
+        new(EmbeddedStrings.GetString(67980), 
             Mpc4g2FixedLimitAlarm);
     public static readonly ConfigurationNodeType Mpc4g2FrequencyFixedLimitAlarm =
-        new(CBOHRJYBDF.DSJGNYIMDQ(67926), 
+        new(EmbeddedStrings.GetString(67926), 
             Mpc4g2FixedLimitAlarm);
     
     /// <summary>
@@ -747,65 +747,65 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// this limit.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2AdaptiveMonitoringLimit =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69332), 
+        new(EmbeddedStrings.GetString(69332), 
             Mpc4g2FixedLimitAlarm);
     /// <summary>
     /// The only node type here built with no base type at all.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2AdaptiveMonitoringTripMultiplierMatrix =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69278));
+        new(EmbeddedStrings.GetString(69278));
     
     /// <summary>
     /// The standard, SIL and fault relays all derive from this base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2Relay =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69224), ConfigurationNodeTypeProvider.Relay);
+        new(EmbeddedStrings.GetString(69224), ConfigurationNodeTypeProvider.Relay);
     public static readonly ConfigurationNodeType Mpc4g2StandardRelay =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69129), Mpc4g2Relay);
+        new(EmbeddedStrings.GetString(69129), Mpc4g2Relay);
     public static readonly ConfigurationNodeType Mpc4g2SilRelay =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69590), Mpc4g2Relay);
+        new(EmbeddedStrings.GetString(69590), Mpc4g2Relay);
     public static readonly ConfigurationNodeType Mpc4g2FaultRelay =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69539), Mpc4g2Relay);
+        new(EmbeddedStrings.GetString(69539), Mpc4g2Relay);
     
     public static readonly ConfigurationNodeType Mpc4g2AnalogOutput =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69482), ConfigurationNodeTypeProvider.AnalogOutput);
+        new(EmbeddedStrings.GetString(69482), ConfigurationNodeTypeProvider.AnalogOutput);
     
     /// <summary>
     /// Flags form a tree. Alarm and bad data quality flags sit under the measurement input flag.
     /// All the others derive directly from the card's boolean entity base.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2BooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69425), ConfigurationNodeTypeProvider.BooleanEntity);
+        new(EmbeddedStrings.GetString(69425), ConfigurationNodeTypeProvider.BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2MeasurementInputBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69378), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(69378), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2AlarmBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68819), Mpc4g2MeasurementInputBooleanEntity);
+        new(EmbeddedStrings.GetString(68819), Mpc4g2MeasurementInputBooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2BadDataQualityFlagBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68762), Mpc4g2MeasurementInputBooleanEntity);
+        new(EmbeddedStrings.GetString(68762), Mpc4g2MeasurementInputBooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2DsiBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68705), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(68705), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2LogicalFunctionBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68670), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(68670), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2OperatingModeBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68635), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(68635), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2NotRunningBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69104), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(69104), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2SensorNokCheckBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69069), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(69069), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2DualSensorNokCheckBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(69034), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(69034), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2CardLockedBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(68933), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(68933), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2InputChannelBypassBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(71296), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(71296), Mpc4g2BooleanEntity);
     public static readonly ConfigurationNodeType Mpc4g2CommonBooleanEntity =
-        new(CBOHRJYBDF.DSJGNYIMDQ(73306), Mpc4g2BooleanEntity);
+        new(EmbeddedStrings.GetString(73306), Mpc4g2BooleanEntity);
     
     /// <summary>
     /// Only scalar component type of this card, derived from the shared scalar component.
     /// </summary>
     public static readonly ConfigurationNodeType Mpc4g2ScalarComponent = new(
-        CBOHRJYBDF.DSJGNYIMDQ(74009), 
+        EmbeddedStrings.GetString(74009), 
         ConfigurationNodeTypeProvider.ScalarComponent);
 
     /// <summary>
@@ -813,17 +813,17 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     /// malformed Guid string fails type initialization for the whole class.
     /// </summary>
     public static readonly ContextualPointName AbsoluteShaftRelativeContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(75495)));
+        new(new Guid(EmbeddedStrings.GetString(75495)));
     public static readonly ContextualPointName AbsoluteShaftAbsoluteContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(75454)));
+        new(new Guid(EmbeddedStrings.GetString(75454)));
     public static readonly ContextualPointName XProcessingBlockContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(75401)));
+        new(new Guid(EmbeddedStrings.GetString(75401)));
     public static readonly ContextualPointName YProcessingBlockContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(76552)));
+        new(new Guid(EmbeddedStrings.GetString(76552)));
     public static readonly ContextualPointName AProcessingBlockContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(75976)));
+        new(new Guid(EmbeddedStrings.GetString(75976)));
     public static readonly ContextualPointName BProcessingBlockContextualPointName =
-        new(new Guid(CBOHRJYBDF.DSJGNYIMDQ(75912)));
+        new(new Guid(EmbeddedStrings.GetString(75912)));
 
     /// <summary>
     /// Runs after all field initializers above. A single ResourceManager is created for this type.
@@ -835,11 +835,11 @@ public static class Mpc4g2ConfigurationNodeTypeProvider
     {
         ResourceManager resourceManager = new(typeof(Mpc4g2ConfigurationNodeTypeProvider));
         LantariaResourceHelper.RegisterResourceProvider(
-            CBOHRJYBDF.DSJGNYIMDQ(75877), resourceManager);
+            EmbeddedStrings.GetString(75877), resourceManager);
         LantariaResourceHelper.RegisterResourceProvider(
-            CBOHRJYBDF.DSJGNYIMDQ(75869), resourceManager);
+            EmbeddedStrings.GetString(75869), resourceManager);
         LantariaResourceHelper.RegisterResourceProvider(
-            CBOHRJYBDF.DSJGNYIMDQ(75778), resourceManager);
+            EmbeddedStrings.GetString(75778), resourceManager);
     }
 
     /// <summary>

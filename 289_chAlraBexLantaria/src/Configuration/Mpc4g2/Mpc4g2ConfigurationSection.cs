@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// Declares no properties of its own and relies on ConfigurationNode for everything that is
 		/// persisted.
 		/// </summary>
-		public static readonly PersistedElementDefinition<Mpc4g2ConfigurationSection> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ConfigurationSection>(CBOHRJYBDF.DSJGNYIMDQ(53312), Array.Empty<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ConfigurationSection>>(), ConfigurationNode.PersistanceDefinition, null);
+		public static readonly PersistedElementDefinition<Mpc4g2ConfigurationSection> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ConfigurationSection>(EmbeddedStrings.GetString(53312), Array.Empty<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ConfigurationSection>>(), ConfigurationNode.PersistanceDefinition, null);
 
 		/// <summary>
 		/// Gets a collection of all static entities.
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			{
 				// Read-only. It is resolved from the parent, which is why it is marked as
 				// depending on Parent.
-				return GetValue<Mpc4g2ProcessingBlock>(CBOHRJYBDF.DSJGNYIMDQ(53339));
+				return GetValue<Mpc4g2ProcessingBlock>(EmbeddedStrings.GetString(53339));
 			}
 		}
 

@@ -15,35 +15,35 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 {
 	// The four component members are all mandatory. The id-only constructor builds an entity
 	// without components, so loading relies on these setters to fill them in afterwards.
-	public static readonly ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity> PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity>(global::CBOHRJYBDF.DSJGNYIMDQ(29185), new IPropertyDefinition<Mpc4g2PhasorDomainDataEntity>[4]
+	public static readonly ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity> PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity>(EmbeddedStrings.GetString(29185), new IPropertyDefinition<Mpc4g2PhasorDomainDataEntity>[4]
 	{
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(global::CBOHRJYBDF.DSJGNYIMDQ(29648), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.PhaseFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2PhaseFixedLimitsAlarm phaseFixedLimitsAlarm)
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(29648), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.PhaseFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2PhaseFixedLimitsAlarm phaseFixedLimitsAlarm)
 		{
 			fixedLimitsAlarm.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm;
 		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>(global::CBOHRJYBDF.DSJGNYIMDQ(30616), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.FrequencyFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2FrequencyFixedLimitsAlarm frequencyFixedLimitsAlarm)
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>(EmbeddedStrings.GetString(30616), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.FrequencyFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2FrequencyFixedLimitsAlarm frequencyFixedLimitsAlarm)
 		{
 			fixedLimitsAlarm.FrequencyFixedLimitsAlarm = frequencyFixedLimitsAlarm;
 		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(global::CBOHRJYBDF.DSJGNYIMDQ(30067), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.FrequencyScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(30067), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.FrequencyScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
 		{
 			entity.FrequencyScalarComponent = scalarComponent;
 		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(global::CBOHRJYBDF.DSJGNYIMDQ(31472), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.PhaseScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(31472), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.PhaseScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
 		{
 			entity.PhaseScalarComponent = scalarComponent;
 		}, isMandatory: true)
-	}, (System.Func<Guid, Mpc4g2PhasorDomainDataEntity>)((Guid id) => new Mpc4g2PhasorDomainDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDomainDataEntity.PersistanceDefinition).DoNotCopyProperties(global::CBOHRJYBDF.DSJGNYIMDQ(31816), global::CBOHRJYBDF.DSJGNYIMDQ(32839), global::CBOHRJYBDF.DSJGNYIMDQ(33959));
+	}, (System.Func<Guid, Mpc4g2PhasorDomainDataEntity>)((Guid id) => new Mpc4g2PhasorDomainDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDomainDataEntity.PersistanceDefinition).DoNotCopyProperties(EmbeddedStrings.GetString(31816), EmbeddedStrings.GetString(32839), EmbeddedStrings.GetString(33959));
 
 	public Mpc4g2PhaseFixedLimitsAlarm PhaseFixedLimitsAlarm
 	{
 		get
 		{
-			return GetValue<Mpc4g2PhaseFixedLimitsAlarm>(global::CBOHRJYBDF.DSJGNYIMDQ(26689));
+			return GetValue<Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(26689));
 		}
 		set
 		{
-			SetValue(value, global::CBOHRJYBDF.DSJGNYIMDQ(26657));
+			SetValue(value, EmbeddedStrings.GetString(26657));
 		}
 	}
 
@@ -51,11 +51,11 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 	{
 		get
 		{
-			return GetValue<Mpc4g2FrequencyFixedLimitsAlarm>(global::CBOHRJYBDF.DSJGNYIMDQ(27066));
+			return GetValue<Mpc4g2FrequencyFixedLimitsAlarm>(EmbeddedStrings.GetString(27066));
 		}
 		set
 		{
-			SetValue(value, global::CBOHRJYBDF.DSJGNYIMDQ(29342));
+			SetValue(value, EmbeddedStrings.GetString(29342));
 		}
 	}
 
@@ -63,11 +63,11 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 	{
 		get
 		{
-			return GetValue<Mpc4g2ScalarComponent>(global::CBOHRJYBDF.DSJGNYIMDQ(29312));
+			return GetValue<Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(29312));
 		}
 		private set
 		{
-			SetValue(value, global::CBOHRJYBDF.DSJGNYIMDQ(29284));
+			SetValue(value, EmbeddedStrings.GetString(29284));
 		}
 	}
 
@@ -75,11 +75,11 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 	{
 		get
 		{
-			return GetValue<Mpc4g2ScalarComponent>(global::CBOHRJYBDF.DSJGNYIMDQ(29265));
+			return GetValue<Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(29265));
 		}
 		private set
 		{
-			SetValue(value, global::CBOHRJYBDF.DSJGNYIMDQ(29227));
+			SetValue(value, EmbeddedStrings.GetString(29227));
 		}
 	}
 

@@ -68,6 +68,6 @@ public abstract class Mpc4g2PositionProcessingBlockProtectionSection : Mpc4g2Qua
     {
         // This definition chains to the base protection-section definition and adds no properties
         // of its own.
-        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PositionProcessingBlockProtectionSection>(global::CBOHRJYBDF.DSJGNYIMDQ(51023), new IPropertyDefinition<Mpc4g2PositionProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
+        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PositionProcessingBlockProtectionSection>(EmbeddedStrings.GetString(51023), new IPropertyDefinition<Mpc4g2PositionProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
     }
 }

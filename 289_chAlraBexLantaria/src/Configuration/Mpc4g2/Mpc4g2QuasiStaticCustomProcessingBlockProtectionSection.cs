@@ -73,6 +73,6 @@ public abstract class Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection : 
 
     static Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection()
     {
-        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection>(global::CBOHRJYBDF.DSJGNYIMDQ(50244), new IPropertyDefinition<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
+        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection>(EmbeddedStrings.GetString(50244), new IPropertyDefinition<Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
     }
 }

@@ -23,15 +23,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// stored as well. Both entries are optional, so a stored relay without an input or
 		/// inversion flag still loads.
 		/// </summary>
-		public static readonly PersistedElementDefinition<Mpc4g2RelayInputOwner> PersistanceDefinition = new(CBOHRJYBDF.DSJGNYIMDQ(56915),new IPropertyDefinition<Mpc4g2RelayInputOwner>[2]
+		public static readonly PersistedElementDefinition<Mpc4g2RelayInputOwner> PersistanceDefinition = new(EmbeddedStrings.GetString(56915),new IPropertyDefinition<Mpc4g2RelayInputOwner>[2]
 			{
-				new ObjectDefinition<Mpc4g2RelayInputOwner, Mpc4g2BooleanEntity>(CBOHRJYBDF.DSJGNYIMDQ(56846), (Mpc4g2RelayInputOwner relay) => relay.Input, delegate(Mpc4g2RelayInputOwner relay, Mpc4g2BooleanEntity input)
+				new ObjectDefinition<Mpc4g2RelayInputOwner, Mpc4g2BooleanEntity>(EmbeddedStrings.GetString(56846), (Mpc4g2RelayInputOwner relay) => relay.Input, delegate(Mpc4g2RelayInputOwner relay, Mpc4g2BooleanEntity input)
 				{
 					// The setter goes through the Input property, so a loaded value passes through
 					// SetValue like a user edit.
 					relay.Input = input;
 				}, isMandatory: false),
-				new ObjectDefinition<Mpc4g2RelayInputOwner, bool>(CBOHRJYBDF.DSJGNYIMDQ(56645), (Mpc4g2RelayInputOwner relay) => relay.IsInputInverted, delegate(Mpc4g2RelayInputOwner relay, bool isInputInverted)
+				new ObjectDefinition<Mpc4g2RelayInputOwner, bool>(EmbeddedStrings.GetString(56645), (Mpc4g2RelayInputOwner relay) => relay.IsInputInverted, delegate(Mpc4g2RelayInputOwner relay, bool isInputInverted)
 				{
 					relay.IsInputInverted = isInputInverted;
 				}, isMandatory: false)
@@ -57,11 +57,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			{
 				// The getter and setter pass different arguments to DSJGNYIMDQ, so a change to one
 				// key must be checked against the other.
-				return GetValue<Mpc4g2BooleanEntity>(CBOHRJYBDF.DSJGNYIMDQ(55089));
+				return GetValue<Mpc4g2BooleanEntity>(EmbeddedStrings.GetString(55089));
 			}
 			set
 			{
-				SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(55048));
+				SetValue(value, EmbeddedStrings.GetString(55048));
 			}
 		}
 
@@ -75,11 +75,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			{
 				// As with Input, the get and set keys differ and must be kept in step on any
 				// change.
-				return GetValue<bool>(CBOHRJYBDF.DSJGNYIMDQ(55046));
+				return GetValue<bool>(EmbeddedStrings.GetString(55046));
 			}
 			set
 			{
-				SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(54518));
+				SetValue(value, EmbeddedStrings.GetString(54518));
 			}
 		}
 

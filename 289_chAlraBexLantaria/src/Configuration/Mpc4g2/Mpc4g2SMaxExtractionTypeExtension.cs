@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 case Mpc4g2SMaxExtractionType.TruePeak:
                     return Lantaria.Vm600.Properties.Resources.Mpc4g2SMaxExtractionType_TruePeak;
                 default:
-                    throw new ArgumentOutOfRangeException(global::CBOHRJYBDF.DSJGNYIMDQ(28564));
+                    throw new ArgumentOutOfRangeException(EmbeddedStrings.GetString(28564));
             }
         }
     }

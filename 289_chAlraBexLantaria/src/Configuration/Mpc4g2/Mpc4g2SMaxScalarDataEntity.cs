@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         #region Static fields
 
         public static readonly PersistedElementDefinition<Mpc4g2SMaxScalarDataEntity> PersistanceDefinition =
-            new PersistedElementDefinition<Mpc4g2SMaxScalarDataEntity>(global::CBOHRJYBDF.DSJGNYIMDQ(28525), new IPropertyDefinition<Mpc4g2SMaxScalarDataEntity>[]
+            new PersistedElementDefinition<Mpc4g2SMaxScalarDataEntity>(EmbeddedStrings.GetString(28525), new IPropertyDefinition<Mpc4g2SMaxScalarDataEntity>[]
                 {
                 }, 
                 id => new Mpc4g2SMaxScalarDataEntity(id), Mpc4g2SMaxStaticDataEntity.PersistanceDefinition);

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         #region PersistanceDefinition
 
         public static readonly PersistedElementDefinition<Mpc4g2SMaxStaticDataEntity> PersistanceDefinition =
-            new PersistedElementDefinition<Mpc4g2SMaxStaticDataEntity>(global::CBOHRJYBDF.DSJGNYIMDQ(28491), new IPropertyDefinition<Mpc4g2SMaxStaticDataEntity>[]
+            new PersistedElementDefinition<Mpc4g2SMaxStaticDataEntity>(EmbeddedStrings.GetString(28491), new IPropertyDefinition<Mpc4g2SMaxStaticDataEntity>[]
                 {
                 }, Mpc4g2PhysicalQuantityMaxStaticDataEntity.PersistanceDefinition);
 

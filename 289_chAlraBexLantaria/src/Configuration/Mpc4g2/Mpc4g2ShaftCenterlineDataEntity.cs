@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         #region PersistanceDefinition
 
         public static readonly PersistedElementDefinition<Mpc4g2ShaftCenterlineDataEntity> PersistanceDefinition =
-            new PersistedElementDefinition<Mpc4g2ShaftCenterlineDataEntity>(global::CBOHRJYBDF.DSJGNYIMDQ(29602), new IPropertyDefinition<Mpc4g2ShaftCenterlineDataEntity>[]
+            new PersistedElementDefinition<Mpc4g2ShaftCenterlineDataEntity>(EmbeddedStrings.GetString(29602), new IPropertyDefinition<Mpc4g2ShaftCenterlineDataEntity>[]
                 {
-                    new ObjectDefinition<Mpc4g2ShaftCenterlineDataEntity, PhysicalValue>(global::CBOHRJYBDF.DSJGNYIMDQ(29534), n => n.BearingClearance, (n, v) => n.BearingClearance = v, true)
+                    new ObjectDefinition<Mpc4g2ShaftCenterlineDataEntity, PhysicalValue>(EmbeddedStrings.GetString(29534), n => n.BearingClearance, (n, v) => n.BearingClearance = v, true)
                 }, 
                 id => new Mpc4g2ShaftCenterlineDataEntity(id), Mpc4g2CartesianPairDataEntity.PersistanceDefinition);
 
@@ -99,8 +99,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Common.Measurements), "BearingClearance")]
         public PhysicalValue BearingClearance
         {
-            get { return GetValue<PhysicalValue>(global::CBOHRJYBDF.DSJGNYIMDQ(28409)); }
-            set { SetValue(value, global::CBOHRJYBDF.DSJGNYIMDQ(29242)); }
+            get { return GetValue<PhysicalValue>(EmbeddedStrings.GetString(28409)); }
+            set { SetValue(value, EmbeddedStrings.GetString(29242)); }
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2TemperatureDifferenceDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2TemperatureDifferenceDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(294),
+                EmbeddedStrings.GetString(294),
                 new IPropertyDefinition<Mpc4g2TemperatureDifferenceDataEntity>[]
                 {
                 },

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2VMaxScalarDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VMaxScalarDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(30658),
+                EmbeddedStrings.GetString(30658),
                 new IPropertyDefinition<Mpc4g2VMaxScalarDataEntity>[]
                 {
                     // No specific properties defined for Mpc4g2VMaxScalarDataEntity

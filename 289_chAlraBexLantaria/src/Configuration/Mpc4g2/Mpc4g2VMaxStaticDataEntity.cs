@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public static readonly PersistedElementDefinition<Mpc4g2VMaxStaticDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VMaxStaticDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(30594),
+                EmbeddedStrings.GetString(30594),
                 new IPropertyDefinition<Mpc4g2VMaxStaticDataEntity>[]
                 {
                     // no specific properties at this time

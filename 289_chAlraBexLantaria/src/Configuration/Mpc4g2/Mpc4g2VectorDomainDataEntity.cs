@@ -24,17 +24,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2VectorDomainDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VectorDomainDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(29013),
+                EmbeddedStrings.GetString(29013),
                 new IPropertyDefinition<Mpc4g2VectorDomainDataEntity>[]
                 {
                     new ObjectDefinition<Mpc4g2VectorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(
-                        CBOHRJYBDF.DSJGNYIMDQ(5485),
+                        EmbeddedStrings.GetString(5485),
                         dataEntity => dataEntity.PhaseFixedLimitsAlarm,
                         (dataEntity, phaseFixedLimitsAlarm) => dataEntity.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm,
                         true),
 
                     new ObjectDefinition<Mpc4g2VectorDomainDataEntity, Mpc4g2ScalarComponent>(
-                        CBOHRJYBDF.DSJGNYIMDQ(5467),
+                        EmbeddedStrings.GetString(5467),
                         entity => entity.PhaseScalarComponent,
                         (entity, scalarComponent) => entity.PhaseScalarComponent = scalarComponent,
                         true)
@@ -48,16 +48,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public Mpc4g2ScalarComponent PhaseScalarComponent 
         {
-            get => GetValue<Mpc4g2ScalarComponent>(CBOHRJYBDF.DSJGNYIMDQ(29125));
+            get => GetValue<Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(29125));
             // The setter is private, so the phase component is set only at construction or when a
             // saved file is loaded.
-            private set => SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(29106));
+            private set => SetValue(value, EmbeddedStrings.GetString(29106));
         }
 
         public Mpc4g2PhaseFixedLimitsAlarm PhaseFixedLimitsAlarm
         {
-            get => GetValue<Mpc4g2PhaseFixedLimitsAlarm>(CBOHRJYBDF.DSJGNYIMDQ(29087));
-            set => SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(29061));
+            get => GetValue<Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(29087));
+            set => SetValue(value, EmbeddedStrings.GetString(29061));
         }
 
         public override DataType DataType => global::ch.AlraBex.Lantaria.Common.Configuration.DataType.Vector;

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
         /// </summary>
         public static readonly PersistedElementDefinition<Vm600Rack1U> PersistanceDefinition =
             new PersistedElementDefinition<Vm600Rack1U>
-                (CBOHRJYBDF.DSJGNYIMDQ(125857), Array.Empty<IPropertyDefinition<Vm600Rack1U>>(), id => new Vm600Rack1U(id),
+                (EmbeddedStrings.GetString(125857), Array.Empty<IPropertyDefinition<Vm600Rack1U>>(), id => new Vm600Rack1U(id),
                  Vm600Rack.PersistanceDefinition);
 
         public static HardwareDeviceDescriptor Descriptor;
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
         {
             Descriptor = new HardwareDeviceDescriptor(ConfigurationNodeTypeProvider.Rack1U,
                                   Base.Vm600_1u_Name,
-                                  new Uri(CBOHRJYBDF.DSJGNYIMDQ(125820)),
+                                  new Uri(EmbeddedStrings.GetString(125820)),
                                   LantariaVm600SystemTypeIdentifierProvider.SlimIdentifier);
         }
     }

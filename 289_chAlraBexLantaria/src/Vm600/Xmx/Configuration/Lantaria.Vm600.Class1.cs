@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         private readonly ObservableCollectionsAggregation<IDataEntity> _dataEntitiesAggregation = new ObservableCollectionsAggregation<IDataEntity>();
 
         public static readonly PersistedElementDefinition<XmxDeviceProcessingBlock> PersistanceDefinition =
-            new PersistedElementDefinition<XmxDeviceProcessingBlock>(CBOHRJYBDF.DSJGNYIMDQ(91339), new IPropertyDefinition<XmxDeviceProcessingBlock>[0], XmxSingleProcessingBlock.PersistanceDefinition, null);
+            new PersistedElementDefinition<XmxDeviceProcessingBlock>(EmbeddedStrings.GetString(91339), new IPropertyDefinition<XmxDeviceProcessingBlock>[0], XmxSingleProcessingBlock.PersistanceDefinition, null);
 
         #endregion
 
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                 // again on each access.
                 if (string.IsNullOrEmpty(_name))
                 {
-                    _name = GetSystemNodeResourceString(ResourceId, CBOHRJYBDF.DSJGNYIMDQ(91389));
+                    _name = GetSystemNodeResourceString(ResourceId, EmbeddedStrings.GetString(91389));
                 }
 
                 return _name;
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         public override string Description
         {
             // Not cached, unlike Name: the resource is read on every access.
-            get { return GetSystemNodeResourceString(ResourceId, CBOHRJYBDF.DSJGNYIMDQ(91351)); }
+            get { return GetSystemNodeResourceString(ResourceId, EmbeddedStrings.GetString(91351)); }
             set { /*nothing to do*/}
         }
 
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         [DependsOnProperty("Parent")]
         public override XmxDevice Device
         {
-            get { return GetValue<XmxDevice>(CBOHRJYBDF.DSJGNYIMDQ(91340)); }
+            get { return GetValue<XmxDevice>(EmbeddedStrings.GetString(91340)); }
         }
 
         public override IElementDefinition ElementDefinition
@@ -332,7 +332,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     public abstract class XmxDynamicProcessingBlock : XmxSingleProcessingBlock
     {
         public static readonly PersistedElementDefinition<XmxDynamicProcessingBlock> PersistanceDefinition =
-            new PersistedElementDefinition<XmxDynamicProcessingBlock>(CBOHRJYBDF.DSJGNYIMDQ(91186), new IPropertyDefinition<XmxDynamicProcessingBlock>[0], XmxSingleProcessingBlock.PersistanceDefinition, null);
+            new PersistedElementDefinition<XmxDynamicProcessingBlock>(EmbeddedStrings.GetString(91186), new IPropertyDefinition<XmxDynamicProcessingBlock>[0], XmxSingleProcessingBlock.PersistanceDefinition, null);
 
         protected XmxDynamicProcessingBlock()
         {
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     public abstract class XmxDualProcessingBlock : XmxProcessingBlock, IXmxMultiChannelProcessingBlock
     {
         public static readonly PersistedElementDefinition<XmxDualProcessingBlock> PersistanceDefinition =
-            new PersistedElementDefinition<XmxDualProcessingBlock>(CBOHRJYBDF.DSJGNYIMDQ(91239), new IPropertyDefinition<XmxDualProcessingBlock>[0], XmxProcessingBlock.PersistanceDefinition, null);
+            new PersistedElementDefinition<XmxDualProcessingBlock>(EmbeddedStrings.GetString(91239), new IPropertyDefinition<XmxDualProcessingBlock>[0], XmxProcessingBlock.PersistanceDefinition, null);
 
         protected XmxDualProcessingBlock()
         {
@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
             // Only this property change alters the composed single points, so only it raises
             // SinglePointsChanged, after the base handling has run.
-            if (propertyName == CBOHRJYBDF.DSJGNYIMDQ(91283))
+            if (propertyName == EmbeddedStrings.GetString(91283))
             {
                 SinglePointsChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             if (Channel != null && qc != null)
             {
                 var dualName = ((XmxQuadProcessingBlock)qc.ProcessingBlock).GetDualChannelDefaultName(this);
-                return qc.Name + CBOHRJYBDF.DSJGNYIMDQ(91280) + dualName;
+                return qc.Name + EmbeddedStrings.GetString(91280) + dualName;
             }
 
             return Channel?.Slot?.Name;

@@ -28,7 +28,7 @@ return _instance;
 }
 }
 
-public override string ServiceType => CBOHRJYBDF.DSJGNYIMDQ(65033);
+public override string ServiceType => EmbeddedStrings.GetString(65033);
 
 private XmcDeviceMainBonjourNetworkServiceFactory()
 : base()
@@ -43,9 +43,9 @@ public override bool TryCreate(
     uint interfaceIndex,
     out BonjourService networkService)
 {
-    if (Regex.IsMatch(serviceName, CBOHRJYBDF.DSJGNYIMDQ(65528)))
+    if (Regex.IsMatch(serviceName, EmbeddedStrings.GetString(65528)))
     {
-        Match match = Regex.Match(serviceName, CBOHRJYBDF.DSJGNYIMDQ(65508));
+        Match match = Regex.Match(serviceName, EmbeddedStrings.GetString(65508));
         if (match.Success)
         {
             // Drops the match's first and last character, so "[1234]" gives "1234"; a match under

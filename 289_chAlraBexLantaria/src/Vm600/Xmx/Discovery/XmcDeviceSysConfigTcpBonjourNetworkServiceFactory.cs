@@ -28,7 +28,7 @@ return _instance;
 }
 }
 
-public override string ServiceType => CBOHRJYBDF.DSJGNYIMDQ(65349);
+public override string ServiceType => EmbeddedStrings.GetString(65349);
 
 private XmcDeviceSysConfigTcpBonjourNetworkServiceFactory()
 : base()
@@ -44,9 +44,9 @@ public override bool TryCreate(
     out BonjourService networkService)
 {
     // Names failing this first test are rejected without being searched for a serial.
-    if (Regex.IsMatch(serviceName, CBOHRJYBDF.DSJGNYIMDQ(65329)))
+    if (Regex.IsMatch(serviceName, EmbeddedStrings.GetString(65329)))
     {
-        Match match = Regex.Match(serviceName, CBOHRJYBDF.DSJGNYIMDQ(65309));
+        Match match = Regex.Match(serviceName, EmbeddedStrings.GetString(65309));
         if (match.Success)
         {
             // Drops the match's first and last character, "[1234]" giving "1234".

@@ -28,7 +28,7 @@ return _instance;
 }
 }
 
-public override string ServiceType => CBOHRJYBDF.DSJGNYIMDQ(62324);
+public override string ServiceType => EmbeddedStrings.GetString(62324);
 
 private XmcDeviceSysConfigUdpBonjourNetworkServiceFactory()
 : base()
@@ -43,9 +43,9 @@ public override bool TryCreate(
     uint interfaceIndex,
     out BonjourService networkService)
 {
-    if (Regex.IsMatch(serviceName, CBOHRJYBDF.DSJGNYIMDQ(62304)))
+    if (Regex.IsMatch(serviceName, EmbeddedStrings.GetString(62304)))
     {
-        Match match = Regex.Match(serviceName, CBOHRJYBDF.DSJGNYIMDQ(62214));
+        Match match = Regex.Match(serviceName, EmbeddedStrings.GetString(62214));
         if (match.Success)
         {
             // Drops the match's first and last character, "[1234]" giving "1234"; under two

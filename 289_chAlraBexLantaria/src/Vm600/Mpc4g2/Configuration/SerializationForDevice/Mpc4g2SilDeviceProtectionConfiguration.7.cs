@@ -24,19 +24,19 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 {
     private static void WriteForDevice(Mpc4g2SilDualRotorExpansionCollarProcessingBlock dualRotorExpansionCollarProcessingBlock, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(199196));
+        writer.WriteStartElement(EmbeddedStrings.GetString(199196));
         // XmlWriter accepts attributes only before any child content, so all attributes of this
         // element go ahead of the comment and the child element.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199183), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualRotorExpansionCollarProcessingBlock));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199679), dualRotorExpansionCollarProcessingBlock.ProcessingBlockX.InputChannel.InputId.GetDeviceValue());
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199658), dualRotorExpansionCollarProcessingBlock.ProcessingBlockY.InputChannel.InputId.GetDeviceValue());
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199183), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualRotorExpansionCollarProcessingBlock));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199679), dualRotorExpansionCollarProcessingBlock.ProcessingBlockX.InputChannel.InputId.GetDeviceValue());
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199658), dualRotorExpansionCollarProcessingBlock.ProcessingBlockY.InputChannel.InputId.GetDeviceValue());
 
         var totalGap1 = dualRotorExpansionCollarProcessingBlock.Protection.DcDomainParameters1.GetGapInEngineeringUnit().ConvertToReference();
         var totalGap2 = dualRotorExpansionCollarProcessingBlock.Protection.DcDomainParameters2.GetGapInEngineeringUnit().ConvertToReference();
 
         // The gaps are written as an XML comment for readers of the file only. The collar element
         // below writes them again as attributes, computed once more from the same parameters.
-        WriteValuesInComment(new[] { GetValueText(CBOHRJYBDF.DSJGNYIMDQ(199638), totalGap1), GetValueText(CBOHRJYBDF.DSJGNYIMDQ(199621), totalGap2) }, writer, CBOHRJYBDF.DSJGNYIMDQ(199605));
+        WriteValuesInComment(new[] { GetValueText(EmbeddedStrings.GetString(199638), totalGap1), GetValueText(EmbeddedStrings.GetString(199621), totalGap2) }, writer, EmbeddedStrings.GetString(199605));
 
         // The collar measurement becomes a child of the element opened above, which is closed
         // afterwards.
@@ -51,15 +51,15 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     /// </summary>
     private static void WriteCollarMeasurementToDevice(Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock processingBlock, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(199600));
+        writer.WriteStartElement(EmbeddedStrings.GetString(199600));
 
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199586), processingBlock.Protection.DataEntity.Name);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199582), processingBlock.Protection.DataEntity.MeasurementOutputNumber);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199586), processingBlock.Protection.DataEntity.Name);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199582), processingBlock.Protection.DataEntity.MeasurementOutputNumber);
 
         // The gaps are written in the reference unit, the same conversion used for the comment.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199558), processingBlock.Protection.DcDomainParameters1.GetGapInEngineeringUnit().ConvertToReference().Value);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199541), processingBlock.Protection.DcDomainParameters2.GetGapInEngineeringUnit().ConvertToReference().Value);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199525), processingBlock.Protection.RangeInverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199558), processingBlock.Protection.DcDomainParameters1.GetGapInEngineeringUnit().ConvertToReference().Value);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199541), processingBlock.Protection.DcDomainParameters2.GetGapInEngineeringUnit().ConvertToReference().Value);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199525), processingBlock.Protection.RangeInverted);
 
         // The last argument is passed as false here, as at every WriteOutput call in this file.
         WriteOutput(processingBlock.Protection.DataEntity.AmplitudeScalarComponent, processingBlock.Protection.DataEntity.AmplitudeFixedLimitsAlarm, writer, false);
@@ -73,7 +73,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     /// </summary>
     private static void WriteForDevice(Mpc4g2SilDualShaftAxialPositionShaftEndProcessingBlock dualShaftAxialPositionShaftEndProcessingBlock, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(199515));
+        writer.WriteStartElement(EmbeddedStrings.GetString(199515));
         WriteForDevice(dualShaftAxialPositionShaftEndProcessingBlock.Protection, writer);
 
         writer.WriteEndElement();
@@ -81,7 +81,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 
     private static void WriteForDevice(Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock dualShaftAxialPositionCollarProcessingBlock, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(199482));
+        writer.WriteStartElement(EmbeddedStrings.GetString(199482));
 
         WriteForDevice(dualShaftAxialPositionCollarProcessingBlock.Protection, writer);
 
@@ -94,29 +94,29 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     /// </summary>
     private static void WriteForDevice(Mpc4g2DualShaftAxialPositionProcessingBlockProtectionSectionBase protectionSection, XmlWriter writer)
     {
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199455), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(protectionSection.ProcessingBlock));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199439), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(protectionSection.XProcessingBlock.InputChannel));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198911), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(protectionSection.YProcessingBlock.InputChannel));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199455), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(protectionSection.ProcessingBlock));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199439), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(protectionSection.XProcessingBlock.InputChannel));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198911), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(protectionSection.YProcessingBlock.InputChannel));
 
         var combination = protectionSection.DataEntity;
         var totalGapDc1 = protectionSection.XDcDomainParameters.GetGapInEngineeringUnit().ConvertToReference();
         var totalGapDc2 = protectionSection.YDcDomainParameters.GetGapInEngineeringUnit().ConvertToReference();
 
         // The comment comes after the channel attributes because attributes cannot follow content.
-        WriteValuesInComment(new[] { GetValueText(CBOHRJYBDF.DSJGNYIMDQ(198895), totalGapDc1), GetValueText(CBOHRJYBDF.DSJGNYIMDQ(198883), totalGapDc2) }, writer, CBOHRJYBDF.DSJGNYIMDQ(198871));
+        WriteValuesInComment(new[] { GetValueText(EmbeddedStrings.GetString(198895), totalGapDc1), GetValueText(EmbeddedStrings.GetString(198883), totalGapDc2) }, writer, EmbeddedStrings.GetString(198871));
 
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(198866));
+        writer.WriteStartElement(EmbeddedStrings.GetString(198866));
 
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198828), combination.Name);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198824), combination.MeasurementOutputNumber);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198828), combination.Name);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198824), combination.MeasurementOutputNumber);
         // The gap attributes reuse the keys of the comment labels, so the comment and attribute
         // values correspond one to one.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198895), totalGapDc1.Value);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198883), totalGapDc2.Value);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198895), totalGapDc1.Value);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198883), totalGapDc2.Value);
         // The voting logic is written as its localized string, so the text depends on the
         // localization in use.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198800), protectionSection.VotingLogic.GetLocalizedString());
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198788), protectionSection.SignalInverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198800), protectionSection.VotingLogic.GetLocalizedString());
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198788), protectionSection.SignalInverted);
 
         WriteOutput(combination.AmplitudeScalarComponent, combination.AmplitudeFixedLimitsAlarm, writer, false);
 
@@ -129,16 +129,16 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
         // An inactive math measurement writes nothing at all; its scalar inputs are not referenced
         // either.
         if (dataEntity.IsActive) {
-            writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(198779));
+            writer.WriteStartElement(EmbeddedStrings.GetString(198779));
 
-            writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198762), dataEntity.MeasurementOutputNumber);
-            writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198738), ToDeviceValue(function));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(198762), dataEntity.MeasurementOutputNumber);
+            writer.WriteAttributeString(EmbeddedStrings.GetString(198738), ToDeviceValue(function));
 
             WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer, false);
             // The two input references are written after the output, in the order input1 then
             // input2.
-            WriteOutputIdentifier(CBOHRJYBDF.DSJGNYIMDQ(198720), input1, writer);
-            WriteOutputIdentifier(CBOHRJYBDF.DSJGNYIMDQ(198705), input2, writer);
+            WriteOutputIdentifier(EmbeddedStrings.GetString(198720), input1, writer);
+            WriteOutputIdentifier(EmbeddedStrings.GetString(198705), input2, writer);
 
             writer.WriteEndElement();
         }
@@ -146,20 +146,20 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 
     private static void WriteForDevice(Mpc4g2SilDualShaftAbsoluteProcessingBlock dualShaftAbsolute, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(198690));
+        writer.WriteStartElement(EmbeddedStrings.GetString(198690));
         // The Y channel's reference input id comes before the X channel's, and the integration and
         // orientation attributes sit between them.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198665), dualShaftAbsolute.Protection.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198665), dualShaftAbsolute.Protection.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
         var physicalQuantity = dualShaftAbsolute.Protection.XProcessingBlock.InputChannel.SensorChain.PhysicalQuantity;
         // The integration count is that of the Y sensor's quantity relative to the X sensor's
         // quantity. Two sensors measuring the same quantity should give zero integrations.
         var integrationCount = dualShaftAbsolute.Protection.YProcessingBlock.InputChannel.SensorChain.PhysicalQuantity.GetIntegrationCount(physicalQuantity);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199124), Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(integrationCount));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199124), Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(integrationCount));
         // True only when both sensors have equal orientation; the device uses this flag as given.
         var isSameOrientation = dualShaftAbsolute.Protection.XProcessingBlock.InputChannel.SensorOrientation.Equals(dualShaftAbsolute.Protection.YProcessingBlock.InputChannel.SensorOrientation);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199088), isSameOrientation);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199081), dualShaftAbsolute.Protection.XProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(199034), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualShaftAbsolute));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199088), isSameOrientation);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199081), dualShaftAbsolute.Protection.XProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
+        writer.WriteAttributeString(EmbeddedStrings.GetString(199034), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualShaftAbsolute));
 
         // Single throws unless exactly one static data entity exists, and the cast throws if that
         // entity is not a static domain entity.
@@ -224,7 +224,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     {
         // WriteLevelLogicalFunction leaves the gate element open so the inputs below become its
         // children; it is closed at the end of this method.
-        WriteLevelLogicalFunction(id.ToString(), function, votingNumber, CBOHRJYBDF.DSJGNYIMDQ(199018), writer);
+        WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EmbeddedStrings.GetString(199018), writer);
 
         // Inactive inputs are skipped, so a gate can end up with fewer inputs than configured, or
         // none. Any input type not listed throws NotSupportedException and aborts the whole write.
@@ -280,7 +280,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 
     private static void WriteSecondLevelLogicalFunction(int id, string function, int votingNumber, List<int> firstLevelLogicFunctionIds, XmlWriter writer)
     {
-        WriteLevelLogicalFunction(id.ToString(), function, votingNumber, CBOHRJYBDF.DSJGNYIMDQ(198988), writer);
+        WriteLevelLogicalFunction(id.ToString(), function, votingNumber, EmbeddedStrings.GetString(198988), writer);
 
         foreach (var firstLevelLogicFunctionId in firstLevelLogicFunctionIds) {
             // Inputs to second-level gates are first-level function ids and are never inverted.
@@ -293,69 +293,69 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     private static void WriteLevelLogicalFunction(string id, string function, int votingNumber, string elementName, XmlWriter writer)
     {
         writer.WriteStartElement(elementName);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198967), id);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198962), function);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198967), id);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198962), function);
         // The voting attribute is written only for a positive voting number.
         if (votingNumber > 0) {
-            writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198955), Math.Max(votingNumber, 1));
+            writer.WriteAttributeString(EmbeddedStrings.GetString(198955), Math.Max(votingNumber, 1));
         }
     }
 
     private static void WriteLogicalFunctionInputForDevice(int inputId, bool inverted, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(198936));
+        writer.WriteStartElement(EmbeddedStrings.GetString(198936));
 
         // The inversion flag precedes the input id for every logical function input.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(198917), inverted);
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200446), inputId);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(198917), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200446), inputId);
 
         writer.WriteEndElement();
     }
 
     private static void WriteMeasurementInputForDevice(Mpc4g2MeasurementInputBooleanEntity inputEntity, bool inverted, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(200433));
+        writer.WriteStartElement(EmbeddedStrings.GetString(200433));
 
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200418), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200418), inverted);
         // Only alarm and bad-data-quality inputs get a limit attribute; other measurement input
         // types are written without one.
         switch (inputEntity) {
 	        case Mpc4g2AlarmBooleanEntity booleanEntity:
-	            writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200411), ToDeviceValue(booleanEntity.Limit));
+	            writer.WriteAttributeString(EmbeddedStrings.GetString(200411), ToDeviceValue(booleanEntity.Limit));
 	            break;
 
 	        case Mpc4g2BadDataQualityFlagBooleanEntity _:
-		        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200411), CBOHRJYBDF.DSJGNYIMDQ(200407));
+		        writer.WriteAttributeString(EmbeddedStrings.GetString(200411), EmbeddedStrings.GetString(200407));
 		        break;
         }
 
-        WriteOutputIdentifier(CBOHRJYBDF.DSJGNYIMDQ(200390), inputEntity.ScalarComponent, writer);
+        WriteOutputIdentifier(EmbeddedStrings.GetString(200390), inputEntity.ScalarComponent, writer);
 
         writer.WriteEndElement();
     }
 
     private static void WriteSensorNokForDevice(Mpc4g2SensorNokCheckBooleanEntity inputEntity, bool inverted, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(200370));
+        writer.WriteStartElement(EmbeddedStrings.GetString(200370));
         // The owning single channel is looked up in the hardware view; the entity must sit under
         // one.
         var processingChannel = inputEntity.FindClosestParentOfType<Mpc4g2SingleChannel>(ConfigurationView.Hardware).ProcessingBlock;
         // For a speed block the reference is the speed data entity of the first gear ratio, so at
         // least one gear ratio must exist; every other block is referenced directly.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200353), processingChannel is Mpc4g2SpeedProcessingBlock speedProcessingBlock
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200353), processingChannel is Mpc4g2SpeedProcessingBlock speedProcessingBlock
                                         ? Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedProcessingBlock.Protection.GearRatios[0].SpeedDataEntity)
                                         : Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingChannel));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200292), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200292), inverted);
         writer.WriteEndElement();
     }
 
     private static void WriteSensorNokForDevice(Mpc4g2DualSensorNokCheckBooleanEntity inputEntity, bool inverted, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(200639));
+        writer.WriteStartElement(EmbeddedStrings.GetString(200639));
         // Dual-sensor checks take their channel id from the processing block itself, with no
         // parent lookup.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200516), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(inputEntity.ProcessingBlock));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200496), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200516), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(inputEntity.ProcessingBlock));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200496), inverted);
         writer.WriteEndElement();
     }
 
@@ -363,21 +363,21 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
     {
         // Like the other parameterless inputs, this writes an empty element that carries only the
         // inversion flag.
-        WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(200489), inverted, writer);
+        WriteInvertableInput(EmbeddedStrings.GetString(200489), inverted, writer);
     }
 
     private static void WriteInvertableInput(string elementName, bool inverted, XmlWriter writer)
     {
         writer.WriteStartElement(elementName);
 
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200466), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200466), inverted);
 
         writer.WriteEndElement();
     }
 
     private static void WriteMpc4NotRunningInputForDevice(bool inverted, XmlWriter writer)
     {
-        WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(200459), inverted, writer);
+        WriteInvertableInput(EmbeddedStrings.GetString(200459), inverted, writer);
     }
 
     private static void WriteCommonBooleanEntityInputForDevice(Mpc4g2CommonBooleanEntity commonBooleanEntity, bool inverted, XmlWriter writer)
@@ -386,17 +386,17 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
         // gate silently gets no input for them.
         switch (commonBooleanEntity.CommonBooleanEntityType) {
             case Mpc4g2CommonBooleanEntityType.Alert:
-                WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(199868), inverted, writer);
+                WriteInvertableInput(EmbeddedStrings.GetString(199868), inverted, writer);
 
                 break;
 
             case Mpc4g2CommonBooleanEntityType.Danger:
-                WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(199842), inverted, writer);
+                WriteInvertableInput(EmbeddedStrings.GetString(199842), inverted, writer);
 
                 break;
 
             case Mpc4g2CommonBooleanEntityType.SensorNok:
-                WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(199720), inverted, writer);
+                WriteInvertableInput(EmbeddedStrings.GetString(199720), inverted, writer);
 
                 break;
         }
@@ -404,16 +404,16 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 
     private static void WriteCardLockedInputForDevice(bool inverted, XmlWriter writer)
     {
-        WriteInvertableInput(CBOHRJYBDF.DSJGNYIMDQ(199701), inverted, writer);
+        WriteInvertableInput(EmbeddedStrings.GetString(199701), inverted, writer);
     }
 
     private static void WriteInputChannelBypassForDevice(Mpc4g2InputChannelBypassBooleanEntity inputEntity, bool inverted, XmlWriter writer)
     {
-        writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(199685));
+        writer.WriteStartElement(EmbeddedStrings.GetString(199685));
 
         // The bypass input names the input channel rather than a processing channel.
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200176), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(inputEntity.InputChannel));
-        writer.WriteAttributeString(CBOHRJYBDF.DSJGNYIMDQ(200167), inverted);
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200176), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(inputEntity.InputChannel));
+        writer.WriteAttributeString(EmbeddedStrings.GetString(200167), inverted);
 
         writer.WriteEndElement();
     }

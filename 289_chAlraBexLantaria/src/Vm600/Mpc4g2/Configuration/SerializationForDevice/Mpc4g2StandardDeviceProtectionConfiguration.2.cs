@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
     {
       // The start element opened here is closed by the WriteEndElement at the end, so every block
       // is nested inside it; any new kind must be written between the two.
-      writer.WriteStartElement(CBOHRJYBDF.DSJGNYIMDQ(198263));
+      writer.WriteStartElement(EmbeddedStrings.GetString(198263));
       // The ToArray snapshot is required because the loop body removes items from
       // activeProcessingBlocks; enumerating the live OfType query while removing would throw when
       // the collection is modified. Every loop below relies on the same snapshot.
