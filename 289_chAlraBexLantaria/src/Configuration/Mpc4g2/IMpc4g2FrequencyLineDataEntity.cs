@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+
+namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
+{
+	public interface IMpc4g2FrequencyLineDataEntity : IMpc4g2StaticDataEntity, IFrequencyLineDataEntity
+	{
+	}
+}
