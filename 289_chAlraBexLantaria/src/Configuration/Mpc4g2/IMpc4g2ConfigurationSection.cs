@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+
+namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
+{
+	public interface IMpc4g2ConfigurationSection : IConfigurationNode
+	{
+	}
+}
