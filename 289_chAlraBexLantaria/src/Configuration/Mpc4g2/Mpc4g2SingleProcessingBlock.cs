@@ -1,0 +1,14 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
+{
+	public abstract class Mpc4g2SingleProcessingBlock : Mpc4g2ProcessingBlock
+	{
+		public new static readonly PersistedElementDefinition<Mpc4g2SingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2SingleProcessingBlock>(nameof(Mpc4g2SingleProcessingBlock), new IPropertyDefinition<Mpc4g2SingleProcessingBlock>[0], Mpc4g2ProcessingBlock.PersistanceDefinition);
+
+		public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+		public Mpc4g2SingleChannel SingleChannel => Channel as Mpc4g2SingleChannel;
+	}
+}

@@ -1,0 +1,14 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
+{
+	public abstract class XmxSingleProcessingBlock : XmxProcessingBlock
+	{
+		public new static readonly PersistedElementDefinition<XmxSingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmxSingleProcessingBlock>(nameof(XmxSingleProcessingBlock), new IPropertyDefinition<XmxSingleProcessingBlock>[0], XmxProcessingBlock.PersistanceDefinition);
+
+		public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+		public XmxSingleChannel SingleChannel => Channel as XmxSingleChannel;
+	}
+}
