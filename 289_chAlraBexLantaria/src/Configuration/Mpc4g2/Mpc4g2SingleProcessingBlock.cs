@@ -1,3 +1,4 @@
+using System;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -6,6 +7,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	public abstract class Mpc4g2SingleProcessingBlock : Mpc4g2ProcessingBlock
 	{
 		public new static readonly PersistedElementDefinition<Mpc4g2SingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2SingleProcessingBlock>(nameof(Mpc4g2SingleProcessingBlock), new IPropertyDefinition<Mpc4g2SingleProcessingBlock>[0], Mpc4g2ProcessingBlock.PersistanceDefinition);
+
+		protected Mpc4g2SingleProcessingBlock()
+		{
+		}
+
+		protected Mpc4g2SingleProcessingBlock(Guid id)
+			: base(id)
+		{
+		}
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -1,3 +1,4 @@
+using System;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -6,6 +7,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 	public abstract class XmxSingleProcessingBlock : XmxProcessingBlock
 	{
 		public new static readonly PersistedElementDefinition<XmxSingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmxSingleProcessingBlock>(nameof(XmxSingleProcessingBlock), new IPropertyDefinition<XmxSingleProcessingBlock>[0], XmxProcessingBlock.PersistanceDefinition);
+
+		protected XmxSingleProcessingBlock()
+		{
+		}
+
+		protected XmxSingleProcessingBlock(Guid id)
+			: base(id)
+		{
+		}
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
