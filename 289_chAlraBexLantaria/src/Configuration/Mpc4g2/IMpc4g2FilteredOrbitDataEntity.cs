@@ -1,0 +1,9 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
+
+namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
+{
+	public interface IMpc4g2FilteredOrbitDataEntity : IMpc4g2DataEntity, global::ch.AlraBex.Lantaria.Configuration.IFilteredOrbitDataEntity
+	{
+	}
+}
