@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Bus.InputOutputIdentifier;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.InputChannels.ValidationRules
 {
