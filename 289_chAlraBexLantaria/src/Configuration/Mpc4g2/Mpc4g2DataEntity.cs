@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		protected override IScalarDataEntity GetSpeedReference()
 		{
-			return (Parent as global::ch.AlraBex.Lantaria.Vm600.ISpeedReferenceOwner)?.SpeedReference;
+			return (Parent as global::ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DataEntities.IMpc4g2SpeedReferenceOwner)?.SpeedReference;
 		}
 	}
 }

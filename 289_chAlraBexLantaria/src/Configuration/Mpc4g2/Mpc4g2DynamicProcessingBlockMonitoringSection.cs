@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.FrequencySpan;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 

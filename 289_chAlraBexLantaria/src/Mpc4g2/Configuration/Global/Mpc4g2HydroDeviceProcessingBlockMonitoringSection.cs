@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
 {

@@ -1,0 +1,78 @@
+using ch.AlraBex.Lantaria.Collections;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Model;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.ObjectDefinition;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
+{
+    public abstract class Mpc4g2StaticDataEntityMonitoringConfigurationSection :
+        Mpc4g2MonitoringConfigurationSection,
+        IMpc4g2StaticDataEntityOwner,
+        IStaticDataEntityOwner
+    {
+        public new static readonly PersistedElementDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection> PersistanceDefinition;
+
+        public abstract LantariaObservableCollection<IDataEntity> StaticDataEntities { get; set; }
+
+        public abstract PhysicalValue GetMaxFullDisplayValue(IDataEntity dataEntity, bool useAcMeasurementRange = true, bool convertToEngineeringUnit = true);
+
+        public abstract PhysicalValue GetMinFullDisplayValue(IDataEntity dataEntity, Rectifier rectifier, bool useAcMeasurementRange = true, bool convertToEngineeringUnit = true);
+
+        public bool IsAlarmLatchingSupported
+        {
+            get { return true; }
+        }
+
+        public bool IsAlarmAdaptiveMonitoringSupported
+        {
+            get { return true; }
+        }
+
+        public virtual PhysicalQuantity PhysicalQuantity
+        {
+            get { return InputChannel?.PhysicalQuantity; }
+        }
+
+        public virtual PhysicalValue HighPassCutOffFrequency
+        {
+            get { return null; }
+        }
+
+        public override IEnumerable<IMpc4g2StaticDataEntity> Mpc4g2StaticDataEntities
+        {
+            get { return StaticDataEntities?.OfType<IMpc4g2StaticDataEntity>(); }
+        }
+
+        public override IElementDefinition ElementDefinition
+        {
+            get { return PersistanceDefinition; }
+        }
+
+        static Mpc4g2StaticDataEntityMonitoringConfigurationSection()
+        {
+            const string mpc4g2StaticDataEntityMonitoringSection = @"VM600_MPC4_StaticDataEntityMonitoringSection";
+
+            PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>[] propertiesDefinition =
+            {
+            };
+
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>(mpc4g2StaticDataEntityMonitoringSection, propertiesDefinition, Mpc4g2MonitoringConfigurationSection.PersistanceDefinition);
+        }
+
+        protected Mpc4g2StaticDataEntityMonitoringConfigurationSection()
+        {
+        }
+
+        protected Mpc4g2StaticDataEntityMonitoringConfigurationSection(Guid id)
+            : base(id)
+        {
+        }
+    }
+}
