@@ -145,6 +145,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public bool SensorPowerSupplyAvailable => SensorPowerSupplyPossibleValues.Any();
 
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+			if (DcInputDataEntity is IConfigurationNode dcInputDataEntity)
+			{
+				children.Add(dcInputDataEntity);
+			}
+		}
+
 		protected virtual void HandleSensorChainChanged()
 		{
 			if (SensorPowerSupply != null && !SensorPowerSupplyPossibleValues.Contains(SensorPowerSupply))

@@ -76,6 +76,8 @@ public abstract class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.Vm600.Co
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
+    protected override ConfigurationNodeType NodeType => ProcessingBlockDescriptor?.ProcessingBlockNodeType ?? Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ProcessingBlock;
+
     [DependsOnProperty(nameof(Parent))]
     public virtual Mpc4g2Channel Channel => GetValue<Mpc4g2Channel>(nameof(Channel));
 

@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -18,6 +19,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		}
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+		public override PointType PointType => PointType.SinglePoint;
 
 		public Mpc4g2SingleChannel SingleChannel => Channel as Mpc4g2SingleChannel;
 	}

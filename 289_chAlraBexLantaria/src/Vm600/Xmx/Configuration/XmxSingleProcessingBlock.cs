@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
@@ -18,6 +19,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		}
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+		public override PointType PointType => PointType.SinglePoint;
 
 		public XmxSingleChannel SingleChannel => Channel as XmxSingleChannel;
 	}

@@ -19,7 +19,17 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
     {
         public new static readonly PersistedElementDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection> PersistanceDefinition;
 
-        public abstract LantariaObservableCollection<IDataEntity> StaticDataEntities { get; set; }
+        private LantariaObservableCollection<IDataEntity> _staticDataEntities = new LantariaObservableCollection<IDataEntity>();
+
+        public LantariaObservableCollection<IDataEntity> StaticDataEntities
+        {
+            get { return _staticDataEntities; }
+            set
+            {
+                _staticDataEntities = value ?? new LantariaObservableCollection<IDataEntity>();
+                RaisePropertyChanged(nameof(StaticDataEntities));
+            }
+        }
 
         public abstract PhysicalValue GetMaxFullDisplayValue(IDataEntity dataEntity, bool useAcMeasurementRange = true, bool convertToEngineeringUnit = true);
 
@@ -61,6 +71,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
 
             PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>[] propertiesDefinition =
             {
+                new CollectionDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection, IDataEntity>(nameof(StaticDataEntities), section => section.StaticDataEntities, (section, dataEntity) => section.StaticDataEntities.Add(dataEntity), (section, dataEntity) => section.StaticDataEntities.Remove(dataEntity))
             };
 
             PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>(mpc4g2StaticDataEntityMonitoringSection, propertiesDefinition, Mpc4g2MonitoringConfigurationSection.PersistanceDefinition);
