@@ -4,10 +4,11 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.DataTypes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public class Mpc4g2DeviceScalarDataEntity : Mpc4g2StaticDataEntity, IMpc4g2ScalarDataEntity
+	public class Mpc4g2DeviceScalarDataEntity : Mpc4g2StaticDataEntity, IMpc4g2ScalarDataEntity, IVm600DeviceScalarDataEntity
 	{
 		public new static readonly PersistedElementDefinition<Mpc4g2DeviceScalarDataEntity> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2DeviceScalarDataEntity>(nameof(Mpc4g2DeviceScalarDataEntity), id => new Mpc4g2DeviceScalarDataEntity(id), Mpc4g2StaticDataEntity.PersistanceDefinition);
 
@@ -32,6 +33,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		public override PhysicalValue DefaultMinFullDisplayValue => DeviceProcessingBlock?.GetMinFullDisplayValue(this);
 
 		public Guid ResourceId => DeviceProcessingBlock?.GetDataEntityResourceId(this) ?? Guid.Empty;
+
+		private readonly List<IConfigurationNode> _associatedConfigurationNodes = new List<IConfigurationNode>();
+
+		public IEnumerable<IConfigurationNode> AssociatedConfigurationNodes => _associatedConfigurationNodes;
+
+		public void AddAssociatedConfigurationNode(IConfigurationNode configurationNode)
+		{
+			if (configurationNode != null && !_associatedConfigurationNodes.Contains(configurationNode))
+			{
+				_associatedConfigurationNodes.Add(configurationNode);
+			}
+		}
 
 		public Mpc4g2DeviceScalarDataEntity()
 		{

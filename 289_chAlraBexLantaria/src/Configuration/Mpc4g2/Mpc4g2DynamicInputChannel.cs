@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Only the four dynamic inputs map to a DC channel of the voltages and temperatures block.
         /// Any other InputId, or a missing device or block, gives null.
         /// </summary>
-        public override IVm600DeviceScalarDataEntity DcInputDataEntity => InputId switch
+        public override Mpc4g2DeviceScalarDataEntity DcInputDataEntity => InputId switch
         {
             Mpc4g2InputId.DynInput1 => Device?.VoltagesTemperaturesProcessingBlock?.DcCh1,
             Mpc4g2InputId.DynInput2 => Device?.VoltagesTemperaturesProcessingBlock?.DcCh2,

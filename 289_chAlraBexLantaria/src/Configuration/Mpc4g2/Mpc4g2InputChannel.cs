@@ -44,7 +44,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public abstract PhysicalValue CurrentDcInputRange { get; }
 
-		public abstract IVm600DeviceScalarDataEntity DcInputDataEntity { get; }
+		public abstract Mpc4g2DeviceScalarDataEntity DcInputDataEntity { get; }
+
+		IVm600DeviceScalarDataEntity IVm600InputChannel.DcInputDataEntity => DcInputDataEntity;
 
 		public ISensorChain SensorChain
 		{

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public class XmxDeviceScalarDataEntity : XmxStaticDataEntityWithAmplitude, IXmxScalarDataEntity
+	public class XmxDeviceScalarDataEntity : XmxStaticDataEntityWithAmplitude, IXmxScalarDataEntity, IVm600DeviceScalarDataEntity
 	{
 		public new static readonly PersistedElementDefinition<XmxDeviceScalarDataEntity> PersistanceDefinition = new PersistedElementDefinition<XmxDeviceScalarDataEntity>(nameof(XmxDeviceScalarDataEntity), id => new XmxDeviceScalarDataEntity(id), XmxStaticDataEntityWithAmplitude.PersistanceDefinition);
 
@@ -29,6 +30,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		public override PhysicalValue DefaultMinFullDisplayValue => DeviceProcessingBlock?.GetMinFullDisplayValue(this);
 
 		public Guid ResourceId => DeviceProcessingBlock?.GetDataEntityResourceId(this) ?? Guid.Empty;
+
+		private readonly List<IConfigurationNode> _associatedConfigurationNodes = new List<IConfigurationNode>();
+
+		public IEnumerable<IConfigurationNode> AssociatedConfigurationNodes => _associatedConfigurationNodes;
+
+		public void AddAssociatedConfigurationNode(IConfigurationNode configurationNode)
+		{
+			if (configurationNode != null && !_associatedConfigurationNodes.Contains(configurationNode))
+			{
+				_associatedConfigurationNodes.Add(configurationNode);
+			}
+		}
 
 		public XmxDeviceScalarDataEntity()
 		{
