@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using Logger = Lantaria.Common.Base.Logging.Logger;
-using LoggerProvider = Lantaria.Common.Base.Logging.LoggerProvider;
+using Logger = ch.AlraBex.Lantaria.Logger;
+using LoggerProvider = ch.AlraBex.Lantaria.LoggerProvider;
 using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.States;

@@ -15,17 +15,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using global::ch.AlraBex.Lantaria;
     using global::ch.AlraBex.Lantaria.Common;
     using global::ch.AlraBex.Lantaria.Common.Configuration;
-    using global::ch.AlraBex.Lantaria.Common.Configuration.Entities;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
-    using global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Screws;
     using global::ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-    using global::ch.AlraBex.Lantaria.Common.Configuration.Interfaces;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using global::ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using global::ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-    using global::ch.AlraBex.Lantaria.ComponentModel;
-    using global::ch.AlraBex.Lantaria.Enums;
     using global::ch.AlraBex.Lantaria.Localization.Packages.Vm600;
     using global::ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using global::ch.AlraBex.Lantaria.Persistance.Definitions;

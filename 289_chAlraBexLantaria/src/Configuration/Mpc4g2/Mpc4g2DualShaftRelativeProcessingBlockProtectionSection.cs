@@ -16,7 +16,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600;
-using DefinedObjectClonerExtensions = ch.AlraBex.Lantaria.DefinedObjectClonerExtensions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Hydro;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ProtoBuf;
 

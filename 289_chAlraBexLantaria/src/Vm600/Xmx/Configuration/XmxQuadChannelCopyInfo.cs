@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using DbfAlarmMonitoring = ch.AlraBex.Lantaria.Vm600.Xmx.Processor.DbfAlarmMonitoring;
-using Disciplines = ch.AlraBex.Lantaria.Disciplines.Disciplines;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 

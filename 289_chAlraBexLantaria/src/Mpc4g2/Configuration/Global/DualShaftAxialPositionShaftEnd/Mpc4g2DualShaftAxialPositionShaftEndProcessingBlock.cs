@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Validation;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using business = ch.AlraBex.Lantaria.Business;
 using Vm600ProcessingBlocksResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DualShaftAxialPositionShaftEnd;

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DynamicCustom;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Discovery;
-using ch.AlraBex.Lantaria.Hydro;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
