@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+    public interface ICopyableTarget<T>
+    {
+    }
+}
