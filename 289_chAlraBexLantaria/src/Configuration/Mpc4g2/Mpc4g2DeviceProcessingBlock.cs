@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// The processing block.
 		/// </value>
 		// ReSharper disable once RedundantNameQualifier
-		Hardware.ProcessingBlock IDataEntityOwner.ProcessingBlock => ProcessingBlock;
+		global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.ProcessingBlock IDataEntityOwner.ProcessingBlock => ProcessingBlock;
 
 		/// <summary>
 		/// Gets the <see cref="Mpc4g2ProcessingBlock"/> that implements this interface.

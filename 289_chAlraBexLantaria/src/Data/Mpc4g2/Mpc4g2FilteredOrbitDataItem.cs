@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
         /// Null until a configuration is attached; SamplingRate and the time and value arrays
         /// dereference it without a null check.
         /// </summary>
-        public override SamplingSettings.ISamplingSettings SamplingSettings => _dataEntity?.Sampling;
+        public override global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.ISamplingSettings SamplingSettings => _dataEntity?.Sampling;
 
         public override PhysicalValue SamplingRate
         {

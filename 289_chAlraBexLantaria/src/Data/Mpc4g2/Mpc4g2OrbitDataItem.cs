@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
         /// <summary>
         /// These members read the X waveform with no null check, unlike the ones above.
         /// </summary>
-        public override SamplingSettings.ISamplingSettings SamplingSettings => XWaveformDataItem.SamplingSettings;
+        public override global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.ISamplingSettings SamplingSettings => XWaveformDataItem.SamplingSettings;
         public override bool IsSpeedAvailable => XWaveformDataItem.IsSpeedAvailable;
         public override float Speed => XWaveformDataItem.Speed;
 
