@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Vm600.Mpc4g2.ExtensionMethods;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -14,18 +13,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Data;
-using ch.AlraBex.Lantaria.DataDomains;
-using ch.AlraBex.Lantaria.DataEntities;
 using ch.AlraBex.Lantaria.DataTypes;
-using ch.AlraBex.Lantaria.Dm.DataProcessing.DigitalFilters;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Data;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.OrderTrackedFilterSettings;
-using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.SpectrumWindowing;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
@@ -56,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         #region Public Properties
 
-        public override Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
+        public override global::ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <summary>
         /// The name is fixed to the localized section name. The setter ignores assigned values, so

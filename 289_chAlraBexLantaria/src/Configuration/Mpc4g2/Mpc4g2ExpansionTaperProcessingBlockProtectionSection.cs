@@ -12,11 +12,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	using Lantaria.Localization.Packages.Common;
 	using Lantaria.Localization;
 	using Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
-	using Lantaria.Mpc4g2.DataEntities;
-	using Lantaria.Mpc4g2.DataEntities.Global;
-	using Lantaria.Mpc4g2.DataEntities.Global.QuasiStatic;
 	using Lantaria.Persistance;
 	using Lantaria.Persistance.Definitions;
+	using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 	[LocalizedDisplayName(typeof(Base), nameof(Base.ProtectionSection))]
 	public abstract class Mpc4g2ExpansionTaperProcessingBlockProtectionSection : Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
@@ -69,6 +68,6 @@ public abstract class Mpc4g2PositionProcessingBlockProtectionSection : Mpc4g2Qua
     {
         // This definition chains to the base protection-section definition and adds no properties
         // of its own.
-        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PositionProcessingBlockProtectionSection>(global::CBOHRJYBDF.DSJGNYIMDQ(51023), new IPropertyDefinition<Mpc4g2PositionProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
+        PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PositionProcessingBlockProtectionSection>(EmbeddedStrings.GetString(51023), new IPropertyDefinition<Mpc4g2PositionProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
     }
 }

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.ListDefinitions;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.StateEntitiesOwner;
@@ -76,6 +75,8 @@ public abstract class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.Vm600.Co
     public abstract PointType PointType { get; }
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
+
+    protected override ConfigurationNodeType NodeType => ProcessingBlockDescriptor?.ProcessingBlockNodeType ?? Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ProcessingBlock;
 
     [DependsOnProperty(nameof(Parent))]
     public virtual Mpc4g2Channel Channel => GetValue<Mpc4g2Channel>(nameof(Channel));

@@ -1,10 +1,10 @@
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 using System;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 
-using Persistance.Definitions;
 
 /// <summary>
 /// MPC4 Expansion Single Taper PB Protection Section configuration.

@@ -1,12 +1,11 @@
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
     using System;
     using Common.Configuration;
     using Common.Configuration.DataEntities;
     using Common.Configuration.Serialization.Xml;
-    using Config;
     using LocalizedDisplayNameAttribute = global::ch.AlraBex.Lantaria.LocalizedDisplayNameAttribute;
-    using Persistance.Definitions;
 
     /// <summary>
     /// Orientation and Amplitude StaticDataEntity for MPC.

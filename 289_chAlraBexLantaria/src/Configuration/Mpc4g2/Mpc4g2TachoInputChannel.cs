@@ -8,14 +8,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using ch.AlraBex.Lantaria.Common.Configuration.Validation;
     using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
-    using ch.AlraBex.Lantaria.DeviceConfiguration;
     using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
     using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration;
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.Vm600.Configuration;
     using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-    using static Persistance.Definitions.DefinitionHelperFactory;
+    using static global::ch.AlraBex.Lantaria.Persistance.Definitions.DefinitionHelperFactory;
 
     /// <summary>
     /// Class representing a MPC4G2 tacho input channel.

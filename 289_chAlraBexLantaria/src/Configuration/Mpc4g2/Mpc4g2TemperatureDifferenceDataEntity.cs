@@ -4,18 +4,14 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Persistence.Extensions;
-using ch.AlraBex.Lantaria.LinearisationTables.Linearisation;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantityManagement;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 using DataEntities = ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.TemperatureDifferenceDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.TemperatureDifferenceDataEntity_Name))]
     public class Mpc4g2TemperatureDifferenceDataEntity : Mpc4g2StaticDataEntity, IMpc4g2ScalarDataEntity
     {
         /// <summary>
@@ -24,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2TemperatureDifferenceDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2TemperatureDifferenceDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(294),
+                EmbeddedStrings.GetString(294),
                 new IPropertyDefinition<Mpc4g2TemperatureDifferenceDataEntity>[]
                 {
                 },

@@ -4,20 +4,16 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Persistence.Extensions;
 using ch.AlraBex.Lantaria.DataTypes;
-using ch.AlraBex.Lantaria.LinearisationTables.Linearisation;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantityManagement;
-using ch.AlraBex.Lantaria.SystemRectifierProvider;
 using DataEntities = ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntities;
 using TimeDomainRectifier = ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDomain;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.VMaxScalarDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.VMaxScalarDataEntity_Name))]
     public class Mpc4g2VMaxScalarDataEntity : Mpc4g2VMaxStaticDataEntity, IMpc4g2ScalarDataEntity
     {
         protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2VMaxScalarDataEntity;
@@ -27,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2VMaxScalarDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VMaxScalarDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(30658),
+                EmbeddedStrings.GetString(30658),
                 new IPropertyDefinition<Mpc4g2VMaxScalarDataEntity>[]
                 {
                     // No specific properties defined for Mpc4g2VMaxScalarDataEntity

@@ -2,11 +2,9 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.LinearisationTables.Linearisation;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantityManagement;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
@@ -20,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public static readonly PersistedElementDefinition<Mpc4g2VMaxStaticDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VMaxStaticDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(30594),
+                EmbeddedStrings.GetString(30594),
                 new IPropertyDefinition<Mpc4g2VMaxStaticDataEntity>[]
                 {
                     // no specific properties at this time

@@ -7,16 +7,14 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Persistance.Values;
 #if !CROSS_NET
 #else
 using ch.AlraBex.Lantaria.Geometry;
 #endif
-using ch.AlraBex.Lantaria.PrimitiveValues;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	[LocalizedDisplayName(typeof(DataEntities), "VMaxVectorDataEntity_Name")]
+	[LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), "VMaxVectorDataEntity_Name")]
 	public class Mpc4g2VMaxVectorDataEntity : Mpc4g2VMaxStaticDataEntity, IMpc4g2VectorDataEntity, IMpc4g2OrientationExtractedDataOwnerDataEntity
 	{
 		/// <summary>

@@ -5,22 +5,17 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Persistence.Extensions;
 using ch.AlraBex.Lantaria.DataTypes;
-using ch.AlraBex.Lantaria.LinearisationTables.Linearisation;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.PhysicalQuantityManagement;
-using ch.AlraBex.Lantaria.SystemProcessing;
-using ch.AlraBex.Lantaria.SystemRectifierProvider;
 using DataEntities = ch.AlraBex.Lantaria.Localization.Packages.Vm600.DataEntities;
 using PhaseRectifier = ch.AlraBex.Lantaria.SystemRectifierProvider.Phase;
 using TimeDomainRectifier = ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDomain;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    [LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.VectorDataEntity_Name))]
+    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.DataEntities), nameof(Localization.Packages.Vm600.DataEntities.VectorDataEntity_Name))]
     public class Mpc4g2VectorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g2VectorDataEntity
     {
         /// <summary>
@@ -29,17 +24,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2VectorDomainDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2VectorDomainDataEntity>(
-                CBOHRJYBDF.DSJGNYIMDQ(29013),
+                EmbeddedStrings.GetString(29013),
                 new IPropertyDefinition<Mpc4g2VectorDomainDataEntity>[]
                 {
                     new ObjectDefinition<Mpc4g2VectorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(
-                        CBOHRJYBDF.DSJGNYIMDQ(5485),
+                        EmbeddedStrings.GetString(5485),
                         dataEntity => dataEntity.PhaseFixedLimitsAlarm,
                         (dataEntity, phaseFixedLimitsAlarm) => dataEntity.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm,
                         true),
 
                     new ObjectDefinition<Mpc4g2VectorDomainDataEntity, Mpc4g2ScalarComponent>(
-                        CBOHRJYBDF.DSJGNYIMDQ(5467),
+                        EmbeddedStrings.GetString(5467),
                         entity => entity.PhaseScalarComponent,
                         (entity, scalarComponent) => entity.PhaseScalarComponent = scalarComponent,
                         true)
@@ -53,16 +48,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public Mpc4g2ScalarComponent PhaseScalarComponent 
         {
-            get => GetValue<Mpc4g2ScalarComponent>(CBOHRJYBDF.DSJGNYIMDQ(29125));
+            get => GetValue<Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(29125));
             // The setter is private, so the phase component is set only at construction or when a
             // saved file is loaded.
-            private set => SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(29106));
+            private set => SetValue(value, EmbeddedStrings.GetString(29106));
         }
 
         public Mpc4g2PhaseFixedLimitsAlarm PhaseFixedLimitsAlarm
         {
-            get => GetValue<Mpc4g2PhaseFixedLimitsAlarm>(CBOHRJYBDF.DSJGNYIMDQ(29087));
-            set => SetValue(value, CBOHRJYBDF.DSJGNYIMDQ(29061));
+            get => GetValue<Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(29087));
+            set => SetValue(value, EmbeddedStrings.GetString(29061));
         }
 
         public override DataType DataType => global::ch.AlraBex.Lantaria.Common.Configuration.DataType.Vector;

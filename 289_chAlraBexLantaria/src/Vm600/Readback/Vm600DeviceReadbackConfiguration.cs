@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.Readback;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.Const;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.Readback
 {

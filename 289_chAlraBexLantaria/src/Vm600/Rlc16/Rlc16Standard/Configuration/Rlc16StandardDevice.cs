@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Blocks;
 using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Relays;
@@ -11,14 +10,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Discovery;
-using ch.AlraBex.Lantaria.Hydro;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Vm600
+{
+	public interface ISpeedReferenceOwner
+	{
+	}
+}
