@@ -11,7 +11,7 @@ public class LantariaDataEntityClientMonitoredItem : ClientMonitoredItem
 {
     public OpcUaDataEntity DataEntity { get; }
 
-    public LantariaDataEntityClientMonitoredItem(OpcUaDataEntity dataEntity, ClientSubscription subscription, Opc.Ua.NodeId nodeId, string displayName, uint attributeId = Opc.Ua.Attributes.Value, string indexRange = null)
+    public LantariaDataEntityClientMonitoredItem(OpcUaDataEntity dataEntity, ClientSubscription subscription, global::Opc.Ua.NodeId nodeId, string displayName, uint attributeId = global::Opc.Ua.Attributes.Value, string indexRange = null)
         : base(subscription, nodeId, displayName, attributeId, indexRange)
     {
         DataEntity = dataEntity;

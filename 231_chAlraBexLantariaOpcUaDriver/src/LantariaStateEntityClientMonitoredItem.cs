@@ -11,7 +11,7 @@ public class LantariaStateEntityClientMonitoredItem : ClientMonitoredItem
 {
     public OpcUaStateEntity StateEntity { get; }
 
-    public LantariaStateEntityClientMonitoredItem(OpcUaStateEntity stateEntity, ClientSubscription subscription, Opc.Ua.NodeId nodeId, string displayName, uint attributeId = Opc.Ua.Attributes.Value, string indexRange = null)
+    public LantariaStateEntityClientMonitoredItem(OpcUaStateEntity stateEntity, ClientSubscription subscription, global::Opc.Ua.NodeId nodeId, string displayName, uint attributeId = global::Opc.Ua.Attributes.Value, string indexRange = null)
         : base(subscription, nodeId, displayName, attributeId, indexRange)
     {
         StateEntity = stateEntity;

@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using ch.AlraBex.Lantaria.AssetConnectivity.Core.Helper;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Driver;
-using ch.AlraBex.Lantaria.Configuration.Drivers.Communications;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
@@ -112,7 +110,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
             // factory, so two blocks at the same interval yield one factory, not two.
             IEnumerable<IGrouping<Duration, OpcUaProcessingBlock>> pollingProcessingBlocks =
                 from p in _opcUaDevice.ProcessingBlocks.ActiveElements
-                where p.IsActive && p.Timestamping == OpcUaTimestamping.Client &&
+                where p.IsActive && p.Timestamping == OpcUaTimestamping.CymedorServerTimestamp &&
                       p.Entities.Any(e => e.IsActive)
                 group p by p.PublishingInterval;
             foreach (IGrouping<Duration, OpcUaProcessingBlock> grouping in pollingProcessingBlocks)
@@ -125,8 +123,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
             // interval the same way. A block with no active entity is left out of both queries.
             IEnumerable<IGrouping<Duration, OpcUaProcessingBlock>> subscriptionProcessingBlocks =
                 from p in _opcUaDevice.ProcessingBlocks.ActiveElements
-                where p.IsActive && (p.Timestamping == OpcUaTimestamping.Source ||
-                               p.Timestamping == OpcUaTimestamping.Server) &&
+                where p.IsActive && (p.Timestamping == OpcUaTimestamping.OpcUaSourceTimestamp ||
+                               p.Timestamping == OpcUaTimestamping.OpcUaServerTimestamp) &&
                       p.Entities.Any(e => e.IsActive)
                 group p by p.PublishingInterval;
             foreach (IGrouping<Duration, OpcUaProcessingBlock> grouping in subscriptionProcessingBlocks)
@@ -481,7 +479,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
                 // acquisitions in time order.
                 foreach (var dataItemGroup in dataItems.GroupBy(d => d.TimeStamp).OrderBy(d => d.Key))
                 {
-                    ConsumedData consumedData = new(dataItemGroup.Key, Identifier, DataCreationFlag.Acquisition);
+                    ConsumedData consumedData = new(dataItemGroup.Key, Identifier, DataCreationFlag.StandardRateData);
                     consumedData.AddItems(dataItemGroup.ToArray());
                     ProvideData(consumedData);
                 }
@@ -501,7 +499,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
                              .GroupBy(d => d.Item.TimeStampEnd)
                              .OrderBy(d => d.Key))
                 {
-                    ConsumedData consumedData = new(stateItemNotificationGroup.Key, Identifier, DataCreationFlag.Acquisition);
+                    ConsumedData consumedData = new(stateItemNotificationGroup.Key, Identifier, DataCreationFlag.StandardRateData);
                     consumedData.AddItems(stateItemNotificationGroup.ToArray());
                     ProvideData(consumedData);
                 }
@@ -510,7 +508,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
                 // are forwarded but not counted.
                 _stateItemAcquiredPerSecond.IncrementBy(
                     stateItemNotifications.Where(sin => sin.NotificationInformation.NotificationType ==
-                                                        LantariaItemNotificationType.Incoming).LongCount());
+                                                        LantariaItemNotificationType.Addition).LongCount());
             }
         }
 

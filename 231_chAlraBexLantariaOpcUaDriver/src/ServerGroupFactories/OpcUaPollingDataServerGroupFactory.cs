@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.OpcUa.Driver.ServerGroups;
-using ch.AlraBex.Lantaria.OpcUa.Driver.ServerIoItems;
 using Calrito.Opc.Ua.Client;
 
 namespace ch.AlraBex.Lantaria.OpcUa.Driver.ServerGroupFactories
@@ -26,7 +25,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver.ServerGroupFactories
         {
             if (device == null) throw new ArgumentNullException("device");
             if (processingBlocks == null) throw new ArgumentNullException("processingBlocks");
-            if (processingBlocks.Any(pb => pb.Timestamping != OpcUaTimestamping.Local)) throw new ArgumentException("Only server timestamping supported", "processingBlocks");
+            if (processingBlocks.Any(pb => pb.Timestamping != OpcUaTimestamping.CymedorServerTimestamp)) throw new ArgumentException("Only server timestamping supported", "processingBlocks");
 
             processingBlocks = processingBlocks.Where(p => p.IsActive);
             var publishingIntervals = processingBlocks.Select(p => p.PublishingInterval).Distinct();

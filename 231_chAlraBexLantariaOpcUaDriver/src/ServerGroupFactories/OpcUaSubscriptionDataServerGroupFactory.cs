@@ -25,8 +25,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver.ServerGroupFactories
         {
             if (device == null) throw new ArgumentNullException("device");
             if (processingBlocks == null) throw new ArgumentNullException("processingBlocks");
-            if (processingBlocks.Any(pb => pb.Timestamping != OpcUaTimestamping.Server
-                && pb.Timestamping != OpcUaTimestamping.Device))
+            if (processingBlocks.Any(pb => pb.Timestamping != OpcUaTimestamping.OpcUaServerTimestamp
+                && pb.Timestamping != OpcUaTimestamping.OpcUaSourceTimestamp))
                 throw new ArgumentException("Only server or device timestamping supported", "processingBlocks");
 
             processingBlocks = processingBlocks.Where(p => p.IsActive);

@@ -1,6 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
+using static ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
 using ch.AlraBex.Lantaria.Common.DataProviders.States;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
@@ -128,9 +128,9 @@ class OpcUaStatesServerGroup : IOpcUaServerGroup
                 {
                     DateTime timestamp = clientMonitoredItem.StateEntity.OpcUaStatesGroup.Timestamping switch
                     {
-                        OpcUaTimestamping.Source => monitoredItemNotification.Value.SourceTimestamp,
-                        OpcUaTimestamping.Server => monitoredItemNotification.Value.ServerTimestamp,
-                        OpcUaTimestamping.Driver => LantariaEnvironment.Instance.Now,
+                        OpcUaTimestamping.OpcUaSourceTimestamp => monitoredItemNotification.Value.SourceTimestamp,
+                        OpcUaTimestamping.OpcUaServerTimestamp => monitoredItemNotification.Value.ServerTimestamp,
+                        OpcUaTimestamping.CymedorServerTimestamp => LantariaEnvironment.Instance.Now,
                         _ => throw new ArgumentOutOfRangeException()
                     };
 

@@ -56,8 +56,8 @@ class OpcUaSubscriptionDataServerGroup : OpcUaDataServerGroup
                     // throws inside the handler.
                     DateTime serverTimestamp = clientMonitoredItem.DataEntity.OpcUaProcessingBlock.Timestamping switch
                     {
-                        OpcUaTimestamping.Source => monitoredItemNotification.Value.SourceTimestamp,
-                        OpcUaTimestamping.Server => monitoredItemNotification.Value.ServerTimestamp,
+                        OpcUaTimestamping.OpcUaSourceTimestamp => monitoredItemNotification.Value.SourceTimestamp,
+                        OpcUaTimestamping.OpcUaServerTimestamp => monitoredItemNotification.Value.ServerTimestamp,
                         _ => throw new ArgumentOutOfRangeException()
                     };
 
