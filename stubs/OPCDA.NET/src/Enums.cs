@@ -1,4 +1,4 @@
-// Stands in for the OPC DA client library: the browse and item property enumerations of OPC DA 2.
+// Stands in for the OPC DA client library: the browse, item property, data source and server state enumerations of OPC DA 2.
 using System;
 
 namespace OPCDA
@@ -29,5 +29,20 @@ namespace OPCDA
 		OPC_NOENUM = 0,
 		OPC_ANALOG = 1,
 		OPC_ENUMERATED = 2
+	}
+
+	public enum OPCDATASOURCE
+	{
+		OPC_DS_CACHE = 1,
+		OPC_DS_DEVICE = 2
+	}
+
+	public enum OPCSERVERSTATE
+	{
+		OPC_STATUS_RUNNING = 1,
+		OPC_STATUS_FAILED = 2,
+		OPC_STATUS_NOCONFIG = 3,
+		OPC_STATUS_SUSPENDED = 4,
+		OPC_STATUS_TEST = 5
 	}
 }

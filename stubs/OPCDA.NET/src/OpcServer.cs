@@ -4,12 +4,15 @@ using System;
 using System.Collections.Generic;
 using OPC;
 using OPC.Common;
+using OPCDA;
 
 namespace OPCDA.NET
 {
 	public class OpcServer
 	{
 		private readonly Stack<string> _browsePosition = new Stack<string>();
+
+		private DateTime _connectTime;
 
 		public bool isConnectedDA { get; private set; }
 
@@ -34,7 +37,32 @@ namespace OPCDA.NET
 			}
 			Host = host;
 			ServerName = serverName;
+			_connectTime = DateTime.UtcNow;
 			isConnectedDA = true;
+		}
+
+		public OpcGroup AddGroup(string groupName, bool setActive, int requestedUpdateRate, int clientHandle)
+		{
+			CheckConnected();
+			return new OpcGroup(this, groupName, setActive, requestedUpdateRate, clientHandle);
+		}
+
+		public int GetStatus(out SrvStatus serverStatus)
+		{
+			if (!isConnectedDA)
+			{
+				serverStatus = null;
+				return HRESULTS.E_FAIL;
+			}
+			DateTime now = DateTime.UtcNow;
+			serverStatus = new SrvStatus
+			{
+				StartTime = _connectTime,
+				CurrentTime = now,
+				LastUpdateTime = now,
+				ServerState = OPCSERVERSTATE.OPC_STATUS_RUNNING
+			};
+			return HRESULTS.S_OK;
 		}
 
 		public void Disconnect()

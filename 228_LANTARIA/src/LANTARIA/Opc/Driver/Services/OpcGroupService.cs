@@ -401,11 +401,11 @@ namespace LANTARIA.Opc.Driver.Services
 
       {
 
-        case OpcReadMode.Cyclic:
+        case OpcReadMode.DeviceRead:
 
           return OPCDATASOURCE.OPC_DS_DEVICE;
 
-        case OpcReadMode.Supervised:
+        case OpcReadMode.CacheRead:
 
           return OPCDATASOURCE.OPC_DS_CACHE;
 

@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
                                 // Provide data, together with time stamps
                                 foreach (var dataItemGroupsByTime in dataItems.GroupBy(d => d.TimeStamp).OrderBy(d => d.Key))
                                 {
-                                    var consumedData = new ConsumedData(dataItemGroupsByTime.Key, Identifier, DataCreationFlag.CreatedFromDevice);
+                                    var consumedData = new ConsumedData(dataItemGroupsByTime.Key, Identifier, DataCreationFlag.StandardRateData);
 
                                     consumedData.AddItems(dataItemGroupsByTime.ToArray());
 

@@ -254,8 +254,8 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
         {
             switch (ReadMode)
             {
-                case OpcReadMode.Direct: return OPCDATASOURCE.OPC_DS_DEVICE;
-                case OpcReadMode.Cache: return OPCDATASOURCE.OPC_DS_CACHE;
+                case OpcReadMode.DeviceRead: return OPCDATASOURCE.OPC_DS_DEVICE;
+                case OpcReadMode.CacheRead: return OPCDATASOURCE.OPC_DS_CACHE;
                 // Only Direct and Cache map to a data source; any other mode fails on the first
                 // read rather than at construction.
                 default: throw new ArgumentOutOfRangeException();
