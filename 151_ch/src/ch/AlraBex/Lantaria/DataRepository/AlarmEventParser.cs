@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 						l_EventEntity,
 						l_DateTime,
 						l_LastUpdate,
-						occurred: true,
+						isPersisted: true,
 						l_SeverityFrom,
 						l_SeverityTo,
 						l_Comment,

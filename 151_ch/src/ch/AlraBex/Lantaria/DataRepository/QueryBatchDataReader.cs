@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 											l_DataDecimationQuery.DataEntityIdentifier,
 											this._itemCounter,
 											i_UndecimatedCount,
-											isTruncated: false));
+											maximumNumberOfItemsReached: false));
 								}
 							}
 

@@ -115,8 +115,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
                     // literal.
                     var selectionCriteria = string.Format(
                         "{0} = {1} AND {2} = '{3}' AND {4} = '{5}'",
-                        CONFIGURATION_NODE_ID_COLUMN, item.Configuration.ConfigurationNode.Id,
-                        CONFIGURATION_NODE_REVISION_COLUMN, item.Configuration.ConfigurationNode.Revision,
+                        CONFIGURATION_NODE_ID_COLUMN, item.Configuration.Id,
+                        CONFIGURATION_NODE_REVISION_COLUMN, item.Configuration.Revision,
                         DEFINITION_ID_COLUMN, item.Configuration.Definition.Id
                     );
                     var rows = m_bulkCopyBuffer.Select( selectionCriteria );
@@ -144,8 +144,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
             // order in BuildUpdateCommand: end first, then begin, node id, revision, definition.
             m_updateCommand.Parameters[PRM_UPDATE_TIMESTAMP_END].Value = item.TimeStampEnd;
             m_updateCommand.Parameters[PRM_UPDATE_TIMESTAMP_BEGIN].Value = item.TimeStampBegin;
-            m_updateCommand.Parameters[PRM_UPDATE_CONFIGURATION_NODE_ID].Value = item.Configuration.ConfigurationNode.Id;
-            m_updateCommand.Parameters[PRM_UPDATE_CONFIGURATION_NODE_REVISION].Value = item.Configuration.ConfigurationNode.Revision;
+            m_updateCommand.Parameters[PRM_UPDATE_CONFIGURATION_NODE_ID].Value = item.Configuration.Id;
+            m_updateCommand.Parameters[PRM_UPDATE_CONFIGURATION_NODE_REVISION].Value = item.Configuration.Revision;
             m_updateCommand.Parameters[PRM_UPDATE_DEFINITION_ID].Value = item.Configuration.Definition.Id;
 
             try
@@ -382,8 +382,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
             // An open state is written with a null end time so that UpdateLeftovers can find it
             // later by the IS NULL test.
             m_insertCommand.Parameters[PRM_INSERT_TIMESTAMP_END].Value = item.IsClosed ? (object)item.TimeStampEnd : null;
-            m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_ID].Value = item.Configuration.ConfigurationNode.Id;
-            m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_REVISION].Value = item.Configuration.ConfigurationNode.Revision;
+            m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_ID].Value = item.Configuration.Id;
+            m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_REVISION].Value = item.Configuration.Revision;
             m_insertCommand.Parameters[PRM_INSERT_DEFINITION_ID].Value = item.Configuration.Definition.Id;
             m_insertCommand.Parameters[PRM_INSERT_STATE_VALUE_ID].Value = item.StateValue.Id;
 
@@ -427,8 +427,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
             {
                 DataRow r = m_bulkCopyBuffer.NewRow();
                 r[TIMESTAMP_BEGIN_COLUMN] = item.TimeStampBegin;
-                r[CONFIGURATION_NODE_ID_COLUMN] = item.Configuration.ConfigurationNode.Id;
-                r[CONFIGURATION_NODE_REVISION_COLUMN] = item.Configuration.ConfigurationNode.Revision;
+                r[CONFIGURATION_NODE_ID_COLUMN] = item.Configuration.Id;
+                r[CONFIGURATION_NODE_REVISION_COLUMN] = item.Configuration.Revision;
                 r[DEFINITION_ID_COLUMN] = item.Configuration.Definition.Id;
                 r[STATEVALUE_ID_COLUMN] = item.StateValue.Id;
                 r[TIMESTAMP_END_COLUMN] = item.IsClosed ? (object)item.TimeStampEnd : DBNull.Value;

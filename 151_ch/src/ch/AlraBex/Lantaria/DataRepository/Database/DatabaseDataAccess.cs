@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         {
             try
             {
-                var accessToCalculate = new DatabaseDataAccessToCalculateDataCount(m_connection.Value, m_deviceDatabaseAccesses);
+                var accessToCalculate = new DatabaseDataCounter(m_connection.Value, m_deviceDatabaseAccesses);
 
                 // Same cache-based translation as GetReader, so counts and reads select the same
                 // tables.
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             try
             {
                 // Each call returns a new writer built from the device modules alone.
-                return new DatabaseDataWriter(m_deviceDatabaseAccesses);
+                return new DataWriter(m_deviceDatabaseAccesses);
             }
             catch (LantariaDataAccessLayerException ex)
             {

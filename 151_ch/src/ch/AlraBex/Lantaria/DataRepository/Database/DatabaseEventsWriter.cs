@@ -32,9 +32,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // KeyNotFoundException at lookup.
             m_eventWriters = new Dictionary<LantariaEventType, Event>
                            {
-                            {LantariaEventType.Alarm, new AlarmEventsDatabaseWriter(saConnection)},
-                            {LantariaEventType.Acknowledgment, new AcknowledgmentEventsDatabaseWriter(saConnection)},
-                            {LantariaEventType.Action, new ActionEventsDatabaseWriter(saConnection)}
+                            {LantariaEventType.Alarm, new EventBulkInsert(saConnection)},
+                            {LantariaEventType.SystemGenerated, new EventUpdateQuery_Database(saConnection)},
+                            {LantariaEventType.UserGenerated, new UserEventsTableAccess(saConnection)}
                            };
 
             m_eventInsertedPerSecond = DataAccessPerformance.CounterCreator.CreateCounterInstance(StringTable.Get(45026),

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// <summary>
         /// Logger for this class.
         /// </summary>
-        private static readonly Logger _logger = LoggerProvider.GetLogger("ch.AlraBex.Lantaria.DataRepository.Database.DatabaseStatesReader:" + nameof(Common_Configuration_Items_States::ILantariaStateItem));
+        private static readonly Logger _logger = LoggerProvider.GetLogger("ch.AlraBex.Lantaria.DataRepository.Database.DatabaseStatesReader:" + nameof(Common_Configuration_Items_States.ILantariaStateItem));
 
         private readonly DataRepository_Database::StatesDatabaseTable m_databaseTable;
         private readonly QueryBatchDataReaderCollection<Common_Configuration_Items_States::ILantariaStateItem> m_queries;

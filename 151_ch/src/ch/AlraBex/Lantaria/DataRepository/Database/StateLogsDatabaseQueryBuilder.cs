@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // Identifiers are grouped by configuration node, producing one parenthesised group per
             // node joined with OR. For example two definitions under node 7 and one under node 9
             // give two groups, adding the parameters @PCN, @PID, @PID, @PCN, @PID in that order.
-            foreach (var identifierByConfigurationNodeIds in identifiers.GroupBy(i => i.ConfigurationNodeId))
+            foreach (var identifierByConfigurationNodeIds in identifiers.GroupBy(i => i.Id))
             {
                 if (identifiersClauseBuilder.Length > 0)
                 {

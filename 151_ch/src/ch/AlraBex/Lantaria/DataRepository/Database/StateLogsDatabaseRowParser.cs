@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 // revision.
                 Guid entityId = IntegerToGuidHelper.Concat(m_statesManager.GetActiveConfiguration().Id, configurationNodeId);
 
-                ILantariaStateEntity entity = m_statesManager.GetEntity(definitionId, entityId);
+                ILantariaStateEntity entity = m_statesManager.GetEntity(entityId);
                 DateTime timeStampBegin = reader.GetDateTime(TIMESTAMP_BEGIN_COLUMN_INDEX);
                 // The stored timestamp is relabelled as UTC without any conversion of its ticks.
                 timeStampBegin = new DateTime(timeStampBegin.Ticks, DateTimeKind.Utc);
