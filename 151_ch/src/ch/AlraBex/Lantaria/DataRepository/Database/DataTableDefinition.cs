@@ -2,5 +2,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
 	public abstract class DataTableDefinition : TableDefinition
 	{
+		public abstract string TimestampColumnName { get; }
 	}
 }
