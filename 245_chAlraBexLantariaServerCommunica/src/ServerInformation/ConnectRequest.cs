@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInforma
 		public ConnectRequest (string clientApplicationName, string username)
 		{
 			// The application name is checked first, so it throws before the username is examined.
-			ClientApplicationName	=	clientApplicationName ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5715));
+			ClientApplicationName	=	clientApplicationName ?? throw new ArgumentNullException (global::StringTable.Get(5715));
 			// Empty strings pass; only null is rejected.
-			Username				=	username ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(6046));
+			Username				=	username ?? throw new ArgumentNullException (global::StringTable.Get(6046));
 		}
 		#endregion
 

@@ -29,10 +29,10 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInforma
 		{
 			// The application name is checked first, so it throws before the username is examined.
 			ClientApplicationName	=	clientApplicationName ??
-												throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(6016));
+												throw new ArgumentNullException (global::StringTable.Get(6016));
 			// An empty username passes; only null is rejected.
 			Username				=	username ??
-												throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(6055));
+												throw new ArgumentNullException (global::StringTable.Get(6055));
 		}
 		#endregion
 

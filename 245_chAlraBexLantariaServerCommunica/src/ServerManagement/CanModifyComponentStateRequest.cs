@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public CanModifyComponentStateRequest (ComponentIdentifier componentIdentifier)
 		{
 			// Null is rejected only when the request is built in code.
-			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5877));
+			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::StringTable.Get(5877));
 		}
 		#endregion
 

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public GetComponentStateRequest (ComponentIdentifier componentIdentifier)
 		{
 			// A null identifier throws when the request is built in code.
-			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5633));
+			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::StringTable.Get(5633));
 		}
 		#endregion
 

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public SetCurrentTimeZoneInfoSettingsRequest (TimeZoneInfoSettings timeZoneInfoSettings)
 		{
 			// Null settings are rejected when the request is built in code.
-			TimeZoneInfoSettings	=	timeZoneInfoSettings ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5661));
+			TimeZoneInfoSettings	=	timeZoneInfoSettings ?? throw new ArgumentNullException (global::StringTable.Get(5661));
 		}
 
 		#region properties

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public SetReferenceClockSettingsRequest (ReferenceClockSettings referenceClockSettings)
 		{
 			// Null settings throw before the request is complete.
-			ReferenceClockSettings	=	referenceClockSettings ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5737));
+			ReferenceClockSettings	=	referenceClockSettings ?? throw new ArgumentNullException (global::StringTable.Get(5737));
 		}
 
 		#region properties

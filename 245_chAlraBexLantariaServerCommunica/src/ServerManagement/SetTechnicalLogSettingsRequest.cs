@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public SetTechnicalLogSettingsRequest (TechnicalLogSettings technicalLogSettings)
 		{
 			// Null is rejected only when the request is built in code.
-			TechnicalLogSettings	=	technicalLogSettings ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5702));
+			TechnicalLogSettings	=	technicalLogSettings ?? throw new ArgumentNullException (global::StringTable.Get(5702));
 		}
 		#endregion
 

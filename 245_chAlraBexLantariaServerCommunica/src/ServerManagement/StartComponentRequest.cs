@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagem
 		public StartComponentRequest (ComponentIdentifier componentIdentifier)
 		{
 			// A null identifier is rejected here.
-			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5674));
+			ComponentIdentifier	=	componentIdentifier ?? throw new ArgumentNullException (global::StringTable.Get(5674));
 		}
 		#endregion
 

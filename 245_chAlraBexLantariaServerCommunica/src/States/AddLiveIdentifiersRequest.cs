@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 			GroupId		=	groupId;
 			// Null is rejected here, but an empty collection passes, and the sequence is stored as
 			// given rather than copied.
-			Identifiers	=	identifiers ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5799));
+			Identifiers	=	identifiers ?? throw new ArgumentNullException (global::StringTable.Get(5799));
 		}
 		#endregion
 

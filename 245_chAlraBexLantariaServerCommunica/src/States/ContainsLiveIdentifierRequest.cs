@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		{
 			GroupId		=	groupId;
 			// The null check applies only when the request is built in code.
-			Identifier	=	identifier ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5803));
+			Identifier	=	identifier ?? throw new ArgumentNullException (global::StringTable.Get(5803));
 		}
 		#endregion
 

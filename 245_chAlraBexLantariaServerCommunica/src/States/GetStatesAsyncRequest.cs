@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		public GetStatesAsyncRequest (StatesFilter filter, Guid requestId)
 		{
 			// A null filter is rejected before the request id is assigned.
-			Filter		=	filter ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5829));
+			Filter		=	filter ?? throw new ArgumentNullException (global::StringTable.Get(5829));
 			// The id ties the streamed GetStatesAsyncReply packets to this request and can be
 			// passed to CancelRequest.
 			RequestId	=	requestId;

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		public GetStatesCountRequest (StatesFilter filter)
 		{
 			// Null is rejected only when the request is built in code.
-			Filter		=	filter ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5822));
+			Filter		=	filter ?? throw new ArgumentNullException (global::StringTable.Get(5822));
 		}
 		#endregion
 

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		public GetStatesRequest (StatesFilter filter)
 		{
 			// A null filter throws before the object is complete.
-			Filter		=	filter ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5836));
+			Filter		=	filter ?? throw new ArgumentNullException (global::StringTable.Get(5836));
 		}
 		#endregion
 

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		public HasStatesRequest (StatesFilter filter)
 		{
 			// The null check runs only on construction from code.
-			Filter		=	filter ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5850));
+			Filter		=	filter ?? throw new ArgumentNullException (global::StringTable.Get(5850));
 		}
 		#endregion
 

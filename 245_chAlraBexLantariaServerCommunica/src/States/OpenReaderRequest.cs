@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		public OpenReaderRequest (StatesFilter filter)
 		{
 			// A null filter is rejected when the request is built in code.
-			Filter		=	filter ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5843));
+			Filter		=	filter ?? throw new ArgumentNullException (global::StringTable.Get(5843));
 		}
 
 

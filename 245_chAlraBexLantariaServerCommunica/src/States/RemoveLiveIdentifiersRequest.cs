@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Services.States
 		{
 			GroupId		=	groupId;
 			// Null is rejected, but an empty collection passes, and the sequence is not copied.
-			Identifiers	=	identifiers ?? throw new ArgumentNullException (global::BECKSYLXNP.TLPFXEIUEG(5857));
+			Identifiers	=	identifiers ?? throw new ArgumentNullException (global::StringTable.Get(5857));
 		}
 		#endregion
 

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Communication.Declarations;
-using ch.AlraBex.Lantaria.Communication.MetaData;
-using ch.AlraBex.Lantaria.Codec;
-using ch.AlraBex.Lantaria.Codec.Decoder;
 
-using c = ch.AlraBex.Lantaria.Server.Communication.Common.Constants;
 using s = ch.AlraBex.Lantaria.Server.Communication.Common.Services;
-using u = ch.AlraBex.Lantaria.Server.Communication.Common.Utils;
 using ProtoBuf;
 using ProtoBuf.Grpc;
 using System.Diagnostics.CodeAnalysis;

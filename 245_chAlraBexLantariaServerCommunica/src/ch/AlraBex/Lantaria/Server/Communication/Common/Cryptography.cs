@@ -65,13 +65,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
                 {
                     memoryStream.Position = 0L;
                     MemoryStream memoryStream2 = new MemoryStream();
-                    CompressionHelp.decompressStream(memoryStream, memoryStream2);
+                    HiddenResourceStream.Unpack(memoryStream, memoryStream2);
                     memoryStream = memoryStream2;
                 }
             }
             else if (b == 1)
             {
-                CompressionHelp.decompressStream(binaryReader.BaseStream, (Stream)memoryStream);
+                HiddenResourceStream.Unpack(binaryReader.BaseStream, (Stream)memoryStream);
             }
             else
             {
@@ -140,14 +140,14 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
         public override void GenerateIV()
         {
             byte[] array = new byte[16];
-            RandomNumberGenerator.Fill(array);
+            RandomNumberGenerator.Create().GetBytes(array);
             IV = array;
         }
 
         public override void GenerateKey()
         {
             byte[] array = new byte[16];
-            RandomNumberGenerator.Fill(array);
+            RandomNumberGenerator.Create().GetBytes(array);
             Key = array;
         }
 

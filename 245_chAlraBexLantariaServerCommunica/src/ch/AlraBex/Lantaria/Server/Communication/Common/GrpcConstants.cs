@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
         public const ushort DEFAULT_SERVER_PORT = 55000;
 
         /// <summary>Defines the default used network card IP address.</summary>
-        public static readonly string DEFAULT_USED_NETWORK_CARD_IP_ADDRESS = global::BECKSYLXNP.TLPFXEIUEG(5835);
+        public static readonly string DEFAULT_USED_NETWORK_CARD_IP_ADDRESS = global::StringTable.Get(5835);
 
         /**************/
         /* Compatible */

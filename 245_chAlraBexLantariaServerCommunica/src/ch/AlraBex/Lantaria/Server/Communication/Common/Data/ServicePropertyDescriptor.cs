@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Data
         /// Looked up on every access, so the text follows the current resource language and is not
         /// serialized.
         /// </summary>
-        public string Name => LantariaResourceHelper.GetString(new LantariaResourceIdentifier(RESOURCES_KEY, Identifier, LantariaResourceKind.Name));
+        public string Name => LantariaResourceHelper.GetString(new LantariaResourceIdentifier(RESOURCES_KEY, Identifier, GlobalResourcesKeys.NAME));
 
         public ServicePropertyDescriptor(Guid identifier)
         {
