@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using Grpc.Core;
 using ProtoBuf.Grpc;
 using System.Runtime.ExceptionServices;
-using EventArgs = ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria;
 
 /// <summary>

@@ -6,9 +6,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights
     {
         void ChangePassword(string userName, string newPassword);
 
-        (LantariaPrincipal, string) ValidateAccess(LantariaIdentity userIdentity);
+        (LantariaPrincipal Principal, string AccessToken) ValidateAccess(LantariaIdentity userIdentity);
 
-        bool ValidateAccess(string userName, string password, out (LantariaPrincipal, string) access);
+        bool ValidateAccess(string userName, string password, out (LantariaPrincipal Principal, string AccessToken) access);
 
         bool IsAccessValid(string accessToken);
 

@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Factory;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Schema;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.Common;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AnalysisParameters;
@@ -33,7 +32,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.DataRepository;
-using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInformation;
 using ch.AlraBex.Lantaria.Threading;
@@ -43,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 	/// <summary>
 	/// Implementation of the server data interface as a client interface
 	/// </summary>
-	public abstract class ServerDataInterface : IServerDataInterface
+	public abstract class ServerDataInterface : IServerDataInterface, ISubDataInterface
 	{
 		#region Private Fields
 
@@ -62,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		private DateTime _startSearchingDate;
 		private ConfigurationProvider _configurationProvider;
 		private AnalysisParametersProvider _analysisParametersProvider;
-		private Historical.HistoricalDataProvider _historicalDataProvider;
+		private HistoricalData.HistoricalDataProvider _historicalDataProvider;
 		private LiveData.LiveDataProvider _liveDataProvider;
 		private EventsProvider _eventsProvider;
 		private DataManagementProvider _dataManagementProvider;
@@ -888,7 +886,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					lock (_historicalDataProviderLock)
 					{
 						if (_historicalDataProvider == null)
-							_historicalDataProvider = new Historical.HistoricalDataProvider(_clientConnection, this);
+							_historicalDataProvider = new HistoricalData.HistoricalDataProvider(_clientConnection, this);
 					}
 					return _historicalDataProvider;
 				}

@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Exceptions;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Data;
@@ -25,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
     public class ConfigurationProvider : BaseProvider<IConfigurationService, IServerInformationService>, IConfigurationProvider
     {
         private readonly ServerDataInterface _serverDataInterface;
-        private readonly ICache<int, LantariaConfigurationCache> _cache;
+        private readonly ICache<int, ConfigurationEntityCache> _cache;
 
         private LantariaConfigurationVersionInfo _currentConfigurationLastKnownVersionInfo;
         private LantariaConfigurationVersionInfo _activeConfigurationLastKnownVersionInfo;
@@ -50,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
         {
             _serverDataInterface = serverDataInterface;
             // The cache holds at most 50 revisions, keyed by revision number.
-            _cache = new MemoryCache<int, LantariaConfigurationCache>(50);
+            _cache = new MemoryCache<int, ConfigurationEntityCache>(50);
 
             // The constructor calls the server synchronously, so creating the provider fails if
             // the server cannot be reached.
@@ -131,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
 
         public LantariaConfiguration GetConfiguration(int revision, out IEnumerable<ResultInfo> results)
         {
-            LantariaConfigurationCache cachedConfiguration = GetConfigurationRevisionCache(revision);
+            ConfigurationEntityCache cachedConfiguration = GetConfigurationRevisionCache(revision);
             results = new ResultInfo[0];
             return cachedConfiguration?.Configuration;
         }
@@ -557,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
                     // older revision.
                     if (useCache
                         && !_activeConfigurationLastKnownVersionInfo.Equals(LantariaConfigurationVersionInfo.None)
-                        && _cache.TryGetValue(_activeConfigurationLastKnownVersionInfo.Revision, out LantariaConfigurationCache cachedConfiguration))
+                        && _cache.TryGetValue(_activeConfigurationLastKnownVersionInfo.Revision, out ConfigurationEntityCache cachedConfiguration))
                     {
                         results = new ResultInfo[0];
 
@@ -587,7 +586,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
                         _cacheLock.EnterWriteLock();
                         try
                         {
-                            _cache.Add(configuration.Revision, new LantariaConfigurationCache(configuration));
+                            _cache.Add(configuration.Revision, new ConfigurationEntityCache(configuration));
                         }
                         finally
                         {
@@ -626,10 +625,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
             }
         }
 
-        private LantariaConfigurationCache GetConfigurationRevisionCache(int revision)
+        private ConfigurationEntityCache GetConfigurationRevisionCache(int revision)
         {
             bool revisionLoaded = false;
-            LantariaConfigurationCache cachedConfiguration;
+            ConfigurationEntityCache cachedConfiguration;
 
             _cacheLock.EnterUpgradeableReadLock();
             try
@@ -644,7 +643,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
                     LantariaConfiguration configuration = configurationWrapper?.GetConfiguration();
                     if (configuration != null)
                     {
-                        cachedConfiguration = new LantariaConfigurationCache(configuration);
+                        cachedConfiguration = new ConfigurationEntityCache(configuration);
                         _cacheLock.EnterWriteLock();
                         try
                         {

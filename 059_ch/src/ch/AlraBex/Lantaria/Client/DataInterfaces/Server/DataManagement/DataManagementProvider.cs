@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.DataManagement;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInformation;
-using ch.AlraBex.Lantaria.Services;
 
 /// <summary>
 /// Runs server-side purge and copy jobs. Progress, information messages and completion from the

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.Events;
-using ch.AlraBex.Lantaria.Services;
 using ch.AlraBex.Lantaria.Threading;
 using Client.DataInterfaces.Server.Configuration;
 using Grpc.Core;

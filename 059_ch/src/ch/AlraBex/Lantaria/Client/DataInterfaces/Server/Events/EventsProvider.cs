@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Server.DataManagement;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
@@ -32,7 +33,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    private static readonly Logger _logger = LoggerProvider.GetLogger( nameof(EventsProvider) );
 
-   private readonly Dictionary<Guid, LiveEventGroup> _liveEventGroups = new();
+   private readonly Dictionary<Guid, LiveEventsGroup> _liveEventGroups = new();
    private readonly Configuration.ConfigurationProvider  _configurationProvider;
 
 
@@ -111,7 +112,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
       var groupId = Guid.NewGuid();
       // The group receives OnLiveGroupEventsReceived, so its notifications are raised as
       // LiveEventsReceived with its id.
-      _liveEventGroups.Add( groupId, new LiveEventGroup(
+      _liveEventGroups.Add( groupId, new LiveEventsGroup(
                                this, Service, _configurationProvider, groupId,
                                OnLiveGroupEventsReceived ) );
       return groupId;
@@ -126,7 +127,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public void RemoveLiveGroup( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          // Disposed before removal; if Dispose throws, the group stays registered.
          group.Dispose();
@@ -147,14 +148,14 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
                                    IEnumerable< IEventFilterConstraint > constraints )
    {
       // Unknown group ids are ignored here and in the other group methods; nothing throws.
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          group.AddLiveConstraints( constraints );
    }
 
 
    public bool ContainsLiveConstraint( Guid groupId, IEventFilterConstraint constraint )
    {
-      return _liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ) && group.LiveConstraints.Contains( constraint );
+      return _liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ) && group.LiveConstraints.Contains( constraint );
    }
 
 
@@ -162,7 +163,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
                                       IEnumerable< IEventFilterConstraint > constraints )
    {
       // True means only that the group exists, not that any constraint was removed.
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          group.RemoveLiveConstraints( constraints );
          return true;
@@ -174,14 +175,14 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public void ClearLiveConstraints( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          group.ClearLiveConstraints();
    }
 
 
    public IEnumerable< IEventFilterConstraint > GetLiveConstraints( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          return group.LiveConstraints;
 
       // An unknown group yields an empty sequence, never null.
@@ -192,7 +193,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
    public void AddLiveIdentifiers( Guid                               groupId,
                                    IEnumerable< ILantariaEventEntityIdentifier > identifiers )
    {
-      if (!_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (!_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          return;
 
       // An empty sequence is not forwarded to the group.
@@ -205,14 +206,14 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public bool ContainsLiveIdentifier( Guid groupId, ILantariaEventEntityIdentifier identifier )
    {
-      return _liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ) && group.LiveIdentifiers.Contains( identifier );
+      return _liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ) && group.LiveIdentifiers.Contains( identifier );
    }
 
 
    public bool RemoveLiveIdentifiers( Guid                               groupId,
                                       IEnumerable< ILantariaEventEntityIdentifier > identifiers )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          group.RemoveLiveIdentifiers( identifiers );
          return true;
@@ -224,14 +225,14 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public void ClearLiveIdentifiers( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          group.ClearLiveIdentifiers();
    }
 
 
    public IEnumerable< ILantariaEventEntityIdentifier > GetLiveIdentifiers( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
          return group.LiveIdentifiers.ToList();
 
       return Array.Empty< ILantariaEventEntityIdentifier >();
@@ -240,7 +241,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public bool TryStartLiveGroup( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          // False means either an unknown group or one already started; only the latter is logged.
          if (group.Started)
@@ -259,7 +260,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public bool TryStartLiveGroupWithDepthInPast( Guid groupId, TimeSpan depthInPast )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          if (group!.Started)
          {
@@ -278,7 +279,7 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
 
    public bool TryStopLiveGroup( Guid groupId )
    {
-      if (_liveEventGroups.TryGetValue( groupId, out LiveEventGroup? group ))
+      if (_liveEventGroups.TryGetValue( groupId, out LiveEventsGroup? group ))
       {
          // No Started check; true means only that the group exists.
          group.Stop();

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
 using ProtoBuf.Grpc;
-using EventArgs = ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.ServerInformation
