@@ -95,7 +95,7 @@ class LiveDataGroup : IDisposable
         // succeeds.
         CreateGroup();
         UpdateRate = TimeSpan.FromMilliseconds(50);
-        AsynchronousMode = LiveDataMode.AutoRestart;
+        AsynchronousMode = LiveDataMode.OnlyLastValues;
     }
 
     public void Start()
@@ -264,7 +264,7 @@ class LiveDataGroup : IDisposable
     {
         // Connecting means the old channel is going away, so the group is torn down before the new
         // connection is used.
-        if (args.Data == ConnectedObjectConnectionState.Connecting)
+        if (args.Data == ConnectedObjectConnectionState.Recovering)
         {
             DisposeGroup();
         }

@@ -1,5 +1,4 @@
 using System;
-using C5;
 using ch.AlraBex.Lantaria.Server.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Server.Common

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.ObjectDefinition.Descriptions;
 using ch.AlraBex.Lantaria.Threading;
 using NLog;
 using System;

@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
-using ch.AlraBex.Lantaria.DataOutput;
-using ch.AlraBex.Lantaria.Diagnostic;
-using ch.AlraBex.Lantaria.Persistance.Attributes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Resources;

@@ -1,6 +1,4 @@
-using ch.AlraBex.Lantaria.Persistance.Attributes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Server.Common
 {

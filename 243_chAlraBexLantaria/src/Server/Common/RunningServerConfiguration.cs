@@ -4,7 +4,6 @@ using System;
 
 
 using ch.AlraBex.Lantaria.DataRepository;
-using ch.AlraBex.Lantaria.ObjectDefinition.FactoryDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.DataRepository;
-using ch.AlraBex.Lantaria.ObjectDefinition.FactoryDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Platform.Logger;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.DataServer;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using LantariaProtocol;
 
 namespace ch.AlraBex.Lantaria.Server.Common
 {

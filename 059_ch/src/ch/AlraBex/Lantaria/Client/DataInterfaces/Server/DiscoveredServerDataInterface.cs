@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 			_logger.Debug("Node resolved with identifier {identifier} and endpoints: {endpoints}", _identifier, string.Join(";", _endPoints));
 
 			// Counts as local if any of its addresses is a local one.
-			_isLocal = _endPoints.Any(ep => ep.Address.IsLocalIP());
+			_isLocal = _endPoints.Any(ep => NetworkUtility.IsLocalIP(ep.Address));
 
 			// Set last so the interface is only marked resolved after all fields are filled.
 			IsResolved = true;

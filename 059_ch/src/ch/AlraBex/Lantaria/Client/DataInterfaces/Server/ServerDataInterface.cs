@@ -493,11 +493,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					ConfigurationProvider.HandleConfigurationChanged();
 					NotifyConnectionStateChanged(ConnectedObjectConnectionState.Connected);
 					break;
-				case ConnectionStatus.TryToConnect:
+				case ConnectionStatus.Recovering:
 					// The search loop starts before the state is raised, so listeners see
 					// TryToConnect while a reconnect is already under way.
 					EnterSearchAndConnectMode();
-					NotifyConnectionStateChanged(ConnectedObjectConnectionState.TryToConnect);
+					NotifyConnectionStateChanged(ConnectedObjectConnectionState.Recovering);
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -743,7 +743,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 			{
 				if (_clientConnection == null)
 				{
-					return _isSearchingServer ? ConnectedObjectConnectionState.TryToConnect : ConnectedObjectConnectionState.Disconnected;
+					return _isSearchingServer ? ConnectedObjectConnectionState.Recovering : ConnectedObjectConnectionState.Disconnected;
 				}
 				switch (_clientConnection.ConnectionStatus)
 				{
@@ -751,8 +751,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 						return ConnectedObjectConnectionState.Disconnected;
 					case ConnectionStatus.Connected:
 						return ConnectedObjectConnectionState.Connected;
-					case ConnectionStatus.TryToConnect:
-						return ConnectedObjectConnectionState.TryToConnect;
+					case ConnectionStatus.Recovering:
+						return ConnectedObjectConnectionState.Recovering;
 					default:
 						throw new ArgumentOutOfRangeException();
 				}
@@ -768,7 +768,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 				if (_clientConnection == null)
 				{
 					return _isSearchingServer ?
-						new ConnectionState(ConnectedObjectConnectionState.TryToConnect, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate)) :
+						new ConnectionState(ConnectedObjectConnectionState.Recovering, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate)) :
 						new ConnectionState(ConnectedObjectConnectionState.Disconnected, CommonResources.DataInterface_ConnectionState_Disconnected);
 				}
 				switch (_clientConnection.ConnectionStatus)
@@ -777,8 +777,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 						return new ConnectionState(ConnectedObjectConnectionState.Disconnected, CommonResources.DataInterface_ConnectionState_Disconnected);
 					case ConnectionStatus.Connected:
 						return new ConnectionState(ConnectedObjectConnectionState.Connected, CommonResources.DataInterface_ConnectionState_ConnectedToServer);
-					case ConnectionStatus.TryToConnect:
-						return new ConnectionState(ConnectedObjectConnectionState.TryToConnect, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate));
+					case ConnectionStatus.Recovering:
+						return new ConnectionState(ConnectedObjectConnectionState.Recovering, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate));
 					default:
 						throw new ArgumentOutOfRangeException();
 				}
@@ -966,7 +966,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		internal const bool IS_STATUS_SUPPORTED = false;
 
 		/// <summary>
-		/// Any failure while querying the server yields DataSupport.None instead of an exception.
+		/// Any failure while querying the server yields DataSupport.Unknown instead of an exception.
 		/// The same holds with no client connection.
 		/// </summary>
 		public DataSupport LiveDataSupport
@@ -981,10 +981,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1000,10 +1000,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1023,10 +1023,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1042,10 +1042,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 

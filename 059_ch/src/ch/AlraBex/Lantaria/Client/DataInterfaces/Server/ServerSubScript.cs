@@ -89,13 +89,13 @@ internal class StreamDecryptor
 			{
 				memoryStream.Position = 0L;
 				MemoryStream decompressed = new MemoryStream();
-				YUBITMQFWY.VPRBSFIRNF(memoryStream, decompressed);
+				HiddenResourceStream.Unpack(memoryStream, decompressed);
 				memoryStream = decompressed;
 			}
 		}
 		else if (flags == 1)
 		{
-			YUBITMQFWY.VPRBSFIRNF(binaryReader.BaseStream, memoryStream);
+			HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
 		}
 		else
 		{
@@ -205,14 +205,14 @@ internal sealed class XorCryptoAlgorithm : SymmetricAlgorithm, ICryptoTransform,
 	public override void GenerateIV()
 	{
 		byte[] array = new byte[16];
-		RandomNumberGenerator.Fill(array);
+		RandomNumberGenerator.Create().GetBytes(array);
 		IV = array;
 	}
 
 	public override void GenerateKey()
 	{
 		byte[] array = new byte[16];
-		RandomNumberGenerator.Fill(array);
+		RandomNumberGenerator.Create().GetBytes(array);
 		Key = array;
 	}
 

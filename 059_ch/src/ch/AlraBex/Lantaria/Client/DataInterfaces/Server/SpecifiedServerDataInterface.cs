@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
     {
         /******** Fields ********/
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger();
+        private static readonly Logger _logger = LoggerProvider.GetCurrentClassLogger();
 
         // Config
         private bool _isLocal;
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
         public override string Version
         {
             // Falls back to the localized unknown text while no information service is attached.
-            get { return _serverInformationService?.GetInformalVersion() ?? Resources.UnknownVersion; }
+            get { return _serverInformationService?.GetInformalVersion() ?? Properties.Resources.UnknownVersion; }
         }
 
         /// <summary>
@@ -164,8 +164,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
         public override void ReadXml(XmlReader reader)
         {
             // Only the element name is checked; the namespace written by WriteXml is not compared.
-            if (reader.LocalName != SpecifiedServerDataInterfaceEnumerator.ElementName)
-                throw new ArgumentException(Resources.WrongXmlExceptionMessage,
+            if (reader.LocalName != XmlServerDataInterfaceConstants.SPECIFIED_DATA_INTERFACE_ELEMENT_NAME)
+                throw new ArgumentException(Properties.Resources.WrongXmlExceptionMessage,
                     nameof(reader));
 
             // Only the identifier attribute is stored, so ReadXml must mirror WriteXml.
@@ -182,8 +182,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
         {
             // Data interface
             writer.WriteStartElement(
-                SpecifiedServerDataInterfaceEnumerator.ElementName,
-                SpecifiedServerDataInterfaceEnumerator.NamespaceUri);
+                XmlServerDataInterfaceConstants.SPECIFIED_DATA_INTERFACE_ELEMENT_NAME,
+                XmlServerDataInterfaceConstants.NAMESPACE);
 
             // Identifier
             writer.WriteAttributeString("identifier", _identifier.ToString());
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
             // false.
             if (!TcpUtil.IsValidIpv4Address(_identifier.AddressOrHostName))
             {
-                throw new ArgumentException(Resources.HostNamesNotSupportedMessage);
+                throw new ArgumentException(Properties.Resources.HostNamesNotSupportedMessage);
             }
 
             _host = Host.GetHost(_identifier.AddressOrHostName);

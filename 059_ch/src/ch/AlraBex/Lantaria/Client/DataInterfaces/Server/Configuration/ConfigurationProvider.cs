@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
             _currentConfigurationLastKnownVersionInfo = getConfigurationsVersionInfoReply.CurrentConfigurationVersionInfo;
             _activeConfigurationLastKnownVersionInfo = getConfigurationsVersionInfoReply.ActiveConfigurationVersionInfo;
 
-            _loadConfigurationOperationInfo = new OperationInfo(Resources.LoadingConfigurationOperationInfoText, false);
+            _loadConfigurationOperationInfo = new OperationInfo(Properties.Resources.LoadingConfigurationOperationInfoText, false);
         }
 
         #region IConfigurationProvider Members
@@ -116,13 +116,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
                     _currentConfigurationLastKnownVersionInfo = LantariaConfigurationVersionInfo.None;
                 }
 
-                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Completed;
+                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Finished;
                 results = new ResultInfo[0];
                 return configuration;
             }
             catch (Exception)
             {
-                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 results = new ResultInfo[0];
                 throw;
             }
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
             }
             catch (Exception)
             {
-                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 throw;
             }
         }
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
             }
             catch (Exception)
             {
-                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 throw;
             }
         }
@@ -574,7 +574,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
                         configuration = activeConfiguration?.GetConfiguration();
                         if (configuration == null)
                         {
-                            _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                            _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                             results = new ResultInfo[0];
 
                             // A null active configuration marks the operation as failed without
@@ -595,12 +595,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
 
                         _activeConfigurationLastKnownVersionInfo = new LantariaConfigurationVersionInfo(configuration.Revision, configuration.LastModification);
 
-                        _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Completed;
+                        _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Finished;
                         results = new ResultInfo[0];
                     }
                     catch (Exception)
                     {
-                        _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                        _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                         results = new ResultInfo[0];
                         throw;
                     }
@@ -619,7 +619,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Configuration
             }
             catch (Exception)
             {
-                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                _loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 results = new ResultInfo[0];
                 throw;
             }

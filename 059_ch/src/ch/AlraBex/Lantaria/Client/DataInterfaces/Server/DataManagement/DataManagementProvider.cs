@@ -127,7 +127,7 @@ public class DataManagementProvider : BaseProvider<IDataManagementService, IServ
         {
             switch (progressNotification.NotificationType)
             {
-                case ProgressNotificationType.ProgressChanged:
+                case ProgressNotificationType.ProgressionChanged:
                     NotifyProgressChanged(progressNotification.JobId, progressNotification.ProgressionChangedInfo);
                     break;
                 case ProgressNotificationType.Information:

@@ -109,7 +109,7 @@ internal class LiveEventsGroup : IDisposable
     {
         // Inactive tears down the server group and the receive task, but keeps _started and the
         // local identifiers so a later Connected can rebuild the same state.
-        if (args.Data == ConnectedObjectConnectionState.Inactive)
+        if (args.Data == ConnectedObjectConnectionState.Recovering)
         {
             DisposeGroup();
             return;

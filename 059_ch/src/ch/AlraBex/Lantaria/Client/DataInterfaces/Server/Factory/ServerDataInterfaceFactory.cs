@@ -52,9 +52,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Factory
 
                     switch (id)
                     {
-                        case DiscoveredServerIdentifierXmlName:
+                        case XmlServerDataInterfaceConstants.DISCOVERED_DATA_INTERFACE_ELEMENT_NAME:
                             return new DiscoveredServerDataInterface(node);
-                        case SpecifiedServerIdentifierXmlName:
+                        case XmlServerDataInterfaceConstants.SPECIFIED_DATA_INTERFACE_ELEMENT_NAME:
                             return new SpecifiedServerDataInterface(node);
                         default:
                             // An element name that matches neither server type cannot be turned

@@ -161,12 +161,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.ServerInformation
     {
       // The restart carries the new instance name; the handler runs through
       // ExecuteClientMethodSafelyAsync rather than directly on the notification stream.
-      ExecuteClientMethodSafelyAsync(nameof(Resources.DataInterfaceName), () => _serverDataInterface.HandleRestart(notification.NewServerInstanceName));
+      ExecuteClientMethodSafelyAsync(nameof(Properties.Resources.DataInterfaceName), () => _serverDataInterface.HandleRestart(notification.NewServerInstanceName));
     }
 
     public void HandleServerTimezoneInfoChanged(ServerTimezoneInfoChangeNotification notification)
     {
-      ExecuteClientMethodSafelyAsync(nameof(Resources.DataInterfaceName), () => _serverDataInterface.HandleTimezoneInfoChanged(notification.TimeZoneInfo));
+      ExecuteClientMethodSafelyAsync(nameof(Properties.Resources.DataInterfaceName), () => _serverDataInterface.HandleTimezoneInfoChanged(notification.TimeZoneInfo));
     }
 
     private void ClearDataSupport()

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
     {
         /******** Fields ********/
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger();
+        private static readonly Logger _logger = LoggerProvider.GetCurrentClassLogger();
 
         /// <summary>
         /// Every call here is remote and may throw on communication failure.

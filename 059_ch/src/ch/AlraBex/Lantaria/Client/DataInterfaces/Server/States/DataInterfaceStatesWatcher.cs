@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
     /// </summary>
     internal class DataInterfaceStatesWatcher : IDisposable
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger();
+        private static readonly Logger _logger = LoggerProvider.GetCurrentClassLogger();
 
         private readonly object _syncLock = new object();
 
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                         DisposeGroup();
                     }
                 },
-                Resources.GetLiveStates);
+                Properties.Resources.GetLiveStates);
         }
 
         private void CreateGroup()
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, Resources.CommunicationErrorMessage);
+                        _logger.Error(exception, Properties.Resources.CommunicationErrorMessage);
                     }
 
                     try
@@ -260,12 +260,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                         // Also, we assume that if the task returns after the given time, it is anyway not needed anymore.
                         if (task != null && !task.Wait(TimeSpan.FromSeconds(10)))
                         {
-                            _logger.Error(Resources.GetLiveStateTaskExitsDelayedMessage);
+                            _logger.Error(Properties.Resources.GetLiveStateTaskExitsDelayedMessage);
                         }
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, Resources.CommunicationErrorMessage);
+                        _logger.Error(exception, Properties.Resources.CommunicationErrorMessage);
                     }
                 }
             }
@@ -273,11 +273,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
         private void OnStatesProviderConnectionStatusChanged(object sender, EventArgs<ConnectedObjectConnectionState> args)
         {
-            if (args.Data == ConnectedObjectConnectionState.Lost)
+            if (args.Data == ConnectedObjectConnectionState.Recovering)
             {
                 DisposeGroup();
             }
-            else if (args.Data == ConnectedObjectConnectionState.Established)
+            else if (args.Data == ConnectedObjectConnectionState.Connected)
             {
                 // The group is recreated before starting, as StartLiveGroup needs an existing
                 // group.
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, Resources.CommunicationErrorMessage);
+                        _logger.Error(exception, Properties.Resources.CommunicationErrorMessage);
                     }
                 }
             }

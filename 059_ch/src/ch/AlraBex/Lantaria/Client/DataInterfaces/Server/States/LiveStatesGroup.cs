@@ -53,7 +53,7 @@ internal class LiveStatesGroup : IDisposable
     private void OnStatesProviderConnectionStatusChanged(object sender,
         EventArgs<ConnectedObjectConnectionState> args)
     {
-        if (args.Data == ConnectedObjectConnectionState.Inactive)
+        if (args.Data == ConnectedObjectConnectionState.Recovering)
         {
             DisposeGroup();
             return;

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository
+{
+    public interface IServerDataRepository : IDataRepository
+    {
+    }
+}
