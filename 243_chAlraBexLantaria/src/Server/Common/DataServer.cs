@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
+using ch.AlraBex.Lantaria.Common.DataServer;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Threading;
@@ -19,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// Base for servers that queue incoming data on one worker thread and hand each item to every
     /// live request that asks for it.
     /// </summary>
-    public abstract class DataServer : CoreComponent, IDataServer
+    public abstract partial class DataServer : CoreComponent, IDataServer
     {
         /// <summary>
         /// Queue capacity; also the divisor that turns the queue length into a percentage.

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// write the whole object back to disk at once. Host settings and the used-components map are
     /// only written as part of one of those saves.
     /// </summary>
-    public class ServerConfiguration : IServerConfiguration
+    public class ServerConfiguration : IServerConfiguration, IDefinedObject
     {
         #region IDefinitionCapableObject Members
 

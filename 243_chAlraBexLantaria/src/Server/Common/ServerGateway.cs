@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         #region IDataConsumer Methods
 
         /// <inheritdoc />
-        public abstract List<(DateTime FirstImportedDataTimestamp, DateTime LastImportedDataTimestamp, LantariaConfigurationIdentifier Id)> GetLastImportedDataTimestampForSpecifiedEntities(
+        public abstract List<(DateTime TimeOfLastProcessedDataRange, DateTime LastInformationImportDate, LantariaConfigurationIdentifier Identifier)> GetLastImportedDataTimestampForSpecifiedEntities(
             IEnumerable<ILantariaEntity?> entities);
 
         /// <inheritdoc />

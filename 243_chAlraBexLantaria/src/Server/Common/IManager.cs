@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Server.Common;
+
+public interface IManager : ICoreComponent
+{
+}
