@@ -81,13 +81,13 @@ internal class ResourceDecryptor
 			{
 				output.Position = 0;
 				System.IO.MemoryStream decompressed = new System.IO.MemoryStream();
-				KVHAKIFJMH.LUVLBRFHCS(output, decompressed);
+				HiddenResourceStream.Unpack(output, decompressed);
 				output = decompressed;
 			}
 		}
 		else if (flags == 1)
 		{
-			KVHAKIFJMH.LUVLBRFHCS(reader.BaseStream, output);
+			HiddenResourceStream.Unpack(reader.BaseStream, output);
 		}
 		else
 		{

@@ -70,7 +70,7 @@ public abstract class CoreComponent : ICoreComponent
 
         lock (_syncLock)
         {
-            SetState(ComponentState.Initializing, ComponentState.Uninitialized, ComponentState.Stopped);
+            SetState(ComponentState.Initializing, ComponentState.NotInitialized, ComponentState.Stopped);
 
             try
             {
@@ -117,7 +117,7 @@ public abstract class CoreComponent : ICoreComponent
                               this.ComponentId.ToString());
             }
 
-            SetState(ComponentState.Uninitialized, ComponentState.Uninitializing);
+            SetState(ComponentState.NotInitialized, ComponentState.Uninitializing);
         }
     }
 

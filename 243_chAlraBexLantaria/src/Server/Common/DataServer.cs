@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 IConsumedData consumedData;
                 try
                 {
-                    consumedData = this._dataSourcesDataBlockingQueue.Dequeue();
+                    consumedData = this._dataSourcesDataBlockingQueue.Dequeue(CancellationToken.None);
                     this.UpdatePostProcessorQueueLengthCounter();                    
                 }
                 catch (ObjectDisposedException e)
@@ -349,14 +349,14 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 requestId = Guid.NewGuid();
 
                 // SingleOrDefault throws when more than one provider offers the same entity.
-                var provider = this._dataConsumerEntityControllers.RegistredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(dataEntity.Identifier));
+                var provider = this._dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(dataEntity.Identifier));
 
                 if (provider != null)
                 {
                     this._consumersLock.EnterWriteLock();
                     try
                     {
-                        controller = this._dataConsumerEntityControllers.GetController(provider, dataEntity.Identifier, DataCreationFlag.Live);
+                        controller = this._dataConsumerEntityControllers.GetController(provider, dataEntity.Identifier, DataCreationFlag.StandardRateData);
                         this._dataConsumerDataEntityControllers[requestId] = controller;
                         return true;
                     }

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// <summary>
     /// The interface used to interact with a specific gateway.
     /// </summary>
-	public interface IGatewayController : IDataProvider, IDataHandler, IDisposable
+	public interface IGatewayController : IDataProvider, IDataHandler, IDisposable, IDataConsumerController
 	{
 		/// <summary>
 		/// The gateway this controller drives, fixed for the controller's lifetime.

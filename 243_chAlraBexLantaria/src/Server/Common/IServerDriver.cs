@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// <summary>
     /// Server-side driver component belonging to one package.
     /// </summary>
-    public interface IServerDriver : ICoreComponent, IDisposable, IDataProvider, IDataHandler
+    public interface IServerDriver : ICoreComponent, IDisposable, IDataProvider, IDataHandler, IDataConsumerController
     {
         PackageIdentifier Package { get; }
 
@@ -15,5 +15,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         /// Asks the driver for data as described by the pre-logging information.
         /// </summary>
         void RequestData( PreLoggingInformation preLoggingInformation );
+
+        void AdaptMinimumUpdateRate(TimeSpan minimumUpdateRate);
     }
 }

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// <summary>
     /// Server-side gateway component that provides and handles data.
     /// </summary>
-    public interface IServerGateway : ICoreComponent, IDisposable, IDataProvider, IDataHandler
+    public interface IServerGateway : ICoreComponent, IDisposable, IDataProvider, IDataHandler, IDataConsumerController
     {
         /// <summary>
         /// Returns one entry per entity with its last processed data time, import date and

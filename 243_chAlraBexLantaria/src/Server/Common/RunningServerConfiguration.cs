@@ -58,13 +58,13 @@ namespace ch.AlraBex.Lantaria.Server.Common
             dataRepository.FilesAccess.SavePersistedObjectToDisk(
                 RunningServerConfigurationPersistanceManager,
                 this,
-                dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE));
+                dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE));
         }
 
         public static void Delete(IDataRepository dataRepository)
         {
             dataRepository.FilesAccess.RemoveFile(
-                dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE));
+                dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE));
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             }
 
             return dataRepository.FilesAccess.TryLoadPersistedObject(
-                dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE),
+                dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.RUNNINGSERVERCONFIGURATION_FILE),
                 RunningServerConfigurationPersistanceManager,
                 out runningServerConfiguration);
         }
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             RunningServerConfigurationPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(
                 PersistanceDefinition);
             RunningServerConfigurationPersistanceManager.UpgradeManager.RegisterPackageUpgrade(
-                RunningServerConfigurationPackageIdentifier);
+                RunningServerConfigurationPackageIdentifier, new IPackageUpgrade[0]);
         }
 
         #endregion

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             }
 
             if (!dataRepository.FilesAccess.TryLoadPersistedObject(
-                    dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE),
+                    dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE),
                     CoreManagerConfigurationPersistanceManager,
                     out ServerConfiguration serverConfiguration))
             {
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 _dataRepository.FilesAccess.SavePersistedObjectToDiskWithBackup(
                     CoreManagerConfigurationPersistanceManager,
                     this,
-                    _dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE));
+                    _dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE));
             }
         }
 
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             CoreManagerConfigurationPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(
                 HostConfiguration.PersistanceDefinition);
             CoreManagerConfigurationPersistanceManager.UpgradeManager.RegisterPackageUpgrade(
-                CoreManagerConfigurationPackageIdentifier);
+                CoreManagerConfigurationPackageIdentifier, new IPackageUpgrade[0]);
         }
 
         #endregion

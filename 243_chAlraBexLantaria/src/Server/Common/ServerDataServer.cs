@@ -80,11 +80,11 @@ namespace ch.AlraBex.Lantaria.Server.Common
                             // The counter is registered only after Start returns, so a server
                             // whose start throws never gets a value getter registered.
                             this.RegisterQueueLengthCounter(s);
-                            this._logger.Information("DataServer '{0}' was started.", s.Name);
+                            _logger.Information("DataServer '{0}' was started.", s.Name);
                         }
                         catch (Exception exception)
                         {
-                            this._logger.Error(exception, "Error on start for DataServer '{0}'", s.Name);
+                            _logger.Error(exception, "Error on start for DataServer '{0}'", s.Name);
                         }
                     }
                 );
@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                             try
                             {
                                 s.Stop();
-                                this._logger.Information("DataServer '{0}' was stopped.", s.Name);
+                                _logger.Information("DataServer '{0}' was stopped.", s.Name);
                                 // The counter is unregistered only when Stop returns normally; if
                                 // Stop throws, its value getter stays registered with the
                                 // monitoring service and in the dictionary.
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                             }
                             catch (Exception exception)
                             {
-                                this._logger.Error(exception, "Error on stop for DataServer '{0}'", s.Name);
+                                _logger.Error(exception, "Error on stop for DataServer '{0}'", s.Name);
                             }
                         }
                     );

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Server.Common;
 /// Base for a server driver that owns one device driver per active device, acts as consumer of
 /// those drivers and as provider of their entities.
 /// </summary>
-public abstract class ServerDriver<TDeviceDriver>
+public abstract partial class ServerDriver<TDeviceDriver>
     : CoreComponent, IServerDriver
     where TDeviceDriver : IDeviceDriver
 {
@@ -153,7 +153,7 @@ public abstract class ServerDriver<TDeviceDriver>
 
             // ToDictionary throws ArgumentException if two device drivers expose the same entity
             // identifier, so identifiers must be unique across all active devices of this driver.
-            ProvidedEntities = DeviceDrivers.SelectMany(d => d.Entities).ToDictionary(e => e.Identifier);
+            ProvidedEntities = DeviceDrivers.SelectMany(d => d.ProvidedEntities.Values).ToDictionary(e => e.Identifier);
 
             _dataProviderEntityControllers = new DataProviderEntityControllers(this, ProvidedEntities,
                 GetSourceDataControllers);
@@ -250,7 +250,7 @@ public abstract class ServerDriver<TDeviceDriver>
             return new[]
             {
                 _dataConsumerEntityControllers.GetController(provider, providedEntity.Identifier,
-                    DataCreationFlag.ProduceNotification | DataCreationFlag.AllowProducing)
+                    DataCreationFlag.StandardRateData)
             };
         }
         _logger.Error($"{providedEntity.EntityName}.SourceSensorDataIdentifier {providedEntity.Identifier}");

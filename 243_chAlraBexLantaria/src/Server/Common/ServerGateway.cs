@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             // identifier, so each entity must be provided by at most one provider; zero matches
             // falls through to the error below.
             if (_dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(providedEntity.Identifier)) is { } dataProvider)
-                return new[] { _dataConsumerEntityControllers.GetController(dataProvider, providedEntity.Identifier, DataCreationFlag.Auto) };
+                return new[] { _dataConsumerEntityControllers.GetController(dataProvider, providedEntity.Identifier, DataCreationFlag.StandardRateData) };
 
             _logger.Error($"No data consumer for entity {providedEntity.EntityName}: {providedEntity.Identifier}");
             throw new InvalidOperationException($"No data consumer for entity {providedEntity.EntityName}: {providedEntity.Identifier}");

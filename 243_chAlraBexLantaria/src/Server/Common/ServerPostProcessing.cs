@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             // only when an active configuration was present at initialization.
             if (_dataProviderEntityControllers == null)
             {
-                throw new InvalidOperationException($"{nameof(IDataHandler.RegisterDataConsumer)} must only be called after initialization and before uninitialization");
+                throw new InvalidOperationException($"{nameof(IDataProvider.RegisterDataConsumer)} must only be called after initialization and before uninitialization");
             }
 
             _dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);
@@ -238,13 +238,13 @@ namespace ch.AlraBex.Lantaria.Server.Common
                     // the controllers are checked.
                     if (!_postProcessors.Any())
                     {
-                        _logger.Information(Resources.Log_NoPostProcessingBlocksFound, Name);
+                        _logger.Information(Properties.Resources.Log_NoPostProcessingBlocksFound, Name);
                         return true;
                     }
 
                     if (!CheckLicense())
                     {
-                        _logger.Warning(Resources.PostProcessingServer_Log_NoLicense, Name);
+                        _logger.Warning(Properties.Resources.PostProcessingServer_Log_NoLicense, Name);
                         return false;
                     }
 
@@ -259,16 +259,16 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
                     // The block list is enumerated again here, so a lazily built sequence from
                     // CreatePostProcessors would run its query once more.
-                    _logger.Information(Resources.Log_Started, Name, _postProcessors.Count());
+                    _logger.Information(Properties.Resources.Log_Started, Name, _postProcessors.Count());
                     return true;
                 }
 
-                _logger.Information(Resources.PostProcessingServer_Log_NoEntities, Name);
+                _logger.Information(Properties.Resources.PostProcessingServer_Log_NoEntities, Name);
                 // We have no valid configuration so we return that we have stopped again
                 return false;
             }
 
-            throw new LicenseException(LantariaProductInfoParser.Instance.Guid, KnownProductCode.Lantaria2SuiteEngBase, Resources.ResourceManager, nameof(Resources.Exception_NoLicense),
+            throw new LicenseException(LantariaProductInfoParser.Instance.Guid, KnownProductCode.Lantaria2SuiteEngBase, Properties.Resources.ResourceManager, nameof(Properties.Resources.Exception_NoLicense),
                 this.ComponentId.Name);
         }
 
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                     }
                 }
 
-                _logger.Information(Resources.Log_Stopped, Name);
+                _logger.Information(Properties.Resources.Log_Stopped, Name);
             }
         }
 
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             // Calculated events are left out in the same way.
             var eventEntities = serverProcessingBlocks
                 .SelectMany(d => d.GetEventEntities())
-                .Where(e => e.Type != LantariaEventType.Calculated && e.IsEntityActive);
+                .Where(e => e.Type != LantariaEventType.DataDiagnostic && e.IsEntityActive);
 
             // Calculated states are not possible for the moment
             var stateEntities = serverProcessingBlocks

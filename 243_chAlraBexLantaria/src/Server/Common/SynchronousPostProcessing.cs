@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                     // calculated data, passed through its own controllers.
                     if (ProvidedEntities.ContainsKey(sourceEntity.Identifier))
                     {
-                        sourceDataControllers.Add(_dataConsumerEntityControllers.GetController(this, sourceEntity.Identifier, DataCreationFlag.Both));
+                        sourceDataControllers.Add(_dataConsumerEntityControllers.GetController(this, sourceEntity.Identifier, DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData));
                     }
                     else
                     {
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                         var otherDataProvider = _dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault(p => p != this && p.ProvidedEntities.ContainsKey(sourceEntity.Identifier));
                         if (otherDataProvider != null)
                         {
-                            sourceDataControllers.Add(_dataConsumerEntityControllers.GetController(otherDataProvider, sourceEntity.Identifier, DataCreationFlag.Calculated));
+                            sourceDataControllers.Add(_dataConsumerEntityControllers.GetController(otherDataProvider, sourceEntity.Identifier, DataCreationFlag.StandardRateData));
                         }
                         else
                         {
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         {
             if (_dataProviderEntityControllers == null)
             {
-                throw new InvalidOperationException($"{nameof(IDataHandler.RegisterDataConsumer)} must only be called after initialization and before uninitialization");
+                throw new InvalidOperationException($"{nameof(IDataProvider.RegisterDataConsumer)} must only be called after initialization and before uninitialization");
             }
 
             _dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);

@@ -234,6 +234,6 @@ public abstract class GatewayController :
     private IEnumerable<IDataConsumerEntityController>
         GetSourceDataControllers(ILantariaEntity entity) =>
         entity.SourceEntities.Select(
-            e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.Dynamic)).ToArray();
+            e => _dataConsumerEntityControllers.GetController(this, e.Identifier, DataCreationFlag.StandardRateData)).ToArray();
     #endregion public methods
 }

@@ -32,6 +32,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.DataRepository;
+using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerInformation;
 using ch.AlraBex.Lantaria.Threading;
