@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataManagement.Properties;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.Threading;
+using static ch.AlraBex.Lantaria.DataManagement.Properties.Resources;
 
 #pragma warning disable CA1416 // This call site is reachable on all platforms. 'ManualResetEvent' is unsupported on: 'ios', 'maccatalyst', 'tvos'
 
@@ -135,8 +136,8 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
         _headerLines = headerLines;
         // Computed once at construction from the execution time, with no source repository and
         // zero look-back steps.
-        CopyTimeRange = _copyOptions.CopyDefinition.TimeRangeOptions.GetExportRange(sourceDataRepository: null,
-            _copyOptions.ExecutionTime, _copyOptions.CopyDefinition.IncrementalCopy, lookBackSteps: 0, stepDuration: _copyOptions.CopyDefinition.IncrementalCopyPeriod);
+        CopyTimeRange = _copyOptions.CopyDefinition.TimeRangeOptions.GetExportRange(dataRepository: null,
+            _copyOptions.ExecutionTime, _copyOptions.CopyDefinition.IncrementalCopy, incrementalExecutionNumber: 0, incrementalCopyPeriod: _copyOptions.CopyDefinition.IncrementalCopyPeriod);
     }
 
     #endregion
@@ -304,7 +305,7 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
     {
         // The cancelling message is raised even when no copy is running.
         ProgressChanged?.Invoke(this, new VerboseProgressChangedEventArgs(0, RemoteDataManagementCopyJobWorker_RemoteCopyCancelSubTaskName,
-            Resources.DataCopy_Cancelling, true));
+            Properties.Resources.DataCopy_Cancelling, true));
 
         _cancellationTokenSource?.Cancel();
     }
@@ -362,11 +363,11 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
     {
         // Releases Run's wait when the server goes away so the thread does not block indefinitely.
         // No completion result is stored here.
-        if (args.Data is ConnectedObjectConnectionState.Disconnected or ConnectedObjectConnectionState.Lost)
+        if (args.Data is ConnectedObjectConnectionState.Disconnected or ConnectedObjectConnectionState.Recovering)
         {
             ProgressChanged?.Invoke(this,
                 new VerboseProgressChangedEventArgs(0, RemoteDataManagementCopyJobWorker_RemoteServerDisconnected,
-                    Resources.DataCopy_ConnectionLost, true));
+                    Properties.Resources.DataCopy_ConnectionLost, true));
 
             _copyFinishedAutoResetEvent.Set();
         }

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Purge;
 using ch.AlraBex.Lantaria.DataManagement.Properties;
 using ch.AlraBex.Lantaria.Threading;
+using static ch.AlraBex.Lantaria.DataManagement.Properties.Resources;
 
 #endregion
 
@@ -79,8 +80,8 @@ public class RemoteDataManagementPurgeWorker : IDataManagementPurgeJobWorker
 
     public async Task CancelAsync()
     {
-        NotifyProgressChanged(new VerboseProgressChangedEventArgs(0, Resources.BackupRestore_NameCancelling,
-            Resources.DataPurge_Cancelling, true));
+        NotifyProgressChanged(new VerboseProgressChangedEventArgs(0, Properties.Resources.BackupRestore_NameCancelling,
+            Properties.Resources.DataPurge_Cancelling, true));
         _cancellationTokenSource?.Cancel();
         await Task.Delay(0);
     }
@@ -255,12 +256,12 @@ public class RemoteDataManagementPurgeWorker : IDataManagementPurgeJobWorker
         EventArgs<ConnectedObjectConnectionState> args)
     {
         // Both Failure and Disconnected report the connection as lost and end the wait in DoWork.
-        if (args.Data == ConnectedObjectConnectionState.Failure ||
+        if (args.Data == ConnectedObjectConnectionState.Recovering ||
             args.Data == ConnectedObjectConnectionState.Disconnected)
         {
             ProgressChanged?.Invoke(this,
-                new VerboseProgressChangedEventArgs(0, Resources.BackupRestore_NameCancelling,
-                    Resources.Purge_ConnectionLost, true));
+                new VerboseProgressChangedEventArgs(0, Properties.Resources.BackupRestore_NameCancelling,
+                    Properties.Resources.Purge_ConnectionLost, true));
             _purgeFinishedAutoResetEvent.Set();
         }
     }

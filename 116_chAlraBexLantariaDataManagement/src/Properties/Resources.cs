@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataManagement.Properties
 {
-	internal class Resources
+	internal partial class Resources
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 
