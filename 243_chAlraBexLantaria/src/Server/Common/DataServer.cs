@@ -2,9 +2,9 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
+using ch.AlraBex.Lantaria.Common.DataServer;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.ObjectDefinition.Descriptions;
 using ch.AlraBex.Lantaria.Threading;
 using NLog;
 using System;
@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// Base for servers that queue incoming data on one worker thread and hand each item to every
     /// live request that asks for it.
     /// </summary>
-    public abstract class DataServer : CoreComponent, IDataServer
+    public abstract partial class DataServer : CoreComponent, IDataServer
     {
         /// <summary>
         /// Queue capacity; also the divisor that turns the queue length into a percentage.
@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 IConsumedData consumedData;
                 try
                 {
-                    consumedData = this._dataSourcesDataBlockingQueue.Dequeue();
+                    consumedData = this._dataSourcesDataBlockingQueue.Dequeue(CancellationToken.None);
                     this.UpdatePostProcessorQueueLengthCounter();                    
                 }
                 catch (ObjectDisposedException e)
@@ -349,14 +349,14 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 requestId = Guid.NewGuid();
 
                 // SingleOrDefault throws when more than one provider offers the same entity.
-                var provider = this._dataConsumerEntityControllers.RegistredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(dataEntity.Identifier));
+                var provider = this._dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(dataEntity.Identifier));
 
                 if (provider != null)
                 {
                     this._consumersLock.EnterWriteLock();
                     try
                     {
-                        controller = this._dataConsumerEntityControllers.GetController(provider, dataEntity.Identifier, DataCreationFlag.Live);
+                        controller = this._dataConsumerEntityControllers.GetController(provider, dataEntity.Identifier, DataCreationFlag.StandardRateData);
                         this._dataConsumerDataEntityControllers[requestId] = controller;
                         return true;
                     }

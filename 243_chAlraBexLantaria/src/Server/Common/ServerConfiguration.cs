@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.DataRepository;
-using ch.AlraBex.Lantaria.ObjectDefinition.FactoryDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
@@ -19,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// write the whole object back to disk at once. Host settings and the used-components map are
     /// only written as part of one of those saves.
     /// </summary>
-    public class ServerConfiguration : IServerConfiguration
+    public class ServerConfiguration : IServerConfiguration, IDefinedObject
     {
         #region IDefinitionCapableObject Members
 
@@ -64,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             }
 
             if (!dataRepository.FilesAccess.TryLoadPersistedObject(
-                    dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE),
+                    dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE),
                     CoreManagerConfigurationPersistanceManager,
                     out ServerConfiguration serverConfiguration))
             {
@@ -101,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 _dataRepository.FilesAccess.SavePersistedObjectToDiskWithBackup(
                     CoreManagerConfigurationPersistanceManager,
                     this,
-                    _dataRepository.FilesAccess.GetRelativePath(FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE));
+                    _dataRepository.FilesAccess.GetRelativePath(DataRepository.FilesAccess.FileIdentifier.SERVERCONFIGURATION_FILE));
             }
         }
 
@@ -246,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             CoreManagerConfigurationPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(
                 HostConfiguration.PersistanceDefinition);
             CoreManagerConfigurationPersistanceManager.UpgradeManager.RegisterPackageUpgrade(
-                CoreManagerConfigurationPackageIdentifier);
+                CoreManagerConfigurationPackageIdentifier, new IPackageUpgrade[0]);
         }
 
         #endregion

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         #region IDataConsumer Methods
 
         /// <inheritdoc />
-        public abstract List<(DateTime FirstImportedDataTimestamp, DateTime LastImportedDataTimestamp, LantariaConfigurationIdentifier Id)> GetLastImportedDataTimestampForSpecifiedEntities(
+        public abstract List<(DateTime TimeOfLastProcessedDataRange, DateTime LastInformationImportDate, LantariaConfigurationIdentifier Identifier)> GetLastImportedDataTimestampForSpecifiedEntities(
             IEnumerable<ILantariaEntity?> entities);
 
         /// <inheritdoc />
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             // identifier, so each entity must be provided by at most one provider; zero matches
             // falls through to the error below.
             if (_dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault(p => p.ProvidedEntities.ContainsKey(providedEntity.Identifier)) is { } dataProvider)
-                return new[] { _dataConsumerEntityControllers.GetController(dataProvider, providedEntity.Identifier, DataCreationFlag.Auto) };
+                return new[] { _dataConsumerEntityControllers.GetController(dataProvider, providedEntity.Identifier, DataCreationFlag.StandardRateData) };
 
             _logger.Error($"No data consumer for entity {providedEntity.EntityName}: {providedEntity.Identifier}");
             throw new InvalidOperationException($"No data consumer for entity {providedEntity.EntityName}: {providedEntity.Identifier}");

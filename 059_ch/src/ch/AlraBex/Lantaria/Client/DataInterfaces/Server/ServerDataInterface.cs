@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Schema;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.Common;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AnalysisParameters;
@@ -43,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 	/// <summary>
 	/// Implementation of the server data interface as a client interface
 	/// </summary>
-	public abstract class ServerDataInterface : IServerDataInterface
+	public abstract class ServerDataInterface : IServerDataInterface, ISubDataInterface
 	{
 		#region Private Fields
 
@@ -62,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		private DateTime _startSearchingDate;
 		private ConfigurationProvider _configurationProvider;
 		private AnalysisParametersProvider _analysisParametersProvider;
-		private Historical.HistoricalDataProvider _historicalDataProvider;
+		private HistoricalData.HistoricalDataProvider _historicalDataProvider;
 		private LiveData.LiveDataProvider _liveDataProvider;
 		private EventsProvider _eventsProvider;
 		private DataManagementProvider _dataManagementProvider;
@@ -495,11 +494,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					ConfigurationProvider.HandleConfigurationChanged();
 					NotifyConnectionStateChanged(ConnectedObjectConnectionState.Connected);
 					break;
-				case ConnectionStatus.TryToConnect:
+				case ConnectionStatus.Recovering:
 					// The search loop starts before the state is raised, so listeners see
 					// TryToConnect while a reconnect is already under way.
 					EnterSearchAndConnectMode();
-					NotifyConnectionStateChanged(ConnectedObjectConnectionState.TryToConnect);
+					NotifyConnectionStateChanged(ConnectedObjectConnectionState.Recovering);
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -745,7 +744,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 			{
 				if (_clientConnection == null)
 				{
-					return _isSearchingServer ? ConnectedObjectConnectionState.TryToConnect : ConnectedObjectConnectionState.Disconnected;
+					return _isSearchingServer ? ConnectedObjectConnectionState.Recovering : ConnectedObjectConnectionState.Disconnected;
 				}
 				switch (_clientConnection.ConnectionStatus)
 				{
@@ -753,8 +752,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 						return ConnectedObjectConnectionState.Disconnected;
 					case ConnectionStatus.Connected:
 						return ConnectedObjectConnectionState.Connected;
-					case ConnectionStatus.TryToConnect:
-						return ConnectedObjectConnectionState.TryToConnect;
+					case ConnectionStatus.Recovering:
+						return ConnectedObjectConnectionState.Recovering;
 					default:
 						throw new ArgumentOutOfRangeException();
 				}
@@ -770,7 +769,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 				if (_clientConnection == null)
 				{
 					return _isSearchingServer ?
-						new ConnectionState(ConnectedObjectConnectionState.TryToConnect, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate)) :
+						new ConnectionState(ConnectedObjectConnectionState.Recovering, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate)) :
 						new ConnectionState(ConnectedObjectConnectionState.Disconnected, CommonResources.DataInterface_ConnectionState_Disconnected);
 				}
 				switch (_clientConnection.ConnectionStatus)
@@ -779,8 +778,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 						return new ConnectionState(ConnectedObjectConnectionState.Disconnected, CommonResources.DataInterface_ConnectionState_Disconnected);
 					case ConnectionStatus.Connected:
 						return new ConnectionState(ConnectedObjectConnectionState.Connected, CommonResources.DataInterface_ConnectionState_ConnectedToServer);
-					case ConnectionStatus.TryToConnect:
-						return new ConnectionState(ConnectedObjectConnectionState.TryToConnect, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate));
+					case ConnectionStatus.Recovering:
+						return new ConnectionState(ConnectedObjectConnectionState.Recovering, string.Format(CommonResources.DataInterface_ConnectionState_TryingToConnectSince, _startSearchingDate));
 					default:
 						throw new ArgumentOutOfRangeException();
 				}
@@ -888,7 +887,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					lock (_historicalDataProviderLock)
 					{
 						if (_historicalDataProvider == null)
-							_historicalDataProvider = new Historical.HistoricalDataProvider(_clientConnection, this);
+							_historicalDataProvider = new HistoricalData.HistoricalDataProvider(_clientConnection, this);
 					}
 					return _historicalDataProvider;
 				}
@@ -968,7 +967,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		internal const bool IS_STATUS_SUPPORTED = false;
 
 		/// <summary>
-		/// Any failure while querying the server yields DataSupport.None instead of an exception.
+		/// Any failure while querying the server yields DataSupport.Unknown instead of an exception.
 		/// The same holds with no client connection.
 		/// </summary>
 		public DataSupport LiveDataSupport
@@ -983,10 +982,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1002,10 +1001,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1025,10 +1024,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 
@@ -1044,10 +1043,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 					}
 					catch (Exception)
 					{
-						return DataSupport.None;
+						return DataSupport.Unknown;
 					}
 				}
-				return DataSupport.None;
+				return DataSupport.Unknown;
 			}
 		}
 

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.Events;
-using ch.AlraBex.Lantaria.Services;
 using ch.AlraBex.Lantaria.Threading;
 using Client.DataInterfaces.Server.Configuration;
 using Grpc.Core;
@@ -110,7 +109,7 @@ internal class LiveEventsGroup : IDisposable
     {
         // Inactive tears down the server group and the receive task, but keeps _started and the
         // local identifiers so a later Connected can rebuild the same state.
-        if (args.Data == ConnectedObjectConnectionState.Inactive)
+        if (args.Data == ConnectedObjectConnectionState.Recovering)
         {
             DisposeGroup();
             return;
