@@ -11,15 +11,6 @@ namespace ch.AlraBex.Lantaria.Licensing
 	{
 		public static event EventHandler<LicenseStateChangedEventArgs> LicenseStateChanged;
 
-		public static bool IsAllowed(IProductInfoParser productInfoParser, int feature)
-		{
-			if (productInfoParser == null || string.IsNullOrEmpty(productInfoParser.ProductInfo))
-			{
-				return false;
-			}
-			return productInfoParser.IsAllowed(feature);
-		}
-
 		public static void Validate(IProductInfoParser productInfoParser, int feature)
 		{
 			if (!IsAllowed(productInfoParser, feature))
