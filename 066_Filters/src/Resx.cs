@@ -23,7 +23,7 @@ internal sealed class Resx
 
 		private StringTable()
 		{
-			Stream stream = AVFTPSVKOZ.EDAJGOOTMC(Assembly.GetExecutingAssembly().GetManifestResourceStream(decoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(decoder(0)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			entries = new Dictionary<int, string>();

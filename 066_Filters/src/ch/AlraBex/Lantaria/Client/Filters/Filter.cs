@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 								// On failure mode is reset to null so callers never get a partial
 								// mode alongside an error.
 								mode = null;
-								results = new[] { new ResultInfo(Resources.FilterValidationError_LiveAndHistorical, Result.Error) };
+								results = new[] { new ResultInfo(Properties.Resources.FilterValidationError_LiveAndHistorical, Result.Error) };
 								return false;
 							}
 							throw new NotSupportedException();
@@ -109,14 +109,14 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 							if (mode.Value == TimeRangeSelectionMode.Historical)
 							{
 								mode = null;
-								results = new[] { new ResultInfo(Resources.FilterValidationError_LiveAndHistorical, Result.Error) };
+								results = new[] { new ResultInfo(Properties.Resources.FilterValidationError_LiveAndHistorical, Result.Error) };
 								return false;
 							}
 							if (mode.Value == TimeRangeSelectionMode.Live
 								|| mode.Value == TimeRangeSelectionMode.LiveandHistorical)
 							{
 								mode = null;
-								results = new[] { new ResultInfo(Resources.FilterValidationError_MultipleLive, Result.Error) };
+								results = new[] { new ResultInfo(Properties.Resources.FilterValidationError_MultipleLive, Result.Error) };
 								return false;
 							}
 							throw new NotSupportedException();
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 				return true;
 			}
 
-			results = new[] { new ResultInfo(Resources.FilterValidationError_NoTimeRange, Result.Error) };
+			results = new[] { new ResultInfo(Properties.Resources.FilterValidationError_NoTimeRange, Result.Error) };
 			return false;
 		}
 

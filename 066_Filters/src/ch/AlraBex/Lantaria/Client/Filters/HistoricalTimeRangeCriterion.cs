@@ -9,9 +9,8 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using CommonExtensions;
-using LantariaCommon;
 using ch.AlraBex.Lantaria.Client.Filters.Properties;
+using PrioritizationConstraint = ch.AlraBex.Lantaria.Common.Configuration.Filters.PrioritizationConstraint;
 
 namespace ch.AlraBex.Lantaria.Client.Filters
 {
@@ -101,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 				switch (HistoricalMode)
 				{
 					case HistoricalTimeRangeCriterionMode.All:
-						return Resources.TimeCriterionControl_All;
+						return Properties.Resources.TimeCriterionControl_All;
 					case HistoricalTimeRangeCriterionMode.Duration:
 						switch(SelectedDuration.Unit)
 						{
@@ -111,36 +110,36 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 								return string.IsNullOrEmpty(SelectedDuration.Value.ToString(CultureInfo.InvariantCulture))
 									? null
 									: ((int)Math.Ceiling(SelectedDuration.Value) <= 1
-										  ? Resources.TimeSelectionPanel_LastHour
-										  : string.Format(Resources.TimeSelectionPanel_LastHours, SelectedDuration.Value));
+										  ? Properties.Resources.TimeSelectionPanel_LastHour
+										  : string.Format(Properties.Resources.TimeSelectionPanel_LastHours, SelectedDuration.Value));
 
 							case DurationUnit.Day:
 								return string.IsNullOrEmpty(SelectedDuration.Value.ToString(CultureInfo.InvariantCulture))
 									? null
 									: ((int)Math.Ceiling(SelectedDuration.Value) <= 1
-										  ? Resources.TimeSelectionPanel_LastDay
-										  : string.Format(Resources.TimeSelectionPanel_LastDays, SelectedDuration.Value));
+										  ? Properties.Resources.TimeSelectionPanel_LastDay
+										  : string.Format(Properties.Resources.TimeSelectionPanel_LastDays, SelectedDuration.Value));
 
 							case DurationUnit.Week:
 								return string.IsNullOrEmpty(SelectedDuration.Value.ToString(CultureInfo.InvariantCulture))
 									? null
 									: ((int)Math.Ceiling(SelectedDuration.Value) <= 1
-										  ? Resources.TimeSelectionPanel_LastWeek
-										  : string.Format(Resources.TimeSelectionPanel_LastWeeks, SelectedDuration.Value));
+										  ? Properties.Resources.TimeSelectionPanel_LastWeek
+										  : string.Format(Properties.Resources.TimeSelectionPanel_LastWeeks, SelectedDuration.Value));
 
 							case DurationUnit.Month:
 								return string.IsNullOrEmpty(SelectedDuration.Value.ToString(CultureInfo.InvariantCulture))
 									? null
 									: ((int)Math.Ceiling(SelectedDuration.Value) <= 1
-										  ? Resources.TimeSelectionPanel_LastMonth
-										  : string.Format(Resources.TimeSelectionPanel_LastMonths, SelectedDuration.Value));
+										  ? Properties.Resources.TimeSelectionPanel_LastMonth
+										  : string.Format(Properties.Resources.TimeSelectionPanel_LastMonths, SelectedDuration.Value));
 
 							case DurationUnit.Year:
 								return string.IsNullOrEmpty(SelectedDuration.Value.ToString(CultureInfo.InvariantCulture))
 									? null
 									: ((int)Math.Ceiling(SelectedDuration.Value) <= 1
-										  ? Resources.TimeSelectionPanel_LastYear
-										  : string.Format(Resources.TimeSelectionPanel_LastYears, SelectedDuration.Value));
+										  ? Properties.Resources.TimeSelectionPanel_LastYear
+										  : string.Format(Properties.Resources.TimeSelectionPanel_LastYears, SelectedDuration.Value));
 
 							default:
 								break;
@@ -150,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 						var displayedSpecificPeriods = "";
 						foreach (var p in SpecificPeriods)
 						{
-							displayedSpecificPeriods += string.Format(Resources.TimeSelectionPanel_ToFrom,
+							displayedSpecificPeriods += string.Format(Properties.Resources.TimeSelectionPanel_ToFrom,
 						                                              p.Min.ToLocalTime().ToString(
 						                                              	LantariaCultureInfo.CurrentCulture),
 						                                              p.Max.ToLocalTime().ToString(

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
-using CommonExtensions;
 using ch.AlraBex.Lantaria.Client.Filters.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Filters
@@ -17,6 +16,10 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 	[Serializable]
 	public abstract class ItemCriterion : IXmlSerializable
 	{
+		protected internal const string XmlIdAttribute = "Id";
+		protected const string XML_ALLVALUES = "AllValues";
+		protected const string XML_VALUEID = "ValueId";
+
 		#region Protected Methods
 
 		/// <summary>

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using CommonExtensions;
 using System.Globalization;
 using ch.AlraBex.Lantaria.Client.Filters.Properties;
 
@@ -51,16 +50,16 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 				// buffer duration; any other mode counts as unlimited.
 				if (BufferLimitationMode == BufferLimitationMode.ByItemCount)
 				{
-					string displayedBufferSize = BufferSize == 0 ? Resources.TimeCriterionControl_UnlimitedBufferSize : BufferSize.ToString(CultureInfo.InvariantCulture);
-					return string.Format(Resources.TimeCriterionControl_BufferSize, displayedBufferSize);
+					string displayedBufferSize = BufferSize == 0 ? Properties.Resources.TimeCriterionControl_UnlimitedBufferSize : BufferSize.ToString(CultureInfo.InvariantCulture);
+					return string.Format(Properties.Resources.TimeCriterionControl_BufferSize, displayedBufferSize);
 				}
 				
 				if (BufferLimitationMode == BufferLimitationMode.ByTimeSpan)
 				{
-					return string.Format(Resources.TimeCriterionControl_Duration, BufferDuration.Value, BufferDuration.Unit.ToLocalizedString(false));
+					return string.Format(Properties.Resources.TimeCriterionControl_Duration, BufferDuration.Value, BufferDuration.Unit.ToLocalizedString(false));
 				}
 
-				return Resources.TimeCriterionControl_UnlimitedBufferSize;
+				return Properties.Resources.TimeCriterionControl_UnlimitedBufferSize;
 			}
 		}
 

@@ -46,6 +46,31 @@ public class DataFilter : Filter
 		DataEntitiesCriterion.SetConfiguration(m_configuration);
 	}
 
+	protected override ch.AlraBex.Lantaria.Common.Configuration.Filters.Filter OnExtractFilter()
+	{
+		ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.DataFilter filter = new ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.DataFilter();
+		DataEntitiesCriterion.DataEntities.ForEach(delegate(ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity e)
+		{
+			filter.EntityIdentifiers.Add(e.Identifier);
+		});
+		foreach (TimeRangeCriterion timeRangeCriterion in base.TimeRangeCriteria)
+		{
+			IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Filters.IFilterConstraint> enumerable = timeRangeCriterion.ExtractConstraints();
+			if (enumerable != null)
+			{
+				enumerable.OfType<IDataFilterConstraint>().ForEach(filter.Constraints.Add);
+			}
+		}
+		NativeDataEntityConstraints.ForEach(delegate(KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>> c)
+		{
+			c.Value.ForEach(delegate(IDataFilterConstraint constraint)
+			{
+				filter.AddDataEntityConstraint(c.Key, constraint);
+			});
+		});
+		return filter;
+	}
+
 	protected override void OnReadXml(XmlReader reader)
 	{
 		if (reader == null)

@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.States
                // references. Nodes missing from the new configuration are dropped.
                var notMatchingCriteria =
                   _configuration.
-                  FindAll(c => true, searchTroughParents: true, ignoreDisabledNodes: true).
+                  FindAll(c => true, true, true).
                   Distinct().
                   Where(ncn => _configurationNodes.
                      Any(ecf => ecf.Id.Equals(ncn.Id))).
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.States
          {
             if (reader.Name == XML_CONFIGURATIONNODE)
             {
-               var noeStrId = reader.TryGetAttribute<Guid>(XML_ID, Guid.Empty);
+               var noeStrId = reader.TryGetAttribute<Guid>(XmlIdAttribute, Guid.Empty);
 
                // Elements with a missing or unparsable Id fall back to Guid.Empty and are skipped.
                if (noeStrId != Guid.Empty)
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.States
          foreach (var nodeitem in _configurationNodes)
          {
             writer.WriteStartElement(XML_CONFIGURATIONNODE);
-            writer.WriteAttributeString(XML_ID, nodeitem.Id.ToString());
+            writer.WriteAttributeString(XmlIdAttribute, nodeitem.Id.ToString());
             writer.WriteEndElement();
          }
 

@@ -36,6 +36,11 @@ namespace ch.AlraBex.Lantaria.Client.Filters.States {
         public StateValuesConstraint ExtractConstraint() {
             return new StateValuesConstraint(m_stateValues);
         }
+        protected override void OnReadXml(XmlReader reader) {
+            m_stateValues.Clear();
+        }
+        protected override void OnWriteXml(XmlWriter writer) {
+        }
         private readonly List<ILantariaStateValue> m_stateValues = new List<ILantariaStateValue>();
     }
 }
@@ -56,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Properties {
         internal static System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(global::AVFTPSVKOR.EDAJGOOTKO(34965), typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager(global::Resx.GetString(34965), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -77,97 +82,97 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Properties {
         }
         internal static string FilterValidationError_LiveAndHistorical {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35828), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35828), resourceCulture);
             }
         }
         internal static string FilterValidationError_MultipleLive {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35755), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35755), resourceCulture);
             }
         }
         internal static string FilterValidationError_NoTimeRange {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35709), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35709), resourceCulture);
             }
         }
         internal static string TimeCriterionControl_All {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35667), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35667), resourceCulture);
             }
         }
         internal static string TimeCriterionControl_BufferSize {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35627), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35627), resourceCulture);
             }
         }
         internal static string TimeCriterionControl_Duration {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36095), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36095), resourceCulture);
             }
         }
         internal static string TimeCriterionControl_UnlimitedBufferSize {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36057), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36057), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_FromItem {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36022), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36022), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastDay {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35986), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35986), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastDays {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35873), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35873), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastHour {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(35853), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(35853), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastHours {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36329), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36329), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastMonth {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36298), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36298), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastMonths {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36279), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36279), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastWeek {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36241), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36241), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastWeeks {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36221), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36221), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastYear {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36190), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36190), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_LastYears {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36154), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36154), resourceCulture);
             }
         }
         internal static string TimeSelectionPanel_ToFrom {
             get {
-                return ResourceManager.GetString(global::AVFTPSVKOR.EDAJGOOTKO(36135), resourceCulture);
+                return ResourceManager.GetString(global::Resx.GetString(36135), resourceCulture);
             }
         }
     }

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Client.Filters
+{
+	public enum BufferLimitationMode
+	{
+		ByItemCount,
+		ByTimeSpan
+	}
+}

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Client.Filters
+{
+	public enum TimeRangeSelectionMode
+	{
+		Live,
+		Historical,
+		LiveandHistorical
+	}
+}
