@@ -154,13 +154,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                     result.Position = 0;
 
                     var decompressed = new MemoryStream();
-                    XMGBANKVNK.UCDEGJDXCD(result, decompressed);
+                    global::StringTable.Get(result, decompressed);
                     result = decompressed;
                 }
             }
             else if (flags == CompressedFlag)
             {
-                XMGBANKVNK.UCDEGJDXCD(reader.BaseStream, result);
+                global::StringTable.Get(reader.BaseStream, result);
             }
             else
             {

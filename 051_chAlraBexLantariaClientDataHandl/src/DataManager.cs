@@ -17,11 +17,8 @@ using ch.AlraBex.Lantaria.Client.Filters.Data;
 using ch.AlraBex.Lantaria.Client.Filters.Events;
 using ch.AlraBex.Lantaria.Client.Filters.States;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.BaseCollections;
-using ch.AlraBex.Lantaria.Common.Configuration.BaseCollections.Entity;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Diagnostic;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -37,6 +34,8 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Threading;
 
 using EventArgs = System.EventArgs;
+using DataFilter = ch.AlraBex.Lantaria.Client.Filters.Data.DataFilter;
+using Filter = ch.AlraBex.Lantaria.Client.Filters.Filter;
 
 #endregion
 
@@ -1231,7 +1230,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // In number-of-samples mode the load is the buffer size itself. Otherwise it is buffer
             // duration divided by update rate. Example: a 60 s buffer with a 0.5 s update rate
             // gives 120. A zero update rate divides by zero.
-            return liveTimeRangeCriterion.BufferLimitationMode != BufferLimitationMode.NumberOfSamples
+            return liveTimeRangeCriterion.BufferLimitationMode != BufferLimitationMode.ByItemCount
                        ? liveTimeRangeCriterion.BufferDuration.ToTimeSpan().TotalSeconds /
                          liveTimeRangeCriterion.UpdateRate.ToTimeSpan().TotalSeconds
                        : liveTimeRangeCriterion.BufferSize;
@@ -1268,7 +1267,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             timeRangeCriterion.LiveTimeRangeCriterion.UpdateRate = liveTimeRangeCriterion.UpdateRate;
 
             // Only the field that matters for the buffer limitation mode is copied.
-            if (liveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.NumberOfSamples)
+            if (liveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.ByItemCount)
                 timeRangeCriterion.LiveTimeRangeCriterion.BufferSize = liveTimeRangeCriterion.BufferSize;
             else
                 timeRangeCriterion.LiveTimeRangeCriterion.BufferDuration = liveTimeRangeCriterion.BufferDuration;

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data;
+using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Client.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -19,7 +20,7 @@ class LiveSubDataFilterController : ch.AlraBex.Lantaria.Client.DataHandling.Cont
 
     readonly object _syncLock = new object();
     readonly IDataHandlingLiveDataProvider _liveDataProvider;
-    readonly LiveDataItemSet _dataItemSet;
+    readonly DataItemSet _dataItemSet;
     readonly DelayedDataBuffer? _delayBuffer;
     /// <summary>
     /// Incoming packets are held up to two seconds in the delay buffer before delivery.
@@ -29,7 +30,7 @@ class LiveSubDataFilterController : ch.AlraBex.Lantaria.Client.DataHandling.Cont
 
     IDataHandlingLiveDataGroup? _liveDataGroup;
 
-    public LiveSubDataFilterController(IDataHandlingLiveDataProvider liveDataProvider, LiveDataItemSet dataItemSet)
+    public LiveSubDataFilterController(IDataHandlingLiveDataProvider liveDataProvider, DataItemSet dataItemSet)
     {
         if (liveDataProvider == null)
         {

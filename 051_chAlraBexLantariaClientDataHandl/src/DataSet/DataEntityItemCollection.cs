@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -141,13 +142,13 @@ internal partial class DataItemSet
 
                     switch (value)
                     {
-                        case BufferLimitationMode.SizeLimited:
+                        case BufferLimitationMode.ByItemCount:
                             CleanBySize(out removedItems);
                             // Capacity is set after trimming because SortedList throws if capacity
                             // drops below the current count.
                             m_items.Capacity = m_bufferSize;
                             break;
-                        case BufferLimitationMode.TimeLimited:
+                        case BufferLimitationMode.ByTimeSpan:
                             CleanByDuration(out removedItems);
                             break;
                         case BufferLimitationMode.Unlimited:
@@ -180,7 +181,7 @@ internal partial class DataItemSet
                 {
                     m_bufferSize = value;
 
-                    if (m_limitationMode == BufferLimitationMode.SizeLimited)
+                    if (m_limitationMode == BufferLimitationMode.ByItemCount)
                     {
                         CleanBySize(out removedItems);
                         m_items.Capacity = m_bufferSize;
@@ -209,7 +210,7 @@ internal partial class DataItemSet
 
                     // Changing the duration only trims when the buffer is time-limited; in other
                     // modes the value is just stored.
-                    if (m_limitationMode == BufferLimitationMode.TimeLimited)
+                    if (m_limitationMode == BufferLimitationMode.ByTimeSpan)
                         CleanByDuration(out removedItems);
                 }
                 finally
@@ -378,10 +379,10 @@ internal partial class DataItemSet
             {
                 switch (m_limitationMode)
                 {
-                    case BufferLimitationMode.SizeLimited:
+                    case BufferLimitationMode.ByItemCount:
                         CleanBySize(out removedItems);
                         break;
-                    case BufferLimitationMode.TimeLimited:
+                    case BufferLimitationMode.ByTimeSpan:
                         CleanByDuration(out removedItems);
                         break;
                     case BufferLimitationMode.Unlimited:

@@ -11,7 +11,7 @@ public class DataEntityItemCollectionEventArgs(IEnumerable<IDataEntityItemCollec
     /// <summary>
     /// The null check happens when the object is built, so Entities never returns null.
     /// </summary>
-    private readonly IEnumerable<IDataEntityItemCollection> m_entities = entities ?? throw new ArgumentNullException(XMGBANKVNE.UCDEGJDXBH(16560));
+    private readonly IEnumerable<IDataEntityItemCollection> m_entities = entities ?? throw new ArgumentNullException(global::StringTable.Get(16560));
 
     /// <summary>
     /// Gets the Entities.

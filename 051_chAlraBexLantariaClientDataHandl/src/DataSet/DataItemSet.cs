@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -186,7 +187,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     {
         // Reports null outside SizeLimited mode even though the last size is kept for when the
         // mode switches back.
-        get => _limitationMode.Equals(BufferLimitationMode.SizeLimited) ? _bufferSize : null;
+        get => _limitationMode.Equals(BufferLimitationMode.ByItemCount) ? _bufferSize : null;
 
         // A null value leaves the stored size unchanged, but SetEntityCommonProperty then throws
         // NotSupportedException.

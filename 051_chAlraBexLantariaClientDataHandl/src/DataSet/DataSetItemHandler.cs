@@ -23,7 +23,7 @@ internal class DataSetItemHandler
     {
         public DateTime ArrivalDateTime { get; } = arrivalDateTime;
 
-        public IEnumerable<ILantariaDataItem> Items { get; } = items ?? throw new ArgumentNullException(XMGBANKVNE.UCDEGJDXBH(16566));
+        public IEnumerable<ILantariaDataItem> Items { get; } = items ?? throw new ArgumentNullException(global::StringTable.Get(16566));
     }
 
     private const int ABSOLUTE_MAX_SIZE = 100;
@@ -32,13 +32,13 @@ internal class DataSetItemHandler
     private readonly int m_count;
     private readonly TimeSpan m_duration;
 
-    private XMGBANKVMV m_destination;
+    private DataItemSet m_destination;
     private BlockingCollection<QueueEntry> m_queue;
 
     private readonly IPerformanceCounter m_queueSizePerformanceCounter;
     private readonly IPerformanceCounter m_numberOfElementsSkipedPerSecond;
     private int m_elementToSkip;
-    private readonly Logger _logger = LoggerProvider.GetLogger(XMGBANKVNE.UCDEGJDXBH(18355));
+    private readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(18355));
 
     private readonly CancellationTokenSource m_consumerCancellationTokenSource = new();
 
@@ -51,7 +51,7 @@ internal class DataSetItemHandler
     /// <param name="count">
     /// Maximum count of item before they get dropped.
     /// </param>
-    public DataSetItemHandler(XMGBANKVMV destination, int count) : this(destination, count, TimeSpan.Zero, false)
+    public DataSetItemHandler(DataItemSet destination, int count) : this(destination, count, TimeSpan.Zero, false)
     {
     }
 
@@ -64,15 +64,15 @@ internal class DataSetItemHandler
     /// <param name="duration">
     /// Maximum duration of item before they get dropped.
     /// </param>
-    public DataSetItemHandler(XMGBANKVMV destination, TimeSpan duration) : this(destination, 100, duration, true)
+    public DataSetItemHandler(DataItemSet destination, TimeSpan duration) : this(destination, 100, duration, true)
     {
     }
 
-    private DataSetItemHandler(XMGBANKVMV destination, int count, TimeSpan duration, bool useDuration)
+    private DataSetItemHandler(DataItemSet destination, int count, TimeSpan duration, bool useDuration)
     {
         if (destination == null)
         {
-            throw new ArgumentNullException(XMGBANKVNE.UCDEGJDXBH(16510));
+            throw new ArgumentNullException(global::StringTable.Get(16510));
         }
 
         m_useDuration = useDuration;
@@ -86,15 +86,15 @@ internal class DataSetItemHandler
         m_queue = new BlockingCollection<QueueEntry>(new ConcurrentQueue<QueueEntry>());
 
         m_queueSizePerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(
-            XMGBANKVNE.UCDEGJDXBH(16498),
+            global::StringTable.Get(16498),
             PerformanceCounters.CounterInstanceName);
 
         m_numberOfElementsSkipedPerSecond = PerformanceCounters.CounterCreator.CreateCounterInstance(
-            XMGBANKVNE.UCDEGJDXBH(16473),
+            global::StringTable.Get(16473),
             PerformanceCounters.CounterInstanceName);
 
         // The consumer loop starts here and runs until Dispose cancels the token.
-        MonitoredTask.ExecuteTask(Consume, m_consumerCancellationTokenSource.Token, XMGBANKVNE.UCDEGJDXBH(16433));
+        MonitoredTask.ExecuteTask(Consume, m_consumerCancellationTokenSource.Token, global::StringTable.Get(16433));
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ internal class DataSetItemHandler
                     // The current entry and the skipCount entries behind it are all discarded.
                     // Entries that arrive later are kept.
                     m_elementToSkip = skipCount;   
-                    this._logger.Warning(XMGBANKVNE.UCDEGJDXBH(16618), skipCount);
+                    this._logger.Warning(global::StringTable.Get(16618), skipCount);
 #pragma warning disable CS0612 // Type or member is obsolete
                     m_numberOfElementsSkipedPerSecond.IncrementBy(skipCount);
 #pragma warning restore CS0612 // Type or member is obsolete
@@ -180,7 +180,7 @@ internal class DataSetItemHandler
                         throw;
                     }
 
-                    this._logger.Error(ex, XMGBANKVNE.UCDEGJDXBH(16595));
+                    this._logger.Error(ex, global::StringTable.Get(16595));
                 }
 
                 watch.Restart();

@@ -1,5 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
@@ -16,7 +17,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
 {
     #region Static Fields
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(XMGBANKVNE.UCDEGJDXBH(16655));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(16655));
 
     #endregion
 
@@ -118,11 +119,11 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
 
                 switch (value)
                 {
-                    case BufferLimitationMode.BySize:
+                    case BufferLimitationMode.ByItemCount:
                         this.m_limitationMode = value;
                         this.CleanBySize(out removedItems);
                         break;
-                    case BufferLimitationMode.ByDuration:
+                    case BufferLimitationMode.ByTimeSpan:
                         this.m_limitationMode = value;
                         this.CleanByDuration(out removedItems);
                         break;
@@ -162,7 +163,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
             {
                 this.m_itemsLock.EnterWriteLock();
 
-                if (this.m_limitationMode == BufferLimitationMode.BySize)
+                if (this.m_limitationMode == BufferLimitationMode.ByItemCount)
                 {
                     this.CleanBySize(out removedItems);
                 }
@@ -195,7 +196,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
             {
                 this.m_itemsLock.EnterWriteLock();
 
-                if (this.m_limitationMode == BufferLimitationMode.ByDuration)
+                if (this.m_limitationMode == BufferLimitationMode.ByTimeSpan)
                 {
                     this.CleanByDuration(out removedItems);
                 }
@@ -327,7 +328,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
                     }
                     else
                     {
-                        _logger.Error(XMGBANKVNE.UCDEGJDXBH(16521), item.Configuration.ConfigurationNode.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null), item.Configuration.DefinitionId);
+                        _logger.Error(global::StringTable.Get(16521), item.Configuration.ConfigurationNode.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null), item.Configuration.DefinitionId);
                     }
                 }
                 else
@@ -511,10 +512,10 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
     {
         switch (this.m_limitationMode)
         {
-            case BufferLimitationMode.BySize:
+            case BufferLimitationMode.ByItemCount:
                 this.CleanBySize(out removedItems);
                 break;
-            case BufferLimitationMode.ByDuration:
+            case BufferLimitationMode.ByTimeSpan:
                 this.CleanByDuration(out removedItems);
                 break;
             default:

@@ -16,7 +16,7 @@ public class ItemsEventArgs<T>(IEnumerable<T> items, EventType eventType) : Even
     /// The null check happens when the object is built, so Items never returns null. Handlers get
     /// the same sequence that was passed in, not a copy.
     /// </summary>
-    private readonly IEnumerable<T> m_items = items ?? throw new ArgumentNullException(XMGBANKVNE.UCDEGJDXBH(16847));
+    private readonly IEnumerable<T> m_items = items ?? throw new ArgumentNullException(global::StringTable.Get(16847));
 
     #endregion
 

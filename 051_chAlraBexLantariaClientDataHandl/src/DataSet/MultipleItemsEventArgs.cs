@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Client.DataHandling.DataOperations;
 
 namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.DataHandling.DataOperations;
 
 namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
 {

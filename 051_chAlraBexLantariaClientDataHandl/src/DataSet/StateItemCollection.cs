@@ -1,11 +1,9 @@
 using System.Collections;
-using ch.AlraBex.Lantaria.Client.DataHandling.Items;
 using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
 {
@@ -64,10 +62,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
                 {
                     switch (value)
                     {
-                        case BufferLimitationMode.LimitedByEntriesSize:
+                        case BufferLimitationMode.ByItemCount:
                             CleanBySize(out removedItems);
                             break;
-                        case BufferLimitationMode.LimitedByAge:
+                        case BufferLimitationMode.ByTimeSpan:
                             CleanByDuration(out removedItems);
                             break;
                         case BufferLimitationMode.Unlimited:
@@ -103,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
                 _itemsLock.EnterWriteLock();
                 try
                 {
-                    if (_limitationMode == BufferLimitationMode.LimitedByEntriesSize)
+                    if (_limitationMode == BufferLimitationMode.ByItemCount)
                     {
                         CleanBySize(out removedItems);
                     }
@@ -132,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
                 _itemsLock.EnterWriteLock();
                 try
                 {
-                    if (_limitationMode == BufferLimitationMode.LimitedByAge)
+                    if (_limitationMode == BufferLimitationMode.ByTimeSpan)
                     {
                         CleanByDuration(out removedItems);
                     }
@@ -473,10 +471,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
         {
             switch (_limitationMode)
             {
-                case BufferLimitationMode.LimitedByEntriesSize:
+                case BufferLimitationMode.ByItemCount:
                     CleanBySize(out removedItems);
                     break;
-                case BufferLimitationMode.LimitedByAge:
+                case BufferLimitationMode.ByTimeSpan:
                     CleanByDuration(out removedItems);
                     break;
                 case BufferLimitationMode.Unlimited:

@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
 {
   /// <summary>
-  /// Provides live data update to <see cref="LiveDataItemSet"/> 
+  /// Provides live data update to <see cref="DataItemSet"/> 
   /// </summary>
   public class LiveDataController
   {
@@ -52,13 +52,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       }
     }
 
-    private readonly LiveDataItemSet m_dataItemSet;
+    private readonly DataItemSet m_dataItemSet;
 
     public IDataItemSet DataItemSet { get => m_dataItemSet; }
 
     private readonly Guid m_liveDataGroupId;
     /// <summary>
-    /// Constructor initializes the internally created <see cref="LiveDataItemSet "/>
+    /// Constructor initializes the internally created <see cref="DataItemSet "/>
     /// and the live data group on the server.
     /// </summary>
     public LiveDataController(IDataInterface dataInterface)
@@ -85,9 +85,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       }
 
       // Keeps only the most recent item per entity, since a live view needs just the latest value.
-      m_dataItemSet = new LiveDataItemSet
+      m_dataItemSet = new DataItemSet
       {
-        LimitationMode = BufferLimitationMode.ItemLimitation,
+        LimitationMode = BufferLimitationMode.ByItemCount,
         BufferSize = 1
       };
     }

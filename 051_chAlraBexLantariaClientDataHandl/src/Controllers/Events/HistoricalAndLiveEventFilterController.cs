@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
             // The live buffer limit is copied to the historical side, so history loads the same
             // window. For example, a live duration of 10 minutes loads the last 10 minutes of
             // history, and a live size of 500 loads the last 500 items.
-            if (wrappedCriteria.LiveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.DurationAndLastDateTimeReference)
+            if (wrappedCriteria.LiveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.ByTimeSpan)
             {
                 wrappedCriteria.HistoricalTimeRangeCriterion.SelectedDuration = wrappedCriteria.LiveTimeRangeCriterion.BufferDuration;
                 wrappedCriteria.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.DurationAndLastDateTimeReference;

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
 			}
 		}
 
-		public void SetFilter(EventFilter eventFilter)
+		public void SetFilter(Filters.Events.EventFilter eventFilter)
 		{
 			lock (m_syncLock)
 			{

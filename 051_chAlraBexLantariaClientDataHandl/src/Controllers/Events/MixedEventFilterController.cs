@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
             // matches what the live buffer keeps. For example, a live duration of ten minutes
             // loads the last ten minutes of history; otherwise a live buffer size of 500 loads 500
             // historical events.
-            if (timeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.duration)
+            if (timeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.ByTimeSpan)
             {
                 // This changes the criterion inside the caller's filter, which is then passed to
                 // both controllers.

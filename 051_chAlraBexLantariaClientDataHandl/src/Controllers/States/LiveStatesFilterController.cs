@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
     /// </summary>
     class LiveStatesFilterController : ISubStatesFilterController, IDisposable
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(FXJRJUTYZM.VCJXYNPEIE(43493));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(43493));
         private readonly object m_syncLock = new object();
         private readonly IDataHandlingLiveStatesProvider m_liveStatesProvider;
         private readonly StateItemCollection m_stateItemCollection;
@@ -31,12 +31,12 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
         {
             if (liveStatesProvider == null)
             {
-                throw new ArgumentNullException(FXJRJUTYZM.VCJXYNPEIE(43269));
+                throw new ArgumentNullException(global::StringTable.Get(43269));
             }
 
             if (stateItemCollection == null)
             {
-                throw new ArgumentNullException(FXJRJUTYZM.VCJXYNPEIE(43304));
+                throw new ArgumentNullException(global::StringTable.Get(43304));
             }
 
             m_liveStatesProvider = liveStatesProvider;
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
         {
             lock (m_syncLock)
             {
-                _logger.Debug(FXJRJUTYZM.VCJXYNPEIE(43356));
+                _logger.Debug(global::StringTable.Get(43356));
                 if (m_liveStatesGroup != null)
                 {
                     // The identifiers are copied before the group is cleared, because clearing
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
                             .ToArray());
                     }
                 }
-                _logger.Debug(FXJRJUTYZM.VCJXYNPEIE(43335));
+                _logger.Debug(global::StringTable.Get(43335));
             }
         }
 
@@ -157,9 +157,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
         {
             lock (m_syncLock)
             {
-                _logger.Debug(FXJRJUTYZM.VCJXYNPEIE(43370));
+                _logger.Debug(global::StringTable.Get(43370));
                 m_liveStatesGroup.ClearEntityIdentifiers();
-                _logger.Debug(FXJRJUTYZM.VCJXYNPEIE(43420));
+                _logger.Debug(global::StringTable.Get(43420));
             }
         }
 
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
                 }
                 catch (Exception ex)
                 {
-                    _logger.Error(ex, FXJRJUTYZM.VCJXYNPEIE(43397));
+                    _logger.Error(ex, global::StringTable.Get(43397));
                 }
             }
         }
@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, FXJRJUTYZM.VCJXYNPEIE(43430));
+                _logger.Error(ex, global::StringTable.Get(43430));
             }
         }
     }

@@ -117,10 +117,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
         m_itemCollection = new StateItemCollection
         {
             LimitationMode =
-                BufferLimitationMode.FirstDateTimeReferenceAndDuration | BufferLimitationMode.EarliestDateTimeReferenceAndLastDateTimeReference |
-                BufferLimitationMode.FirstDateTimeReferenceAndLastDateTimeReference | BufferLimitationMode.FirstDateTimeReferenceAndBufferSize |
-                BufferLimitationMode.DurationAndLastDateTimeReference | BufferLimitationMode.SizeAndLastDateTimeReference |
-                BufferLimitationMode.DurationAndBufferSize
+                BufferLimitationMode.Unlimited
         };
     }
 

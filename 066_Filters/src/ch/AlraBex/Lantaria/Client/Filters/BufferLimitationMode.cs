@@ -3,6 +3,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 	public enum BufferLimitationMode
 	{
 		ByItemCount,
-		ByTimeSpan
+		ByTimeSpan,
+		Unlimited
 	}
 }
