@@ -154,13 +154,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                     result.Position = 0;
 
                     var decompressed = new MemoryStream();
-                    global::StringTable.Get(result, decompressed);
+                    HiddenResourceStream.Unpack(result, decompressed);
                     result = decompressed;
                 }
             }
             else if (flags == CompressedFlag)
             {
-                global::StringTable.Get(reader.BaseStream, result);
+                HiddenResourceStream.Unpack(reader.BaseStream, result);
             }
             else
             {

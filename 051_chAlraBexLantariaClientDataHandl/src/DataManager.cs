@@ -424,10 +424,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                 // rather than returning false.
                 switch (dataEntity.DataType.GetCategory())
                 {
-                    case DataCategory.Variables:
+                    case DataCategory.SinglePoint:
                         lock (VariablesDataFilterController)
                             return VariablesDataFilterController != null && VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Contains(entity);
-                    case DataCategory.Other:
+                    case DataCategory.Collected:
                         lock (OtherDataFilterController)
                             return OtherDataFilterController != null && OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Contains(entity);
                     default:
@@ -1006,10 +1006,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                         foreach (var dataEntity in dataEntities)
                             switch (dataEntity.DataType.GetCategory())
                             {
-                                case DataCategory.Variables:
+                                case DataCategory.SinglePoint:
                                     VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Remove(dataEntity);
                                     break;
-                                case DataCategory.Other:
+                                case DataCategory.Collected:
                                     OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Remove(dataEntity);
                                     break;
                                 default:
@@ -1067,9 +1067,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // The first entity's category decides which shared filter supplies the time ranges, so
             // the constraints dictionary must not be empty. The caller only gets here after
             // checking Any.
-            if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Variables && VariablesDataFilterController?.Filter != null)
+            if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.SinglePoint && VariablesDataFilterController?.Filter != null)
                 origin = VariablesDataFilterController?.Filter;
-            else if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Other && OtherDataFilterController?.Filter != null)
+            else if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Collected && OtherDataFilterController?.Filter != null)
                 origin = OtherDataFilterController?.Filter;
             if (origin != null && !filter.TimeRangeCriteria.ContentEquals(origin.TimeRangeCriteria))
             {
@@ -1094,11 +1094,11 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
         {
             switch (dataEntity.DataType.GetCategory())
             {
-                case DataCategory.Variables:
+                case DataCategory.SinglePoint:
                     lock (VariablesDataFilterController)
                         VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Add(dataEntity);
                     break;
-                case DataCategory.Other:
+                case DataCategory.Collected:
                     lock (OtherDataFilterController)
                         OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Add(dataEntity);
                     break;
@@ -1138,10 +1138,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
         {
             switch (dataEntity.DataType.GetCategory())
             {
-                case DataCategory.Variables:
+                case DataCategory.SinglePoint:
                     lock (VariablesDataFilterController)
                         return VariablesDataFilterController.DataItemSet[dataEntity.Identifier];
-                case DataCategory.Other:
+                case DataCategory.Collected:
                     lock (OtherDataFilterController)
                         return OtherDataFilterController.DataItemSet[dataEntity.Identifier];
                 default:
@@ -1243,7 +1243,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // criterion keep their values.
             timeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Historical;
             timeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = criterion.HistoricalMode;
-            if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.SelectedDuration)
+            if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.Duration)
                 timeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = criterion.SelectedDuration;
             else if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.SpecificPeriod)
                 timeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = criterion.SpecificPeriods;

@@ -66,8 +66,8 @@ public class DataSourcesReadOnlyCollection : IEnumerable<IDataSource>
     }
 
     /// <summary>
-    /// Precedence is Supported, then Required, then Optional; an empty input gives NotSupported.
-    /// Example: {Optional, Supported} gives Supported.
+    /// Precedence is Supported, then NotLicensed, then Unknown; an empty input gives NotSupported.
+    /// Example: {Unknown, Supported} gives Supported.
     /// </summary>
     private static DataSupport GetOverallDataSupport(IEnumerable<DataSupport> dataSupports)
     {
@@ -81,14 +81,14 @@ public class DataSourcesReadOnlyCollection : IEnumerable<IDataSource>
             return DataSupport.Supported;
         }
 
-        if (dataSupports.Any(s => s == DataSupport.Required))
+        if (dataSupports.Any(s => s == DataSupport.NotLicensed))
         {
-            return DataSupport.Required;
+            return DataSupport.NotLicensed;
         }
 
-        if (dataSupports.Any(s => s == DataSupport.Optional))
+        if (dataSupports.Any(s => s == DataSupport.Unknown))
         {
-            return DataSupport.Optional;
+            return DataSupport.Unknown;
         }
 
         return DataSupport.NotSupported;

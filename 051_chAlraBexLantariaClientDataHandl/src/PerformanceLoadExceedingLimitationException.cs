@@ -10,7 +10,7 @@ public class PerformanceLoadExceedingLimitationException : LimitationException
     public override bool IsOnlyWarning => true;
 
     public PerformanceLoadExceedingLimitationException()
-        : base(Resources.PerformanceLoadToHighMessage)
+        : base(Properties.Resources.PerformanceLoadToHighMessage)
     {
     }
 }

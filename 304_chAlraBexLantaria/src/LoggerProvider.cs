@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace ch.AlraBex.Lantaria
 {
-	public static class LoggerProvider
+	public static partial class LoggerProvider
 	{
 		public const string DatabaseRepository = "DatabaseRepository";
 

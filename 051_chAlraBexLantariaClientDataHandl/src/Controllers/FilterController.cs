@@ -203,7 +203,7 @@ public abstract class FilterController<TFilter, TItem> where TFilter : Filter wh
         if (Filter == null) {
             throw new InvalidOperationException("Filter must be set.");
         }
-        if (!Filter.ValidateFilter(out _)) {
+        if (!Filter.ValidateFilter(out TimeRangeSelectionMode? _)) {
             throw new InvalidOperationException("Filter validation failed.");
         }
     }

@@ -217,7 +217,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, Resources.ErrorWhileFlaggingADataItem);
+                        _logger.Error(ex, Properties.Resources.ErrorWhileFlaggingADataItem);
                     }
                 });
             }
@@ -255,7 +255,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                                      }
                                      catch (Exception ex)
                                      {
-                                         _logger.Error(ex, Resources.ErrorWhileFlushingFlaggedForDeletiondata);
+                                         _logger.Error(ex, Properties.Resources.ErrorWhileFlushingFlaggedForDeletiondata);
                                      }
                                  });
             }
@@ -294,7 +294,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, Resources.ErrorWhileFlushingFlaggedForDeletiondata);
+                        _logger.Error(ex, Properties.Resources.ErrorWhileFlushingFlaggedForDeletiondata);
                     }
                 });
             }
@@ -328,7 +328,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool AddEntity(IDataEntity dataEntity)
     {
         if (dataEntity == null)
-            throw new ArgumentNullException(Resources.DataEntityAndEntityAreTheSame);
+            throw new ArgumentNullException(Properties.Resources.DataEntityAndEntityAreTheSame);
 
         // An upgradeable lock lets the existence check and the insert happen without another
         // writer slipping in between.
@@ -374,7 +374,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         {
             nbAdded++;
             if (entity == null)
-                throw new ArgumentException(Resources.DataEntityAndEntityAreTheSame);
+                throw new ArgumentException(Properties.Resources.DataEntityAndEntityAreTheSame);
         }
 
         var newCollections                 = default(List<IDataEntityItemCollection>);
@@ -425,7 +425,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool RemoveEntity(IDataEntity dataEntity)
     {
         if (dataEntity == null)
-            throw new ArgumentNullException(Resources.DataEntityIdentifierIsNull);
+            throw new ArgumentNullException(Properties.Resources.DataEntityIdentifierIsNull);
 
         _entitiesLock.EnterUpgradeableReadLock();
         try
@@ -460,7 +460,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool RemoveEntity(ILantariaDataEntityIdentifier dataEntityIdentifier)
     {
         if (dataEntityIdentifier == null)
-            throw new ArgumentNullException(Resources.DataEntityIdentifierIsNull);
+            throw new ArgumentNullException(Properties.Resources.DataEntityIdentifierIsNull);
 
         _entitiesLock.EnterUpgradeableReadLock();
         try
@@ -526,7 +526,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         foreach (var entity in dataEntities)
         {
             if (entity == null)
-                throw new ArgumentException(Resources.DataEntityAndEntityAreTheSame);
+                throw new ArgumentException(Properties.Resources.DataEntityAndEntityAreTheSame);
         }
 
         // The Ids are materialized so the overload below can count and iterate them without
@@ -621,7 +621,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         // Validation runs before any lock, so a null item rejects the whole batch and nothing is
         // stored.
         if (items.Any(i => (i == null)))
-            throw new ArgumentException(Resources.lantariaItemsContainsNullItems);
+            throw new ArgumentException(Properties.Resources.lantariaItemsContainsNullItems);
 
         if (!items.Any())
             return;
@@ -668,7 +668,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                 if (_isDropping)
                 {
                     _isDropping = false;
-                    _logger.Information(Resources.AcceptedLantariaItems);
+                    _logger.Information(Properties.Resources.AcceptedLantariaItems);
                 }
 
                 InitializeItemsNotification();
@@ -687,7 +687,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                                  }
                                  catch (Exception ex)
                                  {
-                                     _logger.Error(ex, Resources.ErrorWhileSettingTheValueOfSomedata);
+                                     _logger.Error(ex, Properties.Resources.ErrorWhileSettingTheValueOfSomedata);
                                  }
                              });
 
@@ -700,7 +700,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                 if (!_isDropping)
                 {
                     _isDropping = true;
-                    _logger.Warning(Resources.StartDroppingLantariaItems);
+                    _logger.Warning(Properties.Resources.StartDroppingLantariaItems);
                 }
             }
         }
@@ -949,5 +949,5 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         }
     }
 
-    private static Lantaria.Logger _logger = LoggerProvider.GetLogger(Resources.DataItemSet);
+    private static Lantaria.Logger _logger = LoggerProvider.GetLogger(typeof(DataItemSet));
 }

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
     /// Gets the ExportConfiguration GetFileExtensionFilter
     public string GetFileExtensionFilter()
     {
-      return Resources.CsvFileFilter;
+      return Properties.Resources.CsvFileFilter;
     }
 
     /// gets the File extension
@@ -171,15 +171,15 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
       switch (csvSeparatorChar)
       {
         case CsvSeparatorChar.Semicolon:
-          return Resources.CsvSeparatorChar_Semicolon;
+          return Properties.Resources.CsvSeparatorChar_Semicolon;
         case CsvSeparatorChar.Comma:
-          return Resources.CsvSeparatorChar_Comma;
+          return Properties.Resources.CsvSeparatorChar_Comma;
         case CsvSeparatorChar.Custom:
-          return Resources.CsvSeparatorChar_Custom;
+          return Properties.Resources.CsvSeparatorChar_Custom;
         case CsvSeparatorChar.Point:
-          return Resources.CsvSeparatorChar_Point;
+          return Properties.Resources.CsvSeparatorChar_Point;
         case CsvSeparatorChar.Tab:
-          return Resources.CsvSeparatorChar_Tab;
+          return Properties.Resources.CsvSeparatorChar_Tab;
         default:
           // Any enum value without a case throws instead of returning empty text.
           throw new NotSupportedException($"{csvSeparatorChar} is not supported within the method");

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
     /// <inheritdoc />
     public string GetFileExtensionFilter()
     {
-      return Resources.ExcelFileFilter;
+      return Properties.Resources.ExcelFileFilter;
     }
 
     /// gets the File extension

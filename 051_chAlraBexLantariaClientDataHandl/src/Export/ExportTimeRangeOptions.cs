@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
             DefaultTimeRanges = defaultTimeRanges;
             // The defaults give a one hour window ending now, so switching to a relative or
             // absolute option still has usable values.
-            TimeRangeOption = TimeRangeOption.SelectedTimeRanges;
+            TimeRangeOption = TimeRangeOption.SpecifiedTimeRange;
             LastXValue = new Duration(1, DurationUnit.Hour);
             ToTime = LantariaEnvironment.Instance.Now;
             FromTime = ToTime - TimeSpan.FromHours(1);
@@ -27,9 +27,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
         /// <returns>The time ranges to export.</returns>
         public IEnumerable<TimeRange> CalculateUtcTimeRange(DateTime executionTime)
         {
-            if (TimeRangeOption != TimeRangeOption.SelectedTimeRanges)
+            if (TimeRangeOption != TimeRangeOption.SpecifiedTimeRange)
             {
-                // Any option other than SelectedTimeRanges yields exactly one range, computed by
+                // Any option other than SpecifiedTimeRange yields exactly one range, computed by
                 // the base class from the execution time.
                 return new[] { base.CalculateUtcTimeRange(executionTime) };
             }

@@ -68,19 +68,19 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
             string fileExtensionFilter = string.Empty;
             if (Equals(ImageFormat, ImageFormat.Jpeg))
             {
-                fileExtensionFilter = Resources.JpgFileFilter;
+                fileExtensionFilter = Properties.Resources.JpgFileFilter;
             }
             else if (Equals(ImageFormat, ImageFormat.Png))
             {
-                fileExtensionFilter = Resources.PngFileFilter;
+                fileExtensionFilter = Properties.Resources.PngFileFilter;
             }
             else if (Equals(ImageFormat, ImageFormat.Bmp))
             {
-                fileExtensionFilter = Resources.BmpFileFilter;
+                fileExtensionFilter = Properties.Resources.BmpFileFilter;
             }
             else if (Equals(ImageFormat, ImageFormat.Gif))
             {
-                fileExtensionFilter = Resources.GifFileFilter;
+                fileExtensionFilter = Properties.Resources.GifFileFilter;
             }
             return fileExtensionFilter;
         }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
 
         /// <summary>
         /// This returns the data configuration matching ActiveDataExportType, but only when the
-        /// view type includes data. ImageOnly and Undefined always throw.
+        /// view type includes data. Image and Unknown always throw.
         /// </summary>
         public IDataEntitiesSelectionExportConfiguration ActiveDataExportConfiguration
         {
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
                 switch (ViewConfiguration.ViewExportType)
                 {
                     case ViewExportType.ImageAndData:
-                    case ViewExportType.DataOnly:
+                    case ViewExportType.Data:
                         {
                             switch (ActiveDataExportType)
                             {
@@ -44,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
                             }
                         }
 
-                    case ViewExportType.Undefined:
-                    case ViewExportType.ImageOnly:
+                    case ViewExportType.Unknown:
+                    case ViewExportType.Image:
                         throw new NotSupportedException("Image-only type does not support data export.");
                     default:
                         throw new ArgumentOutOfRangeException();

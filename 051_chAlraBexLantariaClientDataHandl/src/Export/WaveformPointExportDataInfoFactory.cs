@@ -17,7 +17,7 @@ public class WaveformPointExportDataInfoFactory : IExportDataInfoFactory
         IWaveformPointDataEntity? waveformPointDataEntity = dataEntity as IWaveformPointDataEntity;
         // Points of a waveform that is not tacho-synchronised are refused here and left to other
         // factories.
-        if (waveformPointDataEntity != null && waveformPointDataEntity.ParentWaveformDataEntity.Sampling.Mode == SamplingMode.TachoSynchronized)
+        if (waveformPointDataEntity != null && waveformPointDataEntity.ParentWaveformDataEntity.Sampling.Mode == SamplingMode.OrderTracked)
         {
             return true;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.LiveData;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

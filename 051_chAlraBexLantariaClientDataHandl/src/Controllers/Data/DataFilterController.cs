@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
 									// CheckFilterSet.
 									if (m_dataProvider.CanLoadHistoricalData)
 									{
-										m_subController = new HistoricalDataFilterController(m_dataProvider.HistoricalDataProvider, m_dataItemSet, new LoadItemsFinishedHandler(OnHistoricalItemsLoadingFinished));
+										m_subController = new HistoricalDataFilterController(m_dataProvider.HistoricalDataProvider, m_dataItemSet, new LoadItemsFinishedCallback(OnHistoricalItemsLoadingFinished));
 										m_subController.SetConfiguration(m_activeConfiguration);
 									}
 								}
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
 
 							case TimeRangeSelectionMode.Live:
 							{
-								if (!(m_subController is LiveDataFilterController))
+								if (!(m_subController is LiveSubDataFilterController))
 								{
 									if (ItemsLoadingActive)
 									{
@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
 									m_dataItemSet.DropItemsWhenStressed = true;
 									if (m_dataProvider.CanLoadLiveData)
 									{
-										m_subController = new LiveDataFilterController(m_dataProvider.LiveDataProvider, m_dataItemSet);
+										m_subController = new LiveSubDataFilterController(m_dataProvider.LiveDataProvider, m_dataItemSet);
 										m_subController.SetConfiguration(m_activeConfiguration);
 									}
 								}

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     private readonly IDataHandlingHistoricalDataProvider _historicalDataProvider;
     private readonly DataItemSet _dataItemSet;
     private readonly LoadItemsFinishedCallback _loadItemsFinishedCallback;
-    private readonly Logger _logger = LoggerProvider.GetLogger(ObfuscatedStrings.Get(21778));
+    private readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(21778));
 
     public bool IsCountingSupported => true;
 
@@ -36,10 +36,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       DataItemSet dataItemSet,
       LoadItemsFinishedCallback loadItemsFinishedCallback)
     {
-      this._historicalDataProvider = historicalDataProvider ?? throw new ArgumentNullException(ObfuscatedStrings.Get(21949));
-      this._dataItemSet = dataItemSet ?? throw new ArgumentNullException(ObfuscatedStrings.Get(22101));
+      this._historicalDataProvider = historicalDataProvider ?? throw new ArgumentNullException(global::StringTable.Get(21949));
+      this._dataItemSet = dataItemSet ?? throw new ArgumentNullException(global::StringTable.Get(22101));
       this._dataItemSet.EntitiesRemoved += new EventHandler<IDataItemSet, DataEntityItemCollectionEventArgs>(this.OnDataItemSetEntitiesRemoved);
-      this._loadItemsFinishedCallback = loadItemsFinishedCallback ?? throw new ArgumentNullException(ObfuscatedStrings.Get(22057));
+      this._loadItemsFinishedCallback = loadItemsFinishedCallback ?? throw new ArgumentNullException(global::StringTable.Get(22057));
       this.RegisterHistoricalDataProviderEvents();
     }
 
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       bool flag = false;
       lock (this._syncLock)
       {
-        this._logger.Debug(ObfuscatedStrings.Get(22031), Array.Empty<object>());
+        this._logger.Debug(global::StringTable.Get(22031), Array.Empty<object>());
         IEnumerable<IFilterConstraint> second = this.CreateTimeConstraints(dataFilter);
         // Filters count as equal only when they have the same number of constraints and every new
         // constraint appears in the current one. Example: current {A,B} against new {A,C} gives an
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           else
             flag = true;
         }
-        this._logger.Debug(ObfuscatedStrings.Get(22209), Array.Empty<object>());
+        this._logger.Debug(global::StringTable.Get(22209), Array.Empty<object>());
       }
       if (!flag)
         return;
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         // Counting is refused during an async load. The caller must stop loading first and must
         // have set a filter.
         if (this._isLoadingItemsAsync)
-          throw new InvalidOperationException(ObfuscatedStrings.Get(22371));
+          throw new InvalidOperationException(global::StringTable.Get(22371));
         CheckFilter();
         return this._historicalDataProvider.GetDataCount(this._currentFilter);
       }
@@ -154,9 +154,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     {
       lock (this._syncLock)
       {
-        this._logger.Debug(ObfuscatedStrings.Get(20595), Array.Empty<object>());
+        this._logger.Debug(global::StringTable.Get(20595), Array.Empty<object>());
         if (this._isLoadingItemsAsync)
-          throw new InvalidOperationException(ObfuscatedStrings.Get(20524));
+          throw new InvalidOperationException(global::StringTable.Get(20524));
         this._isLoadingItemsAsync = true;
         // Loading is marked active even without a filter. The next SetFilter then starts the
         // request itself.
@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           this.CancelPendingRequests();
           this._currentFilter = (DataFilter) null;
           this._isLoadingItemsAsync = false;
-          this._logger.Debug(ObfuscatedStrings.Get(20511), Array.Empty<object>());
+          this._logger.Debug(global::StringTable.Get(20511), Array.Empty<object>());
         }
       }
     }
@@ -218,14 +218,14 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     private void CheckFilter()
     {
       if (this._currentFilter == null)
-        throw new InvalidOperationException(ObfuscatedStrings.Get(20729));
+        throw new InvalidOperationException(global::StringTable.Get(20729));
     }
 
     private void StartGettingData(Guid requestId, DataFilter filter)
     {
-      this._logger.Debug(ObfuscatedStrings.Get(20673), new object[1]
+      this._logger.Debug(global::StringTable.Get(20673), new object[1]
       {
-        (object) string.Join(ObfuscatedStrings.Get(20632), filter.EntityIdentifiers.Select<ILantariaDataEntityIdentifier, Guid>((Func<ILantariaDataEntityIdentifier, Guid>) (e => e.Id)))
+        (object) string.Join(global::StringTable.Get(20632), filter.EntityIdentifiers.Select<ILantariaDataEntityIdentifier, Guid>((Func<ILantariaDataEntityIdentifier, Guid>) (e => e.Id)))
       });
       this._historicalDataProvider.GetData(requestId, filter, new Action<Guid, IEnumerable<ILantariaDataItem>>(this.OnHistoricalDataReceived));
     }
@@ -247,19 +247,19 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       {
         try
         {
-          this._logger.Trace(ObfuscatedStrings.Get(20631), new object[1]
+          this._logger.Trace(global::StringTable.Get(20631), new object[1]
           {
             (object) guid
           });
           this._historicalDataProvider.CancelRequest(guid);
-          this._logger.Trace(ObfuscatedStrings.Get(20859), new object[1]
+          this._logger.Trace(global::StringTable.Get(20859), new object[1]
           {
             (object) guid
           });
         }
         catch (Exception ex)
         {
-          this._logger.Error(ex, ObfuscatedStrings.Get(20830), new object[1]
+          this._logger.Error(ex, global::StringTable.Get(20830), new object[1]
           {
             (object) guid
           });
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     {
       // First() throws InvalidOperationException when no enabled historical time range criterion
       // exists. A null filter yields no constraints.
-      return !((object) dataFilter == null) ? ((IEnumerable<TimeRangeCriterion>) ((Filter) dataFilter).TimeRangeCriteria).First<TimeRangeCriterion>((Func<TimeRangeCriterion, bool>) (c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.Historical)).HistoricalTimeRangeCriterion.ExtractConstraints().OfType<IDataFilterConstraint>() : new IDataFilterConstraint[0];
+      return !((object) dataFilter == null) ? ((IEnumerable<TimeRangeCriterion>) ((ch.AlraBex.Lantaria.Client.Filters.Filter) dataFilter).TimeRangeCriteria).First<TimeRangeCriterion>((Func<TimeRangeCriterion, bool>) (c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.Historical)).HistoricalTimeRangeCriterion.ExtractConstraints().OfType<IDataFilterConstraint>() : new IDataFilterConstraint[0];
     }
 
     private void OnDataItemSetEntitiesRemoved(
@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     {
       try
       {
-        this._logger.Trace(ObfuscatedStrings.Get(20793), new object[1]
+        this._logger.Trace(global::StringTable.Get(20793), new object[1]
         {
           (object) requestId
         });
@@ -344,10 +344,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           else
           {
             Logger logger = this._logger;
-            DefaultInterpolatedStringHandler interpolatedStringHandler = new DefaultInterpolatedStringHandler(61, 1);
-            interpolatedStringHandler.AppendLiteral(ObfuscatedStrings.Get(20965));
-            interpolatedStringHandler.AppendFormatted<ILantariaDataEntityIdentifier>(decimationInfo.DataEntityIdentifier);
-            string stringAndClear = interpolatedStringHandler.ToStringAndClear();
+            string stringAndClear = $"{(global::StringTable.Get(20965))}{decimationInfo.DataEntityIdentifier}";
             object[] objArray = new object[0];
             logger.Warning(stringAndClear, objArray);
           }

@@ -152,7 +152,7 @@ public class EventFilterController : FilterController<Filters.Events.EventFilter
 
                 // The mode comes out of validation; a null mode counts as invalid even when
                 // validation succeeds.
-                if (Filter.ValidateFilter(out var mode) && mode != null && (isHistoricalAvailable || isLiveReadingAvailable))
+                if (Filter.ValidateFilter(out TimeRangeSelectionMode? mode) && mode != null && (isHistoricalAvailable || isLiveReadingAvailable))
                 {
                     var currentMode = mode.Value;
                     // select automatically the current supported mode if the selected is not available
@@ -212,7 +212,7 @@ public class EventFilterController : FilterController<Filters.Events.EventFilter
                             m_subController.SetConfiguration(m_activeConfiguration);
                             break;
 
-                        case TimeRangeSelectionMode.HistoricalAndLive:
+                        case TimeRangeSelectionMode.LiveandHistorical:
                             // The combined controller gets local handlers instead of the Notify
                             // callbacks, so completion and errors of its historical part are not
                             // reported to the base class.

@@ -96,20 +96,20 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
         {
             // First throws unless an enabled combined-mode criterion exists, so the filter must be
             // in that mode.
-            var wrappedCriteria = eventFilter.TimeRangeCriteria.First(c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.HistoricalAndLive);
+            var wrappedCriteria = eventFilter.TimeRangeCriteria.First(c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveandHistorical);
             // The live buffer limit is copied to the historical side, so history loads the same
             // window. For example, a live duration of 10 minutes loads the last 10 minutes of
             // history, and a live size of 500 loads the last 500 items.
             if (wrappedCriteria.LiveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.ByTimeSpan)
             {
                 wrappedCriteria.HistoricalTimeRangeCriterion.SelectedDuration = wrappedCriteria.LiveTimeRangeCriterion.BufferDuration;
-                wrappedCriteria.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.DurationAndLastDateTimeReference;
+                wrappedCriteria.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
 
             }
             else
             {
                 wrappedCriteria.HistoricalTimeRangeCriterion.BufferSize = wrappedCriteria.LiveTimeRangeCriterion.BufferSize;
-                wrappedCriteria.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SizeAndLastDateTimeReference;
+                wrappedCriteria.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.BufferSize;
             }
 
             // Both parts get the same filter object, after the historical criterion has been

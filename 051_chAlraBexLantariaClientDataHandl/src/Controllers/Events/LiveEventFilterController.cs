@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
 				// reaching this controller has to carry one.
 				var timeRangeCriterion = eventFilter.TimeRangeCriteria
 					.First(c => c.Enabled &&
-					            (c.TimeRangeSelectionMode == TimeRangeSelectionMode.Live || c.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveContinue));
+					            (c.TimeRangeSelectionMode == TimeRangeSelectionMode.Live || c.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveandHistorical));
 
 				m_eventCollection.LimitationMode = timeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode;
 				m_eventCollection.BufferSize = timeRangeCriterion.LiveTimeRangeCriterion.BufferSize;

@@ -184,7 +184,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
 
             // A valid filter must yield a mode and at least one source must be available;
             // otherwise the sub controller is dropped below.
-            if (Filter.ValidateFilter(out var mode) && mode != null && (isHistoricalAvailable || isLiveReadingAvailable))
+            if (Filter.ValidateFilter(out TimeRangeSelectionMode? mode) && mode != null && (isHistoricalAvailable || isLiveReadingAvailable))
             {
                 var currentMode = mode.Value;
                 // select automatically the current supported mode if the selected is not available
@@ -216,7 +216,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
 
                             // The sub controller is rebuilt only when its type changes; a filter
                             // change within the same mode keeps the existing one.
-                            if (!(m_subController is HistoricalStateFilterController))
+                            if (!(m_subController is StatesSubFilterControllerLiveHistorical))
                             {
                                 // Swapping the controller while loading would drop the in-flight
                                 // requests, so a mode change is refused until loading is
@@ -228,7 +228,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
                                 }
 
                                 m_subController?.Dispose();
-                                m_subController = new HistoricalStateFilterController(
+                                m_subController = new StatesSubFilterControllerLiveHistorical(
                                         m_dataProvider.HistoricalStatesProvider,
                                         m_itemCollection,
                                         NotifyItemLoadingFinished,
@@ -256,7 +256,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
                                 return false;
                             }
 
-                            if (!(m_subController is LiveStateFilterController))
+                            if (!(m_subController is StatesSubFilterControllerLive))
                             {
                                 if (ItemsLoadingActive)
                                 {
@@ -265,7 +265,7 @@ public class StatesFilterController : FilterController<StatesFilter, ILantariaSt
                                 }
 
                                 m_subController?.Dispose();
-                                m_subController = new LiveStateFilterController(m_dataProvider.LiveStatesProvider, m_itemCollection);
+                                m_subController = new StatesSubFilterControllerLive(m_dataProvider.LiveStatesProvider, m_itemCollection);
                                 m_subController.SetConfiguration(m_activeConfiguration);
                             }
 
