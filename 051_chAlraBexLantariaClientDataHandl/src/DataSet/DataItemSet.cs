@@ -179,7 +179,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         set
         {
             _limitationMode = value;
-            SetEntityCommonProperty(value, (e, v) => e.LimitationMode = v);
+            SetEntityCommonProperty<BufferLimitationMode>(value, (e, v) => e.LimitationMode = v);
         }
     }
 

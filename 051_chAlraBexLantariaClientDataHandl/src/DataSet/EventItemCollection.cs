@@ -355,7 +355,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
             {
                 // Items that were added and removed again in this same call are taken out of both
                 // lists, so listeners see neither event for them.
-                foreach (ILantariaEventItem item in addedItems.Intersect(removedItems, LantariaItemEqualityComparer<ILantariaEventItem>.Instance).ToArray())
+                foreach (ILantariaEventItem item in addedItems.Intersect(removedItems, Singleton<LantariaItemEqualityComparer<ILantariaEventItem>>.Instance).ToArray())
                 {
                     addedItems.Remove(item);
                     removedItems.Remove(item);
@@ -563,7 +563,7 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
         // The cutoff is measured from the newest item's timestamp, not from the current time. With
         // a newest item at 12:00:10 and a duration of 10s, items stamped before 12:00:00 are
         // removed. The newest item itself is never removed.
-        DateTime minimumAllowedDate = orderedKeys[^1].TimeStamp.Subtract(this.m_bufferDuration);
+        DateTime minimumAllowedDate = orderedKeys[orderedKeys.Count - 1].TimeStamp.Subtract(this.m_bufferDuration);
 
         while (this.m_items.Count > 0 && orderedKeys[0].TimeStamp < minimumAllowedDate)
         {

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using System;
 using System.Collections.Generic;
@@ -64,6 +65,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
         /// </summary>
         /// <param name="identifier">Data entity identifier to check.</param>
         bool Contains(ILantariaDataEntityIdentifier identifier);
+
+        bool AddEntity(IDataEntity dataEntity);
+
+        IEnumerable<bool> RemoveEntities(IEnumerable<Guid> dataEntityIdentifiers);
 
         /// <summary>
         /// Clears the data, leaving the data entities empty.
