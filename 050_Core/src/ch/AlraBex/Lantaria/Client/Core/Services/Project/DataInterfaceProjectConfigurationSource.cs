@@ -63,17 +63,16 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
 
             switch (status)
             {
-                case ConfigurationStatus.ActiveConfiguration:
+                case ConfigurationStatus.Active:
                     // The second output of the provider is discarded.
                     return this.DataInterface.ConfigurationProvider.GetActiveConfiguration(out results, out _);
 
-                case ConfigurationStatus.WorkingCopy:
+                case ConfigurationStatus.Current:
                     return DataInterface.ConfigurationProvider.GetCurrentConfiguration(out results);
 
                 // Only the active configuration and the working copy can be read from a data
                 // interface.
-                case ConfigurationStatus.AnyConfigState:
-                case ConfigurationStatus.CurrentConfigHash:
+                case ConfigurationStatus.All:
                     throw new NotSupportedException($"{nameof(status)} {status}");
 
                 default:

@@ -1,6 +1,5 @@
 using System;
 
-using ch.AlraBex.Lantaria.Common.IO;
 using Serialization = ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using Common = ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -64,8 +63,8 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
 
             switch (status)
             {
-                case ConfigurationStatus.ActiveConfiguration:
-                case ConfigurationStatus.WorkingCopy:
+                case ConfigurationStatus.Active:
+                case ConfigurationStatus.Current:
                     // URN 132670 
                     if (!File.Exists(this.FileName))
                     {
@@ -83,8 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
 
                     return this.OpenEncryptedFileConfiguration(out hasUnsavedConversion);
 
-                case ConfigurationStatus.AnyConfigState:
-                case ConfigurationStatus.CurrentConfigHash:
+                case ConfigurationStatus.All:
                     throw new NotSupportedException($"{nameof(status)} {status}");
 
                 default:

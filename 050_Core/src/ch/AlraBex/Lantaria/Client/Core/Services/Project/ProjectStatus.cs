@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common;
 using Packages = ch.AlraBex.Lantaria.Localization.Packages;
-using Servers = ch.AlraBex.Lantaria.Localization.Servers;
 
 namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
 {

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
+{
+    public interface IProjectConfigurationSourceWithAuthentication : IProjectConfigurationSource
+    {
+        bool NeedsValidateAccess { get; }
+
+        bool ValidateAccess(string username, string password);
+    }
+}

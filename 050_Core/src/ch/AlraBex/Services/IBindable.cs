@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace ch.AlraBex.Services
+{
+    public interface IBindable : INotifyPropertyChanged, INotifyDataErrorInfo
+    {
+    }
+}
