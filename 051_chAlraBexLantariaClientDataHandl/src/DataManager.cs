@@ -17,11 +17,8 @@ using ch.AlraBex.Lantaria.Client.Filters.Data;
 using ch.AlraBex.Lantaria.Client.Filters.Events;
 using ch.AlraBex.Lantaria.Client.Filters.States;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.BaseCollections;
-using ch.AlraBex.Lantaria.Common.Configuration.BaseCollections.Entity;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Diagnostic;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -37,6 +34,8 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Threading;
 
 using EventArgs = System.EventArgs;
+using DataFilter = ch.AlraBex.Lantaria.Client.Filters.Data.DataFilter;
+using Filter = ch.AlraBex.Lantaria.Client.Filters.Filter;
 
 #endregion
 
@@ -425,10 +424,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                 // rather than returning false.
                 switch (dataEntity.DataType.GetCategory())
                 {
-                    case DataCategory.Variables:
+                    case DataCategory.SinglePoint:
                         lock (VariablesDataFilterController)
                             return VariablesDataFilterController != null && VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Contains(entity);
-                    case DataCategory.Other:
+                    case DataCategory.Collected:
                         lock (OtherDataFilterController)
                             return OtherDataFilterController != null && OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Contains(entity);
                     default:
@@ -1007,10 +1006,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                         foreach (var dataEntity in dataEntities)
                             switch (dataEntity.DataType.GetCategory())
                             {
-                                case DataCategory.Variables:
+                                case DataCategory.SinglePoint:
                                     VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Remove(dataEntity);
                                     break;
-                                case DataCategory.Other:
+                                case DataCategory.Collected:
                                     OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Remove(dataEntity);
                                     break;
                                 default:
@@ -1068,9 +1067,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // The first entity's category decides which shared filter supplies the time ranges, so
             // the constraints dictionary must not be empty. The caller only gets here after
             // checking Any.
-            if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Variables && VariablesDataFilterController?.Filter != null)
+            if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.SinglePoint && VariablesDataFilterController?.Filter != null)
                 origin = VariablesDataFilterController?.Filter;
-            else if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Other && OtherDataFilterController?.Filter != null)
+            else if (dataEntityConstraints.First().Key.DataType.GetCategory() == DataCategory.Collected && OtherDataFilterController?.Filter != null)
                 origin = OtherDataFilterController?.Filter;
             if (origin != null && !filter.TimeRangeCriteria.ContentEquals(origin.TimeRangeCriteria))
             {
@@ -1095,11 +1094,11 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
         {
             switch (dataEntity.DataType.GetCategory())
             {
-                case DataCategory.Variables:
+                case DataCategory.SinglePoint:
                     lock (VariablesDataFilterController)
                         VariablesDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Add(dataEntity);
                     break;
-                case DataCategory.Other:
+                case DataCategory.Collected:
                     lock (OtherDataFilterController)
                         OtherDataFilterController.Filter.DataEntitiesCriterion.DataEntities.Add(dataEntity);
                     break;
@@ -1139,10 +1138,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
         {
             switch (dataEntity.DataType.GetCategory())
             {
-                case DataCategory.Variables:
+                case DataCategory.SinglePoint:
                     lock (VariablesDataFilterController)
                         return VariablesDataFilterController.DataItemSet[dataEntity.Identifier];
-                case DataCategory.Other:
+                case DataCategory.Collected:
                     lock (OtherDataFilterController)
                         return OtherDataFilterController.DataItemSet[dataEntity.Identifier];
                 default:
@@ -1231,7 +1230,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // In number-of-samples mode the load is the buffer size itself. Otherwise it is buffer
             // duration divided by update rate. Example: a 60 s buffer with a 0.5 s update rate
             // gives 120. A zero update rate divides by zero.
-            return liveTimeRangeCriterion.BufferLimitationMode != BufferLimitationMode.NumberOfSamples
+            return liveTimeRangeCriterion.BufferLimitationMode != BufferLimitationMode.ByItemCount
                        ? liveTimeRangeCriterion.BufferDuration.ToTimeSpan().TotalSeconds /
                          liveTimeRangeCriterion.UpdateRate.ToTimeSpan().TotalSeconds
                        : liveTimeRangeCriterion.BufferSize;
@@ -1244,7 +1243,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             // criterion keep their values.
             timeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Historical;
             timeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = criterion.HistoricalMode;
-            if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.SelectedDuration)
+            if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.Duration)
                 timeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = criterion.SelectedDuration;
             else if (criterion.HistoricalMode == HistoricalTimeRangeCriterionMode.SpecificPeriod)
                 timeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = criterion.SpecificPeriods;
@@ -1268,7 +1267,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             timeRangeCriterion.LiveTimeRangeCriterion.UpdateRate = liveTimeRangeCriterion.UpdateRate;
 
             // Only the field that matters for the buffer limitation mode is copied.
-            if (liveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.NumberOfSamples)
+            if (liveTimeRangeCriterion.BufferLimitationMode == BufferLimitationMode.ByItemCount)
                 timeRangeCriterion.LiveTimeRangeCriterion.BufferSize = liveTimeRangeCriterion.BufferSize;
             else
                 timeRangeCriterion.LiveTimeRangeCriterion.BufferDuration = liveTimeRangeCriterion.BufferDuration;

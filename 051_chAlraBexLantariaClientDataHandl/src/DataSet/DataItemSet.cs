@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -178,7 +179,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         set
         {
             _limitationMode = value;
-            SetEntityCommonProperty(value, (e, v) => e.LimitationMode = v);
+            SetEntityCommonProperty<BufferLimitationMode>(value, (e, v) => e.LimitationMode = v);
         }
     }
 
@@ -186,7 +187,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     {
         // Reports null outside SizeLimited mode even though the last size is kept for when the
         // mode switches back.
-        get => _limitationMode.Equals(BufferLimitationMode.SizeLimited) ? _bufferSize : null;
+        get => _limitationMode.Equals(BufferLimitationMode.ByItemCount) ? _bufferSize : null;
 
         // A null value leaves the stored size unchanged, but SetEntityCommonProperty then throws
         // NotSupportedException.
@@ -216,7 +217,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, Resources.ErrorWhileFlaggingADataItem);
+                        _logger.Error(ex, Properties.Resources.ErrorWhileFlaggingADataItem);
                     }
                 });
             }
@@ -254,7 +255,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                                      }
                                      catch (Exception ex)
                                      {
-                                         _logger.Error(ex, Resources.ErrorWhileFlushingFlaggedForDeletiondata);
+                                         _logger.Error(ex, Properties.Resources.ErrorWhileFlushingFlaggedForDeletiondata);
                                      }
                                  });
             }
@@ -293,7 +294,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, Resources.ErrorWhileFlushingFlaggedForDeletiondata);
+                        _logger.Error(ex, Properties.Resources.ErrorWhileFlushingFlaggedForDeletiondata);
                     }
                 });
             }
@@ -327,7 +328,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool AddEntity(IDataEntity dataEntity)
     {
         if (dataEntity == null)
-            throw new ArgumentNullException(Resources.DataEntityAndEntityAreTheSame);
+            throw new ArgumentNullException(Properties.Resources.DataEntityAndEntityAreTheSame);
 
         // An upgradeable lock lets the existence check and the insert happen without another
         // writer slipping in between.
@@ -373,7 +374,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         {
             nbAdded++;
             if (entity == null)
-                throw new ArgumentException(Resources.DataEntityAndEntityAreTheSame);
+                throw new ArgumentException(Properties.Resources.DataEntityAndEntityAreTheSame);
         }
 
         var newCollections                 = default(List<IDataEntityItemCollection>);
@@ -424,7 +425,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool RemoveEntity(IDataEntity dataEntity)
     {
         if (dataEntity == null)
-            throw new ArgumentNullException(Resources.DataEntityIdentifierIsNull);
+            throw new ArgumentNullException(Properties.Resources.DataEntityIdentifierIsNull);
 
         _entitiesLock.EnterUpgradeableReadLock();
         try
@@ -459,7 +460,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
     public bool RemoveEntity(ILantariaDataEntityIdentifier dataEntityIdentifier)
     {
         if (dataEntityIdentifier == null)
-            throw new ArgumentNullException(Resources.DataEntityIdentifierIsNull);
+            throw new ArgumentNullException(Properties.Resources.DataEntityIdentifierIsNull);
 
         _entitiesLock.EnterUpgradeableReadLock();
         try
@@ -525,7 +526,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         foreach (var entity in dataEntities)
         {
             if (entity == null)
-                throw new ArgumentException(Resources.DataEntityAndEntityAreTheSame);
+                throw new ArgumentException(Properties.Resources.DataEntityAndEntityAreTheSame);
         }
 
         // The Ids are materialized so the overload below can count and iterate them without
@@ -620,7 +621,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         // Validation runs before any lock, so a null item rejects the whole batch and nothing is
         // stored.
         if (items.Any(i => (i == null)))
-            throw new ArgumentException(Resources.lantariaItemsContainsNullItems);
+            throw new ArgumentException(Properties.Resources.lantariaItemsContainsNullItems);
 
         if (!items.Any())
             return;
@@ -667,7 +668,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                 if (_isDropping)
                 {
                     _isDropping = false;
-                    _logger.Information(Resources.AcceptedLantariaItems);
+                    _logger.Information(Properties.Resources.AcceptedLantariaItems);
                 }
 
                 InitializeItemsNotification();
@@ -686,7 +687,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                                  }
                                  catch (Exception ex)
                                  {
-                                     _logger.Error(ex, Resources.ErrorWhileSettingTheValueOfSomedata);
+                                     _logger.Error(ex, Properties.Resources.ErrorWhileSettingTheValueOfSomedata);
                                  }
                              });
 
@@ -699,7 +700,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
                 if (!_isDropping)
                 {
                     _isDropping = true;
-                    _logger.Warning(Resources.StartDroppingLantariaItems);
+                    _logger.Warning(Properties.Resources.StartDroppingLantariaItems);
                 }
             }
         }
@@ -948,5 +949,5 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         }
     }
 
-    private static Lantaria.Logger _logger = LoggerProvider.GetLogger(Resources.DataItemSet);
+    private static Lantaria.Logger _logger = LoggerProvider.GetLogger(typeof(DataItemSet));
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
+using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.LiveData;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -10,7 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
 {
   /// <summary>
-  /// Provides live data update to <see cref="LiveDataItemSet"/> 
+  /// Provides live data update to <see cref="DataItemSet"/> 
   /// </summary>
   public class LiveDataController
   {
@@ -52,13 +53,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       }
     }
 
-    private readonly LiveDataItemSet m_dataItemSet;
+    private readonly DataItemSet m_dataItemSet;
 
     public IDataItemSet DataItemSet { get => m_dataItemSet; }
 
     private readonly Guid m_liveDataGroupId;
     /// <summary>
-    /// Constructor initializes the internally created <see cref="LiveDataItemSet "/>
+    /// Constructor initializes the internally created <see cref="DataItemSet "/>
     /// and the live data group on the server.
     /// </summary>
     public LiveDataController(IDataInterface dataInterface)
@@ -85,9 +86,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       }
 
       // Keeps only the most recent item per entity, since a live view needs just the latest value.
-      m_dataItemSet = new LiveDataItemSet
+      m_dataItemSet = new DataItemSet
       {
-        LimitationMode = BufferLimitationMode.ItemLimitation,
+        LimitationMode = BufferLimitationMode.ByItemCount,
         BufferSize = 1
       };
     }
