@@ -416,7 +416,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             base.CommandResponseId = 4098; // binary value = 0x1002
             base.StatusId = 0;
             byte[] serverInformation = Encoding.UTF8.GetBytes(pairingInformation + "\0");
-            base.Sections.Add(new XnpSection(XnpWordSize.Byte, serverInformation));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word8, serverInformation));
         }
     }
     
@@ -449,8 +449,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             base.StatusId = statusId;
             base.Sections = sectionCollection;
             base.CommandResponseId = 4098; // binary value = 0x1002
-            if (Sections.Contains(XnpWordSize.Byte)) {
-                this.PreviouslyPairingInformation = GetStringFromBytes(Sections[XnpWordSize.Byte].Data, true);
+            if (Sections.Contains(XnpWordSize.Word8)) {
+                this.PreviouslyPairingInformation = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
         
@@ -568,7 +568,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             data.Set(2, !returnUserConfigInfoFile);
             byte[] bytes = new byte[4];
             data.CopyTo(bytes, 0);
-            base.Sections.Add(new XnpSection(XnpWordSize.DoubleWord, bytes));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word32, bytes));
         }
     }
     
@@ -593,9 +593,9 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             base.Sections = sectionCollection;
             base.CommandResponseId = 12293;
             if (StatusId == ((ushort)(XnpStatus.Status.Ok))) {
-                if (Sections.Contains(XnpWordSize.DoubleWord)) {
+                if (Sections.Contains(XnpWordSize.Word32)) {
                     List<int> value = new List<int>();
-                    byte[] data = Sections[XnpWordSize.DoubleWord].Data;
+                    byte[] data = Sections[XnpWordSize.Word32].Data;
                     if (data.Length >= 4) {
                         int start = 0;
                         uint valueNumber = BitConverter.ToUInt32(data, start);
@@ -609,8 +609,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
                     }
                     this.FileSizes = value;
                 }
-                if (Sections.Contains(XnpWordSize.Byte)) {
-                    this.Data = Sections[XnpWordSize.Byte].Data;
+                if (Sections.Contains(XnpWordSize.Word8)) {
+                    this.Data = Sections[XnpWordSize.Word8].Data;
                 }
             }
         }
@@ -659,7 +659,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             base.Sections = sectionCollection;
             base.CommandResponseId = 12289; // binary value = 0x3001
             if (StatusId == ((ushort)(XnpStatus.Status.Ok))) {
-                this.Configuration = GetStringFromBytes(Sections[XnpWordSize.Byte].Data, true);
+                this.Configuration = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
         
@@ -688,7 +688,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             to.ConvertToSecondsAndNanoseconds(out toSeconds, out toNanoseconds);
             BitConverter.GetBytes(toSeconds).CopyTo(data, 8);
             BitConverter.GetBytes(toNanoseconds).CopyTo(data, 12);
-            base.Sections.Add(new XnpSection(XnpWordSize.DoubleWord, data));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word32, data));
             BitArray channelIdData = new BitArray(16);
             foreach (byte channelId in channelIds) {
                 if (channelId <= MAXIMAL_CHANNEL_ID) {
@@ -700,10 +700,10 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             }
             byte[] channelIdBytes = new byte[2];
             channelIdData.CopyTo(channelIdBytes, 0);
-            base.Sections.Add(new XnpSection(XnpWordSize.Word, channelIdBytes));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word16, channelIdBytes));
             byte[] classIdBytes = new byte[] {
                     ((byte)(classId))};
-            base.Sections.Add(new XnpSection(XnpWordSize.Byte, classIdBytes));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word8, classIdBytes));
         }
     }
     
@@ -745,8 +745,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             base.Sections = sectionCollection;
             base.CommandResponseId = ((ushort)(Xmc16Commands.Value.XMC_PROFILE_GET_DATA_AVAILABILITY));
             if (StatusId == ((ushort)(XnpStatus.Status.Ok))) {
-                this.m_channelId = base.Sections[XnpWordSize.Byte].Data[0];
-                byte[] availabilityData = base.Sections[XnpWordSize.DoubleWord].Data;
+                this.m_channelId = base.Sections[XnpWordSize.Word8].Data[0];
+                byte[] availabilityData = base.Sections[XnpWordSize.Word32].Data;
                 uint numberOfValues = BitConverter.ToUInt32(availabilityData, 0);
                 if (numberOfValues > ((uint)((availabilityData.Length - 4) / 8))) {
                     throw new InvalidOperationException("The XMC16 data availability response is not complete.");
@@ -789,12 +789,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
                 BitConverter.GetBytes(timestampNanoseconds).CopyTo(timestampsData, timestampsDataIndex);
                 timestampsDataIndex += 4;
             }
-            base.Sections.Add(new XnpSection(XnpWordSize.DoubleWord, timestampsData));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word32, timestampsData));
             byte[] classAndChannelIdData = new byte[] {
                     ((byte)(classId)),
                     channelId,
                     TIMESTAMP_EXACT_MATCH};
-            base.Sections.Add(new XnpSection(XnpWordSize.Byte, classAndChannelIdData));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word8, classAndChannelIdData));
         }
     }
     

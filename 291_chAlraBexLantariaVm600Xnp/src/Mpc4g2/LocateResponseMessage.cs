@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2

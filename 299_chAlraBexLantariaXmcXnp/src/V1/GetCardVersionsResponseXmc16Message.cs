@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             if (StatusId == 0x01)
             {
                 // The versions travel as an XML string in the 32-bit section.
-                if (XnpDeviceVersions.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceVersions configuration))
+                if (XnpDeviceVersions.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceVersions configuration))
                 {
                     DeviceVersions = configuration;
                     m_configurationParsedSuccessfully = true;
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             CommandResponseId = 0x8001;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(versions.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(versions.ToXmlString())));
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
                 throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
             }
 
-            if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceIpConfiguration configuration))
+            if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceIpConfiguration configuration))
             {
                 // Only the target device name is kept from the parsed configuration; the other
                 // settings are ignored.
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             StatusId = 0x00;
 
             // Send an empty configuration
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

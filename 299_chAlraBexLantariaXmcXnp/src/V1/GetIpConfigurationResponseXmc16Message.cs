@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x01)
             {
-                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceIpConfiguration configuration))
+                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceIpConfiguration configuration))
                 {
                     Configuration = configuration;
                     m_configurationParsedSuccessfully = true;
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             CommandResponseId = 0x8003;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(configuration.ToXmlString(Environment.MachineName, destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(configuration.ToXmlString(Environment.MachineName, destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

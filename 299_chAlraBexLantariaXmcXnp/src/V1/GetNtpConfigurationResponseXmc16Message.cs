@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             // Other statuses skip parsing, so a failed reply needs no 32-bit section.
             if (StatusId == 0x01)
             {
-                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out NtpConfiguration configuration))
+                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out NtpConfiguration configuration))
                 {
                     Configuration = configuration;
                     m_configurationParsedSuccessfully = true;
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             CommandResponseId = 0x8005;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(configuration.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(configuration.ToXmlString())));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (XnpRebootCard.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out string sourceDevice, out string destination))
+                if (XnpRebootCard.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out string sourceDevice, out string destination))
                 {
                     Destination = destination;
                 }
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(XnpRebootCard.ToXmlString(Environment.MachineName, Destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(XnpRebootCard.ToXmlString(Environment.MachineName, Destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceIpConfiguration configuration))
+                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceIpConfiguration configuration))
                 {
                     Configuration = configuration;
                     // On receipt, Destination is taken from the payload's target field.
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(Configuration.ToXmlString(Environment.MachineName, Destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(Configuration.ToXmlString(Environment.MachineName, Destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
         {
             CommandResponseId = 0x8004;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out NtpConfiguration configuration))
+                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out NtpConfiguration configuration))
                 {
                     Configuration = configuration;
                 }
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(configuration.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(configuration.ToXmlString())));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -31,10 +31,10 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
                 throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
             }
 
-            if (sectionCollection.Contains(XnpWordSize.Bits32))
+            if (sectionCollection.Contains(XnpWordSize.Word32))
             {
                 // The section's array is exposed directly as FirmwareData.
-                FirmwareData = sectionCollection[XnpWordSize.Bits32].Data;
+                FirmwareData = sectionCollection[XnpWordSize.Word32].Data;
             }
             else
             {
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, firmwareData));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, firmwareData));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -2,20 +2,20 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
     public class Xmc16MessageFactory
     {
-        private static Lantaria.Melnotec.V1.XnpMessageFactory m_xmc16ResponseFactory;
-        private static Lantaria.Melnotec.V1.XnpMessageFactory m_xmc16RequestFactory;
+        private static Lantaria.Xnp.V1.XnpMessageFactory m_xmc16ResponseFactory;
+        private static Lantaria.Xnp.V1.XnpMessageFactory m_xmc16RequestFactory;
 
         private Xmc16MessageFactory()
         {
         }
 
-        public static Lantaria.Melnotec.V1.XnpMessageFactory Xmc16ResponseFactory
+        public static Lantaria.Xnp.V1.XnpMessageFactory Xmc16ResponseFactory
         {
             get
             {
                 if (m_xmc16ResponseFactory == null)
                 {
-                    m_xmc16ResponseFactory = new Lantaria.Melnotec.V1.XnpMessageFactory();
+                    m_xmc16ResponseFactory = new Lantaria.Xnp.V1.XnpMessageFactory();
                     m_xmc16ResponseFactory.RegisterMessageBuilder(1, 4, 1, 1, GetCardVersionsResponseXmc16Message.CreateMessage, true);
                     m_xmc16ResponseFactory.RegisterMessageBuilder(1, 4, 3, 1, GetIpConfigurationResponseXmc16Message.CreateMessage, true);
                     m_xmc16ResponseFactory.RegisterMessageBuilder(1, 4, 5, 1, GetNtpConfigurationResponseXmc16Message.CreateMessage, true);
@@ -32,14 +32,14 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
 
 
-        public static Lantaria.Melnotec.V1.XnpMessageFactory Xmc16RequestFactory
+        public static Lantaria.Xnp.V1.XnpMessageFactory Xmc16RequestFactory
         {
             get
             {
                 if (m_xmc16RequestFactory == null)
                 {
 
-                    m_xmc16RequestFactory = new Lantaria.Melnotec.V1.XnpMessageFactory();
+                    m_xmc16RequestFactory = new Lantaria.Xnp.V1.XnpMessageFactory();
 
                     m_xmc16RequestFactory.RegisterMessageBuilder(1, 4, 1, 1, GetCardVersionsRequestXmc16Message.CreateMessage, false);
                     m_xmc16RequestFactory.RegisterMessageBuilder(1, 4, 3, 1, GetIpConfigurationRequestXmc16Message.CreateMessage, false);

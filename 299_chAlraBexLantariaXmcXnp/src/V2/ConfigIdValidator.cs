@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2.PacketDescription;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;

@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -41,7 +45,7 @@ public class GetDebugInfoResponseXmc16Message : Xmc16Message
         {
             // The archive is taken from the 8-bit section; an Ok response without that section
             // fails here during construction.
-            this.m_tarGzFile = sectionCollection[XnpWordSize.Bit8].Data;
+            this.m_tarGzFile = sectionCollection[XnpWordSize.Word8].Data;
         }
     }
 

@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 public class GetDeviceInfoResponseXmc16Message : Xmc16Message
@@ -32,10 +36,10 @@ public class GetDeviceInfoResponseXmc16Message : Xmc16Message
 
         // The 32-bit section is optional; when it is missing DeviceInfo stays null even though the
         // status is Ok.
-        if ((this.StatusId == (ushort)XnpStatusId.Ok) && this.Sections.Contains(XnpWordSize.Bit32))
+        if ((this.StatusId == (ushort)XnpStatusId.Ok) && this.Sections.Contains(XnpWordSize.Word32))
         {
             // Device Version requested and was returned from the device
-            byte[] value = this.Sections[XnpWordSize.Bit32].Data;
+            byte[] value = this.Sections[XnpWordSize.Word32].Data;
             // Two consecutive uint values: bytes 0-3 hold the command set version, bytes 4-7 the
             // minimal packet version, read in machine byte order.
             var commandSetVersion = BitConverter.ToUInt32(value, 0);

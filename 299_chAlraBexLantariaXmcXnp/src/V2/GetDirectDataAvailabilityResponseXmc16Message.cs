@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -59,12 +63,12 @@ public class GetDirectDataAvailabilityResponseXmc16Message : Xmc16Message
             // The 32-bit section holds four uints: seconds and nanoseconds of From at offsets 0
             // and 4, then To at offsets 8 and 12, so it needs at least 16 bytes.
             m_from = DateTimeExtensions.Create(
-                BitConverter.ToUInt32(Sections[XnpWordSize.Bit32].Data, 0),
-                BitConverter.ToUInt32(Sections[XnpWordSize.Bit32].Data, 4));
+                BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 0),
+                BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 4));
 
             m_to = DateTimeExtensions.Create(
-                BitConverter.ToUInt32(Sections[XnpWordSize.Bit32].Data, 8),
-                BitConverter.ToUInt32(Sections[XnpWordSize.Bit32].Data, 12));
+                BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 8),
+                BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 12));
         }
     }
 

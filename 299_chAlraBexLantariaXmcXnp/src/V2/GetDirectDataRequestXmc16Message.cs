@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -39,7 +41,7 @@ public class GetDirectDataRequestXmc16Message : Xmc16Message
         // otherwise 0.
         byte[] requestModesData = [(byte)queryMode, flagFragmentEnabled ? (byte)0x01 : (byte)0x00];
 
-        Sections.Add(new XnpSection(XnpWordSize.Bit8, requestModesData));
+        Sections.Add(new XnpSection(XnpWordSize.Word8, requestModesData));
 
         // 16-bit:
         BitArray channelsBitArray = new BitArray(16);
@@ -70,7 +72,7 @@ public class GetDirectDataRequestXmc16Message : Xmc16Message
 
         channelsBitArray.CopyTo(channelsBitField, 0);
 
-        Sections.Add(new XnpSection(XnpWordSize.Bit16, channelsBitField));
+        Sections.Add(new XnpSection(XnpWordSize.Word16, channelsBitField));
     }
 
     /// <summary>
@@ -95,7 +97,7 @@ public class GetDirectDataRequestXmc16Message : Xmc16Message
         BitConverter.GetBytes(seconds).CopyTo(data, 8);
         BitConverter.GetBytes(nanoSeconds).CopyTo(data, 12);
 
-        Sections.Add(new XnpSection(XnpWordSize.Bit32, data));
+        Sections.Add(new XnpSection(XnpWordSize.Word32, data));
     }
 
     /// <summary>
@@ -120,6 +122,6 @@ public class GetDirectDataRequestXmc16Message : Xmc16Message
         // out unchanged.
         BitConverter.GetBytes(numberOfSamplesBeforeTimestamp).CopyTo(data, 8);
 
-        Sections.Add(new XnpSection(XnpWordSize.Bit32, data));
+        Sections.Add(new XnpSection(XnpWordSize.Word32, data));
     }
 }

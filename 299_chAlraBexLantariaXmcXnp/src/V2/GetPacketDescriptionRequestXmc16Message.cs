@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -10,6 +13,6 @@ public class GetPacketDescriptionRequestXmc16Message : Xmc16Message
         this.CommandResponseId = (ushort)XmcCoreCommandCode.GetPacketDescriptionRequest;
         this.StatusId = 0;
 
-        this.Sections.Add(new XnpSection(XnpWordSize.Bit8, [(byte)classId]));
+        this.Sections.Add(new XnpSection(XnpWordSize.Word8, [(byte)classId]));
     }
 }

@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -43,7 +47,7 @@ public class GetPacketDescriptionResponseXmc16Message : Xmc16Message
         {
             // The text is decoded from the 8-bit section; an Ok response without that section
             // throws here.
-            this.PacketDescription = XnpMessage.GetStringFromBytes(this.Sections[XnpWordSize.Bit8].Data, true);
+            this.PacketDescription = XnpMessage.GetStringFromBytes(this.Sections[XnpWordSize.Word8].Data, true);
         }
     }
 

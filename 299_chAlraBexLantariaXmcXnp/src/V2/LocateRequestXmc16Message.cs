@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -13,6 +16,6 @@ public class LocateRequestXmc16Message : Xmc16Message
         // The duration is sent as four bytes in machine byte order in the 32-bit section.
         var data = BitConverter.GetBytes(numberOfSeconds);
 
-        Sections.Add(new XnpSection(XnpWordSize.Bit32, data));
+        Sections.Add(new XnpSection(XnpWordSize.Word32, data));
     }
 }

@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>

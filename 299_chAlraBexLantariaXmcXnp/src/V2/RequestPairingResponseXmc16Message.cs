@@ -1,3 +1,7 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 public class RequestPairingResponseXmc16Message : Xmc16Message
@@ -39,9 +43,9 @@ public class RequestPairingResponseXmc16Message : Xmc16Message
         this.CommandResponseId = (ushort)XmcCoreCommandCode.RequestPairingResponse;
 
         // The 8-bit section is optional; it is parsed whenever present, whatever the status.
-        if ((this.Sections.Contains(XnpWordSize.Bit8)))
+        if ((this.Sections.Contains(XnpWordSize.Word8)))
         {
-            this.PairingInformation = XnpMessage.GetStringFromBytes(this.Sections[XnpWordSize.Bit8].Data, true);
+            this.PairingInformation = XnpMessage.GetStringFromBytes(this.Sections[XnpWordSize.Word8].Data, true);
         }
     }
 

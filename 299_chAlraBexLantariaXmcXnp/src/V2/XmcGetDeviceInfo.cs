@@ -1,7 +1,10 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 
-using CompatibilityResult = ch.AlraBex.Lantaria.Xnp.DeviceDriver.CompatibilityResult;
+using CompatibilityResult = ch.AlraBex.Lantaria.CompatibilityResult;
 
 
 

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.ActivateConfiguration
 {

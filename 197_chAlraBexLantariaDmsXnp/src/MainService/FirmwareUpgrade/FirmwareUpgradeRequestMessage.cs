@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.FirmwareUpgrade
          StatusId = 0x0000;
 
          // The whole firmware image goes into a single 8-bit section.
-         Sections.Add(new XnpSection(XnpWordSize.Type8, firmware));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, firmware));
       }
    }
 }

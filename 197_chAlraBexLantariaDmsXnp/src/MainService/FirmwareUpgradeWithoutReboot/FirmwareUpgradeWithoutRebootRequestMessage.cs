@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.FirmwareUpgradeWithoutReboot
          CommandResponseId = 0x5003;
          StatusId = 0x0000;
 
-         Sections.Add(new XnpSection(XnpWordSize.Type8, firmware));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, firmware));
       }
    }
 }

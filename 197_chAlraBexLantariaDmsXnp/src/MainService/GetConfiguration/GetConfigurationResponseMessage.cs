@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetConfiguration
 {
@@ -20,9 +21,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetConfiguration
          if (StatusId == 0x0001) // Success
          {
             // A success response without an 8-bit section leaves Configuration null.
-            if (Sections.Contains(XnpWordSize.Type8))
+            if (Sections.Contains(XnpWordSize.Word8))
             {
-               m_configuration = GetStringFromBytes(Sections[XnpWordSize.Type8].Data, true);
+               m_configuration = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
                // Eliminate character null (0x00) in string message since the message size length a multiple of 4
                m_configuration = m_configuration.Replace((Convert.ToChar(0).ToString()), "");
             }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
                 BitConverter.GetBytes(timestamp.NanoSeconds).CopyTo(array, num);
                 num += 4;
             }
-            base.Sections.Add(new XnpSection(XnpWordSize.Bits32, array));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word32, array));
             // The third byte is always 0, matching TIMESTAMP_EXACT_MATCH.
             byte[] data = new byte[3]
             {
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
                 channelId,
                 0
             };
-            base.Sections.Add(new XnpSection(XnpWordSize.Bits8, data));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word8, data));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
             BitConverter.GetBytes(from.NanoSeconds).CopyTo(array, 4);
             BitConverter.GetBytes(to.SecondsSince1970).CopyTo(array, 8);
             BitConverter.GetBytes(to.NanoSeconds).CopyTo(array, 12);
-            base.Sections.Add(new XnpSection(XnpWordSize.Bits32, array));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word32, array));
             // Channel mask of 16 bits: channel n sets bit n, so channels 0 and 3 give bytes 0x09
             // 0x00.
             BitArray bitArray = new BitArray(16);
@@ -39,9 +39,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
             }
             byte[] array2 = new byte[2];
             bitArray.CopyTo(array2, 0);
-            base.Sections.Add(new XnpSection(XnpWordSize.Bits16, array2));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word16, array2));
             byte[] data = [(byte)classId];
-            base.Sections.Add(new XnpSection(XnpWordSize.Bits8, data));
+            base.Sections.Add(new XnpSection(XnpWordSize.Word8, data));
         }
     }
 }

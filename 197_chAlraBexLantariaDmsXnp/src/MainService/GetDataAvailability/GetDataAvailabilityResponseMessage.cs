@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.Logging;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
 {
@@ -65,15 +66,15 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
          // stays empty, though both getters still return them.
          if (StatusId == 0x0001)
          {
-            _channelId = Sections[XnpWordSize.Type8].Data[0];
+            _channelId = Sections[XnpWordSize.Word8].Data[0];
             // The 32-bit section starts with a count, then pairs of values; a count of 3 means 4 +
             // 3 * 8 = 28 bytes are read.
-            uint numberOfDataAvailability = BitConverter.ToUInt32(Sections[XnpWordSize.Type32].Data, 0);
+            uint numberOfDataAvailability = BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 0);
 
             int offset = sizeof(uint);
             for (uint i = 0; i < numberOfDataAvailability; i++)
             {
-               _dataAvailability.Add(new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Type32].Data, offset), BitConverter.ToUInt32(Sections[XnpWordSize.Type32].Data, offset + sizeof(uint))));
+               _dataAvailability.Add(new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, offset), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, offset + sizeof(uint))));
                // Each entry takes two uints, so the offset advances by 8 bytes.
                offset += sizeof(uint) + sizeof(uint);
             }

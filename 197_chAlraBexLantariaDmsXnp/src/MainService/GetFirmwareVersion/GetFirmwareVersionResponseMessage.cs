@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             CommandResponseId = (ushort)DmsCommandResponseId.GetBasicModuleInformation;
             // When the status is Ok but there is no 8-bit section, the parsed flag stays false and
             // reading DeviceVersions throws.
-            if (StatusId == (ushort)XnpStatusId.Ok && Sections.Contains(XnpWordSize.Bits8))
+            if (StatusId == (ushort)XnpStatusId.Ok && Sections.Contains(XnpWordSize.Word8))
             {
                 // The 8-bit section holds the version text; trailing zero bytes are stripped
                 // before it is parsed.
-                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bits8].Data, stripTrailingZeros: true), out XnpDeviceVersions result))
+                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, stripTrailingZeros: true), out XnpDeviceVersions result))
                 {
                     DeviceVersions = result;
                     m_configurationParsedSuccessfully = true;

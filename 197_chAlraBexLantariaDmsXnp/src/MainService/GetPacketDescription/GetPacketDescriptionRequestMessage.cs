@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
             StatusId = 0;
 
             // The class id is sent as one byte, so only its low 8 bits reach the device.
-            Sections.Add(new XnpSection(XnpWordSize.Bits8, new byte[] { (byte)classId }));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, new byte[] { (byte)classId }));
         }
     }
 }

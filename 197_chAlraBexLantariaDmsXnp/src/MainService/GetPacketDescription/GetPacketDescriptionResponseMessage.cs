@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
@@ -35,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
             if(this.StatusId == (ushort)DmsMessageStatus.Ok)
             {
                 this.PacketDescription = XnpMessage.GetStringFromBytes(
-                    this.Sections[XnpWordSize.Bits8].Data, true);
+                    this.Sections[XnpWordSize.Word8].Data, true);
             }
         }
 

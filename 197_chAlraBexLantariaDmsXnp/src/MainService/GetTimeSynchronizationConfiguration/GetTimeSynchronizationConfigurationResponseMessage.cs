@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfiguration
@@ -45,12 +46,12 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfigur
             // Without an 8-bit section the parse flag stays false, so an Ok reply with no payload
             // throws on read.
             if (StatusId == (ushort)DmsMessageStatus.Ok
-                && Sections.Contains(XnpWordSize.Bits8))
+                && Sections.Contains(XnpWordSize.Word8))
             {
                 // The text is parsed once at construction; a failed parse is recorded rather than
                 // thrown so that building the message never fails.
                 if (TimeSynchronizationConfiguration.TryParse(
-                        XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bits8].Data, true),
+                        XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true),
                         out var configuration))
                 {
                     TimeSynchronizationConfiguration = configuration;

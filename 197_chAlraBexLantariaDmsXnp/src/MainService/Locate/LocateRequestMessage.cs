@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Locate
             // BitConverter uses the host's byte order, normally little-endian, so 30 seconds is
             // sent as 1E 00 00 00.
             var valueBytes = BitConverter.GetBytes(numberOfSeconds);
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, valueBytes));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, valueBytes));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Reboot
 
             // The delay is a single byte, so it ranges from 0 to 255 seconds.
             var valueBytes = new[] { numberOfSeconds };
-            Sections.Add(new XnpSection(XnpWordSize.Bits8, valueBytes));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, valueBytes));
         }
     }
 }

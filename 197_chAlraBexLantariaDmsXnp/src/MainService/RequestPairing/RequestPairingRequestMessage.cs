@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
             StatusId = 0;
 
             // The name is sent as UTF-8 with a trailing NUL terminator added here.
-            Sections.Add(new XnpSection(XnpWordSize.Bits8, Encoding.UTF8.GetBytes(serverName + "\0")));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, Encoding.UTF8.GetBytes(serverName + "\0")));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
 {
@@ -34,9 +35,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
 
             CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRequestPairingResponse;
             // Decoded for any status, but readable only through the status check in the getter.
-            if (Sections.Contains(XnpWordSize.Bits8))
+            if (Sections.Contains(XnpWordSize.Word8))
             {
-                CurrentPairedElement = XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bits8].Data, true);
+                CurrentPairedElement = XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
 

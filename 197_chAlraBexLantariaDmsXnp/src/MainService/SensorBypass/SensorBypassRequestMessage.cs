@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass
             secondHalf.Set(channelId, isActive);
             secondHalf.CopyTo(value, 4);
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, value));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, value));
         }
     }
 }

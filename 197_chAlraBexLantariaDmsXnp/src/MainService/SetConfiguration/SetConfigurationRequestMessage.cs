@@ -13,14 +13,14 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
         {
             CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetConfigurationResponse;
             StatusId = 0;
-            Sections.Add(new XnpSection(XnpWordSize.Bits8, XnpMessage.GetBytesFromString(configuration, true)));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, XnpMessage.GetBytesFromString(configuration, true)));
 
             using (var crc32 = new Crc32())
             {
                 // The checksum is taken over the bytes produced with the second argument set to
                 // false, so it can differ from the bytes sent in the first section.
                 var crc32Bytes = crc32.ComputeHash(XnpMessage.GetBytesFromString(configuration, false));
-                Sections.Add(new XnpSection(XnpWordSize.Bits32, crc32Bytes));
+                Sections.Add(new XnpSection(XnpWordSize.Word32, crc32Bytes));
             }
         }
     }

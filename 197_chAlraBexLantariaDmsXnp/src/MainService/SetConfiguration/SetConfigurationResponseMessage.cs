@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
@@ -37,9 +38,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
             // The text is decoded only when the device reported invalid data and sent an 8-bit
             // section; otherwise the message stays empty.
             if(StatusId == (ushort)DmsMessageStatus.ReceivedInvalidConfigurationData
-                    && Sections.Contains(XnpWordSize.Bits8))
+                    && Sections.Contains(XnpWordSize.Word8))
             {
-                InvalidConfigurationMessage = XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Bits8].Data, true);
+                InvalidConfigurationMessage = XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
 {

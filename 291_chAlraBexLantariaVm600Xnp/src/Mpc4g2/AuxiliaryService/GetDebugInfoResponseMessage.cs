@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.AuxiliaryService
 {
@@ -39,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.AuxiliaryService
 			// check.
 			if (StatusId == (ushort)XnpStatusId.Success)
 			{
-				_tarGzFile = sectionCollection[XnpWordSize.Byte].Data;
+				_tarGzFile = sectionCollection[XnpWordSize.Word8].Data;
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 {
@@ -39,11 +40,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 			CommandResponseId = 0x0000;
 
 			// Set configuration property
-			if (StatusId == (ushort)XnpStatusId.Success && Sections.Contains(XnpWordSize.DoubleWord))
+			if (StatusId == (ushort)XnpStatusId.Success && Sections.Contains(XnpWordSize.Word32))
 			{
 				// Layout in 4-byte little-endian-or-host order fields: device id at 0, command set
 				// version at 4, protection schema at 8, monitoring schema at 12.
-				var data = Sections[XnpWordSize.DoubleWord].Data;
+				var data = Sections[XnpWordSize.Word32].Data;
 				// Convert value from the array to a number
 				var deviceId = BitConverter.ToUInt32(data, 0);
 				// Assumes at least 8 bytes. A shorter section makes BitConverter throw

@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -26,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             BitConverter.GetBytes(from.NanoSeconds).CopyTo(fromToData, 4);
             BitConverter.GetBytes(to.SecondsSince1970).CopyTo(fromToData, 8);
             BitConverter.GetBytes(to.NanoSeconds).CopyTo(fromToData, 12);
-            Sections.Add(new XnpSection(XnpWordSize.Size32bit, fromToData));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, fromToData));
 
             // Sixteen bits give the two-byte mask; channel 3 sets bit 3, so the first byte becomes
             // 0x08.
@@ -49,10 +50,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 
             byte[] wantedChannelsByte = new byte[2];
             wantedChannels.CopyTo(wantedChannelsByte, 0);
-            Sections.Add(new XnpSection(XnpWordSize.Size16bit, wantedChannelsByte));
+            Sections.Add(new XnpSection(XnpWordSize.Word16, wantedChannelsByte));
 
             byte[] dataClassId = new byte[] { (byte)classId };
-            Sections.Add(new XnpSection(XnpWordSize.Size8bit, dataClassId));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, dataClassId));
         }
     }
 }

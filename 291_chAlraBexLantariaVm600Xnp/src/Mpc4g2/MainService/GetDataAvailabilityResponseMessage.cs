@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
@@ -63,16 +64,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // followed by pairs; a short section makes the constructor throw.
             if (StatusId == (ushort)GetDataAvailabilityReponseStatus.Ok)
             {
-                _channelId = Sections[XnpWordSize.Size8bit].Data[0];
+                _channelId = Sections[XnpWordSize.Word8].Data[0];
                 // The first 32-bit word is the number of timestamps, and the pairs follow it.
-                uint numberOfDates = BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, 0);
+                uint numberOfDates = BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 0);
                 int channelDataIndex = XnpWord.Xnp600WDataTypeByteCount;
 
                 // Each timestamp is a seconds word and a nanoseconds word; with a count of 2 the
                 // pairs start at byte offsets 4 and 12, using the word size.
                 for (uint i = 0; i < numberOfDates; i++)
                 {
-                    _dataAvailability.Add(new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, channelDataIndex), BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, channelDataIndex + XnpWord.Xnp600WDataTypeByteCount)));
+                    _dataAvailability.Add(new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, channelDataIndex), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, channelDataIndex + XnpWord.Xnp600WDataTypeByteCount)));
                     channelDataIndex = channelDataIndex + 2 * XnpWord.Xnp600WDataTypeByteCount;
                 }
             }

@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -45,10 +46,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 BitConverter.GetBytes(timestamp.NanoSeconds).CopyTo(timestampsData, timestampIndex);
                 timestampIndex += 4;
             }
-            Sections.Add(new XnpSection(XnpWordSize.Size32bit, timestampsData));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, timestampsData));
 
             byte[] requestData = new byte[] { (byte)classId, channelId, TIMESTAMP_EXACT_MATCH };
-            Sections.Add(new XnpSection(XnpWordSize.Size8bit, requestData));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, requestData));
         }
     }
 }

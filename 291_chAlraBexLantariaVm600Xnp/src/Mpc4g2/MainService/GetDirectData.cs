@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             array1[1] = num1;
             array1[2] = (byte)dataClassId;
             array1[3] = channelId;
-            Sections.Add(new XnpSection(XnpWordSize.ByteArrayWordSize, array1));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, array1));
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             duration.ConvertToSecondsAndNanoseconds(out var num1, out var num2);
             Buffer.BlockCopy(BitConverter.GetBytes(num1), 0, array1, 8, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(num2), 0, array1, 12, 4);
-            Sections.Add(new XnpSection(XnpWordSize.LongWordSize, array1));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, array1));
         }
     }
 }

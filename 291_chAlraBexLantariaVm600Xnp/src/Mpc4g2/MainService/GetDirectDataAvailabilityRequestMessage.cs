@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -37,10 +38,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // Two bytes from a sixteen-bit mask; channels 0 and 5 give 0x21 in the first byte.
             byte[] wantedChannelsByte = new byte[2];
             wantedChannels.CopyTo(wantedChannelsByte, 0);
-            Sections.Add(new XnpSection(XnpWordSize.Size16bit, wantedChannelsByte));
+            Sections.Add(new XnpSection(XnpWordSize.Word16, wantedChannelsByte));
 
             byte[] dataClassIdByteArray = new byte[] { (byte)dataClassId };
-            Sections.Add(new XnpSection(XnpWordSize.Size8bit, dataClassIdByteArray));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, dataClassIdByteArray));
         }
     }
 }

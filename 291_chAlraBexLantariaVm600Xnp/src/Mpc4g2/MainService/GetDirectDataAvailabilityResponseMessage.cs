@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 {
@@ -85,11 +86,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             if (StatusId == (ushort)GetDataAvailabilityReponseStatus.Ok)
             {
                 // The 8-bit section holds the channel id in its first byte.
-                _channelId = Sections[XnpWordSize.Size8bit].Data[0];
+                _channelId = Sections[XnpWordSize.Word8].Data[0];
                 // Bytes 0 to 7 hold From and bytes 8 to 15 hold To, each as seconds then
                 // nanoseconds, so a 32-bit section shorter than 16 bytes makes this throw.
-                _from = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, 0), BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, 4));
-                _to = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, 8), BitConverter.ToUInt32(Sections[XnpWordSize.Size32bit].Data, 12));
+                _from = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 0), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 4));
+                _to = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 8), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 12));
             }
         }
 

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 
@@ -38,9 +39,9 @@ internal class GetFirmwareUpgradeResponseMessage : XnpMessage
         {
             // An error response may come without an 8-bit section, in which case the message stays
             // empty instead of failing.
-            if (Sections.Contains(XnpWordSize.Size8bit))
+            if (Sections.Contains(XnpWordSize.Word8))
             {
-                FirmwareUpgradeErrorMessage = GetStringFromBytes(Sections[XnpWordSize.Size8bit].Data, true);
+                FirmwareUpgradeErrorMessage = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
     }

@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 StatusId == (ushort)XnpStatusCode.CommandSuccessfulNotRunning || StatusId ==
                 (ushort)XnpStatusCode.CommandSuccessfulActivationPending)
             {
-                if (Sections.Contains(XnpWordSize.LongWordSize))
+                if (Sections.Contains(XnpWordSize.Word32))
                 {
-                    var data = Sections[XnpWordSize.LongWordSize].Data;
+                    var data = Sections[XnpWordSize.Word32].Data;
                     // A zero index makes the caller treat all data as compressed.
                     CymeDorConfigurationIndex = 0;
                     if (data.Length == 2 * sizeof(uint))
@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                     }
                 }
 
-                if (Sections.Contains(XnpWordSize.ByteArrayWordSize))
+                if (Sections.Contains(XnpWordSize.Word8))
                 {
                     // Data stays null when there is no byte section or the status is not a
                     // success, so reading Data.Length on such a fragment throws.
-                    Data = Sections[XnpWordSize.ByteArrayWordSize].Data;
+                    Data = Sections[XnpWordSize.Word8].Data;
                 }
             }
         }

@@ -58,9 +58,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             //     _0| _1| _2| _3|
             // long|NTP_mode(IGNORE)|
             // byte[]......|1|#1|OK|Internet|<server address>|
-            if (StatusId == (int)XnpStatusCode.CommandSuccesfullyExecuted && Sections.Contains(XnpWordSize.ByteArrayWordSize))
+            if (StatusId == (int)XnpStatusCode.CommandSuccesfullyExecuted && Sections.Contains(XnpWordSize.Word8))
             {
-                var text = GetStringFromBytes(Sections[XnpWordSize.ByteArrayWordSize].Data, true);
+                var text = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
 
                 // A parse failure is recorded instead of thrown, so building the message itself
                 // never fails on bad text.

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             CommandResponseId = 0x4001;
             StatusId = 0x0000;
             // The request payload is a single byte holding the data class id.
-            Sections.Add(new XnpSection(XnpWordSize.ByteArrayWordSize, new[] { (byte)classId }));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, new[] { (byte)classId }));
         }
     }
 }

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             {
                 // Assumes that a successful reply always carries a byte section; if it is missing,
                 // the indexer decides what happens.
-                PacketDescription = GetStringFromBytes(Sections[XnpWordSize.ByteArrayWordSize].Data, true);
+                PacketDescription = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
             }
         }
 

@@ -27,9 +27,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             CommandResponseId = ( ushort )CommandId.GetProtectionConfiguration;
             if ( StatusId == ( ushort )XnpSuccessStatus.SUCCESS )
             {
-                if ( Sections.Contains( XnpWordSize.Section32 ) )
+                if ( Sections.Contains( XnpWordSize.Word32 ) )
                 {
-                    var deviceConfigurationInformationSection = Sections[ XnpWordSize.Section32 ].Data;
+                    var deviceConfigurationInformationSection = Sections[ XnpWordSize.Word32 ].Data;
                     // Default value is zero
                     CymeDorConfigurationIndex = 0;
                     // Only an 8-byte section is decoded: a 4-byte CRC, then a 4-byte header
@@ -48,9 +48,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 }
 
                 // Data stays null when the byte section is absent or the status is not success.
-                if ( Sections.Contains( XnpWordSize.Section8 ) )
+                if ( Sections.Contains( XnpWordSize.Word8 ) )
                 {
-                    Data = Sections[ XnpWordSize.Section8 ].Data;
+                    Data = Sections[ XnpWordSize.Word8 ].Data;
                 }
             }
         }

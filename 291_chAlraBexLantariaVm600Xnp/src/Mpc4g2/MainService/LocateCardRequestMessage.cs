@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 
          byte[] data = new byte[] { numberOfSeconds };
 
-         Sections.Add(new XnpSection(XnpWordSize.Bit8, data));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, data));
       }
    }
 }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
          CommandResponseId = 0x1003;
          StatusId = 0;
 
-         Sections.Add(new XnpSection(XnpWordSize.Bit8, Encoding.UTF8.GetBytes(serverName + "\0")));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, Encoding.UTF8.GetBytes(serverName + "\0")));
       }
    }
 }

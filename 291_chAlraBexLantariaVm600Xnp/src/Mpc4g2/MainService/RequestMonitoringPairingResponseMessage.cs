@@ -41,9 +41,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
          
          // Any 8-bit section is decoded, whatever the status; the value is only exposed for
          // 0x1001.
-         if (Sections.Contains(XnpWordSize.Bit8))
+         if (Sections.Contains(XnpWordSize.Word8))
          {
-            CurrentPairedElement = GetStringFromBytes(Sections[(XnpWordSize.Bit8)].Data, true);
+            CurrentPairedElement = GetStringFromBytes(Sections[(XnpWordSize.Word8)].Data, true);
          }
       }
 

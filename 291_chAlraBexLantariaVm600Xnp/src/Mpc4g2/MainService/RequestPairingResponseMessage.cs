@@ -38,9 +38,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
          CommandResponseId = 0x1001;
 
          // Decoded whenever an 8-bit section is present, whatever the status.
-         if (Sections.Contains(XnpWordSize.Bit8))
+         if (Sections.Contains(XnpWordSize.Word8))
          {
-            CurrentPairedElement = GetStringFromBytes(Sections[XnpWordSize.Bit8].Data, true);
+            CurrentPairedElement = GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true);
          }
       }
 

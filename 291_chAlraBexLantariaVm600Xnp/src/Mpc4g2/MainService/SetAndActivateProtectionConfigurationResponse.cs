@@ -39,9 +39,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             CommandResponseId = ( ushort )CommandId.SetAndActivateProtectionConfiguration;
             if ( StatusId == ( ushort )XnpErrorStatus.SET_AND_ACTIVATE_PROTECTION_CONFIG_ERROR_INVALID_TARGET_SYSTEM_APPLICATION )
             {
-                if ( Sections.Contains( XnpWordSize.Section8 ) )
+                if ( Sections.Contains( XnpWordSize.Word8 ) )
                 {
-                    InvalidConfigurationMessage = GetStringFromBytes( Sections[XnpWordSize.Section8].Data, true );
+                    InvalidConfigurationMessage = GetStringFromBytes( Sections[XnpWordSize.Word8].Data, true );
                 }
             }
         }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
        {
          CommandResponseId = 0x6002;
          StatusId = 0;
-         Sections.Add(new XnpSection(XnpWordSize.Bit8, GetBytesFromString(configuration.ToXmlString())));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, GetBytesFromString(configuration.ToXmlString())));
        }
     }
 }

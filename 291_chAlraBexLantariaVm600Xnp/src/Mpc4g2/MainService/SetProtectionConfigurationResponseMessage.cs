@@ -43,9 +43,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 
          // Text is decoded only for a rejection that carries an 8-bit section.
          if (StatusId == 0x1002 &&
-             Sections.Contains(XnpWordSize.Bit8))
+             Sections.Contains(XnpWordSize.Word8))
          {
-            InvalidConfigurationMessage = GetStringFromBytes(Sections[(XnpWordSize.Bit8)].Data, true);
+            InvalidConfigurationMessage = GetStringFromBytes(Sections[(XnpWordSize.Word8)].Data, true);
          }
       }
 

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             fieldLenght = 64;
             GetBytesFromString( operatorPcId, true, fieldLenght ).CopyTo( signCardData, index );
 
-            Sections.Add(new XnpSection(XnpWordSize.Section8, signCardData));
+            Sections.Add(new XnpSection(XnpWordSize.Word8, signCardData));
         }
     }
 }

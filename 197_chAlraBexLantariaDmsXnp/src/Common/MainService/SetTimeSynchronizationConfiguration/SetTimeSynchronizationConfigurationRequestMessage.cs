@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.SetTimeSynchronizationC
          StatusId = 0x0000;
 
          // The configuration is sent as XML text in one 8-bit section.
-         Sections.Add(new XnpSection(XnpWordSize.Type8, GetBytesFromString(configuration.ToXmlString(), true)));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, GetBytesFromString(configuration.ToXmlString(), true)));
       }
    }
 }

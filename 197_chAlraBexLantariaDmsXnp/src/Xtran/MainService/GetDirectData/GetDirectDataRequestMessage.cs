@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData
             // This 8-bit header section must be added before the 32-bit parameter section, which
             // the public constructors append after chaining here.
             Sections.Add(
-                new XnpSection(XnpWordSize.Int8, data)
+                new XnpSection(XnpWordSize.Word8, data)
             );
         }
 
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData
             BitConverter.GetBytes(secondsPart).CopyTo(secondDataWord, 8);
             BitConverter.GetBytes(nanosecondsPart).CopyTo(secondDataWord, 12);
 
-            Sections.Add(new XnpSection(XnpWordSize.Int32, secondDataWord));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, secondDataWord));
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData
             BitConverter.GetBytes(timestamp.NanoSeconds).CopyTo(secondDataWord, 4);
             BitConverter.GetBytes(numberOfSamples).CopyTo(secondDataWord, 8);
 
-            Sections.Add(new XnpSection(XnpWordSize.Int32, secondDataWord));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, secondDataWord));
         }
     }
 }

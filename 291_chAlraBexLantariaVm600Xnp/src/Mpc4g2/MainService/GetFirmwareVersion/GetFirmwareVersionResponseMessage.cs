@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion
 {
@@ -45,11 +46,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion
 			CommandResponseId = 0x5001;
 
 			// Set configuration property
-			if (StatusId == (ushort)XnpStatusId.Success && Sections.Contains(XnpWordSize.Byte))
+			if (StatusId == (ushort)XnpStatusId.Success && Sections.Contains(XnpWordSize.Word8))
 			{
 				// The byte section holds the version text. It is converted to a string before
 				// XnpDeviceVersions.TryParse reads it.
-				if (XnpDeviceVersions.TryParse(GetStringFromBytes(Sections[XnpWordSize.Byte].Data, true), out var deviceVersion))
+				if (XnpDeviceVersions.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true), out var deviceVersion))
 				{
 					DeviceVersions = deviceVersion;
 					_configurationParsedSuccessfully = true;

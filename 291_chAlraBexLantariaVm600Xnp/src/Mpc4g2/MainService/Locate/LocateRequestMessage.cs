@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.Locate
          StatusId = 0;
 
          var bytes = BitConverter.GetBytes(numberOfSeconds);
-         Sections.Add(new XnpSection(XnpWordSize.Bit32, bytes));
+         Sections.Add(new XnpSection(XnpWordSize.Word32, bytes));
       }
    }
 }

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Xnp.Command.Responses
 {
@@ -52,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Xnp.Command.Responses
       // device configuration adds no bytes, so the hash comes first.
       Byte[] data = Enumerable.Concat(Enumerable.Concat(deviceConfigurationBytes, cymeDorConfigurationHashBytes), cymeDorConfigurationBytes).ToArray();
 
-      Sections.Add(new XnpSection(XnpWordSize.Word64Bit, data));
+      Sections.Add(new XnpSection(XnpWordSize.Word8, data));
      
       /// ConfigurationId
       /// Device configuration length
@@ -67,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Xnp.Command.Responses
      
       // This section always comes after the data section, so the section indexes stay fixed
       // whether or not a timestamp follows.
-      Sections.Add(new XnpSection(XnpWordSize.Word256Bit, configIdSection));
+      Sections.Add(new XnpSection(XnpWordSize.Word32, configIdSection));
       if (addSignatureTimestamp)
       {
         // The timestamp gets its own buffer, so the offset starts again at 0.
@@ -82,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Xnp.Command.Responses
 
         // The timestamp section is appended only when asked for, so it is always the third section
         // and otherwise absent.
-        Sections.Add(new XnpSection(XnpWordSize.Word512Bit, now));
+        Sections.Add(new XnpSection(XnpWordSize.Word64, now));
 
       }
     }

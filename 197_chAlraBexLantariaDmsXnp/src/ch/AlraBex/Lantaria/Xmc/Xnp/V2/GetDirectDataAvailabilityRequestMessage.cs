@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2
             // give bytes 0x05, 0x00.
             channelSelection.CopyTo(selectedChannels, 0);
 
-            Sections.Add(new XnpSection(XnpWordSize.XnpWordSize16, selectedChannels));
+            Sections.Add(new XnpSection(XnpWordSize.Word16, selectedChannels));
         }
     }
 }

@@ -75,13 +75,13 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2
             if (StatusId == 1)
             {
                 // The channel ID is the first byte of the 8-bit section.
-                m_channelId = Sections[XnpWordSize.XnpWordSize8].Data[0];
+                m_channelId = Sections[XnpWordSize.Word8].Data[0];
 
                 // The 32-bit section must hold at least 16 bytes: two UInt32 values for From at
                 // offsets 0 and 4, then two for To at 8 and 12. BitConverter reads them in the
                 // machine's byte order.
-                m_from = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.XnpWordSize32].Data, 0), BitConverter.ToUInt32(Sections[XnpWordSize.XnpWordSize32].Data, 4));
-                m_to = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.XnpWordSize32].Data, 8), BitConverter.ToUInt32(Sections[XnpWordSize.XnpWordSize32].Data, 12));
+                m_from = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 0), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 4));
+                m_to = new XnpDateTime(BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 8), BitConverter.ToUInt32(Sections[XnpWordSize.Word32].Data, 12));
             }
         }
 
