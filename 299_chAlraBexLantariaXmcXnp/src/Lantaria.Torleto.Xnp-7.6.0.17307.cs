@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
                 case 4100: // no configuration set
                     return null;
                 default:
-                    throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.NotSupported, "Unsupported request status.");
+                    throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnsupportedCommand, "Unsupported request status.");
             }
         }
     }

@@ -1,6 +1,7 @@
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
     using ch.AlraBex.Lantaria.Xnp;
+    using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
     using ch.AlraBex.Lantaria.Xnp.V1;
 
     using XnpMessage = ch.AlraBex.Lantaria.Xnp.V1.XnpMessage;
@@ -25,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             if (StatusId != statusId)
             {
                 throw new XnpException(
-                                       XnpErrorCode.notSupported,
+                                       XnpErrorCode.UnsupportedCommand,
                                        "Get Card versions is not supported on card.",
                                        this);
             }

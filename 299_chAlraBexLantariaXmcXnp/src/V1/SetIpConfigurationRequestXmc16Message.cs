@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -43,12 +44,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
                 }
                 else
                 {
-                    throw new XnpException(XnpErrorCode.InvalidMessageData, "The IP configuration received is corrupt", this);
+                    throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The IP configuration received is corrupt", this);
                 }
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
         }
 

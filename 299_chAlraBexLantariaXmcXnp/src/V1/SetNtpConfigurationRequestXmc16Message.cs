@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -34,12 +35,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
                 }
                 else
                 {
-                    throw new XnpException(XnpErrorCode.InvalidMessageData, "The NTP configuration data is corrupt", this);
+                    throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The NTP configuration data is corrupt", this);
                 }
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
         }
 

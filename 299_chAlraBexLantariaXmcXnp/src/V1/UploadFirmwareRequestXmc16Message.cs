@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -29,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId != statusId)
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
 
             if (sectionCollection.Contains(XnpWordSize.Word32))
@@ -38,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidMessageData, "The firmware data section is missing", this);
+                throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The firmware data section is missing", this);
             }
         }
 

@@ -37,7 +37,7 @@ public static class GetDeviceInfo
         }
 
         throw new XnpException(
-            XnpErrorCode.CommandError,
+            XnpErrorCode.UnsupportedCommand,
             $"Device Version is not supported by the device");
     }
 
@@ -52,16 +52,16 @@ public static class GetDeviceInfo
         // is too old, 2 means the firmware is too old, and 3 to 5 are compatible.
         if (commandSetVersion > maxCompatibleCommandSetVersion)
         {
-            return CompatibilityResult.SoftwareIsTooOld;
+            return CompatibilityResult.TooRecent;
         }
 
         // The upper bound is checked first, so if min exceeds max a version above max still
         // reports SoftwareIsTooOld.
         if (commandSetVersion < minCompatibleCommandSetVersion)
         {
-            return CompatibilityResult.FirmwareIsTooOld;
+            return CompatibilityResult.TooOld;
         }
 
-        return CompatibilityResult.IsCompatible;
+        return CompatibilityResult.Compatible;
     }
 }

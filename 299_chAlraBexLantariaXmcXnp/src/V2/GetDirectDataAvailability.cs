@@ -54,7 +54,7 @@ public static class GetDirectDataAvailability
                     throw new XnpException(XnpErrorCode.NoRecordedData, $"No recorded data available for {cardIdentifier}");
                 default:
                     throw new XnpException(
-                        XnpErrorCode.CommandError,
+                        XnpErrorCode.UnsupportedCommand,
                         $"Device Data Availability is not supported or recording status cannot be determined for {cardIdentifier}");
             }
 

@@ -100,6 +100,7 @@ namespace ch.AlraBex.Lantaria.Xnp
         ModuleLockedInFailsafe = 0x00000017,
         StatusIdNotAllowedForCommand = 0x00000018,
         UnableToParseSectionData = 0x00000019,
-        ErrorReceivingResponse = 0x0000001a
+        ErrorReceivingResponse = 0x0000001a,
+        NoRecordedData = 0x0000001b
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.Logging;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 

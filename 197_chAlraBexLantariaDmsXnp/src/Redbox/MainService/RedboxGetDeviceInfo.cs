@@ -4,7 +4,7 @@
 using ch.AlraBex.Lantaria.Dms.Xnp.Common.GetDeviceInfo;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.Interfaces;
+using IGetDeviceInfo = ch.AlraBex.Lantaria.Dms.Xnp.Common.GetDeviceInfo.IGetDeviceInfo;
 
 #endregion
 

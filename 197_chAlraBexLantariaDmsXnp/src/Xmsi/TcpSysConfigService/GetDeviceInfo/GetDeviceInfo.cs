@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Dms.Xnp.Common.GetDeviceInfo;
 using ch.AlraBex.Lantaria.Xnp;
-using ch.AlraBex.Lantaria.Xnp.StatusCombination.UpdateDeviceInfo;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.TcpSysConfigService.GetDeviceInfo
 {
