@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -30,10 +31,10 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId != statusId)
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
 
-            if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceIpConfiguration configuration))
+            if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceIpConfiguration configuration))
             {
                 // Only the target device name is kept from the parsed configuration; the other
                 // settings are ignored.
@@ -41,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidMessageData, "The IP configuration received is corrupt", this);
+                throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The IP configuration received is corrupt", this);
             }
         }
 
@@ -58,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
             StatusId = 0x00;
 
             // Send an empty configuration
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(new XnpDeviceIpConfiguration().ToXmlString(Environment.MachineName, destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -30,18 +31,18 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (XnpRebootCard.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out string sourceDevice, out string destination))
+                if (XnpRebootCard.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out string sourceDevice, out string destination))
                 {
                     Destination = destination;
                 }
                 else
                 {
-                    throw new XnpException(XnpErrorCode.InvalidMessageData, "The data is corrupt", this);
+                    throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The data is corrupt", this);
                 }
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
         }
 
@@ -56,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(XnpRebootCard.ToXmlString(Environment.MachineName, Destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(XnpRebootCard.ToXmlString(Environment.MachineName, Destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -35,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out XnpDeviceIpConfiguration configuration))
+                if (XnpDeviceIpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out XnpDeviceIpConfiguration configuration))
                 {
                     Configuration = configuration;
                     // On receipt, Destination is taken from the payload's target field.
@@ -43,12 +44,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
                 }
                 else
                 {
-                    throw new XnpException(XnpErrorCode.InvalidMessageData, "The IP configuration received is corrupt", this);
+                    throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The IP configuration received is corrupt", this);
                 }
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
         }
 
@@ -66,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(Configuration.ToXmlString(Environment.MachineName, Destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(Configuration.ToXmlString(Environment.MachineName, Destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -28,18 +29,18 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Bits32].Data), out NtpConfiguration configuration))
+                if (NtpConfiguration.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out NtpConfiguration configuration))
                 {
                     Configuration = configuration;
                 }
                 else
                 {
-                    throw new XnpException(XnpErrorCode.InvalidMessageData, "The NTP configuration data is corrupt", this);
+                    throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The NTP configuration data is corrupt", this);
                 }
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
         }
 
@@ -54,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, GetBytesFromString(configuration.ToXmlString())));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(configuration.ToXmlString())));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

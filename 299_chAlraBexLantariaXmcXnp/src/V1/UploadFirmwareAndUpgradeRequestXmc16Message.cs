@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Xnp.V1;
 using ch.AlraBex.Lantaria.Xnp;
+using XnpErrorCode = ch.AlraBex.Lantaria.Xnp.XnpErrorCode;
 
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 {
@@ -28,17 +29,17 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId != statusId)
             {
-                throw new XnpException(XnpErrorCode.InvalidStatusId, "The specified StatusId (" + statusId + ") is not valid", this);
+                throw new XnpException(XnpErrorCode.StatusIdNotAllowedForCommand, "The specified StatusId (" + statusId + ") is not valid", this);
             }
 
-            if (sectionCollection.Contains(XnpWordSize.Bits32))
+            if (sectionCollection.Contains(XnpWordSize.Word32))
             {
                 // The section's array is exposed directly as FirmwareData.
-                FirmwareData = sectionCollection[XnpWordSize.Bits32].Data;
+                FirmwareData = sectionCollection[XnpWordSize.Word32].Data;
             }
             else
             {
-                throw new XnpException(XnpErrorCode.InvalidMessageData, "The firmware data section is missing", this);
+                throw new XnpException(XnpErrorCode.UnableToParseSectionData, "The firmware data section is missing", this);
             }
         }
 
@@ -53,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Bits32, firmwareData));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, firmwareData));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

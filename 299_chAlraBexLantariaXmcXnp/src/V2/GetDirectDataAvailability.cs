@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.V2;
+
 namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 /// <summary>
@@ -51,7 +54,7 @@ public static class GetDirectDataAvailability
                     throw new XnpException(XnpErrorCode.NoRecordedData, $"No recorded data available for {cardIdentifier}");
                 default:
                     throw new XnpException(
-                        XnpErrorCode.CommandError,
+                        XnpErrorCode.UnsupportedCommand,
                         $"Device Data Availability is not supported or recording status cannot be determined for {cardIdentifier}");
             }
 
