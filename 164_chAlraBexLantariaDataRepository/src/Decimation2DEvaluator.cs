@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
-using ch.AlraBex.Lantaria.Common.Configuration.Filters.Decimation2DConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 /// <summary>

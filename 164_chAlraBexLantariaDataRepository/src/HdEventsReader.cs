@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 {
     internal abstract class HdEventsReader: HdFileReader<ILantariaEventItem>, IHdEventsReader, IEventsReader, IDisposable
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(49823));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(49823));
 
         private readonly EventEntityCacheGroup _eventEntityCacheGroup;
         private readonly Dictionary<LantariaConfigurationIdentifier, Dictionary<Guid, Dictionary<Guid, ILantariaEventEntity>>>
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
             IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IEnumerable<TimeRange> timeRanges, params IFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, timeRanges, filterConstraints)
         {
-            _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(54942));
+            _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(global::StringTable.Get(54942));
             // Only the first acknowledgement constraint is used; any others are ignored.
             _acknowledgementConstraint = filterConstraints.OfType<AcknowledgementConstraint>().FirstOrDefault();
             // A null list means "all events"; an empty list builds an empty lookup, so every row
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
                     }
                     else
                     {
-                        _logger.Warning($"{KSHDMBXGXO.UBJEHCRTTU(54731)}{selectedEvent}{KSHDMBXGXO.UBJEHCRTTU(54761)}");
+                        _logger.Warning($"{global::StringTable.Get(54731)}{selectedEvent}{global::StringTable.Get(54761)}");
                     }
                 }
             }
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
             isFiltered = false;
             if (!HdHelper.TryDeserializeGuid(binaryReader, out var configurationNodeId))
             {
-                _logger.Error($"{KSHDMBXGXO.UBJEHCRTTU(54780)}{timestamp}{KSHDMBXGXO.UBJEHCRTTU(54592)}{revision}{KSHDMBXGXO.UBJEHCRTTU(54569)}");
+                _logger.Error($"{global::StringTable.Get(54780)}{timestamp}{global::StringTable.Get(54592)}{revision}{global::StringTable.Get(54569)}");
                 item = null;
                 return false;
             }
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
             if (!HdHelper.TryDeserializeGuid(binaryReader, out var definitionId))
             {
                 _logger.Error(
-                    $"{KSHDMBXGXO.UBJEHCRTTU(56081)}{timestamp}{KSHDMBXGXO.UBJEHCRTTU(55984)}{configurationNodeId}{KSHDMBXGXO.UBJEHCRTTU(54592)}{revision}{KSHDMBXGXO.UBJEHCRTTU(54569)}");
+                    $"{global::StringTable.Get(56081)}{timestamp}{global::StringTable.Get(55984)}{configurationNodeId}{global::StringTable.Get(54592)}{revision}{global::StringTable.Get(54569)}");
                 item = null;
                 return false;
             }
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
                 var isAcknowledgmentTimestampRead = HdHelper.TryDeserializeDateTime(binaryReader, out var acknowledgmentTimestamp, false);
                 if (!isAcknowledgmentTimestampRead)
                 {
-                    _logger.Error($"{KSHDMBXGXO.UBJEHCRTTU(55876)}{configurationNodeId}{KSHDMBXGXO.UBJEHCRTTU(55687)}{timestamp}{KSHDMBXGXO.UBJEHCRTTU(50058)}");
+                    _logger.Error($"{global::StringTable.Get(55876)}{configurationNodeId}{global::StringTable.Get(55687)}{timestamp}{global::StringTable.Get(50058)}");
                 }
                 // Counted even when the read failed, so the seek below still lands on the row
                 // boundary.
@@ -165,15 +165,15 @@ namespace ch.AlraBex.Lantaria.DataRepository
         {
             if (logger is null)
             {
-                throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(50015));
+                throw new ArgumentNullException(global::StringTable.Get(50015));
             }
 
             if (eventEntity is null)
             {
-                throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(49935));
+                throw new ArgumentNullException(global::StringTable.Get(49935));
             }
 
-            logger.Error($"{KSHDMBXGXO.UBJEHCRTTU(49948)}{timestamp}{KSHDMBXGXO.UBJEHCRTTU(49971)}{eventEntity.Identifier.ConfigurationNodeId}");
+            logger.Error($"{global::StringTable.Get(49948)}{timestamp}{global::StringTable.Get(49971)}{eventEntity.Identifier.ConfigurationNodeId}");
         }
         /// <summary>
         /// Event files carry a single timestamp per row, since HasBeginAndEndTimestamps is false,

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using LantariaCommon;
 
 static class HdSystemEventsFile
 {
@@ -12,7 +11,7 @@ static class HdSystemEventsFile
   /// <summary>
   /// Ties the system events content identifier to this row layout's version and size.
   /// </summary>
-  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, HdSystemEventsFileRow.FileVersion, HdSystemEventsFileRow.RowSize, KSHDMBXGXO.UBJEHCRTTU(55483));
+  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, HdSystemEventsFileRow.FileVersion, HdSystemEventsFileRow.RowSize, global::StringTable.Get(55483));
 
   #endregion
 }

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>
@@ -22,7 +21,7 @@ sealed class HdSystemEventsFileReader : KSHDMBXGWD
 
   private const char ARRAY_SEPARATOR = '|';
 
-  static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(55362));
+  static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(55362));
   /// <summary>
   /// Bytes this method consumes from the row; it is reported to the caller as the number of bytes
   /// read.

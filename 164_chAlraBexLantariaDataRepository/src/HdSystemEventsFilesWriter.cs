@@ -4,7 +4,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 
 // ReSharper disable once CheckNamespace
 sealed class HdSystemEventsFilesWriter : HdEventsFilesWriter
@@ -55,7 +54,7 @@ sealed class HdSystemEventsFilesWriter : HdEventsFilesWriter
 
       // Parameters are joined into one string; a null parameter list stays null so it counts as
       // empty in the all-blank check.
-      return HdSystemEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.Parameters != null ? string.Join(KSHDMBXGXO.UBJEHCRTTU(56968), userEventItem.Parameters) : null, out sizeOfWrittenVariableSizeData);
+      return HdSystemEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.Parameters != null ? string.Join(global::StringTable.Get(56968), userEventItem.Parameters) : null, out sizeOfWrittenVariableSizeData);
     }
     finally
     {

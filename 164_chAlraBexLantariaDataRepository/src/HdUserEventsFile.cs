@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using LantariaCommon;
 
 static class HdUserEventsFile
 {
@@ -12,7 +11,7 @@ static class HdUserEventsFile
   /// <summary>
   /// Ties the user events content identifier to this row layout's version and size.
   /// </summary>
-  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, HdUserEventsFileRow.FileVersion, HdUserEventsFileRow.RowSize, KSHDMBXGXO.UBJEHCRTTU(56737));
+  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, HdUserEventsFileRow.FileVersion, HdUserEventsFileRow.RowSize, global::StringTable.Get(56737));
 
   #endregion
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using LantariaCommon;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>
@@ -20,7 +19,7 @@ sealed class HdUserEventsFileReader : KSHDMBXGWD
 
   #region Class fields
 
-  static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(56861));
+  static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(56861));
 
   /// <summary>
   /// 16 shared bytes plus one level byte and one acknowledgeable byte.

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using LantariaCommon;
 
 
 /// <summary>
@@ -21,7 +20,7 @@ static class HdUserEventsFileRow
   // 1 byte for IsAcknowledgeable
   public static readonly int            RowSize          = KSHDMBXGVZ.RowSize + 1 + 1;
 
-  static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(56861));
+  static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(56861));
 
   public static bool TryParseRow(System.IO.BinaryReader binaryReader, out DateTime updateTime, out long positionInVariableSizeDataStream, out LantariaEventLevel eventLevel, out bool acknowledgeable)
   {
@@ -36,13 +35,13 @@ static class HdUserEventsFileRow
 
     if (HdHelper.TryDeserializeEventLevel(binaryReader, out eventLevel) == false)
     {
-      _logger.Error(KSHDMBXGXO.UBJEHCRTTU(56974));
+      _logger.Error(global::StringTable.Get(56974));
       return false;
     }
     
     if (HdHelper.TryDeserializeBoolean(binaryReader, out acknowledgeable) == false)
     {      
-      _logger.Error(KSHDMBXGXO.UBJEHCRTTU(56938));
+      _logger.Error(global::StringTable.Get(56938));
       return false;
     }
 

@@ -1,7 +1,6 @@
 using System.IO;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using LantariaCommon;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 // ReSharper disable once CheckNamespace
 sealed class HdUserEventsFilesWriter : HdEventsFilesWriter

@@ -7,12 +7,12 @@ internal class MDWFXRNGTS
 	: IDefinedObject, IDefinitionCapableObject, IEquatable<MDWFXRNGTS>
 {
 	public static PersistedElementDefinition<MDWFXRNGTS> PersistanceDefinition = new PersistedElementDefinition<MDWFXRNGTS>(
-		MDWFXRNGVL.NAYAQDAYVT(618),
+		global::StringTable.Get(618),
 		new IPropertyDefinition<MDWFXRNGTS>[]
             {
-				new ObjectDefinition<MDWFXRNGTS, Guid>(MDWFXRNGVL.NAYAQDAYVT(530), m => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
-				new ObjectDefinition<MDWFXRNGTS, int>(MDWFXRNGVL.NAYAQDAYVT(518), m => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
-				new ObjectDefinition<MDWFXRNGTS, Guid>(MDWFXRNGVL.NAYAQDAYVT(544), m => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
+				new ObjectDefinition<MDWFXRNGTS, Guid>(global::StringTable.Get(530), m => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
+				new ObjectDefinition<MDWFXRNGTS, int>(global::StringTable.Get(518), m => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
+				new ObjectDefinition<MDWFXRNGTS, Guid>(global::StringTable.Get(544), m => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
             },
 		() => new MDWFXRNGTS(),
 		(IPersistedElementDefinition)null,

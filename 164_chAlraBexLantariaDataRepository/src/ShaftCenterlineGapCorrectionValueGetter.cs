@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Filters.Decimation2DConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
 /// <summary>

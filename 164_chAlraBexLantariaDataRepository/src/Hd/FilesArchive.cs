@@ -1,4 +1,4 @@
-using Branorio.IO;
+using Aethon.IO;
 using Rebex.IO.Compression;
 using System;
 using System.Collections;
@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// per file across all archives; every access to it takes a lock on the dictionary itself.
         /// </summary>
         private static readonly Dictionary<string, ThreadSafeFileStream> _threadSafeFileStreams = new Dictionary<string, ThreadSafeFileStream>();
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KUGOV.HJDOV(202));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(202));
 
         private const int DEFAULT_BUFFER_SIZE = 4096;
         private MemoryStreamCache _cache;
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             var directory = Path.Combine(ArchivePath, folder);
             return !Directory.Exists(directory)
                 ? Enumerable.Empty<string>()
-                : Directory.GetFiles(directory, KUGOV.HJDOV(740), recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
+                : Directory.GetFiles(directory, global::StringTable.Get(740), recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
                     .Select(f => f.Substring(fileNamePosition).Trim('\\', '/').Replace('\\', '/'));
         }
 
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             return !Directory.Exists(directory)
                 ? Enumerable.Empty<string>()
-                : Directory.GetDirectories(directory, KUGOV.HJDOV(743), recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
+                : Directory.GetDirectories(directory, global::StringTable.Get(743), recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
                     .Select(f => f.Substring(directoryNamePosition).Trim('\\', '/').Replace('\\', '/'));
         }
 

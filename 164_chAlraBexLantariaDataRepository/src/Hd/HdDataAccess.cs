@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Package;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {

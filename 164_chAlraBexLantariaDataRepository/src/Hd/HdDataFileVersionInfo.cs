@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntityTypes;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using System;
 

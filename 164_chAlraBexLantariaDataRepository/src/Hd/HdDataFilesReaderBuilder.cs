@@ -6,8 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Configuration.Util;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntityTypes;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
 #pragma warning disable 1591, 1573

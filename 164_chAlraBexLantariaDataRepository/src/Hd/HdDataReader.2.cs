@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Filters.Decimation2DConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.PrioritizationConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;

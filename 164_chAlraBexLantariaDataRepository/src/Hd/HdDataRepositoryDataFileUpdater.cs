@@ -25,8 +25,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             fileList = new List<(string fileName, string variableSizePartFileName)>();
             foreach (string file in dataRepository.FilesArchive
-                         .GetFilesList(KSHDMBXGXO.UBJEHCRTTU(44864), false)
-                         .Where(f => f.EndsWith(KSHDMBXGXO.UBJEHCRTTU(44815))))
+                         .GetFilesList(global::StringTable.Get(44864), false)
+                         .Where(f => f.EndsWith(global::StringTable.Get(44815))))
             {
                 // The file is opened as a memory stream so that only the header Guid needs
                 // reading; files that cannot be opened are skipped.

@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     using System.Collections.Generic;
     using System.IO;
 
-    using ch.AlraBex.Lantaria.IO;
 
     /// <summary>
     /// Base class used to process an update on ONE type of HD File.

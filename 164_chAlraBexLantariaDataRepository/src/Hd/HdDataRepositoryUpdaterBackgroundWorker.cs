@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Properties;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Updater;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {

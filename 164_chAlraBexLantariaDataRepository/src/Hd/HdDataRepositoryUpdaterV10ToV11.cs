@@ -1,4 +1,3 @@
-using ch.AlraBex.ConfigurationUtils.XmlConfig;
 using ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters;
 using System;
 using System.Collections.Generic;

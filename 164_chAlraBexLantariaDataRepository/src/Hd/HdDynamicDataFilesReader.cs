@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     protected bool HeaderOnly { get; private set; }
 
     protected HdDynamicDataFilesReader (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, TDataEntity dataEntity,
-      Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode,
+      Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode,
       params Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) : base (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, dataEntity,
       dataEntityCacheGroup, streamMode, filterConstraints)
     {

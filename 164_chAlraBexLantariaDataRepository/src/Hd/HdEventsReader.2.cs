@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// <summary>
     /// Logger
     /// </summary>
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ObfuscatedStrings.Get(52443));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(52443));
     /// <summary>
     /// The optional files locker to use to indicate the files used during reading process.
     /// </summary>
@@ -76,12 +76,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// <param name="eventsFilesMapping">The <see cref="IHdEventsFilesMapping"/> instance to use to retrieve mapping.</param>
     protected HdEventsReader(IFilesLocker<EventLockIdentifier> filesLocker, EventEntityCacheGroup eventEntityCacheGroup, EventFilter filter, IFilesArchive filesArchive, IHdEventsFilesMapping eventsFilesMapping)
     {
-      _ = filter ?? throw new ArgumentNullException(ObfuscatedStrings.Get(51036));
+      _ = filter ?? throw new ArgumentNullException(global::StringTable.Get(51036));
 
       _filesLocker = filesLocker;
-      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50956));
-      _filesArchive = filesArchive ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50966));
-      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50977));
+      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(global::StringTable.Get(50956));
+      _filesArchive = filesArchive ?? throw new ArgumentNullException(global::StringTable.Get(50966));
+      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(global::StringTable.Get(50977));
 
       _remainingDataReadersToUse = GetSubDataReaders(filter);
       _dataReaders.AddRange(_remainingDataReadersToUse);
@@ -126,15 +126,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// <param name="eventsFilesMapping">The <see cref="IHdEventsFilesMapping"/> instance to use to retrieve mapping.</param>
     protected HdEventsReader(IFilesLocker<EventLockIdentifier> filesLocker, EventEntityCacheGroup eventEntityCacheGroup, IEnumerable<IHdFileMapping> fileMappingsToRead, IFilesArchive filesArchive, IHdEventsFilesMapping eventsFilesMapping)
     {
-      if (fileMappingsToRead == null) { throw new ArgumentNullException(ObfuscatedStrings.Get(50849)); }
+      if (fileMappingsToRead == null) { throw new ArgumentNullException(global::StringTable.Get(50849)); }
       // An empty set of mappings is rejected up front rather than producing a reader that is empty
       // from the start.
-      if (!fileMappingsToRead.Any()) { throw new ArgumentException(ObfuscatedStrings.Get(50849)); }
+      if (!fileMappingsToRead.Any()) { throw new ArgumentException(global::StringTable.Get(50849)); }
 
       _filesLocker = filesLocker;
-      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50799));
-      _filesArchive = filesArchive ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50801));
-      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50700));
+      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(global::StringTable.Get(50799));
+      _filesArchive = filesArchive ?? throw new ArgumentNullException(global::StringTable.Get(50801));
+      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(global::StringTable.Get(50700));
 
       _remainingDataReadersToUse = GetSubDataReaders(fileMappingsToRead);
       _dataReaders.AddRange(_remainingDataReadersToUse);
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         }
         catch (Exception e)
         {
-          _logger.Error(e, ObfuscatedStrings.Get(50705));
+          _logger.Error(e, global::StringTable.Get(50705));
         }
       }
       _dataReaders.Clear();
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
       foreach (ILantariaEventEntityIdentifier entityId in entityIds.Where(e => !_eventEntityCacheGroup.TryGetEntityFromActiveConfiguration(e.DefinitionId, e.ConfigurationNodeId, out _, out _)).ToArray())
       {
         entityIds.Remove(entityId);
-        _logger.Error(ObfuscatedStrings.Get(50636));
+        _logger.Error(global::StringTable.Get(50636));
       }
 
       List<IEventsFileReader> dataReaders = new();
@@ -293,9 +293,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     {
       // All mappings handed to one reader must share a single file type, because only one reader
       // builder is chosen.
-      if (!fileMappings.Any()) { throw new ArgumentException(ObfuscatedStrings.Get(50568), ObfuscatedStrings.Get(50599)); }
+      if (!fileMappings.Any()) { throw new ArgumentException(global::StringTable.Get(50568), global::StringTable.Get(50599)); }
       Guid fileTypeIdentifier = fileMappings.First().FileTypeIdentifier;
-      if (fileMappings.Any(m => m.FileTypeIdentifier != fileTypeIdentifier)) { throw new ArgumentException(ObfuscatedStrings.Get(50532), ObfuscatedStrings.Get(50599)); }
+      if (fileMappings.Any(m => m.FileTypeIdentifier != fileTypeIdentifier)) { throw new ArgumentException(global::StringTable.Get(50532), global::StringTable.Get(50599)); }
 
       // A null entity list means the reader is not restricted to particular entities. This is the
       // path used by the mapping-based constructor. An empty list produces no reader.

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// <summary>
     /// Logger
     /// </summary>
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ObfuscatedStrings.Get(61527));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(61527));
 
     //
     // Members.
@@ -55,10 +55,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     {
       // Unlike the events reader, this class requires a files locker because it always creates a
       // lock.
-      _filesLocker = filesLocker ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50283));
-      _filesArchive = filesArchive ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50197));
-      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(ObfuscatedStrings.Get(50208));
-      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(ObfuscatedStrings.Get(51439));
+      _filesLocker = filesLocker ?? throw new ArgumentNullException(global::StringTable.Get(50283));
+      _filesArchive = filesArchive ?? throw new ArgumentNullException(global::StringTable.Get(50197));
+      _eventsFilesMapping = eventsFilesMapping ?? throw new ArgumentNullException(global::StringTable.Get(50208));
+      _eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException(global::StringTable.Get(51439));
     }
 
     public bool TryGetEventsTimeRange(IHdEventsFileDefinition fileDefinition, TimeRange inputTimeRange, out TimeRange availableEventsTimeRange)
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
           // A mapping with no known event type is only logged. It is still passed to the reader,
           // but it contributes no lock identifier.
-          _logger.Error(ObfuscatedStrings.Get(61607) + fileMapping + ObfuscatedStrings.Get(61514));
+          _logger.Error(global::StringTable.Get(61607) + fileMapping + global::StringTable.Get(61514));
         }
       }
 

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     internal class HdMultiEntityDataReader : IHdDataReader, IResettableWatchdogTimerReader
     {
         #region Fields
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(44752));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(44752));
 
         private readonly IEnumerable<IHdPackageAccess> _packageAccesses;
         private readonly IFilesLocker<DataLockIdentifier> _filesLocker;
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, KSHDMBXGXO.UBJEHCRTTU(43203));
+                _logger.Error(ex, global::StringTable.Get(43203));
                 dataReader = null;
 
                 return false;
@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 // On lookup failure the out value is returned, and the constructor's null filter
                 // then removes it.
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(44844));
+                _logger.Error(global::StringTable.Get(44844));
             }
 
             return topDataEntity;

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     {
         #region Constants & Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(38707));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(38707));
 
         /// <summary>
         /// Must equal HdOrbitAnalysisParametersFileRowWriter.RowSize. Both are the literal 80 and

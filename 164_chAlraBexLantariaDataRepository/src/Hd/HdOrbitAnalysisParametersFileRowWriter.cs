@@ -19,9 +19,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// written as 0 with an empty unit.
         /// </summary>
         public static void Serialize(ThreadSafeBinaryWriter binaryWriter, ThreadSafeBinaryWriter variableSizeBinaryWriter,
-            Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
+            ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
         {
-            var orbitPoint = (Common.Configuration.AnalysisParameter.OrbitAnalysisParameterItem)analysisParameterItem;
+            var orbitPoint = (ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.OrbitAnalysisParameterItem)analysisParameterItem;
             string xyUnit = orbitPoint.XYUnit == null ? string.Empty : orbitPoint.XYUnit.SystemName;
             string xyRectifier = orbitPoint.XYRectifier == null ? string.Empty : orbitPoint.XYRectifier.SystemName;
 

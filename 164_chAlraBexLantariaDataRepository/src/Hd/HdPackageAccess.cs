@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Diagnostic.DataConsistency;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {

@@ -13,10 +13,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         public static readonly IHdAnalysisParametersFileDefinition FileDefinition =
             new HdAnalysisParametersFileDefinition(
                 StandardDataRepositoryContentIdentifierProvider.PhasorAnalysisParameterDataRepositoryContentIdentifier,
-                Common.Configuration.AnalysisParameter.AnalysisParameterType.Phasor,
+                ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.AnalysisParameterType.Phasor,
                 HdPhasorAnalysisParametersFileRowParser.FileVersion,
                 HdPhasorAnalysisParametersFileRowWriter.Serialize,
-                KSHDMBXGXO.UBJEHCRTTU(38314)
+                global::StringTable.Get(38314)
             );
     }
 
@@ -40,11 +40,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// into null.
         /// </summary>
         public static void Serialize(ThreadSafeBinaryWriter binaryWriter, ThreadSafeBinaryWriter variableSizeBinaryWriter,
-            Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
+            ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
         {
             // AmplitudeValue and PhaseValue are dereferenced without a null check, so both must be
             // set. Only FrequencyValue may be null.
-            var point = (Common.Configuration.AnalysisParameter.PhasorAnalysisParameterItem)analysisParameterItem;
+            var point = (ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.PhasorAnalysisParameterItem)analysisParameterItem;
 
             string amplitudeUnit = point.AmplitudeValue.Unit == null ? string.Empty : point.AmplitudeValue.Unit.SystemName;
             string amplitudeRectifier = point.AmplitudeRectifier == null

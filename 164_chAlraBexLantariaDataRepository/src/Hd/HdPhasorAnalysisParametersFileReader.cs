@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     {
         #region Constants & Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(38327));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(38327));
 
         protected override int RowSize
         {
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             Guid definitionId,
             DateTime timeStamp,
             int fileIndex,
-            out Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
+            out ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
         {
             float amplitudeValue, phaseValue, frequencyValue;
             long positionInVariableSizeDataStream;
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     // A value whose unit name was empty comes back as null. A written frequency of
                     // 0 with no unit is therefore lost, by design of the format.
                     var phasorParameterItem =
-                        new Common.Configuration.AnalysisParameter.PhasorAnalysisParameterItem(configurationNodeId,
+                        new ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.PhasorAnalysisParameterItem(configurationNodeId,
                             definitionId,
                             timeStamp)
                         {

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         #region Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(40140));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(40140));
         /// <summary>
         /// Must match the key registered in HdPhasorAnalysisParametersReaderBuilder, or no reader
         /// is found for these files.
@@ -51,25 +51,25 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             if (!HdAnalysisParametersFileRowParser.TryParseRow(binaryReader,
                 out positionInVariableSizeDataStream))
             {
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(38628));
+                _logger.Error(global::StringTable.Get(38628));
                 return false;
             }
 
             if (!HdHelper.TryDeserializeFloat(binaryReader, out amplitudeValue))
             {
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(40285));
+                _logger.Error(global::StringTable.Get(40285));
                 return false;
             }
 
             if (!HdHelper.TryDeserializeFloat(binaryReader, out phaseValue))
             {
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(40310));
+                _logger.Error(global::StringTable.Get(40310));
                 return false;
             }
 
             if (!HdHelper.TryDeserializeFloat(binaryReader, out frequencyValue))
             {
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(40235));
+                _logger.Error(global::StringTable.Get(40235));
                 return false;
             }
 

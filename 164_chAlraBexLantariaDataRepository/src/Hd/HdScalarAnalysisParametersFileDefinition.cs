@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         public static readonly IHdAnalysisParametersFileDefinition FileDefinition =
             new HdAnalysisParametersFileDefinition(
                 StandardDataRepositoryContentIdentifierProvider.ScalarAnalysisParameterDataRepositoryContentIdentifier,
-                Common.Configuration.AnalysisParameter.AnalysisParameterType.Scalar,
+                ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.AnalysisParameterType.Scalar,
                 HdScalarAnalysisParametersFileRowParser.FileVersion,
                 HdScalarAnalysisParametersFileRowWriter.Serialize,
-                KSHDMBXGXO.UBJEHCRTTU(38022)
+                global::StringTable.Get(38022)
             );
     }
 
@@ -37,9 +37,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         public static void Serialize(
             ThreadSafeBinaryWriter binaryWriter,
             ThreadSafeBinaryWriter variableSizeBinaryWriter,
-            Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
+            ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.IAnalysisParameterItem analysisParameterItem)
         {
-            var scalarPoint = (Common.Configuration.AnalysisParameter.ScalarAnalysisParameterItem)analysisParameterItem;
+            var scalarPoint = (ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.ScalarAnalysisParameterItem)analysisParameterItem;
             string rectifier = scalarPoint.Rectifier == null ? string.Empty : scalarPoint.Rectifier.SystemName;
             string unit = scalarPoint.Value.Unit == null ? string.Empty : scalarPoint.Value.Unit.SystemName;
 

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         #region Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(38103));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(38103));
         public static readonly System.Version FileVersion = new System.Version(2, 0);
 
         #endregion
@@ -38,14 +38,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             if (!HdAnalysisParametersFileRowParser.TryParseRow(binaryReader,
                 out positionInVariableSizeDataStream))
             {
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(38271));
+                _logger.Error(global::StringTable.Get(38271));
                 return false;
             }
 
             if (!HdHelper.TryDeserializeFloat(binaryReader, out value))
             {
 
-                _logger.Error(KSHDMBXGXO.UBJEHCRTTU(38206));
+                _logger.Error(global::StringTable.Get(38206));
                 return true; // to avoid that the whole Hd is corrupted!
             }
 

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Sensors.TransmitterEntityFolder;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;

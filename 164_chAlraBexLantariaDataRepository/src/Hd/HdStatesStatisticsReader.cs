@@ -7,7 +7,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     using ch.AlraBex.Lantaria.Common.Configuration;
     using ch.AlraBex.Lantaria.Common.Configuration.Cache;
     using ch.AlraBex.Lantaria.Common.Configuration.Filters;
-    using ch.AlraBex.Lantaria.Common.Configuration.Filters.EntityIdentifiers;
     using ch.AlraBex.Lantaria.Common.Configuration.Filters.States;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
     using ch.AlraBex.Lantaria.Common.Configuration.Range;

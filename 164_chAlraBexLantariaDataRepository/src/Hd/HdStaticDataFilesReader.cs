@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     where TDataEntity : class, Lantaria.Common.Configuration.DataEntities.IStaticDataEntity
   {
     protected HdStaticDataFilesReader (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, TDataEntity dataEntity,
-      Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, FileArchiveStreamMode streamMode,
+      Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, FileArchiveStreamMode streamMode,
       params Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) :
       base (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, dataEntity, dataEntityCacheGroup, streamMode, filterConstraints)
     {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {

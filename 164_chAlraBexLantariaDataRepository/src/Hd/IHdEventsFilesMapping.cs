@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.DataDefinitions.Traits;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using System;
 using System.Collections.Generic;

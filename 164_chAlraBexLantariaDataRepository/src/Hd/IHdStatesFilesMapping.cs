@@ -1,8 +1,6 @@
 using ch.AlraBex.Lantaria.Common;
-using ch.AlraBex.Lantaria.Common.Configuration.DataDefinitions.Traits;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Tracing;
 using System;
 using System.Collections.Generic;
 

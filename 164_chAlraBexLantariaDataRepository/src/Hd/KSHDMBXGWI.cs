@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using LantariaCommon;
 
 /// <summary>
 /// Row layout for system event files; it has no fields beyond the shared event row, so its size

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		INotifyNotEnoughFreeSpaceOnDisk,
 		IDisposable
 	{
-		private static readonly Lantaria.Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(46780));
+		private static readonly Lantaria.Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(46780));
 
 		/// <summary>
 		/// Guards the archive, the writer cache and the temporary-file map; stream release
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 						// so a damaged archive still opens.
 						if (!_createNewArchive && TryReadChecksum(out var checksum) && !checksum.ContentEquals(ComputeChecksum()))
 						{
-							_logger.Debug(KSHDMBXGXO.UBJEHCRTTU(39938), Array.Empty<object>());
+							_logger.Debug(global::StringTable.Get(39938), Array.Empty<object>());
 						}
 					}
 					return _zipArchive;
@@ -174,24 +174,24 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			if (fileArchiveStreamMode == FileArchiveStreamMode.Undefined)
 			{
-				throw new ArgumentOutOfRangeException(KSHDMBXGXO.UBJEHCRTTU(33770), KSHDMBXGXO.UBJEHCRTTU(33720));
+				throw new ArgumentOutOfRangeException(global::StringTable.Get(33770), global::StringTable.Get(33720));
 			}
 			if (compressionLevel < 0 || compressionLevel > 9)
 			{
-				throw new ArgumentOutOfRangeException(KSHDMBXGXO.UBJEHCRTTU(33661), KSHDMBXGXO.UBJEHCRTTU(33548));
+				throw new ArgumentOutOfRangeException(global::StringTable.Get(33661), global::StringTable.Get(33548));
 			}
 			_temporaryFilesLocation = temporaryFilesLocation;
 			_compressionLevel = compressionLevel;
 			_createNewArchive = createNewArchive;
 			_fileArchiveStreamMode = fileArchiveStreamMode;
 			_compressionMethod = ((compressionLevel > 0) ? CompressionMethod.Deflate64 : CompressionMethod.Stored);
-			ArchivePath = archivePath ?? throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(33489));
+			ArchivePath = archivePath ?? throw new ArgumentNullException(global::StringTable.Get(33489));
 			// A new archive is built under a suffixed path and only moved to the requested path in
 			// Dispose, so readers never see a half-written file at the final name.
 			if (createNewArchive)
 			{
 				_finalArchivePath = archivePath;
-				ArchivePath += KSHDMBXGXO.UBJEHCRTTU(33419);
+				ArchivePath += global::StringTable.Get(33419);
 				_renameTemporaryStartFileToStartFile = true;
 			}
 			else if (!File.Exists(archivePath))
@@ -315,11 +315,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			if (string.IsNullOrWhiteSpace(sourceFilePath))
 			{
-				throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(33422));
+				throw new ArgumentNullException(global::StringTable.Get(33422));
 			}
 			if (string.IsNullOrWhiteSpace(destinationFilePath))
 			{
-				throw new ArgumentNullException(KSHDMBXGXO.UBJEHCRTTU(33422));
+				throw new ArgumentNullException(global::StringTable.Get(33422));
 			}
 			// Copying a file onto itself is a no-op reported as false, before the destination
 			// would be deleted.
@@ -337,7 +337,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				{
 					if (!overwrite)
 					{
-						throw new IOException(KSHDMBXGXO.UBJEHCRTTU(33430));
+						throw new IOException(global::StringTable.Get(33430));
 					}
 					Archive.DeleteFile(destinationFilePath);
 				}
@@ -381,22 +381,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			// The folder is normalised to a rooted form and a wildcard mask is appended; a
 			// non-root folder that does not exist yields an empty list rather than an error.
-			folder = folder.Replace(KSHDMBXGXO.UBJEHCRTTU(35710), KSHDMBXGXO.UBJEHCRTTU(35708));
-			if (!folder.StartsWith(KSHDMBXGXO.UBJEHCRTTU(35708)))
+			folder = folder.Replace(global::StringTable.Get(35710), global::StringTable.Get(35708));
+			if (!folder.StartsWith(global::StringTable.Get(35708)))
 			{
-				folder = KSHDMBXGXO.UBJEHCRTTU(35708) + folder;
+				folder = global::StringTable.Get(35708) + folder;
 			}
 			lock (_zipArchiveLock)
 			{
-				if (folder != KSHDMBXGXO.UBJEHCRTTU(35708) && !Archive.DirectoryExists(folder))
+				if (folder != global::StringTable.Get(35708) && !Archive.DirectoryExists(folder))
 				{
 					return Enumerable.Empty<string>();
 				}
-				if (!folder.EndsWith(KSHDMBXGXO.UBJEHCRTTU(35708)))
+				if (!folder.EndsWith(global::StringTable.Get(35708)))
 				{
-					folder += KSHDMBXGXO.UBJEHCRTTU(35708);
+					folder += global::StringTable.Get(35708);
 				}
-				folder += KSHDMBXGXO.UBJEHCRTTU(35698);
+				folder += global::StringTable.Get(35698);
 				ZipItemCollection items = Archive.GetItems(folder, recursive ? TraversalMode.MatchFilesDeep : TraversalMode.MatchFilesShallow);
 				List<string> list = new List<string>(items.Count);
 				foreach (ZipItem item in items)
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		public IEnumerable<string> GetDirectoriesList(string folder, bool recursive = false)
 		{
-			folder = folder.Replace(KSHDMBXGXO.UBJEHCRTTU(35643), KSHDMBXGXO.UBJEHCRTTU(35469));
+			folder = folder.Replace(global::StringTable.Get(35643), global::StringTable.Get(35469));
 			lock (_zipArchiveLock)
 			{
 				ZipItemCollection items = Archive.GetItems(folder, recursive ? TraversalMode.MatchFilesDeep : TraversalMode.MatchFilesShallow);
@@ -432,7 +432,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		public bool ContainsFile(string filePath)
 		{
-			filePath = filePath.Replace(KSHDMBXGXO.UBJEHCRTTU(35296), KSHDMBXGXO.UBJEHCRTTU(35241));
+			filePath = filePath.Replace(global::StringTable.Get(35296), global::StringTable.Get(35241));
 			lock (_zipArchiveLock)
 			{
 				return Archive.FileExists(filePath);
@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// </summary>
 		public bool TryGetFileSize(string filePath, out long fileSize)
 		{
-			filePath = filePath.Replace(KSHDMBXGXO.UBJEHCRTTU(35247), KSHDMBXGXO.UBJEHCRTTU(35235));
+			filePath = filePath.Replace(global::StringTable.Get(35247), global::StringTable.Get(35235));
 			try
 			{
 				lock (_zipArchiveLock)
@@ -462,7 +462,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		public bool TryGetFolderSize(string folderPath, out long folderSize)
 		{
-			folderPath = folderPath.Replace(KSHDMBXGXO.UBJEHCRTTU(35111), KSHDMBXGXO.UBJEHCRTTU(45209));
+			folderPath = folderPath.Replace(global::StringTable.Get(35111), global::StringTable.Get(45209));
 			try
 			{
 				lock (_zipArchiveLock)
@@ -484,7 +484,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		public bool TryGetFileSizeAndModificationDate(string filePath, out long fileSize, out DateTime modificationDate)
 		{
-			filePath = filePath.Replace(KSHDMBXGXO.UBJEHCRTTU(45215), KSHDMBXGXO.UBJEHCRTTU(45213));
+			filePath = filePath.Replace(global::StringTable.Get(45215), global::StringTable.Get(45213));
 			try
 			{
 				lock (_zipArchiveLock)
@@ -556,18 +556,18 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				using (MemoryStream memoryStream = new MemoryStream())
 				{
 					memoryStream.Write(array, 0, array.Length);
-					SetFile(KSHDMBXGXO.UBJEHCRTTU(47069), memoryStream);
+					SetFile(global::StringTable.Get(47069), memoryStream);
 				}
 			}
-			else if (ContainsFile(KSHDMBXGXO.UBJEHCRTTU(47069)))
+			else if (ContainsFile(global::StringTable.Get(47069)))
 			{
-				RemoveFile(KSHDMBXGXO.UBJEHCRTTU(47069));
+				RemoveFile(global::StringTable.Get(47069));
 			}
 		}
 
 		private bool TryReadChecksum(out byte[] checksum)
 		{
-			if (TryOpenFile(KSHDMBXGXO.UBJEHCRTTU(46978), out var stream, out var _))
+			if (TryOpenFile(global::StringTable.Get(46978), out var stream, out var _))
 			{
 				try
 				{
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			lock (_zipArchiveLock)
 			{
 				ZipItem[] array = (from f in Archive.GetItems().OfType<ZipItem>()
-					where f.Name != KSHDMBXGXO.UBJEHCRTTU(33439)
+					where f.Name != global::StringTable.Get(33439)
 					orderby f.Path
 					select f).ToArray();
 				if (!array.Any())
@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					{
 						return value.GetNewReader();
 					}
-					_logger.Error(KSHDMBXGXO.UBJEHCRTTU(47001), Array.Empty<object>());
+					_logger.Error(global::StringTable.Get(47001), Array.Empty<object>());
 					return null;
 				case FileArchiveStreamMode.SafeFinalizerFileStream:
 				{
@@ -657,7 +657,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					return temporaryFileStream;
 				}
 				default:
-					throw new NotSupportedException(KSHDMBXGXO.UBJEHCRTTU(46917));
+					throw new NotSupportedException(global::StringTable.Get(46917));
 				}
 			}
 		}
@@ -674,7 +674,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 						{
 							return value.GetNewReader();
 						}
-						_logger.Error(KSHDMBXGXO.UBJEHCRTTU(46871), Array.Empty<object>());
+						_logger.Error(global::StringTable.Get(46871), Array.Empty<object>());
 						return null;
 					}
 					if (isReadOnly)
@@ -715,12 +715,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 								stopwatch.Start();
 								Archive.AddFile(multipleAccessSmallBlockMemoryStreamReaderWriter, filePath, ActionOnExistingFiles.OverwriteAll);
 								stopwatch.Stop();
-								_logger.Trace(KSHDMBXGXO.UBJEHCRTTU(33381) + stopwatch.ElapsedMilliseconds + KSHDMBXGXO.UBJEHCRTTU(33309), Array.Empty<object>());
+								_logger.Trace(global::StringTable.Get(33381) + stopwatch.ElapsedMilliseconds + global::StringTable.Get(33309), Array.Empty<object>());
 							}
 						}
 						catch (Exception ex2)
 						{
-							_logger.Error(ex2, KSHDMBXGXO.UBJEHCRTTU(33151), Array.Empty<object>());
+							_logger.Error(ex2, global::StringTable.Get(33151), Array.Empty<object>());
 						}
 					};
 					_writerMemoryStreamCache.Add(filePath, value);
@@ -735,7 +735,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					{
 						_temporaryFilesLocation = Path.GetTempPath();
 					}
-					_temporaryFilesLocation = Path.Combine(_temporaryFilesLocation, KSHDMBXGXO.UBJEHCRTTU(46843));
+					_temporaryFilesLocation = Path.Combine(_temporaryFilesLocation, global::StringTable.Get(46843));
 				}
 				if (!Directory.Exists(_temporaryFilesLocation))
 				{
@@ -786,7 +786,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 						}
 						catch (Exception ex)
 						{
-							_logger.Error(ex, KSHDMBXGXO.UBJEHCRTTU(32842), Array.Empty<object>());
+							_logger.Error(ex, global::StringTable.Get(32842), Array.Empty<object>());
 						}
 					}
 					else
@@ -844,7 +844,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 							}
 							catch (Exception ex)
 							{
-								_logger.Error(ex, KSHDMBXGXO.UBJEHCRTTU(45081), Array.Empty<object>());
+								_logger.Error(ex, global::StringTable.Get(45081), Array.Empty<object>());
 							}
 						}
 						if (_isArchiveOpenForWriting)
@@ -856,7 +856,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 							}
 							catch (Exception ex2)
 							{
-								_logger.Error(ex2, KSHDMBXGXO.UBJEHCRTTU(45081), Array.Empty<object>());
+								_logger.Error(ex2, global::StringTable.Get(45081), Array.Empty<object>());
 							}
 						}
 						Archive.Close(ArchiveSaveAction.None);

@@ -36,16 +36,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			// attributes from the same serial number map to the same GUID.
 			var sequenceProviderContent = StructuralUpdaterV10ToV20Helper.GetConfigurationName(dataRepository);
 
-		    foreach (var filename in dataRepository.FilesArchive.GetFilesList(MDWFXRNGVL.NAYAQDAYVT(37311), false))
+		    foreach (var filename in dataRepository.FilesArchive.GetFilesList(global::StringTable.Get(37311), false))
 		    {
 		        var folderPath = Path.GetDirectoryName(filename) ?? string.Empty;
-		        var legacySourceFilename = Path.GetFileName(filename) ?? throw new InvalidOperationException(MDWFXRNGVL.NAYAQDAYVT(37294));
+		        var legacySourceFilename = Path.GetFileName(filename) ?? throw new InvalidOperationException(global::StringTable.Get(37294));
 		        var legacySourceFilenameSplit = Path.GetFileNameWithoutExtension(legacySourceFilename).Split('_');
 
 		        // Skips any file whose name lacks an underscore, has a different first segment, or
 		        // whose second segment is not an integer. Only the first two segments are checked,
 		        // and the rest of the name is carried over unchanged.
-		        if (legacySourceFilenameSplit.Length <= 1 || legacySourceFilenameSplit[0] != MDWFXRNGVL.NAYAQDAYVT(37311) ||
+		        if (legacySourceFilenameSplit.Length <= 1 || legacySourceFilenameSplit[0] != global::StringTable.Get(37311) ||
 		            !int.TryParse(legacySourceFilenameSplit[1], out var sensorSerialNumber))
 		            continue;
 
@@ -54,8 +54,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		        // same name with the GUID for 12 in that place, keeping its extension.
 		        legacySourceFilenameSplit[1] = sensorGuid.ToString();
 
-		        var destinationFilename = folderPath + MDWFXRNGVL.NAYAQDAYVT(37203) +
-		                                  string.Join(MDWFXRNGVL.NAYAQDAYVT(37205), legacySourceFilenameSplit) +
+		        var destinationFilename = folderPath + global::StringTable.Get(37203) +
+		                                  string.Join(global::StringTable.Get(37205), legacySourceFilenameSplit) +
 		                                  Path.GetExtension(legacySourceFilename);
 		        // The return values of both TryOpenFile calls are ignored, and the using block
 		        // relies on the out streams being usable.
@@ -73,29 +73,29 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		            legacyXmlContent.Load(sr);
 		            // ImportNode below receives this node, so a legacy file without it fails at
 		            // import and the loop stops before that file is removed.
-		            var dataNode = legacyXmlContent.SelectSingleNode(MDWFXRNGVL.NAYAQDAYVT(37207));
+		            var dataNode = legacyXmlContent.SelectSingleNode(global::StringTable.Get(37207));
 
 		            var xmlContent = new XmlDocument();
 		            // Declaration first, then a single root, because XmlDocument accepts only one
 		            // document element and the declaration must come before it.
-		            xmlContent.AppendChild(xmlContent.CreateXmlDeclaration(MDWFXRNGVL.NAYAQDAYVT(37238), MDWFXRNGVL.NAYAQDAYVT(37226), null));
-		            var rootNode = xmlContent.CreateElement(MDWFXRNGVL.NAYAQDAYVT(37216));
+		            xmlContent.AppendChild(xmlContent.CreateXmlDeclaration(global::StringTable.Get(37238), global::StringTable.Get(37226), null));
+		            var rootNode = xmlContent.CreateElement(global::StringTable.Get(37216));
 		            xmlContent.AppendChild(rootNode);
 
 		            // The version header comes before the imported legacy data, giving the new
 		            // layout a fixed order of header, then data.
-		            var xmlElement = xmlContent.CreateElement(MDWFXRNGVL.NAYAQDAYVT(37121));
+		            var xmlElement = xmlContent.CreateElement(global::StringTable.Get(37121));
 		            rootNode.AppendChild(xmlElement);
-		            var metaVersionXmlElement = xmlContent.CreateElement(MDWFXRNGVL.NAYAQDAYVT(37176));
+		            var metaVersionXmlElement = xmlContent.CreateElement(global::StringTable.Get(37176));
 		            xmlElement.AppendChild(metaVersionXmlElement);
-		            var xmlAttribute = xmlContent.CreateAttribute(MDWFXRNGVL.NAYAQDAYVT(37168));
-		            xmlAttribute.Value = MDWFXRNGVL.NAYAQDAYVT(37175);
+		            var xmlAttribute = xmlContent.CreateAttribute(global::StringTable.Get(37168));
+		            xmlAttribute.Value = global::StringTable.Get(37175);
 		            metaVersionXmlElement.Attributes.Append(xmlAttribute);
-		            xmlAttribute = xmlContent.CreateAttribute(MDWFXRNGVL.NAYAQDAYVT(37078));
-		            xmlAttribute.Value = MDWFXRNGVL.NAYAQDAYVT(37059);
+		            xmlAttribute = xmlContent.CreateAttribute(global::StringTable.Get(37078));
+		            xmlAttribute.Value = global::StringTable.Get(37059);
 		            metaVersionXmlElement.Attributes.Append(xmlAttribute);
-		            xmlAttribute = xmlContent.CreateAttribute(MDWFXRNGVL.NAYAQDAYVT(37094));
-		            xmlAttribute.Value = MDWFXRNGVL.NAYAQDAYVT(37238);
+		            xmlAttribute = xmlContent.CreateAttribute(global::StringTable.Get(37094));
+		            xmlAttribute.Value = global::StringTable.Get(37238);
 		            metaVersionXmlElement.Attributes.Append(xmlAttribute);
 
 		            // ImportNode with deep=true copies the legacy subtree into the new document. A
@@ -105,9 +105,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		            // The query runs on the new document, so the id rewrite touches the imported
 		            // copy and never the legacy document.
-		            foreach (XmlNode sensorNode in xmlContent.SelectNodes(MDWFXRNGVL.NAYAQDAYVT(37022)))
+		            foreach (XmlNode sensorNode in xmlContent.SelectNodes(global::StringTable.Get(37022)))
 		            {
-		                var xmlAttributeId = sensorNode.Attributes[MDWFXRNGVL.NAYAQDAYVT(36945)];
+		                var xmlAttributeId = sensorNode.Attributes[global::StringTable.Get(36945)];
 		                // Ids that are missing or not integers are left as they are, so a file can
 		                // hold a mix of GUID and non-integer ids after the upgrade.
 		                if (xmlAttributeId != null && int.TryParse(xmlAttributeId.Value, out var serialNumber))
@@ -115,16 +115,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		                    xmlAttributeId.Value = IntegerToGuidHelper.ConvertToGuid(sequenceProviderContent, serialNumber).ToString();
 		                }
 
-		                var xmlAttributeType = sensorNode.Attributes[MDWFXRNGVL.NAYAQDAYVT(36951)];
+		                var xmlAttributeType = sensorNode.Attributes[global::StringTable.Get(36951)];
 		                if (xmlAttributeType != null)
 		                {
-		                    xmlAttributeType.Value = MDWFXRNGVL.NAYAQDAYVT(36938);
+		                    xmlAttributeType.Value = global::StringTable.Get(36938);
 		                }
 		            }
 
                     // Reset after every content edit, because the ids and types changed above
                     // would no longer match the stored hash.
-                    StructureUpdaterManager.ResetHash(xmlContent, MDWFXRNGVL.NAYAQDAYVT(36934));
+                    StructureUpdaterManager.ResetHash(xmlContent, global::StringTable.Get(36934));
 
 		            // XmlWriter.Create over a StreamWriter takes its encoding from the writer, so
 		            // the declaration reflects the StreamWriter's encoding.
@@ -180,37 +180,37 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			new HdDataRepositoryUpdaterPrerequisite(HdMathRmsFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdMathValueFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdWaveformAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(36991)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(36882)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(36905)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37836)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37859)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37766)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37725)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37744)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37655)), new Version(6, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37674)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37569)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37604)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37563)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37470)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37493)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37384)), new Version(4, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(37423)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40386)), new Version(4, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40345)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40380)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40275)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40310)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40205)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40224)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40135)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40090)), new Version(6, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40113)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40020)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(40043)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(39950)), new Version(3, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(new Guid(MDWFXRNGVL.NAYAQDAYVT(39973)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(36991)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(36882)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(36905)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37836)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37859)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37766)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37725)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37744)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37655)), new Version(6, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37674)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37569)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37604)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37563)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37470)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37493)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37384)), new Version(4, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(37423)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40386)), new Version(4, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40345)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40380)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40275)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40310)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40205)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40224)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40135)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40090)), new Version(6, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40113)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40020)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40043)), new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(39950)), new Version(3, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(39973)), new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformRmsFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformPeakFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformPeakToPeakFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),

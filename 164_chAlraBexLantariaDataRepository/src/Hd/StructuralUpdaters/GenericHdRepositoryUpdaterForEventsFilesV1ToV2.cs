@@ -5,7 +5,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
-using Branorio.IO;
+using Aethon.IO;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
-using Branorio.IO;
+using Aethon.IO;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using Branorio.IO;
+using Aethon.IO;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
 {

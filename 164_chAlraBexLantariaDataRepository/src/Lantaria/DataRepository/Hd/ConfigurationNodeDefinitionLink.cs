@@ -66,12 +66,12 @@ namespace Lantaria.DataRepository.Hd
 
         static ConfigurationNodeDefinitionLink()
         {
-            string id = KSHDMBXGXO.UBJEHCRTTU(56300);
+            string id = global::StringTable.Get(56300);
             IPropertyDefinition<ConfigurationNodeDefinitionLink>[] propertyList = new IPropertyDefinition<ConfigurationNodeDefinitionLink>[]
             {
-                new ObjectDefinition<ConfigurationNodeDefinitionLink, Guid>(KSHDMBXGXO.UBJEHCRTTU(56167), (m) => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
-                new ObjectDefinition<ConfigurationNodeDefinitionLink, int>(KSHDMBXGXO.UBJEHCRTTU(56075), (m) => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
-                new ObjectDefinition<ConfigurationNodeDefinitionLink, Guid>(KSHDMBXGXO.UBJEHCRTTU(55973), (m) => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
+                new ObjectDefinition<ConfigurationNodeDefinitionLink, Guid>(global::StringTable.Get(56167), (m) => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
+                new ObjectDefinition<ConfigurationNodeDefinitionLink, int>(global::StringTable.Get(56075), (m) => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
+                new ObjectDefinition<ConfigurationNodeDefinitionLink, Guid>(global::StringTable.Get(55973), (m) => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
             };
             Func<ConfigurationNodeDefinitionLink> creator = () => new ConfigurationNodeDefinitionLink();
 
