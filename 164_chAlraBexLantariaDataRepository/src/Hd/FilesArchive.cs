@@ -71,7 +71,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public bool TryOpenFile(string filePath, out Stream stream, bool readOnly = true, FileArchiveStreamMode streamMode = FileArchiveStreamMode.MemoryStream, long internalEndOfFile = -1)
+        public bool TryOpenFile(string filePath, out Stream stream, out FileArchiveStreamMode effectiveStreamMode, bool readOnly = true, FileArchiveStreamMode requestedStreamMode = FileArchiveStreamMode.MemoryStream, long internalEndOfFile = -1)
+        {
+            effectiveStreamMode = requestedStreamMode;
+            return TryOpenFile(filePath, out stream, readOnly, requestedStreamMode, internalEndOfFile);
+        }
+
+        public bool TryOpenFile(string filePath, out Stream stream, bool readOnly, FileArchiveStreamMode streamMode = FileArchiveStreamMode.MemoryStream, long internalEndOfFile = -1)
         {
             if (filePath == null)
             {

@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public enum FileArchiveStreamMode
+	{
+		Undefined,
+		MemoryStream,
+		SafeFinalizerFileStream,
+		Read,
+		Write,
+		ReadOnly,
+		ReadOnlyExclusive
+	}
+}

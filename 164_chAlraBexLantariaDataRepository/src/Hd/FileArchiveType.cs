@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public enum FileArchiveType
+	{
+		NotPacked,
+		System,
+		Legacy
+	}
+}
