@@ -1,0 +1,11 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public interface IFileHeaderInformation
+	{
+		Guid HeaderTypeIdentifier { get; }
+
+		int HeaderSize { get; }
+	}
+}
