@@ -1,0 +1,11 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public interface IHdDataEntityIdentifier : IEquatable<IHdDataEntityIdentifier>
+	{
+		Guid DataEntityId { get; }
+
+		int DataEntityRevision { get; }
+	}
+}
