@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // works for mappings that are not registered.
             if (!_hdEventsProvider.TryParseStandardFileInformation(hdFileMapping.FilePath, out IHdEventsFileInfo? fileInfo))
             {
-                eventType = LantariaEventType.Unknown;
+                eventType = default(LantariaEventType);
                 return false;
             }
 

@@ -107,10 +107,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			HdEventsProvider._availableEventFilesDefinitionByEventType = new Dictionary<LantariaEventType, IHdEventsFileDefinition>()
 			{
-				{ LantariaEventType.AlarmEvent, HdAlarmEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.SystemEvent, HdSystemEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.UserEvent, HdUserEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.DataDiagnosticEvent, HdDataDiagnosticEventsFilesDefinition.FileDefinition }
+				{ LantariaEventType.Alarm, HdAlarmEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.SystemGenerated, HdSystemEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.UserGenerated, HdUserEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.DataDiagnostic, HdDataDiagnosticEventsFilesDefinition.FileDefinition }
 			};
 
 			HdEventsProvider._filesWriterByEventType = new Dictionary<IHdEventsFileDefinition, HdEventsFilesWriterBuilder>()
@@ -298,13 +298,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			switch (lantariaEventType)
 			{
-				case LantariaEventType.SystemEvent:
+				case LantariaEventType.SystemGenerated:
 					return EventLockIdentifier.SystemInstance;
-				case LantariaEventType.UserEvent:
+				case LantariaEventType.UserGenerated:
 					return EventLockIdentifier.UserInstance;
-				case LantariaEventType.AlarmEvent:
+				case LantariaEventType.Alarm:
 					return EventLockIdentifier.AlarmInstance;
-				case LantariaEventType.DataDiagnosticEvent:
+				case LantariaEventType.DataDiagnostic:
 					return EventLockIdentifier.DataDiagnosticInstance;
 				default:
 					throw new ArgumentOutOfRangeException("Unrecognized event type", (object)lantariaEventType, (string)null);

@@ -35,10 +35,18 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			}
 		}
 
+		public Func<HdFileMapping, DateTime> TimeRangeToGetter { get; set; }
+
 		public DateTime TimeRangeTo
 		{
 			get
 			{
+				Func<HdFileMapping, DateTime> timeRangeToGetter = TimeRangeToGetter;
+				if (timeRangeToGetter != null)
+				{
+					DateTime dynamicTimeRangeTo = timeRangeToGetter(this);
+					return dynamicTimeRangeTo > _timeRangeTo ? dynamicTimeRangeTo : _timeRangeTo;
+				}
 				return _timeRangeTo;
 			}
 			set

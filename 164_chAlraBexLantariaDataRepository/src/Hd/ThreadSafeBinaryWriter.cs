@@ -27,6 +27,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					return OutStream.Position;
 				}
 			}
+			set
+			{
+				lock (_syncRoot)
+				{
+					OutStream.Flush();
+					OutStream.Position = value;
+				}
+			}
 		}
 
 		public ThreadSafeBinaryWriter(Stream output)

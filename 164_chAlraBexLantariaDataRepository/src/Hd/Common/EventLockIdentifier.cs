@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Common
         /// <summary>
         /// Gets the singleton instance of this class describing system events
         /// </summary>
-        public static EventLockIdentifier SystemInstance { get; } = new EventLockIdentifier(LantariaEventType.System);
+        public static EventLockIdentifier SystemInstance { get; } = new EventLockIdentifier(LantariaEventType.SystemGenerated);
 
         /// <summary>
         /// Gets the singleton instance of this class describing alarm events
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Common
         /// <summary>
         /// Gets the singleton instance of this class describing user events
         /// </summary>
-        public static EventLockIdentifier UserInstance { get; } = new EventLockIdentifier(LantariaEventType.User);
+        public static EventLockIdentifier UserInstance { get; } = new EventLockIdentifier(LantariaEventType.UserGenerated);
 
         /// <summary>
         /// Gets the singleton instance of this class describing data diagnostic events

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	internal sealed class FilesFlusher : IDisposable
+	{
+		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FilesFlusher));
+
+		private static readonly TimeSpan FlushPeriod = TimeSpan.FromSeconds(1.0);
+
+		private readonly BinaryWriter[] _binaryWriters;
+
+		private readonly object _flushLock = new object();
+
+		private readonly Timer _timer;
+
+		private bool _isDisposed;
+
+		public FilesFlusher(params BinaryWriter[] binaryWriters)
+		{
+			_binaryWriters = (binaryWriters ?? throw new ArgumentNullException(nameof(binaryWriters))).Where(w => w != null).ToArray();
+			_timer = new Timer(OnTimer, null, FlushPeriod, FlushPeriod);
+		}
+
+		public void Flush()
+		{
+			lock (_flushLock)
+			{
+				if (_isDisposed)
+				{
+					return;
+				}
+				foreach (BinaryWriter binaryWriter in _binaryWriters)
+				{
+					try
+					{
+						binaryWriter.Flush();
+					}
+					catch (ObjectDisposedException)
+					{
+					}
+					catch (Exception ex)
+					{
+						_logger.Error(ex, "Unable to flush the file.");
+					}
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
+			Flush();
+			lock (_flushLock)
+			{
+				_isDisposed = true;
+			}
+		}
+
+		private void OnTimer(object state)
+		{
+			Flush();
+		}
+	}
+}
