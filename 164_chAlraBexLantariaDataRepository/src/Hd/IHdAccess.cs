@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public interface IHdAccess
+	{
+		void ResetAndInitializeFileMappings();
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public interface IHdConfigurationAccess : IConfigurationAccess, IHdAccess
+	{
+	}
+}
