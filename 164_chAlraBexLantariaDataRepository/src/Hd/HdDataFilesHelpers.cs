@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 /// Reads state rows into state items, keeping only rows whose entity and state value pass the
 /// constraints given at construction. Each row has begin and end timestamps.
 /// </summary>
-internal class HdStatesFilesReader : HdFilesReader<ILantariaStateItem>, IHdStatesFilesReader, IStatesReader
+internal class HdStatesFilesReaderV3_0 : HdFilesReader<ILantariaStateItem>, IHdStatesFilesReader, IStatesReader
 {
 #region Fields
 
@@ -55,7 +55,7 @@ internal class HdStatesFilesReader : HdFilesReader<ILantariaStateItem>, IHdState
     /// StateValuesConstraint among the constraints is used, and a null one means every state value
     /// is accepted.
     /// </summary>
-    public HdStatesFilesReader(
+    public HdStatesFilesReaderV3_0(
         IEnumerable<ILantariaStateEntityIdentifier> statesToRetrieve,
         StateEntityCacheGroup stateEntityCacheGroup,
         IEnumerable<IHdFileMapping> fileMappings,

@@ -17,7 +17,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-    internal class HdDataReader : IHdDataReader
+    internal class NonOrderedHdDataReader : IHdDataReader
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria");
 
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         public IEnumerable<DecimationInformation> DecimationInformation { get; private set; }
 
-        public HdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
+        public NonOrderedHdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
             IFilesLocker<DataLockIdentifier> filesLocker,
             DataEntityCacheGroup dataEntityCacheGroup,
             DataFilter filter,
@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             InitializeSubDataReaders(filter, headerOnly, dataEntityCacheGroup, dataFilesMapping);
         }
 
-        public HdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
+        public NonOrderedHdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
             IFilesLocker<DataLockIdentifier> filesLocker,
             IDataEntity dataEntity,
             DataEntityCacheGroup dataEntityCacheGroup,

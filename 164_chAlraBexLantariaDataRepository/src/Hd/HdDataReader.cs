@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			}
 			else
 			{
-				_dataReader = new OrderedHdDataReader(packageAccesses, filesLocker, dataEntityCacheGroup, filter, headerOnly, filesArchive, dataFilesMapping);
+				_dataReader = new HdMultiEntityDataReader(packageAccesses, filesLocker, dataEntityCacheGroup, filter, headerOnly, filesArchive, dataFilesMapping);
 			}
 			WrapDataReaderEvents();
 		}

@@ -6,9 +6,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 /// <summary>
 /// Reads the base event row fields and the three base variable size strings.
 /// </summary>
-internal static class HdEventsFileReader
+internal partial class HdEventsFileReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdEventsFileReader));
 
     /// <summary>
     /// The base row is 64 bytes; the alarm row size adds 2 to it.

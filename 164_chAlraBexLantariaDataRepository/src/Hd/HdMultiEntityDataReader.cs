@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         private bool _firstRead = true;
 
-        private readonly KSHDMBXGVQ[] _dataReaders;
+        private readonly NonOrderedHdDataReader[] _dataReaders;
         private readonly ILantariaDataItem[] _currentDataItems;
 
         private int _currentProgressPercentage;
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // its own filter; only the unordered ones are added to every reader.
             IEnumerable<IDataFilterConstraint> unorderedLimitConstraints = filter.Constraints.Except(filter.Constraints.OfType<OrderedConstraint>());
 
-            _dataReaders = new KSHDMBXGVQ[filterDataEntities.Count];
+            _dataReaders = new NonOrderedHdDataReader[filterDataEntities.Count];
             _currentDataItems = new ILantariaDataItem[filterDataEntities.Count];
 
             for (int i = 0; i < filterDataEntities.Count; ++i)
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 IEnumerable<IDataFilterConstraint> constraints = filter.DataEntityConstraints[identifier].Union(unorderedLimitConstraints);
                 // When building a reader fails, its slot stays null and that entity just
                 // contributes no items.
-                if (TryGetDataReader(constraints, identifier, out KSHDMBXGVQ dataReader))
+                if (TryGetDataReader(constraints, identifier, out NonOrderedHdDataReader dataReader))
                 {
                     _dataReaders[i] = dataReader;
                     dataReader.ProgressChanged += OnDataReaderProgressChanged;
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         #region Private Methods
         private bool TryGetDataReader(IEnumerable<IDataFilterConstraint> constraints, ILantariaDataEntityIdentifier dataEntityIdentifier,
-            out KSHDMBXGVQ dataReader)
+            out NonOrderedHdDataReader dataReader)
         {
             try
             {
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 dataFilter.EntityIdentifiers.Add(dataEntityIdentifier);
                 constraints.ForEach(c => dataFilter.Constraints.Add(c));
 
-                dataReader = new KSHDMBXGVQ(_packageAccesses, _filesLocker, _dataEntityCacheGroup, dataFilter, _headerOnly, _filesArchive, _dataFilesMapping, FileArchiveStreamMode.SafeFinalizerFileStream);
+                dataReader = new NonOrderedHdDataReader(_packageAccesses, _filesLocker, _dataEntityCacheGroup, dataFilter, _headerOnly, _filesArchive, _dataFilesMapping, FileArchiveStreamMode.SafeFinalizerFileStream);
                 return true;
             }
             catch (Exception ex)
