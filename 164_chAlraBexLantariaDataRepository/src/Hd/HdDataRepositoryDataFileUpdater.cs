@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// each paired with its variable-size part file or null when there is none.
         /// </summary>
         protected override bool TryGetFilesToUpdate(IHdDataRepository dataRepository,
-            out List<(string fileName, string variableSizePartFileName)> fileList)
+            out List<(string filePath, string varFilePath)> fileList)
         {
             fileList = new List<(string fileName, string variableSizePartFileName)>();
             foreach (string file in dataRepository.FilesArchive

@@ -21,7 +21,7 @@ public abstract class HdDataRepositoryEventsFileUpdater : HdDataRepositoryFileUp
     /// Returns false when no file matched, so an empty list means there is nothing to update.
     /// </summary>
     protected override bool TryGetFilesToUpdate(IHdDataRepository dataRepository,
-                                                out List<(string FileName, string VariableSizeFileName)> fileList)
+                                                out List<(string filePath, string varFilePath)> fileList)
     {
         fileList = new List<(string FileName, string VariableSizeFileName)>();
 

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     ///     that contain event information such as alarms, however it can also be used to 
     ///     get a direct access to specific elements.
     /// </remarks>
-    public class HdEventsFilesMapping : HdBaseFilesMapping, IDefinitionCapableObject, IHdEventsFilesMapping
+    public class HdEventsFilesMapping : HdBaseFilesMapping, IDefinedObject, IDefinitionCapableObject, IHdEventsFilesMapping
     {
         #region logger
 

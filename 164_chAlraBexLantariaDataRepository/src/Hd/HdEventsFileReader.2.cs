@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
   /// restricted by event identity, acknowledgement state and a maximum count; a derived type
   /// decides per row whether the remaining bytes match and moves past them.
   /// </summary>
-  internal abstract partial class HdEventsFileReader : HdFilesReader, IHdEventsFileCounterReader
+  internal abstract class HdEventsFileReader : HdFilesReader, IHdEventsFileCounterReader
   {
     private static readonly Logger _logger = LoggerProvider.GetLogger( nameof( HdEventsFileReader ) );
 

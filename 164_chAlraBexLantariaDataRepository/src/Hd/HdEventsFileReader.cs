@@ -6,8 +6,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 /// <summary>
 /// Reads the base event row fields and the three base variable size strings.
 /// </summary>
-internal partial class HdEventsFileReader
+internal static class KSHDMBXGVZ
 {
+    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdEventsFileReader));
 
     /// <summary>
     /// The base row is 64 bytes; the alarm row size adds 2 to it.
