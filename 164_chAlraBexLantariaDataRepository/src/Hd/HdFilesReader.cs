@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <summary>
         ///     The size of the header in a HD file inganSitu.
         /// </summary>
-        protected int HeaderSizeInBytes
+        protected virtual int HeaderSizeInBytes
         {
             get { return _fileHeaderInformation.HeaderSize; }
         }
