@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public interface IHdEventsFileReader : IEventsFileReader
+	{
+	}
+}
