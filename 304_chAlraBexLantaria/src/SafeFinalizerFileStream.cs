@@ -3,7 +3,7 @@ using System.IO;
 
 namespace ch.AlraBex.Lantaria
 {
-	public class SafeFinalizerFileStream : FileStream
+	public partial class SafeFinalizerFileStream : FileStream
 	{
 		public SafeFinalizerFileStream(string path, FileMode mode)
 			: base(path, mode)

@@ -17,11 +17,13 @@ namespace Aethon.IO
 
 		private bool _disposed;
 
+		private bool _isReadOnly;
+
 		public override bool CanRead => !_disposed;
 
 		public override bool CanSeek => !_disposed;
 
-		public override bool CanWrite => !_disposed;
+		public override bool CanWrite => !_disposed && !_isReadOnly;
 
 		public override long Length
 		{
@@ -63,6 +65,11 @@ namespace Aethon.IO
 			EnsureCapacity(capacity);
 		}
 
+		public void MakeReadOnly()
+		{
+			_isReadOnly = true;
+		}
+
 		public override void Flush()
 		{
 		}
@@ -89,6 +96,7 @@ namespace Aethon.IO
 		{
 			CheckArguments(buffer, offset, count);
 			CheckDisposed();
+			CheckWritable();
 			long end = _position + count;
 			EnsureCapacity(end);
 			if (_position > _length)
@@ -139,6 +147,7 @@ namespace Aethon.IO
 		public override void SetLength(long value)
 		{
 			CheckDisposed();
+			CheckWritable();
 			if (value < 0)
 			{
 				throw new ArgumentOutOfRangeException("value");
@@ -181,6 +190,14 @@ namespace Aethon.IO
 				int chunk = (int)Math.Min(BLOCK_SIZE - blockOffset, to - from);
 				Array.Clear(_blocks[(int)(from / BLOCK_SIZE)], blockOffset, chunk);
 				from += chunk;
+			}
+		}
+
+		private void CheckWritable()
+		{
+			if (_isReadOnly)
+			{
+				throw new NotSupportedException("The stream is read-only.");
 			}
 		}
 
