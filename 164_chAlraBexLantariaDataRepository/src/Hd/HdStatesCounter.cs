@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     using ch.AlraBex.Lantaria.Common.Configuration.Filters.States;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
     using ch.AlraBex.Lantaria.Common.Configuration.Range;
-    using StateData;
     using System;
     using System.Collections.Generic;
     using System.Linq;
