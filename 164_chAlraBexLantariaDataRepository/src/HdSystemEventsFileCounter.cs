@@ -11,7 +11,7 @@ using BinaryReader = System.IO.BinaryReader;
 /// Counts system events without parsing their fields; every row that reaches the filter is counted,
 /// since no level filter applies here.
 /// </summary>
-sealed class HdSystemEventsFileCounter : KSHDMBXGWA
+sealed class HdSystemEventsFileCounter : HdEventsFileReader
 {
   #region Class fields
 

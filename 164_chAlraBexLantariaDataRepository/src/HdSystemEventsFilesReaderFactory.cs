@@ -11,14 +11,14 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 /// <summary>
 /// Maps each supported file version to the reader and counter that understand its row layout.
 /// </summary>
-sealed class HdSystemEventsFilesReaderFactory : KSHDMBXGWC
+sealed class HdSystemEventsFilesReaderFactory : HdEventsFilesAccess
 {
   #region Builders
 
-  static readonly Dictionary<Version, MIPYNBYSBT> _builderConstructorByFileVersion;
-  static readonly Dictionary<Version, MIPYNBYSBU> _counterBuilderConstructorByFileVersion;
+  static readonly Dictionary<Version, HdEventsFilesAccess.ReaderConstructor> _builderConstructorByFileVersion;
+  static readonly Dictionary<Version, HdEventsFilesAccess.CounterConstructor> _counterBuilderConstructorByFileVersion;
 
-  protected override Dictionary<Version, MIPYNBYSBT> ReaderConstructorByFileVersion
+  protected override Dictionary<Version, HdEventsFilesAccess.ReaderConstructor> ReaderConstructorByFileVersion
   {
     get
     {
@@ -26,7 +26,7 @@ sealed class HdSystemEventsFilesReaderFactory : KSHDMBXGWC
     }
   }
 
-  protected override Dictionary<Version, MIPYNBYSBU> CounterConstructorByFileVersion
+  protected override Dictionary<Version, HdEventsFilesAccess.CounterConstructor> CounterConstructorByFileVersion
   {
     get
     {
@@ -36,8 +36,8 @@ sealed class HdSystemEventsFilesReaderFactory : KSHDMBXGWC
 
   static HdSystemEventsFilesReaderFactory()
   {
-    _builderConstructorByFileVersion = new Dictionary<Version, MIPYNBYSBT>();
-    _counterBuilderConstructorByFileVersion = new Dictionary<Version, MIPYNBYSBU>();
+    _builderConstructorByFileVersion = new Dictionary<Version, HdEventsFilesAccess.ReaderConstructor>();
+    _counterBuilderConstructorByFileVersion = new Dictionary<Version, HdEventsFilesAccess.CounterConstructor>();
 
     // The lambda parameter order differs from the constructor's order; arguments are reordered
     // here, so keep the names aligned when editing either side.

@@ -11,7 +11,7 @@ using BinaryReader = System.IO.BinaryReader;
 /// <summary>
 /// Counts user events, optionally restricted by the first level constraint among the filters.
 /// </summary>
-sealed class HdUserEventsFileCounter : KSHDMBXGWA
+sealed class HdUserEventsFileCounter : HdEventsFileReader
 {
   #region Class fields
 

@@ -11,14 +11,14 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 /// <summary>
 /// Maps each supported user event file version to its reader and counter.
 /// </summary>
-sealed class HdUserEventsFilesReaderFactory : KSHDMBXGWC
+sealed class HdUserEventsFilesReaderFactory : HdEventsFilesAccess
 {
   #region Builders
 
-  static readonly Dictionary<Version, MIPYNBYSBT> _builderConstructorByFileVersion;
-  static readonly Dictionary<Version, MIPYNBYSBU> _counterBuilderConstructorByFileVersion;
+  static readonly Dictionary<Version, HdEventsFilesAccess.ReaderConstructor> _builderConstructorByFileVersion;
+  static readonly Dictionary<Version, HdEventsFilesAccess.CounterConstructor> _counterBuilderConstructorByFileVersion;
 
-  protected override Dictionary<Version, MIPYNBYSBT> ReaderConstructorByFileVersion
+  protected override Dictionary<Version, HdEventsFilesAccess.ReaderConstructor> ReaderConstructorByFileVersion
   {
     get
     {
@@ -26,7 +26,7 @@ sealed class HdUserEventsFilesReaderFactory : KSHDMBXGWC
     }
   }
 
-  protected override Dictionary<Version, MIPYNBYSBU> CounterConstructorByFileVersion
+  protected override Dictionary<Version, HdEventsFilesAccess.CounterConstructor> CounterConstructorByFileVersion
   {
     get
     {
@@ -36,8 +36,8 @@ sealed class HdUserEventsFilesReaderFactory : KSHDMBXGWC
 
   static HdUserEventsFilesReaderFactory()
   {
-    _builderConstructorByFileVersion = new Dictionary<Version, MIPYNBYSBT>();
-    _counterBuilderConstructorByFileVersion = new Dictionary<Version, MIPYNBYSBU>();
+    _builderConstructorByFileVersion = new Dictionary<Version, HdEventsFilesAccess.ReaderConstructor>();
+    _counterBuilderConstructorByFileVersion = new Dictionary<Version, HdEventsFilesAccess.CounterConstructor>();
 
     // The lambda's parameter order differs from the reader constructor's order; arguments are
     // reordered here.

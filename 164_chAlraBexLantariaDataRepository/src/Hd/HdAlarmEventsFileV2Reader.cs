@@ -102,9 +102,9 @@ internal static class HdAlarmEventsFileV2Definition
 /// Maps file version 2.0 to the alarm parser and counter; a file with any other version has no
 /// entry in these tables.
 /// </summary>
-internal class HdAlarmEventsReader : HdEventReader
+internal class HdAlarmEventsReader : HdEventsFilesAccess
 {
-    static readonly ReaderConstructorByFileVersion _builderConstructorByFileVersion = new ReaderConstructorByFileVersion
+    static readonly Dictionary<Version, ReaderConstructor> _builderConstructorByFileVersion = new Dictionary<Version, ReaderConstructor>
     {
         {
             HdAlarmEventsFileV2Reader.FileVersion,
@@ -113,7 +113,7 @@ internal class HdAlarmEventsReader : HdEventReader
         }
     };
 
-    static readonly CounterConstructorByFileVersion _counterBuilderConstructorByFileVersion = new CounterConstructorByFileVersion
+    static readonly Dictionary<Version, CounterConstructor> _counterBuilderConstructorByFileVersion = new Dictionary<Version, CounterConstructor>
     {
         {
             HdAlarmEventsFileV2Reader.FileVersion,
@@ -122,6 +122,6 @@ internal class HdAlarmEventsReader : HdEventReader
         }
     };
 
-    protected override ReaderConstructorByFileVersion ReaderConstructorByFileVersion => _builderConstructorByFileVersion;
-    protected override CounterConstructorByFileVersion CounterConstructorByFileVersion => _counterBuilderConstructorByFileVersion;
+    protected override Dictionary<Version, ReaderConstructor> ReaderConstructorByFileVersion => _builderConstructorByFileVersion;
+    protected override Dictionary<Version, CounterConstructor> CounterConstructorByFileVersion => _counterBuilderConstructorByFileVersion;
 }
