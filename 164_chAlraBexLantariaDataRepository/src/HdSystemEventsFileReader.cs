@@ -14,7 +14,7 @@ using BinaryReader = System.IO.BinaryReader;
 /// <summary>
 /// Builds system-generated event items from rows; no filtering beyond the base class happens here.
 /// </summary>
-sealed class HdSystemEventsFileReader : KSHDMBXGWD
+sealed class HdSystemEventsFileReader : HdEventsFilesReaderBase
 {
 
   #region Class fields

@@ -14,7 +14,7 @@ using BinaryReader = System.IO.BinaryReader;
 /// <summary>
 /// Builds user event items, keeping level and acknowledgeable flag from the fixed row.
 /// </summary>
-sealed class HdUserEventsFileReader : KSHDMBXGWD
+sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
 {
 
   #region Class fields

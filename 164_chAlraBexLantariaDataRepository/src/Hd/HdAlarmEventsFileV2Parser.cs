@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 /// <summary>
 /// Parses version 2 alarm rows and applies an optional severity filter on severityLevelTo.
 /// </summary>
-internal class HdAlarmEventsFileV2Parser : HdEventFileParser
+internal class HdAlarmEventsFileV2Parser : HdEventsFilesReaderBase
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdAlarmEventsFileV2Reader));
 

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 
-internal class HdDiagnosticEventsFilesReader : HdEventsFilesReaderBase
+internal class HdDiagnosticEventsFilesReader : HdEventsFileReader
 {
     #region Private fields
 

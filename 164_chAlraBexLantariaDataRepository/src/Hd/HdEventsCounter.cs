@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         private readonly IFilesArchive _filesArchive;
         private readonly IHdEventsFilesMapping _eventsFilesMapping;
 
-        private readonly Func<IEnumerable<HdEventsFilesReader>> _eventsFilesReaderCreator;
+        private readonly Func<IEnumerable<IHdEventsFileCounterReader>> _eventsFilesReaderCreator;
 
         protected HdEventsCounter(IFilesLocker<EventLockIdentifier> filesLocker, EventEntityCacheGroup eventEntityCacheGroup, EventFilter filter, IFilesArchive filesArchive, IHdEventsFilesMapping eventsFilesMapping)
         {
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     totalCount += reader.Count();
 
                     // Each reader is released as soon as its count is taken. It is disposed again
-                    // in the finally block, so HdEventsFilesReader.Dispose must tolerate being
+                    // in the finally block, so IHdEventsFileCounterReader.Dispose must tolerate being
                     // called twice.
                     reader.Dispose();
                 }
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     }
                     catch (Exception e)
                     {
-                        _logger.Error(e, $"Exception during the disposition of the '{nameof(HdEventsFilesReader)}' instance.");
+                        _logger.Error(e, $"Exception during the disposition of the '{nameof(IHdEventsFileCounterReader)}' instance.");
                     }
                 }
             }
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         #region Readers
 
-        private IList<HdEventsFilesReader> GetSubEventsCounters(EventFilter filter)
+        private IList<IHdEventsFileCounterReader> GetSubEventsCounters(EventFilter filter)
         {
             var entityIdentifiers = filter.EntityIdentifiers.ToList();
 
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             #region Format the filter
 
-            var readers = new List<HdEventsFilesReader>();
+            var readers = new List<IHdEventsFileCounterReader>();
 
             var absolutTimeConstraint = filter.Constraints.OfType<AbsoluteTimeConstraint>().FirstOrDefault();
             var relativeTimeConstraint = filter.Constraints.OfType<RelativeTimeConstraint>().FirstOrDefault();
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return readers;
         }
 
-        private IEnumerable<HdEventsFilesReader> GetSubEventsCounters(IHdEventsFileDefinition fileDefinition, TimeRange timeRange)
+        private IEnumerable<IHdEventsFileCounterReader> GetSubEventsCounters(IHdEventsFileDefinition fileDefinition, TimeRange timeRange)
         {
             // An unknown definition, or one with no mappings, yields no readers, so Count returns
             // 0.
@@ -200,12 +200,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 && fileMappingsToRead != null && fileMappingsToRead.Any())
                 return GetSubEventsCounters(fileMappingsToRead, timeRange);
 
-            return Enumerable.Empty<HdEventsFilesReader>();
+            return Enumerable.Empty<IHdEventsFileCounterReader>();
         }
 
-        private IEnumerable<HdEventsFilesReader> GetSubEventsCounters(IEnumerable<IHdFileMapping> fileMappingsToRead, TimeRange timeRange)
+        private IEnumerable<IHdEventsFileCounterReader> GetSubEventsCounters(IEnumerable<IHdFileMapping> fileMappingsToRead, TimeRange timeRange)
         {
-            var readers = new List<HdEventsFilesReader>();
+            var readers = new List<IHdEventsFileCounterReader>();
             // No entity identifiers are passed, so this reader is not narrowed to any entity.
             if (TryCreateEventsFileCounter(null, fileMappingsToRead, new[] { timeRange }, out var eventFileReader))
             {
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return readers;
         }
 
-        private bool TryCreateEventsFileCounter(IEnumerable<ILantariaEventEntityIdentifier> entityIdentifiers, IEnumerable<IHdFileMapping> fileMappings, IEnumerable<TimeRange> timeRanges, out HdEventsFilesReader eventsCounterFileReader, params IEventFilterConstraint[] filterConstraints)
+        private bool TryCreateEventsFileCounter(IEnumerable<ILantariaEventEntityIdentifier> entityIdentifiers, IEnumerable<IHdFileMapping> fileMappings, IEnumerable<TimeRange> timeRanges, out IHdEventsFileCounterReader eventsCounterFileReader, params IEventFilterConstraint[] filterConstraints)
         {
             if (fileMappings == null) throw new ArgumentNullException(nameof(fileMappings), "The collection cannot be null.");
             if (!fileMappings.Any()) throw new ArgumentException("The collection is empty.", nameof(fileMappings));

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  /// Base reader for event rows. It resolves each row's definition through the cache group, and it
  /// can also skip rows by acknowledgement state.
  /// </summary>
- internal abstract class HdEventsReader : HdReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
+ internal abstract class HdEventsFilesReaderBase : HdFilesReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
  {
   /// <summary>
   /// This static logger is separate from the one in HdSystemEventsReader; each class logs under its
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
    get;
   } = ch.AlraBex.Lantaria.DataRepository.Hd.HdFileHeaderInformationProvider.EventsFileHeaderInformation.HeaderSize;
 
-  protected HdEventsReader(System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventEntityIdentifier> eventsToRetrieve, ch.AlraBex.Lantaria.Common.Configuration.Cache.EventEntityCacheGroup eventEntityCacheGroup, System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping> fileMappings, ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive filesArchive, ch.AlraBex.Lantaria.DataRepository.Hd.IFilesLock filesLock, System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.IFilterConstraint[] filterConstraints)
+  protected HdEventsFilesReaderBase(System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventEntityIdentifier> eventsToRetrieve, ch.AlraBex.Lantaria.Common.Configuration.Cache.EventEntityCacheGroup eventEntityCacheGroup, System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping> fileMappings, ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive filesArchive, ch.AlraBex.Lantaria.DataRepository.Hd.IFilesLock filesLock, System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.IFilterConstraint[] filterConstraints)
    : base(fileMappings, filesArchive, filesLock, timeRanges, filterConstraints)
   {
    this._eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException("eventEntityCacheGroup");

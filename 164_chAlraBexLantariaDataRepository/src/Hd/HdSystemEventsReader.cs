@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  /// <summary>
  /// System events reader.
  /// </summary>
- internal class HdSystemEventsReader : HdEventsReader
+ internal class HdSystemEventsReader : HdEventsFilesReaderBase
  {
   /// <summary>
   /// This logger's name differs from the base class logger; both write to the log.

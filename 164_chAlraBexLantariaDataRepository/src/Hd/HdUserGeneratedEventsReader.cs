@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 
 // Считыватель пользовательских генерируемых событий HD-репозитория
-internal class HdUserGeneratedEventsReader : HdEventsReaderBase {
+internal class HdUserGeneratedEventsReader : HdEventsFilesReaderBase {
     // Логгер
     private static readonly Logger _logger = LoggerProvider.GetLogger("HdUserGeneratedEventsReader");
 
