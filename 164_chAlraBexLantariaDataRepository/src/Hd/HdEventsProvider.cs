@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// <summary>
 		/// Readers are looked up by the file content identifier, not by event type.
 		/// </summary>
-		private static readonly Dictionary<Guid, FileReaderBuilder> _fileReaderBuilderByFileContentIdentifier;
+		private static readonly Dictionary<Guid, IHdEventsFilesAccess> _fileReaderBuilderByFileContentIdentifier;
 		private static         HdEventsProvider                                  _instance;
 
 		private static readonly Regex _standardFileRegEx =
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				}
 			};
 
-			HdEventsProvider._fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, FileReaderBuilder>()
+			HdEventsProvider._fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, IHdEventsFilesAccess>()
 			{
 				{ HdAlarmEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdAlarmEventsFilesReaderBuilder() },
 				{ HdDataDiagnosticEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdDataDiagnosticEventsFilesReaderBuilder() },
@@ -347,10 +347,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// <summary>
 		/// Throws ArgumentException for an unknown content identifier instead of returning null.
 		/// </summary>
-		internal static FileReaderBuilder GetFileReaderBuilder(Guid fileType)
+		internal static IHdEventsFilesAccess GetFileReaderBuilder(Guid fileType)
 		{
 			if (!HdEventsProvider._fileReaderBuilderByFileContentIdentifier.TryGetValue(fileType,
-				    out FileReaderBuilder builder))
+				    out IHdEventsFilesAccess builder))
 			{
 				throw new ArgumentException("This file format is not recognized!", nameof(fileType));
 			}

@@ -52,7 +52,7 @@ public class HdStatesProvider
 
     public static IHdStatesFileDefinition StatesFileDefinition { get; } = HdStatesFileDefinitionProvider.FileDefinition;
 
-    internal static HdStatesFileReaderBuilder FileReaderBuilder { get; } = new HdStatesFileReaderBuilder();
+    internal static HdStatesFilesReaderBuilder FileReaderBuilder { get; } = new HdStatesFilesReaderBuilder();
 
     public static string StatesFilesMappingFileName = "HdStatesFilesMapping.xml";
 
