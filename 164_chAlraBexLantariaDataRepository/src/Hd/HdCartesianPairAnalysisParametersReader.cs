@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 	/// Reads cartesian pair rows of a file in the version 2.0 layout. The X/Y units and rectifiers
 	/// come from the separate variable size stream.
 	/// </summary>
-	internal class HdCartesianPairAnalysisParametersReader : HdAnalysisParametersFileReaderTemplate
+	internal class HdCartesianPairAnalysisParametersReader : HdAnalysisParametersFileReader
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger("AlraBex.Lantaria.DataRepository.Hd.HdCartesianPairAnalysisParametersFilesAccess");
 

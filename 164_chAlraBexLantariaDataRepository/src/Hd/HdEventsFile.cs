@@ -818,7 +818,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
     }
 
-    internal class EventsRowRetriever : RowRetriever
+    internal class EventsRowRetriever : HdEventsFileReader
     {
         #region fields
 

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  /// <summary>
  /// Counter for system events: it skips the remaining bytes of each row and reads no content.
  /// </summary>
- internal class HdSystemEventsFilterer : HdEventsFilterer
+ internal class HdSystemEventsFilterer : HdEventsFileReader
  {
   /// <summary>
   /// Row size minus the 48 bytes assumed already read; with a 64-byte row that is a 16-byte skip.

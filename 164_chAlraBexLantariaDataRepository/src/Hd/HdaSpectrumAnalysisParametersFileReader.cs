@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using System;
 using System.Reflection;
 
-class HdaSpectrumAnalysisParametersFileReader : HdaAnalysisParametersFileReader
+class HdaSpectrumAnalysisParametersFileReader : HdAnalysisParametersFileReader
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType!);
 

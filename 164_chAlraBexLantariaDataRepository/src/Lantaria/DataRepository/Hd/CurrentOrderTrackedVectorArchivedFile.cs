@@ -9,7 +9,7 @@ namespace Lantaria.DataRepository.Hd;
 /// Reads vector rows (amplitude and phase) from the current archive file, pairing each fixed row
 /// with its unit and rectifier data.
 /// </summary>
-internal class CurrentOrderTrackedVectorArchivedFile : CurrentAnalysisParameterArchivedFile
+internal class CurrentOrderTrackedVectorArchivedFile : HdAnalysisParametersFileReader
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.DataRepository.Hd.CurrentOrderTrackedVectorArchivedFile");
 

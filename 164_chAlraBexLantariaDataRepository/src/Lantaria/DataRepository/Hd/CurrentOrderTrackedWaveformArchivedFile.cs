@@ -10,7 +10,7 @@ namespace Lantaria.DataRepository.Hd;
 /// Reads order-tracked waveform rows from the current archive file and builds waveform items that
 /// carry speed, sampling settings and amplitude samples.
 /// </summary>
-internal class CurrentOrderTrackedWaveformArchivedFile : CurrentAnalysisParameterArchivedFile
+internal class CurrentOrderTrackedWaveformArchivedFile : HdAnalysisParametersFileReader
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.DataRepository.Hd.CurrentTimeBasedWaveformArchivedFile");
 
