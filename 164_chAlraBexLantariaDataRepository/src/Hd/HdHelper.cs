@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-    public static class HdHelper
+    public static partial class HdHelper
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("ch.AlraBex.Lantaria.DataRepository.Hd.HdHelper");
 

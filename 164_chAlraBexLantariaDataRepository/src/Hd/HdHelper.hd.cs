@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public static partial class HdHelper
+	{
+		public const int GuidBinarySize = 16;
+
+		public const int DateTimeBinarySize = sizeof(long);
+	}
+}
