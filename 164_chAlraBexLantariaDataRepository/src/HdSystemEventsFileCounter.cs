@@ -5,14 +5,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>
 /// Counts system events without parsing their fields; every row that reaches the filter is counted,
 /// since no level filter applies here.
 /// </summary>
-sealed class HdSystemEventsFileCounter : KSHDMBXGWA
+sealed class HdSystemEventsFileCounter : HdEventsFileReader
 {
   #region Class fields
 

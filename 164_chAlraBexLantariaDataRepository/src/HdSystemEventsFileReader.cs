@@ -9,20 +9,19 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>
 /// Builds system-generated event items from rows; no filtering beyond the base class happens here.
 /// </summary>
-sealed class HdSystemEventsFileReader : KSHDMBXGWD
+sealed class HdSystemEventsFileReader : HdEventsFilesReaderBase
 {
 
   #region Class fields
 
   private const char ARRAY_SEPARATOR = '|';
 
-  static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(55362));
+  static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(55362));
   /// <summary>
   /// Bytes this method consumes from the row; it is reported to the caller as the number of bytes
   /// read.

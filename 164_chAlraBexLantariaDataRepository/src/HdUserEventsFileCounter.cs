@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using LantariaCommon;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
@@ -12,7 +11,7 @@ using BinaryReader = System.IO.BinaryReader;
 /// <summary>
 /// Counts user events, optionally restricted by the first level constraint among the filters.
 /// </summary>
-sealed class HdUserEventsFileCounter : KSHDMBXGWA
+sealed class HdUserEventsFileCounter : HdEventsFileReader
 {
   #region Class fields
 

@@ -9,18 +9,17 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using LantariaCommon;
 using BinaryReader = System.IO.BinaryReader;
 
 /// <summary>
 /// Builds user event items, keeping level and acknowledgeable flag from the fixed row.
 /// </summary>
-sealed class HdUserEventsFileReader : KSHDMBXGWD
+sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
 {
 
   #region Class fields
 
-  static readonly Logger _logger = LoggerProvider.GetLogger(KSHDMBXGXO.UBJEHCRTTU(56861));
+  static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(56861));
 
   /// <summary>
   /// 16 shared bytes plus one level byte and one acknowledgeable byte.

@@ -17,7 +17,7 @@ internal static class HdAlarmEventsFileV2Reader
     /// 64 + 2 = 66 bytes per row; the writer derives its row size from here, so reader and writer
     /// stay in step.
     /// </summary>
-    public static readonly int RowSize = HdEventsFileReader.RowSize + 2; // add 2 bytes: fromSeverityLevel and toSeverityLevel information
+    public static readonly int RowSize = KSHDMBXGVZ.RowSize + 2; // add 2 bytes: fromSeverityLevel and toSeverityLevel information
 
     public static readonly Version FileVersion = new Version(2, 0);
 
@@ -35,7 +35,7 @@ internal static class HdAlarmEventsFileV2Reader
         severityLevelFrom = SeverityLevel.Unknown;
         severityLevelTo = SeverityLevel.Unknown;
 
-        if (!HdEventsFileReader.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream))
+        if (!KSHDMBXGVZ.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream))
             return false;
         if (!HdHelper.TryDeserializeSeverity(binaryReader, out severityLevelFrom))
         {
@@ -80,7 +80,7 @@ internal static class HdAlarmEventsFileV2Reader
         // Assigned up front because the short-circuit leaves parameters unread when the base
         // strings fail.
         parameters = null;
-        return HdEventsFileReader.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
+        return KSHDMBXGVZ.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
                && HdHelper.TryDeserializeString(binaryReader, out parameters);
     }
 }
@@ -102,9 +102,9 @@ internal static class HdAlarmEventsFileV2Definition
 /// Maps file version 2.0 to the alarm parser and counter; a file with any other version has no
 /// entry in these tables.
 /// </summary>
-internal class HdAlarmEventsReader : HdEventReader
+internal class HdAlarmEventsReader : HdEventsFilesAccess
 {
-    static readonly ReaderConstructorByFileVersion _builderConstructorByFileVersion = new ReaderConstructorByFileVersion
+    static readonly Dictionary<Version, ReaderConstructor> _builderConstructorByFileVersion = new Dictionary<Version, ReaderConstructor>
     {
         {
             HdAlarmEventsFileV2Reader.FileVersion,
@@ -113,7 +113,7 @@ internal class HdAlarmEventsReader : HdEventReader
         }
     };
 
-    static readonly CounterConstructorByFileVersion _counterBuilderConstructorByFileVersion = new CounterConstructorByFileVersion
+    static readonly Dictionary<Version, CounterConstructor> _counterBuilderConstructorByFileVersion = new Dictionary<Version, CounterConstructor>
     {
         {
             HdAlarmEventsFileV2Reader.FileVersion,
@@ -122,6 +122,6 @@ internal class HdAlarmEventsReader : HdEventReader
         }
     };
 
-    protected override ReaderConstructorByFileVersion ReaderConstructorByFileVersion => _builderConstructorByFileVersion;
-    protected override CounterConstructorByFileVersion CounterConstructorByFileVersion => _counterBuilderConstructorByFileVersion;
+    protected override Dictionary<Version, ReaderConstructor> ReaderConstructorByFileVersion => _builderConstructorByFileVersion;
+    protected override Dictionary<Version, CounterConstructor> CounterConstructorByFileVersion => _counterBuilderConstructorByFileVersion;
 }

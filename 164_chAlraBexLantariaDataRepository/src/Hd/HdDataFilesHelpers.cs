@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ch.AlraBex.ConfigurationUtils.XmlConfig;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
@@ -16,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 /// Reads state rows into state items, keeping only rows whose entity and state value pass the
 /// constraints given at construction. Each row has begin and end timestamps.
 /// </summary>
-internal class HdStatesFilesReader : HdFilesReader<ILantariaStateItem>, IHdStatesFilesReader, IStatesReader
+internal class HdStatesFilesReaderV3_0 : HdFilesReader<ILantariaStateItem>, IHdStatesFilesReader, IStatesReader
 {
 #region Fields
 
@@ -56,7 +55,7 @@ internal class HdStatesFilesReader : HdFilesReader<ILantariaStateItem>, IHdState
     /// StateValuesConstraint among the constraints is used, and a null one means every state value
     /// is accepted.
     /// </summary>
-    public HdStatesFilesReader(
+    public HdStatesFilesReaderV3_0(
         IEnumerable<ILantariaStateEntityIdentifier> statesToRetrieve,
         StateEntityCacheGroup stateEntityCacheGroup,
         IEnumerable<IHdFileMapping> fileMappings,

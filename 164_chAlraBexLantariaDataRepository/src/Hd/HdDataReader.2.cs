@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Filters.Decimation2DConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.PrioritizationConstraint;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
@@ -18,7 +17,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-    internal class HdDataReader : IHdDataReader
+    internal class NonOrderedHdDataReader : IHdDataReader
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria");
 
@@ -73,7 +72,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         public IEnumerable<DecimationInformation> DecimationInformation { get; private set; }
 
-        public HdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
+        public NonOrderedHdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
             IFilesLocker<DataLockIdentifier> filesLocker,
             DataEntityCacheGroup dataEntityCacheGroup,
             DataFilter filter,
@@ -115,7 +114,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             InitializeSubDataReaders(filter, headerOnly, dataEntityCacheGroup, dataFilesMapping);
         }
 
-        public HdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
+        public NonOrderedHdDataReader(IEnumerable<IHdPackageAccess> packageAccesses,
             IFilesLocker<DataLockIdentifier> filesLocker,
             IDataEntity dataEntity,
             DataEntityCacheGroup dataEntityCacheGroup,

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     ///     that contain event information such as alarms, however it can also be used to 
     ///     get a direct access to specific elements.
     /// </remarks>
-    public class HdEventsFilesMapping : HdBaseFilesMapping, IDefinitionCapableObject, IHdEventsFilesMapping
+    public class HdEventsFilesMapping : HdBaseFilesMapping, IDefinedObject, IDefinitionCapableObject, IHdEventsFilesMapping
     {
         #region logger
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // works for mappings that are not registered.
             if (!_hdEventsProvider.TryParseStandardFileInformation(hdFileMapping.FilePath, out IHdEventsFileInfo? fileInfo))
             {
-                eventType = LantariaEventType.Unknown;
+                eventType = default(LantariaEventType);
                 return false;
             }
 
@@ -818,7 +818,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
     }
 
-    internal class EventsRowRetriever : RowRetriever
+    internal class EventsRowRetriever : HdEventsFileReader
     {
         #region fields
 

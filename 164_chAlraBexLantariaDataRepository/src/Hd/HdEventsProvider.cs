@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// <summary>
 		/// Readers are looked up by the file content identifier, not by event type.
 		/// </summary>
-		private static readonly Dictionary<Guid, FileReaderBuilder> _fileReaderBuilderByFileContentIdentifier;
+		private static readonly Dictionary<Guid, IHdEventsFilesAccess> _fileReaderBuilderByFileContentIdentifier;
 		private static         HdEventsProvider                                  _instance;
 
 		private static readonly Regex _standardFileRegEx =
@@ -107,10 +107,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			HdEventsProvider._availableEventFilesDefinitionByEventType = new Dictionary<LantariaEventType, IHdEventsFileDefinition>()
 			{
-				{ LantariaEventType.AlarmEvent, HdAlarmEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.SystemEvent, HdSystemEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.UserEvent, HdUserEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.DataDiagnosticEvent, HdDataDiagnosticEventsFilesDefinition.FileDefinition }
+				{ LantariaEventType.Alarm, HdAlarmEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.SystemGenerated, HdSystemEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.UserGenerated, HdUserEventsFilesDefinition.FileDefinition },
+				{ LantariaEventType.DataDiagnostic, HdDataDiagnosticEventsFilesDefinition.FileDefinition }
 			};
 
 			HdEventsProvider._filesWriterByEventType = new Dictionary<IHdEventsFileDefinition, HdEventsFilesWriterBuilder>()
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				}
 			};
 
-			HdEventsProvider._fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, FileReaderBuilder>()
+			HdEventsProvider._fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, IHdEventsFilesAccess>()
 			{
 				{ HdAlarmEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdAlarmEventsFilesReaderBuilder() },
 				{ HdDataDiagnosticEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdDataDiagnosticEventsFilesReaderBuilder() },
@@ -298,13 +298,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			switch (lantariaEventType)
 			{
-				case LantariaEventType.SystemEvent:
+				case LantariaEventType.SystemGenerated:
 					return EventLockIdentifier.SystemInstance;
-				case LantariaEventType.UserEvent:
+				case LantariaEventType.UserGenerated:
 					return EventLockIdentifier.UserInstance;
-				case LantariaEventType.AlarmEvent:
+				case LantariaEventType.Alarm:
 					return EventLockIdentifier.AlarmInstance;
-				case LantariaEventType.DataDiagnosticEvent:
+				case LantariaEventType.DataDiagnostic:
 					return EventLockIdentifier.DataDiagnosticInstance;
 				default:
 					throw new ArgumentOutOfRangeException("Unrecognized event type", (object)lantariaEventType, (string)null);
@@ -347,10 +347,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// <summary>
 		/// Throws ArgumentException for an unknown content identifier instead of returning null.
 		/// </summary>
-		internal static FileReaderBuilder GetFileReaderBuilder(Guid fileType)
+		internal static IHdEventsFilesAccess GetFileReaderBuilder(Guid fileType)
 		{
 			if (!HdEventsProvider._fileReaderBuilderByFileContentIdentifier.TryGetValue(fileType,
-				    out FileReaderBuilder builder))
+				    out IHdEventsFilesAccess builder))
 			{
 				throw new ArgumentException("This file format is not recognized!", nameof(fileType));
 			}

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Sensors.TransmitterEntityFolder;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
@@ -53,7 +52,7 @@ public class HdStatesProvider
 
     public static IHdStatesFileDefinition StatesFileDefinition { get; } = HdStatesFileDefinitionProvider.FileDefinition;
 
-    internal static HdStatesFileReaderBuilder FileReaderBuilder { get; } = new HdStatesFileReaderBuilder();
+    internal static HdStatesFilesReaderBuilder FileReaderBuilder { get; } = new HdStatesFilesReaderBuilder();
 
     public static string StatesFilesMappingFileName = "HdStatesFilesMapping.xml";
 
