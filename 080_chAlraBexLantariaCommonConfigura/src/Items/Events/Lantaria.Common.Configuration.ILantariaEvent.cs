@@ -27,9 +27,7 @@ public enum LantariaEventType
   /// </summary>
   DataDiagnostic,
   Database,
-  StatusEventEntity,
-  Action,
-  Acknowledgment
+  StatusEventEntity
 }
 public interface ILantariaEventItem : Items.ILantariaItem
 {

@@ -2,5 +2,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
 	public interface IDatabaseAnalysisParametersAccess : IAnalysisParametersAccess
 	{
+		IEnumerable<AnalysisParametersTableDefinition> AnalysisParametersTableDefinitions { get; }
 	}
 }
