@@ -1,6 +1,7 @@
 using System.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using iAnywhere.Data.SQLAnywhere;
+using ML.Ipac.Serial.Services;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
@@ -41,6 +42,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 		protected virtual void FillDataRow(DataRow row, ILantariaDataItem item)
 		{
 			throw new NotSupportedException();
+		}
+
+		protected static void ExecuteInsertCatchingPrimaryNotUnique(SACommand command, string description, ILantariaDataItem item)
+		{
+			if (command == null)
+			{
+				throw new ArgumentNullException(nameof(command));
+			}
+			try
+			{
+				command.ExecuteNonQuery();
+			}
+			catch (SAException e) when (e.NativeError == SqlAnywhereErrorCodes.SQLE_PRIMARY_KEY_NOT_UNIQUE)
+			{
+				_logger.Warning("{0}: {1} is already stored", description, item);
+			}
 		}
 
 		protected void InitializeBulkObjects()

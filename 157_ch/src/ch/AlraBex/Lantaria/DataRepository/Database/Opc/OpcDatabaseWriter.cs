@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
     /// stay the same.
     /// </summary>
     private const int BULK_INSERT_BATCH_SIZE = 1000;
-    private static readonly Logger _logger = LoggerProvider.GetLogger(LRGSPSWFGU.VEKHLAWPKD(11024));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(11024));
 
     private SACommand m_insertCommand;
     private readonly IPerformanceCounter m_dataItemWrittenPerSecond;
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
     {
       InitializeBulkObjects();
       BuildInsertCommand();
-      m_dataItemWrittenPerSecond = OpcPerformanceCounters.CounterCreator.CreateCounterInstance(LRGSPSWFGU.VEKHLAWPKD(10959), OpcPerformanceCounters.CounterInstanceName);
+      m_dataItemWrittenPerSecond = OpcPerformanceCounters.CounterCreator.CreateCounterInstance(global::StringTable.Get(10959), OpcPerformanceCounters.CounterInstanceName);
     }
     #endregion
 
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       // Null fails this check too, so null and items of other types both raise the same exception.
       if (!(item is OpcDataItem))
       {
-        throw new ArgumentNullException(LRGSPSWFGU.VEKHLAWPKD(10935));
+        throw new ArgumentNullException(global::StringTable.Get(10935));
       }
 
       try
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
         }
 
         _logger.Error(e);
-        throw new LantariaDataAccessLayerException(LRGSPSWFGU.VEKHLAWPKD(10924), e);
+        throw new LantariaDataAccessLayerException(global::StringTable.Get(10924), e);
       }
     }
 
@@ -112,13 +112,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       // Column order here must match the command parameters and FillDataRow: timestamp, id,
       // revision, value, severity, quality, original timestamp.
       m_bulkCopyBuffer = new DataTable();
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11132), typeof (DateTime));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11126), typeof (int));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11115), typeof (int));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11094), typeof (float));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11084), typeof (int));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11074), typeof (byte));
-      m_bulkCopyBuffer.Columns.Add(LRGSPSWFGU.VEKHLAWPKD(11066), typeof (DateTime));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11132), typeof (DateTime));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11126), typeof (int));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11115), typeof (int));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11094), typeof (float));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11084), typeof (int));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11074), typeof (byte));
+      m_bulkCopyBuffer.Columns.Add(global::StringTable.Get(11066), typeof (DateTime));
       // FileDataTable gets the same columns but no rows.
       FileDataTable = m_bulkCopyBuffer.Clone();
     }
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       m_insertCommand.Parameters[6].Value = item.OriginalTimeStamp.HasValue ? (object) item.OriginalTimeStamp.Value : DBNull.Value;
       // A duplicate primary key is handled inside this call rather than thrown as a plain database
       // error.
-      ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, LRGSPSWFGU.VEKHLAWPKD(11044), item);
+      ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, global::StringTable.Get(11044), item);
     }
 
 
@@ -248,12 +248,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
     {
       if (row == null)
       {
-        throw new ArgumentNullException(LRGSPSWFGU.VEKHLAWPKD(11039));
+        throw new ArgumentNullException(global::StringTable.Get(11039));
       }
 
       if (item == null)
       {
-        throw new ArgumentNullException(LRGSPSWFGU.VEKHLAWPKD(11035));
+        throw new ArgumentNullException(global::StringTable.Get(11035));
       }
 
       row[0] = item.TimeStamp;

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
         {
           // Adding the process id keeps instances apart when several processes with the same name
           // write counters.
-          return string.Format(LRGSPSWFGU.VEKHLAWPKD(11377), currentProcess.ProcessName, currentProcess.Id);
+          return string.Format(global::StringTable.Get(11377), currentProcess.ProcessName, currentProcess.Id);
         }
       }
     }
@@ -62,9 +62,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       var counterDescriptions = new LantariaPerformanceCounterDescriptionCollection();
       // RateOfCountsPerSecond32 turns the raw Increment calls into a per-second figure for
       // monitoring tools.
-      counterDescriptions.Add(LRGSPSWFGU.VEKHLAWPKD(11371), PerformanceCounterType.RateOfCountsPerSecond32);
+      counterDescriptions.Add(global::StringTable.Get(11371), PerformanceCounterType.RateOfCountsPerSecond32);
 
-      m_performanceCounterCategory = new LantariaPerformanceCounterCategory(LRGSPSWFGU.VEKHLAWPKD(11347), counterDescriptions);
+      m_performanceCounterCategory = new LantariaPerformanceCounterCategory(global::StringTable.Get(11347), counterDescriptions);
     }
 
     #endregion

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
     {
       if (dataEntityCache == null)
       {
-        throw new ArgumentNullException(LRGSPSWFGU.VEKHLAWPKD(10287));
+        throw new ArgumentNullException(global::StringTable.Get(10287));
       }
 
       m_dataEntityCache = dataEntityCache;
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
     {
       if (reader == null)
       {
-        throw new ArgumentNullException(LRGSPSWFGU.VEKHLAWPKD(10271));
+        throw new ArgumentNullException(global::StringTable.Get(10271));
       }
 
       // The stored id is only the entity part; combined with the active configuration id it forms
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       var entity = m_dataEntityCache.GetEntityForActiveConfiguration(identifier) as OpcDataEntity;
       if (entity == null)
       {
-        throw new FormatException(LRGSPSWFGU.VEKHLAWPKD(10262));
+        throw new FormatException(global::StringTable.Get(10262));
       }
 
       // A NULL value column means the item has no measurement, so it stays null instead of zero.
