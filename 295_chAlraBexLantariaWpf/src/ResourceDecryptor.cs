@@ -87,13 +87,13 @@ internal class ResourceDecryptor
                 // Rewinds so that the decompressor reads the decrypted bytes from the start.
                 output.Position = 0L;
                 var decompressed = new MemoryStream();
-                ResourceDecompressor.Decompress(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
         else if (flags == 1)
         {
-            ResourceDecompressor.Decompress(reader.BaseStream, output);
+            HiddenResourceStream.Unpack(reader.BaseStream, output);
         }
         else
         {

@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Markup;
-using ch.AlraBex.Logging;
 namespace ch.AlraBex.Lantaria.Wpf.Services;
 /// <summary>
 /// Resolves views and view models by naming convention within the same assembly, and caches each

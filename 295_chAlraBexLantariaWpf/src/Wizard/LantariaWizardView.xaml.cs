@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Wpf.Configuration;
 using ch.AlraBex.Lantaria.Wpf.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Structure;

@@ -65,7 +65,7 @@ public class ListBoxConfigurationNode : Bindable, IDisposable
         {
             // The out parameter receives the nodes that make up the path; those are the nodes
             // watched below.
-            HierarchyPath = ConfigurationNode.GetStringHierarchy(ConfigurationView, reversed: true, visibleOnly: false, ignoreRoot: false, out _hierarchyConfigurationNodes);
+            HierarchyPath = ConfigurationNode.GetStringHierarchy(ConfigurationView, excludeRoot: false, excludeNode: false, bottomToTop: true, out _hierarchyConfigurationNodes);
             RegisterConfigurationNodesEvent();
         }
     }

@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
+
+public interface IViewModelCreatorParameters
+{
+}
