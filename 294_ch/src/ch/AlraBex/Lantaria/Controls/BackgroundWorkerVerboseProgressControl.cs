@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Controls
                 {
                     if (m_backgroundWorker.IsBusy)
                     {
-                        throw new InvalidOperationException(BGJJEOTELC.QGQBHIBCQZ(25297));
+                        throw new InvalidOperationException(global::StringTable.Get(25297));
                     }
                     m_backgroundWorker.ProgressChanged -= OnBackgroundWorkerProgressChanged;
                     m_backgroundWorker.RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Controls
             this.m_tableLayoutPanelMain.Controls.Add(this.m_verboseProgressControl, 0, 0);
             this.m_tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
-            this.m_tableLayoutPanelMain.Name = BGJJEOTELC.QGQBHIBCQZ(25275);
+            this.m_tableLayoutPanelMain.Name = global::StringTable.Get(25275);
             this.m_tableLayoutPanelMain.RowCount = 1;
             this.m_tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.m_tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Controls
             this.m_verboseProgressControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_verboseProgressControl.IsProgressBarDeterminate = false;
             this.m_verboseProgressControl.Location = new System.Drawing.Point(3, 3);
-            this.m_verboseProgressControl.Name = BGJJEOTELC.QGQBHIBCQZ(25232);
+            this.m_verboseProgressControl.Name = global::StringTable.Get(25232);
             this.m_verboseProgressControl.Size = new System.Drawing.Size(534, 294);
             this.m_verboseProgressControl.SubTaskText = "";
             this.m_verboseProgressControl.TabIndex = 0;
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // BackgroundWorkerVerboseProgressControl
             //
             this.Controls.Add(this.m_tableLayoutPanelMain);
-            this.Name = BGJJEOTELC.QGQBHIBCQZ(25227);
+            this.Name = global::StringTable.Get(25227);
             this.m_tableLayoutPanelMain.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -76,10 +76,10 @@ namespace ch.AlraBex.Lantaria.Controls
     /// </summary>
     public static void RegisterCustomItems(BarAndDockingController controller)
     {
-      var paintStyle = controller.PaintStyles[BGJJEOTELC.QGQBHIBCQZ(19928)];
+      var paintStyle = controller.PaintStyles[global::StringTable.Get(19928)];
 
       paintStyle.ItemInfoCollection.Add(
-        new BarItemInfo(BGJJEOTELC.QGQBHIBCQZ(19893), BGJJEOTELC.QGQBHIBCQZ(19876),
+        new BarItemInfo(global::StringTable.Get(19893), global::StringTable.Get(19876),
           0,
           typeof(BarButtonItemDescendant),
           typeof(BarButtonItemLinkDescendant),

@@ -1,3 +1,4 @@
+using CheckState = System.Windows.Forms.CheckState;
 #nullable enable
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Utility;

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Controls
 
     public event EventHandler<LoginEventArgs> LoginValidating;
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(BGJJEOTELC.QGQBHIBCQZ(14062));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(14062));
 
     private static IEnumerable<LantariaAccessRightsDefinitions.LantariaDefaultUser> DefaultUserLevels =>
       new List<LantariaAccessRightsDefinitions.LantariaDefaultUser>
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Controls
         case DomainMode.LocalHost:
           if (!string.IsNullOrEmpty(dataInterfaceValidationSource))
           {
-            throw new ArgumentException(BGJJEOTELC.QGQBHIBCQZ(19442));
+            throw new ArgumentException(global::StringTable.Get(19442));
           }
 
           break;
@@ -71,12 +71,12 @@ namespace ch.AlraBex.Lantaria.Controls
         case DomainMode.LocalHostAndDataInterface:
           if (string.IsNullOrEmpty(dataInterfaceValidationSource))
           {
-            throw new ArgumentException(BGJJEOTELC.QGQBHIBCQZ(19383));
+            throw new ArgumentException(global::StringTable.Get(19383));
           }
 
           break;
         default:
-          throw new ArgumentOutOfRangeException(BGJJEOTELC.QGQBHIBCQZ(19332));
+          throw new ArgumentOutOfRangeException(global::StringTable.Get(19332));
       }
 
       m_loginControl.DomainMode = domainMode;
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Controls
 
             if (m_loginControl.DataState == ControlDataState.Full)
               loginDetailsList.Add(new LoginDetails(m_loginControl.UserName, m_loginControl.Password,
-                BGJJEOTELC.QGQBHIBCQZ(19304),
+                global::StringTable.Get(19304),
                 m_loginControl.IsLogout));
 
             break;
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Controls
             var userName = m_loginControl.UserName;
             var password = m_loginControl.Password;
             var isLogout = m_loginControl.IsLogout;
-            loginDetailsList.Add(new LoginDetails(userName, password, BGJJEOTELC.QGQBHIBCQZ(19304), isLogout));
+            loginDetailsList.Add(new LoginDetails(userName, password, global::StringTable.Get(19304), isLogout));
             loginDetailsList.Add(new LoginDetails(userName, password,
               m_loginControl.DataInterfaceValidationSource,
               isLogout));
@@ -176,13 +176,13 @@ namespace ch.AlraBex.Lantaria.Controls
         }
         catch (CommunicationObjectAbortedException exception)
         {
-          _logger.Error(exception, BGJJEOTELC.QGQBHIBCQZ(19269));
+          _logger.Error(exception, global::StringTable.Get(19269));
           isValid = false;
           errorMessage = Resources.LoginDialog_Msg_LoginFailed_ConnectionAborted;
         }
         catch (EndpointNotFoundException exception)
         {
-          _logger.Error(exception, BGJJEOTELC.QGQBHIBCQZ(19229));
+          _logger.Error(exception, global::StringTable.Get(19229));
           isValid = false;
           errorMessage = Resources.LoginDialog_Msg_LoginFailed_ConnectionRefused;
         }
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_panelControl.Dock = DockStyle.Top;
       m_panelControl.Location = new Point(0, 0);
       m_panelControl.Margin = new Padding(0);
-      m_panelControl.Name = BGJJEOTELC.QGQBHIBCQZ(19104);
+      m_panelControl.Name = global::StringTable.Get(19104);
       m_panelControl.Size = new Size(394, 67);
       m_panelControl.TabIndex = 0;
       //
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_tableLayoutPanelTop.Controls.Add(m_labelInfos, 1, 0);
       m_tableLayoutPanelTop.Dock = DockStyle.Fill;
       m_tableLayoutPanelTop.Location = new Point(0, 0);
-      m_tableLayoutPanelTop.Name = BGJJEOTELC.QGQBHIBCQZ(19935);
+      m_tableLayoutPanelTop.Name = global::StringTable.Get(19935);
       m_tableLayoutPanelTop.RowCount = 1;
       m_tableLayoutPanelTop.RowStyles.Add(new RowStyle());
       m_tableLayoutPanelTop.Size = new Size(394, 67);
@@ -283,22 +283,22 @@ namespace ch.AlraBex.Lantaria.Controls
       // m_labelLogin
       //
       m_labelLogin.Appearance.BackColor = Color.Transparent;
-      m_labelLogin.Appearance.Font = new Font(BGJJEOTELC.QGQBHIBCQZ(19868), 8.25f, FontStyle.Bold);
+      m_labelLogin.Appearance.Font = new Font(global::StringTable.Get(19868), 8.25f, FontStyle.Bold);
       m_labelLogin.Dock = DockStyle.Fill;
       m_labelLogin.Location = new Point(3, 3);
-      m_labelLogin.Name = BGJJEOTELC.QGQBHIBCQZ(19855);
+      m_labelLogin.Name = global::StringTable.Get(19855);
       m_labelLogin.Padding = new Padding(10, 10, 0, 0);
       m_labelLogin.Size = new Size(40, 23);
       m_labelLogin.TabIndex = 0;
-      m_labelLogin.Text = BGJJEOTELC.QGQBHIBCQZ(19733);
+      m_labelLogin.Text = global::StringTable.Get(19733);
       //
       // m_pictureBox
       //
       m_pictureBox.Dock = DockStyle.Fill;
-      m_pictureBox.Image = (Image)resources.GetObject(BGJJEOTELC.QGQBHIBCQZ(19714));
+      m_pictureBox.Image = (Image)resources.GetObject(global::StringTable.Get(19714));
       m_pictureBox.Location = new Point(337, 10);
       m_pictureBox.Margin = new Padding(3, 10, 3, 3);
-      m_pictureBox.Name = BGJJEOTELC.QGQBHIBCQZ(19691);
+      m_pictureBox.Name = global::StringTable.Get(19691);
       m_pictureBox.Size = new Size(54, 54);
       m_pictureBox.TabIndex = 2;
       m_pictureBox.TabStop = false;
@@ -308,11 +308,11 @@ namespace ch.AlraBex.Lantaria.Controls
       m_labelInfos.Anchor = AnchorStyles.Left;
       m_labelInfos.Appearance.BackColor = Color.Transparent;
       m_labelInfos.Location = new Point(49, 7);
-      m_labelInfos.Name = BGJJEOTELC.QGQBHIBCQZ(19618);
+      m_labelInfos.Name = global::StringTable.Get(19618);
       m_labelInfos.Padding = new Padding(20);
       m_labelInfos.Size = new Size(282, 53);
       m_labelInfos.TabIndex = 1;
-      m_labelInfos.Text = BGJJEOTELC.QGQBHIBCQZ(16949);
+      m_labelInfos.Text = global::StringTable.Get(16949);
       //
       // m_tableLayoutPanelBottom
       //
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_tableLayoutPanelBottom.Controls.Add(m_panelControlLogin, 0, 0);
       m_tableLayoutPanelBottom.Dock = DockStyle.Fill;
       m_tableLayoutPanelBottom.Location = new Point(0, 67);
-      m_tableLayoutPanelBottom.Name = BGJJEOTELC.QGQBHIBCQZ(17873);
+      m_tableLayoutPanelBottom.Name = global::StringTable.Get(17873);
       m_tableLayoutPanelBottom.Padding = new Padding(3);
       m_tableLayoutPanelBottom.RowCount = 2;
       m_tableLayoutPanelBottom.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_tableLayoutPanelBtns.Dock = DockStyle.Fill;
       m_tableLayoutPanelBtns.Location = new Point(3, 156);
       m_tableLayoutPanelBtns.Margin = new Padding(0);
-      m_tableLayoutPanelBtns.Name = BGJJEOTELC.QGQBHIBCQZ(15613);
+      m_tableLayoutPanelBtns.Name = global::StringTable.Get(15613);
       m_tableLayoutPanelBtns.RowCount = 1;
       m_tableLayoutPanelBtns.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
       m_tableLayoutPanelBtns.Size = new Size(388, 31);
@@ -352,10 +352,10 @@ namespace ch.AlraBex.Lantaria.Controls
       //
       m_simpleButtonOK.Dock = DockStyle.Fill;
       m_simpleButtonOK.Location = new Point(229, 3);
-      m_simpleButtonOK.Name = BGJJEOTELC.QGQBHIBCQZ(15570);
+      m_simpleButtonOK.Name = global::StringTable.Get(15570);
       m_simpleButtonOK.Size = new Size(75, 25);
       m_simpleButtonOK.TabIndex = 0;
-      m_simpleButtonOK.Text = BGJJEOTELC.QGQBHIBCQZ(15530);
+      m_simpleButtonOK.Text = global::StringTable.Get(15530);
       m_simpleButtonOK.Click += OnOkClicked;
       //
       // m_simpleButtonCancel
@@ -363,10 +363,10 @@ namespace ch.AlraBex.Lantaria.Controls
       m_simpleButtonCancel.DialogResult = DialogResult.Cancel;
       m_simpleButtonCancel.Dock = DockStyle.Fill;
       m_simpleButtonCancel.Location = new Point(310, 3);
-      m_simpleButtonCancel.Name = BGJJEOTELC.QGQBHIBCQZ(15514);
+      m_simpleButtonCancel.Name = global::StringTable.Get(15514);
       m_simpleButtonCancel.Size = new Size(75, 25);
       m_simpleButtonCancel.TabIndex = 1;
-      m_simpleButtonCancel.Text = BGJJEOTELC.QGQBHIBCQZ(15473);
+      m_simpleButtonCancel.Text = global::StringTable.Get(15473);
       //
       // m_panelControlLogin
       //
@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_panelControlLogin.Controls.Add(m_loginControl);
       m_panelControlLogin.Dock = DockStyle.Fill;
       m_panelControlLogin.Location = new Point(6, 6);
-      m_panelControlLogin.Name = BGJJEOTELC.QGQBHIBCQZ(15478);
+      m_panelControlLogin.Name = global::StringTable.Get(15478);
       m_panelControlLogin.Size = new Size(382, 147);
       m_panelControlLogin.TabIndex = 3;
       //
@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Controls
       m_loginControl.Dock = DockStyle.Fill;
       m_loginControl.DomainMode = DomainMode.LocalHost;
       m_loginControl.Location = new Point(2, 2);
-      m_loginControl.Name = BGJJEOTELC.QGQBHIBCQZ(15932);
+      m_loginControl.Name = global::StringTable.Get(15932);
       m_loginControl.Padding = new Padding(10);
       m_loginControl.Size = new Size(378, 143);
       m_loginControl.TabIndex = 0;
@@ -403,8 +403,8 @@ namespace ch.AlraBex.Lantaria.Controls
       Controls.Add(m_panelControl);
       FormBorderStyle = FormBorderStyle.FixedDialog;
       HelpButton = false;
-      Name = BGJJEOTELC.QGQBHIBCQZ(15872);
-      Text = BGJJEOTELC.QGQBHIBCQZ(14103);
+      Name = global::StringTable.Get(15872);
+      Text = global::StringTable.Get(14103);
       ((ISupportInitialize)m_panelControl).EndInit();
       m_panelControl.ResumeLayout(false);
       m_panelControl.PerformLayout();

@@ -1,3 +1,4 @@
+using CheckState = System.Windows.Forms.CheckState;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.CustomEditors
         {
             // Reuses the stock ButtonEdit view info and painter, so only the repository item
             // differs from a plain button edit.
-            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(BGJJEOTELC.QGQBHIBCQZ(25447),
+            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(global::StringTable.Get(25447),
                                                                            typeof(ButtonEdit),
                                                                            typeof(LantariaRepositoryItemSimpleButtonEdit),
                                                                            typeof(ButtonEditViewInfo),

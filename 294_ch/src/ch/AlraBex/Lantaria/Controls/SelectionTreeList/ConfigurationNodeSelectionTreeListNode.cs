@@ -1,3 +1,4 @@
+using CheckState = System.Windows.Forms.CheckState;
 using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -72,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
         {
             if (configurationNode == null)
             {
-                throw new System.ArgumentNullException(global::BGJJEOTELC.QGQBHIBCQZ(13976));
+                throw new System.ArgumentNullException(global::StringTable.Get(13976));
             }
             m_wrapper = new SelectionTreeListItemWrapper<IConfigurationNode>(configurationNode);
         }

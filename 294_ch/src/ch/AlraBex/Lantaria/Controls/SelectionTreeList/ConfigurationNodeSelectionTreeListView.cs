@@ -45,9 +45,9 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
         {
             if (configuration == null)
             {
-                throw new ArgumentNullException(global::BGJJEOTELC.QGQBHIBCQZ(13945));
+                throw new ArgumentNullException(global::StringTable.Get(13945));
             }
-            ConfigurationView = configurationView ?? throw new ArgumentNullException(global::BGJJEOTELC.QGQBHIBCQZ(13904));
+            ConfigurationView = configurationView ?? throw new ArgumentNullException(global::StringTable.Get(13904));
             _excludeRootNode = excludeRootNode;
             BuildHierarchy(configuration.Root);
         }

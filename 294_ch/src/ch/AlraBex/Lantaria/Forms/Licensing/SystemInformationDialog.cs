@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
     {
         #region members
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(BGJJEOTELC.QGQBHIBCQZ(22162));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(22162));
         private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.TableLayoutPanel _tableLayoutPanel;
 		private LabelControl _labelControlHeaderMessage;
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
             }
             catch (Exception exception)
             {
-                _logger.Error(exception, BGJJEOTELC.QGQBHIBCQZ(25534));
+                _logger.Error(exception, global::StringTable.Get(25534));
             }
         }
 
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			this._tableLayoutPanel.Controls.Add(this._simpleButtonClose, 0, 5);
 			this._tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._tableLayoutPanel.Location = new System.Drawing.Point(10, 10);
-			this._tableLayoutPanel.Name = BGJJEOTELC.QGQBHIBCQZ(25461);
+			this._tableLayoutPanel.Name = global::StringTable.Get(25461);
 			this._tableLayoutPanel.RowCount = 6;
 			this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
 			this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -168,43 +168,43 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			this._labelControlHeaderMessage.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._tableLayoutPanel.SetColumnSpan(this._labelControlHeaderMessage, 2);
 			this._labelControlHeaderMessage.Location = new System.Drawing.Point(3, 8);
-			this._labelControlHeaderMessage.Name = BGJJEOTELC.QGQBHIBCQZ(25435);
+			this._labelControlHeaderMessage.Name = global::StringTable.Get(25435);
 			this._labelControlHeaderMessage.Size = new System.Drawing.Size(440, 13);
 			this._labelControlHeaderMessage.TabIndex = 0;
-			this._labelControlHeaderMessage.Text = BGJJEOTELC.QGQBHIBCQZ(25396);
+			this._labelControlHeaderMessage.Text = global::StringTable.Get(25396);
 			// 
 			// _labelControlMacAddress
 			// 
 			this._labelControlMacAddress.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._labelControlMacAddress.Location = new System.Drawing.Point(3, 36);
-			this._labelControlMacAddress.Name = BGJJEOTELC.QGQBHIBCQZ(26216);
+			this._labelControlMacAddress.Name = global::StringTable.Get(26216);
 			this._labelControlMacAddress.Size = new System.Drawing.Size(65, 13);
 			this._labelControlMacAddress.TabIndex = 1;
-			this._labelControlMacAddress.Text = BGJJEOTELC.QGQBHIBCQZ(22831);
+			this._labelControlMacAddress.Text = global::StringTable.Get(22831);
 			// 
 			// _labelControlBiosSN
 			// 
 			this._labelControlBiosSN.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._labelControlBiosSN.Location = new System.Drawing.Point(3, 62);
-			this._labelControlBiosSN.Name = BGJJEOTELC.QGQBHIBCQZ(22558);
+			this._labelControlBiosSN.Name = global::StringTable.Get(22558);
 			this._labelControlBiosSN.Size = new System.Drawing.Size(97, 13);
 			this._labelControlBiosSN.TabIndex = 3;
-			this._labelControlBiosSN.Text = BGJJEOTELC.QGQBHIBCQZ(23530);
+			this._labelControlBiosSN.Text = global::StringTable.Get(23530);
 			// 
 			// _labelControlMotherboardSN
 			// 
 			this._labelControlMotherboardSN.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._labelControlMotherboardSN.Location = new System.Drawing.Point(3, 88);
-			this._labelControlMotherboardSN.Name = BGJJEOTELC.QGQBHIBCQZ(23502);
+			this._labelControlMotherboardSN.Name = global::StringTable.Get(23502);
 			this._labelControlMotherboardSN.Size = new System.Drawing.Size(135, 13);
 			this._labelControlMotherboardSN.TabIndex = 5;
-			this._labelControlMotherboardSN.Text = BGJJEOTELC.QGQBHIBCQZ(23449);
+			this._labelControlMotherboardSN.Text = global::StringTable.Get(23449);
 			// 
 			// _textEditMotherboardSN
 			// 
 			this._textEditMotherboardSN.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._textEditMotherboardSN.Location = new System.Drawing.Point(180, 85);
-			this._textEditMotherboardSN.Name = BGJJEOTELC.QGQBHIBCQZ(23423);
+			this._textEditMotherboardSN.Name = global::StringTable.Get(23423);
 			this._textEditMotherboardSN.Properties.ReadOnly = true;
 			this._textEditMotherboardSN.Size = new System.Drawing.Size(261, 20);
 			this._textEditMotherboardSN.TabIndex = 6;
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			// 
 			this._textEditBiosSN.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._textEditBiosSN.Location = new System.Drawing.Point(180, 59);
-			this._textEditBiosSN.Name = BGJJEOTELC.QGQBHIBCQZ(24077);
+			this._textEditBiosSN.Name = global::StringTable.Get(24077);
 			this._textEditBiosSN.Properties.ReadOnly = true;
 			this._textEditBiosSN.Size = new System.Drawing.Size(261, 20);
 			this._textEditBiosSN.TabIndex = 4;
@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			// 
 			this._comboBoxEditMacAddress.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._comboBoxEditMacAddress.Location = new System.Drawing.Point(180, 33);
-			this._comboBoxEditMacAddress.Name = BGJJEOTELC.QGQBHIBCQZ(20947);
+			this._comboBoxEditMacAddress.Name = global::StringTable.Get(20947);
 			this._comboBoxEditMacAddress.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
 			this._comboBoxEditMacAddress.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
@@ -233,26 +233,26 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			// 
 			this._simpleButtonSave.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this._simpleButtonSave.Location = new System.Drawing.Point(180, 124);
-			this._simpleButtonSave.Name = BGJJEOTELC.QGQBHIBCQZ(22473);
+			this._simpleButtonSave.Name = global::StringTable.Get(22473);
 			this._simpleButtonSave.Size = new System.Drawing.Size(135, 23);
 			this._simpleButtonSave.TabIndex = 8;
-			this._simpleButtonSave.Text = BGJJEOTELC.QGQBHIBCQZ(22459);
+			this._simpleButtonSave.Text = global::StringTable.Get(22459);
 			this._simpleButtonSave.Click += new System.EventHandler(this.OnSaveClick);
 			// 
 			// _simpleButtonClose
 			// 
 			this._simpleButtonClose.Anchor = System.Windows.Forms.AnchorStyles.Right;
 			this._simpleButtonClose.Location = new System.Drawing.Point(99, 124);
-			this._simpleButtonClose.Name = BGJJEOTELC.QGQBHIBCQZ(22389);
+			this._simpleButtonClose.Name = global::StringTable.Get(22389);
 			this._simpleButtonClose.Size = new System.Drawing.Size(75, 23);
 			this._simpleButtonClose.TabIndex = 7;
-			this._simpleButtonClose.Text = BGJJEOTELC.QGQBHIBCQZ(22374);
+			this._simpleButtonClose.Text = global::StringTable.Get(22374);
 			this._simpleButtonClose.Click += new System.EventHandler(this.OnCloseClick);
 			// 
 			// _saveFileDialog
 			// 
-			this._saveFileDialog.DefaultExt = BGJJEOTELC.QGQBHIBCQZ(22380);
-			this._saveFileDialog.Filter = BGJJEOTELC.QGQBHIBCQZ(22340);
+			this._saveFileDialog.DefaultExt = global::StringTable.Get(22380);
+			this._saveFileDialog.Filter = global::StringTable.Get(22340);
 			// 
 			// SystemInformationDialog
 			// 
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = BGJJEOTELC.QGQBHIBCQZ(22208);
+			this.Name = global::StringTable.Get(22208);
 			this.Padding = new System.Windows.Forms.Padding(10);
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -1,3 +1,4 @@
+using CheckState = System.Windows.Forms.CheckState;
 using System.Drawing;
 using System.Windows.Forms;
 
