@@ -1,6 +1,5 @@
 using ch.AlraBex.Services.ResourceManager;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Helpers;
 using ch.AlraBex.Lantaria.Threading;
 using System;
 using System.Threading;

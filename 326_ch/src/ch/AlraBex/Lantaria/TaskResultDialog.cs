@@ -1,5 +1,4 @@
 using ch.AlraBex.Services.ResourceManager;
-using ch.AlraBex.Lantaria.Helpers;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using System;
 using System.Collections.Generic;

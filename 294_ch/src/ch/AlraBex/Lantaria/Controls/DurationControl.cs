@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using static BGJJEOTELC;
+using static StringTable;
 
 public partial class DurationControl : XtraUserControl
 {
@@ -165,7 +165,7 @@ public partial class DurationControl : XtraUserControl
             if (item == null)
                 throw new NotSupportedException(
                     string.Format(
-                        QGQBHIBCQZ(21976),
+                        Get(21976),
                         DurationUnitExtension.ToLocalizedString(value, true)
                     )
                 );
@@ -329,7 +329,7 @@ public partial class DurationControl : XtraUserControl
             // Units with no conversion here, such as days, throw instead of being clamped.
             default:
                 throw new NotSupportedException(
-                    QGQBHIBCQZ(18691) + durationUnit.ToLocalizedString(false)
+                    Get(18691) + durationUnit.ToLocalizedString(false)
                 );
         }
     }

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using static BGJJEOTELC;
+using static StringTable;
 
 /// <summary>
 /// Class that extends an simple ButtonEdit in order to browser for a file or set of files.
@@ -104,7 +104,7 @@ public class FileBrowserButtonEdit : ButtonEdit
         {
             InitialDirectory = LantariaEnvironment.Instance.GetFolderPath(
                 LantariaEnvironment.SpecialFolder.FilterOptions,
-                QGQBHIBCQZ(21737)
+                Get(21737)
             )
         };
 
@@ -169,10 +169,10 @@ public class FileBrowserButtonEdit : ButtonEdit
         // separator, dropping empty entries.
         var listString = Text.Trim();
         listString = PathEx.SanitizeFolderPath(listString, Multiselect);
-        if (listString.StartsWith(QGQBHIBCQZ(21707)) && listString.EndsWith(QGQBHIBCQZ(21707)))
+        if (listString.StartsWith(Get(21707)) && listString.EndsWith(Get(21707)))
             listString = listString.Trim('"');
         return listString.Split(
-            new[] { QGQBHIBCQZ(21709) },
+            new[] { Get(21709) },
             StringSplitOptions.RemoveEmptyEntries
         );
     }
@@ -215,12 +215,12 @@ public class FileBrowserButtonEdit : ButtonEdit
         if (fileNames.Count() <= 1)
             return fileNames.FirstOrDefault();
 
-        return QGQBHIBCQZ(21681)
+        return Get(21681)
 + string.Join(
-                QGQBHIBCQZ(21683),
+                Get(21683),
           fileNames
             ) +
-         QGQBHIBCQZ(21681);
+         Get(21681);
     }
 
     /// <summary>
@@ -230,12 +230,12 @@ public class FileBrowserButtonEdit : ButtonEdit
     private IEnumerable<string> GetSplittedFilenames()
     {
         // Trailing and ending white spaces are not relevant to parse filename string
-        var listString = Regex.Replace(Text, QGQBHIBCQZ(21687), "");
+        var listString = Regex.Replace(Text, Get(21687), "");
 
         // ending quotes " generates a empty filename
-        listString = Regex.Replace(listString, QGQBHIBCQZ(21695), "");
+        listString = Regex.Replace(listString, Get(21695), "");
 
-        var regexSplitWhiteSpaces = new Regex(QGQBHIBCQZ(21671
+        var regexSplitWhiteSpaces = new Regex(Get(21671
 ));
         return regexSplitWhiteSpaces.Split(listString);
     }
@@ -254,11 +254,11 @@ public class FileBrowserButtonEdit : ButtonEdit
 
         foreach (var s in listString)
             if (hasEscape)
-                result += QGQBHIBCQZ(21677)
-+ s + QGQBHIBCQZ(21678);
+                result += Get(21677)
++ s + Get(21678);
             else
-                result += s + QGQBHIBCQZ(21648);
-        return result.TrimEnd(QGQBHIBCQZ(21648));
+                result += s + Get(21648);
+        return result.TrimEnd(Get(21648));
     }
 
     /// <summary>
@@ -288,7 +288,7 @@ public class FileBrowserButtonEdit : ButtonEdit
 
     private void NotifyFileValidationError(List<Tuple<string, FileErrorType>> fileNameErrorList)
     {
-        if (fileNameErrorList == null) throw new ArgumentNullException(QGQBHIBCQZ(22142)
+        if (fileNameErrorList == null) throw new ArgumentNullException(Get(22142)
 );
 
         // Errors are grouped so one InvalidFileName event is raised per error type, in enum order,
@@ -325,7 +325,7 @@ public class FileBrowserButtonEdit : ButtonEdit
                     fileNameCount == 1
                         ? Winform.Properties.Resources.Error_InvalidFileName
                         : Winform.Properties.Resources.Error_InvalidFileNames +
-                          QGQBHIBCQZ(16476)
+                          Get(16476)
 + GetFlatListString(listFileNotExists, true);
                 break;
 
@@ -334,7 +334,7 @@ public class FileBrowserButtonEdit : ButtonEdit
                     fileNameCount == 1
                         ? Winform.Properties.Resources.Error_FileNotExists
                         : Winform.Properties.Resources.Error_FilesNotExist +
-                          QGQBHIBCQZ(16476)
+                          Get(16476)
 + GetFlatListString(listFileNotExists, true);
                 break;
 
@@ -344,13 +344,13 @@ public class FileBrowserButtonEdit : ButtonEdit
                     fileNameCount == 1
                         ? Winform.Properties.Resources.Error_EmptyFileName
                         : Winform.Properties.Resources.Error_InvalidFileNames +
-                          QGQBHIBCQZ(16476)
+                          Get(16476)
 + GetFlatListString(listFileNotExists, true);
                 break;
 
             default:
                 throw new ArgumentOutOfRangeException(
-                    QGQBHIBCQZ(17405)
+                    Get(17405)
                 );
         }
 

@@ -13,7 +13,6 @@ using DevExpress.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 
-using LantariaCommon.Logging;
 
 namespace ch.AlraBex.Lantaria.NodePrinting
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 
-using LantariaCommon.Logging;
 
 namespace ch.AlraBex.Lantaria.NodePrinting
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Controls.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using System;
 

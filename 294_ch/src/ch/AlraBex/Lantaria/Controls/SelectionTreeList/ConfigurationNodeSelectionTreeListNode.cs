@@ -2,7 +2,6 @@ using CheckState = System.Windows.Forms.CheckState;
 using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Controls.Helpers;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
 {

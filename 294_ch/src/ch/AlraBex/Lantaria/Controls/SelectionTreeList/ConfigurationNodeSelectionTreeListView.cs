@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Controls.Helpers;
 using Image = System.Drawing.Image;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList

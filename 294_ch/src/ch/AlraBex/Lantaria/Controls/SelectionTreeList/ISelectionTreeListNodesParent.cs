@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
+{
+	public interface ISelectionTreeListNodesParent
+	{
+		ISelectionTreeListNode[] Nodes { get; }
+	}
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
+{
+	public interface ISelectionTreeListView : ISelectionTreeListNodesParent
+	{
+		string Text { get; }
+
+		Image Icon { get; }
+	}
+}

@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.NodePrinting
+{
+    public enum GlobalPrintParameter
+    {
+        InterSectionVerticalMargin,
+        InterComponentVerticalMargin,
+        NodeHeaderHeight,
+        PageNumberFormat,
+        PageHeaderColor,
+        PageHeaderFont,
+        DateTimeFormat
+    }
+}

@@ -1,0 +1,40 @@
+namespace ch.AlraBex.Lantaria.NodePrinting
+{
+    public enum PrintTextType
+    {
+        Bold,
+        Category,
+        CategoryName,
+        ColumnTitle,
+        ConfigurationNodeTitle,
+        DetailsHeader,
+        EntityTitle,
+        FieldName,
+        FieldValue,
+        FirstColumnParameter,
+        Header,
+        HeaderLineOne,
+        Label,
+        ModuleTitle,
+        NodeHeader,
+        NodeName,
+        Parameter,
+        PropertyName,
+        PropertyNameRight,
+        PropertyValue,
+        Section,
+        SectionHeader,
+        SectionTitle,
+        Separator,
+        SubSection,
+        SubSectionTitle,
+        TableSubheader,
+        TableTitle,
+        TextCenter,
+        Title,
+        TitleColumn,
+        TitleRow,
+        TitleWithSpan,
+        Value
+    }
+}
