@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
-using Microsoft.ExceptionMessageBox;
 
 namespace ch.AlraBex.Lantaria
 {

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms.Wizard;
 using System.Drawing;
-using CUtilities = ch.AlraBex.Lantaria.Controls.Utilities;
 using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Actions

@@ -3,11 +3,9 @@ using System.ComponentModel;
 
 using DevExpress.XtraEditors;
 
-using ch.AlraBex.Lantaria.Forms.Controls;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
-using ch.AlraBex.Lantaria.Forms.Extensions;
 
 namespace ch.AlraBex.Lantaria.Controls
 {

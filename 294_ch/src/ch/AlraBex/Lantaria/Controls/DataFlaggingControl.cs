@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
+using static ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.XtraEditors.Repository;
 

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.Communication;
-using ch.AlraBex.Lantaria.Configuration.Dialogs;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using System.ComponentModel;

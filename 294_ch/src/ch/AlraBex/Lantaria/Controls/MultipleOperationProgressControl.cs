@@ -1,4 +1,5 @@
 using System;
+using static ch.AlraBex.Lantaria.WizardProgressPaneOld;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

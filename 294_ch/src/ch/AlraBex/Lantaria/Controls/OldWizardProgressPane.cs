@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using static ch.AlraBex.Lantaria.WizardProgressPaneOld;
 using System.Windows.Forms;
 using System.Linq;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using Microsoft.ExceptionMessageBox;
 
 using Result = ch.AlraBex.Lantaria.Result;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Controls.Extensions;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Controls.Extensions;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.XtraEditors;
 using Size = System.Drawing.Size;

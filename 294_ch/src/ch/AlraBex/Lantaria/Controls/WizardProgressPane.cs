@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Forms.Wizard;
+using ch.AlraBex.Lantaria.Threading;
 namespace ch.AlraBex.Lantaria.Controls;
 
 /// <summary>

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 
-using Microsoft.ExceptionMessageBox;
 
 namespace ch.AlraBex.Lantaria.CustomEditors
 {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Winform.Properties;
-using ch.AlraBex.Lantaria.Winform.WinformHelpers;
 using DevExpress.XtraEditors;
 using System.Linq;
 

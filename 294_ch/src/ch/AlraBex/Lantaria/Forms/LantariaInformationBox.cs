@@ -10,8 +10,6 @@ namespace ch.AlraBex.Lantaria.Forms
 	using DevExpress.XtraEditors;
 
 	using ch.AlraBex.Lantaria.Configuration;
-	using ch.AlraBex.Lantaria.Configuration.Area;
-	using ch.AlraBex.Lantaria.Localization.Area;
 
 	#endregion
 

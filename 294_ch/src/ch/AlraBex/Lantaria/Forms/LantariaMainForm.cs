@@ -7,13 +7,8 @@ namespace ch.AlraBex.Lantaria.Forms
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	
-	using ch.AlraBex.Lantaria.Common.Collections;
 	using ch.AlraBex.Lantaria.Configuration;
-	using ch.AlraBex.Lantaria.Configuration.Area;
-	using ch.AlraBex.Lantaria.Localization.Area;
-	using ch.AlraBex.Lantaria.Settings.Model;
 	using ch.AlraBex.Lantaria.Settings;
-	using ch.AlraBex.Lantaria.Graphics;
 
 	#endregion
 

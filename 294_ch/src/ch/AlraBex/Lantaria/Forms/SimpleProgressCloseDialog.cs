@@ -9,8 +9,6 @@ using System.Timers;
 using DevExpress.XtraEditors;
 
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Area;
-using ch.AlraBex.Lantaria.Localization.Area;
 
 #endregion
 

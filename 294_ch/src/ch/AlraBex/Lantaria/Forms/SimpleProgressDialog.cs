@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Configuration.Area;
-using ch.AlraBex.Lantaria.Localization.Area;
 
 #endregion
 

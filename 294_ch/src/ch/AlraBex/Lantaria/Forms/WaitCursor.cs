@@ -6,8 +6,6 @@ namespace ch.AlraBex.Lantaria.Forms
 	using System.Windows.Forms;
 
 	using ch.AlraBex.Lantaria.Configuration;
-	using ch.AlraBex.Lantaria.Configuration.Area;
-	using ch.AlraBex.Lantaria.Localization.Area;
 
 	#endregion
 

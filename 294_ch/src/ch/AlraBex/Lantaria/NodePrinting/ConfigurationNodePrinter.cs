@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Linq;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
 using DevExpress.Drawing;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Utilities.Xml;
-using ch.AlraBex.Lantaria.Utilities.Xml.Events;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using Nevron.UI.WinForm.Controls;
 

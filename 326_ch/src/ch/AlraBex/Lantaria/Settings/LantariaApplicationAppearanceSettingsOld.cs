@@ -51,8 +51,8 @@ namespace ch.AlraBex.Lantaria.Settings
 		}
 
 		[LantariaSetting("Environment.ApplicationAppearance.SelectedPalette",
-			LantariaSettingUserScope.User, 
-			LantariaSettingApplicationScope.All, 
+			LantariaSettingUserScope.CurrentUser, 
+			LantariaSettingApplicationScope.AllApplications, 
 			"WindowsDefault")]
         [Obfuscation(Exclude = true, ApplyToMembers = false, Feature = "renaming", StripAfterObfuscation = false)]
         public ColorScheme SelectedPalette { get; set; }
@@ -62,8 +62,8 @@ namespace ch.AlraBex.Lantaria.Settings
 		/// the palette.
 		/// </summary>
 		[LantariaSetting("Environment.ApplicationAppearance.SelectedSkin",
-			LantariaSettingUserScope.User,
-			LantariaSettingApplicationScope.All, 
+			LantariaSettingUserScope.CurrentUser,
+			LantariaSettingApplicationScope.AllApplications, 
 			"")]
 		public string SelectedSkinName { get; set; }
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Settings;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Options;
-using ch.AlraBex.Lantaria.Utility.Exceptions;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
 using DevExpress.XtraEditors;

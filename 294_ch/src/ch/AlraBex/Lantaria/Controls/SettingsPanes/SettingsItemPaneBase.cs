@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Events;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
 {
 	using System;
 	using Configuration.Utils.Settings;
-	using Utility.Exceptions;
 	using Lantaria.Winform.Properties;
 	using LantariaCommon.Validation;
 

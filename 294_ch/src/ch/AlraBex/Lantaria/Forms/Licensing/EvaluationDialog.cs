@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 
     using Common = ch.AlraBex.Lantaria.Localization.Common;
     using ch.AlraBex.Lantaria.Licensing;
-    using ch.AlraBex.Lantaria.Utility.Helpers;
 
 
     /// <summary>

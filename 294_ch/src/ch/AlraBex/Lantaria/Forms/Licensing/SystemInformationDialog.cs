@@ -6,10 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
-using Microsoft.ExceptionMessageBox;
 
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Forms.Properties;
 using ch.AlraBex.Lantaria.Licensing;
 
 #endregion

@@ -15,8 +15,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
-using ch.AlraBex.Winforms.Commands;
-using ch.AlraBex.Winforms.UI.Common;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Winform.Properties;

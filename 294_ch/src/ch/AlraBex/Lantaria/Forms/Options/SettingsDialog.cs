@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Utility.Exceptions;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Forms.Options
     using System.Windows.Forms;
 
     using ch.AlraBex.Lantaria.Controls.SettingsPanes;
-    using ch.AlraBex.Lantaria.Resources.Application;
 
     public sealed class UnitPreferencesDialog : LantariaDialogBox
     {

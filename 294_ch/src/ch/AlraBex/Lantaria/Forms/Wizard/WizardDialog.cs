@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraWizard;
-using Microsoft.ExceptionMessageBox;
 
 #pragma warning disable CA1416
 

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Controls
+{
+    public enum ControlDataState
+    {
+        Empty,
+        Partial,
+        Full
+    }
+}

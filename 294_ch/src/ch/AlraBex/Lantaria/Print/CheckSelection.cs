@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Print
+{
+    public enum CheckSelection
+    {
+        ActivePlot,
+        ActiveView
+    }
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace ch.AlraBex.Lantaria.Print
+{
+    public interface IPrintableItem
+    {
+        Image Element { get; }
+
+        IPrintableContainer PrintableContainer { get; set; }
+    }
+}

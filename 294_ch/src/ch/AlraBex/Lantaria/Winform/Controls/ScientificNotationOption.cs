@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Winform.Controls
+{
+    public enum ScientificNotationOption
+    {
+        Default,
+        NoScientificNotation,
+        AllInScientificNotation
+    }
+}

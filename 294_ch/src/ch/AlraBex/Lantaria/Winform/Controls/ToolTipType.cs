@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Winform.Controls
+{
+    public enum ToolTipType
+    {
+        InvalidEntry,
+        ValueRounded
+    }
+}
