@@ -5,7 +5,6 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 
-using Microsoft.ExceptionMessageBox;
 
 namespace ch.AlraBex.Lantaria.CustomEditors
 {
@@ -31,7 +30,7 @@ namespace ch.AlraBex.Lantaria.CustomEditors
         {
             // Reuses the stock ButtonEdit view info and painter, so only the repository item
             // differs from a plain button edit.
-            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(BGJJEOTELC.QGQBHIBCQZ(25447),
+            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(global::StringTable.Get(25447),
                                                                            typeof(ButtonEdit),
                                                                            typeof(LantariaRepositoryItemSimpleButtonEdit),
                                                                            typeof(ButtonEditViewInfo),

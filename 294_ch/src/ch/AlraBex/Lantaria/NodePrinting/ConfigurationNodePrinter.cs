@@ -6,14 +6,12 @@ using System.Linq;
 using System.Reflection;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Linq;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
 using DevExpress.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 
-using LantariaCommon.Logging;
 
 namespace ch.AlraBex.Lantaria.NodePrinting
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Controls.Helpers;
 using Image = System.Drawing.Image;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
@@ -45,9 +44,9 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
         {
             if (configuration == null)
             {
-                throw new ArgumentNullException(global::BGJJEOTELC.QGQBHIBCQZ(13945));
+                throw new ArgumentNullException(global::StringTable.Get(13945));
             }
-            ConfigurationView = configurationView ?? throw new ArgumentNullException(global::BGJJEOTELC.QGQBHIBCQZ(13904));
+            ConfigurationView = configurationView ?? throw new ArgumentNullException(global::StringTable.Get(13904));
             _excludeRootNode = excludeRootNode;
             BuildHierarchy(configuration.Root);
         }
