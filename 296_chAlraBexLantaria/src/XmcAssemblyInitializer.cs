@@ -1,6 +1,4 @@
-using ch.AlraBex.Lantaria.Discovery.Providers;
 using ch.AlraBex.Lantaria.Xmc.Discovery;
-using ch.AlraBex.Lantaria.Xmc.Discovery.Providers;
 namespace ch.AlraBex.Lantaria
 {
     /// <summary>

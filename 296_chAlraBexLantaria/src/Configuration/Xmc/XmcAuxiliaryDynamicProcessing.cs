@@ -5,19 +5,15 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Firmware;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Common.ConstrainedDomains;
-using ch.AlraBex.Lantaria.Common.ConstrainedList;
 using ch.AlraBex.Lantaria.Demodulation;
 using ch.AlraBex.Lantaria.Demodulation.Configuration;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Xmc.Firmware;
 using JetBrains.Annotations;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc

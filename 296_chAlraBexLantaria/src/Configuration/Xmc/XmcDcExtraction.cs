@@ -10,7 +10,6 @@ using Common.Configuration.Validation;
 using Common.Configuration.Validation.Attributes;
 using Configuration.Validation.Xmc;
 using ObjectDefinition.PropertyDefinition;
-using Persistance.Definitions;
 
 /// <summary>
 /// Represents the configuration of a Dc extraction.

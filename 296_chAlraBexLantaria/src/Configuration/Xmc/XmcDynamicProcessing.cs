@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Lantaria.Common.Configuration;
 using Lantaria.Common.Configuration.CloneManager;
 using Lantaria.Common.Configuration.DataEntities;
-using Lantaria.Common.Configuration.DataEntities.Constraints;
 using Lantaria.ObjectDefinition.PropertyDefinition;
 using Lantaria.Persistance.Definitions;
 

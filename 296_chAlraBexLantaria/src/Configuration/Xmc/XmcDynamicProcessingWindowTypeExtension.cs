@@ -1,7 +1,6 @@
 namespace ch.AlraBex.Lantaria.Configuration.Xmc;
 
 using System;
-using Lantaria.Torleto.Properties;
 
 /// <summary>
 /// Provides an extension for <see cref="XmcDynamicProcessingWindowType" />.

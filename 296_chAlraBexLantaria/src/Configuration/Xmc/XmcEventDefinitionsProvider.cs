@@ -3,7 +3,6 @@ using System.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Measurements.Channels.SensorRanges;
 using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc

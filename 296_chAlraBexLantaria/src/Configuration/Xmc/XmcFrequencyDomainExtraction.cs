@@ -5,13 +5,10 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.ConfigurationContext;
-using ch.AlraBex.Lantaria.Common.Configuration.Validation.Descriptors;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Validation.Xmc;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Transaction.XCOM_R3;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Configuration.Items;
 using ch.AlraBex.Lantaria.Configuration.Validation.Xmc;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

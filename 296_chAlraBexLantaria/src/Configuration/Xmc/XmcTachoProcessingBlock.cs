@@ -10,13 +10,10 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Configuration.Validation;
 using ch.AlraBex.Lantaria.Configuration.Validation.Xmc;
 using ch.AlraBex.Lantaria.ObjectDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.ChannelDefinition;
-using ch.AlraBex.Lantaria.ObjectDefinition.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Persistance.Validation;
 using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.ResourcesXmcConfiguration;
 using ch.AlraBex.Lantaria.Demodulation;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;

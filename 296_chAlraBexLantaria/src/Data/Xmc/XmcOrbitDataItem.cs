@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Infrastructure.Interface.Service;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;

@@ -4,11 +4,9 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using ch.AlraBex.Lantaria.Configuration.Xmc.V1.XmcFirmwareConfigurationXSD;
 using ch.AlraBex.Lantaria.Xml;
 
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Configuration.Vm600.XmcRackCompatibleCard.XmcRackCompatibleCardXSD;
 using ch.AlraBex.Lantaria.SystemRectifierProvider;
 using ch.AlraBex.Lantaria.SystemUnitsProvider;
 

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.DefinedObjectType;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc.V2
 {

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+	public interface IXmcMultiChannelSpectrumDataEntity : IXmcSpectrumDataEntity
+	{
+		bool IsDataProducedByCard { get; }
+
+		string WindowTypeInfo { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+	public interface IXmcSpeedExtractionInput
+	{
+	}
+}
