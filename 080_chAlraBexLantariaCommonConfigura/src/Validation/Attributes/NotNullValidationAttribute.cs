@@ -3,7 +3,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
     /// <summary>
     /// Check that the value is not null
     /// </summary>
-    public class NotNullValidationAttribute : ValidationAttribute
+    public partial class NotNullValidationAttribute : ValidationAttribute
     {
         public NotNullValidationAttribute(string resultMessageGuid, ValidationResultLevel level) : base(resultMessageGuid, level)
         {

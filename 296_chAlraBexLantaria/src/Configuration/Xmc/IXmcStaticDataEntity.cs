@@ -4,8 +4,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {
 	public interface IXmcStaticDataEntity : IStaticDataEntity
 	{
-		XmcExtractionProcessing Extraction { get; }
-
 		XmcFixedLimitAlarm FixedLimitsAlarm { get; }
 	}
 }

@@ -99,12 +99,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Limits the card to 4 tacho input channels and 16 dynamic input channels, plus a
         /// license-based channel count check.
         /// </summary>
-        [CountValidation(LogicalOperation.And, 0, "5D37426C-E04B-4415-BE89-109AEBFCD63C",
+        [CountValidation(LogicalOperation.More, 0, "5D37426C-E04B-4415-BE89-109AEBFCD63C",
             ValidationResultLevel.Information)]
-        [CountValidation(LogicalOperation.Or, 4, typeof(XmcTachoInputChannel),
-            "C6766186-7606-42a4-B8E7-45B11AC5EF94")]
-        [CountValidation(LogicalOperation.Or, 16, typeof(XmcDynamicInputChannel),
-            "5CE83EE4-3DF0-4638-8A3B-49B5166EA888")]
+        [CountValidation(LogicalOperation.LessOrEqual, 4, typeof(XmcTachoInputChannel),
+            "C6766186-7606-42a4-B8E7-45B11AC5EF94", ValidationResultLevel.Warning)]
+        [CountValidation(LogicalOperation.LessOrEqual, 16, typeof(XmcDynamicInputChannel),
+            "5CE83EE4-3DF0-4638-8A3B-49B5166EA888", ValidationResultLevel.Warning)]
         [LicenseChannelCountValidation("F6F2E170-C071-429b-8267-A5A73B24C307")]
         public ItemCollection<XmcInputChannel> InputChannels
         {

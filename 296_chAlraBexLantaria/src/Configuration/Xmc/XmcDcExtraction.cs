@@ -10,6 +10,7 @@ using Common.Configuration.Validation;
 using Common.Configuration.Validation.Attributes;
 using Configuration.Validation.Xmc;
 using ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 /// <summary>
 /// Represents the configuration of a Dc extraction.

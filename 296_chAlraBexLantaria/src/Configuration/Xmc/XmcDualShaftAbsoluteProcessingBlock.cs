@@ -91,7 +91,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       get { return PersistanceDefinition; }
     }    
 
-    [OutputCountValidation(LogicalOperation.ExactlyEqual, 20, ValidationResultLevel.ActivationError)]
+    [OutputCountValidation(LogicalOperation.Equal, 20, ValidationResultLevel.ActivationError)]
     public override XmcProcessingBlockType ProcessingBlockType
     {
       get { return XmcProcessingBlockType.MultiChannel; }
@@ -113,9 +113,9 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
     }
 
     [NotNullValidation(ValidationResultLevel.ActivationError)]
-    [PropertyComparisonWithValidation(nameof(XmcProcessingBlock.Card),LogicalOperation.Equal, nameof(AbsoluteProcessingBlock))]
-    [PropertyComparisonWithValidation(nameof(IXmcFrequencyDomainProcessingBlock.SamplingSettings), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), "3D970588-0A57-4DCD-A747-53BCBB4C5D23")]
-    [PropertyComparisonWithValidation(nameof(SpeedReference), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock))]
+    [PropertyComparisonWithValidation(nameof(XmcProcessingBlock.Card),LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), ValidationResultLevel.Warning)]
+    [PropertyComparisonWithValidation(nameof(IXmcFrequencyDomainProcessingBlock.SamplingSettings), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), "3D970588-0A57-4DCD-A747-53BCBB4C5D23", ValidationResultLevel.Warning)]
+    [PropertyComparisonWithValidation(nameof(SpeedReference), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), ValidationResultLevel.Warning)]
     [AbsoluteShaftPbSensorOrientationValidation("0 [Degree]", "180 [Degree]")]
     [ComparisonWithValidation(LogicalOperation.NotEqual, nameof(AbsoluteProcessingBlock), "52F7D069-FD9A-42db-9E94-A1D5ACFF3E27")]
     public XmcDynamicProcessingBlock RelativeProcessingBlock

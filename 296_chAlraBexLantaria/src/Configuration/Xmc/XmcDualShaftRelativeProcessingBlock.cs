@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             set { SetValue<ItemCollection<IXmcDualShaftRelativeDataEntity>>(value, REPCOIMDVC.RLIBHEJIYO(40016)); }
         }
 
-        [OutputCountValidation(LogicalOperation.Or, 20, ValidationResultLevel.Information)]
+        [OutputCountValidation(LogicalOperation.LessOrEqual, 20, ValidationResultLevel.Information)]
         public override XmcProcessingBlockType ProcessingBlockType
         {
             get { return XmcProcessingBlockType.MultiChannel; }

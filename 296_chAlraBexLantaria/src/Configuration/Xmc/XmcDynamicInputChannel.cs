@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// The gain must be strictly greater than zero.
         /// </summary>
-        [SingleComparisonValidation(0f, LogicalOperation.Superior, "CCC3F16F-AA1F-4d99-B76D-8CD1200A4C89",
+        [SingleComparisonValidation(0f, LogicalOperation.More, "CCC3F16F-AA1F-4d99-B76D-8CD1200A4C89",
             ValidationResultLevel.ActivationError)]
         public float InputGain { get; set; }
 
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public ch.AlraBex.Lantaria.AngleValue SensorOrientation { get; set; }
 
-        [SingleComparisonValidation(0f, LogicalOperation.Superior, "C349EDAD-A956-4c01-BD34-D566A4015640",
+        [SingleComparisonValidation(0f, LogicalOperation.More, "C349EDAD-A956-4c01-BD34-D566A4015640",
             ValidationResultLevel.ActivationError)]
         public float Sensitivity { get; set; }
 

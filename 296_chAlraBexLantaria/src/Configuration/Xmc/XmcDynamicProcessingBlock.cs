@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         #endregion
         #region Properties
 
-        [OutputCountValidation(LogicalOperation.LessThanOrEqual, 20, ValidationResultLevel.ActivationError)]
+        [OutputCountValidation(LogicalOperation.LessOrEqual, 20, ValidationResultLevel.ActivationError)]
         public override XmcProcessingBlockType ProcessingBlockType => XmcProcessingBlockType.Dynamic;
 
         #region Main Configuration
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         [NotNullValidation(ValidationResultLevel.Warning)]
         [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
-        [SensorOkCheckValidation(LogicalOperation.GreaterThan,"SensorOkCheckLowerLimit", ValidationResultLevel.ActivationError)]
+        [SensorOkCheckValidation(LogicalOperation.More,"SensorOkCheckLowerLimit", ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckUpperLimit
         {
             // When the stored limit's unit group differs from the sensor's electrical quantity,
@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
         #endregion
-        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterThanOrEqual, ValidationResultLevel.ActivationError)]
+        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.MoreOrEqual, ValidationResultLevel.ActivationError)]
         public TimeSpan AuxiliaryModeUpdateRate => AuxiliaryProcessing?.UpdateRate ?? TimeSpan.Zero;
 
 

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         #endregion //Methods
 
         #region IDefinedObject Members
-        public override Persistance.Definitions.IElementDefinition ElementDefinition
+        public override IElementDefinition ElementDefinition
         {
             get { return PersistanceDefinition; }
         }

@@ -115,9 +115,9 @@ public class XmcFilteredOrbitDataEntity
     [XmcFilteredOrbitVectorSamplingModeValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorBandwidthValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorResidualValidation(ValidationResultLevel.Warning)]
-    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
-    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
-    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
     [OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
     [XmcFilteredOrbitVectorComparisonValidation("YVector", "635D39B2-D316-4520-AAB9-D05405657AF9", ValidationResultLevel.Warning)]
     public XmcMachineStaticDataEntity XVector { get; set; }

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// Alarm on concrete XmcStaticDataEntity 
     /// acc. to the Xmc module fixed-limits specifications
     /// </summary>
-    public class XmcFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit
+    public class XmcFixedLimitAlarm : ConfigurationNode, IFixedLimitsAlarmWithUnit, ILimitRegionContainer
     {
         #region FIELDS
         private readonly object _sync = new object();

@@ -91,6 +91,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			}
 		}
 
+		protected override void GetChildren(List<IConfigurationNode> children)
+		{
+		}
+
 		public abstract Dictionary<Guid, TEntity> GetEntities<TEntity>() where TEntity : class, IDataEntity;
 
 		bool IPoint.CanBeAssociated(MachineryConfigurationNode configurationNode)

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// Concrete class defining one second spectral data aggregation.
     /// </summary>
     public class XmcOneSecondSpectralDataAggregationProcessingBlock
-        : XmcProcessingBlock, IXmcFrequencyDomainProcessingBlock
+        : XmcProcessingBlock, IXmcFrequencyDomainProcessingBlock, IMultiPoint
     {
         private MachineryConfigurationNode _associatedMachineryNode;
         private string _pointName;

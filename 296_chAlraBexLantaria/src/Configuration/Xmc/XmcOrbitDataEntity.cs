@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// <summary>
     /// Represents an orbit plot data entity.
     /// </summary>
-    public class XmcOrbitDataEntity : XmcDataEntity, IXmcDualShaftRelativeDataEntity
+    public class XmcOrbitDataEntity : XmcDataEntity, IXmcDualShaftRelativeDataEntity, IUnfilteredOrbitDataEntity
     {
         /// <summary>
         /// Persistance definition of this object. Contains mappings between database columns/tables and definition of the object.

@@ -143,7 +143,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     /// </summary>
     [NotNullValidation]
     [RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
-    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.ActivationError)]
+    [UnitsGroupComparisonWithValidation(LogicalOperation.Equal, nameof(XGap), ValidationResultLevel.ActivationError)]
     public XmcMachineStaticDataEntity YGap { get; set; }
 
     /// <inheritdoc />
@@ -176,7 +176,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     ///     Shaft journal bearing clearance (actually it is diameter).
     /// </summary>
     [NotNullValidation]
-    [UnitsGroupComparisonWithValidation(LogicalOperation.Equals, nameof(XGap), ValidationResultLevel.ActivationError)]
+    [UnitsGroupComparisonWithValidation(LogicalOperation.Equal, nameof(XGap), ValidationResultLevel.ActivationError)]
     public PhysicalValue BearingClearance
     {
         // The stored clearance is reported in the X gap's units: zero in its default unit when

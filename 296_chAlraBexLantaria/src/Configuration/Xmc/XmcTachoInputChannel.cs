@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// Checked against 0..5 only when RouteToTachoBus is true; when routing is off any stored
 		/// line number passes.
 		/// </summary>
-		[RangeValidation(0, true, 5, true, "469D9C74-401B-4b70-81D8-9C8E95F849E4", "RouteToTachoBus", true, LogicalOperation.IsEqualTo)]
+		[RangeValidation(0, true, 5, true, "469D9C74-401B-4b70-81D8-9C8E95F849E4", "RouteToTachoBus", true, LogicalOperation.Equal)]
 		public int TachoBusLine { get; set; }
 
 		public AngleValue SensorOrientation { get; set; }

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
         /// <inheritdoc/>
-        [OutputCountValidation(LogicalOperation.EqualTo, 19, ValidationResultLevel.ActivationError)]
+        [OutputCountValidation(LogicalOperation.Equal, 19, ValidationResultLevel.ActivationError)]
         public override XmcProcessingBlockType ProcessingBlockType => XmcProcessingBlockType.Tacho;
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// Gets and sets the pulse per revolution for this tachometer block.
         /// </summary>
-        [SingleComparisonValidation(1.0f, LogicalOperation.GreaterThanOrEqual, "AA4DC234-EA4F-4f7c-99C4-31AFE1A8ED09",
+        [SingleComparisonValidation(1.0f, LogicalOperation.MoreOrEqual, "AA4DC234-EA4F-4f7c-99C4-31AFE1A8ED09",
             ValidationResultLevel.ActivationError)]
         public float PulsePerRev { get; set; }
 
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Gets and sets the minimum tracked speed.
         /// </summary>
         [NotNullValidation]
-        [PhysicalValueComparisonValidation("0[RotationalHertz]", LogicalOperation.GreaterThanOrEqual,
+        [PhysicalValueComparisonValidation("0[RotationalHertz]", LogicalOperation.MoreOrEqual,
             ValidationResultLevel.ActivationError)]
         public PhysicalValue MinTrackedSpeed { get; set; }
 
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// Gets and sets the raw edge modulo.
         /// </summary>
-        [Int32ComparisonValidation(1, LogicalOperation.GreaterThanOrEqual,
+        [Int32ComparisonValidation(1, LogicalOperation.MoreOrEqual,
             "38AF8FE2-626A-4c62-A28D-35B489B74436", ValidationResultLevel.ActivationError)]
         public int RawEdgeModulo { get; set; }
 
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         [NotNullValidation]
         [ElectricalUnitValidation(ValidationResultLevel.ActivationError)]
-        [SensorOkCheckValidation(LogicalOperation.GreaterThan, nameof(SensorOkCheckLowerLimit), ValidationResultLevel.ActivationError)]
+        [SensorOkCheckValidation(LogicalOperation.More, nameof(SensorOkCheckLowerLimit), ValidationResultLevel.ActivationError)]
         public PhysicalValue SensorOkCheckUpperLimit
         {
             get
