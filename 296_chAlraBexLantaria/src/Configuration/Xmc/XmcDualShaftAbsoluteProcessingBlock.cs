@@ -117,7 +117,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
     [PropertyComparisonWithValidation(nameof(IXmcFrequencyDomainProcessingBlock.SamplingSettings), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), "3D970588-0A57-4DCD-A747-53BCBB4C5D23", ValidationResultLevel.Warning)]
     [PropertyComparisonWithValidation(nameof(SpeedReference), LogicalOperation.Equal, nameof(AbsoluteProcessingBlock), ValidationResultLevel.Warning)]
     [AbsoluteShaftPbSensorOrientationValidation("0 [Degree]", "180 [Degree]")]
-    [ComparisonWithValidation(LogicalOperation.NotEqual, nameof(AbsoluteProcessingBlock), "52F7D069-FD9A-42db-9E94-A1D5ACFF3E27")]
+    [ComparisonWithValidation(LogicalOperation.NotEqual, nameof(AbsoluteProcessingBlock), "52F7D069-FD9A-42db-9E94-A1D5ACFF3E27", ValidationResultLevel.Warning)]
     public XmcDynamicProcessingBlock RelativeProcessingBlock
     {
       get { return GetValue<XmcDynamicProcessingBlock>("RelativeProcessingBlock"); }

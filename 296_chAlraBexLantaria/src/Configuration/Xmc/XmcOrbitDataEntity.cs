@@ -187,15 +187,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("DE4EFF83-929D-4576-907B-5DD3CF84FBC7", Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
-        [Validation.OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
-        [Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
+        [Configuration.Validation.OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
+        [Configuration.Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcWaveformDataEntity XWaveform
         {
             get;
             set;
         }
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation("6D2EDF0F-686A-4b6c-9ABB-C449ADF4CF8C", Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError)]
-        [Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
+        [Configuration.Validation.RelativeShaftDataEntityProcessingBlockValidation("742A9593-136E-4282-BDBB-210AC520607C")]
         public XmcWaveformDataEntity YWaveform
         {
             get;
