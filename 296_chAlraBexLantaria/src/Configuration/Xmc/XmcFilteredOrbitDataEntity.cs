@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Common.Configuration.ObjectDefinition;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
@@ -116,9 +115,9 @@ public class XmcFilteredOrbitDataEntity
     [XmcFilteredOrbitVectorSamplingModeValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorBandwidthValidation(ValidationResultLevel.Warning)]
     [XmcFilteredOrbitVectorResidualValidation(ValidationResultLevel.Warning)]
-    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
-    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
-    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.EqualTo, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("PhysicalQuantity", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("PreferredRectifier", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
+    [PropertyComparisonWithValidation("MeasurementMode", LogicalOperation.Equal, "YVector", ValidationResultLevel.ActivationError)]
     [OrbitWaveformSizeValidation("C92A1777-7BE4-4390-8C4F-E14A207DD0D3")]
     [XmcFilteredOrbitVectorComparisonValidation("YVector", "635D39B2-D316-4520-AAB9-D05405657AF9", ValidationResultLevel.Warning)]
     public XmcMachineStaticDataEntity XVector { get; set; }

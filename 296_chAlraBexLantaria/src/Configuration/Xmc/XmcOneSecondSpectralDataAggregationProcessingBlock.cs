@@ -1,19 +1,14 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.Common.Configuration.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Modification;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Persistance;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Configuration.Xmc.DataEntities;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Elements;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// Concrete class defining one second spectral data aggregation.
     /// </summary>
     public class XmcOneSecondSpectralDataAggregationProcessingBlock
-        : XmcProcessingBlock, IXmcFrequencyDomainProcessingBlock
+        : XmcProcessingBlock, IXmcFrequencyDomainProcessingBlock, IMultiPoint
     {
         private MachineryConfigurationNode _associatedMachineryNode;
         private string _pointName;
