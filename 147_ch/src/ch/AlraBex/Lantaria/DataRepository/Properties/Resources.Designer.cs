@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Properties
 {
   [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
   [global::System.Diagnostics.DebuggerNonUserCode]
-  internal class Resources
+  internal partial class Resources
   {
     private static global::System.Resources.ResourceManager resourceMan;
 
