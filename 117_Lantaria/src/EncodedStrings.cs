@@ -27,7 +27,7 @@ internal sealed class EncodedStrings {
 		private StringTable() {
 			// The resource name is decoded with key 0. The stream is wrapped before reading, and a
 			// missing resource fails here.
-			Stream stream = UHIMDNIEGM.UOWJUWXTUE(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
 			BinaryReader reader = new BinaryReader(stream);
 			long length = stream.Length;
 			this.strings = new Dictionary<int, string>();

@@ -48,7 +48,7 @@ private System.Collections.Generic.Dictionary<int, string> strings;
 static StringTable() { Decoder = ResourceStrings.DecodeName; Instance = new StringTable(); }
 private StringTable()
 {
-    var stream = TPRAETHQYW.WAVKTANXZY(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
+    var stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
     var endPosition = stream.Length;
     var br = new BinaryReader(stream);
     strings = new System.Collections.Generic.Dictionary<int, string>();

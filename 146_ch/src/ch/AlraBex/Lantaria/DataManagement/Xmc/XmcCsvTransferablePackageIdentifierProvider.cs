@@ -3,6 +3,8 @@ using ch.AlraBex.Lantaria.DataManagement.Xmc.Properties;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Xmc
 { 
+	using Resources = ch.AlraBex.Lantaria.DataManagement.Xmc.Properties.Resources;
+
 	/// <summary>
 	/// Holds one fixed identifier per measurement kind for CSV transfer packages. Each pairs a
 	/// constant Guid with a display name read from the resources when the class is first
