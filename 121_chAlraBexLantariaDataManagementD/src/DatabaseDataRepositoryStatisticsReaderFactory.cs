@@ -10,6 +10,8 @@ using ch.AlraBex.Lantaria.DataRepository.Database;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Database
 {
+    using Resources = ch.AlraBex.Lantaria.DataManagement.Database.Properties.Resources;
+
     /// <summary>
     /// Singleton factory that builds statistics readers for database repositories only.
     /// </summary>
