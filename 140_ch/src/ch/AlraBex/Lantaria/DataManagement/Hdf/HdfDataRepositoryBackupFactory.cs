@@ -55,6 +55,6 @@ internal sealed class HdfDataRepositoryBackupFactory : IDataRepositoryBackupFact
         }
 
         // A new backup job is created on every call, and the token is passed to it.
-        return new HdfDataRepositoryBackup(hdfDataRepository, backupOptions, cancellationToken);
+        return new HDataRepositoryBackup(hdfDataRepository, backupOptions, cancellationToken);
     }
 }

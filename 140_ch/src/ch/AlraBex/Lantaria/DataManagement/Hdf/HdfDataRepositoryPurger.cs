@@ -42,10 +42,10 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hdf
             // longer purge, so the next one starts after it.
             _purgersList = new List<IRepositoryPurger>
             {
-                new DataPurger(purgeOptions, repository),
-                new EventPurger(purgeOptions, repository),
-                new StatePurger(purgeOptions, repository),
-                new ConfigurationIdentifierPurger(purgeOptions)
+                new Purge.Purgers.HdfDataPurger(purgeOptions, repository),
+                new Purge.Purgers.HdfEventPurger(purgeOptions, repository),
+                new Purge.Purgers.HdfStatesPurger(purgeOptions, repository),
+                new Purge.Purgers.HdfGeneralInformationsPurger(purgeOptions)
             };
 
             // Fixed at construction, so it keeps the total even after purgers leave the list.
