@@ -13,5 +13,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Properties
     internal static string DataRepositoryContent_XmcFilteredOrbitData => ResourceManager.GetString("DataRepositoryContent_XmcFilteredOrbitData", resourceCulture);
     internal static string DataRepositoryContent_XmcFullSpectrumData => ResourceManager.GetString("DataRepositoryContent_XmcFullSpectrumData", resourceCulture);
     internal static string DataRepositoryContent_XmcFrequencyLineData => ResourceManager.GetString("DataRepositoryContent_XmcFrequencyLineData", resourceCulture);
+    internal static string DataRepositoryContent_DurationCountersCurrentStatusData => ResourceManager.GetString("DataRepositoryContent_DurationCountersCurrentStatusData", resourceCulture);
   }
 }
