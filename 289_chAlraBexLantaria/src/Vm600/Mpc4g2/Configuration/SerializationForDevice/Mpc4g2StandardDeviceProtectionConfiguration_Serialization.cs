@@ -427,7 +427,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         {
             var logicalFunction = standardRelayInput.LogicalFunction;
 
-            var lastLogicalFunctionGate = logicalFunction.GetLastLogicalFunctionGate();
+            var lastLogicalFunctionGate = Mpc4g2SerializationHelper.GetLastLogicalFunctionGate(logicalFunction);
 
             if (logicalFunction.FirstLevelLogicalFunction.Contains(lastLogicalFunctionGate))
             {
