@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Vm600.Configuration.EventArgs;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
-using Vm600RearPanelDefinition = ch.AlraBex.Lantaria.Vm600.Vm600.Definitions.Description.HardwareElementTypes.Vm600RearPanelDefinition;
 
 namespace ch.AlraBex.Lantaria.Vm600.Configuration
 {
