@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;

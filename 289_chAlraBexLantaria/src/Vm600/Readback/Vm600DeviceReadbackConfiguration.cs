@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.Readback

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using Packages = ch.AlraBex.Lantaria.Localization.Packages;
 

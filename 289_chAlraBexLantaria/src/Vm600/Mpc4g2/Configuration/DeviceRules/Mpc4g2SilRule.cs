@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 using ch.AlraBex.Lantaria.Configuration.Utils.DeviceRule;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DeviceRules

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 using ch.AlraBex.Lantaria.Configuration.Utils.DeviceRule;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.DeviceRules
 {
