@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override string GetDefaultName()
 		{
-			return string.Format("{0} {1}", Localization.Packages.Common.AnalogOutput.Analog_Output, OutputId + 1);
+			return string.Format(Localization.Packages.Vm600.Mpc4g2.Mpc4g2AnalogOutput_DefaultName, OutputId + 1);
 		}
 
 		protected override void GetChildren(System.Collections.Generic.List<IConfigurationNode> children)
