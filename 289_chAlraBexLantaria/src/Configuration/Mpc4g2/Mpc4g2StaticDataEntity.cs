@@ -59,6 +59,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			set => SetValue(value);
 		}
 
+		IAmplitudeFixedLimitsAlarm IAlarmStaticDataEntity.AmplitudeFixedLimitsAlarm
+		{
+			get => AmplitudeFixedLimitsAlarm;
+			set => AmplitudeFixedLimitsAlarm = (Mpc4g2AmplitudeFixedLimitsAlarm)value;
+		}
+
 		public abstract IEnumerable<Mpc4g2ScalarComponent> ScalarComponents { get; }
 
 		IEnumerable<IScalarComponent> IStaticDataEntity.ScalarComponents => ScalarComponents;
