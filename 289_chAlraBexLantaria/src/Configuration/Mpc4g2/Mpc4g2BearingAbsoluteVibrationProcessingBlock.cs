@@ -210,8 +210,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // the processing block family, Accelerometer or Velocity.
             DescriptorsBySensorFamily = new Dictionary<SensorFamily, SingleChannelProcessingBlockDescriptor>
             {
-                { SensorFamilies.Accelerometers, new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.BearingAbsoluteVibration_Name, ProcessingBlockFamilies.Accelerometer, new Uri(@"Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_x03.svg", UriKind.Relative),SignalCoupling.AC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2BearingAbsoluteVibrationProcessingBlock, true) },
-                { SensorFamilies.VelocitySensors, new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.BearingAbsoluteVibration_Name, ProcessingBlockFamilies.Velocity, new Uri(@"Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_x03.svg", UriKind.Relative),SignalCoupling.AC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2BearingAbsoluteVibrationProcessingBlock, true) },
+                { SensorFamilies.Accelerometers, new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.BearingAbsoluteVibration_Name, ProcessingBlockFamilies.Accelerometer, new Uri(@"Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_x03.svg", UriKind.Relative),SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2BearingAbsoluteVibrationProcessingBlock, true) },
+                { SensorFamilies.VelocitySensors, new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.BearingAbsoluteVibration_Name, ProcessingBlockFamilies.Velocity, new Uri(@"Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_x03.svg", UriKind.Relative),SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2BearingAbsoluteVibrationProcessingBlock, true) },
             };
         }
     }

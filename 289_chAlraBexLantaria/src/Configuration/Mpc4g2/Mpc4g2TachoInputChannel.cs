@@ -14,7 +14,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     using ch.AlraBex.Lantaria.Persistance.Definitions;
     using ch.AlraBex.Lantaria.Vm600.Configuration;
     using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
-    using static global::ch.AlraBex.Lantaria.Persistance.Definitions.DefinitionHelperFactory;
 
     /// <summary>
     /// Class representing a MPC4G2 tacho input channel.
@@ -82,22 +81,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public static readonly PersistedElementDefinition<Mpc4g2TachoInputChannel> PersistanceDefinition =
             new(
                 "MPC4TC",
-                Definitions(
-                    Define<int>("PulsesPerRevolution", inputChannel => inputChannel.PulsesPerRevolution, (inputChannel, pulsesPerRevolution) => inputChannel.PulsesPerRevolution = pulsesPerRevolution),
-                    Define<EdgeOfDetection>("EdgeDetection", inputChannel => inputChannel.EdgeDetection, (inputChannel, edgeDetection) => inputChannel.EdgeDetection = edgeDetection),
-                    Define<bool>("DebounceFilterEnabled", inputChannel => inputChannel.IsDebounceFilterEnabled, (inputChannel, isDebounceFilterEnabled) => inputChannel.IsDebounceFilterEnabled = isDebounceFilterEnabled),
-                    Define(
+                new IPropertyDefinition<Mpc4g2TachoInputChannel>[] {
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, int>("PulsesPerRevolution", inputChannel => inputChannel.PulsesPerRevolution, (inputChannel, pulsesPerRevolution) => inputChannel.PulsesPerRevolution = pulsesPerRevolution),
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, EdgeOfDetection>("EdgeDetection", inputChannel => inputChannel.EdgeDetection, (inputChannel, edgeDetection) => inputChannel.EdgeDetection = edgeDetection),
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, bool>("DebounceFilterEnabled", inputChannel => inputChannel.IsDebounceFilterEnabled, (inputChannel, isDebounceFilterEnabled) => inputChannel.IsDebounceFilterEnabled = isDebounceFilterEnabled),
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, PhysicalValue>(
                         "ShaftCircumference",
                         inputChannel => inputChannel.ShaftCircumference,
                         (inputChannel, shaftCircumference) => inputChannel.ShaftCircumference = shaftCircumference),
-                    Define(
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, PhysicalValue>(
                         "ShaftProjectionOrNotchLength",
                         inputChannel => inputChannel.ShaftProjectionOrNotchLength,
                         (inputChannel, shaftProjectionOrNotchLength) => inputChannel.ShaftProjectionOrNotchLength = shaftProjectionOrNotchLength),
-                    Define(
+                    new ObjectDefinition<Mpc4g2TachoInputChannel, PhysicalValue>(
                         "FastestMeasurableSpeed",
                         inputChannel => inputChannel.FastestMeasurableSpeed,
-                        (inputChannel, fastestMeasurableSpeed) => inputChannel.FastestMeasurableSpeed = fastestMeasurableSpeed)),
+                        (inputChannel, fastestMeasurableSpeed) => inputChannel.FastestMeasurableSpeed = fastestMeasurableSpeed) },
                 id => new Mpc4g2TachoInputChannel(id),
                 Mpc4g2AuxiliaryInputChannel.PersistanceDefinition);
 

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Configuration;
 using Vm600Rack = ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Rack;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.Bus

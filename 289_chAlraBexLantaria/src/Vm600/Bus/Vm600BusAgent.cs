@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Vm600.Vm600.Bus.InputOutputIdentifier;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Mpc4g2.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 

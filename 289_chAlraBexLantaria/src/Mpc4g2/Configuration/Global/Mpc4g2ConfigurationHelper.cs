@@ -3,6 +3,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
 { 

@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Mpc4g2.Bus;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice;

@@ -1,6 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using static ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.DefinitionBuilder;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice
 {
@@ -47,10 +47,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice
 		/// </summary>
 		public static readonly PersistedElementDefinition<DeviceConfigurationContainer> PersistanceDefinition =
 			new PersistedElementDefinition<DeviceConfigurationContainer>("DeviceConfigurationContainer",
-				new[]
+				new IPropertyDefinition<DeviceConfigurationContainer>[]
 				{
-					DefineObject("Device", c => c.Device, (c, v) => c.Device = v, true),
-					DefineObject("RackInfo", c => c.RackInfo, (c, v) => c.RackInfo = v, true)
+					new ObjectDefinition<DeviceConfigurationContainer, XmxDevice>("Device", c => c.Device, (c, v) => c.Device = v, true),
+					new ObjectDefinition<DeviceConfigurationContainer, DeviceRackInfo>("RackInfo", c => c.RackInfo, (c, v) => c.RackInfo = v, true)
 				},
 				() => new DeviceConfigurationContainer());
 

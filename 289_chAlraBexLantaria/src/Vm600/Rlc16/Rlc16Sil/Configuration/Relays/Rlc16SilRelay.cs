@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using RelayTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Relays;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 
 namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays
 {
