@@ -16,7 +16,6 @@ using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.DataEntities;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider.Converters;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global;
 using DomainParameters = ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using IComparable = System.IComparable;

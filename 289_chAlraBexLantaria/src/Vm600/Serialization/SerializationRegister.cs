@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Serialization;
 /// lands in the registry reached through ConfigurationPersistanceManager.Instance, so its effects
 /// are seen by every user of that shared registry.
 /// </summary>
-public static class SerializationRegister
+public static partial class SerializationRegister
 {
     /// <summary>
     /// Registers 211 entries with the shared registry: 198 element definitions, 10 of them for slot

@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
         /// </summary>
         Mpc4g2WaveformDataEntity IMpc4g2WaveformDataEntityOwner.Waveform => Waveform as Mpc4g2WaveformDataEntity;
 
-        [LocalizedDisplayName(typeof(ProcessingBlocks), nameof(ProcessingBlocks.ReferenceSpeed))]
+        [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks), nameof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ReferenceSpeed))]
         public IMpc4g2ScalarDataEntity SpeedReference => GetSpeedReference();
 
         #region Speed Reference

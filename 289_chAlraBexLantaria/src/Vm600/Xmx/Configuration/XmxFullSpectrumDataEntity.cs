@@ -69,7 +69,7 @@ public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEnti
     #region Methods
 
     /// <inheritdoc />
-    protected override T? GetProcessingBlock<T>()
+    protected override T GetProcessingBlock<T>()
     {
         // This uses the owner's block directly, not the per-channel blocks the spectra come from.
         return this.XmxDataEntityOwner?.ProcessingBlock as T;

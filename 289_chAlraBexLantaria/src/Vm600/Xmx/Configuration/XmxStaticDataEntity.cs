@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		public override XmxMeasurementMode MeasurementMode => XmxMeasurementMode.Principal;
 
-		[LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.UseCustomFullDisplayRange))]
+		[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities), nameof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities.UseCustomFullDisplayRange))]
 		public bool UseCustomFullDisplayValues
 		{
 			get => GetValue<bool>();
@@ -147,14 +147,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		public abstract PhysicalValue DefaultMinFullDisplayValue { get; }
 		public abstract PhysicalValue DefaultMaxFullDisplayValue { get; }
 
-		[LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.CustomMinimumFullDisplayRangeValue))]
+		[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities), nameof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities.CustomMinimumFullDisplayRangeValue))]
 		public PhysicalValue CustomMinFullDisplayValue
 		{
 			get => GetValue<PhysicalValue>();
 			set => SetValue(value);
 		}
 
-		[LocalizedDisplayName(typeof(DataEntities), nameof(DataEntities.CustomMaximumFullDisplayRangeValue))]
+		[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities), nameof(ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities.CustomMaximumFullDisplayRangeValue))]
 		public PhysicalValue CustomMaxFullDisplayValue
 		{
 			get => GetValue<PhysicalValue>();

@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Mpc4g2;
-using ch.AlraBex.Lantaria.SystemRectifierProvider.DcDomain;
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 {
     /// <summary>

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 {
-	public class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceConfigurationBase
+	public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceConfigurationBase
 	{
 		private static void WriteForDevice(Mpc4g2SilDualShaftRelativeProcessingBlock dualShaftProcessingBlock, XmlWriter writer)
 		{
