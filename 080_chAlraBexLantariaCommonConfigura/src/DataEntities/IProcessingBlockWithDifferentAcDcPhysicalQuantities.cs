@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
+{
+	public interface IProcessingBlockWithDifferentAcDcPhysicalQuantities : IConfigurationNode
+	{
+	}
+}
