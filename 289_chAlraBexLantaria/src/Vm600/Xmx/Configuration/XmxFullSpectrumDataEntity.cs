@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dynami
 using System;
 using System.Collections.Generic;
 
-public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEntity
+public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEntity, IXmxSpectrumDataEntity
 {
     #region Instances Members
 

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// and reads range, units, sampling and limits from the X and Y spectrums, preferring X
     /// whenever X exists.
     /// </summary>
-    public class XmxMultiChannelSpectrumDataEntity : XmxDataEntity, IXmxMultiChannelSpectrumDataEntity
+    public class XmxMultiChannelSpectrumDataEntity : XmxDataEntity, IXmxMultiChannelSpectrumDataEntity, IDualChannelDataEntity
     {
         /// <summary>
         /// Only PreferredRectifier is persisted here; every other value is read live from the

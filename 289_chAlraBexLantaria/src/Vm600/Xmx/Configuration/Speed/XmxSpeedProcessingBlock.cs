@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
         /// Returns null when no channel is assigned. A non-null channel that is not an
         /// XmxSingleChannel, or an input that is not a tacho input, makes the cast throw.
         /// </summary>
-        public override IXmxTachoInputChannel InputChannel => (IXmxTachoInputChannel)((XmxSingleChannel)Channel)?.InputChannel;
+        public override IXmxInputChannel InputChannel => (IXmxTachoInputChannel)((XmxSingleChannel)Channel)?.InputChannel;
 
 
         public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(
