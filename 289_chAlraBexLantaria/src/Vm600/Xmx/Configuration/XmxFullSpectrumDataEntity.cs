@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dynami
 using System;
 using System.Collections.Generic;
 
-public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEntity
+public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEntity, IXmxSpectrumDataEntity
 {
     #region Instances Members
 
@@ -69,7 +69,7 @@ public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEnti
     #region Methods
 
     /// <inheritdoc />
-    protected override T? GetProcessingBlock<T>()
+    protected override T GetProcessingBlock<T>()
     {
         // This uses the owner's block directly, not the per-channel blocks the spectra come from.
         return this.XmxDataEntityOwner?.ProcessingBlock as T;
