@@ -5,5 +5,7 @@ public enum DataDomain
 	Undefined,
 	Machine,
 	Device,
-	System
+	System,
+	Dynamic,
+	Dms
 }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria;
 ///     Represents a value and its associated unit.
 /// </summary>
 [ProtoContract(AsReferenceDefault = true)]
-public class PhysicalValue : UndoableBase, IEquatable<PhysicalValue>, IComparable<PhysicalValue>, IComparable,
+public partial class PhysicalValue : UndoableBase, IEquatable<PhysicalValue>, IComparable<PhysicalValue>, IComparable,
     IComparable<float>, ICloneable
 {
     /// <summary>

@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.States
             /// Only this field is readonly. The default is passed explicitly as the last argument,
             /// so it does not depend on Unknown's position in AllStates.
             /// </summary>
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36328)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36328)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             /// <summary>
             /// This method has an empty body. Its only role is to be called by name from the static
             /// constructor of the outer class.
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown,Locked,Unlocked
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(38546)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(38546)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Synchronized, NotSynchronized
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35759)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35759)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown,Master, NotMaster
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35384)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35384)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                      {
                                                                          Unknown, Synchronized, NotSynchronized
                                                                      };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35411)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35411)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown,Reached, NotReached
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36255)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(36255)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk,
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35563)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35563)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35021)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35021)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40530)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40530)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34940)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34940)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct(){}
         }
 
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35073)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35073)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35218)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(35218)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34480)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34480)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34793)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34793)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                     NotActivatedNeLatched,NotActivatedNeNotLatched
                                                                 };
 
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33982)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33982)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -390,9 +390,9 @@ namespace ch.AlraBex.Lantaria.States
             /// Connected reading on either port is the same LantariaStateValue instance. Only the
             /// definition Guid tells the ports apart.
             /// </summary>
-            public static readonly LantariaStateDefinition LeftPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34295)), Common.Configuration.DataDomain.Device,
+            public static readonly LantariaStateDefinition LeftPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34295)), Common.Configuration.DataDomain.Dynamic,
                 AllStates, Unknown);
-            public static readonly LantariaStateDefinition RightPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34268)), Common.Configuration.DataDomain.Device,
+            public static readonly LantariaStateDefinition RightPortDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(34268)), Common.Configuration.DataDomain.Dynamic,
                 AllStates, Unknown);
 
             public static void InitializeStruct() { }
@@ -444,17 +444,17 @@ namespace ch.AlraBex.Lantaria.States
             /// objects and the Unknown default. They differ only by their definition Guid. A value
             /// read from any of them can be compared against these same fields.
             /// </summary>
-            public static readonly LantariaStateDefinition AlarmResetDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33555)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
-            public static readonly LantariaStateDefinition TripMultiplyDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33016)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition AlarmResetDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33555)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
+            public static readonly LantariaStateDefinition TripMultiplyDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33016)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static readonly LantariaStateDefinition AlarmBypassDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32933)),
-                Common.Configuration.DataDomain.Device, AllStates, Unknown);
+                Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
 
             public static readonly LantariaStateDefinition SensorBypassDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32879)),
-                Common.Configuration.DataDomain.Device, AllStates, Unknown);
+                Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static readonly LantariaStateDefinition SensorBypassResetDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32817)),
-                Common.Configuration.DataDomain.Device, AllStates, Unknown);
+                Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static readonly LantariaStateDefinition MultiPurposeDefinition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33275)),
-                Common.Configuration.DataDomain.Device, AllStates, Unknown);
+                Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
 
             public static void InitializeStruct() { }
         }
@@ -471,7 +471,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown,Master,Slave
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33522)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33522)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -487,7 +487,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, On, Off
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33296)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33296)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -500,7 +500,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Ok, NotOk
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32798)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(32798)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Bypassed, NotBypassed
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33084)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(33084)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Activated, NotActivated
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40325)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40325)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.States
                                                                 {
                                                                     Unknown, Error, NoError
                                                                 };
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40565)), Common.Configuration.DataDomain.Device, AllStates, Unknown);
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40565)), Common.Configuration.DataDomain.Dynamic, AllStates, Unknown);
             public static void InitializeStruct() { }
         }
 
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.States
             /// The definition is built from the list above and Unknown. Both are assigned by this
             /// point, since they are declared earlier in the struct.
             /// </summary>
-            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40167)), Common.Configuration.DataDomain.Device,
+            public static readonly LantariaStateDefinition Definition = new LantariaStateDefinition(new System.Guid(StringTable.Get(40167)), Common.Configuration.DataDomain.Dynamic,
                     AllStates, Unknown);
             public static void InitializeStruct() { }
         }

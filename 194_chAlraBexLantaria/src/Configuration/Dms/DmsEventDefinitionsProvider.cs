@@ -12,13 +12,13 @@ public static class DmsEventDefinitionsProvider
     /// The four limit alarms are the only Dms-domain events and are raised at Warning level. The
     /// remaining events use the System domain and the default level, except Incompatibility.
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition FixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("4A411E74-D850-478E-A606-606E2EB49CEB", DataDomain.Device, LantariaEventLevel.Warning);
+    public static readonly LantariaSystemGeneratedEventDefinition FixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("4A411E74-D850-478E-A606-606E2EB49CEB", DataDomain.Dms, LantariaEventLevel.Warning);
 
-    public static readonly LantariaSystemGeneratedEventDefinition AmplitudeFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("130CE37A-1C68-483F-A878-29EB4AE42BA7", DataDomain.Device, LantariaEventLevel.Warning);
+    public static readonly LantariaSystemGeneratedEventDefinition AmplitudeFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("130CE37A-1C68-483F-A878-29EB4AE42BA7", DataDomain.Dms, LantariaEventLevel.Warning);
 
-    public static readonly LantariaSystemGeneratedEventDefinition PhaseFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("05A66B37-B189-468F-8504-162970937D85", DataDomain.Device, LantariaEventLevel.Warning);
+    public static readonly LantariaSystemGeneratedEventDefinition PhaseFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("05A66B37-B189-468F-8504-162970937D85", DataDomain.Dms, LantariaEventLevel.Warning);
 
-    public static readonly LantariaSystemGeneratedEventDefinition FrequencyFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("8CD004EC-DD3E-4376-BC51-D0A477F6C65E", DataDomain.Device, LantariaEventLevel.Warning);
+    public static readonly LantariaSystemGeneratedEventDefinition FrequencyFixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("8CD004EC-DD3E-4376-BC51-D0A477F6C65E", DataDomain.Dms, LantariaEventLevel.Warning);
 
     public static readonly LantariaSystemGeneratedEventDefinition OperatingModeChange = new LantariaSystemGeneratedEventDefinition("312C1DA0-7275-41B6-BC36-B635B946C6FA", DataDomain.System);
 
