@@ -207,6 +207,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
         {
         }
 
+        [System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
         public CountValidator(ComparisonOperator comparisonOperator, int reference, System.Predicate<TProperty> propertyFilter)
             : this(comparisonOperator, reference, null, null, propertyFilter)
         {

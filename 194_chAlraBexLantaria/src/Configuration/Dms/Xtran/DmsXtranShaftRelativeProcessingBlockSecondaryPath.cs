@@ -132,8 +132,8 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
     public ItemCollection<DmsXtranFrequencyDomainExtraction> Extractions
     {
-        get => GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>(Ordinal.Zero);
-        set => SetValue(value, Ordinal.One);
+        get => GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>();
+        set => SetValue(value);
     }
 
     public bool IsFrequencyDomainProcessingDisabled
@@ -184,20 +184,20 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
     public DmsXtranWaveformDataEntity Waveform
     {
-        get => GetValue<DmsXtranWaveformDataEntity>(Ordinal.Two);
-        set => SetValue(value, Ordinal.Three);
+        get => GetValue<DmsXtranWaveformDataEntity>();
+        set => SetValue(value);
     }
 
     public DmsXtranSpectrumDataEntity Spectrum
     {
-        get => GetValue<DmsXtranSpectrumDataEntity>(Ordinal.Four);
-        set => SetValue(value, Ordinal.Five);
+        get => GetValue<DmsXtranSpectrumDataEntity>();
+        set => SetValue(value);
     }
 
     public DmsXtranDirectDataEntity DirectData
     {
-        get => GetValue<DmsXtranDirectDataEntity>(Ordinal.Six);
-        set => SetValue(value, Ordinal.Seven);
+        get => GetValue<DmsXtranDirectDataEntity>();
+        set => SetValue(value);
     }
 
     IPoint IDmsXtranWaveformDataEntityParent.Point => Point;
