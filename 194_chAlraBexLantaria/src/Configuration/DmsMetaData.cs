@@ -453,6 +453,6 @@ internal static class DmsMetaData
   private static string ExtractSignalOrigin(DmsXtranAuxiliaryInputChannel inputChannel)
   {
     // Every auxiliary channel reports the same fixed localized label, whatever its input.
-    return Resources.DmsXtranDcInputId_Channel;
+    return Properties.Resources.DmsXtranDcInputId_Channel;
   }
 }

@@ -65,45 +65,45 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             switch (flags)
             {
                 case DmsDataFlags.None:
-                    return Resources.DmsDataFlags_None;
+                    return Properties.Resources.DmsDataFlags_None;
                 case DmsDataFlags.SaturationAc:
-                    return Resources.DmsDataFlags_SaturationAc;
+                    return Properties.Resources.DmsDataFlags_SaturationAc;
                 case DmsDataFlags.SaturationDc:
-                    return Resources.DmsDataFlags_SaturationDc;
+                    return Properties.Resources.DmsDataFlags_SaturationDc;
                 case DmsDataFlags.Stabilization:
-                    return Resources.DmsDataFlags_Stabilization;
+                    return Properties.Resources.DmsDataFlags_Stabilization;
                 case DmsDataFlags.SensorNotOk:
-                    return Resources.DmsDataFlags_SensorNotOk;
+                    return Properties.Resources.DmsDataFlags_SensorNotOk;
                 case DmsDataFlags.SensorNotOkAux:
-                    return Resources.DmsDataFlags_SensorNotOkAux;
+                    return Properties.Resources.DmsDataFlags_SensorNotOkAux;
                 case DmsDataFlags.CmvNotValid:
-                    return Resources.DmsDataFlags_CmvNotValid;
+                    return Properties.Resources.DmsDataFlags_CmvNotValid;
                 case DmsDataFlags.OutOfSynch:
-                    return Resources.DmsDataFlags_OutOfSynch;
+                    return Properties.Resources.DmsDataFlags_OutOfSynch;
                 case DmsDataFlags.Reserved:
-                    return Resources.DmsDataFlags_Reserved;
+                    return Properties.Resources.DmsDataFlags_Reserved;
                 case DmsDataFlags.OverSpeed:
-                    return Resources.DmsDataFlags_OverSpeed;
+                    return Properties.Resources.DmsDataFlags_OverSpeed;
                 case DmsDataFlags.UnderSpeed:
-                    return Resources.DmsDataFlags_UnderSpeed;
+                    return Properties.Resources.DmsDataFlags_UnderSpeed;
                 case DmsDataFlags.ResamplingFreqOutOfSpec:
-                    return Resources.DmsDataFlags_ResamplingFreqOutOfSpec;
+                    return Properties.Resources.DmsDataFlags_ResamplingFreqOutOfSpec;
                 case DmsDataFlags.AdaptiveNotValid:
-                    return Resources.DmsDataFlags_AdaptiveNotValid;
+                    return Properties.Resources.DmsDataFlags_AdaptiveNotValid;
                 case DmsDataFlags.OverAccelaration:
-                    return Resources.DmsDataFlags_OverAccelaration;
+                    return Properties.Resources.DmsDataFlags_OverAccelaration;
                 case DmsDataFlags.OverDeccelaration:
-                    return Resources.DmsDataFlags_OverDeccelaration;
+                    return Properties.Resources.DmsDataFlags_OverDeccelaration;
                 case DmsDataFlags.TachoNotReceived:
-                    return Resources.DmsDataFlags_TachoNotReceived;
+                    return Properties.Resources.DmsDataFlags_TachoNotReceived;
                 case DmsDataFlags.AnalogHpFilterPhaseCompensated:
-                    return Resources.DmsDataFlags_AnalogHpFilterPhaseCompensated;
+                    return Properties.Resources.DmsDataFlags_AnalogHpFilterPhaseCompensated;
                 case DmsDataFlags.TachoValid:
-                    return Resources.DmsDataFlags_TachoValid;
+                    return Properties.Resources.DmsDataFlags_TachoValid;
                 case DmsDataFlags.SensorBypass:
-                    return Resources.DmsDataFlags_SensorBypass;
+                    return Properties.Resources.DmsDataFlags_SensorBypass;
                 case DmsDataFlags.OutOfScale:
-                    return Resources.DmsDataFlags_OutOfScale;
+                    return Properties.Resources.DmsDataFlags_OutOfScale;
                 default:
                     throw new NotSupportedException();
             }

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public override string TypeName
         {
-            get { return Resources.DmsAdvancedLogicalFunction_TypeName; }
+            get { return Properties.Resources.DmsAdvancedLogicalFunction_TypeName; }
         }
 
         #endregion

@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public override string TypeName
         {
-            get { return Resources.DmsBasicLogicalFunction_TypeName; }
+            get { return Properties.Resources.DmsBasicLogicalFunction_TypeName; }
         }
 
         #endregion

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public override string PortProtocol
         {
-            get { return Resources.XmsiPortProtocol_Modbus; }
+            get { return Properties.Resources.XmsiPortProtocol_Modbus; }
         }
 
         public override XmsiPortType PortType

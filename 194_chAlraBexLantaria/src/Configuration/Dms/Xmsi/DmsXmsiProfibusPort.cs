@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
       public override string PortProtocol
       {
-         get { return Resources.XmsiPortProtocol_Profibus; }
+         get { return Properties.Resources.XmsiPortProtocol_Profibus; }
       }
 
       public override XmsiPortType PortType

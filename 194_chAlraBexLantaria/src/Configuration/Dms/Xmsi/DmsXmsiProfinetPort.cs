@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public override XmsiPortType PortType => XmsiPortType.Ethernet;
 
-        public override string PortProtocol => Resources.XmsiPortProtocol_Profinet;
+        public override string PortProtocol => Properties.Resources.XmsiPortProtocol_Profinet;
 
         public HashSet<UnitPreference> DefaultUnits { get; private set; }
 
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // The four registers occupy byte addresses 0 to 3 in order, each at bit 0 and
             // big-endian. Their positions must stay within the 4-byte slot length.
-            var register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_TripMultiply)
+            var register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_TripMultiply)
             {
                 DestinationAddress = 0,
                 DestinationBitNumber = 0,
@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_AlarmBypass)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_AlarmBypass)
             {
                 DestinationAddress = 1,
                 DestinationBitNumber = 0,
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_AlarmReset)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_AlarmReset)
             {
                 DestinationAddress = 2,
                 DestinationBitNumber = 0,
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_MultiPurpose)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_MultiPurpose)
             {
                 DestinationAddress = 3,
                 DestinationBitNumber = 0,

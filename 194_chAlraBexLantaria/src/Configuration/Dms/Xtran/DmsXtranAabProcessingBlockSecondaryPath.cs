@@ -79,7 +79,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     /// </summary>
     public override string Name
     {
-        get => Resources.ProcessingBlockSecondaryPath_Name;
+        get => Properties.Resources.ProcessingBlockSecondaryPath_Name;
         set
         {
             /* Nothing */
@@ -448,12 +448,12 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         // false and the demodulation checks in ValidateNode are skipped until it is enabled.
         DemodulationSpectrum = new DemodulationSpectrumDataEntity
         {
-            IsDisabled = true, Name = Resources.DemodulationSpectrumDataEntity_Name,
+            IsDisabled = true, Name = Properties.Resources.DemodulationSpectrumDataEntity_Name,
         };
         DemodulationSpectrumSize = DEFAULT_DEMODULATION_SPECTRUM_SIZE;
 
-        Waveform = new DmsXtranWaveformDataEntity { Name = Resources.WaveformDataEntity_Name };
-        Spectrum = new DmsXtranSpectrumDataEntity { Name = Resources.SpectrumDataEntity_Name };
+        Waveform = new DmsXtranWaveformDataEntity { Name = Properties.Resources.WaveformDataEntity_Name };
+        Spectrum = new DmsXtranSpectrumDataEntity { Name = Properties.Resources.SpectrumDataEntity_Name };
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         {
             this.ValidateProperty(c => c.Waveform.IsActive, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheWaveFormMustBeEnabledWhenThereAreEnabledDemodulationSpectrumOrConditionIndicatorsInAabProcessingBlock,
-                Resources.ProcessingBlockSecondary_Waveform_IsActive,
+                Properties.Resources.ProcessingBlockSecondary_Waveform_IsActive,
                 new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, bool>(
                     ComparisonOperator.GreaterOrEquals, true), results);
         }
@@ -682,7 +682,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         {
             this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheInputUnitMustBeAccelerationWhenDemodulationSpectrumIsEnabledInAabProcessingBlock,
-                Resources.ProcessingBlockSecondary_SensitivityPhysicalUnit_ErrorMessage,
+                Properties.Resources.ProcessingBlockSecondary_SensitivityPhysicalUnit_ErrorMessage,
                 new UnitUnitsGroupValidator<DmsXtranAabProcessingBlockSecondaryPath>(SystemUnitsProvider.UnitsGroups.Acceleration), results);
         }
     }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-		public override string TypeName => Resources.DmsAdvancedLogicalFunction_TypeName;
+		public override string TypeName => Properties.Resources.DmsAdvancedLogicalFunction_TypeName;
 
 		public DmsXtranAdvancedLogicalFunction()
 		{

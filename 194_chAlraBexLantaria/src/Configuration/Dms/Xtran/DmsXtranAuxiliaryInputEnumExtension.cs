@@ -17,13 +17,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (sensorPowerSupply)
             {
                 case DmsXtranAuxiliaryInputSensorPowerSupply.Disabled:
-                    return Resources.DmsXtranAuxiliaryInputSensorPowerSupply_Disabled;
+                    return Properties.Resources.DmsXtranAuxiliaryInputSensorPowerSupply_Disabled;
 
                 case DmsXtranAuxiliaryInputSensorPowerSupply.VoltagePlus24V:
-                    return Resources.DmsXtranAuxiliaryInputSensorPowerSupply_VoltagePlus24V;
+                    return Properties.Resources.DmsXtranAuxiliaryInputSensorPowerSupply_VoltagePlus24V;
 
                 case DmsXtranAuxiliaryInputSensorPowerSupply.VoltageMinus24V:
-                    return Resources.DmsXtranAuxiliaryInputSensorPowerSupply_VoltageMinus24V;
+                    return Properties.Resources.DmsXtranAuxiliaryInputSensorPowerSupply_VoltageMinus24V;
 
                 default:
                     throw new NotSupportedException();

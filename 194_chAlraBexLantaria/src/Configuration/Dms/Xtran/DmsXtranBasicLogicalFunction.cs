@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-		public override string TypeName => Resources.DmsBasicLogicalFunction_TypeName;
+		public override string TypeName => Properties.Resources.DmsBasicLogicalFunction_TypeName;
 		public override bool IsSupportedForInput(IBooleanEntity booleanEntity)
 		{
 			IDmsScalarComponent input;

@@ -316,8 +316,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             Initialize();
 
             // Default entities are created only for newly made nodes, named from resources.
-            Waveform = new DmsXtranWaveformDataEntity() { Name = Resources.EntityName_Waveform };
-            Spectrum = new DmsXtranSpectrumDataEntity() { Name = Resources.EntityName_FrequencySpectrum };
+            Waveform = new DmsXtranWaveformDataEntity() { Name = Properties.Resources.EntityName_Waveform };
+            Spectrum = new DmsXtranSpectrumDataEntity() { Name = Properties.Resources.EntityName_FrequencySpectrum };
         }
 
         /// <summary>
@@ -514,36 +514,36 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             base.ValidateNode(results);
             // The getter never returns null, so this check passes. The range checks below see the
             // snapped value.
-            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
-            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranBandFiltering.MaxInclusiveSecondaryLowPassCutOffFrequency), results);
+            this.ValidateProperty(p => p.LowPassFilterFrequency, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency, new ComparisonValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranBandFiltering.MinInclusiveLowPassCutOffFrequency), results);
 
             // Only active extractions are counted: at most 3 time domain and at most 5 frequency
             // domain. Inactive ones may exceed these counts.
-            this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_TimeDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
-            this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FrequencyDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessOrEqual, 5, e => e.IsActive), results);
+            this.ValidateProperty(p => p.TimeDomainExtractions, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_TimeDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
+            this.ValidateProperty(p => p.FrequencyDomainExtractions, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_FrequencyDomainExtractions, new CountValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(ComparisonOperator.LessOrEqual, 5, e => e.IsActive), results);
             // The line count must be one of PossibleFftLineCount.
-            this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FftLineCount, new EnumerationValidator<DmsXtranBbpProcessingBlockSecondaryPath, int>(PossibleFftLineCount), results);
+            this.ValidateProperty(p => p.FftLineCount, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_FftLineCount, new EnumerationValidator<DmsXtranBbpProcessingBlockSecondaryPath, int>(PossibleFftLineCount), results);
             // Inclusive range 1 to 100, and the initial value 1 is its lower end.
-            this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_FftSpectrumExponentialAverageNumber, new RangeValidator<DmsXtranBbpProcessingBlockSecondaryPath, int>(1, true, 100, true), results);
+            this.ValidateProperty(p => p.FftSpectrumExponentialAverageNumber, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_FftSpectrumExponentialAverageNumber, new RangeValidator<DmsXtranBbpProcessingBlockSecondaryPath, int>(1, true, 100, true), results);
             // A missing waveform or spectrum is reported as a warning, not an error.
-            this.ValidateProperty(p => p.Waveform, ValidationResultLevel.Warning, Resources.SLIC_MD_DMS_XTRAN_Waveform, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranWaveformDataEntity>>.Instance, results);
-            this.ValidateProperty(p => p.Spectrum, ValidationResultLevel.Warning, Resources.SLIC_MD_DMS_XTRAN_Spectrum, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>>.Instance, results);
+            this.ValidateProperty(p => p.Waveform, ValidationResultLevel.Warning, Properties.Resources.SLIC_MD_DMS_XTRAN_Waveform, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranWaveformDataEntity>>.Instance, results);
+            this.ValidateProperty(p => p.Spectrum, ValidationResultLevel.Warning, Properties.Resources.SLIC_MD_DMS_XTRAN_Spectrum, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>>.Instance, results);
 
             // Band limits are checked only while the band rejection filter is enabled, so
             // out-of-range limits are kept silently while it is off.
             if (BandRejectionFilterEnabled)
             {
-                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStart, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStop, Singleton<NotNullValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>>.Instance, results);
                 // Strict comparison: a stop equal to the start is reported.
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.Greater, e => e.BandRejectionFilterBandStart, Resources.SLIC_MD_DMS_XTRAN_BandStart), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.Greater, e => e.BandRejectionFilterBandStart, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStart), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Properties.Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
                 // Both limits must lie at or below the snapped low-pass frequency. For example,
                 // with the low pass at 1000 CPM, a start of 3000 CPM is reported.
-                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
-                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStart, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStart, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Properties.Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.GreaterOrEquals, e => e.MinInclusiveBandRejectionFilterLimit, Properties.Resources.SLIC_MD_DMS_Xtran_BandLimitMinInclusive), results);
+                this.ValidateProperty(e => e.BandRejectionFilterBandStop, ValidationResultLevel.ActivationError, Properties.Resources.SLIC_MD_DMS_XTRAN_BandStop, new ComparisonWithValidator<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(ComparisonOperator.LessOrEqual, e => e.LowPassFilterFrequency, Properties.Resources.SLIC_MD_DMS_XTRAN_LowPassFilterFrequency), results);
             }
         }
 

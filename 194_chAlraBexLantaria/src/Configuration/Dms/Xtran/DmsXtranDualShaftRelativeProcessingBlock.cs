@@ -326,14 +326,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (outputNumberGetter)
             {
                 case AMPLITUDE_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax;
 
                 case ANGLE_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax_Orientation;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax_Orientation;
                 case X_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_X;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_X;
                 case Y_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Y;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Y;
                 default:
                     return string.Empty;
             }

@@ -24,19 +24,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (extractionType)
             {
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
-                    return Resources.DmsXtranFrequencyDomainExtractionType_BandEnergy;
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_BandEnergy;
 
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:
-                    return Resources.DmsXtranFrequencyDomainExtractionType_BandPeak;
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_BandPeak;
 
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
-                    return Resources.DmsXtranFrequencyDomainExtractionType_Not1X;
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_Not1X;
 
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
-                    return Resources.DmsXtranFrequencyDomainExtractionType_Harmonics;
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_Harmonics;
 
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
-                    return Resources.DmsXtranFrequencyDomainExtractionType_SubHarmonics;
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_SubHarmonics;
 
                 default:
                     throw new NotSupportedException();
@@ -402,26 +402,26 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             if (outputNumber == 0)
             {
-                return Resources.DmsXtranFrequencyDomainExtrationOutputText_Amplitude;
+                return Properties.Resources.DmsXtranFrequencyDomainExtrationOutputText_Amplitude;
             }
             if (extractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
             {
                 switch (outputNumber)
                 {
                     case 1:
-                        return Resources.DmsXtranFrequencyDomainExtrationOutputText_Phase;
+                        return Properties.Resources.DmsXtranFrequencyDomainExtrationOutputText_Phase;
                     case 2:
-                        return Resources.DmsXtranFrequencyDomainExtrationOutputText_Frequency;
+                        return Properties.Resources.DmsXtranFrequencyDomainExtrationOutputText_Frequency;
                 }
                 throw new NotSupportedException();
             }
             if (extractionType == DmsXtranFrequencyDomainExtractionType.Harmonics && outputNumber == 1)
             {
-                return Resources.DmsXtranFrequencyDomainExtrationOutputText_Phase;
+                return Properties.Resources.DmsXtranFrequencyDomainExtrationOutputText_Phase;
             }
             if (outputNumber == -1)
             {
-                return Resources.DmsXtranFrequencyDomainExtrationOutputText_None;
+                return Properties.Resources.DmsXtranFrequencyDomainExtrationOutputText_None;
             }
             throw new NotSupportedException();
         }

@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public override string Name
     {
-      get { return Resources.ProcessingBlockMainPath_Name ; }
+      get { return Properties.Resources.ProcessingBlockMainPath_Name ; }
       // The name always comes from resources; assigned values are dropped.
       set { }
     }

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public override string GetOutputNumberText(int outputNumber)
         {
-            return Resources.DmsXtranPositionExtrationOutputText_Position;
+            return Properties.Resources.DmsXtranPositionExtrationOutputText_Position;
         }
 
         public override bool IsCurrentlyAvailableOutputNumber(int outputNumber)

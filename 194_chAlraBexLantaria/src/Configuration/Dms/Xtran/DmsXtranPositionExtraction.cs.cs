@@ -14,10 +14,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (mode)
             {
                 case DmsXtranPositionExtractionGapType.ElectricalValue:
-                    return Resources.DmsXtranPositionExtractionGapType_ElectricalValue;
+                    return Properties.Resources.DmsXtranPositionExtractionGapType_ElectricalValue;
 
                 case DmsXtranPositionExtractionGapType.PhysicalValue:
-                    return Resources.DmsXtranPositionExtractionGapType_PhysicalValue;
+                    return Properties.Resources.DmsXtranPositionExtractionGapType_PhysicalValue;
 
                 default:
                     throw new NotSupportedException();

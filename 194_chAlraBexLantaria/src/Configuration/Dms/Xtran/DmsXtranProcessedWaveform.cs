@@ -88,7 +88,7 @@ public class DmsXtranProcessedWaveform : IDmsXtranProcessedWaveform
     public bool IsActive => m_processingBlock.IsActive;
 
     /// <inheritdoc />
-    public string? SerializationDisplayedIdentifier => Resources.DmsXtranProcessedWaveform_Name;
+    public string? SerializationDisplayedIdentifier => Properties.Resources.DmsXtranProcessedWaveform_Name;
 
     /// <summary>
     /// Constructs a new <see cref="DmsXtranProcessedWaveform"/> instance.

@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// <returns></returns>
         public virtual string GetProcessedWaveformName(IDmsXtranProcessedWaveform waveform)
         {
-            return Resources.ProcessedWaveform_NotIntegrated;
+            return Properties.Resources.ProcessedWaveform_NotIntegrated;
         }        
 
         /// <summary>

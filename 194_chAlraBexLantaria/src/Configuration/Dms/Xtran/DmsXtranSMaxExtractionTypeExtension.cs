@@ -22,9 +22,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                   switch (extractionType)
                   {
                          case DmsXtranSMaxExtractionType.TriggeredPeak:
-                                return Resources.DmsXtranSMaxExtractionType_TriggeredPeak;
+                                return Properties.Resources.DmsXtranSMaxExtractionType_TriggeredPeak;
                          case DmsXtranSMaxExtractionType.TruePeak:
-                                return Resources.DmsXtranSMaxExtractionType_TruePeak;
+                                return Properties.Resources.DmsXtranSMaxExtractionType_TruePeak;
                   }
 
                   // This is reached only for values that are not handled in the switch above.

@@ -22,9 +22,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                   switch (method)
                   {
                          case DmsXtranSMaxMethod.XyMaxDiscriminator:
-                                return Resources.XtranSmaxMethod_XYDiscriminator;
+                                return Properties.Resources.XtranSmaxMethod_XYDiscriminator;
                          case DmsXtranSMaxMethod.MeasurementOfSmax:
-                                return Resources.XtranSmaxMethod_Smax;
+                                return Properties.Resources.XtranSmaxMethod_Smax;
                   }
 
                   // This is reached only for values that are not handled in the switch above.

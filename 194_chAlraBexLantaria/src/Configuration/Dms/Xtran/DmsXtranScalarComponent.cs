@@ -98,7 +98,7 @@ public class DmsXtranScalarComponent : ScalarComponent, IDmsScalarComponent
     }
 
     /// <inheritdoc />
-    public string SerializationDisplayedIdentifier => Resources.ExtractedData_Name;
+    public string SerializationDisplayedIdentifier => Properties.Resources.ExtractedData_Name;
 
     #endregion IDmsScalarComponent
 

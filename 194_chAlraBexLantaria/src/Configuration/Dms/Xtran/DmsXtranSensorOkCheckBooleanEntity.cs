@@ -30,9 +30,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// <summary>
         /// Leaves the channel null, so members that read InputChannel throw on this instance.
         /// </summary>
-        internal DmsXtranSensorOkCheckBooleanEntity() : base(Resources.DmsXtranSensorOkCheckBooleanEntity_TypeName) { }
+        internal DmsXtranSensorOkCheckBooleanEntity() : base(Properties.Resources.DmsXtranSensorOkCheckBooleanEntity_TypeName) { }
         internal DmsXtranSensorOkCheckBooleanEntity(DmsXtranInputChannel inputChannel, Guid definitionId) :
-            base(Resources.DmsXtranSensorOkCheckBooleanEntity_TypeName)
+            base(Properties.Resources.DmsXtranSensorOkCheckBooleanEntity_TypeName)
         {
             // A channel is required, since the device, activity and path all come from it.
             _inputChannel = inputChannel ?? throw new ArgumentNullException(nameof(inputChannel));

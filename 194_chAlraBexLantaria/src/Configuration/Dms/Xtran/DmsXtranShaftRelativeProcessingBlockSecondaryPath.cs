@@ -64,11 +64,11 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
         Waveform = new DmsXtranWaveformDataEntity
                    {
-                       Name = Resources.WaveformDataEntity_WaveformName
+                       Name = Properties.Resources.WaveformDataEntity_WaveformName
                    };
         Spectrum = new DmsXtranSpectrumDataEntity
                    {
-                       Name = Resources.SpectrumDataEntity_SpectrumName
+                       Name = Properties.Resources.SpectrumDataEntity_SpectrumName
                    };
 
         DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.Lines);
@@ -102,7 +102,7 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
     /// </summary>
     public override string Name
     {
-        get => Resources.ProcessingBlockSecondaryPath_Name;
+        get => Properties.Resources.ProcessingBlockSecondaryPath_Name;
         set { }
     }
 

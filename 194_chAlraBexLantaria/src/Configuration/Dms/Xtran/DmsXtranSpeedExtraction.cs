@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public override string GetOutputNumberText(int outputNumber)
         {
-            return Resources.DmsXtranSpeedExtrationOutputText_Speed;
+            return Properties.Resources.DmsXtranSpeedExtrationOutputText_Speed;
         }
 
         public override bool IsCurrentlyAvailableOutputNumber(int outputNumber)

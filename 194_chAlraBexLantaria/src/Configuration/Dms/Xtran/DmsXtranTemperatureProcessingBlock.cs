@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // throw in GetPhysicalQuantity.
             switch (outputNumberGetter)
             {
-                case 0: return Resources.DmsXtranTemperatureProcessingBlock_OutputText_Temperature;
+                case 0: return Properties.Resources.DmsXtranTemperatureProcessingBlock_OutputText_Temperature;
                 default:
                     return string.Empty;
             }

@@ -25,27 +25,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (rectifier)
             {
                 case DmsXtranTimeDomainExtractionType.Waveform:
-                    return Resources.DmsXtranTimeDomainExtractionType_Waveform;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_Waveform;
 
                 case DmsXtranTimeDomainExtractionType.MultipleRotationsAverage:
-                    return Resources.DmsXtranTimeDomainExtractionType_MultipleRotationsAverage;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_MultipleRotationsAverage;
 
                 case DmsXtranTimeDomainExtractionType.AverageValuePerRotationSlice:
-                    return Resources.DmsXtranTimeDomainExtractionType_AverageValuePerRotationSlice;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_AverageValuePerRotationSlice;
 
                 case DmsXtranTimeDomainExtractionType.PhaseTriggeredValue:
                     // The resource key is spelled "Triggerred" with a double r and has to stay
                     // that way to match the resource file.
-                    return Resources.DmsXtranTimeDomainExtractionType_PhaseTriggerredValue;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_PhaseTriggerredValue;
 
                 case DmsXtranTimeDomainExtractionType.AveragedPhaseTriggeredValue:
-                    return Resources.DmsXtranTimeDomainExtractionType_AveragedPhaseTriggeredValue;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_AveragedPhaseTriggeredValue;
 
                 case DmsXtranTimeDomainExtractionType.TriggeredPeakPeak:
-                    return Resources.DmsXtranTimeDomainExtractionType_TriggeredPeakPeak;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_TriggeredPeakPeak;
 
                 case DmsXtranTimeDomainExtractionType.TriggeredPeak:
-                    return Resources.DmsXtranTimeDomainExtractionType_TriggeredPeak;
+                    return Properties.Resources.DmsXtranTimeDomainExtractionType_TriggeredPeak;
 
                 default:
                     throw new NotSupportedException();
@@ -410,7 +410,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     {
                         // The slice number is passed zero-based, so the first slice is formatted
                         // with 0.
-                        return String.Format(Resources.DmsXtranTimeDomainExtrationOutputText_Slice, outputNumber);
+                        return String.Format(Properties.Resources.DmsXtranTimeDomainExtrationOutputText_Slice, outputNumber);
                     }
 
                     break;
@@ -418,7 +418,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranTimeDomainExtractionType.TriggeredPeak:
                     if (outputNumber == 1)
                     {
-                        return Resources.DmsXtranTimeDomainExtrationOutputText_Phase;
+                        return Properties.Resources.DmsXtranTimeDomainExtrationOutputText_Phase;
                     }
 
                     break;
@@ -426,11 +426,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             if (outputNumber == -1)
             {
-                return Resources.DmsXtranTimeDomainExtrationOutputText_None;
+                return Properties.Resources.DmsXtranTimeDomainExtrationOutputText_None;
             }
             else if (outputNumber == 0)
             {
-                return Resources.DmsXtranTimeDomainExtrationOutputText_Amplitude;
+                return Properties.Resources.DmsXtranTimeDomainExtrationOutputText_Amplitude;
             }
             else
             {

@@ -488,7 +488,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (outputNumberGetter)
             {
                 case 0:
-                    return Resources.DmsXtranVoltageProcessingBlock_OutputText_Voltage;
+                    return Properties.Resources.DmsXtranVoltageProcessingBlock_OutputText_Voltage;
                 default:
                     return string.Empty;
             }

@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
                 // type must be that class or one of its base types or interfaces, or the cast
                 // below would fail.
                 throw new ArgumentException(
-                    Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
+                    Properties.Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
             }
 
             // Check Arguments consistency
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
                 // Only RedBox identifiers carry the serial number needed to build the service
                 // name.
                 throw new ArgumentException(
-                    Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
+                    Properties.Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
                     nameof(nodeServiceIdentifier));
             }
 
@@ -144,14 +144,14 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
                 // Same compatibility rule as the timeout overload: the requested type must accept
                 // a DmsModuleNetworkNodeService.
                 throw new ArgumentException(
-                    Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
+                    Properties.Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
             }
 
             // Check Arguments consistency
             if (!(nodeServiceIdentifier is RedboxDmsModuleNetworkNodeIdentifier))
             {
                 throw new ArgumentException(
-                    Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
+                    Properties.Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
                     nameof(nodeServiceIdentifier));
             }
 
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
             if (!typeof(TNetworkNodeService).IsAssignableFrom(typeof(DmsModuleNetworkNodeService)))
             {
                 throw new ArgumentException(
-                    Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
+                    Properties.Resources.RedBoxDmsModuleNetworkNodeProvider_TryResolveService_Asked_type_is_not_compatible_with_deeDmsModule_RedBox_node);
             }
 
             // Check Arguments consistency
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
                 // One incompatible identifier rejects the whole batch before any resolution
                 // starts.
                 throw new ArgumentException(
-                    Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
+                    Properties.Resources.RedboxDmsModuleNetworkNodeProvider_TryResolveService_Cannot_resolve_service_for_this_identifier__This_identifier_is_not_compatible_with_deeDmsModule_RedBox_node,
                     nameof(nodeServiceIdentifiers));
             }
 

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Register
         /// </summary>
         public override string Name
         {
-            get { return string.Format(Resources.FieldbusRegister_Name, this.DestinationAddress); }
+            get { return string.Format(Properties.Resources.FieldbusRegister_Name, this.DestinationAddress); }
             // Assignments are ignored, so renaming or loading a name cannot override the derived
             // value.
             set { }
