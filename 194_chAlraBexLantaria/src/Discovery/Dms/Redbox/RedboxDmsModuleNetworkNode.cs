@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
+using ch.AlraBex.Lantaria.Discovery.Dms.Redbox.Bonjour;
 
 namespace ch.AlraBex.Lantaria.Discovery.Dms.Redbox
 {

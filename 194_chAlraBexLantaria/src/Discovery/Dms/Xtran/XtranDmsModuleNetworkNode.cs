@@ -52,15 +52,15 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xtran
             }
             // Dispatch is on the concrete Bonjour service class; each class feeds exactly one of
             // the three slots.
-            if (service is XtranDmsModuleXnpBonjourService)
+            if (service is XtranDmsModuleXnpMainBonjourService)
             {
                 MainService.AddService(service);
             }
-            else if (service is XtranTcpBonjourService)
+            else if (service is XtranDmsModuleXnpAuxiliaryTcpBonjourService)
             {
                 AuxilaryTcpService.AddService(service);
             }
-            else if (service is XtranDmsModuleUDPBonjourService)
+            else if (service is XtranDmsModuleXnpSysConfigUdpBonjourService)
             {
                 SysConfigUdpService.AddService(service);
             }
@@ -81,15 +81,15 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xtran
             {
                 throw new ArgumentNullException(nameof(service));
             }
-            if (service is XtranDmsModuleXnpBonjourService)
+            if (service is XtranDmsModuleXnpMainBonjourService)
             {
                 MainService.RemoveService(service);
             }
-            else if (service is XtranTcpBonjourService)
+            else if (service is XtranDmsModuleXnpAuxiliaryTcpBonjourService)
             {
                 AuxilaryTcpService.RemoveService(service);
             }
-            else if (service is XtranDmsModuleUDPBonjourService)
+            else if (service is XtranDmsModuleXnpSysConfigUdpBonjourService)
             {
                 SysConfigUdpService.RemoveService(service);
             }

@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xstat.Bonjour
         /// </summary>
         internal const string REGEX_SERVICE_NAME = @"^VM XSTAT \[(.+)\]$";
 
-        public override string ServiceType => XSTAT_AUXILIARY_SERVICE_TYPE;
+        public override string ServiceType => SERVICE_TYPE;
 
         public XstatDmsModuleXnpAuxiliaryTcpBonjourService(string domain, string serialNumber, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
-            : base(NAME_XNP_AUX_SERVICE, domain, serialNumber, endpoints, parameters)
+            : base(SERVICE_TYPE, domain, serialNumber, endpoints, parameters)
         {
         }
     }

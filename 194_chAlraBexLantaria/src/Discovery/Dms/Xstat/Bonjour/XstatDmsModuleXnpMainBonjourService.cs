@@ -13,12 +13,12 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xstat.Bonjour
         /// </summary>
         internal const string REGEX_SERVICE_NAME = @"^VM XSTAT \[(.+)\]$";
 
-        public override string ServiceType => XSTAT_MAIN_SERVICE_TYPE;
+        public override string ServiceType => SERVICE_TYPE;
 
         public bool IsCompatibleWithSoftwareGeneration2 => false;
 
         public XstatDmsModuleXnpMainBonjourService(string domain, string serialNumber, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
-            : base(NAME_XNP_MAIN_SERVICE, domain, serialNumber, endpoints, parameters)
+            : base(SERVICE_TYPE, domain, serialNumber, endpoints, parameters)
         {
         }
     }

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xtran.Bonjour
         public bool IsCompatibleWithSoftwareGeneration2 => false;
 
         public XtranDmsModuleXnpMainBonjourService(string domain, string serialNumber, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
-            : base(XstatDmsModuleXnpBonjourService.NAME_XNP_MAIN_SERVICE, domain, serialNumber, endpoints, parameters)
+            : base(SERVICE_TYPE, domain, serialNumber, endpoints, parameters)
         {
         }
     }

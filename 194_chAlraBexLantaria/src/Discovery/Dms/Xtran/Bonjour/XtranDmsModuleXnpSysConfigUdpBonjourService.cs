@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Discovery.Dms.Xtran.Bonjour
         public override string ServiceType => SERVICE_TYPE;
 
         public XtranDmsModuleXnpSysConfigUdpBonjourService(string domain, string serialNumber, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
-            : base(XstatDmsModuleXnpBonjourService.NAME_XNP_SYSCONFIG_SERVICE, domain, serialNumber, endpoints, parameters)
+            : base(SERVICE_TYPE, domain, serialNumber, endpoints, parameters)
         {
         }
     }
