@@ -106,5 +106,15 @@ namespace ch.AlraBex.Lantaria.Properties
 		{
 			get { return ResourceManager.GetString(nameof(WaveformDataEntity_WaveformName), resourceCulture); }
 		}
+
+		internal static string FailedOrderToFrequencyConversionBecauseNoSpeed
+		{
+			get { return ResourceManager.GetString(nameof(FailedOrderToFrequencyConversionBecauseNoSpeed), resourceCulture); }
+		}
+
+		internal static string LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message
+		{
+			get { return ResourceManager.GetString(nameof(LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message), resourceCulture); }
+		}
 	}
 }

@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             // Converting between time and orders needs the rotation speed.
             if (this.IsSpeedAvailable == false)
             {
-                throw new InvalidOperationException(My.Resources.FailedOrderToFrequencyConversionBecauseNoSpeed);
+                throw new InvalidOperationException(Properties.Resources.FailedOrderToFrequencyConversionBecauseNoSpeed);
             }
 
             var step = this.GetFrequencyStep(samplingMode);
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
 
             if (this.IsSpeedAvailable == false)
             {
-                throw new InvalidOperationException(My.Resources.FailedOrderToFrequencyConversionBecauseNoSpeed);
+                throw new InvalidOperationException(Properties.Resources.FailedOrderToFrequencyConversionBecauseNoSpeed);
             }
 
             if (this.SamplingSettings.Mode == Common.Configuration.SamplingMode.FixedFrequency && samplingMode == Common.Configuration.SamplingMode.OrderTracked)

@@ -23,12 +23,12 @@ namespace ch.AlraBex.Lantaria.States.Dms
             {
                 // Parse failures are rethrown as ArgumentException so callers see one exception
                 // type for every rejected report.
-                throw new ArgumentException(ResourceHelper.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
+                throw new ArgumentException(Properties.Resources.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
             }
 
             if (doc.DocumentElement == null)
             {
-                throw new ArgumentException(ResourceHelper.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
+                throw new ArgumentException(Properties.Resources.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
             }
 
             const string schemaNamespace = "Dduc";
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.States.Dms
             schemaValidator.Validate(doc);
             if (schemaValidator.ValidationResults.Any())
             {
-                throw new ArgumentException(ResourceHelper.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
+                throw new ArgumentException(Properties.Resources.LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message);
             }
 
             var conflicts = new List<Conflict>();

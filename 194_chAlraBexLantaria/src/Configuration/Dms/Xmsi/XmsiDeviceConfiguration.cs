@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             writer.WriteAttributeString("xmlns", SCHEMA_NAMESPACE);
             // A new random id is generated on every call, so writing the same module twice yields
             // files that differ in configId. GetConfigId reads this attribute back.
-            writer.WriteAttributeString("configId", DmsDeviceConfigurationBase.GenerateRandomConfigId());
+            writer.WriteAttributeString("configId", DmsDeviceConfigurationBase.GenerateRandomConfigId().ToString(System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString("MBI", module.MeasurementBlock.MeasurementBlockId);
             writer.WriteAttributeString("nodeId", module.NodeId);
             // This is true only when DSI master is enabled, a master module is set and that master

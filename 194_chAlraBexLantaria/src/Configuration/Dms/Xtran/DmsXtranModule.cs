@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         public override int NumberOfDynamicInput => InputChannels.Count(i => (i is DmsXtranDynamicInputChannel a) && a.IsActive);
 
         public override int NumberOfPoweredDynamicInput => InputChannels.Count(i => (i is DmsXtranDynamicInputChannel a)
-                                                                                    && a.IsActive && a.SensorPowerSupply != SensorPowerSupplyConstant.NoPowerSupply);
+                                                                                    && a.IsActive && a.SensorPowerSupply != DmsXtranDynamicInputSensorPowerSupply.Disabled);
 
         public override int NumberOfDcInput => InputChannels.Count(i => (i is DmsXtranDcInputChannel a) && a.IsActive);
 
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         public override int NumberOfTachoInput => InputChannels.Count(i => (i is DmsXtranTachoInputChannel a) && a.IsActive);
 
         public override int NumberOfPoweredTachoInput => InputChannels.Count(i => (i is DmsXtranTachoInputChannel a)
-                                                                                 && a.IsActive && a.SensorPowerSupply != SensorPowerSupplyConstant.NoPowerSupply);
+                                                                                 && a.IsActive && a.SensorPowerSupply != DmsXtranAuxiliaryInputSensorPowerSupply.Disabled);
 
         /// <summary>
         /// Counts every relay, active or not, unlike the input counts above.
