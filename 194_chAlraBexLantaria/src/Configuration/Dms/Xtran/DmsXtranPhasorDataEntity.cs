@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 {
-public class DmsXtranPhasorDataEntity : DmsXtranStaticDataEntity, IDmsPhasorDataEntity
+public partial class DmsXtranPhasorDataEntity : DmsXtranStaticDataEntity, IDmsPhasorDataEntity
 {
     #region CTors
 

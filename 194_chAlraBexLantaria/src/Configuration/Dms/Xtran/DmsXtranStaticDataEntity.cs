@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         protected static void InitializeValidityFlagBooleanEntities(List<IBooleanEntity> booleanEntities,
                                                                      IDmsScalarComponent scalarComponent,
-                                                                     string[] guids)
+                                                                     params string[] guids)
         {
             // The id array is checked before any entity is created, so a rejected call adds
             // nothing to booleanEntities.
