@@ -64,6 +64,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         /// <summary>
         /// 16 bits signed integer for CPUM/MPC4
         /// </summary>
-        Int16Mpc4 = 11
+        Int16Mpc4 = 11,
+
+        DigitalMask16 = 12,
+
+        Int24 = 13,
+
+        Half = 14,
+
+        AsciiString = 15
     }
 }

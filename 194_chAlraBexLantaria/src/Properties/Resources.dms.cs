@@ -116,5 +116,40 @@ namespace ch.AlraBex.Lantaria.Properties
 		{
 			get { return ResourceManager.GetString(nameof(LstateResolverGetStateMachine_NotAnIncompatibilityOperatingModeStatus_Message), resourceCulture); }
 		}
+
+		internal static string AlarmBooleanEntityLimit_NormalLimit
+		{
+			get { return ResourceManager.GetString(nameof(AlarmBooleanEntityLimit_NormalLimit), resourceCulture); }
+		}
+
+		internal static string AlarmBooleanEntityLimit_OutOfRangeMinusLimit
+		{
+			get { return ResourceManager.GetString(nameof(AlarmBooleanEntityLimit_OutOfRangeMinusLimit), resourceCulture); }
+		}
+
+		internal static string AlarmBooleanEntityLimit_OutOfRangePlusLimit
+		{
+			get { return ResourceManager.GetString(nameof(AlarmBooleanEntityLimit_OutOfRangePlusLimit), resourceCulture); }
+		}
+
+		internal static string AlarmBooleanEntityLimit_InformationMinusLimit
+		{
+			get { return ResourceManager.GetString(nameof(AlarmBooleanEntityLimit_InformationMinusLimit), resourceCulture); }
+		}
+
+		internal static string AlarmBooleanEntityLimit_InformationPlusLimit
+		{
+			get { return ResourceManager.GetString(nameof(AlarmBooleanEntityLimit_InformationPlusLimit), resourceCulture); }
+		}
+
+		internal static string XmsiExtractedDataStatusBit_Overflow
+		{
+			get { return ResourceManager.GetString(nameof(XmsiExtractedDataStatusBit_Overflow), resourceCulture); }
+		}
+
+		internal static string XmsiExtractedDataStatusBit_DataHealthy
+		{
+			get { return ResourceManager.GetString(nameof(XmsiExtractedDataStatusBit_DataHealthy), resourceCulture); }
+		}
 	}
 }

@@ -190,9 +190,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 			switch (dataType)
 			{
 				case "ReadingSizeInBytesCollRef":
-					return DigitalDataType.DD_16B.ToString();
+					return DigitalDataType.UInt16.ToString();
 				case "ReadingSizeInBytesRef":
-					return DigitalDataType.DD_32B.ToString();
+					return DigitalDataType.UInt32.ToString();
 				default:
 					return dataType;
 			}

@@ -211,8 +211,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // A stored byte order that is invalid for the current data type is not used. The
                 // type's default ordering is returned instead. The stored value is kept, so it
                 // comes back into effect if a matching type is chosen again.
-                return this.DataType.GetValidsModbusTypeByteOrdering().Contains(this._byteOrder) ?
-                          this._byteOrder : this.DataType.GetDefaultModbusTypeByteOrdering();
+                return ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(this.DataType).Contains(this._byteOrder) ?
+                          this._byteOrder : ValidModbusTypeByteOrdering.GetDefaultModbusTypeByteOrdering(this.DataType);
             }
             set 
             { 
