@@ -98,7 +98,7 @@ public abstract class DmsDataEntity : DataEntity, IBooleanEntityProvider, IIdent
 			IEnumerable<string> names = ProcessingBlock.GetDataEntities().Select((IDataEntity de) => de.Name);
 			// Fails with an error when this entity's name occurs more than once among the
 			// processing block's data entity names, which include this entity itself.
-			this.ValidateProperty((DmsDataEntity pb) => names, ValidationResultLevel.ActivationError, new Guid("FD4E7CAA-42D2-4712-9A38-D1F2E4451931"), LantariaClassIdentifier.ConfigurationValidationDescription, new UniqueInSequenceValidator<DmsDataEntity, string, IEnumerable<string>>((DmsDataEntity f) => base.Name, (DmsDataEntity pb) => names), results);
+			this.ValidateProperty((DmsDataEntity pb) => names, ValidationResultLevel.ActivationError, new Guid("FD4E7CAA-42D2-4712-9A38-D1F2E4451931"), nameof(Name), new UniqueInSequenceValidator<DmsDataEntity, string, IEnumerable<string>>((DmsDataEntity f) => base.Name, (DmsDataEntity pb) => names), results);
 		}
 	}
 }

@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                              s => ScalarComponent,
                                                                              ValidationResultLevel.ActivationError,
-                                                                             TextIdentifiers.Validation.COMMON,
+                                                                             nameof(ScalarComponent),
                                                                              new NotNullValidator<IDmsScalarComponentFieldbusRegister, IDmsScalarComponent>(),
                                                                              results);
 
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                                                  s => ScalarComponent.IsActive,
                                                                                  ValidationResultLevel.ActivationError,
                                                                                  DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                                                                                 TextIdentifiers.Validation.COMMON,
+                                                                                 nameof(ScalarComponent),
                                                                                  new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                                                                                  results);
             }

@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                              register => Port.Registers.ToList(),
                                                                              ValidationResultLevel.ActivationError,
-                                                                             TextIdentifiers.Validation.COMMON,
+                                                                             nameof(Port),
                                                                              new FieldbusRefreshOkRegistersValidator(),
                                                                              results);
         }

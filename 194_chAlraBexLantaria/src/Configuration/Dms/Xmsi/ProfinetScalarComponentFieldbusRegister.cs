@@ -176,7 +176,7 @@ public class ProfinetScalarComponentFieldbusRegister :
 
         this.ValidateProperty(s => ScalarComponent,
             ValidationResultLevel.Warning,
-            ValidationResultCode.ValueIsMandatory,
+            nameof(ScalarComponent),
             new NotNullValidator<IDmsScalarComponentFieldbusRegister, IDmsScalarComponent>(),
             results);
 
@@ -187,7 +187,7 @@ public class ProfinetScalarComponentFieldbusRegister :
             this.ValidateProperty(s => ScalarComponent.IsActive,
                 ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                ValidationResultCode.ValueIsMandatory,
+                nameof(ScalarComponent),
                 new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                 results);
         }

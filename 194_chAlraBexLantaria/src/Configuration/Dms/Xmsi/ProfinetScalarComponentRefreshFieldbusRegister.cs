@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             this.ValidateProperty(p => allSlotsRegisters,
                 ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.FieldbusScalarComponentRefreshRelatedToOkRegistersRefresh,
-                ValidationResultCode.InvalidConfigurationItemState,
+                nameof(Slot),
                 new FieldbusRefreshOkRegistersValidator(),
                 results);
         }
