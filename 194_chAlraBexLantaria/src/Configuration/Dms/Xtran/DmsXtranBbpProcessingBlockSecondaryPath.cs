@@ -68,27 +68,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// The persistance definition of this object.
         /// </summary>
         public static readonly Lantaria.Persistance.Definitions.PersistedElementDefinition<DmsXtranBbpProcessingBlockSecondaryPath> PersistanceDefinition =
-            new Lantaria.Persistance.Definitions.PersistedElementDefinition<DmsXtranBbpProcessingBlockSecondaryPath>(
-                new PropertyDefinitionsBuilder<DmsXtranBbpProcessingBlockSecondaryPath>()
-                .AddDefinition(PersistanceDefinitionProvider.ObjectDefinition)
-                .AddChildDefinition(p => p.TimeDomainExtractions)
-                .AddChildDefinition(p => p.FrequencyDomainExtractions)
-                .AddChildDefinition(p => p.Waveform)
-                .AddChildDefinition(p => p.Spectrum)
-                .AddPropertyDefinition(PersistanceDefinitionProvider.ActiveDefinition)
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.BandRejectionFilterEnabled, (processingBlock, bandRejectionFilterEnabled) => processingBlock.BandRejectionFilterEnabled = bandRejectionFilterEnabled))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.BandRejectionFilterBandStart, (processingBlock, bandRejectionFilterBandStart) => processingBlock.BandRejectionFilterBandStart = bandRejectionFilterBandStart))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.BandRejectionFilterBandStop, (processingBlock, bandRejectionFilterBandStop) => processingBlock.BandRejectionFilterBandStop = bandRejectionFilterBandStop))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.LowPassFilterFrequency, (processingBlock, lowPassFilterFrequency) => processingBlock.LowPassFilterFrequency = lowPassFilterFrequency))
-                .AddPropertyDefinition(pb => pb.CreateForCollection(n => n.TimeDomainExtractions, (n, v) => n.TimeDomainExtractions.Add(v), (n, v) => n.TimeDomainExtractions.Remove(v)))
-                .AddPropertyDefinition(pb => pb.CreateForCollection(n => n.FrequencyDomainExtractions, (n, v) => n.FrequencyDomainExtractions.Add(v), (n, v) => n.FrequencyDomainExtractions.Remove(v)))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.FftLineCount, (processingBlock, fftLineCount) => processingBlock.FftLineCount = fftLineCount))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.FftWindowFunction, (processingBlock, fftWindowFunction) => processingBlock.FftWindowFunction = fftWindowFunction))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.FftSpectrumExponentialAverageNumber, (processingBlock, fftSpectrumExponentialAverageNumber) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.Waveform, (processingBlock, waveform) => processingBlock.Waveform = waveform))
-                .AddPropertyDefinition(pb => pb.Create(processingBlock => processingBlock.Spectrum, (processingBlock, spectrum) => processingBlock.Spectrum = spectrum))
-                .Build(), 
-                id => new DmsXtranBbpProcessingBlockSecondaryPath(id));
+            new Lantaria.Persistance.Definitions.PersistedElementDefinition<DmsXtranBbpProcessingBlockSecondaryPath>(nameof(DmsXtranBbpProcessingBlockSecondaryPath),
+                new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranBbpProcessingBlockSecondaryPath>[]
+                {
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, bool>(nameof(BandRejectionFilterEnabled), processingBlock => processingBlock.BandRejectionFilterEnabled, (processingBlock, value) => processingBlock.BandRejectionFilterEnabled = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(nameof(BandRejectionFilterBandStart), processingBlock => processingBlock.BandRejectionFilterBandStart, (processingBlock, value) => processingBlock.BandRejectionFilterBandStart = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(nameof(BandRejectionFilterBandStop), processingBlock => processingBlock.BandRejectionFilterBandStop, (processingBlock, value) => processingBlock.BandRejectionFilterBandStop = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, PhysicalValue>(nameof(LowPassFilterFrequency), processingBlock => processingBlock.LowPassFilterFrequency, (processingBlock, value) => processingBlock.LowPassFilterFrequency = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, int>(nameof(FftLineCount), processingBlock => processingBlock.FftLineCount, (processingBlock, value) => processingBlock.FftLineCount = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranWindowType>(nameof(FftWindowFunction), processingBlock => processingBlock.FftWindowFunction, (processingBlock, value) => processingBlock.FftWindowFunction = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, int>(nameof(FftSpectrumExponentialAverageNumber), processingBlock => processingBlock.FftSpectrumExponentialAverageNumber, (processingBlock, value) => processingBlock.FftSpectrumExponentialAverageNumber = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranWaveformDataEntity>(nameof(Waveform), processingBlock => processingBlock.Waveform, (processingBlock, value) => processingBlock.Waveform = value),
+                    new Lantaria.Persistance.Definitions.ObjectDefinition<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranSpectrumDataEntity>(nameof(Spectrum), processingBlock => processingBlock.Spectrum, (processingBlock, value) => processingBlock.Spectrum = value),
+                    new Lantaria.Persistance.Definitions.CollectionDefinition<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranTimeDomainExtraction>(nameof(TimeDomainExtractions), n => n.TimeDomainExtractions, (n, v) => n.TimeDomainExtractions.Add(v), (n, v) => n.TimeDomainExtractions.Remove(v)),
+                    new Lantaria.Persistance.Definitions.CollectionDefinition<DmsXtranBbpProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(nameof(FrequencyDomainExtractions), n => n.FrequencyDomainExtractions, (n, v) => n.FrequencyDomainExtractions.Add(v), (n, v) => n.FrequencyDomainExtractions.Remove(v))
+                },
+                id => new DmsXtranBbpProcessingBlockSecondaryPath(id), DmsXtranBbpProcessingBlockPath.PersistanceDefinition);
 
         #endregion Public Static attributes
 

@@ -25,18 +25,18 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
     private static readonly PhysicalValue _defaultLowPassFilterFrequency;
 
     public static readonly PersistedElementDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath> PersistanceDefinition
-        = new(o => o.Name,
-              XmlSpecification.XsiCrossedAccess,
-              new ParentPropertyDefinitionCrossedAccessPath<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranProcessingBlock>(p => p.ProcessingBlock),
-              id => new DmsXtranShaftRelativeProcessingBlockSecondaryPath(id),
+        = new(PersistancePropertyNames.ShaftRelativeProcessingBlockSecondaryPath, new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath>[] {
               CreateProperty(p => p.LowPassFilterFrequency, (processingBlock, lowPassFilterFrequency) => processingBlock.LowPassFilterFrequency = lowPassFilterFrequency),
-              new ChildProperty<DmsXtranShaftRelativeProcessingBlockSecondaryPath, IEnumerable<DmsXtranFrequencyDomainExtraction>>(n => n.Extractions, (processingBlock, extractions) => processingBlock.Extractions.Add(extractions), (n, v) => n.Extractions.Remove(v)),
+              new CollectionDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(nameof(Extractions), n => n.Extractions, (processingBlock, extractions) => processingBlock.Extractions.Add(extractions), (n, v) => n.Extractions.Remove(v)),
               CreateProperty(p => p.FftLineCount, (processingBlock, fftLineCount) => processingBlock.FftLineCount = fftLineCount),
               CreateProperty(p => p.FftWindowFunction, (processingBlock, fftWindowFunction) => processingBlock.FftWindowFunction = fftWindowFunction),
               CreateProperty(n => n.FftSpectrumExponentialAverageNumber, (processingBlock, fftSpectrumExponentialAverageNumber) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber),
               CreateProperty(p => p.Waveform, (processingBlock, waveform) => processingBlock.Waveform = waveform),
               CreateProperty(p => p.Spectrum, (processingBlock, spectrum) => processingBlock.Spectrum = spectrum),
-              CreateProperty(p => p.DirectData, (processingBlock, directData) => processingBlock.DirectData = directData));
+              CreateProperty(p => p.DirectData, (processingBlock, directData) => processingBlock.DirectData = directData) },
+              id => new DmsXtranShaftRelativeProcessingBlockSecondaryPath(id), DmsXtranShaftRelativeProcessingBlockPath.PersistanceDefinition);
+
+    private static ObjectDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU> CreateProperty<TU>(System.Linq.Expressions.Expression<Func<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU>> getItem, Action<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU> setItem) => new(getItem, setItem);
 
     public static readonly int[] PossibleFftLineCount =
     [
@@ -71,7 +71,7 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
                        Name = Properties.Resources.SpectrumDataEntity_SpectrumName
                    };
 
-        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.Lines);
+        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.NumberOfSamples);
     }
 
     /// <summary>

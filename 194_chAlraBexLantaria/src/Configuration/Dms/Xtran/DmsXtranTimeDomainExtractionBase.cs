@@ -20,11 +20,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// trigger angle through their public properties, so saving writes the fallback rectifier and
     /// angle rather than the raw fields.
     /// </summary>
-    public static readonly PersistedElementDefinition<DmsXtranTimeDomainExtractionBase> PersistanceDefinition = PersistedElementDefinition<DmsXtranTimeDomainExtractionBase>.New(DmsPersistanceFormatProvider.XtranReleaseFormat.DmsXtran, DmsPersistanceFormatIdProvider.XtranTimeDomainExtractionBase, ConfigurationStringsProvider.ConfigurationXmlNamespace, "").AppendProperty<DmsXtranTimeDomainExtractionType>(DmsPersistanceDefinitionProperty.ExtractionType, (Func<DmsXtranTimeDomainExtractionBase, DmsXtranTimeDomainExtractionType>) (extractionBase => extractionBase.ExtractionType), (Action<DmsXtranTimeDomainExtractionBase, DmsXtranTimeDomainExtractionType>) ((extractionBase, extractionType) => extractionBase.ExtractionType = extractionType)).AppendProperty<Rectifier>(DmsPersistanceDefinitionProperty.Rectifier, (Func<DmsXtranTimeDomainExtractionBase, Rectifier>) (extractionBase => extractionBase.Rectifier), (Action<DmsXtranTimeDomainExtractionBase, Rectifier>) ((extractionBase, rectifier) => extractionBase.Rectifier = rectifier)).AppendProperty<TimeSpan>(DmsPersistanceDefinitionProperty.DecayTime, (Func<DmsXtranTimeDomainExtractionBase, TimeSpan>) (extractionBase => extractionBase.DecayTime), (Action<DmsXtranTimeDomainExtractionBase, TimeSpan>) ((extractionBase, decayTime) => extractionBase.DecayTime = decayTime)).AppendProperty<TimeSpan>(DmsPersistanceDefinitionProperty.ResponseTime, (Func<DmsXtranTimeDomainExtractionBase, TimeSpan>) (extractionBase => extractionBase.ResponseTime), (Action<DmsXtranTimeDomainExtractionBase, TimeSpan>) ((extractionBase, responseTime) => extractionBase.ResponseTime = responseTime)).AppendProperty<int>(DmsPersistanceDefinitionProperty.RotationCount, (Func<DmsXtranTimeDomainExtractionBase, int>) (extractionBase => extractionBase.RotationCount), (Action<DmsXtranTimeDomainExtractionBase, int>) ((extractionBase, rotationCount) => extractionBase.RotationCount = rotationCount)).AppendProperty(DmsPersistanceDefinitionProperty.TriggerPhaseAngle, (Func<DmsXtranTimeDomainExtractionBase, PhysicalValue>) (extractionBase => extractionBase.TriggerPhaseAngle), (Action<DmsXtranTimeDomainExtractionBase, PhysicalValue>) ((extractionBase, triggerPhaseAngle) => extractionBase.TriggerPhaseAngle = triggerPhaseAngle));
+    public static readonly PersistedElementDefinition<DmsXtranTimeDomainExtractionBase> PersistanceDefinition = new PersistedElementDefinition<DmsXtranTimeDomainExtractionBase>(PersistancePropertyNames.XtranTimeDomainExtractionBase, new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranTimeDomainExtractionBase>[]
+    {
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, DmsXtranTimeDomainExtractionType>(PersistancePropertyNames.ExtractionType, extractionBase => extractionBase.ExtractionType, (extractionBase, value) => extractionBase.ExtractionType = value),
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, Rectifier>(PersistancePropertyNames.Rectifier, extractionBase => extractionBase.Rectifier, (extractionBase, value) => extractionBase.Rectifier = value),
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, TimeSpan>(PersistancePropertyNames.DecayTime, extractionBase => extractionBase.DecayTime, (extractionBase, value) => extractionBase.DecayTime = value),
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, TimeSpan>(PersistancePropertyNames.ResponseTime, extractionBase => extractionBase.ResponseTime, (extractionBase, value) => extractionBase.ResponseTime = value),
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, int>(PersistancePropertyNames.RotationCount, extractionBase => extractionBase.RotationCount, (extractionBase, value) => extractionBase.RotationCount = value),
+      new ObjectDefinition<DmsXtranTimeDomainExtractionBase, PhysicalValue>(PersistancePropertyNames.TriggerPhaseAngle, extractionBase => extractionBase.TriggerPhaseAngle, (extractionBase, value) => extractionBase.TriggerPhaseAngle = value)
+    }, DmsXtranExtraction.PersistanceDefinition);
     private const int DEFAULT_ROTATION_COUNT = 1;
     private static readonly TimeSpan m_defaultDecayTime = TimeSpan.FromMilliseconds(200.0);
     private static readonly TimeSpan m_defaultResponseTime = TimeSpan.FromMilliseconds(10.0);
-    private static readonly PhysicalValue m_defaultTriggerPhaseAngle = new PhysicalValue(0.0, SystemUnitsProvider.Angle.Degree);
+    private static readonly PhysicalValue m_defaultTriggerPhaseAngle = new PhysicalValue(0f, SystemUnitsProvider.Units.Degree);
     public static readonly DmsXtranTimeDomainExtractionType[] SupportedRectifiers = new DmsXtranTimeDomainExtractionType[1];
     /// <summary>
     /// One rotation is the only count the validator accepts.
@@ -34,12 +42,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     public static readonly TimeSpan MinInclusiveResponseTime = TimeSpan.FromMilliseconds(0.01);
     public static readonly TimeSpan MaxInclusiveDecayTime = TimeSpan.FromSeconds(20.0);
     public static readonly TimeSpan MaxInclusiveResponseTime = TimeSpan.FromSeconds(20.0);
-    public static readonly PhysicalValue MinInclusiveTriggerPhaseAngle = new PhysicalValue(0.0, SystemUnitsProvider.Angle.Degree);
+    public static readonly PhysicalValue MinInclusiveTriggerPhaseAngle = new PhysicalValue(0f, SystemUnitsProvider.Units.Degree);
     /// <summary>
     /// The upper bound stops short of 360 so that a full turn is entered as 0 rather than 359.9
     /// plus a wrap.
     /// </summary>
-    public static readonly PhysicalValue MaxInclusiveTriggerPhaseAngle = new PhysicalValue(359.9, SystemUnitsProvider.Angle.Degree);
+    public static readonly PhysicalValue MaxInclusiveTriggerPhaseAngle = new PhysicalValue(359.9f, SystemUnitsProvider.Units.Degree);
     private Rectifier _rectifier;
     private PhysicalValue _triggerPhaseAngle;
 

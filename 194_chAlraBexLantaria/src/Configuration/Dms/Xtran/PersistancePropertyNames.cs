@@ -4,6 +4,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 	{
 		public const string ShaftRelativeProcessingBlockMainPath = "ShaftRelativeProcessingBlockMainPath";
 
+		public const string ShaftRelativeProcessingBlockSecondaryPath = "ShaftRelativeProcessingBlockSecondaryPath";
+
+		public const string XtranTimeDomainExtractionBase = "XtranTimeDomainExtractionBase";
+
+		public const string ExtractionType = "ExtractionType";
+
+		public const string Rectifier = "Rectifier";
+
+		public const string DecayTime = "DecayTime";
+
+		public const string ResponseTime = "ResponseTime";
+
+		public const string RotationCount = "RotationCount";
+
+		public const string TriggerPhaseAngle = "TriggerPhaseAngle";
+
 		public const string HighPassEnabled = "HighPassEnabled";
 
 		public const string HighPassCutOffFrequency = "HighPassCutOffFrequency";
