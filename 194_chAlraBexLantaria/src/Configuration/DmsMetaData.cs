@@ -303,7 +303,7 @@ internal static class DmsMetaData
       // other mode returns null.
       switch (localDataEntity.Sampling.Mode)
       {
-        case SamplingModeType.Time:
+        case SamplingModeType.FixedFrequency:
           // A rate at or near zero would divide to infinity, so null is returned instead; at 2560
           // samples per second the step is about 0.39 ms before normalizing.
           var timeWaveformResolutionSeconds = Math.Abs(localDataEntity.Sampling.Rate) > float.Epsilon
@@ -312,7 +312,7 @@ internal static class DmsMetaData
           return timeWaveformResolutionSeconds.HasValue
                    ? new PhysicalValue(timeWaveformResolutionSeconds.Value, SystemUnitsProvider.Units.Second, true).Normalize()
                    : null;
-        case SamplingModeType.Tracked:
+        case SamplingModeType.OrderTracked:
           // In tracked mode the rate counts samples per revolution; at 256 per revolution the step
           // is 1/256 revolution.
           var trackedWaveformResolutionRevolutions = Math.Abs(localDataEntity.Sampling.Rate) > float.Epsilon
@@ -355,13 +355,13 @@ internal static class DmsMetaData
 
       switch (localDataEntity.Sampling.Mode)
       {
-        case SamplingModeType.Time:
+        case SamplingModeType.FixedFrequency:
           // Resolution is bandwidth divided by line count; 1000 Hz over 400 lines gives 2.5 Hz.
           // Zero lines returns null rather than dividing by zero.
           return localDataEntity.LineCount != 0
                    ? new PhysicalValue(localDataEntity.Sampling.Bandwidth / localDataEntity.LineCount, SystemUnitsProvider.Units.Hertz, true).Normalize()
                    : null;
-        case SamplingModeType.Tracked:
+        case SamplingModeType.OrderTracked:
           // The same ratio in orders for tracked sampling; 40 orders over 800 lines gives 0.05
           // orders.
           return localDataEntity.LineCount != 0

@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             {
                 switch (this.SamplingSettings.Mode)
                 {
-                    case SamplingMode.Linear:
+                    case SamplingMode.FixedFrequency:
                         // A zero rate would give an infinite period, so null is returned instead.
                         if (this.SamplingSettings.Rate.Equals(0.0f))
                         {
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
                                 true)
                             .Normalize();
 
-                    case SamplingMode.External:
+                    case SamplingMode.OrderTracked:
                         if (this.SamplingSettings.Rate.Equals(0.0f))
                         {
                             return null;

@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             get
             {
                 // A rate in Hertz only makes sense for linear sampling, so other modes give null.
-                if(HasMeasurement == false || this.SamplingSettings.Mode != SamplingMode.Linear)
+                if(HasMeasurement == false || this.SamplingSettings.Mode != SamplingMode.FixedFrequency)
                 {
                     return null;
                 }

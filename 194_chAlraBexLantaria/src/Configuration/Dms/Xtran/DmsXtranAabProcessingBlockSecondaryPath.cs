@@ -72,7 +72,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     /// field gives a cutoff of 0.
     /// </summary>
     public DmsSamplingSettings Sampling => new(
-        SamplingMode.SecondarySampleRate, _lowPassFilterFrequency?.ConvertToReference().Value ?? 0);
+        SamplingMode.LowPass, _lowPassFilterFrequency?.ConvertToReference().Value ?? 0);
 
     /// <summary>
     /// The name always comes from resources, and assigned values are discarded.
@@ -342,7 +342,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
 
     IDmsRealTimeNetworkTachoChannel IDmsXtranFrequencyDomainExtractionParent.TachoInputChannel => ProcessingBlock?.TachoInputChannel;
 
-    SamplingMode IDmsXtranFrequencyDomainExtractionParent.SamplingMode => SamplingMode.SecondarySampleRate;
+    SamplingMode IDmsXtranFrequencyDomainExtractionParent.SamplingMode => SamplingMode.LowPass;
 
     #endregion
 

@@ -436,9 +436,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // NotSupportedException.
             switch (samplingMode)
             {
-                case SamplingMode.FixedTime:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.RpmTracked:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();

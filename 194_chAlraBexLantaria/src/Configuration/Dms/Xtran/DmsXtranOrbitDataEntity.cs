@@ -169,9 +169,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       switch (samplingMode)
       {
-        case SamplingMode.Normal:
+        case SamplingMode.FixedFrequency:
           return SystemUnitsProvider.PhysicalQuantities.Time;
-        case SamplingMode.Tracking:
+        case SamplingMode.OrderTracked:
           return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
         default:
           throw new NotSupportedException();

@@ -143,7 +143,7 @@ get { return Enumerable.Empty<IBooleanEntity>(); }
                                    // consistent with FrequencyMaxFullDisplayValue.
                                    switch (SpectrumParent.Sampling.Mode)
                                    {
-                                          case SamplingMode.Frequency:
+                                          case SamplingMode.FixedFrequency:
                                                  return new PhysicalValue(0, SystemUnitsProvider.Units.Hertz);
                                           case SamplingMode.OrderTracked:
                                                  return new PhysicalValue(0, SystemUnitsProvider.Units.Orders);
@@ -308,7 +308,7 @@ get { return Enumerable.Empty<IBooleanEntity>(); }
               {
                      switch (samplingMode)
                      {
-                            case SamplingMode.Frequency:
+                            case SamplingMode.FixedFrequency:
                                    return SystemUnitsProvider.PhysicalQuantities.Frequency;
                             case SamplingMode.OrderTracked:
                                    return SystemUnitsProvider.PhysicalQuantities.TrackedFrequency;

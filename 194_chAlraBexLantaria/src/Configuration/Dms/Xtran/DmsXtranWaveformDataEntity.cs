@@ -80,10 +80,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         Unit unit;
         switch (this.Sampling.Mode)
         {
-          case SamplingMode.ValueBased:
+          case SamplingMode.FixedFrequency:
             unit = SystemUnitsProvider.Units.Second;
             break;
-          case SamplingMode.OrderBased:
+          case SamplingMode.OrderTracked:
             unit = SystemUnitsProvider.Units.TrackedTimeRevolution;
             break;
           default:
@@ -131,9 +131,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       switch (samplingMode)
       {
-        case Common.Configuration.SamplingMode.ValueBased:
+        case Common.Configuration.SamplingMode.FixedFrequency:
           return SystemUnitsProvider.PhysicalQuantities.Time;
-        case Common.Configuration.SamplingMode.OrderBased:
+        case Common.Configuration.SamplingMode.OrderTracked:
           return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
         default:
           throw new NotSupportedException();
