@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         public static LantariaQuality ToLantariaQuality(this DmsDataFlags flags)
         {
             // Example: flags with only bit 15 set give Ok, while bit 0 set gives NotOk.
-            return (flags & (DmsDataFlags)FAILURE_MASK) == 0 ? LantariaQuality.Ok : LantariaQuality.NotOk;
+            return (flags & (DmsDataFlags)FAILURE_MASK) == 0 ? LantariaQuality.Good : LantariaQuality.Bad;
         }
 
         /// <summary>

@@ -603,7 +603,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
 
             // Host name validation applies only when connecting by host name or address.
-            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.ByHostNameOrAddress)
+            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.HostNameOrIpAddress)
             {
                 ConfigurationValidable.ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
                     HostNameOrIpAddressValidator<DmsXmsiModule>.Instance, results);
@@ -654,7 +654,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             ConfigurationValidable.ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterOrEquals, 2, r => r.IsActive), results);
 
-            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BySerialNumber)
+            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BonjourDiscovery)
             {
                 // Serial mode requires a non-empty serial number, measured after trimming.
                 ConfigurationValidable.ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NullOrEmptyString",

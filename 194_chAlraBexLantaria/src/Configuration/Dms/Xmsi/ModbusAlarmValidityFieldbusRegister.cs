@@ -55,10 +55,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     // then reflects no active limit; the validator expects the combined check to
                     // be false.
                     ConfigurationValidable.ValidateProperty<ModbusBooleanEntityFieldbusRegister, bool>(this,
-                                     s => alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.NotOkRaise)
-                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.NotOkClear)
-                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.OkRaise)
-                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.OkClear),
+                                     s => alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.DangerMinusLimit)
+                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit)
+                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.AlertPlusLimit)
+                                          && alarmEntity.IsLimitDisabled(AlarmBooleanEntityLimit.DangerPlusLimit),
                                      ValidationResultLevel.Warning,
                                      DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
                                      nameof(DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits),

@@ -37,11 +37,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // any other space throws.
                 switch (MemorySpace)
                 {
-                    case ModbusMemorySpace.HoldingRegisterBlockOperator:
-                    case ModbusMemorySpace.InputBlockOperator:
+                    case ModbusMemorySpace.CoilDiscretes:
+                    case ModbusMemorySpace.InputDiscretes:
                         return 1;
-                    case ModbusMemorySpace.HoldingRegister:
-                    case ModbusMemorySpace.InputRegister:
+                    case ModbusMemorySpace.HoldingRegisters:
+                    case ModbusMemorySpace.InputRegisters:
                         return BITS_PER_ADDRESS_LOCATION;
                     default:
                         throw new NotSupportedException();
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         public ModbusMemorySpace MemorySpace
         {
             // Always the holding register space; setting a different space is not supported.
-            get => ModbusMemorySpace.HoldingRegister;
+            get => ModbusMemorySpace.HoldingRegisters;
             set => throw new NotSupportedException();
         }
 

@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 				// stored.
 				if (ByteSize == 1)
 				{
-					return ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.MswLsb;
+					return ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.BigEndian;
 				}
 				// The stored order is kept even when it does not fit the current type, and the
 				// type's default is reported instead, so switching back to a fitting type restores
@@ -121,13 +121,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			// The backing field is written directly because the DataType setter would clear the
 			// scaling ranges.
 			_dataType = DigitalDataType.Single;
-			ByteOrder = ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.LswMsb;
+			ByteOrder = ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapWords;
 		}
 
 		protected ModbusFloatFieldbusRegister()
 		{
 			_dataType = DigitalDataType.Single;
-			ByteOrder = ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.LswMsb;
+			ByteOrder = ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapWords;
 		}
 
 		protected override void CopyFrom(ConfigurationNode source, Common.Configuration.CloneManager.ConfigCloneManager cloneManager)

@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 			_dataType = DigitalDataType.UInt16;
 			// Undefined is not expected to be a valid order for UInt16, so the ByteOrder getter
 			// then falls back to the type's default order.
-			ByteOrder = ByteOrder.Undefined;
+			ByteOrder = ByteOrder.SwapWords;
 			// The default fieldbus range spans the full range of UInt16, so a freshly created
 			// register maps onto every representable raw value.
 			MaxFieldbusValue = (decimal)DataType.GetMaxValue();

@@ -73,10 +73,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     IDmsRealTimeNetworkAlarm alarm = alarmBooleanEntity.Alarm;
 
                     // At least one alarm limit of the alarm whose validity flag this is must be activated (not disabled)
-                    this.ValidateProperty<ProfibusBooleanEntityFieldbusRegister, bool>(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.HighAlert) &&
-                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.HighDanger) &&
-                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.Low) &&
-                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.Transition), ValidationResultLevel.Warning, DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
+                    this.ValidateProperty<ProfibusBooleanEntityFieldbusRegister, bool>(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertPlusLimit) &&
+                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerPlusLimit) &&
+                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit) &&
+                                          alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerMinusLimit), ValidationResultLevel.Warning, DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
                         PropertyNames.Value, new ComparisonValidator<ProfibusBooleanEntityFieldbusRegister, bool>(ComparisonOperator.Equal, false), results);
                 }
             }

@@ -1530,13 +1530,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (limit)
             {
-                case AlarmBooleanEntityLimit.AlertUpper:
+                case AlarmBooleanEntityLimit.AlertPlusLimit:
                     return "alertUpper";
-                case AlarmBooleanEntityLimit.AlertLower:
+                case AlarmBooleanEntityLimit.AlertMinusLimit:
                     return "alertLower";
-                case AlarmBooleanEntityLimit.DangerUpper:
+                case AlarmBooleanEntityLimit.DangerPlusLimit:
                     return "dangerUpper";
-                case AlarmBooleanEntityLimit.DangerLower:
+                case AlarmBooleanEntityLimit.DangerMinusLimit:
                     return "dangerLower";
                 default:
                     throw new NotSupportedException();

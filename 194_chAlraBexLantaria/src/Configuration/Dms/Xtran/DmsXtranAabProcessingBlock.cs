@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // set. A missing channel is already reported as Critical above.
             if (InputChannel != null)
             {
-                ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AcCoupling), results);
+                ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AC), results);
 
                 // This assumes MainPath is not null. A null MainPath is only reported as an Error
                 // above, so evaluation would still reach this line.

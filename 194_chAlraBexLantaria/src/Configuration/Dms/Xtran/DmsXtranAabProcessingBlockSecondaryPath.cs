@@ -257,7 +257,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     /// </summary>
     public DemodulationMethod DemodulationMethod
     {
-        get => DemodulationMethod.AccelerationEnvelope;
+        get => DemodulationMethod.HilbertTransform;
         set => throw new NotSupportedException();
     }
 
@@ -441,7 +441,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         _lowPassFilterFrequency = _defaultLowPassFilterFrequency;
 
         // DirectData is the source waveform that demodulation works on, exposed as SourceWaveform.
-        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.Static);
+        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.NumberOfSamples);
         DemodulationHighPassFilter = new PhysicalValue(
             2, SystemUnitsProvider.Units.Kilohertz, true);
         // The demodulation spectrum starts disabled, so IDemodulationProvider.IsEnabled reads

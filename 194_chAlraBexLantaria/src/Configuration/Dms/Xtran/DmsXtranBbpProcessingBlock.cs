@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                                       DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc,
                                       nameof(InputChannel),
                                       new ComparisonValidator<DmsXtranBbpProcessingBlock, DynamicInputChannelCoupling>(
-                                          ComparisonOperator.Equal, DynamicInputChannelCoupling.Ac),
+                                          ComparisonOperator.Equal, DynamicInputChannelCoupling.AC),
                                       results);
             }
 

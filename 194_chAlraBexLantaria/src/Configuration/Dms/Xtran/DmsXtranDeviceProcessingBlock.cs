@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
 		public override CheckState CheckState
 		{
-			get { return CheckState.Normal; }
+			get { return CheckState.NotChecked; }
 		}
 
 		public override IElementDefinition ElementDefinition

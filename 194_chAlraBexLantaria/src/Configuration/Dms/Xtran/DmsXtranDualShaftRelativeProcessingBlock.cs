@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         public DmsXtranScalarDataEntity SpeedReference => GetSpeedReference() as DmsXtranScalarDataEntity;
 
-        PointType IPoint.PointType => PointType.DualShaftRelative;
+        PointType IPoint.PointType => PointType.MultiPoint;
 
         /// <summary>
         /// An empty or null point name falls back to the node Name, and the getter caches it. After

@@ -487,7 +487,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The host address is only checked in FixedConfiguration mode. In other modes an empty
             // or malformed address raises nothing.
-            if (ConnectionMode == ConnectionMode.FixedConfiguration)
+            if (ConnectionMode == ConnectionMode.HostNameOrIpAddress)
             {
                 this.ValidateProperty(m => m.HostNameOrAddress, ValidationResultLevel.Warning,
                     ValidationResultMessageProvider.WrongHostNameOrIpAddress, Singleton<HostNameOrIpAddressValidator<DmsXtranModule>>.Instance, results);
@@ -495,12 +495,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The 100-character limit applies in every connection mode and is checked on the
             // trimmed serial number.
-            this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Undefined, DmsValidationResultMessageProvider.WrongSerialNumber,
+            this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
                 new StringLengthValidator<DmsXtranModule>(maximum: 100), results);
 
             // In RealTime mode the serial number must be non-empty and unique among active Xtran
             // modules under the same root. Inactive modules may share it.
-            if (ConnectionMode == ConnectionMode.RealTime)
+            if (ConnectionMode == ConnectionMode.BonjourDiscovery)
             {
                 this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
                     new StringLengthValidator<DmsXtranModule>(minimum: 1), results);

@@ -1615,14 +1615,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             switch (limit)
         {
-                case AlarmBooleanEntityLimit.DangerMinus:
+                case AlarmBooleanEntityLimit.DangerMinusLimit:
                     return "DangerMinus";
-                case AlarmBooleanEntityLimit.AlarmMinus:
+                case AlarmBooleanEntityLimit.AlertMinusLimit:
                     // Alarm limits are sent under the device names AlertMinus and AlertPlus.
                     return "AlertMinus";
-                case AlarmBooleanEntityLimit.AlarmPlus:
+                case AlarmBooleanEntityLimit.AlertPlusLimit:
                     return "AlertPlus";
-                case AlarmBooleanEntityLimit.DangerPlus:
+                case AlarmBooleanEntityLimit.DangerPlusLimit:
                     return "DangerPlus";
                 default:
                     throw new NotSupportedException();

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Validators
                 return true;
             }
 
-            if (nextLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertHigh || nextLimit.EntityLimitType == AlarmBooleanEntityLimit.AlarmHigh || nextLimit.EntityLimitType == AlarmBooleanEntityLimit.DangerHigh)
+            if (nextLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertPlusLimit || nextLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertPlusLimit || nextLimit.EntityLimitType == AlarmBooleanEntityLimit.DangerPlusLimit)
             {
                 // A high limit clears at Limit minus Hysteresis, so that value is the bound. For
                 // example, next AlarmHigh 80 with hysteresis 5 requires this limit to be below 75.
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Validators
                 }
             }
 
-            if (alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertLow || alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.AlarmLow || alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.DangerLow)
+            if (alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertMinusLimit || alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.AlertMinusLimit || alarmLimit.EntityLimitType == AlarmBooleanEntityLimit.DangerMinusLimit)
             {
                 PhysicalValue actualLimit = nextLimit.Limit;
 
@@ -67,13 +67,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Validators
             {
                 switch (limit.EntityLimitType)
                 {
-                    case AlarmBooleanEntityLimit.DangerLow:
+                    case AlarmBooleanEntityLimit.DangerMinusLimit:
                         result = limit.Alarm.AlarmMinusLimit;
                         break;
-                    case AlarmBooleanEntityLimit.AlarmLow:
+                    case AlarmBooleanEntityLimit.AlertMinusLimit:
                         result = limit.Alarm.AlarmPlusLimit;
                         break;
-                    case AlarmBooleanEntityLimit.AlarmHigh:
+                    case AlarmBooleanEntityLimit.AlertPlusLimit:
                         result = limit.Alarm.DangerPlusLimit;
                         break;
                 }

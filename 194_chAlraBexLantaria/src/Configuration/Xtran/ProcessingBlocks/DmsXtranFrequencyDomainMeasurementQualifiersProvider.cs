@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xtran.ProcessingBlocks
             = new List<FrequencyDomainMeasurementQualifiers>
                   {
                       new FrequencyDomainMeasurementQualifiers(
-                          FrequencyDomainCalculationMethod.Rms,
+                          FrequencyDomainCalculationMethod.Harmonics,
                           false,
                           new List<Rectifier> { Rms, ScaledPeak, ScaledPeakPeak })
                   };
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xtran.ProcessingBlocks
         {
             // Harmonics rectifiers are those calculated with the RMS
             return _measurementQualifiers.Single(
-                mq => mq.CalculationMethod.Equals(FrequencyDomainCalculationMethod.Rms));
+                mq => mq.CalculationMethod.Equals(FrequencyDomainCalculationMethod.Harmonics));
         }
     }
 }

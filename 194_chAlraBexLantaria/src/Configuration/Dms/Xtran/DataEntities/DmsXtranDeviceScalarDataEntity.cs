@@ -261,7 +261,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
     /// </value>
     public override DataDomain DataDomain
     {
-        get { return DataDomain.TimeDomain; }
+        get { return DataDomain.Device; }
     }
 
     /// <summary>
