@@ -815,10 +815,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Each Dsi value maps to its own fixed Guid. Keep the pairing unchanged so stored
             // references to these entities still resolve.
             _booleanEntities = new IBooleanEntity[] {
-                new DsiBooleanEntity(this, Dsi.Dsi0, new Guid("{C391096E-4396-48E7-BED1-06DE9202F85B}")),
-                new DsiBooleanEntity(this, Dsi.Dsi1, new Guid("{df108aa7-76dd-40ce-a63a-2595878e66b3}")),
-                new DsiBooleanEntity(this, Dsi.Dsi2, new Guid("{15E7746A-EB63-4f8e-8D01-4E902A4BD2A2}")),
-                new DsiBooleanEntity(this, Dsi.Dsi3, new Guid("{B0E25AF4-8CD4-4c3d-89DF-2423CF71A434}"))
+                new DsiBooleanEntity(this, Dsi.TripMultiply, new Guid("{C391096E-4396-48E7-BED1-06DE9202F85B}")),
+                new DsiBooleanEntity(this, Dsi.AlarmBypass, new Guid("{df108aa7-76dd-40ce-a63a-2595878e66b3}")),
+                new DsiBooleanEntity(this, Dsi.AlarmReset, new Guid("{15E7746A-EB63-4f8e-8D01-4E902A4BD2A2}")),
+                new DsiBooleanEntity(this, Dsi.MultiPurpose, new Guid("{B0E25AF4-8CD4-4c3d-89DF-2423CF71A434}"))
             };
         }
 

@@ -257,8 +257,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             // Two status flags per register, for the measurement's internal state and its lowest
             // source state, both owned by this register.
-            var ms = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.MeasInternalState);
-            var sr = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.LowestSourceState);
+            var ms = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.DataHealthy);
+            var sr = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.Overflow);
             _booleanEntities = new List<DmsXmsiExtractedDataStatusBooleanEntity>()
             {
                 ms,

@@ -287,8 +287,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             // Each register exposes exactly two status boolean entities, the value-valid bit and
             // the validity-flag bit, built once per instance.
-            var berScalarComponentValue = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.ScalarComponentValid);
-            var berScalarComponentValidityFlag = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.ScalarComponentValidityFlag);
+            var berScalarComponentValue = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.DataHealthy);
+            var berScalarComponentValidityFlag = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.Overflow);
 
             _booleanEntities = new List<DmsXmsiExtractedDataStatusBooleanEntity>()
             {

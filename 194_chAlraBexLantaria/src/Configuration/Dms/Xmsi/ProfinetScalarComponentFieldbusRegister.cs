@@ -201,8 +201,8 @@ public class ProfinetScalarComponentFieldbusRegister :
     private void Initialize()
     {
         // The two status bits are created once per instance and are owned by this register.
-        var validityQualityBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.LiveMessages);
-        var overRangeStatusBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.OverRange);
+        var validityQualityBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.DataHealthy);
+        var overRangeStatusBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.Overflow);
 
         _booleanEntities = new List<DmsXmsiExtractedDataStatusBooleanEntity>
         {

@@ -1713,7 +1713,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (bit)
             {
-                case XmsiExtractedDataStatusBit.ActiveHeterogeneousMeter:
+                case XmsiExtractedDataStatusBit.Overflow:
                     return "activeHeterogeneousMeter";
                 case XmsiExtractedDataStatusBit.DataHealthy:
                     return "dataHealthy";

@@ -39,7 +39,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 
 	public static readonly DmsXtranFrequencyDomainExtractionType[] XstatSupportedRectifiers = new DmsXtranFrequencyDomainExtractionType[2]
 	{
-		DmsXtranFrequencyDomainExtractionType.BandSelective,
+		DmsXtranFrequencyDomainExtractionType.BandEnergy,
 		DmsXtranFrequencyDomainExtractionType.Harmonics
 	};
 
@@ -350,7 +350,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		{
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionType, ValidationResultLevel.ActivationError, "PTY", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, DmsXtranFrequencyDomainExtractionType>(XstatSupportedRectifiers), results);
 		}
-		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.BandSelective || ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
+		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.BandEnergy || ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
 		{
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);

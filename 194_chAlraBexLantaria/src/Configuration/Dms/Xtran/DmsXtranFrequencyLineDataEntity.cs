@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // The output numbers are read through the owner each time, not stored, so a change to
             // the owner's numbers shows up in the components right away.
-            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, ExtractAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.Acceleration);
+            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, ExtractAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.Amplitude);
             _frequencyScalarComponent = new DmsXtranScalarComponent(this, 1, ExtractFrequencyOutputNumber, _frequencyGuid, ScalarComponentDimension.Frequency);
             // The components must exist before this call, because each flag set is built against
             // its part's component.

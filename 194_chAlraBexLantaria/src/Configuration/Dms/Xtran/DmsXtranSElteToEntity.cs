@@ -76,9 +76,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // Index 0 is the amplitude component and index 1 is the orientation component.
             // ScalarComponents returns them in this same order.
-            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, GetAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.None);
+            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, GetAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.Amplitude);
 
-            _orientationScalarComponent = new DmsXtranScalarComponent(this, 1, GetOrientationOutputNumber, _orientationGuid, ScalarComponentDimension.PositionAngle);
+            _orientationScalarComponent = new DmsXtranScalarComponent(this, 1, GetOrientationOutputNumber, _orientationGuid, ScalarComponentDimension.Orientation);
 
             // Must run after the components are created, because the flag entities are bound to
             // AmplitudeScalarComponent and OrientationScalarComponent.

@@ -159,7 +159,7 @@ public class DmsXtranScalarDataEntity : DmsXtranStaticDataEntity, IDmsScalarData
         // The component reads the output number through ExtractOutputNumber, so it always reflects
         // this entity's current OutputNumber getter, including the fallback to the first available
         // output.
-        _scalarComponent = new DmsXtranScalarComponent(this, 0, ExtractOutputNumber, _amplitudeGuid, ScalarComponentDimension.Default);
+        _scalarComponent = new DmsXtranScalarComponent(this, 0, ExtractOutputNumber, _amplitudeGuid, ScalarComponentDimension.Scalar);
         // Must run after the component is created, because the validity flags are bound to it.
         InitializeBooleanEntities();
     }

@@ -377,9 +377,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         private void InitializeScalarComponents()
         {
             _xScalarComponent = new DmsXtranScalarComponent(this, 0, ExtractXOutputNumber,
-                _xScalarGuid, ScalarComponentDimension.CartesianX);
+                _xScalarGuid, ScalarComponentDimension.X);
             _yScalarComponent = new DmsXtranScalarComponent(this, 1, ExtractYOutputNumber,
-                _yScalarGuid, ScalarComponentDimension.CartesianY);
+                _yScalarGuid, ScalarComponentDimension.Y);
         }
 
         public override void GetBooleanEntities<TBooleanEntity>(List<TBooleanEntity> list, Predicate<TBooleanEntity> filter)

@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       // Decay time applies only to the time-domain type with a rectifier compatible with true peak
       // or true peak-peak; every other combination uses response time instead.
-      if (this.ExtractionType == DmsXtranTimeDomainExtractionType.TimeDomain && (SystemRectifierProvider.TimeDomain.TruePeak.Peak.CompatibleRectifiers.Contains<Rectifier>(this.Rectifier) || SystemRectifierProvider.TimeDomain.TruePeakPeak.PeakPeak.CompatibleRectifiers.Contains<Rectifier>(this.Rectifier)))
+      if (this.ExtractionType == DmsXtranTimeDomainExtractionType.Waveform && (SystemRectifierProvider.TimeDomain.TruePeak.Peak.CompatibleRectifiers.Contains<Rectifier>(this.Rectifier) || SystemRectifierProvider.TimeDomain.TruePeakPeak.PeakPeak.CompatibleRectifiers.Contains<Rectifier>(this.Rectifier)))
         return true;
       return false;
     }

@@ -872,7 +872,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             switch (positionExtraction.GapType)
             {
-                case DmsXtranPositionExtractionGapType.Dynamic:
+                case DmsXtranPositionExtractionGapType.ElectricalValue:
                     var dynamicGapRef = positionExtraction.Gap.ConvertToReference();
                     var sensitivity = positionExtraction.ExtractionParent.SensitivityElectricalValue;
                     // The gap and the sensitivity must be in the same unit group. Otherwise the

@@ -369,17 +369,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Re
                 {
                     switch (component.Dimension)
                     {
-                        case ScalarComponentDimension.Percent:
+                        case ScalarComponentDimension.Amplitude:
                             // Takes that percentage of the full display range, for example 5 % of
                             // 0–200 gives 10; null if the range is null.
                             return DifferenceMaxMinFullDisplayRange *
                                 CommunicationInterface.DefaultDeltaPercentFdr.ConvertTo(SystemUnitsProvider.Units.Percent).Value / 100;
 
-                        case ScalarComponentDimension.Hz:
+                        case ScalarComponentDimension.Frequency:
                             return CommunicationInterface.DefaultDeltaFrequency;
 
-                        case ScalarComponentDimension.Degree:
-                        case ScalarComponentDimension.Ips:
+                        case ScalarComponentDimension.Phase:
+                        case ScalarComponentDimension.Orientation:
                             // Degree and Ips use a fixed full turn of 360 degrees, so 5 % gives 18
                             // degrees.
                             return new PhysicalValue(360, SystemUnitsProvider.Units.Degree) *
