@@ -110,12 +110,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            ValidateProperty<DmsXmsiAdvancedLogicalFunction, int>(f => f.FunctionId,
+            this.ValidateProperty<DmsXmsiAdvancedLogicalFunction, int>(f => f.FunctionId,
                 ValidationResultLevel.ActivationError, new EnumerationValidator<DmsXmsiAdvancedLogicalFunction, int>(FunctionIds), results);
 
             // At most 8 active inputs; inactive inputs are not counted, so more may be configured
             // as long as no more than 8 are active.
-            ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
+            this.ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
                     ComparisonOperator.LessOrEqual, 8, i => i.IsActive),

@@ -138,12 +138,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            ValidateProperty<DmsXmsiBasicLogicalFunction, int>(f => f.FunctionId,
+            this.ValidateProperty<DmsXmsiBasicLogicalFunction, int>(f => f.FunctionId,
                 ValidationResultLevel.ActivationError, new EnumerationValidator<DmsXmsiBasicLogicalFunction, int>(FunctionIds), results);
 
             // Basic functions allow up to 80 active inputs, against 8 for advanced ones; inactive
             // inputs are not counted.
-            ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
+            this.ValidateProperty<DmsLogicalFunction, IEnumerable<IBooleanEntity>>(f => f.Inputs.Select(i => i.BooleanEntity),
                 ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.XmsiLogicalFunctionActiveMaxInputsCount,
                 new CountValidator<DmsLogicalFunction, IBooleanEntity>(
                     ComparisonOperator.LessOrEqual, 80, i => i.IsActive),

@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
             // FunctionId must be unique among the active functions of the same module; inactive
             // duplicates are allowed, so a spare function may reuse an id.
-            ValidateProperty<DmsXmsiLogicalFunction, int>(f => f.FunctionId, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes, 
+            this.ValidateProperty<DmsXmsiLogicalFunction, int>(f => f.FunctionId, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes, 
                 new UniqueValidator<DmsXmsiLogicalFunction, int>(f => f.ConcreteModule.LogicalFunctions, f => f.IsActive), results);
         }
 

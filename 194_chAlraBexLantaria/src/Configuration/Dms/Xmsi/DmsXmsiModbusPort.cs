@@ -345,12 +345,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             if (SelectedInterface == XmsiPortType.Ethernet)
             {
-                this.ValidateProperty(c => c.NetworkIpAddress, ValidationResultLevel.ActivationError, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
-                this.ValidateProperty(c => c.NetworkNetMask, ValidationResultLevel.ActivationError, null, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
+                this.ValidateProperty(c => c.NetworkIpAddress, ValidationResultLevel.ActivationError, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
+                this.ValidateProperty(c => c.NetworkNetMask, ValidationResultLevel.ActivationError, new NotNullValidator<DmsXmsiModbusPort, IPAddress>(), results);
             }
             else
             {
-                this.ValidateProperty(c => c.SerialInterfaceSlaveId, ValidationResultLevel.ActivationError, null, new RangeValidator<DmsXmsiModbusPort, int>(1, true, 247, true), results);
+                this.ValidateProperty(c => c.SerialInterfaceSlaveId, ValidationResultLevel.ActivationError, new RangeValidator<DmsXmsiModbusPort, int>(1, true, 247, true), results);
             }
 
 
@@ -362,7 +362,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // mapping the same item too many times.
             foreach (IGrouping<object, FieldbusRegister> itemGrouping in Registers.GroupBy(r => r.ConfigurationItem))
             {
-                this.ValidateProperty(p => itemGrouping, ValidationResultLevel.ActivationError, null, new FieldbusMaxMappingDuplicationValidator(), results);
+                this.ValidateProperty(p => itemGrouping, ValidationResultLevel.ActivationError, new FieldbusMaxMappingDuplicationValidator(), results);
             }
 
             // Each count limit applies only while the port is enabled, and an error is raised when
@@ -463,8 +463,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             {
                 var firstRegister = registerList[i];
                 var secondRegister = registerList[i + 1];
-                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, null, new FieldbusAddressesUsageValidator(secondRegister), results);
-                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, null, new FieldbusBitDuplicationValidator(secondRegister), results);
+                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, new FieldbusAddressesUsageValidator(secondRegister), results);
+                this.ValidateProperty(r => firstRegister, ValidationResultLevel.ActivationError, new FieldbusBitDuplicationValidator(secondRegister), results);
             }
         }
     }

@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
             // RelayId must be unique among the active relays of the module; inactive relays may
             // share an id.
-            ValidateProperty<DmsXmsiRelay, int>(r => r.RelayId, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes, 
+            this.ValidateProperty<DmsXmsiRelay, int>(r => r.RelayId, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes, 
                 new UniqueValidator<DmsXmsiRelay, int>(r => r.ConcreteModule.Relays, r => r.IsActive), results);
         }
 

@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     // danger, upper alert, upper danger) are disabled, because then the validity
                     // flag covers no active limit; when even one limit is enabled, the expression
                     // is false and the check passes.
-                    ValidateProperty(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit)
+                    this.ValidateProperty(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerMinusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertPlusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerPlusLimit),

@@ -287,25 +287,25 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 		protected override void ValidateNode(ValidationResultCollection results)
 		{
 			base.ValidateNode(results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.InputChannel, ValidationResultLevel.ActivationError, "InputChannel", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference, ValidationResultLevel.ActivationError, "SpeedReference", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranScalarDataEntity>>.Instance, results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.InputChannel, ValidationResultLevel.ActivationError, "InputChannel", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranDynamicInputChannel>>.Instance, results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference, ValidationResultLevel.ActivationError, "SpeedReference", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranScalarDataEntity>>.Instance, results);
 			// A missing main path is reported only as information, although Waveform,
 			// SamplingSettings, Extractions and GetBooleanEntities dereference it without a null
 			// check.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.MainPath, ValidationResultLevel.Information, "MainPath", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockMainPath>>.Instance, results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.MainPath, ValidationResultLevel.Information, "MainPath", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockMainPath>>.Instance, results);
 			// Both speed limits must lie within the inclusive range of 0.0256 to 624 rotational
 			// hertz, which equals the defaults, so a block left at its defaults passes.
 			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, ValidationResultLevel.ActivationError, "SpeedLimitMin", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
 			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minInclusive: true, _maxSpeedLimitMax, maxInclusive: true), results);
 			// This is strictly greater, so equal minimum and maximum speeds fail even though each
 			// lies within the range checked above.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.Greater, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.Bandwidth, ValidationResultLevel.ActivationError, "Bandwidth", new EnumerationValidator<DmsXtranNbProcessingBlock, PhysicalValue>(AllowedBandwidths), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.Greater, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.Bandwidth, ValidationResultLevel.ActivationError, "Bandwidth", new EnumerationValidator<DmsXtranNbProcessingBlock, PhysicalValue>(AllowedBandwidths), results);
 			// Caps the highest tracked frequency: points per rotation times the maximum speed in
 			// reference units must not exceed the 10 kHz limit. Example, assuming rotational hertz
 			// and orders convert to themselves as reference: 50 orders gives 128 points, and 128 ×
 			// 624 far exceeds the limit, so wide bandwidths need a lower SpeedLimitMax.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessOrEqual, _maxBandwidth.ConvertToReference().Value), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.PointsPerRotation * pb.SpeedLimitMax.ConvertToReference().Value, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandwidthTooBig, "Bandwidth", new ComparisonValidator<DmsXtranNbProcessingBlock, float>(ComparisonOperator.LessOrEqual, _maxBandwidth.ConvertToReference().Value), results);
 			// The placement and activity checks dereference SpeedReference, so they run only once
 			// the not-null check above has something to test.
 			if (SpeedReference != null)
