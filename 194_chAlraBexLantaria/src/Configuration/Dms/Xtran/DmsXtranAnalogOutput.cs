@@ -581,7 +581,7 @@ public class DmsXtranAnalogOutput : AnalogOutput
 
         // OutputId
         this.ValidateProperty(o => o.OutputId, ValidationResultLevel.SavingError,
-            validationResultMessageId: DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
+            errorMessageId: DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
             validator: new UniqueValidator<DmsXtranAnalogOutput, int>(o => o.Module.AnalogOutputs,
                 o => o.IsActive),
             results: results);

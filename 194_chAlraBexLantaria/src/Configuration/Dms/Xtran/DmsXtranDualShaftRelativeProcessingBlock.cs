@@ -791,9 +791,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             base.ValidateNode(results);
             PointValidationHelper.Validate(this, results);
-            this.ValidateProperty(v => v.XProcessingBlock, ValidationResultLevel.ActivationError, this, "XProcessingBlock",
+            ConfigurationValidable.ValidateProperty(this, v => v.XProcessingBlock, ValidationResultLevel.ActivationError, this, "XProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
-            this.ValidateProperty(v => v.YProcessingBlock, ValidationResultLevel.ActivationError, this, "YProcessingBlock",
+            ConfigurationValidable.ValidateProperty(this, v => v.YProcessingBlock, ValidationResultLevel.ActivationError, this, "YProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
             if (XProcessingBlock is not null && YProcessingBlock is not null)
             {

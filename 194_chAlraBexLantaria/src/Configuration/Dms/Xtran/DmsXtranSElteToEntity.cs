@@ -587,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Response time must lie between 100 ms and 100 s, both inclusive.
             this.ValidateProperty(p => p.ResponseTime, ValidationResultLevel.ActivationError, "AttributeValue.Generic.ResponseTime", new RangeValidator<DmsXtranSElteToEntity, TimeSpan>(TimeSpan.FromMilliseconds(100), true, TimeSpan.FromSeconds(100), true), results);
             // A qualifier is required. PreferredRectifier returns this value directly.
-            this.ValidateProperty(p => p.SMaxPreferredQualifier, ValidationResultLevel.ActivationError, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, p => p.SMaxPreferredQualifier, ValidationResultLevel.ActivationError, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
         }
 
         #endregion Validation
