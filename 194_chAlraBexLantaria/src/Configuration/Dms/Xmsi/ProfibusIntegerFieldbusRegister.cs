@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 				}
 				else
 				{
-					throw new ArgumentException(Strings.ProfibusIntegerFieldbusRegister_DataType_Exception_ValueNotAllowed);
+					throw new ArgumentException(Properties.Resources.ProfibusIntegerFieldbusRegister_DataType_Exception_ValueNotAllowed);
 				}
 			}
 		}

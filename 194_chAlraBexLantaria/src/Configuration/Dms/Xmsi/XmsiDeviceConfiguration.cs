@@ -1465,13 +1465,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (byteOrder)
             {
-                case Modbus.ByteOrder.Bytes0123:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.BigEndian:
                     return "byte0123";
-                case Modbus.ByteOrder.Bytes1032:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapBytes:
                     return "bytes1032";
-                case Modbus.ByteOrder.Bytes2301:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapWords:
                     return "bytes2301";
-                case Modbus.ByteOrder.Bytes3210:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.LittleEndian:
                     return "bytes3210";
                 default:
                     throw new NotSupportedException("ByteOrder not supported");
