@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Units;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 {
-	public abstract class DmsXtranInputChannel : ConfigurationNode, IDmsInputChannel, IBooleanEntityProvider
+	public abstract partial class DmsXtranInputChannel : ConfigurationNode, IDmsInputChannel, IBooleanEntityProvider
 	{
 		public const string EnumNameParameterName = "Name";
 

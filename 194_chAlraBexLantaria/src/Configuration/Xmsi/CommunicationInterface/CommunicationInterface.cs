@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface
     /// Base node for a module's communication interface; it persists no properties beyond those of
     /// ConfigurationNode.
     /// </summary>
-    public abstract class CommunicationInterface : ConfigurationNode
+    public abstract partial class CommunicationInterface : ConfigurationNode
     {
 
         public static readonly PersistedElementDefinition<CommunicationInterface> PersistanceDefinition;

@@ -1,0 +1,24 @@
+using ch.AlraBex.Lantaria.Collections;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
+
+namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface
+{
+	public abstract partial class CommunicationInterface
+	{
+		public LantariaObservableCollection<ILantariaStateEntity> StateEntities
+		{
+			get
+			{
+				if (!IsDefined(nameof(StateEntities)))
+				{
+					SetValue(new LantariaObservableCollection<ILantariaStateEntity>(), nameof(StateEntities));
+				}
+				return GetValue<LantariaObservableCollection<ILantariaStateEntity>>(nameof(StateEntities));
+			}
+			set
+			{
+				SetValue(value, nameof(StateEntities));
+			}
+		}
+	}
+}
