@@ -292,6 +292,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 
 		public const string GooseDeadBandEqualOrGreaterThanZero = "990E16E8-6A5C-4CDE-81F0-BA0CA09CA5D4";
 
+		public const string WrongSerialNumber = "F082B99E-7798-4B0C-8EA0-CDDB85AC5FFF";
+
+		public const string ScalarComponentNotSet = "77FCB0EE-F695-4794-9C7A-84104F29A3BC";
+
+		public const string ScalarComponentFieldbusRegisterHasNoScalarComponent = "46D23E51-41BF-4237-9878-4527A23F68F8";
+
+		public const string MoreThanTwoRelaysConfigured = "F5D3D45B-074A-4EFC-AC8A-E6DB2A192FD0";
+
+		public const string FieldbusScalarComponentRefreshRelatedToOkRegistersRefresh = "6A7CC724-699D-442A-8598-532B1FEEC1A3";
+
+		public const string ScalarComponentRefreshFieldbusHasNoRefreshOkScalarComponentFieldbusVar = "CB7037B8-9417-450A-A491-A4236F8C22DE";
+
+		public const string WrongStdUpdateRate = "DF2DC5B1-DA69-4DDA-A6A2-1739BEC785B4";
+
 		public const string ResourceProviderKey = "BADB1FF7-0124-4813-85E2-CDFC54CC8E7B";
 	}
 }

@@ -48,6 +48,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
         public static readonly Guid MoreThanTwoTachoProcessingBlocks;
         public static readonly Guid GearboxDividerOutOfRange;
         public static readonly Guid GearboxMultiplierOutOfRange;
+        public static readonly Guid WrongSerialNumber = new Guid(DmsValidationMessageIds.WrongSerialNumber);
+        public static readonly Guid ScalarComponentNotSet = new Guid(DmsValidationMessageIds.ScalarComponentNotSet);
+        public static readonly Guid ScalarComponentFieldbusRegisterHasNoScalarComponent = new Guid(DmsValidationMessageIds.ScalarComponentFieldbusRegisterHasNoScalarComponent);
+        public static readonly Guid MoreThanTwoRelaysConfigured = new Guid(DmsValidationMessageIds.MoreThanTwoRelaysConfigured);
+        public static readonly Guid FieldbusScalarComponentRefreshRelatedToOkRegistersRefresh = new Guid(DmsValidationMessageIds.FieldbusScalarComponentRefreshRelatedToOkRegistersRefresh);
+        public static readonly Guid ScalarComponentRefreshFieldbusHasNoRefreshOkScalarComponentFieldbusVar = new Guid(DmsValidationMessageIds.ScalarComponentRefreshFieldbusHasNoRefreshOkScalarComponentFieldbusVar);
+        public static readonly Guid WrongStdUpdateRate = new Guid(DmsValidationMessageIds.WrongStdUpdateRate);
         public static readonly Guid RealTimeNetworkChannelIdNotInRange;
         /// <summary>
         /// The name is kept exactly as declared, because callers refer to it by this name.
