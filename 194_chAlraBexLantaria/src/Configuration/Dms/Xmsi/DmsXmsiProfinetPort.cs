@@ -146,10 +146,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // At most 15 enabled output slots are allowed; disabled slots and input slots do
                 // not count toward the limit.
                 this.ValidateProperty(port => port.Slots.Where(s => !s.IsDisabled && s.SlotType == XmsiProfinetSlotType.Output), ValidationResultLevel.ActivationError,
-                    DmsValidationResultMessageProvider.MaximumProfinetActiveOutputSlotsCount, Settings,
+                    DmsValidationResultMessageProvider.MaximumProfinetActiveOutputSlotsCount, nameof(Slots),
                     new CountValidator<DmsXmsiProfinetPort, DmsXmsiProfinetSlot>(ComparisonOperator.LessOrEqual, MAX_OUTPUT_SLOT_COUNT), results);
 
-                this.ValidateProperty(x => x.Slots.Where(s => !s.IsDisabled), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ProfinetSlotsTotalLength, Settings, new ProfinetConcatenatedSlotLengthValidator(), results);
+                this.ValidateProperty(x => x.Slots.Where(s => !s.IsDisabled), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ProfinetSlotsTotalLength, nameof(Slots), new ProfinetConcatenatedSlotLengthValidator(), results);
 
                 // Registers of disabled slots are included here, so the per-item mapping check
                 // below also sees them; only the sign-of-life count filters them out.
@@ -158,14 +158,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // At most one sign-of-life register may sit in an enabled slot; one in a disabled
                 // slot is ignored by the count.
                 this.ValidateProperty(_ => allSlotsRegisters.OfType<ProfinetSignOfLifeFieldbusRegister>(),
-                    ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, Settings,
+                    ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, nameof(Slots),
                     new CountValidator<DmsXmsiProfinetPort, ProfinetSignOfLifeFieldbusRegister>(ComparisonOperator.LessOrEqual, 1, reg => !reg.Slot.IsDisabled), results);
 
                 // Registers are grouped by the item they map, so each item's mappings are checked
                 // for duplication separately.
                 foreach (var itemGrouping in allSlotsRegisters.GroupBy(r => r.ConfigurationItem))
                 {
-                    this.ValidateProperty(_ => itemGrouping, ValidationResultLevel.ActivationError, Settings, new FieldbusMaxMappingDuplicationValidator(), results);
+                    this.ValidateProperty(_ => itemGrouping, ValidationResultLevel.ActivationError, nameof(Slots), new FieldbusMaxMappingDuplicationValidator(), results);
                 }
             }
         }

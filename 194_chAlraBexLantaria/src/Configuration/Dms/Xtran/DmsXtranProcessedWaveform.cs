@@ -151,7 +151,7 @@ public class DmsXtranProcessedWaveform : IDmsXtranProcessedWaveform
                 // integration factor for this index, then expressed in the integrated quantity's
                 // default unit. For example, a reference value of 10 with a factor of 0.5 gives 5
                 // in the reference unit.
-                return new PhysicalValue(physicalValue.ConvertToReference()!.Value * Settings.GetIntegrationFactor(Index),
+                return new PhysicalValue(physicalValue.ConvertToReference()!.Value * global::Lantaria.Dms.IntegrationMath.GetIntegrationFactor(Index),
                         physicalQuantity.ReferenceUnit, true)
                     .ConvertTo(physicalQuantity.DefaultUnit);
             }
