@@ -306,6 +306,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 
 		public const string WrongStdUpdateRate = "DF2DC5B1-DA69-4DDA-A6A2-1739BEC785B4";
 
+		public const string WrongHostNameOrIpAddress = "F76A235E-11DD-4A5B-BA25-9546CD7231A8";
+
 		public const string ResourceProviderKey = "BADB1FF7-0124-4813-85E2-CDFC54CC8E7B";
 	}
 }

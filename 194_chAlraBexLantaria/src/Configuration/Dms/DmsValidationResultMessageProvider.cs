@@ -48,6 +48,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
         public static readonly Guid MoreThanTwoTachoProcessingBlocks;
         public static readonly Guid GearboxDividerOutOfRange;
         public static readonly Guid GearboxMultiplierOutOfRange;
+        public static readonly Guid WrongHostNameOrIpAddress = new Guid(DmsValidationMessageIds.WrongHostNameOrIpAddress);
         public static readonly Guid WrongSerialNumber = new Guid(DmsValidationMessageIds.WrongSerialNumber);
         public static readonly Guid ScalarComponentNotSet = new Guid(DmsValidationMessageIds.ScalarComponentNotSet);
         public static readonly Guid ScalarComponentFieldbusRegisterHasNoScalarComponent = new Guid(DmsValidationMessageIds.ScalarComponentFieldbusRegisterHasNoScalarComponent);

@@ -606,7 +606,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.HostNameOrIpAddress)
             {
                 ConfigurationValidable.ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
-                    HostNameOrIpAddressValidator<DmsXmsiModule>.Instance, results);
+                    Singleton<HostNameOrIpAddressValidator<DmsXmsiModule>>.Instance, results);
             }
             // The serial number is a warning-level check allowing up to 100 characters in any
             // mode. Mode BySerialNumber adds the stricter checks below.

@@ -38,25 +38,25 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// </summary>
         public override decimal? MinFieldbusValue
         {
-            get => DataType.GetMinValue();
+            get => (decimal)DataType.GetMinValue();
             set { }
         }
 
         public override decimal? MaxFieldbusValue
         {
-            get => DataType.GetMaxValue();
+            get => (decimal)DataType.GetMaxValue();
             set { }
         }
 
         public override float? MinEngValue
         {
-            get => DataType.GetMinValue();
+            get => (float)DataType.GetMinValue();
             set { }
         }
 
         public override float? MaxEngValue
         {
-            get => DataType.GetMaxValue();
+            get => (float)DataType.GetMaxValue();
             set { }
         }
 

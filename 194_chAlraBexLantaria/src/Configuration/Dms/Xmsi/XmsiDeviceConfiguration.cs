@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 unit = register.ScalarComponent.DataEntity.PhysicalQuantity.DefaultUnit;
             }
 
-            double gain, offset;
+            float gain, offset;
             unit.GetConversionToReferenceParameters(out gain, out offset);
 
             // For data from a sensitivity input channel, the offset is replaced by the gap between
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 unit = register.ScalarComponent.DataEntity.PhysicalQuantity.DefaultUnit;
             }
 
-            double gain, offset;
+            float gain, offset;
             unit.GetConversionToReferenceParameters(out gain, out offset);
 
 

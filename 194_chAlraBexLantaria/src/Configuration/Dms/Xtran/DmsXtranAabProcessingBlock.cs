@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // This reuses the same id as the not-null check above, so both results point to the
             // InputChannel property.
-            ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.ActivationError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", InputChannelModuleValidator<DmsXtranAabProcessingBlock>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel, ValidationResultLevel.ActivationError, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", Singleton<InputChannelModuleValidator<DmsXtranAabProcessingBlock>>.Instance, results);
 
             // The coupling and filter checks dereference InputChannel, so they run only when it is
             // set. A missing channel is already reported as Critical above.

@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // Reports a warning, not an error, when two data entities share an output number, so
             // such a configuration still passes validation.
-            this.ValidateProperty(e => e.DataEntities, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.DataEntityOutputNumberUsedMoreThanOnce, "DataEntities", OutputNumberUsageValidator.Instance, results);
+            this.ValidateProperty(e => e.DataEntities, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.DataEntityOutputNumberUsedMoreThanOnce, "DataEntities", Singleton<OutputNumberUsageValidator>.Instance, results);
         }
 
         #region Configuration-Compatibilty

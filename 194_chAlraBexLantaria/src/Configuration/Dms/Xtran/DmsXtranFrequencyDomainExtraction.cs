@@ -411,6 +411,6 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegratedPhysicalQuantity, ValidationResultLevel.ActivationError, "ICO", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalQuantity>>.Instance, results);
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.ActivationError, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
 		// If no output data entity is active, this produces only a warning, not an error.
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, expectedValue: true), results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, reference: true), results);
 	}
 }

@@ -490,27 +490,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             if (ConnectionMode == ConnectionMode.HostNameOrIpAddress)
             {
                 this.ValidateProperty(m => m.HostNameOrAddress, ValidationResultLevel.Warning,
-                    ValidationResultMessageProvider.WrongHostNameOrIpAddress, Singleton<HostNameOrIpAddressValidator<DmsXtranModule>>.Instance, results);
+                    DmsValidationResultMessageProvider.WrongHostNameOrIpAddress, Singleton<HostNameOrIpAddressValidator<DmsXtranModule>>.Instance, results);
             }
 
             // The 100-character limit applies in every connection mode and is checked on the
             // trimmed serial number.
             this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
-                new StringLengthValidator<DmsXtranModule>(maximum: 100), results);
+                new StringLengthValidator<DmsXtranModule>(null, 100), results);
 
             // In RealTime mode the serial number must be non-empty and unique among active Xtran
             // modules under the same root. Inactive modules may share it.
             if (ConnectionMode == ConnectionMode.BonjourDiscovery)
             {
                 this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
-                    new StringLengthValidator<DmsXtranModule>(minimum: 1), results);
+                    new StringLengthValidator<DmsXtranModule>(1, null), results);
                 this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
                     new UniqueValidator<DmsXtranModule, string>(m =>
                     {
                         // Root is searched in full, so modules anywhere in the configuration take
                         // part in the uniqueness check.
                         var configuration = m.Root;
-                        return configuration.FindAll(n => n is DmsXtranModule).Cast<DmsXtranModule>().Where(module => module.IsActive);
+                        return configuration.FindAll(n => n is DmsXtranModule, true, true).Cast<DmsXtranModule>().Where(module => module.IsActive);
                     }), results);
             }
 
