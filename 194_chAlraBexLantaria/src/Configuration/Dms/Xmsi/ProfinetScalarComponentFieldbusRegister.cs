@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
