@@ -51,16 +51,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// slot saves 12 and Byte even if the backing fields hold other values.
         /// </summary>
         public static readonly PersistedElementDefinition<DmsXmsiProfibusSlot> PersistanceDefinition = new PersistedElementDefinition<DmsXmsiProfibusSlot>(
-            XMSI_PROFIBUS_SLOT_ELEMENT_NAME,
+            nameof(DmsXmsiProfibusSlot),
             new IPropertyDefinition<DmsXmsiProfibusSlot>[]
             {
-                new CollectionDefinition<DmsXmsiProfibusSlot, ProfibusFieldbusRegister>(XMSI_PROFIBUS_REGISTER_ELEMENT_NAME, n => n.Registers, (n, v) => n.Registers.Add(v), (n, v) => n.Registers.Remove(v), true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, bool>(XMSI_PROFIBUS_SLOT_IS_PROFI_SAFE, profibusSlot => profibusSlot.IsProfiSafe, (profibusSlot, isProfiSafe) => profibusSlot.IsProfiSafe = isProfiSafe, true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, uint>(XMSI_PROFIBUS_SLOT_DESTINATION_ADDRESS, profibusSlot => profibusSlot.DestinationAddress, (profibusSlot, destinationAddress) => profibusSlot.DestinationAddress = destinationAddress, true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, XmsiProfibusSlotFormat>(XmsiProfibusSlotFormatPropertyName, profibusSlot => profibusSlot.SlotFormat, (profibusSlot, slotFormat) => profibusSlot.SlotFormat = slotFormat, true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, int>(XMSI_PROFIBUS_SLOT_SLOT_NUMBER, profibusSlot => profibusSlot.SlotNumber, (profibusSlot, slotNumber) => profibusSlot.SlotNumber = slotNumber, true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, XmsiProfibusSlotType>(XMSI_PROFIBUS_SLOT_SLOT_TYPE, profibusSlot => profibusSlot.SlotType, (profibusSlot, slotType) => profibusSlot.SlotType = slotType, true),
-                new ObjectDefinition<DmsXmsiProfibusSlot, int>(XmsiProfibusSlotLengthPropertyName, profibusSlot => profibusSlot.SlotLength, (profibusSlot, slotLength) => profibusSlot.SlotLength = slotLength, true)
+                new CollectionDefinition<DmsXmsiProfibusSlot, ProfibusFieldbusRegister>(nameof(Registers), n => n.Registers, (n, v) => n.Registers.Add(v), (n, v) => n.Registers.Remove(v), true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, bool>(nameof(IsProfiSafe), profibusSlot => profibusSlot.IsProfiSafe, (profibusSlot, isProfiSafe) => profibusSlot.IsProfiSafe = isProfiSafe, true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, uint>(PropertyNames.DestinationAddress, profibusSlot => profibusSlot.DestinationAddress, (profibusSlot, destinationAddress) => profibusSlot.DestinationAddress = destinationAddress, true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, XmsiProfibusSlotFormat>(nameof(SlotFormat), profibusSlot => profibusSlot.SlotFormat, (profibusSlot, slotFormat) => profibusSlot.SlotFormat = slotFormat, true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, int>(PropertyNames.SlotNumber, profibusSlot => profibusSlot.SlotNumber, (profibusSlot, slotNumber) => profibusSlot.SlotNumber = slotNumber, true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, XmsiProfibusSlotType>(nameof(SlotType), profibusSlot => profibusSlot.SlotType, (profibusSlot, slotType) => profibusSlot.SlotType = slotType, true),
+                new ObjectDefinition<DmsXmsiProfibusSlot, int>(PropertyNames.SlotLength, profibusSlot => profibusSlot.SlotLength, (profibusSlot, slotLength) => profibusSlot.SlotLength = slotLength, true)
             },
             id => new DmsXmsiProfibusSlot(id),
             ConfigurationNode.PersistanceDefinition,

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// ProfibusBooleanEntityFieldbusRegister defines.
         /// </summary>
         public static readonly PersistedElementDefinition<ProfibusAlarmFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusAlarmFieldbusRegister>(
-           XMSI_PROFIBUS_ALARM_FIELDBUS_REGISTER_ELEMENT_NAME,
+           nameof(ProfibusAlarmFieldbusRegister),
            new IPropertyDefinition<ProfibusAlarmFieldbusRegister>[0],
            id => new ProfibusAlarmFieldbusRegister(id),
            ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition,

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// ProfibusBooleanEntityFieldbusRegister defines.
         /// </summary>
         public static readonly PersistedElementDefinition<ProfibusAlarmValidityFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusAlarmValidityFieldbusRegister>(
-            XMSI_PROFIBUS_ALARM_VALIDITY_FIELDBUS_REGISTER_ELEMENT_NAME,
+            nameof(ProfibusAlarmValidityFieldbusRegister),
             new IPropertyDefinition<ProfibusAlarmValidityFieldbusRegister>[0],
             id => new ProfibusAlarmValidityFieldbusRegister(id),
             ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition,

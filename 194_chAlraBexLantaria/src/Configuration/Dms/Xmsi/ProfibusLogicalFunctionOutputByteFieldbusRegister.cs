@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// The identifier string keys this type in persisted configuration, so changing it breaks
         /// loading of saved registers. No own properties are declared.
         /// </summary>
-        public static readonly PersistedElementDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister>("0D04FA48-60A8-77D7-4E47-06251972B19D", Array.Empty<IPropertyDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister>>(), (Guid id) => new ProfibusLogicalFunctionOutputByteFieldbusRegister(id), (Func<PersistedElementDefinition<BooleanEntityFieldbusRegister>>)(() => ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition));
+        public static readonly PersistedElementDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister>("0D04FA48-60A8-77D7-4E47-06251972B19D", Array.Empty<IPropertyDefinition<ProfibusLogicalFunctionOutputByteFieldbusRegister>>(), (Guid id) => new ProfibusLogicalFunctionOutputByteFieldbusRegister(id), ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition);
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// The identifier must stay stable and distinct from the other register types, since saved
         /// configurations refer to it.
         /// </summary>
-        public static readonly PersistedElementDefinition<ProfibusOperatingModeFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusOperatingModeFieldbusRegister>("0D04FA48-60A8-77D7-4E47-06251972B039", Array.Empty<IPropertyDefinition<ProfibusOperatingModeFieldbusRegister>>(), (Guid id) => new ProfibusOperatingModeFieldbusRegister(id), (Func<PersistedElementDefinition<BooleanEntityFieldbusRegister>>)(() => ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition));
+        public static readonly PersistedElementDefinition<ProfibusOperatingModeFieldbusRegister> PersistanceDefinition = new PersistedElementDefinition<ProfibusOperatingModeFieldbusRegister>("0D04FA48-60A8-77D7-4E47-06251972B039", Array.Empty<IPropertyDefinition<ProfibusOperatingModeFieldbusRegister>>(), (Guid id) => new ProfibusOperatingModeFieldbusRegister(id), ProfibusBooleanEntityFieldbusRegister.PersistanceDefinition);
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
