@@ -220,7 +220,7 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.ActivationError,
             message: Properties.Resources.XTRANPositionProcessingBlock_InputChannel_NotSet,
-            validator: Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>.Instance,
+            validator: Singleton<Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>>.Instance,
             results: results);
 
         // A missing extraction is an error because the block cannot extract anything without one.

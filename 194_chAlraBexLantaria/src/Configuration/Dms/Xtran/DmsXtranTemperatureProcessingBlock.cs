@@ -38,10 +38,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public DmsXtranDeviceScalarDataEntity TemperatureDigitalCard
         {
-            get { return GetValue<DmsXtranDeviceScalarDataEntity>(Constants.PROPERTYNAME_TEMPERATURE_DIGITAL_CARD); }
+            get { return GetValue<DmsXtranDeviceScalarDataEntity>(nameof(TemperatureDigitalCard)); }
             private set
             {
-                SetValue(value, Constants.PROPERTYNAME_TEMPERATURE_DIGITAL_CARD);
+                SetValue(value, nameof(TemperatureDigitalCard));
                 // The setter keeps the property value and the DataEntities entry for
                 // TemperatureDigitalCard in step, so copy, load and construction all update both;
                 // setting the property any other way would leave the dictionary stale.
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public static readonly Dictionary<Guid, string> SerializationNames = new Dictionary<Guid, string>
         {
-            { DmsConfigurationNodeTypeProvider.TemperatureDigitalCard, Constants.PROPERTYNAME_TEMPERATURE_DMS_DR_DIGITAL_CARD }
+            { DmsConfigurationNodeTypeProvider.TemperatureDigitalCard, nameof(TemperatureDigitalCard) }
         };
 
         /// <summary>
@@ -185,11 +185,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public static readonly PersistedElementDefinition<DmsXtranTemperatureProcessingBlock> PersistanceDefinition =
                 new PersistedElementDefinition<DmsXtranTemperatureProcessingBlock>(
-                Constants.PROPERTYNAME_PERSISTEDELEMENT_DMSDRTEMPERATURE,
+                nameof(DmsXtranTemperatureProcessingBlock),
                 new IPropertyDefinition<DmsXtranTemperatureProcessingBlock>[]
                 {
                     new ObjectDefinition<DmsXtranTemperatureProcessingBlock, DmsXtranDeviceScalarDataEntity>(
-                            Constants.PROPERTYNAME_TEMPERATURE_DMS_DR_DIGITAL_CARD,
+                            nameof(TemperatureDigitalCard),
                             processingBlock => processingBlock.TemperatureDigitalCard,
                             (processingBlock, temperatureDigitalCard) => processingBlock.TemperatureDigitalCard = temperatureDigitalCard,
                             true)
