@@ -295,8 +295,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.MainPath, ValidationResultLevel.Information, "MainPath", Singleton<NotNullValidator<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockMainPath>>.Instance, results);
 			// Both speed limits must lie within the inclusive range of 0.0256 to 624 rotational
 			// hertz, which equals the defaults, so a block left at its defaults passes.
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, ValidationResultLevel.ActivationError, "SpeedLimitMin", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minIncluded: true, _maxSpeedLimitMax, maxIncluded: true), results);
-			ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minIncluded: true, _maxSpeedLimitMax, maxIncluded: true), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, ValidationResultLevel.ActivationError, "SpeedLimitMin", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minIncluded: true, _maxSpeedLimitMax, maxIncluded: true), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new RangeValidator<DmsXtranNbProcessingBlock, PhysicalValue>(_minSpeedLimitMin, minIncluded: true, _maxSpeedLimitMax, maxIncluded: true), results);
 			// This is strictly greater, so equal minimum and maximum speeds fail even though each
 			// lies within the range checked above.
 			this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMax, ValidationResultLevel.ActivationError, "SpeedLimitMax", new ComparisonWithValidator<DmsXtranNbProcessingBlock, PhysicalValue>(ComparisonOperator.Greater, (DmsXtranNbProcessingBlock pb) => pb.SpeedLimitMin, "SpeedLimitMin"), results);
@@ -315,12 +315,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 				// so it is skipped otherwise.
 				if (parent is DmsModule module)
 				{
-					ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
+					this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.ProcessingBlock.Module.Equals(module), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotOnSameModule, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
 				}
-				ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
+				this.ValidateProperty((DmsXtranNbProcessingBlock pb) => pb.SpeedReference.IsActive, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.SpeedReferenceNotActive, "SpeedReference", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
 			}
 			// Having no active extraction is only a warning, so the block stays valid without any.
-			ValidateProperty((DmsXtranNbProcessingBlock p) => p.Extractions.Any((DmsXtranExtraction e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "Extractions", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
+			this.ValidateProperty((DmsXtranNbProcessingBlock p) => p.Extractions.Any((DmsXtranExtraction e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions, "Extractions", new ComparisonValidator<DmsXtranNbProcessingBlock, bool>(ComparisonOperator.Equal, reference: true), results);
 		}
 	}
 }

@@ -202,7 +202,7 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
         base.ValidateNode(results);
 
         // A warning is raised unless the count of active data entities passes the Greater 1 check.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
             ValidationResultLevel.Warning,
             DmsValidationResultMessageProvider.PositionExtractionAndEntityMuseBeActive,
             message: Properties.Resources.XTRANPositionProcessingBlock_Extraction_HasNoActiveEntities,
