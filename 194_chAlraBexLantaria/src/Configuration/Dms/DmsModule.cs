@@ -8,10 +8,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Dms;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms
 {
-	public abstract class DmsModule : HardwareDevice, IDmsModule, IDevice, IBooleanEntityProvider
+	public abstract partial class DmsModule : HardwareDevice, IDmsModule, IDevice, IBooleanEntityProvider, IXnpDevice
 	{
 		protected const string ValidatorMessageFreezed = "Freezed";
 

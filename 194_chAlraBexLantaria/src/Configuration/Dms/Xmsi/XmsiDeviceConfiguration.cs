@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 throw new NotSupportedException();
             }
 
-            return WriteForDevice(module, null);
+            return WriteForDevice(module, (PersistanceFilterSet)null);
         }
 
 
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             ItemCollection<DmsXmsiLogicalFunction> logicalFunctions;
             ItemCollection<DmsXmsiRelay> relays;
-            ItemCollection<CommunicationInterface.CommunicationInterface> communicationInterfaces;
+            ItemCollection<ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.CommunicationInterface> communicationInterfaces;
 
             // With redundancy, logical functions, relays and communication interfaces come from
             // the definitive primary module, while MBI, nodeId and isDsiMaster are still taken
