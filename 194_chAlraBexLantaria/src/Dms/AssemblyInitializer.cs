@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Comparison;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Configuration.Xtran.ProcessingBlocks;
+using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Initialization;
 using ch.AlraBex.Lantaria.States;
 
