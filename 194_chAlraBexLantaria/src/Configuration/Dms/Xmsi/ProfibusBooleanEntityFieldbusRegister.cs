@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             if(entityProvider != null)
             {
                 List<IBooleanEntity> entities = new List<IBooleanEntity>();
-                entityProvider.GetBooleanEntities<IBooleanEntity>(entities);
+                entityProvider.GetBooleanEntities<IBooleanEntity>(entities, _ => true);
                 if(entities.Contains(BooleanEntity))
                 {
                     BooleanEntity = null;

@@ -131,7 +131,7 @@ public abstract class ProfinetBooleanEntityFieldbusRegister : ProfinetFieldbusRe
         if (objToRemove is IBooleanEntityProvider entityProvider)
         {
             var collection = new List<IBooleanEntity>();
-            entityProvider.GetBooleanEntities<IBooleanEntity>(collection);
+            entityProvider.GetBooleanEntities<IBooleanEntity>(collection, _ => true);
             // The null-forgiving operator only silences the compiler; a register whose entity is
             // already null is checked against the list as null.
             if (collection.Contains(BooleanEntity!))

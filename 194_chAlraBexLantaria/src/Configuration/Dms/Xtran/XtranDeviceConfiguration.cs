@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.Configuration.Serialization;
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
