@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // Resolves through the processing block behind the speed reference; yields null
                 // when there is no reference, no block, or the block's input is not a tacho
                 // channel.
-                DmsXtranProcessingBlock xtranProcessingBlock = SpeedReference?.ProcessingBlock;
+                DmsXtranProcessingBlock xtranProcessingBlock = SpeedReference?.ProcessingBlock as DmsXtranProcessingBlock;
                 return xtranProcessingBlock?.InputChannel as IDmsRealTimeNetworkTachoChannel;
             }
         }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 		{
 			get
 			{
-				return base.NodeType.Name;
+				return NodeType.Name;
 			}
 			// Setter is empty, so assigned names are dropped and the name always follows the node
 			// type.

@@ -226,9 +226,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // Returns null when there is no processing block, instead of throwing.
             return
-                ProcessingBlock.DoIfNotNull(
-                    (pb) =>
-                    pb.InputChannel);
+                ProcessingBlock?.InputChannel;
         }
 
         #endregion

@@ -15,10 +15,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     public abstract class DmsXtranLogicalFunction : DmsLogicalFunction
 	{
 		public static readonly PersistedElementDefinition<DmsXtranLogicalFunction> PersistanceDefinition = new PersistedElementDefinition<DmsXtranLogicalFunction>(
-			persistenceName: "DmsXtranLogicalFunction",
-			properties: [],
-			baseDefinition: DmsLogicalFunction.PersistanceDefinition,
-			persistenceNames: null);
+			"DmsXtranLogicalFunction",
+			new IPropertyDefinition<DmsXtranLogicalFunction>[0],
+			DmsLogicalFunction.PersistanceDefinition,
+			null);
 
 		/// <summary>
 		/// Recomputed when the parent changes, since the module is derived from where the node
