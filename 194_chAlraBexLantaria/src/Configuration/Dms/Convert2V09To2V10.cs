@@ -13,6 +13,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
   /// </summary>
   internal class Convert2V09To2V10 : GenericXmlUpgrade
   {
+    public Convert2V09To2V10()
+      : base(ch.AlraBex.Lantaria.Dms.DmsGlobalProvider.PackageId, new Version(2, 9), new Version(2, 10), DoUpdate)
+    {
+    }
+
     /// <summary>
     /// Each removal is applied before the property-value modification below, so the modification
     /// only sees sensor entries whose provided objects are already gone.
