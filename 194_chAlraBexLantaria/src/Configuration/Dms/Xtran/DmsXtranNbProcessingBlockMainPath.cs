@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     #region static
 
-    private static readonly PhysicalValue _minimumInclusiveValue = new PhysicalValue( 0 , UnitsCatalog.Instance.DimensionLess );
+    private static readonly PhysicalValue _minimumInclusiveValue = new PhysicalValue( 0 , SystemUnitsProvider.Units.NoUnit );
 
     /// <summary>
     /// Allowed spectrum line counts, doubling from 100 to 6400.
@@ -461,64 +461,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     };
 
     public static readonly PersistedElementDefinition<DmsXtranNbProcessingBlockMainPath> PersistanceDefinition =
-      new PersistedElementDefinition<DmsXtranNbProcessingBlockMainPath>
-      {
-        CreationFunction = id => new DmsXtranNbProcessingBlockMainPath( id )
-        , ElementsDefinitions = new IPropertyDefinition[]
-                                {
-                                  new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , ItemCollection<DmsXtranFrequencyDomainExtraction>>( global::StringTable.Get(7552) )
-                                  {
-                                    // Extractions are restored item by item through Add and
-                                    // removed through Remove, not by replacing the collection.
-                                    Getter = n => n.Extractions
-                                    , Setter = ( n , v ) => n.Extractions.Add( v )
-                                    , Resetter = ( n , v ) => n.Extractions.Remove( v )
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7664) )
-                                  {
-                                    Getter = processingBlock => processingBlock.FftLineCount
-                                    , Setter = ( processingBlock , fftLineCount ) => processingBlock.FftLineCount = fftLineCount
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7719) )
-                                  {
-                                    Getter = processingBlock => processingBlock.FftSpectrumExponentialAverageNumber
-                                    , Setter = ( processingBlock , fftSpectrumExponentialAverageNumber ) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7630) )
-                                  {
-                                    Getter = processingBlock => processingBlock.SpectrumIntegrationCount
-                                    , Setter = ( processingBlock , spectrumIntegrationCount ) => processingBlock.SpectrumIntegrationCount = spectrumIntegrationCount
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , PhysicalQuantity>( global::StringTable.Get(7541) )
-                                  {
-                                    Getter = n => n.SpectrumIntegratedPhysicalQuantity
-                                    , Setter = ( n , v ) => n.SpectrumIntegratedPhysicalQuantity = v
-                                    , HasPersistedDefaultValue = false
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranWaveformDataEntity>( global::StringTable.Get(7501) )
-                                  {
-                                    Getter = processingBlock => processingBlock.Waveform
-                                    , Setter = ( processingBlock , waveform ) => processingBlock.Waveform = waveform
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , DmsXtranSpectrumDataEntity>( global::StringTable.Get(7458) )
-                                  {
-                                    Getter = processingBlock => processingBlock.Spectrum
-                                    , Setter = ( processingBlock , spectrum ) => processingBlock.Spectrum = spectrum
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                  , new PropertyDefinition<DmsXtranNbProcessingBlockMainPath , int>( global::StringTable.Get(7428) )
-                                  {
-                                    Getter = processingBlock => processingBlock.WaveformAverageNumber
-                                    , Setter = ( processingBlock , waveformAverageNumber ) => processingBlock.WaveformAverageNumber = waveformAverageNumber
-                                    , HasPersistedDefaultValue = true
-                                  }
-                                }
-      };
+      new PersistedElementDefinition<DmsXtranNbProcessingBlockMainPath>(nameof(DmsXtranNbProcessingBlockMainPath), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranNbProcessingBlockMainPath>[]
+        {
+          new CollectionDefinition<DmsXtranNbProcessingBlockMainPath, DmsXtranFrequencyDomainExtraction>(global::StringTable.Get(7552), n => n.Extractions, ( n , v ) => n.Extractions.Add( v ), ( n , v ) => n.Extractions.Remove( v )),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, int>(global::StringTable.Get(7664), processingBlock => processingBlock.FftLineCount, ( processingBlock , fftLineCount ) => processingBlock.FftLineCount = fftLineCount),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, int>(global::StringTable.Get(7719), processingBlock => processingBlock.FftSpectrumExponentialAverageNumber, ( processingBlock , fftSpectrumExponentialAverageNumber ) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, int>(global::StringTable.Get(7630), processingBlock => processingBlock.SpectrumIntegrationCount, ( processingBlock , spectrumIntegrationCount ) => processingBlock.SpectrumIntegrationCount = spectrumIntegrationCount),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, PhysicalQuantity>(global::StringTable.Get(7541), n => n.SpectrumIntegratedPhysicalQuantity, ( n , v ) => n.SpectrumIntegratedPhysicalQuantity = v),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, DmsXtranWaveformDataEntity>(global::StringTable.Get(7501), processingBlock => processingBlock.Waveform, ( processingBlock , waveform ) => processingBlock.Waveform = waveform),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, DmsXtranSpectrumDataEntity>(global::StringTable.Get(7458), processingBlock => processingBlock.Spectrum, ( processingBlock , spectrum ) => processingBlock.Spectrum = spectrum),
+          new ObjectDefinition<DmsXtranNbProcessingBlockMainPath, int>(global::StringTable.Get(7428), processingBlock => processingBlock.WaveformAverageNumber, ( processingBlock , waveformAverageNumber ) => processingBlock.WaveformAverageNumber = waveformAverageNumber)
+        }, id => new DmsXtranNbProcessingBlockMainPath( id ), DmsXtranNbProcessingBlockPath.PersistanceDefinition);
 
     #endregion static
   }
