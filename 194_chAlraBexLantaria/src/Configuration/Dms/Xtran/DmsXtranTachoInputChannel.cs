@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// are stored as well.
         /// </summary>
         public static readonly PersistedElementDefinition<DmsXtranTachoInputChannel> PersistanceDefinition
-            = new PersistedElementDefinition<DmsXtranTachoInputChannel>("{07b073b5-4f12-4a06-8b6c-e763e01d78ab}",
+            = new PersistedElementDefinition<DmsXtranTachoInputChannel>("{07b073b5-4f12-4a06-8b6c-e763e01d78ab}", new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranTachoInputChannel>[] {
                 new ObjectDefinition<DmsXtranTachoInputChannel, int>("{c7641610-5f82-4f7b-8f6b-1433a665f489}",
                     inputChannel => inputChannel.PulsesPerRevolution,
                     (inputChannel, PulsesPerRevolution) => inputChannel.PulsesPerRevolution = PulsesPerRevolution),
@@ -424,7 +424,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 new ObjectDefinition<DmsXtranTachoInputChannel, PhysicalValue>("{2c702a12-1fde-4ec4-bafe-5a1cd0a08261}",
                     inputChannel => inputChannel.FastestMeasurableSpeed,
                     (inputChannel, fastestMeasurableSpeed) =>
-                        inputChannel.FastestMeasurableSpeed = fastestMeasurableSpeed)
+                        inputChannel.FastestMeasurableSpeed = fastestMeasurableSpeed) }
                 , id => new DmsXtranTachoInputChannel(id),
                 DmsXtranAuxiliaryInputChannel.PersistanceDefinition);
 
