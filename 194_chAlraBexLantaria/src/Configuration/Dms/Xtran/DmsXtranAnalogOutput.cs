@@ -24,7 +24,7 @@ public class DmsXtranAnalogOutput : AnalogOutput
     /// Holds necessary information needed to persist or restore an object of this instance
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranAnalogOutput> PersistanceDefinition =
-        new PersistedElementDefinition<DmsXtranAnalogOutput>(nameof(DmsXtranAnalogOutput),
+        new PersistedElementDefinition<DmsXtranAnalogOutput>(nameof(DmsXtranAnalogOutput), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranAnalogOutput>[] {
             new ObjectDefinition<DmsXtranAnalogOutput, int>(nameof(OutputId),
                 analogOutput => analogOutput.OutputId,
                 (analogOutput, outputId) => analogOutput.OutputId = outputId, true),
@@ -76,9 +76,9 @@ public class DmsXtranAnalogOutput : AnalogOutput
                 analogOutput => analogOutput.Maximum,
                 (analogOutput,
                     maximum) => analogOutput.Maximum = maximum,
-                true),
+                true) },
             id => new DmsXtranAnalogOutput(id),
-            baseDefinition: AnalogOutput.PersistanceDefinition);
+            AnalogOutput.PersistanceDefinition);
 
     /// <summary>
     /// Defines the allowed set of output indices.
