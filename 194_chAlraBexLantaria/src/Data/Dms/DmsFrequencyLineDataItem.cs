@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             if(value.HasValue)
             {
                 // The value is copied into a new instance rather than stored as passed.
-                this.m_value = new LantariaFrequencyLineValue(value.Value);
+                this.m_value = value.Value;
             }
         }
 

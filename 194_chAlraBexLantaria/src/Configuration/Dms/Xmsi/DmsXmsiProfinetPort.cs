@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public Rectifier DefaultPhaseRectifier { get; set; }
 
-        public ItemCollection<DmsXmsiProfinetSlot> Slots { get => GetValue(() => Slots); set => SetValue(value, () => Slots); }
+        public ItemCollection<DmsXmsiProfinetSlot> Slots { get => GetValue<ItemCollection<DmsXmsiProfinetSlot>>(); set => SetValue(value); }
 
         /// <summary> Default constructor. </summary>
         public DmsXmsiProfinetPort() : base()

@@ -66,7 +66,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		}
 	}
 
-	private float DefaultFullDisplayValueIntegrationFactor => DmsXstatIntegrationCount.GetIntegrationFactor(IntegrationCount);
+	private float DefaultFullDisplayValueIntegrationFactor => global::Lantaria.Dms.IntegrationMath.GetIntegrationFactor(IntegrationCount);
 
 	protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction;
 

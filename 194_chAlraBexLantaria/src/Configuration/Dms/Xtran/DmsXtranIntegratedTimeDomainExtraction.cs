@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         #endregion Public methods
 
-        private Single DefaultFullDisplayValueIntegrationFactor => IntegrationFactorProvider.GetIntegrationFactor(this.IntegrationCount);
+        private Single DefaultFullDisplayValueIntegrationFactor => global::Lantaria.Dms.IntegrationMath.GetIntegrationFactor(this.IntegrationCount);
 
         /// <summary>
         /// Copies the raw field, not the property, so the copy keeps the same stored quantity
