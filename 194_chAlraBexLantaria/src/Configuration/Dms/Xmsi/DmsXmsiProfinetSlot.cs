@@ -212,13 +212,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // a slot that has no port.
                 if (Port != null)
                 {
-                    this.ValidateProperty(m => m.SlotNumber, new UniqueValidator<DmsXmsiProfinetSlot, Int32>(m => m.Port.Slots), results);
+                    this.ValidateProperty(m => m.SlotNumber, ValidationResultLevel.Warning, PropertyNames.SlotNumber, new UniqueValidator<DmsXmsiProfinetSlot, Int32>(m => m.Port.Slots), results);
                     // Slot numbers must lie between 1 and the number of slots on the port, both
                     // ends inclusive; with 4 slots, only 1 to 4 pass.
-                    this.ValidateProperty(s => s.SlotNumber, DmsValidationResultMessageProvider.SlotNumberInvalidRange, new RangeValidator<DmsXmsiProfinetSlot, Int32>(1, true, Port.Slots.Count, true), results);
+                    this.ValidateProperty(s => s.SlotNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.SlotNumberInvalidRange, PropertyNames.SlotNumber, new RangeValidator<DmsXmsiProfinetSlot, Int32>(1, true, Port.Slots.Count, true), results);
                 }
 
-                this.ValidateProperty(m => m.SlotLength, new ProfinetSlotLengthValidator(), results);
+                this.ValidateProperty(m => m.SlotLength, ValidationResultLevel.Warning, PropertyNames.SlotLength, new ProfinetSlotLengthValidator(), results);
                 // A copy of the registers is handed over, because CheckRegisterAddresses sorts the
                 // list in place and must not reorder the observable collection.
                 CheckRegisterAddresses(Registers.ToList<FieldbusRegister>(), results);
@@ -254,8 +254,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 var nextRegister = registerList[i + 1];
                 // Address overlap and duplicated bits are both reported against the earlier
                 // register of each pair.
-                this.ValidateProperty(r => previousRegister, new FieldbusAddressesUsageValidator(nextRegister), results);
-                this.ValidateProperty(r => previousRegister, new FieldbusBitDuplicationValidator(nextRegister), results);
+                this.ValidateProperty<IConfigurationNode, FieldbusRegister>(r => previousRegister, ValidationResultLevel.Warning, PropertyNames.SlotByteLength, new FieldbusAddressesUsageValidator(nextRegister), results);
+                this.ValidateProperty<IConfigurationNode, FieldbusRegister>(r => previousRegister, ValidationResultLevel.Warning, PropertyNames.SlotByteLength, new FieldbusBitDuplicationValidator(nextRegister), results);
             }
         }
     }

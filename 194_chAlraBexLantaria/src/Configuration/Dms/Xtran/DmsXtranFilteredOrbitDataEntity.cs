@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 e => e.XVector,
                 ValidationResultLevel.ActivationError,
                 "XVector",
-                Singleton<NotNullValidator<IDmsFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
+                Singleton<NotNullValidator<DmsXtranFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
                 results);
 
             this.ValidateProperty(
