@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Configuration.Dms
@@ -7,6 +9,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		new IEnumerable<IDmsScalarComponent> ScalarComponents { get; }
 
 		IDmsScalarComponent AmplitudeScalarComponent { get; }
+
+		IEnumerable<IBooleanEntity> BooleanEntities { get; }
 
 		new DmsProcessingBlock ProcessingBlock { get; }
 
