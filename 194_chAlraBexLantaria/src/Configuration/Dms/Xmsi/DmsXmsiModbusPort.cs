@@ -389,11 +389,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // Alarm and alarm-validity registers share one limit of 1920 (120 * 16). Union also
             // removes any register that appears in both type filters.
-            this.ValidateProperty(f => f.Registers.OfType<ModbusAlarmValidityFieldbusRegister>().Union(f.Registers.OfType<ModbusAlarmFieldbusRegister>()), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusAlarmCount, null,
+            this.ValidateProperty(f => f.Registers.OfType<ModbusAlarmValidityFieldbusRegister>().Union<ModbusFieldbusRegister>(f.Registers.OfType<ModbusAlarmFieldbusRegister>()), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusAlarmCount, null,
                 new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.Greater, 120*16, p => !p.Port.IsDisabled), results);
 
             // The float, integer and boolean constants together may number at most 720 (120 * 6).
-            var constantsRegisters = Registers.OfType<ModbusFloatConstantFieldbusRegister>()
+            var constantsRegisters = Registers.OfType<ModbusFloatConstantFieldbusRegister>().Cast<ModbusFieldbusRegister>()
                     .Union(Registers.OfType<ModbusIntegerConstantFieldbusRegister>())
                     .Union(Registers.OfType<ModbusBooleanConstantFieldbusRegister>());
             this.ValidateProperty(p => constantsRegisters, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusConstantCount, null,
