@@ -1,0 +1,19 @@
+using ch.AlraBex.Lantaria.Commands;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
+
+namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
+{
+    public partial class DmsXtranModule
+    {
+        private void AddCommandEntities()
+        {
+            _commandEntities.AddRange(new ICommandEntity[]
+            {
+                new BooleanCommandEntity(this, DmsCommandDefinitionsProvider.TripMultiplyStatus),
+                new BooleanCommandEntity(this, DmsCommandDefinitionsProvider.AlarmBypassStatus),
+                new BooleanCommandEntity(this, DmsCommandDefinitionsProvider.AlarmResetStatus),
+                new BooleanCommandEntity(this, DmsCommandDefinitionsProvider.SensorBypassStatus)
+            });
+        }
+    }
+}
