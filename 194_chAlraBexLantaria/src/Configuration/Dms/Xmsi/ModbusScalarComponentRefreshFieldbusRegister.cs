@@ -71,8 +71,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // Checks the refresh registers across all registers of the same port, not just this
             // one, so changes to sibling registers can raise errors here.
-            Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
-                                                                             register => Port.Registers.ToList(),
+            Common.Configuration.Validation.ConfigurationValidable.ValidateProperty<IBooleanEntityFieldbusRegister, List<FieldbusRegister>>(this,
+                                                                             register => Port.Registers.ToList<FieldbusRegister>(),
                                                                              ValidationResultLevel.ActivationError,
                                                                              nameof(Port),
                                                                              new FieldbusRefreshOkRegistersValidator(),

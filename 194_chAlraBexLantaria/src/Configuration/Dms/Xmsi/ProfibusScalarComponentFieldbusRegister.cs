@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     s => ScalarComponent.IsActive,
                     ValidationResultLevel.Warning,
                     DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                    DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNoScalarComponent,
+                    nameof(ScalarComponent),
                     new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                     results);
             }

@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Re
             {
                 this.ValidateProperty(s => ScalarComponent.IsActive, ValidationResultLevel.ActivationError,
                                   DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                                  DmsValidationResultMessageProvider.ScalarComponentNotSet,
+                                  nameof(ScalarComponent),
                                   new ComparisonValidator<IDmsScalarComponentCommunicationInterfaceRegister, bool>(ComparisonOperator.Equal, true),
                                   results);
             }
