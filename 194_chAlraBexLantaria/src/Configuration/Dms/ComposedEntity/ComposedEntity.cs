@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.ComposedEntity
         /// <value>
         /// The serialization displayed identifier.
         /// </value>
-        public override string SerializationDisplayedIdentifier => Module.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null) + ProtoHardwareConfiguration.HierarchyDelimeter + DmsInputChannel.Name;
+        public override string SerializationDisplayedIdentifier => Module.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null) + ConfigurationNodeExtension.HIERARCHY_SEPARATOR + DmsInputChannel.Name;
 
         /// <summary>
         /// Gets a value indicating whether the device is active.
