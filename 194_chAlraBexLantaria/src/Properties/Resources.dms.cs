@@ -156,20 +156,5 @@ namespace ch.AlraBex.Lantaria.Properties
 		{
 			get { return ResourceManager.GetString(nameof(ProfibusIntegerFieldbusRegister_DataType_Exception_ValueNotAllowed), resourceCulture); }
 		}
-
-		internal static string XTRANPositionProcessingBlock_Extraction_HasNoActiveEntities
-		{
-			get { return ResourceManager.GetString(nameof(XTRANPositionProcessingBlock_Extraction_HasNoActiveEntities), resourceCulture); }
-		}
-
-		internal static string XTRANPositionProcessingBlock_Extraction_IsMissing
-		{
-			get { return ResourceManager.GetString(nameof(XTRANPositionProcessingBlock_Extraction_IsMissing), resourceCulture); }
-		}
-
-		internal static string XTRANPositionProcessingBlock_InputChannel_NotSet
-		{
-			get { return ResourceManager.GetString(nameof(XTRANPositionProcessingBlock_InputChannel_NotSet), resourceCulture); }
-		}
 	}
 }

@@ -86,11 +86,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                     // danger, upper alert, upper danger) are disabled, because then the validity
                     // flag covers no active limit; when even one limit is enabled, the expression
                     // is false and the check passes.
-                    this.ValidateProperty(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit)
+                    this.ValidateProperty<ProfinetBooleanEntityFieldbusRegister, bool>(s => alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertMinusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerMinusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.AlertPlusLimit)
                                             && alarm.IsLimitDisabled(AlarmBooleanEntityLimit.DangerPlusLimit),
-                                    DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits,
+                                    ValidationResultLevel.Warning, DmsValidationResultMessageProvider.AlarmValidityFieldbusRegisterContainsNoActiveAlarmLimits, PropertyNames.Value,
                                     new ComparisonValidator<ProfinetBooleanEntityFieldbusRegister, Boolean>(ComparisonOperator.Equal, false),
                                         results);
                 }

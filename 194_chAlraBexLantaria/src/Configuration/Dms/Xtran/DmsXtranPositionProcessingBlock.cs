@@ -205,7 +205,7 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
         this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
             ValidationResultLevel.Warning,
             DmsValidationResultMessageProvider.PositionExtractionAndEntityMuseBeActive,
-            message: Properties.Resources.XTRANPositionProcessingBlock_Extraction_HasNoActiveEntities,
+            propertyName: nameof(Extraction),
             validator: new CountValidator<DmsXtranPositionProcessingBlock, DmsXtranStaticDataEntity>(
                 ComparisonOperator.Greater, 1,
                 entity => entity.IsActive), results: results);
@@ -213,20 +213,20 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
         // A missing channel only warns here; the module check below reports the error.
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.Warning,
-            message: Properties.Resources.XTRANPositionProcessingBlock_InputChannel_NotSet,
+            propertyName: nameof(InputChannel),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranInputChannel>>.Instance,
             results: results);
 
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.ActivationError,
-            message: Properties.Resources.XTRANPositionProcessingBlock_InputChannel_NotSet,
+            propertyName: nameof(InputChannel),
             validator: Singleton<Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>>.Instance,
             results: results);
 
         // A missing extraction is an error because the block cannot extract anything without one.
         ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
             ValidationResultLevel.ActivationError,
-            message: Properties.Resources.XTRANPositionProcessingBlock_Extraction_IsMissing,
+            propertyName: nameof(Extraction),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranPositionExtraction>>.Instance,
             results: results);
     }
