@@ -211,20 +211,20 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
                 entity => entity.IsActive), results: results);
 
         // A missing channel only warns here; the module check below reports the error.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.Warning,
             propertyName: nameof(InputChannel),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranInputChannel>>.Instance,
             results: results);
 
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.ActivationError,
             propertyName: nameof(InputChannel),
             validator: Singleton<Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>>.Instance,
             results: results);
 
         // A missing extraction is an error because the block cannot extract anything without one.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
             ValidationResultLevel.ActivationError,
             propertyName: nameof(Extraction),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranPositionExtraction>>.Instance,
