@@ -219,7 +219,8 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     CutoffFrequenciesParameters IDemodulationProvider.CutoffFrequencies => new(
         true,
         DemodulationHighPassFilter,
-        false);
+        false,
+        null);
 
     /// <summary>
     /// The direct data with which to perform the demodulation on.
