@@ -41,13 +41,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public override XmsiPortType PortType => XmsiPortType.Ethernet;
 
-        public override string PortProtocol => Resources.XmsiPortProtocol_Profinet;
+        public override string PortProtocol => Properties.Resources.XmsiPortProtocol_Profinet;
 
         public HashSet<UnitPreference> DefaultUnits { get; private set; }
 
         public Rectifier DefaultPhaseRectifier { get; set; }
 
-        public ItemCollection<DmsXmsiProfinetSlot> Slots { get => GetValue(() => Slots); set => SetValue(value, () => Slots); }
+        public ItemCollection<DmsXmsiProfinetSlot> Slots { get => GetValue<ItemCollection<DmsXmsiProfinetSlot>>(); set => SetValue(value); }
 
         /// <summary> Default constructor. </summary>
         public DmsXmsiProfinetPort() : base()
@@ -146,10 +146,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // At most 15 enabled output slots are allowed; disabled slots and input slots do
                 // not count toward the limit.
                 this.ValidateProperty(port => port.Slots.Where(s => !s.IsDisabled && s.SlotType == XmsiProfinetSlotType.Output), ValidationResultLevel.ActivationError,
-                    DmsValidationResultMessageProvider.MaximumProfinetActiveOutputSlotsCount, Settings,
+                    DmsValidationResultMessageProvider.MaximumProfinetActiveOutputSlotsCount, nameof(Slots),
                     new CountValidator<DmsXmsiProfinetPort, DmsXmsiProfinetSlot>(ComparisonOperator.LessOrEqual, MAX_OUTPUT_SLOT_COUNT), results);
 
-                this.ValidateProperty(x => x.Slots.Where(s => !s.IsDisabled), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ProfinetSlotsTotalLength, Settings, new ProfinetConcatenatedSlotLengthValidator(), results);
+                this.ValidateProperty(x => x.Slots.Where(s => !s.IsDisabled), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.ProfinetSlotsTotalLength, nameof(Slots), new ProfinetConcatenatedSlotLengthValidator(), results);
 
                 // Registers of disabled slots are included here, so the per-item mapping check
                 // below also sees them; only the sign-of-life count filters them out.
@@ -158,14 +158,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 // At most one sign-of-life register may sit in an enabled slot; one in a disabled
                 // slot is ignored by the count.
                 this.ValidateProperty(_ => allSlotsRegisters.OfType<ProfinetSignOfLifeFieldbusRegister>(),
-                    ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, Settings,
+                    ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, nameof(Slots),
                     new CountValidator<DmsXmsiProfinetPort, ProfinetSignOfLifeFieldbusRegister>(ComparisonOperator.LessOrEqual, 1, reg => !reg.Slot.IsDisabled), results);
 
                 // Registers are grouped by the item they map, so each item's mappings are checked
                 // for duplication separately.
                 foreach (var itemGrouping in allSlotsRegisters.GroupBy(r => r.ConfigurationItem))
                 {
-                    this.ValidateProperty(_ => itemGrouping, ValidationResultLevel.ActivationError, Settings, new FieldbusMaxMappingDuplicationValidator(), results);
+                    this.ValidateProperty(_ => itemGrouping, ValidationResultLevel.ActivationError, nameof(Slots), new FieldbusMaxMappingDuplicationValidator(), results);
                 }
             }
         }
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             // The four registers occupy byte addresses 0 to 3 in order, each at bit 0 and
             // big-endian. Their positions must stay within the 4-byte slot length.
-            var register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_TripMultiply)
+            var register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_TripMultiply)
             {
                 DestinationAddress = 0,
                 DestinationBitNumber = 0,
@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_AlarmBypass)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_AlarmBypass)
             {
                 DestinationAddress = 1,
                 DestinationBitNumber = 0,
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_AlarmReset)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_AlarmReset)
             {
                 DestinationAddress = 2,
                 DestinationBitNumber = 0,
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             };
             slot.Registers.Add(register);
 
-            register = new ProfinetSystemInputFieldbusRegister(Resources.XmsiProfinetInputRegister_MultiPurpose)
+            register = new ProfinetSystemInputFieldbusRegister(Properties.Resources.XmsiProfinetInputRegister_MultiPurpose)
             {
                 DestinationAddress = 3,
                 DestinationBitNumber = 0,

@@ -72,14 +72,14 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     /// field gives a cutoff of 0.
     /// </summary>
     public DmsSamplingSettings Sampling => new(
-        SamplingMode.SecondarySampleRate, _lowPassFilterFrequency?.ConvertToReference().Value ?? 0);
+        SamplingMode.LowPass, _lowPassFilterFrequency?.ConvertToReference().Value ?? 0);
 
     /// <summary>
     /// The name always comes from resources, and assigned values are discarded.
     /// </summary>
     public override string Name
     {
-        get => Resources.ProcessingBlockSecondaryPath_Name;
+        get => Properties.Resources.ProcessingBlockSecondaryPath_Name;
         set
         {
             /* Nothing */
@@ -219,7 +219,8 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     CutoffFrequenciesParameters IDemodulationProvider.CutoffFrequencies => new(
         true,
         DemodulationHighPassFilter,
-        false);
+        false,
+        null);
 
     /// <summary>
     /// The direct data with which to perform the demodulation on.
@@ -257,7 +258,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
     /// </summary>
     public DemodulationMethod DemodulationMethod
     {
-        get => DemodulationMethod.AccelerationEnvelope;
+        get => DemodulationMethod.HilbertTransform;
         set => throw new NotSupportedException();
     }
 
@@ -342,7 +343,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
 
     IDmsRealTimeNetworkTachoChannel IDmsXtranFrequencyDomainExtractionParent.TachoInputChannel => ProcessingBlock?.TachoInputChannel;
 
-    SamplingMode IDmsXtranFrequencyDomainExtractionParent.SamplingMode => SamplingMode.SecondarySampleRate;
+    SamplingMode IDmsXtranFrequencyDomainExtractionParent.SamplingMode => SamplingMode.LowPass;
 
     #endregion
 
@@ -441,19 +442,19 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         _lowPassFilterFrequency = _defaultLowPassFilterFrequency;
 
         // DirectData is the source waveform that demodulation works on, exposed as SourceWaveform.
-        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.Static);
+        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.NumberOfSamples);
         DemodulationHighPassFilter = new PhysicalValue(
             2, SystemUnitsProvider.Units.Kilohertz, true);
         // The demodulation spectrum starts disabled, so IDemodulationProvider.IsEnabled reads
         // false and the demodulation checks in ValidateNode are skipped until it is enabled.
         DemodulationSpectrum = new DemodulationSpectrumDataEntity
         {
-            IsDisabled = true, Name = Resources.DemodulationSpectrumDataEntity_Name,
+            IsDisabled = true, Name = Properties.Resources.DemodulationSpectrumDataEntity_Name,
         };
         DemodulationSpectrumSize = DEFAULT_DEMODULATION_SPECTRUM_SIZE;
 
-        Waveform = new DmsXtranWaveformDataEntity { Name = Resources.WaveformDataEntity_Name };
-        Spectrum = new DmsXtranSpectrumDataEntity { Name = Resources.SpectrumDataEntity_Name };
+        Waveform = new DmsXtranWaveformDataEntity { Name = Properties.Resources.WaveformDataEntity_Name };
+        Spectrum = new DmsXtranSpectrumDataEntity { Name = Properties.Resources.SpectrumDataEntity_Name };
     }
 
     /// <summary>
@@ -671,7 +672,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         {
             this.ValidateProperty(c => c.Waveform.IsActive, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheWaveFormMustBeEnabledWhenThereAreEnabledDemodulationSpectrumOrConditionIndicatorsInAabProcessingBlock,
-                Resources.ProcessingBlockSecondary_Waveform_IsActive,
+                Properties.Resources.ProcessingBlockSecondary_Waveform_IsActive,
                 new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, bool>(
                     ComparisonOperator.GreaterOrEquals, true), results);
         }
@@ -682,7 +683,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         {
             this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheInputUnitMustBeAccelerationWhenDemodulationSpectrumIsEnabledInAabProcessingBlock,
-                Resources.ProcessingBlockSecondary_SensitivityPhysicalUnit_ErrorMessage,
+                Properties.Resources.ProcessingBlockSecondary_SensitivityPhysicalUnit_ErrorMessage,
                 new UnitUnitsGroupValidator<DmsXtranAabProcessingBlockSecondaryPath>(SystemUnitsProvider.UnitsGroups.Acceleration), results);
         }
     }

@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         public DmsXtranScalarDataEntity SpeedReference => GetSpeedReference() as DmsXtranScalarDataEntity;
 
-        PointType IPoint.PointType => PointType.DualShaftRelative;
+        PointType IPoint.PointType => PointType.MultiPoint;
 
         /// <summary>
         /// An empty or null point name falls back to the node Name, and the getter caches it. After
@@ -326,14 +326,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             switch (outputNumberGetter)
             {
                 case AMPLITUDE_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax;
 
                 case ANGLE_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax_Orientation;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Smax_Orientation;
                 case X_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_X;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_X;
                 case Y_OUTPUT_NUMBER:
-                    return Resources.DmsXtranDualShaftRelativeProcessingBlock_Y;
+                    return Properties.Resources.DmsXtranDualShaftRelativeProcessingBlock_Y;
                 default:
                     return string.Empty;
             }
@@ -791,9 +791,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             base.ValidateNode(results);
             PointValidationHelper.Validate(this, results);
-            this.ValidateProperty(v => v.XProcessingBlock, ValidationResultLevel.ActivationError, this, "XProcessingBlock",
+            ConfigurationValidable.ValidateProperty(this, v => v.XProcessingBlock, ValidationResultLevel.ActivationError, this, "XProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
-            this.ValidateProperty(v => v.YProcessingBlock, ValidationResultLevel.ActivationError, this, "YProcessingBlock",
+            ConfigurationValidable.ValidateProperty(this, v => v.YProcessingBlock, ValidationResultLevel.ActivationError, this, "YProcessingBlock",
                 Singleton<NotNullValidator<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlock>>.Instance, results);
             if (XProcessingBlock is not null && YProcessingBlock is not null)
             {

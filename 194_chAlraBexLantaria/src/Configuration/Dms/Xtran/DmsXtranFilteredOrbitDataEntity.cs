@@ -436,9 +436,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // NotSupportedException.
             switch (samplingMode)
             {
-                case SamplingMode.FixedTime:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.RpmTracked:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();
@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 e => e.XVector,
                 ValidationResultLevel.ActivationError,
                 "XVector",
-                Singleton<NotNullValidator<IDmsFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
+                Singleton<NotNullValidator<DmsXtranFilteredOrbitDataEntity, IDmsVectorDataEntity>>.Instance,
                 results);
 
             this.ValidateProperty(

@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         public override int NumberOfDynamicInput => InputChannels.Count(i => (i is DmsXtranDynamicInputChannel a) && a.IsActive);
 
         public override int NumberOfPoweredDynamicInput => InputChannels.Count(i => (i is DmsXtranDynamicInputChannel a)
-                                                                                    && a.IsActive && a.SensorPowerSupply != SensorPowerSupplyConstant.NoPowerSupply);
+                                                                                    && a.IsActive && a.SensorPowerSupply != DmsXtranDynamicInputSensorPowerSupply.Disabled);
 
         public override int NumberOfDcInput => InputChannels.Count(i => (i is DmsXtranDcInputChannel a) && a.IsActive);
 
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         public override int NumberOfTachoInput => InputChannels.Count(i => (i is DmsXtranTachoInputChannel a) && a.IsActive);
 
         public override int NumberOfPoweredTachoInput => InputChannels.Count(i => (i is DmsXtranTachoInputChannel a)
-                                                                                 && a.IsActive && a.SensorPowerSupply != SensorPowerSupplyConstant.NoPowerSupply);
+                                                                                 && a.IsActive && a.SensorPowerSupply != DmsXtranAuxiliaryInputSensorPowerSupply.Disabled);
 
         /// <summary>
         /// Counts every relay, active or not, unlike the input counts above.
@@ -487,30 +487,30 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The host address is only checked in FixedConfiguration mode. In other modes an empty
             // or malformed address raises nothing.
-            if (ConnectionMode == ConnectionMode.FixedConfiguration)
+            if (ConnectionMode == ConnectionMode.HostNameOrIpAddress)
             {
                 this.ValidateProperty(m => m.HostNameOrAddress, ValidationResultLevel.Warning,
-                    ValidationResultMessageProvider.WrongHostNameOrIpAddress, Singleton<HostNameOrIpAddressValidator<DmsXtranModule>>.Instance, results);
+                    DmsValidationResultMessageProvider.WrongHostNameOrIpAddress, Singleton<HostNameOrIpAddressValidator<DmsXtranModule>>.Instance, results);
             }
 
             // The 100-character limit applies in every connection mode and is checked on the
             // trimmed serial number.
-            this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Undefined, DmsValidationResultMessageProvider.WrongSerialNumber,
-                new StringLengthValidator<DmsXtranModule>(maximum: 100), results);
+            this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
+                new StringLengthValidator<DmsXtranModule>(null, 100), results);
 
             // In RealTime mode the serial number must be non-empty and unique among active Xtran
             // modules under the same root. Inactive modules may share it.
-            if (ConnectionMode == ConnectionMode.RealTime)
+            if (ConnectionMode == ConnectionMode.BonjourDiscovery)
             {
                 this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
-                    new StringLengthValidator<DmsXtranModule>(minimum: 1), results);
+                    new StringLengthValidator<DmsXtranModule>(1, null), results);
                 this.ValidateProperty(m => m.SerialNumber, ValidationResultLevel.Warning, DmsValidationResultMessageProvider.WrongSerialNumber,
                     new UniqueValidator<DmsXtranModule, string>(m =>
                     {
                         // Root is searched in full, so modules anywhere in the configuration take
                         // part in the uniqueness check.
                         var configuration = m.Root;
-                        return configuration.FindAll(n => n is DmsXtranModule).Cast<DmsXtranModule>().Where(module => module.IsActive);
+                        return configuration.FindAll(n => n is DmsXtranModule, true, true).Cast<DmsXtranModule>().Where(module => module.IsActive);
                     }), results);
             }
 

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.Configuration.Serialization;
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -872,7 +873,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             switch (positionExtraction.GapType)
             {
-                case DmsXtranPositionExtractionGapType.Dynamic:
+                case DmsXtranPositionExtractionGapType.ElectricalValue:
                     var dynamicGapRef = positionExtraction.Gap.ConvertToReference();
                     var sensitivity = positionExtraction.ExtractionParent.SensitivityElectricalValue;
                     // The gap and the sensitivity must be in the same unit group. Otherwise the
@@ -1615,14 +1616,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             switch (limit)
         {
-                case AlarmBooleanEntityLimit.DangerMinus:
+                case AlarmBooleanEntityLimit.DangerMinusLimit:
                     return "DangerMinus";
-                case AlarmBooleanEntityLimit.AlarmMinus:
+                case AlarmBooleanEntityLimit.AlertMinusLimit:
                     // Alarm limits are sent under the device names AlertMinus and AlertPlus.
                     return "AlertMinus";
-                case AlarmBooleanEntityLimit.AlarmPlus:
+                case AlarmBooleanEntityLimit.AlertPlusLimit:
                     return "AlertPlus";
-                case AlarmBooleanEntityLimit.DangerPlus:
+                case AlarmBooleanEntityLimit.DangerPlusLimit:
                     return "DangerPlus";
                 default:
                     throw new NotSupportedException();
