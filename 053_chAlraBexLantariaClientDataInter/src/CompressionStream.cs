@@ -73,12 +73,12 @@ internal class CompressionStream
 			if ((algid & 1) != 0) {
 				compressedOut.Position = 0;
 				MemoryStream final = new MemoryStream ();
-				StreamInflater.Inflate (compressedOut, final);
+				HiddenResourceStream.Unpack (compressedOut, final);
 				compressedOut = final;
 			}
 		}
 		else if (algid == 1)
-			StreamInflater.Inflate (reader.BaseStream, compressedOut);
+			HiddenResourceStream.Unpack (reader.BaseStream, compressedOut);
 		else
 			TransferData (reader.BaseStream, compressedOut);
 

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
     /// between the driver and registered providers. Call InitializeDriver before Start, Stop or
     /// UninitializeDriver, or CheckDriverInitialization throws.
     /// </summary>
-    public abstract class DeviceSubDataInterface : IDeviceSubDataInterface
+    public abstract class DeviceSubDataInterface : IDeviceSubDataInterface, IDataConsumer
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataInterfaceDriver");
         /// <summary>
@@ -133,19 +133,19 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                 // below turns into an unknown-error entry.
                 switch (temp)
                 {
-                    case CompatibilityResult.FirmwareTooRecent:
-                        results.Add(new ResultInfo(string.Format(Resources.ReaderResult_DeviceFirmwareTooRecent, DeviceName), Result.Error));
+                    case CompatibilityResult.TooRecent:
+                        results.Add(new ResultInfo(string.Format(Properties.Resources.ReaderResult_DeviceFirmwareTooRecent, DeviceName), Result.Error));
                         _logger.Warning("Firmware of device is too recent [Device:{0}]", DeviceName);
                         break;
 
-                    case CompatibilityResult.FirmwareTooOld:
-                        results.Add(new ResultInfo(string.Format(Resources.ReaderResult_DeviceFirmwareTooOld, DeviceName), Result.Error));
+                    case CompatibilityResult.TooOld:
+                        results.Add(new ResultInfo(string.Format(Properties.Resources.ReaderResult_DeviceFirmwareTooOld, DeviceName), Result.Error));
                         _logger.Warning("Firmware of device is not recent enough [Device:{0}]", DeviceName);
                         break;
 
-                    case CompatibilityResult.CompatibleFirmware:
+                    case CompatibilityResult.Compatible:
                     // A not-checked result counts as acceptable and adds no entry.
-                    case CompatibilityResult.NotCheckedForInRangeFirmware:
+                    case CompatibilityResult.Unknown:
                         break;
 
                     default:
@@ -155,17 +155,17 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
             catch (XnpException exception)
             {
                 _logger.Warning(exception);
-                results.Add(new ResultInfo(string.Format(Resources.ReaderResult_CommunicationError, DeviceName), Result.Error));
+                results.Add(new ResultInfo(string.Format(Properties.Resources.ReaderResult_CommunicationError, DeviceName), Result.Error));
             }
             catch (InvalidOperationException exception)
             {
                 _logger.Warning(exception);
-                results.Add(new ResultInfo(string.Format(Resources.ReaderResult_CommunicationError, DeviceName), Result.Error));
+                results.Add(new ResultInfo(string.Format(Properties.Resources.ReaderResult_CommunicationError, DeviceName), Result.Error));
             }
             catch (Exception exception)
             {
                 _logger.Warning(exception);
-                results.Add(new ResultInfo(string.Format(Resources.ReaderResult_UnknownError, DeviceName), Result.Error));
+                results.Add(new ResultInfo(string.Format(Properties.Resources.ReaderResult_UnknownError, DeviceName), Result.Error));
             }
 
             // Assigned even after a failure, so a stale value from an earlier call never survives.
@@ -254,15 +254,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
             MonitoringConfigurationIdentifier = monitoringConfigurationIdentifier;
 
             ConfigurationReadStatus = readFromLocalConfiguration
-                ? ConfigurationReadStatus.ReadLocal
-                : ConfigurationReadStatus.ReadOnline;
+                ? ConfigurationReadStatus.ReadFromLocalConfiguration
+                : ConfigurationReadStatus.ReadFromRemoteDevice;
 
             ActivationDateTime = activationDateTime;
         }
 
         public void SetFailedToReadConfiguration()
         {
-            ConfigurationReadStatus = ConfigurationReadStatus.Failed;
+            ConfigurationReadStatus = ConfigurationReadStatus.FailedToRead;
         }
 
         public void Start()
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
 
             if (dataHandler != null)
             {
-                return new[] { _dataConsumerEntityControllers.GetController(dataHandler, lantariaEntity.Identifier, DataCreationFlag.CreateIfNotExist) };
+                return new[] { _dataConsumerEntityControllers.GetController(dataHandler, lantariaEntity.Identifier, DataCreationFlag.StandardRateData) };
             }
 
             _logger.Error($"Unable to find data source for {lantariaEntity.EntityName} id {lantariaEntity.Identifier}");

@@ -20,7 +20,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalData;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.LiveData;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.States;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Status;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.XnpEvents.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
@@ -222,7 +221,7 @@ public class DevicesDataInterface : IDevicesDataInterface
 
     public void Connect() => _connectionState = ConnectedObjectConnectionState.Connected;
 
-    public void Disconnect() => _connectionState = ConnectedObjectConnectionState.NotConnected;
+    public void Disconnect() => _connectionState = ConnectedObjectConnectionState.Disconnected;
 
     #endregion
 
@@ -274,12 +273,12 @@ public class DevicesDataInterface : IDevicesDataInterface
                 case ConnectedObjectConnectionState.Connected:
                     return new ConnectionState(_connectionState,
                         Properties.Resources.DataInterface_ConnectionState_ConnectedToDevice);
-                case ConnectedObjectConnectionState.NotConnected:
+                case ConnectedObjectConnectionState.Disconnected:
                     return new ConnectionState(_connectionState,
                         CommonResources.DataInterface_ConnectionState_Disconnected);
                 // The timestamp is the time of the query, so the "since" value changes on every
                 // read instead of marking when reconnection began.
-                case ConnectedObjectConnectionState.ReconnectingAfterCommunicationError:
+                case ConnectedObjectConnectionState.Recovering:
                     return new ConnectionState(_connectionState,
                         string.Format(
                             CommonResources.DataInterface_ConnectionState_TryingToConnectSince, DateTime.Now));
@@ -426,7 +425,7 @@ public class DevicesDataInterface : IDevicesDataInterface
     {
         // Sub data interfaces are written in list order inside one wrapper element, which is the
         // order ReadXml rebuilds them in.
-        writer.WriteStartElement(GitId.IKCIIJSG, LantariaConstants.XNS);
+        writer.WriteStartElement(GitId.IKCIIJSG, DevicesSerializationConstants.NAMESPACE);
 
         // List are not themselves IXmlSerializable, so we are doing it manually here.
         foreach (ISubSystemDevicesDataInterface subSystemDevicesDataInterface in _subSystemDevicesDataInterfaces)

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
 {
-    using ch.AlraBex.Lantaria.Client.ClientPersistence;
+    using static ch.AlraBex.Lantaria.Client.ClientPersistence;
     using ch.AlraBex.Lantaria.Client.DataInterfaces;
     using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
     using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;

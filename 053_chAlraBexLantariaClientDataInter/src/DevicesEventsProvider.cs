@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Events;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.EventsReadWrite;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
 

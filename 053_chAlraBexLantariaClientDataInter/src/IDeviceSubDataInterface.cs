@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
     /// <summary>
     /// Interface for the sub data interface associated with a device data interface.
     /// </summary>
-    public interface IDeviceSubDataInterface : ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider, ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataHandler, ISubDataInterface, IConnectedObject<ISubDataInterface>
+    public interface IDeviceSubDataInterface : ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider, ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataHandler, ISubDataInterface, IConnectedObject<ISubDataInterface>, IDisposable
     {
         event ch.AlraBex.Lantaria.EventHandler<IDeviceSubDataInterface, EventArgs> ConfigurationChanged;
 

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
     /// <summary>
     /// Interface for a sub data interface that will be a data source.
     /// </summary>
-    public interface ISubSystemDevicesDataInterface : IXmlSerializable, IDataConsumerController
+    public interface ISubSystemDevicesDataInterface : IXmlSerializable, IDataConsumerController, IDataProvider, IDisposable
     {
         event ch.AlraBex.Lantaria.EventHandler<ISubSystemDevicesDataInterface, EventArgs> ConfigurationChanged;
 

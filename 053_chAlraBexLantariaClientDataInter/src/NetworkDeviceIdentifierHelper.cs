@@ -21,7 +21,7 @@ public static class NetworkDeviceIdentifierHelper
 		{
 			switch (device.ConnectionMode)
 			{
-			case ConnectionMode.Manual:
+			case ConnectionMode.HostNameOrIpAddress:
 			{
 				// Only a literal IP address is accepted here; a host name, an empty string or null
 				// is logged and the device is skipped.
@@ -33,7 +33,7 @@ public static class NetworkDeviceIdentifierHelper
 				_logger.Error("Cannot create ManualDeviceIdentifier. The HostNameOrAddress is invalid", device);
 				return false;
 			}
-			case ConnectionMode.AutoDiscovery:
+			case ConnectionMode.BonjourDiscovery:
 			{
 				// The node identifier is looked up by serial number, so a device not yet seen by
 				// discovery is skipped.

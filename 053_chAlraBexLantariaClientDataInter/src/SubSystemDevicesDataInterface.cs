@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                 // returning them, so reading it is not free of side effects. Callers that
                 // enumerate it start a fresh progress cycle.
                 foreach (var operationInfo in _readingOperationsByDataInterfaceDriver.Values)
-                    operationInfo.CurrentStatus = OperationStatus.Beginning;
+                    operationInfo.CurrentStatus = OperationStatus.Waiting;
 
                 return _readingOperationsByDataInterfaceDriver.Values;
             }
@@ -366,12 +366,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                 var operationInfo = _readingOperationsByDataInterfaceDriver[driver];
                 // The status passes through Executing. A Warning leaves it there, because only OK
                 // completes the operation and only Error fails it.
-                operationInfo.CurrentStatus = OperationStatus.Executing;
+                operationInfo.CurrentStatus = OperationStatus.InProgress;
 
                 switch (result.Result)
                 {
-                    case Result.OK:
-                        operationInfo.CurrentStatus = OperationStatus.Completed;
+                    case Result.Information:
+                        operationInfo.CurrentStatus = OperationStatus.Finished;
 
                         break;
                     case Result.Warning:
@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                         break;
                     case Result.Error:
                         results.Add(result);
-                        operationInfo.CurrentStatus = OperationStatus.Failed;
+                        operationInfo.CurrentStatus = OperationStatus.Error;
                         break;
                     default:
                         // Any Result value other than OK, Warning or Error is rejected.
@@ -409,7 +409,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                 return
                     [
                         _dataConsumerEntityControllers.GetController(dataProvider, lantariaEntity.Identifier,
-                            DataCreationFlag.ControllerExistsFlag | DataCreationFlag.DataPointExistsFlag)
+                            DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData)
                     ];
             }
 
@@ -455,7 +455,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
             // NotRead or Failed stay idle and contribute no entities.
             foreach (var driver in ManagedDataInterfaceDrivers.Where(
                 c => c.ConfigurationReadStatus != ConfigurationReadStatus.NotRead &&
-                     c.ConfigurationReadStatus != ConfigurationReadStatus.Failed))
+                     c.ConfigurationReadStatus != ConfigurationReadStatus.FailedToRead))
             {
                 driver.InitializeDriver();
 

@@ -36,7 +36,7 @@ internal sealed class SymAlgo : SymmetricAlgorithm, ICryptoTransform {
 	{
 		byte[] iv = new byte [16];
 
-		RandomNumberGenerator.Fill (iv);
+		RandomNumberGenerator.Create ().GetBytes (iv);
 
 		// Save the IV in the class
 		IV = iv;
@@ -46,7 +46,7 @@ internal sealed class SymAlgo : SymmetricAlgorithm, ICryptoTransform {
 	{
 		byte[] k = new byte [16];
 
-		RandomNumberGenerator.Fill (k);
+		RandomNumberGenerator.Create ().GetBytes (k);
 
 		// Save the key in the class
 		Key = k;

@@ -7,9 +7,6 @@ using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Services;
-using ch.AlraBex.Lantaria.Common.Utils;
-using ch.AlraBex.Lantaria.Configuration.Utils.ConfigurationConflicts;
 
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
@@ -271,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
             }
 
             // An empty bag counts as success.
-            if(messages.All(r => r.Result == Result.Success))
+            if(messages.All(r => r.Result == Result.Information))
             {
                 _logger.Information("Device configuration reloaded and set to revision {revision}", _configurationRevision);
             }
@@ -280,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
                 // Messages "a" and "b" are logged as "a", a newline, then "- b". The first item
                 // gets no dash.
                 _logger.Warning("Device configuration reloaded with warnings: {messages}", string.Join(Environment.NewLine + "- ",
-                                                                                                       messages.Where(r => r.Result != Result.Success)
+                                                                                                       messages.Where(r => r.Result != Result.Information)
                                                                                                                .Select(r => r.Message).ToArray()));
             }
             _versionInfo = new LantariaConfigurationVersionInfo(_configurationRevision, DateTime.UtcNow);

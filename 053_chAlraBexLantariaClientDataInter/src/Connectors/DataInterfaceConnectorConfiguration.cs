@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Connectors
                                                              .Distinct().ToArray();
                             // Joined with the current UI culture's list separator, unlike the
                             // fixed ", " used by DiscoveredDeviceIdentifier.NetworkLocation.
-                            return string.Join(CultureInfo.CurrentUICulture.TextInfo.ListSeparator, addresses);
+                            return string.Join(CultureInfo.CurrentUICulture.TextInfo.ListSeparator, addresses.AsEnumerable());
                     }
                     default:
                         // Reached by any subclass that implements neither interface.

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
     /// </summary>
     public class DeviceTypeInformationProvider
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DeviceNetworkNode));
+        private static readonly Logger _logger = LoggerProvider.GetLogger("DeviceNetworkNode");
         private readonly IEnumerable<Guid> _deviceNetworkNodeProviderIdentifiers;
         private readonly List<DeviceTypeInformation> _availableDeviceTypeInformation = new();
 

@@ -12,8 +12,8 @@ using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Events;
-using ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria.Threading;
+using JetBrains.Annotations;
 using ILiveEventsGroup = ch.AlraBex.Lantaria.Client.DataInterfaces.Events.ILiveEventsGroup;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 	/// Represents a group of data filter, which contains a list of event entity identifiers and a list of data constraints.
 	/// The group is registered with the devices live events manager.
 	/// </summary>
-	public class DevicesLiveEventsGroup : ILiveEventsGroup
+	public class DevicesLiveEventsGroup : ILiveEventsGroup, IDataConsumer
 	{
 		#region Consts
 
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 					_eventEntityIdentifiers.Add(identifier);
 					// There is one controller per identifier. A duplicate identifier makes the
 					// dictionary Add throw after it was already added to the list.
-					IDataConsumerEventEntityController targetedEntityController = _dataConsumerEntityControllers.GetController<IDataConsumerEventEntityController>(_devicesLiveEventsManager, identifier);
+					IDataConsumerEventEntityController targetedEntityController = _dataConsumerEntityControllers.GetController(_devicesLiveEventsManager, identifier);
 					targetedEntityController.IsUsed = true;
 					_controllersByEventEntityIdentifier.Add(identifier, targetedEntityController);
 				}

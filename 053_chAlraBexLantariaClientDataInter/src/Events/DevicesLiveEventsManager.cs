@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 
         /// <summary>
         /// Returns the data controller of the registered provider for the specified entity.
-        /// Generated controllers have the <see cref="DataCreationFlag.Loop"/> flag set.
+        /// Generated controllers have the <see cref="DataCreationFlag.PreBufferedData"/> flag set.
         /// </summary>
         /// <param name="lantariaEntity">The entity for which the provider is to be determined.</param>
         /// <returns>The available providers.</returns>
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
                     _dataConsumerEntityControllers.GetController(
                         consumer,
                         lantariaEntity.Identifier,
-                        DataCreationFlag.Immediate | DataCreationFlag.Loop)
+                        DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData)
                 };
             }
             _logger.Error($"No source was found for entity '{lantariaEntity.EntityName}' with identifier {lantariaEntity.Identifier}");

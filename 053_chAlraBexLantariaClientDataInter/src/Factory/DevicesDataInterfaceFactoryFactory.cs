@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Factory
         public bool IsEventsSupported => true;
         public bool IsCommandsSupported => true;
         public bool IsStatesSupported => true;
-        public string[] DataInterfaceSerializationName => new[] { DevicesDataInterfaceIdentifier.DataInterfaceType.SerializationName };
+        public string[] DataInterfaceSerializationName => new[] { DevicesSerializationConstants.DATA_INTERFACE_ELEMENT_NAME };
         public Type DataInterfaceIdentifierType => typeof(DevicesDataInterfaceIdentifier);
         public DataInterfaceType Type => DevicesDataInterfaceIdentifier.DataInterfaceType;
 

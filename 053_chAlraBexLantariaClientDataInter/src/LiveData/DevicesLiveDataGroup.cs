@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 _updateRate = value;
                 // Pushes the new rate to every controller already created, so entities added
                 // earlier follow the change; entities added later pick up _updateRate in Add.
-                System.Linq.EnumerableExtension.ForEach<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController>(_controllersByDataEntityIdentifier.Values, (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller) => {
+                ch.AlraBex.Lantaria.EnumerableExtension.ForEach<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController>(_controllersByDataEntityIdentifier.Values, (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller) => {
                     ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataEntityController)controller).RequiredUpdateRate = _updateRate;
                 });
                 // Raised after the controllers are updated, so handlers observe the new rate
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         public string Name {
             get;
             set;
-        } = global::CLUECMCFWV.IKJXMTIQOZ(17794);
+        } = global::StringTable.Get(17794);
         internal DevicesLiveDataGroup(DevicesLiveDataManager devicesLiveDataManager) {
             GroupId = System.Guid.NewGuid();
             _devicesLiveDataManager = devicesLiveDataManager;
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             WriteDataItems(consumedData.Data);
         }
         public void Add(System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier> identifiers) {
-            _logger.Debug(global::CLUECMCFWV.IKJXMTIQOZ(20196), new object[]{GroupId});
+            _logger.Debug(global::StringTable.Get(20196), new object[]{GroupId});
             foreach (ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier identifier in identifiers) {
                 // Throws on a duplicate Id, leaving identifiers earlier in the same call added and
                 // their controllers created.
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             }
         }
         public void Remove(System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier> identifiers) {
-            _logger.Debug(global::CLUECMCFWV.IKJXMTIQOZ(20129), new object[]{GroupId});
+            _logger.Debug(global::StringTable.Get(20129), new object[]{GroupId});
             foreach (ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier identifier in identifiers) {
                 // The Id entry is removed even when no controller is found for the identifier;
                 // unknown identifiers are ignored.
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             return _dataEntityIdentifiers.ContainsKey(identifier.Id);
         }
         public void Clear() {
-            _logger.Debug(global::CLUECMCFWV.IKJXMTIQOZ(20083), new object[]{GroupId});
+            _logger.Debug(global::StringTable.Get(20083), new object[]{GroupId});
             // Enumerates _dataEntityIdentifiers but only modifies the controller dictionary, so
             // iteration stays valid; the identifier map is emptied afterwards.
             foreach (ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier identifier in _dataEntityIdentifiers.Values) {
@@ -137,11 +137,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             return System.Linq.Enumerable.ToArray<ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier>(_dataEntityIdentifiers.Values);
         }
         public void Start() {
-            _logger.Debug($"{global::CLUECMCFWV.IKJXMTIQOZ(20007)}{GroupId}{global::CLUECMCFWV.IKJXMTIQOZ(19836)}", System.Array.Empty<object>());
+            _logger.Debug($"{StringTable.Get(20007)}{GroupId}{StringTable.Get(19836)}", System.Array.Empty<object>());
             Active = true;
         }
         public void Stop() {
-            _logger.Debug($"{global::CLUECMCFWV.IKJXMTIQOZ(19741)}{GroupId}{global::CLUECMCFWV.IKJXMTIQOZ(19770)}", System.Array.Empty<object>());
+            _logger.Debug($"{StringTable.Get(19741)}{GroupId}{StringTable.Get(19770)}", System.Array.Empty<object>());
             Active = false;
         }
         /// <summary>
@@ -177,6 +177,6 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 DataReceived?.Invoke(this, new ch.AlraBex.Lantaria.Client.DataInterfaces.LiveData.LiveDataReceivedEventArgs(GroupId, matchingItems));
             }
         }
-        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::CLUECMCFWV.IKJXMTIQOZ(19658));
+        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::StringTable.Get(19658));
     }
 }

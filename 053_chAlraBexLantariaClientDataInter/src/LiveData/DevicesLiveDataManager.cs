@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         }
         public string Name {
             get {
-                return CLUECMCFWV.IKJXMTIQOZ(17474);
+                return StringTable.Get(17474);
             }
         }
         public System.Collections.Generic.IReadOnlyDictionary<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntityIdentifier, ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity> ProvidedEntities {
@@ -45,10 +45,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         private readonly System.Collections.Generic.Dictionary<ISubSystemDevicesDataInterface, System.Collections.Generic.IList<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity>> m_dataEntitiesByDeviceSubDataInterface = new System.Collections.Generic.Dictionary<ISubSystemDevicesDataInterface, System.Collections.Generic.IList<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity>>();
         public ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataHandlerIdentifier Identifier {
             get;
-        } = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataHandlerIdentifier(new System.Guid(CLUECMCFWV.IKJXMTIQOZ(17507)));
+        } = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataHandlerIdentifier(new System.Guid(StringTable.Get(17507)));
         internal DevicesLiveDataManager(System.Collections.Generic.IEnumerable<ISubSystemDevicesDataInterface> subDataInterfaces) {
             if (subDataInterfaces == null) {
-                throw new System.ArgumentNullException(CLUECMCFWV.IKJXMTIQOZ(17468));
+                throw new System.ArgumentNullException(StringTable.Get(17468));
             }
             m_dataConsumerEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataConsumerEntityControllers((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerController)this);
             m_dataConsumerEntityControllers.ControllerCreated += (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerController sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerEntityController> args) => {
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         }
         public void RegisterDataProvider(ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider dataProvider) {
             if ((object)m_dataConsumerEntityControllers == null) {
-                throw new System.InvalidOperationException(CLUECMCFWV.IKJXMTIQOZ(19455));
+                throw new System.InvalidOperationException(StringTable.Get(19455));
             }
             m_dataConsumerEntityControllers.RegisterDataProvider(dataProvider);
         }
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         }
         public void RegisterDataConsumer(ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer dataConsumer) {
             if ((object)m_dataProviderEntityControllers == null) {
-                throw new System.InvalidOperationException(CLUECMCFWV.IKJXMTIQOZ(19327));
+                throw new System.InvalidOperationException(StringTable.Get(19327));
             }
             m_dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);
         }
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             }
             // An entity no registered provider offers is logged and yields no controllers rather
             // than failing the rebuild.
-            _logger.Error($"{CLUECMCFWV.IKJXMTIQOZ(19806)}{lantariaEntity.EntityName}{CLUECMCFWV.IKJXMTIQOZ(19834)}{lantariaEntity.Identifier}", System.Array.Empty<object>());
+            _logger.Error($"{StringTable.Get(19806)}{lantariaEntity.EntityName}{StringTable.Get(19834)}{lantariaEntity.Identifier}", System.Array.Empty<object>());
             return System.Linq.Enumerable.Empty<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerEntityController>();
         }
         /// <summary>
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         private void OnConfigurationLoaded(ISubSystemDevicesDataInterface subSystemDevicesDataInterface, System.EventArgs args) {
             lock (m_sync) {
                 if (!System.Linq.Enumerable.Contains(m_subDataInterfaces, subSystemDevicesDataInterface)) {
-                    throw new System.ArgumentException(CLUECMCFWV.IKJXMTIQOZ(19833));
+                    throw new System.ArgumentException(StringTable.Get(19833));
                 }
                 // Consumers is read before unregistering; if it is a live view rather than a copy,
                 // the later re-registration loop would see it emptied.
@@ -148,6 +148,6 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 }
             }
         }
-        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(CLUECMCFWV.IKJXMTIQOZ(21224));
+        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringTable.Get(21224));
     }
 }

@@ -6,10 +6,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.States;
 
-public class DevicesLiveStatesGroup : ILiveStatesGroup
+public class DevicesLiveStatesGroup : ILiveStatesGroup, IDataConsumer
 {
 	private static readonly Logger _logger = LoggerProvider.GetLogger($"{typeof(DevicesLiveStatesGroup).Namespace}.{typeof(DevicesLiveStatesGroup).Name}");
 
@@ -161,7 +162,7 @@ public class DevicesLiveStatesGroup : ILiveStatesGroup
 		{
 			if (_statesByDataEntityIdentifier.TryGetValue(stateEntityIdentifier, out var value))
 			{
-				list.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, isStateChange: true), value));
+				list.Add(new StateItemNotification(new StateItemNotificationInformation(LantariaItemNotificationType.Update, stateChange: true), value));
 			}
 		}
 		if (notifyCurrentStates && list.Count > 0)

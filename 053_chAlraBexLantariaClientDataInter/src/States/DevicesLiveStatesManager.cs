@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.States
             {
                 return [
                     m_dataConsumerEntityControllers.GetController(dataProvider, lantariaEntity.Identifier,
-                    DataCreationFlag.LogError | DataCreationFlag.CreateIfNeeded)
+                    DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData)
                 ];
             }
 

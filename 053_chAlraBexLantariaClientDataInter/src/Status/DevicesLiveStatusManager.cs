@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Status
             IDataProvider dataProvider = _dataConsumerEntityControllers.RegisteredDataProviders.SingleOrDefault((IDataProvider p) => p.ProvidedEntities.ContainsKey(lantariaEntity.Identifier));
             if (dataProvider != null)
             {
-                return new IDataConsumerEntityController[1] { _dataConsumerEntityControllers.GetController(dataProvider, lantariaEntity.Identifier, DataCreationFlag.CreateController | DataCreationFlag.CreateData) };
+                return new IDataConsumerEntityController[1] { _dataConsumerEntityControllers.GetController(dataProvider, lantariaEntity.Identifier, DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData) };
             }
             // When no provider has the entity, the error is logged and an empty sequence is
             // returned instead of throwing, so other entities can still get controllers.
