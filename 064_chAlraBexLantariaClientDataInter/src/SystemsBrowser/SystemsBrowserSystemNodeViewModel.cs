@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using ch.AlraBex.Lantaria.Configuration.System;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Wpf.Devices.Controls.SystemsBrowser
 {
