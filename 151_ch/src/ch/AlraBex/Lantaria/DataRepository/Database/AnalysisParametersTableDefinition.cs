@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public abstract class AnalysisParametersTableDefinition
+	public abstract partial class AnalysisParametersTableDefinition
 	{
 		public abstract string TableName { get; }
 

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public abstract class DataTableDefinition : TableDefinition
+	public abstract partial class DataTableDefinition : TableDefinition
 	{
 		public abstract string TimestampColumnName { get; }
 	}

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public sealed class GeneralInformationTableDefinition
+	public sealed partial class GeneralInformationTableDefinition
 	{
 		public static GeneralInformationTableDefinition Instance { get; } = new GeneralInformationTableDefinition();
 

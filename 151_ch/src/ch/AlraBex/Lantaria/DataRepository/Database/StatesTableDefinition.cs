@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public sealed class StatesTableDefinition : TableDefinition
+	public sealed partial class StatesTableDefinition : TableDefinition
 	{
 		public static StatesTableDefinition Instance { get; } = new StatesTableDefinition();
 

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public abstract class TableDefinition
+	public abstract partial class TableDefinition
 	{
 		public abstract string TableName { get; }
 

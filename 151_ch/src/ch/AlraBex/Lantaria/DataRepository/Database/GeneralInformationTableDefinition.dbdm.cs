@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public sealed partial class GeneralInformationTableDefinition : ITableDefinition
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public interface ITableDefinition
+	{
+		string TableName { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public abstract partial class TableDefinition : ITableDefinition
+	{
+	}
+}
