@@ -137,6 +137,10 @@ namespace iAnywhere.Data.SQLAnywhere
 
 		public override int ExecuteNonQuery()
 		{
+			if (System.Text.RegularExpressions.Regex.IsMatch(_commandText ?? string.Empty, "^\\s*SET\\s+(TEMPORARY\\s+)?OPTION\\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+			{
+				return 0;
+			}
 			using (SqliteCommand command = BuildCommand())
 			{
 				try
