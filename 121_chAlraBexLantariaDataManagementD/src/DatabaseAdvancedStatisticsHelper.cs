@@ -72,10 +72,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                             myStringBuilder.Append("WHERE (b.{1} >= ? AND b.{1} <= ?) ");
                             myStringBuilder.Append("GROUP BY {2} ");
 
-                            // Only placeholders {0} and {1} are supplied, while the text also uses
-                            // {2}, so string.Format throws FormatException here and the catch
-                            // below logs the table.
-                            dbCommand.CommandText = string.Format(myStringBuilder.ToString(), tableDefinition.TableName, tableDefinition.IdColumnName);
+                            dbCommand.CommandText = string.Format(myStringBuilder.ToString(), tableDefinition.TableName, tableDefinition.TimestampColumnName, tableDefinition.IdColumnName);
 
                             //from
                             IDbDataParameter pStart = dbCommand.CreateParameter();
