@@ -5,6 +5,7 @@ namespace iAnywhere.Data.SQLAnywhere
 	{
 		Bit = 2,
 		DateTime = 6,
+		LongBinary = 7,
 		Float = 9,
 		Integer = 11,
 		LongVarchar = 14,

@@ -64,6 +64,8 @@ namespace iAnywhere.Data.SQLAnywhere
 					return DbType.Byte;
 				case SADbType.UniqueIdentifier:
 					return DbType.Guid;
+				case SADbType.LongBinary:
+					return DbType.Binary;
 				default:
 					return DbType.String;
 				}
@@ -95,6 +97,9 @@ namespace iAnywhere.Data.SQLAnywhere
 					break;
 				case DbType.Guid:
 					SADbType = SADbType.UniqueIdentifier;
+					break;
+				case DbType.Binary:
+					SADbType = SADbType.LongBinary;
 					break;
 				default:
 					SADbType = SADbType.VarChar;

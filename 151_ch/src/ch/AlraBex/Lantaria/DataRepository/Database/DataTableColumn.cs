@@ -51,6 +51,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 			{
 				return SADbType.UniqueIdentifier;
 			}
+			if (dataType == typeof(byte[]))
+			{
+				return SADbType.LongBinary;
+			}
 			if (dataType == typeof(string))
 			{
 				return SADbType.LongVarchar;

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
         {
             if (connection == null)
             {
-                throw new ArgumentNullException(EncryptedStrings.Decrypt(746));
+                throw new ArgumentNullException(global::StringTable.Get(746));
             }
 
             m_dataWriters = InitializeWriters(connection);
@@ -37,14 +37,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
             // A null item or one that is not a HydroDataItem both end up here.
             if (hydroDataItem == null)
             {
-                throw new ArgumentNullException(EncryptedStrings.Decrypt(759));
+                throw new ArgumentNullException(global::StringTable.Get(759));
             }
 
             // Only the six hydro types registered in InitializeWriters are accepted; any other
             // type is rejected before a writer runs.
             if (!m_dataWriters.ContainsKey(hydroDataItem.HydroDataType))
             {
-                throw new NotSupportedException(EncryptedStrings.Decrypt(762));
+                throw new NotSupportedException(global::StringTable.Get(762));
             }
 
             try
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
                 // Only exceptions not matched above are logged here, then wrapped in the
                 // data-access exception with the original kept as inner exception.
                 _logger.Error(e);
-                throw new LantariaDataAccessLayerException(EncryptedStrings.Decrypt(667), e);
+                throw new LantariaDataAccessLayerException(global::StringTable.Get(667), e);
             }
         }
 
@@ -120,6 +120,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
         #endregion
 
         private readonly Dictionary<HydroDataType, HydroDataWriter> m_dataWriters;
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Decrypt(331));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(331));
     }
 }
