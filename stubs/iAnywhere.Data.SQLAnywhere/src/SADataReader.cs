@@ -321,6 +321,11 @@ namespace iAnywhere.Data.SQLAnywhere
 			return Convert.ToInt32(GetValue(ordinal), CultureInfo.InvariantCulture);
 		}
 
+		public uint GetUInt32(int ordinal)
+		{
+			return Convert.ToUInt32(GetValue(ordinal), CultureInfo.InvariantCulture);
+		}
+
 		public override long GetInt64(int ordinal)
 		{
 			return Convert.ToInt64(GetValue(ordinal), CultureInfo.InvariantCulture);

@@ -2,7 +2,7 @@ using iAnywhere.Data.SQLAnywhere;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database
 {
-	public static class SADataReaderExtensions
+	public static partial class SADataReaderExtensions
 	{
 		public static int? TryGetInt32(this SADataReader reader, int ordinal)
 		{
