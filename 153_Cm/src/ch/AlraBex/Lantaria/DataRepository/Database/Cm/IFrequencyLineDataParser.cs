@@ -53,7 +53,7 @@ internal class IFrequencyLineDataParser : IRowParser
         float? alert = reader.GetIfNotNull(6, (r, i) => r.GetFloat(i));
         var dataFlags = reader.GetIfNotNull(7, (r, i) => (DataFlags)r.GetUInt32(i));
 
-        var frequencyLine = new LantariaFrequencyLineValue(frequency, amplitude);
+        var frequencyLine = new LantariaFrequencyLineValue(amplitude, frequency);
         var retVal = new CmFrequencyLineDataItem(frequencyLineDataEntity, timeStamp, frequencyLine, dataFlags, alert);
 
         retVal.SeverityLevel = severityLevel;
