@@ -9,12 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Data.Series;
-using ch.AlraBex.Lantaria.Common.Data.Series.Filters;
-using ch.AlraBex.Lantaria.Common.Data.Series.QualityFilter;
-using ch.AlraBex.Lantaria.Common.Data.Series.RestrictionFilter;
-using ch.AlraBex.Lantaria.Common.Data.Series.TimeRangeFilter;
-using ch.AlraBex.Lantaria.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Uoms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 

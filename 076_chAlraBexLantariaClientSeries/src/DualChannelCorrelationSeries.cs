@@ -16,7 +16,6 @@ namespace ch.AlraBex.Lantaria.Client.Series
     using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
     using ch.AlraBex.Lantaria.Common.Configuration.Properties;
     using ch.AlraBex.Lantaria.Common.Configuration.Range;
-    using ch.AlraBex.Lantaria.Common.Configuration.Restrictions;
     using ch.AlraBex.Lantaria.Common.Configuration.Utils;
     using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
     using ch.AlraBex.Lantaria.Persistance.Definitions;

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading;
-using CChartComponent.AxisPainter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Controls.Chart;
 using SystemUnitsProvider = ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 

@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client;
-using ch.AlraBex.Lantaria.Client.DataHandling.Data;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Metadata;
-using ch.AlraBex.Lantaria.Common.Configuration.PropertySets;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Client.Series.Interfaces;
-using ch.AlraBex.Lantaria.Client.Series.SeriesDimension.Extractor;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.AxisConvention;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Series;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client;
-using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Series

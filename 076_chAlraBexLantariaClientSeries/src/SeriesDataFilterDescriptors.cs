@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

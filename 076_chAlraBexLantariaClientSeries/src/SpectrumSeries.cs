@@ -1,15 +1,10 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Configuration.Domain.Parameters;
-using ch.AlraBex.Lantaria.Client.Configuration.Identity;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.Series.State;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Domain.Evaluations;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.DataFragment;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 

@@ -1,8 +1,6 @@
-using LantariaCommon.VSeriesSwitching;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Driver.Controllers.Zib200Controller;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {

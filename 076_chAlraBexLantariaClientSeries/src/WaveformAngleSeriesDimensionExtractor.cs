@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.Files;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 
 namespace ch.AlraBex.Lantaria.Client.Series

@@ -5,13 +5,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.SeriesDataFilter;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.DataAlarms.DataAlarmValues;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Configuration.Streaming;
 
 namespace ch.AlraBex.Lantaria.Client.Series.Series.Adapter
 {

@@ -4,12 +4,9 @@ using ch.AlraBex.Lantaria.Client.Series.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.SeriesDataFilter;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Configuration.Streaming;
 
 namespace ch.AlraBex.Lantaria.Client.Series.Series.Adapter
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.DataAlarms.DataAlarmValues;
 
 namespace ch.AlraBex.Lantaria.Client.Series.SeriesDimensions.Descriptor
 {
