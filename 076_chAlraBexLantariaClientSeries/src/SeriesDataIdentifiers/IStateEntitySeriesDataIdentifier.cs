@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Series.SeriesDataIdentifiers
+{
+	public interface IStateEntitySeriesDataIdentifier : IEntitySeriesDataIdentifier
+	{
+	}
+}
