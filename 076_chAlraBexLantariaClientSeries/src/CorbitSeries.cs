@@ -1400,11 +1400,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					// Between two orbits the point index is used unchanged; it only has to exist
 					// in both orbits.
 					index1 = value;	//No interpolation when index2 is interpolated
-					return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Exact;
+					return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 				}
 				
 				index1 = value;
-				return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Exact;
+				return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 			}
 			finally
 			{
@@ -1479,7 +1479,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					// Between two orbits the point index is blended from the index found in each.
 					// Example: 2 in the left and 4 in the right orbit at index2 0.5 give 3.
 					index1 = LantariaMath.Interpolate(index2, (int) index2, (int) index2 + 1, index1FromLeftOrbit, index1FromRightOrbit);
-					return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Exact;
+					return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 				}
 				
 				index1 = index1FromLeftOrbit;
@@ -1536,7 +1536,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					}
 
 					index1 = LantariaMath.Interpolate(index2, (int) index2, (int) index2 + 1, index1FromLeftOrbit, index1FromRightOrbit);
-					return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Exact;
+					return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 				}
 
 				index1 = index1FromLeftOrbit;
@@ -1683,7 +1683,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 				indexes.AddRange(tempIndexes.Select(i => new KeyValuePair<OperationType, int>(OperationType.Add, i)));
 
 				HandleDataItemCollectionItemsUpdated(args.UpdatedItems, out tempIndexes);
-				indexes.AddRange(tempIndexes.Select(i => new KeyValuePair<OperationType, int>(OperationType.Replace, i)));
+				indexes.AddRange(tempIndexes.Select(i => new KeyValuePair<OperationType, int>(OperationType.Update, i)));
 			}
 			finally
 			{

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
         #region Static Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(global::UUREVQDJUZ.AGYRWKJJOR(19616));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(19616));
 
         #endregion
 
@@ -469,7 +469,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             // data.
             if (!seriesDescriptor.DataIdentifier.ContainsExactlySameData(DataIdentifier, false))
             {
-                throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(19916));
+                throw new InvalidOperationException(global::StringTable.Get(19916));
             }
             if (updateId)
             {
@@ -497,7 +497,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 }
                 else
                 {
-                    _logger.Warning(global::UUREVQDJUZ.AGYRWKJJOR(19896), dimension.DimensionType.Name);
+                    _logger.Warning(global::StringTable.Get(19896), dimension.DimensionType.Name);
                 }
             }
         }

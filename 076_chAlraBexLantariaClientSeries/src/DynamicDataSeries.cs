@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         private const float SPEED_DEVIATION_PERCENT = 0.05f;
 
         /// <inheritdoc />
-        public override DataCategory Category => DataCategory.Dynamic;
+        public override DataCategory Category => DataCategory.Collected;
 
         /// <summary>
         /// Occurs only if baseline changed.
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                             // PointCount is read after InitializeAllValues, so the added range
                             // matches the new item's size.
                             NotifyPointsChanged(Enumerable.Range(0, PointCount)
-                                .Select(i => new KeyValuePair<OperationType, int>(OperationType.Added, i)));
+                                .Select(i => new KeyValuePair<OperationType, int>(OperationType.Add, i)));
                         }
                     }
                 }
@@ -781,14 +781,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                         switch (displayMode)
                         {
-                            case SamplingMode.Rpm:
+                            case SamplingMode.OrderTracked:
                                 switch (_dataItem.SamplingSettings.Mode)
                                 {
-                                    case SamplingMode.Rpm:
+                                    case SamplingMode.OrderTracked:
                                         // always
                                         return true;
 
-                                    case SamplingMode.Time:
+                                    case SamplingMode.FixedFrequency:
                                         // Showing time-sampled data per revolution needs both
                                         // speeds, and they must agree within 5 % of the measured
                                         // speed.
@@ -803,10 +803,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
                                 }
 
                                 return false;
-                            case SamplingMode.Time:
+                            case SamplingMode.FixedFrequency:
                                 switch (_dataItem.SamplingSettings.Mode)
                                 {
-                                    case SamplingMode.Rpm:
+                                    case SamplingMode.OrderTracked:
                                         if (baselineDynamicItemSpeed > 0 &&
                                             _dataItem.IsSpeedAvailable &&
                                             AreSpeedValuesWithinLimit(_dataItem.Speed, baselineDynamicItemSpeed))
@@ -816,7 +816,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                                         break;
 
-                                    case SamplingMode.Time:
+                                    case SamplingMode.FixedFrequency:
                                         // always
                                         return true;
                                 }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// BothDirections and NotDefined are both treated as clockwise, so such configurations
         /// match a clockwise one.
         /// </summary>
-        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.BothDirections || m_rotationDirection == RotationDirection.NotDefined) ? RotationDirection.ClockwiseOrientedProbe : m_rotationDirection;
+        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.Both || m_rotationDirection == RotationDirection.NotApplicable) ? RotationDirection.Clockwise : m_rotationDirection;
         public string MachineReferenceDirection { get; }
 
         public bool IsCompatibleWith(OrbitSeriesConfiguration other)

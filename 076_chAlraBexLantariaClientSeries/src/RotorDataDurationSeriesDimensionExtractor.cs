@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			if (dataEntity is IRotorDataEntity)
 			{
 				PhysicalQuantity timePhysicalQuantity =
-					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.GapVoltages);
+					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.FixedFrequency);
 				return new SeriesDimensionFloat(SeriesDimensionType.Duration, series, timePhysicalQuantity, timePhysicalQuantity.DefaultUnit, null);
 			}
 

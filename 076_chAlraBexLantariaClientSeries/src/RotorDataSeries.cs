@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 using (new ReadLock(Lock))
                 {
                     // A rotor series has only one data item, so its quality is the global quality.
-                    return DataItem == null ? LantariaQuality.Error : DataItem.Quality;
+                    return DataItem == null ? LantariaQuality.Bad : DataItem.Quality;
                 }
             }
         }
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 // With no item a single localized Error text is returned, while the index overload
                 // below returns an empty list in the same case.
-                return DataItem == null ? new[] { LantariaQuality.Error.ToLocalizedString() } : DataItem.QualityErrors;
+                return DataItem == null ? new[] { LantariaQuality.Bad.ToLocalizedString() } : DataItem.QualityErrors;
             }
 
         }
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             using (new ReadLock(Lock))
             {
-                return DataItem == null ? LantariaQuality.Error : DataItem.Quality;
+                return DataItem == null ? LantariaQuality.Bad : DataItem.Quality;
             }
         }
 

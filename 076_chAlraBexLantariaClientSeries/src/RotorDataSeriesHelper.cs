@@ -82,8 +82,8 @@ public static class RotorDataSeriesHelper
 
         // Duration is the native axis in slow sampling mode; otherwise it can only be derived when
         // speed is available. Without either, one NaN is produced per min-gap value.
-        bool isDurationAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Slow || dataItem.IsSpeedAvailable;
-        return isDurationAvailable ? dataItem.GetTimeValues(SamplingMode.Slow).Select<float, float>(durationUnit.ConvertFromReference).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length, float.NaN);
+        bool isDurationAvailable = dataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || dataItem.IsSpeedAvailable;
+        return isDurationAvailable ? dataItem.GetTimeValues(SamplingMode.FixedFrequency).Select<float, float>(durationUnit.ConvertFromReference).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length, float.NaN);
     }
 
     /// <summary>
@@ -105,10 +105,10 @@ public static class RotorDataSeriesHelper
             return [];
         }
 
-        bool isDurationAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Slow || dataItem.IsSpeedAvailable;
+        bool isDurationAvailable = dataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || dataItem.IsSpeedAvailable;
         // Step boundaries have one entry more than samples, for example 10 samples give 11
         // boundaries, hence the Length + 1 NaN fallback.
-        return isDurationAvailable ? dataItem.GetStepBoundaryTimeValues(SamplingMode.Slow).Select<float, float>(durationUnit.ConvertFromReference).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length + 1, float.NaN);
+        return isDurationAvailable ? dataItem.GetStepBoundaryTimeValues(SamplingMode.FixedFrequency).Select<float, float>(durationUnit.ConvertFromReference).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length + 1, float.NaN);
     }
 
     /// <summary>
@@ -132,8 +132,8 @@ public static class RotorDataSeriesHelper
 
         // Revolutions are native in fast sampling mode; in slow mode they need speed to be
         // derived.
-        bool isRevAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Fast || dataItem.IsSpeedAvailable;
-        return isRevAvailable ? dataItem.GetTimeValues(SamplingMode.Fast).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length, float.NaN);
+        bool isRevAvailable = dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || dataItem.IsSpeedAvailable;
+        return isRevAvailable ? dataItem.GetTimeValues(SamplingMode.OrderTracked).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length, float.NaN);
     }
 
     /// <summary>
@@ -154,9 +154,9 @@ public static class RotorDataSeriesHelper
             return [];
         }
 
-        bool isRevAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Fast || dataItem.IsSpeedAvailable;
+        bool isRevAvailable = dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || dataItem.IsSpeedAvailable;
         // There is one boundary more than samples, matching the step boundary duration fallback.
-        return isRevAvailable ? dataItem.GetStepBoundaryTimeValues(SamplingMode.Fast).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length + 1, float.NaN);
+        return isRevAvailable ? dataItem.GetStepBoundaryTimeValues(SamplingMode.OrderTracked).ToArray() : GetInitializedArray(dataItem.MinGapValues.Length + 1, float.NaN);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public static class RotorDataSeriesHelper
         }
 
         // Poles follow the slow-mode rule, unlike revolutions and angles.
-        bool isPoleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Slow || dataItem.IsSpeedAvailable;
+        bool isPoleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || dataItem.IsSpeedAvailable;
 
         // The NaN fallback has the length of PoleValues, so it stays index-aligned with the pole
         // data.
@@ -205,7 +205,7 @@ public static class RotorDataSeriesHelper
         }
 
         // There is no null check on AngleValues here, unlike the other getters.
-        bool isAngleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.Fast || dataItem.IsSpeedAvailable;
+        bool isAngleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || dataItem.IsSpeedAvailable;
 
         // Values go from the reference unit to the dimension unit first; the axis convention is
         // then applied in that unit.

@@ -21,7 +21,7 @@ internal static class SeriesKeyPhasorIndexCalculatorExtensions
 
     switch (samplingSettings.Mode)
     {
-      case SamplingMode.Speed:
+      case SamplingMode.OrderTracked:
 
         if (isSpeedAvailable && speed > 0)
         {
@@ -46,7 +46,7 @@ internal static class SeriesKeyPhasorIndexCalculatorExtensions
 
         break;
 
-      case SamplingMode.Time:
+      case SamplingMode.FixedFrequency:
         // In time mode the rate itself is used as the step in samples between pulses.
         for (float i = synchronizationIndex; i >= 0; i -= samplingSettings.Rate)
           indexes.Add((int)Math.Round(i, 0));

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// <summary>
         /// BothDirections and NotDefined map to clockwise, so they match each other and clockwise.
         /// </summary>
-        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.BothDirections || m_rotationDirection == RotationDirection.NotDefined) ? RotationDirection.ClockwiseOrientedProbe : m_rotationDirection;
+        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.Both || m_rotationDirection == RotationDirection.NotApplicable) ? RotationDirection.Clockwise : m_rotationDirection;
 
         public string MachineReferenceDirection { get; }
 

@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 {
                     // Frequency is available when sampled by frequency, or when a positive speed
                     // is known. A speed of 0 does not count.
-                    return DataItem != null && (DataItem.SamplingSettings.Mode.Equals(SamplingMode.Frequency) || (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
+                    return DataItem != null && (DataItem.SamplingSettings.Mode.Equals(SamplingMode.FixedFrequency) || (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
                 }
                 finally
                 {
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 {
                     // Orders follow the same rule as frequency, with order sampling as the direct
                     // case.
-                    return DataItem != null && (DataItem.SamplingSettings.Mode.Equals(SamplingMode.Orders) || (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
+                    return DataItem != null && (DataItem.SamplingSettings.Mode.Equals(SamplingMode.OrderTracked) || (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
                 }
                 finally
                 {
@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     maxValue = minValue;
                     return IsDimensionAvailable(SeriesDimensionType.RotationSpeed);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(27970) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(27970) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     maxValue = Single.NaN;
                     return false;
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(28016) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(28016) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 {
                     return Enumerable.Repeat(_speedValue, DataItem.AmplitudeValues.Length).Cast<T>().ToArray();
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(27944) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(27944) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -463,9 +463,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                             || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(27869) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(27869) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(27815) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(27815) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -512,11 +512,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     index = 0;
                     if (_speedValue.Equals(cursorDataPointValues.CursorValueForReferenceDimension) && IsDimensionAvailable(SeriesDimensionType.RotationSpeed))
                     {
-                        return IndexMode.Exact;
+                        return IndexMode.OnDataPoint;
                     }
                     return IndexMode.OutOfRange;
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(27712) + cursorDataPointValues.ReferenceDimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(27712) + cursorDataPointValues.ReferenceDimension.DimensionType.Name);
             }
             finally
             {
@@ -564,7 +564,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 }
                 else
                 {
-                    throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(27753) + dimension.DimensionType.Name);
+                    throw new NotSupportedException(global::StringTable.Get(27753) + dimension.DimensionType.Name);
                 }
                 value = (T) (object) floatValue;
                 return result;
@@ -596,9 +596,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                             || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                                 || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(27650) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(27650) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(28638) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(28638) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -642,9 +642,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                             || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(28544) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(28544) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(28786) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(28786) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -677,9 +677,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                             || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(29568) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(29568) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(29608) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(29608) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -708,9 +708,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                             || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(29354) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(29354) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(29295) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(29295) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -742,9 +742,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         || dimension.DimensionType.Equals(SeriesDimensionType.Orders)
                             || dimension.DimensionType.Equals(SeriesDimensionType.Lines))
                 {
-                    throw new InvalidOperationException(global::UUREVQDJUZ.AGYRWKJJOR(29199) + dimension.DimensionType.Name);
+                    throw new InvalidOperationException(global::StringTable.Get(29199) + dimension.DimensionType.Name);
                 }
-                throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(29762) + dimension.DimensionType.Name);
+                throw new NotSupportedException(global::StringTable.Get(29762) + dimension.DimensionType.Name);
             }
             finally
             {
@@ -886,7 +886,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (_decibelManualReferenceValue == null)
             {
-                throw new ArgumentException(global::UUREVQDJUZ.AGYRWKJJOR(29787));
+                throw new ArgumentException(global::StringTable.Get(29787));
             }
             base.InitializeSeriesDimensions();
 
@@ -918,7 +918,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                                                                   DataEntity.PreferredRectifier,
                                                                   DataEntity.MeasuredDataRectifier,
                                                                   _decibelManualReferenceValue.Value);
-            var frequencyPhysicalQuantity = DataEntity.GetFrequencyPhysicalQuantity(SamplingMode.Frequency);
+            var frequencyPhysicalQuantity = DataEntity.GetFrequencyPhysicalQuantity(SamplingMode.FixedFrequency);
             // Frequency, orders and lines get no full display range (null). Their extent comes
             // from the data through GetValueRange.
             var frequencyDimension = new SeriesDimensionFloat(SeriesDimensionType.Frequency,
@@ -927,7 +927,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                                                               frequencyPhysicalQuantity.DefaultUnit,
                                                               null);
 
-            var orderPhysicalQuantity = DataEntity.GetFrequencyPhysicalQuantity(SamplingMode.Orders);
+            var orderPhysicalQuantity = DataEntity.GetFrequencyPhysicalQuantity(SamplingMode.OrderTracked);
             var orderDimension = new SeriesDimensionFloat(SeriesDimensionType.Orders,
                                                           this,
                                                           orderPhysicalQuantity,
@@ -990,7 +990,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (seriesDimension == null)
             {
-                throw new ArgumentNullException(global::UUREVQDJUZ.AGYRWKJJOR(29726));
+                throw new ArgumentNullException(global::StringTable.Get(29726));
             }
             if (seriesDimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
             {
@@ -1002,7 +1002,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // No need to change the lines
                 return;
             }
-            throw new NotSupportedException(global::UUREVQDJUZ.AGYRWKJJOR(30636) + seriesDimension.DimensionType.Name + global::UUREVQDJUZ.AGYRWKJJOR(30574));
+            throw new NotSupportedException(global::StringTable.Get(30636) + seriesDimension.DimensionType.Name + global::StringTable.Get(30574));
         }
 
         /// <summary>
@@ -1226,7 +1226,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     return IndexMode.OutOfRange;
                 }
                 index = value;
-                return value.HasDecimals() ? IndexMode.Approximated : IndexMode.Exact;
+                return value.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
             }
             finally
             {

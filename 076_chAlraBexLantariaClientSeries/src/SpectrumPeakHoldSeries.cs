@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // With no data item or an undefined sampling mode, the peak hold is emptied. The
                 // write lock is taken again inside ClearAllValues, so the lock has to allow
                 // recursive entry.
-                if (DataItem == null || m_samplingMode == SamplingMode.Undefined)
+                if (DataItem == null || m_samplingMode == default(SamplingMode))
                 {
                     ClearAllValues();
                     return;
@@ -232,11 +232,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 switch (m_samplingMode)
                 {
-                    case SamplingMode.FixedSampling:
+                    case SamplingMode.FixedFrequency:
                         isDimensionAvailable = IsDimensionAvailable(SeriesDimensionType.Frequency);
                         break;
 
-                    case SamplingMode.OrderTrackedSampling:
+                    case SamplingMode.OrderTracked:
                         isDimensionAvailable = IsDimensionAvailable(SeriesDimensionType.Orders);
                         break;
 
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 switch (m_samplingMode)
                 {
-                    case SamplingMode.FixedSampling:
+                    case SamplingMode.FixedFrequency:
                         fasterLast = FixedFrequencyValues.Last();
                         fasterFirst = FixedFrequencyValues.First();
 
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         fasterValues = FixedFrequencyValues;
                         slowerValues = currentFixedFrequencies;
                         break;
-                    case SamplingMode.OrderTrackedSampling:
+                    case SamplingMode.OrderTracked:
                         fasterLast = OrderTrackedFrequencyValues.Last();
                         fasterFirst = OrderTrackedFrequencyValues.First();
 
@@ -383,10 +383,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 switch (m_samplingMode)
                 {
-                    case SamplingMode.FixedSampling:
+                    case SamplingMode.FixedFrequency:
                         FixedFrequencyValues = frequencyPeaks;
                         break;
-                    case SamplingMode.OrderTrackedSampling:
+                    case SamplingMode.OrderTracked:
                         OrderTrackedFrequencyValues = frequencyPeaks;
                         break;
                     default:

@@ -516,7 +516,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             }
 
             if ((Equals(baseDimension.DimensionType, SeriesDimensionType.Frequency) &&
-                 !this.CanDisplayBaselineDeviation(SamplingMode.Fixed)) ||
+                 !this.CanDisplayBaselineDeviation(SamplingMode.FixedFrequency)) ||
                 (Equals(baseDimension.DimensionType, SeriesDimensionType.Orders) &&
                  !this.CanDisplayBaselineDeviation(SamplingMode.OrderTracked)))
             {
@@ -691,7 +691,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude) ||
                 dimension.DimensionType.Equals(SeriesDimensionType.Phase))
             {
-                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.Fixed
+                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency
                                         ? (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Frequency]
                                         : (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Orders];
 
@@ -747,7 +747,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
                     return false;
                 }
 
-                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.Fixed
+                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency
                                         ? (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Frequency]
                                         : (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Orders];
 
@@ -850,10 +850,10 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
                                            AmplitudeUnit = amplitudeDimension.Unit,
                                            AmplitudeRectifier = amplitudeDimension.Rectifier,
                                            InitialFrequencyValue = this.DataItem.CanGetFrequencyValues(
-                                               SamplingMode.Fixed)
+                                               SamplingMode.FixedFrequency)
                                                                        ? this.DataItem
                                                                              .GetFrequencyValues(
-                                                                                 SamplingMode.Fixed)
+                                                                                 SamplingMode.FixedFrequency)
                                                                              .First()
                                                                        : 0,
                                            InitialOrderValue =
@@ -1051,7 +1051,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             // The axis check mirrors the linear FSD deviation. Any other axis yields NaN and
             // false.
             if ((Equals(baseDimension.DimensionType, SeriesDimensionType.Frequency) &&
-                 this.CanDisplayBaselineDeviation(SamplingMode.Fixed)) ||
+                 this.CanDisplayBaselineDeviation(SamplingMode.FixedFrequency)) ||
                 (Equals(baseDimension.DimensionType, SeriesDimensionType.Orders) &&
                  this.CanDisplayBaselineDeviation(SamplingMode.OrderTracked)))
             {
@@ -1170,7 +1170,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             {
                 // The x axis follows the current data's sampling mode, so a data item must be
                 // loaded here.
-                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.Fixed
+                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency
                                         ? (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Frequency]
                                         : (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Orders];
 
@@ -1207,7 +1207,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
                     return false;
                 }
 
-                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.Fixed
+                var baseDimension = this.DataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency
                                         ? (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Frequency]
                                         : (ISeriesDimensionFloat)this.SeriesDimensions[SeriesDimensionType.Orders];
 
@@ -1256,7 +1256,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             }
 
             if ((Equals(baseDimension.DimensionType, SeriesDimensionType.Frequency) &&
-                 this.CanDisplayBaselineDeviation(SamplingMode.Fixed)) ||
+                 this.CanDisplayBaselineDeviation(SamplingMode.FixedFrequency)) ||
                 (Equals(baseDimension.DimensionType, SeriesDimensionType.Orders) &&
                  this.CanDisplayBaselineDeviation(SamplingMode.OrderTracked)))
             {
@@ -1487,7 +1487,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
 
         try
         {
-            if (this.DataItem == null || !this.DataItem.CanGetFrequencyValues(SamplingMode.Fixed))
+            if (this.DataItem == null || !this.DataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
             {
                 this.FixedFrequencyValues = new float[0];
                 return;
@@ -1636,10 +1636,10 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             this._fixedFrequencyBaselineValues = this.BaselineItem != null &&
                                                  ((this.BaselineItem.SamplingSettings != null &&
                                                    this.BaselineItem.SamplingSettings.Mode ==
-                                                   SamplingMode.Fixed) ||
+                                                   SamplingMode.FixedFrequency) ||
                                                   (this.BaselineItem.SpeedValue != null &&
                                                    this.BaselineItem.SpeedValue.Value > 0))
-                                                    ? this.BaselineItem.GetFrequencyValues(SamplingMode.Fixed)
+                                                    ? this.BaselineItem.GetFrequencyValues(SamplingMode.FixedFrequency)
                                                           .Select(dimension.Unit.ConvertFromReference)
                                                           .ToArray()
                                                     : new float[0];
@@ -1785,7 +1785,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             }
 
             if ((Equals(baseDimension.DimensionType, SeriesDimensionType.Frequency) &&
-                 this.CanDisplayBaselineDeviation(SamplingMode.Fixed)) ||
+                 this.CanDisplayBaselineDeviation(SamplingMode.FixedFrequency)) ||
                 (Equals(baseDimension.DimensionType, SeriesDimensionType.Orders) &&
                  this.CanDisplayBaselineDeviation(SamplingMode.OrderTracked)))
             {
@@ -1828,7 +1828,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             }
 
             if ((Equals(baseDimension.DimensionType, SeriesDimensionType.Frequency) &&
-                 this.CanDisplayBaselineDeviation(SamplingMode.Fixed)) ||
+                 this.CanDisplayBaselineDeviation(SamplingMode.FixedFrequency)) ||
                 (Equals(baseDimension.DimensionType, SeriesDimensionType.Orders) &&
                  this.CanDisplayBaselineDeviation(SamplingMode.OrderTracked)))
             {

@@ -22,15 +22,15 @@ public static class SpectrumSeriesHelper
     {
         if (dataItem == null)
         {
-            throw new ArgumentNullException(UUREVQDJUZ.AGYRWKJJOR(22516));
+            throw new ArgumentNullException(global::StringTable.Get(22516));
         }
         // A NaN array instead of an exception lets a chart draw nothing for this axis while the
         // other arrays stay aligned by index.
-        if (!dataItem.CanGetFrequencyValues(SamplingMode.Order))
+        if (!dataItem.CanGetFrequencyValues(SamplingMode.OrderTracked))
         {
             return Enumerable.Repeat(float.NaN, dataItem.LinesCount).ToArray();
         }
-        return dataItem.GetFrequencyValues(SamplingMode.Order).Select((float v) => v).ToArray();
+        return dataItem.GetFrequencyValues(SamplingMode.OrderTracked).Select((float v) => v).ToArray();
     }
 
     /// <summary>
@@ -41,13 +41,13 @@ public static class SpectrumSeriesHelper
     {
         if (dataItem == null)
         {
-            throw new ArgumentNullException(UUREVQDJUZ.AGYRWKJJOR(22525));
+            throw new ArgumentNullException(global::StringTable.Get(22525));
         }
-        if (!dataItem.CanGetFrequencyValues(SamplingMode.Frequency))
+        if (!dataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
         {
             return Enumerable.Repeat(float.NaN, dataItem.LinesCount).ToArray();
         }
-        return dataItem.GetFrequencyValues(SamplingMode.Frequency).Select(frequencyUnit.ConvertFromReference).ToArray();
+        return dataItem.GetFrequencyValues(SamplingMode.FixedFrequency).Select(frequencyUnit.ConvertFromReference).ToArray();
     }
 
     /// <summary>
@@ -155,13 +155,13 @@ public static class SpectrumSeriesHelper
     {
         switch (displayMode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
                 if (dataItem.LinesCount != 0 && GetFrequencyStep(dataItem, displayMode, out var frequencyStep2))
                 {
                     return new PhysicalValue(frequencyStep2, SystemUnitsProvider.Units.Hertz, true);
                 }
                 return null;
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 if (dataItem.LinesCount != 0 && GetFrequencyStep(dataItem, displayMode, out var frequencyStep))
                 {
                     return new PhysicalValue(frequencyStep, SystemUnitsProvider.Units.Orders, true);
@@ -194,14 +194,14 @@ public static class SpectrumSeriesHelper
         // The line count comes from the actual data arrays here, so num - 1 is the number of
         // intervals between lines.
         int num = (dataItem.HasPhase ? dataItem.PhaseValues.Length : dataItem.AmplitudeValues.Length);
-        if (dataItem.SamplingSettings.Mode == SamplingMode.Frequency && samplingMode == SamplingMode.Order)
+        if (dataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency && samplingMode == SamplingMode.OrderTracked)
         {
             // Example: bandwidth 1000, 401 lines and speed 25 gives 1000 / (400 * 25) = 0.1 orders
             // per line.
             frequencyStep = bandwidth / ((float)(num - 1) * dataItem.Speed);
             return true;
         }
-        if (dataItem.SamplingSettings.Mode == SamplingMode.Order && samplingMode == SamplingMode.Frequency)
+        if (dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked && samplingMode == SamplingMode.FixedFrequency)
         {
             frequencyStep = bandwidth * dataItem.Speed / (float)(num - 1);
             return true;

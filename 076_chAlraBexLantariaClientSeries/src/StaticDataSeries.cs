@@ -695,23 +695,23 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 UnitsGroup baselineUnitsGroup;
                 switch (baselineItem.Type)
                 {
-                    case AnalysisParameterType.ScalarAnalysisParameter:
+                    case AnalysisParameterType.Scalar:
                         var scalarItem = (ScalarAnalysisParameterItem)(object)baselineItem;
                         baselineUnitsGroup = scalarItem.Value.Unit.UnitsGroup;
                         break;
-                    case AnalysisParameterType.VectorAnalysisParameter:
+                    case AnalysisParameterType.Vector:
                         var vectorItem = (VectorAnalysisParameterItem)(object)baselineItem;
                         baselineUnitsGroup = vectorItem.AmplitudeValue.Unit.UnitsGroup;
                         break;
-                    case AnalysisParameterType.FrequencyLineParameter:
+                    case AnalysisParameterType.FrequencyLine:
                         var frequencyItem = (FrequencyLineAnalysisParameterItem)(object)baselineItem;
                         baselineUnitsGroup = frequencyItem.AmplitudeValue.Unit.UnitsGroup;
                         break;
-                    case AnalysisParameterType.PhasorAnalysisParameter:
+                    case AnalysisParameterType.Phasor:
                         var phasorItem = (PhasorAnalysisParameterItem)(object)baselineItem;
                         baselineUnitsGroup = phasorItem.AmplitudeValue.Unit.UnitsGroup;
                         break;
-                    case AnalysisParameterType.CartesianPairAnalysisParameter:
+                    case AnalysisParameterType.CartesianPair:
                         var cartesianItem = (CartesianPairAnalysisParameterItem)(object)baselineItem;
                         // For cartesian pairs, the X component's unit defines the units group.
                         baselineUnitsGroup = cartesianItem.XValue.Unit.UnitsGroup;
@@ -1079,7 +1079,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     // message is returned instead of their errors.
                     if (firstItem.Quality != secondItem.Quality)
                     {
-                        return new[] { LantariaQuality.Unreliable.ToLocalizedString() };
+                        return new[] { LantariaQuality.Uncertain.ToLocalizedString() };
                     }
 
                     var secondErrors = secondItem.QualityErrors;
@@ -1297,7 +1297,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // Listeners are told that every point was removed and then that each index from 0
                 // to PointCount - 1 was added. Indexes from before the rebuild no longer apply.
                 NotifyAllPointsRemoved();
-                NotifyPointsChanged(Enumerable.Range(0, PointCount).Select(i => new KeyValuePair<OperationType, int>(OperationType.ItemAdded, i)));
+                NotifyPointsChanged(Enumerable.Range(0, PointCount).Select(i => new KeyValuePair<OperationType, int>(OperationType.Add, i)));
             }
             finally
             {
@@ -1845,9 +1845,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // reported operations keep that order. Removing first frees a timestamp key, so
                 // the same timestamp can be added again in one batch without SortedList.Add
                 // throwing on a duplicate key.
-                operations.AddRange(HandleDataItemCollectionItemsRemoved(args.RemovedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.ItemRemoved, i)));
-                operations.AddRange(HandleDataItemCollectionItemsAdded(args.AddedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.ItemAdded, i)));
-                operations.AddRange(HandleDataItemCollectionItemsUpdated(args.UpdatedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.ItemUpdated, i)));
+                operations.AddRange(HandleDataItemCollectionItemsRemoved(args.RemovedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.Remove, i)));
+                operations.AddRange(HandleDataItemCollectionItemsAdded(args.AddedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.Add, i)));
+                operations.AddRange(HandleDataItemCollectionItemsUpdated(args.UpdatedItems).Select(i => new KeyValuePair<OperationType, int>(OperationType.Update, i)));
                 if (operations.Any())
                 {
                     NotifyPointsChanged(operations);

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     // it is decompressed.
                     decryptedOutputStream.Position = 0L;
                     var memoryStream = new MemoryStream();
-                    UUREVQDJVF.AGYRWKJJPN(decryptedOutputStream, memoryStream);
+                    HiddenResourceStream.Unpack(decryptedOutputStream, memoryStream);
                     decryptedOutputStream = memoryStream;
                 }
             }
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // Any other value is copied through unchanged.
                 if (flags == 1)
                 {
-                    UUREVQDJVF.AGYRWKJJPN(binaryReaderStream.BaseStream, decryptedOutputStream);
+                    HiddenResourceStream.Unpack(binaryReaderStream.BaseStream, decryptedOutputStream);
                 }
                 else
                 {

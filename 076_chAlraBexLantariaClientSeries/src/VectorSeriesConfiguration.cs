@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// <summary>
         /// BothDirections and NotDefined are treated as clockwise.
         /// </summary>
-        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.BothDirections || m_rotationDirection == RotationDirection.NotDefined) ? RotationDirection.ClockwiseOrientedProbe : m_rotationDirection;
+        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.Both || m_rotationDirection == RotationDirection.NotApplicable) ? RotationDirection.Clockwise : m_rotationDirection;
 
         public override AngleValue ProbeOrientation => m_probeOrientation;
 

@@ -103,13 +103,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     _dataEntity.MeasuredDataRectifier, decibelManualReferenceValue);
 
             PhysicalQuantity frequencyPhysicalQuantity =
-                _dataEntity.GetFrequencyPhysicalQuantity(SamplingMode.Dynamic);
+                _dataEntity.GetFrequencyPhysicalQuantity(SamplingMode.FixedFrequency);
             SeriesDimensionFloat defaultFrequencyDimension =
                 new SeriesDimensionFloat(SeriesDimensionType.Frequency, this, frequencyPhysicalQuantity,
                     frequencyPhysicalQuantity.DefaultUnit, null);
 
             PhysicalQuantity orderedFrequencyPhysicalQuantity =
-                _dataEntity.GetFrequencyPhysicalQuantity(SamplingMode.OrderBased);
+                _dataEntity.GetFrequencyPhysicalQuantity(SamplingMode.OrderTracked);
             SeriesDimensionFloat orderedFrequencyDimension = new SeriesDimensionFloat(SeriesDimensionType.Orders, this,
                 orderedFrequencyPhysicalQuantity, orderedFrequencyPhysicalQuantity.DefaultUnit, null);
 
@@ -328,9 +328,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 switch (((IDynamicDataEntity)_dataEntity).Sampling.Mode)
                 {
-                    case SamplingMode.Dynamic:
+                    case SamplingMode.FixedFrequency:
                         return !Equals(FrequencyDimensionType, SeriesDimensionType.Frequency);
-                    case SamplingMode.OrderBased:
+                    case SamplingMode.OrderTracked:
                         return !Equals(FrequencyDimensionType, SeriesDimensionType.Orders);
                     default:
                         throw new NotSupportedException(
@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // index1 = 10.5, which reports as Interpolated.
                 index1 = LantariaMath.Interpolate(index2, (int)index2, (int)index2 + 1, index1AtStart, index1AtEnd);
 
-                return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Point;
+                return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
             }
             finally
             {
@@ -568,7 +568,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 index1 = LantariaMath.Interpolate(index2, (int)index2, (int)index2 + 1, index1AtStart, index1AtEnd);
 
-                return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Point;
+                return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
             }
             finally
             {
@@ -1466,7 +1466,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 if (dimension.DimensionType.Equals(SeriesDimensionType.Frequency))
                 {
                     IEnumerable<WaterfallCascadeSeriesItem> spectra =
-                        _spectra.Values.Where(s => s.DataItem.CanGetFrequencyValues(SamplingMode.Dynamic))
+                        _spectra.Values.Where(s => s.DataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
                             .ToArray();
                     if (spectra.Any())
                     {
@@ -1485,7 +1485,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 if (dimension.DimensionType.Equals(SeriesDimensionType.Orders))
                 {
                     IEnumerable<WaterfallCascadeSeriesItem> spectra =
-                        _spectra.Values.Where(s => s.DataItem.CanGetFrequencyValues(SamplingMode.OrderBased))
+                        _spectra.Values.Where(s => s.DataItem.CanGetFrequencyValues(SamplingMode.OrderTracked))
                             .ToArray();
                     if (spectra.Any())
                     {
@@ -2349,11 +2349,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     }
 
                     index1 = value;
-                    return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Point;
+                    return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
                 }
 
                 index1 = value;
-                return index1.HasDecimals() ? IndexMode.Interpolated : IndexMode.Point;
+                return index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
             }
             finally
             {
@@ -3476,7 +3476,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 FixedFrequencyValues is not null &&
                 FixedFrequencyValues.Any() &&
                 DataItem is not null &&
-                (DataItem.SamplingSettings.Mode.Equals(SamplingMode.Dynamic) ||
+                (DataItem.SamplingSettings.Mode.Equals(SamplingMode.FixedFrequency) ||
                  (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
 
             /// <summary>
@@ -3488,7 +3488,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 OrderTrackedFrequencyValuesNormalized is not null &&
                 OrderTrackedFrequencyValuesNormalized.Any() &&
                 DataItem is not null &&
-                (DataItem.SamplingSettings.Mode.Equals(SamplingMode.OrderBased) ||
+                (DataItem.SamplingSettings.Mode.Equals(SamplingMode.OrderTracked) ||
                  (DataItem.IsSpeedAvailable && DataItem.Speed > 0));
 
             public SpectrumNormalizationInfo NormalizationInfo { get; set; }
@@ -3527,7 +3527,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 // Only the normalised array is cleared here, and the raw array keeps its previous
                 // value. InitializeAllValues clears both first through ClearAllValues.
-                if (DataItem?.CanGetFrequencyValues(SamplingMode.OrderBased) != true)
+                if (DataItem?.CanGetFrequencyValues(SamplingMode.OrderTracked) != true)
                 {
                     OrderTrackedFrequencyValuesNormalized = null;
                     return;
@@ -3555,7 +3555,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
             public void InitializeFixedFrequencyValues()
             {
-                if (DataItem?.CanGetFrequencyValues(SamplingMode.Dynamic) != true)
+                if (DataItem?.CanGetFrequencyValues(SamplingMode.FixedFrequency) != true)
                 {
                     FixedFrequencyValuesNormalized = null;
                     return;

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             // Offsets from the slice are shifted back to whole-array positions, for example slice
             // index 2.5 with beginIndex 10 gives 12.5; an Exact result is returned without the
             // shift.
-            if (result != IndexMode.Exact) index += beginIndex;
+            if (result != IndexMode.OnDataPoint) index += beginIndex;
             return result;
         }
 

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 throw new NotSupportedException("The data entity must be a waveform or bdv data entity in order to have a duration dimension.");
             }
 
-            var quantity = waveformDataEntity.GetTimePhysicalQuantity(SamplingMode.Normal);
+            var quantity = waveformDataEntity.GetTimePhysicalQuantity(SamplingMode.FixedFrequency);
             return new SeriesDimensionFloat(
                 SeriesDimensionType.Duration,
                 series,

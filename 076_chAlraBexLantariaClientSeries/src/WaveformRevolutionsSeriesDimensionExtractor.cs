@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 throw new NotSupportedException("The data entity must be a waveform data entity in order to have a revolutions dimension.");
             }
 
-            var quantity = waveformDataEntity.GetTimePhysicalQuantity(SamplingMode.SpectrumLines);
+            var quantity = waveformDataEntity.GetTimePhysicalQuantity(SamplingMode.OrderTracked);
             return new SeriesDimensionFloat(
                 SeriesDimensionType.Revolutions,
                 series,

@@ -48,11 +48,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			// Elapsed time exists only for time-sampled data or when a speed is available to
 			// convert angle into time; otherwise every point gets NaN so the result still has
 			// PointCount entries.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
-			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time), (Func<float, float>)durationUnit.ConvertFromReference));
+			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), (Func<float, float>)durationUnit.ConvertFromReference));
 		}
 
 		public static float[] GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem, ch.AlraBex.Lantaria.Unit timeUnit)
@@ -61,11 +61,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				throw new ArgumentNullException(nameof(dataItem));
 			}
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
-			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time), (Func<float, float>)timeUnit.ConvertFromReference));
+			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), (Func<float, float>)timeUnit.ConvertFromReference));
 		}
 
 		public static DateTime[] GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem)
@@ -76,11 +76,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			}
 			// Without time sampling or a speed, points get default(DateTime) rather than NaN,
 			// since DateTime has no NaN value.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, default(DateTime));
 			}
-			return Enumerable.ToArray<DateTime>((IEnumerable<DateTime>)dataItem.GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time));
+			return Enumerable.ToArray<DateTime>((IEnumerable<DateTime>)dataItem.GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency));
 		}
 
 		public static float[] GetAngleValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem, ISeriesDimensionFloat angleDimension)
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			}
 			// Angles need angle sampling or a speed to derive them from time; otherwise the array
 			// is filled with NaN at PointCount length.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Angle && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
@@ -111,13 +111,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				throw new ArgumentNullException(nameof(dataItem));
 			}
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Angle && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
 			// Elapsed values in angle mode are returned as revolutions without any unit
 			// conversion.
-			return dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Angle);
+			return dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked);
 		}
 
 		/// <summary>
@@ -144,9 +144,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				switch (samplingSettings.Mode)
 				{
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 					return physicalValue.ConvertValueTo(unit);
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Angle:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 					// Turning an angle span into time divides by speed, so a missing, zero or
 					// negative speed yields 0 instead of a division fault. For example, 10 in
 					// reference units at speed 5 gives 2 seconds.
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				switch (samplingSettings.Mode)
 				{
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Time:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 					// Turning a time span into revolutions multiplies by speed; for example, 2
 					// seconds at speed 5 gives 10 in the tracked-time reference unit. Without a
 					// positive speed the result is 0.
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 						return 0f;
 					}
 					return new ch.AlraBex.Lantaria.PhysicalValue(physicalValue.Value * dataItem.Speed, ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities.TrackedTime.ReferenceUnit, true).ConvertValueTo(unit);
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Angle:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 					return physicalValue.ConvertValueTo(unit);
 				default:
 					throw new NotSupportedException($"The sampling mode [{samplingSettings.Mode}] is not supported.");

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.Series
         /// <filterpriority>1</filterpriority>
         public override DataCategory Category
         {
-            get { return DataCategory.State; }
+            get { return DataCategory.Unknow; }
         }
 
         /// <filterpriority>1</filterpriority>
@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.Series
         /// <filterpriority>1</filterpriority>
         public override LantariaQuality GlobalQuality
         {
-            get { return LantariaQuality.Ok; }
+            get { return LantariaQuality.Good; }
         }
 
         /// <filterpriority>1</filterpriority>
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.Series
         /// <filterpriority>1</filterpriority>
         public override LantariaQuality GetQuality(double index)
         {
-            return LantariaQuality.Ok;
+            return LantariaQuality.Good;
         }
 
         /// <filterpriority>1</filterpriority>
@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.Series
         public override int GetQualityCount(LantariaQuality quality)
         {
             // Every point has Ok quality, so the count is either all points or zero.
-            return quality == LantariaQuality.Ok ? _timeValues.Count : 0;
+            return quality == LantariaQuality.Good ? _timeValues.Count : 0;
         }
 
         /// <filterpriority>1</filterpriority>

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.SeriesConfiguration
             PolesNumerotationDirection = entity.NumerotationDirection;
            
             // Only CW and CCW are accepted; any other direction throws.
-            if(PolesNumerotationDirection != RotationDirection.CCW && PolesNumerotationDirection != RotationDirection.CW)
+            if(PolesNumerotationDirection != RotationDirection.CounterClockwise && PolesNumerotationDirection != RotationDirection.Clockwise)
                 throw new NotSupportedException($"{nameof(entity.NumerotationDirection)} is not a valid value");
 
             m_poleCount = entity.PoleCount;
