@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					if ( parent != null )
 					{
 						Guid guid = parent.Id;
-						CfgRoot cfgRoot = configurationNode.Root;
+						IConfigurationRootNode cfgRoot = configurationNode.Root;
 						if ( guid.Equals( ( cfgRoot != null ? (Guid?)cfgRoot.Id : null ) ) )
 						{
 							break;
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					if ( parent != null )
 					{
 						Guid guid = parent.Id;
-						CfgRoot cfgRoot = startNode.Root;
+						IConfigurationRootNode cfgRoot = startNode.Root;
 						// Stops below the root so the root's own name never appears in a formatted
 						// name.
 						if ( guid.Equals( ( cfgRoot != null ? (Guid?)cfgRoot.Id : null ) ) )

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
@@ -43,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			if (dataEntity is IRotorDataEntity)
 			{
 				PhysicalQuantity timePhysicalQuantity =
-					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.TimeVoltages);
+					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.FixedFrequency);
 				return new SeriesDimensionFloat(SeriesDimensionType.Revolutions, series, timePhysicalQuantity, timePhysicalQuantity.DefaultUnit, null);
 			}
 

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             get
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // A rotor series has only one data item, so its quality is the global quality.
                     return DataItem == null ? LantariaQuality.Bad : DataItem.Quality;
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             get
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // A single measurement yields a zero-length range starting and ending at the
                     // item's timestamp; with no item the range is null, not empty.
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             get
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // One point per pole; a missing item or missing pole array both count as zero
                     // points.
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             get
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // Same count as PointCount: the sample count of a rotor series is its pole
                     // count.
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             get
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // Null when either the item or its sampling settings are absent.
                     return DataItem == null || DataItem.SamplingSettings == null ? null : DataItem.SamplingSettings.BandwidthPhysicalValue;
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         public override bool GetValueRange<T>(ISeriesDimension dimension, out T minValue, out T maxValue)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // PoleValues is dereferenced without a null check here, unlike PointCount, so a
                 // data item with a null pole array throws NullReferenceException.
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override int GetQualityCount(LantariaQuality quality)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // The series holds at most one item, so the count is 0 or 1.
                 return DataItem == null || !DataItem.Quality.Equals(quality) ? 0 : 1;
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override IEnumerable<string> GetQualityErrors()
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // With no item a single localized Error text is returned, while the index overload
                 // below returns an empty list in the same case.
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override bool GetValueRangeFsd(ISeriesDimension dimension, out float minValue, out float maxValue)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // Same empty and unsupported handling as GetValueRange, but the out values are NaN
                 // instead of default.
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override bool GetValue<T>(double index, ISeriesDimension dimension, out T value)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || IsDimensionSupported(dimension.DimensionType) == false)
                 {
@@ -279,7 +279,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override bool GetValue<T>(double index, ISeriesDimension dimension, int beginIndex, int endIndex, out T value)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // The begin/end limits are checked before any extractor is consulted; out-of-limit
                 // ranges give NaN and false.
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override bool GetFsdValue(double index, ISeriesDimension dimension, int beginIndex, int endIndex, out float fsdValue)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || ValidateIndexLimits(beginIndex, endIndex) == false || IsDimensionSupported(dimension.DimensionType) == false)
                 {
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         public override T[] GetValues<T>(ISeriesDimension dimension)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || DataItem.PoleValues == null || IsDimensionSupported(dimension.DimensionType) == false)
                 {
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override bool GetFsdValue(double index, ISeriesDimension dimension, out float fsdValue)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || IsDimensionSupported(dimension.DimensionType) == false)
                 {
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override float[] GetFsdValues(ISeriesDimension dimension)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || IsDimensionSupported(dimension.DimensionType) == false)
                 {
@@ -393,7 +393,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         public override LantariaQuality GetQuality(double index)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 return DataItem == null ? LantariaQuality.Bad : DataItem.Quality;
             }
@@ -401,7 +401,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override IEnumerable<string> GetQualityErrors(double index)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 return DataItem == null ? new string[0] : DataItem.QualityErrors;
             }
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         public override IndexMode GetIndex(CursorDataPointValues cursorDataPointValues, out double index)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || IsDimensionSupported(cursorDataPointValues.ReferenceDimension.DimensionType) == false)
                 {
@@ -434,7 +434,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public override IndexMode GetIndex(CursorDataPointValues cursorDataPointValues, int beginIndex, int endIndex, out double index)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 if (DataItem == null || ValidateIndexLimits(beginIndex, endIndex) == false || IsDimensionSupported(cursorDataPointValues.ReferenceDimension.DimensionType) == false)
                 {
@@ -514,7 +514,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         protected override Boolean IsBaselineAndMeasuredDataOfSameSize()
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 //No Baseline for rotor series
                 return false;

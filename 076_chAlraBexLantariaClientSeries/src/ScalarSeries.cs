@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             SetDefaultDecimalPlaces();
 
-            using (new WriteLock(Lock))
+            using (new EnterWriteLockSlimSafe(Lock))
             {
                 InitializeDataItemsAndValues();
             }
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // A copy is returned so callers never see the list change under a later
                     // update.
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     return SeriesHelper.GetValueFromIndex(index, m_amplitudeBaselineDeviationFsdValues, out value);
                 }
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     return m_amplitudeBaselineDeviationFsdValues.ToArray();
                 }
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // NaN entries are dropped before Min and Max; if all are NaN the range is
                     // reported as unavailable.
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     var baselineDeviationFsds = m_amplitudeBaselineDeviationFsdValues.Where(v => !float.IsNaN(v)).ToArray();
                     if (baselineDeviationFsds.Length == 0)
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         protected override void ClearAllValues()
         {
-            using (new WriteLock(Lock))
+            using (new EnterWriteLockSlimSafe(Lock))
             {
                 base.ClearAllValues();
 
@@ -335,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         private bool GetAmplitudeBaselineDeviationValue(double index, out float value)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // Index conversion and range handling are left to SeriesHelper; the call is made
                 // under the read lock.

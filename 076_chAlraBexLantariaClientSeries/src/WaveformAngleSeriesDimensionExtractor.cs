@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         public override IndexMode GetIndex<T>(T value, out double index)
         {
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
             return SeriesHelper.GetCircularIndexFromArray((float)(object)value, Values, AreValuesIncreasing, 0, fullScaleCircleValue, out index);
         }
 
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             if (beginIndex == 0 && endIndex == Values.Length - 1) return GetIndex(value, out index);
 
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var length = endIndex - beginIndex + 1;
             float[] subValues;
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         public override bool GetValue<T>(double index, out T value)
         {
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var result = SeriesHelper.GetValueFromCircularIndex(index, Values, AreValuesIncreasing, 0, fullScaleCircleValue, out var outValue);
             value = (T)(object)outValue;
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             if (beginIndex == 0 && endIndex == Values.Length - 1) return GetValue(index, out value);
 
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var length = endIndex - beginIndex + 1;
             float[] subValues;
