@@ -19,7 +19,7 @@ using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 namespace ch.AlraBex.Lantaria.Client.Series
 {
     [SuppressMessage("ReSharper", "PossibleInvalidOperationException")]
-    public abstract class StaticDataSeries<TDe, TI, TAp> : Series1IndexBase, IStaticDataSeries
+    public abstract class StaticDataSeries<TDe, TI, TAp> : Series1IndexBase, IStaticDataSeries, IBaselineSeries
         where TDe : class, IStaticDataEntity
         where TI : class, ILantariaStaticDataItem
         where TAp : StaticAnalysisParameterItem
