@@ -4,7 +4,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// <summary>
         /// BothDirections and NotDefined map to clockwise, so they match each other and clockwise.
         /// </summary>
-        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.BothDirections || m_rotationDirection == RotationDirection.NotDefined) ? RotationDirection.ClockwiseOrientedProbe : m_rotationDirection;
+        public override RotationDirection RotationDirection => (m_rotationDirection == RotationDirection.Both || m_rotationDirection == RotationDirection.NotApplicable) ? RotationDirection.Clockwise : m_rotationDirection;
 
         public string MachineReferenceDirection { get; }
 

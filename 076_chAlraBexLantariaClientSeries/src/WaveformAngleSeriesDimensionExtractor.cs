@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.Files;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 
 namespace ch.AlraBex.Lantaria.Client.Series
@@ -40,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         public override IndexMode GetIndex<T>(T value, out double index)
         {
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
             return SeriesHelper.GetCircularIndexFromArray((float)(object)value, Values, AreValuesIncreasing, 0, fullScaleCircleValue, out index);
         }
 
@@ -50,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             if (beginIndex == 0 && endIndex == Values.Length - 1) return GetIndex(value, out index);
 
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var length = endIndex - beginIndex + 1;
             float[] subValues;
@@ -79,14 +78,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
             // Offsets from the slice are shifted back to whole-array positions, for example slice
             // index 2.5 with beginIndex 10 gives 12.5; an Exact result is returned without the
             // shift.
-            if (result != IndexMode.Exact) index += beginIndex;
+            if (result != IndexMode.OnDataPoint) index += beginIndex;
             return result;
         }
 
         public override bool GetValue<T>(double index, out T value)
         {
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var result = SeriesHelper.GetValueFromCircularIndex(index, Values, AreValuesIncreasing, 0, fullScaleCircleValue, out var outValue);
             value = (T)(object)outValue;
@@ -98,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             if (beginIndex == 0 && endIndex == Values.Length - 1) return GetValue(index, out value);
 
             var dimension = (SeriesDimensionFloat)SeriesDimension;
-            var fullScaleCircleValue = new AngleValue(Constants.Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
+            var fullScaleCircleValue = new AngleValue(Constants.TwoPi, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertValueTo(dimension.Unit);
 
             var length = endIndex - beginIndex + 1;
             float[] subValues;
