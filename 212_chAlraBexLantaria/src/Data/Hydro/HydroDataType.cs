@@ -11,6 +11,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
         RotorData = 2,
         LayerRotorData = 3,
         VectorData = 4,
-        Waveform = 5
+        Waveform = 5,
+        StatorShapeWaveform = 6
     }
 }

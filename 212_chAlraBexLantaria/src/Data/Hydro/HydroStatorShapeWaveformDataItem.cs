@@ -341,7 +341,7 @@ public class HydroStatorShapeWaveformDataItem : HydroDynamicDataItem,
 
 	public override DataType DataType => DataType.Waveform;
 
-	public override HydroDataType HydroDataType => HydroDataType.Waveform;
+	public override HydroDataType HydroDataType => HydroDataType.StatorShapeWaveform;
 
 	public override bool HasMeasurement => _value != null;
 

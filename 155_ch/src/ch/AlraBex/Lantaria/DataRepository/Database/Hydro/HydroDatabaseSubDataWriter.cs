@@ -108,9 +108,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
             // All writers share the one connection passed to the constructor.
             return new Dictionary<HydroDataType, HydroDataWriter>
             {
-                {HydroDataType.Standard, new HydroStandardDataWriter(connection)},
-                {HydroDataType.Base, new HydroBaseDataWriter(connection)},
-                {HydroDataType.WaveForm, new HydroWaveformDataWriter(connection)},
+                {HydroDataType.PoleData, new HydroStandardDataWriter(connection)},
+                {HydroDataType.ScalarData, new HydroBaseDataWriter(connection)},
+                {HydroDataType.Waveform, new HydroWaveformDataWriter(connection)},
                 {HydroDataType.RotorData, new HydroRotorDataWriter(connection)},
                 {HydroDataType.LayerRotorData, new HydroLayerRotorDataWriter(connection)},
                 {HydroDataType.StatorShapeWaveform, new HydroStatorShapeWaveformDataWriter(connection)},
