@@ -43,7 +43,7 @@ namespace ObvaFen.EventList.Core
 
             private StringTable()
             {
-                var stream = XJVFULAIHL.IXQFSWKNED(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
+                var stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
                 var length = stream.Length;
                 var reader = new BinaryReader(stream);
                 this.strings = new Dictionary<int, string>();

@@ -6,7 +6,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.DataHandling.Events;
 using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Client.Documents.EventList.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -162,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
             get
             {
                 // Any state other than Offline counts as connected, including partial states.
-                return m_dataProvider.DataSources.ConnectionState != DataSourcesConnectionState.Offline;
+                return m_dataProvider.DataSources.ConnectionState != DataSourcesConnectionState.NotConnected;
             }
         }
 
@@ -481,7 +480,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
                 // validation.
                 if (timeRangeSelectionMode.HasValue && timeRangeSelectionMode.Value == TimeRangeSelectionMode.Live)
                 {
-                    throw new ApplicationException(Resources.EventListController_Error_CountLive);
+                    throw new ApplicationException(Properties.Resources.EventListController_Error_CountLive);
                 }
 
                 m_filterController.ItemsCountingActive = true;

@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
                         // consume the rest of the stream.
                         using (var subReader = reader.ReadSubtree())
                         {
-                            m_eventFilter.ReadXml(subReader);
+                            ((IXmlSerializable)m_eventFilter).ReadXml(subReader);
                         }
                     }
 
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
             writer.WriteEndElement();
 
             writer.WriteStartElement(XML_EVENT_FILTER);
-            m_eventFilter.WriteXml(writer);
+            ((IXmlSerializable)m_eventFilter).WriteXml(writer);
             writer.WriteEndElement();
 
             writer.WriteEndElement();
