@@ -37,7 +37,7 @@ internal sealed class StringResources
 
         private Table()
         {
-            System.IO.Stream stream = DLWKAJKBZG.SMVUUNRIRQ(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Table.Decoder.Invoke(unchecked((440734255 ^ -12244123) - -452970166) >> 4)));
+            System.IO.Stream stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Table.Decoder.Invoke(unchecked((440734255 ^ -12244123) - -452970166) >> 4)));
             // Length is read once up front, so the loop stops at the end of the unpacked data.
             long length = stream.Length;
             System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Lantaria.Client.DataInterfaces.QueryView;
 using Lantaria.DataRepository;
 
 namespace Lantaria.EventViewer.Core

@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 
                 // Unlike Initialize, which always starts the data manager, an opened project
                 // starts it only when data sources are not Unavailable.
-                if( DataSources.ConnectionState != DataSourcesConnectionState.Unavailable )
+                if( DataSources.ConnectionState != DataSourcesConnectionState.NotConnected )
                 {
                     //We should have at least one data interface ready
                     EventViewerDataManager.Start();
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
             HandleActiveConfigurationOpened();
             // With exactly one available site time zone the default time zone is used. With zero
             // or several, the current site time zone is used.
-            TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone = TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos.Count() == 1 ? TimestampTimeZone.DefaultTimeZone : TimestampTimeZone.CurrentSiteTimeZone;
+            TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone = TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos.Count() == 1 ? TimestampTimeZone.SiteTime : TimestampTimeZone.LocalComputerTime;
 
             NotifyProjectCreated();
 
