@@ -190,7 +190,7 @@ public class EventFilter : Filter, IXmlSerializable
 		{
 			switch (reader.Name)
 			{
-			case "FilterBaseClass":
+			case XML_LIVE_HISTORICAL_TIME_CRITERIA:
 			{
 				using (XmlReader reader3 = reader.ReadSubtree())
 				{
