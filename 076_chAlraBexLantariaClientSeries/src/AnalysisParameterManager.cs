@@ -217,6 +217,16 @@ public partial class AnalysisParameterManager : IAnalysisParameterManager, IDisp
         }
     }
 
+    private IAnalysisParameterItem GetAnalysisParameterItem(IAnalysisParameterEntity analysisParameterEntity)
+    {
+        if (!_analysisParametersProvider.AnalysisParametersSupported)
+        {
+            return null;
+        }
+
+        return _analysisParametersProvider.GetAnalysisParameters(new[] { analysisParameterEntity.Identifier }).FirstOrDefault();
+    }
+
     public void Dispose()
     {
         UnregisterConfigurationProviderEvents();

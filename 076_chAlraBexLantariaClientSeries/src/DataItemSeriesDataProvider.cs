@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             lock (m_lock)
             {
-                NotifyCommandCreated(new AllDataItemsRemovedCommand(SeriesDataItemCollection));
+                NotifyCommandCreated(new ClearCommand(SeriesDataItemCollection));
             }
         }
 

@@ -460,7 +460,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
             // Without any tracked state entity, an empty sequence is returned instead of null.
             // When entities exist but none match, the list is empty.
-            return result ?? Array.Empty<KeyValuePair<ILantariaStateItem, bool>>();
+            return result ?? Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
         }
 
         public void UpdateFromDescriptor(SeriesDescriptor seriesDescriptor, bool updateId)

@@ -53,10 +53,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
             _yDataEntity = yDataEntity;
             var xMinValue = 0f;
             var xMaxValue = 0f;
-            LantariaRelatedHelper.GetMinMaxAmplitudeFullDispayValues(_xDataEntity, _xDataEntity.MeasuredDataRectifier, out xMinValue, out xMaxValue);
+            StaticDataEntityExtensions.GetMinMaxAmplitudeFullDispayValues(_xDataEntity, _xDataEntity.MeasuredDataRectifier, out xMinValue, out xMaxValue);
             var yMinValue = 0f;
             var yMaxValue = 0f;
-            LantariaRelatedHelper.GetMinMaxAmplitudeFullDispayValues(_yDataEntity, _yDataEntity.MeasuredDataRectifier, out yMinValue, out yMaxValue);
+            StaticDataEntityExtensions.GetMinMaxAmplitudeFullDispayValues(_yDataEntity, _yDataEntity.MeasuredDataRectifier, out yMinValue, out yMaxValue);
 
             _seriesDataManager = seriesDataManager;
             _seriesDataManager.QualityFilterDefinition = QualityFilterDefinition;

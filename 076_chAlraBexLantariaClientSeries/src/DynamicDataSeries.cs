@@ -1209,6 +1209,22 @@ namespace ch.AlraBex.Lantaria.Client.Series
             return Math.Abs(speedValue1 - speedValue2) <= limit;
         }
 
+        protected void SetBaselineItem(out Boolean baselineDataChangedNotificationNeeded)
+        {
+            var baselineItem = m_analysisParameterManager?.GetBaselineItem(DataEntity) as TAp;
+            Lock.EnterWriteLock();
+            try
+            {
+                baselineDataChangedNotificationNeeded = BaselineItem != null || baselineItem != null;
+                BaselineItem = baselineItem;
+                InitializeBaselineValues();
+            }
+            finally
+            {
+                Lock.ExitWriteLock();
+            }
+        }
+
         private void UpdateBaselineItemAndValues()
         {
             SetBaselineItem(out Boolean changeNotificationNeeded);

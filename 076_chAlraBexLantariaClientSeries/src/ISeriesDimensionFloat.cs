@@ -69,6 +69,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         #region Public Methods
 
+        float ConvertValue(float referenceValue);
+
         /// <summary>
         /// Converts a value measured with sourceRectifier into the dimension's current unit,
         /// rectifier and angle convention.

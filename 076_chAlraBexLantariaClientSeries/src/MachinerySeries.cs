@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		/// True only when some state of this machine currently has the True machine-state value; a
 		/// missing states group counts as no match.
 		/// </summary>
-		public override bool HasData => _machineUnitStateItemCollection.StateItems.Any((ILantariaStateItem i) => (StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, useProperties: true)) ?? false) && object.Equals(i.StateValue, StatesDefinitionProvider.MachineState.True));
+		public override bool HasData => _machineUnitStateItemCollection.StateItems.Any((ILantariaStateItem i) => (StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, true)) ?? false) && object.Equals(i.StateValue, StatesDefinitionProvider.MachineState.True));
 
 		public event ch.AlraBex.Lantaria.EventHandler<StateItemCollection, ItemsEventArgs<ILantariaStateItem>> StateItemsAdded;
 
@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			// An item is kept when its entity identifier matches an entity in the owner's states
 			// group by property comparison. A null group filters out everything. The result is
 			// lazy and is re-evaluated on each enumeration.
-			return stateItems.Where((ILantariaStateItem i) => StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, useProperties: true)) ?? false);
+			return stateItems.Where((ILantariaStateItem i) => StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, true)) ?? false);
 		}
 
 		private void RegisterMachineUnitStateItemCollection()

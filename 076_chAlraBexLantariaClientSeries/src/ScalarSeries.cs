@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // amplitude's unit and rectifier so later deviations compare like with like.
                 var baselineValue = new ScalarAnalysisParameterItem(m_dataEntity.Id, baseEntity.Identifier.DefinitionId, LantariaEnvironment.Instance.Now)
                 {
-                    Value = new PhysicalValue(amplitudeValue, amplitude.Unit, isValid: true),
+                    Value = new PhysicalValue(amplitudeValue, amplitude.Unit, true),
                     Rectifier = amplitude.Rectifier
                 };
                 m_analysisParameterManager.SetAnalysisParameterItem(baselineValue);

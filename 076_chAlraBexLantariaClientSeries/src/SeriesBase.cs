@@ -49,10 +49,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 id: Id,
                 color: Color.Black,
                 dataIdentifier: DataIdentifier,
-                enabled: true,
-                hidden: false,
-                dimensionMode: 0,
-                dimensionDescriptors: Array.Empty<SeriesDimensionDescriptor>());
+                visible: true,
+                selected: false,
+                rank: 0,
+                dimensions: Array.Empty<SeriesDimensionDescriptor>());
 
         public virtual bool DataFiltered => false;
 

@@ -298,6 +298,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// <param name="referenceValue">The reference value.</param>
     /// <param name="sourceRectifier">The source rectifier (Can be null for unit not affected by rectifiers, e.g. Frequency).</param>
     /// <returns>The converted value.</returns>
+    public float ConvertValue(float referenceValue)
+    {
+      return ConvertValue(referenceValue, MeasuredRectifier);
+    }
+
     public float ConvertValue(float referenceValue, Rectifier sourceRectifier)
     {
       return ConvertValue(referenceValue, sourceRectifier, _unit, _rectifier, _angleConvention);

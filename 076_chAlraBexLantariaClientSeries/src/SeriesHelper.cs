@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         ///     A <see cref="IndexMode.BetweenTwoPoints" /> if value is between two points.<br />
         ///     A <see cref="IndexMode.OutOfRange" /> when value is out of array range.
         /// </returns>
-        public static IndexMode GetIndexFromArray(float value, IList<float> array, out double index,
+        public static IndexMode GetIndexFromArray(this float value, IList<float> array, out double index,
             bool snapToPoint = false)
         {
             // A null list yields OutOfRange with a NaN index rather than an exception.
@@ -344,7 +344,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         ///     A <see cref="IndexMode.BetweenTwoPoints" /> if value is between two points.<br />
         ///     A <see cref="IndexMode.OutOfRange" /> when value is out of array range.
         /// </returns>
-        public static IndexMode GetIndexFromArray(long value, IList<long> array, out double index,
+        public static IndexMode GetIndexFromArray(this long value, IList<long> array, out double index,
             bool snapToPoint = false)
         {
             // First we try to find an exact match
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         ///     If true, and the returned point is between two points, the nearest point is returned.<br />
         ///     If false and a between two points is matched, a double parseable to int is returned.
         /// </param>
-        public static IndexMode GetIndexFrom2Arrays(float mainValue, IList<float> mainArray, long secondaryValue,
+        public static IndexMode GetIndexFrom2Arrays(this float mainValue, IList<float> mainArray, long secondaryValue,
             IList<long> secondaryArray, out double index, bool snapToPoint = false)
         {
             // The secondary value resolves duplicates in the main array. Only the first secondary
@@ -535,7 +535,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         ///     <see langword="true" /> if <paramref name="values" /> are not null and <paramref name="index" /> is greater than
         ///     zero.
         /// </returns>
-        public static bool GetValueFromIndex(double index, IList<float> values, out float returnValue)
+        public static bool GetValueFromIndex(this double index, IList<float> values, out float returnValue)
         {
             // The NaN check matters because comparisons with NaN are all false, so the range tests
             // alone would let a NaN index through.
@@ -916,7 +916,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         ///     <see langword="true" /> if <paramref name="values" /> are not null and <paramref name="index" /> is within
         ///     the list.
         /// </returns>
-        public static bool GetValueFromIndex(double index, IList<DateTime> values, out DateTime value)
+        public static bool GetValueFromIndex(this double index, IList<DateTime> values, out DateTime value)
         {
             // A failure returns default(DateTime), so callers must check the result, not the
             // value.

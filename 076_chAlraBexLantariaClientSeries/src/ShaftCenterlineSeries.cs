@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// baselines and baseline deviations, optionally shifted by a zero-gap reference. Ranges for
     /// the two axes are padded to equal span.
     /// </summary>
-    public sealed class ShaftCenterlineSeries : StaticDataSeries<IShaftCenterlineDataEntity, ILantariaVectorDataItem, CartesianPairAnalysisParameterItem>, IShaftCenterlineSeries
+    public sealed class ShaftCenterlineSeries : StaticDataSeries<IShaftCenterlineDataEntity, ILantariaVectorDataItem, CartesianPairAnalysisParameterItem>, IShaftCenterlineSeries, IDcGapReferenceSeries
     {
         /// <summary>
         /// Fixed cost figures reported through SeriesLoad and SeriesOverhead.

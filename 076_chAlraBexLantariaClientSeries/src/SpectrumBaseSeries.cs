@@ -893,7 +893,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             float rectAmpCorrectedMinDisplayValue, rectAmpCorrectedMaxDisplayValue;
             // The amplitude full display range is corrected for the measured data rectifier, so
             // display limits match the stored amplitudes.
-            SpectrumDataEntityHelper.GetMinMaxAmplitudeFullDispayValues(DataEntity, DataEntity.MeasuredDataRectifier, out rectAmpCorrectedMinDisplayValue,
+            SpectrumDataEntityExtensions.GetMinMaxAmplitudeFullDispayValues(DataEntity, DataEntity.MeasuredDataRectifier, out rectAmpCorrectedMinDisplayValue,
                                                                         out rectAmpCorrectedMaxDisplayValue);
 
             // Stays null when the entity cannot give a speed range, and the rotation speed
@@ -1130,7 +1130,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             Lock.EnterReadLock();
             try
             {
-                return SeriesHelper.GetIndexFromArray(value, AmplitudeValues, out index, isSorted: false);
+                return SeriesHelper.GetIndexFromArray(value, AmplitudeValues, out index, false);
             }
             finally
             {

@@ -1613,6 +1613,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// readers never see them out of step. Listeners are notified only after the lock is
         /// released.
         /// </summary>
+        private void InitializeBaselineItem()
+        {
+            m_baselineItem = m_analysisParameterManager?.GetBaselineItem(m_dataEntity) as TAp;
+        }
+
         private void InitializeBaselineItemAndValues()
         {
             Lock.EnterWriteLock();

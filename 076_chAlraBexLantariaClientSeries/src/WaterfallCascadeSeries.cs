@@ -3811,6 +3811,20 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 return true;
             }
 
+            private static float GetAggregatedMaxValue(int beginIndex, int endIndex, float[] values)
+            {
+                float maxValue = float.NaN;
+                for (int i = beginIndex; i <= endIndex && i < values.Length; i++)
+                {
+                    if (!float.IsNaN(values[i]) && (float.IsNaN(maxValue) || values[i] > maxValue))
+                    {
+                        maxValue = values[i];
+                    }
+                }
+
+                return maxValue;
+            }
+
             private static int GetOriginalIndexForNormalizedFrequency(IReadOnlyList<float> frequencyValues, float normalizedFrequency)
             {
                 int index = -1;

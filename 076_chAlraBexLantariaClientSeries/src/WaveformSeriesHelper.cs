@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			amplitudeFsdValues = new float[count];
 			// Pins the raw samples and the output array so the loop can walk both with pointers;
 			// the FSD array always has the same length as the raw input, one value per sample.
-			fixed (float* rawStart = ((Span<float>)rawAmplitudeValues))
+			fixed (float* rawStart = rawAmplitudeValues)
 			fixed (float* fsdStart = amplitudeFsdValues)
 			{
 				float* rawPointer = rawStart;

@@ -38,14 +38,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
         public override void GenerateIV()
         {
             byte[] iv = new byte[16];
-            RandomNumberGenerator.Fill(iv);
+            RandomNumberGenerator.Create().GetBytes(iv);
             IV = iv;
         }
 
         public override void GenerateKey()
         {
             byte[] key = new byte[16];
-            RandomNumberGenerator.Fill(key);
+            RandomNumberGenerator.Create().GetBytes(key);
             Key = key;
         }
 

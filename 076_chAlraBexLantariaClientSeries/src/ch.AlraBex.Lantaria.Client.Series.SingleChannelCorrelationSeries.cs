@@ -244,8 +244,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         float minValueFloat;
         float maxValueFloat;
         bool flag = this._seriesDataManager.GetValueRange(this.DataEntitySeriesDataIdentifier, out minValueFloat, out maxValueFloat);
-        minValue = (T) (ValueType) minValueFloat;
-        maxValue = (T) (ValueType) maxValueFloat;
+        minValue = (T) (object) minValueFloat;
+        maxValue = (T) (object) maxValueFloat;
         return flag;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
@@ -253,8 +253,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         DateTime minValueDateTime1;
         DateTime maxValueDateTime1;
         bool dateTimeValueRange = this._seriesDataManager.GetTimeValueRange(this.DataEntitySeriesDataIdentifier, out minValueDateTime1, out maxValueDateTime1);
-        minValue = (T) (ValueType) minValueDateTime1;
-        maxValue = (T) (ValueType) maxValueDateTime1;
+        minValue = (T) (object) minValueDateTime1;
+        maxValue = (T) (object) maxValueDateTime1;
         return dateTimeValueRange;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
@@ -262,8 +262,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         float minValueDateTime2;
         float maxValueDateTime2;
         bool dateTimeValueRange = this._seriesDataManager.GetElapsedTimeValueRange(this.DataEntitySeriesDataIdentifier, out minValueDateTime2, out maxValueDateTime2);
-        minValue = (T) (ValueType) minValueDateTime2;
-        maxValue = (T) (ValueType) maxValueDateTime2;
+        minValue = (T) (object) minValueDateTime2;
+        maxValue = (T) (object) maxValueDateTime2;
         return dateTimeValueRange;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
@@ -271,8 +271,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         float minValueFloat;
         float maxValueFloat;
         bool flag = this._seriesDataManager.GetRotationSpeedValueRange(this.DataEntitySeriesDataIdentifier, out minValueFloat, out maxValueFloat);
-        minValue = (T) (ValueType) minValueFloat;
-        maxValue = (T) (ValueType) maxValueFloat;
+        minValue = (T) (object) minValueFloat;
+        maxValue = (T) (object) maxValueFloat;
         return flag;
       }
       throw new NotSupportedException("Dimension not supported " + dimension.DimensionType.Name);
@@ -392,28 +392,28 @@ namespace ch.AlraBex.Lantaria.Client.Series
       {
         float amplitudeValue;
         bool flag = this._seriesDataManager.GetValue(index, this.DataEntitySeriesDataIdentifier, out amplitudeValue);
-        value = (T) (ValueType) amplitudeValue;
+        value = (T) (object) amplitudeValue;
         return flag;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
       {
         DateTime timeValue;
         bool flag = this._seriesDataManager.GetTimeValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
-        value = (T) (ValueType) timeValue;
+        value = (T) (object) timeValue;
         return flag;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
       {
         float timeValue;
         bool flag = this._seriesDataManager.GetElapsedTimeValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
-        value = (T) (ValueType) timeValue;
+        value = (T) (object) timeValue;
         return flag;
       }
       if (dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
       {
         float timeValue;
         bool flag = this._seriesDataManager.GetRotationSpeedValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
-        value = (T) (ValueType) timeValue;
+        value = (T) (object) timeValue;
         return flag;
       }
       throw new NotSupportedException("Dimension not supported " + dimension.DimensionType.Name);

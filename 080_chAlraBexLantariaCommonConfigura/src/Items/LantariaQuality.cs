@@ -89,7 +89,7 @@ public static class LantariaQualityHelper
         return qualityCounts.TryGetValue(LantariaQuality.Good, out var qualityCount) && qualityCount > 0 ? LantariaQuality.Good : LantariaQuality.Uncertain;
     }
 
-    public static LantariaQuality GetGlobalQuality(LantariaQuality quality1, LantariaQuality quality2)
+    public static LantariaQuality GetGlobalQuality(this LantariaQuality quality1, LantariaQuality quality2)
     {
         return GetGlobalQuality(new[] { quality1, quality2 });
     }

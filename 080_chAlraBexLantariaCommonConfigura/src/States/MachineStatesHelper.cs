@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// <returns>
         /// The <see cref="IEnumerable{T}"/> list of state entities.
         /// </returns>
-        public static IEnumerable<ILantariaStateEntity> GetStateEntities(MachineTrain machineTrain, Machine machine)
+        public static IEnumerable<ILantariaStateEntity> GetStateEntities(this MachineTrain machineTrain, Machine machine)
         {
             // Union removes states found in both the train and the machine, so each active state
             // appears only once, with the train's states first.
