@@ -171,6 +171,15 @@ public static class ProtoSerializationRegister
         RuntimeTypeModel.Default[typeof(LantariaPersistedEventEntity)]
             .AddSubType(subTypeId++, typeof(DataDiagnosticEventEntity));
 
+        RuntimeTypeModel.Default[typeof(DimensionRangeInformation)]
+            .AddSubType(subTypeId++, typeof(DimensionRangeInformationFloat));
+        RuntimeTypeModel.Default[typeof(BaseFilterConstraint)]
+            .AddSubType(subTypeId++, typeof(Decimation2DConstraint));
+        RuntimeTypeModel.Default[typeof(Decimation2DConstraint.Decimation2DCorrection)]
+            .AddSubType(subTypeId++, typeof(VectorDecimation2DCorrection));
+        RuntimeTypeModel.Default[typeof(Decimation2DConstraint.Decimation2DCorrection)]
+            .AddSubType(subTypeId++, typeof(ShaftCenterlineGapDecimation2DCorrection));
+
         // Surrogates only swap the wire form and use no subtype numbers, but they still have to be
         // in place before the model is first used.
         RuntimeTypeModel.Default.Add(typeof(Color), false).SetSurrogate(typeof(ColorSurrogate));
