@@ -18,13 +18,30 @@ namespace Rebex.IO.Compression
 	{
 		Default,
 		Overwrite,
-		Immediate
+		Immediate,
+		Delayed
+	}
+
+	public enum ArchiveSaveAction
+	{
+		None,
+		Auto,
+		Shrink
+	}
+
+	public enum ArchiveStreamCloseMode
+	{
+		Close,
+		DoNotClose,
+		Keep
 	}
 
 	public enum ArchiveProblemType
 	{
 		ItemNotFound,
-		InvalidPassword
+		InvalidPassword,
+		InvalidArchive,
+		ItemExists
 	}
 
 	public enum CompressionMethod
@@ -38,5 +55,21 @@ namespace Rebex.IO.Compression
 	{
 		None,
 		Aes256
+	}
+}
+
+namespace Rebex.IO
+{
+	public enum TraversalMode
+	{
+		Recursive,
+		MatchFilesShallow,
+		MatchFilesDeep
+	}
+
+	public enum ActionOnExistingFiles
+	{
+		ThrowException,
+		OverwriteAll
 	}
 }

@@ -8,7 +8,9 @@ namespace Rebex.IO.Compression
 {
 	public partial class ZipArchive : IDisposable
 	{
-		private readonly FileStream _fileStream;
+		private readonly Stream _stream;
+
+		private readonly bool _closeStream;
 
 		private System.IO.Compression.ZipArchive _archive;
 
@@ -38,15 +40,34 @@ namespace Rebex.IO.Compression
 			{
 				throw new ZipException("Archive '" + archivePath + "' not found.", ArchiveProblemType.ItemNotFound);
 			}
+			_closeStream = true;
 			if (accessMode == ArchiveAccessMode.Read)
 			{
-				_fileStream = new FileStream(archivePath, fileMode, FileAccess.Read, FileShare.Read);
-				_archive = new System.IO.Compression.ZipArchive(_fileStream, ZipArchiveMode.Read, true);
+				_stream = new FileStream(archivePath, fileMode, FileAccess.Read, FileShare.Read);
+				_archive = new System.IO.Compression.ZipArchive(_stream, ZipArchiveMode.Read, true);
 			}
 			else
 			{
-				_fileStream = new FileStream(archivePath, fileMode, FileAccess.ReadWrite, FileShare.None);
-				_archive = new System.IO.Compression.ZipArchive(_fileStream, ZipArchiveMode.Update, true);
+				_stream = new FileStream(archivePath, fileMode, FileAccess.ReadWrite, FileShare.None);
+				_archive = new System.IO.Compression.ZipArchive(_stream, ZipArchiveMode.Update, true);
+			}
+		}
+
+		public ZipArchive(Stream stream, ArchiveStreamCloseMode closeMode)
+		{
+			if (stream == null)
+			{
+				throw new ArgumentNullException("stream");
+			}
+			_stream = stream;
+			_closeStream = closeMode == ArchiveStreamCloseMode.Close;
+			try
+			{
+				_archive = new System.IO.Compression.ZipArchive(_stream, stream.CanWrite ? ZipArchiveMode.Update : ZipArchiveMode.Read, true);
+			}
+			catch (InvalidDataException ex)
+			{
+				throw new ZipException(ex.Message, ArchiveProblemType.InvalidArchive);
 			}
 		}
 
@@ -63,6 +84,7 @@ namespace Rebex.IO.Compression
 				throw new ZipException("File '" + archivePath + "' not found in the archive.", ArchiveProblemType.ItemNotFound);
 			}
 			entry.Delete();
+			SaveIfImmediate();
 		}
 
 		public void AddFile(Stream sourceStream, string archivePath)
@@ -79,6 +101,7 @@ namespace Rebex.IO.Compression
 			{
 				sourceStream.CopyTo(entryStream);
 			}
+			SaveIfImmediate();
 		}
 
 		public Task ExtractFileAsync(string archivePath, Stream outputStream)
@@ -116,7 +139,10 @@ namespace Rebex.IO.Compression
 			{
 				_archive.Dispose();
 				_archive = null;
-				_fileStream.Dispose();
+				if (_closeStream)
+				{
+					_stream.Dispose();
+				}
 			}
 		}
 
