@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd.StatesAccess.FilesAccess;
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
+	using Resources = ch.AlraBex.Lantaria.DataRepository.Hd.Properties.Resources;
 /// <summary>
 /// Reads state rows into state items, keeping only rows whose entity and state value pass the
 /// constraints given at construction. Each row has begin and end timestamps.

@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
+	using Resources = ch.AlraBex.Lantaria.DataRepository.Hd.Properties.Resources;
 	/// <summary>
 	/// Base for a file-archive repository. Derived types supply the archive, the typed accesses and
 	/// the cache groups, while this class owns version checking, the updater list and the creation

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
+	using Resources = ch.AlraBex.Lantaria.DataRepository.Hd.Properties.Resources;
     /// <summary>
     /// Runs the selected updaters in prerequisite order as one job. Progress treats preparing and
     /// finalizing as one piece each, alongside one piece per updater.
