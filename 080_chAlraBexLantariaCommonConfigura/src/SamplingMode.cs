@@ -29,6 +29,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 
         Automatic = 5,
 
-        HighSpeed = 6
+        HighSpeed = 6,
+        OPO = 7
     }
 }

@@ -27,16 +27,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			_fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, IHdAnalysisParametersFileReaderBuilder>
 			{
 				{
-					HdOverallAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
-					new HdOverallAnalysisParametersReaderBuilder()
+					HdScalarAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
+					new HdaScalarAnalysisParametersFileReaderBuilder()
 				},
 				{
 					HdPhasorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
 					new HdPhasorAnalysisParametersReaderBuilder()
 				},
 				{
-					HdSpectrumVelocityAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
-					new HdSpectrumVelocityAnalysisParametersReaderBuilder()
+					HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
+					new HdaSpectrumAnalysisParametersFileReaderBuilder()
 				},
 				{
 					HdFrequencyLineAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
@@ -55,8 +55,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					new HdOrbitAnalysisParametersReaderBuilder()
 				},
 				{
-					HdOrderAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
-					new HdOrderAnalysisParametersReaderBuilder()
+					HdaVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
+					new HdaVectorAnalysisParametersFileReaderBuilder()
 				}
 			};
 			ResourceManager resourceManager = new ResourceManager(typeof(HdAnalysisParametersProvider));
@@ -195,16 +195,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		public static Dictionary<AnalysisParameter.AnalysisParameterType, IHdAnalysisParametersFileDefinition> AvailableAnalysisParametersFilesDefinitionByAnalysisParameterType { get; } = new Dictionary<AnalysisParameter.AnalysisParameterType, IHdAnalysisParametersFileDefinition>
 		{
 			{
-				AnalysisParameter.AnalysisParameterType.Overall,
-				HdOverallAnalysisParametersFileDefinition.FileDefinition
+				AnalysisParameter.AnalysisParameterType.Scalar,
+				HdScalarAnalysisParametersFileDefinition.FileDefinition
 			},
 			{
 				AnalysisParameter.AnalysisParameterType.Phasor,
 				HdPhasorAnalysisParametersFileDefinition.FileDefinition
 			},
 			{
-				AnalysisParameter.AnalysisParameterType.SpectrumVelocity,
-				HdSpectrumVelocityAnalysisParametersFileDefinition.FileDefinition
+				AnalysisParameter.AnalysisParameterType.Spectrum,
+				HdaSpectrumAnalysisParametersFileDefinition.FileDefinition
 			},
 			{
 				AnalysisParameter.AnalysisParameterType.FrequencyLine,
@@ -223,8 +223,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				HdOrbitAnalysisParametersFileDefinition.FileDefinition
 			},
 			{
-				AnalysisParameter.AnalysisParameterType.Order,
-				HdOrderAnalysisParametersFileDefinition.FileDefinition
+				AnalysisParameter.AnalysisParameterType.Vector,
+				HdaVectorAnalysisParametersFileDefinition.FileDefinition
 			}
 		};
 	}

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                                 // one.
                                 if (analysisParameterItem.DefinitionId.Equals(item.DefinitionId)) //we remove the existing Item in this case
                                 {
-                                    notificationType = LantariaItemNotificationType.Replaced; //We replace the existing item
+                                    notificationType = LantariaItemNotificationType.Update; //We replace the existing item
                                     _analysisParametersFilesMapping.SetMappingInformation(fileMapping, item.ConfigurationNodeId, item.TimeStamp);//The time stamp can increment because we overwrite the Item
                                 }
                                 else //We rewrite the existing Item

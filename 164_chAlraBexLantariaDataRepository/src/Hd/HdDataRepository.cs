@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 12),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				ANALYSIS_PARAMETERS_HEADER_SIZE,
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 4),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 9),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdaVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				24,
 				56),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(

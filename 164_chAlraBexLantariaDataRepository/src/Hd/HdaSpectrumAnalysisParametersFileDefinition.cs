@@ -10,7 +10,7 @@ static class HdaSpectrumAnalysisParametersFileDefinition
     /// reader builder registers, so written files are picked up by the matching reader.
     /// </summary>
     public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdaAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.SpectrumAnalysisParameterDataRepositoryContentIdentifier,
-                                                            AnalysisParameterType.TheoreticalOrderSpectrum,
+                                                            AnalysisParameterType.Spectrum,
                                                             HdaSpectrumAnalysisParametersFileRowReader.FileVersion,
                                                             HdSpectrumAnalysisParametersFileRowWriter.Serialize,
                                                             DataRepositoryFileExtensionProvider.SpectrumAnalysisParametersDataRepositoryFileExtension);

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, dataEntity, dataEntityCacheGroup, streamMode, filterConstraints)
         {
             var waveformDataEntity = dataEntity.ParentWaveformDataEntity;
-            if (waveformDataEntity.Sampling.Mode != SamplingMode.MemorizedDynamicSamplingWithTimeBasedSampling)
+            if (waveformDataEntity.Sampling.Mode != SamplingMode.FixedFrequency)
                 throw new NotSupportedException(@"HD waveform point data reading is supported only for waveform with time memorized sampling.");
 
             var blockSizeConstraint = filterConstraints.OfType<DateTimePrioritizationConstraint>().FirstOrDefault()?.BlockSize;

@@ -10,7 +10,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
     {
         Error,
         Warning,
-        Information
+        Information,
+        Main
     }
 
     /// <summary>
