@@ -22,6 +22,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		private readonly long _maximumNumberOfItems;
 
+		private readonly bool _readFromNewest;
+
 		private long _numberOfReadItems;
 
 		protected IEnumerable<IFilterConstraint> FilterConstraints { get; }
@@ -31,13 +33,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		public T CurrentItem { get; private set; }
 
 		protected HdFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IEnumerable<TimeRange> timeRanges, params IFilterConstraint[] filterConstraints)
-			: base(filesArchive, filesLock, ReaderFileHeaderInformation.Instance, timeRanges, true, FileArchiveStreamMode.MemoryStream, (fileMappings ?? throw new ArgumentNullException(nameof(fileMappings))).ToArray())
+			: base(filesArchive, filesLock, ReaderFileHeaderInformation.Instance, timeRanges, !(filterConstraints ?? Array.Empty<IFilterConstraint>()).OfType<MostRecentConstraint>().Any(), FileArchiveStreamMode.MemoryStream, (fileMappings ?? throw new ArgumentNullException(nameof(fileMappings))).ToArray())
 		{
 			FilterConstraints = filterConstraints ?? Array.Empty<IFilterConstraint>();
 			_orderedFileMappings = FileMappings.OrderBy(m => m.TimeRangeFrom).ToArray();
 			MostRecentConstraint mostRecentConstraint = FilterConstraints.OfType<MostRecentConstraint>().FirstOrDefault();
 			OldestConstraint oldestConstraint = FilterConstraints.OfType<OldestConstraint>().FirstOrDefault();
 			_maximumNumberOfItems = mostRecentConstraint?.Count ?? oldestConstraint?.Count ?? -1;
+			_readFromNewest = mostRecentConstraint != null;
 		}
 
 		public bool TryRead(out T item)
@@ -52,7 +55,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			{
 				DateTime beginTimestamp;
 				DateTime endTimestamp = default(DateTime);
-				bool rowFound = HasBeginAndEndTimestamps ? TryGoToNextDataToRead(out beginTimestamp, out endTimestamp) : TryGoToNextDataToRead(out beginTimestamp);
+				bool rowFound = _readFromNewest ? (HasBeginAndEndTimestamps ? TryGoToPreviousDataToRead(out beginTimestamp, out endTimestamp) : TryGoToPreviousDataToRead(out beginTimestamp)) : (HasBeginAndEndTimestamps ? TryGoToNextDataToRead(out beginTimestamp, out endTimestamp) : TryGoToNextDataToRead(out beginTimestamp));
 				if (!rowFound)
 				{
 					CurrentItem = null;
@@ -68,7 +71,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				bool parsed = HasBeginAndEndTimestamps ? TryParseAndFilter(binaryReader, variableSizeBinaryReader, beginTimestamp, endTimestamp, revision, out item, out isFiltered) : TryParseAndFilter(binaryReader, variableSizeBinaryReader, beginTimestamp, revision, out item, out isFiltered);
 				long consumed = binaryReader.BaseStream.Position - rowStart;
 				PositionInFile += consumed;
-				TryMoveToNextRow((HasBeginAndEndTimestamps ? 2 * HdDataFile.FileTimestampInformationSize : HdDataFile.FileTimestampInformationSize) + consumed);
+				long rowBytesRead = (HasBeginAndEndTimestamps ? 2 * HdDataFile.FileTimestampInformationSize : HdDataFile.FileTimestampInformationSize) + consumed;
+				if (_readFromNewest)
+				{
+					TryMoveToPreviousRow(rowBytesRead);
+				}
+				else
+				{
+					TryMoveToNextRow(rowBytesRead);
+				}
 				if (parsed && isFiltered && item != null)
 				{
 					_numberOfReadItems++;
