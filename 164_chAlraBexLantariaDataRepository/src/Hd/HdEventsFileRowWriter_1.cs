@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 
 internal class HdEventsFileRowWriter_1
 {
-    public static int RowSize => HdEventsFile_1.RowSize;
+    public static int RowSize => HdDiagnosticEventsFileRowReader.RowSize;
     
     public static void Serialize(BinaryWriter binaryWriter, DateTime timeStamp, DateTime lastUpdate,
         Guid configurationNodeId, Guid eventDefinitionId, DateTime ackowledgmentTimeStamp, long positionInVariableSizeDataStream)

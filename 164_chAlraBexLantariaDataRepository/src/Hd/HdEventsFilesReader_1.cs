@@ -13,7 +13,7 @@ internal class HdEventsFilesReader_1 : HdEventsFilesReaderBase
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdEventsFilesReader_1));
 
-    protected override int RowSize => HdEventsFile_1.RowSize;
+    protected override int RowSize => HdDiagnosticEventsFileRowReader.RowSize;
     
     public HdEventsFilesReader_1(IEnumerable<IHdFileMapping> fileMappings, IFilesLock filesLock, IFilesArchive filesArchive,
         IEnumerable<TimeRange> timeRanges, IEnumerable<ILantariaEventEntityIdentifier> eventsToRetrieve, EventEntityCacheGroup eventEntityCacheGroup, params IEventFilterConstraint[] filterConstraints)
@@ -26,7 +26,7 @@ internal class HdEventsFilesReader_1 : HdEventsFilesReaderBase
     {
         // A row that fails to parse yields no item and bytesRead of -1. The caller can tell this
         // apart from a valid read.
-        if (!HdEventsFile_1.TryParseRow(binaryReader, out var lastUpdate, 
+        if (!HdDiagnosticEventsFileRowReader.TryParseRow(binaryReader, out var lastUpdate, 
                 out long positionInVariableSizeData))
         {
             LogRowParseError(_logger, timestamp, eventEntity);
@@ -42,7 +42,7 @@ internal class HdEventsFilesReader_1 : HdEventsFilesReaderBase
         // now begin with from the variable storage stream
         if(positionInVariableSizeData > -1  
            && variableSizeDataBinaryReader != null 
-           && HdEventsFile_1.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeData, 
+           && HdDiagnosticEventsFileRowReader.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeData, 
                out string ackowledgmentUser, out string ackowledgmentComment, out string userComment))
         {
             eventItem = new DataDiagnosticEventItem((IDataDiagnosticEventEntity) eventEntity, timestamp, lastUpdate, userComment, true);

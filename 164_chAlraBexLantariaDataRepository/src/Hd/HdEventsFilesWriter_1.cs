@@ -9,7 +9,7 @@ internal class HdEventsFilesWriter_1 : HdEventsFilesWriter
     {
     }
 
-    protected override int RowSize => HdEventsFile_1.RowSize;
+    protected override int RowSize => HdDiagnosticEventsFileRowReader.RowSize;
 
     /// <summary>
     /// The cast assumes only DataDiagnosticEventItem is passed here. Any other item type throws

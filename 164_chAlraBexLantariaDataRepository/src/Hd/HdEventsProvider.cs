@@ -107,31 +107,31 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			HdEventsProvider._availableEventFilesDefinitionByEventType = new Dictionary<LantariaEventType, IHdEventsFileDefinition>()
 			{
-				{ LantariaEventType.Alarm, HdAlarmEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.SystemGenerated, HdSystemEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.UserGenerated, HdUserEventsFilesDefinition.FileDefinition },
-				{ LantariaEventType.DataDiagnostic, HdDataDiagnosticEventsFilesDefinition.FileDefinition }
+				{ LantariaEventType.Alarm, HdAlarmEventsFileV2Definition.FileDefinition },
+				{ LantariaEventType.SystemGenerated, HdSystemEventsDefinition.FileDefinition },
+				{ LantariaEventType.UserGenerated, HdUserEventsDefinition.FileDefinition },
+				{ LantariaEventType.DataDiagnostic, HdDiagnosticEventsFile.FileDefinition }
 			};
 
 			HdEventsProvider._filesWriterByEventType = new Dictionary<IHdEventsFileDefinition, HdEventsFilesWriterBuilder>()
 			{
 				{
-					HdAlarmEventsFilesDefinition.FileDefinition,
+					HdAlarmEventsFileV2Definition.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
-						new HdAlarmEventsFilesWriter(a, l, m, o, ng, ecg)
+						new HdAlarmEventsFileWriter(a, l, m, o, ng, ecg)
 				},
 				{
-					HdDataDiagnosticEventsFilesDefinition.FileDefinition,
+					HdDiagnosticEventsFile.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
-						new HdDataDiagnosticEventsFilesWriter(a, l, m, o, ng, ecg)
+						new HdEventsFilesWriter_1(a, l, m, o, ng, ecg)
 				},
 				{
-					HdSystemEventsFilesDefinition.FileDefinition,
+					HdSystemEventsDefinition.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
 						new HdSystemEventsFilesWriter(a, l, m, o, ng, ecg)
 				},
 				{
-					HdUserEventsFilesDefinition.FileDefinition,
+					HdUserEventsDefinition.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
 						new HdUserEventsFilesWriter(a, l, m, o, ng, ecg)
 				}
@@ -139,10 +139,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 			HdEventsProvider._fileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, IHdEventsFilesAccess>()
 			{
-				{ HdAlarmEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdAlarmEventsFilesReaderBuilder() },
-				{ HdDataDiagnosticEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdDataDiagnosticEventsFilesReaderBuilder() },
-				{ HdSystemEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdSystemEventsFilesReaderBuilder() },
-				{ HdUserEventsFilesDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdUserEventsFilesReaderBuilder() }
+				{ HdAlarmEventsFileV2Definition.FileDefinition.FileContentIdentifier.Identifier, new HdAlarmEventsReader() },
+				{ HdDiagnosticEventsFile.FileDefinition.FileContentIdentifier.Identifier, new HdEventsReader_1() },
+				{ HdSystemEventsDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdSystemEventsFilesReaderFactory() },
+				{ HdUserEventsDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdUserEventsFilesReaderFactory() }
 			};
 
 			ResourceManager manager = new ResourceManager(typeof(HdEventsProvider));

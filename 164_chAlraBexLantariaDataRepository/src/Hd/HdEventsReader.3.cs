@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  /// Base reader for event rows. It resolves each row's definition through the cache group, and it
  /// can also skip rows by acknowledgement state.
  /// </summary>
- internal abstract class HdEventsFilesReaderBase : HdFilesReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
+ internal abstract class HdEventsFilesReaderBase : HdFilesReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, IHdEventsFileReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
  {
   /// <summary>
   /// This static logger is separate from the one in HdSystemEventsReader; each class logs under its

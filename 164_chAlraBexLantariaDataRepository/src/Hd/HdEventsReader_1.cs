@@ -9,7 +9,7 @@ internal class HdEventsReader_1 : HdEventsFilesAccess
     private static readonly Dictionary<Version, ReaderConstructor> _builderConstructorByFileVersion = new()
     {
         {
-            HdEventsFile_1.FileVersion, (fileMappings, filesLock, eventsToRetrieve, eventEntityCache, filesArchive, timeRanges, filterConstraints) =>  new HdEventsFilesReader_1(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, eventEntityCache, filterConstraints)
+            HdDiagnosticEventsFileRowReader.FileVersion, (fileMappings, filesLock, eventsToRetrieve, eventEntityCache, filesArchive, timeRanges, filterConstraints) =>  new HdEventsFilesReader_1(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, eventEntityCache, filterConstraints)
         }
     };
 
@@ -20,7 +20,7 @@ internal class HdEventsReader_1 : HdEventsFilesAccess
     private static readonly Dictionary<Version, CounterConstructor> _counterBuilderConstructorByFileVersion = new()
     {
         {
-            HdEventsFile_1.FileVersion, (fileMappings, filesLock, eventsToRetrieve, filesArchive, timeRanges, filterConstraints) =>  new HdEventsFilesCounter_1(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, filterConstraints)
+            HdDiagnosticEventsFileRowReader.FileVersion, (fileMappings, filesLock, eventsToRetrieve, filesArchive, timeRanges, filterConstraints) =>  new HdDiagnosticEventsFilesReader(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, filterConstraints)
         }
     };
 
