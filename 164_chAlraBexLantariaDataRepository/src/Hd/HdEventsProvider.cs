@@ -161,10 +161,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			HdEventsProvider.EventsFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(
 				HdFileMapping.PersistanceDefinition);
 			HdEventsProvider.EventsFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(
-				HdDataDiagnosticEventsFileMapping.PersistanceDefinition);
+				EntityIdentifier.PersistanceDefinition);
 			HdEventsProvider.EventsFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade(
 				HdEventsProvider.HdEventsMappingPackageIdentifier,
-				HdEventsFilesMappingUpgrades.GetPackagesUpgrades());
+				EventsMappingUpgrades.GetPackagesUpgrades());
 		}
 
 		public string GetNewEventsFilesPath(

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
      {
       // Events the cache cannot resolve are logged and skipped, so one missing definition does not
       // stop the read.
-      HdEventsReader._logger.Warning($"The event {eventToRetrieve} could not be found in the current and older active configuration. Reading should continue.");
+      _logger.Warning($"The event {eventToRetrieve} could not be found in the current and older active configuration. Reading should continue.");
      }
     }
    }
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
    // If no entity was found, nothing is consumed past the identifiers and no skip is made here.
    if (lantariaEventEntity != null)
    {
-    bool isAcknowledgmentTimestampRead = HdHelper.TryDeserializeDateTime(binaryReader, out var acknowledgmentTimestamp, affectConvertToLocalisedTime: false);
+    bool isAcknowledgmentTimestampRead = HdHelper.TryDeserializeDateTime(binaryReader, out var acknowledgmentTimestamp);
     if (!isAcknowledgmentTimestampRead)
     {
      _logger.Error($"Deserialization of acknowledgement timestamp failed for event {configurationNodeId} at {timestamp}.");
