@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 // Files that cannot be opened exclusively, for example because they are in use,
                 // are skipped without failing.
-                if (!dataRepository.FilesArchive.TryOpenFile(fileName, out Stream outStream, out FileArchiveStreamMode _, exclusiveAccess: true, FileArchiveStreamMode.MemoryStream))
+                if (!dataRepository.FilesArchive.TryOpenFile(fileName, out Stream outStream, out FileArchiveStreamMode _, readOnly: false, FileArchiveStreamMode.MemoryStream))
                 {
                     continue;
                 }

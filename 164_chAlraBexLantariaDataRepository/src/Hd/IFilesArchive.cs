@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		void EndUpdate();
 
-		IEnumerable<string> GetFilesList(string folder, bool recursive);
+		IEnumerable<string> GetFilesList(string folder, bool recursive = true);
 
 		IEnumerable<string> GetDirectoriesList(string folder, bool recursive = false);
 
