@@ -25,7 +25,7 @@ sealed class HdUserEventsFilesWriter : HdEventsFilesWriter
     {
       FilesLock.EnterReadLock();
 
-      var userEventItem = (ILantariaUserEventItem)eventItem;
+      var userEventItem = (ILantariaUserGeneratedEventItem)eventItem;
 
       // An unset acknowledgment is written as default(DateTime), which equals DateTime.MinValue
       // and is read back as not acknowledged.
@@ -43,7 +43,7 @@ sealed class HdUserEventsFilesWriter : HdEventsFilesWriter
     {
       FilesLock.EnterReadLock();
 
-      var userEventItem = (ILantariaUserEventItem)eventItem;
+      var userEventItem = (ILantariaUserGeneratedEventItem)eventItem;
 
       // Name and message are passed after the shared texts, matching the order the reader decodes
       // them.

@@ -26,7 +26,7 @@ internal class HdUserEventsFilesWriter : HdEventsFilesWriter
 
     #region Private methods
 
-    protected override int RowSize => HdUserEventsFileDefinition.RowSize;
+    protected override int RowSize => HdUserEventsFileRow.RowSize;
 
     protected override void SerializeMetaData(BinaryWriter binaryWriter, ILantariaEventItem eventItem, long variableSizeDataFilePosition)
     {

@@ -1,5 +1,6 @@
 using System.IO;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
+using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
