@@ -11,7 +11,7 @@ static class HdSystemEventsFile
   /// <summary>
   /// Ties the system events content identifier to this row layout's version and size.
   /// </summary>
-  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, HdSystemEventsFileRow.FileVersion, HdSystemEventsFileRow.RowSize, global::StringTable.Get(55483));
+  public static readonly IHdEventsFileDefinition FileDefinition   = new HdEventsFileDefinition(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, HdSystemEventsFileRow.FileVersion, HdSystemEventsFileRow.RowSize, global::StringTable.Get(55483));
 
   #endregion
 }

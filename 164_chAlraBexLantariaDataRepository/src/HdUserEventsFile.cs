@@ -11,7 +11,7 @@ static class HdUserEventsFile
   /// <summary>
   /// Ties the user events content identifier to this row layout's version and size.
   /// </summary>
-  public static readonly IHdEventsFileDefinition FileDefinition   = new KSHDMBXGWB(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, HdUserEventsFileRow.FileVersion, HdUserEventsFileRow.RowSize, global::StringTable.Get(56737));
+  public static readonly IHdEventsFileDefinition FileDefinition   = new HdEventsFileDefinition(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, HdUserEventsFileRow.FileVersion, HdUserEventsFileRow.RowSize, global::StringTable.Get(56737));
 
   #endregion
 }

@@ -67,7 +67,7 @@ sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
     // attached even if a timestamp was stored.
     if (positionInVariableSizeDataStream > -1 && variableSizeDataBinaryReader != null && HdUserEventsFileRow.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out var acknowledgmentUser, out var acknowledgmentComment, out var userComment, out var userName, out var userMessage))
     {
-      eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, updateTimeStamp, eventLevel, acknowledgeable, userName, userMessage, userComment);
+      eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, eventLevel, acknowledgeable, userComment, userMessage, userName, updateTimeStamp, true);
 
       // An unset acknowledgment timestamp means the event was not acknowledged.
       if (acknowledgmentTimestamp.Equals(default(DateTime)) == false)
@@ -77,7 +77,7 @@ sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
     }
     else
     {
-      eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, updateTimeStamp, eventLevel, acknowledgeable, null, null, null);
+      eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, eventLevel, acknowledgeable, null, null, null, updateTimeStamp, true);
     }
 
     isFiltered = true;

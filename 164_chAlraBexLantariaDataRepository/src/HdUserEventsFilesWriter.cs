@@ -47,7 +47,7 @@ sealed class HdUserEventsFilesWriter : HdEventsFilesWriter
 
       // Name and message are passed after the shared texts, matching the order the reader decodes
       // them.
-      return HdUserEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.Name, userEventItem.Message, out sizeOfWrittenVariableSizeData);
+      return HdUserEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.User, userEventItem.Message, out sizeOfWrittenVariableSizeData);
     }
     finally
     {

@@ -108,8 +108,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			HdEventsProvider._availableEventFilesDefinitionByEventType = new Dictionary<LantariaEventType, IHdEventsFileDefinition>()
 			{
 				{ LantariaEventType.Alarm, HdAlarmEventsFileV2Definition.FileDefinition },
-				{ LantariaEventType.SystemGenerated, HdSystemEventsDefinition.FileDefinition },
-				{ LantariaEventType.UserGenerated, HdUserEventsDefinition.FileDefinition },
+				{ LantariaEventType.SystemGenerated, HdSystemEventsFile.FileDefinition },
+				{ LantariaEventType.UserGenerated, HdUserEventsFile.FileDefinition },
 				{ LantariaEventType.DataDiagnostic, HdDiagnosticEventsFile.FileDefinition }
 			};
 
@@ -126,12 +126,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 						new HdEventsFilesWriter_1(a, l, m, o, ng, ecg)
 				},
 				{
-					HdSystemEventsDefinition.FileDefinition,
+					HdSystemEventsFile.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
 						new HdSystemEventsFilesWriter(a, l, m, o, ng, ecg)
 				},
 				{
-					HdUserEventsDefinition.FileDefinition,
+					HdUserEventsFile.FileDefinition,
 					(a, l, m, o, ng, ecg) =>
 						new HdUserEventsFilesWriter(a, l, m, o, ng, ecg)
 				}
@@ -141,8 +141,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			{
 				{ HdAlarmEventsFileV2Definition.FileDefinition.FileContentIdentifier.Identifier, new HdAlarmEventsReader() },
 				{ HdDiagnosticEventsFile.FileDefinition.FileContentIdentifier.Identifier, new HdEventsReader_1() },
-				{ HdSystemEventsDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdSystemEventsFilesReaderFactory() },
-				{ HdUserEventsDefinition.FileDefinition.FileContentIdentifier.Identifier, new HdUserEventsFilesReaderFactory() }
+				{ HdSystemEventsFile.FileDefinition.FileContentIdentifier.Identifier, new HdSystemEventsFilesReaderFactory() },
+				{ HdUserEventsFile.FileDefinition.FileContentIdentifier.Identifier, new HdUserEventsFilesReaderFactory() }
 			};
 
 			ResourceManager manager = new ResourceManager(typeof(HdEventsProvider));
