@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                             }
                         }
                         if (FilesMapping.TryGetFilesMappingsByEntity(entityIdentifierToUse.Id,
-                                out var filesMappingsDictByFileEntityIdentifier))
+                                out IEnumerable<KeyValuePair<IHdDataEntityIdentifier, IEnumerable<IHdFileMapping>>> filesMappingsDictByFileEntityIdentifier))
                         {
                             var filesMappings = filesMappingsDictByFileEntityIdentifier.SelectMany(p => p.Value);
                             if (filesMappings.Any())
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                         {
                             // Get the file mappings that are of the same contents type => an update for one of them is an update for all
                             if (FilesMapping.TryGetFilesMappingsByFileType(dataFileDefinition.FileContentIdentifier.Identifier,
-                                    out var fileMappings))
+                                    out IEnumerable<IHdFileMapping> fileMappings))
                             {
                                 foreach (var fileVersion in fileMappings
                                              .Select(m => m.FileVersion)

@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     // On the first write after construction or a close, the last known mapping
                     // supplies the newest timestamp, so older items are still rejected across
                     // restarts.
-                    if (_currentFileWriter == null && _filesMapping.TryGetFilesMappingsByEntity(dataItem.EntityIdentifier.Id, out var existingDataFilesMappings) && existingDataFilesMappings.Any())
+                    if (_currentFileWriter == null && _filesMapping.TryGetFilesMappingsByEntity(dataItem.EntityIdentifier.Id, out IEnumerable<IHdFileMapping> existingDataFilesMappings) && existingDataFilesMappings.Any())
                     {
                         // The last mapping is marked for reopening only if a timestamp was already
                         // set in this instance and no handler cancels OpeningFile.
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             if (_currentFileWriter == null)
             {
                 IHdFileMapping reopenedFileMapping;
-                if (_closedFileMapping != null && _filesMapping.TryGetFilesMappingsByEntity(DataEntityId, out var existingDataFilesMappings))
+                if (_closedFileMapping != null && _filesMapping.TryGetFilesMappingsByEntity(DataEntityId, out IEnumerable<IHdFileMapping> existingDataFilesMappings))
                 {
                     var lastFileMapping = existingDataFilesMappings.LastOrDefault();
                     // Reopening is allowed only when the closed file is still the entity's last

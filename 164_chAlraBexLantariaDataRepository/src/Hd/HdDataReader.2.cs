@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// </summary>
         private bool TryGetSubDataReader(IDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<TimeRange> constraintTimeRanges, List<IDataFilterConstraint>? constraints, bool headerOnly, IHdDataFilesMapping dataFilesMapping, out IHdDataFilesReader? dataFileReader)
         {
-            if (dataFilesMapping.TryGetFilesMappingsByEntity(dataEntity.Id, out var fileMappings))
+            if (dataFilesMapping.TryGetFilesMappingsByEntity(dataEntity.Id, out IEnumerable<IHdFileMapping> fileMappings))
             {
                 if (TryCreateDataFileReader(dataEntity, dataEntityCacheGroup, _filesLocker?.CreateLock(new DataLockIdentifier(dataEntity.Id)), fileMappings, headerOnly, constraintTimeRanges, constraints, _streamMode, out dataFileReader))
                 {

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             availableDataTimeRange = new TimeRange(DateTime.MaxValue, DateTime.MinValue);
 
             // Get all the files for this statistic type
-            if (_dataFilesMapping.TryGetFilesMappingsByFileType(fileTypeIdentifier, out var result))
+            if (_dataFilesMapping.TryGetFilesMappingsByFileType(fileTypeIdentifier, out IEnumerable<KeyValuePair<IHdDataEntityIdentifier, IEnumerable<IHdFileMapping>>> result))
             {
                 foreach (var filesMapping in result)
                 {

@@ -203,7 +203,7 @@ public abstract class HdDataWriter : IHdDataWriter, IDataWriter, IDisposable
     {
         // The paths are copied into an array at call time, so the new name is chosen against a
         // fixed set of existing paths.
-        var existingFilesOfTheSameDataEntity = DataFilesMapping.TryGetFilesMappingsByEntity(identifier.Id, out var fileMappings)
+        var existingFilesOfTheSameDataEntity = DataFilesMapping.TryGetFilesMappingsByEntity(identifier.Id, out IEnumerable<IHdFileMapping> fileMappings)
             ? fileMappings.Select(m => m.FilePath).ToArray()
             : Enumerable.Empty<string>();
 
