@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// Binds the content identifier, the type, the version 2.0 file layout and the row writer
 		/// for cartesian pair files.
 		/// </summary>
-		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new AnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.CartesianPairAnalysisParameterDataRepositoryContentIdentifier,
+		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.CartesianPairAnalysisParameterDataRepositoryContentIdentifier,
 			AnalysisParameterType.CartesianPair,
 			HdCartesianPairAnalysisParametersFile.FileVersion,
 			HdCartesianPairAnalysisParametersFileRowWriter.Serialize,

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// Provides an IHdAnalysisParametersFileDefinition instance describing how to write a 
     /// Frequency Line analysis parameters data repository
     /// </summary>
-    public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.FrequencyLineAnalysisParameterDataRepositoryContentIdentifier, Common.Configuration.AnalysisParameter.AnalysisParameterType.FrequencyLine, HdFrequencyLineAnalysisParametersFileRow.FileVersion, HdFrequencyLineAnalysisParametersFileRowWriter.Serialize, StringTable.Get(37745));
+    public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.FrequencyLineAnalysisParameterDataRepositoryContentIdentifier, ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.AnalysisParameterType.FrequencyLine, HdFrequencyLineAnalysisParametersFileRow.FileVersion, HdFrequencyLineAnalysisParametersFileRowWriter.Serialize, StringTable.Get(37745));
     #endregion Public Fields
   }
 }

@@ -52,14 +52,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             out IAnalysisParameterItem analysisParameterItem)
         {
             float speedValue;
-            Common.Configuration.SamplingSettings.ISamplingSettings samplingSettings;
+            ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.ISamplingSettings samplingSettings;
             int synchronizationIndex;
             float initialFixedFrequencyWaveformXValue;
             float initialOrderTrackedWaveformXValue;
             long positionInVariableSizeDataStream;
             int tachoSynchronizationIndex;
 
-            if (!HdOrbitAnalysisParametersFileRowParser.TryParseRow(
+            if (!HdOrbitAnalysisParametersFileRow.TryParseRow(
                 CurrentBinaryReader,
                 out speedValue,
                 out samplingSettings,
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     float[] xValues;
                     float[] yValues;
 
-                    if (!HdOrbitAnalysisParametersFileRowParser.TryParseVariableSizeDataRow(
+                    if (!HdOrbitAnalysisParametersFileRow.TryParseVariableSizeDataRow(
                         variableSizeDataBinaryReader,
                         positionInVariableSizeDataStream,
                         out speedUnit,
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     // The speed value becomes null when its unit name was empty. A speed written
                     // as 0 with no unit therefore reads back as null.
                     var orbitParameterItem =
-                        new Common.Configuration.AnalysisParameter.OrbitAnalysisParameterItem(configurationNodeId,
+                        new ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter.OrbitAnalysisParameterItem(configurationNodeId,
                             definitionId,
                             timeStamp)
                         {

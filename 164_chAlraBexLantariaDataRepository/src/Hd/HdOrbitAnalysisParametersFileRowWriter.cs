@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         }
 
         /// <summary>
-        /// The byte order here must match HdOrbitAnalysisParametersFileRowParser. The dynamic base
+        /// The byte order here must match HdOrbitAnalysisParametersFileRow. The dynamic base
         /// comes first, then two floats and an int in the fixed row.
         /// </summary>
         public static void Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeBinaryWriter,

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             m_builderConstructorByFileVersion = new Dictionary<Version, AnalysisParametersFileReaderConstructor>();
             m_builderConstructorByFileVersion.Add(
-                HdOrbitAnalysisParametersFileRowParser.FileVersion,
+                HdOrbitAnalysisParametersFileRow.FileVersion,
                 (fileMapping, filesArchive, filesLock, configurationNodeId, definitionId) =>
                     new HdOrbitAnalysisParametersFileReader(
                         fileMapping,

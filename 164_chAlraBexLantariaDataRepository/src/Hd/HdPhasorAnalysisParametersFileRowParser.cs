@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             phaseValue = float.NaN;
             // The shared parser supplies the variable-size offset and must run first, because the
             // floats follow its bytes.
-            if (!HdAnalysisParametersFileRowParser.TryParseRow(binaryReader,
+            if (!HdaAnalysisParametersFileRowReader.TryParseRow(binaryReader,
                 out positionInVariableSizeDataStream))
             {
                 _logger.Error(global::StringTable.Get(38628));

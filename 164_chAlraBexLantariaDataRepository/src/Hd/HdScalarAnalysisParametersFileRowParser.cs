@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             // NaN is what remains in value when the float cannot be read.
             value = float.NaN;
-            if (!HdAnalysisParametersFileRowParser.TryParseRow(binaryReader,
+            if (!HdaAnalysisParametersFileRowReader.TryParseRow(binaryReader,
                 out positionInVariableSizeDataStream))
             {
                 _logger.Error(global::StringTable.Get(38271));

@@ -37,7 +37,7 @@ class HdaScalarAnalysisParametersFileReader : HdAnalysisParametersFileReader
     /// </summary>
     protected override bool TryParse(Guid configurationNodeId, Guid definitionId, DateTime timeStamp, int fileIndex, out IAnalysisParameterItem? analysisParameterItem)
     {
-        if (!HdaScalarAnalysisParametersFileRowReader.TryParseRow(CurrentBinaryReader, out var value, out var positionInVariableSizeDataStream))
+        if (!HdScalarAnalysisParametersFileRowParser.TryParseRow(CurrentBinaryReader, out var value, out var positionInVariableSizeDataStream))
         {
             LogRowParseError(_logger, timeStamp, fileIndex);
             analysisParameterItem = null;
@@ -50,7 +50,7 @@ class HdaScalarAnalysisParametersFileReader : HdAnalysisParametersFileReader
         if (positionInVariableSizeDataStream > -1 &&
             GetVariableSizeDataBinaryReader(fileIndex) is { } variableSizeDataBinaryReader)
         {
-            if (!HdaScalarAnalysisParametersFileRowReader.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream,
+            if (!HdScalarAnalysisParametersFileRowParser.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream,
                 out var unit, out var rectifier))
             {
                 analysisParameterItem = null;

@@ -24,6 +24,6 @@ class HdaScalarAnalysisParametersFileReaderBuilder : HdAnalysisParametersFileRea
     static HdaScalarAnalysisParametersFileReaderBuilder()
     {
         m_builderConstructorByFileVersion = new Dictionary<Version, AnalysisParametersFileReaderConstructor>();
-        m_builderConstructorByFileVersion.Add(HdaScalarAnalysisParametersFileRowReader.FileVersion, (fileMapping, filesArchive, filesLock, configurationNodeId, definitionId) => new HdaScalarAnalysisParametersFileReader(fileMapping, filesArchive, filesLock, configurationNodeId, definitionId));
+        m_builderConstructorByFileVersion.Add(HdScalarAnalysisParametersFileRowParser.FileVersion, (fileMapping, filesArchive, filesLock, configurationNodeId, definitionId) => new HdaScalarAnalysisParametersFileReader(fileMapping, filesArchive, filesLock, configurationNodeId, definitionId));
     }
 }

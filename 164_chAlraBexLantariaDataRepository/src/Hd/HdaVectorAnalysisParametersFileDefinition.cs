@@ -8,7 +8,7 @@ static class HdaVectorAnalysisParametersFileDefinition
     /// <summary>
     /// Ties the vector content identifier to the row writer and the row reader's FileVersion.
     /// </summary>
-    public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdaAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.VectorAnalysisParameterDataRepositoryContentIdentifier,
+    public static readonly IHdAnalysisParametersFileDefinition FileDefinition = new HdAnalysisParametersFileDefinition(StandardDataRepositoryContentIdentifierProvider.VectorAnalysisParameterDataRepositoryContentIdentifier,
                                                             AnalysisParameterType.Vector,
                                                             HdaVectorAnalysisParametersFileRowReader.FileVersion,
                                                             HdVectorAnalysisParametersFileRowWriter.Serialize,
