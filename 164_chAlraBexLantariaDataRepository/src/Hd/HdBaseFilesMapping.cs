@@ -16,5 +16,21 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			FilesArchive = filesArchive;
 		}
+
+		protected bool MoveCorruptedFile(string filePath)
+		{
+			if (FilesArchive == null || string.IsNullOrEmpty(filePath) || !FilesArchive.ContainsFile(filePath))
+			{
+				return false;
+			}
+			string corruptedFilePath = HdConstants.CORRUPTED_FOLDER_NAME + "/" + filePath.Replace('\\', '/').TrimStart('/');
+			int separatorIndex = corruptedFilePath.LastIndexOf('/');
+			FilesArchive.CreateDirectory(corruptedFilePath.Substring(0, separatorIndex));
+			if (FilesArchive.ContainsFile(corruptedFilePath))
+			{
+				FilesArchive.RemoveFile(corruptedFilePath);
+			}
+			return FilesArchive.MoveFile(filePath, corruptedFilePath);
+		}
 	}
 }
