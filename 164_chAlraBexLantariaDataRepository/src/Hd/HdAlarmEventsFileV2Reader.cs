@@ -118,7 +118,7 @@ internal class HdAlarmEventsReader : HdEventsFilesAccess
         {
             HdAlarmEventsFileV2Reader.FileVersion,
             (fileMappings, filesLock, eventsToRetrieve, filesArchive, timeRanges, filterConstraints) =>
-                new HdAlarmEventsFileV2Counter(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, filterConstraints)
+                new EventsRowRetriever(fileMappings, filesLock, filesArchive, timeRanges, eventsToRetrieve, filterConstraints)
         }
     };
 

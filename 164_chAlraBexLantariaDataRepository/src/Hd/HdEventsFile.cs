@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 {
                     // A new key gets an empty HdFilesMapping on first use, so lookups never see a
                     // key without a value object.
-                    value = [];
+                    value = new HdFilesMapping();
                     _filesMappingByEntity.Add(key, value);
                 }
 
@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                                 // A file shorter than a fixed 44-byte prefix plus one row cannot
                                 // hold a header and a single row. It is deleted rather than moved
                                 // aside for inspection.
-                                if (standardFileStream.Length < 44 + EventRowIdentifier.RowSize)
+                                if (standardFileStream.Length < 44 + KSHDMBXGVZ.RowSize)
                                 {
                                     hasToDelete = true;
                                 }
@@ -659,7 +659,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                                 {
                                     if (!_filesMappingByEntity.TryGetValue(entityIdentifier, out HdFilesMapping? value))
                                     {
-                                        value = [];
+                                        value = new HdFilesMapping();
                                         _filesMappingByEntity.Add(entityIdentifier, value);
                                     }
                                     // One mapping instance is shared by every entity key found in
@@ -826,7 +826,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// This is the number of bytes in a row after the 48 bytes the base reader has already
         /// consumed. For example, a 64-byte row would leave 16 bytes to skip.
         /// </summary>
-        private static readonly long _numberOfReadBytes = EventArchivedRowIdentifier.RowSize - 48;
+        private static readonly long _numberOfReadBytes = HdAlarmEventsFileV2Reader.RowSize - 48;
         private readonly SeverityConstraint? _severityConstraint;
 
         #endregion
@@ -854,7 +854,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <remarks>
         /// Overriden RowSize
         /// </remarks>
-        protected override int RowSize => EventArchivedRowIdentifier.RowSize;
+        protected override int RowSize => HdAlarmEventsFileV2Reader.RowSize;
 
         #endregion
 
@@ -874,7 +874,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
 
             // we have to read all the fields
-            bool read = EventArchivedRowIdentifier.TryParseRow(CurrentBinaryReader,
+            bool read = HdAlarmEventsFileV2Reader.TryParseRow(CurrentBinaryReader,
                                                          out SeverityLevel severityLevelTo);
             // PositionInFile advances by the rest of the row even when parsing fails. This assumes
             // TryParseRow consumes exactly that many bytes.

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// Registers a new file. Pass a null variableSizeDataFilePath when the file has no variable
         /// size data.
         /// </summary>
-        IHdFileMapping CreateFileMapping(string filePath, IHdStatesFileDefinition fileDefinition, int configurationNodesRevision, string variableSizeDataFilePath);
+        IHdFileMapping CreateFileMapping(string filePath, IHdStatesFileDefinition fileDefinition, int configurationNodesRevision, string variableSizeDataFilePath = null);
         bool TryGetGroupName(IHdFileMapping hdFileMapping, out string groupName);
         void RemoveFileMapping(IHdFileMapping filesMappingToRemove);
         void SaveModifications();
