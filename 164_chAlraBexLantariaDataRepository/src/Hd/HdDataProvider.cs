@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             DataFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(HdFilesMapping.PersistanceDefinition);
             DataFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(HdFileMapping.PersistanceDefinition);
             DataFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(HdDataEntityIdentifier.PersistanceDefinition);
-            DataFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade(HdDataMappingPackageIdentifier, HdDataProvider_Packages.GetPackagesUpgrades());
+            DataFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade(HdDataMappingPackageIdentifier, HdEventsPackageUpgrade.GetPackagesUpgrades());
         }
 
         /// <summary>

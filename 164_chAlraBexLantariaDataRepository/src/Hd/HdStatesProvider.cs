@@ -50,7 +50,7 @@ public class HdStatesProvider
 
     public static HdStatesProvider Instance => _instance ??= new HdStatesProvider();
 
-    public static IHdStatesFileDefinition StatesFileDefinition { get; } = HdStatesFileDefinitionProvider.FileDefinition;
+    public static IHdStatesFileDefinition StatesFileDefinition { get; } = HdStatesFileDefinition.FileDefinition;
 
     internal static HdStatesFilesReaderBuilder FileReaderBuilder { get; } = new HdStatesFilesReaderBuilder();
 
@@ -76,7 +76,7 @@ public class HdStatesProvider
         StatesFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition(HdStateEntityIdentifier.PersistanceDefinition);
 
         StatesFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade(HdStatesMappingPackageIdentifier,
-            HdStatesMappingPackage.GetPackagesUpgrades());
+            StatesMappingUpgrades.GetPackagesUpgrades());
     }
 
     public virtual void CreateFolderIfNeeded(IFilesArchive filesArchive)
