@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria
         /// <param name="guid1">The main guid.</param>
         /// <param name="guid2">The second guid.</param>
         /// <returns>Merged guid.</returns>
-        public static Guid MergeGuid(Guid guid1, Guid guid2)
+        public static Guid MergeGuid(this Guid guid1, Guid guid2)
         {
             // Byte-wise XOR: argument order does not matter, merging a guid with itself gives
             // Guid.Empty, and merging the result with guid2 again gives back guid1.

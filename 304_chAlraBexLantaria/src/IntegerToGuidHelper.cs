@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria
         /// <param name="rootNodeName">The name of the root node</param>
         /// <param name="itemId">The item id.</param>
         /// <returns>The new guid.</returns>
-        public static Guid ConvertToGuid(string rootNodeName, long itemId)
+        public static Guid ConvertToGuid(this string rootNodeName, long itemId)
         {
             // Check the case where we use the sensor id as int and doesn't need to convert it.
             if (itemId == 0)

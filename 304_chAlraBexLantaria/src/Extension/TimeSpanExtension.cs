@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Extension
             return timeOfYearLocal.TimeOfDay;
         }
 
-        public static TimeSpan FromSecondsWithMaximumPrecision(double seconds)
+        public static TimeSpan FromSecondsWithMaximumPrecision(this double seconds)
         {
             // Rounds to the nearest 100 ns tick instead of truncating, which TimeSpan.FromSeconds
             // may do.
