@@ -158,12 +158,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
                                 fs.Read(buffer, 0, sizeof(long) * 1);
                                 newStream.Write(buffer, 0, sizeof(long) * 1);
 
+                                int configurationID;
                                 using (var binReader = new BinaryReader(fs, Encoding.UTF8, true))
                                 {
                                     // Reading through a BinaryReader moves fs on by the 4 id
                                     // bytes, which keeps the next raw Read in line with the
                                     // record.
-                                    if (!HdHelper.TryDeserializeInt(binReader, out int configurationID))
+                                    if (!HdHelper.TryDeserializeInt(binReader, out configurationID))
                                         throw new InvalidOperationException("Id shall be an int to be converted to a guid");
                                 }
 
