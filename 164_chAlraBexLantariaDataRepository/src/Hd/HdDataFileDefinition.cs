@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
 
             FileContentIdentifier = fileContentIdentifier;
-            DataType = dataType ?? throw new ArgumentNullException(nameof(dataType));
+            DataType = dataType;
             UserFriendlyName = userFriendlyName;
             // The highest listed version becomes the current one and the lowest the minimum
             // compatible one, so the order of the input does not matter.
