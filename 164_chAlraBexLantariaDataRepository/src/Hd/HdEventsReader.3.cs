@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  /// Base reader for event rows. It resolves each row's definition through the cache group, and it
  /// can also skip rows by acknowledgement state.
  /// </summary>
- internal abstract class HdEventsFilesReaderBase : HdFilesReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
+ internal abstract class HdEventsFilesReaderBase : HdFilesReader<ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventItem>, IHdEventsReader, IHdEventsFileReader, ch.AlraBex.Lantaria.DataRepository.IEventsReader, System.IDisposable
  {
   /// <summary>
   /// This static logger is separate from the one in HdSystemEventsReader; each class logs under its
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
      {
       // Events the cache cannot resolve are logged and skipped, so one missing definition does not
       // stop the read.
-      HdEventsReader._logger.Warning($"The event {eventToRetrieve} could not be found in the current and older active configuration. Reading should continue.");
+      _logger.Warning($"The event {eventToRetrieve} could not be found in the current and older active configuration. Reading should continue.");
      }
     }
    }
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
    // If no entity was found, nothing is consumed past the identifiers and no skip is made here.
    if (lantariaEventEntity != null)
    {
-    bool isAcknowledgmentTimestampRead = HdHelper.TryDeserializeDateTime(binaryReader, out var acknowledgmentTimestamp, affectConvertToLocalisedTime: false);
+    bool isAcknowledgmentTimestampRead = HdHelper.TryDeserializeDateTime(binaryReader, out var acknowledgmentTimestamp);
     if (!isAcknowledgmentTimestampRead)
     {
      _logger.Error($"Deserialization of acknowledgement timestamp failed for event {configurationNodeId} at {timestamp}.");
