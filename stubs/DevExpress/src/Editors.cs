@@ -59,6 +59,8 @@ namespace DevExpress.XtraEditors
 
 	public class XtraUserControl : UserControl
 	{
+		private bool m_firstLoaded;
+
 		public XtraUserControl()
 		{
 			LookAndFeel = new UserLookAndFeel(this);
@@ -68,6 +70,20 @@ namespace DevExpress.XtraEditors
 		public UserLookAndFeel LookAndFeel { get; }
 
 		public AppearanceObject Appearance { get; }
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (!m_firstLoaded)
+			{
+				m_firstLoaded = true;
+				OnFirstLoad();
+			}
+			base.OnLoad(e);
+		}
+
+		protected virtual void OnFirstLoad()
+		{
+		}
 	}
 
 	public class XtraForm : Form
@@ -243,11 +259,20 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		private DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo m_viewInfo;
+
 		public SimpleButton()
 		{
 			Appearance = new AppearanceObject();
 			LookAndFeel = new UserLookAndFeel(this);
 			UseVisualStyleBackColor = true;
+		}
+
+		protected DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo ViewInfo => m_viewInfo ?? (m_viewInfo = CreateViewInfo());
+
+		protected virtual DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo CreateViewInfo()
+		{
+			return new DevExpress.XtraEditors.ViewInfo.SimpleButtonViewInfo(this);
 		}
 
 		public AppearanceObject Appearance { get; }

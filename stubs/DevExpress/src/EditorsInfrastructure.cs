@@ -196,9 +196,22 @@ namespace DevExpress.XtraEditors.ViewInfo
 		}
 	}
 
-	public class SimpleButtonViewInfo
+	public class BaseStyleControlViewInfo
+	{
+		public BaseStyleControlViewInfo(Control owner)
+		{
+			OwnerControl = owner;
+		}
+
+		public Control OwnerControl { get; }
+
+		public Rectangle Bounds => OwnerControl == null ? Rectangle.Empty : OwnerControl.ClientRectangle;
+	}
+
+	public class SimpleButtonViewInfo : BaseStyleControlViewInfo
 	{
 		public SimpleButtonViewInfo(SimpleButton owner)
+			: base(owner)
 		{
 			Owner = owner;
 		}

@@ -467,6 +467,41 @@ namespace DevExpress.Utils
 	}
 }
 
+namespace DevExpress.Utils.Paint
+{
+	public class XPaint
+	{
+		public virtual void DrawImage(DevExpress.Utils.Drawing.GraphicsCache cache, object images, int index, Rectangle bounds, bool enabled)
+		{
+			Image image = null;
+			if (images is ImageCollection imageCollection)
+			{
+				images = imageCollection.ImageList;
+			}
+			if (images is ImageList imageList && index >= 0 && index < imageList.Images.Count)
+			{
+				image = imageList.Images[index];
+			}
+			else if (images is IList<Image> list && index >= 0 && index < list.Count)
+			{
+				image = list[index];
+			}
+			if (image == null || cache?.Graphics == null)
+			{
+				return;
+			}
+			if (enabled)
+			{
+				cache.Graphics.DrawImage(image, bounds);
+			}
+			else
+			{
+				ControlPaint.DrawImageDisabled(cache.Graphics, image, bounds.X, bounds.Y, Color.Transparent);
+			}
+		}
+	}
+}
+
 namespace DevExpress.Utils.Menu
 {
 	public class DXMenuItem
@@ -654,6 +689,8 @@ namespace DevExpress.Utils.Drawing
 		}
 
 		public Graphics Graphics { get; }
+
+		public DevExpress.Utils.Paint.XPaint Paint { get; } = new DevExpress.Utils.Paint.XPaint();
 
 		public Brush GetSolidBrush(Color color)
 		{
