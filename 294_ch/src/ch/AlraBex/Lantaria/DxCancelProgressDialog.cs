@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Yes/No confirmation. Enter means Yes and Esc means No. The caller reads DialogResult and, if

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// This class implements the common Lantaria application.
     /// </summary>

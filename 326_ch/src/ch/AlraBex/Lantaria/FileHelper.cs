@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public static class FileHelper
 	{
 		/// <summary>

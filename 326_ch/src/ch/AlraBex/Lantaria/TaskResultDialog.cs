@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public partial class TaskResultDialog : LantariaDialogFormBase
 	{
 		public class TaskInfo

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	/// <summary>
 	/// Relays progress, messages and completion from an IBackgroundWorker to the hosted
 	/// VerboseProgressControl.

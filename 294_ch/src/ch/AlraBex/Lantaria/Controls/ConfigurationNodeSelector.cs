@@ -19,6 +19,7 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Provides a tree list view implementation of the generic configuration model (see <see cref="P:ch.AlraBex.Lantaria.Controls.ConfigurationNodeSelector.ConfigurationTreeRootNode" />).
     /// </summary>

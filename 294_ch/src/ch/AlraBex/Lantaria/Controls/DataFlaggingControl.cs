@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Controls;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 public partial class DataFlaggingControl : DevExpress.XtraEditors.XtraUserControl, INotifyPropertyChanged
 {

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 using System.ComponentModel;
 
 namespace ch.AlraBex.Lantaria.Controls;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 public partial class DataReductionControl : XtraUserControl, INotifyPropertyChanged
 {

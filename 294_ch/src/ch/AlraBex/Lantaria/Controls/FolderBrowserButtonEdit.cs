@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// ButtonEdit für die Anzeige & Auswahl von Verzeichnissen
     /// </summary>

@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.Controls;
 namespace ch.AlraBex.Lantaria.Controls
 
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
   public class LantariaLoginDialog : LantariaDialogBox
   {
     private IContainer components;

@@ -9,6 +9,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     public partial class LoginControl : DevExpress.XtraEditors.XtraUserControl
     {
         /// <summary>

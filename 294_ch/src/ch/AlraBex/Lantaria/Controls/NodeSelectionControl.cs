@@ -14,6 +14,7 @@ using DevExpress.XtraTreeList.Nodes;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// User control to manage hardware and machinery view configuration node selectors.
     /// </summary>

@@ -28,6 +28,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public partial class OldWizardProgressPane : WizardContentPaneBase
 	{
 		#region Fields

@@ -11,6 +11,7 @@ using Path = System.IO.Path;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Wizard page that collects the project name and folder, shows the resulting data file path,
     /// and passes all four values to the project action when the page is left.

@@ -8,6 +8,7 @@ using DevExpress.Skins;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Controls;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Text summary control.

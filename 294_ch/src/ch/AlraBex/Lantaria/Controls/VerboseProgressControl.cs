@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using Size = System.Drawing.Size;
 
 namespace ch.AlraBex.Lantaria.Controls;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Task progress view with a status icon, a status line, a progress bar and a read-only detail log

@@ -9,6 +9,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Forms
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     ///     The product "About" box. Show information about the product name,
     ///     copyright, version, etc...

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Forms
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Static entry point for all message, error, result and modal dialogs; every overload funnels
     /// into Show, ShowUnhandledError or ShowResult so owner and title defaults are applied in one

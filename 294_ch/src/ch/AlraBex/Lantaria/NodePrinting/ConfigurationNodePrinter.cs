@@ -15,6 +15,7 @@ using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.NodePrinting
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Abstract ConfigurationNodePrinter class
     /// </summary>

@@ -25,6 +25,7 @@ using ch.AlraBex.Lantaria.Configuration;
 
 namespace ch.AlraBex.Lantaria.Print
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     public class PrintManager
     {
         #region Fields

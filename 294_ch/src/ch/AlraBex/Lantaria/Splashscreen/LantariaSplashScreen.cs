@@ -7,6 +7,7 @@ using DevExpress.XtraSplashScreen;
 
 namespace ch.AlraBex.Lantaria.Splashscreen
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     ///     Splash screen used when the application is starting.
     /// </summary>

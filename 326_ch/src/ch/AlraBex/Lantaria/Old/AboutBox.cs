@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Old
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public class AboutBox : LantariaForm
 	{
 		private System.ComponentModel.IContainer components;

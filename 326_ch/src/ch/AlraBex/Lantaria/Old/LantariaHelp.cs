@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Old
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	/// <summary>
 	/// Wrapper class for the System.Windows.Forms.Help class
 	/// used for context sensitive help for the Lantaria applications.

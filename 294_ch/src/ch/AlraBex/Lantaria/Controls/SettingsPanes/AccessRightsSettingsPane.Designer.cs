@@ -1,6 +1,7 @@
 using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 partial class AccessRightsSettingsPane
 {

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// This control accepts user inputs for <see cref="System.TimeSpan"/>.
     /// </summary>

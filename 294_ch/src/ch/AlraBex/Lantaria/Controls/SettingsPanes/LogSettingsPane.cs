@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Options page for the technical log file location and the root logger level, with an Advanced

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     public partial class ReferenceClockSettingsPanel : SettingsItemPaneBase
     {
         [Browsable(false)]

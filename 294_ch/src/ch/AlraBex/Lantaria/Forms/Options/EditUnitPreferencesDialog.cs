@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Forms.Options
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     ///  Summary description for EditUnitPreferences.
     /// </summary>

@@ -21,6 +21,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Forms.Options
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     public class LoggersOptionDialog : LantariaDialogBox
     {
         private readonly LoggerPreferencesSet _loggerPreferences;

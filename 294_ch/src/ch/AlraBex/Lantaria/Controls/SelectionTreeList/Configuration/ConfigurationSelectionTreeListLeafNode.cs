@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Leaf node for a configuration item. A null item is a valid "none" entry with its own text
     /// and icon key.

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Group node for machinery points that have no parent. It has no configuration node, so it
     /// supplies its own text and icon.
