@@ -5,5 +5,6 @@ public enum DataDomain
 	Undefined,
 	Machine,
 	Device,
-	System
+	System,
+	Temporary
 }

@@ -109,6 +109,8 @@ namespace DevExpress.XtraPrinting
 		SendXls,
 		SaveDocument,
 		Open,
+		Watermark,
+		EditPageHF,
 		ExportPdf,
 		ExportRtf,
 		Find,
@@ -650,6 +652,7 @@ namespace DevExpress.XtraPrinting
 	{
 		private readonly Dictionary<PrintingSystemCommand, CommandVisibility> m_commandVisibility = new Dictionary<PrintingSystemCommand, CommandVisibility>();
 		private readonly List<ICommandHandler> m_commandHandlers = new List<ICommandHandler>();
+		private readonly List<float> m_pageBreaks = new List<float>();
 		private Margins m_margins = new Margins(100, 100, 100, 100);
 
 		public PrintingSystem()
@@ -746,8 +749,19 @@ namespace DevExpress.XtraPrinting
 			return handled;
 		}
 
+		public void InsertPageBreak(float position)
+		{
+			float bottom = 0;
+			foreach (Brick brick in Graph.Bricks)
+			{
+				bottom = Math.Max(bottom, brick.Rect.Bottom);
+			}
+			m_pageBreaks.Add(bottom + position);
+		}
+
 		public void ClearContent()
 		{
+			m_pageBreaks.Clear();
 			Pages.Clear();
 			Graph.Clear();
 		}
@@ -761,7 +775,8 @@ namespace DevExpress.XtraPrinting
 			float offset = 0;
 			foreach (Brick brick in Graph.Bricks.OrderBy(b => b.Rect.Y))
 			{
-				if (brick.Rect.Bottom - offset > pageHeight && page.Bricks.Count > 0 && pageHeight > 0)
+				bool pageBreak = m_pageBreaks.Any(b => b > offset && brick.Rect.Y >= b);
+				if ((pageBreak || (brick.Rect.Bottom - offset > pageHeight && pageHeight > 0)) && page.Bricks.Count > 0)
 				{
 					offset = brick.Rect.Y;
 					page = new PrintedPage();

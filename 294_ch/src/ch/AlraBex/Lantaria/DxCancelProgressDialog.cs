@@ -5,7 +5,6 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria;
-using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Yes/No confirmation. Enter means Yes and Esc means No. The caller reads DialogResult and, if
@@ -117,7 +116,7 @@ public class DxCancelProgressDialog : XtraForm
         // m_panelImage
         // 
         m_panelImage.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-        m_panelImage.BackgroundImage = Resources.question;
+        m_panelImage.BackgroundImage = Winform.Properties.Resources.question;
         m_panelImage.Location = new Point(3, 3);
         m_panelImage.Name = "m_panelImage";
         m_panelImage.Size = new Size(32, 26);

@@ -18,7 +18,6 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria
 {
-    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// This class implements the common Lantaria application.
     /// </summary>
@@ -93,7 +92,7 @@ namespace ch.AlraBex.Lantaria
 
                 RebexHelper.RegisterRebexNuGetLicenseKeys();
 
-                _logger.Information( string.Format( Resources.ApplicationInitializedSuccessfully, LantariaSettingsBase.GetApplicationName() ) );
+                _logger.Information( string.Format( Winform.Properties.Resources.ApplicationInitializedSuccessfully, LantariaSettingsBase.GetApplicationName() ) );
             }
             // FIX VSE000022680 : Licence error are not displayed to the user.
             catch (LantariaLicenseValidationException LV)
@@ -153,9 +152,9 @@ namespace ch.AlraBex.Lantaria
         {
             // This logs the exception and shows a dialog. Under CatchException mode the message
             // loop then keeps running.
-            _logger.Fatal(e.Exception, Resources.ApplicationTotallyUncaughtExceptionMessage);
+            _logger.Fatal(e.Exception, Winform.Properties.Resources.ApplicationTotallyUncaughtExceptionMessage);
 
-            LantariaMessageBox.ShowUnhandledError(Resources.ApplicationTotallyUncaughtExceptionMessage, e.Exception);
+            LantariaMessageBox.ShowUnhandledError(Winform.Properties.Resources.ApplicationTotallyUncaughtExceptionMessage, e.Exception);
         }
 
         // This event catches other exception that might happened outside the User Interface thread
@@ -168,14 +167,14 @@ namespace ch.AlraBex.Lantaria
             if (exObject != null)
             {
                 
-                _logger.Fatal(exObject, Resources.ApplicationUnhandledExceptionMessage);
+                _logger.Fatal(exObject, Winform.Properties.Resources.ApplicationUnhandledExceptionMessage);
                 
-                LantariaMessageBox.ShowUnhandledError(Resources.ApplicationUnhandledExceptionMessage, exObject);
+                LantariaMessageBox.ShowUnhandledError(Winform.Properties.Resources.ApplicationUnhandledExceptionMessage, exObject);
             }
             else
             {
-                _logger.Fatal( Resources.ApplicationUnhandledExceptionMessage );
-                LantariaMessageBox.ShowUnhandledError(new ApplicationException(Resources.ApplicationUnhandledExceptionMessage));
+                _logger.Fatal( Winform.Properties.Resources.ApplicationUnhandledExceptionMessage );
+                LantariaMessageBox.ShowUnhandledError(new ApplicationException(Winform.Properties.Resources.ApplicationUnhandledExceptionMessage));
             }
         }
 

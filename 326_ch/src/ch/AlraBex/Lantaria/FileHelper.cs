@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria
 {
-	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public static class FileHelper
 	{
 		/// <summary>
@@ -77,12 +76,12 @@ namespace ch.AlraBex.Lantaria
                 m_log.Error(ex, "Xml File {0} is corrupted or in the wrong format");
                 // Save failures show the project-saving error message, whatever is being
                 // serialized.
-                LantariaMessageBox.ShowError(Resources.Error_Title_SavingProjectFailed, Resources.Error_Msg_SavingProjectFailed);
+                LantariaMessageBox.ShowError(Winform.Properties.Resources.Error_Title_SavingProjectFailed, Winform.Properties.Resources.Error_Msg_SavingProjectFailed);
             }
 			catch (InvalidOperationException ex)
             {
                 m_log.Error(ex, "Xml File {0} is corrupted or in the wrong format");
-                LantariaMessageBox.ShowError(Resources.Error_Title_SavingProjectFailed, Resources.Error_Msg_SavingProjectFailed);
+                LantariaMessageBox.ShowError(Winform.Properties.Resources.Error_Title_SavingProjectFailed, Winform.Properties.Resources.Error_Msg_SavingProjectFailed);
 			}
 			finally
 			{

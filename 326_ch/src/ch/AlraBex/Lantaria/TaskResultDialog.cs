@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria
 {
-	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public partial class TaskResultDialog : LantariaDialogFormBase
 	{
 		public class TaskInfo
@@ -84,16 +83,16 @@ namespace ch.AlraBex.Lantaria
 				switch (m_tasksList[i].Status)
 				{
 					case TaskStatus.Waiting:
-						m_gridTasks.Rows[rowIndex].Cells[0].Value = Resources.Status_Waiting;
+						m_gridTasks.Rows[rowIndex].Cells[0].Value = Winform.Properties.Resources.Status_Waiting;
 						break;
 					case TaskStatus.InProgress:
-						m_gridTasks.Rows[rowIndex].Cells[0].Value = Resources.Status_InProgress;
+						m_gridTasks.Rows[rowIndex].Cells[0].Value = Winform.Properties.Resources.Status_InProgress;
 						break;
 					case TaskStatus.Finished:
-						m_gridTasks.Rows[rowIndex].Cells[0].Value = Resources.Status_Finished;
+						m_gridTasks.Rows[rowIndex].Cells[0].Value = Winform.Properties.Resources.Status_Finished;
 						break;
 					case TaskStatus.Error:
-						m_gridTasks.Rows[rowIndex].Cells[0].Value = Resources.Status_Error;
+						m_gridTasks.Rows[rowIndex].Cells[0].Value = Winform.Properties.Resources.Status_Error;
 						break;
 					default:
 						throw new Exception(StringLiterals.Error_UnknownType);

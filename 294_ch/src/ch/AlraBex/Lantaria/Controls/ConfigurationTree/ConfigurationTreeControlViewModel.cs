@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConfigurationTree
           // Without ShowSystemData, entities in the System and Transient domains are dropped along
           // with inactive ones.
           const DataDomain ddSystem = DataDomain.System;
-          const DataDomain ddTransient = DataDomain.Transient;
+          const DataDomain ddTransient = DataDomain.Temporary;
 
           entities = SelectedConfigurationTreeNodes
             .SelectMany( n => n.Entities )
