@@ -431,6 +431,9 @@ namespace DevExpress.XtraEditors
 	public class BaseEdit : Control
 	{
 		private RepositoryItem m_properties;
+		private ErrorProvider m_errorProvider;
+		private string m_errorText = string.Empty;
+		private Image m_errorIcon;
 		private object m_editValue;
 		private bool m_settingValue;
 
@@ -456,6 +459,52 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties => m_properties;
 
 		public IDXMenuManager MenuManager { get; set; }
+
+		public bool AutoSizeInLayoutControl { get; set; }
+
+		public string ErrorText
+		{
+			get
+			{
+				return m_errorText;
+			}
+			set
+			{
+				m_errorText = value ?? string.Empty;
+				if (m_errorProvider == null && m_errorText.Length == 0)
+				{
+					return;
+				}
+				if (m_errorProvider == null)
+				{
+					m_errorProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+					ApplyErrorIcon();
+				}
+				m_errorProvider.SetError(this, m_errorText);
+			}
+		}
+
+		public Image ErrorIcon
+		{
+			get
+			{
+				return m_errorIcon;
+			}
+			set
+			{
+				m_errorIcon = value;
+				ApplyErrorIcon();
+			}
+		}
+
+		private void ApplyErrorIcon()
+		{
+			Bitmap bitmap = m_errorIcon as Bitmap;
+			if (m_errorProvider != null && bitmap != null)
+			{
+				m_errorProvider.Icon = Icon.FromHandle(bitmap.GetHicon());
+			}
+		}
 
 		public ToolTipController ToolTipController { get; set; }
 
@@ -1224,6 +1273,13 @@ namespace DevExpress.XtraEditors
 	public class MemoEdit : TextEdit
 	{
 		public override string EditorTypeName => "MemoEdit";
+
+		public bool UseOptimizedRendering { get; set; }
+
+		public void ScrollToCaret()
+		{
+			TextBox.ScrollToCaret();
+		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;

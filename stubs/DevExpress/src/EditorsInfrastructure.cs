@@ -407,6 +407,11 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 			return m_errorProvider.GetError(control);
 		}
 
+		public void SetErrorType(Control control, ErrorType errorType)
+		{
+			SetError(control, GetError(control), errorType);
+		}
+
 		public ErrorType GetErrorType(Control control)
 		{
 			ErrorType errorType;

@@ -714,6 +714,8 @@ namespace DevExpress.XtraGrid.Views.Base
 			RefreshData();
 		}
 
+		public int SelectedRowsCount => GetSelectedRows().Length;
+
 		public int[] GetSelectedRows()
 		{
 			if (GridControl == null)

@@ -485,6 +485,8 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class RepositoryItemCheckEdit : RepositoryItem
 	{
+		public bool AutoWidth { get; set; }
+
 		private string m_caption = string.Empty;
 		private CheckStyles m_checkStyle;
 

@@ -264,6 +264,11 @@ namespace DevExpress.Utils
 
 		public ImageList.ImageCollection Images => m_imageList.Images;
 
+		public void Clear()
+		{
+			m_imageList.Images.Clear();
+		}
+
 		public Size ImageSize
 		{
 			get { return m_imageList.ImageSize; }

@@ -192,6 +192,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NProgressBarProperties Properties { get; }
 
+		public NBorder Border { get; } = new NBorder();
+
 		public NPalette Palette { get; } = new NPalette();
 	}
 
@@ -200,6 +202,16 @@ namespace Nevron.UI.WinForm.Controls
 		public NWaitingBar()
 		{
 			Style = ProgressBarStyle.Marquee;
+		}
+
+		public void BeginWait()
+		{
+			Running = true;
+		}
+
+		public void EndWait()
+		{
+			Running = false;
 		}
 
 		public NPalette Palette { get; } = new NPalette();
