@@ -782,8 +782,13 @@ namespace DevExpress.XtraBars
 		public string PaintStyleName { get; set; } = "Skin";
 	}
 
-	public class BarManager : Component, ISupportInitialize
+	public class BarManager : Component, ISupportInitialize, DevExpress.XtraEditors.IDXMenuManager
 	{
+		public void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position)
+		{
+			menu?.ShowPopup(control, position);
+		}
+
 		private Control m_form;
 		private int m_initCount;
 

@@ -55,6 +55,15 @@ namespace DevExpress.XtraEditors
 
 	public interface IDXMenuManager
 	{
+		void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position);
+	}
+
+	public class StandardExMenuManager : IDXMenuManager
+	{
+		public void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position)
+		{
+			menu?.ShowPopup(control, position);
+		}
 	}
 
 	public class XtraUserControl : UserControl

@@ -476,7 +476,26 @@ namespace DevExpress.XtraEditors.Controls
 		}
 	}
 
-	public class ImageComboBoxItem
+	public class ComboBoxItem
+	{
+		public ComboBoxItem()
+		{
+		}
+
+		public ComboBoxItem(object value)
+		{
+			Value = value;
+		}
+
+		public object Value { get; set; }
+
+		public override string ToString()
+		{
+			return Value?.ToString() ?? string.Empty;
+		}
+	}
+
+	public class ImageComboBoxItem : ComboBoxItem
 	{
 		public ImageComboBoxItem()
 			: this(string.Empty, null, -1)
@@ -506,8 +525,6 @@ namespace DevExpress.XtraEditors.Controls
 		}
 
 		public string Description { get; set; }
-
-		public object Value { get; set; }
 
 		public int ImageIndex { get; set; }
 

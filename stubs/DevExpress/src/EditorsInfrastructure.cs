@@ -486,6 +486,56 @@ namespace DevExpress.Skins
 	{
 		string SkinName { get; }
 	}
+
+	public static class CommonColors
+	{
+		public const string Window = "Window";
+
+		public const string WindowText = "WindowText";
+
+		public const string Control = "Control";
+
+		public const string ControlText = "ControlText";
+
+		public const string DisabledText = "DisabledText";
+	}
+
+	public class SkinColors
+	{
+		public Color GetColor(string name)
+		{
+			switch (name)
+			{
+			case CommonColors.Window:
+				return SystemColors.Window;
+			case CommonColors.WindowText:
+				return SystemColors.WindowText;
+			case CommonColors.Control:
+				return SystemColors.Control;
+			case CommonColors.ControlText:
+				return SystemColors.ControlText;
+			case CommonColors.DisabledText:
+				return SystemColors.GrayText;
+			default:
+				return Color.Empty;
+			}
+		}
+	}
+
+	public class Skin
+	{
+		public SkinColors Colors { get; } = new SkinColors();
+	}
+
+	public static class CommonSkins
+	{
+		private static readonly Skin s_skin = new Skin();
+
+		public static Skin GetSkin(ISkinProvider provider)
+		{
+			return s_skin;
+		}
+	}
 }
 
 namespace DevExpress.Drawing

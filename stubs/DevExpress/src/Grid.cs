@@ -175,9 +175,9 @@ namespace DevExpress.XtraGrid.Columns
 
 		public bool AllowSort { get; set; } = true;
 
-		public bool AllowGroup { get; set; } = true;
+		public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
 
-		public bool AllowMerge { get; set; } = true;
+		public DefaultBoolean AllowMerge { get; set; } = DefaultBoolean.Default;
 
 		public bool AllowShowHide { get; set; } = true;
 
@@ -271,7 +271,7 @@ namespace DevExpress.XtraGrid.Columns
 
 		public int GroupIndex { get; set; } = -1;
 
-		public HorzAlignment ImageAlignment { get; set; }
+		public StringAlignment ImageAlignment { get; set; }
 
 		public Image Image { get; set; }
 
@@ -518,7 +518,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public abstract class BaseView : Component
 	{
-		public GridControl GridControl { get; internal set; }
+		public GridControl GridControl { get; set; }
 
 		public string Name { get; set; }
 
@@ -572,7 +572,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public bool AutoPopulateColumns { get; set; } = true;
 
-		public bool AllowFixedGroups { get; set; }
+		public DefaultBoolean AllowFixedGroups { get; set; }
 
 		public Utils.EditorShowMode EditorShowMode { get; set; }
 	}
@@ -1181,9 +1181,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public bool ShowGroupPanel { get; set; } = true;
 
-		public bool ShowHorizontalLines { get; set; } = true;
+		public DefaultBoolean ShowHorizontalLines { get; set; } = DefaultBoolean.Default;
 
-		public bool ShowVerticalLines { get; set; } = true;
+		public DefaultBoolean ShowVerticalLines { get; set; } = DefaultBoolean.Default;
 
 		public DefaultBoolean ShowHorzLines { get; set; }
 
@@ -1385,6 +1385,15 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		}
 	}
 
+	public class GridRowInfo
+	{
+		public int RowHandle { get; set; }
+	}
+
+	public class GridRowInfoCollection : List<GridRowInfo>
+	{
+	}
+
 	public class GridViewInfo
 	{
 		private readonly GridView m_view;
@@ -1396,6 +1405,26 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		}
 
 		public GridViewRects ViewRects { get; }
+
+		public GridRowInfoCollection RowsInfo
+		{
+			get
+			{
+				GridRowInfoCollection rowsInfo = new GridRowInfoCollection();
+				GridControl grid = m_view.GridControl;
+				if (grid != null)
+				{
+					foreach (DataGridViewRow row in grid.Rows)
+					{
+						if (row.Visible && (!grid.IsHandleCreated || row.Displayed))
+						{
+							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index });
+						}
+					}
+				}
+				return rowsInfo;
+			}
+		}
 
 		public int CalcRealViewHeight(Rectangle viewRect, bool checkMaxHeight)
 		{

@@ -34,6 +34,26 @@ namespace DevExpress.Drawing
 		Center,
 		Far
 	}
+
+	public class DXStringFormat
+	{
+		public DXStringAlignment Alignment { get; set; }
+
+		public DXStringAlignment LineAlignment { get; set; }
+
+		public static DXStringFormat CreateGenericDefault()
+		{
+			return new DXStringFormat();
+		}
+
+		public System.Drawing.StringFormat ToStringFormat()
+		{
+			System.Drawing.StringFormat format = (System.Drawing.StringFormat)System.Drawing.StringFormat.GenericDefault.Clone();
+			format.Alignment = (System.Drawing.StringAlignment)Alignment;
+			format.LineAlignment = (System.Drawing.StringAlignment)LineAlignment;
+			return format;
+		}
+	}
 }
 
 namespace DevExpress.XtraPrinting
@@ -537,6 +557,19 @@ namespace DevExpress.XtraPrinting
 		public SizeF MeasureString(string text, int width)
 		{
 			return MeasureString(text, Font, width);
+		}
+
+		public static SizeF MeasureString(string text, Font font, int width, DXStringFormat format, DXGraphicsUnit unit)
+		{
+			lock (s_measureBitmap)
+			{
+				using (Graphics graphics = Graphics.FromImage(s_measureBitmap))
+				using (StringFormat stringFormat = (format ?? DXStringFormat.CreateGenericDefault()).ToStringFormat())
+				{
+					graphics.PageUnit = unit == DXGraphicsUnit.Pixel ? GraphicsUnit.Pixel : GraphicsUnit.Document;
+					return graphics.MeasureString(text ?? string.Empty, font ?? Control.DefaultFont, width, stringFormat);
+				}
+			}
 		}
 
 		public static SizeF MeasureString(string text, Font font, int width)
@@ -1113,9 +1146,41 @@ namespace DevExpress.XtraPrintingLinks
 
 namespace DevExpress.XtraPrinting.Localization
 {
+	public class PreviewLocalizer
+	{
+		private static PreviewLocalizer s_active = new PreviewLocalizer();
+
+		public static PreviewLocalizer Active
+		{
+			get { return s_active; }
+			set { s_active = value ?? new PreviewLocalizer(); }
+		}
+
+		public static string GetString(PreviewStringId id)
+		{
+			return Active.GetLocalizedString(id);
+		}
+
+		public virtual string GetLocalizedString(PreviewStringId id)
+		{
+			switch (id)
+			{
+			case PreviewStringId.PreviewForm_Caption:
+				return "Preview";
+			case PreviewStringId.Msg_PageMarginsWarning:
+				return "One or more margins are set outside the printable area of the page.";
+			case PreviewStringId.Msg_FileDoesNotExist:
+				return "The file does not exist.";
+			default:
+				return string.Empty;
+			}
+		}
+	}
+
 	public enum PreviewStringId
 	{
 		None,
+		PreviewForm_Caption,
 		Msg_PageMarginsWarning,
 		Msg_FileDoesNotExist
 	}
@@ -1157,7 +1222,7 @@ namespace DevExpress.XtraPrinting.Preview
 		public PrintPreviewFormEx(PrintingSystem printingSystem)
 		{
 			PrintingSystem = printingSystem;
-			Text = "Print Preview";
+			Text = DevExpress.XtraPrinting.Localization.PreviewLocalizer.GetString(DevExpress.XtraPrinting.Localization.PreviewStringId.PreviewForm_Caption);
 			Size = new Size(900, 700);
 			m_previewControl = new PrintPreviewControl { Dock = DockStyle.Fill, Document = printingSystem.CreatePrintDocument() };
 			m_topDock = new BarDockControl { Dock = DockStyle.Top };

@@ -23,6 +23,16 @@ using DevExpress.XtraTreeList.ViewInfo;
 
 namespace DevExpress.XtraTreeList
 {
+	public enum TreeListState
+	{
+		Regular,
+		Editing,
+		ColumnDragging,
+		ColumnSizing,
+		NodeDragging,
+		NodePressed
+	}
+
 	public enum DrawFocusRectStyle
 	{
 		None,
@@ -659,6 +669,19 @@ namespace DevExpress.XtraTreeList
 			return m_nodes.Contains(node);
 		}
 
+		public void Set(IEnumerable<TreeListNode> nodes)
+		{
+			m_nodes.Clear();
+			foreach (TreeListNode node in nodes)
+			{
+				if (node != null && !m_nodes.Contains(node))
+				{
+					m_nodes.Add(node);
+				}
+			}
+			m_owner.OnSelectionChanged();
+		}
+
 		public void Set(TreeListNode node)
 		{
 			m_nodes.Clear();
@@ -838,6 +861,12 @@ namespace DevExpress.XtraTreeList
 		public int HorzScrollStep { get; set; }
 
 		public int FixedLineWidth { get; set; }
+
+		public int MinWidth { get; set; }
+
+		public TreeListState State { get; internal set; }
+
+		public DevExpress.XtraTreeList.StyleFormatConditions.StyleFormatConditionCollection FormatConditions { get; } = new DevExpress.XtraTreeList.StyleFormatConditions.StyleFormatConditionCollection();
 
 		public int BestFitVisibleOnly { get; set; }
 
@@ -2416,6 +2445,13 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
 
 namespace DevExpress.XtraTreeList.Columns
 {
+	public enum FixedStyle
+	{
+		None,
+		Left,
+		Right
+	}
+
 	public class TreeListOptionsColumn
 	{
 		public bool AllowEdit { get; set; } = true;
@@ -2488,7 +2524,7 @@ namespace DevExpress.XtraTreeList.Columns
 
 		public string ToolTip { get; set; }
 
-		public bool Fixed { get; set; }
+		public FixedStyle Fixed { get; set; }
 
 		public Type ColumnType { get; set; }
 
@@ -2700,6 +2736,8 @@ namespace DevExpress.XtraTreeList.ViewInfo
 		public TreeListViewRects ViewRects { get; }
 
 		public int RowHeight => m_treeList.ItemHeight;
+
+		public int VisibleRowCount => m_treeList.ItemHeight <= 0 ? 0 : m_treeList.ClientSize.Height / m_treeList.ItemHeight;
 	}
 }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -145,6 +146,10 @@ namespace DevExpress.Utils
 		public bool UseImageAlign { get; set; }
 	}
 
+	public class SerializableAppearanceObject : AppearanceObject
+	{
+	}
+
 	public class AppearanceObject
 	{
 		private Font m_font;
@@ -249,6 +254,94 @@ namespace DevExpress.Utils
 		}
 	}
 
+	public class ImageCollectionStreamer
+	{
+		public ImageCollectionStreamer(ImageList.ImageCollection images)
+		{
+			Images = images;
+		}
+
+		public ImageList.ImageCollection Images { get; }
+	}
+
+	public class Images : IEnumerable<Image>
+	{
+		private readonly ImageList.ImageCollection m_images;
+
+		public Images(ImageList.ImageCollection images)
+		{
+			m_images = images;
+		}
+
+		public int Count => m_images.Count;
+
+		public StringCollection Keys => m_images.Keys;
+
+		public Image this[int index] => m_images[index];
+
+		public Image this[string key] => m_images[key];
+
+		public int Add(Image image)
+		{
+			m_images.Add(image);
+			return m_images.Count - 1;
+		}
+
+		public int Add(Image image, string key)
+		{
+			m_images.Add(key, image);
+			return m_images.Count - 1;
+		}
+
+		public void AddRange(Image[] images)
+		{
+			m_images.AddRange(images);
+		}
+
+		public void SetKeyName(int index, string name)
+		{
+			m_images.SetKeyName(index, name);
+		}
+
+		public int IndexOf(string key)
+		{
+			return m_images.IndexOfKey(key);
+		}
+
+		public bool Contains(string key)
+		{
+			return m_images.ContainsKey(key);
+		}
+
+		public void RemoveAt(int index)
+		{
+			m_images.RemoveAt(index);
+		}
+
+		public void RemoveByName(string key)
+		{
+			m_images.RemoveByKey(key);
+		}
+
+		public void Clear()
+		{
+			m_images.Clear();
+		}
+
+		public IEnumerator<Image> GetEnumerator()
+		{
+			foreach (Image image in m_images)
+			{
+				yield return image;
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+
 	public class ImageCollection : Component
 	{
 		private readonly ImageList m_imageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
@@ -262,7 +355,9 @@ namespace DevExpress.Utils
 			container?.Add(this);
 		}
 
-		public ImageList.ImageCollection Images => m_imageList.Images;
+		private Images m_images;
+
+		public Images Images => m_images ?? (m_images = new Images(m_imageList.Images));
 
 		public void Clear()
 		{
@@ -277,7 +372,24 @@ namespace DevExpress.Utils
 
 		public ImageList ImageList => m_imageList;
 
-		public object ImageStream { get; set; }
+		public ImageCollectionStreamer ImageStream
+		{
+			get
+			{
+				return new ImageCollectionStreamer(m_imageList.Images);
+			}
+			set
+			{
+				if (value != null && value.Images != m_imageList.Images)
+				{
+					m_imageList.Images.Clear();
+					foreach (Image image in value.Images)
+					{
+						m_imageList.Images.Add(image);
+					}
+				}
+			}
+		}
 
 		public Color TransparentColor
 		{
