@@ -112,7 +112,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public static NFrameAppearance FrameAppearance { get; set; } = new NFrameAppearance(PredefinedFrame.Classic);
 
-		public static event EventHandler PaletteChanged;
+		public static event EventHandler GlobalPaletteChange;
 
 		public static NFrameAppearance GetPredefinedFrame(PredefinedFrame frame)
 		{
@@ -121,7 +121,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public static void ApplyPalette()
 		{
-			PaletteChanged?.Invoke(null, EventArgs.Empty);
+			GlobalPaletteChange?.Invoke(null, EventArgs.Empty);
 		}
 	}
 

@@ -35,6 +35,39 @@ namespace Nevron.UI.WinForm.Controls
 		public bool UseCustomFrame { get; set; }
 
 		public NFrameAppearance FrameAppearance { get; set; }
+
+		public bool SystemMenu
+		{
+			get
+			{
+				return ControlBox;
+			}
+			set
+			{
+				ControlBox = value;
+			}
+		}
+
+		public bool ShowCaptionImage
+		{
+			get
+			{
+				return ShowIcon;
+			}
+			set
+			{
+				ShowIcon = value;
+			}
+		}
+
+		public virtual void ApplyPalette(NPalette palette)
+		{
+			if (palette != null && palette != Palette)
+			{
+				Palette.Copy(palette);
+			}
+			Invalidate(true);
+		}
 	}
 
 	public class NButton : Button

@@ -121,6 +121,22 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				Native.ForeColor = color;
 			}
+			if (Native.ImageIndex != ImageIndex)
+			{
+				Native.ImageIndex = ImageIndex;
+			}
+		}
+
+		public int SelectedImageIndex
+		{
+			get
+			{
+				return Native.SelectedImageIndex;
+			}
+			set
+			{
+				Native.SelectedImageIndex = value;
+			}
 		}
 
 		protected override void OnNotify(int notifyCode)

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Forms;
 using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria {
+    using TreeNode = Nevron.UI.WinForm.Controls.NTreeNode;
     /// <summary>
     /// Provide a network browsing capabilitie, like for browsing computers, workstation
     /// and workgroups.

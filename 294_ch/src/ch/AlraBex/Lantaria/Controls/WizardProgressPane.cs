@@ -10,8 +10,8 @@ public class WizardProgressPane : WizardContentPaneBase
 {
 	#region  Constructor
 
-	public WizardProgressPane() : this( Properties.Resources.WizardProgressPane_ShortDescription,
-		Properties.Resources.WizardProgressPane_LongDescription)
+	public WizardProgressPane() : this( Winform.Properties.Resources.WizardProgressPane_ShortDescription,
+		Winform.Properties.Resources.WizardProgressPane_LongDescription)
 	{
 	}
 

@@ -28,7 +28,7 @@ public class WizardSummaryPaneBase : WizardContentPaneBase
 	/// </summary>
 	public override string NextButtonText
 	{
-		get => Properties.Resources.NextButtonExecuteText;
+		get => Winform.Properties.Resources.NextButtonExecuteText;
 	}
 
 	#endregion

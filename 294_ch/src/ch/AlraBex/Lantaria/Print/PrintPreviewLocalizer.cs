@@ -1,8 +1,9 @@
 using DevExpress.XtraPrinting.Localization;
-using ch.AlraBex.Lantaria.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Print
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
+
     public class PrintPreviewLocalizer : PreviewLocalizer
     {
         public override string GetLocalizedString(PreviewStringId id)

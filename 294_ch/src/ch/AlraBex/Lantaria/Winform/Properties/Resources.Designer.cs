@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Winform.Properties;
 // mit der /str-Option erneut aus, oder erstellen Sie Ihr VS-Projekt neu.
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-public class Resources
+public partial class Resources
 {
 
   private static global::System.Resources.ResourceManager resourceMan;
