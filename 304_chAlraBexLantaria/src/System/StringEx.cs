@@ -3,7 +3,7 @@ namespace System;
 
 using System.Linq;
 
-public static class StringEx
+public static partial class StringEx
 {
 
 	public static string Quote(this string dataSource)

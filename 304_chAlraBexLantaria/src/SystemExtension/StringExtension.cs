@@ -1,6 +1,6 @@
 namespace SystemExtension
 {
-	public static class StringExtension
+	public static partial class StringExtension
 	{
 		public static bool SeparateScientificNumber(this string number, out string firstPart, out string secondPart)
 		{

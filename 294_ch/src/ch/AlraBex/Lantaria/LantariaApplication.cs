@@ -14,6 +14,8 @@ using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Winform.Properties;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
+using License = ch.AlraBex.Lantaria.Localization.Common.License;
 
 
 namespace ch.AlraBex.Lantaria
@@ -41,7 +43,7 @@ namespace ch.AlraBex.Lantaria
                 _logger = logger ?? throw new ArgumentNullException(nameof(logger));
 
                 // These two lines must be called as soon as possible for the user interface to display well on all display devices
-                Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+                HighDpi.SetHighDpiMode(HighDpiMode.PerMonitorV2);
                 Application.EnableVisualStyles();
 
                 Application.SetCompatibleTextRenderingDefault(false);

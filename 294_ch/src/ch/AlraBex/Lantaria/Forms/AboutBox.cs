@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.XtraEditors;
 using System.Linq;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
 
 namespace ch.AlraBex.Lantaria.Forms
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Winform.Properties;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
 
 namespace ch.AlraBex.Lantaria.Old
 {

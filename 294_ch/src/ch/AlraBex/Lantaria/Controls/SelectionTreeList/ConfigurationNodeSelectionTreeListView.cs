@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using Image = System.Drawing.Image;
+using CheckState = System.Windows.Forms.CheckState;
 
 namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
 {

@@ -17,6 +17,10 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
         /// </summary>
         public const float EPSILON = 9.99e-38F;
 
+        private const string NUMBER_FORMAT_STRING = "E6";
+
+        private const string NAN_NUMBER = "NaN";
+
         private IContainer components = null;
 
         #region Properties
