@@ -372,9 +372,65 @@ namespace DevExpress.XtraEditors
 		public object ContentImage { get; set; }
 	}
 
-	public class SplitGroupPanel : Panel
+	public class SplitGroupPanel
 	{
+		private readonly SplitContainerControl m_owner;
+		private readonly bool m_isPanel1;
+
+		internal SplitGroupPanel(SplitContainerControl owner, bool isPanel1)
+		{
+			m_owner = owner;
+			m_isPanel1 = isPanel1;
+		}
+
+		public SplitterPanel Panel => m_isPanel1 ? m_owner.SplitterPanel1 : m_owner.SplitterPanel2;
+
+		public Control.ControlCollection Controls => Panel.Controls;
+
+		public string Text
+		{
+			get { return Panel.Text; }
+			set { Panel.Text = value; }
+		}
+
+		public string Name
+		{
+			get { return Panel.Name; }
+			set { Panel.Name = value; }
+		}
+
+		public int MinSize
+		{
+			get { return m_isPanel1 ? m_owner.Panel1MinSize : m_owner.Panel2MinSize; }
+			set
+			{
+				if (m_isPanel1)
+				{
+					m_owner.Panel1MinSize = value;
+				}
+				else
+				{
+					m_owner.Panel2MinSize = value;
+				}
+			}
+		}
+
 		public bool ShowCaption { get; set; }
+
+		public void SuspendLayout()
+		{
+			Panel.SuspendLayout();
+		}
+
+		public void ResumeLayout(bool performLayout)
+		{
+			Panel.ResumeLayout(performLayout);
+		}
+
+		public static implicit operator Control(SplitGroupPanel panel)
+		{
+			return panel?.Panel;
+		}
 	}
 
 	public class SplitContainerControl : SplitContainer
@@ -383,7 +439,17 @@ namespace DevExpress.XtraEditors
 		{
 			Appearance = new AppearanceObject();
 			LookAndFeel = new UserLookAndFeel(this);
+			Panel1 = new SplitGroupPanel(this, true);
+			Panel2 = new SplitGroupPanel(this, false);
 		}
+
+		public new SplitGroupPanel Panel1 { get; }
+
+		public new SplitGroupPanel Panel2 { get; }
+
+		internal SplitterPanel SplitterPanel1 => base.Panel1;
+
+		internal SplitterPanel SplitterPanel2 => base.Panel2;
 
 		public AppearanceObject Appearance { get; }
 
@@ -468,6 +534,8 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties => m_properties;
 
 		public IDXMenuManager MenuManager { get; set; }
+
+		public UserLookAndFeel LookAndFeel => Properties.LookAndFeel;
 
 		public bool AutoSizeInLayoutControl { get; set; }
 
@@ -699,6 +767,11 @@ namespace DevExpress.XtraEditors
 
 		protected virtual void OnEditValuePreChanging(ChangingEventArgs e)
 		{
+		}
+
+		protected void RaiseEditValueChanged()
+		{
+			OnEditValueChanged();
 		}
 
 		protected virtual void OnEditValueChanged()
@@ -1805,8 +1878,36 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraSplashScreen
 {
+	public enum ShowMode
+	{
+		Image,
+		Form
+	}
+
 	public class SplashScreen : DevExpress.XtraEditors.XtraForm
 	{
+		private System.Drawing.Image m_splashImage;
+
+		public ShowMode ShowMode { get; set; }
+
+		public System.Drawing.Image SplashImage
+		{
+			get
+			{
+				return m_splashImage;
+			}
+			set
+			{
+				m_splashImage = value;
+				BackgroundImage = value;
+				BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+				if (value != null)
+				{
+					ClientSize = value.Size;
+				}
+			}
+		}
+
 		public SplashScreen()
 		{
 			FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

@@ -22,7 +22,7 @@ namespace Lantaria.Winform
 
 		public int Y;
 	}
-	internal static class NativeMethods
+	internal static partial class NativeMethods
 	{
 		/// <summary>
 		/// GetActiveWindow returns IntPtr.Zero when the calling thread has no active window, so

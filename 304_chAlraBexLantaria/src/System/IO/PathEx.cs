@@ -11,7 +11,7 @@ namespace System.IO
     /// Path helpers used for data-store locations. Most checks return false or an empty string
     /// instead of throwing. Forward slashes are mapped to the primary separator before checking.
     /// </summary>
-    public static class PathEx
+    public static partial class PathEx
     {
         /// <summary>
         /// Accepts either a drive letter followed by a colon and a backslash, or two backslashes

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Localization.Clients.Common;
+using Lantaria.Winform;
 
 namespace ch.AlraBex.Lantaria
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using ch.AlraBex.Lantaria.Winform.Properties;
+using Lantaria.Winform;
 
 namespace ch.AlraBex.Lantaria.Forms
 {

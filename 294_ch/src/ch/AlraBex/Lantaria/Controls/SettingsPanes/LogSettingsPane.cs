@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using ch.AlraBex.Lantaria.Exceptions;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;

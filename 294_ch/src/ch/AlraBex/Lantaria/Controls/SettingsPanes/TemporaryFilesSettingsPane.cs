@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Exceptions;
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes 
 {
 	using System;

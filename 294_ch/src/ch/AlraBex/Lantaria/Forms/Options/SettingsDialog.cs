@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using ch.AlraBex.Lantaria.Exceptions;
 
 namespace ch.AlraBex.Lantaria.Forms.Options
 {

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Forms.Options
                     Close();
                 }
             }
-            catch (Utility.Exceptions.LantariaInvalidValueException exc)
+            catch (Exceptions.LantariaInvalidValueException exc)
             {
                 LantariaMessageBox.ShowWarning(this, exc.Message);
             }
