@@ -2,7 +2,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Logging
 {
-    public static class UserActionLogger
+    public static partial class UserActionLogger
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("UserActionLogger");
 

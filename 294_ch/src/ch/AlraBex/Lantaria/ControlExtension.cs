@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria;
 /// Extension helpers for WinForms controls: UI-thread marshalling, control lookup, ListView styles
 /// and background tasks with busy cursors and error dialogs.
 /// </summary>
-public static class ControlExtension
+public static partial class ControlExtension
 {
     [Flags]
     public enum ListViewExtendedStyles

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Controls
         public LoginControl()
         {
             InitializeComponent();
-            m_defaultUser = LantariaAccessRightsDefinitions.LantariaDefaultUser.Default;
+            m_defaultUser = LantariaAccessRightsDefinitions.LantariaDefaultUser.Read;
             // The control subscribes to the shared AutoLogout instance here and never
             // unsubscribes.
             AutoLogout.Instance.InActivityLogout += OnInActivityLogout;
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Controls
 
             // Setting SelectedItem raises OnUserSelectedIndexChanged, which resets the password
             // and recomputes DataState.
-            m_imageComboBoxEditUser.SelectedItem = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator);
+            m_imageComboBoxEditUser.SelectedItem = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin);
 
         }
 
@@ -208,17 +208,17 @@ namespace ch.AlraBex.Lantaria.Controls
             {
                 case Keys.A:
                 {
-                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator);
+                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin);
                     break;
                 }
                 case Keys.M:
                 {
-                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Maintenance);
+                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Master);
                     break;
                 }
                 case Keys.R:
                 {
-                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Default);
+                    item = m_imageComboBoxEditUser.Properties.Items.GetItem(LantariaAccessRightsDefinitions.LantariaDefaultUser.Read);
                     break;
                 }
             }

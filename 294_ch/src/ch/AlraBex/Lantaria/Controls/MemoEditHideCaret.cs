@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Controls
   ///   Currently there is no way to hide the caret in a memo edit.
   ///   This class is a workaround in order to avoid caret appearing when the control gets the focus.
   /// </summary>
-  public class MemoEditHideCaret : MemoEdit
+  public partial class MemoEditHideCaret : MemoEdit
   {
     /// <summary>
     ///   Gets or sets whether the caret shall be visible or not.

@@ -235,7 +235,7 @@ public class MultipleOperationProgressControl : XtraUserControl
                 OperationInfo operationInfo = (OperationInfo)treeListNode.Tag;
                 // A failure anywhere, or success of the last operation, ends the run: the marquee
                 // stops and the progress bar resets to its minimum.
-                if (operationInfo.CurrentStatus == OperationStatus.Failed || (operationInfo == m_operationInfos.Last() && operationInfo.CurrentStatus == OperationStatus.Succeeded))
+                if (operationInfo.CurrentStatus == OperationStatus.Error || (operationInfo == m_operationInfos.Last() && operationInfo.CurrentStatus == OperationStatus.Finished))
                 {
                     m_waitingBar.Properties.Stopped = true;
                     m_progressBar.Position = m_progressBar.Properties.Minimum;

@@ -118,17 +118,17 @@ namespace ch.AlraBex.Lantaria.Controls
                 case ServerInstanceNameErrorType.None:
                     break;
 
-                case ServerInstanceNameErrorType.Empty:
+                case ServerInstanceNameErrorType.NameEmpty:
                     errorMessage = Resources.ServerNameEmpty;
                     break;
 
-                case ServerInstanceNameErrorType.TooLong:
+                case ServerInstanceNameErrorType.NameTooLong:
                     // The limit shown in the message is fixed here and is not read from the name
                     // check itself.
                     errorMessage = string.Format(Resources.ServerNameTooLong, 18);
                     break;
 
-                case ServerInstanceNameErrorType.Invalid:
+                case ServerInstanceNameErrorType.NameInvalid:
                     errorMessage = Resources.ProjectNameInvalid;
                     break;
 

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Forms.Options
             m_fileBrowser.Filter = Resources.LogFileFilter;
             // Existing logger names are offered as suggestions; the user may still type any name.
             m_repositoryItemMRUEdit.Items.AddRange(LoggerProvider.ExistingLoggerNames.Cast<object>().ToArray());
-            m_repositoryItemComboBox.NullText = LoggingLevel.OFF.ToString();
+            m_repositoryItemComboBox.NullText = LoggingLevel.Off.ToString();
             InitializeControlsState();
         }
 
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Forms.Options
             if (obj == null || obj is DBNull)
             {
                 // An empty cell means OFF, matching the NullText the level combo shows for it.
-                return LoggingLevel.OFF;
+                return LoggingLevel.Off;
             }
 
             return (LoggingLevel)Enum.Parse(typeof(LoggingLevel), obj.ToString());
