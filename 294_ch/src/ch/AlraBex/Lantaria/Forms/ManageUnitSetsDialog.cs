@@ -279,11 +279,11 @@ namespace ch.AlraBex.Lantaria.Forms
 					{
 						// First() throws if the list has no set with that SystemName. The catch
 						// below reports this as an error.
-						newSet = m_preferencesSets.First(ps => ps.SystemName == PhysicalQuantityPreferencesSet.SI_METRIC).Clone();
+						newSet = m_preferencesSets.First(ps => ps.SystemName == PhysicalQuantityPreferencesSet.METRIC_SET_SYSTEM_NAME).Clone();
 					}
 					else
 					{
-						newSet = m_preferencesSets.First(ps => ps.SystemName == PhysicalQuantityPreferencesSet.ANG_SAXON).Clone();
+						newSet = m_preferencesSets.First(ps => ps.SystemName == PhysicalQuantityPreferencesSet.IMPERIAL_SET_SYSTEM_NAME).Clone();
 					}
 					// The clone keeps the units of its source and only takes the new name.
 					newSet.SystemName = dialog.UnitPreferencesName;

@@ -18,6 +18,8 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
     {
         #region Fields
 
+        public const string CUSTOM_LANTARIA_EDIT_NAME = "LantariaPhysicalValueBox";
+
         private PhysicalQuantity m_physicalQuantity;
         private LantariaRepositoryItemPhysicalValueBox m_source;
         private IContainer components = null;

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Controls
+{
+	public partial class OldWizardProgressPane
+	{
+		public OldWizardProgressPane()
+		{
+			InitializeComponent();
+		}
+	}
+}
