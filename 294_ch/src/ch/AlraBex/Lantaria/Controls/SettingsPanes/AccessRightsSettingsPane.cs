@@ -1,4 +1,5 @@
 using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
+using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes;
 
