@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria
                 EvaluationDialogResult eResult = evaluation.ShowDialog();
                 switch (eResult)
                 {
-                    case EvaluationDialogResult.Exit:
+                    case EvaluationDialogResult.Close:
                     {
                         throw new LantariaLicenseValidationException(LantariaLicenseValidationException.ValidationError.InvalidLicense);
                     }

@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Forms
 
             // A null message is replaced by the generic unexpected-error resource text; the
             // exception itself is always passed on for display.
-            UnhandledExceptionMessageBox.Show(owner, FormatTitle(title), message ?? Resources.ApplicationUnexpectedErrorMessage, ex);
+            ExceptionMessageBoxEx.Show(owner, FormatTitle(title), message ?? Resources.ApplicationUnexpectedErrorMessage, ex);
         }
 
 
