@@ -7,5 +7,6 @@ public enum DataDomain
 	Device,
 	System,
 	Dynamic,
-	Dms
+	Dms,
+	Temporary
 }

@@ -7,9 +7,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using ch.AlraBex.Lantaria.Winform.Properties;
+using Lantaria.Winform;
 
 namespace ch.AlraBex.Lantaria.Forms
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     /// Static entry point for all message, error, result and modal dialogs; every overload funnels
     /// into Show, ShowUnhandledError or ShowResult so owner and title defaults are applied in one
@@ -301,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Forms
 
             // A null message is replaced by the generic unexpected-error resource text; the
             // exception itself is always passed on for display.
-            UnhandledExceptionMessageBox.Show(owner, FormatTitle(title), message ?? Resources.ApplicationUnexpectedErrorMessage, ex);
+            ExceptionMessageBoxEx.Show(owner, FormatTitle(title), message ?? Resources.ApplicationUnexpectedErrorMessage, ex);
         }
 
 
