@@ -9,6 +9,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         Archived,
         Deployed,
         None,
-        All
+        All,
+        Imported
     }
 }

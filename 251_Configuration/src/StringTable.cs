@@ -21,7 +21,7 @@ internal sealed class StringTable {
             Instance = new StringTable.Store();
         }
         private Store() {
-            System.IO.Stream c = UNWUBBJKKS.UWRKGWENUI(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
+            System.IO.Stream c = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
             long r = c.Length;
             System.IO.BinaryReader u = new System.IO.BinaryReader(c);
             entries = new System.Collections.Generic.Dictionary<int, string>();
