@@ -20,7 +20,7 @@ public interface IAccessRightsManager : IManager
     /// <returns>
     /// A tuple containing the authenticated principal and an error message in case of failure.
     /// </returns>
-    ValueTuple<LantariaPrincipal, string> ValidateAccess(LantariaIdentity userIdentity);
+    (LantariaPrincipal principal, string token) ValidateAccess(LantariaIdentity userIdentity);
 
     /// <summary>
     /// Changes the password for the specified user.

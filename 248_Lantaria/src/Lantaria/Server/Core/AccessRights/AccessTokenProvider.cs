@@ -38,8 +38,8 @@ internal class AccessTokenProvider {
         return JwtBuilder.Create()
             .WithAlgorithm(new HMACSHA256Algorithm())
             .WithSecret(_secret)
-            .AddClaim(ProtectedStrings.Get(22666), Guid.NewGuid())
-            .AddClaim(ProtectedStrings.Get(22636), DateTimeOffset.UtcNow.Add(validity).ToUnixTimeSeconds())
+            .AddClaim(StringTable.Get(22666), Guid.NewGuid())
+            .AddClaim(StringTable.Get(22636), DateTimeOffset.UtcNow.Add(validity).ToUnixTimeSeconds())
             .Encode();
     }
 

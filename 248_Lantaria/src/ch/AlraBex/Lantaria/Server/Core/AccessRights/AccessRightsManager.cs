@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.AccessRights {
         if (isValidPassword) {
           // The token lives one minute longer than the principal's expiry, so a principal still
           // within its login validity is never rejected because its token expired first.
-          tokenId = TokenProvider.Instance.CreateToken(LantariaAccessRightsDefinitions.LOGIN_VALIDITY.Add(TimeSpan.FromMinutes(1)));
+          tokenId = AccessTokenProvider.Instance.CreateToken(LantariaAccessRightsDefinitions.LOGIN_VALIDITY.Add(TimeSpan.FromMinutes(1)));
           lock (_validTokens) {
             _validTokens.Add(tokenId, lantariaPrincipal);
           }
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.AccessRights {
         // A token must both be registered here and still pass the provider's check; an unknown
         // token short-circuits before the provider is asked.
         isValid = _validTokens.TryGetValue(token, out principal) &&
-                  TokenProvider.Instance.ValidateToken(token, out tokenHasExpired);
+                  AccessTokenProvider.Instance.ValidateToken(token, out tokenHasExpired);
         // Expired entries are purged on every check as well as on every login, so the dictionary
         // does not grow with tokens nobody presents again.
         CleanExpiredToken();
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.AccessRights {
       lock (_validTokens) {
         // ToArray snapshots the keys to remove before any removal, since removing from a
         // Dictionary while enumerating its live key collection throws.
-        foreach (string token in _validTokens.Keys.Where(t => !TokenProvider.Instance.ValidateToken(t, out _))
+        foreach (string token in _validTokens.Keys.Where(t => !AccessTokenProvider.Instance.ValidateToken(t, out _))
                                              .ToArray()) {
           _validTokens.Remove(token);
         }
