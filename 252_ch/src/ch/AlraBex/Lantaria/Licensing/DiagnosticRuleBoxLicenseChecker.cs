@@ -1,4 +1,3 @@
-using LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Licensing
 {

@@ -8,28 +8,17 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.MeasuredData;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-using ch.AlraBex.Lantaria.Common.Errors;
-using ch.AlraBex.Lantaria.Common.Helpers;
-using ch.AlraBex.Lantaria.Common.Measurement.Rectification;
-using ch.AlraBex.Lantaria.Common.Units;
-using ch.AlraBex.Lantaria.Common.Units.Synchronization;
-using ch.AlraBex.Lantaria.Common.Units.Synchronization.Extensions;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Mathematical.Formula;
-using ch.AlraBex.Lantaria.Runtime.Alarm.Evaluation;
-using ch.AlraBex.Lantaria.Runtime.Alarm.Evaluation.Base;
-using ch.AlraBex.Lantaria.Server.Core.Data.DataAveraging;
 using ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaVariables;
 using ch.AlraBex.Lantaria.Threading;
 
@@ -49,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         private const int QUEUE_SIZE = 1024;
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DataDiagnosticServerPostProcessing));
         private readonly IConfigurationManager _configurationManager;
-        private readonly List<DataDiagnosticEventEntityController> _dataDiagnosticRuleConditionControllers = new List<DataDiagnosticEventEntityController>();
+        private readonly List<DataDiagnosticRuleExecutor> _dataDiagnosticRuleConditionControllers = new List<DataDiagnosticRuleExecutor>();
         private DataProviderEntityControllers _dataProviderEntityControllers;
         private MonitoredThread _dataConsumerThread;
         private BlockingCollection<IConsumedData> _dataBlockingQueue;
@@ -350,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 {
                     // Each event entity gets its own controller using this component's zero
                     // minimum update rate.
-                    var controller = new DataDiagnosticEventEntityController(eventEntity, this.MinimumUpdateRate);
+                    var controller = new DataDiagnosticRuleExecutor(eventEntity, this.MinimumUpdateRate);
                     controller.EventItemNotificationCreated += OnDataDiagnosticEventEntityControllerEventItemNotificationCreated;
 
                     this._dataDiagnosticRuleConditionControllers.Add(controller);
@@ -410,7 +399,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         /// Wraps each notification in its own ConsumedData stamped with the item's time and this
         /// component's identifier, then sends it to consumers.
         /// </summary>
-        private void OnDataDiagnosticEventEntityControllerEventItemNotificationCreated(DataDiagnosticEventEntityController sender, EventArgs<EventItemNotification> args)
+        private void OnDataDiagnosticEventEntityControllerEventItemNotificationCreated(DataDiagnosticRuleExecutor sender, EventArgs<EventItemNotification> args)
         {
             var providedData = new ConsumedData(args.Data.Item.TimeStamp, Identifier, DataCreationFlag.Provider);
 

@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using ch.AlraBex.Lantaria.Server.Core.Data.MachineStates.Runtime.Entity;
 
 #endregion
 
@@ -65,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         private LimitedSizeBlockingQueue<IConsumedData> dataSourcesDataBlockingQueue;
         private DataProviderEntityControllers dataProviderEntityControllers;
 
-        private readonly List<MachineAlarmStatesController> _machineAlarmStatesControllers = new();
+        private readonly List<AlarmStateEntityItemsProvider> _machineAlarmStatesControllers = new();
         private readonly List<StateItemNotification> _receivedStateItemNotifications = new();
         private readonly List<IDataProviderEntityController> _stateEntityControllers = new();
 
@@ -137,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                                                                .Cast<IMachineStatesContainerOwner>()
                                                                .ToArray())
                     {
-                        var controller = new MachineAlarmStatesController(machineStatesContainerOwner);
+                        var controller = new AlarmStateEntityItemsProvider(machineStatesContainerOwner);
                         controller.StatesCreated += this.OnMachineAlarmStatesControllerStatesCreated;
                         this._machineAlarmStatesControllers.Add(controller);
                     }
@@ -512,7 +513,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             this._isProcessingData = false;
         }
 
-        private void OnMachineAlarmStatesControllerStatesCreated(MachineAlarmStatesController sender, EventArgs<IEnumerable<StateItemNotification>> args)
+        private void OnMachineAlarmStatesControllerStatesCreated(AlarmStateEntityItemsProvider sender, EventArgs<IEnumerable<StateItemNotification>> args)
         {
             lock (this._receivedStateItemNotifications)
             {

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ch.AlraBex.Utils.Patterns;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
-using ch.AlraBex.Lantaria.Common.Serialization.Exceptions;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Configuration.Utils.TypedConfiguration;
 using ch.AlraBex.Lantaria.Server.Common;
 
 using JetBrains.Annotations;

@@ -4,12 +4,11 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Values.Definition;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Values.Types;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Core.Data.MachineStates;
+using ch.AlraBex.Lantaria.Server.Core.Services.MemoryManagementService;
 
 namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineTransientStates;
 
@@ -30,7 +29,7 @@ internal class TransientMachineStateSynchronousPostProcessing : SynchronousPostP
     /// Guarded by locking on itself, because AddSynchronousData can run while initialization or
     /// uninitialization edits the list.
     /// </summary>
-    private readonly List<TransientMachineStateController> _machineStateControllers = new();
+    private readonly List<TransientMachineStateDetector> _machineStateControllers = new();
     /// <summary>
     /// Controllers whose PropertiesChanged handler was attached in OnStart, kept so OnStop can
     /// detach exactly those.
@@ -98,7 +97,7 @@ internal class TransientMachineStateSynchronousPostProcessing : SynchronousPostP
                             {
                                 if (transientMachineStatesGroup.IsActive)
                                 {
-                                    var controller = new TransientMachineStateController(transientMachineStatesGroup);
+                                    var controller = new TransientMachineStateDetector(transientMachineStatesGroup);
                                     _machineStateControllers.Add(controller);
                                 }
                             }
@@ -114,7 +113,7 @@ internal class TransientMachineStateSynchronousPostProcessing : SynchronousPostP
                             {
                                 if (machineState.IsActive)
                                 {
-                                    var controller = new TransientMachineStateController(machineState);
+                                    var controller = new TransientMachineStateDetector(machineState);
                                     _machineStateControllers.Add(controller);
                                 }
                             }

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaValues
         /// <param name="formulaInputSettingsType">Formula input</param>
         /// <param name="item">Configuration lantaria item</param>
         /// <returns>Statement</returns>
-        public bool IsApplicable(Common.Configuration.ConditionFormula.Settings.SettingsType.FormulaInputSettingsType formulaInputSettingsType, Common.Configuration.Items.ILantariaItem item);
+        public bool IsApplicable(Lantaria.Common.Configuration.ConditionFormula.Settings.SettingsType.FormulaInputSettingsType formulaInputSettingsType, Lantaria.Common.Configuration.Items.ILantariaItem item);
 
         /// <summary>
         /// Create a formula value
@@ -25,6 +25,6 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaValues
         /// <param name="formulaVariable">Formula variable</param>
         /// <param name="item">Configuration lantaria item</param>
         /// <returns>Formula value</returns>
-        public Mathematical.Formula.IFormulaValue CreateFormulaValue(Common.Configuration.ConditionFormula.FormulaInput formulaInput, Mathematical.Formula.IFormulaVariable formulaVariable, Common.Configuration.Items.ILantariaItem item);
+        public Mathematical.Formula.IFormulaValue CreateFormulaValue(Lantaria.Common.Configuration.ConditionFormula.FormulaInput formulaInput, Mathematical.Formula.IFormulaVariable formulaVariable, Lantaria.Common.Configuration.Items.ILantariaItem item);
     }
 }

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaVariables
         /// <param name="formulaInputSettingsType">Formula input</param>
         /// <param name="entity">Configuration lantaria entity</param>
         /// <returns>Statement</returns>
-        public bool IsApplicable(Common.Configuration.ConditionFormula.Settings.SettingsType.FormulaInputSettingsType formulaInputSettingsType, Common.Configuration.Items.ILantariaEntity entity);
+        public bool IsApplicable(Lantaria.Common.Configuration.ConditionFormula.Settings.SettingsType.FormulaInputSettingsType formulaInputSettingsType, Lantaria.Common.Configuration.Items.ILantariaEntity entity);
 
         /// <summary>
         /// Create a formula variable
@@ -24,6 +24,6 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaVariables
         /// <param name="formulaInput">Formula input</param>
         /// <param name="entity">Configuration lantaria entity</param>
         /// <returns>Formula variable</returns>
-        public Mathematical.Formula.IFormulaVariable CreateFormulaVariable(Common.Configuration.ConditionFormula.FormulaInput formulaInput, Common.Configuration.Items.ILantariaEntity entity);
+        public Mathematical.Formula.IFormulaVariable CreateFormulaVariable(Lantaria.Common.Configuration.ConditionFormula.FormulaInput formulaInput, Lantaria.Common.Configuration.Items.ILantariaEntity entity);
     }
 }

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.Setting
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Mathematical.Formula;
-using ch.AlraBex.Lantaria.Mathematical.Formula.Operand;
 
 namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaVariables
 {

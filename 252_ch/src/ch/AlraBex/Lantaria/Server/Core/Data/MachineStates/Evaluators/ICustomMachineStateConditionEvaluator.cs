@@ -11,6 +11,6 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineStates.Evaluators
         /// <param name="filterRuleSettings">ConditionFilter settings</param>
         /// <param name="item">LANTARIA item configuration</param>
         /// <returns>Is matching</returns>
-        bool IsMatching(Common.Configuration.ConfigurationFilter.FilterRuleSettings filterRuleSettings, Common.Configuration.Items.ILantariaItem item);
+        bool IsMatching(Lantaria.Common.Configuration.ConfigurationFilter.FilterRuleSettings filterRuleSettings, Lantaria.Common.Configuration.Items.ILantariaItem item);
     }
 }
