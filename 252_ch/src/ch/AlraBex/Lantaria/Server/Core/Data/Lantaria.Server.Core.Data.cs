@@ -235,7 +235,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 				{
 					DataDiagnosticRuleExecutor._logger.Debug("Diagnostic condition expression '{0}' is met for a period of time longer than configured time delay.", new object[] { this._condition.Expression });
 					this._timeDelayReached = true;
-					this.EventItemNotificationCreated?.Invoke(this, new EventArgs<EventItemNotification>(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.ValueUpdate), new DataDiagnosticEventItem(this.DataDiagnosticEventEntity, now))));
+					this.EventItemNotificationCreated?.Invoke(this, new EventArgs<EventItemNotification>(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Update), new DataDiagnosticEventItem(this.DataDiagnosticEventEntity, now))));
 					if (!string.IsNullOrEmpty(this._conditionFormula.CommandLine))
 					{
 						string commandLine = this.ReplaceCommandLinePlaceholders(this._conditionFormula.CommandLine);
@@ -425,8 +425,8 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 
 	private static readonly LantariaItemNotificationType[] _requiredStateNotificationTypes = new LantariaItemNotificationType[]
 	{
-		LantariaItemNotificationType.ValueUpdate,
-		LantariaItemNotificationType.ErrorUpdate
+		LantariaItemNotificationType.Update,
+		LantariaItemNotificationType.Addition
 	};
 
 	private static readonly Logger _logger = LoggerProvider.GetLogger("DataDiag");

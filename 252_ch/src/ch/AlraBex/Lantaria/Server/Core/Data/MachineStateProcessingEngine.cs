@@ -92,14 +92,14 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
         ILantariaStateValue machineStateValue;
         switch (m_condition.Evaluate(m_lastDataItemsByDataEntityIdentifier, m_lastStateItemsByStateEntityIdentifier))
         {
-          case LantariaConditionEvaluationResult.True:
-            machineStateValue = StatesDefinitionProvider.MachineStateValues.True;
+          case LantariaConditionEvaluationResult.Matching:
+            machineStateValue = StatesDefinitionProvider.MachineState.True;
             break;
-          case LantariaConditionEvaluationResult.False:
-            machineStateValue = StatesDefinitionProvider.MachineStateValues.False;
+          case LantariaConditionEvaluationResult.NotMatching:
+            machineStateValue = StatesDefinitionProvider.MachineState.False;
             break;
           case LantariaConditionEvaluationResult.Unknown:
-            machineStateValue = StatesDefinitionProvider.MachineStateValues.Unknown;
+            machineStateValue = StatesDefinitionProvider.MachineState.Unknown;
             break;
           default:
             // Guards against result values added later that have no matching machine state value.

@@ -12,19 +12,19 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
   {
     #region Synchronous Post-processing
 
-    public static readonly ComponentIdentifier MachineStatesSynchronousPostProcessing = new ComponentIdentifier(new Guid("C792F9B4-72C8-449F-B21A-E3B5D855897D"), ComponentIdentifierProvider.SynchronousPostProcessing, Resources.Component_MachineStatesSynchronousPostProcessing);
-    public static readonly ComponentIdentifier MachineTransientStatesSynchronousPostProcessing = new ComponentIdentifier(new Guid("B5546EB1-2E34-41D3-BF9C-F9BE910FE6BE"), ComponentIdentifierProvider.SynchronousPostProcessing, Resources.Component_MachineTransientStatesSynchronousPostProcessing);
+    public static readonly ComponentIdentifier MachineStatesSynchronousPostProcessing = new ComponentIdentifier(new Guid("C792F9B4-72C8-449F-B21A-E3B5D855897D"), ComponentIdentifierProvider.SynchronousPostProcessing, Properties.Resources.Component_MachineStatesSynchronousPostProcessing);
+    public static readonly ComponentIdentifier MachineTransientStatesSynchronousPostProcessing = new ComponentIdentifier(new Guid("B5546EB1-2E34-41D3-BF9C-F9BE910FE6BE"), ComponentIdentifierProvider.SynchronousPostProcessing, Properties.Resources.Component_MachineTransientStatesSynchronousPostProcessing);
 
     #endregion Synchronous Post-processing
 
     #region Post-processing
 
-    public static readonly ComponentIdentifier MachineAlarmsStatesPostProcessing = new ComponentIdentifier(new Guid("676A7077-DA35-4471-B7BA-A3F5CCE8BB1E"), ComponentIdentifierProvider.PostProcessing, Resources.Component_MachineAlarmsStatesPostProcessing);
+    public static readonly ComponentIdentifier MachineAlarmsStatesPostProcessing = new ComponentIdentifier(new Guid("676A7077-DA35-4471-B7BA-A3F5CCE8BB1E"), ComponentIdentifierProvider.PostProcessing, Properties.Resources.Component_MachineAlarmsStatesPostProcessing);
 
     /// <summary>
     /// The only post-processing here whose performance is monitored.
     /// </summary>
-    public static readonly ComponentIdentifier DataDiagnosticPostProcessing = new ComponentIdentifier(new Guid("C980C709-4B2C-46D8-992E-A5558A14B72D"), ComponentIdentifierProvider.PostProcessing, Resources.Component_DataDiagnosticPostProcessing, performanceMonitored: true);
+    public static readonly ComponentIdentifier DataDiagnosticPostProcessing = new ComponentIdentifier(new Guid("C980C709-4B2C-46D8-992E-A5558A14B72D"), ComponentIdentifierProvider.PostProcessing, Properties.Resources.Component_DataDiagnosticPostProcessing, performanceMonitored: true);
 
     #endregion Post-processing
 
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
     /// <summary>
     /// A synchronous post-processing that runs inside a post-processing, per its region.
     /// </summary>
-    public static readonly ComponentIdentifier DependantEntitiesSynchronousPostProcessing = new ComponentIdentifier(new Guid("2D6BF524-DFDD-405D-9379-BC0216275668"), ComponentIdentifierProvider.SynchronousPostProcessing, Resources.Component_DependantEntitiesSynchronousPostProcessing);
+    public static readonly ComponentIdentifier DependantEntitiesSynchronousPostProcessing = new ComponentIdentifier(new Guid("2D6BF524-DFDD-405D-9379-BC0216275668"), ComponentIdentifierProvider.SynchronousPostProcessing, Properties.Resources.Component_DependantEntitiesSynchronousPostProcessing);
 
     #endregion Synchronous Post-processing in a Post-processing
   }

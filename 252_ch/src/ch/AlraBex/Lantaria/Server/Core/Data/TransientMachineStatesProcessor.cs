@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
 
                     // The first sample opens all four states, as Unknown when it lies inside the
                     // band, otherwise as False.
-                    ResetAllStatesToValue(consumedData, m_isInUnknownStateStart ? StatesDefinitionProvider.MachineStateValues.Unknown : StatesDefinitionProvider.MachineStateValues.False);
+                    ResetAllStatesToValue(consumedData, m_isInUnknownStateStart ? StatesDefinitionProvider.MachineState.Unknown : StatesDefinitionProvider.MachineState.False);
                 }
 
                 if (m_isInUnknownStateStart)
@@ -125,14 +125,14 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
                     {
                         m_isLowerThanLowerValue = true;
                         m_isInUnknownStateStart = false;
-                        ResetAllStatesToValue(consumedData, StatesDefinitionProvider.MachineStateValues.False);
+                        ResetAllStatesToValue(consumedData, StatesDefinitionProvider.MachineState.False);
                     }
 
                     if (value >= m_upperReferenceValue)
                     {
                         m_isHigherThanUpperValue = true;
                         m_isInUnknownStateStart = false;
-                        ResetAllStatesToValue(consumedData, StatesDefinitionProvider.MachineStateValues.False);
+                        ResetAllStatesToValue(consumedData, StatesDefinitionProvider.MachineState.False);
                     }
                 }
                 else if (m_isInRunDown)
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
                     // run-down.
                     if (value <= m_lowerReferenceValue)
                     {
-                        ChangeRunDownStatus(consumedData, StatesDefinitionProvider.MachineStateValues.False);
+                        ChangeRunDownStatus(consumedData, StatesDefinitionProvider.MachineState.False);
 
                         m_isInRunDown = false;
                         m_isLowerThanLowerValue = true;
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
                     }
                     else if (value >= m_upperReferenceValue)
                     {
-                        ChangeRunUpStatus(consumedData, StatesDefinitionProvider.MachineStateValues.False);
+                        ChangeRunUpStatus(consumedData, StatesDefinitionProvider.MachineState.False);
 
                         m_isInRunUp = false;
                         m_isLowerThanLowerValue = false;
@@ -186,12 +186,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
                     {
                         if (m_isLowerThanLowerValue)
                         {
-                            ChangeRunUpStatus(consumedData, StatesDefinitionProvider.MachineStateValues.True);
+                            ChangeRunUpStatus(consumedData, StatesDefinitionProvider.MachineState.True);
                             m_isInRunUp = true;
                         }
                         else if (m_isHigherThanUpperValue)
                         {
-                            ChangeRunDownStatus(consumedData, StatesDefinitionProvider.MachineStateValues.True);
+                            ChangeRunDownStatus(consumedData, StatesDefinitionProvider.MachineState.True);
                             m_isInRunDown = true;
                         }
 
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
             // The time the run-up began is captured before the state is replaced, so the aborted
             // True period can start exactly there.
             var abortedRunUpStartedTimeStamp = m_currentRunUpState.TimeStampBegin;
-            m_currentRunUpState = new LantariaStateItem(m_transientMachineStateGroup.RunUpState, StatesDefinitionProvider.MachineStateValues.False, m_previousRunUpState.TimeStampBegin, timeOfOccurence, false);
+            m_currentRunUpState = new LantariaStateItem(m_transientMachineStateGroup.RunUpState, StatesDefinitionProvider.MachineState.False, m_previousRunUpState.TimeStampBegin, timeOfOccurence, false);
             m_previousRunUpState = m_currentRunUpState;
             AddAddedStateToConsumedData(m_currentRunUpState, consumedData);
 
@@ -298,12 +298,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
             m_currentAbortedRunUpState = m_currentAbortedRunUpState.GetClosedState(abortedRunUpStartedTimeStamp);
             AddUpdatedStateToConsumedData(m_currentAbortedRunUpState, consumedData, true);
 
-            m_currentAbortedRunUpState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunUpState, StatesDefinitionProvider.MachineStateValues.True, abortedRunUpStartedTimeStamp, timeOfOccurence, true);
+            m_currentAbortedRunUpState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunUpState, StatesDefinitionProvider.MachineState.True, abortedRunUpStartedTimeStamp, timeOfOccurence, true);
             AddAddedStateToConsumedData(m_currentAbortedRunUpState, consumedData);
 
-            m_currentAbortedRunUpState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunUpState, StatesDefinitionProvider.MachineStateValues.False, timeOfOccurence);
+            m_currentAbortedRunUpState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunUpState, StatesDefinitionProvider.MachineState.False, timeOfOccurence);
             AddAddedStateToConsumedData(m_currentAbortedRunUpState, consumedData);
-            AddAddedEventToConsumedData(GetEventItem(m_currentAbortedRunUpState.TimeStampBegin, m_transientMachineStateGroup.AbortedRunUpState, m_abortedRunUpEventEntity, StatesDefinitionProvider.MachineStateValues.True, StatesDefinitionProvider.MachineStateValues.False), consumedData);
+            AddAddedEventToConsumedData(GetEventItem(m_currentAbortedRunUpState.TimeStampBegin, m_transientMachineStateGroup.AbortedRunUpState, m_abortedRunUpEventEntity, StatesDefinitionProvider.MachineState.True, StatesDefinitionProvider.MachineState.False), consumedData);
         }
 
         private void ChangeRunDownStatus(IConsumedData consumedData, ILantariaStateValue stateValue)
@@ -337,12 +337,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
             m_currentAbortedRunDownState = m_currentAbortedRunDownState.GetClosedState(abortedRunDownStartedTimeStamp);
             AddUpdatedStateToConsumedData(m_currentAbortedRunDownState, consumedData, true);
 
-            m_currentAbortedRunDownState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunDownState, StatesDefinitionProvider.MachineStateValues.True, abortedRunDownStartedTimeStamp, timeOfOccurence, true);
+            m_currentAbortedRunDownState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunDownState, StatesDefinitionProvider.MachineState.True, abortedRunDownStartedTimeStamp, timeOfOccurence, true);
             AddAddedStateToConsumedData(m_currentAbortedRunDownState, consumedData);
 
-            m_currentAbortedRunDownState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunDownState, StatesDefinitionProvider.MachineStateValues.False, timeOfOccurence);
+            m_currentAbortedRunDownState = new LantariaStateItem(m_transientMachineStateGroup.AbortedRunDownState, StatesDefinitionProvider.MachineState.False, timeOfOccurence);
             AddAddedStateToConsumedData(m_currentAbortedRunDownState, consumedData);
-            AddAddedEventToConsumedData(GetEventItem(m_currentAbortedRunDownState.TimeStampBegin, m_transientMachineStateGroup.AbortedRunDownState, m_abortedRunDownEventEntity, StatesDefinitionProvider.MachineStateValues.True, StatesDefinitionProvider.MachineStateValues.False), consumedData);
+            AddAddedEventToConsumedData(GetEventItem(m_currentAbortedRunDownState.TimeStampBegin, m_transientMachineStateGroup.AbortedRunDownState, m_abortedRunDownEventEntity, StatesDefinitionProvider.MachineState.True, StatesDefinitionProvider.MachineState.False), consumedData);
         }
 
         private LantariaSystemGeneratedEventItem GetEventItem(DateTime timestamp, TransientMachineState state, ILantariaSystemGeneratedEventEntity eventEntity, ILantariaStateValue fromStateValue, ILantariaStateValue toStateValue)

@@ -57,13 +57,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         public event EventHandler<IDataConsumerController, EventArgs<IDataConsumerEntityController>> ControllerRemoved;
 
         /// <inheritdoc />
-        public DataHandlerIdentifier Identifier => new DataHandlerIdentifier(new Guid(Resources.GlobalIdentifier));
+        public DataHandlerIdentifier Identifier => new DataHandlerIdentifier(new Guid(Properties.Resources.GlobalIdentifier));
 
         /// <inheritdoc />
-        public override ComponentIdentifier ComponentId => ComponentIdentifierProvider.DataDiagnosticPostProcessing;
+        public override ComponentIdentifier ComponentId => PostProcessorsIdentifiers.DataDiagnosticPostProcessing;
 
         /// <inheritdoc />
-        public string Name => Resources.DataDiagnosticPostprocessingProviderName;
+        public string Name => Properties.Resources.DataDiagnosticPostprocessingProviderName;
 
         /// <inheritdoc />
         public string ProviderName => this.Name;
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         {
             // Fails at construction so that OnInitialize can read the active configuration without
             // a null check on the manager.
-            _configurationManager = configurationManager ?? throw new ArgumentNullException(Resources.DataDiagnosticPostProcessingInvalidConfigurationManager);
+            _configurationManager = configurationManager ?? throw new ArgumentNullException(Properties.Resources.DataDiagnosticPostProcessingInvalidConfigurationManager);
         }
 
         /// <inheritdoc />
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // found an active configuration.
             if (_dataProviderEntityControllers == null)
             {
-                throw new InvalidOperationException(Resources.DataDiagnosticPostProcessingInvalidDataProvider);
+                throw new InvalidOperationException(Properties.Resources.DataDiagnosticPostProcessingInvalidDataProvider);
             }
 
             _dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // before initialization.
             if (this.DataConsumerEntityControllers == null)
             {
-                throw new InvalidOperationException(Resources.DataDiagnosticPostProcessingInvalidDataConsumer);
+                throw new InvalidOperationException(Properties.Resources.DataDiagnosticPostProcessingInvalidDataConsumer);
             }
 
             this.DataConsumerEntityControllers.RegisterDataProvider(dataProvider);
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             {
                 this.ProvidedEntities = null;
                 
-                _logger.Information(Resources.DataDiagnosticPostProcessingInvalidConfiguration);
+                _logger.Information(Properties.Resources.DataDiagnosticPostProcessingInvalidConfiguration);
             }
         }
 
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // Nothing to provide: start is reported as failed.
             if (this.ProvidedEntities == null)
             {
-                _logger.Information(Resources.DataDiagnosticPostProcessingNoProviderAvailable, this.Name);
+                _logger.Information(Properties.Resources.DataDiagnosticPostProcessingNoProviderAvailable, this.Name);
                 return false;
             }
 
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             {
                 if (!this._dataDiagnosticRuleConditionControllers.Any())
                 {
-                    _logger.Information(Resources.DataDiagnosticPostProcessingNoConsumerAvailable, this.Name);
+                    _logger.Information(Properties.Resources.DataDiagnosticPostProcessingNoConsumerAvailable, this.Name);
                     // With no rule controllers the start counts as successful, but no queue or
                     // worker thread is created, so ConsumeData silently discards everything.
                     return true;
@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 // before any controller is started.
                 if (!DiagnosticRuleBoxLicenseChecker.IsLicenseValid)
                 {
-                    _logger.Warning(Resources.DataDiagnosticPostProcessingNoValidLicenseAvailable, this.Name);
+                    _logger.Warning(Properties.Resources.DataDiagnosticPostProcessingNoValidLicenseAvailable, this.Name);
                     return false;
                 }
 
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
 
             _dataConsumerThread = new MonitoredThread(
                                                       DataConsumerThreadWorker,
-                                                      Resources.DataDiagnosticPostprocessingThreadName);
+                                                      Properties.Resources.DataDiagnosticPostprocessingThreadName);
             // Starts the worker only after the queue exists, because the worker reads it
             // immediately.
             _dataConsumerThread.Thread.Start();
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 {
                     // Errors are logged and the loop continues, so one bad item does not stop the
                     // thread.
-                    _logger.Error(ex, Resources.DataDiagnosticPostprocessingThreadFailed);
+                    _logger.Error(ex, Properties.Resources.DataDiagnosticPostprocessingThreadFailed);
                 }
             }
         }

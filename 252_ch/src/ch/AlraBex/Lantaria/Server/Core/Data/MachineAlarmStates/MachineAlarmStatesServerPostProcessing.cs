@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         private const int QUEUE_SIZE = 1024;
 
         public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.ManualTest;
-        public override ComponentIdentifier ComponentId { get; } = CoreComponentIdentifierProvider.MachineAlarmsStatesPostProcessing;
+        public override ComponentIdentifier ComponentId { get; } = CorePostProcessorsIdentifiers.MachineAlarmsStatesPostProcessing;
 
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } =
         [
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     this.dataProviderEntityControllers = new DataProviderEntityControllers(this, this.ProvidedEntities,
                                                                                            this.GetSourceDataControllers);
 
-                    this._logger.Information("Machine Alarm States server post processing with {0} machine state item controllers intialized.", 
+                    _logger.Information("Machine Alarm States server post processing with {0} machine state item controllers intialized.", 
                                              this._machineAlarmStatesControllers.Count);
                 }
             }
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 // An empty, non-null map lets OnStart continue. It then returns true, because no
                 // controllers exist.
                 this.ProvidedEntities = generatedEntities;
-                this._logger.Information("Machine States server post processing not intialized due to missing active configuration");
+                _logger.Information("Machine States server post processing not intialized due to missing active configuration");
             }
         }
 
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // thread is created, so incoming data is dropped.
                     if (this._machineAlarmStatesControllers.Any() is false)
                     {
-                        this._logger.Information("Machine Alarm States server post processing not started due to missing state item controllers",
+                        _logger.Information("Machine Alarm States server post processing not started due to missing state item controllers",
                                                  this.Name);
                         return true;
                     }
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             }
             else
             {
-                this._logger.Error("Machine Alarm States server post processing not started due to missing provided entities",
+                _logger.Error("Machine Alarm States server post processing not started due to missing provided entities",
                                    this.Name);
             }
 
@@ -373,7 +373,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 // event item.
                 var receivedData = new ConsumedData(eventTimestamp, this.Identifier, DataCreationFlag.ManualTest);
                 receivedData.AddItem(new EventItemNotification(
-                                         new EventItemNotificationInformation(LantariaItemNotificationType.Default),
+                                         new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                          new LantariaSystemGeneratedEventItem(eventEntity, eventTimestamp, eventTimestamp,
                                                                          eventComment)));
                     
@@ -446,13 +446,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 }
                 catch (Exception ex) when (ex is ObjectDisposedException or OperationCanceledException)
                 {
-                    this._logger.Debug(ex,
+                    _logger.Debug(ex,
                         "DataConsumerThreadWorker: Received data queue has been disposed or the waiting for new data has been cancelled. Reason: {0}");
                     break;
                 }
                 catch (Exception e)
                 {
-                    this._logger.Error(e, "DataConsumerThreadWorker:");
+                    _logger.Error(e, "DataConsumerThreadWorker:");
                 }
 
                 try
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 }
                 catch (Exception e)
                 {
-                    this._logger.Error(e, "DataConsumerThreadWorker:");
+                    _logger.Error(e, "DataConsumerThreadWorker:");
                 }
             }
         }
@@ -542,8 +542,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             // Asks state entity controllers to deliver both default and new-data notifications.
             args.StateEntityControllersRequiredNotificationTypes = new[]
                                                                    {
-                                                                       LantariaItemNotificationType.Default,
-                                                                       LantariaItemNotificationType.NewDataReceived
+                                                                       LantariaItemNotificationType.Addition,
+                                                                       LantariaItemNotificationType.Update
                                                                    };
         }
 

@@ -60,8 +60,8 @@ public class CustomMachineStateController
         {
             var newState = _evaluator.Evaluate(_lastDataItemsByDataEntityIdentifier, _lastStateItemsByStateEntityIdentifier) switch
             {
-                LantariaConditionEvaluationResult.True => StatesDefinitionProvider.MachineState.True,
-                LantariaConditionEvaluationResult.False => StatesDefinitionProvider.MachineState.False,
+                LantariaConditionEvaluationResult.Matching => StatesDefinitionProvider.MachineState.True,
+                LantariaConditionEvaluationResult.NotMatching => StatesDefinitionProvider.MachineState.False,
                 LantariaConditionEvaluationResult.Unknown => StatesDefinitionProvider.MachineState.Unknown,
                 _ => throw new InvalidOperationException()
             };
@@ -79,7 +79,7 @@ public class CustomMachineStateController
                 if (_lastStateValue != null && !_lastStateValue.Equals(newState))
                 {
                     consumedData.AddItem(new EventItemNotification(
-                                             new EventItemNotificationInformation(LantariaItemNotificationType.StateChanged),
+                                             new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                              new LantariaSystemGeneratedEventItem(_eventEntity,
                                                                              consumedData.TimeStamp,
                                                                              _customMachineState.Parent.Name,

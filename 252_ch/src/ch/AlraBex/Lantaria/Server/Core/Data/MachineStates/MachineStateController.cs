@@ -105,8 +105,8 @@ internal class MachineStateController
             // Any result beyond True, False and Unknown throws rather than producing a state.
             var newState = m_condition.Evaluate(m_lastDataItemsByDataEntityIdentifier, m_lastStateItemsByStateEntityIdentifier) switch
             {
-                LantariaConditionEvaluationResult.True => StatesDefinitionProvider.MachineState.True,
-                LantariaConditionEvaluationResult.False => StatesDefinitionProvider.MachineState.False,
+                LantariaConditionEvaluationResult.Matching => StatesDefinitionProvider.MachineState.True,
+                LantariaConditionEvaluationResult.NotMatching => StatesDefinitionProvider.MachineState.False,
                 LantariaConditionEvaluationResult.Unknown => StatesDefinitionProvider.MachineState.Unknown,
                 _ => throw new InvalidOperationException("Condition evaluation result is not supported.")
             };
@@ -122,7 +122,7 @@ internal class MachineStateController
                 if (m_lastStateValue != null && !m_lastStateValue.Equals(newState))
                 {
                     consumedData.AddItem(new EventItemNotification(
-                        new EventItemNotificationInformation(LantariaItemNotificationType.StateChanged),
+                        new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                         new LantariaSystemGeneratedEventItem(m_eventEntity,
                             consumedData.TimeStamp,
                             m_machineUnitName,

@@ -26,7 +26,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
     #region Public and overriden properties, indexers
 
     public override ComponentIdentifier ComponentId =>
-        ComponentIdentifierProvider.MachineStatesSynchronousPostProcessing;
+        PostProcessorsIdentifiers.MachineStatesSynchronousPostProcessing;
 
     /// <inheritdoc />
     public override bool SupportPreBufferedData { get; } = false;
@@ -248,7 +248,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
     private void OnDataProviderEntityControllerPropertiesChanged(IDataProviderEntityController sender,
                                                                  EntityControllersPropertiesChangedEventArgs args)
     {
-        args.StateEntityControllersRequiredNotificationTypes = new[] { LantariaItemNotificationType.Normal, LantariaItemNotificationType.Override };
+        args.StateEntityControllersRequiredNotificationTypes = new[] { LantariaItemNotificationType.Addition, LantariaItemNotificationType.Update };
     }
 
     #endregion

@@ -42,7 +42,7 @@ internal class TransientMachineStateSynchronousPostProcessing : SynchronousPostP
         _configurationManager = configurationManager;
     }
 
-    public override ComponentIdentifier ComponentId => CoreDataComponentIdentifierProvider.MachineTransientStatesSynchronousPostProcessing;
+    public override ComponentIdentifier ComponentId => PostProcessorsIdentifiers.MachineTransientStatesSynchronousPostProcessing;
 
     public override bool SupportPreBufferedData { get; }
 
@@ -189,8 +189,8 @@ internal class TransientMachineStateSynchronousPostProcessing : SynchronousPostP
         // provided entity.
         args.StateEntityControllersRequiredNotificationTypes = new[]
         {
-            LantariaItemNotificationType.StateChanged,
-            LantariaItemNotificationType.Standard
+            LantariaItemNotificationType.Update,
+            LantariaItemNotificationType.Addition
         };
     }
 }

@@ -27,7 +27,7 @@ public class CustomMachineStateConditionFilterEvaluator
 
         // Every rule starts as Undefined until an item for it has been seen once.
         _lastRuleResults = _configurationFilter.FilterRules
-                                               .ToDictionary<ConfigurationFilterRule, int, LantariaConditionEvaluationResult>(r => r.RuleNumber, _ => LantariaConditionEvaluationResult.Undefined);
+                                               .ToDictionary<ConfigurationFilterRule, int, LantariaConditionEvaluationResult>(r => r.RuleNumber, _ => LantariaConditionEvaluationResult.Unknown);
     }
 
     #endregion
@@ -90,10 +90,10 @@ public class CustomMachineStateConditionFilterEvaluator
                     case LantariaConditionEvaluationResult.NotMatching:
                         ruleResults.Add(rule.RuleNumber, false);
                         break;
-                    case LantariaConditionEvaluationResult.Undefined:
+                    case LantariaConditionEvaluationResult.Unknown:
                         // One rule with no value yet makes the result Undefined, whatever the
                         // formula would give.
-                        return LantariaConditionEvaluationResult.Undefined;
+                        return LantariaConditionEvaluationResult.Unknown;
                     default:
                         // Only reached with an enum value outside the three handled ones.
                         throw new ArgumentOutOfRangeException();
