@@ -69,11 +69,11 @@ class MyCtrlUtil {
             if ((b & 1) != 0) {
                 stream.Position = 0L;
                 var memoryStream = new MemoryStream();
-                MyZipUtil.UnZip(stream, memoryStream);
+                HiddenResourceStream.Unpack(stream, memoryStream);
                 stream = memoryStream;
             }
         } else if (b == 1) {
-            MyZipUtil.UnZip(binaryReader.BaseStream, stream);
+            HiddenResourceStream.Unpack(binaryReader.BaseStream, stream);
         } else {
             WriteTo(binaryReader.BaseStream, stream);
         }

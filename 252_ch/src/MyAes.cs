@@ -20,12 +20,12 @@ sealed class MyAes : SymmetricAlgorithm, ICryptoTransform {
     }
     public override void GenerateIV() {
         var arr = new byte[16];
-        RandomNumberGenerator.Fill(arr);
+        RandomNumberGenerator.Create().GetBytes(arr);
         IV = arr;
     }
     public override void GenerateKey() {
         var arr = new byte[16];
-        RandomNumberGenerator.Fill(arr);
+        RandomNumberGenerator.Create().GetBytes(arr);
         Key = arr;
     }
     public int TransformBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset) {

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Licensing
             {
                 LantariaProductInfoParser.OptionalPackage package;
                 // Missing licence information counts as not licensed.
-                if (!LicenseManager.TryGetInformation(LantariaProductInfoParser.Instance, LantariaModuleId.DiagnosticDataBox,
+                if (!LicenseManager.TryGetInformation(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaProperty.OptionalPackages,
                     out package))
                 {
                     return false;
@@ -17,8 +17,8 @@ namespace ch.AlraBex.Lantaria.Licensing
 
                 // Masks out the other package flags so only the diagnostic bit decides; extra
                 // packages in the same licence do not affect the result.
-                return (package & LantariaProductInfoParser.OptionalPackage.DiagnosticDataBox) ==
-                       LantariaProductInfoParser.OptionalPackage.DiagnosticDataBox;
+                return (package & LantariaProductInfoParser.OptionalPackage.DiagnosticRuleBox) ==
+                       LantariaProductInfoParser.OptionalPackage.DiagnosticRuleBox;
             }
         }
     }

@@ -426,7 +426,7 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
             var eventTimestamp = LantariaEnvironment.Instance.Now;
             // The event is sent as full data under this manager's own handler identifier, with the
             // same timestamp used for its start and end.
-            var consumedData = new ConsumedData(eventTimestamp, Identifier, DataCreationFlag.Full);
+            var consumedData = new ConsumedData(eventTimestamp, Identifier, DataCreationFlag.StandardRateData);
             consumedData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                                            new LantariaSystemGeneratedEventItem(eventEntity, eventTimestamp, eventTimestamp, eventComment)));
 
@@ -481,7 +481,7 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
 
             // Source entities are only added for post-processings whose consumed data type
             // includes IndexOnly. Others add nothing.
-            if (serverPostProcessing!.ConsumedDataType.HasFlag(DataCreationFlag.IndexOnly))
+            if (serverPostProcessing!.ConsumedDataType.HasFlag(DataCreationFlag.PreBufferedData))
             {
                 foreach (var dataEntity in dataEntityByServerPostProcessing)
                 {
@@ -565,7 +565,7 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
             // controller, requested for both full and index-only data.
             if (sourceDataProvider.ProvidedEntities.ContainsKey(providedEntity.Identifier))
             {
-                result.Add(_dataConsumerEntityControllers.GetController(sourceDataProvider, providedEntity.Identifier, DataCreationFlag.Full | DataCreationFlag.IndexOnly));
+                result.Add(_dataConsumerEntityControllers.GetController(sourceDataProvider, providedEntity.Identifier, DataCreationFlag.StandardRateData | DataCreationFlag.PreBufferedData));
             }
         }
 

@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
         {
           var notificationItem = new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), newItem);
           // The caller's event timestamp, not the server time, keys the data sent downstream.
-          ConsumedData consumedData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.CalculatedValue);
+          ConsumedData consumedData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.StandardRateData);
           consumedData.AddItem(notificationItem);
           _dataProviderEntityControllers.ProvideData(consumedData);
         }
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data
             {
               if (!organizedEvents.TryGetValue(eventItem.TimeStamp, out ConsumedData newData))
               {
-                newData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.CalculatedValue);
+                newData = new ConsumedData(eventItem.TimeStamp, Identifier, DataCreationFlag.StandardRateData);
                 organizedEvents.Add(eventItem.TimeStamp, newData);
               }
 

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         public TimeSpan MinimumUpdateRate => TimeSpan.Zero;
 
         /// <inheritdoc />
-        public DataCreationFlag ConsumedDataType => DataCreationFlag.Provider;
+        public DataCreationFlag ConsumedDataType => DataCreationFlag.StandardRateData;
 
         /// <inheritdoc />
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies => new[]
@@ -401,7 +401,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         /// </summary>
         private void OnDataDiagnosticEventEntityControllerEventItemNotificationCreated(DataDiagnosticRuleExecutor sender, EventArgs<EventItemNotification> args)
         {
-            var providedData = new ConsumedData(args.Data.Item.TimeStamp, Identifier, DataCreationFlag.Provider);
+            var providedData = new ConsumedData(args.Data.Item.TimeStamp, Identifier, DataCreationFlag.StandardRateData);
 
             providedData.AddItem(args.Data);
 

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         /// </summary>
         private const int QUEUE_SIZE = 1024;
 
-        public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.ManualTest;
+        public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.StandardRateData;
         public override ComponentIdentifier ComponentId { get; } = CorePostProcessorsIdentifiers.MachineAlarmsStatesPostProcessing;
 
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } =
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 var eventTimestamp = LantariaEnvironment.Instance.Now;
                 // The event timestamp is used as both the start and the end time of the generated
                 // event item.
-                var receivedData = new ConsumedData(eventTimestamp, this.Identifier, DataCreationFlag.ManualTest);
+                var receivedData = new ConsumedData(eventTimestamp, this.Identifier, DataCreationFlag.StandardRateData);
                 receivedData.AddItem(new EventItemNotification(
                                          new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                          new LantariaSystemGeneratedEventItem(eventEntity, eventTimestamp, eventTimestamp,
@@ -503,7 +503,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             foreach (var timestampStateItems in stateItems.GroupBy(i => i.Item.TimeStampEnd)
                                                          .OrderBy(i => i.Key))
             {
-                var providedData = new ConsumedData(timestampStateItems.Key, this.Identifier, DataCreationFlag.ManualTest);
+                var providedData = new ConsumedData(timestampStateItems.Key, this.Identifier, DataCreationFlag.StandardRateData);
                 providedData.AddItems(timestampStateItems);
                 this.ProvideData(providedData);
             }
@@ -530,7 +530,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // needs args.Data to contain at least one item. First() throws on an empty
                     // sequence.
                     var providedData = new ConsumedData(args.Data.First().Item.TimeStampEnd, this.Identifier,
-                                                        DataCreationFlag.ManualTest);
+                                                        DataCreationFlag.StandardRateData);
                     providedData.AddItems(args.Data);
                     this.ProvideData(providedData);
                 }
