@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
     /// Manager for changes to stored events made from outside the acquisition path, such as by a
     /// user.
     /// </summary>
-    public interface IEventsManager : IManager
+    public interface IEventsManager : IManager, ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider
     {
         /// <summary>
         /// Creates an user event in the user area.

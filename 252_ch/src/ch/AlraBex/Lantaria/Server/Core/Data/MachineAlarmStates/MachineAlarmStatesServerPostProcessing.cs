@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         private const int QUEUE_SIZE = 1024;
 
         public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.StandardRateData;
-        public override ComponentIdentifier ComponentId { get; } = CorePostProcessorsIdentifiers.MachineAlarmsStatesPostProcessing;
+        public override ComponentIdentifier ComponentId { get; } = PostProcessorsIdentifiers.MachineAlarmsStatesPostProcessing;
 
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } =
         [
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // matches before any controller is built.
                     foreach (var machineStatesContainerOwner in activeConfiguration
                                                                .FindAll(i => i is IMachineStatesContainerOwner
-                                                                                 && i.IsActive)
+                                                                                 && i.IsActive, true, true)
                                                                .Cast<IMachineStatesContainerOwner>()
                                                                .ToArray())
                     {

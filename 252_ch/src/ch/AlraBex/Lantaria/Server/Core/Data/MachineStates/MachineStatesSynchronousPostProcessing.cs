@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using ch.AlraBex.Utils.Patterns;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
@@ -98,7 +99,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
                 // Only active machine trains count; ToArray keeps the configuration search from
                 // running again for each query below.
                 IEnumerable<MachineTrain> machineTrains = configuration
-                                                          .FindAll(i => i is MachineTrain && i.IsActive).Cast<MachineTrain>()
+                                                          .FindAll(i => i is MachineTrain && i.IsActive, true, true).Cast<MachineTrain>()
                                                           .ToArray();
                 // With no active train the provided entities become an empty dictionary rather
                 // than null, so OnStart still succeeds with nothing registered.

@@ -121,8 +121,8 @@ public class CustomMachineStateConditionFilterEvaluator
     static CustomMachineStateConditionFilterEvaluator()
     {
         _evaluators = new Dictionary<FilterRuleType, ICustomMachineStateConditionEvaluator>();
-        _evaluators.Add(FilterRuleType.MachineState, new MachineStateActiveEvaluator());
-        _evaluators.Add(FilterRuleType.AlarmBufferSeverity, new MeasurementSeverityEvaluator());
+        _evaluators.Add(FilterRuleType.MachineStateActive, new MachineStateActiveEvaluator());
+        _evaluators.Add(FilterRuleType.MeasurementSeverity, new MeasurementSeverityEvaluator());
         _evaluators.Add(FilterRuleType.MeasurementValue, new MeasurementValueEvaluator());
     }
 

@@ -40,10 +40,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineStates.Evaluators
                 // expected in that unit as well.
                 return physicalValueFilterRuleSettings.ComparisonOperator switch
                 {
-                    ComparisonOperator.GreaterThan => value > physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
-                    ComparisonOperator.GreaterThanOrEqual => value >= physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
-                    ComparisonOperator.LessThan => value < physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
-                    ComparisonOperator.LessThanOrEqual => value <= physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
+                    ComparisonOperator.Greater => value > physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
+                    ComparisonOperator.GreaterOrEqual => value >= physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
+                    ComparisonOperator.Less => value < physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
+                    ComparisonOperator.LessOrEqual => value <= physicalValueFilterRuleSettings.Value.ConvertToReference().Value,
                     ComparisonOperator.Equal => value.AlmostEquals(physicalValueFilterRuleSettings.Value.ConvertToReference().Value),
                     ComparisonOperator.NotEqual => !value.AlmostEquals(physicalValueFilterRuleSettings.Value.ConvertToReference().Value),
                     _ => throw new NotSupportedException($"The given comparison operator '({physicalValueFilterRuleSettings.ComparisonOperator})' is not supported.")
