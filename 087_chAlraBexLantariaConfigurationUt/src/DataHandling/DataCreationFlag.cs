@@ -19,6 +19,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
         /// <summary>
         /// The container contains pre-buffered data
         /// </summary>
-        PreBufferedData     = 0x2
+        PreBufferedData     = 0x2,
+
+        TextOnly            = 0x4,
+
+        HasCustomStateData  = 0x8
     }
 }
