@@ -8,28 +8,17 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.MeasuredData;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-using ch.AlraBex.Lantaria.Common.Errors;
-using ch.AlraBex.Lantaria.Common.Helpers;
-using ch.AlraBex.Lantaria.Common.Measurement.Rectification;
-using ch.AlraBex.Lantaria.Common.Units;
-using ch.AlraBex.Lantaria.Common.Units.Synchronization;
-using ch.AlraBex.Lantaria.Common.Units.Synchronization.Extensions;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Mathematical.Formula;
-using ch.AlraBex.Lantaria.Runtime.Alarm.Evaluation;
-using ch.AlraBex.Lantaria.Runtime.Alarm.Evaluation.Base;
-using ch.AlraBex.Lantaria.Server.Core.Data.DataAveraging;
 using ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic.FormulaVariables;
 using ch.AlraBex.Lantaria.Threading;
 
@@ -49,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         private const int QUEUE_SIZE = 1024;
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DataDiagnosticServerPostProcessing));
         private readonly IConfigurationManager _configurationManager;
-        private readonly List<DataDiagnosticEventEntityController> _dataDiagnosticRuleConditionControllers = new List<DataDiagnosticEventEntityController>();
+        private readonly List<DataDiagnosticRuleExecutor> _dataDiagnosticRuleConditionControllers = new List<DataDiagnosticRuleExecutor>();
         private DataProviderEntityControllers _dataProviderEntityControllers;
         private MonitoredThread _dataConsumerThread;
         private BlockingCollection<IConsumedData> _dataBlockingQueue;
@@ -68,13 +57,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         public event EventHandler<IDataConsumerController, EventArgs<IDataConsumerEntityController>> ControllerRemoved;
 
         /// <inheritdoc />
-        public DataHandlerIdentifier Identifier => new DataHandlerIdentifier(new Guid(Resources.GlobalIdentifier));
+        public DataHandlerIdentifier Identifier => new DataHandlerIdentifier(new Guid(Properties.Resources.GlobalIdentifier));
 
         /// <inheritdoc />
-        public override ComponentIdentifier ComponentId => ComponentIdentifierProvider.DataDiagnosticPostProcessing;
+        public override ComponentIdentifier ComponentId => PostProcessorsIdentifiers.DataDiagnosticPostProcessing;
 
         /// <inheritdoc />
-        public string Name => Resources.DataDiagnosticPostprocessingProviderName;
+        public string Name => Properties.Resources.DataDiagnosticPostprocessingProviderName;
 
         /// <inheritdoc />
         public string ProviderName => this.Name;
@@ -83,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         public TimeSpan MinimumUpdateRate => TimeSpan.Zero;
 
         /// <inheritdoc />
-        public DataCreationFlag ConsumedDataType => DataCreationFlag.Provider;
+        public DataCreationFlag ConsumedDataType => DataCreationFlag.StandardRateData;
 
         /// <inheritdoc />
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies => new[]
@@ -109,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         {
             // Fails at construction so that OnInitialize can read the active configuration without
             // a null check on the manager.
-            _configurationManager = configurationManager ?? throw new ArgumentNullException(Resources.DataDiagnosticPostProcessingInvalidConfigurationManager);
+            _configurationManager = configurationManager ?? throw new ArgumentNullException(Properties.Resources.DataDiagnosticPostProcessingInvalidConfigurationManager);
         }
 
         /// <inheritdoc />
@@ -119,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // found an active configuration.
             if (_dataProviderEntityControllers == null)
             {
-                throw new InvalidOperationException(Resources.DataDiagnosticPostProcessingInvalidDataProvider);
+                throw new InvalidOperationException(Properties.Resources.DataDiagnosticPostProcessingInvalidDataProvider);
             }
 
             _dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);
@@ -139,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // before initialization.
             if (this.DataConsumerEntityControllers == null)
             {
-                throw new InvalidOperationException(Resources.DataDiagnosticPostProcessingInvalidDataConsumer);
+                throw new InvalidOperationException(Properties.Resources.DataDiagnosticPostProcessingInvalidDataConsumer);
             }
 
             this.DataConsumerEntityControllers.RegisterDataProvider(dataProvider);
@@ -209,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             {
                 this.ProvidedEntities = null;
                 
-                _logger.Information(Resources.DataDiagnosticPostProcessingInvalidConfiguration);
+                _logger.Information(Properties.Resources.DataDiagnosticPostProcessingInvalidConfiguration);
             }
         }
 
@@ -243,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             // Nothing to provide: start is reported as failed.
             if (this.ProvidedEntities == null)
             {
-                _logger.Information(Resources.DataDiagnosticPostProcessingNoProviderAvailable, this.Name);
+                _logger.Information(Properties.Resources.DataDiagnosticPostProcessingNoProviderAvailable, this.Name);
                 return false;
             }
 
@@ -256,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
             {
                 if (!this._dataDiagnosticRuleConditionControllers.Any())
                 {
-                    _logger.Information(Resources.DataDiagnosticPostProcessingNoConsumerAvailable, this.Name);
+                    _logger.Information(Properties.Resources.DataDiagnosticPostProcessingNoConsumerAvailable, this.Name);
                     // With no rule controllers the start counts as successful, but no queue or
                     // worker thread is created, so ConsumeData silently discards everything.
                     return true;
@@ -265,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 // before any controller is started.
                 if (!DiagnosticRuleBoxLicenseChecker.IsLicenseValid)
                 {
-                    _logger.Warning(Resources.DataDiagnosticPostProcessingNoValidLicenseAvailable, this.Name);
+                    _logger.Warning(Properties.Resources.DataDiagnosticPostProcessingNoValidLicenseAvailable, this.Name);
                     return false;
                 }
 
@@ -283,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
 
             _dataConsumerThread = new MonitoredThread(
                                                       DataConsumerThreadWorker,
-                                                      Resources.DataDiagnosticPostprocessingThreadName);
+                                                      Properties.Resources.DataDiagnosticPostprocessingThreadName);
             // Starts the worker only after the queue exists, because the worker reads it
             // immediately.
             _dataConsumerThread.Thread.Start();
@@ -350,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 {
                     // Each event entity gets its own controller using this component's zero
                     // minimum update rate.
-                    var controller = new DataDiagnosticEventEntityController(eventEntity, this.MinimumUpdateRate);
+                    var controller = new DataDiagnosticRuleExecutor(eventEntity, this.MinimumUpdateRate);
                     controller.EventItemNotificationCreated += OnDataDiagnosticEventEntityControllerEventItemNotificationCreated;
 
                     this._dataDiagnosticRuleConditionControllers.Add(controller);
@@ -383,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
                 {
                     // Errors are logged and the loop continues, so one bad item does not stop the
                     // thread.
-                    _logger.Error(ex, Resources.DataDiagnosticPostprocessingThreadFailed);
+                    _logger.Error(ex, Properties.Resources.DataDiagnosticPostprocessingThreadFailed);
                 }
             }
         }
@@ -410,9 +399,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
         /// Wraps each notification in its own ConsumedData stamped with the item's time and this
         /// component's identifier, then sends it to consumers.
         /// </summary>
-        private void OnDataDiagnosticEventEntityControllerEventItemNotificationCreated(DataDiagnosticEventEntityController sender, EventArgs<EventItemNotification> args)
+        private void OnDataDiagnosticEventEntityControllerEventItemNotificationCreated(DataDiagnosticRuleExecutor sender, EventArgs<EventItemNotification> args)
         {
-            var providedData = new ConsumedData(args.Data.Item.TimeStamp, Identifier, DataCreationFlag.Provider);
+            var providedData = new ConsumedData(args.Data.Item.TimeStamp, Identifier, DataCreationFlag.StandardRateData);
 
             providedData.AddItem(args.Data);
 

@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using ch.AlraBex.Lantaria.Server.Core.Data.MachineStates.Runtime.Entity;
 
 #endregion
 
@@ -65,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         private LimitedSizeBlockingQueue<IConsumedData> dataSourcesDataBlockingQueue;
         private DataProviderEntityControllers dataProviderEntityControllers;
 
-        private readonly List<MachineAlarmStatesController> _machineAlarmStatesControllers = new();
+        private readonly List<AlarmStateEntityItemsProvider> _machineAlarmStatesControllers = new();
         private readonly List<StateItemNotification> _receivedStateItemNotifications = new();
         private readonly List<IDataProviderEntityController> _stateEntityControllers = new();
 
@@ -78,8 +79,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
         /// </summary>
         private const int QUEUE_SIZE = 1024;
 
-        public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.ManualTest;
-        public override ComponentIdentifier ComponentId { get; } = CoreComponentIdentifierProvider.MachineAlarmsStatesPostProcessing;
+        public DataCreationFlag ConsumedDataType { get; } = DataCreationFlag.StandardRateData;
+        public override ComponentIdentifier ComponentId { get; } = PostProcessorsIdentifiers.MachineAlarmsStatesPostProcessing;
 
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } =
         [
@@ -133,11 +134,11 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // matches before any controller is built.
                     foreach (var machineStatesContainerOwner in activeConfiguration
                                                                .FindAll(i => i is IMachineStatesContainerOwner
-                                                                                 && i.IsActive)
+                                                                                 && i.IsActive, true, true)
                                                                .Cast<IMachineStatesContainerOwner>()
                                                                .ToArray())
                     {
-                        var controller = new MachineAlarmStatesController(machineStatesContainerOwner);
+                        var controller = new AlarmStateEntityItemsProvider(machineStatesContainerOwner);
                         controller.StatesCreated += this.OnMachineAlarmStatesControllerStatesCreated;
                         this._machineAlarmStatesControllers.Add(controller);
                     }
@@ -155,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     this.dataProviderEntityControllers = new DataProviderEntityControllers(this, this.ProvidedEntities,
                                                                                            this.GetSourceDataControllers);
 
-                    this._logger.Information("Machine Alarm States server post processing with {0} machine state item controllers intialized.", 
+                    _logger.Information("Machine Alarm States server post processing with {0} machine state item controllers intialized.", 
                                              this._machineAlarmStatesControllers.Count);
                 }
             }
@@ -164,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 // An empty, non-null map lets OnStart continue. It then returns true, because no
                 // controllers exist.
                 this.ProvidedEntities = generatedEntities;
-                this._logger.Information("Machine States server post processing not intialized due to missing active configuration");
+                _logger.Information("Machine States server post processing not intialized due to missing active configuration");
             }
         }
 
@@ -200,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // thread is created, so incoming data is dropped.
                     if (this._machineAlarmStatesControllers.Any() is false)
                     {
-                        this._logger.Information("Machine Alarm States server post processing not started due to missing state item controllers",
+                        _logger.Information("Machine Alarm States server post processing not started due to missing state item controllers",
                                                  this.Name);
                         return true;
                     }
@@ -238,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             }
             else
             {
-                this._logger.Error("Machine Alarm States server post processing not started due to missing provided entities",
+                _logger.Error("Machine Alarm States server post processing not started due to missing provided entities",
                                    this.Name);
             }
 
@@ -370,9 +371,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 var eventTimestamp = LantariaEnvironment.Instance.Now;
                 // The event timestamp is used as both the start and the end time of the generated
                 // event item.
-                var receivedData = new ConsumedData(eventTimestamp, this.Identifier, DataCreationFlag.ManualTest);
+                var receivedData = new ConsumedData(eventTimestamp, this.Identifier, DataCreationFlag.StandardRateData);
                 receivedData.AddItem(new EventItemNotification(
-                                         new EventItemNotificationInformation(LantariaItemNotificationType.Default),
+                                         new EventItemNotificationInformation(LantariaItemNotificationType.Update),
                                          new LantariaSystemGeneratedEventItem(eventEntity, eventTimestamp, eventTimestamp,
                                                                          eventComment)));
                     
@@ -445,13 +446,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 }
                 catch (Exception ex) when (ex is ObjectDisposedException or OperationCanceledException)
                 {
-                    this._logger.Debug(ex,
+                    _logger.Debug(ex,
                         "DataConsumerThreadWorker: Received data queue has been disposed or the waiting for new data has been cancelled. Reason: {0}");
                     break;
                 }
                 catch (Exception e)
                 {
-                    this._logger.Error(e, "DataConsumerThreadWorker:");
+                    _logger.Error(e, "DataConsumerThreadWorker:");
                 }
 
                 try
@@ -464,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                 }
                 catch (Exception e)
                 {
-                    this._logger.Error(e, "DataConsumerThreadWorker:");
+                    _logger.Error(e, "DataConsumerThreadWorker:");
                 }
             }
         }
@@ -502,7 +503,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             foreach (var timestampStateItems in stateItems.GroupBy(i => i.Item.TimeStampEnd)
                                                          .OrderBy(i => i.Key))
             {
-                var providedData = new ConsumedData(timestampStateItems.Key, this.Identifier, DataCreationFlag.ManualTest);
+                var providedData = new ConsumedData(timestampStateItems.Key, this.Identifier, DataCreationFlag.StandardRateData);
                 providedData.AddItems(timestampStateItems);
                 this.ProvideData(providedData);
             }
@@ -512,7 +513,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             this._isProcessingData = false;
         }
 
-        private void OnMachineAlarmStatesControllerStatesCreated(MachineAlarmStatesController sender, EventArgs<IEnumerable<StateItemNotification>> args)
+        private void OnMachineAlarmStatesControllerStatesCreated(AlarmStateEntityItemsProvider sender, EventArgs<IEnumerable<StateItemNotification>> args)
         {
             lock (this._receivedStateItemNotifications)
             {
@@ -529,7 +530,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
                     // needs args.Data to contain at least one item. First() throws on an empty
                     // sequence.
                     var providedData = new ConsumedData(args.Data.First().Item.TimeStampEnd, this.Identifier,
-                                                        DataCreationFlag.ManualTest);
+                                                        DataCreationFlag.StandardRateData);
                     providedData.AddItems(args.Data);
                     this.ProvideData(providedData);
                 }
@@ -541,8 +542,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates
             // Asks state entity controllers to deliver both default and new-data notifications.
             args.StateEntityControllersRequiredNotificationTypes = new[]
                                                                    {
-                                                                       LantariaItemNotificationType.Default,
-                                                                       LantariaItemNotificationType.NewDataReceived
+                                                                       LantariaItemNotificationType.Addition,
+                                                                       LantariaItemNotificationType.Update
                                                                    };
         }
 

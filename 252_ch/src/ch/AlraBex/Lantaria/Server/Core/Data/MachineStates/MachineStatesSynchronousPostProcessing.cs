@@ -9,9 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
-using ch.AlraBex.Lantaria.Common.Serialization.Exceptions;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Configuration.Utils.TypedConfiguration;
 using ch.AlraBex.Lantaria.Server.Common;
 
 using JetBrains.Annotations;
@@ -29,7 +27,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
     #region Public and overriden properties, indexers
 
     public override ComponentIdentifier ComponentId =>
-        ComponentIdentifierProvider.MachineStatesSynchronousPostProcessing;
+        PostProcessorsIdentifiers.MachineStatesSynchronousPostProcessing;
 
     /// <inheritdoc />
     public override bool SupportPreBufferedData { get; } = false;
@@ -101,7 +99,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
                 // Only active machine trains count; ToArray keeps the configuration search from
                 // running again for each query below.
                 IEnumerable<MachineTrain> machineTrains = configuration
-                                                          .FindAll(i => i is MachineTrain && i.IsActive).Cast<MachineTrain>()
+                                                          .FindAll(i => i is MachineTrain && i.IsActive, true, true).Cast<MachineTrain>()
                                                           .ToArray();
                 // With no active train the provided entities become an empty dictionary rather
                 // than null, so OnStart still succeeds with nothing registered.
@@ -251,7 +249,7 @@ internal class MachineStatesSynchronousPostProcessing : SynchronousPostProcessin
     private void OnDataProviderEntityControllerPropertiesChanged(IDataProviderEntityController sender,
                                                                  EntityControllersPropertiesChangedEventArgs args)
     {
-        args.StateEntityControllersRequiredNotificationTypes = new[] { LantariaItemNotificationType.Normal, LantariaItemNotificationType.Override };
+        args.StateEntityControllersRequiredNotificationTypes = new[] { LantariaItemNotificationType.Addition, LantariaItemNotificationType.Update };
     }
 
     #endregion
