@@ -20,6 +20,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// </summary>
         Current = 2,
 
+        SingleEnded = 3,
+        Differential = 4,
+        Ac = 5,
+        Dc = 6,
+        Analog = 7,
+        Dynamic = 8,
+
         Disabled = Unknown
     }
 }

@@ -7,5 +7,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 public enum DataEntityLink
 {
     ExtractionSource,
-    ExtractionResult
+    ExtractionResult,
+    None,
+    Corresponding,
+    Critical,
+    AnyAlarm,
+    AssociateConfigurationEntities,
+    WaveformSourceEntity,
+    MaximumChildEntity
 }

@@ -2,6 +2,36 @@ namespace ch.AlraBex.Lantaria.Properties
 {
 	internal partial class Resources
 	{
+		internal static string DmsXtranFrequencyDomainExtractionType_PeakHold
+		{
+			get { return ResourceManager.GetString(nameof(DmsXtranFrequencyDomainExtractionType_PeakHold), resourceCulture); }
+		}
+
+		internal static string Dsi_AlarmProcessEnabled
+		{
+			get { return ResourceManager.GetString(nameof(Dsi_AlarmProcessEnabled), resourceCulture); }
+		}
+
+		internal static string Dsi_BypassExpired
+		{
+			get { return ResourceManager.GetString(nameof(Dsi_BypassExpired), resourceCulture); }
+		}
+
+		internal static string Dsi_ValidDataNotPrecise
+		{
+			get { return ResourceManager.GetString(nameof(Dsi_ValidDataNotPrecise), resourceCulture); }
+		}
+
+		internal static string OperatingMode_Configuration
+		{
+			get { return ResourceManager.GetString(nameof(OperatingMode_Configuration), resourceCulture); }
+		}
+
+		internal static string OperatingMode_PermanentLock
+		{
+			get { return ResourceManager.GetString(nameof(OperatingMode_PermanentLock), resourceCulture); }
+		}
+
 		internal static string DemodulationSpectrumDataEntity_Name
 		{
 			get { return ResourceManager.GetString(nameof(DemodulationSpectrumDataEntity_Name), resourceCulture); }

@@ -29,6 +29,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
         /// For use in a user-defined software.
         /// </summary>
         [EnumMember]
-        MultiPurpose = 3
+        MultiPurpose = 3,
+
+        [EnumMember]
+        ValidDataNotPrecise = 4,
+
+        [EnumMember]
+        AlarmProcessEnabled = 5,
+
+        [EnumMember]
+        BypassExpired = 6
     }
 }

@@ -16,6 +16,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 				return Properties.Resources.Dsi_AlarmReset;
 			case Dsi.MultiPurpose:
 				return Properties.Resources.Dsi_MultiPurpose;
+			case Dsi.ValidDataNotPrecise:
+				return Properties.Resources.Dsi_ValidDataNotPrecise;
+			case Dsi.AlarmProcessEnabled:
+				return Properties.Resources.Dsi_AlarmProcessEnabled;
+			case Dsi.BypassExpired:
+				return Properties.Resources.Dsi_BypassExpired;
 			default:
 				throw new NotSupportedException();
 			}

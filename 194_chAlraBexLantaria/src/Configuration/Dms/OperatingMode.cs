@@ -76,6 +76,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
       [EnumMember]
       Incompatibility,
 
+      [EnumMember]
+      PermanentLock,
+
+      [EnumMember]
+      Configuration,
+
       /// <summary>
       /// The state machine reached an unexpected state
       /// </summary>

@@ -30,6 +30,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 				return Properties.Resources.OperatingMode_Stabilization;
 			case OperatingMode.Incompatibility:
 				return Properties.Resources.OperatingMode_Incompatibility;
+			case OperatingMode.PermanentLock:
+				return Properties.Resources.OperatingMode_PermanentLock;
+			case OperatingMode.Configuration:
+				return Properties.Resources.OperatingMode_Configuration;
 			case OperatingMode.Unknown:
 				return Properties.Resources.OperatingMode_Unknown;
 			default:

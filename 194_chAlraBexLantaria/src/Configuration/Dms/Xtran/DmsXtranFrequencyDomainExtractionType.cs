@@ -28,6 +28,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       /// <summary>
       /// SubHarmonics
       /// </summary>
-      SubHarmonics
+      SubHarmonics,
+
+      PeakHold
    }
 }

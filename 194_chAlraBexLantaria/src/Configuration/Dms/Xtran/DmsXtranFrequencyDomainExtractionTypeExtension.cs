@@ -38,6 +38,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
                     return Properties.Resources.DmsXtranFrequencyDomainExtractionType_SubHarmonics;
 
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
+                    return Properties.Resources.DmsXtranFrequencyDomainExtractionType_PeakHold;
+
                 default:
                     throw new NotSupportedException();
             }
@@ -86,6 +89,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     return SystemRectifierProvider.FrequencyDomain.BandRms.Rms.CompatibleRectifiers;
 
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandPeak.CompatibleRectifiers;
 
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
@@ -144,6 +148,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     return SystemRectifierProvider.FrequencyDomain.LinePeak.Peak;
 
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandPeak;
 
                 default:
@@ -161,6 +166,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     if (item is ILantariaScalarDataItem && outputNumber == 0)
                     {
                         return ((ILantariaScalarDataItem)item).Value;
@@ -327,6 +333,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return 0;
 
                 default:
@@ -348,6 +355,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return -1;
 
                 default:
@@ -366,6 +374,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return -1;
 
                 default:
@@ -384,6 +393,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return 1;
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
                     return 2;
@@ -436,6 +446,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
                 case DmsXtranFrequencyDomainExtractionType.Not1X:
+                case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return false;
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:

@@ -557,8 +557,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 new DsiBooleanEntity(this, Dsi.ValidDataNotPrecise, new Guid("9FFDFF7B-9FFF-4B60-98DC-692E1B8A76BE")),
                 new DsiBooleanEntity(this, Dsi.AlarmProcessEnabled, new Guid("48154A31-800D-4687-8A2F-A6A3F5A4003E")),
                 new DsiBooleanEntity(this, Dsi.BypassExpired, new Guid("F591E81B-34D7-4CD0-ADDB-97358E9D5BCE")),
-                new OperatingModeBooleanEntity(this, ch.AlraBex.Lantaria.Dms.OperatingMode.PermanentLock, new Guid("83F62443-7F90-408C-8B91-05D9AF506758")),
-                new OperatingModeBooleanEntity(this, ch.AlraBex.Lantaria.Dms.OperatingMode.Configuration, new Guid("57828EEB-1387-4F76-A3D8-9B32DD34BEDD")),
+                new OperatingModeBooleanEntity(this, ch.AlraBex.Lantaria.Configuration.Dms.OperatingMode.PermanentLock, new Guid("83F62443-7F90-408C-8B91-05D9AF506758")),
+                new OperatingModeBooleanEntity(this, ch.AlraBex.Lantaria.Configuration.Dms.OperatingMode.Configuration, new Guid("57828EEB-1387-4F76-A3D8-9B32DD34BEDD")),
             };
         }
 

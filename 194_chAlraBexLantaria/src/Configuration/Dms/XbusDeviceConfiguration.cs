@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Dms
+{
+	public static class XbusDeviceConfiguration
+	{
+		public const string LocalName = "Configuration";
+	}
+}
