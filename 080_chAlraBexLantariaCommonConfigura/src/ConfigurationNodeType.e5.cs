@@ -5,7 +5,7 @@ using System.Text;
 
 public partial class ConfigurationNodeType
 {
-    private static Guid ToIdentifier(string identifier)
+    public static Guid ToIdentifier(string identifier)
     {
         if (Guid.TryParse(identifier, out var guid))
         {

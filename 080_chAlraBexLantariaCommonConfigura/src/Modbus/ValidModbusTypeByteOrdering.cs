@@ -30,6 +30,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.UInt64, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.Single, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.SwapBytes, ByteOrder.SwapWords, ByteOrder.LittleEndian });
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.Double, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.DigitalMask16, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.Int24, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.Half, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.AsciiString, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
 
             // Every type defaults to BigEndian, which GetCorrespondingSwapping maps to no
             // swapping.
@@ -45,6 +49,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.UInt64, ByteOrder.BigEndian);
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Single, ByteOrder.BigEndian);
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Double, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.DigitalMask16, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Int24, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Half, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.AsciiString, ByteOrder.BigEndian);
         }
 
         /// <summary>

@@ -256,7 +256,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 "Valid.NotOk.Due.Invalid.Process.Data",
                 "Valid.NotOk.Due.Uncleared.Alarm",
                 "Valid.NotOk.Internal.Error",
-                "Valid.NotOk.Invalid.Process.Data");
+                "Valid.NotOk.Invalid.Process.Data",
+                "84610506-b673-45c4-b4f8-b46cc4fcce1c");
 
             InitializeValidityFlagBooleanEntities(_frequencyBooleanEntities, _frequencyScalarComponent,
                 "Valid.Communication",
@@ -273,7 +274,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 "Valid.Process",
                 "Valid.Process.Natural",
                 "Valid.Process.Inverted",
-                "Valid.Setup");
+                "Valid.Setup",
+                "c43b9769-febd-4441-99de-f78372bb7bff");
         }
 
         #endregion Protected Methods

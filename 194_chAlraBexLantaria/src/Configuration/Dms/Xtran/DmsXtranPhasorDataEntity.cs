@@ -374,7 +374,8 @@ public partial class DmsXtranPhasorDataEntity : DmsXtranStaticDataEntity, IDmsPh
                             PropertyKeyAmplitudeAlertLimitHigh,
                             PropertyKeyAmplitudeAlarmLimitLow,
                             PropertyKeyAmplitudeAlarmLimitHigh,
-                            PropertyKeyIntegrationMode
+                            PropertyKeyIntegrationMode,
+                            "cf2c9b97-b950-4919-9ada-eab90423c80d"
                     });
 
             // The second integration mode and the measurement mode are grouped under phase.

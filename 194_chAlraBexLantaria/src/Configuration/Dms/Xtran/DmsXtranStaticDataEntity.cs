@@ -278,35 +278,35 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             var i = 0;
 
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.SaturationAc,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.SaturationDc,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.Stabilization,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.SensorNotOk,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.SensorNotOkAux,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.CmvNotValid,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.OutOfSynch,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.OverSpeed,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.UnderSpeed,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.ResamplingFreqOutOfSpec,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.AdaptiveNotValid,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.OverAccelaration,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.OverDeccelaration,
-                                                              new Guid(guids[i++])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i++])));
             // The last flag reads guids[i] without advancing i, so it uses index 13. Fourteen
             // flags in total use ids 0 to 13.
             booleanEntities.Add(new ValidityFlagBooleanEntity(scalarComponent, DmsDataFlags.TachoNotReceived,
-                                                              new Guid(guids[i])));
+                                                              ConfigurationNodeType.ToIdentifier(guids[i])));
 
             // The refresh entity is added after all validity flags, so it is always the last
             // element this method appends.
