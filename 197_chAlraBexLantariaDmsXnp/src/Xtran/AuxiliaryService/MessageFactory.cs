@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Dms.Xnp.AuxiliaryService.GetDebugInfo;
+using ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo;
 using ch.AlraBex.Lantaria.Dms.Xnp.Common.GetDeviceInfo;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
