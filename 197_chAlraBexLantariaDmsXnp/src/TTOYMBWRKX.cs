@@ -195,7 +195,7 @@ internal class ConfigurationPackageDecryptor
                 output.Position = 0;
                 MemoryStream
                     decompressed = new MemoryStream();
-                TQTRNYSBWU.TTOYMBWRKG(output,
+                HiddenResourceStream.Unpack(output,
                     decompressed);
                 output = decompressed;
             }
@@ -204,7 +204,7 @@ internal class ConfigurationPackageDecryptor
         // Or just pass it through?
         else if (flags == 0x01)
         {
-            TQTRNYSBWU.TTOYMBWRKG(reader.BaseStream,
+            HiddenResourceStream.Unpack(reader.BaseStream,
                 output);
         }
         else

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
 
         private ValueElement _dataConfigIdValueElement;
 
-        public override string Name => (StringId)23646;
+        public override string Name => global::StringTable.Get(23646);
 
         public ConfigIdValidator(int configId)
         {
@@ -31,20 +31,20 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
             base.Initialize(packetDescription);
             // The description's own config id must parse as an int and match; a missing match and
             // a non-number both throw InvalidVersionException.
-            if (int.TryParse(Parser.GetSingleImmediateValueElement((StringId)18863).Value, out int num))
+            if (int.TryParse(Parser.GetSingleImmediateValueElement(global::StringTable.Get(18863)).Value, out int num))
             {
                 if (_configId != num)
                 {
-                    throw new InvalidVersionException($"{(StringId)20146}{_configId}{(StringId)19998}{num}{(StringId)20029}");
+                    throw new InvalidVersionException($"{StringTable.Get(20146)}{_configId}{StringTable.Get(19998)}{num}{StringTable.Get(20029)}");
                 }
             }
             else
             {
-                throw new InvalidVersionException((StringId)20031);
+                throw new InvalidVersionException(global::StringTable.Get(20031));
             }
             // Kept so that CheckDataConfigId can find the id inside each data packet without
             // parsing the description again.
-            _dataConfigIdValueElement = Parser.GetSingleValueElement((StringId)19943);
+            _dataConfigIdValueElement = Parser.GetSingleValueElement(global::StringTable.Get(19943));
         }
 
         protected void CheckDataConfigId(XnpSectionCollection sectionCollection)
@@ -60,11 +60,11 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
             }
             catch
             {
-                throw new InvalidVersionException((StringId)19860);
+                throw new InvalidVersionException(global::StringTable.Get(19860));
             }
             if (_configId != num)
             {
-                throw new InvalidVersionException($"{(StringId)19790}{_configId}{(StringId)19716}{num}{(StringId)19755}");
+                throw new InvalidVersionException($"{StringTable.Get(19790)}{_configId}{StringTable.Get(19716)}{num}{StringTable.Get(19755)}");
             }
         }
     }

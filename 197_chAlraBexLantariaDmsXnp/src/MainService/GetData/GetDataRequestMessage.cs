@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
         {
             if (timestamps == null)
             {
-                throw new ArgumentNullException((StringId)23611);
+                throw new ArgumentNullException(global::StringTable.Get(23611));
             }
             CommandResponseId = (ushort)DmsCommandResponseId.GetData;
             StatusId = (ushort)XnpStatusId.NotExecuted;

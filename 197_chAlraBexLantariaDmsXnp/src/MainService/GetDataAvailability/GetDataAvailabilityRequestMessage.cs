@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
                 // Ids above 15 throw, since they would fall outside the 16-bit mask.
                 if (channelId > 15)
                 {
-                    throw new ArgumentException((StringId)29481 + 15 + (StringId)29435, (StringId)29429);
+                    throw new ArgumentException(global::StringTable.Get(29481) + 15 + global::StringTable.Get(29435), global::StringTable.Get(29429));
                 }
                 bitArray[channelId] = true;
             }

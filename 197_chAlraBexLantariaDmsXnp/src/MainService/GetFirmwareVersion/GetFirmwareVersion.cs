@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             {
                 return responseMessage.DeviceVersions;
             }
-            throw new XnpException(XnpErrorCode.SpecificError, (StringId)17295);
+            throw new XnpException(XnpErrorCode.SpecificError, global::StringTable.Get(17295));
         }
     }
 

@@ -24,9 +24,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
                     {
                         return m_deviceVersions;
                     }
-                    throw new InvalidOperationException((StringId)23775);
+                    throw new InvalidOperationException(global::StringTable.Get(23775));
                 }
-                throw new InvalidOperationException((StringId)23707);
+                throw new InvalidOperationException(global::StringTable.Get(23707));
             }
             private set
             {

@@ -20,13 +20,13 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
     {
         private const string EXTRACTED_DATA = "DmsExtractedData";
 
-        public XnpDmsGenericDataParser(string packetDescription) : base(packetDescription, new LantariaXmlSchemaValidator(Assembly.GetExecutingAssembly(), (StringId)22647))
+        public XnpDmsGenericDataParser(string packetDescription) : base(packetDescription, new LantariaXmlSchemaValidator(Assembly.GetExecutingAssembly(), global::StringTable.Get(22647)))
         {
         }
 
         public ValueElement GetExtractedDataValueElement(string elementName)
         {
-            string immediateValueElementKey = $"{(StringId)24543}{(StringId)24532}{(StringId)24557}{elementName}{(StringId)24479}";
+            string immediateValueElementKey = $"{StringTable.Get(24543)}{StringTable.Get(24532)}{StringTable.Get(24557)}{elementName}{StringTable.Get(24479)}";
             return GetValueElement(immediateValueElementKey);
         }
 
@@ -37,9 +37,9 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
         public IEnumerable<ProcessingBlockElement> GetProcessingBlockElements(Dictionary<uint, DmsXtranStaticDataEntity> entities)
         {
             List<ProcessingBlockElement> processingBlockElements = new();
-            ExtractProcessingBlockElements((StringId)24474, processingBlockElements, entities);
-            ExtractProcessingBlockElements((StringId)24448, processingBlockElements, entities);
-            ExtractProcessingBlockElements((StringId)24488, processingBlockElements, entities);
+            ExtractProcessingBlockElements(global::StringTable.Get(24474), processingBlockElements, entities);
+            ExtractProcessingBlockElements(global::StringTable.Get(24448), processingBlockElements, entities);
+            ExtractProcessingBlockElements(global::StringTable.Get(24488), processingBlockElements, entities);
             return processingBlockElements;
         }
 
@@ -51,15 +51,15 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
         {
             if (XmlDocument.DocumentElement == null)
             {
-                throw new FileFormatException((StringId)24397);
+                throw new FileFormatException(global::StringTable.Get(24397));
             }
             XmlElement documentElement = XmlDocument.DocumentElement;
 
-            string nodesQuery = $"{(StringId)24428}{(StringId)24425}{(StringId)24428}{processingBlockType}{(StringId)24346}";
+            string nodesQuery = $"{StringTable.Get(24428)}{StringTable.Get(24425)}{StringTable.Get(24428)}{processingBlockType}{StringTable.Get(24346)}";
             XmlNodeList processingBlockNodeList = documentElement.SelectNodes(nodesQuery, NamespaceManager);
             if (processingBlockNodeList == null)
             {
-                throw new FileFormatException((StringId)24326);
+                throw new FileFormatException(global::StringTable.Get(24326));
             }
 
             // A node without attributes ends the whole extraction here, so any later blocks of
@@ -70,12 +70,12 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                 {
                     return;
                 }
-                string? number = processingBlockNode.Attributes[(StringId)24250].Value;
+                string? number = processingBlockNode.Attributes[global::StringTable.Get(24250)].Value;
                 // Block numbers are read as hex, so "1A" gives 26; text that does not parse stops
                 // the whole parse with a FileFormatException.
                 if (!uint.TryParse(number, NumberStyles.HexNumber, NumberFormatInfo.CurrentInfo, out uint output))
                 {
-                    throw new FileFormatException($"{(StringId)24246}{number}");
+                    throw new FileFormatException($"{StringTable.Get(24246)}{number}");
                 }
                 // The block is added before its outputs are read, so a later failure still leaves
                 // a partly filled block in the caller's list.
@@ -85,8 +85,8 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                 XmlElement documentElement2 = XmlDocument.DocumentElement;
                 // This query reuses the number text as it appears in the document, not the parsed
                 // value, so it matches only while both are spelled the same way.
-                string nodesQuery2 = $"{(StringId)24428}{(StringId)24425}{(StringId)24428}{processingBlockType}{(StringId)24191}{number}{(StringId)24162}";
-                XmlNodeList outputBlockNodeList = documentElement2.SelectNodes(nodesQuery2, NamespaceManager) ?? throw new FileFormatException((StringId)24076 + number + (StringId)24057);
+                string nodesQuery2 = $"{StringTable.Get(24428)}{StringTable.Get(24425)}{StringTable.Get(24428)}{processingBlockType}{StringTable.Get(24191)}{number}{StringTable.Get(24162)}";
+                XmlNodeList outputBlockNodeList = documentElement2.SelectNodes(nodesQuery2, NamespaceManager) ?? throw new FileFormatException(global::StringTable.Get(24076) + number + global::StringTable.Get(24057));
 
                 foreach (XmlNode outputBlockNode in outputBlockNodeList)
                 {
@@ -97,10 +97,10 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                         break;
                     }
 
-                    string? channelNumber = outputBlockNode.Attributes[(StringId)24250].Value;
+                    string? channelNumber = outputBlockNode.Attributes[global::StringTable.Get(24250)].Value;
                     if (!uint.TryParse(channelNumber, NumberStyles.HexNumber, NumberFormatInfo.CurrentInfo, out uint outputChannel))
                     {
-                        throw new FileFormatException($"{(StringId)24246}{channelNumber}");
+                        throw new FileFormatException($"{StringTable.Get(24246)}{channelNumber}");
                     }
 
                     OutputBlockElement outputBlockElement = new(outputChannel);
@@ -108,13 +108,13 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
 
                     // Value, flags and severity share one path and differ only in their last
                     // segment.
-                    string valueKey = $"{(StringId)24428}{(StringId)24425}{(StringId)24428}{processingBlockType}{(StringId)24191}{number}{(StringId)24052}{channelNumber}{(StringId)23825}";
+                    string valueKey = $"{StringTable.Get(24428)}{StringTable.Get(24425)}{StringTable.Get(24428)}{processingBlockType}{StringTable.Get(24191)}{number}{StringTable.Get(24052)}{channelNumber}{StringTable.Get(23825)}";
                     outputBlockElement.Value = GetValueElement(valueKey);
 
-                    string flagKey = $"{(StringId)24428}{(StringId)24425}{(StringId)24428}{processingBlockType}{(StringId)24191}{number}{(StringId)24052}{channelNumber}{(StringId)23860}";
+                    string flagKey = $"{StringTable.Get(24428)}{StringTable.Get(24425)}{StringTable.Get(24428)}{processingBlockType}{StringTable.Get(24191)}{number}{StringTable.Get(24052)}{channelNumber}{StringTable.Get(23860)}";
                     outputBlockElement.Flags = GetValueElement(flagKey);
 
-                    string severityKey = $"{(StringId)24428}{(StringId)24425}{(StringId)24428}{processingBlockType}{(StringId)24191}{number}{(StringId)24052}{channelNumber}{(StringId)23797}";
+                    string severityKey = $"{StringTable.Get(24428)}{StringTable.Get(24425)}{StringTable.Get(24428)}{processingBlockType}{StringTable.Get(24191)}{number}{StringTable.Get(24052)}{channelNumber}{StringTable.Get(23797)}";
                     outputBlockElement.Severity = GetValueElement(severityKey);
 
                     // A speed value is looked up only when the channel has a static entity whose
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                         uint[] speedReferenceOnDevice = Configuration.Dms.DeviceReference.GetReferenceOnDeviceForProcessingBlockSpeedExtraction(entity);
                         // Only the first element of the device reference is used, formatted with
                         // the given format string.
-                        string speedKey = $"{(StringId)23622}{processingBlockType}{(StringId)24191}{number}{(StringId)24052}{speedReferenceOnDevice[0].ToString((StringId)23608)}{(StringId)23825}";
+                        string speedKey = $"{StringTable.Get(23622)}{processingBlockType}{StringTable.Get(24191)}{number}{StringTable.Get(24052)}{speedReferenceOnDevice[0].ToString(global::StringTable.Get(23608))}{StringTable.Get(23825)}";
                         outputBlockElement.SpeedValue = GetValueElement(speedKey);
                     }
                 }
