@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
             HasMoreFragment = hasMoreFragment;
             StatusId = statusId;
             Sections = sectionCollection;
-            CommandResponseId = (ushort)DmsCommandResponseId.GetData;
+            CommandResponseId = (ushort)CommandId.GetData;
         }
 
         public static ch.AlraBex.Lantaria.Xnp.V2.XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             GetFirmwareVersionResponseMessage responseMessage = tcpSocket.ExecuteRequest<GetFirmwareVersionResponseMessage>(new GetFirmwareVersionRequestMessage());
             // Any status other than Ok throws, so a caller never gets versions from a failed
             // reply.
-            if (responseMessage.StatusId == (ushort)XnpStatusId.Ok)
+            if (responseMessage.StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS)
             {
                 return responseMessage.DeviceVersions;
             }
@@ -28,8 +28,8 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
     {
         public GetFirmwareVersionRequestMessage()
         {
-            CommandResponseId = (ushort)DmsCommandResponseId.GetBasicModuleInformation;
-            StatusId = (ushort)XnpStatusId.NotExecuted;
+            CommandResponseId = (ushort)CommandId.GetFirmwareVersion;
+            StatusId = (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
         }
     }
 }

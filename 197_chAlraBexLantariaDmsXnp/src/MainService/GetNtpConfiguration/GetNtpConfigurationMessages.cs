@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetNtpConfiguration
         public GetNtpConfigurationRequestMessage()
         {
             CommandResponseId = COMMAND_ID_GET_NTP_CONFIGURATION;
-            StatusId = DmsCommonMessage.STATUSID_REQUEST;
+            StatusId = global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
         }
     }
 

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
     {
         public GetPacketDescriptionRequestMessage(DataClassId classId)
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceGetPacketDescriptionResponse;
+            CommandResponseId = (ushort)CommandId.GetPacketDescription;
             StatusId = 0;
 
             // The class id is sent as one byte, so only its low 8 bits reach the device.

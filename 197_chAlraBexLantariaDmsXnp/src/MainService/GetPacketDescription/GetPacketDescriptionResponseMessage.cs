@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
             this.StatusId = statusId;
             this.Sections = sectionCollection;
 
-            this.CommandResponseId = (ushort)DmsMessageCommandId.MainServiceGetPacketDescriptionResponse;
+            this.CommandResponseId = (ushort)CommandId.GetPacketDescription;
 
             // With status Ok the 8-bit section must be present, because it is indexed without a
             // check.

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfigur
     {
         public GetTimeSynchronizationConfigurationRequestMessage()
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceGetTimeSynchronizationConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.GetTimeSynchronizationConfiguration;
             StatusId = 0;
         }
     }

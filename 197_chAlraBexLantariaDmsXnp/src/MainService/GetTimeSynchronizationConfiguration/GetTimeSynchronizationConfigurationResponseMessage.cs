@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfigur
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceGetTimeSynchronizationConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.GetTimeSynchronizationConfiguration;
             // Without an 8-bit section the parse flag stays false, so an Ok reply with no payload
             // throws on read.
             if (StatusId == (ushort)DmsMessageStatus.Ok

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Locate
     {
         public LocateRequestMessage(uint numberOfSeconds)
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceLocateResponse;
+            CommandResponseId = (ushort)CommandId.Locate;
             StatusId = 0;
 
             // BitConverter uses the host's byte order, normally little-endian, so 30 seconds is

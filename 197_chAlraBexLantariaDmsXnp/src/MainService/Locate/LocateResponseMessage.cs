@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Locate
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceLocateResponse;
+            CommandResponseId = (ushort)CommandId.Locate;
         }
 
         public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId,

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Reboot
     {
         public RebootRequestMessage(byte numberOfSeconds)
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRebootResponse;
+            CommandResponseId = (ushort)CommandId.Reboot;
             StatusId = 0;
 
             // The delay is a single byte, so it ranges from 0 to 255 seconds.

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Reboot
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRebootResponse;
+            CommandResponseId = (ushort)CommandId.Reboot;
         }
 
         public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId,

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
     {
         public RequestPairingRequestMessage(string serverName)
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRequestPairingResponse;
+            CommandResponseId = (ushort)CommandId.RequestPairing;
             StatusId = 0;
 
             // The name is sent as UTF-8 with a trailing NUL terminator added here.

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRequestPairingResponse;
+            CommandResponseId = (ushort)CommandId.RequestPairing;
             // Decoded for any status, but readable only through the status check in the getter.
             if (Sections.Contains(XnpWordSize.Word8))
             {

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RollbackConfiguration
     {
         public RollbackConfigurationRequestMessage()
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRollbackConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.RollbackConfiguration;
             StatusId = 0;
         }
     }

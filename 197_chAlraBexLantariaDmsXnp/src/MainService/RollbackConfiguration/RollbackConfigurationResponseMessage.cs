@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RollbackConfiguration
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceRollbackConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.RollbackConfiguration;
         }
 
         public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId,

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass
                     nameof(channelId));
             }
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetSensorBypassResponse;
+            CommandResponseId = (ushort)CommandId.SensorBypass;
             StatusId = 0;
 
             // Two 32-bit masks: the first marks which channel is addressed, the second holds its

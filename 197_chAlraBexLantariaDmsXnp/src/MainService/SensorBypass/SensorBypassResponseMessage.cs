@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass
             StatusId = statusId;
             Sections = sectionCollection;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetSensorBypassResponse;
+            CommandResponseId = (ushort)CommandId.SensorBypass;
         }
 
         public static XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId,

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
     {
         public SetConfigurationRequestMessage(string configuration)
         {
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.SetConfiguration;
             StatusId = 0;
             Sections.Add(new XnpSection(XnpWordSize.Word8, XnpMessage.GetBytesFromString(configuration, true)));
 

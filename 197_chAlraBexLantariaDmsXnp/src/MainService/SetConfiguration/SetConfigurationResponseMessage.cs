@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
             Sections = sectionCollection;
             m_invalidConfigurationMessage = string.Empty;
 
-            CommandResponseId = (ushort)DmsMessageCommandId.MainServiceSetConfigurationResponse;
+            CommandResponseId = (ushort)CommandId.SetConfiguration;
             // The text is decoded only when the device reported invalid data and sent an 8-bit
             // section; otherwise the message stays empty.
             if(StatusId == (ushort)DmsMessageStatus.ReceivedInvalidConfigurationData

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetNtpConfiguration
         public SetNtpConfigurationRequestMessage(NtpConfiguration configuration)
         {
             CommandResponseId = COMMAND_ID_SET_NTP_CONFIGURATION;
-            StatusId = DmsCommonMessage.STATUSID_REQUEST;
+            StatusId = global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
             Sections.Add(new XnpSection(SECTION_ID_DATA_DMS, GetBytesFromString(configuration.ToXmlString())));
         }
     }

@@ -18,10 +18,10 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
 
             switch (lastMessage.StatusId)
             {
-                case DmsCommonMessage.STATUSID_SUCCESS:
+                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS:
                     return lastMessage.TagGzFile;
 
-                case DmsCommonMessage.STATUSID_FAILED:
+                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.FAILED:
                     throw new XnpException(XnpErrorCode.UNKNOWN, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
 
                 default:

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
         public GetDebugInfoRequestMessage()
         {
             CommandResponseId = COMMAND_ID_GET_DEBUG_INFO;
-            StatusId = DmsCommonMessage.STATUSID_REQUEST;
+            StatusId = global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
         }
     }
 
