@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp
     /// <summary>
     /// Common base for DMS messages. It adds nothing beyond the two base constructors.
     /// </summary>
-    public class DmsMessage : ch.AlraBex.Lantaria.Xnp.V2.XnpMessage
+    public partial class DmsMessage : ch.AlraBex.Lantaria.Xnp.V2.XnpMessage
     {
         public DmsMessage(XnpSectionCollection sectionCollection) : base(sectionCollection)
         {

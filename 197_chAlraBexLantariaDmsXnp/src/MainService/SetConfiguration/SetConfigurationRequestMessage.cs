@@ -1,6 +1,8 @@
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using System.Security.Cryptography;
+using Crc32 = Force.Crc32.Crc32Algorithm;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
 {

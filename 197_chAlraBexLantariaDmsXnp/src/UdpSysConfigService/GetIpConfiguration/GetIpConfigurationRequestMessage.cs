@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.UdpSysConfigService.GetIpConfiguration
          Destination = destination;
          CommandResponseId = (ushort)CommandId.GetIpConfiguration;
          StatusId = 0x0000;
-         Sections.Add(new XnpSection(XnpWordSize.Word8, XnpMessage.GetBytesFromString(destination, true)));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, GetBytesFromString(destination, true)));
       }
    }
 }

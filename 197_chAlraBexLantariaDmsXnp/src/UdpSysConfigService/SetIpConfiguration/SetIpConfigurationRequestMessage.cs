@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.UdpSysConfigService.SetIpConfiguration
          Configuration = configuration;
          CommandResponseId = (ushort)CommandId.SetIpConfiguration;
          StatusId = 0x0000;
-         Sections.Add(new XnpSection(XnpWordSize.Word8, XnpMessage.GetBytesFromString(configuration.ToXmlString(Environment.MachineName, destination), true)));
+         Sections.Add(new XnpSection(XnpWordSize.Word8, GetBytesFromString(configuration.ToXmlString(Environment.MachineName, destination), true)));
       }
    }
 }
