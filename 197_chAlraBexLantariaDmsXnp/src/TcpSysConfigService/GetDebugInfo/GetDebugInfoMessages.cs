@@ -16,6 +16,8 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
 
     public class GetDebugInfoResponseMessage : DmsMessage
     {
+        public const ushort CommandResponseCode = COMMAND_ID_GET_DEBUG_INFO;
+
         private readonly byte[] m_tarGzFile;
 
         /// <summary>

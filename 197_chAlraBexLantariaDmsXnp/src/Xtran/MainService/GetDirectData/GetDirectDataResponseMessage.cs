@@ -20,6 +20,12 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData
     /// </remarks>
     public class GetDirectDataResponseMessage : DmsMessage
     {
+        public const ushort STATUS_OK = 0x0001;
+
+        public const ushort STATUS_NOT_AVAILABLE = 0x2001;
+
+        public const ushort STATUS_PARTIAL_AVAILABLE = 0x2002;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="GetDirectDataResponseMessage" /> class.
         /// </summary>

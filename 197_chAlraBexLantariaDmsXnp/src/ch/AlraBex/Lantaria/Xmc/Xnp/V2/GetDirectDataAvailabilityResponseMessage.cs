@@ -12,6 +12,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2
     /// </summary>
     public class GetDirectDataAvailabilityResponseMessage : DmsMessage
     {
+        public const ushort STATUS_OK = 0x0001;
+
+        public const ushort STATUS_NOT_AVAILABLE = 0x2001;
+
+        public const ushort STATUS_PARTIAL_AVAILABLE = 0x2002;
+
         private readonly XnpDateTime m_from;
         private readonly XnpDateTime m_to;
         private readonly Byte m_channelId;
