@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
             if (tcpSocket.Connected)
             {
                 _logger.Debug(global::StringTable.Get(23598), moduleIdentifier, Enum.GetName(typeof(DataClassId), classId), moduleIdentifier);
-                List<GetDataResponseMessage> list = tcpSocket.ExecuteRequestWithMultipleResponses<GetDataResponseMessage>(new GetDataRequestMessage(timestamps, classId, channelId));
+                List<GetDataResponseMessage> list = tcpSocket.ExecuteRequestWithMultipleResponses<GetDataResponseMessage>(new GetDataRequestMessage(timestamps, (ch.AlraBex.Lantaria.Xnp.V2.DataClassId)classId, channelId));
                 // Only the last fragment's status decides the outcome; the statuses of earlier
                 // fragments are not checked.
                 switch (list.Last().StatusId)

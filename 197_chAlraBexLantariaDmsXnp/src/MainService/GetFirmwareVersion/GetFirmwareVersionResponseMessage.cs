@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             {
                 // The 8-bit section holds the version text; trailing zero bytes are stripped
                 // before it is parsed.
-                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, stripTrailingZeros: true), out XnpDeviceVersions result))
+                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true), out XnpDeviceVersions result))
                 {
                     DeviceVersions = result;
                     m_configurationParsedSuccessfully = true;
