@@ -101,6 +101,11 @@ namespace ch.AlraBex.Lantaria.Xnp
         StatusIdNotAllowedForCommand = 0x00000018,
         UnableToParseSectionData = 0x00000019,
         ErrorReceivingResponse = 0x0000001a,
-        NoRecordedData = 0x0000001b
+        NoRecordedData = 0x0000001b,
+        Timeout = 0x0000001c,
+        InhibitedForStateReason = 0x0000001d,
+        SpecificError = 0x0000001e,
+        ConfigurationError = 0x0000001f,
+        SocketCommunicationError = 0x00000020
     }
 }

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetConfiguration
                throw new XnpException(XnpErrorCode.Timeout, GlobalsCommon.DeviceIsUnavailable);
 
             default:
-               throw new XnpException(XnpErrorCode.ParametersError, GlobalsCommon.UnexpectedManagedResponseCode);
+               throw new XnpException(XnpErrorCode.InvalidArgument, GlobalsCommon.UnexpectedManagedResponseCode);
          }
       }
    }

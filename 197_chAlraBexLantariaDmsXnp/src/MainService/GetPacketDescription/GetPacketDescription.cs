@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                         }
                     case (ushort)DmsMessageStatus.ReceivedUnknownClassId:
                         {
-                            throw new XnpException(XnpErrorCode.InvalidParameter,
+                            throw new XnpException(XnpErrorCode.InvalidArgument,
                                 $"The module {moduleIdentifier} does not have this packet description with the ClassId '{classId}'");
                         }
                     // Distinguished from an unknown class id: the module rejects the command

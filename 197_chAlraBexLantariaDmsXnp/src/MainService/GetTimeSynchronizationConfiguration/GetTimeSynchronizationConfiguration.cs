@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfigur
                 return responseMessage.TimeSynchronizationConfiguration;
             }
 
-            throw new XnpException(XnpErrorCode.UnknownError, "Unknown Error");
+            throw new XnpException(XnpErrorCode.Unknown, "Unknown Error");
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Locate
 
             if (result.StatusId != (ushort)DmsMessageStatus.Ok)
             {
-                throw new XnpException(XnpErrorCode.UnknownError,
+                throw new XnpException(XnpErrorCode.Unknown,
                     String.Format("Could not locate the module. The last status received was {0}", result.StatusId));
             }
         }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.Reboot
 
             if (result.StatusId != (ushort)DmsMessageStatus.Ok)
             {
-                throw new XnpException(XnpErrorCode.UnknownError,
+                throw new XnpException(XnpErrorCode.Unknown,
                     String.Format("Could not reboot the module. The last status received was {0}", result.StatusId));
             }
         }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing
                     alreadyPairedWith = result.CurrentPairedElement;
                     return false;
                 default:
-                    throw new XnpException(XnpErrorCode.UnknownError,
+                    throw new XnpException(XnpErrorCode.Unknown,
                         $"Could not pair this 'Dms' module with your card. The last status received was {result.StatusId}");
             }
         }

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass
                                 channelId);
                             break;
                         case (ushort)DmsMessageStatus.ReceivedInvalidChannel:
-                            throw new XnpException(XnpErrorCode.InvalidParameter,
+                            throw new XnpException(XnpErrorCode.InvalidArgument,
                                 $"Failed to execute sensor bypass command on the module '{channelId}' as invalid argument was received.");
                         default:
                             // Any other status fails with NotSupportedException, which a caller

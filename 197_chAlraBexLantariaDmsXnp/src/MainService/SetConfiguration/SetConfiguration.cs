@@ -31,12 +31,12 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration
                     }
                 case (ushort)DmsMessageStatus.ConfigurationAccessLocked:
                     {
-                        throw new XnpException(XnpErrorCode.AccessDenied,
+                        throw new XnpException(XnpErrorCode.ModuleLocked,
                             "The configuration file is protected against writing.");
                     }
                 default:
                     {
-                        throw new XnpException(XnpErrorCode.UnknownError,
+                        throw new XnpException(XnpErrorCode.Unknown,
                             $"Could not set the configuration. The last status received was: {responseMessages[responseMessages.Count - 1].StatusId}");
                     }
                 // Every status other than Ok, invalid data or locked ends in an exception, so

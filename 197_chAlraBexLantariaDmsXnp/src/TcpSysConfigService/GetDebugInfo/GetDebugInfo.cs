@@ -22,10 +22,10 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
                     return lastMessage.TagGzFile;
 
                 case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.FAILED:
-                    throw new XnpException(XnpErrorCode.UNKNOWN, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
+                    throw new XnpException(XnpErrorCode.Unknown, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
 
                 default:
-                    throw new XnpException(XnpErrorCode.UNEXPECTED_STATUS_ID, Resources.XNP_ERROR_INVALID_STATUS_ID);
+                    throw new XnpException(XnpErrorCode.UnexpectedAnswer, Resources.XNP_ERROR_INVALID_STATUS_ID);
             }
         }
     }

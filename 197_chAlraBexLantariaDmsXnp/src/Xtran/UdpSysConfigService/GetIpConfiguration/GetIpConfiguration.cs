@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigService.GetIpConfigurati
             {
                 return responseMessage.IpConfiguration;
             }
-            throw new XnpException(XnpErrorCode.UnknownGeneralError, $"The Ip configuration could not be retrieved.");
+            throw new XnpException(XnpErrorCode.Unknown, $"The Ip configuration could not be retrieved.");
         }
     }
 }

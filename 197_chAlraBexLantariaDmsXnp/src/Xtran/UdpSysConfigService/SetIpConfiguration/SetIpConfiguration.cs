@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigService.SetIpConfigurati
 
             if (responseMessage.StatusId != 1)
             {
-                throw new XnpException(XnpErrorCode.UnknownGeneralError, $"The Ip configuration could not be set");
+                throw new XnpException(XnpErrorCode.Unknown, $"The Ip configuration could not be set");
             }
         }
     }
