@@ -18,15 +18,15 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
         {
             get
             {
-                if (StatusId == (ushort)XnpStatusId.Ok)
+                if (StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS)
                 {
                     if (m_configurationParsedSuccessfully)
                     {
                         return m_deviceVersions;
                     }
-                    throw new InvalidOperationException((StringId)23775);
+                    throw new InvalidOperationException(global::StringTable.Get(23775));
                 }
-                throw new InvalidOperationException((StringId)23707);
+                throw new InvalidOperationException(global::StringTable.Get(23707));
             }
             private set
             {
@@ -39,14 +39,14 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             HasMoreFragment = hasMoreFragment;
             StatusId = statusId;
             Sections = sectionCollection;
-            CommandResponseId = (ushort)DmsCommandResponseId.GetBasicModuleInformation;
+            CommandResponseId = (ushort)CommandId.GetFirmwareVersion;
             // When the status is Ok but there is no 8-bit section, the parsed flag stays false and
             // reading DeviceVersions throws.
-            if (StatusId == (ushort)XnpStatusId.Ok && Sections.Contains(XnpWordSize.Word8))
+            if (StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS && Sections.Contains(XnpWordSize.Word8))
             {
                 // The 8-bit section holds the version text; trailing zero bytes are stripped
                 // before it is parsed.
-                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, stripTrailingZeros: true), out XnpDeviceVersions result))
+                if (XnpDeviceVersions.TryParse(ch.AlraBex.Lantaria.Xnp.V2.XnpMessage.GetStringFromBytes(Sections[XnpWordSize.Word8].Data, true), out XnpDeviceVersions result))
                 {
                     DeviceVersions = result;
                     m_configurationParsedSuccessfully = true;

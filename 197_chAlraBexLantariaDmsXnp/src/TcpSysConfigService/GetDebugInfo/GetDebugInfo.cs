@@ -18,14 +18,14 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
 
             switch (lastMessage.StatusId)
             {
-                case DmsCommonMessage.STATUSID_SUCCESS:
+                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS:
                     return lastMessage.TagGzFile;
 
-                case DmsCommonMessage.STATUSID_FAILED:
-                    throw new XnpException(XnpErrorCode.UNKNOWN, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
+                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.FAILED:
+                    throw new XnpException(XnpErrorCode.Unknown, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
 
                 default:
-                    throw new XnpException(XnpErrorCode.UNEXPECTED_STATUS_ID, Resources.XNP_ERROR_INVALID_STATUS_ID);
+                    throw new XnpException(XnpErrorCode.UnexpectedAnswer, Resources.XNP_ERROR_INVALID_STATUS_ID);
             }
         }
     }

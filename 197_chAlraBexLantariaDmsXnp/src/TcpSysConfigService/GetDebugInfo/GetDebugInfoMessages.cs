@@ -10,12 +10,14 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
         public GetDebugInfoRequestMessage()
         {
             CommandResponseId = COMMAND_ID_GET_DEBUG_INFO;
-            StatusId = DmsCommonMessage.STATUSID_REQUEST;
+            StatusId = global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
         }
     }
 
     public class GetDebugInfoResponseMessage : DmsMessage
     {
+        public const ushort CommandResponseCode = COMMAND_ID_GET_DEBUG_INFO;
+
         private readonly byte[] m_tarGzFile;
 
         /// <summary>
