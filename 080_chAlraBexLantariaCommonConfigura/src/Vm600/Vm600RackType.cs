@@ -15,6 +15,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600
     {
         System,
 
-        SlimLine
+        SlimLine,
+        Rack1U,
+        Vm600MicroRack,
+        Standard,
+        Door24Slots,
+        NoDoor22,
+        Vm601,
+        Vm603
     }
 }

@@ -4,6 +4,8 @@ using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Firmware
 {
+    using DeviceType = ch.AlraBex.Lantaria.Localization.DeviceType;
+
     /// <summary>
     /// Values are sparse and not sequential, so look each one up instead of deriving it; Unknown is
     /// -1, so zero maps to the SIL device.

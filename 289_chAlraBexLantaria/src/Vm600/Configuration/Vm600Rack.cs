@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
@@ -31,6 +32,30 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
 		{
 			get => GetValue<string>(nameof(PhysicalLocation));
 			set => SetValue(value, nameof(PhysicalLocation));
+		}
+
+		public Vm600PsuModeDefinition PsuMode
+		{
+			get => GetValue<Vm600PsuModeDefinition>(nameof(PsuMode));
+			set => SetValue(value, nameof(PsuMode));
+		}
+
+		public Vm600RackSubTypeDefinition RackSubType
+		{
+			get => GetValue<Vm600RackSubTypeDefinition>(nameof(RackSubType));
+			set => SetValue(value, nameof(RackSubType));
+		}
+
+		public Vm600PsuDefinition Psu
+		{
+			get => GetValue<Vm600PsuDefinition>(nameof(Psu));
+			set => SetValue(value, nameof(Psu));
+		}
+
+		public SystemUsage SystemBusUsage
+		{
+			get => GetValue<SystemUsage>(nameof(SystemBusUsage));
+			set => SetValue(value, nameof(SystemBusUsage));
 		}
 
 		public abstract Vm600RackType RackType { get; }
