@@ -68,6 +68,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		protected override Int32 MaxTimeDomainDataEntities => MAX_TIME_DOMAIN_DATA_ENTITIES;
 
+		public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.TimeDomain, DataEntityDomain.FrequencyDomain, DataEntityDomain.DcDomain };
+
 		/// <inheritdoc />
 		protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DynamicCustomProcessingBlockMonitoringSection;
 

@@ -124,6 +124,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         protected override int MaxTimeDomainDataEntities => MAX_TIME_DOMAIN_DATA_ENTITIES;
 
+        public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.TimeDomain, DataEntityDomain.FrequencyDomain, DataEntityDomain.DcDomain };
+
         public IEnumerable<float> OrderTrackedAvailablePointsPerRotationValues => Mpc4g2SamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES;
 
         #endregion
