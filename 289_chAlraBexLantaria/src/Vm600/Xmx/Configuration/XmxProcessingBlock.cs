@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// <seealso cref="ch.AlraBex.Lantaria.Common.Configuration.Hardware.ProcessingBlock" />
     /// <seealso cref="ch.AlraBex.Lantaria.Vm600.Configuration.IVm600ProcessingBlock" />
     /// <seealso cref="IXmxProcessingBlock" />
-    public abstract class XmxProcessingBlock : ProcessingBlock, IXmxProcessingBlock
+    public abstract partial class XmxProcessingBlock : ProcessingBlock, IXmxProcessingBlock
     {
         /// <summary>
         ///     A persisted element definition that preserves <see cref="XmxProcessingBlock" /> objects.

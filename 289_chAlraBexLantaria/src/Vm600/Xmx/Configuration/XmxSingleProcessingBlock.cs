@@ -7,7 +7,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
 	public abstract class XmxSingleProcessingBlock : XmxProcessingBlock
 	{
-		public new static readonly PersistedElementDefinition<XmxSingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmxSingleProcessingBlock>(nameof(XmxSingleProcessingBlock), new IPropertyDefinition<XmxSingleProcessingBlock>[0], XmxProcessingBlock.PersistanceDefinition);
+		public new static readonly PersistedElementDefinition<XmxSingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmxSingleProcessingBlock>(nameof(XmxSingleProcessingBlock), new IPropertyDefinition<XmxSingleProcessingBlock>[]
+		{
+			new ObjectDefinition<XmxSingleProcessingBlock, AngleValue>(nameof(Angle), pb => pb.Angle, (pb, angle) => pb.Angle = angle, false)
+		}, XmxProcessingBlock.PersistanceDefinition);
 
 		protected XmxSingleProcessingBlock()
 		{
@@ -23,5 +26,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		public override PointType PointType => PointType.SinglePoint;
 
 		public XmxSingleChannel SingleChannel => Channel as XmxSingleChannel;
+
+		public bool HasAngle => Angle != null;
+
+		public AngleValue Angle
+		{
+			get => GetValue<AngleValue>(nameof(Angle));
+			set => SetValue(value, nameof(Angle));
+		}
 	}
 }
