@@ -15,6 +15,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	{
 		public static readonly PersistedElementDefinition<Mpc4g2StaticDataEntity> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StaticDataEntity>(nameof(Mpc4g2StaticDataEntity), new IPropertyDefinition<Mpc4g2StaticDataEntity>[]
 		{
+			new ObjectDefinition<Mpc4g2StaticDataEntity, DataAndOutputType>(nameof(OutputType), dataEntity => dataEntity.OutputType, (dataEntity, outputType) => dataEntity.OutputType = outputType, true),
 			new ObjectDefinition<Mpc4g2StaticDataEntity, ushort>(nameof(MeasurementOutputNumber), dataEntity => dataEntity.MeasurementOutputNumber, (dataEntity, measurementOutputNumber) => dataEntity.MeasurementOutputNumber = measurementOutputNumber, true),
 			new ObjectDefinition<Mpc4g2StaticDataEntity, Mpc4g2ScalarComponent>(nameof(AmplitudeScalarComponent), dataEntity => dataEntity.AmplitudeScalarComponent, (dataEntity, scalarComponent) => dataEntity.AmplitudeScalarComponent = scalarComponent, true),
 			new ObjectDefinition<Mpc4g2StaticDataEntity, Mpc4g2AmplitudeFixedLimitsAlarm>(nameof(AmplitudeFixedLimitsAlarm), dataEntity => dataEntity.AmplitudeFixedLimitsAlarm, (dataEntity, alarm) => dataEntity.AmplitudeFixedLimitsAlarm = alarm, true),
@@ -36,7 +37,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-		protected abstract ScalarComponentDimension PrimaryScalarComponentDimension { get; }
+		protected virtual ScalarComponentDimension PrimaryScalarComponentDimension => ScalarComponentDimension.Amplitude;
+
+		public virtual DataAndOutputType OutputType
+		{
+			get => GetValue<DataAndOutputType>();
+			set => SetValue(value);
+		}
+
+		public override Rectifier MeasuredDataRectifier { get; }
 
 		[DependsOnProperty("Parent")]
 		public IMpc4g2StaticDataEntityOwner EntityOwner => Parent as IMpc4g2StaticDataEntityOwner;
@@ -128,6 +137,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		{
 			scalarComponent = ScalarComponents.FirstOrDefault(c => c.Dimension == dimension);
 			return scalarComponent != null;
+		}
+
+		public virtual bool TryGetAlarm(ScalarComponentDimension dimension, out Mpc4g2FixedLimitsAlarm alarm)
+		{
+			alarm = dimension == PrimaryScalarComponentDimension ? AmplitudeFixedLimitsAlarm : null;
+			return alarm != null;
+		}
+
+		public virtual PhysicalValue GetDefaultMaxFullDisplayValue(Mpc4g2ScalarComponent scalarComponent)
+		{
+			return MaxFullDisplayValue;
+		}
+
+		public virtual PhysicalValue GetDefaultMinFullDisplayValue(Mpc4g2ScalarComponent scalarComponent)
+		{
+			return MinFullDisplayValue;
+		}
+
+		internal virtual Rectifier GetMeasuredDataRectifier(ScalarComponentDimension dimension)
+		{
+			return null;
 		}
 
 		public IEnumerable<ILantariaEntity> GetAlarmSourceEntities()
