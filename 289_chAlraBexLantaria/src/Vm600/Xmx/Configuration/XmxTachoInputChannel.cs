@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 /// detection, both saved with the configuration.
 /// </summary>
 [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx), "XmxTachoInputChannel_ClassName")]
-public class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoInputChannel, IXmxAuxiliaryInputChannel, IXmxInputChannel,
+public partial class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoInputChannel, IXmxAuxiliaryInputChannel, IXmxInputChannel,
         IVm600InputChannel, IInputChannel, IConfigurationValidable, IVm600TachoInputChannel, ITachoInputChannel, IPulseRevolutionOwner,
         IVm600AuxiliaryInputChannel, IVm600InputChannelWithInputSignalRouting{
    #region constants
@@ -168,7 +168,11 @@ public class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoInputChan
                   getter: inputChannel => inputChannel.EdgeDetection, 
                   setter: ( inputChannel, edgeDetection ) => inputChannel.EdgeDetection = edgeDetection, 
                   isMandatory: true 
-               )
+               ),
+               new ObjectDefinition<XmxTachoInputChannel, bool>("DebounceFilterEnabled", inputChannel => inputChannel.IsDebounceFilterEnabled, (inputChannel, enabled) => inputChannel.IsDebounceFilterEnabled = enabled),
+               new ObjectDefinition<XmxTachoInputChannel, PhysicalValue>("ShaftCircumference", inputChannel => inputChannel.ShaftCircumference, (inputChannel, value) => inputChannel.ShaftCircumference = value),
+               new ObjectDefinition<XmxTachoInputChannel, PhysicalValue>("ShaftProjectionOrNotchLength", inputChannel => inputChannel.ShaftProjectionOrNotchLength, (inputChannel, value) => inputChannel.ShaftProjectionOrNotchLength = value),
+               new ObjectDefinition<XmxTachoInputChannel, PhysicalValue>("FastestMeasurableSpeed", inputChannel => inputChannel.FastestMeasurableSpeed, (inputChannel, value) => inputChannel.FastestMeasurableSpeed = value)
             },
             ctor: id => new XmxTachoInputChannel ( id ),
             baseElementDefinition: XmxAuxiliaryInputChannel.PersistanceDefinition

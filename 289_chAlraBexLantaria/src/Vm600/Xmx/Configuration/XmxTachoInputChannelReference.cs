@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 /// referenced channel and cannot be set here.
 /// </summary>
 [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx), "XmxTachoInputChannelReference_ClassName")]
-public class XmxTachoInputChannelReference : XmxInputChannelReference, IXmxTachoInputChannel, IXmxAuxiliaryInputChannel, IXmxInputChannel,
+public partial class XmxTachoInputChannelReference : XmxInputChannelReference, IXmxTachoInputChannel, IXmxAuxiliaryInputChannel, IXmxInputChannel,
         IVm600InputChannel, IInputChannel, IConfigurationValidable, IVm600TachoInputChannel, ITachoInputChannel, IPulseRevolutionOwner,
         IVm600AuxiliaryInputChannel {
    #region Fields
