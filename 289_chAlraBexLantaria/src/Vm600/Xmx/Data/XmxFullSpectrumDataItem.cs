@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
     /// </summary>
     [ProtoContract]
     // ReSharper disable once InheritdocConsiderUsage
-    public sealed class XmxFullSpectrumDataItem : XmxDynamicDataItem, ILantariaSpectrumDataItem
+    public sealed partial class XmxFullSpectrumDataItem : XmxDynamicDataItem, ILantariaSpectrumDataItem
     {
         [ProtoMember(1)]
         private readonly XmxSpectrumDataItem _xSpectrumDataItem;
