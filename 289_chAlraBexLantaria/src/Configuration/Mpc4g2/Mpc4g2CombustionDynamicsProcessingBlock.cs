@@ -28,7 +28,7 @@ public abstract class Mpc4g2CombustionDynamicsProcessingBlock : Mpc4g2SingleProc
 
 	public override ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 
-	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Default;
+	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.None;
 
 	public override IMpc4g2InputChannel InputChannel => ((Mpc4g2SingleChannel)Channel)?.InputChannel;
 

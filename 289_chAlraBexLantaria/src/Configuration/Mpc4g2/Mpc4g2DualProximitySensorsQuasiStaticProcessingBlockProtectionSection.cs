@@ -86,8 +86,8 @@ public abstract class Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtec
 		List<IValidationRule> rules = new List<IValidationRule>();
 		if (ApplyInitialGapsRangeConsistencyChecks)
 		{
-			rules.Add(new RangeValidationRule<Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection, PhysicalValue>(s => s.InitialGap1, s => s.GetXUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), s => s.GetXLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), true, true, s => s.InitialGap1 != null, s => s.InitialGap1));
-			rules.Add(new RangeValidationRule<Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection, PhysicalValue>(s => s.InitialGap2, s => s.GetYUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), s => s.GetYLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), true, true, s => s.InitialGap2 != null, s => s.InitialGap2));
+			rules.Add(new RangeValidationRule<Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, s => s.InitialGap1, s => s.GetXUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), s => s.GetXLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), true, true, null, s => s.InitialGap1 != null, s => s.InitialGap1));
+			rules.Add(new RangeValidationRule<Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, s => s.InitialGap2, s => s.GetYUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), s => s.GetYLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), true, true, null, s => s.InitialGap2 != null, s => s.InitialGap2));
 		}
 		return new ValidationRuleSet(GetType(), rules, baseRuleSet);
 	}

@@ -11,7 +11,7 @@ public abstract class Mpc4g2DualRotorExpansionCollarProcessingBlock : Mpc4g2Dual
 {
 	public new static readonly PersistedElementDefinition<Mpc4g2DualRotorExpansionCollarProcessingBlock> PersistanceDefinition = new(nameof(Mpc4g2DualRotorExpansionCollarProcessingBlock), new IPropertyDefinition<Mpc4g2DualRotorExpansionCollarProcessingBlock>[] { }, Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock.PersistanceDefinition);
 
-	public static MultiChannelProcessingBlockDescriptor Descriptor = new(Vm600.ProcessingBlocks.DualRotorExpansionCollarProcessingBlock_Name, ProcessingBlockFamilies.TwoProximityProbes, new Uri("pack://application:,,,/Lantaria.Configuration.Mpc4g2;Component/Images/Mpc4g2DualRotorExpansionCollarBlock24.png"), Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DualRotorExpansionCollarProcessingBlock);
+	public static MultiChannelProcessingBlockDescriptor Descriptor = new(Localization.Packages.Vm600.ProcessingBlocks.DualRotorExpansionCollarProcessingBlock_Name, ProcessingBlockFamilies.TwoProximityProbes, new Uri("pack://application:,,,/Lantaria.Configuration.Mpc4g2;Component/Images/Mpc4g2DualRotorExpansionCollarBlock24.png"), Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DualRotorExpansionCollarProcessingBlock);
 
 	public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -109,8 +109,8 @@ public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2Stat
 	{
 		Initialize();
 		WindowType = Mpc4g2WindowType.Hanning;
-		FrequencySpanParameters = new Mpc4g2FrequencySpanParameters(enableAutoTuning: false, highPassCutOffFrequency: _defaultHighPassFrequency, highPassCutOffFrequencyActivated: true, lowPassCutOffFrequency: _defaultLowPassFrequency, bandFilterSlope: Mpc4g2BandFiltering.DefaultFilterSlope, lowPassCutOffFrequencyAttenuation: Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.FirstOrDefault(), autoTuneMaximumFrequency: null);
-		Sampling = new Mpc4g2SamplingSettings(SamplingMode.FilterBased, _defaultLowPassFrequency.Value);
+		FrequencySpanParameters = new Mpc4g2FrequencySpanParameters(true, _defaultHighPassFrequency, true, _defaultLowPassFrequency, Mpc4g2BandFiltering.DefaultFilterSlope, Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.FirstOrDefault(), null);
+		Sampling = new Mpc4g2SamplingSettings(SamplingMode.LowPass, _defaultLowPassFrequency.Value);
 		DataEntity = new Mpc4g2ScalarDomainDataEntity(new TimeDomainParameters { Rectifier = SystemRectifierProvider.TimeDomain.TrueRms.Rms })
 		{
 			IsAutoNaming = true,

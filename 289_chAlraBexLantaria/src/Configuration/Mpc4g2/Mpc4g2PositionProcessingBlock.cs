@@ -34,6 +34,6 @@ public abstract class Mpc4g2PositionProcessingBlock : Mpc4g2QuasiStaticProcessin
 	static Mpc4g2PositionProcessingBlock()
 	{
 		PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PositionProcessingBlock>(nameof(Mpc4g2PositionProcessingBlock), new IPropertyDefinition<Mpc4g2PositionProcessingBlock>[0], Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition, null);
-		Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.PositionProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_position.svg", UriKind.Relative), SignalCoupling.DC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2PositionProcessingBlock, true);
+		Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.PositionProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_position.svg", UriKind.Relative), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2PositionProcessingBlock, true);
 	}
 }

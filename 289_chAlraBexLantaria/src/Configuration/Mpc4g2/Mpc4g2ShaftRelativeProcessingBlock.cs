@@ -13,13 +13,13 @@ public abstract class Mpc4g2ShaftRelativeProcessingBlock : Mpc4g2SingleProcessin
 {
 	public new static readonly PersistedElementDefinition<Mpc4g2ShaftRelativeProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ShaftRelativeProcessingBlock>(nameof(Mpc4g2ShaftRelativeProcessingBlock), new IPropertyDefinition<Mpc4g2ShaftRelativeProcessingBlock>[0], Mpc4g2SingleProcessingBlock.PersistanceDefinition, null);
 
-	public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(Vm600.ProcessingBlocks.ShaftRelativeProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_shaft_relative.svg", UriKind.Relative), SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftRelativeProcessingBlock, true);
+	public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(Localization.Packages.Vm600.ProcessingBlocks.ShaftRelativeProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("Vm600/img/ProcessingBlocks.Mpc4/mpc4_proc_shaft_relative.svg", UriKind.Relative), SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftRelativeProcessingBlock, true);
 
 	public Mpc4g2ShaftRelativeProcessingBlockProtectionSection Protection => GetValue<Mpc4g2ShaftRelativeProcessingBlockProtectionSection>("Protection");
 
 	public Mpc4g2ShaftRelativeProcessingBlockMonitoringSection Monitoring => GetValue<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection>("Monitoring");
 
-	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Default;
+	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Radial;
 
 	public override Uri Image { get; } = Descriptor.Image;
 

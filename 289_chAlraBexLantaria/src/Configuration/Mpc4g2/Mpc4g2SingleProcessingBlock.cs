@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public abstract class Mpc4g2SingleProcessingBlock : Mpc4g2ProcessingBlock
+	public abstract class Mpc4g2SingleProcessingBlock : Mpc4g2ProcessingBlock, ISinglePoint
 	{
 		public new static readonly PersistedElementDefinition<Mpc4g2SingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2SingleProcessingBlock>(nameof(Mpc4g2SingleProcessingBlock), new IPropertyDefinition<Mpc4g2SingleProcessingBlock>[]
 		{

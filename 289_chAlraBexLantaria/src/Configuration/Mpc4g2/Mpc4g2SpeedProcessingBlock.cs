@@ -15,7 +15,7 @@ public abstract class Mpc4g2SpeedProcessingBlock : Mpc4g2SingleProcessingBlock
 
 	public Mpc4g2SpeedProcessingBlockProtectionSection SpeedProtection => GetValue<Mpc4g2SpeedProcessingBlockProtectionSection>("Protection");
 
-	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Default;
+	public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.None;
 
 	public override IMpc4g2InputChannel InputChannel => ((Mpc4g2SingleChannel)Channel)?.InputChannel;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			set => base.Monitoring = value;
 		}
 
-		public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Default;
+		public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.None;
 
 		public override IXmxInputChannel InputChannel => ((XmxSingleChannel)Channel)?.InputChannel;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
@@ -136,13 +137,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
 			{
 				case DataEntityDomain.TimeDomain:
 				case DataEntityDomain.FrequencyDomain:
-					outputType = DataAndOutputType.Direct;
-					return true;
 				case DataEntityDomain.DcDomain:
-					outputType = DataAndOutputType.NotAvailableNotMonitored;
+					outputType = DataAndOutputType.ScalarAmplitude;
 					return true;
 				default:
-					outputType = DataAndOutputType.NotAvailableNotMonitored;
+					outputType = DataAndOutputType.ScalarAmplitude;
 					return false;
 			}
 		}
@@ -151,13 +150,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
 		{
 			switch (calculationMethod)
 			{
-				case FrequencyDomainCalculationMethod.Line:
+				case FrequencyDomainCalculationMethod.SingleFrequency:
 					return new FrequencyDomainFrequencyParameters(SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak)
 					{
 						Averaging = new Averaging()
 					};
-				case FrequencyDomainCalculationMethod.OverallBand:
-				case FrequencyDomainCalculationMethod.UserDefinedBand:
+				case FrequencyDomainCalculationMethod.Band:
 					return new FrequencyDomainBandsParameters(calculationMethod, SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak, FrequencySpanParameters.HighPassCutOffFrequency, FrequencySpanParameters.Bandwidth)
 					{
 						Averaging = new Averaging()
