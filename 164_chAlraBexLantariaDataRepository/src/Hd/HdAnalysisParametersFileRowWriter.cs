@@ -5,6 +5,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 	public static class HdAnalysisParametersFileRowWriter
 	{
+		public static int RowSize => 48;
+
 		/// <summary>
 		/// The field order must match the readers: timestamp, node id, definition id, then the
 		/// Int64 position in the variable size stream.

@@ -59,9 +59,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			new GenericHdRepositoryUpdaterForStatesFilesV1ToV2(HdStatesFileDefinition.FileDefinition.FileContentIdentifier),
 			new GenericHdRepositoryUpdaterForStatesFilesV2ToV3(HdStatesFileDefinition.FileDefinition.FileContentIdentifier),
 
-			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(HdBearingCurrentEventFileDefinition.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 2),
-			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(HdProximityEventFileDefinition.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 2),
-			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(HdBearingTemperatureEventFileDefinition.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 0),
+			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(HdAlarmEventsFileV2Definition.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 2),
+			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(global::HdUserEventsFile.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 2),
+			new GenericHdRepositoryUpdaterForEventsFilesV1ToV2(global::HdSystemEventsFile.FileDefinition.FileContentIdentifier, EVENT_HEADER_SIZE, 0),
 
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
@@ -86,12 +86,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 12),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdScalarAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				ANALYSIS_PARAMETERS_HEADER_SIZE,
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 4),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdTimeTraceAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				ANALYSIS_PARAMETERS_HEADER_SIZE,
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 9),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(

@@ -26,9 +26,9 @@ internal class HdUpdater_V1_1_To_V2_0_Group : IHdDataRepositoryUpdater
         new HdDataRepositoryUpdaterPrerequisite(HdFrequencyLineAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(HdOrbitAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(HdPhasorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdSpectrumAnalysisParametersFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdSpectrumAnalysisResultFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdTachoAnalysisResultFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(HdScalarAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(HdaVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(HdWaveformAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(new Guid("B14B10B3-C1E3-4194-BEB9-C3DAD0220E02"), new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(new Guid("23D7BF97-17AB-4692-BADF-B4E7D8C84B18"), new Version(2, 0)),
@@ -61,10 +61,10 @@ internal class HdUpdater_V1_1_To_V2_0_Group : IHdDataRepositoryUpdater
         new HdDataRepositoryUpdaterPrerequisite(new Guid("fe93d49e-0293-45df-8315-551af82dac8e"), new Version(2, 0)),
         new HdDataRepositoryUpdaterPrerequisite(new Guid("4f882b97-f33a-478f-9ab2-a671f5abf79b"), new Version(3, 0)),
         new HdDataRepositoryUpdaterPrerequisite(new Guid("e30ebb01-27f6-4dbd-a0b8-9f1a35dd8f4f"), new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdTrendAnalysisParametersFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdTrendAnalysisResultFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdTriggerAnalysisParametersFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-        new HdDataRepositoryUpdaterPrerequisite(HdTriggerAnalysisResultFileContentHelper.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(HdAlarmEventsFileV2Definition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(global::HdSystemEventsFile.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(global::HdUserEventsFile.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+        new HdDataRepositoryUpdaterPrerequisite(HdStatesFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
     ];
 
     public bool Update(IHdDataRepository dataRepository)

@@ -176,9 +176,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			new HdDataRepositoryUpdaterPrerequisite(HdFrequencyLineAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdOrbitAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdPhasorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathOffsetFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathRmsFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathValueFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(HdScalarAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(HdaVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(HdWaveformAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(36991)), new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(36882)), new Version(2, 0)),
@@ -211,10 +211,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(40043)), new Version(2, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(39950)), new Version(3, 0)),
 			new HdDataRepositoryUpdaterPrerequisite(new Guid(global::StringTable.Get(39973)), new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformRmsFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformPeakFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathTimeWaveformPeakToPeakFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
-			new HdDataRepositoryUpdaterPrerequisite(HdMathWaveformFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(HdAlarmEventsFileV2Definition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(global::HdSystemEventsFile.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(global::HdUserEventsFile.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
+			new HdDataRepositoryUpdaterPrerequisite(HdStatesFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Version(2, 0)),
 		};
 
 		#endregion

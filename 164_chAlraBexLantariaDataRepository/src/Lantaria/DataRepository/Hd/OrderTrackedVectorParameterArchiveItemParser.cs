@@ -16,8 +16,8 @@ internal static class OrderTrackedVectorParameterArchiveItemParser
     /// Each row is the common archive row plus two 4-byte floats (amplitude, phase), so both sizes
     /// grow by 8 over the common part.
     /// </summary>
-    public static readonly int RowSize = ArchiveItemHelper.RowSize + 8;
-    public static readonly int ParseRowNumberOfBytesRead = ArchiveItemHelper.ParseRowNumberOfBytesRead + 8;
+    public static readonly int RowSize = HdAnalysisParametersFileRowWriter.RowSize + 8;
+    public static readonly int ParseRowNumberOfBytesRead = HdaAnalysisParametersFileRowReader.PARSE_ROW_NUMBER_OF_BYTES_READ + 8;
     public static readonly Version FileVersion = new(2, 0);
 
     /// <summary>
@@ -31,7 +31,7 @@ internal static class OrderTrackedVectorParameterArchiveItemParser
         phaseValue = float.NaN;
         // The common part must be read first because it advances the reader to the amplitude field
         // and yields the offset into the variable-size stream.
-        if (!ArchiveItemHelper.TryParseRow(binaryReader, out positionInVariableSizeDataStream))
+        if (!HdaAnalysisParametersFileRowReader.TryParseRow(binaryReader, out positionInVariableSizeDataStream))
         {
             _logger.Error("TryParseRow :: Could not parse common row part");
             return false;

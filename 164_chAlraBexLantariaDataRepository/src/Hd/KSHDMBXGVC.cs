@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	internal static class KSHDMBXGVC
+	{
+		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = HdaVectorAnalysisParametersFileDefinition.FileDefinition;
+	}
+}

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	internal static class KSHDMBXGWG
+	{
+		internal static class FileDefinition
+		{
+			public const string FileName = HdEventsProvider.FOLDER_PATH;
+		}
+	}
+}

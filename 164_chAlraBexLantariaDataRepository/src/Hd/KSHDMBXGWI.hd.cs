@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	internal static class KSHDMBXGWI
+	{
+		internal static class FileDefinition
+		{
+			public const string FileName = HdStatesProvider.FOLDER_PATH;
+		}
+	}
+}
