@@ -9,20 +9,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FilesFlusher));
 
-		private static readonly TimeSpan FlushPeriod = TimeSpan.FromSeconds(1.0);
-
 		private readonly BinaryWriter[] _binaryWriters;
 
 		private readonly object _flushLock = new object();
-
-		private readonly Timer _timer;
 
 		private bool _isDisposed;
 
 		public FilesFlusher(params BinaryWriter[] binaryWriters)
 		{
 			_binaryWriters = (binaryWriters ?? throw new ArgumentNullException(nameof(binaryWriters))).Where(w => w != null).ToArray();
-			_timer = new Timer(OnTimer, null, FlushPeriod, FlushPeriod);
+			HdFilesFlushManager.Register(this);
 		}
 
 		public void Flush()
@@ -52,17 +48,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 		public void Dispose()
 		{
-			_timer.Dispose();
+			HdFilesFlushManager.Unregister(this);
 			Flush();
 			lock (_flushLock)
 			{
 				_isDisposed = true;
 			}
-		}
-
-		private void OnTimer(object state)
-		{
-			Flush();
 		}
 	}
 }

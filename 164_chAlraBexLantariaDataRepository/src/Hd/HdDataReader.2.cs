@@ -17,7 +17,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-    internal class NonOrderedHdDataReader : IHdDataReader
+    internal class NonOrderedHdDataReader : IHdDataReader, ILantariaDataReaderWithProgress, IResettableWatchdogTimerReader
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria");
 
@@ -485,7 +485,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     dataFileReader = hdPackageAccess.GetFileReaderBuilder(fileTypeIdentifier, dataEntity.DataType).CreateReader(fileMappings,
                         _filesArchive,
                         filesLock,
-                        fileDefinition.FileHeaderInformation,
+                        fileDefinition.CurrentVersionInfo.FileHeaderInformation,
                         dataEntity,
                         dataEntityCacheGroup,
                         timeRanges,
@@ -509,9 +509,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 information = new DecimationInformation(dataEntityIdentifier, 0, 0, false);
                 _decimationInformations.Add(dataEntityIdentifier, information);
             }
-            information.DecimatedCount += subDataReader.NumberOfReadItems;
-            information.UndecimatedCount += subDataReader.NumberOfAvailableItems;
-            information.MaximumNumberOfBlockReached |= subDataReader.MaximumNumberOfBlockReached;
+            information.DecimatedCount += (int)subDataReader.NumberOfReadItems;
+            information.UndecimatedCount += (int)subDataReader.NumberOfAvailableItems;
+            information.MaximumNumberOfItemsReached |= subDataReader.MaximumNumberOfBlockReached;
+        }
+
+        public void ResetWatchdogTimer()
+        {
+            _currentSubDataFilesReader?.ResetWatchdogTimer();
         }
 
         private void SetProgress()

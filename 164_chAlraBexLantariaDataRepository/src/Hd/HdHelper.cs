@@ -125,9 +125,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             var identifiers = new List<T>();
 
-            // The folder is resolved under the common documents special folder, combined with the
-            // given relative path.
-            string? folderPath = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.CommonDocuments, path);
+            // The folder is the data root special folder; the given path is used when it cannot be
+            // resolved.
+            string? folderPath = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.CymeDorData, path);
 
             if (!string.IsNullOrWhiteSpace(folderPath))
             {

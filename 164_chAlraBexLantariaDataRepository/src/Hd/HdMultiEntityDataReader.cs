@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     /// _dataReaders and _currentDataItems belongs to the entity at the same index in the filter
     /// list.
     /// </summary>
-    internal class HdMultiEntityDataReader : IHdDataReader, IResettableWatchdogTimerReader
+    internal class HdMultiEntityDataReader : IHdDataReader, ILantariaDataReaderWithProgress, IResettableWatchdogTimerReader
     {
         #region Fields
         private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(44752));

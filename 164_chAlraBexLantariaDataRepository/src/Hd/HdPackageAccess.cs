@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="fileType">File format</param>
         /// <param name="dataType">Data type</param>
         /// <returns>Data files reader builder</returns>
-        private IHdDataFilesReaderBuilder GetFileReaderBuilder([NotNull] Guid fileType, DataType dataType)
+        public IHdDataFilesReaderBuilder GetFileReaderBuilder([NotNull] Guid fileType, DataType dataType)
         {
             // fileType is the content identifier passed to CreateReader or CreateCounterReader.
             if (!FileReaderBuilderByFileContentIdentifier.TryGetValue(fileType, out var value))

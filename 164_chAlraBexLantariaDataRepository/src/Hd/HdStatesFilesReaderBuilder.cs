@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             _builderConstructorByFileVersion.Add( HdStatesFile.FileVersion,
                 ( fileMappings, filesLock, statesToRetrieve, stateEntityCacheGroup, filesArchive, timeRanges, timeStampEndForOpenStates, filterConstraints ) =>
                 {
-                    return new HdStatesFilesReaderV3_0( statesToRetrieve, stateEntityCacheGroup, fileMappings, filesArchive, filesLock, timeRanges, timeStampEndForOpenStates, filterConstraints );
+                    return new StatesFilesReader( statesToRetrieve, stateEntityCacheGroup, fileMappings, filesArchive, filesLock, timeRanges, timeStampEndForOpenStates, filterConstraints );
                 } );
 
             _counterBuilderConstructorByFileVersion = new Dictionary<Version, HdStatesFilesCounterReaderConstructorMethod>();

@@ -30,6 +30,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// </summary>
         IEnumerable<IHdDataRepositoryUpdater> Updaters { get; }
 
+        IHdDataFilesReaderBuilder GetFileReaderBuilder(Guid fileType, DataType dataType);
+
         /// <summary>
         /// Builds the reader matching the content, type and file version. Set headerOnly to read
         /// only file headers; filters and time ranges restrict the rows returned.

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-internal class StatesFilesReader : FilesReader<ILantariaStateItem>, IHdStatesFilesReader
+internal class StatesFilesReader : HdFilesReader<ILantariaStateItem>, IHdStatesFilesReader
 {
     private readonly IEnumerable<ILantariaStateValue> _stateValuesToLoad;
     private readonly StateEntityCacheGroup _stateEntityCacheGroup;
@@ -112,8 +112,8 @@ internal class StatesFilesReader : FilesReader<ILantariaStateItem>, IHdStatesFil
                     // Equal begin and end timestamps mark a state that is still open; it gets the
                     // supplied end time and is flagged as not completed.
                     item = endTimestamp.Equals(beginTimestamp)
-                               ? new LantariaStateItem(stateEntity, stateValue, beginTimestamp, _timeStampEndForOpenStates, isCompleted: false)
-                               : new LantariaStateItem(stateEntity, stateValue, beginTimestamp, endTimestamp, isCompleted: true);
+                               ? new LantariaStateItem(stateEntity, stateValue, beginTimestamp, _timeStampEndForOpenStates, isClosed: false)
+                               : new LantariaStateItem(stateEntity, stateValue, beginTimestamp, endTimestamp, isClosed: true);
                     // Here isFiltered is true only when an item was produced; returning true with
                     // no item means the row was read but not selected.
                     isFiltered = true;

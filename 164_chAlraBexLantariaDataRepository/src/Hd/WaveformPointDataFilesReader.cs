@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 // insertGap is local, so the gap is emitted only on the call that loaded the
                 // waveform.
                 if (insertGap)
-                    dataItem = new LantariaWaveformPointDataItem(Parent.DataEntity, _currentWaveform.TimeValues[_currentIndex].AddTicks(-1), float.NaN);
+                    dataItem = new LantariaWaveformPointDataItem(Parent.DataEntity, _currentWaveform.TimeValues[_currentIndex].AddTicks(-1), float.NaN, null);
                 else
                 {
                     dataItem = new LantariaWaveformPointDataItem(Parent.DataEntity, _currentWaveform.TimeValues[_currentIndex], _currentWaveform.AmplitudeValues[_currentIndex], _currentWaveform.DataQualityErrors);
