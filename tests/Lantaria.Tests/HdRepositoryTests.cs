@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Text;
+using ch.AlraBex.Lantaria.DataRepository.Hd;
+using ch.AlraBex.Lantaria.DataRepository.Hd.StatesAccess.FilesAccess;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+	public class HdRepositoryTests
+	{
+		[Fact]
+		public void StatesFileIsWrittenAndReadBack()
+		{
+			var fileTypeIdentifier = Guid.NewGuid();
+			var configurationNodeId = Guid.NewGuid();
+			var stateValueId = Guid.NewGuid();
+			var begin = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc);
+			var end = begin.AddMinutes(10);
+			var mapping = new HdFileMapping("States/States_Test_rev_7.bin", fileTypeIdentifier, new Version(3, 0), null, 7);
+			mapping.TimeRangeFrom = begin;
+			mapping.TimeRangeTo = end;
+
+			var stream = new MemoryStream();
+			using (var writer = new HdStatesFileWriter(stream, mapping, 7, false))
+			{
+				HdStatesFileRowWriter.Serialize(writer.BinaryWriter, begin, end, configurationNodeId, stateValueId);
+			}
+
+			using (var reader = new BinaryReader(new MemoryStream(stream.ToArray()), Encoding.ASCII))
+			{
+				Assert.True(HdStatesFileHeaderInformation.TryReadHeader(reader, out HdStatesHeader header));
+				Assert.Equal(fileTypeIdentifier, header.FileTypeIdentifier);
+				Assert.Equal(new Version(3, 0), header.FileVersion);
+				Assert.Equal(7, header.Revision);
+				Assert.True(HdHelper.TryDeserializeDateTime(reader, out DateTime readBegin));
+				Assert.True(HdHelper.TryDeserializeDateTime(reader, out DateTime readEnd));
+				Assert.True(HdHelper.TryDeserializeGuid(reader, out Guid readConfigurationNodeId));
+				Assert.True(HdHelper.TryDeserializeGuid(reader, out Guid readStateValueId));
+				Assert.Equal(begin, readBegin);
+				Assert.Equal(end, readEnd);
+				Assert.Equal(configurationNodeId, readConfigurationNodeId);
+				Assert.Equal(stateValueId, readStateValueId);
+				Assert.Equal(reader.BaseStream.Length, reader.BaseStream.Position);
+			}
+		}
+	}
+}
