@@ -347,6 +347,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       children.AddRange(ConditionIndicatorDataEntities);
     }
 
+    public override void GetEntities<TEntityType>(Dictionary<Guid, TEntityType> entities)
+    {
+      if (Spectrum is TEntityType spectrum)
+      {
+        entities.Add(Spectrum.Id, spectrum);
+      }
+
+      if (Waveform is TEntityType waveform)
+      {
+        entities.Add(Waveform.Id, waveform);
+      }
+
+      foreach (var dataEntity in AllDataEntities)
+      {
+        if (dataEntity is TEntityType typedEntity && !entities.ContainsKey(dataEntity.Id))
+        {
+          entities.Add(dataEntity.Id, typedEntity);
+        }
+      }
+    }
+
     public override string GetDefaultName()
     {
       // Concatenating a null string adds nothing. Block "Ch1" gives "Ch1 Auxiliary", and no block

@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
     using ch.AlraBex.Lantaria.Data.Xmc;
-    using ch.AlraBex.Lantaria.SourceIdentifier;
     using ch.AlraBex.Lantaria.Xmc.Properties;
     using System;
 

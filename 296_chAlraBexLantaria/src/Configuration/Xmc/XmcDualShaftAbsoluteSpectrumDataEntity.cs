@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -424,7 +424,7 @@ public class XmcFilteredOrbitDataEntity
     protected override void
         CopyFrom(ConfigurationNode
                      sourceNode,
-                 CloneManager.ConfigCloneManager
+                 Common.Configuration.CloneManager.ConfigCloneManager
                      cloneManager)
     {
         base.CopyFrom(sourceNode, cloneManager);

@@ -317,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <summary>
         /// The sequence always has two entries, X then Y, and either of them can be null.
         /// </summary>
-        public override IEnumerable<Items.ILantariaEntity> SourceEntities { get { return new [] { this.XWaveform, this.YWaveform }; } }
+        public override IEnumerable<Common.Configuration.Items.ILantariaEntity> SourceEntities { get { return new [] { this.XWaveform, this.YWaveform }; } }
 
 
         /// <summary>

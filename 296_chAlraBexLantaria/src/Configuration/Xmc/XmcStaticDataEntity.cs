@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         [NotNullValidation(ValidationResultLevel.Warning)]
-        [FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.ActivationError)]
+        [global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.ActivationError)]
         public PhysicalValue MaxFullDisplayValue
         {
             get { return GetMaxFullDisplayValue(); }

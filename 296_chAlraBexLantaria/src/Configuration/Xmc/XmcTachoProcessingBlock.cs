@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {

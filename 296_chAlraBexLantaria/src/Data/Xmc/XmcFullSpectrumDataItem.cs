@@ -220,6 +220,26 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         /// <summary>
         /// A full spectrum carries no phase; these members throw and HasPhase is false.
         /// </summary>
+        public LantariaFrequencyLineValue[] Lines
+        {
+            get
+            {
+                var amplitudeValues = AmplitudeValues;
+                var frequencyValues = FrequencyValues;
+                if (amplitudeValues == null || frequencyValues == null)
+                {
+                    return null;
+                }
+
+                var lines = new LantariaFrequencyLineValue[Math.Min(amplitudeValues.Length, frequencyValues.Length)];
+                for (var i = 0; i < lines.Length; ++i)
+                {
+                    lines[i] = new LantariaFrequencyLineValue(amplitudeValues[i], frequencyValues[i]);
+                }
+                return lines;
+            }
+        }
+
         public LantariaPhasorValue[] PhaseLines => throw new NotSupportedException();
 
         public Single[] PhaseValues => throw new NotSupportedException();

@@ -7,8 +7,8 @@ using System.Reflection;
 using ch.AlraBex.Lantaria.Xml;
 
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.SystemRectifierProvider;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemRectifierProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
 {

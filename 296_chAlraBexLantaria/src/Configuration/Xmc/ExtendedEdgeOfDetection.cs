@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+    public enum ExtendedEdgeOfDetection
+    {
+        Rising,
+        Falling,
+        Both
+    }
+}
