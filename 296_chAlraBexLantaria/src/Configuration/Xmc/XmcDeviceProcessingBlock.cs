@@ -21,9 +21,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// </summary>
 		public static readonly PersistedElementDefinition<XmcDeviceProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmcDeviceProcessingBlock>("AE472D35-CF3D-49bb-B031-10790B93A134", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcDeviceProcessingBlock>[0], (IPersistedElementDefinition)ProcessingBlock.PersistanceDefinition, new string[]
 		{
-			REPCOIMDVC.RLIBHEJIYO(40770),
-			REPCOIMDVC.RLIBHEJIYO(40777),
-			REPCOIMDVC.RLIBHEJIYO(40113)
+			global::StringTable.Get(40770),
+			global::StringTable.Get(40777),
+			global::StringTable.Get(40113)
 		});
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		protected abstract Guid[] EntityResourceIds { get; }
 
 		[DependsOnProperty("Parent")]
-		public XmcCard Card => GetValue<XmcCard>(REPCOIMDVC.RLIBHEJIYO(40676));
+		public XmcCard Card => GetValue<XmcCard>(global::StringTable.Get(40676));
 
 		/// <summary>
 		/// Resolved once from resources and cached; the setter ignores any value, so a rename never
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			{
 				if (string.IsNullOrEmpty(_name))
 				{
-					_name = ConfigurationNode.GetSystemNodeResourceString(ResourceId, REPCOIMDVC.RLIBHEJIYO(40729));
+					_name = ConfigurationNode.GetSystemNodeResourceString(ResourceId, global::StringTable.Get(40729));
 				}
 				return _name;
 			}
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		{
 			get
 			{
-				return ConfigurationNode.GetSystemNodeResourceString(ResourceId, REPCOIMDVC.RLIBHEJIYO(40732));
+				return ConfigurationNode.GetSystemNodeResourceString(ResourceId, global::StringTable.Get(40732));
 			}
 			set
 			{

@@ -52,8 +52,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public ItemCollection<IXmcDualShaftRelativeDataEntity> Entities
         {
-            get { return GetValue<ItemCollection<IXmcDualShaftRelativeDataEntity>>(REPCOIMDVC.RLIBHEJIYO(39943)); }
-            set { SetValue<ItemCollection<IXmcDualShaftRelativeDataEntity>>(value, REPCOIMDVC.RLIBHEJIYO(40016)); }
+            get { return GetValue<ItemCollection<IXmcDualShaftRelativeDataEntity>>(global::StringTable.Get(39943)); }
+            set { SetValue<ItemCollection<IXmcDualShaftRelativeDataEntity>>(value, global::StringTable.Get(40016)); }
         }
 
         [OutputCountValidation(LogicalOperation.LessOrEqual, 20, ValidationResultLevel.Information)]
@@ -70,15 +70,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         [RelativeShaftPbSensorOrientationValidation(new string[] { "90 [Degree]" })]
         public XmcDynamicProcessingBlock XProcessingBlock
         {
-            get { return GetValue<XmcDynamicProcessingBlock>(REPCOIMDVC.RLIBHEJIYO(40027)); }
-            set { SetValue<XmcDynamicProcessingBlock>(value, REPCOIMDVC.RLIBHEJIYO(40042)); }
+            get { return GetValue<XmcDynamicProcessingBlock>(global::StringTable.Get(40027)); }
+            set { SetValue<XmcDynamicProcessingBlock>(value, global::StringTable.Get(40042)); }
         }
 
         [NotNullValidationAttribute(ValidationResultLevel.Information)]
         public XmcDynamicProcessingBlock YProcessingBlock
         {
-            get { return GetValue<XmcDynamicProcessingBlock>(REPCOIMDVC.RLIBHEJIYO(40079)); }
-            set { SetValue<XmcDynamicProcessingBlock>(value, REPCOIMDVC.RLIBHEJIYO(40094)); }
+            get { return GetValue<XmcDynamicProcessingBlock>(global::StringTable.Get(40079)); }
+            set { SetValue<XmcDynamicProcessingBlock>(value, global::StringTable.Get(40094)); }
         }
 
         public IScalarDataEntity SpeedReference
@@ -102,31 +102,31 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                StringBuilder sb = new StringBuilder(REPCOIMDVC.RLIBHEJIYO(40140));
+                StringBuilder sb = new StringBuilder(global::StringTable.Get(40140));
                 bool result = true;
 
                 // Both channels are checked even after the first is missing, so every missing
                 // input adds its own marker and the name still shows which side is unassigned.
                 if (XProcessingBlock?.InputChannel == null)
                 {
-                    sb.Append(REPCOIMDVC.RLIBHEJIYO(41028));
+                    sb.Append(global::StringTable.Get(41028));
                     result = false;
                 }
                 else
                 {
                     // InputId is zero-based and the name is one-based, so an InputId of 0 is
                     // written as 1 and an InputId of 3 as 4.
-                    sb.Append((XProcessingBlock.InputChannel.InputId + 1).ToString(REPCOIMDVC.RLIBHEJIYO(41058)));
+                    sb.Append((XProcessingBlock.InputChannel.InputId + 1).ToString(global::StringTable.Get(41058)));
                 }
 
                 if (YProcessingBlock?.InputChannel == null)
                 {
-                    sb.Append(REPCOIMDVC.RLIBHEJIYO(41028));
+                    sb.Append(global::StringTable.Get(41028));
                     result = false;
                 }
                 else
                 {
-                    sb.Append((YProcessingBlock.InputChannel.InputId + 1).ToString(REPCOIMDVC.RLIBHEJIYO(41058)));
+                    sb.Append((YProcessingBlock.InputChannel.InputId + 1).ToString(global::StringTable.Get(41058)));
                 }
 
                 // The duplicate suffix is only worked out when both channels are assigned, because
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
             // SinglePointsChanged is raised only for the two property names checked here, after
             // the base class has handled the change.
-            if (propertyName == REPCOIMDVC.RLIBHEJIYO(41145) || propertyName == REPCOIMDVC.RLIBHEJIYO(41180))
+            if (propertyName == global::StringTable.Get(41145) || propertyName == global::StringTable.Get(41180))
             {
                 SinglePointsChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -423,21 +423,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         #region Type Definition
         static XmcDualShaftRelativeProcessingBlock()
         {
-            var obj = REPCOIMDVC.RLIBHEJIYO(41216);
+            var obj = global::StringTable.Get(41216);
 
             IPropertyDefinition<XmcDualShaftRelativeProcessingBlock>[] definitions = {
                 new CollectionDefinition<XmcDualShaftRelativeProcessingBlock, IXmcDualShaftRelativeDataEntity>(
-                    REPCOIMDVC.RLIBHEJIYO(41277),
+                    global::StringTable.Get(41277),
                     node => node.Entities, (node, value) => node.Entities.Add(value), (node, value) => node.Entities.Remove(value), true),
 
                 new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<XmcDualShaftRelativeProcessingBlock, XmcDynamicProcessingBlock>(
-                    REPCOIMDVC.RLIBHEJIYO(41286), node => node.XProcessingBlock, (node, value) => node.XProcessingBlock = value, false),
+                    global::StringTable.Get(41286), node => node.XProcessingBlock, (node, value) => node.XProcessingBlock = value, false),
 
                 new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<XmcDualShaftRelativeProcessingBlock, XmcDynamicProcessingBlock>(
-                    REPCOIMDVC.RLIBHEJIYO(41305), node => node.YProcessingBlock, (node, value) => node.YProcessingBlock = value, false),
+                    global::StringTable.Get(41305), node => node.YProcessingBlock, (node, value) => node.YProcessingBlock = value, false),
 
                 new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<XmcDualShaftRelativeProcessingBlock, string>(
-                    REPCOIMDVC.RLIBHEJIYO(43716), node => node.PointName, (node, value) => node.PointName = value, true)
+                    global::StringTable.Get(43716), node => node.PointName, (node, value) => node.PointName = value, true)
             };
 
             PersistanceDefinition = new PersistedElementDefinition<XmcDualShaftRelativeProcessingBlock>(obj, definitions, id => new XmcDualShaftRelativeProcessingBlock(id),

@@ -41,13 +41,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// </summary>
 		public static readonly PersistedElementDefinition<XmcTachoInputChannel> PersistanceDefinition = new PersistedElementDefinition<XmcTachoInputChannel>("DF60AE3E-AD30-4474-A132-51066ACA8900", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcTachoInputChannel>[7]
 		{
-			new ObjectDefinition<XmcTachoInputChannel, XmcTachoInputChannelSignalOrigin>(REPCOIMDVC.RLIBHEJIYO(40417), (XmcTachoInputChannel n) => n.SignalOrigin, (XmcTachoInputChannel n, XmcTachoInputChannelSignalOrigin v) => n.SignalOrigin = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, int>(REPCOIMDVC.RLIBHEJIYO(40428), (XmcTachoInputChannel n) => n.InputId, (XmcTachoInputChannel n, int v) => n.InputId = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, bool>(REPCOIMDVC.RLIBHEJIYO(41492), (XmcTachoInputChannel n) => n.RouteToTachoBus, (XmcTachoInputChannel n, bool v) => n.RouteToTachoBus = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, AngleValue>(REPCOIMDVC.RLIBHEJIYO(41532), (XmcTachoInputChannel n) => n.SensorOrientation, (XmcTachoInputChannel n, AngleValue v) => n.SensorOrientation = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, int>(REPCOIMDVC.RLIBHEJIYO(41550), (XmcTachoInputChannel n) => n.InputTachoBusLine, (XmcTachoInputChannel n, int v) => n.InputTachoBusLine = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, SignalTransmissionMode>(REPCOIMDVC.RLIBHEJIYO(41632), (XmcTachoInputChannel n) => n.SignalTransmissionMode, (XmcTachoInputChannel n, SignalTransmissionMode v) => n.SignalTransmissionMode = v, true),
-			new ObjectDefinition<XmcTachoInputChannel, int>(REPCOIMDVC.RLIBHEJIYO(43801), (XmcTachoInputChannel n) => n.TachoBusLine, (XmcTachoInputChannel n, int v) => n.TachoBusLine = v, true)
+			new ObjectDefinition<XmcTachoInputChannel, XmcTachoInputChannelSignalOrigin>(global::StringTable.Get(40417), (XmcTachoInputChannel n) => n.SignalOrigin, (XmcTachoInputChannel n, XmcTachoInputChannelSignalOrigin v) => n.SignalOrigin = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, int>(global::StringTable.Get(40428), (XmcTachoInputChannel n) => n.InputId, (XmcTachoInputChannel n, int v) => n.InputId = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, bool>(global::StringTable.Get(41492), (XmcTachoInputChannel n) => n.RouteToTachoBus, (XmcTachoInputChannel n, bool v) => n.RouteToTachoBus = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, AngleValue>(global::StringTable.Get(41532), (XmcTachoInputChannel n) => n.SensorOrientation, (XmcTachoInputChannel n, AngleValue v) => n.SensorOrientation = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, int>(global::StringTable.Get(41550), (XmcTachoInputChannel n) => n.InputTachoBusLine, (XmcTachoInputChannel n, int v) => n.InputTachoBusLine = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, SignalTransmissionMode>(global::StringTable.Get(41632), (XmcTachoInputChannel n) => n.SignalTransmissionMode, (XmcTachoInputChannel n, SignalTransmissionMode v) => n.SignalTransmissionMode = v, true),
+			new ObjectDefinition<XmcTachoInputChannel, int>(global::StringTable.Get(43801), (XmcTachoInputChannel n) => n.TachoBusLine, (XmcTachoInputChannel n, int v) => n.TachoBusLine = v, true)
 		}, (Guid id) => new XmcTachoInputChannel(id), (IPersistedElementDefinition)XmcInputChannel.PersistanceDefinition, null);
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
@@ -153,12 +153,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			// fed from the tacho bus are left out of both the check and the comparison set.
 			if (SignalOrigin != XmcTachoInputChannelSignalOrigin.TachoBus)
 			{
-				ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel d) => d.InputId, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.TachoInputChanelNotSupported, REPCOIMDVC.RLIBHEJIYO(40475), new UniqueValidator<XmcTachoInputChannel, int>((XmcTachoInputChannel m) => from d in m.Card.InputChannels.OfType<XmcTachoInputChannel>()
+				ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel d) => d.InputId, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.TachoInputChanelNotSupported, global::StringTable.Get(40475), new UniqueValidator<XmcTachoInputChannel, int>((XmcTachoInputChannel m) => from d in m.Card.InputChannels.OfType<XmcTachoInputChannel>()
 				where d.SignalOrigin != XmcTachoInputChannelSignalOrigin.TachoBus
 				select d), results);
 			}
 			// Warns, rather than fails, when no active tacho block reads from this channel.
-			ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel c) => c.Card.ProcessingBlocks.OfType<XmcTachoProcessingBlock>().Any((XmcTachoProcessingBlock p) => p.IsActive && object.Equals(p.InputChannel, this)), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.InputChannelNotUsed, REPCOIMDVC.RLIBHEJIYO(40547), new ComparisonValidator<XmcTachoInputChannel, bool>(ComparisonOperator.IsEqualTo, true), results);
+			ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel c) => c.Card.ProcessingBlocks.OfType<XmcTachoProcessingBlock>().Any((XmcTachoProcessingBlock p) => p.IsActive && object.Equals(p.InputChannel, this)), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.InputChannelNotUsed, global::StringTable.Get(40547), new ComparisonValidator<XmcTachoInputChannel, bool>(ComparisonOperator.IsEqualTo, true), results);
 		}
 
 		/// <summary>

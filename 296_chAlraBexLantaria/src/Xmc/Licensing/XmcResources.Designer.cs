@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(REPCOIMDVC.RLIBHEJIYO(62734), typeof(XmcResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(62734), typeof(XmcResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string ChannelsUnit {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62781), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62781), resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string InvalidProperty {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62792), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62792), resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string IsAllowedNotSupported {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62808), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62808), resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string NoneLabel {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62935), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62935), resourceCulture);
             }
         }
         
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string PackageName {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62961), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62961), resourceCulture);
             }
         }
         
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string UndefinedFeature {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62973), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62973), resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string UnlimitedLabel {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64012), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64012), resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string VersionNotSupported {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64029), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64029), resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string XmcChannelsNumber {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64062), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64062), resourceCulture);
             }
         }
     }
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(REPCOIMDVC.RLIBHEJIYO(64091), typeof(XmvResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(64091), typeof(XmvResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string ChannelsUnit {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64134), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64134), resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string InvalidProperty {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64149), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64149), resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string IsAllowedNotSupported {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64165), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64165), resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string NoneLabel {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(64204), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(64204), resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string PackageName {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(65124), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65124), resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string UndefinedFeature {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(65136), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65136), resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string UnlimitedLabel {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(65155), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65155), resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string VersionNotSupported {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(65281), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65281), resourceCulture);
             }
         }
         
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Licensing {
         /// </summary>
         internal static string XmvChannelsNumber {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(65301), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(65301), resourceCulture);
             }
         }
     }

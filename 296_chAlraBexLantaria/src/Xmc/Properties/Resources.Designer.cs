@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(REPCOIMDVC.RLIBHEJIYO(59095), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(59095), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Assocf {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(59136), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59136), resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Das {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(59152), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59152), resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Dase {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(59175), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59175), resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Dsync {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(59325), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59325), resourceCulture);
             }
         }
         
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Eoas {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(59338), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(59338), resourceCulture);
             }
         }
         
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Eodna {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58420), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58420), resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Idna {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58460), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58460), resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Midme {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58474), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58474), resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Msc {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58491), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58491), resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_None {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58502), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58502), resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Oorh {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(58516), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(58516), resourceCulture);
             }
         }
         
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Oorl {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60949), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60949), resourceCulture);
             }
         }
         
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_OutOfScale {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60963), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60963), resourceCulture);
             }
         }
         
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Risat {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60983), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60983), resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Sat {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60996), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60996), resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Socf {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61263), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61263), resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataFlag_Tedge {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61303), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61303), resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcCartesianPairData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61340), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61340), resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcFilteredOrbitData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60441), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60441), resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcFrequencyLineData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60561), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60561), resourceCulture);
             }
         }
         
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcFullSpectrumData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60839), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60839), resourceCulture);
             }
         }
         
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcOrbitData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60866), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60866), resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcPhasorData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60888), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60888), resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcScalarData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(60913), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(60913), resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcSpectrumData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61958), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61958), resourceCulture);
             }
         }
         
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcVectorData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61985), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61985), resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string DataType_XmcWaveformData {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62006), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62006), resourceCulture);
             }
         }
         
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string FixedLimitsServerAlarm_Name {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62033), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62033), resourceCulture);
             }
         }
         
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string PrincipalSpectrumDefaultName {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62061), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62061), resourceCulture);
             }
         }
         
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string PrincipalWaveformDefaultName {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62088), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62088), resourceCulture);
             }
         }
         
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Amplitude {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62119), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62119), resourceCulture);
             }
         }
         
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Frequency {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62145), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62145), resourceCulture);
             }
         }
         
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Phase {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62171), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62171), resourceCulture);
             }
         }
         
@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Speed {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62193), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62193), resourceCulture);
             }
         }
         
@@ -354,7 +354,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Value {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62215), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62215), resourceCulture);
             }
         }
         
@@ -363,7 +363,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_X {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62237), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62237), resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string ScalarComponent_Y {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62255), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62255), resourceCulture);
             }
         }
         
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string SignalOrigin_Connector {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62273), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62273), resourceCulture);
             }
         }
         
@@ -390,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string SignalOrigin_RawBus {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62318), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62318), resourceCulture);
             }
         }
         
@@ -399,7 +399,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string SignalOrigin_TachoBus {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(62338), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(62338), resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string Word_None {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61513), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61513), resourceCulture);
             }
         }
         
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDcExtractionMode_ElectricalValue {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61695), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61695), resourceCulture);
             }
         }
         
@@ -426,7 +426,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDcExtractionMode_PhysicalValue {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61731), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61731), resourceCulture);
             }
         }
         
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_Blackman {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61898), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61898), resourceCulture);
             }
         }
         
@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_BlackmanHarris {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(61938), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(61938), resourceCulture);
             }
         }
         
@@ -453,7 +453,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_Flattop {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63008), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63008), resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_Hamming {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63049), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63049), resourceCulture);
             }
         }
         
@@ -471,7 +471,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_Hanning {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63086), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63086), resourceCulture);
             }
         }
         
@@ -480,7 +480,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcDynamicProcessingWindowType_Rectangular {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63127), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63127), resourceCulture);
             }
         }
         
@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcMeasurementMode_Auxiliary {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63168), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63168), resourceCulture);
             }
         }
         
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcMeasurementMode_Direct {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63199), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63199), resourceCulture);
             }
         }
         
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcMeasurementMode_Principal {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63225), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63225), resourceCulture);
             }
         }
         
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
         /// </summary>
         internal static string XmcMeasurementMode_Unknown {
             get {
-                return ResourceManager.GetString(REPCOIMDVC.RLIBHEJIYO(63291), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(63291), resourceCulture);
             }
         }
     }
