@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			else
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 
 			switch( samplingMode )
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			else
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 
 		private static string ExtractSensitivity( XmcDynamicInputChannel inputChannel )
 		{
-			return string.Format( Lantaria.Torleto.Properties.Resources.Sensitivity_Format ,
+			return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.Sensitivity_Format ,
 				inputChannel.Sensitivity ,
 				inputChannel.SensitivityElectricalUnit.Symbol ,
 				inputChannel.SensitivityPhysicalUnit.Symbol );
@@ -328,11 +328,11 @@ namespace ch.AlraBex.Lantaria.Configuration
 			switch( inputChannel.SignalOrigin )
 			{
 				case XmcDynamicInputChannelSignalOrigin.Connector:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannelId );
 				case XmcDynamicInputChannelSignalOrigin.RawBus:
 				case XmcDynamicInputChannelSignalOrigin.RawBus16PlusN:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_RawBus ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_RawBus ,
 						inputChannelId );
 				default:
 					return string.Empty;
@@ -344,11 +344,11 @@ namespace ch.AlraBex.Lantaria.Configuration
 			switch( inputChannel.SignalOrigin )
 			{
 				case XmcTachoInputChannelSignalOrigin.Connector:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannel.InputId + 1 );
 				case XmcTachoInputChannelSignalOrigin.TachoBus:
 					// Tacho bus lines are shown with the connector format, numbered from 1.
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannel.TachoBusLine + 1 );
 				default:
 					return string.Empty;

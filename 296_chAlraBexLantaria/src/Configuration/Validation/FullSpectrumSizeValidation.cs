@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				}
 				return dataEntity.XSpectrum.LineCount == dataEntity.YSpectrum.LineCount;
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				return quantityX != null && quantityY != null &&
 				       quantityX.UnitsGroup.Equals( quantityY.UnitsGroup );
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				       XmcTachoInputChannelSignalOrigin.TachoBus ||
 				       base.IsValid( configurationNode , property );
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 
 			if( channel == null )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 
 			// AC coupling removes DC, so any offset is accepted; for other coupling the offset

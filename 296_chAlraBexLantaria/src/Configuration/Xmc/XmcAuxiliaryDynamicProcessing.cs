@@ -509,7 +509,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
               .InputWaveformBandwidthTooLow,
             "AuxiliaryDynamicProcessing",
             new ComparisonWithValidator<XmcAuxiliaryDynamicProcessing, PhysicalValue>(
-              ComparisonOperator.GreaterThan,
+              ComparisonOperator.Greater,
               de => de.DemodulationHighPassFilter,
               "DemodulationHighPassFilter"),
             results);

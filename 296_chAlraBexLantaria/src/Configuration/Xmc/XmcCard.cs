@@ -497,7 +497,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 XmcValidationResultMessageProvider.WrongAmountOfDirectDataChannelProcessingBlock,
                 nameof(ProcessingBlocks),
-                new CountValidator<XmcCard, XmcDynamicProcessingBlock>(ComparisonOperator.LessThanOrEqual, 16),
+                new CountValidator<XmcCard, XmcDynamicProcessingBlock>(ComparisonOperator.LessOrEqual, 16),
                 results);
 
             this.ValidateProperty(
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfMultiChannelProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, IXmcMultiChannelProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     12,
                     CountValidator<IXmcMultiChannelProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -522,7 +522,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfMultiChannelExecutedProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, IXmcMultiChannelProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     10,
                     p => p.IsActive && (p is XmcDualShaftAbsoluteProcessingBlock ||
                                         p is XmcDualShaftRelativeProcessingBlock prb &&
@@ -536,7 +536,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfRelativeShaftProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDualShaftRelativeProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     8,
                     CountValidator<XmcDualShaftRelativeProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfAbsoluteShaftProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDualShaftAbsoluteProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     8,
                     CountValidator<XmcDualShaftAbsoluteProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -560,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfDynamicProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDynamicProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     16,
                     CountValidator<XmcDynamicProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -571,7 +571,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 XmcValidationResultMessageProvider.WrongAmountOfTachoProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcTachoProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     4,
                     CountValidator<XmcTachoProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -583,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfOneSecondSpectralDataAggregationProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcOneSecondSpectralDataAggregationProcessingBlock>(
-                        ComparisonOperator.LessThanOrEqual,
+                        ComparisonOperator.LessOrEqual,
                         8,
                         CountValidator<XmcOneSecondSpectralDataAggregationProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -616,7 +616,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 pb => pb.StaticData100MsBufferLength,
                 ValidationResultLevel.Warning,
                 "",
-                new ComparisonValidator<XmcCard, TimeSpan>(ComparisonOperator.GreaterThanOrEqual,
+                new ComparisonValidator<XmcCard, TimeSpan>(ComparisonOperator.GreaterOrEquals,
                     _staticData100MsBufferMinLength), results);
 
             // Zero is accepted; only a negative 1 s buffer is reported.
@@ -624,7 +624,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 c => c.StaticData1SBufferLength.Ticks,
                 ValidationResultLevel.Warning,
                 ValidationMessageProvider.StaticData1sBufferLengthMustBePositif,
-                new ComparisonValidator<XmcCard, long>(ComparisonOperator.GreaterThanOrEqual, 0), results);
+                new ComparisonValidator<XmcCard, long>(ComparisonOperator.GreaterOrEquals, 0), results);
 
             // Example: 60 s at 100 ms plus 600 s at 1 s gives 600 + 600 = 1200, which is over 1140
             // and triggers the warning.
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 new Guid("3A775246-5220-4ac8-8651-5A7E0854B2A1"),
                 "@ch.AlraBex.Lantaria.Configuration.Validation.LantariaValidationResultMessage:RecordingLength",
-                new ComparisonValidator<XmcCard, int>(ComparisonOperator.LessThanOrEqual,
+                new ComparisonValidator<XmcCard, int>(ComparisonOperator.LessOrEqual,
                     STATIC_DATA_MAXIMUM_AVAILABLE_BUFFER_LENGTH), results);
 
             switch (ConnectionMode)

@@ -397,8 +397,8 @@ public static class XmcDcExtractionModeExtension
 		// Unknown modes throw instead of falling back to a non-localized name.
 		return mode switch
 		{
-			XmcDcExtractionMode.ElectricalValue => Lantaria.Torleto.Properties.Resources.XmcDcExtractionMode_ElectricalValue,
-			XmcDcExtractionMode.PhysicalValue => Lantaria.Torleto.Properties.Resources.XmcDcExtractionMode_PhysicalValue,
+			XmcDcExtractionMode.ElectricalValue => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDcExtractionMode_ElectricalValue,
+			XmcDcExtractionMode.PhysicalValue => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDcExtractionMode_PhysicalValue,
 			_ => throw new NotSupportedException()
 		};
 	}

@@ -665,19 +665,19 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
       {
         ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, new Guid("71E2A37A-144B-4C7A-A084-3FC85AE4337F"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
-          new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
+          new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
       }
       else
       {
         ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
-          new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData100MsBufferMinLength), results);
+          new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLength), results);
       }
 
       ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData1SBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
-        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData1SBufferMinLength), results);
+        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData1SBufferMinLength), results);
 
       ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData10SBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
-        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEqual, _dynamicData10SBufferMinLength), results);
+        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData10SBufferMinLength), results);
 
       // The total slot count must stay strictly below 42. Note that the defaults computed in
       // SetDefaultDynamicBuffersLength add up to exactly 42.

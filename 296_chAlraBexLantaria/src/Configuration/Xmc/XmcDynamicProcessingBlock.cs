@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 this.ValidateProperty(o => o.DirectDataSampleCount, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SampleCountToHigh,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, double>(ComparisonOperator.LessThanOrEqual, MAXIMUM_SAMPLE),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, double>(ComparisonOperator.LessOrEqual, MAXIMUM_SAMPLE),
                     results);
             }
 
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 {
                     this.ValidateProperty(o => o.PrincipalProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.PrincipalAverageParameterLessThanOne,
-                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
+                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, 1F),
                         results);
                 }
 
@@ -576,7 +576,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 {
                     this.ValidateProperty(o => o.AuxiliaryProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.AuxiliaryAverageParameterLessThanOne,
-                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
+                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, 1F),
                         results);
                 }
 
@@ -602,27 +602,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ConfigurationValidable.ValidateProperty<XmcDynamicProcessingBlock, PhysicalValue>(this, _ => TechnicalComputedMinSpeed, ValidationResultLevel.Information,
                         XmcValidationResultMessageProvider.TechnicalComputedMinSpeed,
                         new ComparisonValidator<XmcDynamicProcessingBlock, PhysicalValue>(
-                            ComparisonOperator.LessThanOrEqual, tachoProcessing.MinTrackedSpeed), results);
+                            ComparisonOperator.LessOrEqual, tachoProcessing.MinTrackedSpeed), results);
                 }
             }
             if (SamplingSettings.Mode == SamplingMode.FixedFrequency)
             {
                 this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, XmcSamplingSettings.MinFixedFrequencyBandwidth),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, XmcSamplingSettings.MinFixedFrequencyBandwidth),
                     results);
 
                 this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
                     new ComparisonValidator<XmcDynamicProcessingBlock, float>(
-                        ComparisonOperator.LessThanOrEqual, XmcSamplingSettings.MaxFixedFrequencyBandwidth),
+                        ComparisonOperator.LessOrEqual, XmcSamplingSettings.MaxFixedFrequencyBandwidth),
                     results);
 
                 // WaveformSize must not exceed Rate · 30, which is the same relation that
                 // TechnicalComputedMinSpeed uses.
                 this.ValidateProperty(o => o.PrincipalProcessing.WaveformSize, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SpectrumTooLarge,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, SamplingSettings.Rate * 30),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.LessOrEqual, SamplingSettings.Rate * 30),
                     results);
 
 
@@ -633,28 +633,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
             {
                 this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
-                    new Guid("DC048385-B3C6-4892-93BB-08884DA53C9E"), new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
+                    new Guid("DC048385-B3C6-4892-93BB-08884DA53C9E"), new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
             }
             else
             {
                 this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
-                    XmcValidationResultMessageProvider.DynamicDataHighRateBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLength), results);
+                    XmcValidationResultMessageProvider.DynamicDataHighRateBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLength), results);
             }
 
             this.ValidateProperty(o => o.DynamicData1SBufferLength, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DynamicData1SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData1SBufferMinLength), results);
+                XmcValidationResultMessageProvider.DynamicData1SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData1SBufferMinLength), results);
 
             this.ValidateProperty(o => o.DynamicData10SBufferLength, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DynamicData10SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData10SBufferMinLength), results);
+                XmcValidationResultMessageProvider.DynamicData10SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData10SBufferMinLength), results);
 
             this.ValidateProperty(o => o.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError,
-                new Guid("9DBAED80-2F9B-4b32-8BD2-D4E62B937EE2"), new ComparisonValidator<XmcDynamicProcessingBlock, int>(ComparisonOperator.LessThanOrEqual, 42), results);
+                new Guid("9DBAED80-2F9B-4b32-8BD2-D4E62B937EE2"), new ComparisonValidator<XmcDynamicProcessingBlock, int>(ComparisonOperator.LessOrEqual, 42), results);
 
             this.ValidateProperty(o => o.SensorOkCheckTimeDelay, ValidationResultLevel.ActivationError,
                XmcValidationResultMessageProvider.SensorOkCheckTimeDelay, new RangeValidator<XmcDynamicProcessingBlock, TimeSpan>(_minDuration, true, _maxDuration, true), results);
 
             this.ValidateProperty(o => o.DirectDataBufferSize.Ticks, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DirectDataBufferSize, new ComparisonValidator<XmcDynamicProcessingBlock, long>(ComparisonOperator.GreaterThanOrEqual, 0), results);
+                XmcValidationResultMessageProvider.DirectDataBufferSize, new ComparisonValidator<XmcDynamicProcessingBlock, long>(ComparisonOperator.GreaterOrEquals, 0), results);
         }
         #endregion
         #region Public Methods

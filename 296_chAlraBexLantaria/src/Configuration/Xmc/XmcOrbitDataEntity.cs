@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public override string Name {
             get {
-                return Lantaria.Torleto.Properties.Resources.ScalarComponent_Amplitude;
+                return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude;
             }
         }
 
@@ -579,7 +579,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public override string Name {
             get {
-                return Lantaria.Torleto.Properties.Resources.ScalarComponent_Frequency;
+                return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Frequency;
             }
         }
 
@@ -681,7 +681,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public override string Name {
             get {
-                return Lantaria.Torleto.Properties.Resources.ScalarComponent_Phase;
+                return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Phase;
             }
         }
 

@@ -464,7 +464,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     , ValidationResultLevel.Warning
                     , XmcValidationResultMessageProvider.DataEntityAverageParameterLessThanOne
                     , Resources.AveragingParameterMustBeAtLeastOne
-                    , new ComparisonValidator<XmcSElteToEntity, float>(ComparisonOperator.GreaterOrEqual, 1), results);
+                    , new ComparisonValidator<XmcSElteToEntity, float>(ComparisonOperator.GreaterOrEquals, 1), results);
             }
         }
 

@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                             ValidationResultLevel.Warning,
                             XmcValidationResultMessageProvider.FixedLimitsAlarmOutOfMinimumRange,
                             nameof(FixedLimitsAlarm),
-                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, minValue),
+                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterOrEquals, minValue),
                             results);
 
                         //validates fixed limit alarm value - max
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                             ValidationResultLevel.Warning,
                             XmcValidationResultMessageProvider.FixedLimitsAlarmOutOfMaximumRange,
                             nameof(FixedLimitsAlarm),
-                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.LessThanOrEqual, max),
+                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.LessOrEqual, max),
                             results);
                     }
                 }
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 XmcValidationResultMessageProvider.InvalidFullDisplayRange,
                 nameof(MaxFullDisplayValue),
-                new ComparisonWithValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, nameof(MinFullDisplayValue)),
+                new ComparisonWithValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.Greater, e => e.MinFullDisplayValue, nameof(MinFullDisplayValue)),
                 results);
         }
 

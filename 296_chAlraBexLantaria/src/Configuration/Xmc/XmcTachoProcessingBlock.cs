@@ -368,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning,
                 LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions,
                 nameof(this.Extractions),
-                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.EqualTo, true), results);
+                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
 
             // The delay must lie in the range 1 s to 24 h, both inclusive. This range is checked
             // here and not by an attribute.
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 p => p.Extractions.Any(e => e.IsActive && e is XmcDcExtraction && p.InputChannel != null && p.InputChannel.SignalOrigin.Equals(XmcTachoInputChannelSignalOrigin.TachoBus)),
                 ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DcMeasurementsAreNotSupportedWhenSpeedSignalOriginIsTachoBus,
                 nameof(this.Extractions),
-                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.EqualTo, false), results);
+                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.Equal, false), results);
         }
 
         /// <summary>
