@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Collections;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-    public class ItemCollection<T> : LantariaObservableCollection<T>, IItemCollection where T : IConfigurationNode
+    public partial class ItemCollection<T> : LantariaObservableCollection<T>, IItemCollection where T : IConfigurationNode
     {
         private ItemHandler m_setLink;
 

@@ -21,12 +21,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     ///  Default event, used by device configuration Wizard. XMCv8 Firmware generates this event.
     /// </summary>
     /// <remarks>This event does not exist in the device!</remarks>
-    public static readonly LantariaSystemGeneratedEventDefinition FirmwareStarted = new LantariaSystemGeneratedEventDefinition(Constants.MonitorFault, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition FirmwareStarted = new LantariaSystemGeneratedEventDefinition(Constants.MonitorFault, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// Event event happend after card configured. 
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition CardConfigured = new LantariaSystemGeneratedEventDefinition(Constants.CardConfigured, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition CardConfigured = new LantariaSystemGeneratedEventDefinition(Constants.CardConfigured, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// Event event happend after card configuration failed. 
@@ -37,13 +37,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// PRIVATE EVENT. Event generated after device acquisition started. 
     /// It is used only in the Wizard.
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition AcquisitionStarted = new LantariaSystemGeneratedEventDefinition(Constants.AcquisitionStarted, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition AcquisitionStarted = new LantariaSystemGeneratedEventDefinition(Constants.AcquisitionStarted, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// PRIVATE EVENT. Event generated after device acquisition stopped. 
     /// It is used only in the Wizard.
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition AcquisitionStopped = new LantariaSystemGeneratedEventDefinition(Constants.AcquisitionStopped, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition AcquisitionStopped = new LantariaSystemGeneratedEventDefinition(Constants.AcquisitionStopped, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// Event generated when device IP address is not accessible. 
@@ -53,12 +53,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// <summary>
     /// Event generated when device IP address is accessible. 
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition IpAddressAccessible = new LantariaSystemGeneratedEventDefinition(Constants.IpAddressAccessible, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition IpAddressAccessible = new LantariaSystemGeneratedEventDefinition(Constants.IpAddressAccessible, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// PRIVATE EVENT. Event generated when device has been synchronized with NTP Server
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition SynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition(Constants.SynchronizedWithNtpServer, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition SynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition(Constants.SynchronizedWithNtpServer, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// PRIVATE EVENT. Event generated when device has been NOT synchronized with NTP Server
@@ -68,12 +68,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// <summary>
     /// PRIVATE EVENT. Event after device was paired.
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition Paired = new LantariaSystemGeneratedEventDefinition(Constants.DevicePaired, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition Paired = new LantariaSystemGeneratedEventDefinition(Constants.DevicePaired, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// PRIVATE EVENT. Event after device was unpaired.
     /// </summary>
-    public static readonly LantariaSystemGeneratedEventDefinition NotPaired = new LantariaSystemGeneratedEventDefinition(Constants.DeviceNotPaired, DataDomain.Sensors, LantariaEventLevel.Informational);
+    public static readonly LantariaSystemGeneratedEventDefinition NotPaired = new LantariaSystemGeneratedEventDefinition(Constants.DeviceNotPaired, DataDomain.Sensors, LantariaEventLevel.Information);
 
     /// <summary>
     /// When any channel’s raw value is outside the Input fixed limits.

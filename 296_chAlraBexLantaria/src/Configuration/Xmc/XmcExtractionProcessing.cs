@@ -92,9 +92,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             var propertyDefinitions = new IPropertyDefinition<XmcExtractionProcessing>[2];
             // SortIndex and Entities are the persisted properties of this level; the rest comes
             // from the ConfigurationNode definition passed as parent.
-            propertyDefinitions[0] = new Persistance.Definitions.ObjectDefinition<XmcExtractionProcessing, int>(nameof(SortIndex),
+            propertyDefinitions[0] = new global::ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<XmcExtractionProcessing, int>(nameof(SortIndex),
                 n => n.SortIndex, (n, v) => n.SortIndex = v, true);
-            propertyDefinitions[1] = new Persistance.Definitions.CollectionDefinition<XmcExtractionProcessing, XmcMachineStaticDataEntity>(nameof(Entities),
+            propertyDefinitions[1] = new global::ch.AlraBex.Lantaria.Persistance.Definitions.CollectionDefinition<XmcExtractionProcessing, XmcMachineStaticDataEntity>(nameof(Entities),
                 n => n.Entities, (n, v) => n.Entities.Add(v), (n, v) => n.Entities.Remove(v), true);
             PersistanceDefinition = new PersistedElementDefinition<XmcExtractionProcessing>(elementName, propertyDefinitions,
                 (IPersistedElementDefinition)ConfigurationNode.PersistanceDefinition, null);
