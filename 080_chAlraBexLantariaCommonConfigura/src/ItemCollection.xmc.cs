@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 {
     public partial class ItemCollection<T>
     {
-        public ReadOnlyCollection<TItem> AsReadOnly<TItem>() where TItem : T
+        public ReadOnlyCollection<TItem> AsReadOnly<TItem>()
         {
             return this.OfType<TItem>().ToList().AsReadOnly();
         }

@@ -144,12 +144,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 bool atLeastone2 = false;
                 foreach (XmcProcessingBlock processingBlock in ProcessingBlocks)
                 {
-                    if (processingBlock.CheckState == CheckState.Mixed)
+                    if (processingBlock.CheckState == CheckState.PartCheck)
                     {
-                        return CheckState.Mixed;
+                        return CheckState.PartCheck;
                     }
 
-                    atLeastone1 |= processingBlock.CheckState == CheckState.Unchecked;
+                    atLeastone1 |= processingBlock.CheckState == CheckState.NotChecked;
                     atLeastone2 |= processingBlock.CheckState == CheckState.Checked;
                 }
 
@@ -160,10 +160,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                 if (!atLeastone2)
                 {
-                    return CheckState.Unchecked;
+                    return CheckState.NotChecked;
                 }
 
-                return CheckState.Mixed;
+                return CheckState.PartCheck;
             }
         }
 
@@ -907,21 +907,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 new CollectionDefinition<XmcCard, XmcProcessingBlock>("ProcessingBlocks", m => m.ProcessingBlocks,
                     (m, v) => m.ProcessingBlocks.Add(v), (m, v) => m.ProcessingBlocks.Remove(v), true),
                 new ObjectDefinition<XmcCard, XmcVoltageProcessingBlock>("VoltageProcessingBlock",
-                    m => m.VoltageProcessingBlock, (m, v) => m.VoltageProcessingBlock = v, canSet: true),
+                    m => m.VoltageProcessingBlock, (m, v) => m.VoltageProcessingBlock = v, isOwned: true),
                 new ObjectDefinition<XmcCard, XmcTemperatureProcessingBlock>("TemperatureProcessingBlock",
-                    m => m.TemperatureProcessingBlock, (m, v) => m.TemperatureProcessingBlock = v, canSet: true),
+                    m => m.TemperatureProcessingBlock, (m, v) => m.TemperatureProcessingBlock = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StaticData100MsBufferLength",
-                    m => m.StaticData100MsBufferLength, (m, v) => m.StaticData100MsBufferLength = v, canSet: true),
+                    m => m.StaticData100MsBufferLength, (m, v) => m.StaticData100MsBufferLength = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StaticData1SBufferLength",
-                    m => m.StaticData1SBufferLength, (m, v) => m.StaticData1SBufferLength = v, canSet: true),
+                    m => m.StaticData1SBufferLength, (m, v) => m.StaticData1SBufferLength = v, isOwned: true),
                 new ObjectDefinition<XmcCard, Vm600ManagedByMode>("ManagedByMode", m => m._managedByMode,
-                    (m, v) => m._managedByMode = v, canSet: true),
+                    (m, v) => m._managedByMode = v, isOwned: true),
                 new ObjectDefinition<XmcCard, IPAddress>("ManagementIpAddress",
-                    m => m.ManagementIpAddress, (m, v) => m.ManagementIpAddress = v, canSet: true),
+                    m => m.ManagementIpAddress, (m, v) => m.ManagementIpAddress = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StandardUpdateRate",
-                    m => m.StandardUpdateRate, (m, span) => m.StandardUpdateRate = span, canSet: true),
+                    m => m.StandardUpdateRate, (m, span) => m.StandardUpdateRate = span, isOwned: true),
                 new ObjectDefinition<XmcCard, string>("HostNameOrAddress2",
-                    m => m.HostNameOrAddress2, (m, v) => m.HostNameOrAddress2 = v, canSet: true)
+                    m => m.HostNameOrAddress2, (m, v) => m.HostNameOrAddress2 = v, isOwned: true)
             };
             // The element is saved as "Xmc". It extends the VM600EthernetCard definition, so base
             // properties are persisted alongside these.

@@ -39,9 +39,9 @@ public class XmcDcExtraction : XmcExtractionProcessing
 
 	public static readonly PersistedElementDefinition<XmcDcExtraction> PersistanceDefinition = new(
 		"XmcDcExtraction",
-		new PropertyDefinition<XmcDcExtraction, XmcDcExtractionMode>("Mode", n => n.Mode, (n, v) => n.Mode = v, true),
-		new PropertyDefinition<XmcDcExtraction, bool>("Inverted", n => n.Inverted, (n, v) => n.Inverted = v, true),
-		new PropertyDefinition<XmcDcExtraction, PhysicalValue>("Offset", n => n._offset, (n, v) => n._offset = v, true),
+		new ObjectDefinition<XmcDcExtraction, XmcDcExtractionMode>("Mode", n => n.Mode, (n, v) => n.Mode = v, true),
+		new ObjectDefinition<XmcDcExtraction, bool>("Inverted", n => n.Inverted, (n, v) => n.Inverted = v, true),
+		new ObjectDefinition<XmcDcExtraction, PhysicalValue>("Offset", n => n._offset, (n, v) => n._offset = v, true),
 		id => new XmcDcExtraction(id),
 		XmcExtractionProcessing.PersistanceDefinition);
 

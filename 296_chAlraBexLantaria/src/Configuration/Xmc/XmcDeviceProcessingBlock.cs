@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// <summary>
 		/// Always reports Ok and never disabled, as these blocks cannot be switched off.
 		/// </summary>
-		public override CheckState CheckState => CheckState.Ok;
+		public override CheckState CheckState => CheckState.Checked;
 
 		public override bool IsDisabled
 		{

@@ -50,8 +50,8 @@ public class XmcDirectDynamicProcessing : XmcDynamicProcessing
 	/// </summary>
 	public static readonly PersistedElementDefinition<XmcDirectDynamicProcessing> PersistanceDefinition = new(
 		"XmcDirectDynamicProcessing",
-		new PropertyDefinition<XmcDirectDynamicProcessing, XmcWaveformDataEntity>("Waveform", n => n.Waveform, (n, v) => n.Waveform = v, true),
-		new PropertyDefinition<XmcDirectDynamicProcessing, bool>("SignalInverted", n => n.SignalInverted, (n, v) => n.SignalInverted = v, true),
+		new ObjectDefinition<XmcDirectDynamicProcessing, XmcWaveformDataEntity>("Waveform", n => n.Waveform, (n, v) => n.Waveform = v, true),
+		new ObjectDefinition<XmcDirectDynamicProcessing, bool>("SignalInverted", n => n.SignalInverted, (n, v) => n.SignalInverted = v, true),
 		id => new XmcDirectDynamicProcessing(id),
 		XmcDynamicProcessing.PersistanceDefinition);
 

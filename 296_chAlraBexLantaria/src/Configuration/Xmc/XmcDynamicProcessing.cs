@@ -41,7 +41,7 @@ public abstract class XmcDynamicProcessing : ConfigurationNode
 	/// </summary>
 	public static readonly PersistedElementDefinition<XmcDynamicProcessing> PersistanceDefinition = new(
 		"XmcDynamicProcessing",
-		new PropertyDefinition<XmcDynamicProcessing, int>("WaveformSize", n => n.WaveformSize, (n, v) => n.WaveformSize = v, true),
+		new ObjectDefinition<XmcDynamicProcessing, int>("WaveformSize", n => n.WaveformSize, (n, v) => n.WaveformSize = v, true),
 		(IPersistedElementDefinition?)ConfigurationNode.PersistanceDefinition);
 
 	/// <inheritdoc />

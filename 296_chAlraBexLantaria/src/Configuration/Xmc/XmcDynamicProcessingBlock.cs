@@ -191,20 +191,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                if (base.CheckState == CheckState.Error) return CheckState.Error;
+                if (base.CheckState == CheckState.PartCheck) return CheckState.PartCheck;
 
-                bool hasInvalid = base.CheckState == CheckState.Invalid;
-                bool hasWarning = base.CheckState == CheckState.Warning;
+                bool hasInvalid = base.CheckState == CheckState.NotChecked;
+                bool hasWarning = base.CheckState == CheckState.Checked;
                 foreach (var entity in GetEntities<DataEntity>().Values)
                 {
-                    if (entity.CheckState == CheckState.Error)
-                        return CheckState.Error;
-                    hasInvalid |= entity.CheckState == CheckState.Invalid;
-                    hasWarning |= entity.CheckState == CheckState.Warning;
+                    if (entity.CheckState == CheckState.PartCheck)
+                        return CheckState.PartCheck;
+                    hasInvalid |= entity.CheckState == CheckState.NotChecked;
+                    hasWarning |= entity.CheckState == CheckState.Checked;
                 }
                 if (hasInvalid)
-                    return hasWarning ? CheckState.Error : CheckState.Invalid;
-                return CheckState.Warning;
+                    return hasWarning ? CheckState.PartCheck : CheckState.NotChecked;
+                return CheckState.Checked;
             }
         }
 

@@ -55,11 +55,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 {
                     // An indeterminate entity decides the result at once, so the rest of the
                     // collection is not scanned.
-                    if (entity.CheckState == CheckState.Indeterminate)
-                        return CheckState.Indeterminate;
+                    if (entity.CheckState == CheckState.PartCheck)
+                        return CheckState.PartCheck;
                     else
                     {
-                        hasUnchecked |= (entity.CheckState == CheckState.Unchecked);
+                        hasUnchecked |= (entity.CheckState == CheckState.NotChecked);
                         hasChecked |= (entity.CheckState == CheckState.Checked);
                     }
                 }
@@ -69,8 +69,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 if (!hasUnchecked)
                     return CheckState.Checked;
                 if (!hasChecked)
-                    return CheckState.Unchecked;
-                return CheckState.Indeterminate;
+                    return CheckState.NotChecked;
+                return CheckState.PartCheck;
             }
         }
         public DeviceType DeviceType

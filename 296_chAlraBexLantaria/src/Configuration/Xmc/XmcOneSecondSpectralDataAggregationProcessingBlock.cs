@@ -81,40 +81,40 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                if (base.CheckState == CheckState.Active)
+                if (base.CheckState == CheckState.PartCheck)
                 {
-                    return CheckState.Active;
+                    return CheckState.PartCheck;
                 }
 
-                var someUnchecked = (base.CheckState == CheckState.Unchecked);
-                var allIndeterminate = (base.CheckState == CheckState.Indeterminate);
+                var someUnchecked = (base.CheckState == CheckState.NotChecked);
+                var allIndeterminate = (base.CheckState == CheckState.Checked);
 
                 foreach (var entity in GetEntities<DataEntity>().Values)
                 {
                     // One entity is active: base CheckState is Actve
-                    if (entity.CheckState == CheckState.Active)
+                    if (entity.CheckState == CheckState.PartCheck)
                     {
-                        return CheckState.Active;
+                        return CheckState.PartCheck;
                     }
 
-                    someUnchecked |= (entity.CheckState == CheckState.Unchecked);
-                    allIndeterminate |= (entity.CheckState == CheckState.Indeterminate);
+                    someUnchecked |= (entity.CheckState == CheckState.NotChecked);
+                    allIndeterminate |= (entity.CheckState == CheckState.Checked);
                 }
 
                 if (!allIndeterminate)
                 {
                     // All of them are checked: base and all entities are indeterminate 
-                    return CheckState.Indeterminate;
+                    return CheckState.Checked;
                 }
 
                 if (!someUnchecked)
                 {
                     // All the entities are unchecked: send only unchecked
-                    return CheckState.Unchecked;
+                    return CheckState.NotChecked;
                 }
 
                 // other combinations: the base CheckState is Active
-                return CheckState.Active;
+                return CheckState.PartCheck;
             }
         }
 

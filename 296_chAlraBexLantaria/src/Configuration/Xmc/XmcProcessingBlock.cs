@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
           if (extraction.CheckState == CheckState.PartCheck)
             return CheckState.PartCheck;
 
-          haveDisabled |= extraction.CheckState == CheckState.Unchecked;
+          haveDisabled |= extraction.CheckState == CheckState.NotChecked;
           haveEnabled  |= extraction.CheckState == CheckState.Checked;
         }
 
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
           return CheckState.Checked;
 
         if (haveEnabled == false)
-          return CheckState.Unchecked;
+          return CheckState.NotChecked;
 
         return CheckState.PartCheck;
       }
