@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 					(IDynamicDataEntity)dataEntity;
 				switch( registeredDataEntity.Sampling.Mode )
 				{
-					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Fixed:
+					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 						// The resolution is the sample period, 1 / rate; for example, 2560 Hz
 						// gives about 0.39 ms. A rate of zero or near zero yields null, which
 						// avoids an infinite value.
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 							? new PhysicalValue( 1.0f / registeredDataEntity.Sampling.Rate ,
 								SystemUnitsProvider.Units.Second , true )
 							: (PhysicalValue)null;
-					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Tracked:
+					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 						// In tracked mode the rate is per revolution, so the same reciprocal is in
 						// time per revolution.
 						return Math.Abs( registeredDataEntity.Sampling.Rate ) > float.Epsilon
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 
 			switch( samplingMode )
 			{
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Fixed:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 					// With no lines there is no resolution; returning null avoids a division by
 					// zero.
 					if( lineCount == 0 )
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 					// gives 2.5 Hz.
 					return new PhysicalValue( bandwidth / lineCount ,
 						SystemUnitsProvider.Units.Hertz , true );
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Tracked:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 					if( lineCount == 0 )
 					{
 						return null;

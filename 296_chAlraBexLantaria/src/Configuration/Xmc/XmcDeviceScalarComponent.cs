@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         public XmcDeviceScalarComponent(IStaticDataEntity entity)
-            : base(entity, _scalarGuid, ScalarComponentDimension.Unitless)
+            : base(entity, _scalarGuid, ScalarComponentDimension.Scalar)
         {
             // The check runs after the base constructor has already received the entity.
             if (entity == null)

@@ -368,7 +368,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
 
     PointType IPoint.PointType
     {
-      get { return PointType.MultiChannel; }
+      get { return PointType.MultiPoint; }
     }
 
     public string PointName

@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             switch (link)
             {
-                case DataEntityLink.SpectrumUnderlyingMagnitudeResult:
+                case DataEntityLink.ExtractionSource:
                     // For this link the absolute spectrum is added before the relative one, which
                     // is the opposite of SourceSpectrums.
                     var absoluteSpectrum = AbsoluteSpectrum as T;
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                         entities.Add(relativeSpectrum);
                     }
                     break;
-                case DataEntityLink.AssociatedEnhancedData:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock != null)
                     {
                         // Merges the entities of all frequency-domain extractions into one

@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         PointType IPoint.PointType
         {
-            get { return PointType.MultiChannel; }
+            get { return PointType.MultiPoint; }
         }
 
         public string PointName

@@ -74,11 +74,11 @@ public abstract class XmcDynamicDataEntity : XmcDataEntity, IDynamicDataEntity
             // duration is in revolutions and not clock time.
             switch (Processing.ProcessingBlock.SamplingSettings.Mode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     rateUnit = SystemUnitsProvider.Units.Second;
                     break;
 
-                case SamplingMode.Order:
+                case SamplingMode.OrderTracked:
                     rateUnit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                     break;
 
@@ -130,7 +130,7 @@ public abstract class XmcDynamicDataEntity : XmcDataEntity, IDynamicDataEntity
         get
         {
             if (Processing?.ProcessingBlock == null ||
-                Processing.ProcessingBlock.SamplingSettings.Mode != SamplingMode.Time)
+                Processing.ProcessingBlock.SamplingSettings.Mode != SamplingMode.FixedFrequency)
             {
                 return Single.NaN;
             }

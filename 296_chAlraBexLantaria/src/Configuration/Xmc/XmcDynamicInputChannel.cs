@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             SensitivityElectricalUnit = SystemUnitsProvider.Units.Millivolt;
             InputGain = 1.0f;
             Offset = 0.0f;
-            Coupling = DynamicInputChannelCoupling.Dc;
+            Coupling = DynamicInputChannelCoupling.DC;
             // Defaults are DC coupling, a 2.5 V range, unit gain, zero offset and a sensitivity of
             // 1 mV per default length unit.
             Range = new PhysicalValue(2.5f, SystemUnitsProvider.Units.Volt);
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             // The offset limit applies only to AC coupling: the offset, taken in the electrical
             // unit, must lie within plus or minus the range, bounds included.
-            if (this.Coupling == DynamicInputChannelCoupling.Ac && this.Range != null)
+            if (this.Coupling == DynamicInputChannelCoupling.AC && this.Range != null)
             {
                 PhysicalValue maxRange = this.Range.ConvertToReference(false);
                 PhysicalValue minRange = maxRange * -1;

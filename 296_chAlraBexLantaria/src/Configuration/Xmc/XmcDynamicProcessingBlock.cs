@@ -592,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             if (SamplingSettings.Mode == SamplingMode.OrderTracked)
             {
                 this.ValidateProperty(o => ((ConfigurationNodeBase)o.DirectProcessing.Waveform).IsActive, ValidationResultLevel.ActivationError,
-                    XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equals, false),
+                    XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equal, false),
                     results);
 
                 // Only an informational result: the block may be unable to resolve speeds down to

@@ -344,10 +344,10 @@ public class XmcFilteredOrbitDataEntity
     {
         switch (samplingMode)
         {
-            case SamplingMode.Time:
+            case SamplingMode.FixedFrequency:
                 return SystemUnitsProvider.PhysicalQuantities.Time;
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
 
             default:

@@ -519,7 +519,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             // The internal link returns the X and Y source spectra that match the requested type
             // and pass the filter. Any other link is handled by the base class.
-            if (link == DataEntityLink.InternalLink)
+            if (link == DataEntityLink.ExtractionSource)
             {
                 var xSpectrum = XSpectrum as T;
                 if (xSpectrum != null && filter(xSpectrum))

@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // Royal link: the principal spectrum for frequency-domain extractions, or the
                 // principal waveform for time-domain and DC extractions. Extraction must not be
                 // null here, because it is dereferenced directly.
-                case DataEntityLink.Royal:
+                case DataEntityLink.ExtractionSource:
                     var extraction = Extraction;
 
                     // A processing block of any other type adds nothing and does not throw.
@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     break;
                 // Collects the shaft centerline entities on the same card whose X or Y gap is this
                 // entity, matched by Identifier.
-                case DataEntityLink.ShaftCenterlinePlot:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock?.Card != null)
                     {
                         entities.AddRange(

@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         PointType IPoint.PointType
         {
-            get { return PointType.Single; }
+            get { return PointType.SinglePoint; }
         }
 
         /// <summary>
@@ -623,7 +623,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockNotActive,
                     nameof(DynamicProcessingBlock),
-                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(ComparisonOperator.Equals, true),
+                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(ComparisonOperator.Equal, true),
                     results);
                 // Aggregation requires the linked dynamic block to sample at a fixed frequency;
                 // any other mode is reported as an error against the DynamicProcessingBlock
@@ -634,7 +634,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockSamplingModeFixedFrequency,
                     nameof(DynamicProcessingBlock),
-                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(ComparisonOperator.Equals, SamplingMode.Fixed),
+                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(ComparisonOperator.Equal, SamplingMode.FixedFrequency),
                     results);
             }
         }

@@ -205,13 +205,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             switch (link)
             {
 
-                case DataEntityLink.Read:
+                case DataEntityLink.ExtractionSource:
                     if (DynamicSpectrum is T spectrum && filter(spectrum))
                     {
                         entities.Add(spectrum);
                     }
                     break;
-                case DataEntityLink.Write:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock != null)
                     {
                         var processingBlockEntities = ProcessingBlock.Extractions

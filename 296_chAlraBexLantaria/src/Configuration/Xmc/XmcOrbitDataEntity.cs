@@ -348,10 +348,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // throws NotSupportedException.
             switch (samplingMode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     return Lantaria.SystemUnitsProvider.PhysicalQuantities.Time;
 
-                case SamplingMode.Tracked:
+                case SamplingMode.OrderTracked:
                     return Lantaria.SystemUnitsProvider.PhysicalQuantities.TrackedTime;
 
                 default:
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 // Both waveforms are offered to the filter separately. A null waveform, or one
                 // that is not a T, is skipped.
-                case DataEntityLink.ByCurrentProcessingBlockRecursive:
+                case DataEntityLink.ExtractionSource:
                     {
                         T x = this.XWaveform as T;
                         if (x != null)
@@ -470,7 +470,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                         }
                     }
                     break;
-                case DataEntityLink.ByRelatedShaftProcessingBlockRecursive:
+                case DataEntityLink.ExtractionResult:
                     if (this.DualShaftRelativeProcessingBlock != null)
                     {
                         // S-max entities are listed before filtered orbit entities, so callers
@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         ///     The <see cref="ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IStaticDataEntity"/> (maybe null).
         /// </param>
         public XmcPhasorAmplitudeScalarComponent(IStaticDataEntity entity)
-            : base(entity, XmcPhasorAmplitudeScalarComponent._scalarGuid, ScalarComponentDimension.None) {
+            : base(entity, XmcPhasorAmplitudeScalarComponent._scalarGuid, ScalarComponentDimension.Amplitude) {
             // The null check runs after the base constructor has already received the entity. The
             // amplitude component accepts any static data entity, while frequency and phase
             // require a machine phasor entity.
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         /// <param name="entity">The entity.</param>
         public XmcPhasorFrequencyScalarComponent(IStaticDataEntity entity)
-            : base(entity, XmcPhasorFrequencyScalarComponent.m_scalarGuid, ScalarComponentDimension.Time)
+            : base(entity, XmcPhasorFrequencyScalarComponent.m_scalarGuid, ScalarComponentDimension.Frequency)
         {
             // The entity must be an XmcMachinePhasorDataEntity, because the quantity and display
             // ranges are read from it on every access.
@@ -734,7 +734,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         /// <param name="entity">The entity.</param>
         public XmcPhasorPhaseScalarComponent(IStaticDataEntity entity)
-            : base(entity, XmcPhasorPhaseScalarComponent.m_scalarGuid, ScalarComponentDimension.Angle)
+            : base(entity, XmcPhasorPhaseScalarComponent.m_scalarGuid, ScalarComponentDimension.Phase)
         {
             // The entity must be an XmcMachinePhasorDataEntity, because the phase quantity,
             // rectifiers and display ranges all come from it.

@@ -429,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         protected override void GetLinkedDataEntities<T>(DataEntityLink link, Predicate<T> filter, List<T> entities)
         {
-            if (link == DataEntityLink.None)
+            if (link == DataEntityLink.ExtractionSource)
             {
                 if (DualShaftRelativeProcessingBlock != null)
                 {
@@ -503,7 +503,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// Initializes a new instance of the <see cref="XmcSmaxScalarComponent"/> class.
         /// </summary>
         public XmcSmaxScalarComponent(IStaticDataEntity entity)
-            : base(entity, m_scalarGuid, ScalarComponentDimension.Probe)
+            : base(entity, m_scalarGuid, ScalarComponentDimension.Scalar)
         {
             if (entity == null)
             {

@@ -388,7 +388,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     {
         // Only the data processing root link exposes the gaps directly; other links go to the base
         // class.
-        if (link == DataEntityLink.DataProcessingRoot)
+        if (link == DataEntityLink.ExtractionSource)
         {
             if ((XGap as T) is { } gapX && filter(gapX)) entities.Add(gapX);
 

@@ -19,7 +19,7 @@ internal class XmcShaftCenterlineXScalarComponent : ScalarComponent
 
     /// <inheritdoc />
     public XmcShaftCenterlineXScalarComponent(IStaticDataEntity entity)
-        : base(entity, _scalarGuid, ScalarComponentDimension.XGap)
+        : base(entity, _scalarGuid, ScalarComponentDimension.X)
     {
         // Base is called before this check, so a null entity reaches the base constructor first.
         if (entity == null)

@@ -19,7 +19,7 @@ internal class XmcShaftCenterlineYScalarComponent : ScalarComponent
 
     /// <inheritdoc />
     public XmcShaftCenterlineYScalarComponent(IStaticDataEntity entity)
-        : base(entity, _scalarGuid, ScalarComponentDimension.YGap)
+        : base(entity, _scalarGuid, ScalarComponentDimension.Y)
     {
         // Base is called before this check, so a null entity reaches the base constructor first.
         if (entity == null)

@@ -328,10 +328,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     // GetFrequencyPhysicalQuantity does.
                     switch (procBlock.SamplingSettings.Mode)
                     {
-                        case SamplingMode.SynchronousToShaftSpeed:
+                        case SamplingMode.FixedFrequency:
                             return new PhysicalValue(0, SystemUnitsProvider.Units.Hertz);
 
-                        case SamplingMode.TrackingAnalysisBased:
+                        case SamplingMode.OrderTracked:
                             return new PhysicalValue(0, SystemUnitsProvider.Units.Orders);
 
                         default:
@@ -381,10 +381,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             switch (samplingMode)
             {
-                case SamplingMode.SynchronousToShaftSpeed:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Frequency;
 
-                case SamplingMode.TrackingAnalysisBased:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedFrequency;
 
                 default:
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             switch (link)
             {
-                case DataEntityLink.RawData:
+                case DataEntityLink.ExtractionSource:
                     // Raw data exists only for principal processing. For any other processing
                     // type, or a waveform that is not of type T, nothing is added.
                     var waveForm = (this.Processing as XmcPrincipalDynamicProcessing)?.Waveform as T;
@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     }
                     break;
 
-				case DataEntityLink.StaticData:
+				case DataEntityLink.ExtractionResult:
 					if (this.ProcessingBlock != null)
 					{
 						// These are static entities from every frequency-domain extraction of the

@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 				select d), results);
 			}
 			// Warns, rather than fails, when no active tacho block reads from this channel.
-			ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel c) => c.Card.ProcessingBlocks.OfType<XmcTachoProcessingBlock>().Any((XmcTachoProcessingBlock p) => p.IsActive && object.Equals(p.InputChannel, this)), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.InputChannelNotUsed, global::StringTable.Get(40547), new ComparisonValidator<XmcTachoInputChannel, bool>(ComparisonOperator.IsEqualTo, true), results);
+			ConfigurationValidable.ValidateProperty(this, (XmcTachoInputChannel c) => c.Card.ProcessingBlocks.OfType<XmcTachoProcessingBlock>().Any((XmcTachoProcessingBlock p) => p.IsActive && object.Equals(p.InputChannel, this)), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.InputChannelNotUsed, global::StringTable.Get(40547), new ComparisonValidator<XmcTachoInputChannel, bool>(ComparisonOperator.Equal, true), results);
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         /// <param name="entity">The entity.</param>
         public XmcVectorAmplitudeScalarComponent(IStaticDataEntity entity) :
-            base(entity, _scalarGuid, ScalarComponentDimension.Principal)
+            base(entity, _scalarGuid, ScalarComponentDimension.Amplitude)
         {
             // The null check runs after the base constructor has already received the entity.
             if (entity == null)

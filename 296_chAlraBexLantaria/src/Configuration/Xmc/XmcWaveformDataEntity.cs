@@ -149,8 +149,8 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 		// Any sampling mode other than time or order is rejected.
 		return samplingMode switch
 		{
-			SamplingMode.Time => SystemUnitsProvider.PhysicalQuantities.Time, 
-			SamplingMode.Order => SystemUnitsProvider.PhysicalQuantities.TrackedTime, 
+			SamplingMode.FixedFrequency => SystemUnitsProvider.PhysicalQuantities.Time, 
+			SamplingMode.OrderTracked => SystemUnitsProvider.PhysicalQuantities.TrackedTime, 
 			_ => throw new NotSupportedException(), 
 		};
 	}
@@ -200,7 +200,7 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 
 	protected override void GetLinkedDataEntities<T>(DataEntityLink link, Predicate<T> filter, List<T> entities)
 	{
-		if (link == DataEntityLink.Processing)
+		if (link == DataEntityLink.ExtractionResult)
 		{
 			// The spectrum is only reachable when the processing is principal dynamic processing;
 			// any other processing adds no spectrum.

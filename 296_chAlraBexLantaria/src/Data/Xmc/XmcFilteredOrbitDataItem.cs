@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
             {
                 // A rate is reported only for DftSpeed sampling with a measurement; otherwise
                 // null.
-                return HasMeasurement && SamplingSettings.Mode == SamplingMode.DftSpeed
+                return HasMeasurement && SamplingSettings.Mode == SamplingMode.OrderTracked
                     ? new PhysicalValue(SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true)
                     : null;
             }

@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         // In transient mode the sampling frequency varies over the record, so the mean of the
         // start and end frequencies is reported, for example 1000 Hz and 1200 Hz give 1100 Hz. In
         // other modes the configured rate is used.
-        Single samplingRate = (SamplingSettings.Mode == SamplingMode.Transient) ? ((m_startSamplingFrequency + m_endSamplingFrequency) / 2.0f) :    // Use average sampling rate in transient mode
+        Single samplingRate = (SamplingSettings.Mode == SamplingMode.OrderTracked) ? ((m_startSamplingFrequency + m_endSamplingFrequency) / 2.0f) :    // Use average sampling rate in transient mode
           SamplingSettings.Rate;
         return new PhysicalValue(samplingRate, SystemUnitsProvider.Units.Hertz, true);
       }

@@ -567,12 +567,12 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
 			var linesCount = this.HasPhase ? this.RawValue.Length : this.AmplitudeRawValue.Length;
 			// Free-running to synchronous divides by speed, e.g. a bandwidth of 1000 over 400
 			// lines at a speed of 25 gives 1000 / (400 * 25) = 0.1 per line.
-			if ((this.SamplingSettings.Mode == SamplingMode.FreeRunning) && (samplingMode == SamplingMode.Synchronous))
+			if ((this.SamplingSettings.Mode == SamplingMode.FixedFrequency) && (samplingMode == SamplingMode.OrderTracked))
 				return this.SamplingSettings.Bandwidth / ((linesCount - 1) * this.Speed);
 
 			// Synchronous to free-running multiplies by speed, e.g. a bandwidth of 10 over 400
 			// lines at a speed of 25 gives 10 * 25 / 400 = 0.625 per line.
-			if ((this.SamplingSettings.Mode == SamplingMode.Synchronous) && (samplingMode == SamplingMode.FreeRunning))
+			if ((this.SamplingSettings.Mode == SamplingMode.OrderTracked) && (samplingMode == SamplingMode.FixedFrequency))
 				return (this.SamplingSettings.Bandwidth * this.Speed) / (linesCount - 1);
 
 			// Only the two mode pairs above can be converted; any other mode combination is
@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
 			// Needs a configuration; without integration, or when free-running, speed is not
 			// needed, otherwise a positive speed is required.
 			return this._configuration.IntegrationCount == 0
-					|| this.SamplingSettings.Mode == SamplingMode.FreeRunning
+					|| this.SamplingSettings.Mode == SamplingMode.FixedFrequency
 					|| (IsSpeedAvailable && this.Speed > 0.0);
 		}
 

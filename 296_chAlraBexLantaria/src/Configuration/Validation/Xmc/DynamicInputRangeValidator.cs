@@ -34,7 +34,7 @@ public class DynamicInputRangeValidator : Validator
                     // number after conversion counts as not listed.
                     if ( ( value != 10.0 )
                          && ( value != 5.0 )
-                         && ( dynSigOrigin.Coupling == DynamicInputChannelCoupling.Ac )
+                         && ( dynSigOrigin.Coupling == DynamicInputChannelCoupling.AC )
                          && ( value != 2.5 )
                          && ( value != 1.0 )
                          && ( value != 0.5 )
@@ -48,7 +48,7 @@ public class DynamicInputRangeValidator : Validator
                 {
                     if ( ( value != 0.1 )
                          && ( value != 0.05 )
-                         && ( dynSigOrigin.Coupling == DynamicInputChannelCoupling.Ac )
+                         && ( dynSigOrigin.Coupling == DynamicInputChannelCoupling.AC )
                          && ( value != 0.025 )
                          && ( value != 0.01 )
                          && ( value != 0.005 )

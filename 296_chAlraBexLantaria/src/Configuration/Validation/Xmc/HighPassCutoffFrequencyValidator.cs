@@ -25,9 +25,9 @@ public class HighPassCutoffFrequencyValidator : Validator
 
         switch ( dynamicProcessing.InputChannel.Coupling )
         {
-            case DynamicInputChannelCoupling.Ac:
+            case DynamicInputChannelCoupling.AC:
                 return true;
-            case DynamicInputChannelCoupling.Dc:
+            case DynamicInputChannelCoupling.DC:
                 // Compares against 0 Hz built in hertz; how a cutoff in another frequency unit
                 // compares depends on PhysicalValue.Equals.
                 return highPassCutoffFreq.Equals( new PhysicalValue( 0f, SystemUnitsProvider.Units.Hertz, true ) );

@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Validation
     public override bool IsValid(IConfigurationNode configurationNode, PropertyInfo property)
     {
       // With no entity or processing block there is nothing to check, so the node is valid.
-      // Otherwise only SamplingMode.Internal is accepted.
-      return !TryGetProcessingBlock(configurationNode, property, out var entity) || entity.SamplingSettings.Mode == SamplingMode.Internal;
+      // Otherwise only SamplingMode.OrderTracked is accepted.
+      return !TryGetProcessingBlock(configurationNode, property, out var entity) || entity.SamplingSettings.Mode == SamplingMode.OrderTracked;
     }
   }
 } 
