@@ -12,5 +12,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		ConnectionMode ConnectionMode { get; set; }
 
 		ItemCollection<XmcProcessingBlock> ProcessingBlocks { get; }
+
+		TimeSpan StandardUpdateRate { get; }
 	}
 }

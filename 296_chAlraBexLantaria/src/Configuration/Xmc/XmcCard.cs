@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             set
             {
                 _managedByMode = value;
-                if (_managedByMode != Vm600ManagedByMode.Manager)
+                if (_managedByMode != Vm600ManagedByMode.OtherCardInRack)
                 {
                     ManagedBy = null;
                 }
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         /// <summary>
         /// Indicates which card manages the current card.
-        /// Only used when <see cref="ManagedByMode"/> is <see cref="Vm600ManagedByMode.Manager"/>.
+        /// Only used when <see cref="ManagedByMode"/> is <see cref="Vm600ManagedByMode.OtherCardInRack"/>.
         /// </summary>
         public IVm600CardManager ManagedBy
         {
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                     // This is set last and only for a non-null manager. Manager mode does not
                     // clear ManagedBy, so the link just made survives.
-                    ManagedByMode = Vm600ManagedByMode.Manager;
+                    ManagedByMode = Vm600ManagedByMode.OtherCardInRack;
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // ManagedBy. This is evaluated before base.RemoveReference runs.
             if (objToRemove == ManagedBy)
             {
-                ManagedByMode = Vm600ManagedByMode.Manual;
+                ManagedByMode = Vm600ManagedByMode.Server;
                 modifiedObjects.Add(this);
             }
 
@@ -689,7 +689,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                         "@ch.AlraBex.Lantaria.Configuration.Validation.LantariaValidationResultMessage:SerialNumber",
                         new UniqueValidator<XmcCard, string>(
                             _ => Rack.Configuration.HardwareDevices.OfType<Vm600Rack>().SelectMany(r => r.Cards).OfType<XmcCard>(),
-                            c => c.ManagedByMode == Vm600ManagedByMode.Manual),
+                            c => c.ManagedByMode == Vm600ManagedByMode.Server),
                         results);
 
                     this.ValidateProperty(
@@ -737,7 +737,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
 
             // Manager mode triggers a check of the managing card even when ManagedBy is null.
-            if (ManagedByMode == Vm600ManagedByMode.Manager)
+            if (ManagedByMode == Vm600ManagedByMode.OtherCardInRack)
             {
                 this.ValidateProperty(c => c.ManagedBy,
                     ValidationResultLevel.Warning,
@@ -870,7 +870,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             StaticData100MsBufferLength = STATIC_DATA_100MS_BUFFER_LENGTH;
             StaticData1SBufferLength = STATIC_DATA_1S_BUFFER_LENGTH;
-            ManagedByMode = Vm600ManagedByMode.Manual;
+            ManagedByMode = Vm600ManagedByMode.Server;
             StandardUpdateRate = TimeSpan.FromSeconds(1);
         }
 

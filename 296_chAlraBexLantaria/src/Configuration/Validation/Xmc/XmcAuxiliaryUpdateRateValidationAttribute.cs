@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Xmc
 			// Passes when there is no auxiliary processing, or when neither its waveform nor its
 			// spectrum has the Validation activation flag. Otherwise the update rate must be at
 			// least the minimum; an equal rate passes.
-			return xmcDynamicProcessingBlock.AuxiliaryProcessing == null || ((xmcDynamicProcessingBlock.AuxiliaryProcessing.Waveform == null || (xmcDynamicProcessingBlock.AuxiliaryProcessing.Waveform.ActivationState & ConfigurationNodeType.Validation) != ConfigurationNodeType.Validation) && (xmcDynamicProcessingBlock.AuxiliaryProcessing.Spectrum == null || (xmcDynamicProcessingBlock.AuxiliaryProcessing.Spectrum.ActivationState & ConfigurationNodeType.Validation) != ConfigurationNodeType.Validation)) || xmcDynamicProcessingBlock.AuxiliaryProcessing.UpdateRate >= this.m_value;
+			return xmcDynamicProcessingBlock.AuxiliaryProcessing == null || ((xmcDynamicProcessingBlock.AuxiliaryProcessing.Waveform == null || (xmcDynamicProcessingBlock.AuxiliaryProcessing.Waveform.ActivationState & ActivationState.Active) != ActivationState.Active) && (xmcDynamicProcessingBlock.AuxiliaryProcessing.Spectrum == null || (xmcDynamicProcessingBlock.AuxiliaryProcessing.Spectrum.ActivationState & ActivationState.Active) != ActivationState.Active)) || xmcDynamicProcessingBlock.AuxiliaryProcessing.UpdateRate >= this.m_value;
 		}
 	}
 }
