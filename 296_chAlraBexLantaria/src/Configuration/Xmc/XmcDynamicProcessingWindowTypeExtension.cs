@@ -17,12 +17,12 @@ public static class XmcDynamicProcessingWindowTypeExtension
 		// case here throws NotSupportedException.
 		return windowType switch
 		{
-			XmcDynamicProcessingWindowType.Rectangular => Resources.XmcDynamicProcessingWindowType_Rectangular,
-			XmcDynamicProcessingWindowType.Hanning => Resources.XmcDynamicProcessingWindowType_Hanning,
-			XmcDynamicProcessingWindowType.Hamming => Resources.XmcDynamicProcessingWindowType_Hamming,
-			XmcDynamicProcessingWindowType.Flattop => Resources.XmcDynamicProcessingWindowType_Flattop,
-			XmcDynamicProcessingWindowType.Blackman => Resources.XmcDynamicProcessingWindowType_Blackman,
-			XmcDynamicProcessingWindowType.BlackmanHarris => Resources.XmcDynamicProcessingWindowType_BlackmanHarris,
+			XmcDynamicProcessingWindowType.Rectangular => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_Rectangular,
+			XmcDynamicProcessingWindowType.Hanning => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_Hanning,
+			XmcDynamicProcessingWindowType.Hamming => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_Hamming,
+			XmcDynamicProcessingWindowType.Flattop => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_Flattop,
+			XmcDynamicProcessingWindowType.Blackman => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_Blackman,
+			XmcDynamicProcessingWindowType.BlackmanHarris => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.XmcDynamicProcessingWindowType_BlackmanHarris,
 			_ => throw new NotSupportedException()
 		};
 	}

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
          }
       }
 
-      public override string Name => Resources.ScalarComponent_Amplitude;
+      public override string Name => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude;
 
 
       public override float GetValue(ILantariaStaticDataItem item)
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             throw new ArgumentException("Entity argument should be of type XmcMachineFrequencyDataEntity", "entity");
       }
 
-      public override string Name => Resources.ScalarComponent_Frequency;
+      public override string Name => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Frequency;
 
       public override PhysicalQuantity PhysicalQuantity => m_entity.FrequencyPhysicalQuantity;
 

@@ -46,15 +46,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // type is.
                 if (m_entity.IsSpeedDataEntity())
                 {
-                    return Resources.ScalarComponent_Speed;
+                    return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Speed;
                 }
 
                 switch (m_entity.OutputDataType)
                 {
                     case XmcStaticDataEntityOutputDataType.Amplitude:
-                        return Resources.ScalarComponent_Amplitude;
+                        return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude;
                     case XmcStaticDataEntityOutputDataType.Phase:
-                        return Resources.ScalarComponent_Phase;
+                        return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Phase;
                     default:
                         {
                             // Output data types other than Amplitude and Phase throw, so new ones

@@ -186,8 +186,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// </summary>
 		public XmcPrincipalDynamicProcessing()
 		{
-			Waveform = new XmcWaveformDataEntity { Name = Resources.PrincipalWaveformDefaultName };
-			Spectrum = new XmcSpectrumDataEntity { Name = Resources.PrincipalSpectrumDefaultName };
+			Waveform = new XmcWaveformDataEntity { Name = global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.PrincipalWaveformDefaultName };
+			Spectrum = new XmcSpectrumDataEntity { Name = global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.PrincipalSpectrumDefaultName };
 			WindowType = XmcDynamicProcessingWindowType.Rectangular;
 			// WaveformSize is set here but not copied in CopyFrom below, so it is left to the base
 			// class CopyFrom.

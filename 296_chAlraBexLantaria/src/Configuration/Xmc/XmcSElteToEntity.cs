@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     value != null &&
                     !PhysicalQuantity.UnitsGroup.Equals(value.Unit.UnitsGroup))
                 {
-                    throw new ArgumentException(Resources.PhysicalValueUnitGroupDoesNotMatchDataEntity);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.PhysicalValueUnitGroupDoesNotMatchDataEntity);
                 }
 
                 _customMinFullDisplayValue = value;
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     value != null &&
                     !PhysicalQuantity.UnitsGroup.Equals(value.Unit.UnitsGroup))
                 {
-                    throw new ArgumentException(Resources.PhysicalValueUnitGroupDoesNotMatchDataEntity);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.PhysicalValueUnitGroupDoesNotMatchDataEntity);
                 }
 
                 _customMaxFullDisplayValue = value;
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             // A missing preferred rectifier is an error, because PreferredRectifier returns it
             // directly.
-            ConfigurationValidable.ValidateProperty(this, pb => pb.SMaxPreferredRectifier, ValidationResultLevel.ActivationError, Resources.SMaxRectifierNotNull, NotNullValidator<XmcSElteToEntity, Rectifier>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, pb => pb.SMaxPreferredRectifier, ValidationResultLevel.ActivationError, global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SMaxRectifierNotNull, NotNullValidator<XmcSElteToEntity, Rectifier>.Instance, results);
 
             // Averaging parameter is checked only when averaging is on; a value below 1 raises a
             // warning, not an error.
@@ -463,7 +463,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ConfigurationValidable.ValidateProperty(this, e => e.AveragingParameter
                     , ValidationResultLevel.Warning
                     , XmcValidationResultMessageProvider.DataEntityAverageParameterLessThanOne
-                    , Resources.AveragingParameterMustBeAtLeastOne
+                    , global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.AveragingParameterMustBeAtLeastOne
                     , new ComparisonValidator<XmcSElteToEntity, float>(ComparisonOperator.GreaterOrEquals, 1), results);
             }
         }
@@ -496,7 +496,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// <value>The name of this scalar component.</value>
         public override String Name
         {
-            get { return Resources.ScalarComponent_Amplitude; }
+            get { return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude; }
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // Rejects null as well as any other item type, since "is" is false for null.
             if (!(item is XmcScalarDataItem))
             {
-                throw new ArgumentException(Resources.DataItemNotOfCorrectType, "item");
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.DataItemNotOfCorrectType, "item");
             }
 
             return scalarDataItem.Value;

@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc;
 internal class XmcShaftCenterlineXScalarComponent : ScalarComponent
 {
     private static readonly Guid
-        _scalarGuid = new(Resources.RealPairXScalarComponent_Guid);
+        _scalarGuid = new("212a699a-ddc1-405a-a256-9f02322c127c");
 
     /// <inheritdoc />
-    public override string Name => Resources.ScalarComponent_X;
+    public override string Name => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_X;
 
     /// <inheritdoc />
     public XmcShaftCenterlineXScalarComponent(IStaticDataEntity entity)

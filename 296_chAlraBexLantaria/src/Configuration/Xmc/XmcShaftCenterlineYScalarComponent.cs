@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc;
 internal class XmcShaftCenterlineYScalarComponent : ScalarComponent
 {
     private static readonly Guid
-        _scalarGuid = new(Resources.RealPairYScalarComponent_Guid);
+        _scalarGuid = new("47759669-9e8f-4ec5-890f-a8eb4d1e3615");
 
     /// <inheritdoc />
-    public override string Name => Resources.ScalarComponent_Y;
+    public override string Name => global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Y;
 
     /// <inheritdoc />
     public XmcShaftCenterlineYScalarComponent(IStaticDataEntity entity)

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         public override string Name
         {
-            get { return Resources.ScalarComponent_Amplitude; }
+            get { return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude; }
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public override string Name
         {
-            get { return Resources.ScalarComponent_Phase; }
+            get { return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Phase; }
         }
 
         public override PhysicalQuantity PhysicalQuantity

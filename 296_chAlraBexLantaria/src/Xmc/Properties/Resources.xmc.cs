@@ -11,5 +11,29 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
                 return ResourceManager.GetString(nameof(Sensitivity_Format), resourceCulture);
             }
         }
+
+        internal static string SMaxRectifierNotNull {
+            get {
+                return ResourceManager.GetString(nameof(SMaxRectifierNotNull), resourceCulture);
+            }
+        }
+
+        internal static string AveragingParameterMustBeAtLeastOne {
+            get {
+                return ResourceManager.GetString(nameof(AveragingParameterMustBeAtLeastOne), resourceCulture);
+            }
+        }
+
+        internal static string DataItemNotOfCorrectType {
+            get {
+                return ResourceManager.GetString(nameof(DataItemNotOfCorrectType), resourceCulture);
+            }
+        }
+
+        internal static string PhysicalValueUnitGroupDoesNotMatchDataEntity {
+            get {
+                return ResourceManager.GetString(nameof(PhysicalValueUnitGroupDoesNotMatchDataEntity), resourceCulture);
+            }
+        }
     }
 }
