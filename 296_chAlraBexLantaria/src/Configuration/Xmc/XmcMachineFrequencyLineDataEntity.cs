@@ -197,19 +197,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         public static readonly PersistedElementDefinition<XmcMachineFrequencyLineDataEntity> PersistanceDefinition;
 
+        private const string ComplexAveragingValueName = nameof(ComplexAveraging);
+
         static XmcMachineFrequencyLineDataEntity()
         {
             // Only ComplexAveraging is persisted here; the remaining settings come from the base
             // element definition.
             PersistanceDefinition = new PersistedElementDefinition<XmcMachineFrequencyLineDataEntity>(
-                Name,
+                nameof(XmcMachineFrequencyLineDataEntity),
                 new IPropertyDefinition<XmcMachineFrequencyLineDataEntity>[]
                 {
                     new ObjectDefinition<XmcMachineFrequencyLineDataEntity, bool>(
                         ComplexAveragingValueName, n=> n.ComplexAveraging, (n,v) => n.ComplexAveraging = v, true),
                 },
                 id => new XmcMachineFrequencyLineDataEntity(id),
-                baseElement: XmcMachineStaticDataEntity.PersistanceDefinition);
+                XmcMachineStaticDataEntity.PersistanceDefinition);
         }
 
         #endregion

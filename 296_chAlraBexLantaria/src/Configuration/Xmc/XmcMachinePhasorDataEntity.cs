@@ -232,10 +232,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // No properties of its own are persisted; everything comes from the base element
             // definition.
             PersistanceDefinition = new PersistedElementDefinition<XmcMachinePhasorDataEntity>(
-                Name,
-                propertyDefinitions: new IPropertyDefinition<XmcMachinePhasorDataEntity>[]{},
-                instanceGenerator: id => new XmcMachinePhasorDataEntity(id), 
-                baseElement:XmcMachineStaticDataEntity.PersistanceDefinition);
+                nameof(XmcMachinePhasorDataEntity),
+                new IPropertyDefinition<XmcMachinePhasorDataEntity>[]{},
+                id => new XmcMachinePhasorDataEntity(id), 
+                XmcMachineStaticDataEntity.PersistanceDefinition);
         }
 
         #endregion

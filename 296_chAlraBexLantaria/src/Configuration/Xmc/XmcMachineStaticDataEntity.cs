@@ -24,6 +24,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         protected const int INPUT_ID_NONE = -1;
 
+        protected const string ExtractionValueName = "Extraction";
+
         private PhysicalValue _customMaxFullDisplayValue;
         private PhysicalValue _customMinFullDisplayValue;
 

@@ -307,9 +307,9 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
         base.ValidateNode(results);
 
         // Both validators are attached to XGap but report under FullDisplayRange.
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue),
             new ShaftCenterlineFullDisplayRangeValidator(), results);
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue),
             new ShaftCenterlineMeasuredRectifierValidator(), results);
     }
 

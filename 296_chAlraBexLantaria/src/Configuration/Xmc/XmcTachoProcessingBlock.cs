@@ -402,8 +402,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // The limits are set on the fields in volts. The getters relabel them when the
             // channel's quantity is not electrical voltage. The default upper limit of 5 is above
             // the lower limit of -5, as the upper limit's validator requires.
-            _sensorOkCheckUpperLimit = new PhysicalValue(5, Units.Volt);
-            _sensorOkCheckLowerLimit = new PhysicalValue(-5, Units.Volt);
+            _sensorOkCheckUpperLimit = new PhysicalValue(5, SystemUnitsProvider.Units.Volt);
+            _sensorOkCheckLowerLimit = new PhysicalValue(-5, SystemUnitsProvider.Units.Volt);
         }
     }
 }
