@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 				case XmcDynamicInputChannelSignalOrigin.Connector:
 					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannelId );
-				case XmcDynamicInputChannelSignalOrigin.RawBus:
+				case XmcDynamicInputChannelSignalOrigin.RawBusN:
 				case XmcDynamicInputChannelSignalOrigin.RawBus16PlusN:
 					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_RawBus ,
 						inputChannelId );

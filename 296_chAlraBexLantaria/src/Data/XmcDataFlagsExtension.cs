@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Data
             var hardwareFailureMask = ignoreSpeedRelatedFlags ? FAILURE_MASK_WITHOUT_SPEED : FAILURE_MASK;
             if ((flags & hardwareFailureMask) != 0)
             {
-                return LantariaQuality.BadSensorFailure;
+                return LantariaQuality.Bad;
             }
             var flagsMask = ignoreSpeedRelatedFlags ? UNCERTAIN_MASK_WITHOUT_SPEED : UNCERTAIN_MASK;
             if ((flags & flagsMask) == 0)

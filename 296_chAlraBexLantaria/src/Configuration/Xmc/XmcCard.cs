@@ -623,7 +623,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             this.ValidateProperty(
                 c => c.StaticData1SBufferLength.Ticks,
                 ValidationResultLevel.Warning,
-                ValidationMessageProvider.StaticData1sBufferLengthMustBePositif,
+                XmcValidationResultMessageProvider.StaticData1sBufferLengthMustBePositif,
                 new ComparisonValidator<XmcCard, long>(ComparisonOperator.GreaterOrEquals, 0), results);
 
             // Example: 60 s at 100 ms plus 600 s at 1 s gives 600 + 600 = 1200, which is over 1140
@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             switch (ConnectionMode)
             {
-                case ConnectionMode.IpAddress:
+                case ConnectionMode.HostNameOrIpAddress:
 
                     // The second address is optional and is checked only when set. It is matched
                     // against dotted-decimal IPv4 patterns, must differ from the primary
@@ -677,7 +677,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                     break;
 
-                case ConnectionMode.SerialNumber:
+                case ConnectionMode.Serial:
 
                     // Serial numbers are compared across XMC cards in all VM600 racks, with the
                     // filter selecting cards in Manual mode. This dereferences Rack, so the card
@@ -844,7 +844,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         protected override IEnumerable<string> GetUsedHostOrIpAddresses()
         {
-            if (ConnectionMode != ConnectionMode.IpAddress)
+            if (ConnectionMode != ConnectionMode.HostNameOrIpAddress)
             {
                 return Enumerable.Empty<string>();
             }

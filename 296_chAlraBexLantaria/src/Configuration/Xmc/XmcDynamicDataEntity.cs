@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;

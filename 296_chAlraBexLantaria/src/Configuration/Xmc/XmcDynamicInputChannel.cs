@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             // Routing is only meaningful when the signal comes from RawBus on a card that is not
             // an XmcvsCard; otherwise None is reported and the stored value is kept hidden.
-            get => this.Card is XmcvsCard || this.SignalOrigin != XmcDynamicInputChannelSignalOrigin.RawBus
+            get => this.Card is XmcvsCard || this.SignalOrigin != XmcDynamicInputChannelSignalOrigin.RawBusN
                 ? XmcDynamicInputChannelRawBusRouting.None
                 : this.rawBusRouting;
             set => rawBusRouting = value;

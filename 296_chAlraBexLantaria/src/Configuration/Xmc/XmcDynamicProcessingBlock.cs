@@ -554,7 +554,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 // ITU averaging takes no averaging parameter, so the minimum of 1 is checked only
                 // for the other types.
-                if (PrincipalProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
+                if (PrincipalProcessing.AveragingType != XmcDynamicProcessingAveragingType.None)
                 {
                     this.ValidateProperty(o => o.PrincipalProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.PrincipalAverageParameterLessThanOne,
@@ -572,7 +572,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             if (AuxiliaryProcessing != null)
             {
-                if (AuxiliaryProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
+                if (AuxiliaryProcessing.AveragingType != XmcDynamicProcessingAveragingType.None)
                 {
                     this.ValidateProperty(o => o.AuxiliaryProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.AuxiliaryAverageParameterLessThanOne,

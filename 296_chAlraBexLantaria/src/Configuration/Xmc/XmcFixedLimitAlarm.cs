@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         #region INTERFACE IALARM
         IDataEntity IAlarm.DataEntity => Entity;
 
-        AlarmCategory IAlarm.Category => AlarmCategory.Primary;
+        AlarmCategory IAlarm.Category => AlarmCategory.Device;
 
         ILantariaAlarmEventEntity IAlarm.SeverityLevelChangeEvent => _severityLevelChangeEvent;
         #endregion INTERFACE IALARM

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       private readonly XmcMachineFrequencyLineDataEntity m_entity;
 
       public XmcFrequencyLineFrequencyScalarComponent(IStaticDataEntity entity)
-            : base(entity, m_scalarGuid, ScalarComponentDimension.Z)
+            : base(entity, m_scalarGuid, ScalarComponentDimension.Frequency)
       {
          // Only a frequency-line entity supplies the frequency quantity and display limits used by
          // the properties below, so any other entity type is rejected here.

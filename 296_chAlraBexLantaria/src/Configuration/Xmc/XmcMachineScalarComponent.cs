@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                 switch (m_entity.OutputDataType)
                 {
-                    case XmcStaticDataEntityOutputDataType.Amplitude:
+                    case XmcStaticDataEntityOutputDataType.Magnitude:
                         return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Amplitude;
                     case XmcStaticDataEntityOutputDataType.Phase:
                         return global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.ScalarComponent_Phase;

@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     e => e.AveragingParameter,
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DataEntityAverageParameterLessThanOne,
-                    ValidationResultMessageProvider.ParameterName,
+                    nameof(AveragingParameter),
                     new ComparisonValidator<XmcMachineStaticDataEntity, float>(ComparisonOperator.Less, 1f),
                     results);
             }

@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		private void Initialize()
 		{
 			SensorOrientation = new AngleValue(0f, SystemUnitsProvider.PhysicalQuantities.Angle.DefaultUnit, AngleConvention.DefaultConvention, true);
-			SignalTransmissionMode = SignalTransmissionMode.Active;
+			SignalTransmissionMode = SignalTransmissionMode.Voltage;
 		}
 	}
 }

@@ -74,6 +74,22 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         public static readonly Guid YSpectrumHasPhase = new Guid("50f5d2ca-6036-4599-80d3-31244348ed5a");
 
+        public static readonly Guid StaticData1sBufferLengthMustBePositif = new Guid("615edcec-d36a-4c7b-88ff-064e30bb128f");
+
+        public static readonly Guid WrongAmountOfAbsoluteShaftProcessingBlock = new Guid("e9569948-1e9c-4975-afd7-10ec246183a1");
+
+        public static readonly Guid WrongAmountOfAbsoluteShaftProcessingBlockNumberOfLines = new Guid("51a7c115-fe8f-4bb2-add3-fb5931e12f02");
+
+        public static readonly Guid WrongAmountOfDynamicProcessingBlock = new Guid("36ed7b41-1b37-4ad0-9779-af4138b43b15");
+
+        public static readonly Guid WrongAmountOfMultiChannelExecutedProcessingBlock = new Guid("db9fe5c1-793e-4536-bc40-ea79aa3b0015");
+
+        public static readonly Guid WrongAmountOfMultiChannelProcessingBlock = new Guid("bdf03de0-6189-415b-8836-bfdc6ffeb661");
+
+        public static readonly Guid WrongAmountOfOneSecondSpectralDataAggregationProcessingBlock = new Guid("a11422c5-c2b5-4f0e-b78a-71381b96d60c");
+
+        public static readonly Guid WrongAmountOfRelativeShaftProcessingBlock = new Guid("26b28422-f855-41ba-95ae-b66c08dd6fc5");
+
         public static void Register()
         {
             LantariaResourceHelper.RegisterResourceProvider(VALIDATION_RESOURCE_TYPE, new ResourceManager(typeof(XmcValidationResultMessageProvider)));

@@ -35,5 +35,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Properties {
                 return ResourceManager.GetString(nameof(PhysicalValueUnitGroupDoesNotMatchDataEntity), resourceCulture);
             }
         }
+
+        internal static string Exception_RequestedWrongDataItem {
+            get {
+                return ResourceManager.GetString(nameof(Exception_RequestedWrongDataItem), resourceCulture);
+            }
+        }
     }
 }

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Xmc
 			XmcDcExtractionMode xmcDcExtractionMode = (XmcDcExtractionMode)property.GetValue(configurationNode, null);
 			XmcDcExtraction xmcDcExtraction = (XmcDcExtraction)configurationNode;
 			// Mode None or no processing block passes; any other mode needs a dynamic block.
-			return xmcDcExtractionMode == XmcDcExtractionMode.None || xmcDcExtraction.ProcessingBlock == null || xmcDcExtraction.ProcessingBlock is XmcDynamicProcessingBlock;
+			return xmcDcExtractionMode == XmcDcExtractionMode.ElectricalValue || xmcDcExtraction.ProcessingBlock == null || xmcDcExtraction.ProcessingBlock is XmcDynamicProcessingBlock;
 		}
 	}
 }
