@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 		/// </summary>
 		public override Validator GetValidator()
 		{
-			return new FullDisplayRangeValidator();
+			return new Xmc.FullDisplayRangeValidator();
 		}
 	}
 }

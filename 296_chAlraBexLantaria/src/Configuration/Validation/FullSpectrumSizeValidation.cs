@@ -173,14 +173,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				new System.Collections.Generic.List<IConfigurationNode>();
 			// Counts dynamic input channels in the channel scope; only channels that are always
 			// activated and have this card's device type count against the license.
-			FindNodesInScope( GetScope( configurationNode , Common.Configuration.Resources.Channel ) ,
+			FindNodesInScope( GetScope( configurationNode , nameof(IConfigurationNode.Root) ) ,
 				typeof(XmcDynamicInputChannel) , inputChannels , true );
 			var inputChannelCount =
 				inputChannels.Cast<XmcDynamicInputChannel>()
 					.Where( b =>
-						( b.ActivationState & ConfigurationActivationState.AlwaysActivated ) ==
-						ConfigurationActivationState.AlwaysActivated &&
-						b.DeviceType.Equals( deviceType ) ).Count();
+						( b.ActivationState & ActivationState.Active ) ==
+						ActivationState.Active &&
+						b.Card != null && b.Card.DeviceType.Equals( deviceType ) ).Count();
 			var allowedInputChannelCount = GetAllowedInputChannelCount( deviceType );
 			return inputChannelCount <= allowedInputChannelCount;
 		}
