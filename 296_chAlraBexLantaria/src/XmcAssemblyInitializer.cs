@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria
             // Xmcc, Xmcv and Xmcvs. A single service factory, registered below, covers all the
             // cards.
             Configuration.Utils.Discovery.NetworkNodeIdentifiersProvider.RegisterNetworkNodeIdentifierFactory(
-                                                                XmccCardNetworkNodeIdentifierFactory.Instance);
+                                                                Common.Discovery.XmcDeviceNetworkNodeIdentifierFactory.Instance);
             Configuration.Utils.Discovery.NetworkNodeIdentifiersProvider.RegisterNetworkNodeIdentifierFactory(
                                                                 XmcvCardNetworkNodeIdentifierFactory.Instance);
             Configuration.Utils.Discovery.NetworkNodeIdentifiersProvider.RegisterNetworkNodeIdentifierFactory(
