@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Licensing
             get
             {
                 LantariaProductInfoParser.OptionalPackage optionalPackage;
-                bool isInformationObtained = LicenseManager.TryGetInformation<LantariaProductInfoParser.OptionalPackage>(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaProperty.Option, out optionalPackage);
+                bool isInformationObtained = LicenseManager.TryGetInformation<LantariaProductInfoParser.OptionalPackage>(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaProperty.OptionalPackages, out optionalPackage);
                 // If the license information can't be read, the option counts as not licensed.
                 if (!isInformationObtained)
                 {
@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Licensing
                 }
                 // The Pafra bits must all be set. Other optional packages in the same value don't
                 // change the result.
-                bool isOptionActivated = (optionalPackage & LantariaProductInfoParser.OptionalPackage.Pafra) == LantariaProductInfoParser.OptionalPackage.Pafra;
+                bool isOptionActivated = (optionalPackage & LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier) == LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier;
                 return isOptionActivated;
             }
         }
