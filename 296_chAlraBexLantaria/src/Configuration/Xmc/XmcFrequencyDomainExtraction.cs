@@ -37,6 +37,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// these. The selection and the rectifier are stored as id references to shared nodes.
         /// </summary>
         public static readonly PersistedElementDefinition<XmcFrequencyDomainExtraction> PersistanceDefinition = new PersistedElementDefinition<XmcFrequencyDomainExtraction>(nameof(XmcFrequencyDomainExtraction),
+																																 new IPropertyDefinition<XmcFrequencyDomainExtraction>[] {
 																																 new ObjectDefinition<XmcFrequencyDomainExtraction, XmcFrequencyLinesSelection>(nameof(FrequencyLinesSelection),
                                                                                                                                                                  n => n.FrequencyLinesSelection,
                                                                                                                                                                  (n, v) => n.FrequencyLinesSelection = v, true)
@@ -63,6 +64,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                                                                                                  new ObjectDefinition<XmcFrequencyDomainExtraction, bool>(nameof(ApplyQualityToBandInterpolatedPeak),
                                                                                                                                                         n => n.ApplyQualityToBandInterpolatedPeak,
                                                                                                                                                         (n, v) => n.ApplyQualityToBandInterpolatedPeak = v, true),
+                                                                                                 },
                                                                                                  id => new XmcFrequencyDomainExtraction(id),
                                                                                                  XmcExtractionProcessing.PersistanceDefinition);
 
