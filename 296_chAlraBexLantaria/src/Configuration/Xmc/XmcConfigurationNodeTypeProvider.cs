@@ -173,6 +173,11 @@ public static class XmcConfigurationNodeTypeProvider
     XmcConfigurationNodeTypeProvider.XmcDataEntity,
     ConfigurationNodeTypeProvider.SpectrumDataEntity
   });
+  public static readonly ConfigurationNodeType XmcOneSecondSpectralDataAggregationSpectrumDataEntity = new ConfigurationNodeType(nameof (XmcOneSecondSpectralDataAggregationSpectrumDataEntity), new ConfigurationNodeType[2]
+  {
+    XmcConfigurationNodeTypeProvider.XmcDataEntity,
+    ConfigurationNodeTypeProvider.SpectrumDataEntity
+  });
   public static readonly ConfigurationNodeType XmcWaveformDataEntity = new ConfigurationNodeType(nameof (XmcWaveformDataEntity), new ConfigurationNodeType[2]
   {
     XmcConfigurationNodeTypeProvider.XmcDynamicDataEntity,

@@ -501,7 +501,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       {
         // With a card faster than 1 s the whole budget goes to the high-rate buffer. Example: at a
         // 100 ms rate this is 4.2 s, or 42 slots, and the other two buffers are empty.
-        DynamicData100MsBufferLength = DynamicDataHighRate * 42;
+        DynamicData100MsBufferLength = TimeSpan.FromTicks(DynamicDataHighRate.Ticks * 42);
         DynamicData1SBufferLength = TimeSpan.Zero;
         DynamicData10SBufferLength = TimeSpan.Zero;
       }
@@ -664,7 +664,7 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       // cards need at least 100 ms.
       if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
       {
-        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, new Guid("71E2A37A-144B-4C7A-A084-3FC85AE4337F"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+        ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError, new Guid("71E2A37A-144B-4C7A-A084-3FC85AE4337F"), nameof(DynamicData100MsBufferLength),
           new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
       }
       else
@@ -681,15 +681,15 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
 
       // The total slot count must stay strictly below 42. Note that the defaults computed in
       // SetDefaultDynamicBuffersLength add up to exactly 42.
-      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError, new Guid("D23D3DD7-9500-49C0-866B-88389375B32D"), XmcValidationResultMessageProvider.PropertyMustBeEmpty,
+      ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError, new Guid("D23D3DD7-9500-49C0-866B-88389375B32D"), nameof(DynamicDataTotalBufferLength),
         new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, int>(ComparisonOperator.Less, 42), results);
 
       // The point-count comparison needs both waveforms present. Otherwise the selector would
       // dereference null.
       if (RelativeProcessingBlock?.PrincipalProcessing?.Waveform != null && AbsoluteProcessingBlock?.PrincipalProcessing?.Waveform != null)
       {
-        ConfigurationValidable.ValidateProperty<XmcDualShaftAbsoluteProcessingBlock, long>(this, pb => pb.RelativeProcessingBlock.PrincipalProcessing.Waveform.PointCount, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.ProcessingBlockWaveformSizesMustBeEqual, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
-          new ComparisonWithValidator<XmcDualShaftAbsoluteProcessingBlock, long>(ComparisonOperator.Equal, pb => pb.AbsoluteProcessingBlock.PrincipalProcessing.Waveform.PointCount), results);
+        ConfigurationValidable.ValidateProperty<XmcDualShaftAbsoluteProcessingBlock, long>(this, pb => pb.RelativeProcessingBlock.PrincipalProcessing.Waveform.PointCount, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.ProcessingBlockWaveformSizesMustBeEqual, nameof(RelativeProcessingBlock),
+          new ComparisonWithValidator<XmcDualShaftAbsoluteProcessingBlock, long>(ComparisonOperator.Equal, pb => pb.AbsoluteProcessingBlock.PrincipalProcessing.Waveform.PointCount, nameof(AbsoluteProcessingBlock)), results);
       }
     }
 

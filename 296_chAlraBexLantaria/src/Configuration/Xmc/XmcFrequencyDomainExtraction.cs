@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			if (ProcessingBlock is XmcDualShaftAbsoluteProcessingBlock ||
 				ProcessingBlock is XmcOneSecondSpectralDataAggregationProcessingBlock)
 			{
-				this.ValidateProperty(e => e.Rectifier, ValidationResultLevel.Warning, XmcValidationResultMessageProvider.BandInterpolatedPeakNotValidProcessingBlock, validator: new EquatableWithValidator<XmcFrequencyDomainExtraction, Rectifier>(e => SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandInterpolatedPeak, false), results: results);
+				this.ValidateProperty(e => e.Rectifier, ValidationResultLevel.Warning, XmcValidationResultMessageProvider.BandInterpolatedPeakNotValidProcessingBlock, validator: new EquatableWithValidator<XmcFrequencyDomainExtraction, Rectifier>(e => SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandInterpolatedPeak, nameof(SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandInterpolatedPeak), false), results: results);
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// entity definition, and the factory rebuilds instances from a stored id.
         /// </summary>
         public static readonly PersistedElementDefinition<XmcMachineVectorDataEntity> PersistanceDefinition = new PersistedElementDefinition<XmcMachineVectorDataEntity>(
-                                XmcConfigurationNodeTypeProvider.XmcVectorDataEntity,
+                                XmcConfigurationNodeTypeProvider.XmcVectorDataEntity.Name,
                                 new IPropertyDefinition<XmcMachineVectorDataEntity>[0],
                                 id => new XmcMachineVectorDataEntity(id),
                                 (IPersistedElementDefinition)XmcMachineStaticDataEntity.PersistanceDefinition);

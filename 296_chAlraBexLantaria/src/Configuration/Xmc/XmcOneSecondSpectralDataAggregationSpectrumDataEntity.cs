@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     public class XmcOneSecondSpectralDataAggregationSpectrumDataEntity : XmcDataEntity, IXmcMultiChannelSpectrumDataEntity
     {
         public static readonly PersistedElementDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity> PersistanceDefinition = new PersistedElementDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity>(
-                XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity,
+                XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity.Name,
                 new IPropertyDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity>[0],
                 id => new XmcOneSecondSpectralDataAggregationSpectrumDataEntity(id),
                 (IPersistedElementDefinition)XmcDataEntity.PersistanceDefinition);
