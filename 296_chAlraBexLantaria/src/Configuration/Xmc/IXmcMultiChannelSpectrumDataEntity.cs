@@ -5,5 +5,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		bool IsDataProducedByCard { get; }
 
 		string WindowTypeInfo { get; }
+
+		System.Collections.Generic.IEnumerable<Common.Configuration.DataEntities.ISpectrumDataEntity> SourceSpectrums { get; }
 	}
 }

@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 new CountValidator<XmcCard, XmcDualShaftAbsoluteProcessingBlock>(
                     ComparisonOperator.Equal,
                     0,
-                    _ => ProcessingBlocks.OfType<XmcDualShaftAbsoluteProcessingBlock>().Count(p => p.IsActive) > 4),
+                    (XmcCard _) => ProcessingBlocks.OfType<XmcDualShaftAbsoluteProcessingBlock>().Count(p => p.IsActive) > 4),
                 results);
 
             // The 100 ms buffer must be at least 10 s, meaning 100 samples.
