@@ -19,7 +19,7 @@ XmcCard
   /// XmcvCard elements carry the XmcCard properties, and the factory restores an element with its
   /// stored id.
   /// </summary>
-  public static readonly PersistedElementDefinition<XmcvCard> PersistanceDefinition = new PersistedElementDefinition<XmcvCard>(nameof (XmcvCard), new IPropertyDefinition<XmcvCard>[0], (Func<Guid, XmcvCard>) (id => new XmcvCard(id)), (IPersistedElementDefinition) XmcCard.PersistanceDefinition, (IEnumerable<string>) null);
+  public static readonly PersistedElementDefinition<XmcvCard> PersistanceDefinition = new PersistedElementDefinition<XmcvCard>(nameof (XmcvCard), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcvCard>[0], (Func<Guid, XmcvCard>) (id => new XmcvCard(id)), (IPersistedElementDefinition) XmcCard.PersistanceDefinition, (IEnumerable<string>) null);
 
   public XmcvCard()
   {
