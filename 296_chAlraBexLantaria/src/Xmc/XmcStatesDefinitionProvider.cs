@@ -32,7 +32,7 @@ public class XmcStatesDefinitionProvider
         /// </summary>
         public static readonly LantariaStateDefinition Definition = new(
             new("{28AA1780-4B0C-4699-9BC3-571C8BA10EB4}"),
-            DataDomain.DomainState,
+            DataDomain.Device,
             AllStates,
             Unknown
         );
@@ -59,7 +59,7 @@ public class XmcStatesDefinitionProvider
 
         public static readonly LantariaStateDefinition Definition = new(
             new("{C9E2627C-ECB8-42F3-A900-3DD43CC5B931}"),
-            DataDomain.DomainState,
+            DataDomain.Device,
             AllStates,
             Unknown
         );
@@ -82,7 +82,7 @@ public class XmcStatesDefinitionProvider
 
         public static readonly LantariaStateDefinition Definition = new(
             new ("{AE5AB7A8-544C-4C58-A04A-36BC29DE666E}"),
-            DataDomain.DomainState,
+            DataDomain.Device,
             AllStates,
             Unknown
         );
@@ -106,7 +106,7 @@ public class XmcStatesDefinitionProvider
 
         public static readonly LantariaStateDefinition Definition = new(
             new("{791D6666-ECC7-4B88-8C37-DCE1CF4D2291}"),
-            DataDomain.DomainState,
+            DataDomain.Device,
             AllStates,
             Unknown
         );
