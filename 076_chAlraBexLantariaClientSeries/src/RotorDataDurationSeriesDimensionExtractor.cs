@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
@@ -47,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			if (dataEntity is IRotorDataEntity)
 			{
 				PhysicalQuantity timePhysicalQuantity =
-					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.GapVoltages);
+					rotorDataEntity.GetTimePhysicalQuantity(SamplingMode.FixedFrequency);
 				return new SeriesDimensionFloat(SeriesDimensionType.Duration, series, timePhysicalQuantity, timePhysicalQuantity.DefaultUnit, null);
 			}
 

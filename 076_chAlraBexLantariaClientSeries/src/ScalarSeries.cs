@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client;
-using ch.AlraBex.Lantaria.Client.DataHandling.Data;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Metadata;
-using ch.AlraBex.Lantaria.Common.Configuration.PropertySets;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Client.Series.Interfaces;
-using ch.AlraBex.Lantaria.Client.Series.SeriesDimension.Extractor;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {
@@ -33,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             SetDefaultDecimalPlaces();
 
-            using (new WriteLock(Lock))
+            using (new EnterWriteLockSlimSafe(Lock))
             {
                 InitializeDataItemsAndValues();
             }
@@ -100,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // A copy is returned so callers never see the list change under a later
                     // update.
@@ -129,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     return SeriesHelper.GetValueFromIndex(index, m_amplitudeBaselineDeviationFsdValues, out value);
                 }
@@ -148,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     return m_amplitudeBaselineDeviationFsdValues.ToArray();
                 }
@@ -182,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     // NaN entries are dropped before Min and Max; if all are NaN the range is
                     // reported as unavailable.
@@ -206,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (dimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
             {
-                using (new ReadLock(Lock))
+                using (new EnterReadLockSlimSafe(Lock))
                 {
                     var baselineDeviationFsds = m_amplitudeBaselineDeviationFsdValues.Where(v => !float.IsNaN(v)).ToArray();
                     if (baselineDeviationFsds.Length == 0)
@@ -250,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // amplitude's unit and rectifier so later deviations compare like with like.
                 var baselineValue = new ScalarAnalysisParameterItem(m_dataEntity.Id, baseEntity.Identifier.DefinitionId, LantariaEnvironment.Instance.Now)
                 {
-                    Value = new PhysicalValue(amplitudeValue, amplitude.Unit, isValid: true),
+                    Value = new PhysicalValue(amplitudeValue, amplitude.Unit, true),
                     Rectifier = amplitude.Rectifier
                 };
                 m_analysisParameterManager.SetAnalysisParameterItem(baselineValue);
@@ -265,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         protected override void ClearAllValues()
         {
-            using (new WriteLock(Lock))
+            using (new EnterWriteLockSlimSafe(Lock))
             {
                 base.ClearAllValues();
 
@@ -339,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         private bool GetAmplitudeBaselineDeviationValue(double index, out float value)
         {
-            using (new ReadLock(Lock))
+            using (new EnterReadLockSlimSafe(Lock))
             {
                 // Index conversion and range handling are left to SeriesHelper; the call is made
                 // under the read lock.

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using ch.AlraBex.Lantaria.DataHandling;
 using System.Threading;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Enums;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using System.Collections;
@@ -20,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// baselines and baseline deviations, optionally shifted by a zero-gap reference. Ranges for
     /// the two axes are padded to equal span.
     /// </summary>
-    public sealed class ShaftCenterlineSeries : StaticDataSeries<IShaftCenterlineDataEntity, ILantariaVectorDataItem, CartesianPairAnalysisParameterItem>, IShaftCenterlineSeries
+    public sealed class ShaftCenterlineSeries : StaticDataSeries<IShaftCenterlineDataEntity, ILantariaVectorDataItem, CartesianPairAnalysisParameterItem>, IShaftCenterlineSeries, IDcGapReferenceSeries
     {
         /// <summary>
         /// Fixed cost figures reported through SeriesLoad and SeriesOverhead.

@@ -5,5 +5,8 @@ public enum DataDomain
 	Undefined,
 	Machine,
 	Device,
-	System
+	System,
+	Dynamic,
+	Dms,
+	Temporary
 }

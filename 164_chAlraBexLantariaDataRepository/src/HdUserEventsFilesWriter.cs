@@ -25,7 +25,7 @@ sealed class HdUserEventsFilesWriter : HdEventsFilesWriter
     {
       FilesLock.EnterReadLock();
 
-      var userEventItem = (ILantariaUserEventItem)eventItem;
+      var userEventItem = (ILantariaUserGeneratedEventItem)eventItem;
 
       // An unset acknowledgment is written as default(DateTime), which equals DateTime.MinValue
       // and is read back as not acknowledged.
@@ -43,11 +43,11 @@ sealed class HdUserEventsFilesWriter : HdEventsFilesWriter
     {
       FilesLock.EnterReadLock();
 
-      var userEventItem = (ILantariaUserEventItem)eventItem;
+      var userEventItem = (ILantariaUserGeneratedEventItem)eventItem;
 
       // Name and message are passed after the shared texts, matching the order the reader decodes
       // them.
-      return HdUserEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.Name, userEventItem.Message, out sizeOfWrittenVariableSizeData);
+      return HdUserEventsFileRowWriter.TrySerializeVariableSizeData(binaryWriter, userEventItem.Acknowledgment?.User, userEventItem.Acknowledgment?.Comment, userEventItem.Comment, userEventItem.User, userEventItem.Message, out sizeOfWrittenVariableSizeData);
     }
     finally
     {

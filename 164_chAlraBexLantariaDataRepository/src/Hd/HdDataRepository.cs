@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
+	using Resources = ch.AlraBex.Lantaria.DataRepository.Hd.Properties.Resources;
 	/// <summary>
 	/// Base for a file-archive repository. Derived types supply the archive, the typed accesses and
 	/// the cache groups, while this class owns version checking, the updater list and the creation
@@ -85,7 +86,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 12),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdaSpectrumAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				ANALYSIS_PARAMETERS_HEADER_SIZE,
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 4),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
@@ -95,7 +96,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				COMMON_ANALYSIS_PARAMETER_ROW_SIZE_PART + 9),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(
 				new Version(1, 0), new Version(2, 0),
-				HdVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
+				HdaVectorAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier,
 				24,
 				56),
 			new GenericHdRepositoryUpdaterForAnalysisParamtersFilesV1ToV2(

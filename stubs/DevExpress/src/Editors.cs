@@ -55,10 +55,21 @@ namespace DevExpress.XtraEditors
 
 	public interface IDXMenuManager
 	{
+		void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position);
+	}
+
+	public class StandardExMenuManager : IDXMenuManager
+	{
+		public void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position)
+		{
+			menu?.ShowPopup(control, position);
+		}
 	}
 
 	public class XtraUserControl : UserControl
 	{
+		private bool m_firstLoaded;
+
 		public XtraUserControl()
 		{
 			LookAndFeel = new UserLookAndFeel(this);
@@ -68,6 +79,20 @@ namespace DevExpress.XtraEditors
 		public UserLookAndFeel LookAndFeel { get; }
 
 		public AppearanceObject Appearance { get; }
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (!m_firstLoaded)
+			{
+				m_firstLoaded = true;
+				OnFirstLoad();
+			}
+			base.OnLoad(e);
+		}
+
+		protected virtual void OnFirstLoad()
+		{
+		}
 	}
 
 	public class XtraForm : Form
@@ -243,11 +268,20 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		private DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo m_viewInfo;
+
 		public SimpleButton()
 		{
 			Appearance = new AppearanceObject();
 			LookAndFeel = new UserLookAndFeel(this);
 			UseVisualStyleBackColor = true;
+		}
+
+		protected DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo ViewInfo => m_viewInfo ?? (m_viewInfo = CreateViewInfo());
+
+		protected virtual DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo CreateViewInfo()
+		{
+			return new DevExpress.XtraEditors.ViewInfo.SimpleButtonViewInfo(this);
 		}
 
 		public AppearanceObject Appearance { get; }
@@ -338,9 +372,65 @@ namespace DevExpress.XtraEditors
 		public object ContentImage { get; set; }
 	}
 
-	public class SplitGroupPanel : Panel
+	public class SplitGroupPanel
 	{
+		private readonly SplitContainerControl m_owner;
+		private readonly bool m_isPanel1;
+
+		internal SplitGroupPanel(SplitContainerControl owner, bool isPanel1)
+		{
+			m_owner = owner;
+			m_isPanel1 = isPanel1;
+		}
+
+		public SplitterPanel Panel => m_isPanel1 ? m_owner.SplitterPanel1 : m_owner.SplitterPanel2;
+
+		public Control.ControlCollection Controls => Panel.Controls;
+
+		public string Text
+		{
+			get { return Panel.Text; }
+			set { Panel.Text = value; }
+		}
+
+		public string Name
+		{
+			get { return Panel.Name; }
+			set { Panel.Name = value; }
+		}
+
+		public int MinSize
+		{
+			get { return m_isPanel1 ? m_owner.Panel1MinSize : m_owner.Panel2MinSize; }
+			set
+			{
+				if (m_isPanel1)
+				{
+					m_owner.Panel1MinSize = value;
+				}
+				else
+				{
+					m_owner.Panel2MinSize = value;
+				}
+			}
+		}
+
 		public bool ShowCaption { get; set; }
+
+		public void SuspendLayout()
+		{
+			Panel.SuspendLayout();
+		}
+
+		public void ResumeLayout(bool performLayout)
+		{
+			Panel.ResumeLayout(performLayout);
+		}
+
+		public static implicit operator Control(SplitGroupPanel panel)
+		{
+			return panel?.Panel;
+		}
 	}
 
 	public class SplitContainerControl : SplitContainer
@@ -349,7 +439,17 @@ namespace DevExpress.XtraEditors
 		{
 			Appearance = new AppearanceObject();
 			LookAndFeel = new UserLookAndFeel(this);
+			Panel1 = new SplitGroupPanel(this, true);
+			Panel2 = new SplitGroupPanel(this, false);
 		}
+
+		public new SplitGroupPanel Panel1 { get; }
+
+		public new SplitGroupPanel Panel2 { get; }
+
+		internal SplitterPanel SplitterPanel1 => base.Panel1;
+
+		internal SplitterPanel SplitterPanel2 => base.Panel2;
 
 		public AppearanceObject Appearance { get; }
 
@@ -406,6 +506,9 @@ namespace DevExpress.XtraEditors
 	public class BaseEdit : Control
 	{
 		private RepositoryItem m_properties;
+		private ErrorProvider m_errorProvider;
+		private string m_errorText = string.Empty;
+		private Image m_errorIcon;
 		private object m_editValue;
 		private bool m_settingValue;
 
@@ -431,6 +534,54 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties => m_properties;
 
 		public IDXMenuManager MenuManager { get; set; }
+
+		public UserLookAndFeel LookAndFeel => Properties.LookAndFeel;
+
+		public bool AutoSizeInLayoutControl { get; set; }
+
+		public string ErrorText
+		{
+			get
+			{
+				return m_errorText;
+			}
+			set
+			{
+				m_errorText = value ?? string.Empty;
+				if (m_errorProvider == null && m_errorText.Length == 0)
+				{
+					return;
+				}
+				if (m_errorProvider == null)
+				{
+					m_errorProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+					ApplyErrorIcon();
+				}
+				m_errorProvider.SetError(this, m_errorText);
+			}
+		}
+
+		public Image ErrorIcon
+		{
+			get
+			{
+				return m_errorIcon;
+			}
+			set
+			{
+				m_errorIcon = value;
+				ApplyErrorIcon();
+			}
+		}
+
+		private void ApplyErrorIcon()
+		{
+			Bitmap bitmap = m_errorIcon as Bitmap;
+			if (m_errorProvider != null && bitmap != null)
+			{
+				m_errorProvider.Icon = Icon.FromHandle(bitmap.GetHicon());
+			}
+		}
 
 		public ToolTipController ToolTipController { get; set; }
 
@@ -616,6 +767,11 @@ namespace DevExpress.XtraEditors
 
 		protected virtual void OnEditValuePreChanging(ChangingEventArgs e)
 		{
+		}
+
+		protected void RaiseEditValueChanged()
+		{
+			OnEditValueChanged();
 		}
 
 		protected virtual void OnEditValueChanged()
@@ -1200,6 +1356,13 @@ namespace DevExpress.XtraEditors
 	{
 		public override string EditorTypeName => "MemoEdit";
 
+		public bool UseOptimizedRendering { get; set; }
+
+		public void ScrollToCaret()
+		{
+			TextBox.ScrollToCaret();
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
 
@@ -1715,8 +1878,36 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraSplashScreen
 {
+	public enum ShowMode
+	{
+		Image,
+		Form
+	}
+
 	public class SplashScreen : DevExpress.XtraEditors.XtraForm
 	{
+		private System.Drawing.Image m_splashImage;
+
+		public ShowMode ShowMode { get; set; }
+
+		public System.Drawing.Image SplashImage
+		{
+			get
+			{
+				return m_splashImage;
+			}
+			set
+			{
+				m_splashImage = value;
+				BackgroundImage = value;
+				BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+				if (value != null)
+				{
+					ClientSize = value.Size;
+				}
+			}
+		}
+
 		public SplashScreen()
 		{
 			FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

@@ -196,9 +196,22 @@ namespace DevExpress.XtraEditors.ViewInfo
 		}
 	}
 
-	public class SimpleButtonViewInfo
+	public class BaseStyleControlViewInfo
+	{
+		public BaseStyleControlViewInfo(Control owner)
+		{
+			OwnerControl = owner;
+		}
+
+		public Control OwnerControl { get; }
+
+		public Rectangle Bounds => OwnerControl == null ? Rectangle.Empty : OwnerControl.ClientRectangle;
+	}
+
+	public class SimpleButtonViewInfo : BaseStyleControlViewInfo
 	{
 		public SimpleButtonViewInfo(SimpleButton owner)
+			: base(owner)
 		{
 			Owner = owner;
 		}
@@ -394,6 +407,11 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 			return m_errorProvider.GetError(control);
 		}
 
+		public void SetErrorType(Control control, ErrorType errorType)
+		{
+			SetError(control, GetError(control), errorType);
+		}
+
 		public ErrorType GetErrorType(Control control)
 		{
 			ErrorType errorType;
@@ -467,6 +485,56 @@ namespace DevExpress.Skins
 	public interface ISkinProvider
 	{
 		string SkinName { get; }
+	}
+
+	public static class CommonColors
+	{
+		public const string Window = "Window";
+
+		public const string WindowText = "WindowText";
+
+		public const string Control = "Control";
+
+		public const string ControlText = "ControlText";
+
+		public const string DisabledText = "DisabledText";
+	}
+
+	public class SkinColors
+	{
+		public Color GetColor(string name)
+		{
+			switch (name)
+			{
+			case CommonColors.Window:
+				return SystemColors.Window;
+			case CommonColors.WindowText:
+				return SystemColors.WindowText;
+			case CommonColors.Control:
+				return SystemColors.Control;
+			case CommonColors.ControlText:
+				return SystemColors.ControlText;
+			case CommonColors.DisabledText:
+				return SystemColors.GrayText;
+			default:
+				return Color.Empty;
+			}
+		}
+	}
+
+	public class Skin
+	{
+		public SkinColors Colors { get; } = new SkinColors();
+	}
+
+	public static class CommonSkins
+	{
+		private static readonly Skin s_skin = new Skin();
+
+		public static Skin GetSkin(ISkinProvider provider)
+		{
+			return s_skin;
+		}
 	}
 }
 

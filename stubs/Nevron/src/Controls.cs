@@ -35,6 +35,39 @@ namespace Nevron.UI.WinForm.Controls
 		public bool UseCustomFrame { get; set; }
 
 		public NFrameAppearance FrameAppearance { get; set; }
+
+		public bool SystemMenu
+		{
+			get
+			{
+				return ControlBox;
+			}
+			set
+			{
+				ControlBox = value;
+			}
+		}
+
+		public bool ShowCaptionImage
+		{
+			get
+			{
+				return ShowIcon;
+			}
+			set
+			{
+				ShowIcon = value;
+			}
+		}
+
+		public virtual void ApplyPalette(NPalette palette)
+		{
+			if (palette != null && palette != Palette)
+			{
+				Palette.Copy(palette);
+			}
+			Invalidate(true);
+		}
 	}
 
 	public class NButton : Button
@@ -192,6 +225,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NProgressBarProperties Properties { get; }
 
+		public NBorder Border { get; } = new NBorder();
+
 		public NPalette Palette { get; } = new NPalette();
 	}
 
@@ -200,6 +235,16 @@ namespace Nevron.UI.WinForm.Controls
 		public NWaitingBar()
 		{
 			Style = ProgressBarStyle.Marquee;
+		}
+
+		public void BeginWait()
+		{
+			Running = true;
+		}
+
+		public void EndWait()
+		{
+			Running = false;
 		}
 
 		public NPalette Palette { get; } = new NPalette();

@@ -603,10 +603,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
 
             // Host name validation applies only when connecting by host name or address.
-            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.ByHostNameOrAddress)
+            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.HostNameOrIpAddress)
             {
                 ConfigurationValidable.ValidateProperty(this, m => m.HostNameOrAddress, ValidationResultLevel.ActivationError, "DanglingReference",
-                    HostNameOrIpAddressValidator<DmsXmsiModule>.Instance, results);
+                    Singleton<HostNameOrIpAddressValidator<DmsXmsiModule>>.Instance, results);
             }
             // The serial number is a warning-level check allowing up to 100 characters in any
             // mode. Mode BySerialNumber adds the stricter checks below.
@@ -654,7 +654,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             ConfigurationValidable.ValidateProperty(this, m => m.Relays, ValidationResultLevel.ActivationError, "OutOfRange",
                 new CountValidator<DmsXmsiModule, DmsXmsiRelay>(ComparisonOperator.GreaterOrEquals, 2, r => r.IsActive), results);
 
-            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BySerialNumber)
+            if (ConnectionMode == ch.AlraBex.Lantaria.ConnectionMode.BonjourDiscovery)
             {
                 // Serial mode requires a non-empty serial number, measured after trimming.
                 ConfigurationValidable.ValidateProperty(this, m => m.SerialNumber, ValidationResultLevel.ActivationError, "NullOrEmptyString",
@@ -815,10 +815,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // Each Dsi value maps to its own fixed Guid. Keep the pairing unchanged so stored
             // references to these entities still resolve.
             _booleanEntities = new IBooleanEntity[] {
-                new DsiBooleanEntity(this, Dsi.Dsi0, new Guid("{C391096E-4396-48E7-BED1-06DE9202F85B}")),
-                new DsiBooleanEntity(this, Dsi.Dsi1, new Guid("{df108aa7-76dd-40ce-a63a-2595878e66b3}")),
-                new DsiBooleanEntity(this, Dsi.Dsi2, new Guid("{15E7746A-EB63-4f8e-8D01-4E902A4BD2A2}")),
-                new DsiBooleanEntity(this, Dsi.Dsi3, new Guid("{B0E25AF4-8CD4-4c3d-89DF-2423CF71A434}"))
+                new DsiBooleanEntity(this, Dsi.TripMultiply, new Guid("{C391096E-4396-48E7-BED1-06DE9202F85B}")),
+                new DsiBooleanEntity(this, Dsi.AlarmBypass, new Guid("{df108aa7-76dd-40ce-a63a-2595878e66b3}")),
+                new DsiBooleanEntity(this, Dsi.AlarmReset, new Guid("{15E7746A-EB63-4f8e-8D01-4E902A4BD2A2}")),
+                new DsiBooleanEntity(this, Dsi.MultiPurpose, new Guid("{B0E25AF4-8CD4-4c3d-89DF-2423CF71A434}"))
             };
         }
 

@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             Common.Configuration.Validation.ConfigurationValidable.ValidateProperty(this,
                                                                              s => ScalarComponent,
                                                                              ValidationResultLevel.ActivationError,
-                                                                             TextIdentifiers.Validation.COMMON,
+                                                                             nameof(ScalarComponent),
                                                                              new NotNullValidator<IDmsScalarComponentFieldbusRegister, IDmsScalarComponent>(),
                                                                              results);
 
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                                                                  s => ScalarComponent.IsActive,
                                                                                  ValidationResultLevel.ActivationError,
                                                                                  DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                                                                                 TextIdentifiers.Validation.COMMON,
+                                                                                 nameof(ScalarComponent),
                                                                                  new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                                                                                  results);
             }
@@ -257,8 +257,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             // Two status flags per register, for the measurement's internal state and its lowest
             // source state, both owned by this register.
-            var ms = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.MeasInternalState);
-            var sr = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.LowestSourceState);
+            var ms = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.DataHealthy);
+            var sr = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.Overflow);
             _booleanEntities = new List<DmsXmsiExtractedDataStatusBooleanEntity>()
             {
                 ms,

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.Validation;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -176,7 +177,7 @@ public class ProfinetScalarComponentFieldbusRegister :
 
         this.ValidateProperty(s => ScalarComponent,
             ValidationResultLevel.Warning,
-            ValidationResultCode.ValueIsMandatory,
+            nameof(ScalarComponent),
             new NotNullValidator<IDmsScalarComponentFieldbusRegister, IDmsScalarComponent>(),
             results);
 
@@ -187,7 +188,7 @@ public class ProfinetScalarComponentFieldbusRegister :
             this.ValidateProperty(s => ScalarComponent.IsActive,
                 ValidationResultLevel.Warning,
                 DmsValidationResultMessageProvider.ScalarComponentFieldbusRegisterHasNotActiveScalarComponent,
-                ValidationResultCode.ValueIsMandatory,
+                nameof(ScalarComponent),
                 new ComparisonValidator<IDmsScalarComponentFieldbusRegister, bool>(ComparisonOperator.Equal, true),
                 results);
         }
@@ -201,8 +202,8 @@ public class ProfinetScalarComponentFieldbusRegister :
     private void Initialize()
     {
         // The two status bits are created once per instance and are owned by this register.
-        var validityQualityBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.LiveMessages);
-        var overRangeStatusBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.OverRange);
+        var validityQualityBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.DataHealthy);
+        var overRangeStatusBit = new DmsXmsiExtractedDataStatusBooleanEntity(this, XmsiExtractedDataStatusBit.Overflow);
 
         _booleanEntities = new List<DmsXmsiExtractedDataStatusBooleanEntity>
         {

@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 throw new NotSupportedException();
             }
 
-            return WriteForDevice(module, null);
+            return WriteForDevice(module, (PersistanceFilterSet)null);
         }
 
 
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             writer.WriteAttributeString("xmlns", SCHEMA_NAMESPACE);
             // A new random id is generated on every call, so writing the same module twice yields
             // files that differ in configId. GetConfigId reads this attribute back.
-            writer.WriteAttributeString("configId", DmsDeviceConfigurationBase.GenerateRandomConfigId());
+            writer.WriteAttributeString("configId", DmsDeviceConfigurationBase.GenerateRandomConfigId().ToString(System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString("MBI", module.MeasurementBlock.MeasurementBlockId);
             writer.WriteAttributeString("nodeId", module.NodeId);
             // This is true only when DSI master is enabled, a master module is set and that master
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
             ItemCollection<DmsXmsiLogicalFunction> logicalFunctions;
             ItemCollection<DmsXmsiRelay> relays;
-            ItemCollection<CommunicationInterface.CommunicationInterface> communicationInterfaces;
+            ItemCollection<ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.CommunicationInterface> communicationInterfaces;
 
             // With redundancy, logical functions, relays and communication interfaces come from
             // the definitive primary module, while MBI, nodeId and isDsiMaster are still taken
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 unit = register.ScalarComponent.DataEntity.PhysicalQuantity.DefaultUnit;
             }
 
-            double gain, offset;
+            float gain, offset;
             unit.GetConversionToReferenceParameters(out gain, out offset);
 
             // For data from a sensitivity input channel, the offset is replaced by the gap between
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 unit = register.ScalarComponent.DataEntity.PhysicalQuantity.DefaultUnit;
             }
 
-            double gain, offset;
+            float gain, offset;
             unit.GetConversionToReferenceParameters(out gain, out offset);
 
 
@@ -1465,13 +1465,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (byteOrder)
             {
-                case Modbus.ByteOrder.Bytes0123:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.BigEndian:
                     return "byte0123";
-                case Modbus.ByteOrder.Bytes1032:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapBytes:
                     return "bytes1032";
-                case Modbus.ByteOrder.Bytes2301:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.SwapWords:
                     return "bytes2301";
-                case Modbus.ByteOrder.Bytes3210:
+                case ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder.LittleEndian:
                     return "bytes3210";
                 default:
                     throw new NotSupportedException("ByteOrder not supported");
@@ -1530,13 +1530,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (limit)
             {
-                case AlarmBooleanEntityLimit.AlertUpper:
+                case AlarmBooleanEntityLimit.AlertPlusLimit:
                     return "alertUpper";
-                case AlarmBooleanEntityLimit.AlertLower:
+                case AlarmBooleanEntityLimit.AlertMinusLimit:
                     return "alertLower";
-                case AlarmBooleanEntityLimit.DangerUpper:
+                case AlarmBooleanEntityLimit.DangerPlusLimit:
                     return "dangerUpper";
-                case AlarmBooleanEntityLimit.DangerLower:
+                case AlarmBooleanEntityLimit.DangerMinusLimit:
                     return "dangerLower";
                 default:
                     throw new NotSupportedException();
@@ -1713,7 +1713,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             switch (bit)
             {
-                case XmsiExtractedDataStatusBit.ActiveHeterogeneousMeter:
+                case XmsiExtractedDataStatusBit.Overflow:
                     return "activeHeterogeneousMeter";
                 case XmsiExtractedDataStatusBit.DataHealthy:
                     return "dataHealthy";

@@ -39,7 +39,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 
 	public static readonly DmsXtranFrequencyDomainExtractionType[] XstatSupportedRectifiers = new DmsXtranFrequencyDomainExtractionType[2]
 	{
-		DmsXtranFrequencyDomainExtractionType.BandSelective,
+		DmsXtranFrequencyDomainExtractionType.BandEnergy,
 		DmsXtranFrequencyDomainExtractionType.Harmonics
 	};
 
@@ -66,7 +66,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		}
 	}
 
-	private float DefaultFullDisplayValueIntegrationFactor => DmsXstatIntegrationCount.GetIntegrationFactor(IntegrationCount);
+	private float DefaultFullDisplayValueIntegrationFactor => global::Lantaria.Dms.IntegrationMath.GetIntegrationFactor(IntegrationCount);
 
 	protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction;
 
@@ -350,7 +350,7 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		{
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ExtractionType, ValidationResultLevel.ActivationError, "PTY", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, DmsXtranFrequencyDomainExtractionType>(XstatSupportedRectifiers), results);
 		}
-		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.BandSelective || ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
+		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.BandEnergy || ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
 		{
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
@@ -411,6 +411,6 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegratedPhysicalQuantity, ValidationResultLevel.ActivationError, "ICO", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalQuantity>>.Instance, results);
 		ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.IntegrationCount, ValidationResultLevel.ActivationError, "ICO", new EnumerationValidator<DmsXtranFrequencyDomainExtraction, int>(SupportedIntegrationCount), results);
 		// If no output data entity is active, this produces only a warning, not an error.
-		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, expectedValue: true), results);
+		ConfigurationValidable.ValidateProperty(this, (DmsXtranExtraction p) => p.DataEntities.Any((DmsXtranStaticDataEntity e) => e.IsActive), ValidationResultLevel.Warning, LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, "en", new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, reference: true), results);
 	}
 }

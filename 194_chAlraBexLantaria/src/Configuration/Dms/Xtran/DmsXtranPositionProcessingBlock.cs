@@ -202,31 +202,31 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
         base.ValidateNode(results);
 
         // A warning is raised unless the count of active data entities passes the Greater 1 check.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
             ValidationResultLevel.Warning,
             DmsValidationResultMessageProvider.PositionExtractionAndEntityMuseBeActive,
-            message: Strings.XTRANPositionProcessingBlock_Extraction_HasNoActiveEntities,
+            propertyName: nameof(Extraction),
             validator: new CountValidator<DmsXtranPositionProcessingBlock, DmsXtranStaticDataEntity>(
                 ComparisonOperator.Greater, 1,
                 entity => entity.IsActive), results: results);
 
         // A missing channel only warns here; the module check below reports the error.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.Warning,
-            message: Strings.XTRANPositionProcessingBlock_InputChannel_NotSet,
+            propertyName: nameof(InputChannel),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranInputChannel>>.Instance,
             results: results);
 
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.InputChannel,
             ValidationResultLevel.ActivationError,
-            message: Strings.XTRANPositionProcessingBlock_InputChannel_NotSet,
-            validator: Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>.Instance,
+            propertyName: nameof(InputChannel),
+            validator: Singleton<Validation.InputChannelModuleValidator<DmsXtranPositionProcessingBlock>>.Instance,
             results: results);
 
         // A missing extraction is an error because the block cannot extract anything without one.
-        ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
+        this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction,
             ValidationResultLevel.ActivationError,
-            message: Strings.XTRANPositionProcessingBlock_Extraction_IsMissing,
+            propertyName: nameof(Extraction),
             validator: Singleton<NotNullValidator<DmsXtranPositionProcessingBlock, DmsXtranPositionExtraction>>.Instance,
             results: results);
     }

@@ -76,9 +76,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // Index 0 is the amplitude component and index 1 is the orientation component.
             // ScalarComponents returns them in this same order.
-            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, GetAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.None);
+            _amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, GetAmplitudeOutputNumber, _amplitudeGuid, ScalarComponentDimension.Amplitude);
 
-            _orientationScalarComponent = new DmsXtranScalarComponent(this, 1, GetOrientationOutputNumber, _orientationGuid, ScalarComponentDimension.PositionAngle);
+            _orientationScalarComponent = new DmsXtranScalarComponent(this, 1, GetOrientationOutputNumber, _orientationGuid, ScalarComponentDimension.Orientation);
 
             // Must run after the components are created, because the flag entities are bound to
             // AmplitudeScalarComponent and OrientationScalarComponent.
@@ -587,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Response time must lie between 100 ms and 100 s, both inclusive.
             this.ValidateProperty(p => p.ResponseTime, ValidationResultLevel.ActivationError, "AttributeValue.Generic.ResponseTime", new RangeValidator<DmsXtranSElteToEntity, TimeSpan>(TimeSpan.FromMilliseconds(100), true, TimeSpan.FromSeconds(100), true), results);
             // A qualifier is required. PreferredRectifier returns this value directly.
-            this.ValidateProperty(p => p.SMaxPreferredQualifier, ValidationResultLevel.ActivationError, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
+            ConfigurationValidable.ValidateProperty(this, p => p.SMaxPreferredQualifier, ValidationResultLevel.ActivationError, this, "AttributeValue.DmsXtranSElteToEntity.Qualifier", Singleton<NotNullValidator<DmsXtranSElteToEntity, Rectifier>>.Instance, results);
         }
 
         #endregion Validation

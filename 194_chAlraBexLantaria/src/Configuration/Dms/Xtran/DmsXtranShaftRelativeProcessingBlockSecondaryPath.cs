@@ -25,18 +25,18 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
     private static readonly PhysicalValue _defaultLowPassFilterFrequency;
 
     public static readonly PersistedElementDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath> PersistanceDefinition
-        = new(o => o.Name,
-              XmlSpecification.XsiCrossedAccess,
-              new ParentPropertyDefinitionCrossedAccessPath<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranProcessingBlock>(p => p.ProcessingBlock),
-              id => new DmsXtranShaftRelativeProcessingBlockSecondaryPath(id),
+        = new(PersistancePropertyNames.ShaftRelativeProcessingBlockSecondaryPath, new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath>[] {
               CreateProperty(p => p.LowPassFilterFrequency, (processingBlock, lowPassFilterFrequency) => processingBlock.LowPassFilterFrequency = lowPassFilterFrequency),
-              new ChildProperty<DmsXtranShaftRelativeProcessingBlockSecondaryPath, IEnumerable<DmsXtranFrequencyDomainExtraction>>(n => n.Extractions, (processingBlock, extractions) => processingBlock.Extractions.Add(extractions), (n, v) => n.Extractions.Remove(v)),
+              new CollectionDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath, DmsXtranFrequencyDomainExtraction>(nameof(Extractions), n => n.Extractions, (processingBlock, extractions) => processingBlock.Extractions.Add(extractions), (n, v) => n.Extractions.Remove(v)),
               CreateProperty(p => p.FftLineCount, (processingBlock, fftLineCount) => processingBlock.FftLineCount = fftLineCount),
               CreateProperty(p => p.FftWindowFunction, (processingBlock, fftWindowFunction) => processingBlock.FftWindowFunction = fftWindowFunction),
               CreateProperty(n => n.FftSpectrumExponentialAverageNumber, (processingBlock, fftSpectrumExponentialAverageNumber) => processingBlock.FftSpectrumExponentialAverageNumber = fftSpectrumExponentialAverageNumber),
               CreateProperty(p => p.Waveform, (processingBlock, waveform) => processingBlock.Waveform = waveform),
               CreateProperty(p => p.Spectrum, (processingBlock, spectrum) => processingBlock.Spectrum = spectrum),
-              CreateProperty(p => p.DirectData, (processingBlock, directData) => processingBlock.DirectData = directData));
+              CreateProperty(p => p.DirectData, (processingBlock, directData) => processingBlock.DirectData = directData) },
+              id => new DmsXtranShaftRelativeProcessingBlockSecondaryPath(id), DmsXtranShaftRelativeProcessingBlockPath.PersistanceDefinition);
+
+    private static ObjectDefinition<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU> CreateProperty<TU>(System.Linq.Expressions.Expression<Func<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU>> getItem, Action<DmsXtranShaftRelativeProcessingBlockSecondaryPath, TU> setItem) => new(getItem, setItem);
 
     public static readonly int[] PossibleFftLineCount =
     [
@@ -64,14 +64,14 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
         Waveform = new DmsXtranWaveformDataEntity
                    {
-                       Name = Resources.WaveformDataEntity_WaveformName
+                       Name = Properties.Resources.WaveformDataEntity_WaveformName
                    };
         Spectrum = new DmsXtranSpectrumDataEntity
                    {
-                       Name = Resources.SpectrumDataEntity_SpectrumName
+                       Name = Properties.Resources.SpectrumDataEntity_SpectrumName
                    };
 
-        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.Lines);
+        DirectData = new DmsXtranDirectDataEntity(DirectDataQueryMode.NumberOfSamples);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
     /// </summary>
     public override string Name
     {
-        get => Resources.ProcessingBlockSecondaryPath_Name;
+        get => Properties.Resources.ProcessingBlockSecondaryPath_Name;
         set { }
     }
 
@@ -132,8 +132,8 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
     public ItemCollection<DmsXtranFrequencyDomainExtraction> Extractions
     {
-        get => GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>(Ordinal.Zero);
-        set => SetValue(value, Ordinal.One);
+        get => GetValue<ItemCollection<DmsXtranFrequencyDomainExtraction>>();
+        set => SetValue(value);
     }
 
     public bool IsFrequencyDomainProcessingDisabled
@@ -184,20 +184,20 @@ public class DmsXtranShaftRelativeProcessingBlockSecondaryPath : DmsXtranShaftRe
 
     public DmsXtranWaveformDataEntity Waveform
     {
-        get => GetValue<DmsXtranWaveformDataEntity>(Ordinal.Two);
-        set => SetValue(value, Ordinal.Three);
+        get => GetValue<DmsXtranWaveformDataEntity>();
+        set => SetValue(value);
     }
 
     public DmsXtranSpectrumDataEntity Spectrum
     {
-        get => GetValue<DmsXtranSpectrumDataEntity>(Ordinal.Four);
-        set => SetValue(value, Ordinal.Five);
+        get => GetValue<DmsXtranSpectrumDataEntity>();
+        set => SetValue(value);
     }
 
     public DmsXtranDirectDataEntity DirectData
     {
-        get => GetValue<DmsXtranDirectDataEntity>(Ordinal.Six);
-        set => SetValue(value, Ordinal.Seven);
+        get => GetValue<DmsXtranDirectDataEntity>();
+        set => SetValue(value);
     }
 
     IPoint IDmsXtranWaveformDataEntityParent.Point => Point;

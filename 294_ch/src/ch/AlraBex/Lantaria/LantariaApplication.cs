@@ -14,6 +14,8 @@ using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Winform.Properties;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
+using License = ch.AlraBex.Lantaria.Localization.Common.License;
 
 
 namespace ch.AlraBex.Lantaria
@@ -41,7 +43,7 @@ namespace ch.AlraBex.Lantaria
                 _logger = logger ?? throw new ArgumentNullException(nameof(logger));
 
                 // These two lines must be called as soon as possible for the user interface to display well on all display devices
-                Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
+                HighDpi.SetHighDpiMode(HighDpiMode.PerMonitorV2);
                 Application.EnableVisualStyles();
 
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -92,7 +94,7 @@ namespace ch.AlraBex.Lantaria
 
                 RebexHelper.RegisterRebexNuGetLicenseKeys();
 
-                _logger.Information( string.Format( Resources.ApplicationInitializedSuccessfully, LantariaSettingsBase.GetApplicationName() ) );
+                _logger.Information( string.Format( Winform.Properties.Resources.ApplicationInitializedSuccessfully, LantariaSettingsBase.GetApplicationName() ) );
             }
             // FIX VSE000022680 : Licence error are not displayed to the user.
             catch (LantariaLicenseValidationException LV)
@@ -152,9 +154,9 @@ namespace ch.AlraBex.Lantaria
         {
             // This logs the exception and shows a dialog. Under CatchException mode the message
             // loop then keeps running.
-            _logger.Fatal(e.Exception, Resources.ApplicationTotallyUncaughtExceptionMessage);
+            _logger.Fatal(e.Exception, Winform.Properties.Resources.ApplicationTotallyUncaughtExceptionMessage);
 
-            LantariaMessageBox.ShowUnhandledError(Resources.ApplicationTotallyUncaughtExceptionMessage, e.Exception);
+            LantariaMessageBox.ShowUnhandledError(Winform.Properties.Resources.ApplicationTotallyUncaughtExceptionMessage, e.Exception);
         }
 
         // This event catches other exception that might happened outside the User Interface thread
@@ -167,14 +169,14 @@ namespace ch.AlraBex.Lantaria
             if (exObject != null)
             {
                 
-                _logger.Fatal(exObject, Resources.ApplicationUnhandledExceptionMessage);
+                _logger.Fatal(exObject, Winform.Properties.Resources.ApplicationUnhandledExceptionMessage);
                 
-                LantariaMessageBox.ShowUnhandledError(Resources.ApplicationUnhandledExceptionMessage, exObject);
+                LantariaMessageBox.ShowUnhandledError(Winform.Properties.Resources.ApplicationUnhandledExceptionMessage, exObject);
             }
             else
             {
-                _logger.Fatal( Resources.ApplicationUnhandledExceptionMessage );
-                LantariaMessageBox.ShowUnhandledError(new ApplicationException(Resources.ApplicationUnhandledExceptionMessage));
+                _logger.Fatal( Winform.Properties.Resources.ApplicationUnhandledExceptionMessage );
+                LantariaMessageBox.ShowUnhandledError(new ApplicationException(Winform.Properties.Resources.ApplicationUnhandledExceptionMessage));
             }
         }
 
@@ -194,7 +196,7 @@ namespace ch.AlraBex.Lantaria
                 EvaluationDialogResult eResult = evaluation.ShowDialog();
                 switch (eResult)
                 {
-                    case EvaluationDialogResult.Exit:
+                    case EvaluationDialogResult.Close:
                     {
                         throw new LantariaLicenseValidationException(LantariaLicenseValidationException.ValidationError.InvalidLicense);
                     }

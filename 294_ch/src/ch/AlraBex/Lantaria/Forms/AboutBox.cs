@@ -6,9 +6,11 @@ using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Winform.Properties;
 using DevExpress.XtraEditors;
 using System.Linq;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
 
 namespace ch.AlraBex.Lantaria.Forms
 {
+    using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
     /// <summary>
     ///     The product "About" box. Show information about the product name,
     ///     copyright, version, etc...

@@ -3,9 +3,11 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Winform.Properties;
+using LicenseManager = ch.AlraBex.Lantaria.Licensing.LicenseManager;
 
 namespace ch.AlraBex.Lantaria.Old
 {
+	using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 	public class AboutBox : LantariaForm
 	{
 		private System.ComponentModel.IContainer components;

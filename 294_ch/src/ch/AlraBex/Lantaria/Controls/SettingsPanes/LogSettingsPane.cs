@@ -10,8 +10,10 @@ using ch.AlraBex.Lantaria.Winform.Properties;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using ch.AlraBex.Lantaria.Exceptions;
 
 namespace ch.AlraBex.Lantaria.Controls.SettingsPanes;
+using Resources = ch.AlraBex.Lantaria.Winform.Properties.Resources;
 
 /// <summary>
 /// Options page for the technical log file location and the root logger level, with an Advanced
