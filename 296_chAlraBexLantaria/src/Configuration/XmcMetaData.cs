@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 					(IDynamicDataEntity)dataEntity;
 				switch( registeredDataEntity.Sampling.Mode )
 				{
-					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Fixed:
+					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 						// The resolution is the sample period, 1 / rate; for example, 2560 Hz
 						// gives about 0.39 ms. A rate of zero or near zero yields null, which
 						// avoids an infinite value.
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 							? new PhysicalValue( 1.0f / registeredDataEntity.Sampling.Rate ,
 								SystemUnitsProvider.Units.Second , true )
 							: (PhysicalValue)null;
-					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Tracked:
+					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 						// In tracked mode the rate is per revolution, so the same reciprocal is in
 						// time per revolution.
 						return Math.Abs( registeredDataEntity.Sampling.Rate ) > float.Epsilon
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			catch( InvalidCastException )
 			{
-					throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+					throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -224,12 +224,12 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			else
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 
 			switch( samplingMode )
 			{
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Fixed:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency:
 					// With no lines there is no resolution; returning null avoids a division by
 					// zero.
 					if( lineCount == 0 )
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 					// gives 2.5 Hz.
 					return new PhysicalValue( bandwidth / lineCount ,
 						SystemUnitsProvider.Units.Hertz , true );
-				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.Tracked:
+				case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 					if( lineCount == 0 )
 					{
 						return null;
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 			}
 			else
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 		}
 
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Configuration
 
 		private static string ExtractSensitivity( XmcDynamicInputChannel inputChannel )
 		{
-			return string.Format( Lantaria.Torleto.Properties.Resources.Sensitivity_Format ,
+			return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.Sensitivity_Format ,
 				inputChannel.Sensitivity ,
 				inputChannel.SensitivityElectricalUnit.Symbol ,
 				inputChannel.SensitivityPhysicalUnit.Symbol );
@@ -328,11 +328,11 @@ namespace ch.AlraBex.Lantaria.Configuration
 			switch( inputChannel.SignalOrigin )
 			{
 				case XmcDynamicInputChannelSignalOrigin.Connector:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannelId );
-				case XmcDynamicInputChannelSignalOrigin.RawBus:
+				case XmcDynamicInputChannelSignalOrigin.RawBusN:
 				case XmcDynamicInputChannelSignalOrigin.RawBus16PlusN:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_RawBus ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_RawBus ,
 						inputChannelId );
 				default:
 					return string.Empty;
@@ -344,11 +344,11 @@ namespace ch.AlraBex.Lantaria.Configuration
 			switch( inputChannel.SignalOrigin )
 			{
 				case XmcTachoInputChannelSignalOrigin.Connector:
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannel.InputId + 1 );
 				case XmcTachoInputChannelSignalOrigin.TachoBus:
 					// Tacho bus lines are shown with the connector format, numbered from 1.
-					return string.Format( Lantaria.Torleto.Properties.Resources.SignalOrigin_Connector ,
+					return string.Format( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.SignalOrigin_Connector ,
 						inputChannel.TachoBusLine + 1 );
 				default:
 					return string.Empty;

@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				}
 				return dataEntity.XSpectrum.LineCount == dataEntity.YSpectrum.LineCount;
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				return quantityX != null && quantityY != null &&
 				       quantityX.UnitsGroup.Equals( quantityY.UnitsGroup );
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				       XmcTachoInputChannelSignalOrigin.TachoBus ||
 				       base.IsValid( configurationNode , property );
 			}
-			throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+			throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 		}
 	}
 
@@ -173,14 +173,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 				new System.Collections.Generic.List<IConfigurationNode>();
 			// Counts dynamic input channels in the channel scope; only channels that are always
 			// activated and have this card's device type count against the license.
-			FindNodesInScope( GetScope( configurationNode , Common.Configuration.Resources.Channel ) ,
+			FindNodesInScope( GetScope( configurationNode , nameof(IConfigurationNode.Root) ) ,
 				typeof(XmcDynamicInputChannel) , inputChannels , true );
 			var inputChannelCount =
 				inputChannels.Cast<XmcDynamicInputChannel>()
 					.Where( b =>
-						( b.ActivationState & ConfigurationActivationState.AlwaysActivated ) ==
-						ConfigurationActivationState.AlwaysActivated &&
-						b.DeviceType.Equals( deviceType ) ).Count();
+						( b.ActivationState & ActivationState.Active ) ==
+						ActivationState.Active &&
+						b.Card != null && b.Card.DeviceType.Equals( deviceType ) ).Count();
 			var allowedInputChannelCount = GetAllowedInputChannelCount( deviceType );
 			return inputChannelCount <= allowedInputChannelCount;
 		}
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 
 			if( channel == null )
 			{
-				throw new ArgumentException( Lantaria.Torleto.Properties.Resources.WrongDataEntityType );
+				throw new ArgumentException( global::ch.AlraBex.Lantaria.Xmc.Properties.Resources.WrongDataEntityType );
 			}
 
 			// AC coupling removes DC, so any offset is accepted; for other coupling the offset

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// </summary>
     [UniqueValidationClass(nameof(XmcCard.Rack), "Name", false, false, "5e4bba34-d7a7-467f-a1ed-a4b8eb4bc454",
         Level = ValidationResultLevel.ActivationError)]
-    public abstract class XmcCard : VM600EthernetCard, IXmcCard
+    public abstract class XmcCard : VM600EthernetCard, IXmcCard, IVm600ManageableCard
     {
         #region Fields
 
@@ -144,12 +144,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 bool atLeastone2 = false;
                 foreach (XmcProcessingBlock processingBlock in ProcessingBlocks)
                 {
-                    if (processingBlock.CheckState == CheckState.Mixed)
+                    if (processingBlock.CheckState == CheckState.PartCheck)
                     {
-                        return CheckState.Mixed;
+                        return CheckState.PartCheck;
                     }
 
-                    atLeastone1 |= processingBlock.CheckState == CheckState.Unchecked;
+                    atLeastone1 |= processingBlock.CheckState == CheckState.NotChecked;
                     atLeastone2 |= processingBlock.CheckState == CheckState.Checked;
                 }
 
@@ -160,10 +160,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                 if (!atLeastone2)
                 {
-                    return CheckState.Unchecked;
+                    return CheckState.NotChecked;
                 }
 
-                return CheckState.Mixed;
+                return CheckState.PartCheck;
             }
         }
 
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             set
             {
                 _managedByMode = value;
-                if (_managedByMode != Vm600ManagedByMode.Manager)
+                if (_managedByMode != Vm600ManagedByMode.OtherCardInRack)
                 {
                     ManagedBy = null;
                 }
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         /// <summary>
         /// Indicates which card manages the current card.
-        /// Only used when <see cref="ManagedByMode"/> is <see cref="Vm600ManagedByMode.Manager"/>.
+        /// Only used when <see cref="ManagedByMode"/> is <see cref="Vm600ManagedByMode.OtherCardInRack"/>.
         /// </summary>
         public IVm600CardManager ManagedBy
         {
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                     // This is set last and only for a non-null manager. Manager mode does not
                     // clear ManagedBy, so the link just made survives.
-                    ManagedByMode = Vm600ManagedByMode.Manager;
+                    ManagedByMode = Vm600ManagedByMode.OtherCardInRack;
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // ManagedBy. This is evaluated before base.RemoveReference runs.
             if (objToRemove == ManagedBy)
             {
-                ManagedByMode = Vm600ManagedByMode.Manual;
+                ManagedByMode = Vm600ManagedByMode.Server;
                 modifiedObjects.Add(this);
             }
 
@@ -497,7 +497,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 XmcValidationResultMessageProvider.WrongAmountOfDirectDataChannelProcessingBlock,
                 nameof(ProcessingBlocks),
-                new CountValidator<XmcCard, XmcDynamicProcessingBlock>(ComparisonOperator.LessThanOrEqual, 16),
+                new CountValidator<XmcCard, XmcDynamicProcessingBlock>(ComparisonOperator.LessOrEqual, 16),
                 results);
 
             this.ValidateProperty(
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfMultiChannelProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, IXmcMultiChannelProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     12,
                     CountValidator<IXmcMultiChannelProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -522,7 +522,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfMultiChannelExecutedProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, IXmcMultiChannelProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     10,
                     p => p.IsActive && (p is XmcDualShaftAbsoluteProcessingBlock ||
                                         p is XmcDualShaftRelativeProcessingBlock prb &&
@@ -536,7 +536,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfRelativeShaftProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDualShaftRelativeProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     8,
                     CountValidator<XmcDualShaftRelativeProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfAbsoluteShaftProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDualShaftAbsoluteProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     8,
                     CountValidator<XmcDualShaftAbsoluteProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -560,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfDynamicProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcDynamicProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     16,
                     CountValidator<XmcDynamicProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -571,7 +571,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 XmcValidationResultMessageProvider.WrongAmountOfTachoProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcTachoProcessingBlock>(
-                    ComparisonOperator.LessThanOrEqual,
+                    ComparisonOperator.LessOrEqual,
                     4,
                     CountValidator<XmcTachoProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -583,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     .WrongAmountOfOneSecondSpectralDataAggregationProcessingBlock,
                 nameof(ProcessingBlocks),
                 new CountValidator<XmcCard, XmcOneSecondSpectralDataAggregationProcessingBlock>(
-                        ComparisonOperator.LessThanOrEqual,
+                        ComparisonOperator.LessOrEqual,
                         8,
                         CountValidator<XmcOneSecondSpectralDataAggregationProcessingBlock>.IsNotLocalyDisabled),
                 results);
@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 new CountValidator<XmcCard, XmcDualShaftAbsoluteProcessingBlock>(
                     ComparisonOperator.Equal,
                     0,
-                    _ => ProcessingBlocks.OfType<XmcDualShaftAbsoluteProcessingBlock>().Count(p => p.IsActive) > 4),
+                    (XmcCard _) => ProcessingBlocks.OfType<XmcDualShaftAbsoluteProcessingBlock>().Count(p => p.IsActive) > 4),
                 results);
 
             // The 100 ms buffer must be at least 10 s, meaning 100 samples.
@@ -616,15 +616,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 pb => pb.StaticData100MsBufferLength,
                 ValidationResultLevel.Warning,
                 "",
-                new ComparisonValidator<XmcCard, TimeSpan>(ComparisonOperator.GreaterThanOrEqual,
+                new ComparisonValidator<XmcCard, TimeSpan>(ComparisonOperator.GreaterOrEquals,
                     _staticData100MsBufferMinLength), results);
 
             // Zero is accepted; only a negative 1 s buffer is reported.
             this.ValidateProperty(
                 c => c.StaticData1SBufferLength.Ticks,
                 ValidationResultLevel.Warning,
-                ValidationMessageProvider.StaticData1sBufferLengthMustBePositif,
-                new ComparisonValidator<XmcCard, long>(ComparisonOperator.GreaterThanOrEqual, 0), results);
+                XmcValidationResultMessageProvider.StaticData1sBufferLengthMustBePositif,
+                new ComparisonValidator<XmcCard, long>(ComparisonOperator.GreaterOrEquals, 0), results);
 
             // Example: 60 s at 100 ms plus 600 s at 1 s gives 600 + 600 = 1200, which is over 1140
             // and triggers the warning.
@@ -633,12 +633,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 new Guid("3A775246-5220-4ac8-8651-5A7E0854B2A1"),
                 "@ch.AlraBex.Lantaria.Configuration.Validation.LantariaValidationResultMessage:RecordingLength",
-                new ComparisonValidator<XmcCard, int>(ComparisonOperator.LessThanOrEqual,
+                new ComparisonValidator<XmcCard, int>(ComparisonOperator.LessOrEqual,
                     STATIC_DATA_MAXIMUM_AVAILABLE_BUFFER_LENGTH), results);
 
             switch (ConnectionMode)
             {
-                case ConnectionMode.IpAddress:
+                case ConnectionMode.HostNameOrIpAddress:
 
                     // The second address is optional and is checked only when set. It is matched
                     // against dotted-decimal IPv4 patterns, must differ from the primary
@@ -677,7 +677,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
                     break;
 
-                case ConnectionMode.SerialNumber:
+                case ConnectionMode.Serial:
 
                     // Serial numbers are compared across XMC cards in all VM600 racks, with the
                     // filter selecting cards in Manual mode. This dereferences Rack, so the card
@@ -689,7 +689,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                         "@ch.AlraBex.Lantaria.Configuration.Validation.LantariaValidationResultMessage:SerialNumber",
                         new UniqueValidator<XmcCard, string>(
                             _ => Rack.Configuration.HardwareDevices.OfType<Vm600Rack>().SelectMany(r => r.Cards).OfType<XmcCard>(),
-                            c => c.ManagedByMode == Vm600ManagedByMode.Manual),
+                            c => c.ManagedByMode == Vm600ManagedByMode.Server),
                         results);
 
                     this.ValidateProperty(
@@ -737,7 +737,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
 
             // Manager mode triggers a check of the managing card even when ManagedBy is null.
-            if (ManagedByMode == Vm600ManagedByMode.Manager)
+            if (ManagedByMode == Vm600ManagedByMode.OtherCardInRack)
             {
                 this.ValidateProperty(c => c.ManagedBy,
                     ValidationResultLevel.Warning,
@@ -844,7 +844,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         protected override IEnumerable<string> GetUsedHostOrIpAddresses()
         {
-            if (ConnectionMode != ConnectionMode.IpAddress)
+            if (ConnectionMode != ConnectionMode.HostNameOrIpAddress)
             {
                 return Enumerable.Empty<string>();
             }
@@ -870,7 +870,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             StaticData100MsBufferLength = STATIC_DATA_100MS_BUFFER_LENGTH;
             StaticData1SBufferLength = STATIC_DATA_1S_BUFFER_LENGTH;
-            ManagedByMode = Vm600ManagedByMode.Manual;
+            ManagedByMode = Vm600ManagedByMode.Server;
             StandardUpdateRate = TimeSpan.FromSeconds(1);
         }
 
@@ -907,21 +907,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 new CollectionDefinition<XmcCard, XmcProcessingBlock>("ProcessingBlocks", m => m.ProcessingBlocks,
                     (m, v) => m.ProcessingBlocks.Add(v), (m, v) => m.ProcessingBlocks.Remove(v), true),
                 new ObjectDefinition<XmcCard, XmcVoltageProcessingBlock>("VoltageProcessingBlock",
-                    m => m.VoltageProcessingBlock, (m, v) => m.VoltageProcessingBlock = v, canSet: true),
+                    m => m.VoltageProcessingBlock, (m, v) => m.VoltageProcessingBlock = v, isOwned: true),
                 new ObjectDefinition<XmcCard, XmcTemperatureProcessingBlock>("TemperatureProcessingBlock",
-                    m => m.TemperatureProcessingBlock, (m, v) => m.TemperatureProcessingBlock = v, canSet: true),
+                    m => m.TemperatureProcessingBlock, (m, v) => m.TemperatureProcessingBlock = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StaticData100MsBufferLength",
-                    m => m.StaticData100MsBufferLength, (m, v) => m.StaticData100MsBufferLength = v, canSet: true),
+                    m => m.StaticData100MsBufferLength, (m, v) => m.StaticData100MsBufferLength = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StaticData1SBufferLength",
-                    m => m.StaticData1SBufferLength, (m, v) => m.StaticData1SBufferLength = v, canSet: true),
+                    m => m.StaticData1SBufferLength, (m, v) => m.StaticData1SBufferLength = v, isOwned: true),
                 new ObjectDefinition<XmcCard, Vm600ManagedByMode>("ManagedByMode", m => m._managedByMode,
-                    (m, v) => m._managedByMode = v, canSet: true),
+                    (m, v) => m._managedByMode = v, isOwned: true),
                 new ObjectDefinition<XmcCard, IPAddress>("ManagementIpAddress",
-                    m => m.ManagementIpAddress, (m, v) => m.ManagementIpAddress = v, canSet: true),
+                    m => m.ManagementIpAddress, (m, v) => m.ManagementIpAddress = v, isOwned: true),
                 new ObjectDefinition<XmcCard, TimeSpan>("StandardUpdateRate",
-                    m => m.StandardUpdateRate, (m, span) => m.StandardUpdateRate = span, canSet: true),
+                    m => m.StandardUpdateRate, (m, span) => m.StandardUpdateRate = span, isOwned: true),
                 new ObjectDefinition<XmcCard, string>("HostNameOrAddress2",
-                    m => m.HostNameOrAddress2, (m, v) => m.HostNameOrAddress2 = v, canSet: true)
+                    m => m.HostNameOrAddress2, (m, v) => m.HostNameOrAddress2 = v, isOwned: true)
             };
             // The element is saved as "Xmc". It extends the VM600EthernetCard definition, so base
             // properties are persisted alongside these.

@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
     using ch.AlraBex.Lantaria.Data.Xmc;
-    using ch.AlraBex.Lantaria.SourceIdentifier;
     using ch.AlraBex.Lantaria.Xmc.Properties;
     using System;
 
@@ -24,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         public XmcDeviceScalarComponent(IStaticDataEntity entity)
-            : base(entity, _scalarGuid, ScalarComponentDimension.Unitless)
+            : base(entity, _scalarGuid, ScalarComponentDimension.Scalar)
         {
             // The check runs after the base constructor has already received the entity.
             if (entity == null)

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             switch (link)
             {
-                case DataEntityLink.SpectrumUnderlyingMagnitudeResult:
+                case DataEntityLink.ExtractionSource:
                     // For this link the absolute spectrum is added before the relative one, which
                     // is the opposite of SourceSpectrums.
                     var absoluteSpectrum = AbsoluteSpectrum as T;
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                         entities.Add(relativeSpectrum);
                     }
                     break;
-                case DataEntityLink.AssociatedEnhancedData:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock != null)
                     {
                         // Merges the entities of all frequency-domain extractions into one

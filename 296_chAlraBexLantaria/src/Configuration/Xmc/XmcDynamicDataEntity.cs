@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
@@ -74,11 +75,11 @@ public abstract class XmcDynamicDataEntity : XmcDataEntity, IDynamicDataEntity
             // duration is in revolutions and not clock time.
             switch (Processing.ProcessingBlock.SamplingSettings.Mode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     rateUnit = SystemUnitsProvider.Units.Second;
                     break;
 
-                case SamplingMode.Order:
+                case SamplingMode.OrderTracked:
                     rateUnit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                     break;
 
@@ -130,7 +131,7 @@ public abstract class XmcDynamicDataEntity : XmcDataEntity, IDynamicDataEntity
         get
         {
             if (Processing?.ProcessingBlock == null ||
-                Processing.ProcessingBlock.SamplingSettings.Mode != SamplingMode.Time)
+                Processing.ProcessingBlock.SamplingSettings.Mode != SamplingMode.FixedFrequency)
             {
                 return Single.NaN;
             }

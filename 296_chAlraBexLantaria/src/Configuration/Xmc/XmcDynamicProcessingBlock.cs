@@ -191,20 +191,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                if (base.CheckState == CheckState.Error) return CheckState.Error;
+                if (base.CheckState == CheckState.PartCheck) return CheckState.PartCheck;
 
-                bool hasInvalid = base.CheckState == CheckState.Invalid;
-                bool hasWarning = base.CheckState == CheckState.Warning;
+                bool hasInvalid = base.CheckState == CheckState.NotChecked;
+                bool hasWarning = base.CheckState == CheckState.Checked;
                 foreach (var entity in GetEntities<DataEntity>().Values)
                 {
-                    if (entity.CheckState == CheckState.Error)
-                        return CheckState.Error;
-                    hasInvalid |= entity.CheckState == CheckState.Invalid;
-                    hasWarning |= entity.CheckState == CheckState.Warning;
+                    if (entity.CheckState == CheckState.PartCheck)
+                        return CheckState.PartCheck;
+                    hasInvalid |= entity.CheckState == CheckState.NotChecked;
+                    hasWarning |= entity.CheckState == CheckState.Checked;
                 }
                 if (hasInvalid)
-                    return hasWarning ? CheckState.Error : CheckState.Invalid;
-                return CheckState.Warning;
+                    return hasWarning ? CheckState.PartCheck : CheckState.NotChecked;
+                return CheckState.Checked;
             }
         }
 
@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 this.ValidateProperty(o => o.DirectDataSampleCount, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SampleCountToHigh,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, double>(ComparisonOperator.LessThanOrEqual, MAXIMUM_SAMPLE),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, double>(ComparisonOperator.LessOrEqual, MAXIMUM_SAMPLE),
                     results);
             }
 
@@ -554,11 +554,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 // ITU averaging takes no averaging parameter, so the minimum of 1 is checked only
                 // for the other types.
-                if (PrincipalProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
+                if (PrincipalProcessing.AveragingType != XmcDynamicProcessingAveragingType.None)
                 {
                     this.ValidateProperty(o => o.PrincipalProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.PrincipalAverageParameterLessThanOne,
-                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
+                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, 1F),
                         results);
                 }
 
@@ -572,11 +572,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
             if (AuxiliaryProcessing != null)
             {
-                if (AuxiliaryProcessing.AveragingType != XmcDynamicProcessingAveragingType.ITU)
+                if (AuxiliaryProcessing.AveragingType != XmcDynamicProcessingAveragingType.None)
                 {
                     this.ValidateProperty(o => o.AuxiliaryProcessing.AveragingParameter, ValidationResultLevel.ActivationError,
                         XmcValidationResultMessageProvider.AuxiliaryAverageParameterLessThanOne,
-                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, 1F),
+                        new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, 1F),
                         results);
                 }
 
@@ -592,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             if (SamplingSettings.Mode == SamplingMode.OrderTracked)
             {
                 this.ValidateProperty(o => ((ConfigurationNodeBase)o.DirectProcessing.Waveform).IsActive, ValidationResultLevel.ActivationError,
-                    XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equals, false),
+                    XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equal, false),
                     results);
 
                 // Only an informational result: the block may be unable to resolve speeds down to
@@ -602,27 +602,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ConfigurationValidable.ValidateProperty<XmcDynamicProcessingBlock, PhysicalValue>(this, _ => TechnicalComputedMinSpeed, ValidationResultLevel.Information,
                         XmcValidationResultMessageProvider.TechnicalComputedMinSpeed,
                         new ComparisonValidator<XmcDynamicProcessingBlock, PhysicalValue>(
-                            ComparisonOperator.LessThanOrEqual, tachoProcessing.MinTrackedSpeed), results);
+                            ComparisonOperator.LessOrEqual, tachoProcessing.MinTrackedSpeed), results);
                 }
             }
             if (SamplingSettings.Mode == SamplingMode.FixedFrequency)
             {
                 this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterThanOrEqual, XmcSamplingSettings.MinFixedFrequencyBandwidth),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.GreaterOrEquals, XmcSamplingSettings.MinFixedFrequencyBandwidth),
                     results);
 
                 this.ValidateProperty(o => o.SamplingSettings.Bandwidth, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.InvalidBandwidthMinMax,
                     new ComparisonValidator<XmcDynamicProcessingBlock, float>(
-                        ComparisonOperator.LessThanOrEqual, XmcSamplingSettings.MaxFixedFrequencyBandwidth),
+                        ComparisonOperator.LessOrEqual, XmcSamplingSettings.MaxFixedFrequencyBandwidth),
                     results);
 
                 // WaveformSize must not exceed Rate · 30, which is the same relation that
                 // TechnicalComputedMinSpeed uses.
                 this.ValidateProperty(o => o.PrincipalProcessing.WaveformSize, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SpectrumTooLarge,
-                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.LessThanOrEqual, SamplingSettings.Rate * 30),
+                    new ComparisonValidator<XmcDynamicProcessingBlock, float>(ComparisonOperator.LessOrEqual, SamplingSettings.Rate * 30),
                     results);
 
 
@@ -633,28 +633,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             if (Card.StandardUpdateRate.TotalMilliseconds <= 100)
             {
                 this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
-                    new Guid("DC048385-B3C6-4892-93BB-08884DA53C9E"), new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
+                    new Guid("DC048385-B3C6-4892-93BB-08884DA53C9E"), new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLengthWithCardAt100Ms), results);
             }
             else
             {
                 this.ValidateProperty(o => o.DynamicData100MsBufferLength, ValidationResultLevel.ActivationError,
-                    XmcValidationResultMessageProvider.DynamicDataHighRateBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData100MsBufferMinLength), results);
+                    XmcValidationResultMessageProvider.DynamicDataHighRateBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData100MsBufferMinLength), results);
             }
 
             this.ValidateProperty(o => o.DynamicData1SBufferLength, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DynamicData1SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData1SBufferMinLength), results);
+                XmcValidationResultMessageProvider.DynamicData1SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData1SBufferMinLength), results);
 
             this.ValidateProperty(o => o.DynamicData10SBufferLength, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DynamicData10SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, _dynamicData10SBufferMinLength), results);
+                XmcValidationResultMessageProvider.DynamicData10SBufferLengths, new ComparisonValidator<XmcDynamicProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData10SBufferMinLength), results);
 
             this.ValidateProperty(o => o.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError,
-                new Guid("9DBAED80-2F9B-4b32-8BD2-D4E62B937EE2"), new ComparisonValidator<XmcDynamicProcessingBlock, int>(ComparisonOperator.LessThanOrEqual, 42), results);
+                new Guid("9DBAED80-2F9B-4b32-8BD2-D4E62B937EE2"), new ComparisonValidator<XmcDynamicProcessingBlock, int>(ComparisonOperator.LessOrEqual, 42), results);
 
             this.ValidateProperty(o => o.SensorOkCheckTimeDelay, ValidationResultLevel.ActivationError,
                XmcValidationResultMessageProvider.SensorOkCheckTimeDelay, new RangeValidator<XmcDynamicProcessingBlock, TimeSpan>(_minDuration, true, _maxDuration, true), results);
 
             this.ValidateProperty(o => o.DirectDataBufferSize.Ticks, ValidationResultLevel.ActivationError,
-                XmcValidationResultMessageProvider.DirectDataBufferSize, new ComparisonValidator<XmcDynamicProcessingBlock, long>(ComparisonOperator.GreaterThanOrEqual, 0), results);
+                XmcValidationResultMessageProvider.DirectDataBufferSize, new ComparisonValidator<XmcDynamicProcessingBlock, long>(ComparisonOperator.GreaterOrEquals, 0), results);
         }
         #endregion
         #region Public Methods

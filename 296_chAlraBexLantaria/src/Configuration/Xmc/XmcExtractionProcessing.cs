@@ -55,11 +55,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 {
                     // An indeterminate entity decides the result at once, so the rest of the
                     // collection is not scanned.
-                    if (entity.CheckState == CheckState.Indeterminate)
-                        return CheckState.Indeterminate;
+                    if (entity.CheckState == CheckState.PartCheck)
+                        return CheckState.PartCheck;
                     else
                     {
-                        hasUnchecked |= (entity.CheckState == CheckState.Unchecked);
+                        hasUnchecked |= (entity.CheckState == CheckState.NotChecked);
                         hasChecked |= (entity.CheckState == CheckState.Checked);
                     }
                 }
@@ -69,8 +69,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 if (!hasUnchecked)
                     return CheckState.Checked;
                 if (!hasChecked)
-                    return CheckState.Unchecked;
-                return CheckState.Indeterminate;
+                    return CheckState.NotChecked;
+                return CheckState.PartCheck;
             }
         }
         public DeviceType DeviceType
@@ -92,9 +92,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             var propertyDefinitions = new IPropertyDefinition<XmcExtractionProcessing>[2];
             // SortIndex and Entities are the persisted properties of this level; the rest comes
             // from the ConfigurationNode definition passed as parent.
-            propertyDefinitions[0] = new Persistance.Definitions.ObjectDefinition<XmcExtractionProcessing, int>(nameof(SortIndex),
+            propertyDefinitions[0] = new global::ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<XmcExtractionProcessing, int>(nameof(SortIndex),
                 n => n.SortIndex, (n, v) => n.SortIndex = v, true);
-            propertyDefinitions[1] = new Persistance.Definitions.CollectionDefinition<XmcExtractionProcessing, XmcMachineStaticDataEntity>(nameof(Entities),
+            propertyDefinitions[1] = new global::ch.AlraBex.Lantaria.Persistance.Definitions.CollectionDefinition<XmcExtractionProcessing, XmcMachineStaticDataEntity>(nameof(Entities),
                 n => n.Entities, (n, v) => n.Entities.Add(v), (n, v) => n.Entities.Remove(v), true);
             PersistanceDefinition = new PersistedElementDefinition<XmcExtractionProcessing>(elementName, propertyDefinitions,
                 (IPersistedElementDefinition)ConfigurationNode.PersistanceDefinition, null);

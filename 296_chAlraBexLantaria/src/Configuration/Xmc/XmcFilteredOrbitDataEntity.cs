@@ -344,10 +344,10 @@ public class XmcFilteredOrbitDataEntity
     {
         switch (samplingMode)
         {
-            case SamplingMode.Time:
+            case SamplingMode.FixedFrequency:
                 return SystemUnitsProvider.PhysicalQuantities.Time;
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
 
             default:
@@ -424,7 +424,7 @@ public class XmcFilteredOrbitDataEntity
     protected override void
         CopyFrom(ConfigurationNode
                      sourceNode,
-                 CloneManager.ConfigCloneManager
+                 Common.Configuration.CloneManager.ConfigCloneManager
                      cloneManager)
     {
         base.CopyFrom(sourceNode, cloneManager);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Model;
@@ -196,19 +197,21 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         public static readonly PersistedElementDefinition<XmcMachineFrequencyLineDataEntity> PersistanceDefinition;
 
+        private const string ComplexAveragingValueName = nameof(ComplexAveraging);
+
         static XmcMachineFrequencyLineDataEntity()
         {
             // Only ComplexAveraging is persisted here; the remaining settings come from the base
             // element definition.
             PersistanceDefinition = new PersistedElementDefinition<XmcMachineFrequencyLineDataEntity>(
-                Name,
+                nameof(XmcMachineFrequencyLineDataEntity),
                 new IPropertyDefinition<XmcMachineFrequencyLineDataEntity>[]
                 {
                     new ObjectDefinition<XmcMachineFrequencyLineDataEntity, bool>(
                         ComplexAveragingValueName, n=> n.ComplexAveraging, (n,v) => n.ComplexAveraging = v, true),
                 },
                 id => new XmcMachineFrequencyLineDataEntity(id),
-                baseElement: XmcMachineStaticDataEntity.PersistanceDefinition);
+                XmcMachineStaticDataEntity.PersistanceDefinition);
         }
 
         #endregion

@@ -24,6 +24,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         protected const int INPUT_ID_NONE = -1;
 
+        protected const string ExtractionValueName = "Extraction";
+
         private PhysicalValue _customMaxFullDisplayValue;
         private PhysicalValue _customMinFullDisplayValue;
 
@@ -226,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // Royal link: the principal spectrum for frequency-domain extractions, or the
                 // principal waveform for time-domain and DC extractions. Extraction must not be
                 // null here, because it is dereferenced directly.
-                case DataEntityLink.Royal:
+                case DataEntityLink.ExtractionSource:
                     var extraction = Extraction;
 
                     // A processing block of any other type adds nothing and does not throw.
@@ -278,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     break;
                 // Collects the shaft centerline entities on the same card whose X or Y gap is this
                 // entity, matched by Identifier.
-                case DataEntityLink.ShaftCenterlinePlot:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock?.Card != null)
                     {
                         entities.AddRange(
@@ -317,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     e => e.AveragingParameter,
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DataEntityAverageParameterLessThanOne,
-                    ValidationResultMessageProvider.ParameterName,
+                    nameof(AveragingParameter),
                     new ComparisonValidator<XmcMachineStaticDataEntity, float>(ComparisonOperator.Less, 1f),
                     results);
             }

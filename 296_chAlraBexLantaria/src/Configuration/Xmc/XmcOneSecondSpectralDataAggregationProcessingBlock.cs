@@ -81,40 +81,40 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                if (base.CheckState == CheckState.Active)
+                if (base.CheckState == CheckState.PartCheck)
                 {
-                    return CheckState.Active;
+                    return CheckState.PartCheck;
                 }
 
-                var someUnchecked = (base.CheckState == CheckState.Unchecked);
-                var allIndeterminate = (base.CheckState == CheckState.Indeterminate);
+                var someUnchecked = (base.CheckState == CheckState.NotChecked);
+                var allIndeterminate = (base.CheckState == CheckState.Checked);
 
                 foreach (var entity in GetEntities<DataEntity>().Values)
                 {
                     // One entity is active: base CheckState is Actve
-                    if (entity.CheckState == CheckState.Active)
+                    if (entity.CheckState == CheckState.PartCheck)
                     {
-                        return CheckState.Active;
+                        return CheckState.PartCheck;
                     }
 
-                    someUnchecked |= (entity.CheckState == CheckState.Unchecked);
-                    allIndeterminate |= (entity.CheckState == CheckState.Indeterminate);
+                    someUnchecked |= (entity.CheckState == CheckState.NotChecked);
+                    allIndeterminate |= (entity.CheckState == CheckState.Checked);
                 }
 
                 if (!allIndeterminate)
                 {
                     // All of them are checked: base and all entities are indeterminate 
-                    return CheckState.Indeterminate;
+                    return CheckState.Checked;
                 }
 
                 if (!someUnchecked)
                 {
                     // All the entities are unchecked: send only unchecked
-                    return CheckState.Unchecked;
+                    return CheckState.NotChecked;
                 }
 
                 // other combinations: the base CheckState is Active
-                return CheckState.Active;
+                return CheckState.PartCheck;
             }
         }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// </summary>
         PointType IPoint.PointType
         {
-            get { return PointType.Single; }
+            get { return PointType.SinglePoint; }
         }
 
         /// <summary>
@@ -623,7 +623,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockNotActive,
                     nameof(DynamicProcessingBlock),
-                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(ComparisonOperator.Equals, true),
+                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, bool>(ComparisonOperator.Equal, true),
                     results);
                 // Aggregation requires the linked dynamic block to sample at a fixed frequency;
                 // any other mode is reported as an error against the DynamicProcessingBlock
@@ -634,7 +634,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DynamicProcessingBlockSamplingModeFixedFrequency,
                     nameof(DynamicProcessingBlock),
-                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(ComparisonOperator.Equals, SamplingMode.Fixed),
+                    new ComparisonValidator<XmcOneSecondSpectralDataAggregationProcessingBlock, SamplingMode>(ComparisonOperator.Equal, SamplingMode.FixedFrequency),
                     results);
             }
         }

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     public class XmcOneSecondSpectralDataAggregationSpectrumDataEntity : XmcDataEntity, IXmcMultiChannelSpectrumDataEntity
     {
         public static readonly PersistedElementDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity> PersistanceDefinition = new PersistedElementDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity>(
-                XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity,
+                XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity.Name,
                 new IPropertyDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity>[0],
                 id => new XmcOneSecondSpectralDataAggregationSpectrumDataEntity(id),
                 (IPersistedElementDefinition)XmcDataEntity.PersistanceDefinition);
@@ -168,10 +168,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         protected override void ValidateNode(ValidationResultCollection results)
         {
             base.ValidateNode(results);
-            this.ValidateProperty(sp => sp.MinFullDisplayValue, ValidationResultLevel.Warning, Validation.Xmc.XmcManagedResources.AlarmDataEntityMinFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(sp => sp.MaxFullDisplayValue, ValidationResultLevel.Warning, Validation.Xmc.XmcManagedResources.AlarmDataEntityMaxFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(sp => sp.FrequencyMinFullDisplayValue, ValidationResultLevel.Warning, Validation.Xmc.XmcManagedResources.AlarmDataEntityFrequencyMinFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
-            this.ValidateProperty(sp => sp.FrequencyMaxFullDisplayValue, ValidationResultLevel.Warning, Validation.Xmc.XmcManagedResources.AlarmDataEntityFrequencyMaxFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(sp => sp.MinFullDisplayValue, ValidationResultLevel.Warning, global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.XmcManagedResources.AlarmDataEntityMinFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(sp => sp.MaxFullDisplayValue, ValidationResultLevel.Warning, global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.XmcManagedResources.AlarmDataEntityMaxFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(sp => sp.FrequencyMinFullDisplayValue, ValidationResultLevel.Warning, global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.XmcManagedResources.AlarmDataEntityFrequencyMinFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
+            this.ValidateProperty(sp => sp.FrequencyMaxFullDisplayValue, ValidationResultLevel.Warning, global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.XmcManagedResources.AlarmDataEntityFrequencyMaxFullDisplayValueNull, Singleton<Common.Configuration.Validation.Validators.NotNullValidator<XmcOneSecondSpectralDataAggregationSpectrumDataEntity, PhysicalValue>>.Instance, results);
         }
 
         public XmcOneSecondSpectralDataAggregationSpectrumDataEntity() { }
@@ -205,13 +205,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             switch (link)
             {
 
-                case DataEntityLink.Read:
+                case DataEntityLink.ExtractionSource:
                     if (DynamicSpectrum is T spectrum && filter(spectrum))
                     {
                         entities.Add(spectrum);
                     }
                     break;
-                case DataEntityLink.Write:
+                case DataEntityLink.ExtractionResult:
                     if (ProcessingBlock != null)
                     {
                         var processingBlockEntities = ProcessingBlock.Extractions

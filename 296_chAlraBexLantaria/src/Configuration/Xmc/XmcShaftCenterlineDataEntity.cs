@@ -307,9 +307,9 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
         base.ValidateNode(results);
 
         // Both validators are attached to XGap but report under FullDisplayRange.
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue),
             new ShaftCenterlineFullDisplayRangeValidator(), results);
-        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(FullDisplayRange),
+        this.ValidateProperty<IShaftCenterlineDataEntity, IStaticDataEntity>(de => de.XGap, ValidationResultLevel.ActivationError, nameof(MaxFullDisplayValue),
             new ShaftCenterlineMeasuredRectifierValidator(), results);
     }
 
@@ -388,7 +388,7 @@ public class XmcShaftCenterlineDataEntity : XmcMachineCartesianPairDataEntity, I
     {
         // Only the data processing root link exposes the gaps directly; other links go to the base
         // class.
-        if (link == DataEntityLink.DataProcessingRoot)
+        if (link == DataEntityLink.ExtractionSource)
         {
             if ((XGap as T) is { } gapX && filter(gapX)) entities.Add(gapX);
 

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         }
 
         [NotNullValidation(ValidationResultLevel.Warning)]
-        [FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.ActivationError)]
+        [global::ch.AlraBex.Lantaria.Configuration.Validation.Xmc.FullDisplayRangeValidation("DC0C2A71-7B5B-4817-A697-1FC1D72DC90B", Level = ValidationResultLevel.ActivationError)]
         public PhysicalValue MaxFullDisplayValue
         {
             get { return GetMaxFullDisplayValue(); }
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                             ValidationResultLevel.Warning,
                             XmcValidationResultMessageProvider.FixedLimitsAlarmOutOfMinimumRange,
                             nameof(FixedLimitsAlarm),
-                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterThanOrEqual, minValue),
+                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterOrEquals, minValue),
                             results);
 
                         //validates fixed limit alarm value - max
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                             ValidationResultLevel.Warning,
                             XmcValidationResultMessageProvider.FixedLimitsAlarmOutOfMaximumRange,
                             nameof(FixedLimitsAlarm),
-                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.LessThanOrEqual, max),
+                            new ComparisonValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.LessOrEqual, max),
                             results);
                     }
                 }
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 ValidationResultLevel.Warning,
                 XmcValidationResultMessageProvider.InvalidFullDisplayRange,
                 nameof(MaxFullDisplayValue),
-                new ComparisonWithValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.GreaterThan, e => e.MinFullDisplayValue, nameof(MinFullDisplayValue)),
+                new ComparisonWithValidator<XmcStaticDataEntity, PhysicalValue>(ComparisonOperator.Greater, e => e.MinFullDisplayValue, nameof(MinFullDisplayValue)),
                 results);
         }
 

@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {
@@ -368,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 p => p.Extractions.Any(e => e.IsActive), ValidationResultLevel.Warning,
                 LantariaValidationResultMessageProvider.ProcessingBlockHasNoActiveExtractions,
                 nameof(this.Extractions),
-                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.EqualTo, true), results);
+                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.Equal, true), results);
 
             // The delay must lie in the range 1 s to 24 h, both inclusive. This range is checked
             // here and not by an attribute.
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 p => p.Extractions.Any(e => e.IsActive && e is XmcDcExtraction && p.InputChannel != null && p.InputChannel.SignalOrigin.Equals(XmcTachoInputChannelSignalOrigin.TachoBus)),
                 ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.DcMeasurementsAreNotSupportedWhenSpeedSignalOriginIsTachoBus,
                 nameof(this.Extractions),
-                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.EqualTo, false), results);
+                new ComparisonValidator<XmcTachoProcessingBlock, bool>(ComparisonOperator.Equal, false), results);
         }
 
         /// <summary>
@@ -402,8 +402,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // The limits are set on the fields in volts. The getters relabel them when the
             // channel's quantity is not electrical voltage. The default upper limit of 5 is above
             // the lower limit of -5, as the upper limit's validator requires.
-            _sensorOkCheckUpperLimit = new PhysicalValue(5, Units.Volt);
-            _sensorOkCheckLowerLimit = new PhysicalValue(-5, Units.Volt);
+            _sensorOkCheckUpperLimit = new PhysicalValue(5, SystemUnitsProvider.Units.Volt);
+            _sensorOkCheckLowerLimit = new PhysicalValue(-5, SystemUnitsProvider.Units.Volt);
         }
     }
 }

@@ -8,8 +8,10 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Configuration.Validation.Xmc;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -147,8 +149,8 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 		// Any sampling mode other than time or order is rejected.
 		return samplingMode switch
 		{
-			SamplingMode.Time => SystemUnitsProvider.PhysicalQuantities.Time, 
-			SamplingMode.Order => SystemUnitsProvider.PhysicalQuantities.TrackedTime, 
+			SamplingMode.FixedFrequency => SystemUnitsProvider.PhysicalQuantities.Time, 
+			SamplingMode.OrderTracked => SystemUnitsProvider.PhysicalQuantities.TrackedTime, 
 			_ => throw new NotSupportedException(), 
 		};
 	}
@@ -198,7 +200,7 @@ public class XmcWaveformDataEntity : XmcDynamicDataEntity, IStandardWaveformData
 
 	protected override void GetLinkedDataEntities<T>(DataEntityLink link, Predicate<T> filter, List<T> entities)
 	{
-		if (link == DataEntityLink.Processing)
+		if (link == DataEntityLink.ExtractionResult)
 		{
 			// The spectrum is only reachable when the processing is principal dynamic processing;
 			// any other processing adds no spectrum.
