@@ -17,7 +17,14 @@ public enum ConnectionType
     Relay,
     RedLine,
     Status,
-    TachoData
+    TachoData,
+    Wire,
+    Closed,
+    Star,
+    Multiplexed,
+    Dedicated,
+    AuxiliaryData,
+    Bus
 }
 
 /// <summary>
@@ -33,5 +40,14 @@ public enum BusType
     OcBus = 2,
     [LocalizedDisplayName(typeof(SystemBus), nameof(SystemBus.BusType_TachoBus))]
     TachoDataBus = 3,
-    Unknown = 0
+    Unknown = 0,
+    SubblockI = 4,
+    SubblockII = 5,
+    XmxDynamic = 6,
+    XmxTachoOutput = 7,
+    Standard = 8,
+    Ethernet = 9,
+    Group = 10,
+    Accessory = 11,
+    Local = 12
 }

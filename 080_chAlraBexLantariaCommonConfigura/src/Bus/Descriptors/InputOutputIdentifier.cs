@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors
     /// <summary>
     /// Identity is the Id alone. Two instances built with the same Guid are equal and hash alike.
     /// </summary>
-    public class InputOutputIdentifier : IEquatable<InputOutputIdentifier>, IUniqueItem
+    public partial class InputOutputIdentifier : IEquatable<InputOutputIdentifier>, IUniqueItem
     {
         public Guid Id { get; }
 

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors
 {
-    public abstract class Jumper : IEquatable<Jumper>, IUniqueItem
+    public abstract partial class Jumper : IEquatable<Jumper>, IUniqueItem
     {
         public Guid Id { get; }
         public int Index { get; }

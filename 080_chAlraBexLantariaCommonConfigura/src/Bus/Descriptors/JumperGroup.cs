@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 
-public class JumperGroup
+public partial class JumperGroup
 {
     public InputOutputIdentifier InputOutputIdentifier { get; set; }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 
-public class JumperMatrix
+public partial class JumperMatrix
 {
     public ConnectionType ConnectionType { get; set; }
 

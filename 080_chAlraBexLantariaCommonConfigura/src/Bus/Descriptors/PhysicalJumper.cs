@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 
-public class PhysicalJumper : Jumper
+public partial class PhysicalJumper : Jumper
 {
     public int PinCount { get; }
 

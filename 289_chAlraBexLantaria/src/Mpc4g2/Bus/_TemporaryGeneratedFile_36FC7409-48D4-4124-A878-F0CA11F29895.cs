@@ -36,7 +36,7 @@ public abstract class Mpc4g2BusDescriptor : DeviceDescriptor
             Mpc4g2BusDefinition.RedlineJumperMatrix
         },
         {
-            ConnectionType.State,
+            ConnectionType.Status,
             Mpc4g2BusDefinition.StatusJumperMatrix
         },
         {
@@ -58,7 +58,7 @@ public abstract class Mpc4g2BusDescriptor : DeviceDescriptor
             ConnectionType.Data => GetDataConnections(device, deviceConnectionId, systemDescriptor), 
             ConnectionType.Relay => GetRelayConnections(device, deviceConnectionId, systemDescriptor), 
             ConnectionType.RedLine => GetRedLineConnections(device, deviceConnectionId, systemDescriptor), 
-            ConnectionType.State => GetStateLineConnections(device, deviceConnectionId, systemDescriptor), 
+            ConnectionType.Status => GetStateLineConnections(device, deviceConnectionId, systemDescriptor), 
             ConnectionType.AuxiliaryData => GetAuxiliaryDataConnections(device, deviceConnectionId, systemDescriptor), 
             _ => throw new ArgumentOutOfRangeException("connectionType", connectionType, null), 
         };
@@ -93,6 +93,6 @@ public abstract class Mpc4g2BusDescriptor : DeviceDescriptor
 
     private IList<DeviceConnection> GetStateLineConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
     {
-        return GetConnection(device, BusType.Standard, ConnectionType.State, deviceConnectionId, systemDescriptor);
+        return GetConnection(device, BusType.Standard, ConnectionType.Status, deviceConnectionId, systemDescriptor);
     }
 }

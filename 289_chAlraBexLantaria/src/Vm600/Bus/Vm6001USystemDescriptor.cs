@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Bus
         /// RawBus must stay declared after all 64 raw line fields: initializers run top to bottom,
         /// and a line field declared below this one would still be null when this list is built.
         /// </summary>
-        public static SystemBusDescriptor RawBus = new SystemBusDescriptor(Guid.Parse(EmbeddedStrings.GetString(153233)), EmbeddedStrings.GetString(153417), BusType.Raw, new List<int>() { 0, 1 }, new List<SystemBusLineDescriptor>() {
+        public static SystemBusDescriptor RawBus = new SystemBusDescriptor(Guid.Parse(EmbeddedStrings.GetString(153233)), EmbeddedStrings.GetString(153417), BusType.RawBus, new List<int>() { 0, 1 }, new List<SystemBusLineDescriptor>() {
             RawBusLine00,
             RawBusLine01,
             RawBusLine02,
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Bus
         /// OcBus must stay declared after all 16 OcBusBusLine fields, for the same
         /// initialization-order reason as RawBus; its list holds those 16 instances in index order.
         /// </summary>
-        public static SystemBusDescriptor OcBus = new SystemBusDescriptor(Guid.Parse(EmbeddedStrings.GetString(158459)), EmbeddedStrings.GetString(158330), BusType.Oc, new List<int>() { 0, 1 }, new List<SystemBusLineDescriptor>() {
+        public static SystemBusDescriptor OcBus = new SystemBusDescriptor(Guid.Parse(EmbeddedStrings.GetString(158459)), EmbeddedStrings.GetString(158330), BusType.OcBus, new List<int>() { 0, 1 }, new List<SystemBusLineDescriptor>() {
             OcBusBusLine00,
             OcBusBusLine01,
             OcBusBusLine02,

@@ -44,7 +44,7 @@ public static class Vm600BusAgent
         }
 
         connectionUsage = BusAgent.FindConnection(systemUsage,
-            ConnectionType.ConnectionRelay,
+            ConnectionType.Relay,
             new DeviceInputOutputIdentifier(rlc16Relay.Device, GetRelayId(rlc16Relay.RelayId)),
             new DeviceInputOutputIdentifier(inputLogicalFunction.Device));
 
@@ -95,7 +95,7 @@ public static class Vm600BusAgent
         
         //Relay Connection
         var relayConnectionSucceded = BusAgent.TryConnect(systemUsage,
-            ConnectionType.ConnectionRelay,
+            ConnectionType.Relay,
             new DeviceInputOutputIdentifier(rlc16Relay.Device, GetRelayId(rlc16Relay.RelayId)),
             new DeviceInputOutputIdentifier(inputLogicalFunction.Device),
             false,
@@ -148,7 +148,7 @@ public static class Vm600BusAgent
         var rlcRedlineIdentifier = new DeviceInputOutputIdentifier(device, Rlc16BusDefinition.RedLine);
         var mpc4RedlineIdentifier = new DeviceInputOutputIdentifier(inputLogicalFunction.Device, Mpc4g2BusDefinition.RedLine);
 
-        var connectionUsage = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionRedLine, rlcRedlineIdentifier, mpc4RedlineIdentifier, true);
+        var connectionUsage = BusAgent.FindConnection(systemUsage, ConnectionType.RedLine, rlcRedlineIdentifier, mpc4RedlineIdentifier, true);
 
         // An existing red line between these two cards counts as success and nothing new is
         // created. The status line is assumed to exist with it. The empty array, not null, lets
@@ -208,7 +208,7 @@ public static class Vm600BusAgent
         // The relay connection is searched for as not shared, which matches how TryConnectRlcRelay
         // creates it.
         var relayConnection = BusAgent.FindConnection(systemUsage,
-                                        ConnectionType.ConnectionRelay,
+                                        ConnectionType.Relay,
                                         new DeviceInputOutputIdentifier(rlc16Relay.Device, GetRelayId(rlc16Relay.RelayId)),
                                         new DeviceInputOutputIdentifier(inputLogicalFunction.Device), 
                                         false);
@@ -222,7 +222,7 @@ public static class Vm600BusAgent
             // The RLC side has no relay id here, so any relay of this RLC still wired to the card
             // keeps the red and status lines alive. They are removed only when none is left.
             if (!BusAgent.FindConnections(systemUsage,
-                    ConnectionType.ConnectionRelay,
+                    ConnectionType.Relay,
                     new DeviceInputOutputIdentifier(rlc16Relay.Device), 
                     new DeviceInputOutputIdentifier(inputLogicalFunction.Device)).Any())
             {
@@ -243,7 +243,7 @@ public static class Vm600BusAgent
         var rlcRedlineIdentifier = new DeviceInputOutputIdentifier(device, Rlc16BusDefinition.RedLine);
         var mpc4RedlineIdentifier = new DeviceInputOutputIdentifier(inputLogicalFunction.Device, Mpc4g2BusDefinition.RedLine);
         // The red line is searched for as shared, which matches how TryConnectRedLine creates it.
-        var redLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionRedLine, rlcRedlineIdentifier, mpc4RedlineIdentifier, true);
+        var redLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.RedLine, rlcRedlineIdentifier, mpc4RedlineIdentifier, true);
 
         if (redLineConnection != null)
         {
@@ -254,7 +254,7 @@ public static class Vm600BusAgent
         var mpc4StatusLineIdentifier = new DeviceInputOutputIdentifier(inputLogicalFunction.Device);
         // The status line is searched for as not shared, which matches the single-function add
         // path.
-        var statusLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionStatusLine, rlcStatusLineIdentifier, mpc4StatusLineIdentifier, false);
+        var statusLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.Status, rlcStatusLineIdentifier, mpc4StatusLineIdentifier, false);
 
         if (statusLineConnection != null)
         {
@@ -270,7 +270,7 @@ public static class Vm600BusAgent
         // Tacho channels use the tacho connection type and every other channel uses data. The same
         // rule appears in each data-sharing method below.
         return BusAgent.GetAvailableConnections(systemUsage,
-            inputChannel is ITachoInputChannel ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            inputChannel is ITachoInputChannel ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(inputChannel.Device, InputOutputIdentifierRegistry.Instance.GetIdentifier(inputChannel)),
              null, false, busType, connectionsToExclude);
     }
@@ -316,7 +316,7 @@ public static class Vm600BusAgent
         {
             // The candidates are asked for as shared only when more than one MPC card takes part.
             // An RLC identifier that is still null is passed through as the other end.
-            foreach (var availableStatus in BusAgent.GetAvailableConnections(systemUsage, ConnectionType.ConnectionStatusLine, mpc4StatusLineId, rlcIdentifier, mpc4Identifiers.Count > 1, null, connectionsToExclude))
+            foreach (var availableStatus in BusAgent.GetAvailableConnections(systemUsage, ConnectionType.Status, mpc4StatusLineId, rlcIdentifier, mpc4Identifiers.Count > 1, null, connectionsToExclude))
             {
                 // Single() throws unless the candidate uses exactly one bus line. That one line is
                 // the dictionary key that groups the candidates from the different cards.
@@ -369,7 +369,7 @@ public static class Vm600BusAgent
             {
                 // Red line candidates are always asked for as shared, because one red line links
                 // the RLC to several MPC cards.
-                foreach (var availableRedLine in BusAgent.GetAvailableConnections(systemUsage, ConnectionType.ConnectionRedLine, mpc4RedLineId, rlcId, true, null, connectionsToExclude))
+                foreach (var availableRedLine in BusAgent.GetAvailableConnections(systemUsage, ConnectionType.RedLine, mpc4RedLineId, rlcId, true, null, connectionsToExclude))
                 {
                     // Single() throws unless the candidate uses exactly one bus line. That line is
                     // the key used to group the candidates from all pairs.
@@ -419,7 +419,7 @@ public static class Vm600BusAgent
     public static IList<ConnectionUsage> GetPossibleConnections(this SystemUsage systemUsage, IInputChannel inputChannel)
     {
         return BusAgent.GetPossibleConnections(systemUsage,
-            inputChannel is ITachoInputChannel ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            inputChannel is ITachoInputChannel ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(inputChannel.Device, InputOutputIdentifierRegistry.Instance.GetIdentifier(inputChannel)), null, false);
     }
 
@@ -434,7 +434,7 @@ public static class Vm600BusAgent
     public static IList<ConnectionUsage> GetPossibleDataConnections(this SystemUsage systemUsage, bool isTachoData, IDevice device, InputOutputIdentifier inputOutputIdentifier)
     {
         return BusAgent.GetPossibleConnections(systemUsage,
-            isTachoData ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            isTachoData ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(device, inputOutputIdentifier), 
             null, false);
     }
@@ -451,7 +451,7 @@ public static class Vm600BusAgent
     {
         // Only relay connections are accepted. Any other type is an argument error, not a false
         // result.
-        if (relayConnection.ConnectionType != ConnectionType.ConnectionRelay)
+        if (relayConnection.ConnectionType != ConnectionType.Relay)
         {
             throw new ArgumentOutOfRangeException(nameof(relayConnection));
         }
@@ -598,7 +598,7 @@ public static class Vm600BusAgent
         // lets several MPC cards drive the same relay over one line.
         var availableConnectionsPerFunction = inputLogicalFunctions
             .Select(lf => new DeviceInputOutputIdentifier(lf.Device))
-            .ToDictionary(lf => lf, lf => BusAgent.GetAvailableConnections(systemUsage, ConnectionType.ConnectionRelay, lf, rlc16RelayId, inputLogicalFunctions.Count() > 1, busType, connectionsToExclude));
+            .ToDictionary(lf => lf, lf => BusAgent.GetAvailableConnections(systemUsage, ConnectionType.Relay, lf, rlc16RelayId, inputLogicalFunctions.Count() > 1, busType, connectionsToExclude));
 
         var results = new List<Dictionary<IDevice, ConnectionUsage>>();
 
@@ -700,7 +700,7 @@ public static class Vm600BusAgent
         {
             var mpcRedLine = new DeviceInputOutputIdentifier(function.Device, Mpc4g2BusDefinition.RedLine);
 
-            var alreadyExisting = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionRedLine, rlcRedLine, mpcRedLine, true);
+            var alreadyExisting = BusAgent.FindConnection(systemUsage, ConnectionType.RedLine, rlcRedLine, mpcRedLine, true);
 
             // if the connection has not been found that mean not established
             if (alreadyExisting == null)
@@ -728,7 +728,7 @@ public static class Vm600BusAgent
         {
             var mpcStatusLine = new DeviceInputOutputIdentifier(function.Device);
 
-            var alreadyExisting = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionStatusLine, rlcStatusLine, mpcStatusLine, false);
+            var alreadyExisting = BusAgent.FindConnection(systemUsage, ConnectionType.Status, rlcStatusLine, mpcStatusLine, false);
 
             // if the connection has not been found that mean not established
             if (alreadyExisting == null)
@@ -772,7 +772,7 @@ public static class Vm600BusAgent
             var mpcId = new DeviceInputOutputIdentifier(function.Device);
             // The search is for a shared connection, matching how the multi-function relay
             // candidates were asked for.
-            var connection = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionRelay, rlc16RelayId, mpcId, true);
+            var connection = BusAgent.FindConnection(systemUsage, ConnectionType.Relay, rlc16RelayId, mpcId, true);
 
             if (connection != null)
             {
@@ -809,7 +809,7 @@ public static class Vm600BusAgent
                 // Unlike the single-function removal, this checks only this one relay id of the
                 // RLC. Another relay of the same RLC driving the card does not keep the lines
                 // here.
-                if (BusAgent.FindConnections(systemUsage, ConnectionType.ConnectionRelay, rlc16RelayId, mpcId).Any())
+                if (BusAgent.FindConnections(systemUsage, ConnectionType.Relay, rlc16RelayId, mpcId).Any())
                 {
                     continue;
                 }
@@ -819,7 +819,7 @@ public static class Vm600BusAgent
             // they are added.
             var rlc16StatusLineId = new DeviceInputOutputIdentifier(rlc16Relay.Device, Rlc16BusDefinition.Status);
 
-            var statusLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionStatusLine, rlc16StatusLineId, mpcId);
+            var statusLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.Status, rlc16StatusLineId, mpcId);
 
             if (statusLineConnection != null)
             {
@@ -827,7 +827,7 @@ public static class Vm600BusAgent
             }
 
             var rlc16RedLineId = new DeviceInputOutputIdentifier(rlc16Relay.Device, Rlc16BusDefinition.RedLine);
-            var redLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.ConnectionRedLine, rlc16RedLineId, mpcId);
+            var redLineConnection = BusAgent.FindConnection(systemUsage, ConnectionType.RedLine, rlc16RedLineId, mpcId);
 
             if (redLineConnection != null)
             {
@@ -850,7 +850,7 @@ public static class Vm600BusAgent
 
         // The bus type is not given here, so the choice is left to BusAgent.
         return BusAgent.TryConnect(systemUsage,
-            inputChannel is ITachoInputChannel ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            inputChannel is ITachoInputChannel ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(inputChannel.Device, inputIdentifier),
             null,
             false, out connection);
@@ -865,7 +865,7 @@ public static class Vm600BusAgent
     {
         var inputIdentifier = InputOutputIdentifierRegistry.Instance.GetIdentifier(inputChannel);
         var connectionUsage = BusAgent.FindConnection(systemUsage,
-            inputChannel is ITachoInputChannel ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            inputChannel is ITachoInputChannel ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(inputChannel.Device, inputIdentifier), null, false);
 
         BusAgent.Disconnect(systemUsage, connectionUsage);
@@ -882,7 +882,7 @@ public static class Vm600BusAgent
     {
         var inputIdentifier = InputOutputIdentifierRegistry.Instance.GetIdentifier(inputChannel);
         connectionUsage = BusAgent.FindConnection(systemUsage,
-            inputChannel is ITachoInputChannel ? ConnectionType.ConnectionTacho : ConnectionType.ConnectionData,
+            inputChannel is ITachoInputChannel ? ConnectionType.TachoData : ConnectionType.Data,
             new DeviceInputOutputIdentifier(inputChannel.Device, inputIdentifier), null, false);
         return connectionUsage != null;
     }
@@ -917,7 +917,7 @@ public static class Vm600BusAgent
         DeviceInputOutputIdentifier statusIdentifier, bool sharedConnection,  out ConnectionUsage connectionUsage)
     {
         var result =
-            BusAgent.TryConnect(systemUsage, ConnectionType.ConnectionStatusLine, rlcRelayIdentifier, statusIdentifier, sharedConnection,  out connectionUsage);
+            BusAgent.TryConnect(systemUsage, ConnectionType.Status, rlcRelayIdentifier, statusIdentifier, sharedConnection,  out connectionUsage);
         return result;
     }
 
@@ -928,7 +928,7 @@ public static class Vm600BusAgent
         DeviceInputOutputIdentifier rlcRedLineIdentifier, DeviceInputOutputIdentifier mpc4RedLineIdentifier, out ConnectionUsage redLineConnectionUsage)
     {
         var result =
-            BusAgent.TryConnect(systemUsage, ConnectionType.ConnectionRedLine, rlcRedLineIdentifier,
+            BusAgent.TryConnect(systemUsage, ConnectionType.RedLine, rlcRedLineIdentifier,
                 mpc4RedLineIdentifier, true,  out redLineConnectionUsage);
         return result;
     }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
         public override IDictionary<ConnectionType, JumperMatrix> JumperMatrices { get; } = new Dictionary<ConnectionType, JumperMatrix>()
         {
             { ConnectionType.Data, XmxBusDefinition.DataJumperMatrix },
-            { ConnectionType.Tacho, XmxBusDefinition.TachoJumperMatrix },
+            { ConnectionType.TachoData, XmxBusDefinition.TachoJumperMatrix },
         };
 
         /// <summary>
@@ -37,10 +37,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
             switch (connectionType)
             {
                 case ConnectionType.Data:
-                    return base.GetConnection(device, BusType.Vm600Data, ConnectionType.Data, deviceConnectionId, systemDescriptor);
+                    return base.GetConnection(device, BusType.RawBus, ConnectionType.Data, deviceConnectionId, systemDescriptor);
 
-                case ConnectionType.Tacho:
-                    return base.GetConnection(device, BusType.Vm600Tacho, ConnectionType.Tacho, deviceConnectionId, systemDescriptor);
+                case ConnectionType.TachoData:
+                    return base.GetConnection(device, BusType.TachoDataBus, ConnectionType.TachoData, deviceConnectionId, systemDescriptor);
 
                 // Any other connection type yields a new empty, mutable list rather than null, so
                 // callers can always iterate or add to the result.

@@ -17,9 +17,9 @@ public abstract class Rlc16BusDescriptor : DeviceDescriptor
     /// </summary>
     public override IDictionary<ConnectionType, JumperMatrix> JumperMatrices { get; } = new Dictionary<ConnectionType, JumperMatrix>
     {
-        {ConnectionType.RelayInputOutput, Rlc16BusDefinition.RelayJumperMatrix},
-        {ConnectionType.RedLineState, Rlc16BusDefinition.RedlineJumperMatrix},
-        {ConnectionType.StateLine, Rlc16BusDefinition.StatusJumperMatrix}
+        {ConnectionType.Relay, Rlc16BusDefinition.RelayJumperMatrix},
+        {ConnectionType.RedLine, Rlc16BusDefinition.RedlineJumperMatrix},
+        {ConnectionType.Status, Rlc16BusDefinition.StatusJumperMatrix}
     };
 
     public Rlc16BusDescriptor(Guid id, string name, int devicePriority)
@@ -34,11 +34,11 @@ public abstract class Rlc16BusDescriptor : DeviceDescriptor
     {
         switch (connectionType)
         {
-            case ConnectionType.RelayInputOutput:
+            case ConnectionType.Relay:
                 return GetRelayConnections(device, deviceConnectionId, systemDescriptor);
-            case ConnectionType.RedLineState:
+            case ConnectionType.RedLine:
                 return GetRedLineConnections(device, deviceConnectionId, systemDescriptor);
-            case ConnectionType.StateLine:
+            case ConnectionType.Status:
                 return GetStateLineConnections(device, deviceConnectionId, systemDescriptor);
             default:
                 throw new ArgumentOutOfRangeException(nameof(connectionType), connectionType, null);
@@ -55,8 +55,8 @@ public abstract class Rlc16BusDescriptor : DeviceDescriptor
         List<DeviceConnection> connections = new List<DeviceConnection>();
 
         // Interconnect connections come before peripheral ones in the returned list.
-        connections.AddRange(GetConnection(device, BusType.Vm600Interconnectivity, ConnectionType.RelayInputOutput, deviceConnectionId, systemDescriptor));
-        connections.AddRange(GetConnection(device, BusType.Peripheral, ConnectionType.RelayInputOutput, deviceConnectionId, systemDescriptor));
+        connections.AddRange(GetConnection(device, BusType.RawBus, ConnectionType.Relay, deviceConnectionId, systemDescriptor));
+        connections.AddRange(GetConnection(device, BusType.OcBus, ConnectionType.Relay, deviceConnectionId, systemDescriptor));
 
         return connections;
     }
@@ -66,7 +66,7 @@ public abstract class Rlc16BusDescriptor : DeviceDescriptor
     /// </summary>
     private IList<DeviceConnection> GetRedLineConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
     {
-        return GetConnection(device, BusType.Peripheral, ConnectionType.RedLineState, deviceConnectionId, systemDescriptor);
+        return GetConnection(device, BusType.OcBus, ConnectionType.RedLine, deviceConnectionId, systemDescriptor);
     }
 
     /// <summary>
@@ -74,6 +74,6 @@ public abstract class Rlc16BusDescriptor : DeviceDescriptor
     /// </summary>
     private IList<DeviceConnection> GetStateLineConnections(IDevice device, InputOutputIdentifier deviceConnectionId, SystemDescriptor systemDescriptor)
     {
-        return GetConnection(device, BusType.Peripheral, ConnectionType.StateLine, deviceConnectionId, systemDescriptor);
+        return GetConnection(device, BusType.OcBus, ConnectionType.Status, deviceConnectionId, systemDescriptor);
     }
 }

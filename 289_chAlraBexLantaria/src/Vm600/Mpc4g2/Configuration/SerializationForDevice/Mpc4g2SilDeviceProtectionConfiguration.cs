@@ -261,12 +261,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             switch (busType)
             {
                 // Undefined and Accessory buses have no relay location.
-                case BusType.Undefined:
+                case BusType.Unknown:
                 case BusType.Accessory:
                     throw new NotSupportedException();
-                case BusType.Raw:
+                case BusType.RawBus:
                     return Vm600RelayLocation.RawBus;
-                case BusType.Oc:
+                case BusType.OcBus:
                     return Vm600RelayLocation.OcBus;
                 default:
                     throw new ArgumentOutOfRangeException(@"busType", busType, null);

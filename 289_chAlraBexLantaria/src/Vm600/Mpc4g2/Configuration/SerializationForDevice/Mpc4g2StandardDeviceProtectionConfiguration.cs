@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // One RlcStatusInput element is written for each RLC status connection of this slot on
             // the rack system bus. If there are none, nothing is written.
             var rlcStatus = device.Rack.SystemBusUsage.GetDevicesConnections(device.SlotNumber)
-                .Where(c => c.ConnectionType == Lantaria.Common.Configuration.Bus.Descriptors.ConnectionType.RlcStatus);
+                .Where(c => c.ConnectionType == Lantaria.Common.Configuration.Bus.Descriptors.ConnectionType.Status);
 
             foreach (var rlc in rlcStatus)
             {
@@ -312,8 +312,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // and any other value is out of range.
             switch (busType)
             {
-                case Lantaria.Common.Configuration.Bus.Descriptors.BusType.NotUsed:
-                case Lantaria.Common.Configuration.Bus.Descriptors.BusType.None:
+                case Lantaria.Common.Configuration.Bus.Descriptors.BusType.Unknown:
                     throw new NotSupportedException();
                 case Lantaria.Common.Configuration.Bus.Descriptors.BusType.RawBus:
                     return ch.AlraBex.Lantaria.Vm600.Configuration.Relay.Vm600RelayLocation.RawBus;

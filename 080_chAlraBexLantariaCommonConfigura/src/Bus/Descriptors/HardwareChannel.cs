@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
+
+public enum HardwareChannel
+{
+	InputChannel
+}
