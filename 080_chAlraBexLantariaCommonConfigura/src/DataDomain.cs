@@ -8,5 +8,10 @@ public enum DataDomain
 	System,
 	Dynamic,
 	Dms,
-	Temporary
+	Temporary,
+	Item,
+	Monitoring,
+	Configuration,
+	Measurement,
+	Protection
 }

@@ -414,7 +414,7 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
 
         // The sampling is filter based and derived from the low-pass cut-off, which is 20000 Hz by
         // default. Changing the cut-off later does not update Sampling here.
-        this.Sampling = new(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FilterBased, this.FrequencySpanParameters.LowPassCutOffFrequency.Value);
+        this.Sampling = new(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.LowPass, this.FrequencySpanParameters.LowPassCutOffFrequency.Value);
 
         this.Waveform =
             new Mpc4g2WaveformDataEntity

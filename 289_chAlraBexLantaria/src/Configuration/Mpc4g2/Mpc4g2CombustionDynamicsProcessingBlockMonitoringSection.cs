@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         new EqualsValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection, SamplingMode>(
                                     ValidationResultLevel.ActivationError, 
                                     p => p.Sampling.Mode,
-                                    p => SamplingMode.SynchronousOversampled),
+                                    p => SamplingMode.HighSpeed),
         new RangeValidationRule<Mpc4g2CombustionDynamicsProcessingBlockMonitoringSection, int>(
                                     ValidationResultLevel.ActivationError, 
                                     p => p.WaveformAverageNumber, 

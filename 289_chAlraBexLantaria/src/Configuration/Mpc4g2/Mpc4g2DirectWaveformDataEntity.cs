@@ -147,10 +147,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 Unit unit;
                 switch (Sampling.Mode)
                 {
-                    case SamplingMode.RealTime:
+                    case SamplingMode.FixedFrequency:
                         unit = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.Tacho:
+                    case SamplingMode.OrderTracked:
                         unit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     // Only real-time and tacho sampling have a time unit; any other mode is
@@ -229,9 +229,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             switch (samplingMode)
             {
-                case SamplingMode.RealTime:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.Tacho:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();

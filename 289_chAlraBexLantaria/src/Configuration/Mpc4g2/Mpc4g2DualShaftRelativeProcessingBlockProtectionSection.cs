@@ -195,13 +195,13 @@ public abstract class
 
             new EqualsConstantValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection, SamplingMode>(
                 ValidationResultLevel.Warning,
-                protectionSection => protectionSection.XProcessingBlock.Protection.Sampling.Mode, SamplingMode.Fixed,
+                protectionSection => protectionSection.XProcessingBlock.Protection.Sampling.Mode, SamplingMode.FixedFrequency,
                 _ => Localization.Packages.Vm600.Base
                     .SingleProcessingBlockInDualShaftRelativeProcessingBlockMustBeInFixedFrequency,
                 protectionSection => protectionSection?.XProcessingBlock?.InputChannel is not null),
             new EqualsConstantValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection, SamplingMode>(
                 ValidationResultLevel.Warning,
-                protectionSection => protectionSection.YProcessingBlock.Protection.Sampling.Mode, SamplingMode.Fixed,
+                protectionSection => protectionSection.YProcessingBlock.Protection.Sampling.Mode, SamplingMode.FixedFrequency,
                 _ => Localization.Packages.Vm600.Base
                     .SingleProcessingBlockInDualShaftRelativeProcessingBlockMustBeInFixedFrequency,
                 protectionSection => protectionSection?.YProcessingBlock?.InputChannel is not null)

@@ -433,23 +433,23 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                     s => s.FrequencySpanParameters,
                     (_, f) => f is { HighPassCutOffFrequency: not null } && f.HighPassCutOffFrequency.ConvertToReference().Value > 0 && f.HighPassMaxValue is not null &&
                               f.HighPassMaxValue.ConvertToReference().Value/ f.HighPassCutOffFrequency.ConvertToReference().Value <= 1000,
-                    p => p.IntegrationCount == 1 && p.Sampling.Mode == SamplingMode.Baseband),
+                    p => p.IntegrationCount == 1 && p.Sampling.Mode == SamplingMode.FixedFrequency),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, MonitoringFrequencySpanParameters>(
                     ValidationResultLevel.Inform,
                     _ => string.Format(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.CutOffFrequencyRatioTooBig, 100, 2),
                     s => s.FrequencySpanParameters,
                     (_, f) => f is { HighPassCutOffFrequency: not null } && f.HighPassCutOffFrequency.ConvertToReference().Value > 0 && f.HighPassMaxValue is not null &&
                               f.HighPassMaxValue.ConvertToReference().Value/ f.HighPassCutOffFrequency.ConvertToReference().Value <= 100,
-                    p => p.IntegrationCount == 2 && p.Sampling.Mode == SamplingMode.Baseband),
+                    p => p.IntegrationCount == 2 && p.Sampling.Mode == SamplingMode.FixedFrequency),
                   new ValueComparisonValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection>(ValidationResultLevel.Inform, s => s.FrequencySpanParameters.HighPassCutOffFrequency, _ => 3f,
                     ValueComparisonType.MinimumInclusive,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.LowFrequencySpanMustGreaterThan3HzIfIntegration,
-                    monitoringSection => monitoringSection.IntegrationCount > 0 && monitoringSection.Sampling.Mode == SamplingMode.Baseband),
+                    monitoringSection => monitoringSection.IntegrationCount > 0 && monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency),
                   new EqualsConstantValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, bool>(ValidationResultLevel.Inform,
                     s => s.FrequencySpanParameters.HighPassEnabled,
                     true,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.HighpassShouldBeEnabledIfMoreThanOneIntegration,
-                    monitoringSection => monitoringSection.IntegrationCount > 0 && monitoringSection.Sampling.Mode == SamplingMode.Baseband)
+                    monitoringSection => monitoringSection.IntegrationCount > 0 && monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency)
                 };
 
     // The span parameter rules are appended after the section rules and before the base rule set
@@ -689,13 +689,13 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
     // order-tracked setting is discarded.
     if (FrequencySpanParameters is null)
     {
-      Sampling = new Mpc4g2SamplingSettings(SamplingMode.Baseband, 20000);
+      Sampling = new Mpc4g2SamplingSettings(SamplingMode.FixedFrequency, 20000);
       return;
     }
 
     // Only baseband sampling follows the span. Order-tracked sampling keeps its own rate and is
     // not touched here.
-    if (Sampling.Mode == SamplingMode.Baseband)
+    if (Sampling.Mode == SamplingMode.FixedFrequency)
     {
       // The span bandwidth is converted to hertz before it is stored. For example, a span of 2 kHz
       // becomes a sampling bandwidth of 2000.

@@ -154,9 +154,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             switch (samplingMode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.Track:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     // Only time and track sampling have a time axis quantity; any other mode

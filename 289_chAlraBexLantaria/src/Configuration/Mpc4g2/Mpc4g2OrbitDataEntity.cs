@@ -149,9 +149,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             switch ( samplingMode )
             {
-                case Common.Configuration.SamplingMode.Time:
+                case Common.Configuration.SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case Common.Configuration.SamplingMode.TrackTime:
+                case Common.Configuration.SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
             }
             throw new NotSupportedException();

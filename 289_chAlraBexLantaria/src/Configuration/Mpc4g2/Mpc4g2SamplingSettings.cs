@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             
             // In ratio-tracked mode the bandwidth holds points per rotation divided by 2.56, so
             // Rate returns the point count. 256 points gives bandwidth 100.
-            return new Mpc4g2SamplingSettings(SamplingMode.RatioTracked, pointsCountPerRotation / 2.56f);
+            return new Mpc4g2SamplingSettings(SamplingMode.OrderTracked, pointsCountPerRotation / 2.56f);
             
         }   
 

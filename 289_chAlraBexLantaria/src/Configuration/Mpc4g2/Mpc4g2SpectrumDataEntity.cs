@@ -155,8 +155,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                                                 ? null
                                                                 : EntityOwner.Sampling.Mode switch
                                                                   {
-                                                                      SamplingMode.RealTimeSignal  => new PhysicalValue(0, SystemUnitsProvider.Units.Hertz),
-                                                                      SamplingMode.TachometerSignal => new PhysicalValue(0, SystemUnitsProvider.Units.Orders),
+                                                                      SamplingMode.FixedFrequency  => new PhysicalValue(0, SystemUnitsProvider.Units.Hertz),
+                                                                      SamplingMode.OrderTracked => new PhysicalValue(0, SystemUnitsProvider.Units.Orders),
                                                                       _                             => throw new NotSupportedException()
                                                                   };
 
@@ -263,9 +263,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // so a new sampling mode must be added in both places.
             return samplingMode switch
                    {
-                       SamplingMode.RealTimeSignal => SystemUnitsProvider
+                       SamplingMode.FixedFrequency => SystemUnitsProvider
                                                      .PhysicalQuantities.Frequency,
-                       SamplingMode.TachometerSignal => SystemUnitsProvider
+                       SamplingMode.OrderTracked => SystemUnitsProvider
                                                        .PhysicalQuantities.TrackedFrequency,
                        _ => throw new NotSupportedException()
                    };

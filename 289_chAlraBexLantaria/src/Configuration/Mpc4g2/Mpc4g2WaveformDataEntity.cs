@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// The domain follows the parent: protection under a protection section, condition
         /// monitoring everywhere else.
         /// </summary>
-        public override DataDomain DataDomain => (Parent is IMpc4g2ProtectionConfigurationSection) ? DataDomain.Protection : DataDomain.ConditionMonitoring;
+        public override DataDomain DataDomain => (Parent is IMpc4g2ProtectionConfigurationSection) ? DataDomain.Protection : DataDomain.Monitoring;
 
         [DependsOnProperty("Parent")]
         public IMpc4g2WaveformDataEntityOwner EntityOwner => GetValue<IMpc4g2WaveformDataEntityOwner>("EntityOwner");
@@ -76,10 +76,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 Unit unit;
                 switch (Sampling.Mode)
                 {
-                    case SamplingMode.Frequency:
+                    case SamplingMode.FixedFrequency:
                         unit = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.Order:
+                    case SamplingMode.OrderTracked:
                         unit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     default:
@@ -125,9 +125,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     // order sampling. Any other mode throws.
                     switch (((ISamplingSettingsOwner)EntityOwner).Sampling.Mode)
                     {
-                        case SamplingMode.Frequency:
+                        case SamplingMode.FixedFrequency:
                             return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true);
-                        case SamplingMode.Order:
+                        case SamplingMode.OrderTracked:
                             return new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, true);
                         default:
                             throw new NotSupportedException();
@@ -225,9 +225,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // units used for SamplingDuration.
             switch (samplingMode)
             {
-                case SamplingMode.Frequency:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.Order:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();

@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                 // sample; angle sampling gives the step per revolution instead.
                 switch (SamplingSettings.Mode)
                 {
-                    case SamplingMode.ActualSpeedSampling:
+                    case SamplingMode.FixedFrequency:
                         // A zero rate would divide by zero, so no resolution is reported.
                         if (SamplingSettings.Rate.Equals(0.0f))
                         {
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                         }
                         return new PhysicalValue(1.0f / SamplingSettings.Rate, SystemUnitsProvider.Units.Second, true).Normalize();
 
-                    case SamplingMode.EqualAngleSampling:
+                    case SamplingMode.OrderTracked:
                         if (SamplingSettings.Rate.Equals(0.0f))
                         {
                             return null;

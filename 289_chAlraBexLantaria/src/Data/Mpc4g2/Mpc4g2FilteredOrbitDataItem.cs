@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
             {
                 // Only time-domain sampling yields a rate in hertz; other modes, and records
                 // without a measurement, return null.
-                return HasMeasurement && SamplingSettings.Mode == SamplingMode.TimeDomain
+                return HasMeasurement && SamplingSettings.Mode == SamplingMode.FixedFrequency
                     ? new PhysicalValue(SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true)
                     : null;
             }

@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
     public int PointCountPerRotation => _pointCountPerRotation;
 
     /// <inheritdoc />
-    public override PhysicalValue SamplingRate => !HasMeasurement ? null : new PhysicalValue(SamplingSettings.Mode == SamplingMode.IldSampling ? (StartSamplingFrequency + EndSamplingFrequency) / 2 : SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true);
+    public override PhysicalValue SamplingRate => !HasMeasurement ? null : new PhysicalValue(SamplingSettings.Mode == SamplingMode.OrderTracked ? (StartSamplingFrequency + EndSamplingFrequency) / 2 : SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true);
 
     #endregion // Instance Properties
 

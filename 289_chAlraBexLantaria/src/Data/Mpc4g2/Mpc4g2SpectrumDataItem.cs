@@ -98,14 +98,14 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
       {
         switch (SamplingSettings.Mode)
         {
-          case SamplingMode.FftSampling:
+          case SamplingMode.FixedFrequency:
             // Resolution is bandwidth divided by line count, for example 1000 Hz over 400 lines
             // gives 2.5 Hz.
             return ConfiguredLinesCount == 0
               ? null
               : new PhysicalValue(GetFrequencyStep(), SystemUnitsProvider.Units.Hertz, true).Normalize();
           // Same calculation in ILD mode, but the result is expressed in orders instead of hertz.
-          case SamplingMode.IldSampling:
+          case SamplingMode.OrderTracked:
             return ConfiguredLinesCount == 0
               ? null
               : new PhysicalValue(GetFrequencyStep(), SystemUnitsProvider.Units.Orders, true).Normalize();
@@ -333,13 +333,13 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
           throw new InvalidOperationException(Strings.SpeedNotAvailableForFftConversion);
         }
 
-        if (SamplingSettings.Mode == SamplingMode.FftSampling && samplingMode == SamplingMode.IldSampling)
+        if (SamplingSettings.Mode == SamplingMode.FixedFrequency && samplingMode == SamplingMode.OrderTracked)
         {
           // Hertz to orders: for example 1000 Hz, 401 lines and 50 rev/s give 1000 / (400 × 50) =
           // 0.05 orders per line.
           return SamplingSettings.Bandwidth / ((RawValue.Length - 1) * Speed);
         }
-        if (SamplingSettings.Mode == SamplingMode.IldSampling && samplingMode == SamplingMode.FftSampling)
+        if (SamplingSettings.Mode == SamplingMode.OrderTracked && samplingMode == SamplingMode.FixedFrequency)
         {
           // Orders to hertz: for example 20 orders, 401 lines and 50 rev/s give 20 × 50 / 400 =
           // 2.5 Hz per line.

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
 
                 // In revolution mode the buffer ends on the tacho, so the last sample is the tacho
                 // sample.
-                if (SamplingSettings.Mode == SamplingMode.Revolution && AmplitudeValues != null)
+                if (SamplingSettings.Mode == SamplingMode.OrderTracked && AmplitudeValues != null)
                 {
                     return AmplitudeValues.Length - 1;
                 }
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
             {
                 switch (SamplingSettings.Mode)
                 {
-                    case SamplingMode.TimeTracked:
+                    case SamplingMode.FixedFrequency:
                         // A zero rate would make 1 / Rate infinite, so no resolution is reported.
                         if (SamplingSettings.Rate.Equals(0))
                         {
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                         // before normalization.
                         return new PhysicalValue(1 / SamplingSettings.Rate, SystemUnitsProvider.Units.Second, true).Normalize();
 #pragma warning restore 0618,CS0612 // Type or member is obsolete
-                    case SamplingMode.Revolution:
+                    case SamplingMode.OrderTracked:
                         if (SamplingSettings.Rate.Equals(0))
                         {
                             return null;

@@ -19,8 +19,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Events
     {
       RelayEnergizedStatus = new LantariaSystemGeneratedEventDefinition(
         key: LantariaResourceIdStorage.ElementNames._Vm600ResourceIDs_RelayEnergizedOn,
-        dataDomain: DataDomain.MachineData,
-        level: LantariaEventLevel.Alarm);
+        dataDomain: DataDomain.Machine,
+        level: LantariaEventLevel.Error);
 
       // The event key above is looked up through this group, so registration has to happen
       // together with defining the event.

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Vm600.States
                 };
 
                 // Like the value Guids, this definition Guid must not change.
-                Definition = new LantariaStateDefinition(new Guid("3be9b82d-d393-4834-b334-52603e74ce88"), DataDomain.Application, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("3be9b82d-d393-4834-b334-52603e74ce88"), DataDomain.System, AllStates, Unknown);
 
             }
 
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Vm600.States
                     Off
                 };
 
-                Definition = new LantariaStateDefinition(new Guid("b369a824-c382-41de-a23d-d2b3a8ec5325"), DataDomain.Application, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("b369a824-c382-41de-a23d-d2b3a8ec5325"), DataDomain.System, AllStates, Unknown);
 
             }
 
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Vm600.States
                 };
 
                 // Unknown is the fallback state when a logic function has not been read yet.
-                Definition = new LantariaStateDefinition(new Guid("ab89da4f-4966-4f60-9ea9-f664523c1749"), DataDomain.Application, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("ab89da4f-4966-4f60-9ea9-f664523c1749"), DataDomain.System, AllStates, Unknown);
 
             }
 

@@ -79,35 +79,35 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
         {
             // Each event is keyed by a fixed GUID string, so these identifiers must stay unchanged
             // or events already recorded will no longer match their definitions.
-            FirmwareStarted = new LantariaSystemGeneratedEventDefinition("C4990AF9-6CBD-4871-AB73-953071CB20BC", DataDomain.Lantaria, LantariaEventLevel.Important);
+            FirmwareStarted = new LantariaSystemGeneratedEventDefinition("C4990AF9-6CBD-4871-AB73-953071CB20BC", DataDomain.System, LantariaEventLevel.Information);
 
-            CardConfigured = new LantariaSystemGeneratedEventDefinition("9ce11e29-2988-4d6d-bf88-51e595c562d8", DataDomain.Lantaria, LantariaEventLevel.Important);
+            CardConfigured = new LantariaSystemGeneratedEventDefinition("9ce11e29-2988-4d6d-bf88-51e595c562d8", DataDomain.System, LantariaEventLevel.Information);
 
             // A failed configuration is raised at Low level, unlike the successful configuration,
             // which is Important.
-            CardConfigurationFailed = new LantariaSystemGeneratedEventDefinition("f5c752cd-b425-43cf-8cdb-fe45b4e5d2a5", DataDomain.Lantaria, LantariaEventLevel.Low);
+            CardConfigurationFailed = new LantariaSystemGeneratedEventDefinition("f5c752cd-b425-43cf-8cdb-fe45b4e5d2a5", DataDomain.System, LantariaEventLevel.Information);
 
-            AcquisitionStarted = new LantariaSystemGeneratedEventDefinition("89FBD84F-E556-4DAC-9F81-6D2CE0DC685E", DataDomain.Lantaria, LantariaEventLevel.Important);
+            AcquisitionStarted = new LantariaSystemGeneratedEventDefinition("89FBD84F-E556-4DAC-9F81-6D2CE0DC685E", DataDomain.System, LantariaEventLevel.Information);
 
-            AcquisitionStopped = new LantariaSystemGeneratedEventDefinition("44A4E421-A302-40C7-BD3E-27C6203FAD55", DataDomain.Lantaria, LantariaEventLevel.Important);
+            AcquisitionStopped = new LantariaSystemGeneratedEventDefinition("44A4E421-A302-40C7-BD3E-27C6203FAD55", DataDomain.System, LantariaEventLevel.Information);
 
             // Losing the IP address and losing NTP sync are the only events in this class raised
             // as warnings.
-            IpAddressNotAccessible = new LantariaSystemGeneratedEventDefinition("A881BE61-F4C6-44C7-892A-D9EDC9448CDF", DataDomain.Lantaria, LantariaEventLevel.Warning);
+            IpAddressNotAccessible = new LantariaSystemGeneratedEventDefinition("A881BE61-F4C6-44C7-892A-D9EDC9448CDF", DataDomain.System, LantariaEventLevel.Warning);
 
-            IpAddressAccessible = new LantariaSystemGeneratedEventDefinition("B5014224-406A-49D4-8137-9600A1594B62", DataDomain.Lantaria, LantariaEventLevel.Important);
+            IpAddressAccessible = new LantariaSystemGeneratedEventDefinition("B5014224-406A-49D4-8137-9600A1594B62", DataDomain.System, LantariaEventLevel.Information);
 
-            SynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition("fa1d2616-0aa6-46ce-acf0-8fa2db85a2f6", DataDomain.Lantaria, LantariaEventLevel.Important);
+            SynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition("fa1d2616-0aa6-46ce-acf0-8fa2db85a2f6", DataDomain.System, LantariaEventLevel.Information);
 
-            NotSynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition("ddfb58c2-5272-4ef3-bfa6-80f66c0ff19a", DataDomain.Lantaria, LantariaEventLevel.Warning);
+            NotSynchronizedWithNtpServer = new LantariaSystemGeneratedEventDefinition("ddfb58c2-5272-4ef3-bfa6-80f66c0ff19a", DataDomain.System, LantariaEventLevel.Warning);
 
-            Paired = new LantariaSystemGeneratedEventDefinition("f84d2438-febf-44e9-8762-43c028af6b3e", DataDomain.Lantaria, LantariaEventLevel.Important);
+            Paired = new LantariaSystemGeneratedEventDefinition("f84d2438-febf-44e9-8762-43c028af6b3e", DataDomain.System, LantariaEventLevel.Information);
 
-            NotPaired = new LantariaSystemGeneratedEventDefinition("9657da4c-aacd-4acf-a54f-856769a9bc10", DataDomain.Lantaria, LantariaEventLevel.Important);
+            NotPaired = new LantariaSystemGeneratedEventDefinition("9657da4c-aacd-4acf-a54f-856769a9bc10", DataDomain.System, LantariaEventLevel.Information);
 
-            // This is the only event not tied to DataDomain.Lantaria; it passes the enum's default
+            // This is the only event not tied to DataDomain.System; it passes the enum's default
             // value instead.
-            FixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("db43c64b-ea50-45c5-910b-2ea72ade78f3", default(DataDomain), LantariaEventLevel.Low);
+            FixedLimitAlarm = new LantariaSystemGeneratedEventDefinition("db43c64b-ea50-45c5-910b-2ea72ade78f3", default(DataDomain), LantariaEventLevel.Information);
 
             // The resource provider is registered after all definitions are built, so it happens
             // exactly once, when the class is first touched.

@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
                 // The state values are field initializers declared above this constructor, so
                 // AllStates and Unknown are already filled in when the definition is built;
                 // Unknown is the default state.
-                Definition = new LantariaStateDefinition(new Guid("6a2f5f1f-dcd8-4f3f-81f8-dcde7da15c07"), Common.Configuration.DataDomain.Lantaria, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("6a2f5f1f-dcd8-4f3f-81f8-dcde7da15c07"), Common.Configuration.DataDomain.System, AllStates, Unknown);
             }
 
             /// <summary>
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
             {
                 // Unknown is the default state; AllStates lists it first, followed by Configured
                 // and NotConfigured.
-                Definition = new LantariaStateDefinition(new Guid("24f483a3-46f3-49b3-bce8-d8fbad92b870"), Common.Configuration.DataDomain.Lantaria, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("24f483a3-46f3-49b3-bce8-d8fbad92b870"), Common.Configuration.DataDomain.System, AllStates, Unknown);
             }
 
             /// <summary>
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
             static NtpState()
             {
                 // Unknown is the default state, used until a synchronization result is reported.
-                Definition = new LantariaStateDefinition(new Guid("fe812043-dd00-404c-90a0-6a043929bbb0"), Common.Configuration.DataDomain.Lantaria, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("fe812043-dd00-404c-90a0-6a043929bbb0"), Common.Configuration.DataDomain.System, AllStates, Unknown);
             }
 
             /// <summary>
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
             {
                 // As with the other states, the definition GUID and the value GUIDs identify the
                 // state outside the program, so they must stay stable.
-                Definition = new LantariaStateDefinition(new Guid("54e12219-4124-425f-939c-f98252d645a2"), Common.Configuration.DataDomain.Lantaria, AllStates, Unknown);
+                Definition = new LantariaStateDefinition(new Guid("54e12219-4124-425f-939c-f98252d645a2"), Common.Configuration.DataDomain.System, AllStates, Unknown);
             }
 
             /// <summary>

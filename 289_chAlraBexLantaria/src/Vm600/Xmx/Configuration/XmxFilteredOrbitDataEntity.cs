@@ -230,9 +230,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         {
             switch (samplingMode)
             {
-                case SamplingMode.RealSampling:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.OrderTracking:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     // Any sampling mode other than real sampling or order tracking has no time

@@ -136,10 +136,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         {
             switch (samplingMode)
             {
-                case SamplingMode.Fft:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
 
-                case SamplingMode.Tracking:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
 
                 default:

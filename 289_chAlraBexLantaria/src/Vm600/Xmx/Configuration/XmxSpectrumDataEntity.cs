@@ -79,10 +79,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			// Any other mode is rejected with NotSupportedException.
 			switch (samplingMode)
 			{
-				case SamplingMode.Constant:
+				case SamplingMode.FixedFrequency:
 					return SystemUnitsProvider.PhysicalQuantities.Frequency;
 
-				case SamplingMode.Tracked:
+				case SamplingMode.OrderTracked:
 					return SystemUnitsProvider.PhysicalQuantities.TrackedFrequency;
 
 				default:
@@ -188,10 +188,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 					// starts at 0 Hz and tracked sampling at 0 orders. Any other mode throws.
 					switch (EntityOwner.Sampling.Mode)
 					{
-						case SamplingMode.Constant:
+						case SamplingMode.FixedFrequency:
 							return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz);
 
-						case SamplingMode.Tracked:
+						case SamplingMode.OrderTracked:
 							return new PhysicalValue(0f, SystemUnitsProvider.Units.Orders);
 
 						default:

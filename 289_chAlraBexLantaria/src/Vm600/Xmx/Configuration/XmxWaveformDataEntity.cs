@@ -117,9 +117,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // throws NotSupportedException.
             switch(samplingMode)
             {
-                case SamplingMode.Time:
+                case SamplingMode.FixedFrequency:
                     return SystemUnitsProvider.PhysicalQuantities.Time;
-                case SamplingMode.RevolutionTracked:
+                case SamplingMode.OrderTracked:
                     return SystemUnitsProvider.PhysicalQuantities.TrackedTime;
                 default:
                     throw new NotSupportedException();
@@ -150,10 +150,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                 // and tracked revolutions for revolution-tracked sampling. Any other mode throws.
                 switch (Sampling.Mode)
                 {
-                    case SamplingMode.Time:
+                    case SamplingMode.FixedFrequency:
                         durationUnit = SystemUnitsProvider.Units.Second;
                         break;
-                    case SamplingMode.RevolutionTracked:
+                    case SamplingMode.OrderTracked:
                         durationUnit = SystemUnitsProvider.Units.TrackedTimeRevolution;
                         break;
                     default:

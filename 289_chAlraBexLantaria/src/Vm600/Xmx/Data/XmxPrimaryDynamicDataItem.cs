@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         /// Returns null when there is no measurement.
         /// </summary>
         public sealed override PhysicalValue SamplingRate =>
-            !HasMeasurement ? null : new PhysicalValue(SamplingSettings.Mode == Common.Configuration.SamplingMode.Order ? (_startSamplingFrequency + _endSamplingFrequency) / 2f : SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true);
+            !HasMeasurement ? null : new PhysicalValue(SamplingSettings.Mode == Common.Configuration.SamplingMode.OrderTracked ? (_startSamplingFrequency + _endSamplingFrequency) / 2f : SamplingSettings.Rate, SystemUnitsProvider.Units.Hertz, true);
 
         /// <summary>
         /// Stores the values as given, with no range or consistency checks; the base takes the

@@ -254,9 +254,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
 
             int lineCount = HasPhase ? RawValue.Length : AmplitudeRawValue.Length;
 
-            if (SamplingSettings.Mode == SamplingMode.Narrowband && samplingMode == SamplingMode.Order)
+            if (SamplingSettings.Mode == SamplingMode.FixedFrequency && samplingMode == SamplingMode.OrderTracked)
                 return SamplingSettings.Bandwidth / ((lineCount - 1) * Speed);
-            if (SamplingSettings.Mode == SamplingMode.Order && samplingMode == SamplingMode.Narrowband)
+            if (SamplingSettings.Mode == SamplingMode.OrderTracked && samplingMode == SamplingMode.FixedFrequency)
                 return SamplingSettings.Bandwidth * Speed / (lineCount - 1);
             // Only narrowband and order conversions exist; any other mode pair throws.
             throw new NotSupportedException();
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
             // Integration needs no speed when it is off or the spectrum is narrowband; order
             // spectra need a positive speed to get a frequency for each line.
             return _configuration.IntegrationCount == 0 ||
-                   SamplingSettings.Mode == SamplingMode.Narrowband ||
+                   SamplingSettings.Mode == SamplingMode.FixedFrequency ||
                    IsSpeedAvailable && Speed > 0;
         }
 

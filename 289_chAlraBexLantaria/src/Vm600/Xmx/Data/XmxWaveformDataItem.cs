@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
             {
                 switch (SamplingSettings.Mode)
                 {
-                    case SamplingMode.TimeTracked:
+                    case SamplingMode.FixedFrequency:
                         if (SamplingSettings.Rate.Equals(0))
                         {
                             return null;
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
 #pragma warning disable 0618,CS0612 // Type or member is obsolete
                         return new PhysicalValue(1 / SamplingSettings.Rate, SystemUnitsProvider.Units.Second, true).Normalize();
 #pragma warning restore 0618,CS0612 // Type or member is obsolete
-                    case SamplingMode.Revolution:
+                    case SamplingMode.OrderTracked:
                         if (SamplingSettings.Rate.Equals(0))
                         {
                             return null;

@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             var samplingMode = spectrumDataEntityOwner.Sampling.Mode;
             return spectrumDataEntityOwner.Sampling.Mode switch
             {
-                Common.Configuration.SamplingMode.Fixed => SIDE_BINS_NUMBER_FIXED_FREQUENCY,
+                Common.Configuration.SamplingMode.FixedFrequency => SIDE_BINS_NUMBER_FIXED_FREQUENCY,
                 Common.Configuration.SamplingMode.OrderTracked => spectrumDataEntityOwner.WindowType == Mpc4g2WindowType.Rectangular
                     ? SIDE_BINS_NUMBER_ORDER_TRACKED_RECTANGULAR
                     : SIDE_BINS_NUMBER_ORDER_TRACKED_OTHERS,

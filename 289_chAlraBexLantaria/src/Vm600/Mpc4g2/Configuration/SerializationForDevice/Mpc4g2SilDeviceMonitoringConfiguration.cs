@@ -591,7 +591,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             switch (processingBlock.Monitoring.Sampling.Mode)
             {
-                case SamplingMode.FrequencySpan:
+                case SamplingMode.FixedFrequency:
                     {
                         // The explanatory comment is written before the NarrowBand start tag, so
                         // in the file it comes just before the element, not inside it. A sampling
@@ -603,7 +603,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         }, writer, "Narrow band definition method settings");
                         break;
                     }
-                case SamplingMode.OrderTracking:
+                case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
                             .Select(v => GetValueText(v.name, v.value)).ToArray()
@@ -629,7 +629,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
                 switch (processingBlock.Monitoring.Sampling.Mode)
                 {
-                    case SamplingMode.FrequencySpan:
+                    case SamplingMode.FixedFrequency:
                         {
                             var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                             // Value and unit symbol are joined with no space. Invariant culture
@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                             writer.WriteAttributeString("FMax", bandwidth.Value.ToString(CultureInfo.InvariantCulture) + bandwidth.Unit.Symbol);
                             break;
                         }
-                    case SamplingMode.OrderTracking:
+                    case SamplingMode.OrderTracked:
                         {
                             WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                             break;
@@ -650,7 +650,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 // attribute written after a child, so every NarrowBand attribute, including FMax
                 // and the order-tracking ones, has to stay above this point. The high-pass filter
                 // is written only in frequency-span mode.
-                if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.FrequencySpan)
+                if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.FixedFrequency)
                 {
                     WriteDigitalHighPassFilter(processingBlock.Monitoring.FrequencySpanParameters, writer);
                 }
@@ -689,7 +689,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             switch (processingBlock.Monitoring.Sampling.Mode)
             {
-                case SamplingMode.FrequencySpan:
+                case SamplingMode.FixedFrequency:
                     {
                         WriteValuesInComment(new[]
                         {
@@ -697,7 +697,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         }, writer, "Narrow band definition method settings");
                         break;
                     }
-                case SamplingMode.OrderTracking:
+                case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
                             .Select(v => GetValueText(v.name, v.value)).ToArray()
@@ -724,7 +724,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 // written.
                 switch (processingBlock.Monitoring.Sampling.Mode)
                 {
-                    case SamplingMode.FrequencySpan:
+                    case SamplingMode.FixedFrequency:
                         var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                         writer.WriteAttributeString("FMax", bandwidth.Value.ToString(CultureInfo.InvariantCulture) + bandwidth.Unit.Symbol);
                         // The filter is written inside the frequency-span case, after FMax, so all
@@ -735,7 +735,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         }
                         break;
 
-                    case SamplingMode.OrderTracking:
+                    case SamplingMode.OrderTracked:
                         WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                         break;
 
@@ -773,7 +773,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             switch (processingBlock.Monitoring.Sampling.Mode)
             {
-                case SamplingMode.FrequencySpan:
+                case SamplingMode.FixedFrequency:
                     {
                         WriteValuesInComment(new[]
                         {
@@ -781,7 +781,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         }, writer, "Narrow band definition method settings");
                         break;
                     }
-                case SamplingMode.OrderTracking:
+                case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
                             .Select(v => GetValueText(v.name, v.value)).ToArray()
@@ -806,7 +806,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
                 switch (processingBlock.Monitoring.Sampling.Mode)
                 {
-                    case SamplingMode.FrequencySpan:
+                    case SamplingMode.FixedFrequency:
                         var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                         writer.WriteAttributeString("FMax", bandwidth.Value.ToString(CultureInfo.InvariantCulture) + bandwidth.Unit.Symbol);
                         if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled)
@@ -815,7 +815,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         }
 
                         break;
-                    case SamplingMode.OrderTracking:
+                    case SamplingMode.OrderTracked:
                         WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                         break;
 
@@ -960,7 +960,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 writer.WriteAttributeString("IN_X_Abs_Signal", dualShaftRelativeProcessingBlock.Monitoring.XProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
                 writer.WriteAttributeString("IN_Y_Abs_Signal", dualShaftRelativeProcessingBlock.Monitoring.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
                 writer.WriteAttributeString("IP_Processing", Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualShaftRelativeProcessingBlock));
-                if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.OrderTracking)
+                if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.OrderTracked)
                 {
                     // In order tracking, the integration count is the larger of the two channels'
                     // waveform average numbers: X 4 and Y 8 give 8. In other sampling modes the

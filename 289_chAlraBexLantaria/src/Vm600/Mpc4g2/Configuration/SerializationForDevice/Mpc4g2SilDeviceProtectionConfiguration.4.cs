@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         {
             // The comment is written before the element is opened, so it sits just ahead of the
             // block element in the XML rather than inside it. Only order-tracking blocks get it.
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
             {
                 WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Protection)
                     .Select(v => GetValueText(v.Item1, v.Item2)).ToArray(), writer, "Bandstop filter parameter");
@@ -47,10 +47,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // Modes other than FrequencySpan and OrderTracking add nothing here.
             switch (processingBlock.Protection.Sampling.Mode)
             {
-                case SamplingMode.FrequencySpan:
+                case SamplingMode.FixedFrequency:
                     WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
                     break;
-                case SamplingMode.OrderTracking:
+                case SamplingMode.OrderTracked:
                     WriteOrderTrackingAttributes(processingBlock.Protection, writer);
                     break;
             }
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             writer.WriteAttributeString("RotSpeedRatio", processingBlock.Protection.LineCount);
 
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
             {
                 WriteOrderTrackingAttributes(processingBlock.Protection, writer);
             }
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             // The frequency-span parameters come last, after all data entities, unlike in the
             // vibration block where they come before them.
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
             {
                 WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
             }
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         /// </summary>
         private static void WriteForDevice(Mpc4g2SilDynamicCustomProcessingBlock processingBlock, XmlWriter writer)
         {
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
             {
                 WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Protection)
                     .Select(v => GetValueText(v.Item1, v.Item2)).ToArray(), writer, "Bandstop filter parameter");
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // The order-tracking attributes are written between InputProcessingChannelID and the
             // speed measurement. This keeps them ahead of anything the measurement may add as a
             // child.
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
             {
                 WriteOrderTrackingAttributes(processingBlock.Protection, writer);
             }
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 WriteForDevice(item, writer);
             }
 
-            if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+            if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
             {
                 WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
             }

@@ -22,7 +22,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	{
 		// In order tracking the readable order-tracking values are written as an XML comment
 		// before the element opens, so the comment sits beside the element rather than inside it.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Protection).Select<(string, PhysicalValue), string?>(((string AttributeName, PhysicalValue AttributeValue) v) => GetValueText(v.AttributeName, v.AttributeValue)).ToArray(), writer, "ShaftRelavitveProcessing");
 		}
@@ -38,7 +38,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		writer.WriteAttributeString("pulseInputId", Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		// Order-tracking attributes must be written before the first child element, because
 		// XmlWriter cannot add attributes once element content has started.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteOrderTrackingAttributes(processingBlock.Protection, writer);
 		}
@@ -71,7 +71,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 			WriteForDevice(item3, writer);
 		}
 		// Only standard sampling gets a band-pass filter child. Order tracking writes none.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.Standard)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
 		{
 			WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, isAggregated: false, writer);
 		}

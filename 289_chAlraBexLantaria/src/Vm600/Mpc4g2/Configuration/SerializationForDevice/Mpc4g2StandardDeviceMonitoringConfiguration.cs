@@ -454,21 +454,21 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // other than Frequency and Order write neither a bandwidth nor order-tracking attributes.
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
 
         // The high-pass filter is written only in Frequency mode, even when it is enabled in the
         // span parameters.
-        if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.Frequency)
+        if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.FixedFrequency)
         {
             WriteDigitalHighPassFilter(processingBlock.Monitoring.FrequencySpanParameters, writer);
         }
@@ -523,7 +523,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         IEnumerable<Mpc4g2StaticDomainDataEntity> dataEntities;
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
@@ -535,7 +535,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
@@ -586,7 +586,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
 
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
@@ -598,7 +598,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
@@ -726,7 +726,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("YInputChannel", dualShaftRelativeProcessingBlock.Monitoring.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
 
         writer.WriteAttributeString("ProcessingChannel", Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualShaftRelativeProcessingBlock));
-        if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.Order)
+        if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.OrderTracked)
         {
             // In order mode the larger of the two waveform average counts is written. For example,
             // X at 4 and Y at 8 gives 8. In other modes the attribute is omitted.

@@ -185,10 +185,10 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		// attributes. Any other sampling mode writes neither.
 		switch (processingBlock.Protection.Sampling.Mode)
 		{
-		case SamplingMode.F1T:
+		case SamplingMode.FixedFrequency:
 			WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
 			break;
-		case SamplingMode.Nto1T:
+		case SamplingMode.OrderTracked:
 			WriteOrderTrackingAttributes(processingBlock.Protection, writer);
 			break;
 		}
@@ -269,7 +269,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		writer.WriteAttributeString(BuildConstants.GetString(199811), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		writer.WriteAttributeString(BuildConstants.GetString(199795), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
 		writer.WriteAttributeString(BuildConstants.GetString(199786), processingBlock.Protection.LineCount);
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.Nto1T)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteOrderTrackingAttributes(processingBlock.Protection, writer);
 		}
@@ -294,7 +294,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		}
 		// The frequency span parameters are written last, after all child elements, and only in
 		// F1T mode.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.F1T)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
 		{
 			WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
 		}

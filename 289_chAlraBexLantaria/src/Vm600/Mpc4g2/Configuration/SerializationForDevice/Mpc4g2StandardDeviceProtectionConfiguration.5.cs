@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       // Order-tracking attributes must be written before any child element, because XmlWriter only
       // accepts attributes while the start tag is still open.
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.Order)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
       {
         WriteOrderTrackingAttributes(processingBlock.Protection, writer);
       }
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       // The frequency-span filter is written last, after all measurement children, and only in
       // FrequencySpan sampling mode.
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
       {
         WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
       }
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
       writer.WriteAttributeString("procId",
         Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.Order)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
       {
         WriteOrderTrackingAttributes(processingBlock.Protection, writer);
       }
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         WriteForDevice(dataEntity, writer);
       }
 
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
       {
         // absoluteDistanceMeasurement is false because shaft relative measures relative
         // displacement.
