@@ -47,6 +47,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// Tacho coupling.
         /// </summary>
         [LocalizedDisplayName(typeof(SignalCouplingTexts), "Tacho")]
-        Tacho = 16
+        Tacho = 16,
+
+        Independent = 32,
+
+        Direct = 64,
+
+        ACVelocity = 128,
+
+        ACAccelerationCustomDynamics = 256,
+
+        Ccld = 512,
+
+        PermanentBias = 1024,
+
+        ProximityProbe = 2048
     }
 }

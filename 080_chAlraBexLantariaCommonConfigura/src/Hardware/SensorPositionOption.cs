@@ -13,7 +13,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
         /// </summary>
         None = 0,
         Radial = 1,
-        Axial = 2
+        Axial = 2,
+        All = Radial | Axial,
+        Default = 4,
+        InFirstPositionOnly = 8,
+        Auto = 16,
+        FacingTheTarget = 32
     }
 
 }

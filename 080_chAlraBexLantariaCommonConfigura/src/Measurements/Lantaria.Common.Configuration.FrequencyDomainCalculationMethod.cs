@@ -23,5 +23,43 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Measurements;
         /// <summary>
         /// Harmonics
         /// </summary>
-        Harmonics = 3
+        Harmonics = 3,
+
+        OverallBand = 4,
+
+        OverallBands = 5,
+
+        Band1x = 6,
+
+        Band2x = 7,
+
+        TwelveLines = 8,
+
+        AmplitudeFactor = 9,
+
+        FilteredOverall = 10,
+
+        FftSpectrum = 11,
+
+        FftTotalAndBands = 12,
+
+        Orders = 13,
+
+        OrderNFiltering = 14,
+
+        Gap = 15,
+
+        AxialAGap = 16,
+
+        AbsoluteLinePeak = 17,
+
+        GsiLinePeakAC = 18,
+
+        GsiBandRmsAC = 19,
+
+        RealBandRms = 20,
+
+        Horizontal = 21,
+
+        HighPrecision = 22
     }

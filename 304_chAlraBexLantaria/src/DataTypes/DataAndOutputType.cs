@@ -13,6 +13,18 @@ namespace ch.AlraBex.Lantaria.DataTypes
         PhasorAmplitudePhaseFrequency,
         FrequencyLineAmplitudeFrequency,
         FilteredOrbit,
-        UnfilteredOrbit
+        UnfilteredOrbit,
+        Direct,
+        Single,
+        PhaseOrder,
+        Gap,
+        NotAvailableNotMonitored,
+        DynamicTimeValue,
+        DcAverage,
+        FrequencySpectrum,
+        G,
+        Empty,
+        Xy,
+        VectorUnfiltered
     }
 }

@@ -306,7 +306,7 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
     /// </summary>
     public IEnumerable<DataEntityDomain> Domains { get; } =
     [
-        DataEntityDomain.Time
+        DataEntityDomain.TimeDomain
     ];
 
     /// <inheritdoc />

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public PhysicalQuantity SpeedLimitPhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.RotationSpeed;
 
         [LocalizedDisplayName(typeof(Measurements), "DCMeasurements")]
-        public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.MeasurementDc) ?? Enumerable.Empty<IDomainStaticDataEntity>();
+        public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.DcDomain) ?? Enumerable.Empty<IDomainStaticDataEntity>();
 
         public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.FrequencyDomain, DataEntityDomain.MeasurementAc };
 
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         Averaging = new Averaging()
                     };
 
-                case FrequencyDomainCalculationMethod.Bands:
+                case FrequencyDomainCalculationMethod.Band:
                     return new FrequencyDomainBandsParameters(calculationMethod, SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak,
                         FrequencySpanParameters.HighPassCutOffFrequency, FrequencySpanParameters.Bandwidth)
                     {
@@ -185,13 +185,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     outputType = DataAndOutputType.FrequencySpectrum;
                     return true;
 
-                case DataEntityDomain.MeasurementDc:
+                case DataEntityDomain.DcDomain:
                 case DataEntityDomain.MeasurementAc:
-                    outputType = DataAndOutputType.Scalar;
+                    outputType = DataAndOutputType.ScalarAmplitude;
                     return true;
 
                 default:
-                    outputType = DataAndOutputType.Scalar;
+                    outputType = DataAndOutputType.ScalarAmplitude;
                     return false;
             }
         }
@@ -230,15 +230,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     _ => ProcessingBlocks.SpeedMustBeEnabledIfAcquisitionModeIsOrderTracking,
                     ps => ps.Sampling.Mode == SamplingMode.OrderTracked),
                 new ValueComparisonValidationRule<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection>(ValidationResultLevel.Warning, e => e.SpeedLimit.MinimumValue,
-                    _ => 0f, ValueComparisonType.GreaterThan,
+                    _ => 0f, ValueComparisonType.Greater,
                     _ => ProcessingBlocks.TrackingRangeLowerLimitMustGreaterThanZero,
                     ps => ps.Sampling.Mode == SamplingMode.OrderTracked),
                 new ValueComparisonValidationRule<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection>(ValidationResultLevel.Warning, e => e.SpeedLimit.MaximumValue,
-                    _ => 0f, ValueComparisonType.GreaterThan,
+                    _ => 0f, ValueComparisonType.Greater,
                     _ => ProcessingBlocks.TrackingRangeUpperLimitMustGreaterThanZero,
                     ps => ps.Sampling.Mode == SamplingMode.OrderTracked),
                 new ValueComparisonValidationRule<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection>(ValidationResultLevel.Warning, e=>e.SpeedLimit.MaximumValue,
-                    e=>e.SpeedLimit.MinimumValue, ValueComparisonType.GreaterThan,
+                    e=>e.SpeedLimit.MinimumValue, ValueComparisonType.Greater,
                     _ => ProcessingBlocks.TrackingRangeLowerLimitMustBeLessThanTheUpperValue,
                     ps=>ps.Sampling.Mode == SamplingMode.OrderTracked),
                 new RangeValidationRule<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection, int>(ValidationResultLevel.Warning, e=>e.WaveformAverageNumber, _=>1,

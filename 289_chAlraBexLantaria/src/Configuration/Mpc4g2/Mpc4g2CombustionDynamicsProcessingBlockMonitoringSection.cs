@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     public PhysicalQuantity SpeedLimitPhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.RotationSpeed;
     
     [LocalizedDisplayName(typeof(Packages.Common.Measurements), nameof(Packages.Common.Measurements.DCMeasurements))]
-    public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.Dc) ?? Enumerable.Empty<IDomainStaticDataEntity>();
+    public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.DcDomain) ?? Enumerable.Empty<IDomainStaticDataEntity>();
 
     public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.Rf, DataEntityDomain.AccelerationEnvelope };
 
@@ -111,11 +111,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     {
       switch (calculationMethod)
       {
-        case FrequencyDomainCalculationMethod.Frequency:
+        case FrequencyDomainCalculationMethod.SingleFrequency:
           var linePeakParameters = new FrequencyDomainFrequencyParameters(SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak);
           linePeakParameters.Averaging = new Averaging();
           return linePeakParameters;
-        case FrequencyDomainCalculationMethod.Bands:
+        case FrequencyDomainCalculationMethod.Band:
           var bandsParameters = new FrequencyDomainBandsParameters(
                                           calculationMethod,
                                        SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak,
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
           outputType = DataAndOutputType.G;
           return true;
         case DataEntityDomain.AccelerationEnvelope:
-        case DataEntityDomain.Dc:
+        case DataEntityDomain.DcDomain:
           outputType = DataAndOutputType.Empty;
           return true;
         default:
@@ -337,7 +337,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         MeasurementOutputNumber = 1
       });
 
-      StaticDataEntities.Add(new Mpc4g2VectorDomainDataEntity(GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.Frequency))
+      StaticDataEntities.Add(new Mpc4g2VectorDomainDataEntity(GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency))
       {
         IsAutoNaming = true,
         MeasurementOutputNumber = 2
@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
       // The cast holds because the Frequency method always returns
       // FrequencyDomainFrequencyParameters.
-      var secondFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.Frequency);
+      var secondFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
       // The frequency of a fresh line parameter set is replaced by the value 2 in that same unit,
       // so the unit follows the default set by GetDefaultFrequencyDomainParameters.
       secondFrequencyParameters.Frequency = new PhysicalValue(2f, secondFrequencyParameters.Frequency.Unit, useNiceValue: true);
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         MeasurementOutputNumber = 3,
       });
 
-      var thirdFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.Frequency);
+      var thirdFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
       thirdFrequencyParameters.Frequency = new PhysicalValue(3f, thirdFrequencyParameters.Frequency.Unit, useNiceValue: true);
 
       StaticDataEntities.Add(new Mpc4g2VectorDomainDataEntity(thirdFrequencyParameters)
@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         MeasurementOutputNumber = 4
       });
 
-      var invertedFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.Frequency);
+      var invertedFrequencyParameters = (FrequencyDomainFrequencyParameters)GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
       invertedFrequencyParameters.IsInverted = true;
 
       StaticDataEntities.Add(new Mpc4g2ScalarDomainDataEntity(invertedFrequencyParameters)

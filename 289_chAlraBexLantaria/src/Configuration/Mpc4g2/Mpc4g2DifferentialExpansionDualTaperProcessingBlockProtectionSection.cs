@@ -106,8 +106,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             var rules = base.GetValidationRules();
             var slaveRules = new List<IValidationRule>
             {
-                new IsNotNullValidationRule<Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.Inhibit, ps => ps.RampAngleY),
-                new RangeValidationRule<Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.Inhibit, ps => ps.RampAngleY, MinRampAngle, MaxRampAngle, true, true, null, ps => ps.RampAngleY != null)
+                new IsNotNullValidationRule<Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, ps => ps.RampAngleY),
+                new RangeValidationRule<Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, ps => ps.RampAngleY, MinRampAngle, MaxRampAngle, true, true, null, ps => ps.RampAngleY != null)
             };
 
             return new ValidationRuleSet(GetType(), slaveRules, rules);

@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 new EqualsValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, Guid>(ValidationResultLevel.ActivationError, section => section.XProcessingBlock.Device.Id, section => section.YProcessingBlock.Device.Id, _ => Base.ProcessingBlocksMustResideOnSameModuleValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
                 new EqualsValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, FrequencySpanParameters>(ValidationResultLevel.ActivationError, section => section.XProcessingBlock.Protection.FrequencySpanParameters, section => section.YProcessingBlock.Protection.FrequencySpanParameters, _ => Base.ProcessingBlocksMustHaveSameFilterSettingsValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
                 new EqualsValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, section => section.XProcessingBlock.PhysicalQuantity, section => section.YProcessingBlock.PhysicalQuantity, _ => Base.ProcessingBlocksMustHaveSamePhysicalQuantityValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
-                new ValueComparisonValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection>(ValidationResultLevel.ActivationError, section => (IComparable) section.SensorOrientationDeltaInDegrees, _ => (IComparable) 30f, ValueComparisonType.GreaterThanOrEqual, _ => Base.XandYSensorOrientations30DegreesValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
+                new ValueComparisonValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection>(ValidationResultLevel.ActivationError, section => (IComparable) section.SensorOrientationDeltaInDegrees, _ => (IComparable) 30f, ValueComparisonType.GreaterOrEquals, _ => Base.XandYSensorOrientations30DegreesValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
                 new EqualsValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, IScalarDataEntity>(ValidationResultLevel.ActivationError, section => section.XProcessingBlock.Protection.SpeedReference, section => section.YProcessingBlock.Protection.SpeedReference, _ => Base.ProcessingBlocksMustHaveSameTachoReferenceValidation, section => section.XProcessingBlock != null && section.YProcessingBlock != null),
                 new EqualsConstantValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, SamplingMode>(ValidationResultLevel.ActivationError, section => section.XProcessingBlock.Protection.Sampling.Mode, SamplingMode.FixedFrequency, _ => Base.SingleProcessingBlockInDualBearingAbsoluteProcessingBlockMustBeInFixedFrequency, protectionSection => protectionSection?.XProcessingBlock?.InputChannel != null),
                 new EqualsConstantValidationRule<Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection, SamplingMode>(ValidationResultLevel.ActivationError, section => section.YProcessingBlock.Protection.Sampling.Mode, SamplingMode.FixedFrequency, _ => Base.SingleProcessingBlockInDualBearingAbsoluteProcessingBlockMustBeInFixedFrequency, protectionSection => protectionSection?.YProcessingBlock?.InputChannel != null)
@@ -152,12 +152,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             switch (dimension)
             {
-                case ScalarComponentDimension.AcVibration:
+                case ScalarComponentDimension.Amplitude:
                     // Falls back to Y when X is missing. Validation requires both quantities to be
                     // equal, so either one is representative.
                     return this.XProcessingBlock != null ? this.XProcessingBlock.PhysicalQuantity : this.YProcessingBlock?.PhysicalQuantity;
 
-                case ScalarComponentDimension.VectorOrientation:
+                case ScalarComponentDimension.Orientation:
                     // An orientation quantity exists only when the Vmax entity is the vector
                     // variant. Otherwise this returns null.
                     var vMaxVector = this.VElteToEntity as Mpc4g2VMaxVectorDataEntity;

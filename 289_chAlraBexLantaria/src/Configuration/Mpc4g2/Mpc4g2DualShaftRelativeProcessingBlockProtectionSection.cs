@@ -181,7 +181,7 @@ public abstract class
             new ValueComparisonValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection>(
                 ValidationResultLevel.Warning, protectionSection => protectionSection.SensorOrientationDeltaInDegrees,
                 _ => 30f,
-                ValueComparisonType.GreaterThanOrEqual,
+                ValueComparisonType.GreaterOrEquals,
                 _ => Localization.Packages.Vm600.Base
                     .XandYSensorOrientations30DegreesValidation,
                 s => s.XProcessingBlock != null && s.YProcessingBlock != null),

@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 				// callers and the validation count can enumerate it without a check.
 				if (DomainStaticDataEntities != null)
 				{
-					return DomainStaticDataEntities.Where(e => e.DataEntityDomain == DataEntityDomain.Dc);
+					return DomainStaticDataEntities.Where(e => e.DataEntityDomain == DataEntityDomain.DcDomain);
 				}
 
 				return Enumerable.Empty<IDomainStaticDataEntity>();
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			// peak-peak rectifier instead. Any other method throws.
 			switch (calculationMethod)
 			{
-				case FrequencyDomainCalculationMethod.SingleLineComponent:
+				case FrequencyDomainCalculationMethod.SingleFrequency:
 					return new FrequencyDomainFrequencyParameters(SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak) {Averaging = new DomainParameters.Averaging()};
 
 				case FrequencyDomainCalculationMethod.Band1x:
@@ -198,14 +198,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		{
 			switch (domain)
 			{
-				case DataEntityDomain.Time:
+				case DataEntityDomain.TimeDomain:
 					outputType = DataAndOutputType.DynamicTimeValue;
 					return true;
 
 				// Filtered time measurements and DC measurements both default to a DC average
 				// output.
 				case DataEntityDomain.TimeFiltered:
-				case DataEntityDomain.Dc:
+				case DataEntityDomain.DcDomain:
 					outputType = DataAndOutputType.DcAverage;
 					return true;
 
@@ -266,13 +266,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 			validationRuleList.Add(new ValueComparisonValidationRule<Mpc4g2DynamicCustomProcessingBlockMonitoringSection>(
 				                       ValidationResultLevel.Warning,
-				                       monitoringSection => monitoringSection.SpeedLimit.MinimumValue, _ => 0f, ValueComparisonType.AreGreaterThan,
+				                       monitoringSection => monitoringSection.SpeedLimit.MinimumValue, _ => 0f, ValueComparisonType.Greater,
 				                       _ => Localization.Packages.Vm600.ProcessingBlocks.TrackingRangeLowerLimitMustGreaterThanZero,
 				                       monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.OrderTracked));
 
 			validationRuleList.Add(new ValueComparisonValidationRule<Mpc4g2DynamicCustomProcessingBlockMonitoringSection>(
 				                       ValidationResultLevel.Warning,
-				                       monitoringSection => monitoringSection.SpeedLimit.MaximumValue, _ => 0f, ValueComparisonType.AreGreaterThan,
+				                       monitoringSection => monitoringSection.SpeedLimit.MaximumValue, _ => 0f, ValueComparisonType.Greater,
 				                       _ => Localization.Packages.Vm600.ProcessingBlocks.TrackingRangeUpperLimitMustGreaterThanZero,
 				                       monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.OrderTracked));
 
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			// also give a warning.
 			validationRuleList.Add(new ValueComparisonValidationRule<Mpc4g2DynamicCustomProcessingBlockMonitoringSection>(
 				                       ValidationResultLevel.Warning,
-				                       monitoringSection => monitoringSection.SpeedLimit.MaximumValue, monitoringSection => monitoringSection.SpeedLimit.MinimumValue, ValueComparisonType.AreGreaterThan,
+				                       monitoringSection => monitoringSection.SpeedLimit.MaximumValue, monitoringSection => monitoringSection.SpeedLimit.MinimumValue, ValueComparisonType.Greater,
 				                       _ => Localization.Packages.Vm600.ProcessingBlocks.TrackingRangeLowerLimitMustBeLessThanTheUpperValue,
 				                       monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.OrderTracked));
 
@@ -477,7 +477,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		private void UpdateDomainParametersIntegratedPhysicalQuantity(PhysicalQuantity integratedPhysicalQuantity)
 		{
 			foreach (IDomainStaticDataEntity dataEntity in GetDataEntities().OfType<IDomainStaticDataEntity>().Where(dataEntity =>
-				                                                                                                        dataEntity.DataEntityDomain == DataEntityDomain.Time ||
+				                                                                                                        dataEntity.DataEntityDomain == DataEntityDomain.TimeDomain ||
 				                                                                                                        dataEntity.DataEntityDomain == DataEntityDomain.TimeFiltered))
 			{
 				dataEntity.DomainParameters.PhysicalQuantity = integratedPhysicalQuantity;

@@ -249,7 +249,7 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
       // without a check.
       if (DomainStaticDataEntities != null)
       {
-        return DomainStaticDataEntities.Where(e => e.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.Time);
+        return DomainStaticDataEntities.Where(e => e.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.TimeDomain);
       }
 
       return Enumerable.Empty<IDomainStaticDataEntity>();
@@ -268,7 +268,7 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
       // The same null guard is used as for the time domain.
       if (DomainStaticDataEntities != null)
       {
-        return DomainStaticDataEntities.Where(e => e.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.Frequency);
+        return DomainStaticDataEntities.Where(e => e.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.FrequencyDomain);
       }
 
       return Enumerable.Empty<IDomainStaticDataEntity>();
@@ -363,26 +363,26 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
     var rules = new List<IValidationRule>
                 {
                   new EnumerableCountValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     s => s.TimeDomainDataEntities.Where(e => e.IsActive),
                     EnumerableCountValidationType.MaximumCount,
                     MaxTimeDomainDataEntities,
                     path: pb => pb.TimeDomainDataEntities),
                   new EnumerableCountValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     s => s.FrequencyDomainDataEntities.Where(e => e.IsActive),
                     EnumerableCountValidationType.MaximumCount,
                     MAXIMUM_FREQUENCY_DOMAIN_ENTITIES,
                     path: pb => pb.FrequencyDomainDataEntities),
                   new PredicateValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ScalarDataEntity>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     s => s.SpeedReference,
                     (_, s) => s.IsActive,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.SpeedReferenceMustBeEnableIfItIsReferenced,
                     pb => pb.SpeedReference != null,
                     pb=>pb.SpeedReference),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ScalarDataEntity>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.TheSpeedReferenceMustBeSetWhenTheInputChannelContainsAFrequencyDomainMeasurementConfiguredInOrders,
                     s => s.SpeedReference,
                     (protectionSection, _) =>
@@ -400,52 +400,52 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                       return
                         !protectionSection.DomainStaticDataEntities.Any(
                           sde =>
-                          sde.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.Frequency &&
+                          sde.DataEntityDomain == Common.Configuration.DataEntities.DataEntityDomain.FrequencyDomain &&
                           ((FrequencyDomainParameters)sde.DomainParameters).CalculationMethod == FrequencyDomainCalculationMethod.Orders);
                     }),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDomainStaticDataEntity>>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     ps => ProcessingBlockHelper.GetDomainEntitiesUnitsInvalidErrorMessage(ps.Sampling.Mode, ps.DomainStaticDataEntities),
                     pb => pb.DomainStaticDataEntities,
                     (section, entities) => ProcessingBlockHelper.AreDomainEntitiesUnitsValid(section.Sampling.Mode, entities),
                     p => p.Sampling.Mode == SamplingMode.OrderTracked,
                     path: pb => pb.FrequencyDomainDataEntities),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDomainStaticDataEntity>>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     p => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage(p, false),
                     pb => pb.DomainStaticDataEntities,
                     (section, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange(section.FrequencySpanParameters, section.Sampling, entities, false)),
                   new ValueComparisonValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection>(
-                    ValidationResultLevel.Mandatory,
+                    ValidationResultLevel.SavingError,
                     s=>((LantariaObservableCollection<IDataEntity>)s.StaticDataEntities).Count,
                     s=>1,
-                    ValueComparisonType.MinimumInclusive,
+                    ValueComparisonType.GreaterOrEquals,
                     _ => Lantaria.Localization.Packages.Vm600.Base.NumberOfDataEntitiesGreaterOrEqual1,
                     path: pa => pa.StaticDataEntities),
                   new AllowedValuesValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, float>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     s => s.Sampling.Rate,
                     _ => Mpc4g2SamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES,
                     condition: s => s.Sampling.Mode == SamplingMode.OrderTracked),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, MonitoringFrequencySpanParameters>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     _ => string.Format(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.CutOffFrequencyRatioTooBig, 1000, 1),
                     s => s.FrequencySpanParameters,
                     (_, f) => f is { HighPassCutOffFrequency: not null } && f.HighPassCutOffFrequency.ConvertToReference().Value > 0 && f.HighPassMaxValue is not null &&
                               f.HighPassMaxValue.ConvertToReference().Value/ f.HighPassCutOffFrequency.ConvertToReference().Value <= 1000,
                     p => p.IntegrationCount == 1 && p.Sampling.Mode == SamplingMode.FixedFrequency),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, MonitoringFrequencySpanParameters>(
-                    ValidationResultLevel.Inform,
+                    ValidationResultLevel.Information,
                     _ => string.Format(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.CutOffFrequencyRatioTooBig, 100, 2),
                     s => s.FrequencySpanParameters,
                     (_, f) => f is { HighPassCutOffFrequency: not null } && f.HighPassCutOffFrequency.ConvertToReference().Value > 0 && f.HighPassMaxValue is not null &&
                               f.HighPassMaxValue.ConvertToReference().Value/ f.HighPassCutOffFrequency.ConvertToReference().Value <= 100,
                     p => p.IntegrationCount == 2 && p.Sampling.Mode == SamplingMode.FixedFrequency),
-                  new ValueComparisonValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection>(ValidationResultLevel.Inform, s => s.FrequencySpanParameters.HighPassCutOffFrequency, _ => 3f,
-                    ValueComparisonType.MinimumInclusive,
+                  new ValueComparisonValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection>(ValidationResultLevel.Information, s => s.FrequencySpanParameters.HighPassCutOffFrequency, _ => 3f,
+                    ValueComparisonType.GreaterOrEquals,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.LowFrequencySpanMustGreaterThan3HzIfIntegration,
                     monitoringSection => monitoringSection.IntegrationCount > 0 && monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency),
-                  new EqualsConstantValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, bool>(ValidationResultLevel.Inform,
+                  new EqualsConstantValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, bool>(ValidationResultLevel.Information,
                     s => s.FrequencySpanParameters.HighPassEnabled,
                     true,
                     _ => Lantaria.Localization.Packages.Vm600.ProcessingBlocks.HighpassShouldBeEnabledIfMoreThanOneIntegration,

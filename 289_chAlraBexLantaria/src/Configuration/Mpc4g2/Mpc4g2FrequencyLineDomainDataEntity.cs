@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public override DataAndOutputType OutputType
         {
             // The output type is fixed to frequency line, and any assigned value is discarded.
-            get => DataAndOutputType.FrequencyLine;
+            get => DataAndOutputType.FrequencyLineAmplitudeFrequency;
 // ReSharper disable once ValueParameterNotUsed
             set { }
         }

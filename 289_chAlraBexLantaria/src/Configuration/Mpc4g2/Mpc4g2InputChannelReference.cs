@@ -194,12 +194,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             var parentRules = base.GetValidationRules();
             var localRules = new List<IValidationRule>();
             localRules.Add(new IsNotNullValidationRule<Mpc4g2InputChannelReference, IMpc4g2InputChannel>(
-                ValidationResultLevel.Mandatory,
+                ValidationResultLevel.SavingError,
                 irc => irc.Mpc4g2InputChannel));
             // The active check runs only when a channel is set, so a missing reference is reported
             // once, by the null rule above, and not again here.
             localRules.Add(new PredicateValidationRule<Mpc4g2InputChannelReference, IMpc4g2InputChannel>(
-                ValidationResultLevel.Mandatory,
+                ValidationResultLevel.SavingError,
                 irc => irc.Mpc4g2InputChannel,
                 (_, ic) => ic.IsActive,
                 icr => Vm600Localization.Base.ReferencedChannelActiveValidation,
@@ -208,10 +208,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // system bus must carry a connection for it, otherwise the reference cannot receive
             // the signal.
             localRules.Add(new ValueComparisonValidationRule<Mpc4g2InputChannelReference>(
-                ValidationResultLevel.Mandatory,
+                ValidationResultLevel.SavingError,
                 c => Vm600BusAgent.HasConnections(c.Device.Rack.SystemBusUsage, c.Mpc4g2InputChannel),
                 c => true,
-                ValueComparisonType.Equal,
+                ValueComparisonType.Equals,
                 _ => Vm600Localization.Bus.ReferencedTachoMustShareTachoOverBus,
                 c => c.Mpc4g2InputChannel.Device != c.Device));
 

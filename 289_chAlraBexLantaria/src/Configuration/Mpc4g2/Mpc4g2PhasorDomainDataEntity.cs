@@ -157,7 +157,7 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 	{
 		get
 		{
-			return DataAndOutputType.VectorToAmplitudeAndPhase;
+			return DataAndOutputType.VectorAmplitudePhase;
 		}
 		// The setter is kept for the overridden contract but stores nothing.
 		set
@@ -227,7 +227,7 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 		switch (dimension)
 		{
 		case ScalarComponentDimension.Phase:
-		case ScalarComponentDimension.Angle:
+		case ScalarComponentDimension.Orientation:
 			return PhaseMeasuredDataRectifier;
 		default:
 			return base.GetMeasuredDataRectifier(dimension);

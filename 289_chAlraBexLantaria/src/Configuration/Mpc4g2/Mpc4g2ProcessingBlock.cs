@@ -182,7 +182,7 @@ public abstract class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.Vm600.Co
             ValidationResultLevel.Warning,
             _ => MachineComponentProcessingBlockCompatibility.MachineComponentProcessingBlockCompatibilityManager.Instance.IsCompatible(_ as IPointProcessingBlock, _.AssociatedMachineryNode.Parent as DescribedMachineComponent),
             _ => true,
-            ValueComparisonType.Equal,
+            ValueComparisonType.Equals,
             _ => Connect.ProcessingNotCompatible,
             pb =>
                 pb.AssociatedMachineryNode != null &&

@@ -45,6 +45,6 @@ public abstract class Mpc4g2QuasiStaticCustomProcessingBlock : Mpc4g2QuasiStatic
         PersistanceDefinition = new PersistedElementDefinition<Mpc4g2QuasiStaticCustomProcessingBlock>(EmbeddedStrings.GetString(50948), new IPropertyDefinition<Mpc4g2QuasiStaticCustomProcessingBlock>[0], Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition, null);
         // The final argument and the node type are passed through to the descriptor. The
         // descriptor is built once per type, when the type is first used.
-        Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.QuasiStaticCustomProcessingBlock_Name, ProcessingBlockFamilies.CustomSensor, new Uri(EmbeddedStrings.GetString(50364)), SignalCoupling.DC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticCustomProcessingBlock, true);
+        Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.QuasiStaticCustomProcessingBlock_Name, ProcessingBlockFamilies.CustomSensor, new Uri(EmbeddedStrings.GetString(50364)), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticCustomProcessingBlock, true);
     }
 }

@@ -45,6 +45,6 @@ public abstract class Mpc4g2QuasiStaticPressureProcessingBlock : Mpc4g2QuasiStat
     static Mpc4g2QuasiStaticPressureProcessingBlock()
     {
         PersistanceDefinition = new PersistedElementDefinition<Mpc4g2QuasiStaticPressureProcessingBlock>(EmbeddedStrings.GetString(51922), new IPropertyDefinition<Mpc4g2QuasiStaticPressureProcessingBlock>[0], Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition, null);
-        Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.QuasiStaticPressureProcessingBlock_Name, ProcessingBlockFamilies.PressureSensor, new Uri(EmbeddedStrings.GetString(51245)), SignalCoupling.DC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticPressureProcessingBlock, true);
+        Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.QuasiStaticPressureProcessingBlock_Name, ProcessingBlockFamilies.PressureSensor, new Uri(EmbeddedStrings.GetString(51245)), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticPressureProcessingBlock, true);
     }
 }

@@ -31,7 +31,7 @@ public abstract class Mpc4g2QuasiStaticTemperatureProcessingBlock : Mpc4g2QuasiS
     public static SingleChannelProcessingBlockDescriptor Descriptor = new(
         Localization.Packages.Vm600.ProcessingBlocks.QuasiStaticTemperatureProcessingBlock_Name,
         ProcessingBlockFamilies.TemperatureSensor, new Uri("pack://application:,,,/Resources/Temp.png"),
-        Common.Configuration.SignalCoupling.DC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticTemperatureProcessingBlock);
+        Common.Configuration.SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2QuasiStaticTemperatureProcessingBlock);
 
     /// <inheritdoc />
     public override ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;

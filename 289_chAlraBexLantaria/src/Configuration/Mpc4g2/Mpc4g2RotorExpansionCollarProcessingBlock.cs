@@ -34,7 +34,7 @@ public abstract class Mpc4g2RotorExpansionCollarProcessingBlock : Mpc4g2QuasiSta
         (
             Localization.Packages.Vm600.ProcessingBlocks.RotorExpansionCollarProcessingBlock_Name,
             ProcessingBlockFamilies.ProximityProbe, new Uri("pack://application:,,,/Resources/Eddycurrent.bmp"),
-            Common.Configuration.SignalCoupling.DC, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2RotorExpansionCollarProcessingBlock
+            Common.Configuration.SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2RotorExpansionCollarProcessingBlock
         );
 
     /// <inheritdoc />

@@ -67,7 +67,7 @@ public abstract class Mpc4g2RotorExpansionPendulumProcessingBlock : Mpc4g2Expans
             ProcessingBlocks.RotorExpansionPendulumProcessingBlock_Name,
             ProcessingBlockFamilies.ProximityProbe,
             new Uri("Format:Lantaria:Configuration:Proximitor:ProcessingBlock;component/Images/ProximitorPendulum.png"),
-            SignalCoupling.DC,
+            SignalCoupling.Dc,
             Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2RotorExpansionPendulumProcessingBlock,
             true);
     }

@@ -67,7 +67,7 @@ public abstract class Mpc4g2RotorPositionCollarProcessingBlock : Mpc4g2QuasiStat
             ProcessingBlocks.RotorPositionCollarProcessingBlock_Name,
             ProcessingBlockFamilies.ProximityProbe,
             new Uri("Format:Lantaria:Configuration:Proximitor:ProcessingBlock;component/Images/ProximitorPositionCollar.png"),
-            SignalCoupling.DC,
+            SignalCoupling.Dc,
             Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2RotorPositionCollarProcessingBlock,
             true);
     }

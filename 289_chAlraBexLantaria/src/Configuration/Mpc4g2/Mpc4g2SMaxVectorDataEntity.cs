@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Index 1 places orientation second, matching ScalarComponents, which lists amplitude
             // then orientation.
-            OrientationScalarComponent = new Mpc4g2ScalarComponent(1, ScalarComponentDimension.Angle);
+            OrientationScalarComponent = new Mpc4g2ScalarComponent(1, ScalarComponentDimension.Orientation);
         }
 
         #endregion

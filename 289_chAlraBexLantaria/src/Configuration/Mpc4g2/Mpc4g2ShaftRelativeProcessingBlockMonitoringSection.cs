@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // result without affecting other measurements.
             switch( calculationMethod )
             {
-                case FrequencyDomainCalculationMethod.Line:
+                case FrequencyDomainCalculationMethod.SingleFrequency:
 
                     return new FrequencyDomainFrequencyParameters( SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak )
                     {
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         Averaging = new Averaging()
                     };
 
-                case FrequencyDomainCalculationMethod.UserDefinedBand:
+                case FrequencyDomainCalculationMethod.Band:
 
                     return new FrequencyDomainBandsParameters( calculationMethod, SystemRectifierProvider.FrequencyDomain.BandRms.ScaledPeakPeak, FrequencySpanParameters.HighPassCutOffFrequency,
                                                                FrequencySpanParameters.Bandwidth )
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             switch( domain )
             {
-                case DataEntityDomain.Frequency:
+                case DataEntityDomain.FrequencyDomain:
                     // Frequency domain measurements default to the gap output type.
                     outputType = DataAndOutputType.Gap;
 
@@ -259,13 +259,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                                       new EnumerableCountValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(ValidationResultLevel.Warning, _ => _.DcDomainDataEntities.Where( e => e.IsActive ), EnumerableCountValidationType.AtLeast, 1, null, null, _ => _.DcDomainDataEntities ),
                                                       new IsNotNullValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection, IScalarDataEntity>( ValidationResultLevel.Warning, _ => _.SpeedReference, _ => ProcessingBlocks.SpeedMustBeEnabledIfAcquisitionModeIsOrderTracking, ps => ps.Sampling.Mode == SamplingMode.OrderTracked ),
                                                       new ValueComparisonValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection>( ValidationResultLevel.Warning, _ => _.SpeedLimit.MinimumValue,
-                                                                                                                                              _ => 0F, ValueComparisonType.GreaterThan,
+                                                                                                                                              _ => 0F, ValueComparisonType.Greater,
                                                                                                                                               _ => ProcessingBlocks.TrackingRangeLowerLimitMustGreaterThanZero, ps => ps.Sampling.Mode == SamplingMode.OrderTracked ),
                                                       new ValueComparisonValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection>( ValidationResultLevel.Warning, _ => _.SpeedLimit.MaximumValue,
-                                                                                                                                              _ => 0F, ValueComparisonType.GreaterThan,
+                                                                                                                                              _ => 0F, ValueComparisonType.Greater,
                                                                                                                                               _ => ProcessingBlocks.TrackingRangeUpperLimitMustGreaterThanZero, ps => ps.Sampling.Mode == SamplingMode.OrderTracked ),
                                                       new ValueComparisonValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection>( ValidationResultLevel.Warning, _ => _.SpeedLimit.MaximumValue,
-                                                                                                                                              _ => _.SpeedLimit.MinimumValue, ValueComparisonType.GreaterThan,
+                                                                                                                                              _ => _.SpeedLimit.MinimumValue, ValueComparisonType.Greater,
                                                                                                                                               _ => ProcessingBlocks.TrackingRangeLowerLimitMustBeLessThanTheUpperValue,
                                                                                                                                               ps => ps.Sampling.Mode == SamplingMode.OrderTracked ),
 
@@ -408,14 +408,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         private void AddDefaultDataEntities()
         {
             // Filtered Vector
-            StaticDataEntities.Add( new Mpc4g2VectorDomainDataEntity( GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.Line ) )
+            StaticDataEntities.Add( new Mpc4g2VectorDomainDataEntity( GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.SingleFrequency ) )
                                     {
                                         IsAutoNaming = true,
                                         MeasurementOutputNumber = 0
                                     } );
 
             // 1x Vector
-            FrequencyDomainFrequencyParameters oneXPeakParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.Line );
+            FrequencyDomainFrequencyParameters oneXPeakParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.SingleFrequency );
 
             // The parameters are cast to FrequencyDomainFrequencyParameters, which is valid
             // because the Line method always returns that type. The frequency is replaced with the
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                     } );
 
             // 2x Vector
-            FrequencyDomainFrequencyParameters twoXPeakParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.Line );
+            FrequencyDomainFrequencyParameters twoXPeakParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.SingleFrequency );
 
             // The same pattern applies here with the value 3. Each entity gets its own parameter
             // instance, so these edits stay independent.
@@ -440,7 +440,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                         MeasurementOutputNumber = 2
                                     } );
 
-            FrequencyDomainFrequencyParameters tachoAndKeyphasorParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.Line );
+            FrequencyDomainFrequencyParameters tachoAndKeyphasorParameters = ( FrequencyDomainFrequencyParameters )GetDefaultFrequencyDomainParameters( FrequencyDomainCalculationMethod.SingleFrequency );
 
             // This scalar entity differs from the vector defaults only by the inverted flag on its
             // line parameters.

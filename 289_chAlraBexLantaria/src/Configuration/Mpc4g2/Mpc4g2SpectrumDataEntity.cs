@@ -302,14 +302,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                      ValidationResultLevel.ActivationError,
                                      de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                                      _ => true,
-                                     ValueComparisonType.Equal,
+                                     ValueComparisonType.Equals,
                                      _ => Localization.Packages.Common.DataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit,
                                      de => de.CustomMinFullDisplayValue != null &&
                                            de.CustomMaxFullDisplayValue != null),
                                     new ValueComparisonValidationRule<Mpc4g2SpectrumDataEntity>(
                                      ValidationResultLevel.ActivationError, de => de.CustomMinFullDisplayValue,
                                      de => de.CustomMaxFullDisplayValue,
-                                     ValueComparisonType.LessThan,
+                                     ValueComparisonType.Less,
                                      _ => Localization.Packages.Common.DataEntities
                                                 .CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue,
                                      de => de.CustomMinFullDisplayValue != null &&

@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// Gets the data entity (i.e. MeasurementData) domain.
         /// </summary>
-        public DataEntityDomain DataEntityDomain => DomainParameters?.DataEntityDomain ?? DataEntityDomain.NotSpecified;
+        public DataEntityDomain DataEntityDomain => DomainParameters?.DataEntityDomain ?? DataEntityDomain.Undefined;
 
         /// <summary>
         /// See <see cref="IDomainStaticDataEntity.PhysicalQuantity"/>.
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue.ConvertToReference()),
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
                         _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MaximumPhysicalValue.ConvertToReference()),
-                    ValueComparisonType.LessThanOrEqual,
+                    ValueComparisonType.LessOrEquals,
                     predicate: sde => sde.DomainParameters is FrequencyDomainBandsParameters,
                     right: (Expression<Func<Mpc4g2StaticDomainDataEntity, object?>>)(
                     _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue)),

@@ -271,24 +271,24 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             validationRuleSet.AddRules(
                 new List<IValidationRule>
                 {
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MIN_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MAX_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MIN_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.GreaterOrEquals),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MAX_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.LessOrEquals),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MIN_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MAX_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MIN_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.GreaterOrEquals),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftCircumference!, (a) => MAX_INCLUSIVE_SHAFT_CIRCUMFERENCE, ValueComparisonType.LessOrEquals),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MIN_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MAX_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MIN_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.GreaterOrEquals),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.ShaftProjectionOrNotchLength!, (a) => MAX_INCLUSIVE_SHAFT_PROJECTION_OR_NOTCH_LENGTH, ValueComparisonType.LessOrEquals),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MIN_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.GreaterThanOrEqualTo),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MAX_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.LesserThanOrEqualTo),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MIN_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.GreaterOrEquals),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.FastestMeasurableSpeed!, (a) => MAX_INCLUSIVE_FASTEST_MEASURABLE_SPEED, ValueComparisonType.LessOrEquals),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MIN_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.GreaterThanOrEqualTo, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MAX_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.LesserThanOrEqualTo, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MIN_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.GreaterOrEquals, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, (a) => MAX_INCLUSIVE_DEBOUNCE_TIME, ValueComparisonType.LessOrEquals, _ => DebounceFilter.DebounceTimeCanNotBeObtained, ic => ic.DebounceTime != null),
 
                     new IsNotNullValidationRule<Mpc4g2TachoInputChannel, PhysicalValue>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, _ => DebounceFilter.DebounceTimeCanNotBeObtained),
 
-                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.ShaftProjectionOrNotchLength! * ic.PulsesPerRevolution, ic => ic.ShaftCircumference!, ValueComparisonType.LesserThan, _ => DebounceFilter.ShaftProjectionOrNotchLengthMultipliedByPulsesPerRevolutionSmallerThanShaftCircumference),
+                    new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.ShaftProjectionOrNotchLength! * ic.PulsesPerRevolution, ic => ic.ShaftCircumference!, ValueComparisonType.Less, _ => DebounceFilter.ShaftProjectionOrNotchLengthMultipliedByPulsesPerRevolutionSmallerThanShaftCircumference),
                 });
 
             // The returned set holds the base rules plus the rules added above.

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// </summary>
 		private void InitializeScalarComponents()
 		{ 
-			OrientationScalarComponent = new Mpc4g2ScalarComponent(1, ScalarComponentDimension.RotationalComponent);
+			OrientationScalarComponent = new Mpc4g2ScalarComponent(1, ScalarComponentDimension.Orientation);
 		}
 
 		#endregion

@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// The output type is always Vector, and the setter ignores any value it is given.
         /// </summary>
-        public override DataAndOutputType OutputType { get => DataAndOutputType.Vector; set { } }
+        public override DataAndOutputType OutputType { get => DataAndOutputType.VectorAmplitudePhase; set { } }
 
         public Rectifier PhaseMeasuredDataRectifier { get; } = PhaseRectifier.PhaseCosLagAllPositive;
 

@@ -205,7 +205,7 @@ public class Mpc4g2VoltagesTemperaturesProcessingBlock : Mpc4g2DeviceProcessingB
     /// <summary>
     /// Sensor position does not apply to these internal measurements.
     /// </summary>
-    public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Unspecified;
+    public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.None;
 
     public Mpc4g2DeviceScalarDataEntity DcCh1
     {

@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 ValidationResultLevel.ActivationError,
                 de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                 de => true,
-                ValueComparisonType.Equal,
+                ValueComparisonType.Equals,
                 _ => ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit,
                 de => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null,
                 null));
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 ValidationResultLevel.ActivationError,
                 de => de.CustomMinFullDisplayValue,
                 de => de.CustomMaxFullDisplayValue,
-                ValueComparisonType.LessThan,
+                ValueComparisonType.Less,
                 _ => ch.AlraBex.Lantaria.Localization.Packages.Common.DataEntities.CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue,
                 de => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null && de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                 null));

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         private readonly List<FrequencyDomainMeasurementQualifiers> _measurementQualifiers = new List<FrequencyDomainMeasurementQualifiers>
         {
             new FrequencyDomainMeasurementQualifiers(
-                FrequencyDomainCalculationMethod.LineSpectrum,
+                FrequencyDomainCalculationMethod.SingleFrequency,
                 false,
                 new List<Rectifier>
                 {
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     SystemRectifierProvider.FrequencyDomain.LinePeak.PeakPeak
                 }),
             new FrequencyDomainMeasurementQualifiers(
-                FrequencyDomainCalculationMethod.LineSpectrum,
+                FrequencyDomainCalculationMethod.SingleFrequency,
                 true,
                 new List<Rectifier>
                 {

@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 			{
 				case ScalarComponentDimension.Amplitude:
 					return DIMENSION_AMPLITUDE;
-				case ScalarComponentDimension.Angle:
+				case ScalarComponentDimension.Orientation:
 					return DIMENSION_ANGLE;
 				case ScalarComponentDimension.Phase:
 					return DIMENSION_PHASE;

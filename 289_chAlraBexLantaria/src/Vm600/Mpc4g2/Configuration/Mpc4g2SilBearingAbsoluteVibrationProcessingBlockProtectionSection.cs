@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
                                          Common.Configuration.Validation.ValidationResultLevel.Warning,
                                          ps => ps.FrequencySpanParameters.HighPassCutOffFrequency,
                                          s => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
-                                         Common.Configuration.ValidationFramework.Rules.ValueComparisonType.GreaterThanValue,
+                                         Common.Configuration.ValidationFramework.Rules.ValueComparisonType.Greater,
                                          s => Localization.Packages.Vm600.Mpc4g2.HighPassMaximumValueWhenLowLatencyEnabledInAnMpc4ModuleMessage,
                                          ps => ps.FrequencySpanParameters.HighPassEnabled && ps.FrequencySpanParameters.HighPassCutOffFrequencyLowLatencyModeEnabled));
 

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 				ValidationResultLevel.ActivationError,
 				ps => ps.FrequencySpanParameters.HighPassCutOffFrequency,
 				ps => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
-				ValueComparisonType.IsLessOrEqualThan,
+				ValueComparisonType.LessOrEquals,
 				_ => Localization.Packages.Vm600.Mpc4g2.HighPassMaximumValueWhenLowLatencyEnabledInAnMpc4ModuleMessage,
 				ps => ps.FrequencySpanParameters.HighPassEnabled && ps.FrequencySpanParameters.HighPassCutOffFrequencyLowLatencyModeEnabled
 			));

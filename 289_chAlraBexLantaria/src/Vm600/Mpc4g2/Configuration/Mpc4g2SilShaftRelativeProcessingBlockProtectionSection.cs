@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
                 new ValueComparisonValidationRule<Mpc4g2SilShaftRelativeProcessingBlockProtectionSection>(ValidationResultLevel.Warning,
                     ps => ps.FrequencySpanParameters.HighPassCutOffFrequency,
                     SilValues => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
-                    ValueComparisonType.LesserThanOrEqual,
+                    ValueComparisonType.LessOrEquals,
                     ps => Vm600Localization.Mpc4g2.HighPassMaximumValueWhenLowLatencyEnabledInAnMpc4ModuleMessage,
                     ps => ps.FrequencySpanParameters.HighPassEnabled && ps.FrequencySpanParameters.HighPassCutOffFrequencyLowLatencyModeEnabled)
             };

@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
         public override SignalCoupling Coupling
         {
-            get { return SignalCoupling.NotAssignable; }
+            get { return SignalCoupling.NotApplicable; }
         }
 
         public XmxProcessingBlock ProcessingBlock

@@ -117,7 +117,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 ValidationResultLevel.ActivationError,
                 x => x.FrequencySpanParameters.Bandwidth.ConvertToReference().Value,
                 _ => 6.25f,
-                ValueComparisonType.GreaterThanOrEqual,
+                ValueComparisonType.GreaterOrEquals,
                 _ => string.Format(ProcessingBlocks.FixedFrequencyMinMaxHighPassFrequencyNotRespected, 6.25f, 38146.97f),
                 predicate: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
             ),
@@ -126,7 +126,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 ValidationResultLevel.ActivationError,
                 x => x.FrequencySpanParameters.Bandwidth.ConvertToReference().Value,
                 _ => 38146.97f,
-                ValueComparisonType.LessThanOrEqual,
+                ValueComparisonType.LessOrEquals,
                 _ => string.Format(ProcessingBlocks.FixedFrequencyMinMaxHighPassFrequencyNotRespected, 6.25f, 38146.97f),
                 predicate: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
             )

@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
         public override DataAndOutputType OutputType
         {
-            get => DataAndOutputType.FrequencyLine;
+            get => DataAndOutputType.FrequencyLineAmplitudeFrequency;
             // Setter deliberately ignores input: the output type is fixed to FrequencyLine.
             set { }
         }

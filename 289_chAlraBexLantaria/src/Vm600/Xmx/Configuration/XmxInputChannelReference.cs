@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 				new ValueComparisonValidationRule<XmxInputChannelReference>(ValidationResultLevel.Information,
 					c => Vm600BusAgent.HasConnections(c.Device.Rack.SystemBusUsage, c.Vm600InputChannel),
 					inputChanelRef => true,
-					ValueComparisonType.IsEqualTo,
+					ValueComparisonType.Equals,
 					delegate {
 						// Only when the target is on another card must its signal reach this rack
 						// over the system bus, which HasConnections checks.

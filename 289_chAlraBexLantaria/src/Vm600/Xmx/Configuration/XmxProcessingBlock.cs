@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     ValidationResultLevel.ActivationError,
                     pb => MachineComponentProcessingBlockCompatibilityManager.Instance.IsCompatible(pb, (DescribedMachineComponent)pb.AssociatedMachineryNode.Parent),
                     _ => true,
-                    ValueComparisonType.Equal,
+                    ValueComparisonType.Equals,
                     _ => Connect.ProcessingNotCompatible,
                     pb => pb.AssociatedMachineryNode != null && !pb.HasMultiProcessingConnectedToSameMachineryNode(),
                     pb => pb.AssociatedMachineryNode.Parent),

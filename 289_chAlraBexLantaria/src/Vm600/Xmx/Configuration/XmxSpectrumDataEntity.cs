@@ -359,11 +359,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			List<IValidationRule> list = new List<IValidationRule>();
 			// Both custom values must use the same unit. The last lambda makes the rule apply only
 			// when both are set, so the unit access in the first lambda never sees a null value.
-			list.Add(new ValueComparisonValidationRule<XmxSpectrumDataEntity>(ValidationResultLevel.ActivationError, (XmxSpectrumDataEntity p) => p.CustomMinFullDisplayValue.Unit.Equals(p.CustomMaxFullDisplayValue.Unit), (XmxSpectrumDataEntity p) => true, ValueComparisonType.Equal, (XmxSpectrumDataEntity _) => CommonDataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit, (XmxSpectrumDataEntity de) => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null));
+			list.Add(new ValueComparisonValidationRule<XmxSpectrumDataEntity>(ValidationResultLevel.ActivationError, (XmxSpectrumDataEntity p) => p.CustomMinFullDisplayValue.Unit.Equals(p.CustomMaxFullDisplayValue.Unit), (XmxSpectrumDataEntity p) => true, ValueComparisonType.Equals, (XmxSpectrumDataEntity _) => CommonDataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit, (XmxSpectrumDataEntity de) => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null));
 			// Min must be strictly below max. This rule runs only when both custom values are set
 			// and share a unit, so a unit mismatch is reported once, by the rule above, and never
 			// compared numerically.
-			list.Add(new ValueComparisonValidationRule<XmxSpectrumDataEntity>(ValidationResultLevel.ActivationError, (XmxSpectrumDataEntity p) => p.CustomMinFullDisplayValue, (XmxSpectrumDataEntity p) => p.CustomMaxFullDisplayValue, ValueComparisonType.LessThan, (XmxSpectrumDataEntity _) => CommonDataEntities.CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue, (XmxSpectrumDataEntity de) => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null && de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit)));
+			list.Add(new ValueComparisonValidationRule<XmxSpectrumDataEntity>(ValidationResultLevel.ActivationError, (XmxSpectrumDataEntity p) => p.CustomMinFullDisplayValue, (XmxSpectrumDataEntity p) => p.CustomMaxFullDisplayValue, ValueComparisonType.Less, (XmxSpectrumDataEntity _) => CommonDataEntities.CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue, (XmxSpectrumDataEntity de) => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null && de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit)));
 			List<IValidationRule> rules = list;
 			return new ValidationRuleSet(GetType(), rules, baseRules);
 		}

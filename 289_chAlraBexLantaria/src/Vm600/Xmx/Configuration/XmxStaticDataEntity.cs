@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.ActivationError,
 					de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
 					_ => true,
-					ValueComparisonType.Equal,
+					ValueComparisonType.Equals,
 					_ => Localization.Packages.Common.DataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit,
 					de =>
 						de.CustomMinFullDisplayValue != null &&
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 				new ValueComparisonValidationRule<XmxStaticDataEntity>(ValidationResultLevel.ActivationError,
 					de => de.CustomMinFullDisplayValue,
 					de => de.CustomMaxFullDisplayValue,
-					ValueComparisonType.LessThan,
+					ValueComparisonType.Less,
 					_ => Localization.Packages.Common.DataEntities
 						.CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue,
 					de =>

@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         {
             switch (dimension)
             {
-                case ScalarComponentDimension.Displacement:
+                case ScalarComponentDimension.Amplitude:
                     alarm = AmplitudeFixedLimitsAlarm;
                     return alarm != null;
                 default:
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         private void InitializeScalarComponents()
         {
             // The amplitude component starts at 0 with the displacement dimension.
-            AmplitudeScalarComponent = new XmxScalarComponent(0, ScalarComponentDimension.Displacement);
+            AmplitudeScalarComponent = new XmxScalarComponent(0, ScalarComponentDimension.Amplitude);
         }
     }
 }

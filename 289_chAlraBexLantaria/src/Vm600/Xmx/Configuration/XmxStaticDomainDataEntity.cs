@@ -335,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                         .ConvertToReference(),
                     sde => ((FrequencyDomainBandsParameters) sde.DomainParameters).BandRange.MaximumPhysicalValue
                         .ConvertToReference(),
-                    ValueComparisonType.LessOrEqualsThan,
+                    ValueComparisonType.LessOrEquals,
                     null,
                     sde => sde.DomainParameters is FrequencyDomainBandsParameters,
                     sde => ((FrequencyDomainBandsParameters) sde.DomainParameters).BandRange

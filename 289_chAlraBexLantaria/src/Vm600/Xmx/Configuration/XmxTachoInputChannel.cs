@@ -110,13 +110,13 @@ public partial class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoI
                            ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                            inputChannel => inputChannel.PulsesPerRevolution,
                            inputChannel => MIN_INCLUSIVE_PULSES_PER_REVOLUTION,
-                           ValueComparisonType.GreaterThanOrEqualTo
+                           ValueComparisonType.GreaterOrEquals
                         ),
                         new ValueComparisonValidationRule<XmxTachoInputChannel> (
                            ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                            inputChannel => inputChannel.PulsesPerRevolution,
                            inputChannel => MAX_INCLUSIVE_PULSES_PER_REVOLUTION,
-                           ValueComparisonType.LessThanOrEqualTo
+                           ValueComparisonType.LessOrEquals
                         ),
                      }, base.GetValidationRules()
                   );

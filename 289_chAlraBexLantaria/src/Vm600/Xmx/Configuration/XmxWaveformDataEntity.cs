@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.ActivationError,
                                                                                de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                                                                                de => true,
-                                                                               ValueComparisonType.Equal,
+                                                                               ValueComparisonType.Equals,
                                                                                _ => Inv::DataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit,
                                                                                de => de.CustomMinFullDisplayValue != null && de.CustomMaxFullDisplayValue != null));
             // Ordering is checked only when both custom bounds are set and share a unit. Mixed
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             rules.Add(new ValueComparisonValidationRule<XmxWaveformDataEntity>(ValidationResultLevel.ActivationError,
                                                                                de => de.CustomMinFullDisplayValue,
                                                                                de => de.CustomMaxFullDisplayValue,
-                                                                               ValueComparisonType.LessThan,
+                                                                               ValueComparisonType.Less,
                                                                                _ => Inv::DataEntities.CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue,
                                                                                de => de.CustomMinFullDisplayValue != null 
                                                                                 && de.CustomMaxFullDisplayValue != null

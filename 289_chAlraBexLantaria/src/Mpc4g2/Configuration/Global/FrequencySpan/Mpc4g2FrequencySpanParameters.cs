@@ -116,11 +116,11 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 
 				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 													 p => p.FrequencySpanParameters.LowPassCutOffFrequency,
-													 ValueComparisonType.LessThan, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null, ValidationResultLevel.ActivationError),
+													 ValueComparisonType.Less, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null, ValidationResultLevel.ActivationError),
 
 				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 											 p => ((IMpc4g2DynamicInputChannel)p.ProcessingBlock.InputChannel).HighPassAnalogFilter,
-											 ValueComparisonType.GreaterThan,
+											 ValueComparisonType.Greater,
 											 p => string.Format(Localization.Packages.Common.Base.HighPassCutOffFrequencyValidationWarning,
 											                                   ((IMpc4g2DynamicInputChannel)p.ProcessingBlock.InputChannel).HighPassAnalogFilter),
 											 p => (IMpc4g2DynamicInputChannel)p.ProcessingBlock?.InputChannel != null && p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.Warning),

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
             // Cut-off must be at most the bandwidth, checked only while high-pass is enabled. The
             // left operand is the cut-off expression built just above, each with its own
             // parameter.
-            rules[3] = new ValueComparisonValidationRule<T>(ValidationResultLevel.ActivationError, comparableExpression, Expression.Lambda<Func<T, IComparable>>(Expression.Property(Expression.Property(parameterExpression, typeof(IMonitoringFrequencySpanParametersOwner).GetMethod("get_FrequencySpanParameters")), typeof(MonitoringFrequencySpanParameters).GetMethod("get_Bandwidth")), new ParameterExpression[]{parameterExpression}), ValueComparisonType.LessThanOrEqual, null, (T p) => p.FrequencySpanParameters.HighPassEnabled, null);
+            rules[3] = new ValueComparisonValidationRule<T>(ValidationResultLevel.ActivationError, comparableExpression, Expression.Lambda<Func<T, IComparable>>(Expression.Property(Expression.Property(parameterExpression, typeof(IMonitoringFrequencySpanParametersOwner).GetMethod("get_FrequencySpanParameters")), typeof(MonitoringFrequencySpanParameters).GetMethod("get_Bandwidth")), new ParameterExpression[]{parameterExpression}), ValueComparisonType.LessOrEquals, null, (T p) => p.FrequencySpanParameters.HighPassEnabled, null);
             parameterExpression = Expression.Parameter(typeof(T), EmbeddedStrings.GetString(0xeb94));
             // Bandwidth must be one of the card's possible frequencies whatever the high-pass
             // state. The set is fetched through a delegate that ignores its argument.

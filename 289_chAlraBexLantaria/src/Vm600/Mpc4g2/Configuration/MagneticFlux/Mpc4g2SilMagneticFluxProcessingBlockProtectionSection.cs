@@ -92,7 +92,7 @@ public class Mpc4g2SilMagneticFluxProcessingBlockProtectionSection : Mpc4g2Magne
                     ValidationResultLevel.ActivationError,
                     m => m.FrequencySpanParameters.HighPassCutOffFrequency,
                     m => Mpc4g2SilFrequencySpanHelper.MAX_HIGH_PASS_CUT_OFF_VALUE_WHEN_LOW_LATENCE_MODE_IS_ENABLED,
-                    ValueComparisonType.LessThanOrEqual,
+                    ValueComparisonType.LessOrEquals,
                     _ => Localization.Packages.Vm600.Mpc4g2.HighPassMaximumValueWhenLowLatencyEnabledInAnMpc4ModuleMessage,
                     ps => ps.FrequencySpanParameters.HighPassEnabled &&
                     ps.FrequencySpanParameters.HighPassCutOffFrequencyLowLatencyModeEnabled)

@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
                     switch (frequencyDomainParameters.CalculationMethod)
                     {
-                        case FrequencyDomainCalculationMethod.SingleSpectralLine:
+                        case FrequencyDomainCalculationMethod.SingleFrequency:
                             {
                                 var sideBinsCount = GetSideBinsNumber(entity);
 
@@ -373,12 +373,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                                 
                                 break;
                             }
-                        case FrequencyDomainCalculationMethod.FrequencyBand:
+                        case FrequencyDomainCalculationMethod.Band:
                             {
                                 WriteFrequencyDomainCalculationBand(entity, writer, (FrequencyDomainBandsParameters)frequencyDomainParameters);
                                 break;
                             }
-                        case FrequencyDomainCalculationMethod.FrequencyHighestPeak:
+                        case FrequencyDomainCalculationMethod.HighestPeak:
                             {
                                 WriteFrequencyDomainCalculationHighestPeak(entity, writer, (FrequencyDomainBandsParameters)frequencyDomainParameters);
                                 break;
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                         WriteDcDomainEntityForDevice(dataEntity, writer);
                         break;
                     }
-                case DataEntityDomain.SpeedDomain:
+                case DataEntityDomain.Speed:
                     {
                         WriteSpeedMeasurement(dataEntity, false, writer);
                         break;

@@ -53,19 +53,19 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		// domain are skipped here.
 		IEnumerable<Mpc4g2StaticDomainDataEntity> source = ((ConfigurationNodeBase)processingBlock.Protection).GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 		foreach (Mpc4g2StaticDomainDataEntity item in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain
 			select e)
 		{
 			WriteForDevice(item, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item2 in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain
 			select e)
 		{
 			WriteForDevice(item2, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item3 in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain
 			select e)
 		{
 			WriteForDevice(item3, writer);
@@ -112,13 +112,13 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	{
 		switch (dataEntity.DataEntityDomain)
 		{
-		case DataEntityDomain.Time:
+		case DataEntityDomain.TimeDomain:
 			WriteTimeDomainEntityForDevice(dataEntity, writer);
 			break;
-		case DataEntityDomain.Frequency:
+		case DataEntityDomain.FrequencyDomain:
 			WriteFrequencyDomainEntityForDevice(dataEntity, writer);
 			break;
-		case DataEntityDomain.DC:
+		case DataEntityDomain.DcDomain:
 			WriteDcDomainEntityForDevice(dataEntity, writer);
 			break;
 		case DataEntityDomain.External:
@@ -148,7 +148,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 			writer.WriteAttributeString("averageNumber", Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(entity.IntegrationCount));
 			switch (frequencyDomainParameters.CalculationMethod)
 			{
-			case FrequencyDomainCalculationMethod.Frequency:
+			case FrequencyDomainCalculationMethod.SingleFrequency:
 			{
 				int sideBinsNumber = Mpc4g2DeviceConfigurationBase.GetSideBinsNumber(entity);
 				FrequencyDomainFrequencyParameters range = (FrequencyDomainFrequencyParameters)frequencyDomainParameters;
@@ -173,7 +173,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 				}
 				break;
 			}
-			case FrequencyDomainCalculationMethod.Bands:
+			case FrequencyDomainCalculationMethod.Band:
 				// Both Bands and HighestPeak read their limits from
 				// FrequencyDomainBandsParameters.
 				WriteFrequencyDomainCalculationBand(entity, writer, (FrequencyDomainBandsParameters)frequencyDomainParameters);

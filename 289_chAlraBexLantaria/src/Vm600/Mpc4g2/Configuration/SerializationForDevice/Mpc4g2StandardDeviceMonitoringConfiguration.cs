@@ -253,7 +253,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             writer.WriteAttributeString("Averaging", averaging);
             switch (frequencyDomainParameters.CalculationMethod)
             {
-                case FrequencyDomainCalculationMethod.Frequency:
+                case FrequencyDomainCalculationMethod.SingleFrequency:
                 {
                     var sideBinsNumber = GetSideBinsNumber(entity);
                     var frequencyParameters = (FrequencyDomainFrequencyParameters)frequencyDomainParameters;
@@ -322,13 +322,13 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
     {
         switch (dataEntity.DataEntityDomain)
         {
-            case DataEntityDomain.Time:
+            case DataEntityDomain.TimeDomain:
                 WriteTimeDomainEntityForDevice(dataEntity, writer);
                 break;
-            case DataEntityDomain.Frequency:
+            case DataEntityDomain.FrequencyDomain:
                 WriteFrequencyDomainEntityForDevice(dataEntity, writer);
                 break;
-            case DataEntityDomain.DirectCurrent:
+            case DataEntityDomain.DcDomain:
                 WriteDcDomainEntityForDevice(dataEntity, writer);
                 break;
             case DataEntityDomain.Speed:
@@ -485,17 +485,17 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // dataEntities is a deferred query, so each of these three loops calls GetDataEntities
         // again. Entities without domain parameters match no filter and are skipped. The loops fix
         // the child order: direct-current, then time, then frequency entities.
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DirectCurrent))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -546,17 +546,17 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         }
 
         dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DirectCurrent))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -606,7 +606,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
         // For this block the children come as frequency entities, then the speed reference, then
         // time entities; no direct-current entities are written.
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -616,7 +616,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             WriteSpeedMeasurement(reference, true, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -653,7 +653,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // Same child order as the bearing-absolute block: frequency entities, speed reference,
         // time entities, and no direct-current entities.
         var dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -663,7 +663,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             WriteSpeedMeasurement(reference, true, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -711,7 +711,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("SpectrumAverages", dualShaftAbsoluteProcessingBlock.Monitoring.SpectrumAverageNumber);
 
         var dataEntities = dualShaftAbsoluteProcessingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -740,7 +740,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("SpectrumAverages", dualShaftRelativeProcessingBlock.Monitoring.SpectrumAverageNumber);
 
         var dataEntities = dualShaftRelativeProcessingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }

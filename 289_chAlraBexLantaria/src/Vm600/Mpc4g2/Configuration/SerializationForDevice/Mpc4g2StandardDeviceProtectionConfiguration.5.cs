@@ -66,17 +66,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       // An entity whose DomainParameters is null matches none of the three filters and is silently
       // left out of the element, as is any SpeedBased or other domain entity.
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
@@ -323,17 +323,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       var dataEntities = processingBlock.Protection.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
@@ -397,19 +397,19 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
     {
       switch(dataEntity.DataEntityDomain)
       {
-        case DataEntityDomain.Time:
+        case DataEntityDomain.TimeDomain:
           WriteTimeDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.Frequency:
+        case DataEntityDomain.FrequencyDomain:
           WriteFrequencyDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.DC:
+        case DataEntityDomain.DcDomain:
           WriteDcDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.SpeedBased:
+        case DataEntityDomain.Speed:
           WriteSpeedMeasurement(dataEntity, includeNfsm: false, writer);
           break;
 

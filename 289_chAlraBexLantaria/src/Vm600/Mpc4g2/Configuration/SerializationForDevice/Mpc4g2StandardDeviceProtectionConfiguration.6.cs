@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
                 switch (parameters.CalculationMethod)
                 {
-                    case FrequencyDomainCalculationMethod.Frequencies:
+                    case FrequencyDomainCalculationMethod.SingleFrequency:
                     {
                         // The side-bin count is computed once here and written on whichever of the
                         // phase or amplitude elements follows.

@@ -114,12 +114,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.AirGap
                 new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.ActivationError, 
                                                                                         section => section.SensorThickness.ConvertToReference().Value, 
                                                                                         section => _sensorThicknessMinValue.ConvertToReference().Value, 
-                                                                                        ValueComparisonType.GreaterOrEqual, 
+                                                                                        ValueComparisonType.GreaterOrEquals, 
                                                                                         _ => string.Format(ProcessingBlocks.SensorThicknessBelowMin, _sensorThicknessMinValue),
                                                                                         monitoringSection => monitoringSection.SensorThickness != null),
                 new ValueComparisonValidationRule<XmxAirGapProcessingBlockMonitoringSection>(ValidationResultLevel.ActivationError, section => section.SensorThickness.ConvertToReference().Value,
                                                                                                                        section => _sensorThicknessMaxValue.ConvertToReference().Value,
-                                                                                                                       ValueComparisonType.LesserOrEqual,
+                                                                                                                       ValueComparisonType.LessOrEquals,
                                                                                                                        _ => string.Format(ProcessingBlocks.SensorThicknessAboveMax, _sensorThicknessMaxValue),
                                                                                                                        monitoringSection => monitoringSection.SensorThickness != null)};
 

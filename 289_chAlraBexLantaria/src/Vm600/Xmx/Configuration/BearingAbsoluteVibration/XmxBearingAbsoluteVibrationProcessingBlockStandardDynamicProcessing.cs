@@ -32,7 +32,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlockStandardDynamicProcessing
     /// <inheritdoc />
     public override IEnumerable<DataEntityDomain> Domains => new[]
     {
-        DataEntityDomain.Time, DataEntityDomain.Frequency,
+        DataEntityDomain.TimeDomain, DataEntityDomain.FrequencyDomain,
     };
 
 

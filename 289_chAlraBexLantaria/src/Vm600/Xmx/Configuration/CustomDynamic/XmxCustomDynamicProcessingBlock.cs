@@ -66,7 +66,7 @@ public class XmxCustomDynamicProcessingBlock : XmxDynamicWithProcessingsProcessi
         Monitoring = new ();
         // A newly created block starts on DC coupling even though the descriptor lists AC, so the
         // descriptor value is not the instance default.
-        SelectedCoupling = SignalCoupling.DirectCurrent;
+        SelectedCoupling = SignalCoupling.Dc;
     }
 
     /// <summary>

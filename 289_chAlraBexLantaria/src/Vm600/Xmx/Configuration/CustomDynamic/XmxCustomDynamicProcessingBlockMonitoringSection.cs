@@ -84,7 +84,7 @@ public class XmxCustomDynamicProcessingBlockMonitoringSection : XmxDynamicWithPr
                 Validation.ValidationResultLevel.ActivationError,
                 p => p.AuxiliaryProcessing.Waveform.IsActive,
                 _ => true,
-                ValueComparisonType.NotEqual,
+                ValueComparisonType.NotEquals,
                 _ => Demodulation.Demodulation.ErrorAuxiliaryWavformShouldBeEnabledForDemodulation,
                 p => p.AuxiliaryProcessing.DemodulationProvider.IsEnabled,
                 p => p.AuxiliaryProcessing.Waveform)

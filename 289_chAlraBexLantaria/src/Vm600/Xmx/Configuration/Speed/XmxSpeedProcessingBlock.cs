@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
             name: ProcessingBlocks.SpeedProcessingBlock_Name,
             family: ProcessingBlockFamilies.Tachometer,
             image: new Uri("Speed.png"),
-            coupling: SignalCoupling.DC,
+            coupling: SignalCoupling.Dc,
             resourceId: XmxConfigurationNodeTypeProvider.XmxSpeedProcessingBlock,
             isExtendable: true);
 

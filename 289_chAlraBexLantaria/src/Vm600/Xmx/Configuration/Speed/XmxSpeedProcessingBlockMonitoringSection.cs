@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
             {
                 // Same rule for DC: exactly one DC-domain scalar entity must exist or this getter
                 // throws.
-                return StaticDataEntities.OfType<XmxScalarDomainDataEntity>().Single(dataEntity => dataEntity.DomainParameters.DataEntityDomain.Equals(DataEntityDomain.Dc));
+                return StaticDataEntities.OfType<XmxScalarDomainDataEntity>().Single(dataEntity => dataEntity.DomainParameters.DataEntityDomain.Equals(DataEntityDomain.DcDomain));
             }
         }
 
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
                         ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.TachoRatioMultiplier / (float)processingBlock.TachoRatioDivider >= TACHO_RATIO_MIN_VALUE,
                         processingBlock => true,
-                        ValueComparisonType.Equal,
+                        ValueComparisonType.Equals,
                         _ => Localization.Packages.Vm600.ProcessingBlocks.TachoRatioTooSmall),
 
                     // The minimum tracking speed must be defined.
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
                         ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.MinimumTrackingSpeed,
                         processingBlock => MINIMUM_TRACKING_SPEED_MIN_VALUE, 
-                        ValueComparisonType.GreaterOrEqualThan,
+                        ValueComparisonType.GreaterOrEquals,
                         null,
                         pb => pb.MinimumTrackingSpeed != null),
 
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
                         ValidationResultLevel.ActivationError,
                         processingBlock => processingBlock.DcDataEntity.IsActive, 
                         _ => false,
-                        ValueComparisonType.Equal,
+                        ValueComparisonType.Equals,
                         _ => Localization.Packages.Vm600.ProcessingBlocks.DcMeasurementsAreNotSupportedWhenSpeedSignalOriginIsTachoBus,
                         pb =>
                             {

@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Temperature
         /// <summary>
         /// These readings come from the device itself, so no sensor position applies.
         /// </summary>
-        public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Undefined;
+        public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.None;
 
 
         public override IElementDefinition ElementDefinition

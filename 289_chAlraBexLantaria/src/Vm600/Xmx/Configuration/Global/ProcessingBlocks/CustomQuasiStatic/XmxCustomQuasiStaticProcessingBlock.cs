@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Cu
             var rules = new List<IValidationRule>
             {
                 new IsNotNullValidationRule<XmxCustomQuasiStaticProcessingBlockMonitoringSection, PhysicalQuantity>(
-                    ValidationResultLevel.Mandatory, e => e.DataEntity.DomainParameters.PhysicalQuantity)
+                    ValidationResultLevel.SavingError, e => e.DataEntity.DomainParameters.PhysicalQuantity)
             };
 
             return new ValidationRuleSet(GetType(), rules, baseRules);

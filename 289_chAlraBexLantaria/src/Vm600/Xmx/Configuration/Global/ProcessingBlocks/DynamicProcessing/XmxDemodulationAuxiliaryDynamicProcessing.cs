@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
                          ValidationResultLevel.Warning,
                          p => p.Sampling.Mode,
                          p => SamplingMode.FixedFrequency,
-                         ValueComparisonType.AreNotEqual,
+                         ValueComparisonType.NotEquals,
                          a => Localization.Packages.Demodulation.Demodulation.ErrorAcquisitionShouldBeFixedFrequencyForDemodulation,
                          p => p.DemodulationProvider.IsEnabled,
                          p => p.Sampling
