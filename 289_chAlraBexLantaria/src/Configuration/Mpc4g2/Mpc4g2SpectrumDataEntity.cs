@@ -155,8 +155,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                                                 ? null
                                                                 : EntityOwner.Sampling.Mode switch
                                                                   {
-                                                                      SamplingMode.RealTimeSignal  => new PhysicalValue(0, SystemUnitsProvider.Units.Hertz),
-                                                                      SamplingMode.TachometerSignal => new PhysicalValue(0, SystemUnitsProvider.Units.Orders),
+                                                                      SamplingMode.FixedFrequency  => new PhysicalValue(0, SystemUnitsProvider.Units.Hertz),
+                                                                      SamplingMode.OrderTracked => new PhysicalValue(0, SystemUnitsProvider.Units.Orders),
                                                                       _                             => throw new NotSupportedException()
                                                                   };
 
@@ -263,9 +263,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // so a new sampling mode must be added in both places.
             return samplingMode switch
                    {
-                       SamplingMode.RealTimeSignal => SystemUnitsProvider
+                       SamplingMode.FixedFrequency => SystemUnitsProvider
                                                      .PhysicalQuantities.Frequency,
-                       SamplingMode.TachometerSignal => SystemUnitsProvider
+                       SamplingMode.OrderTracked => SystemUnitsProvider
                                                        .PhysicalQuantities.TrackedFrequency,
                        _ => throw new NotSupportedException()
                    };
@@ -302,14 +302,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                      ValidationResultLevel.ActivationError,
                                      de => de.CustomMinFullDisplayValue.Unit.Equals(de.CustomMaxFullDisplayValue.Unit),
                                      _ => true,
-                                     ValueComparisonType.Equal,
+                                     ValueComparisonType.Equals,
                                      _ => Localization.Packages.Common.DataEntities.CustomFullDisplayRangeValuesShouldHaveTheSameUnit,
                                      de => de.CustomMinFullDisplayValue != null &&
                                            de.CustomMaxFullDisplayValue != null),
                                     new ValueComparisonValidationRule<Mpc4g2SpectrumDataEntity>(
                                      ValidationResultLevel.ActivationError, de => de.CustomMinFullDisplayValue,
                                      de => de.CustomMaxFullDisplayValue,
-                                     ValueComparisonType.LessThan,
+                                     ValueComparisonType.Less,
                                      _ => Localization.Packages.Common.DataEntities
                                                 .CustomMinFullDisplayRangeValueShouldLessThanCustomMaxFullDisplayRangeValue,
                                      de => de.CustomMinFullDisplayValue != null &&

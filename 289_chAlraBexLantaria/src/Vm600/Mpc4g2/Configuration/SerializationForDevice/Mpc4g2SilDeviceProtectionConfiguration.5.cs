@@ -22,7 +22,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	{
 		// In order tracking the readable order-tracking values are written as an XML comment
 		// before the element opens, so the comment sits beside the element rather than inside it.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Protection).Select<(string, PhysicalValue), string?>(((string AttributeName, PhysicalValue AttributeValue) v) => GetValueText(v.AttributeName, v.AttributeValue)).ToArray(), writer, "ShaftRelavitveProcessing");
 		}
@@ -38,7 +38,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		writer.WriteAttributeString("pulseInputId", Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		// Order-tracking attributes must be written before the first child element, because
 		// XmlWriter cannot add attributes once element content has started.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracking)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteOrderTrackingAttributes(processingBlock.Protection, writer);
 		}
@@ -53,25 +53,25 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		// domain are skipped here.
 		IEnumerable<Mpc4g2StaticDomainDataEntity> source = ((ConfigurationNodeBase)processingBlock.Protection).GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 		foreach (Mpc4g2StaticDomainDataEntity item in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain
 			select e)
 		{
 			WriteForDevice(item, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item2 in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain
 			select e)
 		{
 			WriteForDevice(item2, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item3 in from e in source
-			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency
+			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain
 			select e)
 		{
 			WriteForDevice(item3, writer);
 		}
 		// Only standard sampling gets a band-pass filter child. Order tracking writes none.
-		if (processingBlock.Protection.Sampling.Mode == SamplingMode.Standard)
+		if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
 		{
 			WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, isAggregated: false, writer);
 		}
@@ -112,13 +112,13 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	{
 		switch (dataEntity.DataEntityDomain)
 		{
-		case DataEntityDomain.Time:
+		case DataEntityDomain.TimeDomain:
 			WriteTimeDomainEntityForDevice(dataEntity, writer);
 			break;
-		case DataEntityDomain.Frequency:
+		case DataEntityDomain.FrequencyDomain:
 			WriteFrequencyDomainEntityForDevice(dataEntity, writer);
 			break;
-		case DataEntityDomain.DC:
+		case DataEntityDomain.DcDomain:
 			WriteDcDomainEntityForDevice(dataEntity, writer);
 			break;
 		case DataEntityDomain.External:
@@ -148,7 +148,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 			writer.WriteAttributeString("averageNumber", Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(entity.IntegrationCount));
 			switch (frequencyDomainParameters.CalculationMethod)
 			{
-			case FrequencyDomainCalculationMethod.Frequency:
+			case FrequencyDomainCalculationMethod.SingleFrequency:
 			{
 				int sideBinsNumber = Mpc4g2DeviceConfigurationBase.GetSideBinsNumber(entity);
 				FrequencyDomainFrequencyParameters range = (FrequencyDomainFrequencyParameters)frequencyDomainParameters;
@@ -173,7 +173,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 				}
 				break;
 			}
-			case FrequencyDomainCalculationMethod.Bands:
+			case FrequencyDomainCalculationMethod.Band:
 				// Both Bands and HighestPeak read their limits from
 				// FrequencyDomainBandsParameters.
 				WriteFrequencyDomainCalculationBand(entity, writer, (FrequencyDomainBandsParameters)frequencyDomainParameters);

@@ -253,7 +253,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             writer.WriteAttributeString("Averaging", averaging);
             switch (frequencyDomainParameters.CalculationMethod)
             {
-                case FrequencyDomainCalculationMethod.Frequency:
+                case FrequencyDomainCalculationMethod.SingleFrequency:
                 {
                     var sideBinsNumber = GetSideBinsNumber(entity);
                     var frequencyParameters = (FrequencyDomainFrequencyParameters)frequencyDomainParameters;
@@ -322,13 +322,13 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
     {
         switch (dataEntity.DataEntityDomain)
         {
-            case DataEntityDomain.Time:
+            case DataEntityDomain.TimeDomain:
                 WriteTimeDomainEntityForDevice(dataEntity, writer);
                 break;
-            case DataEntityDomain.Frequency:
+            case DataEntityDomain.FrequencyDomain:
                 WriteFrequencyDomainEntityForDevice(dataEntity, writer);
                 break;
-            case DataEntityDomain.DirectCurrent:
+            case DataEntityDomain.DcDomain:
                 WriteDcDomainEntityForDevice(dataEntity, writer);
                 break;
             case DataEntityDomain.Speed:
@@ -454,21 +454,21 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // other than Frequency and Order write neither a bandwidth nor order-tracking attributes.
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
 
         // The high-pass filter is written only in Frequency mode, even when it is enabled in the
         // span parameters.
-        if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.Frequency)
+        if (processingBlock.Monitoring.FrequencySpanParameters.HighPassEnabled && processingBlock.Monitoring.Sampling.Mode == SamplingMode.FixedFrequency)
         {
             WriteDigitalHighPassFilter(processingBlock.Monitoring.FrequencySpanParameters, writer);
         }
@@ -485,17 +485,17 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // dataEntities is a deferred query, so each of these three loops calls GetDataEntities
         // again. Entities without domain parameters match no filter and are skipped. The loops fix
         // the child order: direct-current, then time, then frequency entities.
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DirectCurrent))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -523,7 +523,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         IEnumerable<Mpc4g2StaticDomainDataEntity> dataEntities;
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
@@ -535,7 +535,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
@@ -546,17 +546,17 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         }
 
         dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DirectCurrent))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -586,7 +586,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
 
         switch (processingBlock.Monitoring.Sampling.Mode)
         {
-            case SamplingMode.Frequency:
+            case SamplingMode.FixedFrequency:
             {
                 var bandwidth = processingBlock.Monitoring.FrequencySpanParameters.Bandwidth;
                 writer.WriteAttributeString("BandWidth", $"{bandwidth.Value.ToString(CultureInfo.InvariantCulture)}{bandwidth.Unit.Symbol}");
@@ -598,7 +598,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
                 break;
             }
 
-            case SamplingMode.Order:
+            case SamplingMode.OrderTracked:
                 WriteOrderTrackingAttributes(processingBlock.Monitoring, writer);
                 break;
         }
@@ -606,7 +606,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
         // For this block the children come as frequency entities, then the speed reference, then
         // time entities; no direct-current entities are written.
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -616,7 +616,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             WriteSpeedMeasurement(reference, true, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -653,7 +653,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         // Same child order as the bearing-absolute block: frequency entities, speed reference,
         // time entities, and no direct-current entities.
         var dataEntities = processingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -663,7 +663,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
             WriteSpeedMeasurement(reference, true, writer);
         }
 
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -711,7 +711,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("SpectrumAverages", dualShaftAbsoluteProcessingBlock.Monitoring.SpectrumAverageNumber);
 
         var dataEntities = dualShaftAbsoluteProcessingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }
@@ -726,7 +726,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("YInputChannel", dualShaftRelativeProcessingBlock.Monitoring.YProcessingBlock.InputChannel.InputId.GetReferenceDeviceValue());
 
         writer.WriteAttributeString("ProcessingChannel", Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(dualShaftRelativeProcessingBlock));
-        if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.Order)
+        if (dualShaftRelativeProcessingBlock.Monitoring.Sampling.Mode == SamplingMode.OrderTracked)
         {
             // In order mode the larger of the two waveform average counts is written. For example,
             // X at 4 and Y at 8 gives 8. In other modes the attribute is omitted.
@@ -740,7 +740,7 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
         writer.WriteAttributeString("SpectrumAverages", dualShaftRelativeProcessingBlock.Monitoring.SpectrumAverageNumber);
 
         var dataEntities = dualShaftRelativeProcessingBlock.Monitoring.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
-        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+        foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
         {
             WriteForDevice(dataEntity, writer);
         }

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       // Order-tracking attributes must be written before any child element, because XmlWriter only
       // accepts attributes while the start tag is still open.
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.Order)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
       {
         WriteOrderTrackingAttributes(processingBlock.Protection, writer);
       }
@@ -66,24 +66,24 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       // An entity whose DomainParameters is null matches none of the three filters and is silently
       // left out of the element, as is any SpeedBased or other domain entity.
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
       // The frequency-span filter is written last, after all measurement children, and only in
       // FrequencySpan sampling mode.
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
       {
         WriteForDevice(processingBlock.Protection.FrequencySpanParameters, writer);
       }
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
       writer.WriteAttributeString("procId",
         Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.Order)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
       {
         WriteOrderTrackingAttributes(processingBlock.Protection, writer);
       }
@@ -323,22 +323,22 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       var dataEntities = processingBlock.Protection.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DC))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Time))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.TimeDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Frequency))
+      foreach (var dataEntity in dataEntities.Where(e => e.DomainParameters?.DataEntityDomain == DataEntityDomain.FrequencyDomain))
       {
         WriteForDevice(dataEntity, writer);
       }
 
-      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FrequencySpan)
+      if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
       {
         // absoluteDistanceMeasurement is false because shaft relative measures relative
         // displacement.
@@ -397,19 +397,19 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
     {
       switch(dataEntity.DataEntityDomain)
       {
-        case DataEntityDomain.Time:
+        case DataEntityDomain.TimeDomain:
           WriteTimeDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.Frequency:
+        case DataEntityDomain.FrequencyDomain:
           WriteFrequencyDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.DC:
+        case DataEntityDomain.DcDomain:
           WriteDcDomainEntityForDevice(dataEntity, writer);
           break;
 
-        case DataEntityDomain.SpeedBased:
+        case DataEntityDomain.Speed:
           WriteSpeedMeasurement(dataEntity, includeNfsm: false, writer);
           break;
 
