@@ -71,6 +71,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
         ///   Limit is between [InformationPlusLimit, AlertPlusLimit].
         /// </summary>
         [LocalizedDisplayName(typeof (Alarms), "InformationPlus")]
-        InformationPlusLimit = 8
+        InformationPlusLimit = 8,
+
+        InhibitedDanger = 9,
+
+        InhibitedDown = 10,
+
+        Down = 11,
+
+        Alert = 12,
+
+        Detect = 13,
+
+        MaxMin = 14
     }
 }

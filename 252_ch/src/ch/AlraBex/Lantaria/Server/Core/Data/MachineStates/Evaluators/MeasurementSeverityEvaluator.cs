@@ -60,13 +60,13 @@ public class MeasurementSeverityEvaluator : ICustomMachineStateConditionEvaluato
         {
             AlarmBooleanEntityLimit.InhibitedDanger => severityLevel.Equals(SeverityLevel.NegativeSeverity4),
             AlarmBooleanEntityLimit.InhibitedDown => severityLevel.Equals(SeverityLevel.NegativeSeverity3),
-            AlarmBooleanEntityLimit.Danger => severityLevel.Equals(SeverityLevel.Severity3),
+            AlarmBooleanEntityLimit.DangerPlusLimit => severityLevel.Equals(SeverityLevel.Severity3),
             AlarmBooleanEntityLimit.Down => severityLevel.Equals(SeverityLevel.Severity4),
             AlarmBooleanEntityLimit.Alert or AlarmBooleanEntityLimit.Detect => severityLevel.Equals(
                                                                                    SeverityLevel.Severity1) ||
                                                                                severityLevel.Equals(
                                                                                    SeverityLevel.NegativeSeverity1),
-            AlarmBooleanEntityLimit.MaxMin or AlarmBooleanEntityLimit.Normal => severityLevel.Equals(
+            AlarmBooleanEntityLimit.MaxMin or AlarmBooleanEntityLimit.NormalLimit => severityLevel.Equals(
                 SeverityLevel.Severity0),
             _ => throw new ArgumentOutOfRangeException(nameof(alarmLimit), alarmLimit, null)
         };
