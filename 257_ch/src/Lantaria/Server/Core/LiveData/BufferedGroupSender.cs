@@ -6,9 +6,9 @@ using System.Threading;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
-namespace Lantaria.Server.Core.LiveData
+namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 {
-    internal class BufferedGroupSender : LiveDataGroupListener, IDisposable
+    internal class BufferedGroupSender : ILiveDataListener, IDisposable
     {
         private readonly Dictionary<ILantariaDataEntityIdentifier, List<ILantariaDataItem>> _valuesToSend;
         private readonly object _sync = new object();

@@ -1,4 +1,4 @@
-namespace Lantaria.Server.Core.LiveData
+namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 {
   using System;
   using System.Collections.Generic;

@@ -1,4 +1,4 @@
-namespace Lantaria.Server.Core.LiveData
+namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 {
   /// <summary>
   /// Value type: assignment copies both fields, so changing a copy leaves the original unchanged.

@@ -9,10 +9,10 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
    /// Aligns incoming data items to the group's update interval. Each entity sends at most one item
    /// per aligned slot, either the item exactly on the slot or the one nearest to it.
    /// </summary>
-   internal class AlignedDataGroupListener : ILiveDataGroupListener, System.IDisposable
+   internal class AlignedDataGroupListener : ch.AlraBex.Lantaria.Server.Core.LiveData.ILiveDataListener, System.IDisposable
    {
       #region Methods
-      public AlignedDataGroupListener(LiveDataGroup group, Logger logger)
+      public AlignedDataGroupListener(ch.AlraBex.Lantaria.Server.Core.LiveData.LiveDataGroup group, Logger logger)
       {
          _group = group ?? throw new System.ArgumentNullException("group");
          _logger = logger;
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
       #region Fields
       private const int MAX_PENDING_CALLBACK = 10;
 
-      private readonly LiveDataGroup _group;
+      private readonly ch.AlraBex.Lantaria.Server.Core.LiveData.LiveDataGroup _group;
       private readonly Logger _logger;
       private readonly Dictionary<ILantariaDataEntityIdentifier, AlignedEntityController> _entityControllers;
       private readonly Dictionary<System.DateTime, int> _pendingCallbackCount;

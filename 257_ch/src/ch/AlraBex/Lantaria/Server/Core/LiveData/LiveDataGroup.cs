@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Server.Common;
-using ch.AlraBex.Lantaria.Server.Core.LiveData.Controller;
+using ch.AlraBex.Lantaria.UserDataMultiplexer;
 using ch.AlraBex.Lantaria.Server.Core.LiveData.Properties;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Threading;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                              IDataManager dataManager,
                              IConfigurationManager configurationManager,
                              Func<ILiveDataGroup, IEnumerable<ILantariaDataItem>, bool> trySendData,
-                             LiveDataPerformanceCounters liveDataPerformanceCounters,
+                             PerformanceCounterManager liveDataPerformanceCounters,
                              Int32 queueSize)
         {
             this.GroupId = groupId;
@@ -41,19 +41,19 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
             _configurationManager = configurationManager ?? throw new ArgumentNullException(nameof(configurationManager));
             _trySendDataCallback = trySendData;
-            _controllers = new Dictionary<ch.AlraBex.Lantaria.LiveDataMode, IDataConsumerEntityControllerAdapter>(2);
+            _controllers = new Dictionary<ch.AlraBex.Lantaria.LiveDataMode, ILiveDataListener>(2);
 
             //default values
             this.Name = nameof(ch.AlraBex.Lantaria.JsonStrings.GroupDataManagement);
             _active = false;
             _updateRate = TimeSpan.FromMilliseconds(50);
-            _mode = LiveDataMode.Asynchronous;
+            _mode = LiveDataMode.AllValues;
             _entityIdentifiers = new HashSet<ILantariaDataEntityIdentifier>();
 
             // One adapter exists per mode, and the AsynchronousMode property decides which one is
             // used. This map must be filled before anything calls CheckGroupState.
-            _controllers.Add(LiveDataMode.Asynchronous, new AsynchronousModeAdapter(this, _logger));
-            _controllers.Add(LiveDataMode.Synchron, new SynchronousModeAdapter(this, _logger));
+            _controllers.Add(LiveDataMode.AllValues, new BufferedGroupSender(this, _logger));
+            _controllers.Add(LiveDataMode.OnlyLastValues, new AlignedDataGroupListener(this, _logger));
 
 
             var groupCounterName = $"#{GroupId}#Test";
@@ -772,7 +772,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         private readonly object _updateRateLock = new object();
         private readonly object _licensingOperationsLock = new object();
         private readonly HashSet<ILantariaDataEntityIdentifier> _entityIdentifiers;
-        private readonly Dictionary<LiveDataMode, IDataConsumerEntityControllerAdapter> _controllers;
+        private readonly Dictionary<LiveDataMode, ILiveDataListener> _controllers;
         private readonly IPerformanceCounter _pendingClientCallCounter;
         private readonly IPerformanceCounter _dataItemSentToClient;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         private readonly IDataManager _dataManager;
         private readonly IConfigurationManager _configurationManager;
         private readonly IServerConfigurationManager _serverConfigurationManager;
-        private readonly LiveDataManagerPerformanceCounters _performanceCounters;
+        private readonly PerformanceCounterManager _performanceCounters;
         private readonly List<LiveDataGroup> _liveDataGroups = new();
 
         public override ComponentIdentifier ComponentId => ComponentIdentifierProvider.LiveDataManager;
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             _dataManager = dataManager;
             _configurationManager = configurationManager;
             _serverConfigurationManager = serverConfigurationManager;
-            _performanceCounters = new LiveDataManagerPerformanceCounters(serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
+            _performanceCounters = new PerformanceCounterManager(serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
         }
 
         #region Public methods
