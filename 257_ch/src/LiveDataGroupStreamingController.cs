@@ -7,13 +7,14 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
+using ch.AlraBex.Lantaria.Server.Core.LiveData;
 
 /// <summary>
 /// Buffers values per entity between timer ticks and hands them to the group in one batch per tick.
 /// A tick is skipped while more than 10 earlier sends are still running, so values keep
 /// accumulating instead of piling up threads.
 /// </summary>
-class LiveDataGroupStreamingController : ILiveDataGroupController
+class LiveDataGroupStreamingController : ILiveDataListener
 {
     /// <summary>
     ///     Dictionary of entity identifier and corresponding values.
@@ -28,7 +29,7 @@ class LiveDataGroupStreamingController : ILiveDataGroupController
     /// <summary>
     ///     Group that is in use.
     /// </summary>
-    private readonly LiveDataStreamingGroup _group;
+    private readonly LiveDataGroup _group;
 
     /// <summary>
     ///     Logger.
@@ -50,7 +51,7 @@ class LiveDataGroupStreamingController : ILiveDataGroupController
     /// </summary>
     /// <param name="group">Group. Cannot be <code>null</code>.</param>
     /// <param name="logger">Logger.</param>
-    public LiveDataGroupStreamingController(LiveDataStreamingGroup group, Logger logger)
+    public LiveDataGroupStreamingController(LiveDataGroup group, Logger logger)
     {
         _group = @group ?? throw new ArgumentNullException("group");
         _logger = logger;

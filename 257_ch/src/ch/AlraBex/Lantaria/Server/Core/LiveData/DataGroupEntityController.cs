@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
     /// Per-group controller that, for each entity, forwards at most one sample per update interval:
     /// an exactly aligned one, or else the one nearest the aligned time.
     /// </summary>
-    internal class DataGroupEntityController : IDataEntityController
+    internal class DataGroupEntityController : ILiveDataListener
     {
         private readonly LiveDataGroup _group;
         private readonly Logger _logger;

@@ -29,9 +29,9 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
     private MonitoredThread _notifierThread;
     private CancellationTokenSource _notifierThreadCancellationTokenSource;
     private readonly IDataManager _dataManager;
-    private readonly EventConstraint _constraints;
+    private readonly LiveEventsConstraintCollection _constraints;
     private readonly DataConsumerEntityControllers _dataConsumerEntityControllers;
-    private readonly EventEntityIdentifier _entityIdentifiers;
+    private readonly LiveEventsEntitiesIdentifierCollection _entityIdentifiers;
     /// <summary>
     /// Bounded to 256 items per start; when full, the queue raises ElementTrashed and the dropped
     /// item is only logged.
@@ -79,8 +79,8 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
         _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
         _trySendEventNotificationsCallback = trySendEventNotificationsCallback;
 
-        _constraints = new EventConstraint();
-        _entityIdentifiers = new EventEntityIdentifier(this);
+        _constraints = new LiveEventsConstraintCollection();
+        _entityIdentifiers = new LiveEventsEntitiesIdentifierCollection(this);
 
         Name = nameof(LiveEventsGroup);
         _depthInPast = _defaultDepthInPast;
