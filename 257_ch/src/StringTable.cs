@@ -42,7 +42,7 @@ internal sealed class StringTable
 
         private Table()
         {
-            Stream stream = YQRKCGFLLO.DYGGLDEUKL(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decode(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decode(0)));
             long length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             entries = new Dictionary<int, string>();

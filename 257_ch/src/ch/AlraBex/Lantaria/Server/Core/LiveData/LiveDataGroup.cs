@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupDisposeLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupDisposeLantariaServerException);
             }
         }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                 catch (Exception ex)
                 {
                     _logger.Error(ex);
-                    throw new LantariaServerException(Resources.LiveDataGroupUpdateRateLantariaServerException);
+                    throw new LantariaServerException(Properties.Resources.LiveDataGroupUpdateRateLantariaServerException);
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                         {
                             _controllers.Values.ForEach(c => c.OnEntityAdded(identifier));
 
-                            var dataEntityController = _dataConsumerEntityControllers.GetController(_dataManager, identifier, DataCreationFlag.CreateIfNotExists);
+                            var dataEntityController = _dataConsumerEntityControllers.GetController(_dataManager, identifier, DataCreationFlag.StandardRateData);
                             // _updateRate is read here without _updateRateLock, because only the
                             // identifier lock is held at this point.
                             dataEntityController.RequiredUpdateRate = _updateRate;
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupAddLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupAddLantariaServerException);
             }
         }
 
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupRemoveLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupRemoveLantariaServerException);
             }
         }
 
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupContainsLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupContainsLantariaServerException);
             }
         }
 
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupClearLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupClearLantariaServerException);
             }
         }
 
@@ -422,7 +422,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupStartLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupStartLantariaServerException);
             }
         }
 
@@ -461,7 +461,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupStopLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupStopLantariaServerException);
             }
         }
 
@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                     {
                         // Only data flagged CreateIfNotExists goes to the adapter of the current
                         // mode; data with any other flag is dequeued and discarded.
-                        if (consumedData.DataCreationFlag == DataCreationFlag.CreateIfNotExists)
+                        if (consumedData.DataCreationFlag == DataCreationFlag.StandardRateData)
                         {
                             _controllers[_mode].OnUpdated(consumedData.TimeStamp, consumedData.Data);
                         }
@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                     {
                         // The Presentation category is the one guarded by the static-data license
                         // flag.
-                        case DataCategory.Presentation:
+                        case DataCategory.SinglePoint:
                             if (!_canSendStaticDataForLive)
                             {
                                 _logger.Warning("Cannot send static entities with the current license but it has been requested to add static data to live group");
@@ -646,7 +646,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                             }
                             break;
 
-                        case DataCategory.Dynamic:
+                        case DataCategory.Collected:
                             if (!_canSendDynamicDataForLive)
                             {
                                 _logger.Warning("Cannot send dynamic entities with the current license but it has been requested to add dynamic data to live group");
@@ -680,9 +680,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         /// </summary>
         private void CheckDataManagerState()
         {
-            if (_dataManager.State != ComponentState.Started)
+            if (_dataManager.State != ComponentState.Running)
             {
-                throw new LantariaServerException(Resources.LiveDataGroupLiveDataManagerNotStarted);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupLiveDataManagerNotStarted);
             }
             if (!_isDataManagerRegisteredAsDataProvider)
             {

@@ -327,9 +327,9 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
     /// </summary>
     private void CheckDataManagerState()
     {
-        if (_dataManager.State != ComponentState.Started)
+        if (_dataManager.State != ComponentState.Running)
         {
-            throw new LantariaServerException(Resources.LiveDataGroupLiveDataManagerNotStarted);
+            throw new LantariaServerException(Properties.Resources.LiveDataGroupLiveDataManagerNotStarted);
         }
 
         if (!_isDataManagerRegisteredAsDataProvider)

@@ -257,9 +257,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 
 		private void CheckDataManagerState()
 		{
-			if (_dataManager.State != ComponentState.Started)
+			if (_dataManager.State != ComponentState.Running)
 			{
-				throw new LantariaServerException(Resources.LiveDataGroupLiveDataManagerNotStarted);
+				throw new LantariaServerException(Properties.Resources.LiveDataGroupLiveDataManagerNotStarted);
 			}
 			if (!_isDataManagerRegisteredAsDataProvider)
 			{

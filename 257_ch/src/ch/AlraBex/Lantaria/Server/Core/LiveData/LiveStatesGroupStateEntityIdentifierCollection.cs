@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			catch (Exception ex)
 			{
 				_logger.Error(ex);
-				throw new LantariaServerException(Resources.LiveStatesGroupUnknowError);
+				throw new LantariaServerException(Properties.Resources.LiveStatesGroupUnknowError);
 			}
 		}
 

@@ -1,0 +1,11 @@
+namespace ch.AlraBex.Lantaria.Licensing
+{
+	public static class LicenseFlags
+	{
+		public const int LiveDynamicData = 524288;
+
+		public const int LiveStaticData = 1048576;
+
+		public const int LiveDataInMeasurements = 8388608;
+	}
+}
