@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Server.Common;
-using ch.AlraBex.Lantaria.Server.Core.LiveData.Controller;
+using ch.AlraBex.Lantaria.UserDataMultiplexer;
 using ch.AlraBex.Lantaria.Server.Core.LiveData.Properties;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 using ch.AlraBex.Lantaria.Threading;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                              IDataManager dataManager,
                              IConfigurationManager configurationManager,
                              Func<ILiveDataGroup, IEnumerable<ILantariaDataItem>, bool> trySendData,
-                             LiveDataPerformanceCounters liveDataPerformanceCounters,
+                             PerformanceCounterManager liveDataPerformanceCounters,
                              Int32 queueSize)
         {
             this.GroupId = groupId;
@@ -41,19 +41,19 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
             _configurationManager = configurationManager ?? throw new ArgumentNullException(nameof(configurationManager));
             _trySendDataCallback = trySendData;
-            _controllers = new Dictionary<ch.AlraBex.Lantaria.LiveDataMode, IDataConsumerEntityControllerAdapter>(2);
+            _controllers = new Dictionary<ch.AlraBex.Lantaria.LiveDataMode, ILiveDataListener>(2);
 
             //default values
             this.Name = nameof(ch.AlraBex.Lantaria.JsonStrings.GroupDataManagement);
             _active = false;
             _updateRate = TimeSpan.FromMilliseconds(50);
-            _mode = LiveDataMode.Asynchronous;
+            _mode = LiveDataMode.AllValues;
             _entityIdentifiers = new HashSet<ILantariaDataEntityIdentifier>();
 
             // One adapter exists per mode, and the AsynchronousMode property decides which one is
             // used. This map must be filled before anything calls CheckGroupState.
-            _controllers.Add(LiveDataMode.Asynchronous, new AsynchronousModeAdapter(this, _logger));
-            _controllers.Add(LiveDataMode.Synchron, new SynchronousModeAdapter(this, _logger));
+            _controllers.Add(LiveDataMode.AllValues, new BufferedGroupSender(this, _logger));
+            _controllers.Add(LiveDataMode.OnlyLastValues, new AlignedDataGroupListener(this, _logger));
 
 
             var groupCounterName = $"#{GroupId}#Test";
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupDisposeLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupDisposeLantariaServerException);
             }
         }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                 catch (Exception ex)
                 {
                     _logger.Error(ex);
-                    throw new LantariaServerException(Resources.LiveDataGroupUpdateRateLantariaServerException);
+                    throw new LantariaServerException(Properties.Resources.LiveDataGroupUpdateRateLantariaServerException);
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                         {
                             _controllers.Values.ForEach(c => c.OnEntityAdded(identifier));
 
-                            var dataEntityController = _dataConsumerEntityControllers.GetController(_dataManager, identifier, DataCreationFlag.CreateIfNotExists);
+                            var dataEntityController = _dataConsumerEntityControllers.GetController(_dataManager, identifier, DataCreationFlag.StandardRateData);
                             // _updateRate is read here without _updateRateLock, because only the
                             // identifier lock is held at this point.
                             dataEntityController.RequiredUpdateRate = _updateRate;
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupAddLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupAddLantariaServerException);
             }
         }
 
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupRemoveLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupRemoveLantariaServerException);
             }
         }
 
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupContainsLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupContainsLantariaServerException);
             }
         }
 
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupClearLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupClearLantariaServerException);
             }
         }
 
@@ -422,7 +422,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupStartLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupStartLantariaServerException);
             }
         }
 
@@ -461,7 +461,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.LiveDataGroupStopLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupStopLantariaServerException);
             }
         }
 
@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                     {
                         // Only data flagged CreateIfNotExists goes to the adapter of the current
                         // mode; data with any other flag is dequeued and discarded.
-                        if (consumedData.DataCreationFlag == DataCreationFlag.CreateIfNotExists)
+                        if (consumedData.DataCreationFlag == DataCreationFlag.StandardRateData)
                         {
                             _controllers[_mode].OnUpdated(consumedData.TimeStamp, consumedData.Data);
                         }
@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                     {
                         // The Presentation category is the one guarded by the static-data license
                         // flag.
-                        case DataCategory.Presentation:
+                        case DataCategory.SinglePoint:
                             if (!_canSendStaticDataForLive)
                             {
                                 _logger.Warning("Cannot send static entities with the current license but it has been requested to add static data to live group");
@@ -646,7 +646,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                             }
                             break;
 
-                        case DataCategory.Dynamic:
+                        case DataCategory.Collected:
                             if (!_canSendDynamicDataForLive)
                             {
                                 _logger.Warning("Cannot send dynamic entities with the current license but it has been requested to add dynamic data to live group");
@@ -680,9 +680,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         /// </summary>
         private void CheckDataManagerState()
         {
-            if (_dataManager.State != ComponentState.Started)
+            if (_dataManager.State != ComponentState.Running)
             {
-                throw new LantariaServerException(Resources.LiveDataGroupLiveDataManagerNotStarted);
+                throw new LantariaServerException(Properties.Resources.LiveDataGroupLiveDataManagerNotStarted);
             }
             if (!_isDataManagerRegisteredAsDataProvider)
             {
@@ -772,7 +772,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         private readonly object _updateRateLock = new object();
         private readonly object _licensingOperationsLock = new object();
         private readonly HashSet<ILantariaDataEntityIdentifier> _entityIdentifiers;
-        private readonly Dictionary<LiveDataMode, IDataConsumerEntityControllerAdapter> _controllers;
+        private readonly Dictionary<LiveDataMode, ILiveDataListener> _controllers;
         private readonly IPerformanceCounter _pendingClientCallCounter;
         private readonly IPerformanceCounter _dataItemSentToClient;
 
