@@ -15,6 +15,8 @@ internal static class DmsPerformanceCounters
 
 	public static LantariaPerformanceCounterCategory CounterCreator => m_performanceCounterCategory;
 
+	public static string PerformanceCounterCategory => global::StringTable.Get(40610);
+
 	/// <summary>
 	/// Each read builds the name from the current process name and id, so separate processes get
 	/// separate counter instances.
@@ -24,16 +26,16 @@ internal static class DmsPerformanceCounters
 		get
 		{
 			using Process process = Process.GetCurrentProcess();
-			return string.Format(StringResources.GetString(40652), process.ProcessName, process.Id);
+			return string.Format(global::StringTable.Get(40652), process.ProcessName, process.Id);
 		}
 	}
 
 	static DmsPerformanceCounters()
 	{
-		string helpString = string.Format(StringResources.GetString(40630), CounterInstanceName);
+		string helpString = string.Format(global::StringTable.Get(40630), CounterInstanceName);
 		LantariaPerformanceCounterDescriptionCollection lantariaPerformanceCounterDescriptionCollection = new LantariaPerformanceCounterDescriptionCollection();
-		lantariaPerformanceCounterDescriptionCollection.Add(StringResources.GetString(40610), PerformanceCounterType.RateOfCountsPerSecond32, helpString);
-		m_performanceCounterCategory = new LantariaPerformanceCounterCategory(StringResources.GetString(40602), lantariaPerformanceCounterDescriptionCollection);
+		lantariaPerformanceCounterDescriptionCollection.Add(global::StringTable.Get(40610), PerformanceCounterType.RateOfCountsPerSecond32, helpString);
+		m_performanceCounterCategory = new LantariaPerformanceCounterCategory(global::StringTable.Get(40602), lantariaPerformanceCounterDescriptionCollection);
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Data.Dms;
+using ch.AlraBex.Lantaria.DataRepository.Database;
 using ch.AlraBex.Lantaria.DataRepository.Database.Dms;
 using iAnywhere.Data.SQLAnywhere;
 using System;
@@ -11,7 +12,7 @@ using System.Threading;
 /// Writes scalar readings either into the shared bulk buffer or straight through one prepared
 /// insert command.
 /// </summary>
-internal class DmsScalarDataWriter : DmsDataWriterBase
+internal class DmsScalarDataWriter : DmsExtractedDataWriter
 {
 	private int m_timestampColumnIndex;
 
@@ -54,14 +55,14 @@ internal class DmsScalarDataWriter : DmsDataWriterBase
 
 	protected override void UpdateColumnIndexes(Dictionary<string, int> columnIndexes)
 	{
-		m_timestampColumnIndex = columnIndexes[StringResources.GetString(39224)];
-		m_idColumnIndex = columnIndexes[StringResources.GetString(39202)];
-		m_revisionColumnIndex = columnIndexes[StringResources.GetString(39207)];
-		m_valueColumnIndex = columnIndexes[StringResources.GetString(39214)];
-		m_severitylevelColumnIndex = columnIndexes[StringResources.GetString(39188)];
-		m_speedValueColumnIndex = columnIndexes[StringResources.GetString(39170)];
-		m_priorityColumnIndex = columnIndexes[StringResources.GetString(39183)];
-		m_flagsColumnIndex = columnIndexes[StringResources.GetString(39670)];
+		m_timestampColumnIndex = columnIndexes[global::StringTable.Get(39224)];
+		m_idColumnIndex = columnIndexes[global::StringTable.Get(39202)];
+		m_revisionColumnIndex = columnIndexes[global::StringTable.Get(39207)];
+		m_valueColumnIndex = columnIndexes[global::StringTable.Get(39214)];
+		m_severitylevelColumnIndex = columnIndexes[global::StringTable.Get(39188)];
+		m_speedValueColumnIndex = columnIndexes[global::StringTable.Get(39170)];
+		m_priorityColumnIndex = columnIndexes[global::StringTable.Get(39183)];
+		m_flagsColumnIndex = columnIndexes[global::StringTable.Get(39670)];
 	}
 
 	protected override SACommand GetInsertCommand()
@@ -149,7 +150,7 @@ internal class DmsScalarDataWriter : DmsDataWriterBase
 		m_insertCommand.Parameters[5].Value = item.Speed;
 		m_insertCommand.Parameters[6].Value = 0;
 		m_insertCommand.Parameters[7].Value = item.Flags;
-		DatabaseBaseWriter.ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, StringResources.GetString(39676), item);
+		DatabaseBaseWriterWithBulkInsert.ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, global::StringTable.Get(39676), item);
 	}
 
 	private void BuildInsertCommand()
@@ -170,11 +171,11 @@ internal class DmsScalarDataWriter : DmsDataWriterBase
 	{
 		if (row == null)
 		{
-			throw new ArgumentNullException(StringResources.GetString(39657));
+			throw new ArgumentNullException(global::StringTable.Get(39657));
 		}
 		if (item == null)
 		{
-			throw new ArgumentNullException(StringResources.GetString(39661));
+			throw new ArgumentNullException(global::StringTable.Get(39661));
 		}
 		row[m_timestampColumnIndex] = item.TimeStamp;
 		row[m_idColumnIndex] = item.EntityIdentifier.Id;

@@ -3,7 +3,6 @@ using System.Data;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Utilities;
 using ch.AlraBex.Lantaria.DataRepository.Database;
 using ch.AlraBex.Lantaria.DataRepository.Database.Dms;
 using iAnywhere.Data.SQLAnywhere;
@@ -20,7 +19,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
         /// </summary>
         private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(DmsDatabaseWriter));
 
-        private readonly DmsScalarWriter m_scalarWriter;
+        private readonly DmsScalarDataWriter m_scalarWriter;
         private readonly DmsVectorWriter m_vectorWriter;
         private readonly DmsFrequencyLineWriter m_frequencyLineWriter;
         private readonly DmsPhasorWriter m_phasorWriter;
@@ -46,7 +45,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 
             // Each data type has its own writer on the same connection; the orbit writer also gets
             // the waveform writer, so the waveform writer must be created before it.
-            m_scalarWriter = new DmsScalarWriter(connection);
+            m_scalarWriter = new DmsScalarDataWriter(connection);
             m_vectorWriter = new DmsVectorWriter(connection);
             m_frequencyLineWriter = new DmsFrequencyLineWriter(connection);
             m_phasorWriter = new DmsPhasorWriter(connection);
