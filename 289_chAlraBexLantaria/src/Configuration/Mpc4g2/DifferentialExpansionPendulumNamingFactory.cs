@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Same localized name for every block, so several blocks under such sections get
             // identical defaults.
-            return Vm600.ProcessingBlocks.DifferentialExpansionPendulumDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.DifferentialExpansionPendulumDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // Returns the differential-expansion pendulum resource string, not a quasi-static one.
-            return Vm600.ProcessingBlocks.DifferentialExpansionPendulumDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.DifferentialExpansionPendulumDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Shares its resource string with RotorExpansionCollarNamingFactory, so dual and
             // single collar blocks get the same default name.
-            return Vm600.ProcessingBlocks.RotorExpansionCollarDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.RotorExpansionCollarDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // Dual and single taper blocks share this one rotor-expansion default name.
-            return Vm600.ProcessingBlocks.RotorExpansionDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.RotorExpansionDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

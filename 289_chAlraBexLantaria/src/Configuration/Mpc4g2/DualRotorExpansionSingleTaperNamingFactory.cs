@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Same string as the dual-taper factory, so the two taper variants cannot be told
             // apart by default name.
-            return Vm600.ProcessingBlocks.RotorExpansionDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.RotorExpansionDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Both collar and shaft-end dual sections get the collar default name, so a shaft-end
             // block is not given the shaft-end string.
-            return Vm600.ProcessingBlocks.ShaftAxialPositionCollarDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ShaftAxialPositionCollarDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // A fixed localized name with no numbering, so every housing expansion block starts
             // with the same name.
-            return Vm600.ProcessingBlocks.HousingExpansionDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.HousingExpansionDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

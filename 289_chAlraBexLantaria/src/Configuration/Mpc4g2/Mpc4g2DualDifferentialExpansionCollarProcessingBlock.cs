@@ -23,7 +23,7 @@ public abstract class Mpc4g2DualDifferentialExpansionCollarProcessingBlock : Mpc
     /// Shared descriptor. Image is copied from it when each instance is created.
     /// </summary>
     public static MultiChannelProcessingBlockDescriptor Descriptor = new(
-        Vm600.ProcessingBlocks.DualDifferentialExpansionCollarProcessingBlock_Name,
+        Lantaria.Localization.Packages.Vm600.ProcessingBlocks.DualDifferentialExpansionCollarProcessingBlock_Name,
         ProcessingBlockFamilies.TwoProximityProbes,
         new Uri("pack://application:,,,/Lantaria.Configuration.Mpc4g2;Component/Images/Mpc4g2DiffGapBlock24.png"),
         Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DualDifferentialExpansionCollarProcessingBlock);

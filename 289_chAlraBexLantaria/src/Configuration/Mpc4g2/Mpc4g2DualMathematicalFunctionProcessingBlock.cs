@@ -24,7 +24,7 @@ public abstract class Mpc4g2DualMathematicalFunctionProcessingBlock : Mpc4g2Dual
     /// This block family accepts any two sensors, not only proximity probes.
     /// </summary>
     public static MultiChannelProcessingBlockDescriptor Descriptor = new(
-        Vm600.ProcessingBlocks.DualMathematicalFunctionProcessingBlock_Name,
+        Lantaria.Localization.Packages.Vm600.ProcessingBlocks.DualMathematicalFunctionProcessingBlock_Name,
         ProcessingBlockFamilies.AnyTwoSensors,
         new Uri("pack://application:,,,/Lantaria.Configuration.Mpc4g2;Component/Images/Mpc4g2MathFct24.png"),
         Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DualMathematicalFunctionProcessingBlock);

@@ -48,6 +48,6 @@ public abstract class Mpc4g2HousingExpansionProcessingBlock : Mpc4g2QuasiStaticP
         PersistanceDefinition = new PersistedElementDefinition<Mpc4g2HousingExpansionProcessingBlock>("Mpc4g2HousingExpansionProcessingBlock", new IPropertyDefinition<Mpc4g2HousingExpansionProcessingBlock>[0], Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition, null);
         // The parent PersistanceDefinition is read above, which runs the parent's static
         // initialisation before this descriptor is built.
-        Descriptor = new SingleChannelProcessingBlockDescriptor(Vm600.ProcessingBlocks.HousingExpansionProcessingBlock_Name, ProcessingBlockFamilies.Lvdt, new Uri("pack://application:,,,/Lantaria.Resources;component/Packages/Vm600/Processings/housing_expansion_thumbnail.png"), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2HousingExpansionProcessingBlock, true);
+        Descriptor = new SingleChannelProcessingBlockDescriptor(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.HousingExpansionProcessingBlock_Name, ProcessingBlockFamilies.Lvdt, new Uri("pack://application:,,,/Lantaria.Resources;component/Packages/Vm600/Processings/housing_expansion_thumbnail.png"), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2HousingExpansionProcessingBlock, true);
     }
 }

@@ -119,7 +119,7 @@ public abstract class Mpc4g2MagneticFluxProcessingBlock : Mpc4g2SingleProcessing
     static Mpc4g2MagneticFluxProcessingBlock()
     {
         PersistanceDefinition = new PersistedElementDefinition<Mpc4g2MagneticFluxProcessingBlock>("Mpc4g2MagneticFluxProcessingBlock", new IPropertyDefinition<Mpc4g2MagneticFluxProcessingBlock>[0], Mpc4g2SingleProcessingBlock.PersistanceDefinition, null);
-        Descriptor = new SingleChannelProcessingBlockDescriptor(Vm600.ProcessingBlocks.Magnetic_Flux_Name, ProcessingBlockFamilies.MagneticFluxSensor, new Uri("pack://application:,,,/Lantaria.Resources;component/Packages/Vm600/Processings/magnetic_flux_thumbnail.png"), SignalCoupling.AcDc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2MagneticFluxProcessingBlock, true);
+        Descriptor = new SingleChannelProcessingBlockDescriptor(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.Magnetic_Flux_Name, ProcessingBlockFamilies.MagneticFluxSensor, new Uri("pack://application:,,,/Lantaria.Resources;component/Packages/Vm600/Processings/magnetic_flux_thumbnail.png"), SignalCoupling.AcDc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2MagneticFluxProcessingBlock, true);
     }
 
     /// <summary>

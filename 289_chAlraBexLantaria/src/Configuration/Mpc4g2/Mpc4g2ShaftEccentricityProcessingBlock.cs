@@ -24,7 +24,7 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
     /// Shared by all instances: Image, Coupling and ProcessingBlockDescriptor read from it, so
     /// reassigning it affects every block.
     /// </summary>
-    public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(Vm600.ProcessingBlocks.ShaftEccentricityProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("/BriletroInterceptor.ProcessingUnit;component/ResourcesImages/BlocksMpc4g/BriletroGuard_Rotor_seal_clearance_8925_500.png"), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftEccentricityProcessingBlock, true);
+    public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ShaftEccentricityProcessingBlock_Name, ProcessingBlockFamilies.ProximityProbe, new Uri("/BriletroInterceptor.ProcessingUnit;component/ResourcesImages/BlocksMpc4g/BriletroGuard_Rotor_seal_clearance_8925_500.png"), SignalCoupling.Dc, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftEccentricityProcessingBlock, true);
 
     #endregion
 

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // A fixed localized name, so repeated blocks get identical defaults.
-            return Vm600.ProcessingBlocks.PositionDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.PositionDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

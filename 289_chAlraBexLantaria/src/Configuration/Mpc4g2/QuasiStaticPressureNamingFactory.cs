@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // A pressure-specific name that is not shared with the temperature or dual
             // quasi-static factories.
-            return Vm600.ProcessingBlocks.QuasiStaticPressureDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.QuasiStaticPressureDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

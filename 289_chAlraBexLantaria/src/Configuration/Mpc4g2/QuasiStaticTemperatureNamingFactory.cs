@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // A temperature-specific name, different from the pressure factory's string.
-            return Vm600.ProcessingBlocks.QuasiStaticTemperatureDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.QuasiStaticTemperatureDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

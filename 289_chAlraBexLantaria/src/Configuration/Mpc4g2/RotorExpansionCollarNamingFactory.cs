@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Also used by DualRotorExpansionCollarNamingFactory, so changing this resource
             // renames both kinds of block.
-            return Vm600.ProcessingBlocks.RotorExpansionCollarDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.RotorExpansionCollarDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

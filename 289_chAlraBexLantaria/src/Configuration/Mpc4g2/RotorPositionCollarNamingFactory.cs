@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // A fixed localized name with no index.
-            return Vm600.ProcessingBlocks.RotorPositionCollarDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.RotorPositionCollarDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

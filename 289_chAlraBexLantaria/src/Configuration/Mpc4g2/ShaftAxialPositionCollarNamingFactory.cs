@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // This string is also returned for dual axial-position blocks by
             // DualShaftAxialPositionNamingFactory.
-            return Vm600.ProcessingBlocks.ShaftAxialPositionCollarDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ShaftAxialPositionCollarDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

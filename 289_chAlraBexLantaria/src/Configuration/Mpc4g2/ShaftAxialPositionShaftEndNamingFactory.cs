@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // The shaft-end name. The dual shaft-end variant does not use it.
-            return Vm600.ProcessingBlocks.ShaftAxialPositionShaftEndDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ShaftAxialPositionShaftEndDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public string CreateDefaultName(IDataEntity dataEntity)
         {
             // A fixed localized name, so multiple eccentricity blocks share it.
-            return Vm600.ProcessingBlocks.ShaftEccentricityDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.ShaftEccentricityDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

@@ -42,13 +42,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 // Example: with 3 ratios the ratio at index 1 gets "<name> 2". With one ratio the
                 // name has no number.
                 return gearRatiosCount <= 1
-                    ? $"{Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName}"
-                    : $"{Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName} {maybeIndex + 1}";
+                    ? $"{Lantaria.Localization.Packages.Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName}"
+                    : $"{Lantaria.Localization.Packages.Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName} {maybeIndex + 1}";
             }
 
             // Reached only when the parent is not a gear ratio, which IsApplicable already
             // excludes.
-            return Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName;
+            return Lantaria.Localization.Packages.Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

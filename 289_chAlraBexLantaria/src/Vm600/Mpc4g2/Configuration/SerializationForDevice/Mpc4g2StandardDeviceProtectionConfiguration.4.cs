@@ -39,7 +39,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 	/// </summary>
 	private static void WriteMultiProcessings(XmlWriter writer, ICollection<ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2ProcessingBlock> activeProcessingBlocks)
 	{
-		writer.WriteStartElement(BuildConstants.GetString(198117));
+		writer.WriteStartElement(EmbeddedStrings.GetString(198117));
 		// ToArray takes a snapshot before any block is removed. Removing items while the lazy
 		// OfType query is still being enumerated would invalidate the enumerator and throw.
 		Mpc4g2StandardDualShaftAbsoluteProcessingBlock[] array = activeProcessingBlocks.OfType<Mpc4g2StandardDualShaftAbsoluteProcessingBlock>().ToArray();
@@ -145,18 +145,18 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		// serialization with an exception. The input offset below is optional instead.
 		if (!inputChannel.SensorChain.TryGetSensorSystemOutputOffset(out PhysicalValue sensorSystemOutputOffset))
 		{
-			throw new InvalidOperationException(BuildConstants.GetString(200333));
+			throw new InvalidOperationException(EmbeddedStrings.GetString(200333));
 		}
 		PhysicalValue physicalValue = sensorSystemOutputOffset.ConvertToReference();
-		writer.WriteStartElement(BuildConstants.GetString(200285));
-		writer.WriteStartElement(BuildConstants.GetString(200267));
-		writer.WriteAttributeString(BuildConstants.GetString(200243), inputChannel.InputId.GetDeviceValue());
-		writer.WriteAttributeString(BuildConstants.GetString(200238), Mpc4g2DeviceReference.ToDeviceValue(inputChannel.SignalTransmissionMode));
-		writer.WriteAttributeString(BuildConstants.GetString(200213), inputChannel.SensorChain.Sensitivity);
-		writer.WriteAttributeString(BuildConstants.GetString(200201), Mpc4g2DeviceReference.GetSensorPowerSupplyDeviceValue(inputChannel));
+		writer.WriteStartElement(EmbeddedStrings.GetString(200285));
+		writer.WriteStartElement(EmbeddedStrings.GetString(200267));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200243), inputChannel.InputId.GetDeviceValue());
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200238), Mpc4g2DeviceReference.ToDeviceValue(inputChannel.SignalTransmissionMode));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200213), inputChannel.SensorChain.Sensitivity);
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200201), Mpc4g2DeviceReference.GetSensorPowerSupplyDeviceValue(inputChannel));
 		// A missing input offset is written as 0, so the attribute is always present.
-		writer.WriteAttributeString(BuildConstants.GetString(200699), inputChannel.SensorChain.SensorSystemInputOffset?.ConvertToReference().Value ?? 0f);
-		writer.WriteAttributeString(BuildConstants.GetString(200677), physicalValue.Value);
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200699), inputChannel.SensorChain.SensorSystemInputOffset?.ConvertToReference().Value ?? 0f);
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200677), physicalValue.Value);
 		WriteSensorOkCheck(inputChannel, writer);
 		writer.WriteEndElement();
 		writer.WriteEndElement();
@@ -169,18 +169,18 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 	/// </summary>
 	private static void WriteForDevice(Mpc4g2StandardBearingAbsoluteVibrationProcessingBlock processingBlock, XmlWriter writer)
 	{
-		writer.WriteStartElement(BuildConstants.GetString(200662));
-		writer.WriteAttributeString(BuildConstants.GetString(200622), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
-		writer.WriteAttributeString(BuildConstants.GetString(200605), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
-		writer.WriteAttributeString(BuildConstants.GetString(200596), processingBlock.Protection.LineCount);
+		writer.WriteStartElement(EmbeddedStrings.GetString(200662));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200622), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200605), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200596), processingBlock.Protection.LineCount);
 		// The speed reference is optional. Without it, neither its channel-id attribute nor its
 		// speed measurement child is written.
 		IMpc4g2ScalarDataEntity speedReference = processingBlock.Protection.SpeedReference;
 		if (speedReference != null)
 		{
-			writer.WriteAttributeString(BuildConstants.GetString(200594), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
+			writer.WriteAttributeString(EmbeddedStrings.GetString(200594), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
 		}
-		writer.WriteAttributeString(BuildConstants.GetString(200570), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200570), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		// Only F1T writes frequency span parameters and only Nto1T writes order-tracking
 		// attributes. Any other sampling mode writes neither.
 		switch (processingBlock.Protection.Sampling.Mode)
@@ -220,16 +220,16 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 	/// </summary>
 	private static void WriteForDevice(Mpc4g2StandardCombustionDynamicsProcessingBlock processingBlock, XmlWriter writer)
 	{
-		writer.WriteStartElement(BuildConstants.GetString(200554));
-		writer.WriteAttributeString(BuildConstants.GetString(200533), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
-		writer.WriteAttributeString(BuildConstants.GetString(200475), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
-		writer.WriteAttributeString(BuildConstants.GetString(199927), processingBlock.Protection.LineCount);
+		writer.WriteStartElement(EmbeddedStrings.GetString(200554));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200533), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(200475), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199927), processingBlock.Protection.LineCount);
 		IMpc4g2ScalarDataEntity speedReference = processingBlock.Protection.SpeedReference;
 		if (speedReference != null)
 		{
-			writer.WriteAttributeString(BuildConstants.GetString(199917), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
+			writer.WriteAttributeString(EmbeddedStrings.GetString(199917), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
 		}
-		writer.WriteAttributeString(BuildConstants.GetString(199893), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199893), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		// This is written before any child element is started, so it stays among the element's
 		// attributes.
 		WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, enableOverallWideBand: true, writer);
@@ -255,7 +255,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 	/// </summary>
 	private static void WriteForDevice(Mpc4g2StandardAirGapProcessingBlock processingBlock, XmlWriter writer)
 	{
-		WriteProcessing(BuildConstants.GetString(199877), processingBlock, writer);
+		WriteProcessing(EmbeddedStrings.GetString(199877), processingBlock, writer);
 	}
 
 	/// <summary>
@@ -264,11 +264,11 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 	/// </summary>
 	private static void WriteForDevice(Mpc4g2StandardMagneticFluxProcessingBlock processingBlock, XmlWriter writer)
 	{
-		writer.WriteStartElement(BuildConstants.GetString(199853));
-		writer.WriteAttributeString(BuildConstants.GetString(199820), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
-		writer.WriteAttributeString(BuildConstants.GetString(199811), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
-		writer.WriteAttributeString(BuildConstants.GetString(199795), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
-		writer.WriteAttributeString(BuildConstants.GetString(199786), processingBlock.Protection.LineCount);
+		writer.WriteStartElement(EmbeddedStrings.GetString(199853));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199820), Mpc4g2DeviceReference.GetInputChannelIdDeviceValue(processingBlock.InputChannel));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199811), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199795), Mpc4g2DeviceReference.GetWindowTypeDeviceValue(processingBlock.Protection.WindowType));
+		writer.WriteAttributeString(EmbeddedStrings.GetString(199786), processingBlock.Protection.LineCount);
 		if (processingBlock.Protection.Sampling.Mode == SamplingMode.OrderTracked)
 		{
 			WriteOrderTrackingAttributes(processingBlock.Protection, writer);
@@ -278,7 +278,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		// both only when a speed reference exists.
 		if (speedReference != null)
 		{
-			writer.WriteAttributeString(BuildConstants.GetString(199776), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
+			writer.WriteAttributeString(EmbeddedStrings.GetString(199776), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
 			WriteSpeedMeasurement(speedReference, enableGap: true, writer);
 		}
 		// In this method spectrum entities come before amplitude entities, the reverse of the
