@@ -101,7 +101,7 @@ public abstract class Mpc4g2AirGapProcessingBlock : Mpc4g2SingleProcessingBlock,
 	/// </summary>
 	public override string GetChannelDefaultName()
 	{
-		return string.Format(global::ch.AlraBex.Lantaria.Localization.Packages.Hydro.HydroProbe.HydroProbeName, InputChannel?.SensorOrientation?.ConvertTo(LantariaSingletonSettingsBase<LantariaPhysicalQuantityPreferencesSettings>.Instance.SelectedPreferencesSet.DefaultAngleConvention)?.ConvertTo(Units.Degree));
+		return string.Format(global::ch.AlraBex.Lantaria.Localization.Packages.Hydro.HydroProbe.HydroProbeName, InputChannel?.SensorOrientation?.ConvertTo(LantariaSingletonSettingsBase<LantariaPhysicalQuantityPreferencesSettings>.Instance.SelectedPreferencesSet.DefaultAngleConvention)?.ConvertTo(SystemUnitsProvider.Units.Degree));
 	}
 
 	public IScalarDataEntity SpeedReference => Monitoring?.SpeedReference;

@@ -16,7 +16,7 @@ public abstract class Mpc4g2DualDifferentialExpansionCollarProcessingBlock : Mpc
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>
         PersistanceDefinition = new(nameof(Mpc4g2DualDifferentialExpansionCollarProcessingBlock),
-            new IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>[] { },
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>[] { },
             Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock.PersistanceDefinition);
 
     /// <summary>

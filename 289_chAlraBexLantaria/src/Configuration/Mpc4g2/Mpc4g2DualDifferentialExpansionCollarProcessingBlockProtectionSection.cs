@@ -16,7 +16,7 @@ public abstract class Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtec
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection>
         PersistanceDefinition = new(nameof(Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection),
-            new IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection>[]
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection>[]
             {
             }, Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase.PersistanceDefinition);
 

@@ -14,7 +14,7 @@ public abstract class Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionB
 
     public static readonly PersistedElementDefinition<Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase>
         PersistanceDefinition = new(nameof(Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase),
-            new IPropertyDefinition<Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase>[]
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase>[]
             {
             }, Mpc4g2DualProximitySensorsQuasiStaticProcessingBlockProtectionSection.PersistanceDefinition);
 

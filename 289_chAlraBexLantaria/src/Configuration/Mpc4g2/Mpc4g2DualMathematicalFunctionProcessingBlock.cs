@@ -17,7 +17,7 @@ public abstract class Mpc4g2DualMathematicalFunctionProcessingBlock : Mpc4g2Dual
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2DualMathematicalFunctionProcessingBlock>
         PersistanceDefinition = new(nameof(Mpc4g2DualMathematicalFunctionProcessingBlock),
-            new IPropertyDefinition<Mpc4g2DualMathematicalFunctionProcessingBlock>[] { },
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2DualMathematicalFunctionProcessingBlock>[] { },
             Mpc4g2DualProcessingBlock.PersistanceDefinition);
 
     /// <summary>

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// </summary>
 		public static readonly PersistedElementDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase> PersistanceDefinition =
 			new PersistedElementDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase>("PendulumProcessingBlockProtectionSection",
-				new List<PropertyDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase>>
+				new List<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase>>
 				{
 					new ObjectDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>("Length1", section => section.Length1, (section, length1) => section.Length1 = length1),
 					new ObjectDefinition<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>("Length2", section => section.Length2, (section, length2) => section.Length2 = length2)
@@ -30,8 +30,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// <summary>
 		/// Defaults used for new sections: 120 mm for Length1 and 40 mm for Length2.
 		/// </summary>
-		private static readonly PhysicalValue _length1DefaultValue = new PhysicalValue(120, Units.Millimeter);
-		private static readonly PhysicalValue _length2DefaultValue = new PhysicalValue(40, Units.Millimeter);
+		private static readonly PhysicalValue _length1DefaultValue = new PhysicalValue(120, SystemUnitsProvider.Units.Millimeter);
+		private static readonly PhysicalValue _length2DefaultValue = new PhysicalValue(40, SystemUnitsProvider.Units.Millimeter);
 
 		#endregion Constants and Fields
 

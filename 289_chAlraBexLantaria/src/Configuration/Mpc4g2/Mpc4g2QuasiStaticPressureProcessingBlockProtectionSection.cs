@@ -70,7 +70,7 @@ public abstract class Mpc4g2QuasiStaticPressureProcessingBlockProtectionSection 
     {
         // The default is static pressure at 0 bar, which already satisfies both validation rules,
         // so a freshly created section passes them.
-        var domainParameters = new Common.Configuration.DataEntities.DcDomainParameters(PhysicalQuantities.StaticPressure, new PhysicalValue(0, Units.Bar));
+        var domainParameters = new Common.Configuration.DataEntities.DcDomainParameters(PhysicalQuantities.StaticPressure, new PhysicalValue(0, SystemUnitsProvider.Units.Bar));
         DataEntity = new Mpc4g2ScalarDomainDataEntity(domainParameters) { IsAutoNaming = true };
     }
 }

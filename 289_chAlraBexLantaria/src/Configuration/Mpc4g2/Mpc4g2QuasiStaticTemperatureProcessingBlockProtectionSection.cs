@@ -70,7 +70,7 @@ public abstract class Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSecti
     {
         // The default is temperature at 0 °C, which already satisfies both validation rules, so a
         // new section passes them.
-        var domainParameters = new Common.Configuration.DataEntities.DcDomainParameters(PhysicalQuantities.Temperature, new PhysicalValue(0, Units.Celsius));
+        var domainParameters = new Common.Configuration.DataEntities.DcDomainParameters(PhysicalQuantities.Temperature, new PhysicalValue(0, SystemUnitsProvider.Units.Celsius));
         DataEntity = new Mpc4g2ScalarDomainDataEntity(domainParameters) { IsAutoNaming = true };
     }
 }

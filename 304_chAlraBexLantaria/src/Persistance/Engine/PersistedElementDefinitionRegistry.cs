@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine
     /// This class is used to register element definition from XML
     /// </summary>
     [CLSCompliant(false)]
-    public class PersistedElementDefinitionRegistry
+    public partial class PersistedElementDefinitionRegistry
     {
         /// <summary>
         /// Keyed by the XML tag name; registering the same tag again replaces the earlier

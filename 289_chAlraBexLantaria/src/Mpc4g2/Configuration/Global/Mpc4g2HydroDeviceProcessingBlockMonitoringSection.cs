@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
             // The trailing true flag is set on all three definitions; Sampling, Waveform and
             // DirectWaveform are stored under their property names, so renaming a property changes
             // the stored key.
-            PropertyDefinition.IPropertyDefinition<Mpc4g2HydroDeviceProcessingBlockMonitoringSection>[] propertiesDefinition =
+            ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2HydroDeviceProcessingBlockMonitoringSection>[] propertiesDefinition =
             {
                 new ObjectDefinition<Mpc4g2HydroDeviceProcessingBlockMonitoringSection, Mpc4g2SamplingSettings>(nameof(Sampling), pb => pb.Sampling, (pb, samplingSettings) => pb.Sampling = samplingSettings, true),
                 new ObjectDefinition<Mpc4g2HydroDeviceProcessingBlockMonitoringSection, IWaveformDataEntity>(nameof(Waveform), pb => pb.Waveform, (pb, waveform) => pb.Waveform = waveform, true),

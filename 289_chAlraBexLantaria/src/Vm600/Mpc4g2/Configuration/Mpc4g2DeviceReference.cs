@@ -16,9 +16,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 		#region Fields
 
 		// Sensor Power Supply
-		private static readonly PhysicalValue _physicalValue24Volts = new PhysicalValue(24f, Units.Volt, true);
-		private static readonly PhysicalValue _physicalValueMinus24Volts = new PhysicalValue(-24f, Units.Volt, true);
-		private static readonly PhysicalValue _physicalValue6Milliampere = new PhysicalValue(6f, Units.Milliampere, true);
+		private static readonly PhysicalValue _physicalValue24Volts = new PhysicalValue(24f, SystemUnitsProvider.Units.Volt, true);
+		private static readonly PhysicalValue _physicalValueMinus24Volts = new PhysicalValue(-24f, SystemUnitsProvider.Units.Volt, true);
+		private static readonly PhysicalValue _physicalValue6Milliampere = new PhysicalValue(6f, SystemUnitsProvider.Units.Milliampere, true);
 
 		// Dimensions
 		private const string DIMENSION_AMPLITUDE = "Amplitude";

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
 
             // Empty on purpose: nothing is stored at this level beyond what the parent definition
             // holds.
-            PropertyDefinition.IPropertyDefinition<Mpc4g2MonitoringConfigurationSection>[] propertiesDefinition = 
+            ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2MonitoringConfigurationSection>[] propertiesDefinition = 
             {
             };
 
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
             #region Properties Definition
 
 
-            PropertyDefinition.IPropertyDefinition<Mpc4g2ProtectionConfigurationSection>[] propertiesDefinition =
+            ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ProtectionConfigurationSection>[] propertiesDefinition =
             {
             };
 
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
             #region Properties Definition
 
 
-            PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityProtectionConfigurationSection>[] propertiesDefinition =
+            ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityProtectionConfigurationSection>[] propertiesDefinition =
             {
             };
 

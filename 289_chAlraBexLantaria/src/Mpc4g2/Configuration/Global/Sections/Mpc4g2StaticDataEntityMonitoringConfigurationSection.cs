@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.Sections
         {
             const string mpc4g2StaticDataEntityMonitoringSection = @"VM600_MPC4_StaticDataEntityMonitoringSection";
 
-            PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>[] propertiesDefinition =
+            ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection>[] propertiesDefinition =
             {
                 new CollectionDefinition<Mpc4g2StaticDataEntityMonitoringConfigurationSection, IDataEntity>(nameof(StaticDataEntities), section => section.StaticDataEntities, (section, dataEntity) => section.StaticDataEntities.Add(dataEntity), (section, dataEntity) => section.StaticDataEntities.Remove(dataEntity))
             };

@@ -15,7 +15,7 @@ public class Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock : Mpc4g2DualSh
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock>
         PersistanceDefinition = new(nameof(Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock),
-                                    Array.Empty<IPropertyDefinition<Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock>>(),
+                                    Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock>>(),
                                     (id) => new Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock(id),
                                     Mpc4g2DualShaftAxialPositionCollarProcessingBlock.PersistanceDefinition);
 

@@ -16,7 +16,7 @@ public class Mpc4g2SilMagneticFluxProcessingBlockProtectionSection : Mpc4g2Magne
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2SilMagneticFluxProcessingBlockProtectionSection>
         PersistanceDefinition = new(nameof(Mpc4g2SilMagneticFluxProcessingBlockProtectionSection),
-                                    Array.Empty<IPropertyDefinition<Mpc4g2SilMagneticFluxProcessingBlockProtectionSection>>(),
+                                    Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2SilMagneticFluxProcessingBlockProtectionSection>>(),
                                     (id) => new Mpc4g2SilMagneticFluxProcessingBlockProtectionSection(id),
                                     Mpc4g2MagneticFluxProcessingBlockProtectionSection.PersistanceDefinition);
 

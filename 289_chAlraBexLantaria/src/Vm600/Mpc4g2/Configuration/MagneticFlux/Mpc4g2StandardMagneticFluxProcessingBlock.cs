@@ -15,7 +15,7 @@ public class Mpc4g2StandardMagneticFluxProcessingBlock : Mpc4g2MagneticFluxProce
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardMagneticFluxProcessingBlock>
         PersistanceDefinition = new(nameof(Mpc4g2StandardMagneticFluxProcessingBlock),
-                                    new IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlock>[]
+                                    new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlock>[]
                                     {
                                         new ObjectDefinition<Mpc4g2StandardMagneticFluxProcessingBlock, Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection>(nameof(Protection),
                                             processingBlock => processingBlock.Protection,

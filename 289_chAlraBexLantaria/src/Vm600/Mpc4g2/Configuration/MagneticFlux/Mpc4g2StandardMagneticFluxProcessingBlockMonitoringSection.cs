@@ -15,7 +15,7 @@ public class Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection : Mpc4g2
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection>
         PersistanceDefinition = new(nameof(Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection),
-                                    Array.Empty<IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection>>(),
+                                    Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection>>(),
                                     (id) => new Mpc4g2StandardMagneticFluxProcessingBlockMonitoringSection(id),
                                     Mpc4g2MagneticFluxProcessingBlockMonitoringSection.PersistanceDefinition);
 

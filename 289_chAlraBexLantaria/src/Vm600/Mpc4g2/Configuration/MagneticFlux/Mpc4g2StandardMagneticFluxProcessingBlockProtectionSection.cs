@@ -15,7 +15,7 @@ public class Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection : Mpc4g2
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection>
         PersistanceDefinition = new(nameof(Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection),
-                                    Array.Empty<IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection>>(),
+                                    Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection>>(),
                                     (id) => new Mpc4g2StandardMagneticFluxProcessingBlockProtectionSection(id),
                                     Mpc4g2MagneticFluxProcessingBlockProtectionSection.PersistanceDefinition);
 

@@ -58,10 +58,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
 			// Ramp angles are always written in radians, whatever unit the configuration holds.
 			writer.WriteAttributeString(RampAngleTag,
-				dualTaperProcessingBlock.Protection.RampAngle.ConvertTo(Units.Radian).Value);
+				dualTaperProcessingBlock.Protection.RampAngle.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
 			writer.WriteAttributeString(RampAngleYTag,
-				dualTaperProcessingBlock.Protection.RampAngleY.ConvertTo(Units.Radian).Value);
+				dualTaperProcessingBlock.Protection.RampAngleY.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
 			// Attributes must all be written before WriteOutput adds child content, because
 			// XmlWriter cannot add attributes to an element once content has started.
@@ -121,10 +121,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 				dualTaperProcessingBlock.Protection.DcDomainParameters2.GetGapInEngineeringUnit().ConvertToReference().Value);
 
 			writer.WriteAttributeString(RampAngleTag,
-				dualTaperProcessingBlock.Protection.RampAngle.ConvertTo(Units.Radian).Value);
+				dualTaperProcessingBlock.Protection.RampAngle.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
 			writer.WriteAttributeString(RampAngleYTag,
-				dualTaperProcessingBlock.Protection.RampAngleY.ConvertTo(Units.Radian).Value);
+				dualTaperProcessingBlock.Protection.RampAngleY.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
 			writer.WriteAttributeString(RangeInvertedTag, 
 				dualTaperProcessingBlock.Protection.RangeInverted);
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 			writer.WriteAttributeString(SensorGapYTag, sensorGapY.Value);
 
 			writer.WriteAttributeString(RampAngleTag,
-				protectionSection.RampAngle.ConvertTo(Units.Radian).Value);
+				protectionSection.RampAngle.ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
 			writer.WriteAttributeString(RangeInvertedTag,
 				protectionSection.RangeInverted);

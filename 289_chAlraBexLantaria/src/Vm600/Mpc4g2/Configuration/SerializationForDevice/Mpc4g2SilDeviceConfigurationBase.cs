@@ -168,7 +168,7 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
         XmlWriter writer)
     {
         var totalSeconds = inputChannel.SensorOkCheckDelay.TotalSeconds;
-        WriteValuesInComment(new[] { GetValueText("delay", totalSeconds, Units.Second) }, writer,
+        WriteValuesInComment(new[] { GetValueText("delay", totalSeconds, SystemUnitsProvider.Units.Second) }, writer,
             ", ");
         writer.WriteStartElement("SensorOkRegions");
 
@@ -207,11 +207,11 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
             // All three values are converted to the units the device expects before they are
             // written. The comment and the attribute therefore show the same numbers.
             var highPassFilterCutOffFrequency =
-                frequencySpanParameters.HighPassCutOffFrequency.ConvertTo(Units.Hertz);
+                frequencySpanParameters.HighPassCutOffFrequency.ConvertTo(SystemUnitsProvider.Units.Hertz);
             var highPassFilterAttenuation =
-                frequencySpanParameters.HighPassCutOffFrequencyAttenuation.ConvertTo(Units.Decibel);
+                frequencySpanParameters.HighPassCutOffFrequencyAttenuation.ConvertTo(SystemUnitsProvider.Units.Decibel);
             var highPassTransitionBandwithSlope =
-                frequencySpanParameters.HighPassTransitionBandwidthSlope.ConvertTo(Units.DecibelPerOctave);
+                frequencySpanParameters.HighPassTransitionBandwidthSlope.ConvertTo(SystemUnitsProvider.Units.DecibelPerOctave);
 
             WriteValuesInComment(new[] {
                     GetValueText("highPassFilterCutOffFrequency", highPassFilterCutOffFrequency),
@@ -263,11 +263,11 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
     protected static void WriteDigitalLowPassFilterForDevice(FrequencySpanParameters frequencySpanParameters, XmlWriter writer)
     {
 
-        var lowPassFilterCutOffFrequency = frequencySpanParameters.LowPassCutOffFrequency.ConvertTo(Units.Hertz);
+        var lowPassFilterCutOffFrequency = frequencySpanParameters.LowPassCutOffFrequency.ConvertTo(SystemUnitsProvider.Units.Hertz);
         var lowPassFilterAttenuation =
-            frequencySpanParameters.LowPassCutOffFrequencyAttenuation.ConvertTo(Units.Decibel);
+            frequencySpanParameters.LowPassCutOffFrequencyAttenuation.ConvertTo(SystemUnitsProvider.Units.Decibel);
         var lowPassTransitionBandwithSlope =
-            frequencySpanParameters.LowPassTransitionBandwidthSlope.ConvertTo(Units.DecibelPerOctave);
+            frequencySpanParameters.LowPassTransitionBandwidthSlope.ConvertTo(SystemUnitsProvider.Units.DecibelPerOctave);
 
         WriteValuesInComment(new[] {
                 GetValueText("lowPassFilterCutOffFrequency", lowPassFilterCutOffFrequency),
@@ -404,7 +404,7 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
         writer.WriteAttributeString("analogDcHpFilterSelection",
             ExtractAnalogHpFilterSelection(inputChannel.HasHighPassAnalogFilter
                 ? inputChannel.HighPassAnalogFilter
-                : new PhysicalValue(0, Units.Hertz, true)));
+                : new PhysicalValue(0, SystemUnitsProvider.Units.Hertz, true)));
 
         writer.WriteAttributeString("inputRange",
             ExtractInputRange(inputChannel.AcInputRange));
@@ -517,23 +517,23 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
         // Values are compared in reference units, so 0.1 Hz and 100 mHz both match the first case.
         if (value != null)
         {
-            if (value.ConvertToReference().Equals(new PhysicalValue(100, Units.Millihertz, true).ConvertToReference()))
+            if (value.ConvertToReference().Equals(new PhysicalValue(100, SystemUnitsProvider.Units.Millihertz, true).ConvertToReference()))
             {
                 return "HpFilter_100mHz";
             }
 
-            if (value.ConvertToReference().Equals(new PhysicalValue(1, Units.Hertz, true).ConvertToReference()))
+            if (value.ConvertToReference().Equals(new PhysicalValue(1, SystemUnitsProvider.Units.Hertz, true).ConvertToReference()))
             {
                 return "HpFilter_1Hz";
             }
 
-            if (value.ConvertToReference().Equals(new PhysicalValue(3, Units.Hertz, true).ConvertToReference()))
+            if (value.ConvertToReference().Equals(new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true).ConvertToReference()))
             {
                 return "HpFilter_3Hz";
             }
 
             // Any other positive frequency, for example 2 Hz, throws rather than being bypassed.
-            if (value.ConvertToReference() > new PhysicalValue(0, Units.Hertz, true).ConvertToReference())
+            if (value.ConvertToReference() > new PhysicalValue(0, SystemUnitsProvider.Units.Hertz, true).ConvertToReference())
             {
                 throw new ArgumentOutOfRangeException(nameof(value),
                     "Invalid AC high-pass filter value, is not supported.");
@@ -549,24 +549,24 @@ public abstract class Mpc4g2SilDeviceConfigurationBase : Mpc4g2DeviceConfigurati
     /// </summary>
     protected static string ExtractInputRange(PhysicalValue acInputRange)
     {
-        if (acInputRange.ConvertToReference().Equals(new PhysicalValue(2.4f, Units.Volt, true).ConvertToReference()))
+        if (acInputRange.ConvertToReference().Equals(new PhysicalValue(2.4f, SystemUnitsProvider.Units.Volt, true).ConvertToReference()))
         {
             return "VoltageInputRange2V4";
         }
 
-        if (acInputRange.ConvertToReference().Equals(new PhysicalValue(24, Units.Volt, true).ConvertToReference()))
+        if (acInputRange.ConvertToReference().Equals(new PhysicalValue(24, SystemUnitsProvider.Units.Volt, true).ConvertToReference()))
         {
             return "VoltageInputRange24V0";
         }
 
         if (acInputRange.ConvertToReference()
-            .Equals(new PhysicalValue(3.5f, Units.Milliampere, true).ConvertToReference()))
+            .Equals(new PhysicalValue(3.5f, SystemUnitsProvider.Units.Milliampere, true).ConvertToReference()))
         {
             return "CurrentInputRange3mA5";
         }
 
         if (acInputRange.ConvertToReference()
-            .Equals(new PhysicalValue(35, Units.Milliampere, true).ConvertToReference()))
+            .Equals(new PhysicalValue(35, SystemUnitsProvider.Units.Milliampere, true).ConvertToReference()))
         {
             return "CurrentInputRange35mA0";
         }

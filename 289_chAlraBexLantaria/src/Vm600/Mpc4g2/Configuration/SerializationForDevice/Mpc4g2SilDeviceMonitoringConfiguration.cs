@@ -1106,7 +1106,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             {
                 GetValueText("Limit",           limitValue,    physicalValue.Unit),
                 GetValueText("Hysteresis",      hysteresis),
-                GetValueText("DelayInSeconds",  delaySeconds,     Units.Second)
+                GetValueText("DelayInSeconds",  delaySeconds,     SystemUnitsProvider.Units.Second)
             }, writer, "Alarm settings");
             writer.WriteStartElement(elementName);
             writer.WriteAttributeString("Limit", limitValue);
@@ -1210,7 +1210,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             {
                 GetValueText("Limit",           limitValue,    physicalValue.Unit),
                 GetValueText("Hysteresis",      hysteresis),
-                GetValueText("DelayInSeconds",  delaySeconds,     Units.Second)
+                GetValueText("DelayInSeconds",  delaySeconds,     SystemUnitsProvider.Units.Second)
             }, writer, "Alarm settings");
             writer.WriteStartElement(elementName);
             writer.WriteAttributeString("Limit", limitValue);
@@ -1269,9 +1269,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // Only the cut-off frequency comes from the user settings. Attenuation is always the
             // first allowed value in decibels, and the slope is always the default in dB per
             // octave.
-            var cutOffFrequency = frequencySpanParameters.HighPassCutOffFrequency.ConvertTo(Units.Hertz);
-            var cutOffFrequencyAttenuation = Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.First().ConvertTo(Units.Decibel);
-            var filterSlope = Mpc4g2BandFiltering.DefaultFilterSlope.ConvertTo(Units.DecibelPerOctave);
+            var cutOffFrequency = frequencySpanParameters.HighPassCutOffFrequency.ConvertTo(SystemUnitsProvider.Units.Hertz);
+            var cutOffFrequencyAttenuation = Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.First().ConvertTo(SystemUnitsProvider.Units.Decibel);
+            var filterSlope = Mpc4g2BandFiltering.DefaultFilterSlope.ConvertTo(SystemUnitsProvider.Units.DecibelPerOctave);
             WriteValuesInComment(new[]
             {
                 GetValueText("Fc",                  cutOffFrequency),

@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 ExtractAnalogHpFilterSelection(
                     inputChannel.HasHighPassAnalogFilter
                     ? inputChannel.HighPassAnalogFilter
-                    : new PhysicalValue(0.0f, SystemUnitsProvider.Units.Hertz, normalize: true)));
+                    : new PhysicalValue(0.0f, SystemUnitsProvider.Units.Hertz).Normalize()));
             writer.WriteAttributeString("AcInputRange", ExtractInputRange(inputChannel.AcInputRange));
             writer.WriteAttributeString("SensorPowerSupply", Mpc4g2DeviceReference.GetSensorPowerSupplyDeviceValue(inputChannel));
             // A missing input offset is written as 0 in the reference unit.
@@ -432,16 +432,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // through to "Undefined"; any other positive value throws.
             if (value != null)
             {
-                if (value.ConvertToReference().Equals(new PhysicalValue(100f, SystemUnitsProvider.Units.Millihertz, normalize: true).ConvertToReference()))
+                if (value.ConvertToReference().Equals(new PhysicalValue(100f, SystemUnitsProvider.Units.Millihertz).Normalize().ConvertToReference()))
                     return "100mHz";
-                if (value.ConvertToReference().Equals(new PhysicalValue(1f, SystemUnitsProvider.Units.Hertz, normalize: true).ConvertToReference()))
+                if (value.ConvertToReference().Equals(new PhysicalValue(1f, SystemUnitsProvider.Units.Hertz).Normalize().ConvertToReference()))
                     return "1Hz";
-                if (value.ConvertToReference().Equals(new PhysicalValue(3f, SystemUnitsProvider.Units.Hertz, normalize: true).ConvertToReference()))
+                if (value.ConvertToReference().Equals(new PhysicalValue(3f, SystemUnitsProvider.Units.Hertz).Normalize().ConvertToReference()))
                     return "3Hz";
 
                 // Comparison is done after converting both sides to the reference unit, so 0.1 Hz
                 // matches the 100 mHz case.
-                if (value.ConvertToReference() > new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, normalize: true).ConvertToReference())
+                if (value.ConvertToReference() > new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz).Normalize().ConvertToReference())
                     throw new ArgumentOutOfRangeException(nameof(value), "The value as analog high pass filter selction is not supported.");
             }
 
@@ -456,13 +456,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
         {
             // Input ranges are matched exactly in the reference unit. Voltage and current ranges
             // share one attribute, and anything other than the four listed values throws.
-            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(2.4f, SystemUnitsProvider.Units.Volt, normalize: true).ConvertToReference()))
+            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(2.4f, SystemUnitsProvider.Units.Volt).Normalize().ConvertToReference()))
                 return "2.4V";
-            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(24f, SystemUnitsProvider.Units.Volt, normalize: true).ConvertToReference()))
+            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(24f, SystemUnitsProvider.Units.Volt).Normalize().ConvertToReference()))
                 return "24V";
-            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(3.5f, SystemUnitsProvider.Units.Milliampere, normalize: true).ConvertToReference()))
+            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(3.5f, SystemUnitsProvider.Units.Milliampere).Normalize().ConvertToReference()))
                 return "3.5mA";
-            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(35f, SystemUnitsProvider.Units.Milliampere, normalize: true).ConvertToReference()))
+            if (acInputRange.ConvertToReference().Equals(new PhysicalValue(35f, SystemUnitsProvider.Units.Milliampere).Normalize().ConvertToReference()))
                 return "35mA";
 
             throw new ArgumentOutOfRangeException(nameof(acInputRange), $"{acInputRange} is not suported for dynamic input acInputRange values");

@@ -957,11 +957,11 @@ public class Mpc4g2StandardDeviceMonitoringConfiguration : Mpc4g2StandardDeviceC
     private static void WriteDigitalHighPassFilter(MonitoringFrequencySpanParameters frequencySpanParameters, XmlWriter writer)
     {
         writer.WriteStartElement("DigitalHighPassFilter");
-        writer.WriteAttributeString("CutoffFrequency", frequencySpanParameters.HighPassCutOffFrequency.ConvertValueTo(Units.Hertz));
+        writer.WriteAttributeString("CutoffFrequency", frequencySpanParameters.HighPassCutOffFrequency.ConvertValueTo(SystemUnitsProvider.Units.Hertz));
         // The cutoff is converted to hertz. The attenuation is always the first of the possible
         // values, and First throws if that list is empty. The slope is always the default value.
-        writer.WriteAttributeString("Attenuation", Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.First().ConvertValueTo(Units.Decibel));
-        writer.WriteAttributeString("FilterSlope", Mpc4g2BandFiltering.DefaultFilterSlope.ConvertValueTo(Units.DecibelPerOctave));
+        writer.WriteAttributeString("Attenuation", Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.First().ConvertValueTo(SystemUnitsProvider.Units.Decibel));
+        writer.WriteAttributeString("FilterSlope", Mpc4g2BandFiltering.DefaultFilterSlope.ConvertValueTo(SystemUnitsProvider.Units.DecibelPerOctave));
         writer.WriteEndElement();
     }
 

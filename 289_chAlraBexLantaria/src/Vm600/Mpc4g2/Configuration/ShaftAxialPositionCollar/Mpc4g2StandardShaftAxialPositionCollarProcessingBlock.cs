@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftAxialPositionColla
         {
             // No properties are added, so saving relies entirely on the chained base definition.
             // The element name must stay stable.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftAxialPositionCollarProcessingBlock>("Mpc4g2ShaftAxialPositionCollarProcessingBlock", (new PropertyDefinition<Mpc4g2StandardShaftAxialPositionCollarProcessingBlock>[]
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftAxialPositionCollarProcessingBlock>("Mpc4g2ShaftAxialPositionCollarProcessingBlock", (new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardShaftAxialPositionCollarProcessingBlock>[]
             { }
             ), id => new Mpc4g2StandardShaftAxialPositionCollarProcessingBlock(id), Mpc4g2ShaftAxialPositionCollarProcessingBlock.PersistanceDefinition);
         }

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftAxialPositionShaft
         {
             // Keep the element name unchanged, since saved configurations are matched by it when
             // they are loaded.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftAxialPositionShaftEndProcessingBlockProtectionSection>("Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection", (new PropertyDefinition<Mpc4g2StandardShaftAxialPositionShaftEndProcessingBlockProtectionSection>[]
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftAxialPositionShaftEndProcessingBlockProtectionSection>("Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection", (new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardShaftAxialPositionShaftEndProcessingBlockProtectionSection>[]
             {}
             ), id => new Mpc4g2StandardShaftAxialPositionShaftEndProcessingBlockProtectionSection(id), Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection.PersistanceDefinition);
         }

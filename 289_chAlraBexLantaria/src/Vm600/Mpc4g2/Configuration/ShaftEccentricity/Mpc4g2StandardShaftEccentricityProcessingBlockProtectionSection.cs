@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftEccentricity
         {
             // The element name is fixed for stored data, and the empty list defers every property
             // to the base definition.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftEccentricityProcessingBlockProtectionSection>("Mpc4g2ShaftEccentricityProcessingBlockProtectionSection", (new PropertyDefinition<Mpc4g2StandardShaftEccentricityProcessingBlockProtectionSection>[]
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftEccentricityProcessingBlockProtectionSection>("Mpc4g2ShaftEccentricityProcessingBlockProtectionSection", (new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardShaftEccentricityProcessingBlockProtectionSection>[]
             {}
             ), id => new Mpc4g2StandardShaftEccentricityProcessingBlockProtectionSection(id), Mpc4g2ShaftEccentricityProcessingBlockProtectionSection.PersistanceDefinition);
         }

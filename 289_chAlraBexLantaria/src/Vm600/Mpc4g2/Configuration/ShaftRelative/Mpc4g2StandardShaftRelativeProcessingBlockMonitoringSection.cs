@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftRelative
         {
             // The property list is empty, so only the base section's properties are saved. The
             // element name must stay stable for stored data to load.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftRelativeProcessingBlockMonitoringSection>("Mpc4g2ShaftRelativeProcessingBlockMonitoringSection", (new PropertyDefinition<Mpc4g2StandardShaftRelativeProcessingBlockMonitoringSection>[]
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftRelativeProcessingBlockMonitoringSection>("Mpc4g2ShaftRelativeProcessingBlockMonitoringSection", (new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardShaftRelativeProcessingBlockMonitoringSection>[]
             { }
             ), id => new Mpc4g2StandardShaftRelativeProcessingBlockMonitoringSection(id), Mpc4g2ShaftRelativeProcessingBlockMonitoringSection.PersistanceDefinition);
         }

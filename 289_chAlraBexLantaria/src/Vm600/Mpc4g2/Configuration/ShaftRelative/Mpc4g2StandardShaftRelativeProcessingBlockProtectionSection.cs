@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.ShaftRelative
         {
             // The empty property list means nothing beyond the base properties is stored. Changing
             // the element name breaks loading of saved configurations.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftRelativeProcessingBlockProtectionSection>("Mpc4g2ShaftRelativeProcessingBlockProtectionSection", (new PropertyDefinition<Mpc4g2StandardShaftRelativeProcessingBlockProtectionSection>[]
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardShaftRelativeProcessingBlockProtectionSection>("Mpc4g2ShaftRelativeProcessingBlockProtectionSection", (new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2StandardShaftRelativeProcessingBlockProtectionSection>[]
             {}
             ), id => new Mpc4g2StandardShaftRelativeProcessingBlockProtectionSection(id), Mpc4g2ShaftRelativeProcessingBlockProtectionSection.PersistanceDefinition);
         }

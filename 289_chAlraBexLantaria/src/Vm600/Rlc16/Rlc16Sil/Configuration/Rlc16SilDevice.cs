@@ -46,7 +46,7 @@ public class Rlc16SilDevice : Rlc16Device
 	static Rlc16SilDevice()
 	{
 		_logger = LoggerProvider.GetLogger("RLC16 SIL");
-		PersistanceDefinition = new PersistedElementDefinition<Rlc16SilDevice>("RLC16 SIL", Array.Empty<IPropertyDefinition<Rlc16SilDevice>>(), (Guid id) => new Rlc16SilDevice(id), Rlc16Device.PersistanceDefinition, null);
+		PersistanceDefinition = new PersistedElementDefinition<Rlc16SilDevice>("RLC16 SIL", Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Rlc16SilDevice>>(), (Guid id) => new Rlc16SilDevice(id), Rlc16Device.PersistanceDefinition, null);
 		// Indices 0 to 15 give exactly 16 relay slots. Default names count from 1, so slot 0
 		// becomes the first relay name.
 		_relaysDescriptor = new FixedSizeCollectionDescriptor((IList<Tuple<IntegerRange, SlotDescriptor>>)new Tuple<IntegerRange, SlotDescriptor>[1]

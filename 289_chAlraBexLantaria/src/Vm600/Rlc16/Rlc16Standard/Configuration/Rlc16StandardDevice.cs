@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration
         /// </summary>
         public static readonly PersistedElementDefinition<Rlc16StandardDevice> PersistanceDefinition = 
             new PersistedElementDefinition<Rlc16StandardDevice>(
-                nameof(Rlc16StandardDevice), new PropertyDefinition.IPropertyDefinition<Rlc16StandardDevice>[] {},
+                nameof(Rlc16StandardDevice), new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Rlc16StandardDevice>[] {},
                 id => new Rlc16StandardDevice(id), Rlc16Device.PersistanceDefinition);
         #endregion            
 

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DualBearingAbsoluteVibrati
 		{
 			// The empty property array means this type persists nothing of its own; everything
 			// comes from the dual base definition.
-			PersistanceDefinition = new PersistedElementDefinition<XmxDualBearingAbsoluteVibrationProcessingBlock>("PERSISTED_ELEMENT_NAME", new IPropertyDefinition<XmxDualBearingAbsoluteVibrationProcessingBlock>[0], (Guid id) => new XmxDualBearingAbsoluteVibrationProcessingBlock(id), XmxDualProcessingBlock.PersistanceDefinition, null);
+			PersistanceDefinition = new PersistedElementDefinition<XmxDualBearingAbsoluteVibrationProcessingBlock>("PERSISTED_ELEMENT_NAME", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxDualBearingAbsoluteVibrationProcessingBlock>[0], (Guid id) => new XmxDualBearingAbsoluteVibrationProcessingBlock(id), XmxDualProcessingBlock.PersistanceDefinition, null);
 			Descriptor = new MultiChannelProcessingBlockDescriptor(ProcessingBlocks.DualBearingAbsoluteProcessingBlock_Name, ProcessingBlockFamilies.TwoVelocities, new Uri("pack://application:,,,/AlraBex.LANTARIA.Configuration.Development.VM600;component/AlraBex/XMx/Configuration/DualBearingAbsoluteVibrationProcessingBlock/DualBearingAbsoluteVibrationProcessingBlock_64x19.png"), XmxConfigurationNodeTypeProvider.XmxDualBearingAbsoluteVibrationProcessingBlock);
 		}
 	}

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.LogicalFun
 
         public static readonly PersistedElementDefinition<Rlc16StandardLogicalFunction> PersistanceDefinition =
             new PersistedElementDefinition<Rlc16StandardLogicalFunction>(
-                nameof(Rlc16StandardLogicalFunction), new PropertyDefinition.IPropertyDefinition<Rlc16StandardLogicalFunction>[] { },
+                nameof(Rlc16StandardLogicalFunction), new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Rlc16StandardLogicalFunction>[] { },
                 id => new Rlc16StandardLogicalFunction(id), Rlc16LogicalFunction.PersistanceDefinition);
 
         #endregion

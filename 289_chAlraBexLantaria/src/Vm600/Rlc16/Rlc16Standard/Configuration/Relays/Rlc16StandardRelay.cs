@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays
 
         public static readonly PersistedElementDefinition<Rlc16StandardRelay> PersistanceDefinition =
             new PersistedElementDefinition<Rlc16StandardRelay>(
-                nameof(Rlc16StandardRelay), new PropertyDefinition.IPropertyDefinition<Rlc16StandardRelay>[] { },
+                nameof(Rlc16StandardRelay), new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Rlc16StandardRelay>[] { },
                 id => new Rlc16StandardRelay(id), Rlc16Relay.PersistanceDefinition);
 
         #endregion

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Cu
         static XmxCustomQuasiStaticProcessingBlock()
         {
             PersistanceDefinition = new PersistedElementDefinition<XmxCustomQuasiStaticProcessingBlock>(
-                "XMX.CustomQuasiStaticProcessingBlock", new IPropertyDefinition<XmxCustomQuasiStaticProcessingBlock>[]
+                "XMX.CustomQuasiStaticProcessingBlock", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxCustomQuasiStaticProcessingBlock>[]
                 {
                 },
                 id => new XmxCustomQuasiStaticProcessingBlock(id),
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Cu
         static XmxCustomQuasiStaticProcessingBlockMonitoringSection()
         {
             PersistanceDefinition = new PersistedElementDefinition<XmxCustomQuasiStaticProcessingBlockMonitoringSection>(
-                "XMX.CustomQuasiStaticMonitoringSection", new IPropertyDefinition<XmxCustomQuasiStaticProcessingBlockMonitoringSection>[]
+                "XMX.CustomQuasiStaticMonitoringSection", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxCustomQuasiStaticProcessingBlockMonitoringSection>[]
                 {
                 },
                 id => new XmxCustomQuasiStaticProcessingBlockMonitoringSection(id),

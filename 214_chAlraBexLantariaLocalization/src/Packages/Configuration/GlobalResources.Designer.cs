@@ -1,0 +1,62 @@
+namespace ch.AlraBex.Lantaria.Localization.Packages.Configuration {
+    
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public class GlobalResources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal GlobalResources() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(typeof(GlobalResources).FullName, typeof(GlobalResources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        public static string InvalidNetworkNodeIdentifier {
+            get {
+                return ResourceManager.GetString(nameof(InvalidNetworkNodeIdentifier), resourceCulture);
+            }
+        }
+        
+        public static string InvalidParameterType {
+            get {
+                return ResourceManager.GetString(nameof(InvalidParameterType), resourceCulture);
+            }
+        }
+        
+        public static string InvalidValueParameter {
+            get {
+                return ResourceManager.GetString(nameof(InvalidValueParameter), resourceCulture);
+            }
+        }
+        
+        public static string NonMatchingNetworkNodeIdentifiers {
+            get {
+                return ResourceManager.GetString(nameof(NonMatchingNetworkNodeIdentifiers), resourceCulture);
+            }
+        }
+    }
+}
