@@ -16,14 +16,14 @@ public abstract class Mpc4g2DualDifferentialExpansionCollarProcessingBlock : Mpc
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>
         PersistanceDefinition = new(nameof(Mpc4g2DualDifferentialExpansionCollarProcessingBlock),
-            new IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>[] { },
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2DualDifferentialExpansionCollarProcessingBlock>[] { },
             Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock.PersistanceDefinition);
 
     /// <summary>
     /// Shared descriptor. Image is copied from it when each instance is created.
     /// </summary>
     public static MultiChannelProcessingBlockDescriptor Descriptor = new(
-        Vm600.ProcessingBlocks.DualDifferentialExpansionCollarProcessingBlock_Name,
+        Lantaria.Localization.Packages.Vm600.ProcessingBlocks.DualDifferentialExpansionCollarProcessingBlock_Name,
         ProcessingBlockFamilies.TwoProximityProbes,
         new Uri("pack://application:,,,/Lantaria.Configuration.Mpc4g2;Component/Images/Mpc4g2DiffGapBlock24.png"),
         Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2DualDifferentialExpansionCollarProcessingBlock);
