@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Localization.Common {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class License {
+    public partial class License {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

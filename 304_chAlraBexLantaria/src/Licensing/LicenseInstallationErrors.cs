@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Licensing
     {
         /// <summary>
         /// Each member uses its own bit so combinations stay distinct; a new member needs the next
-        /// free shift, 1 &lt;&lt; 9.
+        /// free shift, 1 &lt;&lt; 15.
         /// </summary>
         None = 0,
         HardKeyValidationFailed = 1 << 0,
@@ -23,6 +23,12 @@ namespace ch.AlraBex.Lantaria.Licensing
         SymLicMacDoesNotExist = 1 << 5,
         UpdateOnly = 1 << 6,
         LicenseInstallationImpossible = 1 << 7, // must not happen, because the service did not start
-        LicenseFileNotExist = 1 << 8
+        LicenseFileNotExist = 1 << 8,
+        Success = 1 << 9,
+        BackupError = 1 << 10,
+        WriteError = 1 << 11,
+        InvalidLicenseError = 1 << 12,
+        ExpiredLicenseError = 1 << 13,
+        NoFileError = 1 << 14
     }
 }

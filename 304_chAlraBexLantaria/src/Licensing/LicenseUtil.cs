@@ -11,7 +11,10 @@ namespace ch.AlraBex.Lantaria.Licensing
         OutOfDate,
         Invalid,
         Expired,
-        Licensed
+        Licensed,
+        FreeLicense,
+        ObserverOnly,
+        LicenseFileNotFound
     }
 
     /// <summary>

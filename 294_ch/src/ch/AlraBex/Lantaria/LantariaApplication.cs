@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria
                 // start.
                 switch (LV.ErrorCode)
                 {
-                    case LantariaLicenseValidationException.ValidationError.LicenseFileMissing:
+                    case LantariaLicenseValidationException.ValidationError.NoLicense:
                     {
                         _logger.Information(License.MessageInvalidLicenseApplicationClose);
                     }

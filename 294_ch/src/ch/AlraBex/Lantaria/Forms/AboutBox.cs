@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Forms
 
             // The "free" label appears only when the caller asks for it and the license state is
             // neither Evaluation nor FreeLicense; otherwise the edition is shown.
-            if (isFreeLicense && LicenseManager.LicenseState != LicenseMode.Evaluation
+            if (isFreeLicense && LicenseManager.LicenseState != LicenseMode.Demo
                               && LicenseManager.LicenseState != LicenseMode.FreeLicense)
             {
                 licenseInfoLines[0] = Resources.AboutBox_LabelLicenseType + " " + Localization.Common.License.LicenseFree;
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Forms
                 licenseInfoLines[0] = Resources.AboutBox_LabelLicenseType + " " + LicenseManager.LicenseEdition;
             }
 
-            if (LicenseManager.LicenseState == LicenseMode.Evaluation || LicenseManager.EvaluationInformation.IsEvaluation())
+            if (LicenseManager.LicenseState == LicenseMode.Demo || LicenseManager.EvaluationInformation.IsEvaluation())
             {
                 // A zero or negative day count prints nothing.
                 if (LicenseManager.RemainingDayCount > 0)

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Old
 			String[] lines = new String[2];
 			// A free licence is only shown as free when the licence file exists and is not
 			// corrupted; otherwise the edition is reported.
-			if (isFreeLicense && LicenseManager.LicenseState != LicenseMode.LicenseForEnvCorrupted 
+			if (isFreeLicense && LicenseManager.LicenseState != LicenseMode.Invalid 
                 && LicenseManager.LicenseState != LicenseMode.LicenseFileNotFound) {
 				// application is free -> keep displaying the free version.
 				lines[0] = Resources.AboutBox_LabelLicenseType + ":" + Localization.Common.License.LicenseFree;

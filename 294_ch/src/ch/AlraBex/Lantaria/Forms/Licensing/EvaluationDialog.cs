@@ -67,22 +67,22 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 
             switch (LicenseManager.EvaluationInformation.LicenseState)
             {
-                case LicenseMode.StandAlone:
+                case LicenseMode.Licensed:
                 {
                         m_labelControlNbDemoDays.ForeColor = Color.Green;
                     m_simpleButtonContinueEvaluation.Enabled = true;
                     break;
                 }
                 // In these states only Activate License or Exit can end the dialog.
-                case LicenseMode.EvaluationExpired :
+                case LicenseMode.OutOfDate :
                 case LicenseMode.ObserverOnly :
-                case LicenseMode.NotLicensed :
+                case LicenseMode.Invalid :
                 {
                     m_labelControlNbDemoDays.ForeColor = Color.Red;
                     m_simpleButtonContinueEvaluation.Enabled = false;
                     break;
                 }
-                case LicenseMode.Evaluation :
+                case LicenseMode.Demo :
                 {
                     m_labelControlNbDemoDays.ForeColor = Color.Black;
                     m_simpleButtonContinueEvaluation.Enabled = true ;
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Forms.Licensing
 
                                 break;
                             }
-                        case LicenseInstallationErrors.FileDoesNotExistsError:
+                        case LicenseInstallationErrors.LicenseFileNotExist:
                             {
                                 LantariaMessageBox.ShowError(this,
                                     Common.License.LicenseFileErrorTitle,
