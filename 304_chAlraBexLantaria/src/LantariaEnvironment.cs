@@ -55,7 +55,15 @@ public class LantariaEnvironment
         /// <summary>
         /// The DataSheets folder containing all dat sheets, e.g. measurement chains instruction manuals, in different languages.
         /// </summary>
-        DocumentationDataSheets
+        DocumentationDataSheets,
+
+        LocalUserApplicationData,
+
+        Projects,
+
+        MyConfigurations,
+
+        FilterOptions
     }
 
     /// <summary>
@@ -83,6 +91,9 @@ public class LantariaEnvironment
     private const string DOCUMENTATION_SUBFOLDER = "Documentation";
     private const string DOCUMENTATION_DATASHEETS_SUBFOLDER = "DataSheets";
     private const string OTHER_SETUP_FILES_SUBFOLDER = "OtherSetupFiles";
+    private const string PROJECTS_SUBFOLDER = "Projects";
+    private const string CONFIGURATIONS_SUBFOLDER = "Configurations";
+    private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";
 
     public const string DEFAULT_CYMEDOR_DATA_PATH = @"C:\CymeDor Data\";
 
@@ -315,6 +326,44 @@ public class LantariaEnvironment
                 try
                 {
                     result = new(System.IO.Path.Combine(installationFolder.FullName, DOCUMENTATION_SUBFOLDER, DOCUMENTATION_DATASHEETS_SUBFOLDER));
+                }
+                catch (ArgumentException ex)
+                {
+                    _logger.Error(ex);
+                }
+                catch (PathTooLongException ex)
+                {
+                    _logger.Error(ex);
+                }
+            }
+            break;
+        case SpecialFolder.LocalUserApplicationData:
+            string? value4 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (!string.IsNullOrEmpty(value4))
+            {
+                try
+                {
+                    result = new(System.IO.Path.Combine(value4, SUBFOLDER_PATTERN));
+                }
+                catch (ArgumentException ex)
+                {
+                    _logger.Error(ex);
+                }
+                catch (PathTooLongException ex)
+                {
+                    _logger.Error(ex);
+                }
+            }
+            break;
+        case SpecialFolder.Projects:
+        case SpecialFolder.MyConfigurations:
+        case SpecialFolder.FilterOptions:
+            string? value5 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            if (!string.IsNullOrEmpty(value5))
+            {
+                try
+                {
+                    result = new(System.IO.Path.Combine(value5, SUBFOLDER_PATTERN, folder == SpecialFolder.Projects ? PROJECTS_SUBFOLDER : folder == SpecialFolder.MyConfigurations ? CONFIGURATIONS_SUBFOLDER : FILTER_OPTIONS_SUBFOLDER));
                 }
                 catch (ArgumentException ex)
                 {

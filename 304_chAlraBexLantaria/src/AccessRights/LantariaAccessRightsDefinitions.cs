@@ -8,7 +8,9 @@ public static class LantariaAccessRightsDefinitions
 	{
 		Read,
 		Master,
-		Admin
+		Admin,
+		OemService,
+		TrustedService
 	}
 
 	public enum LantariaRole

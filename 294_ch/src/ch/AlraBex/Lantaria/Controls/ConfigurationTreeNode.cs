@@ -5,7 +5,7 @@ using DevExpress.XtraTreeList;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
-	public class ConfigurationTreeNode : TreeList.IVirtualTreeListData
+	public partial class ConfigurationTreeNode : TreeList.IVirtualTreeListData
 	{
 		private readonly BindingList<ConfigurationTreeNode> _children = new BindingList<ConfigurationTreeNode>();
 		private readonly List<ILantariaEntity> _entities = new List<ILantariaEntity>();

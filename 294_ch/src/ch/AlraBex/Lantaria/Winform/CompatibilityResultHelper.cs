@@ -9,10 +9,10 @@ public class CompatibilityResultHelper
     {
         switch (compatibilityResult)
         {
-            // Incompatible and Inferior both map to the error icon, and Compatible maps to the
+            // TooRecent and TooOld both map to the error icon, and Compatible maps to the
             // warning icon.
-            case CompatibilityResult.Incompatible:
-            case CompatibilityResult.Inferior:
+            case CompatibilityResult.TooRecent:
+            case CompatibilityResult.TooOld:
                 return SystemIcons.Error.ToBitmap().ResizeImage(16, 16);
             case CompatibilityResult.Compatible:
                 return SystemIcons.Warning.ToBitmap().ResizeImage(16, 16);

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Utils.Discovery
+{
+    public interface INetworkNodeInfo
+    {
+        INetworkNode NetworkNode { get; }
+    }
+}

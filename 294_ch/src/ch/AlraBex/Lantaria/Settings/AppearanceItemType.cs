@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Settings
+{
+    public enum AppearanceItemType
+    {
+        Skin,
+        Style
+    }
+}

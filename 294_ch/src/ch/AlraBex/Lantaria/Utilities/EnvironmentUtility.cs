@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Utilities
+{
+    public static class EnvironmentUtility
+    {
+        public static string MachineName => Environment.MachineName;
+    }
+}
