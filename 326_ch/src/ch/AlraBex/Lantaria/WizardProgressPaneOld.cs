@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria
 
         public override DialogResult DisplayConfirmationMsgBox(string title, string message)
         {
-            CancelProgressDialogOld dlg = new CancelProgressDialogOld
+            DxCancelProgressDialog dlg = new DxCancelProgressDialog
             {
       
                 Text         = title,

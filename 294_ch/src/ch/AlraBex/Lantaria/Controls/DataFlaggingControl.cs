@@ -125,7 +125,7 @@ public partial class DataFlaggingControl : DevExpress.XtraEditors.XtraUserContro
     public void PopulateModelFromUserControl()
     {
         // Distinct keeps one trigger per state entity, even when several selected alarms share it.
-        var selectedStates = this.m_nodeSelectionControl.SelectedNodes.OfType<IAlarm>().Select(a => a.StateEntity)
+        var selectedStates = this.m_nodeSelectionControl.SelectedNodes.OfType<IAlarm>().Select(a => a.DataEntity.GetStateEntity(AlarmState.Definition.Id))
             .Distinct();
         // This query is lazy and is re-enumerated for each trigger. Every trigger gets the same
         // set of level ids.

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 
 namespace ch.AlraBex.Lantaria.Controls
 {
-	public class EntityGroupGridItem
+	public class EntityGroupGridItem : IDisposable
 	{
 		public string Name { get; }
 
@@ -22,6 +22,11 @@ namespace ch.AlraBex.Lantaria.Controls
 			Entities = entities.ToList();
 			DataType = entities.Key;
 			Name = Entities.Select(e => e.EntityName).FirstOrDefault();
+		}
+
+		public void Dispose()
+		{
+			(Entities as List<ILantariaEntity>)?.Clear();
 		}
 	}
 }

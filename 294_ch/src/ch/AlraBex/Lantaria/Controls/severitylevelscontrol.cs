@@ -70,14 +70,14 @@ namespace ch.AlraBex.Lantaria.Controls
                 {
                     var checkedEdit = new ImageCheckEdit
                     {
-                        Name = sev.GetName(betterTranslated: false),
+                        Name = sev.GetName(false),
                         Location = new Point(0, itemCount)
                     };
                     // Boxes stack downward, each starting at the summed height of those above it.
                     // At 19 pixels each, three boxes sit at 0, 19 and 38.
                     itemCount += checkedEdit.Height;
 
-                    checkedEdit.Label = sev.GetName(betterTranslated: true);
+                    checkedEdit.Label = SeverityLevel.SeverityInfoSet.GetSeverityName(sev, false);
                     checkedEdit.Image = sev.GetIcon(sev.GetColor());
 
                     Controls.Add(checkedEdit);

@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
                 {
                     builder.Append( separator );
                 }
-                builder.Append( unit.Label );
+                builder.Append( unit.Symbol );
             }
             return builder.ToString();
         }
@@ -453,7 +453,7 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
                     ComboBoxItem selectedUnit = null;
                     foreach(var unit in preferences.PreferredUnits)
                     {
-                        var unitItem = new ComboBoxItem( unit.Label, unit );
+                        var unitItem = new ComboBoxItem( unit.Symbol, unit );
                         combo.Properties.Items.Add( unitItem );
                         if(preferences.DefaultUnit.SystemName == unit.SystemName)
                         {
@@ -561,6 +561,14 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
 
                 }
                
+            }
+        }
+
+        private void OnTreeListCustomDrawColumnHeader( object sender, CustomDrawColumnHeaderEventArgs e )
+        {
+            if(e.Column != null && !e.Column.OptionsColumn.AllowEdit)
+            {
+                e.Appearance.ForeColor = SystemColors.GrayText;
             }
         }
 
