@@ -14,8 +14,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 
 
 
-		readonly EQYCHPDOGU baseWriter;
-		public EQYCHPDOHF( EQYCHPDOGU baseWriter )
+		readonly HdaEventsWriter baseWriter;
+		public EQYCHPDOHF( HdaEventsWriter baseWriter )
 		{
 			this.baseWriter = baseWriter;
 		}

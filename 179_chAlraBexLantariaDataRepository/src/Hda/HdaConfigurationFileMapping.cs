@@ -1,7 +1,5 @@
 using Aethon.IO;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Utilities.Persistance;
-using ch.AlraBex.Lantaria.Configuration.Definitions;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -14,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
     /// Records which file in the archive holds one configuration revision, with its activation
     /// window.
     /// </summary>
-    public class HdaConfigurationFileMapping : IHdConfigurationFileMapping
+    public class HdaConfigurationFileMapping : IHdConfigurationFileMapping, IDefinedObject
     {
         public static PersistedElementDefinition<HdaConfigurationFileMapping> PersistanceDefinition;
 

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Persistance.Engine.Serialization;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda;
 

@@ -3,7 +3,6 @@ using System.Resources;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.DataRepository.Resources;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Resources;
 

@@ -3,7 +3,6 @@ using System;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.DataRepository.Resources;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda;
 

@@ -5,10 +5,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 	/// <summary>
 	/// Adds no behaviour of its own; all writing is inherited from HdConfigurationWriter.
 	/// </summary>
-	internal class HdaConfigurationWriter : HdConfigurationWriter, IHdaConfigurationWriter, IHdConfigurationWriter, IConfigurationWriter
+	internal partial class HdaConfigurationWriter : HdConfigurationWriter, IHdaConfigurationWriter, IHdConfigurationWriter, IConfigurationWriter
 	{
-		public HdaConfigurationWriter(IFilesArchive filesArchive, IHdConfigurationFilesMapping configurationFilesMapping) : base(filesArchive, configurationFilesMapping)
-		{
-		}
 	}
 }

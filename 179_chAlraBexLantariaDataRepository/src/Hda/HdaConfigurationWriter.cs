@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
     /// <summary>
     /// Configuration File Writer for HDA.
     /// </summary>
-    internal class HdaConfigurationWriter : HdConfigurationWriter, IHdaConfigurationWriter
+    internal partial class HdaConfigurationWriter : HdConfigurationWriter, IHdaConfigurationWriter
     {
         /// <summary>
         /// Passes both dependencies straight to the base writer; this class adds no writing

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.DataRepository.Hda.DataAccess;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {

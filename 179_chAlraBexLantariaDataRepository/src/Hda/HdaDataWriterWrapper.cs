@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda

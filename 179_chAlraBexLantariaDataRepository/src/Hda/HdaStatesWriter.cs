@@ -5,9 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Definitions;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Extensions;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Query.States;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
