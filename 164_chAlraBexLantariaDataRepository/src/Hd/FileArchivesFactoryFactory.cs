@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-    public static class FileArchivesFactoryFactory
+    public static partial class FileArchivesFactoryFactory
     {
         /// <summary>
         /// Exactly one factory must accept each FileArchiveType, otherwise the Single call in

@@ -145,8 +145,8 @@ public class HdaConfigurationFilesMapping: IDefinedObject, IHdConfigurationFiles
         }
 
         using var ms = new Aethon.IO.SmallBlockMemoryStream ();
-        _ = HdaConfigurationProvider.ConfigurationFilesMappingPersistanceManager.Save (ms, this);
-        _ = DataRepository.FilesArchive.SetFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName, ms, false);
+        HdaConfigurationProvider.ConfigurationFilesMappingPersistanceManager.Save (ms, this);
+        DataRepository.FilesArchive.SetFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName, ms, false);
     }
 
     public IHdConfigurationFileMapping[] GetAllConfigurationFileMapping ()

@@ -37,10 +37,10 @@ internal class HdaConfigurationProvider
         ConfigurationFilesMappingFileName = "Mapping.xml";
         ConfigurationFilesDirectory = "Configs";
         ConfigurationFilePattern = "Config*.xml";
-        _ = ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (HdaConfigurationFileMapping.PersistanceDefinition);
-        _ = ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (HdaConfigurationFilesMapping.PersistanceDefinition);
-        _ = ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (LantariaConfigurationIdentifier.PersistanceDefinition);
-        _ = ConfigurationFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade (HdaConfigurationsMappingPackageIdentifier, null);
+        ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (HdaConfigurationFileMapping.PersistanceDefinition);
+        ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (HdaConfigurationFilesMapping.PersistanceDefinition);
+        ConfigurationFilesMappingPersistanceManager.ElementDefinitionRegistry.RegisterDefinition (LantariaConfigurationIdentifier.PersistanceDefinition);
+        ConfigurationFilesMappingPersistanceManager.UpgradeManager.RegisterPackageUpgrade (HdaConfigurationsMappingPackageIdentifier, null);
     }
 
     public static string GetConfigurationFilePath (int revision)

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="dataEntityCacheGroup"></param>
         /// <param name="callingThreadAlreadyHoldLock"></param>
         public HdaDataCounter(IEnumerable<IHdPackageAccess> packageAccesses, DataFilter filter, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, DataEntityCacheGroup dataEntityCacheGroup, bool callingThreadAlreadyHoldLock = false)
-            : base(packageAccesses, (callingThreadAlreadyHoldLock ? null : EQYCHPDOGE<DataLockIdentifier>.Instance), filter, filesArchive, dataFilesMapping, dataEntityCacheGroup)
+            : base(packageAccesses, (callingThreadAlreadyHoldLock ? null : NoopFilesLocker<DataLockIdentifier>.Instance), filter, filesArchive, dataFilesMapping, dataEntityCacheGroup)
         { }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="dataEntityCacheGroup"></param>
         /// <param name="callingThreadAlreadyHoldLock"></param>
         public HdaDataCounter(IEnumerable<IHdPackageAccess> packageAccesses, IHdDataFileDefinition fileDefinition, TimeRange timeRange, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, DataEntityCacheGroup dataEntityCacheGroup, bool callingThreadAlreadyHoldLock = false)
-            : base(packageAccesses, (callingThreadAlreadyHoldLock ? null : EQYCHPDOGE<DataLockIdentifier>.Instance), fileDefinition, timeRange, filesArchive, dataFilesMapping, dataEntityCacheGroup)
+            : base(packageAccesses, (callingThreadAlreadyHoldLock ? null : NoopFilesLocker<DataLockIdentifier>.Instance), fileDefinition, timeRange, filesArchive, dataFilesMapping, dataEntityCacheGroup)
         { }
     }
 }

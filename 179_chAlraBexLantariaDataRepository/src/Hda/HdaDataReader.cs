@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="callingThreadAlreadyHoldLock"></param>
         public HdaDataReader(IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, DataFilter filter, bool headerOnly, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, bool callingThreadAlreadyHoldLock = false)
             : base(packageAccesses, 
-				(callingThreadAlreadyHoldLock ? null : EQYCHPDOGE<DataLockIdentifier>.Instance), 
+				(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<DataLockIdentifier>.Instance), 
 				dataEntityCacheGroup, 
 				filter, 
 				headerOnly, 

@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 
             // The archive has to exist before any access is touched, because the general
             // information and caches read through it.
-            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, options, createArchive: createArchive);
+            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, options, createNewArchive: createArchive);
             _filesArchive.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
 
             try
@@ -397,7 +397,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             CloseRepository();
             // Opens the file as a legacy archive with no options so the updaters can read the old
             // format.
-            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, null, FileArchiveType.Legacy, createArchive: false);
+            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, null, FileArchiveType.Legacy, createNewArchive: false);
             _filesArchive.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
         }
 
@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             CloseRepository();
             // Reopens with the original options and the default archive type once the upgrade is
             // done.
-            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, _options, createArchive: false);
+            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, _fileAccess, _fileShare, _options, createNewArchive: false);
             _filesArchive.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
         }
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="dataFilesMapping"></param>
         /// <param name="dataEntityCacheGroup"></param>
         public HdaDataStatisticsReader(IEnumerable<IHdPackageAccess> packageAccesses, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, DataEntityCacheGroup dataEntityCacheGroup) 
-            : base(packageAccesses, EQYCHPDOGE<DataLockIdentifier>.Instance, filesArchive, dataFilesMapping, dataEntityCacheGroup)
+            : base(packageAccesses, NoopFilesLocker<DataLockIdentifier>.Instance, filesArchive, dataFilesMapping, dataEntityCacheGroup)
         {
         }
     }

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="callingThreadAlreadyHoldLock"></param>
         public HdaDataWriter(IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, IHdDataFileOptions dataFileOptions, bool callingThreadAlreadyHoldLock = false)
             : base(filesArchive, 
-				(callingThreadAlreadyHoldLock ? null : EQYCHPDOGE<DataLockIdentifier>.Instance), 
+				(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<DataLockIdentifier>.Instance), 
 				dataFilesMapping, 
 				dataEntityCacheGroup, 
 				packageAccesses, 

@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             {
                 // A null locker means the caller already holds the event files lock, so the writer
                 // must not take it again.
-                this._hdaEventsWriter = new HdaEventsWriter(this._dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdaFilesLocker<EventLockIdentifier>.Instance, 
+                this._hdaEventsWriter = new HdaEventsWriter(this._dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : NoopFilesLocker<EventLockIdentifier>.Instance, 
                     this.FilesMapping, this._eventEntityCacheGroup, eventsFileOptions);
             }
 
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             IFilesArchive filesArchive,
             IHdEventsFilesMapping eventsFilesMapping,
             bool callingThreadAlreadyHoldLock)
-            : base(callingThreadAlreadyHoldLock ? null : HdaFilesLocker<EventLockIdentifier>.Instance, eventEntityCacheGroup, filter, filesArchive, eventsFilesMapping)
+            : base(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<EventLockIdentifier>.Instance, eventEntityCacheGroup, filter, filesArchive, eventsFilesMapping)
         {
         }
 
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             IFilesArchive filesArchive, 
             IHdEventsFilesMapping eventsFilesMapping, 
             bool callingThreadAlreadyHoldLock)
-            : base(callingThreadAlreadyHoldLock ? null : HdaFilesLocker<EventLockIdentifier>.Instance, eventsFileDefinition, timeRange, filesArchive, eventsFilesMapping)
+            : base(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<EventLockIdentifier>.Instance, eventsFileDefinition, timeRange, filesArchive, eventsFilesMapping)
         {
         }
     }
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             IFilesArchive filesArchive,
             IHdEventsFilesMapping eventsFilesMapping,
             bool callingThreadAlreadyHoldLock = false)
-            : base(callingThreadAlreadyHoldLock ? null : HdaFilesLocker<EventLockIdentifier>.Instance, eventEntityCacheGroup, filter, filesArchive, eventsFilesMapping)
+            : base(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<EventLockIdentifier>.Instance, eventEntityCacheGroup, filter, filesArchive, eventsFilesMapping)
         {
         }
     }
@@ -279,7 +279,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
     internal class HdaEventsStatisticsReader : HdEventsStatisticsReader, IHdaEventsStatisticsReader
     {
         public HdaEventsStatisticsReader(IFilesArchive filesArchive, IHdEventsFilesMapping eventsFilesMapping, EventEntityCacheGroup eventEntityCacheGroup)
-                    : base(HdaFilesLocker<EventLockIdentifier>.Instance, filesArchive, eventsFilesMapping, eventEntityCacheGroup)
+                    : base(NoopFilesLocker<EventLockIdentifier>.Instance, filesArchive, eventsFilesMapping, eventEntityCacheGroup)
         {
         }
     }

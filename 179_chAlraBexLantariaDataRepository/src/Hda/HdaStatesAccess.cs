@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 			{
 				// Created only once; the lock choice and file options from the first call apply to
 				// every later wrapper.
-				_statesWriter = new HdaStatesWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdaFilesLocker<StateLockIdentifier>.Instance, FilesMapping, _stateEntityCacheGroup, statesFileOptions);
+				_statesWriter = new HdaStatesWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : NoopFilesLocker<StateLockIdentifier>.Instance, FilesMapping, _stateEntityCacheGroup, statesFileOptions);
 			}
 
 			// Each call returns a new wrapper over the one shared writer, so disposing a wrapper

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 	internal class HdaStatesCounter : HdStatesCounter, IHdaStatesCounter
 	{
 		public HdaStatesCounter(StateEntityCacheGroup stateEntityCacheGroup, StatesFilter filter, IFilesArchive filesArchive, IHdStatesFilesMapping statesFilesMapping, bool callingThreadAlreadyHoldLock = false)
-			: base(stateEntityCacheGroup, filter, filesArchive, callingThreadAlreadyHoldLock ? null : HdaFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping)
+			: base(stateEntityCacheGroup, filter, filesArchive, callingThreadAlreadyHoldLock ? null : NoopFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping)
 		{
 		}
 
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 		/// filter.
 		/// </summary>
 		public HdaStatesCounter(IHdStatesFileDefinition fileDefinition, TimeRange timeRange, IFilesArchive filesArchive, IHdStatesFilesMapping statesFilesMapping, bool callingThreadAlreadyHoldLock = false)
-			: base(fileDefinition, timeRange, filesArchive, callingThreadAlreadyHoldLock ? null : HdaFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping)
+			: base(fileDefinition, timeRange, filesArchive, callingThreadAlreadyHoldLock ? null : NoopFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping)
 		{
 		}
 	}

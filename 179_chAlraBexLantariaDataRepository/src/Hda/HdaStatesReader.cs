@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 	internal class HdaStatesReader : HdStatesReader, IHdaStatesReader
 	{
 		public HdaStatesReader(StateEntityCacheGroup stateEntityCacheGroup, StatesFilter filter, IFilesArchive filesArchive, IHdStatesFilesMapping statesFilesMapping, DateTime timeStampEndForOpenStates, bool callingThreadAlreadyHoldLock = false)
-			: base(callingThreadAlreadyHoldLock ? null : HdaFilesLocker<StateLockIdentifier>.Instance, stateEntityCacheGroup, filter, filesArchive, statesFilesMapping, timeStampEndForOpenStates)
+			: base(callingThreadAlreadyHoldLock ? null : NoopFilesLocker<StateLockIdentifier>.Instance, stateEntityCacheGroup, filter, filesArchive, statesFilesMapping, timeStampEndForOpenStates)
 		{
 		}
 	}

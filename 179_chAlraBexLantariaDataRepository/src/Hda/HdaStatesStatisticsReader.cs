@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 	internal class HdaStatesStatisticsReader : HdStatesStatisticsReader, IHdaStatesStatisticsReader
 	{
 		public HdaStatesStatisticsReader(IFilesArchive filesArchive, IHdStatesFilesMapping statesFilesMapping, StateEntityCacheGroup stateEntityCacheGroup, DateTime timeStampEndForOpenStates)
-			: base(filesArchive, HdaFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping, stateEntityCacheGroup, timeStampEndForOpenStates)
+			: base(filesArchive, NoopFilesLocker<StateLockIdentifier>.Instance, statesFilesMapping, stateEntityCacheGroup, timeStampEndForOpenStates)
 		{
 		}
 	}

@@ -3,7 +3,8 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
-	public interface IHdaConfigurationReader : IHdConfigurationReader
+	public interface IHdaConfigurationReader : IHdConfigurationReader, IConfigurationReader, IDisposable
 	{
+		event EventHandler<ConfigurationLoadedEventArgs> ConfigurationLoaded;
 	}
 }

@@ -3,7 +3,8 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
-	public interface IHdaConfigurationWriter : IHdConfigurationWriter
+	public interface IHdaConfigurationWriter : IHdConfigurationWriter, IConfigurationWriter
 	{
+		event EventHandler<ConfigurationWrittenEventArgs> ConfigurationWritten;
 	}
 }

@@ -5,5 +5,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
 	public interface IHdaGeneralInformationsAccess : IGeneralInformationsAccess
 	{
+		DateTime CreationTime { get; set; }
 	}
 }
