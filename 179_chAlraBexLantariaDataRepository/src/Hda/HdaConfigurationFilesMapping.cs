@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Persistance.Engine.Serialization;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda;
 
@@ -146,8 +145,8 @@ public class HdaConfigurationFilesMapping: IDefinedObject, IHdConfigurationFiles
         }
 
         using var ms = new Aethon.IO.SmallBlockMemoryStream ();
-        _ = HdaConfigurationProvider.ConfigurationFilesMappingPersistanceManager.Save (ms, this);
-        _ = DataRepository.FilesArchive.SetFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName, ms, false);
+        HdaConfigurationProvider.ConfigurationFilesMappingPersistanceManager.Save (ms, this);
+        DataRepository.FilesArchive.SetFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName, ms, false);
     }
 
     public IHdConfigurationFileMapping[] GetAllConfigurationFileMapping ()
