@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using IConsolidedLogger = ch.AlraBex.Common.Logger.IConsolidedLogger;
+using IConsolidedLogger = ch.AlraBex.Lantaria.Logger;
 using IDevice = ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice;
 using IDirectWaveformDataEntity = ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDirectWaveformDataEntity;
 using IWaveformDataEntity = ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity;

@@ -4,7 +4,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using IConsolidedLogger = ch.AlraBex.Common.Logger.IConsolidedLogger;
+using IConsolidedLogger = ch.AlraBex.Lantaria.Logger;
 using IDevice = ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice;
 using IDirectWaveformDataEntity = ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDirectWaveformDataEntity;
 

@@ -21,7 +21,6 @@ using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass;
 using ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService;
 using ch.AlraBex.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Vm600.Xnp.CompatibilityManager;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;

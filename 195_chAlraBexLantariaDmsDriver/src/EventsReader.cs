@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Driver.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Dms.Driver.Driver.Xti4;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription;
@@ -13,7 +10,6 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static UDDLPBDBWJ;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {
@@ -27,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         public override string Name
         {
             // The name is constant and does not depend on the device.
-            get { return UKTHPFAJSD(11553); }
+            get { return global::StringTable.Get(11553); }
         }
 
         #endregion
@@ -53,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // The counter instance name is built from the device name through the shared pattern.
             // Two readers for the same device name therefore use the same instance name.
-            EventItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(UKTHPFAJSD(11575), 
+            EventItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(global::StringTable.Get(11575), 
                 string.Format(Lantaria.Dms.Driver.PerformanceCounters.CounterInstanceNamePattern, device.Name));
         }
 
@@ -100,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // entries throw instead of being merged.
             if (response.Count() != 1)
             {
-                throw new InvalidOperationException(UKTHPFAJSD(11611));
+                throw new InvalidOperationException(global::StringTable.Get(11611));
             }
 
             var timestamps = response.First().DataAvailability;

@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Driver.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Dms.Driver.Driver.Xti4;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription;
@@ -12,7 +9,6 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static UDDLPBDBWJ;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {
@@ -26,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         public override string Name
         {
             // The name is constant and does not depend on the device.
-            get { return UKTHPFAJSD(11707); }
+            get { return global::StringTable.Get(11707); }
         }
 
         public override DataClassId DataClassId
@@ -57,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // The counter instance name is built from the device name through the shared pattern.
             // It is created after the base constructor has run.
-            DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(UKTHPFAJSD(11713),
+            DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(global::StringTable.Get(11713),
                 string.Format(Lantaria.Dms.Driver.PerformanceCounters.CounterInstanceNamePattern, device.Name));
         }
 
@@ -95,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // availability cannot be tied to one request.
             if (response.Count() != 1)
             {
-                throw new InvalidOperationException(UKTHPFAJSD(11751));
+                throw new InvalidOperationException(global::StringTable.Get(11751));
             }
 
             var timestamps = response.First().DataAvailability;

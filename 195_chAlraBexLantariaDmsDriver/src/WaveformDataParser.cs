@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Driver.Lantaria.Driver;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -10,8 +9,6 @@ using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using LantariaCommon.Utils;
-using static UDDLPBDBWJ;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {
@@ -47,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <summary>
         /// LANTARIA Logger.
         /// </summary>
-        private readonly Logger _logger = LoggerProvider.GetLogger(UKTHPFAJSD(12214));
+        private readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(12214));
 
         /// <summary>
         /// Device.
@@ -118,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             try
             {
                 ////                <Element Type = "Array" VarRef="Waveform" DataType="Float32" FieldAlignment="4" MemberObjectSize="4" Ref="Offset" MaxElements="51201"/>
-                _waveformElement = Parser.GetDataBlockArrayElement(UKTHPFAJSD(11276));
+                _waveformElement = Parser.GetDataBlockArrayElement(global::StringTable.Get(11276));
 
                 // Entity references.
                 //    <Element Type = "Value" DataType="UInt32" FieldAlignment="4" MemberObjectSize="4" Ref="DataLength"/>
@@ -132,23 +129,23 @@ GenericDataParser parser = Parser;
             // differ from each other and from the named fields.
             _configurationMapping = new Dictionary<string, ValueElement> { { _waveformElement.OffsetRef, parser.GetDataBlockValueElement(_waveformElement.OffsetRef) }, 
     { _waveformElement.SizeRef, parser.GetDataBlockValueElement(_waveformElement.SizeRef) }, 
-    { UKTHPFAJSD(11269), parser.GetDataBlockValueElement(UKTHPFAJSD(11269)) }, 
-    { UKTHPFAJSD(11283), parser.GetDataBlockValueElement(UKTHPFAJSD(11283)) }, 
-    { UKTHPFAJSD(11310), parser.GetDataBlockValueElement(UKTHPFAJSD(11310)) }, 
-    { UKTHPFAJSD(11389), parser.GetDataBlockValueElement(UKTHPFAJSD(11389)) }, 
-    { UKTHPFAJSD(11487), parser.GetDataBlockValueElement(UKTHPFAJSD(11487)) }, 
-    { UKTHPFAJSD(11692), parser.GetDataBlockValueElement(UKTHPFAJSD(11692)) }, 
-    { UKTHPFAJSD(13878), parser.GetDataBlockValueElement(UKTHPFAJSD(13878)) }, 
-    { UKTHPFAJSD(13918), parser.GetDataBlockValueElement(UKTHPFAJSD(13918)) }, 
-    { UKTHPFAJSD(13948), parser.GetDataBlockValueElement(UKTHPFAJSD(13948)) }, 
-    { UKTHPFAJSD(12816), parser.GetDataBlockValueElement(UKTHPFAJSD(12816)) }, 
-    { UKTHPFAJSD(12842), parser.GetDataBlockValueElement(UKTHPFAJSD(12842)) }, 
-    { UKTHPFAJSD(12922), parser.GetDataBlockValueElement(UKTHPFAJSD(12922)) }, 
-    { UKTHPFAJSD(12925), parser.GetDataBlockValueElement(UKTHPFAJSD(12925)) }, 
-    { UKTHPFAJSD(12919), parser.GetDataBlockValueElement(UKTHPFAJSD(12919)) }, 
-    { UKTHPFAJSD(16197), parser.GetDataBlockValueElement(UKTHPFAJSD(16197)) }, 
-    { UKTHPFAJSD(16322), parser.GetDataBlockValueElement(UKTHPFAJSD(16322)) }, 
-    { UKTHPFAJSD(16357), parser.GetDataBlockValueElement(UKTHPFAJSD(16357)) } };
+    { global::StringTable.Get(11269), parser.GetDataBlockValueElement(global::StringTable.Get(11269)) }, 
+    { global::StringTable.Get(11283), parser.GetDataBlockValueElement(global::StringTable.Get(11283)) }, 
+    { global::StringTable.Get(11310), parser.GetDataBlockValueElement(global::StringTable.Get(11310)) }, 
+    { global::StringTable.Get(11389), parser.GetDataBlockValueElement(global::StringTable.Get(11389)) }, 
+    { global::StringTable.Get(11487), parser.GetDataBlockValueElement(global::StringTable.Get(11487)) }, 
+    { global::StringTable.Get(11692), parser.GetDataBlockValueElement(global::StringTable.Get(11692)) }, 
+    { global::StringTable.Get(13878), parser.GetDataBlockValueElement(global::StringTable.Get(13878)) }, 
+    { global::StringTable.Get(13918), parser.GetDataBlockValueElement(global::StringTable.Get(13918)) }, 
+    { global::StringTable.Get(13948), parser.GetDataBlockValueElement(global::StringTable.Get(13948)) }, 
+    { global::StringTable.Get(12816), parser.GetDataBlockValueElement(global::StringTable.Get(12816)) }, 
+    { global::StringTable.Get(12842), parser.GetDataBlockValueElement(global::StringTable.Get(12842)) }, 
+    { global::StringTable.Get(12922), parser.GetDataBlockValueElement(global::StringTable.Get(12922)) }, 
+    { global::StringTable.Get(12925), parser.GetDataBlockValueElement(global::StringTable.Get(12925)) }, 
+    { global::StringTable.Get(12919), parser.GetDataBlockValueElement(global::StringTable.Get(12919)) }, 
+    { global::StringTable.Get(16197), parser.GetDataBlockValueElement(global::StringTable.Get(16197)) }, 
+    { global::StringTable.Get(16322), parser.GetDataBlockValueElement(global::StringTable.Get(16322)) }, 
+    { global::StringTable.Get(16357), parser.GetDataBlockValueElement(global::StringTable.Get(16357)) } };
 
             }
             catch (Exception exception) when (!exception.IsUnwrappable())
@@ -156,7 +153,7 @@ GenericDataParser parser = Parser;
                 // Any lookup failure is rewrapped as a FormatException with the cause kept as the
                 // inner exception. Exceptions for which IsUnwrappable is true pass through
                 // unchanged. In either case _initialized stays false.
-                throw new FormatException(UKTHPFAJSD(15370), exception);
+                throw new FormatException(global::StringTable.Get(15370), exception);
             }
 
             // Update flag.
@@ -188,14 +185,14 @@ GenericDataParser parser = Parser;
             // another configuration is rejected before the mapping is used.
             CheckInitialization();
             CheckDataConfigId(sectionCollection);
-            var referenceConfig = _configurationMapping[UKTHPFAJSD(15430)];
+            var referenceConfig = _configurationMapping[global::StringTable.Get(15430)];
             // The reference is read as an unsigned 32-bit value at the mapped offset, with
             // BitConverter byte order. It must match a key added in the constructor.
             var id = BitConverter.ToUInt32(sectionCollection[referenceConfig.Section].Data, referenceConfig.DataSizeOffset);
             if (!EntityReferences.ContainsKey(id))
             {
                 // Somehow, the DMS returns the DataId in the Event/Dynamic data instead of one of the entities ID
-                throw new ArgumentException(UKTHPFAJSD(15463), UKTHPFAJSD(15520));
+                throw new ArgumentException(global::StringTable.Get(15463), global::StringTable.Get(15520));
             }
 
             var entityReference = EntityReferences[id];
@@ -227,12 +224,12 @@ GenericDataParser parser = Parser;
             // negative value such as -0.5 logs a warning and is still passed on to the item.
             if (!startSpeed.Equals(-1) && (startSpeed < 0))
             {
-                _logger.Warning(UKTHPFAJSD(15542), _device.Name, startSpeed, flags);
+                _logger.Warning(global::StringTable.Get(15542), _device.Name, startSpeed, flags);
             }
 
             if (!endSpeed.Equals(-1) && (endSpeed < 0))
             {
-                _logger.Warning(UKTHPFAJSD(15640), _device.Name, endSpeed, flags);
+                _logger.Warning(global::StringTable.Get(15640), _device.Name, endSpeed, flags);
             }
 
             // Get timestamp and convert to local time.
@@ -240,7 +237,7 @@ GenericDataParser parser = Parser;
             // Converts device time to server time using the offset supplied by the caller. The
             // trace below logs both values so they can be compared.
             var timestamp = _dataTimestampSetter.GetTimestamp(originalTimestamp.Time, deviceToServerConversionOffset);
-            _logger.Trace(UKTHPFAJSD(15724), originalTimestamp.Time, timestamp);
+            _logger.Trace(global::StringTable.Get(15724), originalTimestamp.Time, timestamp);
 
             // Convert to local time.
             var originalTachoTimestamp = tachoTimestamp;
@@ -269,7 +266,7 @@ GenericDataParser parser = Parser;
             // Initialize sets this flag only after every mapping lookup has succeeded.
             if (!_initialized)
             {
-                throw new ApplicationException(UKTHPFAJSD(15803));
+                throw new ApplicationException(global::StringTable.Get(15803));
             }
         }
 
@@ -281,11 +278,11 @@ GenericDataParser parser = Parser;
         private XnpDateTime GetTimestamp(XnpSectionCollection sectionCollection)
         {
             // Get timestamp.
-            var tsSConfig = _configurationMapping[UKTHPFAJSD(14874)];
+            var tsSConfig = _configurationMapping[global::StringTable.Get(14874)];
             // Seconds and nanoseconds are separate unsigned 32-bit fields that are combined below.
             // For example, 100 s and 500000000 ns gives 100.5 s of device time.
             var tsS = BitConverter.ToUInt32(sectionCollection[tsSConfig.Section].Data, tsSConfig.DataSizeOffset);
-            var tsNsConfig = _configurationMapping[UKTHPFAJSD(14865)];
+            var tsNsConfig = _configurationMapping[global::StringTable.Get(14865)];
             var tsNs = BitConverter.ToUInt32(sectionCollection[tsNsConfig.Section].Data, tsNsConfig.DataSizeOffset);
             return new XnpDateTime(tsS, tsNs);
         }
@@ -298,11 +295,11 @@ GenericDataParser parser = Parser;
         private XnpDateTime GetTachoTimestamp(XnpSectionCollection sectionCollection)
         {
             // Get timestamp.
-            var tsSConfig = _configurationMapping[UKTHPFAJSD(14893)];
+            var tsSConfig = _configurationMapping[global::StringTable.Get(14893)];
             // These fields are read like the main timestamp, but from the tacho seconds and
             // nanoseconds fields.
             var tsS = BitConverter.ToUInt32(sectionCollection[tsSConfig.Section].Data, tsSConfig.DataSizeOffset);
-            var tsNsConfig = _configurationMapping[UKTHPFAJSD(14909)];
+            var tsNsConfig = _configurationMapping[global::StringTable.Get(14909)];
             var tsNs = BitConverter.ToUInt32(sectionCollection[tsNsConfig.Section].Data, tsNsConfig.DataSizeOffset);
             return new XnpDateTime(tsS, tsNs);
         }
@@ -314,7 +311,7 @@ GenericDataParser parser = Parser;
         /// <returns>Speed.</returns>
         private float GetStartSpeed(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(15086)];
+            var config = _configurationMapping[global::StringTable.Get(15086)];
             var speed = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return speed;
         }
@@ -326,7 +323,7 @@ GenericDataParser parser = Parser;
         /// <returns>Speed.</returns>
         private float GetEndSpeed(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(15105)];
+            var config = _configurationMapping[global::StringTable.Get(15105)];
             var speed = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return speed;
         }
@@ -338,7 +335,7 @@ GenericDataParser parser = Parser;
         /// <returns>Points per rev.</returns>
         private int GetPointCountPerRotation(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14416)];
+            var config = _configurationMapping[global::StringTable.Get(14416)];
             // Read as a signed 32-bit value, so a negative count from the device reaches the
             // sampling settings unchanged.
             var points_per_rev = BitConverter.ToInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
@@ -352,7 +349,7 @@ GenericDataParser parser = Parser;
         /// <returns>Flags.</returns>
         private uint GetFlags(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14435)];
+            var config = _configurationMapping[global::StringTable.Get(14435)];
             var flags = BitConverter.ToUInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return flags;
         }
@@ -364,7 +361,7 @@ GenericDataParser parser = Parser;
         /// <returns>Frequency.</returns>
         private float GetStartSamplingFrequency(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14437)];
+            var config = _configurationMapping[global::StringTable.Get(14437)];
             var samplingFrequency = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return samplingFrequency;
         }
@@ -376,7 +373,7 @@ GenericDataParser parser = Parser;
         /// <returns>Frequency.</returns>
         private float GetEndSamplingFrequency(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14476)];
+            var config = _configurationMapping[global::StringTable.Get(14476)];
             var samplingFrequency = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return samplingFrequency;
         }
@@ -388,7 +385,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private float GetStartDc(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14481)];
+            var config = _configurationMapping[global::StringTable.Get(14481)];
             var dc = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return dc;
         }
@@ -400,7 +397,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private float GetStartCmv(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14505)];
+            var config = _configurationMapping[global::StringTable.Get(14505)];
             var cmv = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return cmv;
         }
@@ -412,7 +409,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private float GetEndCmv(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14502)];
+            var config = _configurationMapping[global::StringTable.Get(14502)];
             var cmv = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return cmv;
         }
@@ -424,7 +421,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private float GetEndDc(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14534)];
+            var config = _configurationMapping[global::StringTable.Get(14534)];
             var dc = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             return dc;
         }
@@ -436,7 +433,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private TimeSpan GetStartDeltaTime(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14564)];
+            var config = _configurationMapping[global::StringTable.Get(14564)];
             float deltaTime = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
 
             // An infinite start delta time becomes zero. The end delta time below has no such
@@ -458,7 +455,7 @@ GenericDataParser parser = Parser;
         /// <returns>Value.</returns>
         private TimeSpan GetEndDeltaTime(XnpSectionCollection sectionCollection)
         {
-            var config = _configurationMapping[UKTHPFAJSD(14583)];
+            var config = _configurationMapping[global::StringTable.Get(14583)];
             var deltaTime = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
             // This is passed through without the infinity check used for the start delta time.
             return TimeSpanExtension.FromSecondsWithMaximumPrecision(deltaTime);

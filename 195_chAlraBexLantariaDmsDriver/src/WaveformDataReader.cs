@@ -11,9 +11,9 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
     using Lantaria.Configuration.Dms;
     using Lantaria.Configuration.Utils.DataHandling;
     using Lantaria.Configuration.Utils.DataHandling.Data;
-    using Lantaria.Melnotec;
-    using Lantaria.Melnotec.DeviceDriver;
-    using Lantaria.Melnotec.V2;
+    using Lantaria.Xnp;
+    using Lantaria.Xnp.DeviceDriver;
+    using Lantaria.Xnp.V2;
 
     using MainService = Lantaria.Dms.Xnp.MainService;
 

@@ -14,10 +14,6 @@ using ch.AlraBex.Lantaria.Dms.Xnp.Common;
 
 using ch.AlraBex.Lantaria.Driver;
 
-using ch.AlraBex.Lantaria.Xnp.Protocol;
-using ch.AlraBex.Lantaria.Xnp.Protocol.Payloads;
-using ch.AlraBex.Lantaria.Xnp.Protocol.Payloads.Events;
-using ch.AlraBex.Lantaria.Xnp.Protocol.Payloads.Status;
 
 
 namespace ch.AlraBex.Lantaria.Dms.Driver;

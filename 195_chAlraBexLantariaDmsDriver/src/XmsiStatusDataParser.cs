@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Diagnostics.Interface;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.ItemLimits;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
-using ch.AlraBex.Lantaria.Dms.Common.Xnp;
 using ch.AlraBex.Lantaria.Dms.Xnp;
-using ch.AlraBex.Lantaria.Dms.Xnp.ObjectsDefinitions.Dms;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.States;
-using Ralbenex.Logging.Core;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using Driver;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
-using ch.AlraBex.Lantaria.Configuration.Utils.Logging;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {
