@@ -1,6 +1,5 @@
 using System.Diagnostics;
 
-using ch.AlraBex.Lantaria.Win32.PerformanceCounter;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver;
 

@@ -47,7 +47,7 @@ internal class SpectrumDataParser : DataParser, IXnpDynamicDataParser
     private Dictionary<string, ValueElement> _configurationMapping;
     private XnpDataTimestampSetter _dataTimestampSetter;
 
-    public Dictionary<uint, (IDynamicDataEntity Entity, float amplitudeConversionOffset)>
+    public Dictionary<uint, (IDynamicDataEntity, float factor)>
         EntityReferences { get; } = new();
 
     public SpectrumDataParser(IDevice device, int configId) : base(configId)

@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <param name="channelId">The channel id.</param>
         /// <param name="timestamps">The time stamps.</param>
         /// <returns>The enumeration of the descriptions of the available data packets.</returns>
-        protected override IEnumerable<XnpMessage> GetData(
+        protected override IEnumerable<Lantaria.Xnp.V2.XnpMessage> GetData(
             IXnpSocket                socket,
             byte                     channelId,
             IEnumerable<XnpDateTime> timestamps)

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 
 using ch.AlraBex.Lantaria.Dms.Xnp.Common;
 
@@ -55,5 +56,15 @@ internal class XmsiEventsDataParser : EventsDataParser
                 _logger.Error($"{Name} failed to resolve event entity controller for event {e.Name}");
             }
         }
+    }
+
+    protected override LantariaSystemGeneratedEventItem GenerateEventItem(uint eventId, DateTime occurenceTimestamp, DateTime convertedOccurenceTimestamp, uint argument1, uint argument2, uint argument3)
+    {
+        var entityIdentifier = EventEntityReference[eventId].EntityIdentifier;
+        var eventEntity = Device.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().FirstOrDefault(e => e.Identifier.Equals(entityIdentifier));
+
+        return eventEntity == null
+            ? null
+            : new LantariaSystemGeneratedEventItem(eventEntity, convertedOccurenceTimestamp, argument1.ToString(System.Globalization.CultureInfo.InvariantCulture), argument2.ToString(System.Globalization.CultureInfo.InvariantCulture), argument3.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 }

@@ -72,5 +72,22 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
         private readonly Dictionary<UInt32, IDmsStaticDataEntity> _dataEntityByReferenceId = new Dictionary<UInt32, IDmsStaticDataEntity>();
         #endregion
+
+        protected override Common.Configuration.Items.Events.LantariaSystemGeneratedEventItem GenerateEventItem(uint eventId, DateTime occurenceTimestamp, DateTime convertedOccurenceTimestamp, uint argument1, uint argument2, uint argument3)
+        {
+            var entityIdentifier = EventEntityReference[eventId].EntityIdentifier;
+            var eventEntity = Device.EventEntities.OfType<Common.Configuration.Items.Events.ILantariaSystemGeneratedEventEntity>().FirstOrDefault(e => e.Identifier.Equals(entityIdentifier));
+            if (eventEntity == null)
+            {
+                return null;
+            }
+
+            if (eventId == FW_EXCEPTION && _dataEntityByReferenceId.TryGetValue(argument1, out var dataEntity))
+            {
+                return new Common.Configuration.Items.Events.LantariaSystemGeneratedEventItem(eventEntity, convertedOccurenceTimestamp, dataEntity.Name, argument2.ToString(System.Globalization.CultureInfo.InvariantCulture), argument3.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            }
+
+            return new Common.Configuration.Items.Events.LantariaSystemGeneratedEventItem(eventEntity, convertedOccurenceTimestamp, argument1.ToString(System.Globalization.CultureInfo.InvariantCulture), argument2.ToString(System.Globalization.CultureInfo.InvariantCulture), argument3.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }

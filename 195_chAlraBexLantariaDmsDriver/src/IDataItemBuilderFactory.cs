@@ -1,0 +1,11 @@
+using ch.AlraBex.Lantaria.Configuration.Dms;
+
+namespace ch.AlraBex.Lantaria.Dms.Driver
+{
+	public interface IDataItemBuilderFactory
+	{
+		bool IsApplicable(IDmsStaticDataEntity dataEntity);
+
+		DataItemBuilder CreateDataItemBuilder(IDmsStaticDataEntity dataEntity, uint[] references);
+	}
+}

@@ -1,0 +1,12 @@
+using ch.AlraBex.Lantaria.Configuration.Dms;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+
+namespace ch.AlraBex.Lantaria.Dms.Driver
+{
+	internal interface IDmsEventsDataParserFactory
+	{
+		bool IsApplicable(IDmsModule dmsModule);
+
+		IXnpEventsDataParser GetParser(IDmsModule dmsModule, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider);
+	}
+}
