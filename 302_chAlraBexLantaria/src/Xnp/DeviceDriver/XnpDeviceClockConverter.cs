@@ -55,10 +55,10 @@ public class XnpDeviceClockConverter : DeviceClockConverter
                 SkipStratumCheck = true
             };
 
-            _logger.Trace($"{XnpDeviceDriver.Name}('{DeviceIdentifier}') is trying to read ntp time.");
+            _logger.Trace($"{nameof(XnpDeviceDriver)}('{DeviceIdentifier}') is trying to read ntp time.");
             var response = ntp.GetTime();
             _logger.Trace(
-                $"{XnpDeviceDriver.Name}('{DeviceIdentifier}') received ntp time response {response.TimeOffset.ToTimeSpan()}.");
+                $"{nameof(XnpDeviceDriver)}('{DeviceIdentifier}') received ntp time response {response.TimeOffset.ToTimeSpan()}.");
             return response.TimeOffset.ToTimeSpan();
         }
         catch (Exception e)

@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 {
 	public abstract partial class XnpDeviceDriver
 	{
-		public const string Name = "XnpDeviceDriver";
 
 		public static readonly TimeSpan MinimalUpdateRate = TimeSpan.FromMilliseconds(100d);
 
