@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
     {
         private const byte MAXIMAL_CHANNEL_ID = 15;
 
-        public GetDataAvailabilityRequestMessage(DataClassId classId, IEnumerable<byte> channelIds, XnpDateTime from, XnpDateTime to)
+        public GetDataAvailabilityRequestMessage(ch.AlraBex.Lantaria.Xnp.V2.DataClassId classId, IEnumerable<byte> channelIds, XnpDateTime from, XnpDateTime to)
         {
             CommandResponseId = (ushort)CommandId.GetDataAvailability;
             StatusId = (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;

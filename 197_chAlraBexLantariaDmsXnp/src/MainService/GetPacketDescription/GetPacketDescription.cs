@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
 {
     public static class GetPacketDescription
     {
-        public static string Execute(IXnpSocket tcpSocket, DataClassId classId, string moduleIdentifier)
+        public static string Execute(IXnpSocket tcpSocket, ch.AlraBex.Lantaria.Xnp.V2.DataClassId classId, string moduleIdentifier)
         {
             if (tcpSocket == null)
             {

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
 {
     internal class GetPacketDescriptionRequestMessage : DmsMessage
     {
-        public GetPacketDescriptionRequestMessage(DataClassId classId)
+        public GetPacketDescriptionRequestMessage(ch.AlraBex.Lantaria.Xnp.V2.DataClassId classId)
         {
             CommandResponseId = (ushort)CommandId.GetPacketDescription;
             StatusId = 0;
