@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             return ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription.GetPacketDescription.Execute
             (
                 socket,
-                ch.AlraBex.Lantaria.Dms.Xnp.MainService.DataClassId.Xtra,
+                ch.AlraBex.Lantaria.Xnp.V2.DataClassId.DirectModeWaveform,
                 this.Device.Name
             );
         }

@@ -608,14 +608,14 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return dataEntity switch
             {
-                IFullSpectrumDataEntity => DataClassId.DataClass18,
-                IShaftCenterlineDataEntity => DataClassId.DataClass19,
-                IWaveformDataEntity => DataClassId.DataClass03,
-                IStaticDataEntity => DataClassId.DataClass01,
-                ISpectrumDataEntity => DataClassId.DataClass02,
-                IUnfilteredOrbitDataEntity => DataClassId.DataClass16,
-                IFilteredOrbitDataEntity => DataClassId.DataClass17,
-                _ => DataClassId.Invalid
+                IFullSpectrumDataEntity => DataClassId.FullSpectrum,
+                IShaftCenterlineDataEntity => DataClassId.ShaftCenterline,
+                IWaveformDataEntity => DataClassId.PrincipalModeWaveform,
+                IStaticDataEntity => DataClassId.PrincipalModeExtractedData,
+                ISpectrumDataEntity => DataClassId.PrincipalModeSpectrum,
+                IUnfilteredOrbitDataEntity => DataClassId.PrincipalModeOrbit,
+                IFilteredOrbitDataEntity => DataClassId.PrincipalModeFilteredOrbit,
+                _ => DataClassId.NotApplicable
             };
         }
 

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>String description.</returns>
         protected override string GetDataPacketDescription(IXnpSocket socket)
         {
-            return GetPacketDescription.Execute(socket, DataClassId.Lantaria_Event, Device.Name);
+            return GetPacketDescription.Execute(socket, DataClassId.Events, Device.Name);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to,
             out DataAvailability dataAvailability)
         {
-            var response = GetDataAvailability.Execute(socket, DataClassId.Lantaria_Event,
+            var response = GetDataAvailability.Execute(socket, DataClassId.Events,
                 ChannelIdFactory.NoChannelList, from, to, Device.Name);
             // Exactly one availability entry is expected for the single request. Zero or several
             // entries throw instead of being merged.
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // Requests event records for exactly the timestamps that the availability query
             // returned.
-            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.Lantaria_Event, 0, timestamps, Device.Name);
+            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.Events, 0, timestamps, Device.Name);
         }
 
         #endregion

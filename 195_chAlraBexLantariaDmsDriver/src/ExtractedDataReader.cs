@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
         public override DataClassId DataClassId
         {
-            get { return DataClassId.Lantaria_Waveform; }
+            get { return DataClassId.PrincipalModeExtractedData; }
         }
 
         #endregion
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>String description.</returns>
         protected override string GetDataPacketDescription(IXnpSocket socket)
         {
-            return GetPacketDescription.Execute(socket, DataClassId.Lantaria_Waveform, Device.Name);
+            return GetPacketDescription.Execute(socket, DataClassId.PrincipalModeExtractedData, Device.Name);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>dataAvailability parameter.</returns>
         protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to, out DataAvailability dataAvailability)
         {
-            var response = GetDataAvailability.Execute(socket, DataClassId.Lantaria_Waveform,
+            var response = GetDataAvailability.Execute(socket, DataClassId.PrincipalModeExtractedData,
                 ChannelIdFactory.NoChannelList, from, to, Device.Name);
             // The single-entry rule is the same as for events. Any other count throws, because the
             // availability cannot be tied to one request.
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // Requests waveform records for the given timestamps. The same data class is used for
             // the packet description and the availability query.
-            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.Lantaria_Waveform, 0, timestamps, Device.Name);
+            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.PrincipalModeExtractedData, 0, timestamps, Device.Name);
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 		{
 			get
 			{
-				return DataClassId.Spectrum;
+				return DataClassId.PrincipalModeSpectrum;
 			}
 		}
 

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
         protected override IPerformanceCounter DataItemsWrittenPerSecondPerformanceCounter { get; }
 
-        public override DataClassId DataClassId => DataClassId.Waveform;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeWaveform;
 
         #endregion
 
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return MainService.GetPacketDescription.GetPacketDescription.Execute(
                 socket,
-                DataClassId.Waveform,
+                DataClassId.PrincipalModeWaveform,
                 this.Device.Name);
         }
 
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             {
                 foreach (var response in MainService.GetDataAvailability.GetDataAvailability.Execute(
                     socket,
-                    DataClassId.Waveform,
+                    DataClassId.PrincipalModeWaveform,
                     channels,
                     from,
                     to,
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return MainService.GetData.GetData.Execute(
                 socket,
-                DataClassId.Waveform,
+                DataClassId.PrincipalModeWaveform,
                 channelId,
                 timestamps,
                 this.Device.Name);
