@@ -46,7 +46,7 @@ internal class TemperaturesDataParser : PacketDescriptionValidator, IXnpExtracte
         DmsXtranTemperatureProcessingBlock temperatureProcessingBlock = _dmsModule.TemperatureProcessingBlock;
         // The entity is only registered when its URI is configured; otherwise CreateItems finds no
         // entity and sends nothing.
-        if ((temperatureProcessingBlock.ActivationState & ActivationState.UriConfigured) == ActivationState.UriConfigured) {
+        if ((temperatureProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active) {
             if (dataProviderEntityControllersProvider.TryGetEntityController(temperatureProcessingBlock.TemperatureDigitalCard.Identifier, out var dataProviderEntityController)) {
                 _temperatureEntities.Add("TemperatureDigitalCard", dataProviderEntityController);
             } else {
@@ -119,7 +119,7 @@ internal class TemperaturesDataParser : PacketDescriptionValidator, IXnpExtracte
     private void InitializeMapping() {
         try {
             DmsXtranTemperatureProcessingBlock temperatureProcessingBlock = _dmsModule.TemperatureProcessingBlock;
-            if ((temperatureProcessingBlock.ActivationState & ActivationState.UriConfigured) == ActivationState.UriConfigured) {
+            if ((temperatureProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active) {
                 _configurationMapping = new Dictionary<string, ValueElement>(3) {
                     {
                         "TimeSec",

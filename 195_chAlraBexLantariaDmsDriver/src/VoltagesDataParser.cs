@@ -145,7 +145,7 @@ internal class VoltagesDataParser : PacketDescriptionValidator, IXnpExtractedDat
                 dmsXtranVoltageProcessingBlock.DynamicChannel2CMV, "DynamicChannel2_CMV"
             }
         }
-                                                                   where (internalMapping.Key.ActivationState & ActivationState.UriConfigured) == ActivationState.UriConfigured
+                                                                   where (internalMapping.Key.ActivationState & ActivationState.Active) == ActivationState.Active
                                                                    select internalMapping))
         {
             // An unresolved controller is logged and left out, so that point is never sent,
@@ -204,7 +204,7 @@ internal class VoltagesDataParser : PacketDescriptionValidator, IXnpExtractedDat
             DmsXtranVoltageProcessingBlock voltageProcessingBlock = _dmsXtranModule.VoltageProcessingBlock;
             // Mapping is built only when the whole block is URI-configured; otherwise it stays
             // null and GetItemTimestamp fails on the first packet.
-            if ((voltageProcessingBlock.ActivationState & ActivationState.UriConfigured) == ActivationState.UriConfigured) {
+            if ((voltageProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active) {
                 // All field lookups happen here, so a field missing from the packet description
                 // fails Initialize instead of a later packet read.
                 _configurationMapping = new Dictionary<string, ValueElement>(17) {

@@ -183,8 +183,8 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 		/// <inheritdoc />
 		protected override void CustomInitialize(string packetDescription)
 		{
-			_profiSafePortOkArrayElement = Parser.GetDataBlockArrayElement(DmsNetwork.PortProfiSafePortOk);
-			_fbusPortLinkStatusArrayElement = Parser.GetDataBlockArrayElement(DmsNetwork.FBusPortLinkStatus);
+			_profiSafePortOkArrayElement = Parser.GetDataBlockArrayElement(PROFI_SAFE_PORT_OK);
+			_fbusPortLinkStatusArrayElement = Parser.GetDataBlockArrayElement(FBUS_PORT_LINK_STATUS);
 			ConfigurationMapping.Add(_profiSafePortOkArrayElement.SizeRef,
 				Parser.GetDataBlockValueElement(_profiSafePortOkArrayElement.SizeRef));
 			ConfigurationMapping.Add(_profiSafePortOkArrayElement.OffsetRef,
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			{
 				// Raw operating mode codes 0-3 and 6-9 have named states; 4, 5 and anything above
 				// 9 are reported as Unknown.
-				var mode = GetUintValue(sectionCollection, DmsSystem.StatusFlagSystemOperatingMode);
+				var mode = GetUintValue(sectionCollection, OPERATION_MODE);
 				switch (mode)
 				{
 					case 0:
@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.LockedStatus.Definition.Id)].IsUsed)
 			{
-				var isLocked = GetBoolValue(sectionCollection, DmsSystem.StatusFlagSystemIsLocked);
+				var isLocked = GetBoolValue(sectionCollection, DEVICE_LOCKED);
 				returnValue.Add(
 					new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 						Device.GetStateEntity(DmsStatesDefinitionProvider.LockedStatus.Definition.Id).Identifier,
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			if (StateEntityReference[Device
 				.GetStateEntity(DmsStatesDefinitionProvider.PtpSynchronizationStatus.Definition.Id)].IsUsed)
 			{
-				var ptpSynchronized = GetBoolValue(sectionCollection, DmsSystem.StatusFlagIsPtpSynchronized);
+				var ptpSynchronized = GetBoolValue(sectionCollection, PTP_SYNCHRONIZATION);
 				returnValue.Add(
 					new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 						Device.GetStateEntity(DmsStatesDefinitionProvider.PtpSynchronizationStatus.Definition.Id).Identifier,
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.PtpMasterStatus.Definition.Id)]
 				.IsUsed)
 			{
-				var ptpMaster = GetBoolValue(sectionCollection, DmsSystem.StatusFlagSystemIsPtpMaster);
+				var ptpMaster = GetBoolValue(sectionCollection, PTP_MASTER);
 				returnValue.Add(
 					new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 						Device.GetStateEntity(DmsStatesDefinitionProvider.PtpMasterStatus.Definition.Id).Identifier,
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.GlobalSynchronization.Definition.Id)]
 				.IsUsed)
 			{
-				var isSynchronized = GetBoolValue(sectionCollection, DmsSystem.StatusFlagSystemIsSynchronized);
+				var isSynchronized = GetBoolValue(sectionCollection, GLOBAL_SYNCHRONIZATION);
 				returnValue.Add(
 					new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 						Device.GetStateEntity(DmsStatesDefinitionProvider.GlobalSynchronization.Definition.Id).Identifier,
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.XnpMaxConnections.Definition.Id)]
 				.IsUsed)
 			{
-				var maxConnectionReached = GetBoolValue(sectionCollection, DmsSystem.StatusFlagMaxConnectionReached);
+				var maxConnectionReached = GetBoolValue(sectionCollection, XNP_MAX_CONNECTIONS);
 				returnValue.Add(
 					new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 						Device.GetStateEntity(DmsStatesDefinitionProvider.XnpMaxConnections.Definition.Id).Identifier,
@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			// Read once and shared by the health flags below; each flag tests one bit, where a set
 			// bit means Ok. For example, a value of 5 (bits 0 and 2) gives memory and power supply
 			// Ok and every other flag NotOk.
-			var systemErrorStatus = GetUintValue(sectionCollection, DmsSystem.StatusFlagSystemErrorStatus);
+			var systemErrorStatus = GetUintValue(sectionCollection, DIAGNOSTIC_BIT);
 
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.MemoryStatus.Definition.Id)]
 				.IsUsed)
@@ -555,7 +555,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 			if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.DsiMasterStatus.Definition.Id)]
 				.IsUsed)
 			{
-				bool isMaster = GetBoolValue(sectionCollection, DmsSystem.StatusFlagIsDsiMaster);
+				bool isMaster = GetBoolValue(sectionCollection, DSI_MASTER_STATUS);
 				returnValue.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
 					Device.GetStateEntity(DmsStatesDefinitionProvider.DsiMasterStatus.Definition.Id).Identifier,
 					(isMaster

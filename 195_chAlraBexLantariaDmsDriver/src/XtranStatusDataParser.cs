@@ -135,9 +135,9 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // These lookups must run before the ConfigurationMapping additions, because they
             // supply the SizeRef and OffsetRef keys used there.
-            _sensorPowerSupplyArrayElement = Parser.GetDataBlockArrayElement(DmsParsersNames.SensorPowerSupplyStatusListVariable);
-            _sensorOkArrayElement = Parser.GetDataBlockArrayElement(DmsParsersNames.SensorOkStatusListVariable);
-            _sensorBypassArrayElement = Parser.GetDataBlockArrayElement(DmsParsersNames.SensorBypassStatusListVariable);
+            _sensorPowerSupplyArrayElement = Parser.GetDataBlockArrayElement(SENSOR_POWER_SUPPLY_STATUS);
+            _sensorOkArrayElement = Parser.GetDataBlockArrayElement(SENSOR_OK_STATUS);
+            _sensorBypassArrayElement = Parser.GetDataBlockArrayElement(SENSOR_BYPASS_STATUS);
             ConfigurationMapping.Add(_sensorOkArrayElement.SizeRef, Parser.GetDataBlockValueElement(_sensorOkArrayElement.SizeRef));
             ConfigurationMapping.Add(_sensorOkArrayElement.OffsetRef, Parser.GetDataBlockValueElement(_sensorOkArrayElement.OffsetRef));
             ConfigurationMapping.Add(_sensorBypassArrayElement.SizeRef, Parser.GetDataBlockValueElement(_sensorBypassArrayElement.SizeRef));
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // marked as used. An unused state produces no entry at all, not a default value.
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.OperatingMode.Definition.Id)].IsUsed)
             {
-                var mode = GetUintValue(sectionCollection, DmsParsersNames.CurrentModeVariable);
+                var mode = GetUintValue(sectionCollection, OPERATION_MODE);
                 ILantariaStateValue value;
                 // Packet values 0 to 9 map to the known operating modes, and any other value
                 // becomes Unknown instead of failing.
@@ -203,28 +203,28 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             }
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.LockedStatus.Definition.Id)].IsUsed)
             {
-                var isLocked = GetBoolValue(sectionCollection, DmsParsersNames.IsLockedVariable);
+                var isLocked = GetBoolValue(sectionCollection, DEVICE_LOCKED);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.LockedStatus.Definition.Id).Identifier, isLocked ? DmsStatesDefinitionProvider.LockedStatus.Locked : DmsStatesDefinitionProvider.LockedStatus.Unlocked));
             }
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.PtpSynchronizationStatus.Definition.Id)].IsUsed)
             {
-                var isPtpSynchronized = GetBoolValue(sectionCollection, DmsParsersNames.IsPtpSynchronizedVariable);
+                var isPtpSynchronized = GetBoolValue(sectionCollection, PTP_SYNCHRONIZATION);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.PtpSynchronizationStatus.Definition.Id).Identifier, isPtpSynchronized ? DmsStatesDefinitionProvider.PtpSynchronizationStatus.Synchronized : DmsStatesDefinitionProvider.PtpSynchronizationStatus.NotSynchronized));
             }
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.PtpMasterStatus.Definition.Id)].IsUsed)
             {
-                var isMaster = GetBoolValue(sectionCollection, DmsParsersNames.IsMasterVariable);
+                var isMaster = GetBoolValue(sectionCollection, PTP_MASTER);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.PtpMasterStatus.Definition.Id).Identifier, isMaster ? DmsStatesDefinitionProvider.PtpMasterStatus.Master : DmsStatesDefinitionProvider.PtpMasterStatus.NotMaster));
             }
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.GlobalSynchronization.Definition.Id)].IsUsed)
             {
-                var isGloballySynchronized = GetBoolValue(sectionCollection, DmsParsersNames.IsGloballySynchronizedVariable);
+                var isGloballySynchronized = GetBoolValue(sectionCollection, GLOBAL_SYNCHRONIZATION);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.GlobalSynchronization.Definition.Id).Identifier, isGloballySynchronized ? DmsStatesDefinitionProvider.GlobalSynchronization.Synchronized : DmsStatesDefinitionProvider.GlobalSynchronization.NotSynchronized));
             }
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.XnpMaxConnections.Definition.Id)].IsUsed)
             {
                 // The packet value is a flag. When set, the connection limit has been reached.
-                var maxConnections = GetBoolValue(sectionCollection, DmsParsersNames.IsXnpMaxConnectionsReachedVariable);
+                var maxConnections = GetBoolValue(sectionCollection, XNP_MAX_CONNECTIONS);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.XnpMaxConnections.Definition.Id).Identifier, maxConnections ? DmsStatesDefinitionProvider.XnpMaxConnections.Reached : DmsStatesDefinitionProvider.XnpMaxConnections.NotReached));
             }
             // The network status word is always read, even when none of the health flags below are
@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // port receive quality. For example, 0x2D sets bits 0, 2, 3 and 5. That gives Ok for
             // memory, power supply, temperature and the real-time network, and NotOk for the other
             // four.
-            var networkStatus = GetUintValue(sectionCollection, DmsParsersNames.NetworkStatusVariable);
+            var networkStatus = GetUintValue(sectionCollection, ETHERNET_LINK_STATUS);
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.MemoryStatus.Definition.Id)].IsUsed)
             {
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.MemoryStatus.Definition.Id).Identifier, (networkStatus & 0x01) == 0x01 ? DmsStatesDefinitionProvider.MemoryStatus.Ok : DmsStatesDefinitionProvider.MemoryStatus.NotOk));
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
             if (StateEntityReference[Device.GetStateEntity(DmsStatesDefinitionProvider.DsiMasterStatus.Definition.Id)].IsUsed)
             {
-                var isDsiMaster = GetBoolValue(sectionCollection, DmsParsersNames.IsDsiMasterVariable);
+                var isDsiMaster = GetBoolValue(sectionCollection, DSI_MASTER_STATUS);
                 states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(Device.GetStateEntity(DmsStatesDefinitionProvider.DsiMasterStatus.Definition.Id).Identifier, isDsiMaster ? DmsStatesDefinitionProvider.DsiMasterStatus.Master : DmsStatesDefinitionProvider.DsiMasterStatus.Slave));
             }
 
@@ -382,11 +382,11 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 // channel is missing or inactive, or when m is null.
                 var dynRearEntity =
                     m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                        .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.RearPort)?.GetStateEntity(
+                        .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel1)?.GetStateEntity(
                             DmsStatesDefinitionProvider.SensorPowerSupplyStatus.Definition.Id);
                 var dynFrontEntity =
                     m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                        .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.FrontPort)?.GetStateEntity(
+                        .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel2)?.GetStateEntity(
                             DmsStatesDefinitionProvider.SensorPowerSupplyStatus.Definition.Id);
                 var auxEntity = m?.InputChannels.OfType<DmsXtranAuxiliaryInputChannel>()
                     .FirstOrDefault(c => c.IsActive)?.GetStateEntity(
@@ -426,7 +426,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 {
                     var dynFrontEntity =
                         m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.RearPort);
+                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel1);
                     if (dynFrontEntity != null)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 {
                     var dynRearEntity =
                         m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.FrontPort);
+                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel2);
                     if (dynRearEntity != null)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -484,7 +484,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 {
                     var dynFrontEntity =
                         m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.RearPort);
+                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel1);
                     if (dynFrontEntity != null)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -499,7 +499,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 {
                     var dynRearEntity =
                         m?.InputChannels.OfType<DmsXtranDynamicInputChannel>()
-                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.FrontPort);
+                            .FirstOrDefault(c => c.IsActive && c.InputId == DmsXtranDynamicInputId.Channel2);
                     if (dynRearEntity != null)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(

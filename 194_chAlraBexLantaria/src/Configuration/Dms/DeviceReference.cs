@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms {
             throw new NotSupportedException();
         }
 
-        public static uint[] GetReferenceOnDevice(IDataEntity entity) {
+        public static uint[] GetReferenceOnDevice(this IDataEntity entity) {
             if (entity is DmsXtranDataEntity) {
                 return GetReferenceOnDevice((DmsXtranDataEntity)entity, XtranDeviceReference.GetLocalIds);
             }
