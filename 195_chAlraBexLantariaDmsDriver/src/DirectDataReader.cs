@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
 
         /// <inheritdoc />
-        public override string Name => global::KQRQSSPYCK.XLECPAHBKM(18155);
+        public override string Name => global::StringTable.Get(18155);
 
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // Only direct-data entity references are mapped; every other reference is ignored
             // here.
-            foreach (var dataItem in dataParser.EntityReferences.Where(e => e.Value.IsDirectData))
+            foreach (var dataItem in dataParser.EntityReferences.Where(e => e.Value is ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDirectWaveformDataEntity))
             {
                 // A reference becomes readable only when the provider has a controller for its
                 // identifier; otherwise it is logged and left out of EntitiesByChannel.
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 }
                 else
                 {
-                    _logger.Error(global::KQRQSSPYCK.XLECPAHBKM(18114) + dataItem.Value.Name);
+                    _logger.Error(global::StringTable.Get(18114) + dataItem.Value.Name);
                 }
             }
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // device.
             this.DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance
             (
-                global::KQRQSSPYCK.XLECPAHBKM(18212),
+                global::StringTable.Get(18212),
                 string.Format
                 (
                     PerformanceCounters.CounterInstanceNamePattern,
@@ -127,6 +127,6 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         }
 
 
-        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::KQRQSSPYCK.XLECPAHBKM(18181));
+        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::StringTable.Get(18181));
     }
 }

@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 .ToList();
 
             var fixedSamplesDirectWaveformDataEntities = directWaveformDataEntities
-                .Where(e => e.QueryMode == DirectDataQueryMode.FixedSamples)
+                .Where(e => e.QueryMode == DirectDataQueryMode.NumberOfSamples)
                 .ToList();
 
             if (fixedSamplesDirectWaveformDataEntities.Any())
@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             }
 
             var seamlessDirectWaveformDataEntities = directWaveformDataEntities
-                .Where(e => e.QueryMode == DirectDataQueryMode.Seamless)
+                .Where(e => e.QueryMode == DirectDataQueryMode.Duration)
                 .ToList();
 
             if (seamlessDirectWaveformDataEntities.Any())

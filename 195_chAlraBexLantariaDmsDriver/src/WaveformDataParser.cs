@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
     /// <summary>
     /// WaveformDataParser class.
     /// </summary>
-    internal class WaveformDataParser : DataParser, IXnpDynamicDataParser
+    internal partial class WaveformDataParser : DataParser, IXnpDynamicDataParser
     {
         #region Private constants
 
