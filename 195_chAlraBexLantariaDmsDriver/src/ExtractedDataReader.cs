@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>dataAvailability parameter.</returns>
         protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to, out DataAvailability dataAvailability)
         {
-            var response = GetDataAvailability.Execute(socket, DataClassId.PrincipalModeExtractedData,
+            var response = ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability.GetDataAvailability.Execute(socket, DataClassId.PrincipalModeExtractedData,
                 ChannelIdFactory.NoChannelList, from, to, Device.Name);
             // The single-entry rule is the same as for events. Any other count throws, because the
             // availability cannot be tied to one request.

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+using ch.AlraBex.Lantaria.Driver;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {

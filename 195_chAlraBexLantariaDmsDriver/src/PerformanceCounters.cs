@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver;
 /// Registers the per-second rate counters for the driver under one category; the static constructor
 /// runs once, before first use of any member.
 /// </summary>
-internal static class PerformanceCounters
+internal static partial class PerformanceCounters
 {
     private const string CATEGORY_BASE_NAME = "Driver - DMS";
 

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return (float) (((PhysicalValue) _entity.DualShaftRelativeProcessingBlock.XProcessingBlock.InputChannel.SensorOrientation.ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical))
                 .ConvertValueTo(SystemUnitsProvider.Units.Radian)
-                            + value) % (2 * Math.PI);
+                            + value) % (float)(2 * Math.PI);
                
         }
     }

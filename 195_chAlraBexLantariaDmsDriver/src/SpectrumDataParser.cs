@@ -301,7 +301,7 @@ internal class SpectrumDataParser : DataParser, IXnpDynamicDataParser
             return TimeSpan.MinValue;
         }
 
-        return deltaTimeInSeconds.FromSecondsWithMaximumPrecision();
+        return ((double)deltaTimeInSeconds).FromSecondsWithMaximumPrecision();
     }
 
     private void CheckInitialization()

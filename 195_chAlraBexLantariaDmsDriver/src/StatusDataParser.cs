@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             // unless exactly one state entity matches the status definition. Only active relays,
             // logic functions and input channels are included.
             var entities = StatusDefinitions.Select(device.GetStateEntity)
-                .Union(device.Relays.Where(relay => relay.IsActive).Select(relay => relay.StateEntities.Single(e => e.DefinitionId.Equals(DmsStatesDefinitionProvider.RelayStatus.Definition.Id))))
-                .Union(device.LogicalFunctions.Where(lf => lf.IsActive).Select(lf => lf.StateEntities.Single(e => e.DefinitionId.Equals(DmsStatesDefinitionProvider.LogicalFunctionStatus.Definition.Id))))
+                .Union(device.Relays.Where(relay => relay.IsActive).Select(relay => relay.GetStateEntities().Single(e => e.DefinitionId.Equals(DmsStatesDefinitionProvider.RelayStatus.Definition.Id))))
+                .Union(device.LogicalFunctions.Where(lf => lf.IsActive).Select(lf => lf.GetStateEntities().Single(e => e.DefinitionId.Equals(DmsStatesDefinitionProvider.LogicalFunctionStatus.Definition.Id))))
                 // Sensor Bypass
                 .Union(device.InputChannels.Where(inputChannel => inputChannel.IsActive).Select(inputChannel => inputChannel.GetStateEntity(DmsStatesDefinitionProvider.SensorBypassStatus.Definition.Id)));
 
