@@ -19,13 +19,12 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Data.Hydro;
 
-using UnitStrings = ch.AlraBex.Lantaria.UnitConstants.UnitStrings;
 
 namespace Lantaria.DmsToHydro;
 
 public class DmsToHydroAdapter : IHydroAdapter
 {
-    private static readonly PhysicalValue _airgapSensorMeasurementRangeMinValueForElectricalCurrent = new PhysicalValue(4, Unit.Get(UnitStrings.mA), isConstantRelation: true);
+    private static readonly PhysicalValue _airgapSensorMeasurementRangeMinValueForElectricalCurrent = new PhysicalValue(4, SystemUnitsProvider.Units.Milliampere, ignoreAutomaticMultiplierSelection: true);
 
     public IEnumerable<IWaveformDataEntity> GetCompatibleWaveforms(LantariaConfiguration configuration, IPoint inputChannel)
     {
@@ -72,7 +71,7 @@ public class DmsToHydroAdapter : IHydroAdapter
         }
 
         var coupling = shaftRelative.InputChannel?.Coupling;
-        return coupling == DynamicInputChannelCoupling.AcDc;
+        return coupling == DynamicInputChannelCoupling.DC;
     }
 
     public bool IsInputChannelAc(IWaveformDataEntity waveform)
@@ -83,7 +82,7 @@ public class DmsToHydroAdapter : IHydroAdapter
         }
 
         var coupling = shaftRelative.InputChannel?.Coupling;
-        return coupling == DynamicInputChannelCoupling.Ac;
+        return coupling == DynamicInputChannelCoupling.AC;
     }
 
     public bool AreAllSamplingModeEquals(IEnumerable<IWaveformDataEntity> waveformDataEntities)
@@ -170,6 +169,16 @@ public class DmsToHydroAdapter : IHydroAdapter
         return shaftRelative.SpeedReference;
     }
 
+    public AngleValue? GetInputChannelAngleValue(IWaveformDataEntity waveform)
+    {
+        if (waveform.ProcessingBlock is not DmsXtranShaftRelativeProcessingBlock shaftRelative)
+        {
+            return default;
+        }
+
+        return shaftRelative.InputChannel?.SensorOrientation;
+    }
+
     public AngleValue? GetTachoInputChannelAngleValue(IWaveformDataEntity waveform)
     {
         if (waveform.ProcessingBlock is not DmsXtranShaftRelativeProcessingBlock shaftRelative)
@@ -241,7 +250,7 @@ public class DmsToHydroAdapter : IHydroAdapter
     {
         // We are going to ignore others for now in the base aggregator.
         return dmsDataFlags.ToLantariaQuality() == LantariaQuality.Bad
-            ? DataFlags.Bad
+            ? DataFlags.BadInputData
             : DataFlags.None;
     }
 
@@ -252,16 +261,16 @@ public class DmsToHydroAdapter : IHydroAdapter
         // Therefore we have to offset it.
         switch (dynamicInputChannel.SignalTransmissionMode)
         {
-            case SignalTransmissionMode.ICP:
+            case SignalTransmissionMode.Voltage:
                 return 0;
-            case SignalTransmissionMode.TwoWire:
+            case SignalTransmissionMode.Current:
                 var sensitivityElectricalValue = dynamicInputChannel.SensitivityElectricalValue.ConvertToReference().Value;
                 var sensitivityPhysicalValue = dynamicInputChannel.SensitivityPhysicalUnit.ConvertToReference(1);
                 var sensitivity = sensitivityElectricalValue / sensitivityPhysicalValue;
 
                 return new PhysicalValue(-_airgapSensorMeasurementRangeMinValueForElectricalCurrent.ConvertToReference().Value / sensitivity, // We need f(0)=0. So we subtract 4mA when computing in reference units.
                                          dynamicInputChannel.SensitivityPhysicalUnit.ReferenceUnit,
-                                         isConstantRelation: true).ConvertTo(dynamicInputChannel.SensitivityPhysicalUnit)
+                                         ignoreAutomaticMultiplierSelection: true).ConvertTo(dynamicInputChannel.SensitivityPhysicalUnit)
                                                                   .RoundSignificantDigits()
                                                                   .ConvertToReference().Value;
             default:
