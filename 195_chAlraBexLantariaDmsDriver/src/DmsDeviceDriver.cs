@@ -21,7 +21,6 @@ using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.SensorBypass;
 using ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService;
 using ch.AlraBex.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Vm600.Xnp.CompatibilityManager;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -389,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 .ToList();
 
             var fixedSamplesDirectWaveformDataEntities = directWaveformDataEntities
-                .Where(e => e.QueryMode == DirectDataQueryMode.FixedSamples)
+                .Where(e => e.QueryMode == DirectDataQueryMode.NumberOfSamples)
                 .ToList();
 
             if (fixedSamplesDirectWaveformDataEntities.Any())
@@ -405,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             }
 
             var seamlessDirectWaveformDataEntities = directWaveformDataEntities
-                .Where(e => e.QueryMode == DirectDataQueryMode.Seamless)
+                .Where(e => e.QueryMode == DirectDataQueryMode.Duration)
                 .ToList();
 
             if (seamlessDirectWaveformDataEntities.Any())
@@ -609,14 +608,14 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return dataEntity switch
             {
-                IFullSpectrumDataEntity => DataClassId.DataClass18,
-                IShaftCenterlineDataEntity => DataClassId.DataClass19,
-                IWaveformDataEntity => DataClassId.DataClass03,
-                IStaticDataEntity => DataClassId.DataClass01,
-                ISpectrumDataEntity => DataClassId.DataClass02,
-                IUnfilteredOrbitDataEntity => DataClassId.DataClass16,
-                IFilteredOrbitDataEntity => DataClassId.DataClass17,
-                _ => DataClassId.Invalid
+                IFullSpectrumDataEntity => DataClassId.FullSpectrum,
+                IShaftCenterlineDataEntity => DataClassId.ShaftCenterline,
+                IWaveformDataEntity => DataClassId.PrincipalModeWaveform,
+                IStaticDataEntity => DataClassId.PrincipalModeExtractedData,
+                ISpectrumDataEntity => DataClassId.PrincipalModeSpectrum,
+                IUnfilteredOrbitDataEntity => DataClassId.PrincipalModeOrbit,
+                IFilteredOrbitDataEntity => DataClassId.PrincipalModeFilteredOrbit,
+                _ => DataClassId.NotApplicable
             };
         }
 

@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Driver.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Dms.Driver.Driver.Xti4;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription;
@@ -12,7 +9,6 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static UDDLPBDBWJ;
 
 namespace ch.AlraBex.Lantaria.Dms.Driver
 {
@@ -26,12 +22,12 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         public override string Name
         {
             // The name is constant and does not depend on the device.
-            get { return UKTHPFAJSD(11707); }
+            get { return global::StringTable.Get(11707); }
         }
 
         public override DataClassId DataClassId
         {
-            get { return DataClassId.Lantaria_Waveform; }
+            get { return DataClassId.PrincipalModeExtractedData; }
         }
 
         #endregion
@@ -57,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // The counter instance name is built from the device name through the shared pattern.
             // It is created after the base constructor has run.
-            DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(UKTHPFAJSD(11713),
+            DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance(global::StringTable.Get(11713),
                 string.Format(Lantaria.Dms.Driver.PerformanceCounters.CounterInstanceNamePattern, device.Name));
         }
 
@@ -79,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>String description.</returns>
         protected override string GetDataPacketDescription(IXnpSocket socket)
         {
-            return GetPacketDescription.Execute(socket, DataClassId.Lantaria_Waveform, Device.Name);
+            return GetPacketDescription.Execute(socket, DataClassId.PrincipalModeExtractedData, Device.Name);
         }
 
         /// <summary>
@@ -89,13 +85,13 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <returns>dataAvailability parameter.</returns>
         protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to, out DataAvailability dataAvailability)
         {
-            var response = GetDataAvailability.Execute(socket, DataClassId.Lantaria_Waveform,
+            var response = ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability.GetDataAvailability.Execute(socket, DataClassId.PrincipalModeExtractedData,
                 ChannelIdFactory.NoChannelList, from, to, Device.Name);
             // The single-entry rule is the same as for events. Any other count throws, because the
             // availability cannot be tied to one request.
             if (response.Count() != 1)
             {
-                throw new InvalidOperationException(UKTHPFAJSD(11751));
+                throw new InvalidOperationException(global::StringTable.Get(11751));
             }
 
             var timestamps = response.First().DataAvailability;
@@ -123,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             // Requests waveform records for the given timestamps. The same data class is used for
             // the packet description and the availability query.
-            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.Lantaria_Waveform, 0, timestamps, Device.Name);
+            return global::ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData.GetData.Execute(socket, DataClassId.PrincipalModeExtractedData, 0, timestamps, Device.Name);
         }
 
         #endregion

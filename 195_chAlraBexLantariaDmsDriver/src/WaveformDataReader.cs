@@ -11,9 +11,9 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
     using Lantaria.Configuration.Dms;
     using Lantaria.Configuration.Utils.DataHandling;
     using Lantaria.Configuration.Utils.DataHandling.Data;
-    using Lantaria.Melnotec;
-    using Lantaria.Melnotec.DeviceDriver;
-    using Lantaria.Melnotec.V2;
+    using Lantaria.Xnp;
+    using Lantaria.Xnp.DeviceDriver;
+    using Lantaria.Xnp.V2;
 
     using MainService = Lantaria.Dms.Xnp.MainService;
 
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 
         protected override IPerformanceCounter DataItemsWrittenPerSecondPerformanceCounter { get; }
 
-        public override DataClassId DataClassId => DataClassId.Waveform;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeWaveform;
 
         #endregion
 
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         {
             return MainService.GetPacketDescription.GetPacketDescription.Execute(
                 socket,
-                DataClassId.Waveform,
+                DataClassId.PrincipalModeWaveform,
                 this.Device.Name);
         }
 
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
             {
                 foreach (var response in MainService.GetDataAvailability.GetDataAvailability.Execute(
                     socket,
-                    DataClassId.Waveform,
+                    DataClassId.PrincipalModeWaveform,
                     channels,
                     from,
                     to,
@@ -216,14 +216,14 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// <param name="channelId">The channel id.</param>
         /// <param name="timestamps">The time stamps.</param>
         /// <returns>The enumeration of the descriptions of the available data packets.</returns>
-        protected override IEnumerable<XnpMessage> GetData(
+        protected override IEnumerable<Lantaria.Xnp.V2.XnpMessage> GetData(
             IXnpSocket                socket,
             byte                     channelId,
             IEnumerable<XnpDateTime> timestamps)
         {
             return MainService.GetData.GetData.Execute(
                 socket,
-                DataClassId.Waveform,
+                DataClassId.PrincipalModeWaveform,
                 channelId,
                 timestamps,
                 this.Device.Name);
