@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
             // The minimum tracked speed is always written in rotational hertz whatever unit the
             // block holds it in.
             writer.WriteAttributeString( Xml.Attributes.Tacho.SpeedMin,
-                                         System.Xml.XmlConvert.ToString( block.MinTrackedSpeed.ConvertTo( Units.RotationalHertz ).Value ) );
+                                         System.Xml.XmlConvert.ToString( block.MinTrackedSpeed.ConvertTo( SystemUnitsProvider.Units.RotationalHertz ).Value ) );
 
             writer.WriteAttributeString( Xml.Attributes.Tacho.RawEdgeOfDetection,
                                          block.RawEdgeOfDetection.ToString() );
