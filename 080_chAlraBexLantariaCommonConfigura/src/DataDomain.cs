@@ -13,5 +13,7 @@ public enum DataDomain
 	Monitoring,
 	Configuration,
 	Measurement,
-	Protection
+	Protection,
+	Time,
+	TimePeriod
 }

@@ -22,6 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600
         Door24Slots,
         NoDoor22,
         Vm601,
-        Vm603
+        Vm603,
+        Demo
     }
 }

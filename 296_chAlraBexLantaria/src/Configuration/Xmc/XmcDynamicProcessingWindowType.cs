@@ -10,6 +10,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         Hamming,
         Flattop,
         Blackman,
-        BlackmanHarris
+        BlackmanHarris,
+        Hanning256,
+        Hanning128
     }
 }
