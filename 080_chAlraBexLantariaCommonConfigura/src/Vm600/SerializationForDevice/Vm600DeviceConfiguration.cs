@@ -5,10 +5,11 @@ using ch.AlraBex.Lantaria.Persistance.Engine;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice
 {
-    public static class Vm600DeviceConfiguration
+    public static partial class Vm600DeviceConfiguration
     {
         public static byte[] WriteForDevice(Vm600RackCompatibleCard card, bool allowDirectConnection)
         {
+            if (TryWriteRegistered(card, allowDirectConnection, out var registeredConfiguration)) return registeredConfiguration;
             var filters = new List<IPersistanceFilter>
             {
                 new GenericPersistanceFilter<Vm600RackCompatibleCard>((c, n) => n == "Locations"),
@@ -49,6 +50,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice
             {
                 return false;
             }
+            if (TryReadRegistered(configuration, out cardAndRack)) return true;
 
             try
             {

@@ -7,5 +7,13 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
             get => !IsOwned;
             set => IsOwned = !value;
         }
+
+        public bool CombineWithOwner { get; private set; }
+
+        public ObjectDefinition<T, TU> SetCombineWithOwner(bool combineWithOwner)
+        {
+            CombineWithOwner = combineWithOwner;
+            return this;
+        }
     }
 }
