@@ -114,10 +114,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
 		protected abstract void ActivateDeviceMonitoringConfiguration(IXnpSocket socket);
 
-		protected virtual bool IsConditionMonitoringLicensed(IXnpSocket socket)
-		{
-			return true;
-		}
+		protected abstract bool IsConditionMonitoringLicensed(IXnpSocket socket);
 
 		protected abstract void ExecuteRequestPairingCommand(IXnpSocket socket);
 
