@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsFrequencyLineDataTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsFrequencyLineDataTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsFrequencyLineDataTableDefinition Instance { get; } = new DmsFrequencyLineDataTableDefinition();
 

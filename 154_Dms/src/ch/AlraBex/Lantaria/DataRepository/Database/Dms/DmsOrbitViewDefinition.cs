@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsOrbitViewDefinition : ColumnsDataTableDefinition
+	public sealed class DmsOrbitViewDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsOrbitViewDefinition Instance { get; } = new DmsOrbitViewDefinition();
 

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsPhasorDataTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsPhasorDataTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsPhasorDataTableDefinition Instance { get; } = new DmsPhasorDataTableDefinition();
 

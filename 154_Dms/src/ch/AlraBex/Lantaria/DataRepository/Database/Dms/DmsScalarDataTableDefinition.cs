@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsScalarDataTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsScalarDataTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsScalarDataTableDefinition Instance { get; } = new DmsScalarDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsSpectrumTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsSpectrumTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsSpectrumTableDefinition Instance { get; } = new DmsSpectrumTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsVectorDataTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsVectorDataTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsVectorDataTableDefinition Instance { get; } = new DmsVectorDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 {
-	internal sealed class DmsWaveformTableDefinition : ColumnsDataTableDefinition
+	public sealed class DmsWaveformTableDefinition : ColumnsDataTableDefinition
 	{
 		public static DmsWaveformTableDefinition Instance { get; } = new DmsWaveformTableDefinition();
 
