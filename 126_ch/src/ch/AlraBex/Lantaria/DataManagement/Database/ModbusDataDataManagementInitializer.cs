@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                 ModbusDataRepositoryContentIdentifierProvider.ModbusDataDataRepositoryContentIdentifier,
                 ModbusDataTableDefinition.Instance.DataType,
                 ModbusDataTableDefinition.Instance,
-                ModbusDataDatabaseMap.Instance);
+                Modbus.ModbusCsvTransferablePackageDefinitionDatabaseMap.Instance);
         }
     }
 }

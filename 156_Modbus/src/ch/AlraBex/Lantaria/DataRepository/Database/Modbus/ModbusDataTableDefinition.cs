@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Modbus;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Modbus
 {
-    internal sealed class ModbusDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class ModbusDataTableDefinition : ColumnsDataTableDefinition
     {
         public static ModbusDataTableDefinition Instance { get; } = new ModbusDataTableDefinition();
 
