@@ -31,35 +31,35 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 					// Frequency line data uses eight columns, keys 0 to 7; a new field takes key
 					// 8.
 					0,
-					QTIRQQRYEQ.LAVUEEVOHN(29454)
+					global::StringTable.Get(29454)
 				},
 				{
 					1,
-					QTIRQQRYEQ.LAVUEEVOHN(29464)
+					global::StringTable.Get(29464)
 				},
 				{
 					2,
-					QTIRQQRYEQ.LAVUEEVOHN(29469)
+					global::StringTable.Get(29469)
 				},
 				{
 					3,
-					QTIRQQRYEQ.LAVUEEVOHN(29460)
+					global::StringTable.Get(29460)
 				},
 				{
 					4,
-					QTIRQQRYEQ.LAVUEEVOHN(29422)
+					global::StringTable.Get(29422)
 				},
 				{
 					5,
-					QTIRQQRYEQ.LAVUEEVOHN(29432)
+					global::StringTable.Get(29432)
 				},
 				{
 					6,
-					QTIRQQRYEQ.LAVUEEVOHN(29430)
+					global::StringTable.Get(29430)
 				},
 				{
 					7,
-					QTIRQQRYEQ.LAVUEEVOHN(29379)
+					global::StringTable.Get(29379)
 				}
 			};
 			// Keeps only the values, already ordered by key, as the exported field sequence.

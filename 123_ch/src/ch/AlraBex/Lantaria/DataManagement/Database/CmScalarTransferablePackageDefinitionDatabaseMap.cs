@@ -31,31 +31,31 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 				{
 					// Scalar data uses seven columns, keys 0 to 6.
 					0,
-					QTIRQQRYEQ.LAVUEEVOHN(29509)
+					global::StringTable.Get(29509)
 				},
 				{
 					1,
-					QTIRQQRYEQ.LAVUEEVOHN(29535)
+					global::StringTable.Get(29535)
 				},
 				{
 					2,
-					QTIRQQRYEQ.LAVUEEVOHN(29520)
+					global::StringTable.Get(29520)
 				},
 				{
 					3,
-					QTIRQQRYEQ.LAVUEEVOHN(29483)
+					global::StringTable.Get(29483)
 				},
 				{
 					4,
-					QTIRQQRYEQ.LAVUEEVOHN(29473)
+					global::StringTable.Get(29473)
 				},
 				{
 					5,
-					QTIRQQRYEQ.LAVUEEVOHN(29503)
+					global::StringTable.Get(29503)
 				},
 				{
 					6,
-					QTIRQQRYEQ.LAVUEEVOHN(29448)
+					global::StringTable.Get(29448)
 				}
 			};
 			// Exposes the values in key order, which fixes the column order of exported packages.

@@ -33,47 +33,47 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 					// Keys run 0 to 10 without gaps; adding a field means taking the next free
 					// key.
 					0,
-					QTIRQQRYEQ.LAVUEEVOHN(29652)
+					global::StringTable.Get(29652)
 				},
 				{
 					1,
-					QTIRQQRYEQ.LAVUEEVOHN(29614)
+					global::StringTable.Get(29614)
 				},
 				{
 					2,
-					QTIRQQRYEQ.LAVUEEVOHN(29603)
+					global::StringTable.Get(29603)
 				},
 				{
 					3,
-					QTIRQQRYEQ.LAVUEEVOHN(29626)
+					global::StringTable.Get(29626)
 				},
 				{
 					4,
-					QTIRQQRYEQ.LAVUEEVOHN(29616)
+					global::StringTable.Get(29616)
 				},
 				{
 					5,
-					QTIRQQRYEQ.LAVUEEVOHN(29583)
+					global::StringTable.Get(29583)
 				},
 				{
 					6,
-					QTIRQQRYEQ.LAVUEEVOHN(29594)
+					global::StringTable.Get(29594)
 				},
 				{
 					7,
-					QTIRQQRYEQ.LAVUEEVOHN(29548)
+					global::StringTable.Get(29548)
 				},
 				{
 					8,
-					QTIRQQRYEQ.LAVUEEVOHN(29563)
+					global::StringTable.Get(29563)
 				},
 				{
 					9,
-					QTIRQQRYEQ.LAVUEEVOHN(29554)
+					global::StringTable.Get(29554)
 				},
 				{
 					10,
-					QTIRQQRYEQ.LAVUEEVOHN(29519)
+					global::StringTable.Get(29519)
 				}
 			};
 			// Only the values are kept, ordered by key; the keys are dropped.

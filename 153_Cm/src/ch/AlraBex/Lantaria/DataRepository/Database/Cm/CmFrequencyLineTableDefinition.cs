@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Configuration.Cm;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Cm;
-internal sealed class CmFrequencyLineTableDefinition : ColumnsDataTableDefinition
+public sealed class CmFrequencyLineTableDefinition : ColumnsDataTableDefinition
 {
     public static CmFrequencyLineTableDefinition Instance { get; } = new CmFrequencyLineTableDefinition();
 

@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Configuration.Cm;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Cm;
-internal sealed class CmScalarTableDefinition : ColumnsDataTableDefinition
+public sealed class CmScalarTableDefinition : ColumnsDataTableDefinition
 {
     public static CmScalarTableDefinition Instance { get; } = new CmScalarTableDefinition();
 

@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Configuration.Cm;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Cm;
-internal sealed class CmSpectrumTableDefinition : ColumnsDataTableDefinition
+public sealed class CmSpectrumTableDefinition : ColumnsDataTableDefinition
 {
     public static CmSpectrumTableDefinition Instance { get; } = new CmSpectrumTableDefinition();
 
