@@ -34,16 +34,16 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             // because a duplicate key throws while the type initializes.
             SortedList<int, string> selectFields = new SortedList<int, string>
             {
-                {0, FUCEAHXQSQ.LPIHHHSGLE(0x9085)},
-				{1, FUCEAHXQSQ.LPIHHHSGLE(0x9088)},
-				{2, FUCEAHXQSQ.LPIHHHSGLE(0x9091)},
-				{3, FUCEAHXQSQ.LPIHHHSGLE(0x909f)},
-				{4, FUCEAHXQSQ.LPIHHHSGLE(0x90e1)},
-				{5, FUCEAHXQSQ.LPIHHHSGLE(0x90eb)},
-				{6, FUCEAHXQSQ.LPIHHHSGLE(0x90f6)},
-				{7, FUCEAHXQSQ.LPIHHHSGLE(0x90c0)},
-				{8, FUCEAHXQSQ.LPIHHHSGLE(0x90ca)},
-                {9, FUCEAHXQSQ.LPIHHHSGLE(0x90d1)},
+                {0, global::StringTable.Get(0x9085)},
+				{1, global::StringTable.Get(0x9088)},
+				{2, global::StringTable.Get(0x9091)},
+				{3, global::StringTable.Get(0x909f)},
+				{4, global::StringTable.Get(0x90e1)},
+				{5, global::StringTable.Get(0x90eb)},
+				{6, global::StringTable.Get(0x90f6)},
+				{7, global::StringTable.Get(0x90c0)},
+				{8, global::StringTable.Get(0x90ca)},
+                {9, global::StringTable.Get(0x90d1)},
             };
 
             // The ten columns are exposed in ascending key order.

@@ -34,14 +34,14 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             // while the type initializes.
             SortedList<int, string> selectFields = new SortedList<int, string>
             {
-                {0, FUCEAHXQSQ.LPIHHHSGLE(0x929a)},
-				{1, FUCEAHXQSQ.LPIHHHSGLE(0x9299)},
-				{2, FUCEAHXQSQ.LPIHHHSGLE(0x92e6)},
-				{3, FUCEAHXQSQ.LPIHHHSGLE(0x92ec)},
-				{4, FUCEAHXQSQ.LPIHHHSGLE(0x92f6)},
-				{5, FUCEAHXQSQ.LPIHHHSGLE(0x92c0)},
-				{6, FUCEAHXQSQ.LPIHHHSGLE(0x92ca)},
-                {7, FUCEAHXQSQ.LPIHHHSGLE(0x92d1)},
+                {0, global::StringTable.Get(0x929a)},
+				{1, global::StringTable.Get(0x9299)},
+				{2, global::StringTable.Get(0x92e6)},
+				{3, global::StringTable.Get(0x92ec)},
+				{4, global::StringTable.Get(0x92f6)},
+				{5, global::StringTable.Get(0x92c0)},
+				{6, global::StringTable.Get(0x92ca)},
+                {7, global::StringTable.Get(0x92d1)},
             };
 
             // Exposes the eight columns as a key-ordered view of the local list.

@@ -34,15 +34,15 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             // initializes.
             SortedList<int, string> selectFields = new SortedList<int, string>
             {
-                {0, FUCEAHXQSQ.LPIHHHSGLE(0x9412)},
-				{1, FUCEAHXQSQ.LPIHHHSGLE(0x9411)},
-				{2, FUCEAHXQSQ.LPIHHHSGLE(0x941e)},
-				{3, FUCEAHXQSQ.LPIHHHSGLE(0x9464)},
-				{4, FUCEAHXQSQ.LPIHHHSGLE(0x9472)},
-				{5, FUCEAHXQSQ.LPIHHHSGLE(0x9474)},
-				{6, FUCEAHXQSQ.LPIHHHSGLE(0x9446)},
-				{7, FUCEAHXQSQ.LPIHHHSGLE(0x9448)},
-				{8, FUCEAHXQSQ.LPIHHHSGLE(0x9457)},
+                {0, global::StringTable.Get(0x9412)},
+				{1, global::StringTable.Get(0x9411)},
+				{2, global::StringTable.Get(0x941e)},
+				{3, global::StringTable.Get(0x9464)},
+				{4, global::StringTable.Get(0x9472)},
+				{5, global::StringTable.Get(0x9474)},
+				{6, global::StringTable.Get(0x9446)},
+				{7, global::StringTable.Get(0x9448)},
+				{8, global::StringTable.Get(0x9457)},
             };
 
             // Exposes the nine columns in ascending key order.

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroLayerRotorDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroLayerRotorDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroLayerRotorDataTableDefinition Instance { get; } = new HydroLayerRotorDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroPoleDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroPoleDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroPoleDataTableDefinition Instance { get; } = new HydroPoleDataTableDefinition();
 

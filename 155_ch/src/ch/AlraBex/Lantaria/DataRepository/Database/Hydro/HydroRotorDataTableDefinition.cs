@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroRotorDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroRotorDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroRotorDataTableDefinition Instance { get; } = new HydroRotorDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroScalarDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroScalarDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroScalarDataTableDefinition Instance { get; } = new HydroScalarDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroStatorShapeWaveformDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroStatorShapeWaveformDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroStatorShapeWaveformDataTableDefinition Instance { get; } = new HydroStatorShapeWaveformDataTableDefinition();
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Hydro
 {
-    internal sealed class HydroVectorDataTableDefinition : ColumnsDataTableDefinition
+    public sealed class HydroVectorDataTableDefinition : ColumnsDataTableDefinition
     {
         public static HydroVectorDataTableDefinition Instance { get; } = new HydroVectorDataTableDefinition();
 
