@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configuration.Opc;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
 {
-  internal sealed class OpcDataTableDefinition : ColumnsDataTableDefinition
+  public sealed class OpcDataTableDefinition : ColumnsDataTableDefinition
   {
     public static OpcDataTableDefinition Instance { get; } = new OpcDataTableDefinition();
 
