@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return identifiers;
         }
 
-        public static int SerializeString(BinaryWriter binaryWriter, string value)
+        public static int SerializeString(this BinaryWriter binaryWriter, string value)
         {
             // If no string is defined, we just write 0 as length of string and nothing else
             if (string.IsNullOrEmpty(value))
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return bytes.Length + 4;
         }
 
-        public static bool TryDeserializeString(BinaryReader binaryReader, out string value)
+        public static bool TryDeserializeString(this BinaryReader binaryReader, out string value)
         {
             try
             {
@@ -208,12 +208,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static void SerializeGuid(BinaryWriter binaryWriter, Guid value)
+        public static void SerializeGuid(this BinaryWriter binaryWriter, Guid value)
         {
             binaryWriter.Write(value.ToByteArray());
         }
 
-        public static bool TryDeserializeGuid(BinaryReader binaryReader, out Guid value)
+        public static bool TryDeserializeGuid(this BinaryReader binaryReader, out Guid value)
         {
             value = Guid.Empty;
 
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static void SerializeVersion(BinaryWriter binaryWriter, Version value)
+        public static void SerializeVersion(this BinaryWriter binaryWriter, Version value)
         {
             // Only major and minor are stored, 8 bytes in all; build and revision are lost on a
             // round trip.
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             binaryWriter.Write(value.Minor);
         }
 
-        public static bool TryDeserializeVersion(BinaryReader binaryReader, out Version version)
+        public static bool TryDeserializeVersion(this BinaryReader binaryReader, out Version version)
         {
             version = null;
 
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static void SerializeDateTime(BinaryWriter binaryWriter, DateTime value)
+        public static void SerializeDateTime(this BinaryWriter binaryWriter, DateTime value)
         {
             // Local times are stored as UTC ticks; Utc and Unspecified values are stored with
             // their ticks unchanged, and the reader always marks them Utc.
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 : value.Ticks);
         }
 
-        public static int SerializeByteArray(BinaryWriter binaryWriter, byte[] values)
+        public static int SerializeByteArray(this BinaryWriter binaryWriter, byte[] values)
         {
             const int offset = 4;
 
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return offset + values.Length;
         }
 
-        public static bool TryDeserializeDateTime(BinaryReader binaryReader, out DateTime dateTime, bool isDefaultTimestampIsInvalid = false)
+        public static bool TryDeserializeDateTime(this BinaryReader binaryReader, out DateTime dateTime, bool isDefaultTimestampIsInvalid = false)
         {
             dateTime = new DateTime();
 
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return !isTimestampDefault;
         }
 
-        public static bool TryDeserializeLong(BinaryReader binaryReader, out long value)
+        public static bool TryDeserializeLong(this BinaryReader binaryReader, out long value)
         {
             value = 0L;
 
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeBoolean(BinaryReader binaryReader, out bool value)
+        public static bool TryDeserializeBoolean(this BinaryReader binaryReader, out bool value)
         {
             value = false;
 
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeByte(BinaryReader binaryReader, out byte value)
+        public static bool TryDeserializeByte(this BinaryReader binaryReader, out byte value)
         {
             value = 0;
 
@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeInt(BinaryReader binaryReader, out int value)
+        public static bool TryDeserializeInt(this BinaryReader binaryReader, out int value)
         {
             value = 0;
 
@@ -394,7 +394,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeEventLevel(BinaryReader binaryReader, out LantariaEventLevel eventLevel)
+        public static bool TryDeserializeEventLevel(this BinaryReader binaryReader, out LantariaEventLevel eventLevel)
         {
             eventLevel = LantariaEventLevel.Main;
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeSamplingMode(BinaryReader binaryReader, out SamplingMode samplingMode)
+        public static bool TryDeserializeSamplingMode(this BinaryReader binaryReader, out SamplingMode samplingMode)
         {
             samplingMode = SamplingMode.OPO;
             try
@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeStandardSamplingSettings(BinaryReader binaryReader, out StandardSamplingSettings samplingSettings)
+        public static bool TryDeserializeStandardSamplingSettings(this BinaryReader binaryReader, out StandardSamplingSettings samplingSettings)
         {
             samplingSettings = null;
 
@@ -474,7 +474,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static bool TryDeserializeSeverity(BinaryReader binaryReader, out SeverityLevel severityLevel)
+        public static bool TryDeserializeSeverity(this BinaryReader binaryReader, out SeverityLevel severityLevel)
         {
             severityLevel = SeverityLevel.Unknown;
             try
@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeSeverityArray(BinaryReader binaryReader, out SeverityLevel[] array)
+        public static bool TryDeserializeSeverityArray(this BinaryReader binaryReader, out SeverityLevel[] array)
         {
             try
             {
@@ -534,7 +534,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static int SerializeIntArray(BinaryWriter binaryWriter, int[] values)
+        public static int SerializeIntArray(this BinaryWriter binaryWriter, int[] values)
         {
             const int offset = 4;
 
@@ -553,7 +553,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return offset + (values.Length * 4);
         }
 
-        public static bool TryDeserializeIntArray(BinaryReader binaryReader, out int[] array)
+        public static bool TryDeserializeIntArray(this BinaryReader binaryReader, out int[] array)
         {
             try
             {
@@ -595,7 +595,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static int SerializeFloatArrayAndLength(BinaryWriter binaryWriter, float[] values)
+        public static int SerializeFloatArrayAndLength(this BinaryWriter binaryWriter, float[] values)
         {
             const int offest = 4; // 4 = length of the length written
 
@@ -617,7 +617,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return offest + (values.Length * SAMPLING_FREQUENCIES_SIZE);
         }
 
-        public static bool TryDeserializeFloatArrayAndLength(BinaryReader binaryReader, out float[] array)
+        public static bool TryDeserializeFloatArrayAndLength(this BinaryReader binaryReader, out float[] array)
         {
             try
             {
@@ -666,7 +666,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="values"></param>
         /// <param name="startIndex"></param>
         /// <returns></returns>
-        public static int SerializeFloatArray(BinaryWriter binaryWriter, float[] values, int startIndex = 0)
+        public static int SerializeFloatArray(this BinaryWriter binaryWriter, float[] values, int startIndex = 0)
         {
             if (values == null)
             {
@@ -689,7 +689,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return valuesCountToWrite * 4;
         }
 
-        public static bool TryDeserializeFloatArray(BinaryReader binaryReader, int arrayLength, out float[] array)
+        public static bool TryDeserializeFloatArray(this BinaryReader binaryReader, int arrayLength, out float[] array)
         {
             array = null;
 
@@ -742,7 +742,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryDeserializeFloat(BinaryReader binaryReader, out float value)
+        public static bool TryDeserializeFloat(this BinaryReader binaryReader, out float value)
         {
             value = float.NaN;
 
@@ -976,7 +976,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return 4 + (length * 2); // 2 => size of ushort, 4 => size of int
         }
 
-        public static bool TryDeserializePolarValueArrayAndLength(BinaryReader binaryReader, out LantariaPolarValue[] array)
+        public static bool TryDeserializePolarValueArrayAndLength(this BinaryReader binaryReader, out LantariaPolarValue[] array)
         {
             try
             {
@@ -1082,7 +1082,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseBoolean(byte[] array, int startIndex, out bool value)
+        public static bool TryParseBoolean(this byte[] array, int startIndex, out bool value)
         {
             value = false;
 
@@ -1107,7 +1107,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseDateTime(byte[] array, int startIndex, out DateTime value)
+        public static bool TryParseDateTime(this byte[] array, int startIndex, out DateTime value)
         {
             value = new DateTime();
 
@@ -1132,7 +1132,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseTimeSpan(byte[] array, int startIndex, out TimeSpan value)
+        public static bool TryParseTimeSpan(this byte[] array, int startIndex, out TimeSpan value)
         {
             value = new TimeSpan();
 
@@ -1157,7 +1157,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseFloat(byte[] array, int startIndex, out float value)
+        public static bool TryParseFloat(this byte[] array, int startIndex, out float value)
         {
             value = float.NaN;
 
@@ -1182,7 +1182,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseInt(byte[] array, int startIndex, out int value)
+        public static bool TryParseInt(this byte[] array, int startIndex, out int value)
         {
             value = 0;
 
@@ -1207,7 +1207,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseUInt(byte[] array, int startIndex, out uint value)
+        public static bool TryParseUInt(this byte[] array, int startIndex, out uint value)
         {
             value = 0;
 
@@ -1232,7 +1232,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// <param name="startIndex"></param>
         /// <param name="value"></param>
         /// <returns>True if success, else if failed.</returns>
-        public static bool TryParseByte(byte[] array, int startIndex, out byte value)
+        public static bool TryParseByte(this byte[] array, int startIndex, out byte value)
         {
             // Done by hand because a single byte is read by index with no BitConverter call; a
             // negative startIndex still throws.
@@ -1250,7 +1250,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return false;
         }
 
-        public static bool TryParseLong(byte[] array, int startIndex, out long value)
+        public static bool TryParseLong(this byte[] array, int startIndex, out long value)
         {
             value = 0;
 
@@ -1268,7 +1268,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
         }
 
-        public static bool TryParsePolarValue(byte[] array, int startIndex, out LantariaPolarValue polarValue)
+        public static bool TryParsePolarValue(this byte[] array, int startIndex, out LantariaPolarValue polarValue)
         {
             polarValue = new LantariaPolarValue();
 
@@ -1296,7 +1296,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static bool TryParsePhasorValue(byte[] array, int startIndex, out LantariaPhasorValue phasorValue)
+        public static bool TryParsePhasorValue(this byte[] array, int startIndex, out LantariaPhasorValue phasorValue)
         {
             phasorValue = new LantariaPhasorValue();
 
@@ -1333,7 +1333,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static bool TryParseCartesianValue(byte[] array, int startIndex, out LantariaCartesianValue cartesianValue)
+        public static bool TryParseCartesianValue(this byte[] array, int startIndex, out LantariaCartesianValue cartesianValue)
         {
             cartesianValue = new LantariaCartesianValue();
 
@@ -1357,7 +1357,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static bool TryParseFrequencyLineValue(byte[] array, int startIndex, out LantariaFrequencyLineValue frequencyLineValue)
+        public static bool TryParseFrequencyLineValue(this byte[] array, int startIndex, out LantariaFrequencyLineValue frequencyLineValue)
         {
             frequencyLineValue = new LantariaFrequencyLineValue();
 
@@ -1384,7 +1384,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             return true;
         }
 
-        public static bool TryParseSeverityLevel(byte[] array, int startIndex, out SeverityLevel severityLevel)
+        public static bool TryParseSeverityLevel(this byte[] array, int startIndex, out SeverityLevel severityLevel)
         {
             // Indexing throws when startIndex is outside the array; only values absent from
             // AllSeverities return false.

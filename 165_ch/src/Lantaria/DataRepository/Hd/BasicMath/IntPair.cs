@@ -1,6 +1,3 @@
-using Lantaria.Common.Configuration;
-using Lantaria.BasicMath.Common;
-using Lantaria.DataRepository.BasicMath;
 
 namespace Lantaria.DataRepository.Hd.BasicMath
 {

@@ -1,5 +1,4 @@
 using System;
-using Lantaria.Common.Configuration;
 
 namespace Lantaria.DataRepository.Hd.BasicMath.Base
 {

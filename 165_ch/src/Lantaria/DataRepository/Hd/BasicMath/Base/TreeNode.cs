@@ -1,4 +1,3 @@
-using Lantaria.Common.Configuration;
 
 namespace Lantaria.DataRepository.Hd.BasicMath.Base
 {

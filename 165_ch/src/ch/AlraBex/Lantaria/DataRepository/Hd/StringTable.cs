@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			{
 				// Runs once, on first use. If the resource cannot be found, the static
 				// initialization fails for every later call.
-				Stream stream = ResourceReader.Load(Assembly.GetExecutingAssembly().GetManifestResourceStream(decodeName(0)));
+				Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(decodeName(0)));
 				long length = stream.Length;
 				BinaryReader reader = new BinaryReader(stream);
 				strings = new Dictionary<int, string>();

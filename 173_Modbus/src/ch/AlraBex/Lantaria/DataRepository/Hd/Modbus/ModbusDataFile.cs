@@ -44,14 +44,14 @@ public static class ModbusDataFile
         amplitude = Single.NaN;
         if ( !rowBytesWithoutTimestamp.TryParseSeverityLevel(offset, out severityLevel) )
         {
-            _ = _logger.Error(nameof(TryParseRow) + $"failed: offset {offset} against RowSize {rowBytesWithoutTimestamp.Length}");
+            _logger.Error(nameof(TryParseRow) + $"failed: offset {offset} against RowSize {rowBytesWithoutTimestamp.Length}");
             return false;
         }
         // Severity takes exactly one byte, so the amplitude starts at offset 1.
         offset += 1;
         if ( !rowBytesWithoutTimestamp.TryParseFloat(offset, out amplitude) )
         {
-            _ = _logger.Error(nameof(TryParseRow) + $"failed: offset {offset} against RowSize {rowBytesWithoutTimestamp.Length}");
+            _logger.Error(nameof(TryParseRow) + $"failed: offset {offset} against RowSize {rowBytesWithoutTimestamp.Length}");
             return false;
         }
 

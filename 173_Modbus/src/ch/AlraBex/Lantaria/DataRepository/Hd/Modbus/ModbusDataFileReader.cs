@@ -3,12 +3,12 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Modbus
 {
-    using Common.Configuration.Cache;
-    using Common.Configuration.Filters.Data;
-    using Common.Configuration.Items.Data;
-    using Common.Configuration.Range;
+    using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+    using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Range;
     using ch.AlraBex.Lantaria.Data.Modbus;
-    using Configuration.Modbus;
+    using ch.AlraBex.Lantaria.Configuration.Modbus;
 
     /// <summary>
     /// Modbus data file reader.

@@ -1,8 +1,8 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Modbus
 {
-    using Common.Configuration.Cache;
-    using Common.Configuration.Items.Data;
-    using Configuration.Modbus;
+    using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+    using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+    using ch.AlraBex.Lantaria.Configuration.Modbus;
     using ch.AlraBex.Lantaria.Data.Modbus;
     using System;
 
@@ -74,6 +74,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Modbus
             // Modbus rows carry nothing variable-length, so nothing goes to the variable-size
             // file.
             writtenByteInVariableSizeDataFile = 0;
+        }
+
+        protected
+            override
+            Int32 GetItemVariableSize( ILantariaDataItem dataItem )
+        {
+            throw new NotSupportedException();
         }
 
         #endregion Protected Methods

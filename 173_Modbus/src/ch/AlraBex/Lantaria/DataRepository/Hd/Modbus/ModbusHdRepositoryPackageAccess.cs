@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Modbus
                     ModbusDataFileDefinition.FileDefinition, (IFilesArchive a,
                                                                IFilesLock l,
                                                                IHdDataFilesMapping m,
-                                                               Common.Configuration.Cache.DataEntityCacheGroup c,
+                                                               ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup c,
                                                                Guid id,
                                                                IHdDataFileOptions o,
                                                                HdDataFilesWriter.FileNamesGetter ng) =>

@@ -43,5 +43,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Opc
         protected override IHdDataFileDefinition FileDefinition { get; } = OpcDataFileDefinition.FileDefinition;
 #pragma warning restore 672
 
+        protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+        {
+            throw new NotSupportedException();
+        }
+
     }
 }

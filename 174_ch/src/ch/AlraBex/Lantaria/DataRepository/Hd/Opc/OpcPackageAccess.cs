@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters;
+using ch.AlraBex.Lantaria.Opc;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Opc
 {

@@ -16,12 +16,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.OpcUa
         /// </summary>
         public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(
             fileHeaderInformation: HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
-            contentIdentifier: OpcUaDataRepositoryContentIdentifierProvider.OpcUaDataDataRepositoryContentIdentifier,
-            packageId: OpcUaGlobalProvider.PackageId,
+            fileContentIdentifier: OpcUaDataRepositoryContentIdentifierProvider.OpcUaDataDataRepositoryContentIdentifier,
+            packageIdentifier: OpcUaGlobalProvider.PackageId,
             dataType: DataType.Scalar,
-            version: OpcUaDataFile.FileVersion,
-            rowByteSize: OpcUaDataFile.RowSize,
-            dataEntityType: nameof(Configuration.OpcUa.OpcUaScalarDataEntity),
-            supportedLantariaItemTypes: new[] { typeof(Configuration.OpcUa.OpcUaDataEntity) });
+            currentFileVersion: OpcUaDataFile.FileVersion,
+            currentRowSize: OpcUaDataFile.RowSize,
+            userFriendlyName: nameof(Configuration.OpcUa.OpcUaScalarDataEntity),
+            supportedDataEntityTypes: new[] { typeof(Configuration.OpcUa.OpcUaDataEntity) });
     }
 }
