@@ -101,8 +101,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
       // be mapped back to floats.
       return dataFormat switch
       {
-        HdDataFormat.Float32 => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
-        HdDataFormat.UInt16Scaled => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
+        HdDataFormat.Float => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
+        HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
         _ => throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null)
       };
     }
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 			if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, index, out var hasSpeed))
 			{
 				speed = float.NaN;
-				return ParseBlockValueResult.parsingError;
+				return ParseBlockValueResult.ParseError;
 			}
 
 			index++;
@@ -139,15 +139,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 			if (!hasSpeed)
 			{
 				speed = float.NaN;
-				return ParseBlockValueResult.noDataAvailable;
+				return ParseBlockValueResult.NoValue;
 			}
 
 			if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index, out speed))
 			{
-				return ParseBlockValueResult.parsingError;
+				return ParseBlockValueResult.ParseError;
 			}
 
-			return ParseBlockValueResult.ok;
+			return ParseBlockValueResult.Success;
 		}
 
 		#endregion

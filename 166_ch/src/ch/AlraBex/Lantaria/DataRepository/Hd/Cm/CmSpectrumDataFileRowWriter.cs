@@ -31,11 +31,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
       // still set the flag before the flags are written.
       switch (dataFileOptions.DataFormat)
       {
-        case HdDataFormat.Float32:
+        case HdDataFormat.Float:
           sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, values);
           break;
 
-        case HdDataFormat.UInt16Scaled:
+        case HdDataFormat.ScaledUInt16:
           sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var isValueMissing);
           if (isValueMissing)
           {

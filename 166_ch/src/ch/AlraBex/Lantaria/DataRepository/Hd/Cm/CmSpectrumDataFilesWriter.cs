@@ -42,7 +42,7 @@ internal class CmSpectrumDataFilesWriter : HdDataFilesWriter
         m_dataFileOptionsToUse = DataFileOptions.Clone();
         // Int16 storage needs a range to scale into; without a valid one, the entity's full
         // display range converted to reference units is used.
-        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.Int16 && m_dataFileOptionsToUse.ScaleRange.IsValid == false)
+        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && m_dataFileOptionsToUse.ScaleRange.IsValid == false)
         {
             ISpectrumDataEntity spectrumDataEntity = (ISpectrumDataEntity)dataEntity;
             float minValue = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
@@ -118,10 +118,10 @@ internal class CmSpectrumDataFilesWriter : HdDataFilesWriter
         int pointSize;
         switch (DataFileOptions.DataFormat)
         {
-            case HdDataFormat.Float32:
+            case HdDataFormat.Float:
                 pointSize = sizeof(float);
                 break;
-            case HdDataFormat.Int16:
+            case HdDataFormat.ScaledUInt16:
                 pointSize = sizeof(Int16);
                 break;
             default:

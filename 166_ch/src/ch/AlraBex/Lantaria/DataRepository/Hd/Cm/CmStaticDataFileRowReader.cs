@@ -67,17 +67,17 @@ internal class CmStaticDataFileRowReader
         if (HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out var hasSpeed) == false)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.ErrorWithDescription;
+            return ParseBlockValueResult.ParseError;
         }
         if (hasSpeed == false)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.ValueNotAvailable;
+            return ParseBlockValueResult.NoValue;
         }
         if (HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed) == false)
         {
-            return ParseBlockValueResult.ErrorWithDescription;
+            return ParseBlockValueResult.ParseError;
         }
-        return ParseBlockValueResult.ValueAvailable;
+        return ParseBlockValueResult.Success;
     }
 }
