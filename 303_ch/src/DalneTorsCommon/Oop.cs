@@ -123,7 +123,7 @@ namespace DalneTorsCommon
             // run.
             if (!m_typeMapping.ContainsKey(analysisParameterItem.GetType()))
             {
-                throw new NotSupportedException(OVIIHSEQYL.XFVYWSIEVB(14180));
+                throw new NotSupportedException(StringTable.Get(14180));
             }
 
             return m_typeMapping[analysisParameterItem.GetType()].CreateNewAnalysisParameter(analysisParameterItem, dataItem);
@@ -144,22 +144,22 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(14138));
+                    throw new ArgumentNullException(StringTable.Get(14138));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(14092));
+                    throw new ArgumentNullException(StringTable.Get(14092));
                 }
 
                 if (!(analysisParameterItem is ScalarAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(14107), OVIIHSEQYL.XFVYWSIEVB(14138));
+                    throw new ArgumentException(StringTable.Get(14107), StringTable.Get(14138));
                 }
 
                 if (!(dataItem is ILantariaScalarDataItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(14038), OVIIHSEQYL.XFVYWSIEVB(14092));
+                    throw new ArgumentException(StringTable.Get(14038), StringTable.Get(14092));
                 }
 
                 // Works on a clone so the caller's template keeps its ids and timestamp for reuse.
@@ -179,22 +179,22 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15054));
+                    throw new ArgumentNullException(StringTable.Get(15054));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(14856));
+                    throw new ArgumentNullException(StringTable.Get(14856));
                 }
 
                 if (!(analysisParameterItem is PhasorAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(14855), OVIIHSEQYL.XFVYWSIEVB(15054));
+                    throw new ArgumentException(StringTable.Get(14855), StringTable.Get(15054));
                 }
 
                 if (!(dataItem is ILantariaPhasorDataItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(15796), OVIIHSEQYL.XFVYWSIEVB(14856));
+                    throw new ArgumentException(StringTable.Get(15796), StringTable.Get(14856));
                 }
 
                 var phasorAnalysisParameterItem = (PhasorAnalysisParameterItem)analysisParameterItem.Clone();
@@ -217,22 +217,22 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15056));
+                    throw new ArgumentNullException(StringTable.Get(15056));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(14983));
+                    throw new ArgumentNullException(StringTable.Get(14983));
                 }
 
                 if (!(analysisParameterItem is VectorAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(14948), OVIIHSEQYL.XFVYWSIEVB(15056));
+                    throw new ArgumentException(StringTable.Get(14948), StringTable.Get(15056));
                 }
 
                 if (!(dataItem is ILantariaVectorDataItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(15809), OVIIHSEQYL.XFVYWSIEVB(14983));
+                    throw new ArgumentException(StringTable.Get(15809), StringTable.Get(14983));
                 }
 
                 var vectorAnalysisParameterItem = (VectorAnalysisParameterItem)analysisParameterItem.Clone();
@@ -251,22 +251,22 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15681));
+                    throw new ArgumentNullException(StringTable.Get(15681));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15652));
+                    throw new ArgumentNullException(StringTable.Get(15652));
                 }
 
                 if (!(analysisParameterItem is FrequencyLineAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(15667), OVIIHSEQYL.XFVYWSIEVB(15681));
+                    throw new ArgumentException(StringTable.Get(15667), StringTable.Get(15681));
                 }
 
                 if (!(dataItem is ILantariaFrequencyLineDataItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(15606), OVIIHSEQYL.XFVYWSIEVB(15652));
+                    throw new ArgumentException(StringTable.Get(15606), StringTable.Get(15652));
                 }
 
                 var vectorAnalysisParameterItem = (FrequencyLineAnalysisParameterItem)analysisParameterItem.Clone();
@@ -284,24 +284,24 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(14886));
+                    throw new ArgumentNullException(StringTable.Get(14886));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(16324));
+                    throw new ArgumentNullException(StringTable.Get(16324));
                 }
 
                 if (!(analysisParameterItem is CartesianPairAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(16339), OVIIHSEQYL.XFVYWSIEVB(14886));
+                    throw new ArgumentException(StringTable.Get(16339), StringTable.Get(14886));
                 }
 
                 // A Cartesian pair is read from a vector data item, using its Cartesian X and Y
                 // rather than amplitude and phase.
                 if (!(dataItem is ILantariaVectorDataItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(16278), OVIIHSEQYL.XFVYWSIEVB(16324));
+                    throw new ArgumentException(StringTable.Get(16278), StringTable.Get(16324));
                 }
 
                 var cartesianPairAnalysisParameterItem = (CartesianPairAnalysisParameterItem)analysisParameterItem.Clone();
@@ -321,17 +321,17 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(16217));
+                    throw new ArgumentNullException(StringTable.Get(16217));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(16163));
+                    throw new ArgumentNullException(StringTable.Get(16163));
                 }
 
                 if (!(analysisParameterItem is WaveformAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(16186), OVIIHSEQYL.XFVYWSIEVB(16217));
+                    throw new ArgumentException(StringTable.Get(16186), StringTable.Get(16217));
                 }
 
                 // Unlike the scalar and vector creators, there is no type check on the data item;
@@ -372,17 +372,17 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15538));
+                    throw new ArgumentNullException(StringTable.Get(15538));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15492));
+                    throw new ArgumentNullException(StringTable.Get(15492));
                 }
 
                 if (!(analysisParameterItem is SpectrumAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(15507), OVIIHSEQYL.XFVYWSIEVB(15538));
+                    throw new ArgumentException(StringTable.Get(15507), StringTable.Get(15538));
                 }
 
                 // No type check on the data item here either; a non-spectrum item fails at the
@@ -426,17 +426,17 @@ namespace DalneTorsCommon
             {
                 if (analysisParameterItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(15443));
+                    throw new ArgumentNullException(StringTable.Get(15443));
                 }
 
                 if (dataItem == null)
                 {
-                    throw new ArgumentNullException(OVIIHSEQYL.XFVYWSIEVB(16333));
+                    throw new ArgumentNullException(StringTable.Get(16333));
                 }
 
                 if (!(analysisParameterItem is OrbitAnalysisParameterItem))
                 {
-                    throw new ArgumentException(OVIIHSEQYL.XFVYWSIEVB(917), OVIIHSEQYL.XFVYWSIEVB(15443));
+                    throw new ArgumentException(StringTable.Get(917), StringTable.Get(15443));
                 }
 
                 // No type check on the data item; a non-orbit item fails at the cast below.

@@ -27,7 +27,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
 
     private readonly IAnalysisParametersProvider _analysisParametersProvider;
 
-    private AnalysisParameterEditor _editor;
+    private AnalysisParameterForm _editor;
 
     private NCommandBarsManager _commandBarsManager;
 
@@ -81,7 +81,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
             _acceptedAnalysisParameterDefinitions = value;
             // The editor is rebuilt because it depends on the accepted definitions. The tree is
             // rebuilt because rows are filtered by them.
-            _editor = new AnalysisParameterEditor(this);
+            _editor = new AnalysisParameterForm(this);
             UpdateCurrentValueColumnTitle();
             RebuildTree();
         }

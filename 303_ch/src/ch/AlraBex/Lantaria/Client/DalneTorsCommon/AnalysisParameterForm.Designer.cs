@@ -8,11 +8,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Properties;
 using ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter;
-using ch.AlraBex.Lantaria.Common.CapabilitiesDomain;
+using ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Software.Editors;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using Nevron.UI.WinForm.Controls;
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
@@ -27,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
     private IEnumerable<IAnalysisParameterEntity> m_entities;
 
-    private readonly AnalysisParameterEditorFactory m_editorFactory;
+    private readonly EditorsGlobalResources m_editorFactory;
 
-    private readonly List<IAnalysisParameterEditor> m_currentEditors = new List<IAnalysisParameterEditor>();
+    private readonly List<global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor> m_currentEditors = new List<global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor>();
 
     /// <summary>
     /// Initializes a new instance of the <see cref="AnalysisParameterForm" /> class.
@@ -38,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
     {
       InitializeComponent();
       m_analysisParameterDialog = analysisParameterDialog;
-      m_editorFactory = new AnalysisParameterEditorFactory( m_analysisParameterDialog.ActiveConfiguration, analysisParameterDialog.AcceptedAnalysisParameterDefinitions );
+      m_editorFactory = new EditorsGlobalResources( m_analysisParameterDialog.ActiveConfiguration, analysisParameterDialog.AcceptedAnalysisParameterDefinitions );
 
       m_tblMain.RowStyles[0].SizeType = SizeType.Absolute;
       m_tblMain.RowStyles[0].Height = 0;

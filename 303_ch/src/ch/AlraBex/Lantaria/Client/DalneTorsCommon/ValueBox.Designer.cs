@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using static OVIIHSEQYL;
+using static StringTable;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 {
@@ -64,11 +64,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_group.Controls.Add(this.m_table);
 			this.m_group.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_group.Location = new System.Drawing.Point(0, 0);
-			this.m_group.Name = XFVYWSIEVB(8603);
+			this.m_group.Name = Get(8603);
 			this.m_group.Size = new System.Drawing.Size(354, 75);
 			this.m_group.TabIndex = 1;
 			this.m_group.TabStop = false;
-			this.m_group.Text = XFVYWSIEVB(9488);
+			this.m_group.Text = Get(9488);
 			// 
 			// m_table
 			// 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_table.Controls.Add(this.m_cbRectifierEditable, 2, 1);
 			this.m_table.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_table.Location = new System.Drawing.Point(3, 16);
-			this.m_table.Name = XFVYWSIEVB(9433);
+			this.m_table.Name = Get(9433);
 			this.m_table.RowCount = 3;
 			this.m_table.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
 			this.m_table.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
@@ -97,10 +97,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_lblValue.AutoSize = true;
 			this.m_lblValue.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_lblValue.Location = new System.Drawing.Point(3, 0);
-			this.m_lblValue.Name = XFVYWSIEVB(9350);
+			this.m_lblValue.Name = Get(9350);
 			this.m_lblValue.Size = new System.Drawing.Size(49, 26);
 			this.m_lblValue.TabIndex = 0;
-			this.m_lblValue.Text = XFVYWSIEVB(11218);
+			this.m_lblValue.Text = Get(11218);
 			this.m_lblValue.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// m_lblRectifier
@@ -108,10 +108,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_lblRectifier.AutoSize = true;
 			this.m_lblRectifier.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_lblRectifier.Location = new System.Drawing.Point(3, 26);
-			this.m_lblRectifier.Name = XFVYWSIEVB(11009);
+			this.m_lblRectifier.Name = Get(11009);
 			this.m_lblRectifier.Size = new System.Drawing.Size(49, 26);
 			this.m_lblRectifier.TabIndex = 1;
-			this.m_lblRectifier.Text = XFVYWSIEVB(11026);
+			this.m_lblRectifier.Text = Get(11026);
 			this.m_lblRectifier.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// m_pvbValue
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_pvbValue.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_pvbValue.Location = new System.Drawing.Point(57, 3);
 			this.m_pvbValue.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-			this.m_pvbValue.Name = XFVYWSIEVB(10991);
+			this.m_pvbValue.Name = Get(10991);
 			this.m_pvbValue.PhysicalQuantity = null;
 			this.m_pvbValue.ReadOnly = false;
 			this.m_pvbValue.Size = new System.Drawing.Size(267, 22);
@@ -129,18 +129,18 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			// 
 			this.m_cmbRectifier.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_cmbRectifier.Location = new System.Drawing.Point(58, 29);
-			this.m_cmbRectifier.Name = XFVYWSIEVB(10980);
+			this.m_cmbRectifier.Name = Get(10980);
 			this.m_cmbRectifier.Size = new System.Drawing.Size(266, 20);
 			this.m_cmbRectifier.ListProperties.Sorted = true;
 			this.m_cmbRectifier.TabIndex = 3;
-			this.m_cmbRectifier.Text = XFVYWSIEVB(10917);
+			this.m_cmbRectifier.Text = Get(10917);
 			// 
 			// m_cbValueEditable
 			// 
 			this.m_cbValueEditable.AutoSize = true;
 			this.m_cbValueEditable.ButtonProperties.BorderOffset = 2;
 			this.m_cbValueEditable.Location = new System.Drawing.Point(330, 3);
-			this.m_cbValueEditable.Name = XFVYWSIEVB(11531);
+			this.m_cbValueEditable.Name = Get(11531);
 			this.m_cbValueEditable.Size = new System.Drawing.Size(15, 14);
 			this.m_cbValueEditable.TabIndex = 4;
 			this.m_cbValueEditable.CheckedChanged += new System.EventHandler(this.OnValueEditableCheckedChanged);
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.m_cbRectifierEditable.AutoSize = true;
 			this.m_cbRectifierEditable.ButtonProperties.BorderOffset = 2;
 			this.m_cbRectifierEditable.Location = new System.Drawing.Point(330, 29);
-			this.m_cbRectifierEditable.Name = XFVYWSIEVB(11430);
+			this.m_cbRectifierEditable.Name = Get(11430);
 			this.m_cbRectifierEditable.Size = new System.Drawing.Size(15, 14);
 			this.m_cbRectifierEditable.TabIndex = 5;
 			this.m_cbRectifierEditable.CheckedChanged += new System.EventHandler(this.OnRectifierEditableCheckedChanged);
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.SystemColors.Control;
 			this.Controls.Add(this.m_group);
-			this.Name = XFVYWSIEVB(12500);
+			this.Name = Get(12500);
 			this.Size = new System.Drawing.Size(354, 75);
 			this.m_group.ResumeLayout(false);
 			this.m_table.ResumeLayout(false);

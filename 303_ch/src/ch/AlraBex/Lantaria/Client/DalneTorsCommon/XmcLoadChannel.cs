@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.GraphicsLibrary;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 {

@@ -11,25 +11,25 @@ namespace ch.AlraBex.Lantaria.Client.Settings
         /// The last argument is the default as a string, parsed into the property type when no
         /// stored value exists.
         /// </summary>
-        [LantariaSetting("Plots.Layout.ShowXYCharts", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, "false")]
+        [LantariaSetting("Plots.Layout.ShowXYCharts", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool ShowXYCharts { get; set; }
 
         /// <summary>
         /// Must be a name that AngleConvention.Get accepts.
         /// </summary>
-        [LantariaSetting("Plots.Layout.AngularConvention", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, "Mathematical")]
+        [LantariaSetting("Plots.Layout.AngularConvention", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "Mathematical")]
         public string AngularConvention { get; set; }
 
         /// <summary>
         /// Default Layout type of CymeDor vision
         /// </summary>
-        [LantariaSetting("Plots.Layout.DefaultLayoutType", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, "TwoLeftOneRightLayout")]
+        [LantariaSetting("Plots.Layout.DefaultLayoutType", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "TwoLeftOneRightLayout")]
         public TriplePaneLayoutType DefaultLayoutType { get; set; }
 
         /// <summary>
         /// Phase Convention for CymeDor vision
         /// </summary>
-        [LantariaSetting("Plots.Layout.IsPhasePositiveUpwards", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, "false")]
+        [LantariaSetting("Plots.Layout.IsPhasePositiveUpwards", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool IsPhasePositiveUpwards { get; set; }
 
         /// <summary>

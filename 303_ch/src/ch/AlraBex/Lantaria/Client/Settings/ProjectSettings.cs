@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Settings
         /// <summary>
         /// Private, so the setting is kept as one ';'-separated string rather than a list.
         /// </summary>
-        [LantariaSetting("Projects.ProjectLocation.RecentProjectsList", LantariaSettingUserScope.User, LantariaSettingApplicationScope.System, "")]
+        [LantariaSetting("Projects.ProjectLocation.RecentProjectsList", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "")]
         private string RecentProjectsList
         {
             get
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.Settings
             }
         }
 
-        [LantariaSetting("Projects.ProjectLocation.DefaultProjectLocation", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, @"$MyDocuments$\CymeDor\Projects")]
+        [LantariaSetting("Projects.ProjectLocation.DefaultProjectLocation", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, @"$MyDocuments$\CymeDor\Projects")]
         public string DefaultProjectLocation { get; set; }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Settings
         /// <value>
         /// If <b>true</b>, load previous Project on startup.
         /// </value>
-        [LantariaSetting("Projects.ProjectLocation.LoadPrevProjectOnStartup", LantariaSettingUserScope.User, LantariaSettingApplicationScope.Package, "false")]
+        [LantariaSetting("Projects.ProjectLocation.LoadPrevProjectOnStartup", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool LoadPrevProjectOnStartup { get; set; }
 
         /// <summary>

@@ -14,9 +14,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
-using ch.AlraBex.Lantaria.Client.Common;
-using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Model;
-using ch.AlraBex.Lantaria.Client.DalneTorsCommon.LantariaConfigurationClasses;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {

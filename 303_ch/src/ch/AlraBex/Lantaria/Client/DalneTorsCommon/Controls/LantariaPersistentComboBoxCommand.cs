@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 
 
-using ch.AlraBex.Utility;
 using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls

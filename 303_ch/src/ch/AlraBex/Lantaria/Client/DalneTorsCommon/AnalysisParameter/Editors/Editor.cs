@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
     /// Base class for the parameter editors. EditorName and the four configure and get members
     /// throw NotImplementedException here. A subclass must override the ones its flows use.
     /// </summary>
-    public class Editor : UserControl, IEditor
+    public class Editor : UserControl, global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor
     {
         private readonly LantariaConfiguration m_activeConfiguration;
 

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
     /// </summary>
     internal class EditorsGlobalResources
     {
-        private readonly Dictionary<AnalysisParameterType, IEditor> m_editors = new Dictionary<AnalysisParameterType, IEditor>();
+        private readonly Dictionary<AnalysisParameterType, global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor> m_editors = new Dictionary<AnalysisParameterType, global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor>();
 
         public EditorsGlobalResources(LantariaConfiguration activeConfiguration, IEnumerable<AnalysisParameterDefinition> acceptedParameters)
         {
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
         /// <summary>
         /// Throws NotSupportedException for a type that has no registered editor.
         /// </summary>
-        public IEditor GetEditor(AnalysisParameterType type)
+        public global::Lantaria.AnalysisParameter.Editors.IAnalysisParameterItemEditor GetEditor(AnalysisParameterType type)
         {
             if (!m_editors.ContainsKey(type))
             {

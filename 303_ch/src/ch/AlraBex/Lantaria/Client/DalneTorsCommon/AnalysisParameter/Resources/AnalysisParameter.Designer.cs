@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(OVIIHSEQYL.XFVYWSIEVB(15397), typeof(AnalysisParameter).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(15397), typeof(AnalysisParameter).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string AnalysisParameterDialog_EditBaselinesTitleFormat {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(16092), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(16092), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string AnalysisParameterDialog_EditDcGapReferenceTitleFormat {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(15912), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(15912), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string AnalysisParameterDialog_EditSlowRollTitleFormat {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(15890), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(15890), resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_MinimalNumberOfItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(450), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(450), resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_OnlyCartesianPairItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(443), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(443), resourceCulture);
             }
         }
         
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_OnlyFrequencyLineItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(402), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(402), resourceCulture);
             }
         }
         
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_OnlyPhasorsItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(329), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(329), resourceCulture);
             }
         }
         
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_OnlyScalarItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(302), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(302), resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_OnlyVectorItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(268), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(268), resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_SameRectifiers {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(207), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(207), resourceCulture);
             }
         }
         
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ArgumentException_SameUnitsGroup {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(174), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(174), resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_Add {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(141), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(141), resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_Edit {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(99), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(99), resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_Remove {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(37), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(37), resourceCulture);
             }
         }
         
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_SetNewValues {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(7), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(7), resourceCulture);
             }
         }
         
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_SetNewValuesForAllItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(1004), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1004), resourceCulture);
             }
         }
         
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_SetNewValuesForFreezedItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(972), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(972), resourceCulture);
             }
         }
         
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_SetNewValuesForSelectedItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(946), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(946), resourceCulture);
             }
         }
         
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_ShowAll {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(848), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(848), resourceCulture);
             }
         }
         
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string Command_ShowOnlyCurrent {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(800), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(800), resourceCulture);
             }
         }
         
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string CommandLabel_Show {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(776), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(776), resourceCulture);
             }
         }
         
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string ConfirmationMessage_SureToDeleteItems {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(798), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(798), resourceCulture);
             }
         }
         
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string EditToolbar_Name {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(752), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(752), resourceCulture);
             }
         }
         
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string InformationMessage_AllItemsHaveBeenSavedSuccessfully {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(711), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(711), resourceCulture);
             }
         }
         
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WarningMessage_NoAddableItemSelected {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(643), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(643), resourceCulture);
             }
         }
         
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WarningMessage_NoEditableItemSelected {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(614), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(614), resourceCulture);
             }
         }
         
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WarningMessage_NoItemToSave {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(553), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(553), resourceCulture);
             }
         }
         
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WarningMessage_NoRemovableItemSelected {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(1677), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1677), resourceCulture);
             }
         }
         
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_AddingAnalysisParameters {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(1661), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(1661), resourceCulture);
             }
         }
         
@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_EditingAnalysisParameters {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(2394), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2394), resourceCulture);
             }
         }
         
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_RemovingAnalysisParameters {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(2364), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2364), resourceCulture);
             }
         }
         
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_SettingNewValues {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(2325), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2325), resourceCulture);
             }
         }
         
@@ -347,7 +347,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_UpdatingAnalysisParameters {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(2288), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2288), resourceCulture);
             }
         }
         
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
         /// </summary>
         public static string WindowTitle_UpdatingViewSelection {
             get {
-                return ResourceManager.GetString(OVIIHSEQYL.XFVYWSIEVB(2217), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(2217), resourceCulture);
             }
         }
     }
