@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Design;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.Design;
 
 using System.Windows.Forms;
 

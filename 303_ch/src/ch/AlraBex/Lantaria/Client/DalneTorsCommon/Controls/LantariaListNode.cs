@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Nevron.System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls

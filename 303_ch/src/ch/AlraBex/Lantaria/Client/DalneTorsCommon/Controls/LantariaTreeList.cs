@@ -6,9 +6,6 @@ using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Interfaces;
 using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.TypeConverter;
-using Nevron.System;
-using Nevron.Collections;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Interfaces;
 using Nevron.GraphicsCore;
-using Nevron.System;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 
