@@ -65,7 +65,7 @@ namespace Nevron.UI.WinForm.Controls
 
 	public delegate void NLightUIItemNotifyEventHandler(object sender, NLightUIItemNotifyData data);
 
-	public class NLightUIItem
+	public partial class NLightUIItem
 	{
 		private string m_text = string.Empty;
 

@@ -358,7 +358,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public static class NUIRenderer
+	public class NUIRenderer
 	{
 		public static void DrawCheckBox(Graphics g, NPalette palette, Rectangle bounds, ButtonState state, bool hot)
 		{

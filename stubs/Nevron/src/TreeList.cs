@@ -52,7 +52,7 @@ namespace Nevron.UI.WinForm.Controls
 		public Color LineColor { get; set; } = SystemColors.ControlLight;
 	}
 
-	public class NTreeListColumnHeader
+	public partial class NTreeListColumnHeader
 	{
 		public string Name { get; set; }
 
@@ -65,7 +65,7 @@ namespace Nevron.UI.WinForm.Controls
 		public ContentAlignment ContentAlign { get; set; } = ContentAlignment.MiddleLeft;
 	}
 
-	public class NTreeListColumn
+	public partial class NTreeListColumn
 	{
 		private bool m_visible = true;
 
@@ -169,7 +169,7 @@ namespace Nevron.UI.WinForm.Controls
 	{
 	}
 
-	public abstract class NTreeListNodeSubItem
+	public abstract partial class NTreeListNodeSubItem
 	{
 		private NTreeListColumn m_column;
 
@@ -190,7 +190,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public object Tag { get; set; }
 
-		public abstract object ValueObject { get; }
+		public virtual object ValueObject => null;
 
 		public virtual string DisplayText => ValueObject?.ToString() ?? string.Empty;
 
@@ -390,7 +390,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTreeListNode : NTreeNode
+	public partial class NTreeListNode : NTreeNode
 	{
 		public NTreeListNode()
 		{
@@ -430,7 +430,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTreeList : NTreeViewEx
+	public partial class NTreeList : NTreeViewEx
 	{
 		public NTreeList()
 		{

@@ -8,7 +8,7 @@ using Nevron.GraphicsCore;
 
 namespace Nevron.UI.WinForm.Controls
 {
-	public class NTreeNode : NLightUIItem
+	public partial class NTreeNode : NLightUIItem
 	{
 		private ItemCheckState m_checkState;
 
@@ -231,7 +231,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTreeViewEx : TreeView, INLightUIItemHost
+	public partial class NTreeViewEx : TreeView, INLightUIItemHost
 	{
 		private readonly List<NTreeNode> m_selectedNodes = new List<NTreeNode>();
 
@@ -376,7 +376,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		void INLightUIItemHost.OnItemNotify(NLightUIItemNotifyData data)
 		{
-			OnItemNotify(data);
+			RaiseItemNotify(data);
 		}
 
 		protected virtual void OnItemNotify(NLightUIItemNotifyData data)
@@ -407,7 +407,7 @@ namespace Nevron.UI.WinForm.Controls
 				{
 					m_selectedNodes.Add(nTreeNode);
 				}
-				OnItemNotify(new NLightUIItemNotifyData(nTreeNode, NLightUIItemNotifyData.Selected));
+				RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, NLightUIItemNotifyData.Selected));
 			}
 		}
 	}
