@@ -389,11 +389,11 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NComboBoxCommand : NCommand
+	public partial class NComboBoxCommand : NCommand
 	{
 		public NComboBoxCommand()
 		{
-			HostedControl = new NComboBox();
+			HostedControl = CreateComboBox();
 		}
 
 		public NComboBox HostedControl { get; }
