@@ -95,7 +95,7 @@ namespace DevExpress.XtraBars
 		public object SvgImage { get; set; }
 	}
 
-	public class BarManagerCategory
+	public partial class BarManagerCategory
 	{
 		public BarManagerCategory()
 			: this(string.Empty, Guid.NewGuid())
@@ -131,7 +131,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarItem : Component
+	public partial class BarItem : Component
 	{
 		private string m_caption = string.Empty;
 		private BarItemVisibility m_visibility;
@@ -548,7 +548,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class Bar
+	public partial class Bar
 	{
 		private readonly BarItemLinkReadOnlyCollection m_itemLinks = new BarItemLinkReadOnlyCollection();
 

@@ -130,7 +130,7 @@ namespace DevExpress.XtraEditors
 		public bool FireScrollEventOnMouseWheel { get; set; }
 	}
 
-	public class LabelControl : Label
+	public partial class LabelControl : Label
 	{
 		private LabelAutoSizeMode m_autoSizeMode = LabelAutoSizeMode.Default;
 
@@ -333,15 +333,6 @@ namespace DevExpress.XtraEditors
 		public Locations CaptionLocation { get; set; }
 	}
 
-	public enum Locations
-	{
-		Default,
-		Top,
-		Bottom,
-		Left,
-		Right
-	}
-
 	public class PanelControl : Panel
 	{
 		private BorderStyles m_borderStyle;
@@ -503,7 +494,7 @@ namespace DevExpress.XtraEditors
 		NoBorder
 	}
 
-	public class BaseEdit : Control
+	public partial class BaseEdit : Control
 	{
 		private RepositoryItem m_properties;
 		private ErrorProvider m_errorProvider;

@@ -80,7 +80,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		public string NullText { get; set; } = string.Empty;
 
-		public bool AllowNullInput { get; set; }
+		public DefaultBoolean AllowNullInput { get; set; }
 
 		public BorderStyles BorderStyle { get; set; }
 
@@ -700,7 +700,7 @@ namespace DevExpress.XtraEditors.Repository
 		public bool SingleClick { get; set; }
 	}
 
-	public class RepositoryItemDateEdit : RepositoryItemPopupBase
+	public partial class RepositoryItemDateEdit : RepositoryItemPopupBase
 	{
 		public override string EditorTypeName => "DateEdit";
 

@@ -580,7 +580,7 @@ namespace DevExpress.Utils
 
 	public class SuperToolTip
 	{
-		public List<string> Items { get; } = new List<string>();
+		public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
 	}
 }
 

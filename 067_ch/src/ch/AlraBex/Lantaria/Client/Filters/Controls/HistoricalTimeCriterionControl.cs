@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
 	public class HistoricalTimeCriterionControl : UserControl
 	{
 		#region Constants
@@ -101,10 +102,10 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 		        case HistoricalTimeRangeCriterionMode.All:
 		            m_optHistAll.Checked = true;
 		            break;
-		        case HistoricalTimeRangeCriterionMode.ByTime:
+		        case HistoricalTimeRangeCriterionMode.SpecificPeriod:
 		            m_optHistSpecificTime.Checked = true;
 		            break;
-		        case HistoricalTimeRangeCriterionMode.ByValue:
+		        case HistoricalTimeRangeCriterionMode.Duration:
 		            switch (criterion.SelectedDuration.Unit)
 		            {
 		                case DurationUnit.Hour:
@@ -124,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 		                    break;
 		            }
 		            break;
-		        case HistoricalTimeRangeCriterionMode.None:
+		        case HistoricalTimeRangeCriterionMode.BufferSize:
 		            break;
 		        default:
 		            throw new NotSupportedException();
@@ -188,8 +189,8 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 		    criterion.HistoricalMode = m_optHistAll.Checked
                 ? HistoricalTimeRangeCriterionMode.All
                 : m_optHistSpecificTime.Checked
-                    ? HistoricalTimeRangeCriterionMode.ByTime
-                    : HistoricalTimeRangeCriterionMode.ByValue;
+                    ? HistoricalTimeRangeCriterionMode.SpecificPeriod
+                    : HistoricalTimeRangeCriterionMode.Duration;
             // All five durations are stored whatever option is selected, so each box round-trips
             // through ShowModelInView. Text that is empty or not a number is stored as 0.
             criterion.Durations.Clear();

@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
     public partial class LiveEventTimeCriterionControl
     {
         #region Methods

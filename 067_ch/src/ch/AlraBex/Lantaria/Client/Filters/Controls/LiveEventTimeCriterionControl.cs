@@ -9,6 +9,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
     public partial class LiveEventTimeCriterionControl : UserControl
     {
         #region Fields
@@ -64,8 +65,8 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
                 return;
             }
 
-            m_optBufferSize.Checked = liveEventTimeCriterion.BufferLimitationMode == BufferLimitationMode.BufferSize;
-            m_optBufferDuration.Checked = liveEventTimeCriterion.BufferLimitationMode == BufferLimitationMode.BufferDuration;
+            m_optBufferSize.Checked = liveEventTimeCriterion.BufferLimitationMode == BufferLimitationMode.ByItemCount;
+            m_optBufferDuration.Checked = liveEventTimeCriterion.BufferLimitationMode == BufferLimitationMode.ByTimeSpan;
             // Without historical events the buffer must start empty, so the model's flag is
             // ignored and the box is forced on.
             m_optStartWithEmptyBuffer.Checked = !m_supportHistoricalEvents || liveEventTimeCriterion.IsStartWithEmptyBuffer;
@@ -77,8 +78,8 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
         public void ApplyViewToModel(LiveTimeRangeCriterion liveEventTimeCriterion)
         {
             liveEventTimeCriterion.BufferLimitationMode = m_optBufferSize.Checked
-                ? BufferLimitationMode.BufferSize
-                : BufferLimitationMode.BufferDuration;
+                ? BufferLimitationMode.ByItemCount
+                : BufferLimitationMode.ByTimeSpan;
 
             int selectedIndex = m_cmbBufferSize.SelectedIndex;
             // With no valid selection the first size is stored, matching what GetDevXComboBoxIndex

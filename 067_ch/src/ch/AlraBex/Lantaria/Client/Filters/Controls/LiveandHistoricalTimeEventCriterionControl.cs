@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_historicalTimeCriterionControl.ShowModelInView(timeRangeCriterion.HistoricalTimeRangeCriterion);
 
             // Any mode other than HistoricalData, i.e. either live mode, selects the live option.
-            if (timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.HistoricalData)
+            if (timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.Historical)
             {
                 m_optHistorical.Checked = true;
             }
@@ -131,13 +131,13 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 
             if (m_optHistorical.Checked == true)
             {
-                timeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.HistoricalData;
+                timeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Historical;
             }
             else
             {
                 // The live choice maps to one of two modes, depending on whether the live control
                 // starts with an empty buffer.
-                timeRangeCriterion.TimeRangeSelectionMode = m_liveEventTimeCriterionControl.IsStartWithEmptyBuffer ? TimeRangeSelectionMode.LiveDataStartWithEmptyBuffer : TimeRangeSelectionMode.LiveDataStartWithExisitingBuffer;
+                timeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Live;
             }
         }
         #endregion public method

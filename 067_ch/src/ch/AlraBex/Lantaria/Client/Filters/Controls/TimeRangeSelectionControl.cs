@@ -6,10 +6,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Lantaria.Client.Criteria.Criterias;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
     /// <summary>
     /// Filter panel element with an enable checkbox and a popup editor that shows a range summary,
     /// edited in an embedded live/historical dialog. The summary text is drawn by this control, not
@@ -136,8 +136,8 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_popupTimeRangeContainer.Text = timeRangeCriterion.DisplayedText;
             m_displayText = timeRangeCriterion.DisplayedText;
             // Only the two live modes get the live title; every other mode is titled as historic.
-            if (timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveEvents ||
-                timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveDataCaptures)
+            if (timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.Live ||
+                timeRangeCriterion.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveandHistorical)
             {
                 m_chkFilterType.Text = Resources.TimeCriterionControlTitle_LiveData;
             }
@@ -221,8 +221,8 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_popupTimeRangeContainer.ClosePopup();
 
             TimeRangeCriterion timeRange = m_liveHistoricalTimeEventCriterionDialogControl.TimeRangeCriterion;
-            if (timeRange.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveDataCaptures ||
-                timeRange.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveEvents)
+            if (timeRange.TimeRangeSelectionMode == TimeRangeSelectionMode.LiveandHistorical ||
+                timeRange.TimeRangeSelectionMode == TimeRangeSelectionMode.Live)
             {
                 m_chkFilterType.Text = Resources.TimeCriterionControlTitle_LiveData;
             }

@@ -14,6 +14,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Toolbars
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
   public partial class CountItemsBar : Bar
   {
     #region Fields

@@ -13,6 +13,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Filters.Toolbars
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Filters.Properties.Resources;
   public partial class LoadItemsBar : Bar
   {
     #region Fields
