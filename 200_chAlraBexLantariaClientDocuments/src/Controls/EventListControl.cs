@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Documents.EventList.Properties;
-using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
