@@ -1830,7 +1830,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class HyperLinkEdit : ButtonEdit
+	public partial class HyperLinkEdit : ButtonEdit
 	{
 		public override string EditorTypeName => "HyperLinkEdit";
 
