@@ -1262,7 +1262,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public AppearanceObject Empty { get; } = new AppearanceObject();
 	}
 
-	public class GridView : ColumnView
+	public partial class GridView : ColumnView
 	{
 		public GridView()
 		{
@@ -1321,6 +1321,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public override void RefreshData()
 		{
 			base.RefreshData();
+			HookCustomRowCellEdit();
 			if (GridControl != null)
 			{
 				GridControl.RowHeadersVisible = OptionsView.ShowIndicator;
