@@ -160,7 +160,7 @@ namespace DevExpress.XtraEditors
 
 		public LineLocation LineLocation { get; set; }
 
-		public LineOrientation LineOrientation { get; set; }
+		public LabelLineOrientation LineOrientation { get; set; }
 
 		public bool LineVisible { get; set; }
 
@@ -256,17 +256,18 @@ namespace DevExpress.XtraEditors
 		Right,
 		Top,
 		Bottom,
-		Center
+		Center,
+		Near
 	}
 
-	public enum LineOrientation
+	public enum LabelLineOrientation
 	{
 		Default,
 		Horizontal,
 		Vertical
 	}
 
-	public class SimpleButton : Button
+	public partial class SimpleButton : Button
 	{
 		private DevExpress.XtraEditors.ViewInfo.BaseStyleControlViewInfo m_viewInfo;
 

@@ -46,7 +46,7 @@ namespace DevExpress.XtraGrid
 		}
 	}
 
-	public class GridControl : DataGridView, ISupportInitialize
+	public partial class GridControl : DataGridView, ISupportInitialize
 	{
 		private BaseView m_mainView;
 		private object m_dataSource;
@@ -173,7 +173,7 @@ namespace DevExpress.XtraGrid.Columns
 
 		public bool AllowSize { get; set; } = true;
 
-		public bool AllowSort { get; set; } = true;
+		public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
 
 		public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
 
@@ -188,6 +188,8 @@ namespace DevExpress.XtraGrid.Columns
 		public bool ReadOnly { get; set; }
 
 		public bool FixedWidth { get; set; }
+
+		public bool ShowCaption { get; set; } = true;
 	}
 
 	public class OptionsColumnFilter
@@ -901,11 +903,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			foreach (GridColumn column in visible)
 			{
 				DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemPictureEdit || column.UnboundType == UnboundColumnType.Object && column.ColumnEdit is RepositoryItemPictureEdit ? (DataGridViewColumn)new DataGridViewImageColumn() : column.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-				gridColumn.HeaderText = column.Caption;
+				gridColumn.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : string.Empty;
 				gridColumn.Name = column.Name ?? column.FieldName;
 				gridColumn.Width = Math.Max(column.MinWidth, column.Width);
 				gridColumn.ReadOnly = !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly;
-				gridColumn.SortMode = column.OptionsColumn.AllowSort ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+				gridColumn.SortMode = column.OptionsColumn.AllowSort != DefaultBoolean.False ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
 				gridColumn.Tag = column;
 				grid.Columns.Add(gridColumn);
 			}

@@ -5,6 +5,14 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 
+namespace DevExpress.XtraGrid
+{
+	public partial class GridControl
+	{
+		public bool ShowOnlyPredefinedDetails { get; set; }
+	}
+}
+
 namespace DevExpress.XtraGrid.Views.Grid
 {
 	public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);

@@ -350,6 +350,10 @@ namespace DevExpress.Utils
 		{
 		}
 
+		public ImageCollection(bool isDpiAware)
+		{
+		}
+
 		public ImageCollection(IContainer container)
 		{
 			container?.Add(this);

@@ -101,11 +101,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         {
             switch (args.Data)
             {
-                case Lantaria.Connectivity.ConnectedObjectConnectionState.Connecting:
-                case Lantaria.Connectivity.ConnectedObjectConnectionState.Closing:
+                case Lantaria.Connectivity.ConnectedObjectConnectionState.Recovering:
+                case Lantaria.Connectivity.ConnectedObjectConnectionState.Disconnected:
                     SetStatus();
                     break;
-                case Lantaria.Connectivity.ConnectedObjectConnectionState.Opened:
+                case Lantaria.Connectivity.ConnectedObjectConnectionState.Connected:
                     SetStatus();
                     SetLocation();
                     break;

@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Properties.Resources;
     /// <summary>
     /// Builds a wizard with these pages in order: a type-selection page (only when there is more
     /// than one factory), the selected factory's steps, and an optional completion page. Owns the
@@ -105,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
             // is shown.
             if (m_factories.Length > 1)
             {
-                m_dataInterfaceTypeSelectionControl = new DataInterfaceTypeSelectionWizardControl(m_factories.Reverse(), OnWizardControlChanging);
+                m_dataInterfaceTypeSelectionControl = new DataInterfaceTypeSelectionWizardControl(Enumerable.Reverse(m_factories), OnWizardControlChanging);
                 m_wizardDialog.UserControls.Add(m_dataInterfaceTypeSelectionControl);
             }
             else if (m_factories.Length == 1)

@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
         /// We can safely assume, that the notified <see cref="IOperationInfo"/> is contained in the local mapping
         /// because we registered the <see cref="IOperationInfo.CurrentStatusChanged"/> event before.
         /// Since we need to read data, we must lock the lock in the Read Mode.
-        /// We read the mapping and check whether another IOperationInfo has the OperationStatus.Executing state and
+        /// We read the mapping and check whether another IOperationInfo has the OperationStatus.InProgress state and
         /// whether it has progress unknown abilities. If those conditions meet, the <see cref="m_mopcProgress"/> is set to
         /// ProgressDisplayMode.Marquee mode. All the underlying UI changes must be executed in the Gui thread as this event could be triggered
         /// from any thread.
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
                     }
                     // Marquee is chosen when any executing operation cannot report its progress,
                     // even if other executing ones can.
-                    containsUnknown = m_map.Keys.Any(o => o.CurrentStatus == OperationStatus.Executing && o.IsProgressKnown == false);
+                    containsUnknown = m_map.Keys.Any(o => o.CurrentStatus == OperationStatus.InProgress && o.IsProgressKnown == false);
                 }
                 finally
                 {
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
                 this.InvokeIfRequired(() =>
                 {
                     operationInfo.CurrentStatus = sender.CurrentStatus;
-                    m_mopcProgress.CurrentOperationProperties.Mode = containsUnknown ? ProgressDisplayMode.Marquee : ProgressDisplayMode.ProgressBar;
+                    m_mopcProgress.CurrentOperationProperties.Mode = containsUnknown ? WizardProgressPaneOld.ProgressDisplayMode.WaitingBar : WizardProgressPaneOld.ProgressDisplayMode.ProgressBar;
                 });
             } 
             catch (Exception e)
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
                     }
                     // Only executing operations contribute. With none, or none that has text, the
                     // displayed text becomes empty.
-                    texts = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.Executing).Select(o => o.CurrentDetailText).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+                    texts = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.InProgress).Select(o => o.CurrentDetailText).Where(t => !string.IsNullOrEmpty(t)).ToArray();
                 }
                 finally
                 {
@@ -265,8 +265,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
                     }
                     // The bar range is the sum over executing operations; for example, ranges
                     // 0–100 and 0–50 give 0–150.
-                    min = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.Executing).Select(o => o.ProgressMinValue).Sum();
-                    max = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.Executing).Select(o => o.ProgressMaxValue).Sum();
+                    min = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.InProgress).Select(o => o.ProgressMinValue).Sum();
+                    max = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.InProgress).Select(o => o.ProgressMaxValue).Sum();
                 }
                 finally
                 {
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Controls
                     // Summed over the same executing set as the range; in the example above,
                     // positions 40 and 25 give 65 of 150. The range is recomputed only on min/max
                     // events, so a status change alone does not update it.
-                    current = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.Executing).Select(o => o.ProgressCurrentValue).Sum();
+                    current = m_map.Keys.Where(o => o.CurrentStatus == OperationStatus.InProgress).Select(o => o.ProgressCurrentValue).Sum();
                 }
                 finally
                 {
