@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
             m_deviceTypeRepository.DataSource = new BindingList<DeviceTypeInformation>(deviceTypeInformationProvider.GetAllDeviceTypesInformation().ToList());
         }
 
-        public override void OnActivatedChanged(Forms.Wizard.WizardUserControlChangedEventArgs e)
+        public override void OnActivatedChanged(Lantaria.Forms.Wizard.WizardUserControlChangedEventArgs e)
         {
             base.OnActivatedChanged(e);
 
