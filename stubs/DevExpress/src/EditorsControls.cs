@@ -49,6 +49,7 @@ namespace DevExpress.XtraEditors.Controls
 
 	public enum CheckStyles
 	{
+		Default,
 		Standard,
 		Radio,
 		UserDefined

@@ -230,7 +230,7 @@ namespace DevExpress.XtraGrid.Columns
 		public static ColumnFilterInfo Empty => new ColumnFilterInfo();
 	}
 
-	public class GridColumn
+	public partial class GridColumn
 	{
 		private ColumnFilterInfo m_filterInfo = new ColumnFilterInfo();
 		private bool m_visible;
@@ -562,7 +562,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		}
 	}
 
-	public class ColumnViewOptionsBehavior
+	public partial class ColumnViewOptionsBehavior
 	{
 		public bool Editable { get; set; } = true;
 
@@ -597,7 +597,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool AllowColumnMRUFilterList { get; set; } = true;
 	}
 
-	public abstract class ColumnView : BaseView
+	public abstract partial class ColumnView : BaseView
 	{
 		private readonly List<object> m_rows = new List<object>();
 		private readonly Dictionary<object, Dictionary<GridColumn, object>> m_unboundValues = new Dictionary<object, Dictionary<GridColumn, object>>();
@@ -894,6 +894,7 @@ namespace DevExpress.XtraGrid.Views.Base
 					}
 				}
 			}
+			SortRows();
 			grid.BaseDataSource = null;
 			grid.Columns.Clear();
 			grid.Rows.Clear();
@@ -1177,7 +1178,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
-	public class GridOptionsView
+	public partial class GridOptionsView
 	{
 		public bool ShowIndicator { get; set; } = true;
 

@@ -109,6 +109,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridControl.CellFormatting += OnGridCellFormattingRowCellStyle;
 				GridControl.CellMouseClick -= OnGridCellMouseClick;
 				GridControl.CellMouseClick += OnGridCellMouseClick;
+				GridControl.DoubleClick -= OnGridDoubleClick;
+				GridControl.DoubleClick += OnGridDoubleClick;
 			}
 		}
 

@@ -483,7 +483,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 	}
 
-	public class RepositoryItemCheckEdit : RepositoryItem
+	public partial class RepositoryItemCheckEdit : RepositoryItem
 	{
 		public bool AutoWidth { get; set; }
 

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Factory
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties.Resources;
   /// <summary>
   /// Wizard-side factory for the devices option: one browsing step, plus a type step when devices
   /// are entered by hand.

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Forms.Wizard;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Factory
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties.Resources;
   public class DevicesGuiDataInterfaceFactoryFactory : BaseGuiDataInterfaceFactoryFactory<DevicesDataInterfaceFactoryFactory>
   {
     private static DevicesGuiDataInterfaceFactoryFactory m_instance;

@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties.Resources;
     public partial class DeviceBrowsingWizardControl : WizardContentPaneBase
     {
         #region members

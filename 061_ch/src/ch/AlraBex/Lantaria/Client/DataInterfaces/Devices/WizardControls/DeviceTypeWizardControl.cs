@@ -9,6 +9,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties.Resources;
     public partial class DeviceTypeWizardControl : WizardContentPaneBase
     {
         private readonly BindingList<ManualDeviceIdentifier> _foundDevices = new BindingList<ManualDeviceIdentifier>();
