@@ -24,6 +24,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Controls
 {
+  using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties.Resources;
   public class ServerBrowserControl : XtraUserControl
   {
     private const string NETWORK_LOCATION_FIELD_NAME = "NetworkLocation";

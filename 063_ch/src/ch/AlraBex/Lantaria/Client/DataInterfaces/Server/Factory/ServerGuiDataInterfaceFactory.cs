@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Forms.Wizard;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Factory
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties.Resources;
 	public class ServerGuiDataInterfaceFactory : BaseGuiDataInterfaceFactory<ServerDataInterfaceFactory>
 	{
 		public override DataInterfaceType Type => ServerIdentifier.DataInterfaceType;

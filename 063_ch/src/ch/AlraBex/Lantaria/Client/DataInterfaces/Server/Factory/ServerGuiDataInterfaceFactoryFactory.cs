@@ -8,6 +8,7 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Factory
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties.Resources;
 	public class ServerGuiDataInterfaceFactoryFactory : BaseGuiDataInterfaceFactoryFactory<ServerDataInterfaceFactoryFactory>
 	{
 		/// <summary>

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::NHVAOVQEYR.MLYOOOWVKF(36766), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(36766), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string GuiDataInterfaceFactoryFactory_Name {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(36223), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(36223), resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap help {
             get {
-                object obj = ResourceManager.GetObject(global::NHVAOVQEYR.MLYOOOWVKF(35983), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(35983), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string IncompatibleVersion {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35972), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35972), resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string ConfigurationTooRecent {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35984), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35984), resourceCulture);
             }
         }
         
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string IpAddress_HostNotAvailable {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(36031), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(36031), resourceCulture);
             }
         }
         
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string IpAddress_MessageBoxCaption {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35906), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35906), resourceCulture);
             }
         }
         
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string IpAddress_MessageBoxContinue {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35863), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35863), resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string IpAddress_ServerNotAvailable {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35892), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35892), resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string ServerBrowserControl_NotCompatibleVersion {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35817), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35817), resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static string WizardDescription {
             get {
-                return ResourceManager.GetString(global::NHVAOVQEYR.MLYOOOWVKF(35715), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(35715), resourceCulture);
             }
         }
         
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LantariaServer {
             get {
-                object obj = ResourceManager.GetObject(global::NHVAOVQEYR.MLYOOOWVKF(35651), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(35651), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LantariaServer64 {
             get {
-                object obj = ResourceManager.GetObject(global::NHVAOVQEYR.MLYOOOWVKF(35681), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(35681), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LantariaServerImcompatible {
             get {
-                object obj = ResourceManager.GetObject(global::NHVAOVQEYR.MLYOOOWVKF(35590), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(35590), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -20,6 +20,7 @@ using EventArgs = System.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties.Resources;
 	/// <summary>
 	/// Wizard control to browser for data interface servers.
 	/// </summary>
@@ -254,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 				SelectedServer = CreateDataInterface(identifier);
 
 				// use thread to not block the current thread
-				MonitoredTask.ExecuteTask(() => { ServerSelectionChanged?.Invoke(this, System.EventArgs.Empty); }, global::NHVAOVQEYR.MLYOOOWVKF(36666));
+				MonitoredTask.ExecuteTask(() => { ServerSelectionChanged?.Invoke(this, System.EventArgs.Empty); }, global::StringTable.Get(36666));
 			}
 
 			string message;
@@ -396,7 +397,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			if (ServerSelectionChanged != null)
 			{
 				// use thread to not block the current thread
-				MonitoredTask.ExecuteTask(() => { ServerSelectionChanged?.Invoke(this, System.EventArgs.Empty); }, global::NHVAOVQEYR.MLYOOOWVKF(36433));
+				MonitoredTask.ExecuteTask(() => { ServerSelectionChanged?.Invoke(this, System.EventArgs.Empty); }, global::StringTable.Get(36433));
 			}
 		}
 
@@ -518,7 +519,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._tableLayoutPanel.Controls.Add(this._searchControlServers, 3, 0);
 			this._tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._tableLayoutPanel.Location = new System.Drawing.Point(0, 0);
-			this._tableLayoutPanel.Name = global::NHVAOVQEYR.MLYOOOWVKF(36033);
+			this._tableLayoutPanel.Name = global::StringTable.Get(36033);
 			this._tableLayoutPanel.RowCount = 3;
 			this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));
 			this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
@@ -532,8 +533,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._tableLayoutPanel.SetColumnSpan(this._checkEditAvailable, 3);
 			this._checkEditAvailable.EditValue = true;
 			this._checkEditAvailable.Location = new System.Drawing.Point(3, 4);
-			this._checkEditAvailable.Name = global::NHVAOVQEYR.MLYOOOWVKF(36067);
-			this._checkEditAvailable.Properties.Caption = global::NHVAOVQEYR.MLYOOOWVKF(35942);
+			this._checkEditAvailable.Name = global::StringTable.Get(36067);
+			this._checkEditAvailable.Properties.Caption = global::StringTable.Get(35942);
 			this._checkEditAvailable.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Radio;
 			this._checkEditAvailable.Properties.RadioGroupIndex = 0;
 			this._checkEditAvailable.Size = new System.Drawing.Size(448, 20);
@@ -546,7 +547,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._tableLayoutPanel.SetColumnSpan(this._browserControl, 3);
 			this._browserControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._browserControl.Location = new System.Drawing.Point(29, 31);
-			this._browserControl.Name = global::NHVAOVQEYR.MLYOOOWVKF(35801);
+			this._browserControl.Name = global::StringTable.Get(35801);
 			this._browserControl.Size = new System.Drawing.Size(568, 214);
 			this._browserControl.TabIndex = 0;
 			// 
@@ -555,8 +556,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._checkEditIpAddress.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this._tableLayoutPanel.SetColumnSpan(this._checkEditIpAddress, 2);
 			this._checkEditIpAddress.Location = new System.Drawing.Point(3, 251);
-			this._checkEditIpAddress.Name = global::NHVAOVQEYR.MLYOOOWVKF(35757);
-			this._checkEditIpAddress.Properties.Caption = global::NHVAOVQEYR.MLYOOOWVKF(35769);
+			this._checkEditIpAddress.Name = global::StringTable.Get(35757);
+			this._checkEditIpAddress.Properties.Caption = global::StringTable.Get(35769);
 			this._checkEditIpAddress.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Radio;
 			this._checkEditIpAddress.Properties.RadioGroupIndex = 0;
 			this._checkEditIpAddress.Size = new System.Drawing.Size(158, 20);
@@ -580,7 +581,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._tableLayoutPanelIp.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._tableLayoutPanelIp.Location = new System.Drawing.Point(164, 248);
 			this._tableLayoutPanelIp.Margin = new System.Windows.Forms.Padding(0);
-			this._tableLayoutPanelIp.Name = global::NHVAOVQEYR.MLYOOOWVKF(35669);
+			this._tableLayoutPanelIp.Name = global::StringTable.Get(35669);
 			this._tableLayoutPanelIp.RowCount = 2;
 			this._tableLayoutPanelIp.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this._tableLayoutPanelIp.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
@@ -591,19 +592,19 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			this._labelPort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
 			this._labelPort.Location = new System.Drawing.Point(130, 6);
-			this._labelPort.Name = global::NHVAOVQEYR.MLYOOOWVKF(35360);
+			this._labelPort.Name = global::StringTable.Get(35360);
 			this._labelPort.Size = new System.Drawing.Size(35, 13);
 			this._labelPort.TabIndex = 3;
-			this._labelPort.Text = global::NHVAOVQEYR.MLYOOOWVKF(35387);
+			this._labelPort.Text = global::StringTable.Get(35387);
 			// 
 			// _txtIpAddress
 			// 
 			this._txtIpAddress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
 			this._txtIpAddress.Location = new System.Drawing.Point(3, 3);
-			this._txtIpAddress.Name = global::NHVAOVQEYR.MLYOOOWVKF(35379);
+			this._txtIpAddress.Name = global::StringTable.Get(35379);
 			this._txtIpAddress.Properties.EditValueChangedDelay = 500;
 			this._txtIpAddress.Properties.EditValueChangedFiringMode = DevExpress.XtraEditors.Controls.EditValueChangedFiringMode.Buffered;
-			this._txtIpAddress.Properties.Mask.EditMask = global::NHVAOVQEYR.MLYOOOWVKF(35265);
+			this._txtIpAddress.Properties.Mask.EditMask = global::StringTable.Get(35265);
 			this._txtIpAddress.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
 			this._txtIpAddress.Properties.Mask.UseMaskAsDisplayFormat = true;
 			this._txtIpAddress.Size = new System.Drawing.Size(121, 20);
@@ -618,25 +619,25 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this._labelControlHelp.Appearance.Options.UseImage = true;
 			this._labelControlHelp.Location = new System.Drawing.Point(298, 3);
 			this._labelControlHelp.MinimumSize = new System.Drawing.Size(20, 20);
-			this._labelControlHelp.Name = global::NHVAOVQEYR.MLYOOOWVKF(35096);
+			this._labelControlHelp.Name = global::StringTable.Get(35096);
 			this._labelControlHelp.Size = new System.Drawing.Size(20, 20);
 			this._labelControlHelp.TabIndex = 25;
-			this._labelControlHelp.ToolTip = global::NHVAOVQEYR.MLYOOOWVKF(35114);
+			this._labelControlHelp.ToolTip = global::StringTable.Get(35114);
 			// 
 			// _textEditPort
 			// 
 			this._textEditPort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-			this._textEditPort.EditValue = global::NHVAOVQEYR.MLYOOOWVKF(34997);
+			this._textEditPort.EditValue = global::StringTable.Get(34997);
 			this._textEditPort.Location = new System.Drawing.Point(171, 3);
-			this._textEditPort.Name = global::NHVAOVQEYR.MLYOOOWVKF(34995);
+			this._textEditPort.Name = global::StringTable.Get(34995);
 			this._textEditPort.Properties.BeepOnError = false;
 			this._textEditPort.Properties.EditValueChangedDelay = 500;
 			this._textEditPort.Properties.EditValueChangedFiringMode = DevExpress.XtraEditors.Controls.EditValueChangedFiringMode.Buffered;
 			this._textEditPort.Properties.Mask.UseMaskAsDisplayFormat = true;
-			this._textEditPort.Properties.MaskSettings.Set(global::NHVAOVQEYR.MLYOOOWVKF(34881), typeof(DevExpress.Data.Mask.RegExpMaskManager));
-			this._textEditPort.Properties.MaskSettings.Set(global::NHVAOVQEYR.MLYOOOWVKF(34897), global::NHVAOVQEYR.MLYOOOWVKF(34926));
-			this._textEditPort.Properties.MaskSettings.Set(global::NHVAOVQEYR.MLYOOOWVKF(34812), global::NHVAOVQEYR.MLYOOOWVKF(34697));
-			this._textEditPort.Properties.MaskSettings.Set(global::NHVAOVQEYR.MLYOOOWVKF(34708), '0');
+			this._textEditPort.Properties.MaskSettings.Set(global::StringTable.Get(34881), typeof(DevExpress.Data.Mask.RegExpMaskManager));
+			this._textEditPort.Properties.MaskSettings.Set(global::StringTable.Get(34897), global::StringTable.Get(34926));
+			this._textEditPort.Properties.MaskSettings.Set(global::StringTable.Get(34812), global::StringTable.Get(34697));
+			this._textEditPort.Properties.MaskSettings.Set(global::StringTable.Get(34708), '0');
 			this._textEditPort.Size = new System.Drawing.Size(121, 20);
 			this._textEditPort.TabIndex = 26;
 			this._textEditPort.EditValueChanged += new System.EventHandler(this.OnPortChanged);
@@ -646,9 +647,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			this._searchControlServers.AutoSize = true;
 			this._searchControlServers.Dock = System.Windows.Forms.DockStyle.Fill;
-			this._searchControlServers.EmptyValueText = global::NHVAOVQEYR.MLYOOOWVKF(34728);
+			this._searchControlServers.EmptyValueText = global::StringTable.Get(34728);
 			this._searchControlServers.Location = new System.Drawing.Point(457, 3);
-			this._searchControlServers.Name = global::NHVAOVQEYR.MLYOOOWVKF(34727);
+			this._searchControlServers.Name = global::StringTable.Get(34727);
 			this._searchControlServers.Size = new System.Drawing.Size(140, 22);
 			this._searchControlServers.TabIndex = 3;
 			this._searchControlServers.SearchEditValueChanged += new System.Action<string>(this.OnSearchControlSearchTextChanged);
@@ -658,12 +659,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this._tableLayoutPanel);
-			this.DescriptionText = global::NHVAOVQEYR.MLYOOOWVKF(34637);
-			this.LongDescriptionText = global::NHVAOVQEYR.MLYOOOWVKF(34637);
-			this.Name = global::NHVAOVQEYR.MLYOOOWVKF(34666);
-			this.ShortDescriptionText = global::NHVAOVQEYR.MLYOOOWVKF(34573);
+			this.DescriptionText = global::StringTable.Get(34637);
+			this.LongDescriptionText = global::StringTable.Get(34637);
+			this.Name = global::StringTable.Get(34666);
+			this.ShortDescriptionText = global::StringTable.Get(34573);
 			this.Size = new System.Drawing.Size(600, 300);
-			this.Title = global::NHVAOVQEYR.MLYOOOWVKF(34573);
+			this.Title = global::StringTable.Get(34573);
 			this._tableLayoutPanel.ResumeLayout(false);
 			this._tableLayoutPanel.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this._checkEditAvailable.Properties)).EndInit();
