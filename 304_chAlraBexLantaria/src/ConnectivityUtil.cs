@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria
             return IsAccessible(host, port.Value, cancellationToken);
         }
 
-        public static bool IsAccessible(string host, int port, CancellationToken cancellationToken = default(CancellationToken))
+        public static bool IsAccessible(this string host, int port, CancellationToken cancellationToken = default(CancellationToken))
         {
             return IsAccessibleTcp(host, port, cancellationToken);
         }

@@ -257,7 +257,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 	}
 
-	public class RepositoryItemTextEdit : RepositoryItem
+	public partial class RepositoryItemTextEdit : RepositoryItem
 	{
 		private TextEditStyles m_textEditStyle;
 		private int m_maxLength;

@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 
 			// ask the user if he really wants to continue
 			message += Environment.NewLine + Environment.NewLine + Resources.IpAddress_MessageBoxContinue;
-			var result = Forms.LantariaMessageBox.ShowQuestionYesNo(this, Resources.IpAddress_MessageBoxCaption, message);
+			var result = Lantaria.Forms.LantariaMessageBox.ShowQuestionYesNo(this, Resources.IpAddress_MessageBoxCaption, message);
 			// Any answer other than No, including a closed dialog that returns another result,
 			// lets the wizard continue.
 			return result != DialogResult.No;
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			{
 				// A configuration that is too recent gets its own message. Any other version
 				// mismatch reported by the exception is shown as an incompatible version.
-				return CompatibilityResult.ConfigurationTooRecent.Equals(ex.CompatibilityResult) ? ServerAccessibility.ConfigurationTooRecent : ServerAccessibility.IncompatibleVersion;
+				return CompatibilityResult.TooRecent.Equals(ex.CompatibilityResult) ? ServerAccessibility.ConfigurationTooRecent : ServerAccessibility.IncompatibleVersion;
 			}
 			catch
 			{
