@@ -46,7 +46,7 @@ namespace DevExpress.XtraGrid
 		}
 	}
 
-	public class GridControl : DataGridView, ISupportInitialize
+	public partial class GridControl : DataGridView, ISupportInitialize
 	{
 		private BaseView m_mainView;
 		private object m_dataSource;
@@ -173,7 +173,7 @@ namespace DevExpress.XtraGrid.Columns
 
 		public bool AllowSize { get; set; } = true;
 
-		public bool AllowSort { get; set; } = true;
+		public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
 
 		public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
 
@@ -188,6 +188,8 @@ namespace DevExpress.XtraGrid.Columns
 		public bool ReadOnly { get; set; }
 
 		public bool FixedWidth { get; set; }
+
+		public bool ShowCaption { get; set; } = true;
 	}
 
 	public class OptionsColumnFilter
@@ -228,7 +230,7 @@ namespace DevExpress.XtraGrid.Columns
 		public static ColumnFilterInfo Empty => new ColumnFilterInfo();
 	}
 
-	public class GridColumn
+	public partial class GridColumn
 	{
 		private ColumnFilterInfo m_filterInfo = new ColumnFilterInfo();
 		private bool m_visible;
@@ -560,7 +562,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		}
 	}
 
-	public class ColumnViewOptionsBehavior
+	public partial class ColumnViewOptionsBehavior
 	{
 		public bool Editable { get; set; } = true;
 
@@ -595,7 +597,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool AllowColumnMRUFilterList { get; set; } = true;
 	}
 
-	public abstract class ColumnView : BaseView
+	public abstract partial class ColumnView : BaseView
 	{
 		private readonly List<object> m_rows = new List<object>();
 		private readonly Dictionary<object, Dictionary<GridColumn, object>> m_unboundValues = new Dictionary<object, Dictionary<GridColumn, object>>();
@@ -892,6 +894,7 @@ namespace DevExpress.XtraGrid.Views.Base
 					}
 				}
 			}
+			SortRows();
 			grid.BaseDataSource = null;
 			grid.Columns.Clear();
 			grid.Rows.Clear();
@@ -901,11 +904,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			foreach (GridColumn column in visible)
 			{
 				DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemPictureEdit || column.UnboundType == UnboundColumnType.Object && column.ColumnEdit is RepositoryItemPictureEdit ? (DataGridViewColumn)new DataGridViewImageColumn() : column.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-				gridColumn.HeaderText = column.Caption;
+				gridColumn.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : string.Empty;
 				gridColumn.Name = column.Name ?? column.FieldName;
 				gridColumn.Width = Math.Max(column.MinWidth, column.Width);
 				gridColumn.ReadOnly = !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly;
-				gridColumn.SortMode = column.OptionsColumn.AllowSort ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+				gridColumn.SortMode = column.OptionsColumn.AllowSort != DefaultBoolean.False ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
 				gridColumn.Tag = column;
 				grid.Columns.Add(gridColumn);
 			}
@@ -1175,7 +1178,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
-	public class GridOptionsView
+	public partial class GridOptionsView
 	{
 		public bool ShowIndicator { get; set; } = true;
 
@@ -1321,6 +1324,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public override void RefreshData()
 		{
 			base.RefreshData();
+			HookCustomRowCellEdit();
 			if (GridControl != null)
 			{
 				GridControl.RowHeadersVisible = OptionsView.ShowIndicator;

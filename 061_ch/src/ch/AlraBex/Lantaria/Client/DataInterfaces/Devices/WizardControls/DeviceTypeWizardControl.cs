@@ -9,6 +9,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Properties.Resources;
     public partial class DeviceTypeWizardControl : WizardContentPaneBase
     {
         private readonly BindingList<ManualDeviceIdentifier> _foundDevices = new BindingList<ManualDeviceIdentifier>();
@@ -28,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
             m_deviceTypeRepository.DataSource = new BindingList<DeviceTypeInformation>(deviceTypeInformationProvider.GetAllDeviceTypesInformation().ToList());
         }
 
-        public override void OnActivatedChanged(Forms.Wizard.WizardUserControlChangedEventArgs e)
+        public override void OnActivatedChanged(Lantaria.Forms.Wizard.WizardUserControlChangedEventArgs e)
         {
             base.OnActivatedChanged(e);
 
