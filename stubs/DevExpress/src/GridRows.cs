@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid: grid view row navigation, visibility, sort info, cell editor and group row draw events
+// Stand-in for DevExpress.XtraGrid: grid view row navigation, visibility, cell editor lookup and group row draw events
 using System;
 using System.Collections;
 using System.Drawing;
@@ -8,45 +8,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-
-namespace DevExpress.XtraGrid.Columns
-{
-	public class GridColumnSortInfo
-	{
-		public GridColumnSortInfo(GridColumn column, ColumnSortOrder sortOrder)
-		{
-			Column = column;
-			SortOrder = sortOrder;
-		}
-
-		public GridColumn Column { get; }
-
-		public ColumnSortOrder SortOrder { get; }
-	}
-
-	public class GridColumnSortInfoCollection : CollectionBase
-	{
-		public GridColumnSortInfo this[int index] => (GridColumnSortInfo)List[index];
-
-		public int Add(GridColumnSortInfo sortInfo)
-		{
-			if (sortInfo.Column != null)
-			{
-				sortInfo.Column.SortOrder = sortInfo.SortOrder;
-				sortInfo.Column.SortIndex = Count;
-			}
-			return List.Add(sortInfo);
-		}
-
-		public void AddRange(GridColumnSortInfo[] sortInfos)
-		{
-			foreach (GridColumnSortInfo sortInfo in sortInfos)
-			{
-				Add(sortInfo);
-			}
-		}
-	}
-}
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -93,28 +54,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		Partially
 	}
 
-	public class CustomRowCellEditEventArgs : EventArgs
-	{
-		public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
-		{
-			RowHandle = rowHandle;
-			Column = column;
-			RepositoryItem = repositoryItem;
-		}
-
-		public int RowHandle { get; }
-
-		public GridColumn Column { get; }
-
-		public RepositoryItem RepositoryItem { get; set; }
-	}
-
-	public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
-
 	public partial class GridView
 	{
-		public event CustomRowCellEditEventHandler CustomRowCellEdit;
-
 		public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
 
 		public event EventHandler TopRowChanged
@@ -148,26 +89,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 				}
 			}
 		}
-
-		public event EventHandler DoubleClick
-		{
-			add
-			{
-				if (GridControl != null)
-				{
-					GridControl.DoubleClick += value;
-				}
-			}
-			remove
-			{
-				if (GridControl != null)
-				{
-					GridControl.DoubleClick -= value;
-				}
-			}
-		}
-
-		public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
 
 		public bool IsFirstRow => FocusedRowHandle <= 0;
 
