@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             private StringTable()
             {
                 long length = 0L;
-                Stream stream = EQYCHPDOHO.UARPIDOLVF(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
+                Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
                 length = stream.Length;
                 this.strings = new Dictionary<int, string>();
                 BinaryReader binaryReader = new BinaryReader(stream);

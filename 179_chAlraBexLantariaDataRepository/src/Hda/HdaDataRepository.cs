@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 
         private readonly List<IHdDataRepositoryUpdater> _dataRepositoryUpdaters = new List<IHdDataRepositoryUpdater>
         {
-            new HdaDataRepositoryUpdater()
+            new HdaDataRepositoryConfigurationIdentifierUpdaterV2ToV21()
         };
 
         #endregion

@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         {
             get
             {
-                return Resources.HdaIcon;
+                return Properties.Resources.HdaIcon;
             }
         }
 

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
                         (m, v) => m.CopyRangeTo = v),
                 },
             () => new HdaGeneralInformations(),
-            parentElementDefinitionCandidate: HdGeneralInformations.PersistanceDefinition);
+            parentDefinition: HdGeneralInformations.PersistanceDefinition);
 
         /// <inheritdoc/>
         public override IElementDefinition ElementDefinition => PersistanceDefinition;

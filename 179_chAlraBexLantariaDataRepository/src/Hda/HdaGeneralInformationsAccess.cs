@@ -127,8 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             if (dataRepository.FilesArchive.TryOpenFile(
                 HdaGeneralInformationsProvider.GeneralInformationsFileName,
                 out var stream, 
-                out _, 
-                throwIfNotFound: true))
+                out _))
             {
                 this._generalInformations =
                     HdaGeneralInformationsProvider.GeneralInformationsPersistanceManager

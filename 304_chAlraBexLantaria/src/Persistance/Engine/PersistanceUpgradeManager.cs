@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine
     /// Keeps the upgrade steps of every registered package and works out which of them a stored
     /// document still needs, and in which order.
     /// </summary>
-    public class PersistanceUpgradeManager
+    public partial class PersistanceUpgradeManager
     {
         private static Logger _logger = LoggerProvider.GetLogger("Engine");
 

@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hda;
+
+internal class ConfigurationAccessResources
+{
+}
