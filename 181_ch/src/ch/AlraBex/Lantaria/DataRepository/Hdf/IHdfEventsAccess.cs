@@ -1,0 +1,9 @@
+using System;
+using ch.AlraBex.Lantaria.DataRepository.Hd;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hdf
+{
+	public interface IHdfEventsAccess : IHdEventsAccess, IDisposable
+	{
+	}
+}

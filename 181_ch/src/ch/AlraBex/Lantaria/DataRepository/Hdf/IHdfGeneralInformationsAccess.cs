@@ -1,0 +1,10 @@
+using System;
+using ch.AlraBex.Lantaria.DataRepository.Hd;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hdf
+{
+	public interface IHdfGeneralInformationsAccess : IGeneralInformationsAccess
+	{
+		DateTime LastKnownServerTime { get; set; }
+	}
+}
