@@ -83,8 +83,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // the length units group.
             var rules = new List<IValidationRule>
             {
-                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.ActivationError, valueGetter: s => s.XProcessingBlock),
-                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(validationResultLevel: ValidationResultLevel.ActivationError, valueGetter: s => s.YProcessingBlock),
+                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(level: ValidationResultLevel.ActivationError, valueGetter: s => s.XProcessingBlock),
+                new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Mpc4g2QuasiStaticProcessingBlock>(level: ValidationResultLevel.ActivationError, valueGetter: s => s.YProcessingBlock),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Guid>(
                         ValidationResultLevel.ActivationError,
                         s => s.XProcessingBlock.Device.Id,
@@ -98,39 +98,39 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     s => Localization.Packages.Vm600.Base.ProcessingBlocksMustHaveSamePhysicalQuantityValidation,
                     s => s.XProcessingBlock != null && s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, IMpc4g2ScalarDataEntity>(
-                                validationResultLevel: ValidationResultLevel.ActivationError,
+                                level: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.XProcessingBlock.Protection.DataEntity,
-                                ifStatement: s => s.XProcessingBlock != null),
+                                isApplicable: s => s.XProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, IMpc4g2ScalarDataEntity>(
-                                validationResultLevel: ValidationResultLevel.ActivationError,
+                                level: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.YProcessingBlock.Protection.DataEntity,
-                                ifStatement: s => s.YProcessingBlock != null),
+                                isApplicable: s => s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, PhysicalValue>(
-                                validationResultLevel: ValidationResultLevel.ActivationError,
+                                level: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.XInitialExpansion,
-                                ifStatement: s => s.XProcessingBlock != null),
+                                isApplicable: s => s.XProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, PhysicalValue>(
-                                validationResultLevel: ValidationResultLevel.ActivationError,
+                                level: ValidationResultLevel.ActivationError,
                                 valueGetter: s => s.YInitialExpansion,
-                                ifStatement: s => s.YProcessingBlock != null),
+                                isApplicable: s => s.YProcessingBlock != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Unit>(
-                    validationResultLevel: ValidationResultLevel.ActivationError,
+                    level: ValidationResultLevel.ActivationError,
                     valueGetter: s => s.XInitialExpansion.Unit,
-                    ifStatement: s => s.XInitialExpansion != null),
+                    isApplicable: s => s.XInitialExpansion != null),
                 new IsNotNullValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, Unit>(
-                    validationResultLevel: ValidationResultLevel.ActivationError,
+                    level: ValidationResultLevel.ActivationError,
                     valueGetter: s => s.YInitialExpansion.Unit,
-                    ifStatement: s => s.YInitialExpansion != null),
+                    isApplicable: s => s.YInitialExpansion != null),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection, UnitsGroup>(
-                    validationResultLevel: ValidationResultLevel.ActivationError,
-                    left: s => s.XInitialExpansion.Unit.UnitsGroup,
-                    right: s => SystemUnitsProvider.UnitsGroups.Length,
-                    ifStatement: s => s.XInitialExpansion?.Unit != null),
+                    level: ValidationResultLevel.ActivationError,
+                    valueGetter: s => s.XInitialExpansion.Unit.UnitsGroup,
+                    valueGetterReference: s => SystemUnitsProvider.UnitsGroups.Length,
+                    isApplicable: s => s.XInitialExpansion?.Unit != null),
                 new EqualsValidationRule<Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection,UnitsGroup>(
-                    validationResultLevel: ValidationResultLevel.ActivationError,
-                    left: s => YInitialExpansion.Unit.UnitsGroup,
-                    right: s => SystemUnitsProvider.UnitsGroups.Length,
-                    ifStatement: s => s.YInitialExpansion?.Unit != null),
+                    level: ValidationResultLevel.ActivationError,
+                    valueGetter: s => YInitialExpansion.Unit.UnitsGroup,
+                    valueGetterReference: s => SystemUnitsProvider.UnitsGroups.Length,
+                    isApplicable: s => s.YInitialExpansion?.Unit != null),
             };
 
             // The concrete runtime type is passed, so rule sets are keyed by the derived class

@@ -21,48 +21,48 @@ namespace ch.AlraBex.Lantaria.Vm600.Readback
     /// </summary>
     public static readonly PersistedElementDefinition<Vm600DeviceReadbackConfiguration> PersistanceDefinition =
       new PersistedElementDefinition<Vm600DeviceReadbackConfiguration>(
-        elementName: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg,
-        propertiesWithCategories: new IPropertyDefinition<Vm600DeviceReadbackConfiguration>[]
+        name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg,
+        properties: new IPropertyDefinition<Vm600DeviceReadbackConfiguration>[]
           {
             new ObjectDefinition<Vm600DeviceReadbackConfiguration, Vm600ConnectableCard>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_DevaceProp,
-              valueGetter: readbackConfig => readbackConfig.Device,
-              valueSetter: (readbackConfig, device) => readbackConfig.Device = device,
-              isOptional: false),
+              getItem: readbackConfig => readbackConfig.Device,
+              setItem: (readbackConfig, device) => readbackConfig.Device = device,
+              isMandatory: true),
             new ObjectDefinition<Vm600DeviceReadbackConfiguration, int>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_ModuleSlotNumberProp,
-              valueGetter: readbackConfig => readbackConfig.ModuleSlotNumber,
-              valueSetter: (readbackConfig, slotNumber) => readbackConfig.ModuleSlotNumber = slotNumber,
-              isOptional: true),
+              getItem: readbackConfig => readbackConfig.ModuleSlotNumber,
+              setItem: (readbackConfig, slotNumber) => readbackConfig.ModuleSlotNumber = slotNumber,
+              isMandatory: false),
             new CollectionDefinition<Vm600DeviceReadbackConfiguration, ISensorChain>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_SensorChains,
-              collectionGetter: readbackConfig => readbackConfig.SensorChains,
-              collectionItemInsertMethod: (readbackConfig, sensorChain) => readbackConfig.SensorChains.Add(item: sensorChain),
-              collectionItemRemoveMethod: (readbackConfig, sensorChain) => readbackConfig.SensorChains.Remove(item: sensorChain),
-              isOptional: true),
+              getItems: readbackConfig => readbackConfig.SensorChains,
+              addItemAction: (readbackConfig, sensorChain) => readbackConfig.SensorChains.Add(item: sensorChain),
+              removeItemAction: (readbackConfig, sensorChain) => readbackConfig.SensorChains.Remove(item: sensorChain),
+              isMandatory: false),
             new ObjectDefinition<Vm600DeviceReadbackConfiguration, Vm600Rack>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_Vm600RackProp,
-              valueGetter: readbackConfig => readbackConfig.Vm600Rack,
-              valueSetter: (readbackConfig, rack) => readbackConfig.Vm600Rack = rack,
-              isOptional: true),
+              getItem: readbackConfig => readbackConfig.Vm600Rack,
+              setItem: (readbackConfig, rack) => readbackConfig.Vm600Rack = rack,
+              isMandatory: false),
             new ObjectDefinition<Vm600DeviceReadbackConfiguration, DateTime>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_ActivationDateTimeProp,
-              valueGetter: readbackConfig => readbackConfig.ActivationDateTime,
-              valueSetter: (readbackConfig, activationDateTime) => readbackConfig.ActivationDateTime = activationDateTime,
-              isOptional: true),
+              getItem: readbackConfig => readbackConfig.ActivationDateTime,
+              setItem: (readbackConfig, activationDateTime) => readbackConfig.ActivationDateTime = activationDateTime,
+              isMandatory: false),
             new ObjectDefinition<Vm600DeviceReadbackConfiguration, int>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_DeviceSerializationVersion,
-              valueGetter: readbackConfig => readbackConfig.DeviceSerializationVersion,
-              valueSetter: (readbackConfig, dataVersion) => readbackConfig.DeviceSerializationVersion = dataVersion,
-              isOptional: true),
+              getItem: readbackConfig => readbackConfig.DeviceSerializationVersion,
+              setItem: (readbackConfig, dataVersion) => readbackConfig.DeviceSerializationVersion = dataVersion,
+              isMandatory: false),
             new CollectionDefinition<Vm600DeviceReadbackConfiguration, string>(
               name: LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg_SerialNumbersOfModules,
-              collectionGetter: readbackConfig => readbackConfig.SerialNumbersOfModules,
-              collectionItemInsertMethod: (readbackConfig, sn) => readbackConfig.SerialNumbersOfModules.Add(item: sn),
-              collectionItemRemoveMethod: (readbackConfig, sn) => readbackConfig.SerialNumbersOfModules.Remove(item: sn),
-              isOptional: true)
+              getItems: readbackConfig => readbackConfig.SerialNumbersOfModules,
+              addItemAction: (readbackConfig, sn) => readbackConfig.SerialNumbersOfModules.Add(item: sn),
+              removeItemAction: (readbackConfig, sn) => readbackConfig.SerialNumbersOfModules.Remove(item: sn),
+              isMandatory: false)
           },
-        objectFactory: () => new Vm600DeviceReadbackConfiguration());
+        constructorDelegate: _ => new Vm600DeviceReadbackConfiguration());
 
     /// <summary>
     /// Returns the shared static definition, so every instance persists with the same element name

@@ -23,14 +23,14 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
         private static XDocument DoUpdate(XDocument document)
         {
             // Update all DC domains
-            var dcDomains = SerializationConversionHelper.GetObjects(document, XmlDcDomain.NodeType);
+            var dcDomains = SerializationConversionHelper.GetObjects(document, Vm600XmlUpgradeNames.DcDomainNodeType);
 
             foreach (var dcDomain in dcDomains)
             {
                 var parametersCollection =
                     dcDomain
                     .ObjectNode
-                    .Elements(XmlObjectCol)
+                    .Elements(XmlCollection.COLLECTION)
                     .FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "Parameters");
 
                 // Read once per domain, before its parameters; when absent, every matching old
@@ -38,21 +38,21 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                 var physicalQuantityValue =
                     dcDomain
                     .ObjectNode
-                    .Elements(XmlObjectCol)
+                    .Elements(XmlCollection.COLLECTION)
                     .FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "TransducerPhysicalQuantity")
                     ?.Attribute("ObjectValueReference")?.Value;
 
                 // A domain without a Parameters collection is left unchanged.
                 if (parametersCollection != null)
                 {
-                    IEnumerable<XElement> parameters = parametersCollection.Elements(XmlObjectRef);
+                    IEnumerable<XElement> parameters = parametersCollection.Elements(XmlObject.OBJECT);
 
                     // ToList takes a snapshot, so removing or adding children inside the loop does
                     // not disturb the enumeration.
-                    foreach (var parameter in parameters.Where(e => e.Attribute("SemanticType")?.Value == DcDomainParametersElement).ToList())
+                    foreach (var parameter in parameters.Where(e => e.Attribute("SemanticType")?.Value == Vm600XmlUpgradeNames.DcDomainParametersElement).ToList())
                     {
-                        var dcDomainParameterCollection = parameter.Elements(XmlObjectRef).FirstOrDefault(e => e.Attribute("SemanticType")?.Value == DcDomainParametersElement
-                            && e.Attribute("SemanticContext")?.Value == DcDomainParametersContext);
+                        var dcDomainParameterCollection = parameter.Elements(XmlObject.OBJECT).FirstOrDefault(e => e.Attribute("SemanticType")?.Value == Vm600XmlUpgradeNames.DcDomainParametersElement
+                            && e.Attribute("SemanticContext")?.Value == Vm600XmlUpgradeNames.DcDomainParametersContext);
 
                         // Parameters without an inner block of the expected type and context are
                         // left as they are.
@@ -66,12 +66,12 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                             {
                                 // Compared in lower case, so "Inverted" and "INVERTED" both count;
                                 // any other or missing value means not inverted.
-                                var domainValueFlowDirectionValue = dcDomainParameterCollection.Elements(XmlObjectCol).FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "ObjectValueReference")?.Attribute("ObjectValueReference")?.Value.ToLower();
+                                var domainValueFlowDirectionValue = dcDomainParameterCollection.Elements(XmlCollection.COLLECTION).FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "ObjectValueReference")?.Attribute("ObjectValueReference")?.Value.ToLower();
 
                                 bool isInverted = domainValueFlowDirectionValue == "inverted";
 
                                 int averages;
-                                bool averagingIsEnabled = AveragingIsEnabled(dcDomainParameterCollection.Elements(XmlObjectRef).FirstOrDefault(e => e.Attribute("SemanticType")?.Value == "Averaging"), out averages);
+                                bool averagingIsEnabled = AveragingIsEnabled(dcDomainParameterCollection.Elements(XmlObject.OBJECT).FirstOrDefault(e => e.Attribute("SemanticType")?.Value == "Averaging"), out averages);
 
                                 // The old block is removed only after its values have been read,
                                 // because it is the source for direction and averaging.
@@ -101,22 +101,22 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             int averages)
         {
             var unConditionedParameters = new XElement(
-                XmlObjectRef,
-                new XAttribute(XmlSemanticType, DcDomainParametersElement),
-                new XAttribute(XmlSemanticContext, DcDomainParametersUnConditionedContext)
+                XmlObject.OBJECT,
+                new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.DcDomainParametersElement),
+                new XAttribute(Vm600XmlUpgradeNames.SemanticContext, Vm600XmlUpgradeNames.DcDomainParametersUnConditionedContext)
             );
             unConditionedParameters.Add(
                 new XElement(
-                    XmlObjectCol,
-                    new XAttribute(XmlSemanticType, XmlParameterPropertyName),
-                    new XAttribute(XmlObjectValueReference, isInverted.ToString()),
-                    new XAttribute(XmlEntityType, XmlParameterEntityType)));
+                    XmlCollection.COLLECTION,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.ParameterPropertyName),
+                    new XAttribute(Vm600XmlUpgradeNames.ObjectValueReference, isInverted.ToString()),
+                    new XAttribute(Vm600XmlUpgradeNames.EntityType, Vm600XmlUpgradeNames.ParameterEntityType)));
             unConditionedParameters.Add(
                 new XElement(
-                    XmlObjectCol,
-                    new XAttribute(XmlSemanticType, XmlParameterPropertyName),
-                    new XAttribute(XmlObjectValueReference, physicalQuantityValue),
-                    new XAttribute(XmlEntityType, XmlParameterEntityType)));
+                    XmlCollection.COLLECTION,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.ParameterPropertyName),
+                    new XAttribute(Vm600XmlUpgradeNames.ObjectValueReference, physicalQuantityValue),
+                    new XAttribute(Vm600XmlUpgradeNames.EntityType, Vm600XmlUpgradeNames.ParameterEntityType)));
 
             // The zero value gets the quantity's default unit so the stored value matches the
             // quantity written just above.
@@ -128,32 +128,32 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
 
             unConditionedParameters.Add(
                 new XElement(
-                    XmlObjectCol,
-                    new XAttribute(XmlSemanticType, XmlParameterPropertyName),
-                    new XAttribute(XmlObjectValueReference, stringValue),
-                    new XAttribute(XmlEntityType, XmlParameterEntityType)));
+                    XmlCollection.COLLECTION,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.ParameterPropertyName),
+                    new XAttribute(Vm600XmlUpgradeNames.ObjectValueReference, stringValue),
+                    new XAttribute(Vm600XmlUpgradeNames.EntityType, Vm600XmlUpgradeNames.ParameterEntityType)));
 
             var conditionedParameters = new XElement(
-                    XmlObjectRef,
-                    new XAttribute(XmlSemanticType, DcDomainParametersElement),
-                    new XAttribute(XmlSemanticContext, DcDomainParametersConditionedContext));
+                    XmlObject.OBJECT,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.DcDomainParametersElement),
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticContext, Vm600XmlUpgradeNames.DcDomainParametersConditionedContext));
             // The conditioned block is nested inside the unconditioned one, so the caller adds
             // only one element.
             unConditionedParameters.Add(conditionedParameters);
 
             conditionedParameters.Add(
                 new XElement(
-                    XmlObjectCol,
-                    new XAttribute(XmlSemanticType, XmlParameterPropertyName),
-                    new XAttribute(XmlObjectValueReference, averagingIsEnabled.ToString()),
-                    new XAttribute(XmlEntityType, XmlParameterEntityType)));
+                    XmlCollection.COLLECTION,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.ParameterPropertyName),
+                    new XAttribute(Vm600XmlUpgradeNames.ObjectValueReference, averagingIsEnabled.ToString()),
+                    new XAttribute(Vm600XmlUpgradeNames.EntityType, Vm600XmlUpgradeNames.ParameterEntityType)));
 
             conditionedParameters.Add(
                 new XElement(
-                    XmlObjectCol,
-                    new XAttribute(XmlSemanticType, XmlParameterPropertyName),
-                    new XAttribute(XmlObjectValueReference, averages.ToString()),
-                    new XAttribute(XmlEntityType, XmlParameterEntityType)));
+                    XmlCollection.COLLECTION,
+                    new XAttribute(Vm600XmlUpgradeNames.SemanticType, Vm600XmlUpgradeNames.ParameterPropertyName),
+                    new XAttribute(Vm600XmlUpgradeNames.ObjectValueReference, averages.ToString()),
+                    new XAttribute(Vm600XmlUpgradeNames.EntityType, Vm600XmlUpgradeNames.ParameterEntityType)));
 
             return unConditionedParameters;
         }
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             if (averagingElement != null)
             {
                 var enabledAttribute = averagingElement
-                    .Elements(XmlObjectCol)
+                    .Elements(XmlCollection.COLLECTION)
                     .FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "Enabled")
                     ?.Attribute("ObjectValueReference")?.Value;
 
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
 
                 // The property name "Avarage" is matched exactly as written in stored documents.
                 var amountAttribute = averagingElement
-                    .Elements(XmlObjectCol).FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "Avarage")
+                    .Elements(XmlCollection.COLLECTION).FirstOrDefault(e => e.Attribute("PropertyName")?.Value == "Avarage")
                     ?.Attribute("ObjectValueReference")?.Value;
 
                 if (amountAttribute != null)

@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
         {
             // Union removes duplicates, so a domain returned by both queries is visited only once.
             var ricsAndPps =
-                SerializationConversionHelper.GetObjects(document, XmlPpsDomain.NodeType)
-                .Union(SerializationConversionHelper.GetObjects(document, XmlRicsDomain.NodeType));
+                SerializationConversionHelper.GetObjects(document, Vm600XmlUpgradeNames.PpsDomainNodeType)
+                .Union(SerializationConversionHelper.GetObjects(document, Vm600XmlUpgradeNames.RicsDomainNodeType));
 
             foreach (var monDomain in ricsAndPps)
             {
@@ -33,18 +33,18 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                 XAttribute valueReference =
                         monDomain
                         .ObjectNode
-                        .Elements(XmlObjectCol)
+                        .Elements(XmlCollection.COLLECTION)
                         .FirstOrDefault(
-                            e => e.Attribute(LantariaProperty.SemanticType)?.Value == XmlObjectValueReference
-                        )?.Elements(XmlObjectCol)
+                            e => e.Attribute(Vm600XmlUpgradeNames.SemanticType)?.Value == Vm600XmlUpgradeNames.ObjectValueReference
+                        )?.Elements(XmlCollection.COLLECTION)
                         .FirstOrDefault(
-                            e => e.Attribute(LantariaProperty.SemanticContext)?.Value == TransmissionType.Current.ToString()
-                        )?.Elements(XmlObjectRef)?.FirstOrDefault(e => e?.Attribute(LantariaProperty.SemanticType)?.Value == XmlObjectValueReference)?.Attribute(LantariaProperty.ObjectValueReference);
+                            e => e.Attribute(Vm600XmlUpgradeNames.SemanticContext)?.Value == Vm600XmlUpgradeNames.CurrentTransmissionType
+                        )?.Elements(XmlObject.OBJECT)?.FirstOrDefault(e => e?.Attribute(Vm600XmlUpgradeNames.SemanticType)?.Value == Vm600XmlUpgradeNames.ObjectValueReference)?.Attribute(Vm600XmlUpgradeNames.ObjectValueReference);
 
                 if (valueReference !=null)
                 {
                     // The previous value is overwritten whatever it was.
-                    valueReference.Value = PowerOption.ModularPower.ToString();
+                    valueReference.Value = Vm600XmlUpgradeNames.ModularPowerOption;
                 }
             }
 
