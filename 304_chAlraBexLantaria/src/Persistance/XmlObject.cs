@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Persistance
     /// Object as described in a document; NAME matches XmlCollection.NAME, so both read the same
     /// attribute name.
     /// </summary>
-    public class XmlObject : IXmlItem
+    public partial class XmlObject : IXmlItem
     {
         public const string OBJECT = "Object";
         /// <summary>

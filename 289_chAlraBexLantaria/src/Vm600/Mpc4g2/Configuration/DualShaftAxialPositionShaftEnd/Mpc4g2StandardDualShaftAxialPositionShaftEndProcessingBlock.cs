@@ -21,7 +21,7 @@ public class Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock : Mpc4g
     /// definition is the parent.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock>(ClassName, new IPropertyDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock>[0],
+        new PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock>(nameof(Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock), new IPropertyDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock>[0],
             id => new Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock(id), Mpc4g2DualShaftAxialPositionShaftEndProcessingBlock.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
@@ -34,11 +34,11 @@ public class Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock : Mpc4g
     {
         get
         {
-            return GetValue<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>(PropertyName.Protection);
+            return GetValue<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>(nameof(Protection));
         }
         private set
         {
-            SetValue(value, PropertyName.Protection);
+            SetValue(value, nameof(Protection));
         }
     }
 

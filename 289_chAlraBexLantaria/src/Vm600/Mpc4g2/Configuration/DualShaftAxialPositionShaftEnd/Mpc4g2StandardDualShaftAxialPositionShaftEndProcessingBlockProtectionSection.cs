@@ -21,7 +21,7 @@ public class Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtecti
     /// as parent keeps the inherited properties.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>(ClassName + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>[0],
+        new PersistedElementDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>(nameof(Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlock) + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection>[0],
             id => new Mpc4g2StandardDualShaftAxialPositionShaftEndProcessingBlockProtectionSection(id), Mpc4g2DualShaftAxialPositionShaftEndProcessingBlockProtectionSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;

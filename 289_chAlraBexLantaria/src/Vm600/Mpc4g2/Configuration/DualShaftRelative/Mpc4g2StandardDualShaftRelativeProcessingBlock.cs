@@ -20,15 +20,15 @@ public class Mpc4g2StandardDualShaftRelativeProcessingBlock : Mpc4g2DualShaftRel
     /// Both child sections are mandatory and typed to the standard variants, so a stored block must
     /// carry them as those exact types.
     /// </summary>
-    public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock>(ClassName, new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock>[]
+    public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock>(nameof(Mpc4g2StandardDualShaftRelativeProcessingBlock), new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock>[]
     {
-        new ObjectDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(PropertyName.Protection, processingBlock => processingBlock.Protection, delegate(Mpc4g2StandardDualShaftRelativeProcessingBlock processingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection protection)
+        new ObjectDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(nameof(Protection), processingBlock => processingBlock.Protection, delegate(Mpc4g2StandardDualShaftRelativeProcessingBlock processingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection protection)
         {
             // Goes through the private setter, which the persistence layer can reach only through
             // this delegate.
             processingBlock.Protection = protection;
         }, isMandatory: true),
-        new ObjectDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(PropertyName.Monitoring, processingBlock => processingBlock.Monitoring, delegate(Mpc4g2StandardDualShaftRelativeProcessingBlock processingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection monitoring)
+        new ObjectDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(nameof(Monitoring), processingBlock => processingBlock.Monitoring, delegate(Mpc4g2StandardDualShaftRelativeProcessingBlock processingBlock, Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection monitoring)
         {
             processingBlock.Monitoring = monitoring;
         }, isMandatory: true)
@@ -43,11 +43,11 @@ public class Mpc4g2StandardDualShaftRelativeProcessingBlock : Mpc4g2DualShaftRel
     {
         get
         {
-            return GetValue<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(PropertyName.Protection);
+            return GetValue<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(nameof(Protection));
         }
         private set
         {
-            SetValue(value, PropertyName.Protection);
+            SetValue(value, nameof(Protection));
         }
     }
 
@@ -55,11 +55,11 @@ public class Mpc4g2StandardDualShaftRelativeProcessingBlock : Mpc4g2DualShaftRel
     {
         get
         {
-            return GetValue<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(PropertyName.Monitoring);
+            return GetValue<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(nameof(Monitoring));
         }
         set
         {
-            SetValue(value, PropertyName.Monitoring);
+            SetValue(value, nameof(Monitoring));
         }
     }
 

@@ -21,7 +21,7 @@ public class Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection : M
     /// parent definition carries the inherited properties.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(ClassName + "MonitoringSection", new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>[0], id => new Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection(id), Mpc4g2DualShaftRelativeProcessingBlockMonitoringSection.PersistanceDefinition);
+        new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>(nameof(Mpc4g2StandardDualShaftRelativeProcessingBlock) + "MonitoringSection", new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection>[0], id => new Mpc4g2StandardDualShaftRelativeProcessingBlockMonitoringSection(id), Mpc4g2DualShaftRelativeProcessingBlockMonitoringSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

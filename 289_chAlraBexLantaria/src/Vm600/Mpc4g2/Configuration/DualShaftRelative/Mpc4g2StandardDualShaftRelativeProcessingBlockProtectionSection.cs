@@ -21,7 +21,7 @@ public class Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection : M
     /// properties persisted.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(ClassName + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>[0], id => new Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection(id), Mpc4g2DualShaftRelativeProcessingBlockProtectionSection.PersistanceDefinition);
+        new PersistedElementDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>(nameof(Mpc4g2StandardDualShaftRelativeProcessingBlock) + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection>[0], id => new Mpc4g2StandardDualShaftRelativeProcessingBlockProtectionSection(id), Mpc4g2DualShaftRelativeProcessingBlockProtectionSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

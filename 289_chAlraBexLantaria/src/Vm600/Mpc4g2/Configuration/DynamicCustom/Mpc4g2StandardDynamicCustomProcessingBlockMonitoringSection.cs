@@ -22,7 +22,7 @@ public class Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection : Mpc4g
     /// persist.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection>(ClassName + "MonitoringSection", new IPropertyDefinition<Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection>[0], id => new Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection(id), Mpc4g2DynamicCustomProcessingBlockMonitoringSection.PersistanceDefinition);
+        new PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection>(nameof(Mpc4g2StandardDynamicCustomProcessingBlock) + "MonitoringSection", new IPropertyDefinition<Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection>[0], id => new Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection(id), Mpc4g2DynamicCustomProcessingBlockMonitoringSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -21,7 +21,7 @@ public class Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection : Mpc4g
     /// the section when loading.
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection> PersistanceDefinition =
-        new PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection>(ClassName + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection>[0], id => new Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection(id), Mpc4g2DynamicCustomProcessingBlockProtectionSection.PersistanceDefinition);
+        new PersistedElementDefinition<Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection>(nameof(Mpc4g2StandardDynamicCustomProcessingBlock) + "ProtectionSection", new IPropertyDefinition<Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection>[0], id => new Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection(id), Mpc4g2DynamicCustomProcessingBlockProtectionSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
