@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// would break reading stored configurations.
 		/// </summary>
 		public static readonly PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlock> PersistanceDefinition =
-			new PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlock>("DualCompProcessingBlockInformation", null, Mpc4g2ExpansionTaperProcessingBlock.PersistanceDefinition );
+			new PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlock>("DualCompProcessingBlockInformation", (IEnumerable<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ExpansionDualTaperProcessingBlock>>)null, Mpc4g2ExpansionTaperProcessingBlock.PersistanceDefinition );
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// everything persisted comes from the taper protection section definition it chains to.
 		/// </summary>
 		public static readonly PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlockProtectionSection> PersistanceDefinition =
-			new PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlockProtectionSection>("DualCompProcessingBlockProtectionSection", null, Mpc4g2ExpansionTaperProcessingBlockProtectionSection.PersistanceDefinition);
+			new PersistedElementDefinition<Mpc4g2ExpansionDualTaperProcessingBlockProtectionSection>("DualCompProcessingBlockProtectionSection", (IEnumerable<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ExpansionDualTaperProcessingBlockProtectionSection>>)null, Mpc4g2ExpansionTaperProcessingBlockProtectionSection.PersistanceDefinition);
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

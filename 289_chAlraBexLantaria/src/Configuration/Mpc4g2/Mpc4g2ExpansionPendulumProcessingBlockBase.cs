@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// relies on the quasi-static block definition for the rest.
 		/// </summary>
 		public static readonly PersistedElementDefinition<Mpc4g2ExpansionPendulumProcessingBlockBase> PersistanceDefinition =
-			new PersistedElementDefinition<Mpc4g2ExpansionPendulumProcessingBlockBase>("PendulumProcessingBlockInformation", null, Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition);
+			new PersistedElementDefinition<Mpc4g2ExpansionPendulumProcessingBlockBase>("PendulumProcessingBlockInformation", (IEnumerable<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ExpansionPendulumProcessingBlockBase>>)null, Mpc4g2QuasiStaticProcessingBlock.PersistanceDefinition);
 
 		#endregion
 

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// definition; the key must stay stable for stored configurations to load.
 		/// </summary>
 		public static readonly PersistedElementDefinition<Mpc4g2ExpansionSingleTaperProcessingBlock> PersistanceDefinition =
-			new PersistedElementDefinition<Mpc4g2ExpansionSingleTaperProcessingBlock>("SingleCompProcessingBlockInformation", null, Mpc4g2ExpansionTaperProcessingBlock.PersistanceDefinition );
+			new PersistedElementDefinition<Mpc4g2ExpansionSingleTaperProcessingBlock>("SingleCompProcessingBlockInformation", (IEnumerable<ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<Mpc4g2ExpansionSingleTaperProcessingBlock>>)null, Mpc4g2ExpansionTaperProcessingBlock.PersistanceDefinition );
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

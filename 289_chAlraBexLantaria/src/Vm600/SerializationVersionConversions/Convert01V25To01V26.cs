@@ -92,10 +92,10 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                 // The indexer throws if a found system lacks the selector object, so every system
                 // must contain one.
                 foreach(var xElement in xmlFoundObject.ObjectByName["Lantaria.WorkingChannelMainSelectorAux"].ObjectNode
-                            .Descendants(XmlConstants.VIBROCONTROL_NS + "String")
+                            .Descendants(PersistanceNamespaceManager.DataModel + "String")
                             .Where(xElement => 
-                                xElement.Attribute(XmlConstants.CONFIGURATION_NS + "enum")?.Value == "BriletroControlWorkingChannelSource.DS_Speed" ||
-                                xElement.Attribute(XmlConstants.CONFIGURATION_NS + "enum")?.Value == "BriletroControlWorkingChannelSource.DS_LastReceivedSpeed")
+                                xElement.Attribute(PersistanceNamespaceManager.DataModel + "enum")?.Value == "BriletroControlWorkingChannelSource.DS_Speed" ||
+                                xElement.Attribute(PersistanceNamespaceManager.DataModel + "enum")?.Value == "BriletroControlWorkingChannelSource.DS_LastReceivedSpeed")
                             .ToArray())
                 {
                     xElement.Remove();
@@ -157,12 +157,12 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             // Get Speed Processing Block node identifier and its accompanying ChannelPair points
             foreach (var xmlMachineComponentFoundObject in SerializationConversionHelper.GetObjects(document, "Lantaria.Vm600.Vm600MachineComponent", null, null, null, null))
             {
-                var channelPairs = xmlMachineComponentFoundObject.ObjectNode.Descendants(XmlConstants.CONFIGURATION_NS +
+                var channelPairs = xmlMachineComponentFoundObject.ObjectNode.Descendants(PersistanceNamespaceManager.DataModel +
                                                                                        "SymColl.arrayMeasurementPointIdentifiers")
                     .FirstOrDefault();
                 if (channelPairs != null)
                 {
-                    foreach (var channelPair in channelPairs.Descendants(XmlConstants.CONFIGURATION_NS + "AssociatedRpcMeasurementPointIdentifier"))
+                    foreach (var channelPair in channelPairs.Descendants(PersistanceNamespaceManager.DataModel + "AssociatedRpcMeasurementPointIdentifier"))
                     {
                         var pointIdentifierNode = channelPair.Attribute("node").Value;
                         // Dictionary.Add throws if the same point identifier appears twice,

@@ -26,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                 {
                     // Select invalid String subelements and remove them
                     xmlFoundObject.ObjectNode
-                        .Descendants(XmlConstants.VIBROCONTROL_NS + "String")
+                        .Descendants(PersistanceNamespaceManager.DataModel + "String")
                         .Where(xElement =>
-                           xElement.Attribute(XmlConstants.CONFIGURATION_NS + "enum")?.Value ==
+                           xElement.Attribute(PersistanceNamespaceManager.DataModel + "enum")?.Value ==
                            "Mpc4g2InvalidConfigurationCause.SpeedAlertInvalid")
                         .ToArray()
                         .ForEach(element => element.Remove());

@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
                 // Same pair as XMaxFullDisplayValue with min: true, so the two bounds come from
                 // one computation and stay consistent.
-                return PhysicalValue.GetMaxAbs(XVector?.MaxFullDisplayValue, XVector?.MinFullDisplayValue, min: true);
+                return PhysicalValue.GetMaxAbs(XVector?.MaxFullDisplayValue, XVector?.MinFullDisplayValue, invert: true);
             }
         }
 
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     return null;
                 }
 
-                return PhysicalValue.GetMaxAbs(YVector?.MaxFullDisplayValue, YVector?.MinFullDisplayValue, min: true);
+                return PhysicalValue.GetMaxAbs(YVector?.MaxFullDisplayValue, YVector?.MinFullDisplayValue, invert: true);
             }
         }
 
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     return null;
                 }
 
-                return PhysicalValue.GetMaxAbs(XVector.DefaultMaxFullDisplayValue, XVector.DefaultMinFullDisplayValue, min: true);
+                return PhysicalValue.GetMaxAbs(XVector.DefaultMaxFullDisplayValue, XVector.DefaultMinFullDisplayValue, invert: true);
             }
         }
 
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     return null;
                 }
 
-                return PhysicalValue.GetMaxAbs(YVector.DefaultMaxFullDisplayValue, YVector.DefaultMinFullDisplayValue, min: true);
+                return PhysicalValue.GetMaxAbs(YVector.DefaultMaxFullDisplayValue, YVector.DefaultMinFullDisplayValue, invert: true);
             }
         }
 
