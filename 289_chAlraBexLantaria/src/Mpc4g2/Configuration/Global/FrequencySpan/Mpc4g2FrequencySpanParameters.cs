@@ -14,6 +14,8 @@ using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Xnp;
+using ValidationResult = System.ComponentModel.DataAnnotations.ValidationResult;
+using ValueComparisonType = ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules.ValueComparisonType;
 
 namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 {
@@ -105,54 +107,54 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 			// missing rather than out of range. Checks for a disabled filter are skipped entirely.
 			return new IValidationRule[]
 			{
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequency, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassCutOffFrequency, p => p.FrequencySpanParameters.HighPassEnabled),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => p.FrequencySpanParameters.LowPassEnabled),
 
-				new RangeValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequency, 
+				new RangeValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassCutOffFrequency, 
 															Mpc4g2BandFiltering.MinInclusiveHighPassCutOffFrequency, Mpc4g2BandFiltering.MaxInclusiveHighPassCutOffFrequency, 
 															true, true, 
 															null, 
-															p => p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.ActivationError),
+															p => p.FrequencySpanParameters.HighPassEnabled, null),
 
-				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
+				new ValueComparisonValidationRule<T>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 													 p => p.FrequencySpanParameters.LowPassCutOffFrequency,
-													 ValueComparisonType.Less, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null, ValidationResultLevel.ActivationError),
+													 ValueComparisonType.Less, null, p => p.FrequencySpanParameters.HighPassEnabled && p.FrequencySpanParameters.LowPassEnabled, null),
 
-				new ValueComparisonValidationRule<T>(p => p.FrequencySpanParameters.HighPassCutOffFrequency,
+				new ValueComparisonValidationRule<T>(ValidationResultLevel.Warning, p => p.FrequencySpanParameters.HighPassCutOffFrequency,
 											 p => ((IMpc4g2DynamicInputChannel)p.ProcessingBlock.InputChannel).HighPassAnalogFilter,
 											 ValueComparisonType.Greater,
 											 p => string.Format(Localization.Packages.Common.Base.HighPassCutOffFrequencyValidationWarning,
 											                                   ((IMpc4g2DynamicInputChannel)p.ProcessingBlock.InputChannel).HighPassAnalogFilter),
-											 p => (IMpc4g2DynamicInputChannel)p.ProcessingBlock?.InputChannel != null && p.FrequencySpanParameters.HighPassEnabled, null, ValidationResultLevel.Warning),
+											 p => (IMpc4g2DynamicInputChannel)p.ProcessingBlock?.InputChannel != null && p.FrequencySpanParameters.HighPassEnabled, null),
 
 				
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.HighPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled),
+				new GenericRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.FrequencySpanParameters.HighPassTransitionSlopeNotInRangeMessage, p => p.FrequencySpanParameters.HighPassTransitionBandwidthSlope, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.HighPassEnabled),
 
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
-				new AllowedValuesValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation, 
-																														null, p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.HighPassEnabled),
+				new AllowedValuesValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.HighPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation, 
+																														null, p => p.FrequencySpanParameters.HighPassEnabled),
 
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequency, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassCutOffNotInRangeMessage, ValidateLowPassCutoffFrequencyRange, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
-				new GenericRule<T, int>(p => ((IProtectionFrequencySpanParametersOwner)p.FrequencySpanParameters.Parent).MaxIntegrationCount, GenerateHighLowPassRatioErrorMessage, ValidateHighPassLowPassRatio, 
-										p => p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new GenericRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassCutOffNotInRangeMessage, p => p.FrequencySpanParameters.LowPassCutOffFrequency, ValidateLowPassCutoffFrequencyRange, p => p.FrequencySpanParameters.LowPassEnabled),
+				new GenericRule<T, int>(ValidationResultLevel.ActivationError, GenerateHighLowPassRatioErrorMessage, p => ((IProtectionFrequencySpanParametersOwner)p.FrequencySpanParameters.Parent).MaxIntegrationCount, ValidateHighPassLowPassRatio, 
+										p => p.FrequencySpanParameters.HighPassEnabled),
 
-				new GenericRule<T, bool>(p => p.FrequencySpanParameters.HighPassEnabled, p => Localization.Packages.Vm600.ProcessingBlocks.HighpassShouldBeEnabledIfMoreThanOneIntegration, (_, value) => value,
-					 p => p.MaxIntegrationCount > 0, ValidationResultLevel.ActivationError),
+				new GenericRule<T, bool>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.ProcessingBlocks.HighpassShouldBeEnabledIfMoreThanOneIntegration, p => p.FrequencySpanParameters.HighPassEnabled, (_, value) => value,
+					 p => p.MaxIntegrationCount > 0),
 				
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassTransitionSlopeNotInRangeMessage, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled),
+				new GenericRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassTransitionSlopeNotInRangeMessage, p => p.FrequencySpanParameters.LowPassTransitionBandwidthSlope, ValidateTransitionBandwidthSlope, p => p.FrequencySpanParameters.LowPassEnabled),
 
-				new IsNotNullValidationRule<T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
-				new AllowedValuesValidationRule <T, PhysicalValue>(p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation,
-															null, p => p.FrequencySpanParameters.LowPassEnabled, ValidationResultLevel.ActivationError),
+				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => p.FrequencySpanParameters.LowPassEnabled),
+				new AllowedValuesValidationRule <T, PhysicalValue>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassCutOffFrequencyAttenuation, p => Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation,
+															null, p => p.FrequencySpanParameters.LowPassEnabled),
 
-				new GenericRule<T, PhysicalValue>(p => p.FrequencySpanParameters.NotchFilterFrequency, p => Localization.Packages.Vm600.FrequencySpanParameters.NotchNotInRange, ValidateNotchRange,
-				                                  p => ((PhysicalValue)p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled, ValidationResultLevel.ActivationError),
+				new GenericRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.FrequencySpanParameters.NotchNotInRange, p => p.FrequencySpanParameters.NotchFilterFrequency, ValidateNotchRange,
+				                                  p => ((PhysicalValue)p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled),
 
-				new EqualsValidationRule<T, bool>(p => p.FrequencySpanParameters.LowPassEnabled, p => true, 
+				new EqualsValidationRule<T, bool>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassEnabled, p => true, 
 												  p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassFilterNotEnabledWhenHighPassBelowLimit, 
-												  p => p.FrequencySpanParameters.LowPassFilterMandatoryAccordingToHighPassFilterSettings, ValidationResultLevel.ActivationError)
+												  p => p.FrequencySpanParameters.LowPassFilterMandatoryAccordingToHighPassFilterSettings)
 			};
 		}
 
