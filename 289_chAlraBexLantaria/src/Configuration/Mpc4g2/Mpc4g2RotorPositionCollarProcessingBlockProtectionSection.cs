@@ -62,22 +62,22 @@ public abstract class Mpc4g2RotorPositionCollarProcessingBlockProtectionSection
     var rules = new List<IValidationRule>
     {
       new IsNotNullValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity),
       new IsNotNullValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalValue>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).Gap),
       new EqualsValidationRule<Mpc4g2RotorPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity,
-        compareTo: x => PhysicalQuantities.Position)
+        valueGetterReference: x => PhysicalQuantities.Position)
     };
     // The concrete runtime type keys the rule set, so each derived class gets its own set built on
     // these rules.
-    return new ValidationRuleSet(this.GetType(), rules: rules, baseRuleset: baseRules);
+    return new ValidationRuleSet(this.GetType(), rules: rules, parentValidationRuleSet: baseRules);
   }
 
   /// <summary>

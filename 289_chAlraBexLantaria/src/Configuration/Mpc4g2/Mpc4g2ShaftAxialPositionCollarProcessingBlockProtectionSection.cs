@@ -66,21 +66,21 @@ public abstract class Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSec
     var rules = new List<IValidationRule>
     {
       new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity),
       new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection, PhysicalValue>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).Gap),
       new EqualsValidationRule<Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection, PhysicalQuantity>(
-        validationLevel: ValidationResultLevel.ActivationError,
-        expression: x =>
+        level: ValidationResultLevel.ActivationError,
+        valueGetter: x =>
           ((DcDomainParameters)x.DataEntity.DomainParameters).PhysicalQuantity,
-        compareTo: x => PhysicalQuantities.Position)
+        valueGetterReference: x => PhysicalQuantities.Position)
     };
     // Keying by GetType ties the resulting set to the concrete derived type.
-    return new ValidationRuleSet(this.GetType(), rules: rules, baseRuleset: baseRules);
+    return new ValidationRuleSet(this.GetType(), rules: rules, parentValidationRuleSet: baseRules);
   }
 
   /// <summary>

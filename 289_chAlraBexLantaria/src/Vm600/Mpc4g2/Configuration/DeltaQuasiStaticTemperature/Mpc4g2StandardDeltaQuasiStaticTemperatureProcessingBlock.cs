@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DeltaQuasiStaticTempera
 		new ObjectDefinition<Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlock, Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlockProtectionSection>("Protection", (Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlock processingBlock) => processingBlock.Protection, delegate(Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlock processingBlock, Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlockProtectionSection protection)
 		{
 			processingBlock.Protection = protection;
-		}, isReadOnly: true)
+		}, readOnly: true)
 	}, (Guid id) => new Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlock(id), Mpc4g2DeltaQuasiStaticTemperatureProcessingBlock.PersistanceDefinition);
 
 		public override IElementDefinition ElementDefinition => Mpc4g2StandardDeltaQuasiStaticTemperatureProcessingBlock.PersistanceDefinition;

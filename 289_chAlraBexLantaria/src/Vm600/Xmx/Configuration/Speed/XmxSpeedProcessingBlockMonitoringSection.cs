@@ -445,19 +445,19 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
                     "TachoRatioMultiplier",
                     processingBlock => processingBlock.TachoRatioMultiplier,
                     (processingBlock, tachoRatioMultiplier) => processingBlock.TachoRatioMultiplier = tachoRatioMultiplier, 
-                    isOptional: true),
+                    isMandatory: false),
 
                 new ObjectDefinition<XmxSpeedProcessingBlockMonitoringSection, uint>(
                     "TachoRatioDivider", 
                     processingBlock => processingBlock.TachoRatioDivider,
                     (processingBlock, tachoRatioDivider) => processingBlock.TachoRatioDivider = tachoRatioDivider, 
-                    isOptional: true),
+                    isMandatory: false),
 
                     new ObjectDefinition<XmxSpeedProcessingBlockMonitoringSection, PhysicalValue>(
                     "MinimumTrackingSpeed",
                     processingBlock => processingBlock.MinimumTrackingSpeed,
                     (processingBlock, minimumTrackingSpeed) => processingBlock.MinimumTrackingSpeed = minimumTrackingSpeed,
-                    isOptional: true)
+                    isMandatory: false)
             };
 
             // The Guid constructor is the factory for loaded instances, so it skips the defaults
