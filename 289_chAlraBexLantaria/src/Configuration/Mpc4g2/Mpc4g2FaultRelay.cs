@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public Mpc4g2FaultRelay()
 		{
-			RelayNormalMode = RelayNormalMode.Energized;
+			RelayNormalMode = RelayNormalMode.NormallyEnergized;
 			Latched = false;
 			InputType = Mpc4g2FaultRelayInputType.CardOrPowerSupplyFailure;
 		}

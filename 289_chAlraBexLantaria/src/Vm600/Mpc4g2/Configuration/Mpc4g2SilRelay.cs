@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
         {
             // A new relay starts in the state the validation rules demand, so it is valid as soon
             // as it is created.
-            RelayNormalMode = RelayNormalMode.Energized;
+            RelayNormalMode = RelayNormalMode.NormallyEnergized;
             // Latched is set to true for the same reason. The Guid constructor sets neither value,
             // so values loaded from storage are kept and then checked by the rules.
             Latched = true;
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
             {                
                 new PredicateValidationRule<Mpc4g2SilRelay, RelayNormalMode>(ValidationResultLevel.ActivationError,
                     ch => ch.RelayNormalMode,
-                    (_, relayNormalMode) => (int)relayNormalMode == (int)RelayNormalMode.Energized,
+                    (_, relayNormalMode) => (int)relayNormalMode == (int)RelayNormalMode.NormallyEnergized,
                     _ => BaseLocalization.SilRelayMustBeNormallyEnergized,
                     r => r.Device != null),
                 new PredicateValidationRule<Mpc4g2SilRelay, bool>(ValidationResultLevel.ActivationError,

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Relays
 		{
 			// Only the parameterless constructor sets these defaults. The Guid constructor leaves
 			// the values to be filled when persisted data is loaded.
-			RelayNormalMode = RelayNormalMode.Energized;
+			RelayNormalMode = RelayNormalMode.NormallyEnergized;
 			Latched = false;
 		}
 

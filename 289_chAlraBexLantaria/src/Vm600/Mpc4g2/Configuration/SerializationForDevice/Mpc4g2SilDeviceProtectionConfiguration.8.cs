@@ -129,7 +129,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
    {
       writer.WriteStartElement( "relay" );
 
-      writer.WriteAttributeString( "normal_energised", relay.RelayNormalMode == RelayNormalMode.Energised );
+      writer.WriteAttributeString( "normal_energised", relay.RelayNormalMode == RelayNormalMode.NormallyEnergized );
       writer.WriteAttributeString( "latched",          relay.Latched );
       writer      .WriteAttributeString( "location", ToDeviceValue( relayLocation ) );
       writer      .WriteAttributeString( "id",       RelayCommandIdToDeviceValue( relayCommandId, relayLocation ) );

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays
 
         public Rlc16StandardRelay()
         {
-            RelayNormalMode = RelayNormalMode.Energized;
+            RelayNormalMode = RelayNormalMode.NormallyEnergized;
             Latched = false;
             IsAutoNaming = true;
         }
