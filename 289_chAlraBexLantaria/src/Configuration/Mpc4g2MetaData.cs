@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Configuration
             }
             catch (InvalidCastException)
             {
-                throw new ArgumentException(Resources.Mpc4g2MetaData_ExtractSamplingMode_Not_a_dynamic_data_entity);
+                throw new ArgumentException(Lantaria.Vm600.Properties.Resources.Mpc4g2MetaData_ExtractSamplingMode_Not_a_dynamic_data_entity);
             }
         }
 
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Configuration
             }
             catch (InvalidCastException)
             {
-                throw new ArgumentException(Resources.Mpc4g2MetaData_ExtractBandwidth_Not_a_dynamic_data_entity);
+                throw new ArgumentException(Lantaria.Vm600.Properties.Resources.Mpc4g2MetaData_ExtractBandwidth_Not_a_dynamic_data_entity);
             }
         }
 
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Configuration
             }
             catch (InvalidCastException)
             {
-                throw new ArgumentException(Resources.Mpc4g2MetaData_ExtractBandStart_Not_a_dynamic_data_entity);
+                throw new ArgumentException(Lantaria.Vm600.Properties.Resources.Mpc4g2MetaData_ExtractBandStart_Not_a_dynamic_data_entity);
             }
         }
 
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Configuration
             }
             catch (InvalidCastException)
             {
-                throw new ArgumentException(Resources.Mpc4g2MetaData_ExtractBandStop_Not_a_dynamic_data_entity);
+                throw new ArgumentException(Lantaria.Vm600.Properties.Resources.Mpc4g2MetaData_ExtractBandStop_Not_a_dynamic_data_entity);
             }
         }
 
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Configuration
         private static string ExtractSignalOrigin(Mpc4g2AuxiliaryInputChannel inputChannel)
         {
             // Auxiliary channels carry no input id, so a fixed resource label is used.
-            return Resources.Mpc4g2DcInputId_Channel;
+            return Lantaria.Vm600.Properties.Resources.Mpc4g2DcInputId_Channel;
         }
         #endregion
     }

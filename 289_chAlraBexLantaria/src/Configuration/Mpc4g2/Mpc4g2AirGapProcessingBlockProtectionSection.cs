@@ -73,7 +73,7 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
     /// The name is always the localized "Protection" text, and assignments to it are silently
     /// ignored.
     /// </summary>
-    public override string Name { get => Resources.Protection; set { } }
+    public override string Name { get => Lantaria.Vm600.Properties.Resources.Protection; set { } }
 
     public Mpc4g2ScalarDomainDataEntity? MinGapDataEntity { get => GetValue<Mpc4g2ScalarDomainDataEntity>(nameof(MinGapDataEntity)); set => SetValue(value, nameof(MinGapDataEntity)); }
 

@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override Mpc4g2ScalarComponent ScalarComponent => Alarm?.ScalarComponent;
 
-		public override string TypeName => Resources.Mpc4g2AlarmBooleanEntity_TypeName;
+		public override string TypeName => Lantaria.Vm600.Properties.Resources.Mpc4g2AlarmBooleanEntity_TypeName;
 
 		public override string Name => Limit.GetLocalizedString();
 

@@ -39,9 +39,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public IMpc4g2StaticDataEntity DataEntity => base.Parent as IMpc4g2StaticDataEntity;
 
-        public override string TypeName => Resources.Mpc4g2BadDataQualityFlagBooleanEntity_TypeName;
+        public override string TypeName => Lantaria.Vm600.Properties.Resources.Mpc4g2BadDataQualityFlagBooleanEntity_TypeName;
 
-        public override string Name => Resources.Mpc4g2BadDataQualityFlagBooleanEntity_Name;
+        public override string Name => Lantaria.Vm600.Properties.Resources.Mpc4g2BadDataQualityFlagBooleanEntity_Name;
 
         /// <summary>
         /// Returns null when the parent is not a static data entity or has no processing block.

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-		public override string TypeName => Resources.Mpc4g2CardLockedBooleanEntity_TypeName;
+		public override string TypeName => Lantaria.Vm600.Properties.Resources.Mpc4g2CardLockedBooleanEntity_TypeName;
 
 		public override string Name => TypeName;
 

@@ -86,47 +86,47 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             switch (flags)
             {
                 case Mpc4g2DataFlags.None:
-                    return Resources.Mpc4g2DataFlags_None;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_None;
                 case Mpc4g2DataFlags.SaturationAc:
-                    return Resources.Mpc4g2DataFlags_SaturationAc;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_SaturationAc;
                 case Mpc4g2DataFlags.SaturationDc:
-                    return Resources.Mpc4g2DataFlags_SaturationDc;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_SaturationDc;
                 case Mpc4g2DataFlags.Stabilization:
-                    return Resources.Mpc4g2DataFlags_Stabilization;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_Stabilization;
                 case Mpc4g2DataFlags.SensorNotOk:
-                    return Resources.Mpc4g2DataFlags_SensorNotOk;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_SensorNotOk;
                 case Mpc4g2DataFlags.SensorNotOkAux:
-                    return Resources.Mpc4g2DataFlags_SensorNotOkAux;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_SensorNotOkAux;
                 case Mpc4g2DataFlags.TachoOverflow:
-                    return Resources.Mpc4g2DataFlags_TachoOverflow;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoOverflow;
                 case Mpc4g2DataFlags.TachoDividerOn:
-                    return Resources.Mpc4g2DataFlags_TachoDividerOn;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoDividerOn;
                 case Mpc4g2DataFlags.TachoMissed:
-                    return Resources.Mpc4g2DataFlags_TachoMissed;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoMissed;
                 case Mpc4g2DataFlags.OverSpeed:
-                    return Resources.Mpc4g2DataFlags_OverSpeed;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_OverSpeed;
                 case Mpc4g2DataFlags.UnderSpeed:
-                    return Resources.Mpc4g2DataFlags_UnderSpeed;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_UnderSpeed;
                 case Mpc4g2DataFlags.ResamplingFreqOutOfSpec:
-                    return Resources.Mpc4g2DataFlags_ResamplingFreqOutOfSpec;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_ResamplingFreqOutOfSpec;
                 case Mpc4g2DataFlags.TachoGlitch:
-                    return Resources.Mpc4g2DataFlags_TachoGlitch;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoGlitch;
                 case Mpc4g2DataFlags.OverAcceleration:
-                    return Resources.Mpc4g2DataFlags_OverAccelaration;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_OverAccelaration;
                 case Mpc4g2DataFlags.OverDecelaration:
-                    return Resources.Mpc4g2DataFlags_OverDeccelaration;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_OverDeccelaration;
                 case Mpc4g2DataFlags.TachoNotReceived:
-                    return Resources.Mpc4g2DataFlags_TachoNotReceived;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoNotReceived;
                 case Mpc4g2DataFlags.AnalogHpFilterPhaseCompensated:
-                    return Resources.Mpc4g2DataFlags_AnalogHpFilterPhaseCompensated;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_AnalogHpFilterPhaseCompensated;
                 case Mpc4g2DataFlags.SensorAlarmBypass:
-                    return Resources.Mpc4g2DataFlags_SensorAlarmBypass;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_SensorAlarmBypass;
                 case Mpc4g2DataFlags.ChannelAlarmBypass:
-                    return Resources.Mpc4g2DataFlags_ChannelAlarmBypass;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_ChannelAlarmBypass;
                 case Mpc4g2DataFlags.OutOfScale:
-                    return Resources.Mpc4g2DataFlags_OutOfScale;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_OutOfScale;
                 case Mpc4g2DataFlags.TachoInvalid:
-                    return Resources.Mpc4g2DataFlags_TachoInvalid;
+                    return Lantaria.Vm600.Properties.Resources.Mpc4g2DataFlags_TachoInvalid;
                 default:
                     throw new NotSupportedException();
             }

@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public override string Name
         {
-            get { return Resources.Protection; }
+            get { return Lantaria.Vm600.Properties.Resources.Protection; }
             // The name always comes from the localized resource, so assignments are ignored.
             set { }
         }

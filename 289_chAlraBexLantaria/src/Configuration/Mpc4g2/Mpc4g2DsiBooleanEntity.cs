@@ -34,9 +34,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override bool IsActive => ((IConfigurationValidable)Device).IsActive;
 
-		public override string TypeName => Resources.DsiBooleanEntity_TypeName;
+		public override string TypeName => Lantaria.Vm600.Properties.Resources.DsiBooleanEntity_TypeName;
 
-		public override string Name => Resources.DsiBooleanEntity_TypeName + "/" + Dsi.GetLocalizedString();
+		public override string Name => Lantaria.Vm600.Properties.Resources.DsiBooleanEntity_TypeName + "/" + Dsi.GetLocalizedString();
 
 		public override string SerializationDisplayedIdentifier => Device.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, true, false, false, out _) + "/" + Dsi.GetLocalizedString();
 

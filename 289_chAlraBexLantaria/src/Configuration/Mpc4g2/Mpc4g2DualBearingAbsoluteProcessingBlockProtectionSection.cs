@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public override string Name
         {
-            get => Resources.Protection;
+            get => Lantaria.Vm600.Properties.Resources.Protection;
             // The name is fixed to the localized protection label, and any assignment is ignored.
             set { }
         }

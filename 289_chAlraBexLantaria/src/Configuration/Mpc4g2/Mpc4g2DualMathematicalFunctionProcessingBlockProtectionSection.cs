@@ -37,7 +37,7 @@ public abstract class Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSec
 	{
 		get
 		{
-			return Resources.Protection;
+			return Lantaria.Vm600.Properties.Resources.Protection;
 		}
 		set
 		{

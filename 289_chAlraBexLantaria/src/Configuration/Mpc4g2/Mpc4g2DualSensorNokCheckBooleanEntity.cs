@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             get
             {
-                return Resources.Mpc4g2SensorNokCheckBooleanEntity_TypeName;
+                return Lantaria.Vm600.Properties.Resources.Mpc4g2SensorNokCheckBooleanEntity_TypeName;
             }
         }
 

@@ -75,7 +75,7 @@ public abstract class
     public override string Name
     {
         // The name is always the fixed protection resource, and assignments are ignored.
-        get => Resources.Protection;
+        get => Lantaria.Vm600.Properties.Resources.Protection;
         // ReSharper disable once ValueParameterNotUsed
         set { }
     }

@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             get
             {
-                return Resources.OperatingModeBooleanEntity_TypeName;
+                return Lantaria.Vm600.Properties.Resources.OperatingModeBooleanEntity_TypeName;
             }
         }
 
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             get
             {
-                return Resources.OperatingModeBooleanEntity_TypeName + " - " + OperatingMode.GetLocalizedString();;
+                return Lantaria.Vm600.Properties.Resources.OperatingModeBooleanEntity_TypeName + " - " + OperatingMode.GetLocalizedString();;
             }
         }
 

@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         }
 
         /// <inheritdoc />
-        public override string SerializationDisplayedIdentifier => Resources.ExtractedData_Name;
+        public override string SerializationDisplayedIdentifier => Lantaria.Vm600.Properties.Resources.ExtractedData_Name;
 
         #endregion variables & Properties
 

@@ -129,23 +129,23 @@ namespace ch.AlraBex.Lantaria.States.Dms
                 switch (ConflictCode)
                 {
                     case 0:
-                        return Resources.IncompatibilityOperatingModeStatus_None_Message;
+                        return Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_None_Message;
                     case 2:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_MeasurementBlockId_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_MeasurementBlockId_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
                     case 3:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_NodeId_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_NodeId_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
                     case 4:
                     case 5:
                     case 6:
                     case 7:
                     case 8:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_FirmwareVersion_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_FirmwareVersion_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
                     case 9:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_TachoConfigConflict_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_TachoConfigConflict_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
                     case 10:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_MultipledDsiMasterInMeasurementBlockConfigConflict_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_MultipledDsiMasterInMeasurementBlockConfigConflict_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial);
                     default:
-                        return string.Format(Resources.IncompatibilityOperatingModeStatus_Unknown_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial, ConflictCode);
+                        return string.Format(Lantaria.Vm600.Properties.Resources.IncompatibilityOperatingModeStatus_Unknown_Message, ConflictingDeviceType.GetLocalizedString(), ConflictingDeviceSerial, ConflictCode);
                 }
             }
         }

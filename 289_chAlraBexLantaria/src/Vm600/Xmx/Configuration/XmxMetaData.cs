@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 			// The separator comes from resources, so it need not be a comma. If no dynamic channel
 			// is found, joining an empty array returns an empty string.
-			return string.Join(Resources.Mpc4g2DynamicInputId_SnAStatusSeparator, sensitivities);
+			return string.Join(Lantaria.Vm600.Properties.Resources.Mpc4g2DynamicInputId_SnAStatusSeparator, sensitivities);
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 											   .Distinct()
 											   .ToArray();
 
-			return string.Join(Resources.Mpc4g2SignalOriginSeparator, signalOrigins);
+			return string.Join(Lantaria.Vm600.Properties.Resources.Mpc4g2SignalOriginSeparator, signalOrigins);
 		}
 
 		/// <summary>
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			}
 			catch (InvalidCastException)
 			{
-				throw new ArgumentException(Resources.ExceptionMsg_NotADynamicDataEntity);
+				throw new ArgumentException(Lantaria.Vm600.Properties.Resources.ExceptionMsg_NotADynamicDataEntity);
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			}
 			catch (InvalidCastException)
 			{
-				throw new ArgumentException(Resources.ExceptionMsg_NotADynamicDataEntity);
+				throw new ArgumentException(Lantaria.Vm600.Properties.Resources.ExceptionMsg_NotADynamicDataEntity);
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			}
 			catch (InvalidCastException)
 			{
-				throw new ArgumentException(Resources.ExceptionMsg_NotADynamicDataEntity);
+				throw new ArgumentException(Lantaria.Vm600.Properties.Resources.ExceptionMsg_NotADynamicDataEntity);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			}
 			catch (InvalidCastException)
 			{
-				throw new ArgumentException(Resources.ExceptionMsg_NotADynamicDataEntity);
+				throw new ArgumentException(Lantaria.Vm600.Properties.Resources.ExceptionMsg_NotADynamicDataEntity);
 			}
 		}
 
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		{
 			// The "##" format has no required digits, so a value of 0 renders as nothing and 12.6
 			// renders as "13".
-			var formattedSensitivity = $"{inputChannel.SensitivityElectricalValue.Value:##}{Resources.Mpc4g2AdaptedChannels_Sensitivity_Unit}{inputChannel.SensitivityElectricalValue.Unit.Symbol} {inputChannel.SensitivityPhysicalUnit.Symbol})";
+			var formattedSensitivity = $"{inputChannel.SensitivityElectricalValue.Value:##}{Lantaria.Vm600.Properties.Resources.Mpc4g2AdaptedChannels_Sensitivity_Unit}{inputChannel.SensitivityElectricalValue.Unit.Symbol} {inputChannel.SensitivityPhysicalUnit.Symbol})";
 			return formattedSensitivity;
 		}
 
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		private static string ExtractSignalOrigin(Mpc4g2AuxiliaryInputChannel inputChannel)
 		{
 			// Every auxiliary channel yields this same text, whatever its input.
-			return Resources.Mpc4g2DcInputId_Channel;
+			return Lantaria.Vm600.Properties.Resources.Mpc4g2DcInputId_Channel;
 		}
 
 		#endregion	

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		{
 			get
 			{
-				return Resources.ExtractedData_Name;
+				return Lantaria.Vm600.Properties.Resources.ExtractedData_Name;
 			}
 		}
 

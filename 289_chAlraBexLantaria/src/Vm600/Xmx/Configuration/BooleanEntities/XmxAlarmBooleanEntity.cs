@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities
         public XmxScalarComponent ScalarComponent => Alarm?.ScalarComponent;
 
         /// <inheritdoc />
-        public override string TypeName => Resources.XmxAlarmBooleanEntity_TypeName;
+        public override string TypeName => Lantaria.Vm600.Properties.Resources.XmxAlarmBooleanEntity_TypeName;
 
         /// <inheritdoc />
         public override string Name => Limit.GetLocalizedString();

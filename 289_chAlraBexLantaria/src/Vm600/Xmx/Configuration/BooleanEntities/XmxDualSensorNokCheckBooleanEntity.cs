@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities
         {
             // Shares its type name resource with the single-sensor flag, so the two are told apart
             // only by their owner.
-            get { return Resources.XmxSensorNokCheckBooleanEntity_TypeName; }
+            get { return Lantaria.Vm600.Properties.Resources.XmxSensorNokCheckBooleanEntity_TypeName; }
         }
 
         public override string Name

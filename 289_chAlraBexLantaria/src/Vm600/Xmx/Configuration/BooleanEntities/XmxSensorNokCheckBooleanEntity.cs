@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities
 
         public override string TypeName
         {
-            get { return Resources.XmxSensorNokCheckBooleanEntity_TypeName; }
+            get { return Lantaria.Vm600.Properties.Resources.XmxSensorNokCheckBooleanEntity_TypeName; }
         }
 
         public override string Name
