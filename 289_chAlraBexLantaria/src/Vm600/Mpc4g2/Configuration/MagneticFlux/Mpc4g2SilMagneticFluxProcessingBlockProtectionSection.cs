@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
