@@ -1,3 +1,4 @@
+using static ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDomain;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

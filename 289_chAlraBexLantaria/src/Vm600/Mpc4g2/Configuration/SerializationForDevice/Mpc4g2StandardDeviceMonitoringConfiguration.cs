@@ -1,5 +1,6 @@
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice;
 
+using static ch.AlraBex.Lantaria.SystemRectifierProvider.TimeDomain;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Factory.NamingFactory
 
         public string CreateDefaultName(IDataEntity dataEntity)
         {
-            return Packages.Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName;
+            return Localization.Packages.Vm600.ProcessingBlocks.SpeedDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

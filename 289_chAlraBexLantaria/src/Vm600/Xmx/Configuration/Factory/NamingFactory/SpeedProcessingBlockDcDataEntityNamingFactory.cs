@@ -24,8 +24,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Factory.NamingFactory
             // With no input channel, or any mode other than voltage, the current name is used.
             return inputChannel != null &&
                    inputChannel.SignalTransmissionMode == Common.Configuration.SignalTransmissionMode.Voltage
-                ? Packages.Vm600.ProcessingBlocks.SpeedProcessingBlockDcDataEntityVoltage_DefaultName
-                : Packages.Vm600.ProcessingBlocks.SpeedProcessingBlockDcDataEntityCurrent_DefaultName;
+                ? Localization.Packages.Vm600.ProcessingBlocks.SpeedProcessingBlockDcDataEntityVoltage_DefaultName
+                : Localization.Packages.Vm600.ProcessingBlocks.SpeedProcessingBlockDcDataEntityCurrent_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

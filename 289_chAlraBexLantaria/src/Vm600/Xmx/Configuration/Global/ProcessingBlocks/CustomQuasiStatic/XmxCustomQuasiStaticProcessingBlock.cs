@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Cu
             // The custom quasi-static block is always CCLD coupled; Coupling reads this value from
             // the descriptor rather than from the input channel.
             Descriptor = new SingleChannelProcessingBlockDescriptor(
-                Packages.Vm600.ProcessingBlocks.QuasiStaticCustomProcessingBlock_Name,
+                Localization.Packages.Vm600.ProcessingBlocks.QuasiStaticCustomProcessingBlock_Name,
                 ProcessingBlockFamilies.CustomSensor,
                 new Uri("mosa://00000010/Image/vm600xmx-custom-quasi-static.svg"), SignalCoupling.Ccld,
                 XmxConfigurationNodeTypeProvider.XmxCustomQuasiStaticProcessingBlock, true);

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
         {
             // The name is always the localized standard resolution text; the setter ignores any
             // value so the name cannot be edited or persisted per instance.
-            get => Packages.Vm600.Xmx.StandardResolution;
+            get => Localization.Packages.Vm600.Xmx.StandardResolution;
             set
             {
             }
