@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Upgrades;
 using ch.AlraBex.Lantaria.Persistance.Helpers;
 
 namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
@@ -37,8 +38,8 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             {
                 new XmlProperty(SerializationTypeProperty, SerializationTypeFaultType, Vm600GlobalNotificationConstants.NOTIF_RECORDER_RECORDING_INTERRUPTED),
                 new XmlProperty(ObjectId, SerializationTypeFaultType, string.Empty),
-                new XmlProperty(IsOk, LantariaPersistance.BooleanType, XmlBooleanString.Value(false)),
-                new XmlProperty(SecondFlagProperty, LantariaPersistance.BooleanType, XmlBooleanString.Value(false))
+                new XmlProperty(IsOk, XmlUpgradeNodeTypeHelper.BOOLEAN_TYPE, System.Xml.XmlConvert.ToString(false)),
+                new XmlProperty(SecondFlagProperty, XmlUpgradeNodeTypeHelper.BOOLEAN_TYPE, System.Xml.XmlConvert.ToString(false))
             }, Vm600GlobalNotificationConstants.NOTIF_RECORDER_RECORDING_INTERRUPTED);
 
             // The hardware-parameter fault is given the recording-interrupted notification as its
@@ -48,8 +49,8 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             {
                 new XmlProperty(SerializationTypeProperty, SerializationTypeFaultType, Vm600GlobalNotificationConstants.NOTIF_HARDWARE_PARAMETER_INVALID),
                 new XmlProperty(ObjectId, SerializationTypeFaultType, string.Empty),
-                new XmlProperty(IsOk, LantariaPersistance.BooleanType, XmlBooleanString.Value(false)),
-                new XmlProperty(SecondFlagProperty, LantariaPersistance.BooleanType, XmlBooleanString.Value(false))
+                new XmlProperty(IsOk, XmlUpgradeNodeTypeHelper.BOOLEAN_TYPE, System.Xml.XmlConvert.ToString(false)),
+                new XmlProperty(SecondFlagProperty, XmlUpgradeNodeTypeHelper.BOOLEAN_TYPE, System.Xml.XmlConvert.ToString(false))
             }, Vm600GlobalNotificationConstants.NOTIF_RECORDER_RECORDING_INTERRUPTED);
 
             // The recording-interrupted fault is added to three collections: output,

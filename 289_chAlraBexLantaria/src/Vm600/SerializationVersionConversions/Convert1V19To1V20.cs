@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Helpers;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Upgrades;
 
 namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
 {
@@ -38,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
                 // Copies the existing lock flag. If the object has no such property, it falls back
                 // to an unlocked (false) value, so every ModuleTask ends up with the property.
                 var lockedProperty = o.PropertyValuesByName.TryGetValue(locked, out var val) ? new XmlProperty(val.PropertyName, val.PropertyType, val.PropertyValue)
-                                                                                             : new XmlProperty(locked, LantariaPersistance.BooleanType, XmlBooleanString.Value(false));
+                                                                                             : new XmlProperty(locked, XmlUpgradeNodeTypeHelper.BOOLEAN_TYPE, System.Xml.XmlConvert.ToString(false));
 
                 var parent = o.ObjectNode.Parent;
                 // Single() throws if the parent element lacks an IsTask attribute or has more than
