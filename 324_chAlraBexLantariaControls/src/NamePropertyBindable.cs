@@ -68,12 +68,12 @@ internal class NamePropertyBindable : PropertyBindable
     /// <summary>
     /// Name wrappers have no dependencies or children; these members always throw.
     /// </summary>
-    public override void AddDependency(KTHFAQXENG info)
+    public override void AddDependency(BindInfo info)
     {
         throw new NotSupportedException();
     }
 
-    public override void RemoveDependency(KTHFAQXENG info)
+    public override void RemoveDependency(BindInfo info)
     {
         throw new NotSupportedException();
     }

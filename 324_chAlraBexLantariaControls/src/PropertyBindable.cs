@@ -124,9 +124,9 @@ internal abstract class PropertyBindable
         return GetGenericProperty(obj, type, propertyName);
     }
 
-    public abstract void AddDependency(KTHFAQXENG info);
+    public abstract void AddDependency(BindInfo info);
 
-    public abstract void RemoveDependency(KTHFAQXENG info);
+    public abstract void RemoveDependency(BindInfo info);
 
     public abstract void AddChildProperty(PropertyBindable property, string propertyName);
 

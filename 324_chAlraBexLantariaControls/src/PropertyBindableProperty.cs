@@ -14,7 +14,7 @@ internal class PropertyBindableProperty : PropertyBindable
     private readonly object m_object;
     private readonly string m_propertyName;
     private readonly Type m_type;
-    private readonly List<KTHFAQXENG> m_dependencies;
+    private readonly List<BindInfo> m_dependencies;
 
     private readonly Dictionary<string, PropertyBindable> m_childProperties;
 
@@ -68,7 +68,7 @@ internal class PropertyBindableProperty : PropertyBindable
         m_type = m_propertyInfo.DeclaringType;
         m_object = obj;
         m_propertyName = propertyName;
-        m_dependencies = new List<KTHFAQXENG>();
+        m_dependencies = new List<BindInfo>();
         m_childProperties = new Dictionary<string, PropertyBindable>();
     }
 
@@ -81,18 +81,18 @@ internal class PropertyBindableProperty : PropertyBindable
     {
         base.PulseValueChanged();
         // Dependent bindings are refreshed after this property's own bound items.
-        foreach (KTHFAQXENG dependency in m_dependencies)
+        foreach (BindInfo dependency in m_dependencies)
         {
             global::ch.AlraBex.Lantaria.Controls.Binding.Binder.Pulse(dependency.Object, dependency.PropertyName);
         }
     }
 
-    public override void AddDependency(KTHFAQXENG info)
+    public override void AddDependency(BindInfo info)
     {
         m_dependencies.Add(info);
     }
 
-    public override void RemoveDependency(KTHFAQXENG info)
+    public override void RemoveDependency(BindInfo info)
     {
         if (m_dependencies.Contains(info))
         {
@@ -166,10 +166,10 @@ internal class PropertyBindableProperty : PropertyBindable
         {
             // The dependencies are copied first, because Unbind and Bind can add to or remove from
             // m_dependencies while they are being iterated.
-            KTHFAQXENG[] array = new KTHFAQXENG[m_dependencies.Count];
+            BindInfo[] array = new BindInfo[m_dependencies.Count];
             m_dependencies.CopyTo(array, 0);
-            KTHFAQXENG[] array2 = array;
-            foreach (KTHFAQXENG dependency in array2)
+            BindInfo[] array2 = array;
+            foreach (BindInfo dependency in array2)
             {
                 global::ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dependency.Object, dependency.PropertyName, dependency.Type, dependency.Target);
             }
@@ -177,7 +177,7 @@ internal class PropertyBindableProperty : PropertyBindable
             // of the replaced object.
             CheckChildProperties();
             array2 = array;
-            foreach (KTHFAQXENG dependency in array2)
+            foreach (BindInfo dependency in array2)
             {
                 global::ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(dependency.Object, dependency.PropertyName, dependency.Type, dependency.Target, dependency.IsReadOnly);
             }

@@ -5,7 +5,6 @@ using Nevron.UI;
 
 using Nevron.UI.WinForm.Controls;
 
-using LantariaCommon.WinForms.Controls;
 
 namespace ch.AlraBex.Lantaria.Controls.TreeList
 {
