@@ -324,7 +324,7 @@ namespace ch.AlraBex.Lantaria.Controls
 				this.m_txtMainBox.Dock = System.Windows.Forms.DockStyle.Fill;
 				this.m_txtMainBox.Location = new System.Drawing.Point(22, 0);
 				this.m_txtMainBox.Margin = new System.Windows.Forms.Padding(0);
-				this.m_txtMainBox.Name = KTHFAQXENM.JYUSBWMSQX(32628);
+				this.m_txtMainBox.Name = ResourceStrings.Get(32628);
 				this.m_txtMainBox.Size = new System.Drawing.Size(158, 20);
 				this.m_txtMainBox.TabIndex = 3;
 			}
@@ -709,7 +709,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.m_pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_pnlMain.Location = new System.Drawing.Point(0, 0);
 			this.m_pnlMain.Margin = new System.Windows.Forms.Padding(0);
-			this.m_pnlMain.Name = KTHFAQXENM.JYUSBWMSQX(32468);
+			this.m_pnlMain.Name = ResourceStrings.Get(32468);
 			this.m_pnlMain.RowCount = 1;
 			this.m_pnlMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.m_pnlMain.Size = new System.Drawing.Size(200, 18);
@@ -725,7 +725,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.m_btnLock.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.m_btnLock.Location = new System.Drawing.Point(0, 0);
 			this.m_btnLock.Margin = new System.Windows.Forms.Padding(0);
-			this.m_btnLock.Name = KTHFAQXENM.JYUSBWMSQX(32501);
+			this.m_btnLock.Name = ResourceStrings.Get(32501);
 			this.m_btnLock.Size = new System.Drawing.Size(6, 18);
 			this.m_btnLock.TabIndex = 0;
 			this.m_btnLock.TabStop = false;
@@ -741,7 +741,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.m_btnNavigation.ImageList = this.m_imageList;
 			this.m_btnNavigation.Location = new System.Drawing.Point(182, 0);
 			this.m_btnNavigation.Margin = new System.Windows.Forms.Padding(2, 0, 0, 0);
-			this.m_btnNavigation.Name = KTHFAQXENM.JYUSBWMSQX(32399);
+			this.m_btnNavigation.Name = ResourceStrings.Get(32399);
 			this.m_btnNavigation.Size = new System.Drawing.Size(18, 18);
 			this.m_btnNavigation.TabIndex = 2;
 			this.m_btnNavigation.TabStop = false;
@@ -750,12 +750,12 @@ namespace ch.AlraBex.Lantaria.Controls
 			// 
 			// m_imageList
 			// 
-			this.m_imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(KTHFAQXENM.JYUSBWMSQX(32415))));
+			this.m_imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(ResourceStrings.Get(32415))));
 			this.m_imageList.TransparentColor = System.Drawing.Color.Transparent;
-			this.m_imageList.Images.SetKeyName(0, KTHFAQXENM.JYUSBWMSQX(32438));
-			this.m_imageList.Images.SetKeyName(1, KTHFAQXENM.JYUSBWMSQX(32322));
-			this.m_imageList.Images.SetKeyName(2, KTHFAQXENM.JYUSBWMSQX(32350));
-			this.m_imageList.Images.SetKeyName(3, KTHFAQXENM.JYUSBWMSQX(31298));
+			this.m_imageList.Images.SetKeyName(0, ResourceStrings.Get(32438));
+			this.m_imageList.Images.SetKeyName(1, ResourceStrings.Get(32322));
+			this.m_imageList.Images.SetKeyName(2, ResourceStrings.Get(32350));
+			this.m_imageList.Images.SetKeyName(3, ResourceStrings.Get(31298));
 			// 
 			// m_btnConsistentIcon
 			// 
@@ -768,7 +768,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.m_btnConsistentIcon.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.m_btnConsistentIcon.Location = new System.Drawing.Point(6, 0);
 			this.m_btnConsistentIcon.Margin = new System.Windows.Forms.Padding(0);
-			this.m_btnConsistentIcon.Name = KTHFAQXENM.JYUSBWMSQX(27334);
+			this.m_btnConsistentIcon.Name = ResourceStrings.Get(27334);
 			this.m_btnConsistentIcon.Size = new System.Drawing.Size(16, 18);
 			this.m_btnConsistentIcon.TabIndex = 1;
 			this.m_btnConsistentIcon.TabStop = false;
@@ -779,7 +779,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.m_txtMainBox.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_txtMainBox.Location = new System.Drawing.Point(22, 0);
 			this.m_txtMainBox.Margin = new System.Windows.Forms.Padding(0);
-			this.m_txtMainBox.Name = KTHFAQXENM.JYUSBWMSQX(27360);
+			this.m_txtMainBox.Name = ResourceStrings.Get(27360);
 			this.m_txtMainBox.Size = new System.Drawing.Size(158, 20);
 			this.m_txtMainBox.TabIndex = 3;
 			// 
@@ -788,7 +788,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.Controls.Add(this.m_pnlMain);
 			this.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-			this.Name = KTHFAQXENM.JYUSBWMSQX(27391);
+			this.Name = ResourceStrings.Get(27391);
 			this.Size = new System.Drawing.Size(200, 18);
 			this.m_pnlMain.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.m_txtMainBox.Properties)).EndInit();

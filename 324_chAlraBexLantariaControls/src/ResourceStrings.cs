@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Controls
                 var resource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(s_nameDecoder(0)); 
                 // Each entry's id is computed from its stream position before the read, so ids
                 // depend on the order of strings in the resource.
-                var stream = KTHFAQXENU.JYUSBWMSSL(resource); var reader = new BinaryReader(stream); 
+                var stream = global::ch.AlraBex.Lantaria.PortableDataDecoder.Decode(resource); var reader = new BinaryReader(stream); 
                 var length = stream.Length; m_strings = new Dictionary<int, string>(); 
                 while (stream.Position < length) m_strings.Add((int) stream.Position + 26 ^ 2060864 >> 6, reader.ReadString());
             }

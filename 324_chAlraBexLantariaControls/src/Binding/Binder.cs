@@ -52,14 +52,14 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
             // Example: "Daq.Channels.Physical" gives three watchers. Daq is read on sourceObj
             // using sourceType. Channels is read on the value of Daq, using that value's runtime
             // type. Physical is read on the value of Channels.
-            PropertyWatcher[] watchers = new PropertyWatcher[sourceProps.Length];
+            PropertyBindable[] watchers = new PropertyBindable[sourceProps.Length];
             object currentObj = sourceObj;
             // The walk stops at the first intermediate value that is null. The target is then not
             // bound now, but the dependencies registered so far stay in place.
             for (int i = 0; (i < sourceProps.Length) && (currentObj != null); ++i)
             {
-                watchers[i] = (i == 0) ? PropertyWatcher.GetProperty(currentObj, sourceType, sourceProps[i])
-                                       : PropertyWatcher.GetProperty(currentObj, currentObj.GetType(), sourceProps[i]);
+                watchers[i] = (i == 0) ? PropertyBindable.GetProperty(currentObj, sourceType, sourceProps[i])
+                                       : PropertyBindable.GetProperty(currentObj, currentObj.GetType(), sourceProps[i]);
                 // Only the intermediate watchers get the dependency. In the example, these are Daq
                 // and Channels.
                 if (i < sourceProps.Length - 1)
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         public static void BindName(IConfigurationNode configurationNode, IBindable target, bool readOnly, ConfigurationView configurationView)
         {
             // We get the watcher.
-            NameWatcher nameWatcher = PropertyWatcher.GetNameProperty(configurationNode, configurationView);
+            NamePropertyBindable nameWatcher = PropertyBindable.GetNameProperty(configurationNode, configurationView);
 
             // We add the watcher to the list of bound target. An exception can be raised by the watcher.
             if (nameWatcher.ContainsBoundItem(target))
@@ -211,14 +211,14 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         public static void SetValue(object sourceObj, string sourceProp, Type sourceType, object value)
         {
             // We get the watcher.
-            PropertyWatcher watcher = null;
+            PropertyBindable watcher = null;
             // Each segment's current value becomes the owner object of the next segment. Only the
             // last watcher receives the value.
             string[] sourceProps = sourceProp.Split('.');
             for (int i = 0; i < sourceProps.Length; ++i)
             {
-                watcher = (i == 0) ? PropertyWatcher.GetProperty(sourceObj, sourceType, sourceProps[i])
-                                   : PropertyWatcher.GetProperty(sourceObj, sourceObj.GetType(), sourceProps[i]);
+                watcher = (i == 0) ? PropertyBindable.GetProperty(sourceObj, sourceType, sourceProps[i])
+                                   : PropertyBindable.GetProperty(sourceObj, sourceObj.GetType(), sourceProps[i]);
                 sourceObj = watcher.Value;
             }
             // We can signal the value changed to the watcher.
@@ -257,13 +257,13 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         public static void Pulse(object sourceObj, string sourceProp, Type sourceType)
         {
             // We get the watcher.
-            PropertyWatcher watcher = null;
+            PropertyBindable watcher = null;
             // The path is walked the same way as in SetValue. Only the last property is pulsed.
             string[] sourceProps = sourceProp.Split('.');
             for (int i = 0; i < sourceProps.Length; ++i)
             {
-                watcher = (i == 0) ? PropertyWatcher.GetProperty(sourceObj, sourceType, sourceProps[i])
-                                   : PropertyWatcher.GetProperty(sourceObj, sourceObj.GetType(), sourceProps[i]);
+                watcher = (i == 0) ? PropertyBindable.GetProperty(sourceObj, sourceType, sourceProps[i])
+                                   : PropertyBindable.GetProperty(sourceObj, sourceObj.GetType(), sourceProps[i]);
                 sourceObj = watcher.Value;
             }
             // We can signal the value changed to the watcher.
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         /// <exception cref="ArgumentNullException"></exception>
         public static void PulseAll(object relatedObject)
         {
-            PropertyWatcher.PulseAllProperties(relatedObject);
+            PropertyBindable.PulseAllProperties(relatedObject);
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
                 string[] sourceProps = sourceProp.Split('.');
                 // The walk starts from the root watcher and follows the child links that Bind
                 // added, instead of reading current property values.
-                PropertyWatcher watcher = PropertyWatcher.GetProperty(sourceObj, sourceType, sourceProps[0]);
+                PropertyBindable watcher = PropertyBindable.GetProperty(sourceObj, sourceType, sourceProps[0]);
                 for (int i = 0; i < sourceProps.Length; ++i)
                 {
                     if (watcher != null)
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         public static void UnbindName(IConfigurationNode configurationNode, IBindable target, ConfigurationView configurationView)
         {
             // We get the watcher.
-            NameWatcher nameWatcher = PropertyWatcher.GetNameProperty(configurationNode, configurationView);
+            NamePropertyBindable nameWatcher = PropertyBindable.GetNameProperty(configurationNode, configurationView);
 
             // We remove the target from the list of bound targets. An exception is raised if it is not bound.
             if (!nameWatcher.ContainsBoundItem(target))
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         /// </summary>
         public static void Clear()
         {
-            PropertyWatcher.ClearAllProperties();
+            PropertyBindable.ClearAllProperties();
         }
 
         #endregion
@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         private static void Bind(BindInfo info)
         {
             // We get the watcher.
-            PropertyWatcher watcher = PropertyWatcher.GetProperty(info.Object, info.Type, info.PropertyName);
+            PropertyBindable watcher = PropertyBindable.GetProperty(info.Object, info.Type, info.PropertyName);
 
             // We add the target to the list of bound targets. An exception can be raised by the watcher.
             if (watcher.ContainsBoundItem(info.Target))
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Controls.Binding
         private static void Unbind(BindInfo info)
         {
             // We get the watcher.
-            PropertyWatcher watcher = PropertyWatcher.GetProperty(info.Object, info.Type, info.PropertyName);
+            PropertyBindable watcher = PropertyBindable.GetProperty(info.Object, info.Type, info.PropertyName);
 
             // We try to remove the target from the list.
             if (watcher.ContainsBoundItem(info.Target))

@@ -348,8 +348,8 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             this.m_txtStateEntity = new Nevron.UI.WinForm.Controls.NTextBox();
             this.m_cbxStateValues = new ch.AlraBex.Lantaria.Controls.LantariaComboBox();
             this.m_cbxOperator = new ch.AlraBex.Lantaria.Controls.LantariaComboBox();
-            this.m_entityWatcher = new ch.AlraBex.Lantaria.Controls.Binding.BindingWatcher();
-            this.m_operatorWatcher = new ch.AlraBex.Lantaria.Controls.Binding.BindingWatcher();
+            this.m_entityWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
+            this.m_operatorWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
             this.m_table.SuspendLayout();
             this.SuspendLayout();
             // 

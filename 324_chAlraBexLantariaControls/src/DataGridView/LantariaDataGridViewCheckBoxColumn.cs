@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
                 var lantariaCell = value as LantariaDataGridViewCheckBoxCell;
                 if (value != null && lantariaCell == null)
                 {
-                    throw new InvalidCastException(KTHFAQXENM.JYUSBWMSQX(27634));
+                    throw new InvalidCastException(ResourceStrings.Get(27634));
                 }
                 base.CellTemplate = value;
             }

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
                 if (value != null &&
                     !value.GetType().IsAssignableFrom(typeof(LantariaDataGridViewColorButtonCell)))
                 {
-                    throw new InvalidCastException(KTHFAQXENM.JYUSBWMSQX(29257));
+                    throw new InvalidCastException(ResourceStrings.Get(29257));
                 }
                 base.CellTemplate = value;
             }

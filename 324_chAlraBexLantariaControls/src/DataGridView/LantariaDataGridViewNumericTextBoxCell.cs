@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
             if (valueDecimal == valueStringDecimal)
             {
                 return valueStringDecimal.ToString(
-                    KTHFAQXENM.JYUSBWMSQX(29566) + m_decimalPlaces.ToString(),
+                    ResourceStrings.Get(29566) + m_decimalPlaces.ToString(),
                     CultureInfo.InvariantCulture);
             }
             return valueString;
@@ -350,7 +350,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
                 numEditingControl.NumericType = NumericType;
                 var initialFormattedValueString = initialFormattedValue as string;
                 numEditingControl.Text = string.IsNullOrEmpty(initialFormattedValueString) ?
-                    KTHFAQXENM.JYUSBWMSQX(28152) : initialFormattedValueString;
+                    ResourceStrings.Get(28152) : initialFormattedValueString;
             }
         }
         /// <summary>
@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
             // the base detach runs.
             if (dataGridView == null || dataGridView.EditingControl == null)
             {
-                throw new InvalidOperationException(KTHFAQXENM.JYUSBWMSQX(27058));
+                throw new InvalidOperationException(ResourceStrings.Get(27058));
             }
             base.DetachEditingControl();
         }
@@ -378,8 +378,8 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
         /// </returns>
         public override string ToString()
         {
-            return KTHFAQXENM.JYUSBWMSQX(26766) + ColumnIndex.ToString(CultureInfo.CurrentCulture) +
-                KTHFAQXENM.JYUSBWMSQX(27621) + RowIndex.ToString(CultureInfo.CurrentCulture) + KTHFAQXENM.JYUSBWMSQX(27633);
+            return ResourceStrings.Get(26766) + ColumnIndex.ToString(CultureInfo.CurrentCulture) +
+                ResourceStrings.Get(27621) + RowIndex.ToString(CultureInfo.CurrentCulture) + ResourceStrings.Get(27633);
 
         }
         #region Constants and fields

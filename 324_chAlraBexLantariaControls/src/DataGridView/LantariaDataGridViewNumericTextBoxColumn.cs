@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
             DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             // The display format is built from the template's decimal places, which is 0 at this
             // point.
-            DefaultCellStyle.Format = KTHFAQXENM.JYUSBWMSQX(29564) + DecimalPlaces.ToString();
+            DefaultCellStyle.Format = ResourceStrings.Get(29564) + DecimalPlaces.ToString();
         }
 
         private LantariaDataGridViewNumericTextBoxCell NumEditCellTemplate
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
                 {
                     // The column's properties all read the template. Replacing it with another
                     // cell type makes them throw here.
-                    throw new InvalidOperationException(KTHFAQXENM.JYUSBWMSQX(29552));
+                    throw new InvalidOperationException(ResourceStrings.Get(29552));
                 }
                 return numEditCellTemplate;
             }
@@ -68,12 +68,12 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
                 // and all cells as they were.
                 if ((value < 0) || (value > ALLOW_MAX_DECIMAL_PLACES))
                 {
-                    throw new ArgumentOutOfRangeException(KTHFAQXENM.JYUSBWMSQX(29397) +
-                        ALLOW_MAX_DECIMAL_PLACES.ToString() + KTHFAQXENM.JYUSBWMSQX(29324));
+                    throw new ArgumentOutOfRangeException(ResourceStrings.Get(29397) +
+                        ALLOW_MAX_DECIMAL_PLACES.ToString() + ResourceStrings.Get(29324));
                 }
                 // The column format and each cell must agree. GetFormattedValue applies the cell's
                 // own count to the text the format produced.
-                DefaultCellStyle.Format = KTHFAQXENM.JYUSBWMSQX(29326) + value.ToString();
+                DefaultCellStyle.Format = ResourceStrings.Get(29326) + value.ToString();
                 NumEditCellTemplate.DecimalPlaces = value;
                 if (DataGridView == null)
                 {
@@ -174,11 +174,11 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
         public override string ToString()
         {
             var builder = new System.Text.StringBuilder(100);
-            builder.Append(KTHFAQXENM.JYUSBWMSQX(29341));
+            builder.Append(ResourceStrings.Get(29341));
             builder.Append(Name);
-            builder.Append(KTHFAQXENM.JYUSBWMSQX(29220));
+            builder.Append(ResourceStrings.Get(29220));
             builder.Append(Index.ToString(CultureInfo.CurrentCulture));
-            builder.Append(KTHFAQXENM.JYUSBWMSQX(29247));
+            builder.Append(ResourceStrings.Get(29247));
             return builder.ToString();
         }
     }

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
             {
                 if (CellTemplate == null)
                 {
-                    throw new InvalidOperationException(KTHFAQXENM.JYUSBWMSQX(29601));
+                    throw new InvalidOperationException(ResourceStrings.Get(29601));
                 }
                 return ((LantariaDataGridViewWatermarkNumericTextBoxCell)CellTemplate).WatermarkText;
             }

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
             {
                 if (CellTemplate == null)
                 {
-                    throw new InvalidOperationException(KTHFAQXENM.JYUSBWMSQX(29504));
+                    throw new InvalidOperationException(ResourceStrings.Get(29504));
                 }
                 return ((LantariaDataGridViewWatermarkTextBoxCell) CellTemplate).WatermarkText;
             }

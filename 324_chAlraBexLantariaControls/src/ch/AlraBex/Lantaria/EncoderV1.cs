@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria
 
 	// This code is internal and not a supported part of the framework API
 
-	internal class PortableDataDecoder
+	internal partial class PortableDataDecoder
 	{
 		public static Stream Decode(Stream source)
 		{
@@ -149,12 +149,12 @@ namespace ch.AlraBex.Lantaria
 				{
 					MemoryStream compressedBuffer = new MemoryStream();
 					ms.Position = 0;
-					KTHFAQXENS.JYUSBWMSRT(ms, compressedBuffer);
+					Decompress(ms, compressedBuffer);
 					ms = compressedBuffer;
 				}
 			}
 			else if (compression == 1)
-				KTHFAQXENS.JYUSBWMSRT(reader.BaseStream, ms);
+				Decompress(reader.BaseStream, ms);
 			else
 				CopyStream(reader.BaseStream, ms);
 
