@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Controls {
 					// Only IsBetween and IsOutside build a second value.
 					switch(value.Operator) {
 						case LantariaDataCondition.ConditionOperator.IsBetween:
-						case LantariaDataCondition.ConditionOperator.IsOutside:
+						case LantariaDataCondition.ConditionOperator.IsNotBetween:
 							value2="<b>"+HttpUtility.HtmlEncode(value.Value2!=null ? $"{value.Value2.Value:0.######} {value.Value2.Unit.Symbol}" : Color.DarkGray.ToHex()+Properties.Resources.Msg_SelectValue+Color.Black.ToHex())+"</b>";
 							return string.Format(format,entity,value1,value2);
 						default:

@@ -111,13 +111,13 @@ public class LantariaEnabledDisabledBox : UserControl, IBindable
         // Create and populates the items
         enableItem = new NListBoxItem
         {
-            Text = Resources.Msg_Enabled,
+            Text = Properties.Resources.Msg_Enabled,
             Tag = true
         };
 
         disableItem = new NListBoxItem
         {
-            Text = Resources.Msg_Disabled,
+            Text = Properties.Resources.Msg_Disabled,
             Tag = false
         };
 

@@ -166,8 +166,8 @@ public class LantariaErrorList : UserControl
     {
         // The base version fills the format argument with an empty string. Overrides supply their
         // own text.
-        ErrorCommand.Properties.Text = string.Format(Resources.ErrorList_CmdError, "");
-        WarningCommand.Properties.Text = string.Format(Resources.ErrorList_CmdWarning, "");
+        ErrorCommand.Properties.Text = string.Format(Properties.Resources.ErrorList_CmdError, "");
+        WarningCommand.Properties.Text = string.Format(Properties.Resources.ErrorList_CmdWarning, "");
     }
 
     /// <summary>
@@ -186,10 +186,10 @@ public class LantariaErrorList : UserControl
         m_columnIcon.Width = COL_ICON_WIDTH;
 
         m_columnMessage = new NTreeListColumn();
-        m_columnMessage.Header.Text = Resources.ErrorList_ColMessage;
+        m_columnMessage.Header.Text = Properties.Resources.ErrorList_ColMessage;
 
         m_columnSource = new NTreeListColumn();
-        m_columnSource.Header.Text = Resources.ErrorList_ColSource;
+        m_columnSource.Header.Text = Properties.Resources.ErrorList_ColSource;
 
         m_treeList = new NTreeList();
         m_treeList.ImageList = m_imageList;

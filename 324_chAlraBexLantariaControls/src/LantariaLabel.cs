@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Controls
          // 
          // m_btnLock
          // 
-         this.m_btnLock.BackgroundImage = Resources.SLock;
+         this.m_btnLock.BackgroundImage = Properties.Resources.SLock;
          this.m_btnLock.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
          this.m_btnLock.FlatAppearance.BorderSize = 0;
          this.m_btnLock.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -696,7 +696,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			// 
 			// m_txtValue
 			// 
-			this.m_txtValue.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Never;
+			this.m_txtValue.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 			resources.ApplyResources(this.m_txtValue, "m_txtValue");
 			this.m_txtValue.FieldReadOnly = false;
 			this.m_txtValue.InformationMessage = "";

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
       /// <summary>
       /// Operator labels are read from this by the key "Condition_Operator_" plus the enum name.
       /// </summary>
-      private static readonly ResourceManager m_resources = new ResourceManager( typeof( Resources ) );
+      private static readonly ResourceManager m_resources = new ResourceManager( typeof( Properties.Resources ) );
 
       #endregion
 
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
          var result
             = new SelectionTreeListDialog()
             {
-               Text = Resources.Msg_SelectDataEntityTitle
+               Text = Properties.Resources.Msg_SelectDataEntityTitle
             };
 
          result.Model
@@ -225,8 +225,8 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
          // Only the two Between operators use Value2. A null condition shows one value box.
          var withValue2
             = m_condition != null
-              && ( m_condition.Operator == LantariaDataCondition.ConditionOperator.BetweenInclusive
-                   || m_condition.Operator == LantariaDataCondition.ConditionOperator.BetweenExclusive );
+              && ( m_condition.Operator == LantariaDataCondition.ConditionOperator.IsBetween
+                   || m_condition.Operator == LantariaDataCondition.ConditionOperator.IsNotBetween );
 
          // The control shrinks by the width of the second box. For example, a table 400 wide with
          // a second box 100 wide gives 300.
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
       private void EnableValue2( LantariaDataCondition.ConditionOperator condition )
       {
          var withValue2
-            = condition == LantariaDataCondition.ConditionOperator.BetweenInclusive || condition == LantariaDataCondition.ConditionOperator.BetweenExclusive;
+            = condition == LantariaDataCondition.ConditionOperator.IsBetween || condition == LantariaDataCondition.ConditionOperator.IsNotBetween;
 
          Width
             = withValue2
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
          else
          {
             m_txtDataConditionEntity.Text
-               = $"[ { Resources.Msg_SelectDataEntity } ]";
+               = $"[ { Properties.Resources.Msg_SelectDataEntity } ]";
          }
       }
 

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
         private static SelectionTreeListDialog BuildSelectionTreeListDialog()
         {
             SelectionTreeListDialog dialog = new SelectionTreeListDialog();
-            dialog.Text = Resources.Msg_SelectStateEntityTitle;
+            dialog.Text = Properties.Resources.Msg_SelectStateEntityTitle;
 
             StateEntitySelectionTreeListModel model = new StateEntitySelectionTreeListModel(dialog);
             // Single selection of leaves only. ShowStateEntitySelectionDialog relies on this when
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             else
             {
                 // Placeholder text in angle brackets when no entity is chosen.
-                m_txtStateEntity.Text = string.Format("<{0}>", Resources.Msg_SelectStateEntity);
+                m_txtStateEntity.Text = string.Format("<{0}>", Properties.Resources.Msg_SelectStateEntity);
             }
         }
 

@@ -431,7 +431,19 @@ namespace Nevron.UI.WinForm.Controls
 			m_items = items;
 		}
 
-		public object this[int index]
+		public NListBoxItem this[int index]
+		{
+			get
+			{
+				return m_items[index] as NListBoxItem;
+			}
+			set
+			{
+				m_items[index] = value;
+			}
+		}
+
+		object IList.this[int index]
 		{
 			get
 			{
