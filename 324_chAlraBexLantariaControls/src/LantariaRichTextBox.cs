@@ -368,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Controls
         {
             get
             {
-                return Helper.Column(this, SelectionStart);
+                return RichTextBoxCaretHelper.Column(this, SelectionStart);
             }
         }
 
@@ -386,7 +386,7 @@ namespace ch.AlraBex.Lantaria.Controls
         {
             get
             {
-                return Helper.Line(this, SelectionStart);
+                return RichTextBoxCaretHelper.Line(this, SelectionStart);
             }
         }
 

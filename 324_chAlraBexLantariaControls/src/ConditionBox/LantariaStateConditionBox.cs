@@ -123,8 +123,8 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             // Needs both a condition and entities. The item list is filtered by the condition.
             if (m_condition != null && m_entities != null)
             {
-                m_stateEntitySelectionDialog.Model.Views = m_condition.GetConfigurationViews(m_entities);
-                m_stateEntitySelectionDialog.Model.Items = m_condition.FilterStateEntities(m_entities).ToArray();
+                ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Views = m_condition.GetConfigurationViews(m_entities);
+                ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Items = m_condition.FilterStateEntities(m_entities).ToArray();
                 // When the condition has no entity, the dialog keeps whatever selection it held
                 // before.
                 if (m_condition.Entity != null)
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             if (m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
             {
                 // FirstOrDefault yields null when nothing is selected, which clears the entity.
-                m_condition.Entity = m_stateEntitySelectionDialog.Model.SelectedItems.FirstOrDefault();
+                m_condition.Entity = ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).SelectedItems.FirstOrDefault();
                 UpdateStateEntityLabelText();
                 PopulateStatesListBox(m_condition);
                 m_isDirty = true;
