@@ -145,6 +145,14 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
+	public class NSkinPainter
+	{
+		public void PaintCheckControl(NCheckBox checkBox, NButtonProperties properties, Graphics g, NSkin skin)
+		{
+			System.Windows.Forms.CheckBoxRenderer.DrawCheckBox(g, new Point(properties.BorderOffset, properties.BorderOffset), checkBox.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+		}
+	}
+
 	public class NSkinManager
 	{
 		private static readonly NSkinManager s_instance = new NSkinManager();
@@ -152,6 +160,10 @@ namespace Nevron.UI.WinForm.Controls
 		public static NSkinManager Instance => s_instance;
 
 		public bool Enabled { get; set; }
+
+		public bool IsEnabled => Enabled && Skin != null;
+
+		public NSkinPainter Painter { get; } = new NSkinPainter();
 
 		public NSkin Skin { get; set; }
 

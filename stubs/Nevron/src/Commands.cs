@@ -508,6 +508,32 @@ namespace Nevron.UI.WinForm.Controls
 		public NContextMenu()
 		{
 			Commands = new NCommandCollection(this);
+			ItemClicked += delegate(object sender, ToolStripItemClickedEventArgs e)
+			{
+				if (e.ClickedItem.Tag is NCommand command)
+				{
+					CommandClick?.Invoke(this, new CommandEventArgs(command));
+				}
+			};
+		}
+
+		public event CommandEventHandler CommandClick;
+
+		public event CancelEventHandler Showing;
+
+		protected override void OnOpening(CancelEventArgs e)
+		{
+			if (SourceControl is TreeView treeView)
+			{
+				TreeNode node = treeView.GetNodeAt(treeView.PointToClient(Cursor.Position));
+				MenuWindow.Tag = node?.Tag;
+			}
+			else
+			{
+				MenuWindow.Tag = SourceControl;
+			}
+			Showing?.Invoke(this, e);
+			base.OnOpening(e);
 		}
 
 		public NCommandCollection Commands { get; }
@@ -524,6 +550,14 @@ namespace Nevron.UI.WinForm.Controls
 			OldValue = oldValue;
 			NewValue = newValue;
 		}
+
+		public ScrollBarEventArgs(ScrollBar scrollBar, int oldValue, int newValue)
+			: this(oldValue, newValue)
+		{
+			ScrollBar = scrollBar;
+		}
+
+		public ScrollBar ScrollBar { get; }
 
 		public int OldValue { get; }
 

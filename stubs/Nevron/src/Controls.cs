@@ -70,8 +70,19 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
+	public class NButtonProperties
+	{
+		public int BorderOffset { get; set; }
+
+		public bool ShowFocusRect { get; set; } = true;
+	}
+
 	public class NButton : Button
 	{
+		public NButtonProperties ButtonProperties { get; } = new NButtonProperties();
+
+		public NBorder Border { get; } = new NBorder();
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }
@@ -79,8 +90,16 @@ namespace Nevron.UI.WinForm.Controls
 		public bool TransparentBackground { get; set; }
 	}
 
+	public enum PaletteInheritance
+	{
+		None,
+		All
+	}
+
 	public class NTextBox : TextBox
 	{
+		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }
@@ -93,6 +112,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NCheckBox : CheckBox
 	{
+		public NButtonProperties ButtonProperties { get; } = new NButtonProperties();
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }
@@ -135,7 +156,7 @@ namespace Nevron.UI.WinForm.Controls
 		protected override void OnValueChanged(EventArgs e)
 		{
 			base.OnValueChanged(e);
-			ValueChanged?.Invoke(this, new ScrollBarEventArgs(m_lastValue, Value));
+			ValueChanged?.Invoke(this, new ScrollBarEventArgs(this, m_lastValue, Value));
 			m_lastValue = Value;
 		}
 	}
@@ -149,7 +170,7 @@ namespace Nevron.UI.WinForm.Controls
 		protected override void OnValueChanged(EventArgs e)
 		{
 			base.OnValueChanged(e);
-			ValueChanged?.Invoke(this, new ScrollBarEventArgs(m_lastValue, Value));
+			ValueChanged?.Invoke(this, new ScrollBarEventArgs(this, m_lastValue, Value));
 			m_lastValue = Value;
 		}
 	}
@@ -309,12 +330,18 @@ namespace Nevron.UI.WinForm.Controls
 			return null;
 		}
 
+		protected virtual Rectangle GetImageRect()
+		{
+			Image image = GetImage();
+			return image != null ? new Rectangle(6, 0, image.Width, image.Height) : new Rectangle(6, 0, 16, 16);
+		}
+
 		protected virtual void DrawImage(Graphics g)
 		{
 			Image image = GetImage();
 			if (image != null)
 			{
-				g.DrawImage(image, 6, 0, image.Width, image.Height);
+				g.DrawImage(image, GetImageRect());
 			}
 		}
 
@@ -417,6 +444,10 @@ namespace Nevron.UI.WinForm.Controls
 
 		public bool Checked { get; set; }
 
+		internal NListBoxItemCollection Collection { get; set; }
+
+		public int Index => Collection != null ? Collection.IndexOf(this) : -1;
+
 		public int Level { get; set; }
 
 		public Size Size { get; set; }
@@ -439,7 +470,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 			set
 			{
-				m_items[index] = value;
+				m_items[index] = Own(value);
 			}
 		}
 
@@ -465,22 +496,31 @@ namespace Nevron.UI.WinForm.Controls
 
 		bool ICollection.IsSynchronized => false;
 
+		private object Own(object item)
+		{
+			if (item is NListBoxItem listBoxItem)
+			{
+				listBoxItem.Collection = this;
+			}
+			return item;
+		}
+
 		public int Add(object item)
 		{
-			return m_items.Add(item);
+			return m_items.Add(Own(item));
 		}
 
 		public void AddRange(object[] items)
 		{
 			foreach (object item in items)
 			{
-				m_items.Add(item);
+				m_items.Add(Own(item));
 			}
 		}
 
 		public void Insert(int index, object item)
 		{
-			m_items.Insert(index, item);
+			m_items.Insert(index, Own(item));
 		}
 
 		public void Remove(object item)
@@ -528,6 +568,21 @@ namespace Nevron.UI.WinForm.Controls
 		public ImageList ImageList { get; set; }
 
 		public bool CheckBoxes { get; set; }
+
+		public bool Sorted { get; set; }
+
+		public bool ScrollAlwaysVisible { get; set; }
+
+		public string CheckBoxDataMember { get; set; }
+
+		public object DataSource { get; set; }
+
+		public string DisplayMember { get; set; }
+	}
+
+	public class NListBoxItemRenderer
+	{
+		public StringFormat StringFormat { get; } = new StringFormat(StringFormat.GenericDefault);
 	}
 
 	public class NComboBox : ComboBox
@@ -542,6 +597,38 @@ namespace Nevron.UI.WinForm.Controls
 		public NListBoxProperties ListProperties { get; } = new NListBoxProperties();
 
 		public NPalette Palette { get; } = new NPalette();
+
+		public NListBoxItemRenderer Renderer { get; } = new NListBoxItemRenderer();
+
+		public ComboBox EditControl => this;
+
+		public int DropDownItems
+		{
+			get
+			{
+				return MaxDropDownItems;
+			}
+			set
+			{
+				MaxDropDownItems = value;
+			}
+		}
+
+		public event EventHandler BeforeDrop;
+
+		public event EventHandler CloseDrop;
+
+		protected override void OnDropDown(EventArgs e)
+		{
+			BeforeDrop?.Invoke(this, e);
+			base.OnDropDown(e);
+		}
+
+		protected override void OnDropDownClosed(EventArgs e)
+		{
+			base.OnDropDownClosed(e);
+			CloseDrop?.Invoke(this, e);
+		}
 
 		public bool Editable
 		{

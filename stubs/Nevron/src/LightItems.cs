@@ -27,7 +27,8 @@ namespace Nevron.UI.WinForm.Controls
 		None,
 		One,
 		MultiSimple,
-		MultiExtended
+		MultiExtended,
+		ExtendedSelect = MultiExtended
 	}
 
 	public enum ItemTextProcessMode
@@ -35,7 +36,8 @@ namespace Nevron.UI.WinForm.Controls
 		Default,
 		EndEllipsis,
 		WordWrap,
-		None
+		None,
+		Style
 	}
 
 	public class NLightUIItemNotifyData

@@ -51,7 +51,17 @@ namespace Nevron.UI.WinForm.Controls
 
 		public int Count => m_owner.TabPages.Count;
 
-		public NTab this[int index] => (NTab)m_owner.TabPages[index];
+		public NTab this[int index]
+		{
+			get
+			{
+				return (NTab)m_owner.TabPages[index];
+			}
+			set
+			{
+				m_owner.TabPages[index] = value;
+			}
+		}
 
 		public NTab HoveredTab => TabFromPoint(m_owner.PointToClient(Control.MousePosition));
 
@@ -167,6 +177,28 @@ namespace Nevron.UI.WinForm.Controls
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool ShowCloseButton { get; set; }
+
+		public bool HasClose
+		{
+			get
+			{
+				return ShowCloseButton;
+			}
+			set
+			{
+				ShowCloseButton = value;
+			}
+		}
+
+		public bool HasArrows { get; set; } = true;
+
+		public int TabSpace { get; set; }
+
+		public void UpdateTabs()
+		{
+			PerformLayout();
+			Invalidate();
+		}
 
 		public event NTabEventHandler ButtonCloseClicked;
 

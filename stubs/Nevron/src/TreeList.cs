@@ -521,6 +521,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public CommonStringOptions Option { get; }
 
+		public CommonStringOptions Options => Option;
+
 		public bool Filter(object value)
 		{
 			string text = value?.ToString() ?? string.Empty;
@@ -648,6 +650,24 @@ namespace Nevron.GraphicsCore
 		public int X { get; set; }
 
 		public int Y { get; set; }
+
+		public Point ToPoint()
+		{
+			return new Point(X, Y);
+		}
+	}
+
+	public struct NRectangle
+	{
+		public NRectangle(Rectangle rectangle)
+		{
+			Location = new NPoint(rectangle.Location);
+			Size = new NSize(rectangle.Width, rectangle.Height);
+		}
+
+		public NPoint Location { get; set; }
+
+		public NSize Size { get; set; }
 	}
 
 	public struct NSize

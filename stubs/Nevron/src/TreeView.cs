@@ -31,6 +31,26 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NTreeNodeCollection Nodes { get; }
 
+		public NContextMenu ContextMenu
+		{
+			get
+			{
+				return Native.ContextMenuStrip as NContextMenu;
+			}
+			set
+			{
+				Native.ContextMenuStrip = value;
+			}
+		}
+
+		public NRectangle ViewBounds => new NRectangle(Native.Bounds);
+
+		public void Dispose()
+		{
+			Native.ContextMenuStrip = null;
+			Native.Remove();
+		}
+
 		public NTreeNode Parent { get; internal set; }
 
 		public NTreeViewEx TreeView
