@@ -123,8 +123,8 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             // Needs both a condition and entities. The item list is filtered by the condition.
             if (m_condition != null && m_entities != null)
             {
-                m_stateEntitySelectionDialog.Model.Views = m_condition.GetConfigurationViews(m_entities);
-                m_stateEntitySelectionDialog.Model.Items = m_condition.FilterStateEntities(m_entities).ToArray();
+                ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Views = m_condition.GetConfigurationViews(m_entities);
+                ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Items = m_condition.FilterStateEntities(m_entities).ToArray();
                 // When the condition has no entity, the dialog keeps whatever selection it held
                 // before.
                 if (m_condition.Entity != null)
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
         private static SelectionTreeListDialog BuildSelectionTreeListDialog()
         {
             SelectionTreeListDialog dialog = new SelectionTreeListDialog();
-            dialog.Text = Resources.Msg_SelectStateEntityTitle;
+            dialog.Text = Properties.Resources.Msg_SelectStateEntityTitle;
 
             StateEntitySelectionTreeListModel model = new StateEntitySelectionTreeListModel(dialog);
             // Single selection of leaves only. ShowStateEntitySelectionDialog relies on this when
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             else
             {
                 // Placeholder text in angle brackets when no entity is chosen.
-                m_txtStateEntity.Text = string.Format("<{0}>", Resources.Msg_SelectStateEntity);
+                m_txtStateEntity.Text = string.Format("<{0}>", Properties.Resources.Msg_SelectStateEntity);
             }
         }
 
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             if (m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
             {
                 // FirstOrDefault yields null when nothing is selected, which clears the entity.
-                m_condition.Entity = m_stateEntitySelectionDialog.Model.SelectedItems.FirstOrDefault();
+                m_condition.Entity = ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).SelectedItems.FirstOrDefault();
                 UpdateStateEntityLabelText();
                 PopulateStatesListBox(m_condition);
                 m_isDirty = true;
@@ -348,8 +348,8 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             this.m_txtStateEntity = new Nevron.UI.WinForm.Controls.NTextBox();
             this.m_cbxStateValues = new ch.AlraBex.Lantaria.Controls.LantariaComboBox();
             this.m_cbxOperator = new ch.AlraBex.Lantaria.Controls.LantariaComboBox();
-            this.m_entityWatcher = new ch.AlraBex.Lantaria.Controls.Binding.BindingWatcher();
-            this.m_operatorWatcher = new ch.AlraBex.Lantaria.Controls.Binding.BindingWatcher();
+            this.m_entityWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
+            this.m_operatorWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
             this.m_table.SuspendLayout();
             this.SuspendLayout();
             // 
