@@ -657,19 +657,6 @@ namespace Nevron.GraphicsCore
 		}
 	}
 
-	public struct NRectangle
-	{
-		public NRectangle(Rectangle rectangle)
-		{
-			Location = new NPoint(rectangle.Location);
-			Size = new NSize(rectangle.Width, rectangle.Height);
-		}
-
-		public NPoint Location { get; set; }
-
-		public NSize Size { get; set; }
-	}
-
 	public struct NSize
 	{
 		public NSize(int width, int height)

@@ -31,20 +31,6 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NTreeNodeCollection Nodes { get; }
 
-		public NContextMenu ContextMenu
-		{
-			get
-			{
-				return Native.ContextMenuStrip as NContextMenu;
-			}
-			set
-			{
-				Native.ContextMenuStrip = value;
-			}
-		}
-
-		public NRectangle ViewBounds => new NRectangle(Native.Bounds);
-
 		public void Dispose()
 		{
 			Native.ContextMenuStrip = null;
