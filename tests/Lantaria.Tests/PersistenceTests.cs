@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
+using ch.AlraBex.Lantaria.Settings;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -57,6 +59,27 @@ namespace Lantaria.Tests
 
 			Assert.Equal("PUMP", name.GetObject(node));
 			Assert.False(name.IsOwned);
+		}
+
+		[Fact]
+		public void SavedObjectLoadsBackEqualWithTheHashChecked()
+		{
+			var manager = new PersistanceManager("ReferenceClock");
+			manager.ElementDefinitionRegistry.RegisterDefinition(ReferenceClockConfiguration.PersistanceDefinition);
+			var saved = new ReferenceClockConfiguration();
+			saved.ReferenceClockSettings.NtpEnabled = true;
+			saved.ReferenceClockSettings.NtpServerName = "clock.example";
+			saved.ReferenceClockSettings.MaxTimeDrift = TimeSpan.FromSeconds(7);
+
+			using (var stream = new MemoryStream())
+			{
+				manager.Save(stream, saved);
+				stream.Position = 0;
+				var loaded = manager.Load<ReferenceClockConfiguration>(stream, out var converted, true, true);
+
+				Assert.False(converted);
+				Assert.Equal(saved.ReferenceClockSettings, loaded.ReferenceClockSettings);
+			}
 		}
 	}
 }

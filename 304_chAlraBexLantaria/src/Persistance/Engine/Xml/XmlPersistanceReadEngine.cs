@@ -137,9 +137,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
                 xmlDocument = Update(xmlDocument, convertIfOlder, out hasBeenConverted);
 
-                // Only the Element whose Reference is "Root" is parsed; if none exists,
+                // Only the Element whose Name is "Root" is parsed; if none exists,
                 // firstElement is null and parsing fails inside ParsePersistedObject.
-                var firstElement = xmlDocument.Root.Elements("Element").FirstOrDefault(e => e.Attribute("Reference").Value == "Root");
+                var firstElement = xmlDocument.Root.Elements("Element").FirstOrDefault(e => e.Attribute("Name")?.Value == "Root");
 
                 var deserializeObject = (T)ParsePersistedObject(firstElement);
                 // References are solved only after the whole object tree exists; anything still
@@ -214,8 +214,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     // anyway.
                     xmlDocument = Update(xmlDocument, convertIfOlder, out hasBeenConverted[index++]);
 
-                    // Roots of multi-document sets are marked "MultipleRoot", not "Root".
-                    var firstElement = xmlDocument.Root.Elements("Element").FirstOrDefault(e => e.Attribute("Reference").Value == "MultipleRoot");
+                    var firstElement = xmlDocument.Root.Elements("Element").FirstOrDefault(e => e.Attribute("Name")?.Value == "Root");
 
                     parsedDocuments.Add(new Tuple<XDocument, T>(document, (T)ParsePersistedObject(firstElement)));
                 }
@@ -258,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     throw new InvalidOperationException();
                 }
 
-                var upgradeInformationNode = xmlDocument.Root.Element("UpgradeInformation");
+                var upgradeInformationNode = xmlDocument.Root.Element("Packages");
 
                 // The package node always describes the current package versions, replacing
                 // whatever the document carried.
@@ -274,10 +273,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     upgradeInformationNode.ReplaceWith(newUpgradeInformationNode);
                 }
 
-                // Rehashed because the upgrades changed the body. Only a MessageBody element is
-                // rehashed, so a document verified through the Element fallback keeps its old
-                // hash.
-                var messageBody = xmlDocument.Root.Element("MessageBody");
+                // Rehashed because the upgrades changed the body, on the same element the hash
+                // check reads.
+                var messageBody = xmlDocument.Root.Element("MessageBody") ?? xmlDocument.Root.Element("Element");
                 if (messageBody != null)
                 {
                     var hashVal = XmlPersistanceUtils.GenerateMessageBodyHash(messageBody);
@@ -386,10 +384,10 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
         private object ParsePersistedObject(XElement currentElement)
         {
-            // A missing ObjectType attribute throws a NullReferenceException here, which Parse
+            // A missing Type attribute throws a NullReferenceException here, which Parse
             // then wraps.
-            var typeIndicationFromDescriptor = currentElement.Attribute("ObjectType").Value;
-            var idAttribute = currentElement.Attribute("ObjectId");
+            var typeIndicationFromDescriptor = currentElement.Attribute("Type").Value;
+            var idAttribute = currentElement.Attribute("Id");
             Guid? id = null;
             if (idAttribute != null)
             {
@@ -472,15 +470,16 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
         {
             try
             {
-                var objectDescriptor = currentElement.Elements("Object").FirstOrDefault(n => n.Attribute("Name").Value == propertyDefinition.Name);
-                var referenceDescriptor = currentElement.Elements("RefNode").FirstOrDefault(n => n.Attribute("Name").Value == propertyDefinition.Name);
-                var providedObjectDescriptor = currentElement.Elements("ProvidedObject").FirstOrDefault(n => n.Attribute("Name").Value == propertyDefinition.Name);
+                var objectDescriptor = currentElement.Elements("Element").FirstOrDefault(n => n.Attribute("Name").Value == propertyDefinition.Name)
+                    ?? currentElement.Elements("Reference").FirstOrDefault(n => n.Attribute("Parent_Name")?.Value == propertyDefinition.Name);
+                var referenceDescriptor = currentElement.Elements("Value").FirstOrDefault(n => n.Attribute("Name").Value == propertyDefinition.Name);
+                var providedObjectDescriptor = currentElement.Elements("ProviderReference").FirstOrDefault(n => n.Attribute("Prop_Name").Value == propertyDefinition.Name);
 
-                // Precedence: Object, then RefNode, then ProvidedObject; once one matches, any
+                // Precedence: Element or Reference, then Value, then ProviderReference; once one matches, any
                 // others with the same name are ignored.
                 if (objectDescriptor != null)
                 {
-                    // An owned child is parsed inline; a non-owned one stores only a RefID and is
+                    // An owned child is parsed inline; a non-owned one stores only a Ref_Id and is
                     // assigned later through the pending table.
                     if (propertyDefinition.IsOwned)
                     {
@@ -489,7 +488,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     else
                     {
                         Action<object> action = o => AssignValueToElement(currentObject, o, propertyDefinition);
-                        var referenceId = Guid.Parse(objectDescriptor.Attribute("RefID").Value);
+                        var referenceId = Guid.Parse(objectDescriptor.Attribute("Ref_Id").Value);
                         var request = new ReferencingRequest(action, referenceId, currentObject, _currentSourceDocument, propertyDefinition.Name);
                         if (!_objectsRequiringAssignments.TryGetValue(referenceId, out var listRequest))
                         {
@@ -553,16 +552,16 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
         private void HandleProvidedObject(XElement currentElement, Action<object> operationToExecuteWithProvidedObject, object currentObject, string parentPropertyName)
         {
-            var objectType = currentElement.Attribute("ObjectType").Value;
+            var objectType = currentElement.Attribute("ValueType").Value;
             var definition = _persistedElementDefinitionRegistry.GetDefinition(objectType) as IProvidedElementDefinition;
-            // The provider is looked up by ProviderId like any other reference, so it has to be
+            // The provider is looked up by Ref_Id like any other reference, so it has to be
             // resolvable at SolveReferences time.
-            var providerId = Guid.Parse(currentElement.Attribute("ProviderId").Value);
+            var providerId = Guid.Parse(currentElement.Attribute("Ref_Id").Value);
             // The reference value is deserialized right away; the provided object itself is
             // fetched only once the provider resolves.
             var deserializedReference = _serializerManager.Parse(
-                currentElement.Attribute("NamespaceType").Value,
-                 currentElement.Attribute("Reference").Value);
+                currentElement.Attribute("Value").Value,
+                 currentElement.Attribute("ValueConverter").Value);
 
             // Failures when fetching from the provider are logged and swallowed, so one missing
             // provided object never aborts reference solving.
@@ -596,11 +595,11 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
             if (collectionDescriptor != null)
             {
-                // Owned and RefID items are added first, then ProvidedItem, then RefItem; the
+                // Element and Reference items are added first, then ProviderReference, then Value; the
                 // order of mixed item kinds in the XML is not preserved.
-                foreach (var item in collectionDescriptor.Elements("Item"))
+                foreach (var item in collectionDescriptor.Elements().Where(e => e.Name == "Element" || e.Name == "Reference"))
                 {
-                    if (collectionDefinition.AreItemsOwned)
+                    if (item.Name == "Element")
                     {
                         var obj = ParsePersistedObject(item);
                         AssignValueToCollection(currentObject, obj, collectionDefinition);
@@ -608,9 +607,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     else
                     {
                         // Non-owned items are appended only when their reference resolves, which
-                        // happens after every owned and RefItem entry has been added.
+                        // happens after every owned and Value entry has been added.
                         List<ReferencingRequest> listRequest = null;
-                        var id = Guid.Parse(item.Attribute("RefID").Value);
+                        var id = Guid.Parse(item.Attribute("Ref_Id").Value);
 
                         if (!_objectsRequiringAssignments.TryGetValue(id, out listRequest))
                         {
@@ -625,13 +624,13 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
                     }
                 }
 
-                foreach (var item in collectionDescriptor.Elements("ProvidedItem"))
+                foreach (var item in collectionDescriptor.Elements("ProviderReference"))
                 {
                     Action<object> action = o => AssignValueToCollection(currentObject, o, collectionDefinition);
                     HandleProvidedObject(item, action, currentObject, collectionDefinition.Name);
                 }
 
-                foreach (var refItem in collectionDescriptor.Elements("RefItem"))
+                foreach (var refItem in collectionDescriptor.Elements("Value"))
                 {
                     var typeName = collectionDefinition.GetType().GetGenericArguments()[1];
                     var deserializedData = Deserialize(typeName, refItem);
@@ -646,9 +645,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
             if (dictionaryDescriptor != null)
             {
-                foreach (var keyValueDescriptor in dictionaryDescriptor.Elements("KeyValuePair"))
+                foreach (var keyValueDescriptor in dictionaryDescriptor.Elements("Item"))
                 {
-                    // Every KeyValuePair needs children named Key and Value; if either is missing,
+                    // Every Item needs children named Key and Value; if either is missing,
                     // First throws and aborts the parse, since this path is not guarded.
                     var keyDescriptor = keyValueDescriptor.Elements().First(e => e.Attribute("Name").Value == "Key");
                     var valueDescriptor = keyValueDescriptor.Elements().First(e => e.Attribute("Name").Value == "Value");
@@ -668,13 +667,13 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
         private object ParseDictionaryElement(XElement element, Type elementType)
         {
-            // Dictionary entries support only inline RefNode values or owned Object elements;
-            // references by RefID are not accepted here.
-            if (element.Name == "RefNode")
+            // Dictionary entries support only inline Value values or owned Element elements;
+            // references by Ref_Id are not accepted here.
+            if (element.Name == "Value")
             {
                 return Deserialize(elementType, element);
             }
-            else if (element.Name == "Object")
+            else if (element.Name == "Element")
             {
                 return ParsePersistedObject(element);
             }
@@ -690,11 +689,11 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
         private IDictionary<PackageIdentifier, Version> ParsePackageInfo(XDocument document)
         {
-            var upgradeInformationNode = document.Root.Element("UpgradeInformation");
+            var upgradeInformationNode = document.Root.Element("Packages");
             if (upgradeInformationNode != null)
             {
-                // A package ID listed twice makes ToDictionary throw.
-                return upgradeInformationNode.Elements("Package").ToDictionary(e => PackageIdentifier.GetPackageIdentifier(Guid.Parse(e.Attribute("ID").Value)), e => Version.Parse(e.Attribute("Version").Value));
+                // A package Identifier listed twice makes ToDictionary throw.
+                return upgradeInformationNode.Elements("Package").ToDictionary(e => PackageIdentifier.GetPackageIdentifier(Guid.Parse(e.Attribute("Identifier").Value)), e => Version.Parse(e.Attribute("Version").Value));
             }
 
             _logger.Information("Document do not contain any Persistance version upgrade information", Array.Empty<object>());

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
             string md5 = XmlPersistanceUtils.GenerateMessageBodyHash(elem);
 
             _logger.Debug("MD5: " + md5);
-            xdoc.Root.Add(new XAttribute("Checksum", md5));
+            xdoc.Root.Add(new XAttribute("MessageBodyHash", md5));
             _logger.Trace("    End object parser");
             _logger.Debug("End of the generation");
             return xdoc;
