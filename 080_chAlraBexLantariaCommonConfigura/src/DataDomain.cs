@@ -15,5 +15,6 @@ public enum DataDomain
 	Measurement,
 	Protection,
 	Time,
-	TimePeriod
+	TimePeriod,
+	Both
 }

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
 
             m_eventList.BindItemSet(Controller.Collection);
 
-            m_loadBar.IsLoadingItems = Controller.LoadingStatus == EventListController.ControllerLoadingStatus.Events;
+            m_loadBar.IsLoadingItems = Controller.LoadingStatus == EventListController.ControllerLoadingStatus.EventsLoading;
             m_eventsBar.NewUserEventEnabled = Controller.IsWritingSupported;
             m_eventList.AcknowledgeEventEnabled = Controller.IsWritingSupported;
             m_eventsBar.DisplayPopupEnabled = Controller.CanLoadLiveEvents;
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
         /// </summary>
         private void UpdateLoadingStatus()
         {
-            var loading = Controller.LoadingStatus != EventListController.ControllerLoadingStatus.Nothing;
+            var loading = Controller.LoadingStatus != EventListController.ControllerLoadingStatus.Stopped;
 
             m_eventsBar.ShowFilterEnabled = !loading;
             m_loadBar.IsLoadingItems = loading;
@@ -690,11 +690,11 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
                          {
                              switch (Controller.LoadingStatus)
                              {
-                                 case EventListController.ControllerLoadingStatus.Events:
+                                 case EventListController.ControllerLoadingStatus.EventsLoading:
                                      Controller.StopEventsLoading();
                                      break;
 
-                                 case EventListController.ControllerLoadingStatus.Counting:
+                                 case EventListController.ControllerLoadingStatus.EventCountLoading:
                                      Controller.StopEventCountLoading();
                                      break;
                              }
@@ -932,7 +932,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
             {
                 var filter = new EventFilter();
                 _filterDocument.ApplyViewToModel(filter);
-                if (filter.ValidateFilter(out var selectionMode) && selectionMode.HasValue)
+                if (filter.ValidateFilter(out TimeRangeSelectionMode? selectionMode) && selectionMode.HasValue)
                 {
                     _filterDocument.ApplyViewToModel(Controller.Definition.Filter);
                     Controller.Definition.NotifyFilterChanged();

@@ -132,7 +132,7 @@ partial class EventDefinitionTreeControl
 		// 
 		// m_btnPopUpExpandAll
 		// 
-		m_btnPopUpExpandAll.Caption = Client.Resources.Expand_All;
+		m_btnPopUpExpandAll.Caption = Properties.Resources.Expand_All;
 		m_btnPopUpExpandAll.Id = 0;
 		m_btnPopUpExpandAll.ImageIndex = 0;
 		m_btnPopUpExpandAll.Name = "m_btnPopUpExpandAll";
@@ -140,7 +140,7 @@ partial class EventDefinitionTreeControl
 		// 
 		// m_btnPopUpCollapseAll
 		// 
-		m_btnPopUpCollapseAll.Caption = Client.Resources.Collapse_All;
+		m_btnPopUpCollapseAll.Caption = Properties.Resources.Collapse_All;
 		m_btnPopUpCollapseAll.Id = 1;
 		m_btnPopUpCollapseAll.ImageIndex = 1;
 		m_btnPopUpCollapseAll.Name = "m_btnPopUpCollapseAll";

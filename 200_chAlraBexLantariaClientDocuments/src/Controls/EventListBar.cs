@@ -11,6 +11,8 @@ using ch.AlraBex.Lantaria.Client.Documents.EventList.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
 {
+  using Resources = ch.AlraBex.Lantaria.Client.Documents.EventList.Properties.Resources;
+
   public partial class EventListBar : DevExpress.XtraBars.Bar
   {
     private BarManagerCategory m_eventsCategory;

@@ -22,6 +22,8 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Documents.EventList.Properties.Resources;
+
     [ToolboxItem(true)]
     public class EventListControl : DevExpress.XtraEditors.XtraUserControl
     {

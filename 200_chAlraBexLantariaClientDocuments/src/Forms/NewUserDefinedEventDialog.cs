@@ -446,7 +446,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
             // Invariant culture gives month/day/year with a 24-hour clock, whatever the operator's
             // locale.
             builder.Append(HtmlHelper.GetProperty(Resources.Time_Stamp, this.GetSelectedTimestamp().ToString(CultureInfo.InvariantCulture)));
-            builder.Append(HtmlHelper.GetProperty(Resources.Event_Type, LantariaEventType.UserGeneratedEventItem.ToLocalizedString()));
+            builder.Append(HtmlHelper.GetProperty(Resources.Event_Type, LantariaEventType.UserGenerated.ToLocalizedString()));
             builder.Append(HtmlHelper.GetProperty(Resources.Severity, this.m_comboBoxEditSeverity.Text));
 
             builder.Append("</table>");

@@ -122,6 +122,12 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Properties {
             }
         }
         
+        internal static string Collapse_All {
+            get {
+                return ResourceManager.GetString("Collapse_All", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Created by.
         /// </summary>
@@ -268,6 +274,12 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Properties {
             }
         }
         
+        internal static string Expand_All {
+            get {
+                return ResourceManager.GetString("Expand_All", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Hardware.
         /// </summary>
@@ -347,6 +359,12 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Properties {
         internal static string Message_OptionDisabledBase {
             get {
                 return ResourceManager.GetString("Message_OptionDisabledBase", resourceCulture);
+            }
+        }
+        
+        internal static string Missing {
+            get {
+                return ResourceManager.GetString("Missing", resourceCulture);
             }
         }
         

@@ -13,7 +13,7 @@ namespace DevExpress.Utils
 		Right
 	}
 
-	public class ToolTipItem
+	public partial class ToolTipItem
 	{
 		public string Text { get; set; }
 

@@ -245,7 +245,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarButtonItem : BarItem
+	public partial class BarButtonItem : BarItem
 	{
 		public BarButtonItem()
 		{
@@ -314,7 +314,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarEditItem : BarItem
+	public partial class BarEditItem : BarItem
 	{
 		private object m_editValue;
 
@@ -426,7 +426,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarItemLinkReadOnlyCollection : IEnumerable<BarItemLink>, IEnumerable
+	public partial class BarItemLinkReadOnlyCollection : IEnumerable<BarItemLink>, IEnumerable
 	{
 		protected readonly List<BarItemLink> InnerList = new List<BarItemLink>();
 
@@ -455,7 +455,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class LinkPersistInfo
+	public partial class LinkPersistInfo
 	{
 		public LinkPersistInfo(BarItem item)
 			: this(item, false)
@@ -664,7 +664,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarOptions
+	public partial class BarOptions
 	{
 		public bool AllowQuickCustomization { get; set; } = true;
 
@@ -782,7 +782,7 @@ namespace DevExpress.XtraBars
 		public string PaintStyleName { get; set; } = "Skin";
 	}
 
-	public class BarManager : Component, ISupportInitialize, DevExpress.XtraEditors.IDXMenuManager
+	public partial class BarManager : Component, ISupportInitialize, DevExpress.XtraEditors.IDXMenuManager
 	{
 		public void ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point position)
 		{

@@ -52,7 +52,8 @@ namespace DevExpress.XtraEditors.Controls
 		Default,
 		Standard,
 		Radio,
-		UserDefined
+		UserDefined,
+		Style16
 	}
 
 	public enum EditValueChangedFiringMode

@@ -1209,7 +1209,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 	}
 
-	public class GridOptionsCustomization
+	public partial class GridOptionsCustomization
 	{
 		public bool AllowSort { get; set; } = true;
 

@@ -619,7 +619,7 @@ namespace DevExpress.XtraEditors.Repository
 		public override string EditorTypeName => "TimeEdit";
 	}
 
-	public class RepositoryItemPictureEdit : RepositoryItem
+	public partial class RepositoryItemPictureEdit : RepositoryItem
 	{
 		public override string EditorTypeName => "PictureEdit";
 

@@ -138,7 +138,7 @@ namespace DevExpress.XtraTreeList
 		internal TreeList Owner { get; set; }
 	}
 
-	public class TreeListOptionsBehavior
+	public partial class TreeListOptionsBehavior
 	{
 		public bool Editable { get; set; } = true;
 

@@ -584,7 +584,7 @@ namespace DevExpress.Utils
 
 	public class SuperToolTip
 	{
-		public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
+		public List<BaseToolTipItem> Items { get; } = new List<BaseToolTipItem>();
 	}
 }
 

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls.EventItemAdapt
 
         public bool IsApplicable(ILantariaEventItem eventItem)
         {
-            return eventItem.Type == LantariaEventType.System;
+            return eventItem.Type == LantariaEventType.SystemGenerated;
         }
         public EventListControl.EventItemAdapter CreateEventItemAdapter(ILantariaEventItem eventItem)
         {

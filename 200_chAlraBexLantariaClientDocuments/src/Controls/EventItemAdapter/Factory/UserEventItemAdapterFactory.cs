@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls.EventItemAdapt
 
         public bool IsApplicable(ILantariaEventItem eventItem)
         {
-            return eventItem.Type == LantariaEventType.User;
+            return eventItem.Type == LantariaEventType.UserGenerated;
         }
         public EventListControl.EventItemAdapter CreateEventItemAdapter(ILantariaEventItem eventItem)
         {
