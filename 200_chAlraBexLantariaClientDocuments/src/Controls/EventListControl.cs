@@ -19,6 +19,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraBars;
+using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
 {
