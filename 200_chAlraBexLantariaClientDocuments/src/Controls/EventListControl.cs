@@ -19,9 +19,12 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraBars;
+using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Documents.EventList.Properties.Resources;
+
     [ToolboxItem(true)]
     public class EventListControl : DevExpress.XtraEditors.XtraUserControl
     {
