@@ -5,6 +5,8 @@ using ch.AlraBex.Lantaria.DataRepository.Demodulation;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.WaveformDataItem;
+using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataFile;
+using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.ScalarData;
 using ch.AlraBex.Lantaria.Demodulation;
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation
 {

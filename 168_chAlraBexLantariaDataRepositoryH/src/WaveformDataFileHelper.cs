@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation
 				{
 					case HdDataFormat.Float:
 						return HdHelper.TryDeserializeFloatArray(binaryReader, length, out values);
-					case HdDataFormat.Uint16:
+					case HdDataFormat.ScaledUInt16:
 						// 16-bit samples are scaled back to floats using the stored range minimum
 						// and maximum.
 						return HdHelper.TryDeserializeScaledUInt16ToFloatArray(binaryReader, rangeMin, rangeMax, length, out values);
@@ -208,13 +208,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation
             if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, position, out hasSpeed))
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.ReadFromFileFailure;
+                return ParseBlockValueResult.ParseError;
             }
             position++;
             if (!hasSpeed)
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.SpeedNotAvailable;
+                return ParseBlockValueResult.NoValue;
             }
 
             var canConvert = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, position, out var startSpeed);
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation
                 return ParseBlockValueResult.Success;
             }
             speed = float.NaN;
-            return ParseBlockValueResult.ReadFromFileFailure;
+            return ParseBlockValueResult.ParseError;
         }
     }
 }

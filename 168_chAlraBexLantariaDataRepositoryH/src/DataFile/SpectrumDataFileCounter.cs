@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataFormat;
-using ch.AlraBex.Lantaria.DataRepository.Hd.FileInformation;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataFile;
 

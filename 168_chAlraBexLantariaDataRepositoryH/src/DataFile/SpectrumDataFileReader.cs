@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;

@@ -217,7 +217,7 @@ internal static class SpectrumDataFormat
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.NoSpeedAvailable;
+            return ParseBlockValueResult.NoValue;
         }
 
         bool successfullyParsed = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index, out float startValue);

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.ScalarData
             ScalarDataFile.FileVersion,
             ScalarDataFile.RowSize,
             "Scalar values (spectrum peak amplitude calculated from spline)",
-            new[] { typeof(Configuration.IDemodulationScalarDataEntity) }
+            new[] { typeof(global::ch.AlraBex.Lantaria.Demodulation.Configuration.IDemodulationScalarDataEntity) }
         );
     }
 }

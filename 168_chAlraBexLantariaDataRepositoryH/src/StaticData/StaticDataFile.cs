@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.StaticData
             if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out var hasSpeed))
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.Error;
+                return ParseBlockValueResult.ParseError;
             }
 
             if (!hasSpeed)
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.StaticData
             //speedValue        single      1
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed))
             {
-                return ParseBlockValueResult.Error;
+                return ParseBlockValueResult.ParseError;
             }
 
             return ParseBlockValueResult.Success;

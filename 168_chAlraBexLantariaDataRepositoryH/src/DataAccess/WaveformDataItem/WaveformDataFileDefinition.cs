@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.DataAccess;
 using ch.AlraBex.Lantaria.DataRepository.Demodulation;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation;

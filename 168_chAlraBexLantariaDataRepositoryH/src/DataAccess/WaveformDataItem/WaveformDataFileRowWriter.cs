@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
             var waveformDataEntity = dataEntity as IWaveformDataEntity;
             if (waveformDataEntity == null)
             {
-                throw new ArgumentException(Resources.exception_ArgumentWrongType);
+                throw new ArgumentException(Properties.Resources.exception_ArgumentWrongType);
             }
 
             #endregion
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
                     case HdDataFormat.Float:
                         variableSizeDataStreamPosition -= indexToAvoidInDataWritting * sizeof(float);
                         break;
-                    case HdDataFormat.SignedInt16:
+                    case HdDataFormat.ScaledUInt16:
                         variableSizeDataStreamPosition -= indexToAvoidInDataWritting * sizeof(Int16);
                         break;
                     default:
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
                 case HdDataFormat.Float:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArray(variableSizeDataBinaryWriter, values, indexToAvoidInDataWritting);
                     break;
-                case HdDataFormat.SignedInt16:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16Array(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var saturated, indexToAvoidInDataWritting);
                     if (saturated)
                     {
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
 
             _previousWaveformInfos[dataEntity.Identifier] = waveformInfo;
 
-            return WaveformDataFileRowReader.RowSize;
+            return WaveformDataFileHelper.RowSize;
         }
 
         #endregion

@@ -56,7 +56,7 @@ internal class WaveformDataFilesReader : HdDynamicDataFilesReader<IDemodulationW
     #region Overriden Properties
 
     /// <inheritdoc />
-    protected override int RowSize => WaveformDataFileRowReader.RowSize;
+    protected override int RowSize => WaveformDataFileHelper.RowSize;
 
     #endregion
 
@@ -71,7 +71,7 @@ internal class WaveformDataFilesReader : HdDynamicDataFilesReader<IDemodulationW
         }
 
         //Row values
-        if (!WaveformDataFileRowReader.TryParseRow(rowBytesWithoutTimestamp, out var samplingSettings, out var hasSpeed, out var startSpeedValue, out var endSpeedValue,
+        if (!WaveformDataFileHelper.TryParseRow(rowBytesWithoutTimestamp, out var samplingSettings, out var hasSpeed, out var startSpeedValue, out var endSpeedValue,
                                                    out var flags, out var minValue, out var timeOfMinValue,
                                                    out var maxValue,
                                                    out var timeOfMaxValue, out var meanValue, out var stdDeviation, out var positionInVariableSizeDataFile))
@@ -84,7 +84,7 @@ internal class WaveformDataFilesReader : HdDynamicDataFilesReader<IDemodulationW
         //Signal samples
         float[] signalSamples = null;
         if (!HeaderOnly
-            && !WaveformDataFileRowReader.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), positionInVariableSizeDataFile, dataHeader.PointCount,
+            && !WaveformDataFileHelper.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), positionInVariableSizeDataFile, dataHeader.PointCount,
                                                                       dataHeader.DataFormat, dataHeader.ScaleRange.Min, dataHeader.ScaleRange.Max, out signalSamples))
         {
             dataItem = null;
@@ -99,13 +99,13 @@ internal class WaveformDataFilesReader : HdDynamicDataFilesReader<IDemodulationW
     /// <inheritdoc />
     protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
     {
-        return WaveformDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+        return WaveformDataFileHelper.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
     }
 
     /// <inheritdoc />
     protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float value)
     {
-        if (WaveformDataFileRowReader.TryParseMinMaxValues(rowBytesWithoutTimestamp, out var minValue, out var maxValue))
+        if (WaveformDataFileHelper.TryParseMinMaxValues(rowBytesWithoutTimestamp, out var minValue, out var maxValue))
         {
             value = Math.Abs(maxValue - minValue);
             return true;

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
 
         protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
         {
-            return new WaveformDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new WaveformDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         };
 
         #endregion

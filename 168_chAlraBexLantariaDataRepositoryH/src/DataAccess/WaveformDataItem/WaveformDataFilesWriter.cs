@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
         {
             _dataFileOptionsToUse = DataFileOptions.Clone();
             //Scale data with the display range when no valid persistent range is known
-            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.SignedInt16
+            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16
                 && !_dataFileOptionsToUse.ScaleRange.IsValid)
             {
                 var waveformDataEntity = (IWaveformDataEntity)dataEntity;
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
                     itemVariableSizePerPoint = sizeof(float);
                     break;
 
-                case HdDataFormat.SignedInt16:
+                case HdDataFormat.ScaledUInt16:
                     itemVariableSizePerPoint = sizeof(Int16);
                     break;
                 default:
