@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Configuration.Cm;
+using ch.AlraBex.Lantaria.DataRepository.Hd.Cm;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 
@@ -49,7 +50,7 @@ internal class CmSpectrumDataFilesReaderBuilder : HdDataFilesReaderBuilder<CmSpe
         timeRanges,
         filterConstraints) =>
     {
-        return new CmSpectrumDataFilesCounter(
+        return new CmSpectrumDataCounterFilesReader(
             fileMappings,
             filesArchive,
             filesLock,

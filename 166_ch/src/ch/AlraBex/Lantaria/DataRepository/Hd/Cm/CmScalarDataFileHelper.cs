@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
     /// The amplitude is appended after the static part, so any change to the static layout shifts
     /// it too.
     /// </summary>
-    public static readonly int RowSize = CmStaticDataFileHelper.RowSize + 4; // amplitude
+    public static readonly int RowSize = CmStaticDataFileRowReader.RowSize + 4; // amplitude
 
     #endregion
 
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 	    // Keeps amplitude NaN if the static part fails and the amplitude is never read.
 	    amplitude = float.NaN;
 
-	    if (!CmStaticDataFileHelper.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int index))
+	    if (!CmStaticDataFileRowReader.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int index))
 	    {
 		    _logger.Error($"Failed to parse CM scalar data file row");
 		    return false;
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
     /// </summary>
     public static bool TryParseRowAmplitude(byte[] rowBytesWithoutTimestamp, out float amplitude)
     {
-	    return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, CmStaticDataFileHelper.RowSize - 8, out amplitude);
+	    return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, CmStaticDataFileRowReader.RowSize - 8, out amplitude);
     }
 
     #endregion

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 		/// </summary>
 		protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
 		{
-			return CmStaticDataFileHelper.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+			return CmStaticDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 		}
 
 
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 			if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
 			{
 				// Both a missing speed and a parse error give false here.
-				return CmStaticDataFileHelper.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+				return CmStaticDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 			}
 
 			return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);

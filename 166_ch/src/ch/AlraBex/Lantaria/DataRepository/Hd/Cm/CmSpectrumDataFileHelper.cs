@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
 
 	    hasSpeed = false;
 		  speedValue = float.NaN;
-		  dataFlags = DataFlags.Undefined;
+		  dataFlags = DataFlags.None;
       positionInVariableSizeDataStream = 0L;
 
 

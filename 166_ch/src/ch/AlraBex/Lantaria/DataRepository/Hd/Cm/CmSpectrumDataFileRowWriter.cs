@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Cm
           if (isValueMissing)
           {
             // Marks the row when some value could not be stored in the scaled form.
-            dataFlags |= (uint) DataFlags.IsMissingValue;
+            dataFlags |= (uint) DataFlags.OutOfScale;
           }
           break;
 
