@@ -1,4 +1,4 @@
-namespace Lantaria.DataRepository.Hd.Generic
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 {
 	using System;
 	using System.IO;

@@ -1,10 +1,10 @@
-namespace Lantaria.DataRepository.Hd.Generic;
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic;
 
 using System;
 using System.Collections.Generic;
 
-using Lantaria.Common.Configuration.Filters.Data;
-using Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
 /// <summary>
 /// Counts rows in phasor data files. Only the row size differs from the base counter, so it must

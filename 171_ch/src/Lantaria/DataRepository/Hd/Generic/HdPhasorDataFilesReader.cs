@@ -1,13 +1,13 @@
-namespace Lantaria.DataRepository.Hd.Generic;
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic;
 
 using System;
 using System.Collections.Generic;
 
-using Lantaria.Common.Configuration.Cache;
-using Lantaria.Common.Configuration.Filters.Data;
-using Lantaria.Common.Configuration.Items.Data;
-using Lantaria.Configuration.Generic;
-using Lantaria.Data.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Configuration.Generic;
+using ch.AlraBex.Lantaria.Data.Generic;
 
 /// <summary>
 /// Turns phasor rows into phasor data items and extracts single dimensions from them without a full

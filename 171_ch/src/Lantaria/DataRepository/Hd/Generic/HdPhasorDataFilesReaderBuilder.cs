@@ -1,9 +1,9 @@
-namespace Lantaria.DataRepository.Hd.Generic;
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic;
 
 
-using Lantaria.Common.Configuration.Filters.Data;
-using Lantaria.Common.Configuration.Range;
-using Lantaria.Configuration.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Range;
+using ch.AlraBex.Lantaria.Configuration.Generic;
 
 internal class HdPhasorDataFilesReaderBuilder : HdDataFilesReaderBuilder<GenericPhasorDataEntity>
 {

@@ -1,10 +1,10 @@
-namespace Lantaria.DataRepository.Hd.Generic;
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic;
 using System;
 using System.IO;
 
-using Lantaria.Common.Configuration.Cache;
-using Lantaria.Common.Configuration.Items.Data;
-using Lantaria.Data.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Data.Generic;
 
 /// <summary>
 /// Writes phasor items as fixed-size rows. Nothing goes to the variable-size file.
