@@ -26,7 +26,7 @@ namespace Nevron.UI.WinForm.Controls
 		Custom
 	}
 
-	public class NPalette
+	public partial class NPalette
 	{
 		public ColorScheme Scheme { get; set; }
 
@@ -125,7 +125,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NSkin : IComparable
+	public partial class NSkin : IComparable
 	{
 		public NSkin(string name)
 		{
@@ -145,7 +145,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NSkinPainter
+	public partial class NSkinPainter
 	{
 		public void PaintCheckControl(NCheckBox checkBox, NButtonProperties properties, Graphics g, NSkin skin)
 		{

@@ -144,7 +144,7 @@ namespace Nevron.UI.WinForm.Controls
 		public Shortcut Shortcut { get; set; }
 	}
 
-	public class NCommand : Component
+	public partial class NCommand : Component
 	{
 		private ToolStripItem m_native;
 
@@ -326,7 +326,7 @@ namespace Nevron.UI.WinForm.Controls
 		protected override void InsertItem(int index, NCommand item)
 		{
 			base.InsertItem(index, item);
-			item.Parent = m_ownerCommand;
+			item.Parent = m_ownerCommand ?? (m_ownerStrip as NContextMenu)?.MenuWindow;
 			ToolStripItemCollection targetItems = TargetItems;
 			if (targetItems != null)
 			{
@@ -498,7 +498,7 @@ namespace Nevron.UI.WinForm.Controls
 		public bool UseParentProperties { get; set; }
 	}
 
-	public class NMenuWindow
+	public partial class NMenuWindow
 	{
 		public object Tag { get; set; }
 	}

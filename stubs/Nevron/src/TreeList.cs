@@ -473,7 +473,7 @@ namespace Nevron.UI.WinForm.Controls
 				if (column.VisibleFilter != null)
 				{
 					NTreeListNodeSubItem subItemForColumn = nTreeListNode.SubItems.GetSubItemForColumn(column);
-					if (!column.VisibleFilter.Filter(subItemForColumn?.ValueObject))
+					if (!column.VisibleFilter.Filter(column.VisibleFilter is NTreeListColumnFilter ? subItemForColumn : subItemForColumn?.ValueObject))
 					{
 						return false;
 					}

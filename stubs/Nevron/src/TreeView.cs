@@ -152,7 +152,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTreeNodeCollection : NLightUIItemCollection<NTreeNode>
+	public partial class NTreeNodeCollection : NLightUIItemCollection
 	{
 		private readonly NTreeNode m_ownerNode;
 

@@ -706,6 +706,22 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             get { return true; }
         }
 
+        public virtual void CopyToClipboard()
+        {
+            if (!CanCopyToClipboard)
+            {
+                throw new NotSupportedException(Resources.TreeViewNodeEdit_CopyPasteErrorMessage);
+            }
+
+            if (Tag != null)
+            {
+                DataFormats.Format format = DataFormats.GetFormat(Tag.GetType().FullName);
+                DataObject dataObject = new DataObject();
+                dataObject.SetData(format.Name, Tag);
+                Clipboard.SetDataObject(dataObject, true);
+            }
+        }
+
         /// <summary>
         /// Data is looked up under a clipboard format named after the full type name of this node's
         /// Tag, so a node without a Tag never pastes. On a match a new child holding the clipboard
