@@ -12,13 +12,13 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 /// </summary>
 internal static class HdfAnalysisParametersFilesMappingFactory
 {
-	private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(CVFTXTUFII.LYYEGFFHGG(32025));
+	private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::StringTable.Get(32025));
 
 	public static ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFilesMapping Create(ch.AlraBex.Lantaria.DataRepository.Hdf.HdfDataRepository dataRepository)
 	{
 		if (dataRepository == null)
 		{
-			throw new global::System.ArgumentNullException(global::CVFTXTUFII.LYYEGFFHGG(31444));
+			throw new global::System.ArgumentNullException(global::StringTable.Get(31444));
 		}
 		ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive filesArchive = dataRepository.FilesArchive;
 		// A change in the major version makes the saved index unreadable or stale. The file is
@@ -51,7 +51,7 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 					bool flag3 = global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings) != global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFileInfo>(paramsFilesInfoOnDisk);
 					if (flag3)
 					{
-						HdfAnalysisParametersFilesMappingFactory._logger.Warning(CVFTXTUFII.LYYEGFFHGG(31086), new global::System.Object[0]);
+						HdfAnalysisParametersFilesMappingFactory._logger.Warning(global::StringTable.Get(31086), new global::System.Object[0]);
 						hdAnalysisParametersFilesMapping = null;
 					}
 					else
@@ -71,7 +71,7 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 								});
 								if (flag4)
 								{
-									HdfAnalysisParametersFilesMappingFactory._logger.Warning(CVFTXTUFII.LYYEGFFHGG(31086), new global::System.Object[0]);
+									HdfAnalysisParametersFilesMappingFactory._logger.Warning(global::StringTable.Get(31086), new global::System.Object[0]);
 									hdAnalysisParametersFilesMapping = null;
 									break;
 								}
@@ -83,7 +83,7 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 				{
 					// Any load or compare failure just discards the index. The rebuild check below
 					// then decides whether a fresh one is made.
-					HdfAnalysisParametersFilesMappingFactory._logger.Error(ex, CVFTXTUFII.LYYEGFFHGG(31195), new global::System.Object[0]);
+					HdfAnalysisParametersFilesMappingFactory._logger.Error(ex, global::StringTable.Get(31195), new global::System.Object[0]);
 					hdAnalysisParametersFilesMapping = null;
 				}
 				finally
@@ -133,12 +133,12 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 		bool flag = filesArchive == null;
 		if (flag)
 		{
-			throw new global::System.ArgumentNullException(CVFTXTUFII.LYYEGFFHGG(31764));
+			throw new global::System.ArgumentNullException(global::StringTable.Get(31764));
 		}
 		bool flag2 = analysisParametersFilesMapping == null;
 		if (flag2)
 		{
-			throw new global::System.ArgumentNullException(CVFTXTUFII.LYYEGFFHGG(32006));
+			throw new global::System.ArgumentNullException(global::StringTable.Get(32006));
 		}
 		using (SmallBlockMemoryStream smallBlockMemoryStream = new SmallBlockMemoryStream())
 		{

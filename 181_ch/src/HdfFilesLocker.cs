@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
+using ch.AlraBex.Lantaria.DataRepository.Hdf.Purging;
 
 internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifier>
 {
@@ -31,13 +32,13 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 	/// </summary>
 	public IFilesLock CreateLock(TIdentifier identifier)
 	{
-		CVFTXTUFIG filesLock;
+		FilesLock filesLock;
 		lock (this.m_locksByIdentifier)
 		{
 			bool flag2 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
 			if (flag2)
 			{
-				filesLock = new CVFTXTUFIG();
+				filesLock = new FilesLock();
 				this.m_locksByIdentifier.Add(identifier, filesLock);
 			}
 		}
@@ -55,14 +56,14 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 		}
 		else
 		{
-			List<CVFTXTUFIG> list = new List<CVFTXTUFIG>(identifiers.Count<TIdentifier>());
-			Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> tuple;
+			List<FilesLock> list = new List<FilesLock>(identifiers.Count<TIdentifier>());
+			Tuple<IEnumerable<TIdentifier>, CompositeFilesLock> tuple;
 			lock (this.m_locksByMultipleIdentifier)
 			{
 				// Matches an earlier composite lock when its identifiers have equal content. The
 				// stored enumerable is kept as given, so later changes to the caller's collection
 				// affect this match.
-				tuple = this.m_locksByMultipleIdentifier.FirstOrDefault((Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> l) => l.Item1.ContentEquals(identifiers));
+				tuple = this.m_locksByMultipleIdentifier.FirstOrDefault((Tuple<IEnumerable<TIdentifier>, CompositeFilesLock> l) => l.Item1.ContentEquals(identifiers));
 				bool flag3 = tuple == null;
 				if (flag3)
 				{
@@ -72,18 +73,18 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 					{
 						foreach (TIdentifier identifier in identifiers)
 						{
-							CVFTXTUFIG filesLock;
+							FilesLock filesLock;
 							bool flag4 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
 							if (flag4)
 							{
-								filesLock = new CVFTXTUFIG();
+								filesLock = new FilesLock();
 								this.m_locksByIdentifier.Add(identifier, filesLock);
 							}
 							list.Add(filesLock);
 						}
 					}
-					CVFTXTUFIH item = new CVFTXTUFIH(list);
-					tuple = new Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>(identifiers, item);
+					CompositeFilesLock item = new CompositeFilesLock(list);
+					tuple = new Tuple<IEnumerable<TIdentifier>, CompositeFilesLock>(identifiers, item);
 					this.m_locksByMultipleIdentifier.Add(tuple);
 				}
 			}
@@ -100,7 +101,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 	{
 		lock (this.m_locksByMultipleIdentifier)
 		{
-			this.m_locksByMultipleIdentifier.ForEach(delegate(Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH> ml)
+			this.m_locksByMultipleIdentifier.ForEach(delegate(Tuple<IEnumerable<TIdentifier>, CompositeFilesLock> ml)
 			{
 				ml.Item2.Dispose();
 			});
@@ -108,7 +109,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 		}
 		lock (this.m_locksByIdentifier)
 		{
-			this.m_locksByIdentifier.ForEach(delegate(KeyValuePair<TIdentifier, CVFTXTUFIG> l)
+			this.m_locksByIdentifier.ForEach(delegate(KeyValuePair<TIdentifier, FilesLock> l)
 			{
 				l.Value.Dispose();
 			});
@@ -118,7 +119,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 
 	private static HdfFilesLocker<TIdentifier> m_instance;
 
-	private readonly Dictionary<TIdentifier, CVFTXTUFIG> m_locksByIdentifier = new Dictionary<TIdentifier, CVFTXTUFIG>();
+	private readonly Dictionary<TIdentifier, FilesLock> m_locksByIdentifier = new Dictionary<TIdentifier, FilesLock>();
 
-	private readonly List<Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>> m_locksByMultipleIdentifier = new List<Tuple<IEnumerable<TIdentifier>, CVFTXTUFIH>>();
+	private readonly List<Tuple<IEnumerable<TIdentifier>, CompositeFilesLock>> m_locksByMultipleIdentifier = new List<Tuple<IEnumerable<TIdentifier>, CompositeFilesLock>>();
 }

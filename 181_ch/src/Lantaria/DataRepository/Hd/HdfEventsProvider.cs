@@ -13,9 +13,9 @@ namespace Lantaria.DataRepository.Hd
         /// Built once and shared by every parse call; IgnoreCase lets names that differ only in
         /// letter case still match.
         /// </summary>
-        private static readonly Regex _standardFileRegEx = new Regex(CVFTXTUFII.LYYEGFFHGG(29894), RegexOptions.IgnoreCase);
+        private static readonly Regex _standardFileRegEx = new Regex(global::StringTable.Get(29894), RegexOptions.IgnoreCase);
 
-        private static readonly Regex _variableSizeFileRegEx = new Regex(CVFTXTUFII.LYYEGFFHGG(27100), RegexOptions.IgnoreCase);
+        private static readonly Regex _variableSizeFileRegEx = new Regex(global::StringTable.Get(27100), RegexOptions.IgnoreCase);
 
         public const string FOLDER_TEMP_PATH = "Events/Temp";
 
@@ -40,11 +40,11 @@ namespace Lantaria.DataRepository.Hd
 
         private const string VARIABLE_SIZE_FILE_REG_EX = "Events_(\\w+)_variableSizeData_rev_(\\d+)_([0-9]{8})_([0-9]{6})_([0-9]{3}).bin$";
 
-        public override Dictionary<LantariaEventType, List<(string standardFileName, string variableSizeDataFileName, int classId)>> GroupStandardAndVariableSizeFiles(IFilesArchive filesArchive)
+        public override Dictionary<LantariaEventType, List<(string FilePath, string VariableLengthDataFilePath, int Revision)>> GroupStandardAndVariableSizeFiles(IFilesArchive filesArchive)
         {
             // The base class pairs and groups the files; this override supplies only the folder
             // argument and the two name parsers, standard first, then variable-size.
-            return HdEventsProvider.GroupStandardAndVariableSizeFiles(filesArchive, CVFTXTUFII.LYYEGFFHGG(29796), ParseStandardFileName, ParseVariableSizeFileName);
+            return HdEventsProvider.GroupStandardAndVariableSizeFiles(filesArchive, global::StringTable.Get(29796), ParseStandardFileName, ParseVariableSizeFileName);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace Lantaria.DataRepository.Hd
         {
             // This method never checks whether the folder exists; that is left to the archive's
             // CreateDirectory.
-            filesArchive.CreateDirectory(CVFTXTUFII.LYYEGFFHGG(29790));
+            filesArchive.CreateDirectory(global::StringTable.Get(29790));
         }
     }
 }

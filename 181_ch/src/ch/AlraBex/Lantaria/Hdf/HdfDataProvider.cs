@@ -59,13 +59,13 @@ namespace ch.AlraBex.Lantaria.Hdf
 
 		private static readonly Regex _bufferVariableSizeFileRegEx = new Regex(BUFFER_VARIABLE_SIZE_FILE_REG_EX, RegexOptions.IgnoreCase);
 
-		private static readonly Regex _temporaryStandardFileRegEx = new Regex(CVFTXTUFII.LYYEGFFHGG(32210), RegexOptions.IgnoreCase);
+		private static readonly Regex _temporaryStandardFileRegEx = new Regex(global::StringTable.Get(32210), RegexOptions.IgnoreCase);
 
-		private static readonly Regex _temporaryVariableSizeFileRegEx = new Regex(CVFTXTUFII.LYYEGFFHGG(29189), RegexOptions.IgnoreCase);
+		private static readonly Regex _temporaryVariableSizeFileRegEx = new Regex(global::StringTable.Get(29189), RegexOptions.IgnoreCase);
 
-		private static readonly Logger _logger = LoggerProvider.GetLogger(CVFTXTUFII.LYYEGFFHGG(29472));
+		private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(29472));
 
-		public static string DataFilesMappingFileName = CVFTXTUFII.LYYEGFFHGG(29455);
+		public static string DataFilesMappingFileName = global::StringTable.Get(29455);
 
 		public static void CreateFolderIfNeeded(IFilesArchive filesArchive)
 		{

@@ -20,14 +20,14 @@ namespace ch.AlraBex.Lantaria.Hdf
 		/// <summary>
 		/// Reader for data selected by a filter and the files mapping.
 		/// </summary>
-		public HdfDataReader(IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, DataFilter filter, bool headerOnly, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, bool callingThreadAlreadyHoldLock) : base(packageAccesses, callingThreadAlreadyHoldLock ? null : CVFTXTUFGQ<DataLockIdentifier>.Instance, dataEntityCacheGroup, filter, headerOnly, filesArchive, dataFilesMapping)
+		public HdfDataReader(IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, DataFilter filter, bool headerOnly, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, bool callingThreadAlreadyHoldLock) : base(packageAccesses, callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance, dataEntityCacheGroup, filter, headerOnly, filesArchive, dataFilesMapping)
 		{
 		}
 
 		/// <summary>
 		/// Reader for one data entity over the file mappings given.
 		/// </summary>
-		public HdfDataReader(IEnumerable<IHdPackageAccess> packageAccesses, IDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<IHdFileMapping> fileMappings, bool headerOnly, IFilesArchive filesArchive, bool callingThreadAlreadyHoldLock) : base(packageAccesses, callingThreadAlreadyHoldLock ? null : CVFTXTUFGQ<DataLockIdentifier>.Instance, dataEntity, dataEntityCacheGroup, fileMappings, headerOnly, filesArchive)
+		public HdfDataReader(IEnumerable<IHdPackageAccess> packageAccesses, IDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<IHdFileMapping> fileMappings, bool headerOnly, IFilesArchive filesArchive, bool callingThreadAlreadyHoldLock) : base(packageAccesses, callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance, dataEntity, dataEntityCacheGroup, fileMappings, headerOnly, filesArchive)
 		{
 		}
 	}

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Hdf
 	/// </summary>
 	internal class HdfDataStatisticsReader : HdDataStatisticsReader, IHdfDataStatisticsReader
 	{
-		public HdfDataStatisticsReader(IEnumerable<IHdPackageAccess> packageAccesses, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, DataEntityCacheGroup dataEntityCacheGroup) : base(packageAccesses, CVFTXTUFGQ<DataLockIdentifier>.Instance, filesArchive, dataFilesMapping, dataEntityCacheGroup)
+		public HdfDataStatisticsReader(IEnumerable<IHdPackageAccess> packageAccesses, IFilesArchive filesArchive, IHdDataFilesMapping dataFilesMapping, DataEntityCacheGroup dataEntityCacheGroup) : base(packageAccesses, HdfFilesLocker<DataLockIdentifier>.Instance, filesArchive, dataFilesMapping, dataEntityCacheGroup)
 		{
 		}
 	}

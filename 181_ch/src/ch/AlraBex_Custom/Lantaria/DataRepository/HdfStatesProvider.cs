@@ -15,7 +15,7 @@ namespace ch.AlraBex_Custom.Lantaria.DataRepository
         /// <summary>
         /// Built once and shared by every parse; matching ignores letter case.
         /// </summary>
-        private static readonly Regex _standardFileRegEx = new Regex(CVFTXTUFII.LYYEGFFHGG(26885), RegexOptions.IgnoreCase);
+        private static readonly Regex _standardFileRegEx = new Regex(global::StringTable.Get(26885), RegexOptions.IgnoreCase);
         private static HdfStatesProvider _instance;
 
         public static HdfStatesProvider Instance
@@ -38,12 +38,12 @@ namespace ch.AlraBex_Custom.Lantaria.DataRepository
 
         public override IEnumerable<IHdStatesFileInfo> GetStatesFiles(IFilesArchive filesArchive)
         {
-            return GetStatesFiles(filesArchive, CVFTXTUFII.LYYEGFFHGG(26925), TryParseStandardFileName);
+            return GetStatesFiles(filesArchive, global::StringTable.Get(26925), TryParseStandardFileName);
         }
 
         public override void CreateFolderIfNeeded(IFilesArchive filesArchive)
         {
-            filesArchive.CreateDirectory(CVFTXTUFII.LYYEGFFHGG(26929));
+            filesArchive.CreateDirectory(global::StringTable.Get(26929));
         }
 
         /// <summary>

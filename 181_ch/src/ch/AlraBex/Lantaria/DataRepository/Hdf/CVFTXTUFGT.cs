@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using static ch.AlraBex.Lantaria.DataRepository.Hdf.HdfHelper;
 
-internal interface IHdfConfigurationWriter
+internal interface IHdfConfigurationWriter : IHdConfigurationWriter, IConfigurationWriter
 {
 }
 

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Extensions;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
@@ -19,19 +18,19 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-    internal class CVFTXTUFHF : HdDataWriter, IHdfDataWriter
+    internal class HdfDataWriter : HdDataWriter, IHdfDataWriter
     {
         private static readonly TimeSpan _oldDataFileMaxDuration = TimeSpan.FromMinutes(1);
-        private static readonly Logger _logger = LoggerProvider.GetLogger(CVFTXTUFII.LYYEGFFHGG(28247));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(28247));
 
         #region Members
 
         private bool _isRunning;
         private readonly int _reintegrationInterval = 10000; //[ms]
 
-        private readonly CVFTXTUFHA _dataAccess;
+        private readonly HdfDataAccess _dataAccess;
 
-        private readonly CVFTXTUFGW _bufferDataFilesMapping;
+        private readonly HdfBufferDataFilesMapping _bufferDataFilesMapping;
         private readonly Dictionary<System.Guid, List<IHdFileMapping>> _closedBufferDataFileMappingByEntity = new Dictionary<System.Guid, List<IHdFileMapping>>();
 
         private readonly HdDataFilesMapping _temporaryDataFilesMapping;
@@ -59,10 +58,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         #region Ctors
 
-        public CVFTXTUFHF(CVFTXTUFHA dataAccess, IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, IFilesArchive filesArchive, HdDataFilesMapping standardDataFilesMapping, IHdDataFileOptions dataFileOptions)
+        public HdfDataWriter(HdfDataAccess dataAccess, IEnumerable<IHdPackageAccess> packageAccesses, DataEntityCacheGroup dataEntityCacheGroup, IFilesArchive filesArchive, HdDataFilesMapping standardDataFilesMapping, IHdDataFileOptions dataFileOptions)
             : base(
                   filesArchive,
-                  CVFTXTUFGQ<DataLockIdentifier>.Instance,
+                  HdfFilesLocker<DataLockIdentifier>.Instance,
                   standardDataFilesMapping,
                   dataEntityCacheGroup,
                   packageAccesses,
@@ -71,7 +70,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         {
             this.DataFilesMapping = standardDataFilesMapping;
 
-            this._dataAccess = dataAccess ?? throw new ArgumentNullException(CVFTXTUFII.LYYEGFFHGG(32051));
+            this._dataAccess = dataAccess ?? throw new ArgumentNullException(global::StringTable.Get(32051));
 
             this._bufferDataFilesMapping = this._dataAccess.BufferDataFilesMapping;
             this.InitializeExistingBufferFiles();
@@ -87,7 +86,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         {
             if (!this._isRunning)
             {
-                _logger.Error(CVFTXTUFII.LYYEGFFHGG(28715), dataItem.Configuration.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));
+                _logger.Error(global::StringTable.Get(28715), dataItem.Configuration.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));
                 return;
             }
 
@@ -135,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                                                (ILantariaDataEntityIdentifier identifier, out string fileName, out string variableSizeFileName) => fileName = GetNewBufferDataFilePath(bufferId, identifier, this._bufferDataFilesMapping.GetBufferDataFilesMapping(bufferId).TryGetFilesMappingsByEntity(dataItem.EntityIdentifier.Id, out var existingFilesForDataEntity) ? existingFilesForDataEntity.Select(m => m.FilePath).ToArray() : Enumerable.Empty<string>(), out variableSizeFileName),
                                                out currentWriter))
                     {
-                        _logger.Error(CVFTXTUFII.LYYEGFFHGG(28769), dataItem.Configuration.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));
+                        _logger.Error(global::StringTable.Get(28769), dataItem.Configuration.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));
                         return;
                     }
                     else
@@ -171,7 +170,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
                 this.ReintegrateBufferDataFiles(TimeSpan.Zero, true);
 
-                this._bufferDataFilesReintagrator = new MonitoredThread(this.BufferDataFilesReintagrator, CVFTXTUFII.LYYEGFFHGG(28920), false);
+                this._bufferDataFilesReintagrator = new MonitoredThread(this.BufferDataFilesReintagrator, global::StringTable.Get(28920), false);
                 this._bufferDataFilesReintagrator.Thread.Start();
             }
         }
@@ -233,7 +232,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             }
             catch (Exception exception)
             {
-                _logger.Error(exception, CVFTXTUFII.LYYEGFFHGG(29106));
+                _logger.Error(exception, global::StringTable.Get(29106));
             }
 
             base.Dispose();
@@ -245,7 +244,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         protected override string GetNewDataFilePath(ILantariaDataEntityIdentifier dataEntityIdentifier, IEnumerable<string> existingFilesOfTheSameDataEntity, out string variableSizeDataFilePath)
         {
-            return CVFTXTUFHC.GetNewDataFilePath(dataEntityIdentifier, existingFilesOfTheSameDataEntity, out variableSizeDataFilePath);
+            return HdfDataProvider.GetNewDataFilePath(dataEntityIdentifier, existingFilesOfTheSameDataEntity, out variableSizeDataFilePath);
         }
 
         #endregion
@@ -284,7 +283,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                             }
                             catch (Exception exception)
                             {
-                                _logger.Error(exception, CVFTXTUFII.LYYEGFFHGG(30335), orphanFile.FilePath);
+                                _logger.Error(exception, global::StringTable.Get(30335), orphanFile.FilePath);
                             }
 
                             if (orphanFile.HasVariableSizeData)
@@ -295,7 +294,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                                 }
                                 catch (Exception exception)
                                 {
-                                    _logger.Error(exception, CVFTXTUFII.LYYEGFFHGG(30335), orphanFile.VariableSizeDataFilePath);
+                                    _logger.Error(exception, global::StringTable.Get(30335), orphanFile.VariableSizeDataFilePath);
                                 }
                             }
                         }
@@ -326,7 +325,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         private static string GetNewBufferDataFilePath(int bufferId, ILantariaDataEntityIdentifier dataEntityIdentifier, IEnumerable<string> existingFilesOfTheSameDataEntity, out string variableSizeDataFilePath)
         {
-            return CVFTXTUFHC.GetNewBufferDataFilePath(bufferId, dataEntityIdentifier, existingFilesOfTheSameDataEntity, out variableSizeDataFilePath);
+            return HdfDataProvider.GetNewBufferDataFilePath(bufferId, dataEntityIdentifier, existingFilesOfTheSameDataEntity, out variableSizeDataFilePath);
         }
 
         private void BufferDataFilesReintagrator()
@@ -365,7 +364,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                                 }
                                 catch (Exception exception)
                                 {
-                                    _logger.Error(exception, CVFTXTUFII.LYYEGFFHGG(30256), currentFile.FilePath);
+                                    _logger.Error(exception, global::StringTable.Get(30256), currentFile.FilePath);
                                 }
                             }
                         }
@@ -395,7 +394,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, CVFTXTUFII.LYYEGFFHGG(29509), m.FilePath);
+                        _logger.Error(exception, global::StringTable.Get(29509), m.FilePath);
                     }
 
                     // The short pause between files spreads the I/O load in background runs;
@@ -419,7 +418,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     this.FilesArchive.RemoveFile(fileMappingToReintegrate.VariableSizeDataFilePath);
                 }
 
-                _logger.Error(CVFTXTUFII.LYYEGFFHGG(30409));
+                _logger.Error(global::StringTable.Get(30409));
                 return;
             }
 
@@ -459,9 +458,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                                                       throw new InvalidOperationException();
                                                   }
 
-                                                  fileName = Path.Combine(CVFTXTUFII.LYYEGFFHGG(29669), new FileInfo(currentFileOverlappingWithBufferFiles.FilePath).Name) ?? "";
+                                                  fileName = Path.Combine(global::StringTable.Get(29669), new FileInfo(currentFileOverlappingWithBufferFiles.FilePath).Name) ?? "";
                                                   variableSizeFileName = currentFileOverlappingWithBufferFiles.HasVariableSizeData
-                                                      ? Path.Combine(CVFTXTUFII.LYYEGFFHGG(29669), new FileInfo(currentFileOverlappingWithBufferFiles.VariableSizeDataFilePath).Name) ?? ""
+                                                      ? Path.Combine(global::StringTable.Get(29669), new FileInfo(currentFileOverlappingWithBufferFiles.VariableSizeDataFilePath).Name) ?? ""
                                                       : null;
 
                                                   tempFilesToMove.Add(fileName, currentFileOverlappingWithBufferFiles.FilePath);
@@ -601,7 +600,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     this._temporaryDataFilesMapping.RemoveFileMappings(dataEntity.Identifier);
 
                     timer.Stop();
-                    _logger.Debug(CVFTXTUFII.LYYEGFFHGG(30499), fileMappingToReintegrate.FilePath, fileMappingToReintegrate.TimeRangeFrom, fileMappingToReintegrate.TimeRangeTo, string.Join(CVFTXTUFII.LYYEGFFHGG(26811), overlappingFiles.OfType<IHdFileMapping>()), timer.ElapsedMilliseconds);
+                    _logger.Debug(global::StringTable.Get(30499), fileMappingToReintegrate.FilePath, fileMappingToReintegrate.TimeRangeFrom, fileMappingToReintegrate.TimeRangeTo, string.Join(global::StringTable.Get(26811), overlappingFiles.OfType<IHdFileMapping>()), timer.ElapsedMilliseconds);
                 }
                 else
                 {
@@ -620,7 +619,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     this._bufferDataFilesMapping.RemoveFileMappings(dataEntity.Id, fileMappingToReintegrate);
 
                     timer.Stop();
-                    _logger.Debug(CVFTXTUFII.LYYEGFFHGG(26758), fileMappingToReintegrate.FilePath, fileMappingToReintegrate.TimeRangeFrom, fileMappingToReintegrate.TimeRangeTo, newDataFileMapping.FilePath, timer.ElapsedMilliseconds);
+                    _logger.Debug(global::StringTable.Get(26758), fileMappingToReintegrate.FilePath, fileMappingToReintegrate.TimeRangeFrom, fileMappingToReintegrate.TimeRangeTo, newDataFileMapping.FilePath, timer.ElapsedMilliseconds);
                 }
             }
             finally

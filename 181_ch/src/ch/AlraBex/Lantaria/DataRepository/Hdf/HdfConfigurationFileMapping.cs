@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 			bool flag = configuration == null;
 			if (flag)
 			{
-				throw new ArgumentNullException(global::CVFTXTUFII.LYYEGFFHGG(31237));
+				throw new ArgumentNullException(global::StringTable.Get(31237));
 			}
 			this.Id = configuration.Id;
 			this.Revision = configuration.Revision;
@@ -66,33 +66,33 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 		/// Field layout for storage. Each entry pairs a getter with a setter. Changing names or
 		/// their order may make previously stored records unreadable.
 		/// </summary>
-		public static PersistedElementDefinition<HdfConfigurationFileMapping> PersistanceDefinition = new PersistedElementDefinition<HdfConfigurationFileMapping>(global::CVFTXTUFII.LYYEGFFHGG(32312), new IPropertyDefinition<HdfConfigurationFileMapping>[]
+		public static PersistedElementDefinition<HdfConfigurationFileMapping> PersistanceDefinition = new PersistedElementDefinition<HdfConfigurationFileMapping>(global::StringTable.Get(32312), new IPropertyDefinition<HdfConfigurationFileMapping>[]
 		{
-			new ObjectDefinition<HdfConfigurationFileMapping, Guid>(global::CVFTXTUFII.LYYEGFFHGG(29623), (HdfConfigurationFileMapping m) => m.Id, delegate(HdfConfigurationFileMapping m, Guid v)
+			new ObjectDefinition<HdfConfigurationFileMapping, Guid>(global::StringTable.Get(29623), (HdfConfigurationFileMapping m) => m.Id, delegate(HdfConfigurationFileMapping m, Guid v)
 			{
 				m.Id = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, int>(global::CVFTXTUFII.LYYEGFFHGG(29618), (HdfConfigurationFileMapping m) => m.Revision, delegate(HdfConfigurationFileMapping m, int v)
+			new ObjectDefinition<HdfConfigurationFileMapping, int>(global::StringTable.Get(29618), (HdfConfigurationFileMapping m) => m.Revision, delegate(HdfConfigurationFileMapping m, int v)
 			{
 				m.Revision = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::CVFTXTUFII.LYYEGFFHGG(28343), (HdfConfigurationFileMapping m) => m.LastModificaton, delegate(HdfConfigurationFileMapping m, DateTime v)
+			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::StringTable.Get(28343), (HdfConfigurationFileMapping m) => m.LastModificaton, delegate(HdfConfigurationFileMapping m, DateTime v)
 			{
 				m.LastModificaton = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::CVFTXTUFII.LYYEGFFHGG(27687), (HdfConfigurationFileMapping m) => m.ActivationDate, delegate(HdfConfigurationFileMapping m, DateTime v)
+			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::StringTable.Get(27687), (HdfConfigurationFileMapping m) => m.ActivationDate, delegate(HdfConfigurationFileMapping m, DateTime v)
 			{
 				m.ActivationDate = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::CVFTXTUFII.LYYEGFFHGG(27702), (HdfConfigurationFileMapping m) => m.DeactivationDate, delegate(HdfConfigurationFileMapping m, DateTime v)
+			new ObjectDefinition<HdfConfigurationFileMapping, DateTime>(global::StringTable.Get(27702), (HdfConfigurationFileMapping m) => m.DeactivationDate, delegate(HdfConfigurationFileMapping m, DateTime v)
 			{
 				m.DeactivationDate = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, ConfigurationStatus>(global::CVFTXTUFII.LYYEGFFHGG(27655), (HdfConfigurationFileMapping m) => m.Status, delegate(HdfConfigurationFileMapping m, ConfigurationStatus v)
+			new ObjectDefinition<HdfConfigurationFileMapping, ConfigurationStatus>(global::StringTable.Get(27655), (HdfConfigurationFileMapping m) => m.Status, delegate(HdfConfigurationFileMapping m, ConfigurationStatus v)
 			{
 				m.Status = v;
 			}, true),
-			new ObjectDefinition<HdfConfigurationFileMapping, string>(global::CVFTXTUFII.LYYEGFFHGG(27883), (HdfConfigurationFileMapping m) => m.FilePath, delegate(HdfConfigurationFileMapping m, string v)
+			new ObjectDefinition<HdfConfigurationFileMapping, string>(global::StringTable.Get(27883), (HdfConfigurationFileMapping m) => m.FilePath, delegate(HdfConfigurationFileMapping m, string v)
 			{
 				m.FilePath = v;
 			}, true)

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         public HdDataFilesMapping TemporaryFilesMapping { get; }
 
-        public InternalHdDataFilesMapping BufferDataFilesMapping { get; private set; }
+        public HdfBufferDataFilesMapping BufferDataFilesMapping { get; private set; }
 
         #endregion Properties
         #region Overrides of HdDataAccess<HdfDataReader,HdfDataWriter>
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             if (this.BufferDataFilesMapping == null)
             {
-                this.BufferDataFilesMapping = InternalBufferHdDataFilesMapping.CreateBufferDataFilesMapping(this._dataRepository, PackageAccesses);
+                this.BufferDataFilesMapping = HdfDataFilesMappingsForBuffersFactory.CreateBufferDataFilesMapping(this._dataRepository, PackageAccesses);
             }
         }
 

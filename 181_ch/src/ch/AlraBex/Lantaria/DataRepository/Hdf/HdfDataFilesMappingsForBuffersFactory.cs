@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {

@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
-using ch.AlraBex.Lantaria.DataRepository.Protobuf.Common;
-using ch.AlraBex.Lantaria.LoggerCommon.Tracing.TraceHelpers;
 using ProtoBuf;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf;

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
-using ch.AlraBex.Lantaria.DataRepository.Protobuf.Common;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf;
 

@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             {
                 if (_eventsAccess == null)
                 {
-                    _eventsAccess = new HdfEventsAccess(this, EventEntityCacheGroup, false);
+                    _eventsAccess = new HdfEventsFilesMappingTemporary(this, EventEntityCacheGroup, false);
                 }
                 return _eventsAccess;
             }
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         private HdfDataAccess _dataAccess;
 
 
-        private HdfEventsAccess _eventsAccess;
+        private HdfEventsFilesMappingTemporary _eventsAccess;
 
         private HdfGeneralInformationsAccess _generalInformationsAccess;
 
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             if (_eventsAccess == null)
             {
-                _eventsAccess = new HdfEventsAccess(this, EventEntityCacheGroup, true);
+                _eventsAccess = new HdfEventsFilesMappingTemporary(this, EventEntityCacheGroup, true);
             }
             else
             {

@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Helper;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 using ch.AlraBex.Lantaria.DataRepository.Hdf.Common;
@@ -26,10 +25,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         private readonly IEnumerable<IHdEventsFileDefinition> _eventFilesDefinitions;
         private readonly IFilesArchive _filesArchive;
         private readonly IHdEventsFileOptions _eventsFileOptions;
-        private readonly HdfEventsAccess _eventsAccess;
+        private readonly HdfEventsFilesMappingTemporary _eventsAccess;
         private readonly EventEntityCacheGroup _eventEntityCacheGroup;
         private readonly IHdEventsFilesMapping _temporaryDataFilesMapping;
-    public HdfEventsPurger(IHdEventsFilesMapping filesMapping, DataRepositoryContentIdentifier contentIdentifier, TimeRange timeRange, IEnumerable<IHdEventsFileDefinition> eventsFileDefinitions, IFilesArchive filesArchive, IHdEventsFileOptions eventsFileOptions, HdfEventsAccess eventAccess, EventEntityCacheGroup eventEntityCacheGroup, IHdEventsFilesMapping temporaryStatesFilesMapping)
+    public HdfEventsPurger(IHdEventsFilesMapping filesMapping, DataRepositoryContentIdentifier contentIdentifier, TimeRange timeRange, IEnumerable<IHdEventsFileDefinition> eventsFileDefinitions, IFilesArchive filesArchive, IHdEventsFileOptions eventsFileOptions, HdfEventsFilesMappingTemporary eventAccess, EventEntityCacheGroup eventEntityCacheGroup, IHdEventsFilesMapping temporaryStatesFilesMapping)
         {
             _filesMapping = filesMapping ?? throw new ArgumentNullException(StringTable.Get(24662));
             _contentIdentifier = contentIdentifier ?? throw new ArgumentNullException(StringTable.Get(24665));

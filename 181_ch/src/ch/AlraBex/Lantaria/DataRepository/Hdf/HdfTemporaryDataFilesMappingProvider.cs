@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
     using System.IO;
     using System.Runtime.CompilerServices;
     using Aethon.IO;
-    using ch.AlraBex.Lantaria.Common.Acquisition;
     using ch.AlraBex.Lantaria.DataRepository.Hd;
     using ch.AlraBex.Lantaria.Persistance.Engine;
 

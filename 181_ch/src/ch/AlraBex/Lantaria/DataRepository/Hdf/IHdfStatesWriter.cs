@@ -5,5 +5,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
 	public interface IHdfStatesWriter : IHdStatesWriter
 	{
+		void UpdateLeftovers(DateTime timestamp);
 	}
 }

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
 using ch.AlraBex.Lantaria.DataRepository.Hdf.Common;
-using ch.AlraBex.Lantaria.DataRepository.Hdf.Configuration;
 using System;
 using System.IO;
 
