@@ -27,11 +27,11 @@ internal static class HdStatesFilesMappingCreator
 			return null;
 		}
 		HdStatesFilesMapping hdStatesFilesMapping = null;
-		if (filesArchive.TryOpenFile(HdStatesProvider.StatesFilesMappingFileName, out var readFileStream, out var _, throwException: true, FileArchiveStreamMode.Read, -1L))
+		if (filesArchive.TryOpenFile(HdStatesProvider.StatesFilesMappingFileName, out var readFileStream, out var _, readOnly: true, FileArchiveStreamMode.Read, -1L))
 		{
 			try
 			{
-				hdStatesFilesMapping = HdStatesProvider.StatesFilesMappingPersistanceManager.Load<HdStatesFilesMapping>(readFileStream, out var _, throwExceptionIfHashIsMissing: true, true);
+				hdStatesFilesMapping = HdStatesProvider.StatesFilesMappingPersistanceManager.Load<HdStatesFilesMapping>(readFileStream, out var _, convertIfOlder: true, true);
 				IEnumerable<IHdStatesFileInfo> statesFiles = GetStatesFiles(filesArchive);
 				IEnumerable<IHdFileMapping> fileMappings = ((HdBaseFilesMapping)hdStatesFilesMapping).FileMappings;
 				// The stored mapping is kept only if it has the same number of entries as the

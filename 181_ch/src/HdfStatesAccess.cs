@@ -106,7 +106,7 @@ internal sealed class HdfStatesAccess : HdStatesAccess<IHdfStatesWriter>, IHdfSt
 		if (_statesWriter == null)
 		{
 			// Passing no lock provider means the caller already holds the lock.
-			_statesWriter = new HdfStatesWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdLockProvider<StateLockIdentifier>.Instance, FilesMapping, _stateEntityCacheGroup, statesFileOptions);
+			_statesWriter = new HdfStatesWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdfFilesLocker<StateLockIdentifier>.Instance, FilesMapping, _stateEntityCacheGroup, statesFileOptions);
 		}
 		return new HdfStatesWriterProxy(_statesWriter);
 	}

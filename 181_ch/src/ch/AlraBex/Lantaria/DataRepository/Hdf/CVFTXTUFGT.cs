@@ -7,6 +7,7 @@ using static ch.AlraBex.Lantaria.DataRepository.Hdf.HdfHelper;
 
 internal interface IHdfConfigurationWriter : IHdConfigurationWriter, IConfigurationWriter
 {
+    event EventHandler<ConfigurationWrittenEventArgs> ConfigurationWritten;
 }
 
 /// <summary>

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
     /// </summary>
     internal class HdfAnalysisParametersReader : HdAnalysisParametersReader, IHdfAnalysisParametersReader
     {
-        public HdfAnalysisParametersReader(IFilesArchive filesArchive, IHdAnalysisParametersFilesMapping analysisParametersFilesMapping) : base(filesArchive, InUseFilesLocker<AnalysisParameterLockIdentifier>.Instance, analysisParametersFilesMapping)
+        public HdfAnalysisParametersReader(IFilesArchive filesArchive, IHdAnalysisParametersFilesMapping analysisParametersFilesMapping) : base(filesArchive, HdfFilesLocker<AnalysisParameterLockIdentifier>.Instance, analysisParametersFilesMapping)
         {
         }
     }

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
     /// </summary>
     internal class HdfAnalysisParametersWriter : HdAnalysisParametersWriter, IHdfAnalysisParametersWriter
     {
-        public HdfAnalysisParametersWriter(IFilesArchive filesArchive, IHdAnalysisParametersFilesMapping analysisParametersFilesMapping, IAnalysisParametersReader analysisParametersReader) : base(filesArchive, InUseFilesLocker<AnalysisParameterLockIdentifier>.Instance, analysisParametersFilesMapping, analysisParametersReader)
+        public HdfAnalysisParametersWriter(IFilesArchive filesArchive, IHdAnalysisParametersFilesMapping analysisParametersFilesMapping, IAnalysisParametersReader analysisParametersReader) : base(filesArchive, HdfFilesLocker<AnalysisParameterLockIdentifier>.Instance, analysisParametersFilesMapping, analysisParametersReader)
         {
         }
 

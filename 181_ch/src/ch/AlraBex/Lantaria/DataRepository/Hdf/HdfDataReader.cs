@@ -26,7 +26,7 @@ internal class HdfDataReader : HdDataReader, IHdfDataReader
                          IHdDataFilesMapping dataFilesMapping,
                          bool callingThreadAlreadyHoldLock)
         : base (packageAccesses,
-                callingThreadAlreadyHoldLock ? null : FilesLocker<DataLockIdentifier>.Instance,
+                callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance,
                 dataEntityCacheGroup,
                 filter,
                 headerOnly,
@@ -48,7 +48,7 @@ internal class HdfDataReader : HdDataReader, IHdfDataReader
                          IFilesArchive filesArchive,
                          bool callingThreadAlreadyHoldLock)
         : base (packageAccesses,
-                callingThreadAlreadyHoldLock ? null : FilesLocker<DataLockIdentifier>.Instance,
+                callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance,
                 dataEntity,
                 dataEntityCacheGroup,
                 fileMappings,

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             DateTime? lastEntry = null;
             // Passing null for both arguments gives one lock covering all event files, so readers
             // are held off for the whole purge.
-            IFilesLock eventLock = FilesLockProvider<EventLockIdentifier>.Instance.CreateLock(HdEventsProvider.GetLockIdentifiers(null, null));
+            IFilesLock eventLock = HdfFilesLocker<EventLockIdentifier>.Instance.CreateLock(HdEventsProvider.GetLockIdentifiers(null, null));
 
             // Upgradeable read is taken first so the mappings can be listed without blocking
             // readers; the write lock is entered only when something will actually change.

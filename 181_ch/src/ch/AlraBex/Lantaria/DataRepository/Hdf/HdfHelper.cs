@@ -55,12 +55,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 				persistedObject = default(TPersistedObject);
 				if (archive != null)
 				{
-					if (archive.TryOpenFile(fileName, out stream, out var _, throwException: false, FileArchiveStreamMode.Read, -1L))
+					if (archive.TryOpenFile(fileName, out stream, out var _, readOnly: true, FileArchiveStreamMode.Read, -1L))
 					{
 						try
 						{
 							bool didFallback;
-							persistedObject = persistanceManager.Load<TPersistedObject>(stream, out didFallback, throwExceptionIfHashIsMissing: true, enforceHash);
+							persistedObject = persistanceManager.Load<TPersistedObject>(stream, out didFallback, convertIfOlder: true, enforceHash);
 							// Loading a backup directly restores it as the main file.
 							if (fileName.EndsWith(".bak"))
 							{
@@ -77,16 +77,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 						{
 							// The first stream is replaced without disposal here; only the last
 							// one assigned is disposed in finally.
-							if (archive.TryOpenFile(fileName + ".bak", out stream, out var _, throwException: false, FileArchiveStreamMode.Read))
+							if (archive.TryOpenFile(fileName + ".bak", out stream, out var _, readOnly: true, FileArchiveStreamMode.Read))
 							{
-								persistedObject = persistanceManager.Load<TPersistedObject>(stream, out _, throwExceptionIfHashIsMissing: true, enforceHash);
+								persistedObject = persistanceManager.Load<TPersistedObject>(stream, out _, convertIfOlder: true, enforceHash);
 								archive.CopyFile(fileName + ".bak", fileName, overwrite: true);
 							}
 						}
 					}
-					else if (archive.TryOpenFile(fileName + ".bak", out stream, out var _, throwException: false, FileArchiveStreamMode.Read))
+					else if (archive.TryOpenFile(fileName + ".bak", out stream, out var _, readOnly: true, FileArchiveStreamMode.Read))
 					{
-						persistedObject = persistanceManager.Load<TPersistedObject>(stream, out _, throwExceptionIfHashIsMissing: true, enforceHash);
+						persistedObject = persistanceManager.Load<TPersistedObject>(stream, out _, convertIfOlder: true, enforceHash);
 						archive.CopyFile(fileName + ".bak", fileName, overwrite: true);
 					}
 				}
@@ -152,9 +152,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 				definedObject = null;
 				// throwException is true here, so a missing or unopenable file lands in the catch
 				// and is logged.
-				if (archive.TryOpenFile(fileName, out stream, out var _, throwException: true, FileArchiveStreamMode.Read, -1L))
+				if (archive.TryOpenFile(fileName, out stream, out var _, readOnly: true, FileArchiveStreamMode.Read, -1L))
 				{
-					definedObject = persistanceManager.Load<IDefinedObject>(stream, out var _, throwExceptionIfHashIsMissing: true, true);
+					definedObject = persistanceManager.Load<IDefinedObject>(stream, out var _, convertIfOlder: true, true);
 				}
 				if (definedObject != null)
 				{

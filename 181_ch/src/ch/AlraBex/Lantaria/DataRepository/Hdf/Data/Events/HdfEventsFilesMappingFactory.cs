@@ -59,9 +59,9 @@ internal static class HdfEventsFilesMappingFactory
                         // state: both without a variable size file, or both with one of the same
                         // ordinal name.
                         var anyMatch = filesOnDiskGroups.Any(
-                            filesOnDisk => Equals(filesOnDisk.EventsFileName, fileMapping.FilePath) && (
-                                            (filesOnDisk.VariableSizeDataFileName == null && fileMapping.HasVariableSizeData == false)
-                                            || (filesOnDisk.VariableSizeDataFileName != null && fileMapping.HasVariableSizeData && filesOnDisk.VariableSizeDataFileName.Equals(fileMapping.VariableSizeDataFilePath, StringComparison.Ordinal))
+                            filesOnDisk => Equals(filesOnDisk.FilePath, fileMapping.FilePath) && (
+                                            (filesOnDisk.VariableLengthDataFilePath == null && fileMapping.HasVariableSizeData == false)
+                                            || (filesOnDisk.VariableLengthDataFilePath != null && fileMapping.HasVariableSizeData && filesOnDisk.VariableLengthDataFilePath.Equals(fileMapping.VariableSizeDataFilePath, StringComparison.Ordinal))
 
                                             ));
 
