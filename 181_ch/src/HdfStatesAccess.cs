@@ -94,7 +94,7 @@ internal sealed class HdfStatesAccess : HdStatesAccess<IHdfStatesWriter>, IHdfSt
 	/// </summary>
 	public PurgeInformation Purge(ch.AlraBex.Lantaria.DataRepository.DataRepositoryContentIdentifier contentIdentifier, TimeRange rangeToPurge)
 	{
-		return new HdfStatesPurger(FilesMapping, contentIdentifier, rangeToPurge, base.StatesFileDefinitions, _dataRepository.FilesArchive, new HdStatesFileOptions(), this, _stateEntityCacheGroup, TemporaryFilesMapping).Purge();
+		return new ch.AlraBex.Lantaria.DataRepository.Hdf.PurgeHdfStatesAccess(FilesMapping, contentIdentifier, rangeToPurge, base.StatesFileDefinitions, _dataRepository.FilesArchive, new HdStatesFileOptions(), this, _stateEntityCacheGroup, TemporaryFilesMapping).Purge();
 	}
 
 	/// <summary>
@@ -108,7 +108,7 @@ internal sealed class HdfStatesAccess : HdStatesAccess<IHdfStatesWriter>, IHdfSt
 			// Passing no lock provider means the caller already holds the lock.
 			_statesWriter = new HdfStatesWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdfFilesLocker<StateLockIdentifier>.Instance, FilesMapping, _stateEntityCacheGroup, statesFileOptions);
 		}
-		return new HdfStatesWriterProxy(_statesWriter);
+		return new NonDisposingHdfStatesWriter(_statesWriter);
 	}
 
 	public void UpdateLeftovers()

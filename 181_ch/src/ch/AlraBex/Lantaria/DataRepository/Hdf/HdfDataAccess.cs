@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             // The temporary mapping is built once here and is never reset, unlike the main and
             // buffer mappings.
-            this.TemporaryFilesMapping = TemporaryHdDataFilesMapping.Create(dataRepository.FilesArchive, packageAccesses);
+            this.TemporaryFilesMapping = HdfTemporaryDataFilesMappingFactory.Create(dataRepository.FilesArchive, packageAccesses);
         }
 
         #endregion Constructor
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         {
             // When no writer has been requested yet, the purger gets standard-format default
             // options rather than null.
-            return new HdfDataPurger(FilesMapping, contentIdentifier, rangeToPurge, DataFilesDefinitions, this.DataRepository.FilesArchive, PackageAccesses, DataEntityCacheGroup, this._hdDataFileOptions ?? new HdDataFileOptions(HdDataFormat.Standard), this, purgeFilesPartially).Purge();
+            return new Purging.HdPurger(FilesMapping, contentIdentifier, rangeToPurge, DataFilesDefinitions, this.DataRepository.FilesArchive, PackageAccesses, DataEntityCacheGroup, this._hdDataFileOptions ?? new HdDataFileOptions(HdDataFormat.Float), this, purgeFilesPartially).Purge();
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             LantariaConfiguration activeConfiguration = this.DataRepository.ConfigurationAccess.GetReader().GetActiveConfiguration();
             if(activeConfiguration != null)
             {
-                hdDataFileOptions.DataFormat = activeConfiguration.IsTwoBytesFormatEnabledForServer ? HdDataFormat.TwoByte : HdDataFormat.Standard;
+                hdDataFileOptions.DataFormat = activeConfiguration.IsTwoBytesFormatEnabledForServer ? HdDataFormat.ScaledUInt16 : HdDataFormat.Float;
             }
 
             // We always work with the same HdfDataWriter. Another one is only been instantiated when needed.
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             // Each call returns a new proxy around the shared writer. The proxy can be discarded
             // without closing the writer itself.
-            return new HdfDataWriterProxy(this._dataWriter);
+            return new HdfDataWriterTemporary(this._dataWriter);
         }
         
         /// <summary>
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             {
                 // The mapping is built relative to the last known server time recorded by the
                 // repository.
-                this._filesMapping = HdfDataFilesMapping.Create(this._dataRepository, PackageAccesses, this._dataRepository.GeneralInformationsAccess.LastKnownServerTime);
+                this._filesMapping = HdfDataFilesMappingFactory.Create(this._dataRepository, PackageAccesses, this._dataRepository.GeneralInformationsAccess.LastKnownServerTime);
             }
 
             if (this.BufferDataFilesMapping == null)

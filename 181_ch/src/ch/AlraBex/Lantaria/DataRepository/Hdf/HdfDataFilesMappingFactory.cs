@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             if (dataRepository.CurrentHdVersion.Major != dataRepository.DataRepositoryVersion.Major)
             {
                 // Mapping file not compatible, remove it
-                hdPackageArchive.RemoveFile(HdDataProvider.DataFilesMappingFileName);
+                hdPackageArchive.RemoveFile(HdfDataProvider.DataFilesMappingFileName);
                 // Returning null with a major mismatch means no mapping is built at all, not even
                 // a fresh one.
                 return null;
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             HdDataFilesMapping dataFilesMapping = null;
             Stream stream;
             FileArchiveStreamMode streamMode;
-            if (hdPackageArchive.TryOpenFile(HdDataProvider.DataFilesMappingFileName, out stream, out streamMode))
+            if (hdPackageArchive.TryOpenFile(HdfDataProvider.DataFilesMappingFileName, out stream, out streamMode))
             {
                 try
                 {
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     stream.Dispose();
                     // Removed in every case, even when the mapping loaded fine, so it is rewritten
                     // later through the persister.
-                    hdPackageArchive.RemoveFile(HdDataProvider.DataFilesMappingFileName); // The file mapping file needs to be removed in order it is recreated with an update on the filesycollection
+                    hdPackageArchive.RemoveFile(HdfDataProvider.DataFilesMappingFileName); // The file mapping file needs to be removed in order it is recreated with an update on the filesycollection
                 }
             }
             else
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             using SmallBlockMemoryStream destinationStream = new ();
             // Serialized fully into memory first so the archive entry is written in one call.
             HdDataProvider.DataFilesMappingPersistanceManager.Save(destinationStream, dataFilesMapping, true);
-            filesArchive.SetFile(HdDataProvider.DataFilesMappingFileName, destinationStream, false);
+            filesArchive.SetFile(HdfDataProvider.DataFilesMappingFileName, destinationStream, false);
         }
     }
 }

@@ -105,7 +105,7 @@ internal sealed class HdfEventsFilesMappingTemporary : HdEventsAccess<IHdfEvents
         // lock flags. Callers get a wrapper whose Dispose leaves the shared writer open.
         _eventsWriter ??= new HdfEventsWriter(_dataRepository.FilesArchive, callingThreadAlreadyHoldLock ? null : HdfFilesLocker<EventLockIdentifier>.Instance, FilesMapping, _eventEntityCacheGroup, eventsFileOptions);
 
-        return new HdfEventsWriterTemporary(_eventsWriter);
+        return new NonDisposingHdfEventsWriter(_eventsWriter);
     }
 
     public override IHdfEventsWriter GetWriter(bool callingThreadAlreadyHoldLock = false)
