@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	public abstract class HdEventsFilesWriter : IDisposable
+	public abstract partial class HdEventsFilesWriter : IDisposable
 	{
 		public delegate void FileNamesGetter(LantariaConfigurationIdentifier configurationIdentifier, out string fileName, out string variableSizeFileName);
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				fileWriter.BinaryWriter.Flush();
 				fileWriter.FileMapping.InternalEndOfFilePosition += RowSize;
 				_filesMapping.SetMappingInformation(fileWriter.FileMapping, eventItem.EntityIdentifier.ConfigurationNodeId, eventItem.EntityIdentifier.ConfigurationNodeRevision, eventItem.EntityIdentifier.DefinitionId, eventItem.TimeStamp);
-				if (_eventsFileOptions != null && _eventsFileOptions.MaximumFileSizeInBytes > 0 && fileWriter.FileMapping.InternalEndOfFilePosition + RowSize > _eventsFileOptions.MaximumFileSizeInBytes)
+				if (MaximumFileCheckEnabled && _eventsFileOptions != null && _eventsFileOptions.MaximumFileSizeInBytes > 0 && fileWriter.FileMapping.InternalEndOfFilePosition + RowSize > _eventsFileOptions.MaximumFileSizeInBytes)
 				{
 					CloseFileWriter();
 				}

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             HdAnalysisParametersFilesMapping analysisParametersFilesMappings = null;
 
-            if (filesArchive.TryOpenFile(HdAnalysisParametersProvider.AnalysisParametersMappingFileName, out var stream))
+            if (filesArchive.TryOpenFile(HdAnalysisParametersProvider.AnalysisParametersMappingFileName, out var stream, out _))
             {
                 try
                 {
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                     // check is skipped.
                     if (allFileMappingsInPersistanceObject.Count() != allDataFilesFromDisk.Count())
                     {
-                        _logger.Warning(Resources.Resources.HdAnalysisParametersFilesMappingCannotBeLoadedFromDisk);
+                        _logger.Warning(Properties.Resources.HdAnalysisParametersFilesMappingCannotBeLoadedFromDisk);
                         analysisParametersFilesMappings = null;
                     }
                     else
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                             // equal paths.
                             if (!allDataFilesFromDisk.Any(filesOnDisk => Equals(filesOnDisk.StandardFileName, fileMapping.FilePath) && ((filesOnDisk.VariableSizeFileName == null && fileMapping.HasVariableSizeData == false) || (filesOnDisk.VariableSizeFileName != null && fileMapping.HasVariableSizeData && filesOnDisk.VariableSizeFileName.Equals(fileMapping.VariableSizeDataFilePath)))))
                             {
-                                _logger.Warning(Resources.Resources.HdAnalysisParametersFilesMappingCannotBeLoadedFromDisk);
+                                _logger.Warning(Properties.Resources.HdAnalysisParametersFilesMappingCannotBeLoadedFromDisk);
                                 analysisParametersFilesMappings = null;
                                 break;
                             }
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                 }
                 catch (Exception exception)
                 {
-                    _logger.Error(exception, Resources.Resources.ErrorLoadingHdAnalysisParametersFilesMapping);
+                    _logger.Error(exception, Properties.Resources.ErrorLoadingHdAnalysisParametersFilesMapping);
                     analysisParametersFilesMappings = null;
                 }
                 finally

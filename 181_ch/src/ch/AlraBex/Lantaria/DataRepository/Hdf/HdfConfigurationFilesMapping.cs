@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                 if (HdfHelper.TryLoadPersistedObject(_filesArchive, configurationFile, ConfigurationPersistanceManager.Instance, out LantariaConfiguration config))
                 {
                     // Check if it's the active config file
-                    if (config.Status == ConfigurationStatus.Preselected)
+                    if (config.Status == ConfigurationStatus.Active)
                     {
                         // If several files claim the same status, the last one read wins, as file
                         // order decides.
@@ -438,7 +438,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             // Update Active / Current if needed
             switch (configuration.Status)
             {
-                case ConfigurationStatus.Preselected:
+                case ConfigurationStatus.Active:
                     ActiveConfigurationRevision = configuration.Revision;
                     break;
                 // Other statuses leave both markers unchanged, so a stale marker may keep pointing

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
 		public override string DataSourceName => DataRepositoryName;
 
-		public override Image Icon => Resources.HdfIcon;
+		public override Image Icon => Properties.Resources.HdfIcon;
 
 		/// <summary>
 		/// Parameterless constructor for deserialization; it leaves the working folder to be filled

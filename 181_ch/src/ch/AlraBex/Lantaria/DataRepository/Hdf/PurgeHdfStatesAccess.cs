@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, Resources.CVFTXTUJEU, fileMapping.FilePath);
+                _logger.Error(ex, Properties.Resources.CVFTXTUJEU, fileMapping.FilePath);
             }
 
             return new PurgeInformation(firstEntry, lastEntry, purgedSizeInBytes);
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             // _temporaryStatesFilesMapping is owned by the caller and will be reuse multiple time, so we need to clean before usage
             if (((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Any())
             {
-                _logger.Warning(Resources.CVFTXTUIFC + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)) + Resources.CVFTXTUIFD);
+                _logger.Warning(Properties.Resources.CVFTXTUIFC + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)) + Properties.Resources.CVFTXTUIFD);
                 foreach (var itemToRemove in ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.ToList())
                 {
                     _temporaryStatesFilesMapping.RemoveFileMapping(itemToRemove);
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                 // A missing temporary mapping is logged, and the purge continues.
                 if (fileMappingTemp == null)
                 {
-                    _logger.Warning(Resources.CVFTXTTUTD + tempFileName + Resources.CVFTXTTUTE + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)));
+                    _logger.Warning(Properties.Resources.CVFTXTTUTD + tempFileName + Properties.Resources.CVFTXTTUTE + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)));
                 }
                 else
                 {

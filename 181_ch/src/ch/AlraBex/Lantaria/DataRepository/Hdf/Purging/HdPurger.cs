@@ -133,7 +133,7 @@ internal class HdPurger
         long purgedSize = 0;
         DateTime? firstEntry = null;
         DateTime? lastEntry = null;
-        IFilesLock filesLock = FileLockHolder<DataLockIdentifier>.Instance.CreateLock(new DataLockIdentifier(entityId));
+        IFilesLock filesLock = HdfFilesLocker<DataLockIdentifier>.Instance.CreateLock(new DataLockIdentifier(entityId));
 
         var fileMappingPartitionedToDelete = new List<IHdFileMapping>();
         var fileMappingPartitionedToKeep = new List<IHdFileMapping>();

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public abstract partial class HdEventsFilesWriter
+	{
+		public bool MaximumFileCheckEnabled { get; set; } = true;
+	}
+}
