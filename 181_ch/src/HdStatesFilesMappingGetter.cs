@@ -15,6 +15,6 @@ internal static class HdStatesFilesMappingGetter
 		}
 		filesArchive.RemoveDirectory("HdLive");
 		filesArchive.CreateDirectory("HdLive");
-		return new HdStatesFilesMapping(filesArchive, ch.AlraBex.Lantaria.LantariaEnvironment.Instance.Now, HdfLiveStatesProvider.Instance);
+		return new HdStatesFilesMapping(filesArchive, ch.AlraBex.Lantaria.LantariaEnvironment.Instance.Now, ch.AlraBex.Lantaria.DataRepository.Hdf.HdfStatesProvider.Instance);
 	}
 }

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria;
 /// Get and set environment information relative to the LANTARIA environment.
 /// This class` properties get replaced depending on the context that uses it. The context can be: Configurator, CymeDor CM-Bench, CymeDor SystemManager.
 /// </summary>
-public class LantariaEnvironment
+public partial class LantariaEnvironment
 {
     #region Subclasses
 

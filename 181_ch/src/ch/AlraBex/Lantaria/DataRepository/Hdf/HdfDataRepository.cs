@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         private readonly List<IHdDataRepositoryUpdater> _dataRepositoryUpdaters = new List<IHdDataRepositoryUpdater>
         {
-            new HdfDataRepositoryUpdater()
+            new HdfDataRepositoryConfigurationIdentifierUpdaterV2ToV21()
         };
 
         private IFilesAccess _filesAccess;

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             // Passing null asks for the lock identifiers of all state groups, so the whole state
             // store is locked during the purge.
-            var stateLock = HdfFilesLocker<StateLockIdentifier>.Instance.CreateLock(HdStatesProvider.GetLockIdentifiers(null));
+            var stateLock = HdfFilesLocker<StateLockIdentifier>.Instance.CreateLock(HdStatesProvider.GetLockIdentifiers(null, null));
 
             // The upgradeable read lock is held while the candidates are collected; the write lock
             // is taken only if there is something to purge.

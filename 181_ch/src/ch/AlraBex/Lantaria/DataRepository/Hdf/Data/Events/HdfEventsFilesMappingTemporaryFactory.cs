@@ -21,6 +21,6 @@ internal static class HdfEventsFilesMappingTemporaryFactory
         filesArchive.RemoveDirectory("Temp");
         filesArchive.CreateDirectory("Temp");
 
-        return new HdEventsFilesMapping(filesArchive, HdfTemporaryEventsProvider.Instance);
+        return new HdEventsFilesMapping(filesArchive, global::Lantaria.DataRepository.Hd.HdfEventsProvider.Instance);
     }
 }
