@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
         #region Properties
 
-        protected IHdDataFilesMapping DataFilesMapping { get; }
+        protected HdDataFilesMapping DataFilesMapping { get; }
 
         #endregion
 
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                                                dataItem.Configuration.Id,
                                                this._bufferDataFilesMapping.GetBufferDataFilesMapping(bufferId),
                                                this.FilesLocker.CreateLock(new DataLockIdentifier(dataItem.Configuration.Identifier.Id)),
-                                               (ILantariaDataEntityIdentifier identifier, out string fileName, out string variableSizeFileName) => fileName = GetNewBufferDataFilePath(bufferId, identifier, this._bufferDataFilesMapping.GetBufferDataFilesMapping(bufferId).TryGetFilesMappingsByEntity(dataItem.EntityIdentifier.Id, out var existingFilesForDataEntity) ? existingFilesForDataEntity.Select(m => m.FilePath).ToArray() : Enumerable.Empty<string>(), out variableSizeFileName),
+                                               (ILantariaDataEntityIdentifier identifier, out string fileName, out string variableSizeFileName) => fileName = GetNewBufferDataFilePath(bufferId, identifier, this._bufferDataFilesMapping.GetBufferDataFilesMapping(bufferId).TryGetFilesMappingsByEntity(dataItem.EntityIdentifier.Id, out IEnumerable<IHdFileMapping> existingFilesForDataEntity) ? existingFilesForDataEntity.Select(m => m.FilePath).ToArray() : Enumerable.Empty<string>(), out variableSizeFileName),
                                                out currentWriter))
                     {
                         _logger.Error(global::StringTable.Get(28769), dataItem.Configuration.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));

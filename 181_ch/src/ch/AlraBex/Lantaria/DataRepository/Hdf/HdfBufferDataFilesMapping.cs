@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         /// </summary>
         /// <param name="dataEntityId">The data entity identifier.</param>
         /// <param name="dataEntityFileMappings">The data entity file mappings.</param>
-        public void RemoveFileMappings(Guid dataEntityId, IHdFileMapping[] dataEntityFileMappings)
+        public void RemoveFileMappings(Guid dataEntityId, params IHdFileMapping[] dataEntityFileMappings)
         {
             lock (_dataFilesMappingsByBufferId)
             {
