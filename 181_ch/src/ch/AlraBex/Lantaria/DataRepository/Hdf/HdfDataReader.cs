@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Common;
-using ch.AlraBex.Lantaria.DataRepository.Protobuf.Common;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf;
 
@@ -27,7 +26,7 @@ internal class HdfDataReader : HdDataReader, IHdfDataReader
                          IHdDataFilesMapping dataFilesMapping,
                          bool callingThreadAlreadyHoldLock)
         : base (packageAccesses,
-                callingThreadAlreadyHoldLock ? null : FilesLocker<DataLockIdentifier>.Instance,
+                callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance,
                 dataEntityCacheGroup,
                 filter,
                 headerOnly,
@@ -49,7 +48,7 @@ internal class HdfDataReader : HdDataReader, IHdfDataReader
                          IFilesArchive filesArchive,
                          bool callingThreadAlreadyHoldLock)
         : base (packageAccesses,
-                callingThreadAlreadyHoldLock ? null : FilesLocker<DataLockIdentifier>.Instance,
+                callingThreadAlreadyHoldLock ? null : HdfFilesLocker<DataLockIdentifier>.Instance,
                 dataEntity,
                 dataEntityCacheGroup,
                 fileMappings,

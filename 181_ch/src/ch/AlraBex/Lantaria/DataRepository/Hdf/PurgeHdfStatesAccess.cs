@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             // Passing null asks for the lock identifiers of all state groups, so the whole state
             // store is locked during the purge.
-            var stateLock = HdfFilesLocker<StateLockIdentifier>.Instance.CreateLock(HdStatesProvider.GetLockIdentifiers(null));
+            var stateLock = HdfFilesLocker<StateLockIdentifier>.Instance.CreateLock(HdStatesProvider.GetLockIdentifiers(null, null));
 
             // The upgradeable read lock is held while the candidates are collected; the write lock
             // is taken only if there is something to purge.
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, Resources.CVFTXTUJEU, fileMapping.FilePath);
+                _logger.Error(ex, Properties.Resources.CVFTXTUJEU, fileMapping.FilePath);
             }
 
             return new PurgeInformation(firstEntry, lastEntry, purgedSizeInBytes);
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             // _temporaryStatesFilesMapping is owned by the caller and will be reuse multiple time, so we need to clean before usage
             if (((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Any())
             {
-                _logger.Warning(Resources.CVFTXTUIFC + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)) + Resources.CVFTXTUIFD);
+                _logger.Warning(Properties.Resources.CVFTXTUIFC + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)) + Properties.Resources.CVFTXTUIFD);
                 foreach (var itemToRemove in ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.ToList())
                 {
                     _temporaryStatesFilesMapping.RemoveFileMapping(itemToRemove);
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                 // A missing temporary mapping is logged, and the purge continues.
                 if (fileMappingTemp == null)
                 {
-                    _logger.Warning(Resources.CVFTXTTUTD + tempFileName + Resources.CVFTXTTUTE + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)));
+                    _logger.Warning(Properties.Resources.CVFTXTTUTD + tempFileName + Properties.Resources.CVFTXTTUTE + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)));
                 }
                 else
                 {
