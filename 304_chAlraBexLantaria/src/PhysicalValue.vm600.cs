@@ -2,8 +2,12 @@ namespace ch.AlraBex.Lantaria;
 
 public partial class PhysicalValue
 {
-    public static PhysicalValue? GetMaxAbs(PhysicalValue? value1, PhysicalValue? value2)
+    public PhysicalValue(float value, Unit unit, bool? useNiceValue = null, bool? useExplicitRounding = null, bool? appliesSystemRounding = null, bool? isMin = null)
+        : this(value, unit)
     {
-        return GetMaxAbs(value1, value2, false);
+        if (useNiceValue == true || useExplicitRounding == true || appliesSystemRounding == true)
+        {
+            Value = Value.RoundSignificantDigits();
+        }
     }
 }

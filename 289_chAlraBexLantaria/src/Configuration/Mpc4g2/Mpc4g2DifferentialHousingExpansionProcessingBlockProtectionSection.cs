@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // Widest span of X minus Y: X at its maximum minus Y at its minimum, both in X's unit.
             // Example: X max 10 mm and Y min -2 mm give 12 mm; a Y min of -2000 µm is converted to
             // -2 mm first.
-            return new PhysicalValue(xMaxFullDisplayValue.Value - yMinFullDisplayValue.ConvertValueTo(unit), unit, convert: true);
+            return new PhysicalValue(xMaxFullDisplayValue.Value - yMinFullDisplayValue.ConvertValueTo(unit), unit, convertToReferenceUnit: true);
         }
 
         /// <inheritdoc />
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // Lowest value of X minus Y: X at its minimum minus Y at its maximum, in X's unit.
             // Example: X min 0 mm and Y max 8 mm give -8 mm, so together with the maximum the
             // range is symmetric about the channel offsets.
-            return new PhysicalValue(xMinFullDisplayValue.Value - yMaxFullDisplayValue.ConvertValueTo(unit), unit, convert: true);
+            return new PhysicalValue(xMinFullDisplayValue.Value - yMaxFullDisplayValue.ConvertValueTo(unit), unit, convertToReferenceUnit: true);
         }
 
         /// <summary>

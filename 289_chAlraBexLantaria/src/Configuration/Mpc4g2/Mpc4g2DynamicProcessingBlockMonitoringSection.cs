@@ -367,13 +367,13 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                     s => s.TimeDomainDataEntities.Where(e => e.IsActive),
                     EnumerableCountValidationType.MaximumCount,
                     MaxTimeDomainDataEntities,
-                    path: pb => pb.TimeDomainDataEntities),
+                    propertyChainGetterOverride: pb => pb.TimeDomainDataEntities),
                   new EnumerableCountValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(
                     ValidationResultLevel.Information,
                     s => s.FrequencyDomainDataEntities.Where(e => e.IsActive),
                     EnumerableCountValidationType.MaximumCount,
                     MAXIMUM_FREQUENCY_DOMAIN_ENTITIES,
-                    path: pb => pb.FrequencyDomainDataEntities),
+                    propertyChainGetterOverride: pb => pb.FrequencyDomainDataEntities),
                   new PredicateValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ScalarDataEntity>(
                     ValidationResultLevel.Information,
                     s => s.SpeedReference,
@@ -409,7 +409,7 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                     pb => pb.DomainStaticDataEntities,
                     (section, entities) => ProcessingBlockHelper.AreDomainEntitiesUnitsValid(section.Sampling.Mode, entities),
                     p => p.Sampling.Mode == SamplingMode.OrderTracked,
-                    path: pb => pb.FrequencyDomainDataEntities),
+                    propertyChainGetterOverride: pb => pb.FrequencyDomainDataEntities),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, IEnumerable<IDomainStaticDataEntity>>(
                     ValidationResultLevel.Information,
                     p => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage(p, false),
@@ -421,12 +421,12 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                     s=>1,
                     ValueComparisonType.GreaterOrEquals,
                     _ => Lantaria.Localization.Packages.Vm600.Base.NumberOfDataEntitiesGreaterOrEqual1,
-                    path: pa => pa.StaticDataEntities),
+                    propertyChainGetterOverride: pa => pa.StaticDataEntities),
                   new AllowedValuesValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection, float>(
                     ValidationResultLevel.Information,
                     s => s.Sampling.Rate,
                     _ => Mpc4g2SamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES,
-                    condition: s => s.Sampling.Mode == SamplingMode.OrderTracked),
+                    isApplicable: s => s.Sampling.Mode == SamplingMode.OrderTracked),
                   new GenericRule<Mpc4g2DynamicProcessingBlockMonitoringSection, MonitoringFrequencySpanParameters>(
                     ValidationResultLevel.Information,
                     _ => string.Format(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.CutOffFrequencyRatioTooBig, 1000, 1),

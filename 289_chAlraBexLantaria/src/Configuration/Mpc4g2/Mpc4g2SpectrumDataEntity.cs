@@ -34,8 +34,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2SpectrumDataEntity> PersistanceDefinition =
             new PersistedElementDefinition<Mpc4g2SpectrumDataEntity>(
-                persistanceNodeName: "MPC4g2SpectrumDataEntity",
-                objectDefinitions:
+                name: "MPC4g2SpectrumDataEntity",
+                properties:
                     new IPropertyDefinition<Mpc4g2SpectrumDataEntity>[]
                     {
                         new ObjectDefinition<Mpc4g2SpectrumDataEntity, Rectifier>(
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         new ObjectDefinition<Mpc4g2SpectrumDataEntity, PhysicalValue>("CustomMaxFullDisplayValue",
                             dataEntity => dataEntity.CustomMaxFullDisplayValue, (dataEntity, customMaxFullDisplayValue)
                                 => dataEntity.CustomMaxFullDisplayValue = customMaxFullDisplayValue)
-                    }, createInstanceFunc: id => new Mpc4g2SpectrumDataEntity(id), baseDefinition: Mpc4g2DataEntity.PersistanceDefinition);
+                    }, constructorDelegate: id => new Mpc4g2SpectrumDataEntity(id), baseDefinition: Mpc4g2DataEntity.PersistanceDefinition);
 
         #region Properties
 

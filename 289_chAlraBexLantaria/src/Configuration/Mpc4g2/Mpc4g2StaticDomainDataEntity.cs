@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
                     new(1, Orders, isReference: true),
                     new(100, Orders, isReference: true),
-                    predicate: _ => _.DomainParameters is FrequencyDomainFrequencyParameters
+                    isApplicable: _ => _.DomainParameters is FrequencyDomainFrequencyParameters
                         && _.EntityOwner is IMpc4g2SpectrumDataEntityOwner spectrumDataEntityOwner
                         && !((ISpectrumDataEntity)spectrumDataEntityOwner.Spectrum).IsFullSpectrum),
                 new GenericRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
                         _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MaximumPhysicalValue.ConvertToReference()),
                     ValueComparisonType.LessOrEquals,
-                    predicate: sde => sde.DomainParameters is FrequencyDomainBandsParameters,
+                    isApplicable: sde => sde.DomainParameters is FrequencyDomainBandsParameters,
                     right: (Expression<Func<Mpc4g2StaticDomainDataEntity, object?>>)(
                     _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue)),
 
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
                     _responseTimeLimitTrueAverage.MinimumPhysicalValue,
                     _responseTimeLimitTrueAverage.MaximumPhysicalValue,
-                    predicate: _
+                    isApplicable: _
                         => _.DomainParameters is TimeDomainParameters
                         && _.MeasuredDataRectifier == TrueAverage.Average),
 
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
                     _responseTimeLimitTrueRms.MinimumPhysicalValue,
                     _responseTimeLimitTrueRms.MaximumPhysicalValue,
-                    predicate: _
+                    isApplicable: _
                         => _.DomainParameters is TimeDomainParameters
                         && TrueRms.Rms.Definition.Group.Equals(_.MeasuredDataRectifier?.Definition.Group)),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
                     _decayTimeLimitTruePeak.MinimumPhysicalValue,
                     _decayTimeLimitTruePeak.MaximumPhysicalValue,
-                    predicate: _
+                    isApplicable: _
                         => _.DomainParameters is TimeDomainParameters
                         && _.MeasuredDataRectifier == TruePeak.Peak),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
                     _decayTimeLimitTruePeakPeak.MinimumPhysicalValue,
                     _decayTimeLimitTruePeakPeak.MaximumPhysicalValue,
-                    predicate: _
+                    isApplicable: _
                         => _.AreDecayTimeValidationRulesApplicable &&
                         (_.DomainParameters is TimeDomainParameters
                         && _.MeasuredDataRectifier == TruePeakPeak.PeakPeak)),
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((IAveragingDomainParameters?)_.DomainParameters)!.Averaging!.Averages),
                     1,
                     100,
-                    predicate: _ => _.DomainParameters is IAveragingDomainParameters domainParameters
+                    isApplicable: _ => _.DomainParameters is IAveragingDomainParameters domainParameters
                         && domainParameters.Averaging?.IsEnabled == true)
             };
 

@@ -111,7 +111,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 ValidationResultLevel.ActivationError,
                 s => s.Sampling.Rate,
                 _ => XmxSamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES,
-                predicate: s => s.Sampling.Mode == SamplingMode.OrderTracked),
+                isApplicable: s => s.Sampling.Mode == SamplingMode.OrderTracked),
             new ValueComparisonValidationRule<XmxDynamicProcessingBlockMonitoringSection>
             (
                 ValidationResultLevel.ActivationError,
@@ -119,7 +119,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 _ => 6.25f,
                 ValueComparisonType.GreaterOrEquals,
                 _ => string.Format(ProcessingBlocks.FixedFrequencyMinMaxHighPassFrequencyNotRespected, 6.25f, 38146.97f),
-                predicate: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
+                isApplicable: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
             ),
             new ValueComparisonValidationRule<XmxDynamicProcessingBlockMonitoringSection>
             (
@@ -128,7 +128,7 @@ public abstract class XmxDynamicProcessingBlockMonitoringSection : XmxMonitoring
                 _ => 38146.97f,
                 ValueComparisonType.LessOrEquals,
                 _ => string.Format(ProcessingBlocks.FixedFrequencyMinMaxHighPassFrequencyNotRespected, 6.25f, 38146.97f),
-                predicate: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
+                isApplicable: monitoringSection => monitoringSection.Sampling.Mode == SamplingMode.FixedFrequency
             )
         ];
         // Appends the span's own rules, evaluated against this section. The base rules are passed

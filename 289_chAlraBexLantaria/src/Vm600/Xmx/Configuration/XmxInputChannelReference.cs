@@ -174,8 +174,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 			// top of the base node definition. No self-constructing definition is given, so
 			// concrete subclasses must supply their own construction.
 			PersistanceDefinition = new PersistedElementDefinition<XmxInputChannelReference>(name, properties,
-				baseDefinition: ConfigurationNode.PersistanceDefinition,
-				selfConstructingDefinition: null);
+				parentDefinition: ConfigurationNode.PersistanceDefinition);
 		}
 
 		#endregion

@@ -57,9 +57,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 			// Adds no properties of its own. Only the base auxiliary channel fields are persisted,
 			// and loading builds instances through the Guid constructor.
 			PersistanceDefinition = new PersistedElementDefinition<XmxQuasiStaticInputChannel>(
-				elementName: "XmxQuasiStaticInputChannel",
+				name: "XmxQuasiStaticInputChannel",
 				properties: new IPropertyDefinition<XmxQuasiStaticInputChannel>[] {},
-				elementConstructor: id => new XmxQuasiStaticInputChannel(id),
+				constructorDelegate: id => new XmxQuasiStaticInputChannel(id),
 				baseDefinition: XmxAuxiliaryInputChannel.PersistanceDefinition);
 		}
 

@@ -71,11 +71,11 @@ public class XmxQuasiStaticInputChannelReference : XmxInputChannelReference, IXm
       /// </summary>
       static XmxQuasiStaticInputChannelReference () {
          PersistanceDefinition = new PersistedElementDefinition<XmxQuasiStaticInputChannelReference> (
-            persistedClassName: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxQuasiStaticInputChannelReference.PersistanceDefinition",
+            name: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxQuasiStaticInputChannelReference.PersistanceDefinition",
             properties: new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxQuasiStaticInputChannelReference> [] {
             },
-            ctor: id => new XmxQuasiStaticInputChannelReference ( id ),
-            baseElementDefinition: XmxInputChannelReference.PersistanceDefinition
+            constructorDelegate: id => new XmxQuasiStaticInputChannelReference ( id ),
+            baseDefinition: XmxInputChannelReference.PersistanceDefinition
          );
       }
    #endregion

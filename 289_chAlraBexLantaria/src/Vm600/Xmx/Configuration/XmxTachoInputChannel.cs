@@ -155,18 +155,18 @@ public partial class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoI
       /// </summary>
       static XmxTachoInputChannel () {
          PersistanceDefinition = new PersistedElementDefinition<XmxTachoInputChannel> (
-            persistedClassName: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxTachoInputChannel.PersistanceDefinition",
+            name: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxTachoInputChannel.PersistanceDefinition",
             properties: new IPropertyDefinition<XmxTachoInputChannel> [] {
                new ObjectDefinition<XmxTachoInputChannel, int> ( 
-                  propertyName: "PulsesPerRevolution", 
-                  getter: inputChannel => inputChannel.PulsesPerRevolution, 
-                  setter: ( inputChannel, pulsesPerRevolution ) => inputChannel.PulsesPerRevolution = pulsesPerRevolution, 
+                  name: "PulsesPerRevolution", 
+                  getItem: inputChannel => inputChannel.PulsesPerRevolution, 
+                  setItem: ( inputChannel, pulsesPerRevolution ) => inputChannel.PulsesPerRevolution = pulsesPerRevolution, 
                   isMandatory: true 
                ),
                new ObjectDefinition<XmxTachoInputChannel, EdgeOfDetection> ( 
-                  propertyName: "EdgeDetection", 
-                  getter: inputChannel => inputChannel.EdgeDetection, 
-                  setter: ( inputChannel, edgeDetection ) => inputChannel.EdgeDetection = edgeDetection, 
+                  name: "EdgeDetection", 
+                  getItem: inputChannel => inputChannel.EdgeDetection, 
+                  setItem: ( inputChannel, edgeDetection ) => inputChannel.EdgeDetection = edgeDetection, 
                   isMandatory: true 
                ),
                new ObjectDefinition<XmxTachoInputChannel, bool>("DebounceFilterEnabled", inputChannel => inputChannel.IsDebounceFilterEnabled, (inputChannel, enabled) => inputChannel.IsDebounceFilterEnabled = enabled),
@@ -174,8 +174,8 @@ public partial class XmxTachoInputChannel : XmxAuxiliaryInputChannel, IXmxTachoI
                new ObjectDefinition<XmxTachoInputChannel, PhysicalValue>("ShaftProjectionOrNotchLength", inputChannel => inputChannel.ShaftProjectionOrNotchLength, (inputChannel, value) => inputChannel.ShaftProjectionOrNotchLength = value),
                new ObjectDefinition<XmxTachoInputChannel, PhysicalValue>("FastestMeasurableSpeed", inputChannel => inputChannel.FastestMeasurableSpeed, (inputChannel, value) => inputChannel.FastestMeasurableSpeed = value)
             },
-            ctor: id => new XmxTachoInputChannel ( id ),
-            baseElementDefinition: XmxAuxiliaryInputChannel.PersistanceDefinition
+            constructorDelegate: id => new XmxTachoInputChannel ( id ),
+            baseDefinition: XmxAuxiliaryInputChannel.PersistanceDefinition
          );
       }
    #endregion

@@ -204,7 +204,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		}
 		if (speedReference != null)
 		{
-			WriteSpeedMeasurement(speedReference, enableGap: true, writer);
+			WriteSpeedMeasurement(speedReference, isExternal: true, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item2 in source.Where((Mpc4g2StaticDomainDataEntity e) => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Spectrum))
 		{
@@ -240,7 +240,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		}
 		if (speedReference != null)
 		{
-			WriteSpeedMeasurement(speedReference, enableGap: true, writer);
+			WriteSpeedMeasurement(speedReference, isExternal: true, writer);
 		}
 		foreach (Mpc4g2StaticDomainDataEntity item2 in source.Where((Mpc4g2StaticDomainDataEntity e) => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Spectrum))
 		{
@@ -279,7 +279,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		if (speedReference != null)
 		{
 			writer.WriteAttributeString(EmbeddedStrings.GetString(199776), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedReference));
-			WriteSpeedMeasurement(speedReference, enableGap: true, writer);
+			WriteSpeedMeasurement(speedReference, isExternal: true, writer);
 		}
 		// In this method spectrum entities come before amplitude entities, the reverse of the
 		// vibration and combustion writers.

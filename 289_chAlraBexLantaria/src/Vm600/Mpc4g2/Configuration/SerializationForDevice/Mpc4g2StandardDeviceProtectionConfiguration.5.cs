@@ -373,7 +373,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
       if (speedReference != null)
       {
-        WriteSpeedMeasurement(speedReference, includeNfsm: true, writer);
+        WriteSpeedMeasurement(speedReference, isExternal: true, writer);
       }
 
       // Only eccentricity-domain entities are written here; static-domain entities of this block
@@ -410,7 +410,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
           break;
 
         case DataEntityDomain.Speed:
-          WriteSpeedMeasurement(dataEntity, includeNfsm: false, writer);
+          WriteSpeedMeasurement(dataEntity, isExternal: false, writer);
           break;
 
         // Any domain outside these four aborts the whole serialization rather than producing

@@ -40,13 +40,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 		public static readonly PersistedElementDefinition<Rlc16SilRelay> PersistanceDefinition =
 			new PersistedElementDefinition<Rlc16SilRelay>(
 				name: "Vm600Rlc16SilRelay",
-				propertyDefinitions: new IPropertyDefinition<Rlc16SilRelay>[]
+				properties: new IPropertyDefinition<Rlc16SilRelay>[]
 				{
 					// Empty, since there is no additional properties on RLC16 SIL entities
 				},
 				constructorDelegate: id => new Rlc16SilRelay(id),
-				baseDefinition: Rlc16Relay.PersistanceDefinition,
-				compatibleDefinitionNames: null);
+				baseDefinition: Rlc16Relay.PersistanceDefinition);
 
 		/// <summary>
 		/// Gets the element definition.
