@@ -2,12 +2,13 @@ namespace ch.AlraBex.Lantaria;
 
 public partial class PhysicalValue
 {
-    public PhysicalValue(float value, Unit unit, bool? useNiceValue = null, bool? useExplicitRounding = null, bool? appliesSystemRounding = null, bool? isMin = null)
-        : this(value, unit)
+    public PhysicalValue(float value, Unit unit, bool useNiceValue, bool mustBeTracked = true)
+        : this(useNiceValue ? value.RoundSignificantDigits() : value, unit, mustBeTracked)
     {
-        if (useNiceValue == true || useExplicitRounding == true || appliesSystemRounding == true)
-        {
-            Value = Value.RoundSignificantDigits();
-        }
+    }
+
+    public PhysicalValue(double value, Unit unit, bool isMin)
+        : this((float)value, unit)
+    {
     }
 }

@@ -189,10 +189,10 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
         var parentRules = base.GetValidationRules();
 
         // Physical value range for sensor thickness
-        var sensorThicknessMinValue = new PhysicalValue(0.0f, SystemUnitsProvider.Units.Millimeter, useExplicitRounding: true);
+        var sensorThicknessMinValue = new PhysicalValue(0.0f, SystemUnitsProvider.Units.Millimeter, useNiceValue: true);
         // These bounds are exclusive because the comparisons use Greater and Less. The default of
         // 5 mm set in Initialize lies inside them.
-        var sensorThicknessMaxValue = new PhysicalValue(20, SystemUnitsProvider.Units.Millimeter, useExplicitRounding: true);
+        var sensorThicknessMaxValue = new PhysicalValue(20, SystemUnitsProvider.Units.Millimeter, useNiceValue: true);
         // Sensor thickness is checked as not null, then as strictly greater than 0 mm and strictly
         // less than 20 mm. Both comparisons use reference units, so a value given in another unit
         // is compared correctly. The range rules only run when the thickness is non-null, which is

@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Configuration.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Vm600.Configuration
 {
-	public abstract class Vm600Card : ConfigurationNode, IVm600Card, IDevice, IConfigurationNodeSlotElement
+	public abstract partial class Vm600Card : ConfigurationNode, IVm600Card, IDevice, IConfigurationNodeSlotElement
 	{
 		public static readonly PersistedElementDefinition<Vm600Card> PersistanceDefinition = new PersistedElementDefinition<Vm600Card>(nameof(Vm600Card), Array.Empty<IPropertyDefinition<Vm600Card>>(), ConfigurationNode.PersistanceDefinition);
 

@@ -97,14 +97,14 @@ public class XmxShaftRelativeProcessingBlockMonitoringSection : XmxDynamicWithPr
 		FrequencyDomainFrequencyParameters frequencyDomainFrequencyParameters = (FrequencyDomainFrequencyParameters)StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.OrderNFiltering);
 		// Frequency 2 in the default unit gives the second-order vector, and 3 below gives the
 		// third; system rounding is applied to the value.
-		frequencyDomainFrequencyParameters.Frequency = new PhysicalValue(2f, frequencyDomainFrequencyParameters.Frequency.Unit, appliesSystemRounding: true);
+		frequencyDomainFrequencyParameters.Frequency = new PhysicalValue(2f, frequencyDomainFrequencyParameters.Frequency.Unit, useNiceValue: true);
 		StandardProcessing.StaticDataEntities.Add(new XmxVectorDomainDataEntity(frequencyDomainFrequencyParameters)
 		{
 			IsAutoNaming = true,
 			MeasurementOutputNumber = 1
 		});
 		FrequencyDomainFrequencyParameters frequencyDomainFrequencyParameters2 = (FrequencyDomainFrequencyParameters)StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.OrderNFiltering);
-		frequencyDomainFrequencyParameters2.Frequency = new PhysicalValue(3f, frequencyDomainFrequencyParameters2.Frequency.Unit, appliesSystemRounding: true);
+		frequencyDomainFrequencyParameters2.Frequency = new PhysicalValue(3f, frequencyDomainFrequencyParameters2.Frequency.Unit, useNiceValue: true);
 		StandardProcessing.StaticDataEntities.Add(new XmxVectorDomainDataEntity(frequencyDomainFrequencyParameters2)
 		{
 			IsAutoNaming = true,
