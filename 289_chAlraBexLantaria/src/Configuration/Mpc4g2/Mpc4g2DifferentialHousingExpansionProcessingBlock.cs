@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     /// <summary>
     /// Housing expansion measured by two LVDT sensors, built on the dual quasi-static block.
     /// </summary>
-    public abstract class Mpc4g2DifferentialHousingExpansionProcessingBlock : Mpc4g2DualQuasiStaticProcessingBlock
+    public abstract partial class Mpc4g2DifferentialHousingExpansionProcessingBlock : Mpc4g2DualQuasiStaticProcessingBlock
     {
         /// <summary>
         /// Declared with new, so it hides the base field of the same name. Access through the base

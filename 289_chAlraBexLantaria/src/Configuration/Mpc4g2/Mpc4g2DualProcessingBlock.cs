@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	/// <summary>
 	/// Represents a processing blocked having two inputs, thus composing a dual channel.
 	/// </summary>
-	public abstract class Mpc4g2DualProcessingBlock : Mpc4g2ProcessingBlock, IMultiPoint
+	public abstract partial class Mpc4g2DualProcessingBlock : Mpc4g2ProcessingBlock, IMultiPoint
 	{
 		#region Events
 

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public abstract class Mpc4g2DualQuasiStaticProcessingBlock : Mpc4g2DualProcessingBlock
+	public abstract partial class Mpc4g2DualQuasiStaticProcessingBlock : Mpc4g2DualProcessingBlock
 	{
 		public new static readonly PersistedElementDefinition<Mpc4g2DualQuasiStaticProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2DualQuasiStaticProcessingBlock>(nameof(Mpc4g2DualQuasiStaticProcessingBlock), new IPropertyDefinition<Mpc4g2DualQuasiStaticProcessingBlock>[0], Mpc4g2DualProcessingBlock.PersistanceDefinition);
 

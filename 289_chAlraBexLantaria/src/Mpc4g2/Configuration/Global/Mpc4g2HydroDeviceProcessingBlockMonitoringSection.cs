@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
             var pb = tachoChannel.SpeedProcessingBlock;
             if (pb == null)
                 return null;
-            var protection = pb.Protection;
+            var protection = pb.SpeedProtection;
             if (protection == null)
                 return null;
 

@@ -568,7 +568,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 			{
 				if (processingBlock is Mpc4g2SpeedProcessingBlock speedProcessingBlock)
 				{
-					foreach (Mpc4g2GearRatio gearRatio in speedProcessingBlock.Protection.GearRatios)
+					foreach (Mpc4g2GearRatio gearRatio in speedProcessingBlock.SpeedProtection.GearRatios)
 					{
 						auxiliaryIndexes.Add(gearRatio);
 					}

@@ -342,7 +342,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
         // For a speed block the reference is the speed data entity of the first gear ratio, so at
         // least one gear ratio must exist; every other block is referenced directly.
         writer.WriteAttributeString(EmbeddedStrings.GetString(200353), processingChannel is Mpc4g2SpeedProcessingBlock speedProcessingBlock
-                                        ? Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedProcessingBlock.Protection.GearRatios[0].SpeedDataEntity)
+                                        ? Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedProcessingBlock.SpeedProtection.GearRatios[0].SpeedDataEntity)
                                         : Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingChannel));
         writer.WriteAttributeString(EmbeddedStrings.GetString(200292), inverted);
         writer.WriteEndElement();

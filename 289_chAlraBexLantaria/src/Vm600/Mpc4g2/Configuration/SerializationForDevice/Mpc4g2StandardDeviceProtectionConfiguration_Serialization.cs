@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // rather than the processing block itself; an empty gear ratio list throws here.
             if (processingBlock is Mpc4g2SpeedProcessingBlock speedProcessingBlock)
             {
-                deviceValue = Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedProcessingBlock.Protection.GearRatios[0].SpeedDataEntity);
+                deviceValue = Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(speedProcessingBlock.SpeedProtection.GearRatios[0].SpeedDataEntity);
             }
             else
             {
