@@ -14,5 +14,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		void GetEntities<TEntity>(Dictionary<Guid, TEntity> entities) where TEntity : class, IDataEntity;
 
 		void GetLinkedDataEntities<T>(DataEntityLink link, List<T> entities) where T : class, IDataEntity;
+
+		IEnumerable<IMpc4g2StaticDataEntity> Mpc4g2StaticDataEntities { get; }
 	}
 }

@@ -10,11 +10,12 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
-public abstract class Mpc4g2SpeedProcessingBlockProtectionSection : Mpc4g2StaticDataEntityProtectionConfigurationSection
+public abstract partial class Mpc4g2SpeedProcessingBlockProtectionSection : Mpc4g2StaticDataEntityProtectionConfigurationSection
 {
 	public new static readonly PersistedElementDefinition<Mpc4g2SpeedProcessingBlockProtectionSection> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2SpeedProcessingBlockProtectionSection>(nameof(Mpc4g2SpeedProcessingBlockProtectionSection), new IPropertyDefinition<Mpc4g2SpeedProcessingBlockProtectionSection>[]
 	{
-		new ObjectDefinition<Mpc4g2SpeedProcessingBlockProtectionSection, Mpc4g2ScalarDomainDataEntity>(nameof(DataEntity), s => s.DataEntity, (s, e) => s.DataEntity = e)
+		new ObjectDefinition<Mpc4g2SpeedProcessingBlockProtectionSection, Mpc4g2ScalarDomainDataEntity>(nameof(DataEntity), s => s.DataEntity, (s, e) => s.DataEntity = e),
+		new CollectionDefinition<Mpc4g2SpeedProcessingBlockProtectionSection, Mpc4g2GearRatio>(nameof(GearRatios), s => s.GearRatios, (s, r) => s.GearRatios.Add(r), (s, r) => s.GearRatios.Remove(r))
 	}, Mpc4g2StaticDataEntityProtectionConfigurationSection.PersistanceDefinition);
 
 	public override IElementDefinition ElementDefinition => PersistanceDefinition;
