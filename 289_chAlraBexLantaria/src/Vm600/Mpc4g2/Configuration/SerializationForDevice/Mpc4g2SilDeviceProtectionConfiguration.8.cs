@@ -29,15 +29,15 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
    {
       switch( limit )
       {
-         case AlarmBooleanEntityLimit.Low        :
+         case AlarmBooleanEntityLimit.AlertMinusLimit :
             return "alarm_not";
-         case AlarmBooleanEntityLimit.High       :
+         case AlarmBooleanEntityLimit.AlertPlusLimit :
             return "alarm";
-         case AlarmBooleanEntityLimit.AlertHigh  :
+         case AlarmBooleanEntityLimit.Alert :
             return "alert";
-         case AlarmBooleanEntityLimit.DangerHigh :
+         case AlarmBooleanEntityLimit.DangerPlusLimit :
             return "danger";
-         case AlarmBooleanEntityLimit.DangerLow   :
+         case AlarmBooleanEntityLimit.DangerMinusLimit :
             return "danger_not";
          default :
             throw new NotSupportedException();
