@@ -150,10 +150,10 @@ public abstract class
         {
             new IsNotNullValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection,
                 Mpc4g2ShaftRelativeProcessingBlock>(ValidationResultLevel.Warning,
-                ownerProperty: protectionSection => protectionSection.XProcessingBlock),
+                valueGetter: protectionSection => protectionSection.XProcessingBlock),
             new IsNotNullValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection,
                 Mpc4g2ShaftRelativeProcessingBlock>(ValidationResultLevel.Warning,
-                ownerProperty: protectionSection => protectionSection.YProcessingBlock),
+                valueGetter: protectionSection => protectionSection.YProcessingBlock),
             new EqualsValidationRule<Mpc4g2DualShaftRelativeProcessingBlockProtectionSection, Guid>(
                 ValidationResultLevel.Warning,
                 protectionSection => protectionSection.XProcessingBlock.Device.Id,

@@ -120,9 +120,9 @@ public abstract class Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSect
                 ps => ps.RampAngleY,
                 MinRampAngle,
                 MaxRampAngle,
-                checkHighBoundIncluded: true,
-                checkLowBoundIncluded: true,
-                when: ps => ps.RampAngleY != null)
+                includeBoundary2: true,
+                includeBoundary1: true,
+                isApplicable: ps => ps.RampAngleY != null)
         ];
 
         // Rules are tied to the runtime type so derived sections report under their own type.

@@ -75,11 +75,11 @@ public abstract class Mpc4g2ShaftAxialPositionCollarProcessingBlock
     Descriptor = new(
       name: ProcessingBlocks.ShaftAxialPositionCollarProcessingBlock_Name,
       family: ProcessingBlockFamilies.ProximityProbe,
-      image: new(
+      elementImage: new(
         uriString:
         "pack://application:,,,/Content/VM600/ProcessingBlocks/ShaftAxialPositionCollarProcessingBlock_60x272.png"),
       coupling: SignalCoupling.Independent,
-      type: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionCollarProcessingBlock,
+      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionCollarProcessingBlock,
       cachable: true);
   }
 }

@@ -74,11 +74,11 @@ public abstract class Mpc4g2ShaftAxialPositionShaftEndProcessingBlock
     Descriptor = new(
       name: ProcessingBlocks.ShaftAxialPositionShaftEndProcessingBlock_Name,
       family: ProcessingBlockFamilies.ProximityProbe,
-      image: new(
+      elementImage: new(
         uriString:
         "pack://application:,,,/Content/VM600/ProcessingBlocks/ShaftAxialPositionShaftEndProcessingBlock_60x272.png"),
       coupling: SignalCoupling.Independent,
-      type: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionShaftEndProcessingBlock,
+      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionShaftEndProcessingBlock,
       cachable: true);
   }
 }

@@ -91,11 +91,11 @@ public partial class XmxTachoInputChannelReference : XmxInputChannelReference, I
       /// </summary>
       static XmxTachoInputChannelReference () {
          PersistanceDefinition = new PersistedElementDefinition<XmxTachoInputChannelReference> (
-            persistedClassName: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxTachoInputChannelReference.PersistanceDefinition",
+            name: "ch.AlraBex.Lantaria.Persistance.Definitions.XmxTachoInputChannelReference.PersistanceDefinition",
             properties: new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxTachoInputChannelReference> [] {
             },
-            ctor: id => new XmxTachoInputChannelReference ( id ),
-            baseElementDefinition: XmxInputChannelReference.PersistanceDefinition
+            constructorDelegate: id => new XmxTachoInputChannelReference ( id ),
+            baseDefinition: XmxInputChannelReference.PersistanceDefinition
          );
       }
    #endregion

@@ -48,9 +48,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
         public static SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(
             name: ProcessingBlocks.SpeedProcessingBlock_Name,
             family: ProcessingBlockFamilies.Tachometer,
-            image: new Uri("Speed.png"),
+            elementImage: new Uri("Speed.png"),
             coupling: SignalCoupling.Dc,
-            resourceId: XmxConfigurationNodeTypeProvider.XmxSpeedProcessingBlock,
+            processingNodeType: XmxConfigurationNodeTypeProvider.XmxSpeedProcessingBlock,
             isExtendable: true);
 
         public override Uri Image { get; } = Descriptor.Image;
