@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public abstract class Mpc4g2StaticDataEntity : Mpc4g2DataEntity, IMpc4g2StaticDataEntity
+	public abstract partial class Mpc4g2StaticDataEntity : Mpc4g2DataEntity, IMpc4g2StaticDataEntity
 	{
 		public static readonly PersistedElementDefinition<Mpc4g2StaticDataEntity> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StaticDataEntity>(nameof(Mpc4g2StaticDataEntity), new IPropertyDefinition<Mpc4g2StaticDataEntity>[]
 		{
@@ -21,16 +22,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			new ObjectDefinition<Mpc4g2StaticDataEntity, Mpc4g2AmplitudeFixedLimitsAlarm>(nameof(AmplitudeFixedLimitsAlarm), dataEntity => dataEntity.AmplitudeFixedLimitsAlarm, (dataEntity, alarm) => dataEntity.AmplitudeFixedLimitsAlarm = alarm, true),
 			new ObjectDefinition<Mpc4g2StaticDataEntity, bool>(nameof(UseCustomFullDisplayValues), dataEntity => dataEntity.UseCustomFullDisplayValues, (dataEntity, useCustomFullDisplayValues) => dataEntity.UseCustomFullDisplayValues = useCustomFullDisplayValues, true),
 			new ObjectDefinition<Mpc4g2StaticDataEntity, PhysicalValue>(nameof(CustomMinFullDisplayValue), dataEntity => dataEntity.CustomMinFullDisplayValue, (dataEntity, value) => dataEntity.CustomMinFullDisplayValue = value, true),
-			new ObjectDefinition<Mpc4g2StaticDataEntity, PhysicalValue>(nameof(CustomMaxFullDisplayValue), dataEntity => dataEntity.CustomMaxFullDisplayValue, (dataEntity, value) => dataEntity.CustomMaxFullDisplayValue = value, true)
+			new ObjectDefinition<Mpc4g2StaticDataEntity, PhysicalValue>(nameof(CustomMaxFullDisplayValue), dataEntity => dataEntity.CustomMaxFullDisplayValue, (dataEntity, value) => dataEntity.CustomMaxFullDisplayValue = value, true),
+			new CollectionDefinition<Mpc4g2StaticDataEntity, Mpc4g2MeasurementInputBooleanEntity>(nameof(BooleanEntities), dataEntity => dataEntity.BooleanEntities, (dataEntity, entity) => dataEntity.BooleanEntities.Add(entity), (dataEntity, entity) => dataEntity.BooleanEntities.Remove(entity))
 		}, Mpc4g2DataEntity.PersistanceDefinition);
 
 		protected Mpc4g2StaticDataEntity()
 		{
+			BooleanEntities = new LantariaObservableCollection<Mpc4g2MeasurementInputBooleanEntity>();
 		}
 
 		protected Mpc4g2StaticDataEntity(Guid id)
 			: base(id)
 		{
+			BooleanEntities = new LantariaObservableCollection<Mpc4g2MeasurementInputBooleanEntity>();
 		}
 
 		protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2StaticDataEntity;
@@ -182,6 +186,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			base.GetChildren(children);
 			children.AddRange(ScalarComponents);
 			children.AddRange(SpecificAlarms);
+			children.AddRange(BooleanEntities);
 		}
 	}
 }

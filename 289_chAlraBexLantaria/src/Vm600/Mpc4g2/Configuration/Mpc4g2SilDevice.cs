@@ -460,16 +460,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
             // Only bus connections to an RLC16 card are checked; raw bus connections are left out
             // because they are allowed.
             var mpc4V2UsedConnections = device.Rack.SystemBusUsage.GetDevicesConnections(device.SlotNumber).Where(c => c.ConnectionType == Common.Configuration.Bus.Descriptors.ConnectionType.Bus &&
-        (c.ConnectionA.DeviceInputOutputIdentifier.Device is Vm600.Rlc16.Configuration.Rlc16Device || c.ConnectionB.DeviceInputOutputIdentifier.Device is Vm600.Rlc16.Configuration.Rlc16Device) &&
+        (c.ConnectionA.DeviceInputOutputIdentifier.Device is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rlc16Device || c.ConnectionB.DeviceInputOutputIdentifier.Device is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rlc16Device) &&
         c.SystemBusLineUsage.Descriptor.BusDescriptor.BusType != Common.Configuration.Bus.Descriptors.BusType.RawBus);
 
             foreach (var usedConnection in mpc4V2UsedConnections)
             {
                 // A connection is rejected as soon as it leads to an RLC16 relay whose input is a
                 // logical function; connections with no relay source found are accepted.
-                if (Vm600.Bus.Vm600BusAgent.TryFindRelaySource(usedConnection, out var rlcRelay, out var rlcLogicalFunctions))
+                if (global::ch.AlraBex.Lantaria.Vm600.Bus.Vm600BusAgent.TryFindRelaySource(usedConnection, out var rlcRelay, out var rlcLogicalFunctions))
                 {
-                    if (rlcRelay?.Input is Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities.Rlc16LogicalFunctionBooleanEntity)
+                    if (rlcRelay?.Input is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities.Rlc16LogicalFunctionBooleanEntity)
                     {
                         return false;
                     }

@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                                     InputChannel).HighPassAnalogFilter,
                                 dc => ((IXmxDynamicInputChannel)dc.YSingleChannelSlot.Object.ProcessingBlock.
                                     InputChannel).HighPassAnalogFilter,
-                                _ => Vm600.Base.ProcessingsMustHaveSameHighPassAnalogFilterValidation,
+                                _ => Localization.Packages.Vm600.Base.ProcessingsMustHaveSameHighPassAnalogFilterValidation,
                                 dc => dc.XSingleChannelSlot?.Object!=null && dc.YSingleChannelSlot?.Object!=null)
                         };
             // Inherited rules from the dual-channel base are passed in alongside these, so the

@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // The relay is written only when both a bus connection to this device's logic function
             // is found and its input/output identifier maps to a command id; otherwise nothing is
             // emitted for this remote relay.
-            if (logicalFunctionBooleanEntity != null && Vm600.Bus.Vm600BusAgent.TryFindRlcRelayConnection(device.Rack.SystemBusUsage, remoteRelay, logicalFunctionBooleanEntity.LogicalFunction, out var connectionUsage))
+            if (logicalFunctionBooleanEntity != null && global::ch.AlraBex.Lantaria.Vm600.Bus.Vm600BusAgent.TryFindRlcRelayConnection(device.Rack.SystemBusUsage, remoteRelay, logicalFunctionBooleanEntity.LogicalFunction, out var connectionUsage))
             {
                 // there is only 1 line that can be used for connecting RLC16 relay to MPC4 protection
                 var lineConnectionDescriptor = connectionUsage.GetUsedLines().Single();

@@ -30,7 +30,7 @@ public class XmxCustomDynamicProcessingBlock : XmxDynamicWithProcessingsProcessi
     /// <summary>
     /// Descriptor of <see cref="XmxCustomDynamicProcessingBlock"/> class.
     /// </summary>
-    public static readonly SingleChannelProcessingBlockDescriptor Descriptor = new (Vm600.ProcessingBlocks.Dynamic_Custom_Name, ProcessingBlockFamilies.CustomSensor,
+    public static readonly SingleChannelProcessingBlockDescriptor Descriptor = new (Localization.Packages.Vm600.ProcessingBlocks.Dynamic_Custom_Name, ProcessingBlockFamilies.CustomSensor,
                                                                                   new Uri("Lantaria.Vm600;component/Xmx/Configuration/CustomDynamic/Resources/VM600_CustomDynamic_Processing_Block_PB130.png", UriKind.Relative),
                                                                                   SignalCoupling.Ac, XmxConfigurationNodeTypeProvider.XmxCustomDynamicProcessingBlock, true);
 

@@ -32,7 +32,7 @@ public class XmxCustomDynamicProcessingBlockMonitoringSection : XmxDynamicWithPr
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <inheritdoc />
-    public override string Name { get => Vm600.ProcessingBlocks.MonitoringSectionName; set { } }
+    public override string Name { get => Localization.Packages.Vm600.ProcessingBlocks.MonitoringSectionName; set { } }
 
     /// <inheritdoc />
     public new XmxDemodulationAuxiliaryDynamicProcessing AuxiliaryProcessing { get => (XmxDemodulationAuxiliaryDynamicProcessing)base.AuxiliaryProcessing; set => base.AuxiliaryProcessing = value; }
