@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 new EnumerableCountValidationRule<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(
                     ValidationResultLevel.Warning,
                     e => e.DcDomainDataEntities.Where(e => e.IsActive),
-                    EnumerableCountValidationType.AtLeastOne,
+                    EnumerableCountValidationType.MinimumCount,
                     1,
                     null,
                     null,

@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			validationRuleList.Add(new EnumerableCountValidationRule<Mpc4g2DynamicCustomProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(
 				                       ValidationResultLevel.Warning,
 				                       monitoringSection => monitoringSection.DcDomainDataEntities.Where(e => e.IsActive),
-				                       EnumerableCountValidationType.Minimum, 1, null, null,
+				                       EnumerableCountValidationType.MinimumCount, 1, null, null,
 				                       monitoringSection => monitoringSection.DcDomainDataEntities));
 
 			// The speed-reference rule and the three tracking-range rules apply only in

@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // sampling is in order tracking mode.
             List<IValidationRule> standardRules = new List<IValidationRule>
                                                   {
-                                                      new EnumerableCountValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(ValidationResultLevel.Warning, _ => _.DcDomainDataEntities.Where( e => e.IsActive ), EnumerableCountValidationType.AtLeast, 1, null, null, _ => _.DcDomainDataEntities ),
+                                                      new EnumerableCountValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection, IEnumerable<IDataEntity>>(ValidationResultLevel.Warning, _ => _.DcDomainDataEntities.Where( e => e.IsActive ), EnumerableCountValidationType.MinimumCount, 1, null, null, _ => _.DcDomainDataEntities ),
                                                       new IsNotNullValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection, IScalarDataEntity>( ValidationResultLevel.Warning, _ => _.SpeedReference, _ => ProcessingBlocks.SpeedMustBeEnabledIfAcquisitionModeIsOrderTracking, ps => ps.Sampling.Mode == SamplingMode.OrderTracked ),
                                                       new ValueComparisonValidationRule<Mpc4g2ShaftRelativeProcessingBlockMonitoringSection>( ValidationResultLevel.Warning, _ => _.SpeedLimit.MinimumValue,
                                                                                                                                               _ => 0F, ValueComparisonType.Greater,

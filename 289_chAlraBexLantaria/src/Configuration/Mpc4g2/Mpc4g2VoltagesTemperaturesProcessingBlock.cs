@@ -54,6 +54,7 @@ public class Mpc4g2VoltagesTemperaturesProcessingBlock : Mpc4g2DeviceProcessingB
     public static readonly PersistedElementDefinition<Mpc4g2VoltagesTemperaturesProcessingBlock> PersistanceDefinition
         = new(
             nameof(ProcessingBlocks.DeviceVoltagesTemperaturesProcessingBlock_Name),
+            new IPropertyDefinition<Mpc4g2VoltagesTemperaturesProcessingBlock>[] {
             new ObjectDefinition<Mpc4g2VoltagesTemperaturesProcessingBlock, Mpc4g2DeviceScalarDataEntity>
             (
                 nameof(DcCh1),
@@ -168,6 +169,7 @@ public class Mpc4g2VoltagesTemperaturesProcessingBlock : Mpc4g2DeviceProcessingB
                 processingBlock => processingBlock.AnalogOutput4State,
                 (processingBlock, analogOutput4State) => processingBlock.AnalogOutput4State = analogOutput4State,
                 true),
+            },
             id => new Mpc4g2VoltagesTemperaturesProcessingBlock(id),
             Mpc4g2DeviceProcessingBlock.PersistanceDefinition);
     #region Construction and Destruction

@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Rlc16
 			rules.Add(new EnumerableCountValidationRule<Rlc16LogicalFunction, IEnumerable<Rlc16Relay>>(
 				ValidationResultLevel.Warning,
 				lf => lf.Device.Relays.OfType<Rlc16Relay>().Where(r => Equals(r.Input, lf.OutputBooleanEntity)),
-				EnumerableCountValidationType.Maximum,
+				EnumerableCountValidationType.MaximumCount,
 				1,
 				_ => Vm600RelaysTexts.Rlc16LogicalFunctionCanOnlyBeUsedByOneRelay));
 

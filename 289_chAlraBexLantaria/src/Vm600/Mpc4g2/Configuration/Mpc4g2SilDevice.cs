@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
                                                                    string.Join(", ", SupportedUpdateRates.Select(u => u.ToString(@"mm\:ss\.ffff"))))),
                 new EnumerableCountValidationRule<Mpc4g2SilDevice, IEnumerable<Slot<Mpc4g2Channel>>>(ValidationResultLevel.ActivationError,
                         d => d.Channels.Where(c => !c.IsSlotEmpty && c.Object.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock),
-                        EnumerableCountValidationType.Maximum, MAX_NUMBER_OF_SPEED_PROCESSINGS),
+                        EnumerableCountValidationType.MaximumCount, MAX_NUMBER_OF_SPEED_PROCESSINGS),
                 new GenericRule<Mpc4g2SilDevice, Mpc4g2Device>(ValidationResultLevel.ActivationError, _ => Localization.Packages.Vm600.Mpc4g2.Mpc4g2SilCannotCreateSpeedProcessingBecauseAlreadyExistingAuxiliary,
                         d => d, (d, _) => !d.Channels.Any(c => c.Object?.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock) || !d.GetInputChannels<IMpc4g2QuasiStaticInputChannel>().Any()),
                 new IsNotNullValidationRule<Mpc4g2SilDevice, Mpc4g2FaultRelay>(ValidationResultLevel.ActivationError, d => d.FaultRelay, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeConfiguredInMpc4Sil),
