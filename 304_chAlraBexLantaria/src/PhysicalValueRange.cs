@@ -4,7 +4,7 @@ using System.Globalization;
 namespace ch.AlraBex.Lantaria
 {
 	[Serializable]
-	public class PhysicalValueRange : IEquatable<PhysicalValueRange>, ICloneable
+	public partial class PhysicalValueRange : IEquatable<PhysicalValueRange>, ICloneable
 	{
 		public float MinimumValue { get; }
 

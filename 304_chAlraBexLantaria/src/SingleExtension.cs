@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria;
 /// <summary>
 /// Comparison, rounding and digit counting helpers for float values.
 /// </summary>
-public static class SingleExtension
+public static partial class SingleExtension
 {
     #region Public Methods and Operators
 

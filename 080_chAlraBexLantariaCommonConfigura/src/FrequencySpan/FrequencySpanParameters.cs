@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Validation;
 namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
 {
     [LocalizedDisplayName(typeof(Localization.Packages.Common.Base), "FrequencySpanParameters")]
-    public abstract class FrequencySpanParameters : CutoffFrequenciesParameters, IEquatable<FrequencySpanParameters>, IFrequencySpan
+    public abstract partial class FrequencySpanParameters : CutoffFrequenciesParameters, IEquatable<FrequencySpanParameters>, IFrequencySpan
     {
         #region private fields
 

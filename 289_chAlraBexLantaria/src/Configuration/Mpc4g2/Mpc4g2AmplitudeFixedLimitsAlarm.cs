@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
-public class Mpc4g2AmplitudeFixedLimitsAlarm : Mpc4g2FixedLimitsAlarm, IAmplitudeFixedLimitsAlarm
+public partial class Mpc4g2AmplitudeFixedLimitsAlarm : Mpc4g2FixedLimitsAlarm, IAmplitudeFixedLimitsAlarm
 {
 	public static new readonly PersistedElementDefinition<Mpc4g2AmplitudeFixedLimitsAlarm> PersistanceDefinition = new(nameof(Mpc4g2AmplitudeFixedLimitsAlarm), Array.Empty<IPropertyDefinition<Mpc4g2AmplitudeFixedLimitsAlarm>>(), (id) => new Mpc4g2AmplitudeFixedLimitsAlarm(id), Mpc4g2FixedLimitsAlarm.PersistanceDefinition);
 

@@ -607,7 +607,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
-                            .Select(v => GetValueText(v.name, v.value)).ToArray()
+                            .Select(v => GetValueText(v.Name, v.Value)).ToArray()
                             , writer, "Narrow band definition method settings");
                         break;
                     }
@@ -701,7 +701,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
-                            .Select(v => GetValueText(v.name, v.value)).ToArray()
+                            .Select(v => GetValueText(v.Name, v.Value)).ToArray()
                             , writer, "Narrow band definition method settings");
                         break;
 
@@ -785,7 +785,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 case SamplingMode.OrderTracked:
                     {
                         WriteValuesInComment(GetOrderTrackingAttributePhysicalValues(processingBlock.Monitoring)
-                            .Select(v => GetValueText(v.name, v.value)).ToArray()
+                            .Select(v => GetValueText(v.Name, v.Value)).ToArray()
                             , writer, "Narrow band definition method settings");
                         break;
                     }

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria
+{
+	public partial class PhysicalValueRange
+	{
+		public PhysicalValueRange Invert()
+		{
+			return new PhysicalValueRange(-MaximumValue, -MinimumValue, Unit);
+		}
+	}
+}
