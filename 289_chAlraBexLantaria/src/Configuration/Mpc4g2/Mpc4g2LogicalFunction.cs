@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using LogicalFunctionTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction;
 using Vm600BaseTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {

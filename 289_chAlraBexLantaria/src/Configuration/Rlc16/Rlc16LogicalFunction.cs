@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using LogicalFunctionTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction;
 using Vm600BaseTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Vm600.Cpu.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Readback;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Bus;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Bus;
 using ch.AlraBex.Lantaria.Mpc4g2.Bus;

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;

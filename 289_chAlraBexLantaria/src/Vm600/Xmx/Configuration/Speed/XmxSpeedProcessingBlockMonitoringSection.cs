@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
 {
