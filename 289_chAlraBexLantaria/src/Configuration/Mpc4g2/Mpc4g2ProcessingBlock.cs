@@ -21,7 +21,7 @@ using IPoint = ch.AlraBex.Lantaria.Common.Configuration.Machinery.IPoint;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
-public abstract class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.Vm600.Configuration.IVm600ProcessingBlock, IPointProcessingBlock, IPoint, IAlarmStateEntityOwner
+public abstract partial class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.Vm600.Configuration.IVm600ProcessingBlock, IPointProcessingBlock, IPoint, IAlarmStateEntityOwner
 {
     #region Static           
 

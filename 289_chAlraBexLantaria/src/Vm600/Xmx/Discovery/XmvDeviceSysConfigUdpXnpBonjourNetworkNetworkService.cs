@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Discovery
             string serialNumber,
             IEnumerable<IPEndPoint> endpoints,
             Dictionary<string, string> parameters)
-            : base(SERVICE_NAME, domain, serialNumber, endpoints, parameters)
+            : base(REGEX_SERVICE_NAME, domain, serialNumber, endpoints, parameters)
         {
         }
 
