@@ -2,8 +2,13 @@ namespace ch.AlraBex.Lantaria;
 
 public partial class PhysicalValue
 {
-    public static PhysicalValue? GetMaxAbs(PhysicalValue? value1, PhysicalValue? value2)
+    public PhysicalValue(float value, Unit unit, bool useNiceValue, bool mustBeTracked = true)
+        : this(useNiceValue ? value.RoundSignificantDigits() : value, unit, mustBeTracked)
     {
-        return GetMaxAbs(value1, value2, false);
+    }
+
+    public PhysicalValue(double value, Unit unit, bool isMin)
+        : this((float)value, unit)
+    {
     }
 }

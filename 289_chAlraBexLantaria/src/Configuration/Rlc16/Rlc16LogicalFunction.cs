@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using LogicalFunctionTexts = ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction;
 using Vm600BaseTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;
@@ -162,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Rlc16
 			rules.Add(new EnumerableCountValidationRule<Rlc16LogicalFunction, IEnumerable<Rlc16Relay>>(
 				ValidationResultLevel.Warning,
 				lf => lf.Device.Relays.OfType<Rlc16Relay>().Where(r => Equals(r.Input, lf.OutputBooleanEntity)),
-				EnumerableCountValidationType.Maximum,
+				EnumerableCountValidationType.MaximumCount,
 				1,
 				_ => Vm600RelaysTexts.Rlc16LogicalFunctionCanOnlyBeUsedByOneRelay));
 

@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
                                                                    string.Join(", ", SupportedUpdateRates.Select(u => u.ToString(@"mm\:ss\.ffff"))))),
                 new EnumerableCountValidationRule<Mpc4g2SilDevice, IEnumerable<Slot<Mpc4g2Channel>>>(ValidationResultLevel.ActivationError,
                         d => d.Channels.Where(c => !c.IsSlotEmpty && c.Object.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock),
-                        EnumerableCountValidationType.Maximum, MAX_NUMBER_OF_SPEED_PROCESSINGS),
+                        EnumerableCountValidationType.MaximumCount, MAX_NUMBER_OF_SPEED_PROCESSINGS),
                 new GenericRule<Mpc4g2SilDevice, Mpc4g2Device>(ValidationResultLevel.ActivationError, _ => Localization.Packages.Vm600.Mpc4g2.Mpc4g2SilCannotCreateSpeedProcessingBecauseAlreadyExistingAuxiliary,
                         d => d, (d, _) => !d.Channels.Any(c => c.Object?.ProcessingBlock is Mpc4g2SilSpeedProcessingBlock) || !d.GetInputChannels<IMpc4g2QuasiStaticInputChannel>().Any()),
                 new IsNotNullValidationRule<Mpc4g2SilDevice, Mpc4g2FaultRelay>(ValidationResultLevel.ActivationError, d => d.FaultRelay, _ => Localization.Packages.Vm600.Base.FaultRelayMustBeConfiguredInMpc4Sil),
@@ -460,16 +460,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
             // Only bus connections to an RLC16 card are checked; raw bus connections are left out
             // because they are allowed.
             var mpc4V2UsedConnections = device.Rack.SystemBusUsage.GetDevicesConnections(device.SlotNumber).Where(c => c.ConnectionType == Common.Configuration.Bus.Descriptors.ConnectionType.Bus &&
-        (c.ConnectionA.DeviceInputOutputIdentifier.Device is Vm600.Rlc16.Configuration.Rlc16Device || c.ConnectionB.DeviceInputOutputIdentifier.Device is Vm600.Rlc16.Configuration.Rlc16Device) &&
+        (c.ConnectionA.DeviceInputOutputIdentifier.Device is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rlc16Device || c.ConnectionB.DeviceInputOutputIdentifier.Device is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rlc16Device) &&
         c.SystemBusLineUsage.Descriptor.BusDescriptor.BusType != Common.Configuration.Bus.Descriptors.BusType.RawBus);
 
             foreach (var usedConnection in mpc4V2UsedConnections)
             {
                 // A connection is rejected as soon as it leads to an RLC16 relay whose input is a
                 // logical function; connections with no relay source found are accepted.
-                if (Vm600.Bus.Vm600BusAgent.TryFindRelaySource(usedConnection, out var rlcRelay, out var rlcLogicalFunctions))
+                if (global::ch.AlraBex.Lantaria.Vm600.Bus.Vm600BusAgent.TryFindRelaySource(usedConnection, out var rlcRelay, out var rlcLogicalFunctions))
                 {
-                    if (rlcRelay?.Input is Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities.Rlc16LogicalFunctionBooleanEntity)
+                    if (rlcRelay?.Input is global::ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntities.Rlc16LogicalFunctionBooleanEntity)
                     {
                         return false;
                     }
