@@ -23,7 +23,7 @@ internal class HdPhasorDataCounterFilesReader : HdDataCounterFilesReader
 		IFilesArchive filesArchive,
 		IFilesLock filesLock,
 		IFileHeaderInformation fileHeaderInformation,
-		IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+		IEnumerable<Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
 		params IDataFilterConstraint[] filterConstraints)
 		: base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
 	{

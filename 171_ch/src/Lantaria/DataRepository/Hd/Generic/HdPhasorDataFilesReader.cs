@@ -24,7 +24,7 @@ internal class HdPhasorDataFilesReader : HdStaticDataFilesReader<GenericPhasorDa
 		IFileHeaderInformation fileHeaderInformation,
 		GenericPhasorDataEntity dataEntity,
 		DataEntityCacheGroup dataEntityCacheGroup,
-		IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+		IEnumerable<Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
 		FileArchiveStreamMode streamMode,
 		params IDataFilterConstraint[] filterConstraints)
 		: base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)

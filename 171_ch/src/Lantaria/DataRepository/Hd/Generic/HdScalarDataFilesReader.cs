@@ -23,7 +23,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 		IFileHeaderInformation fileHeaderInformation,
 		GenericScalarDataEntity dataEntity,
 		DataEntityCacheGroup dataEntityCacheGroup,
-		IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+		IEnumerable<Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
 		FileArchiveStreamMode streamMode,
 		params IDataFilterConstraint[] filterConstraints)
 		: base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)

@@ -50,4 +50,10 @@ internal class GenericCartesianPairDataFilesWriter : HdDataFilesWriter
         // Cartesian rows are fixed-size, so nothing goes to the variable-size data file.
         writtenByteInVariableSizeDataFile = default;
     }
+
+    /// <inheritdoc />
+    protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+    {
+        throw new NotSupportedException();
+    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ch.AlraBex.Lantaria.Common.Core.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Generic;

@@ -3,7 +3,6 @@ using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Core.Extensions;
 using ch.AlraBex.Lantaria.Data.Generic;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic;

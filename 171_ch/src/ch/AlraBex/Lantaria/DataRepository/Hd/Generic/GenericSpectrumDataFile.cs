@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Data.Generic;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader.Data;
 using ch.AlraBex.Lantaria.DataRepository.Generic;
 using ch.AlraBex.Lantaria.Generic;
 

@@ -3,7 +3,6 @@ using System.IO;
 
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Data.Generic;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader.Data;
 
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic

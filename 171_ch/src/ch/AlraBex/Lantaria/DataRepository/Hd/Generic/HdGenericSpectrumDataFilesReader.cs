@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Generic;
 using ch.AlraBex.Lantaria.Data.Generic;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader.Data;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 {
