@@ -78,21 +78,21 @@ internal static class GenericDynamicDataFileRowParser
         if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.Failure;
+            return ParseBlockValueResult.ParseError;
         }
 
         // A row stored without speed gives Empty with NaN, told apart from a read Failure.
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.Empty;
+            return ParseBlockValueResult.NoValue;
         }
 
         if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed))
         {
-            return ParseBlockValueResult.Failure;
+            return ParseBlockValueResult.ParseError;
         }
-        return ParseBlockValueResult.Successful;
+        return ParseBlockValueResult.Success;
     }
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(GenericDynamicDataFileRowParser));

@@ -46,7 +46,7 @@ internal class GenericSpectrumDataFilesWriter : HdDataFilesWriter
 
         // Half floats need a scale range; when none is configured, the entity's full display
         // range, converted to reference units, is used and stored in the header.
-        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.HalfFloat && !m_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !m_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var spectrumDataEntity = (GenericSpectrumDataEntity)dataEntity;
             var minValue = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
@@ -132,7 +132,7 @@ internal class GenericSpectrumDataFilesWriter : HdDataFilesWriter
         var singleValueByteSize = DataFileOptions.DataFormat switch
         {
             HdDataFormat.Float => sizeof(float),
-            HdDataFormat.HalfFloat => 2,
+            HdDataFormat.ScaledUInt16 => 2,
             _ => throw new ArgumentOutOfRangeException(),
         };
         var spectrum = (ISpectrumDataEntity)dataEntity;

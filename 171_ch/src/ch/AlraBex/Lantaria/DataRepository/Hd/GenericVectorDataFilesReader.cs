@@ -100,7 +100,7 @@ internal class GenericVectorDataFilesReader : HdStaticDataFilesReader<GenericVec
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
         {
             return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value)
-                == ParseBlockValueResult.Successful;
+                == ParseBlockValueResult.Success;
         }
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.Phase))

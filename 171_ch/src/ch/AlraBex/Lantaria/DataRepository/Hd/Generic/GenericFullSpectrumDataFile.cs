@@ -121,12 +121,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
       switch (dataFormat)
       {
-        case HdDataFormat.Default:
+        case HdDataFormat.Float:
           // The && short-circuit skips Y when X fails, which is why Y is set to null beforehand.
           return HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out xSpectrumPolarValue)
                  && HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out ySpectrumPolarValue);
 
-        case HdDataFormat.Compressed:
+        case HdDataFormat.ScaledUInt16:
           return HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out xSpectrumPolarValue)
                  && HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out ySpectrumPolarValue);
 
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
       if (!hasSpeed)
       {
         speed = float.NaN;
-        return ParseBlockValueResult.NoBlockValueAvailable;
+        return ParseBlockValueResult.NoValue;
       }
 
       var success = HdHelper.TryParseFloat(rowBytesWithoutTimetamp, currentIndex, out var startSpeed);

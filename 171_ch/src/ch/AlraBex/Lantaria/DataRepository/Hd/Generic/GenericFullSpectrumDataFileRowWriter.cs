@@ -29,12 +29,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
     {
       switch (dataFileOptions.DataFormat)
       {
-        case HdDataFormat.Default:
+        case HdDataFormat.Float:
           sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, xSpectrumValues);
           sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, ySpectrumValues);
           break;
 
-        case HdDataFormat.Compressed:
+        case HdDataFormat.ScaledUInt16:
           // Values outside the scale range are marked by setting HdConverted in that spectrum's
           // flags before the flags are written to the row.
           sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, xSpectrumValues, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var isXSpectrumOverflow);

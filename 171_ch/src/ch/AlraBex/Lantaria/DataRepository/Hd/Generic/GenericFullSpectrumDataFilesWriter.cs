@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
       // In case of fullspectrum (from speetools) it is possible that the ScaleRang are not defined
       // So ensure that the ssave file will have the min/max full display values of spectrum data entity
-      if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.Compressed && m_dataFileOptionsToUse.ScaleRange.IsValid == false)
+      if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && m_dataFileOptionsToUse.ScaleRange.IsValid == false)
       {
         var spectrumDataEntity = (ISpectrumDataEntity)dataEntity;
         var rangeMin = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
@@ -99,10 +99,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
       int floatSize;
       switch (DataFileOptions!.DataFormat)
       {
-        case HdDataFormat.Default:
+        case HdDataFormat.Float:
           floatSize = 4;
           break;
-        case HdDataFormat.Compressed:
+        case HdDataFormat.ScaledUInt16:
           floatSize = 2;
           break;
 

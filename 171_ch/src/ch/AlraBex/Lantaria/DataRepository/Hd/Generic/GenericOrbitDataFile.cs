@@ -192,10 +192,10 @@ public static class GenericOrbitDataFile
 
             return dataFormat switch
             {
-                HdDataFormat.FLOAT => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out xWaveformValue)
+                HdDataFormat.Float => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out xWaveformValue)
                     && HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out yWaveformValue),
 
-                HdDataFormat.UINT16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(
+                HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(
                         binaryReader,
                         rangeMin,
                         rangeMax,

@@ -53,13 +53,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         {
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.FLOAT:
+                case HdDataFormat.Float:
                     {
                         sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, xWaveformValue);
                         sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, yWaveformValue);
                         break;
                     }
-                case HdDataFormat.UINT16:
+                case HdDataFormat.ScaledUInt16:
                     {
                         sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(
                             variableSizeDataBinaryWriter, xWaveformValue,

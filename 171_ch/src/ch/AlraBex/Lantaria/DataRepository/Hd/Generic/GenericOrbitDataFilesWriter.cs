@@ -54,7 +54,7 @@ public class GenericOrbitDataFilesWriter : HdDataFilesWriter
 
         // Without a valid range, UINT16 scaling uses the widest X and Y full display bounds, so
         // both axes share one range.
-        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.UINT16 && !m_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (m_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !m_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var orbitDataEntity = (IOrbitDataEntity)dataEntity;
             var minBound = Math.Min(orbitDataEntity.XMinFullDisplayValue.ConvertToReference().Value, orbitDataEntity.YMinFullDisplayValue.ConvertToReference().Value);
@@ -116,8 +116,8 @@ public class GenericOrbitDataFilesWriter : HdDataFilesWriter
     {
         int variableItemSize = DataFileOptions.DataFormat switch
         {
-            HdDataFormat.FLOAT => sizeof(float),
-            HdDataFormat.UINT16 => sizeof(ushort),
+            HdDataFormat.Float => sizeof(float),
+            HdDataFormat.ScaledUInt16 => sizeof(ushort),
             _ => throw new ArgumentOutOfRangeException(),
         };
 

@@ -209,13 +209,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
             if (!HdHelper.TryParseBoolean(rowBytesWithoutTimetamp, position, out var hasSpeed))
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.Error;
+                return ParseBlockValueResult.ParseError;
             }
 
             if (!hasSpeed)
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.NotAvailable;
+                return ParseBlockValueResult.NoValue;
             }
 
             position += sizeof(bool);
@@ -234,11 +234,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
             {
                 // Row speed is the mean of start and end, e.g. start 100 and end 110 gives 105.
                 speed = (startSpeedValue + endSpeedValue) / 2;
-                return ParseBlockValueResult.Ok;
+                return ParseBlockValueResult.Success;
             }
 
             speed = float.NaN;
-            return ParseBlockValueResult.Error;
+            return ParseBlockValueResult.ParseError;
         }
     }
 }

@@ -199,10 +199,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
 				switch (dataFormat)
 				{
-					case HdDataFormat.Float32:
+					case HdDataFormat.Float:
 						return HdHelper.TryDeserializeFloatArray(binaryReader, length, out values);
 
-					case HdDataFormat.ScaledInt16:
+					case HdDataFormat.ScaledUInt16:
 						return HdHelper.TryDeserializeScaledUInt16ToFloatArray(binaryReader, rangeMin, rangeMax, length, out values);
 
 					default:

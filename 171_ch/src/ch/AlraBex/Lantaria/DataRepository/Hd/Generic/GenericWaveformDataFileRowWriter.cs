@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 				switch (dataFileOptions.DataFormat)
 				{
 					// Correct the position value, taking into account the potential overlapping
-					case HdDataFormat.Float32:
+					case HdDataFormat.Float:
 						// The position is moved back by the skipped samples, so the row points to
 						// where the full waveform would begin. For example, with 100 overlapping
 						// Float32 samples it moves back 400 bytes. Reading PointCount values from
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 						variableSizeDataStreamPosition = variableSizeDataStreamPosition - samplesIndexToStartWrittenData * 4;
 						break;
 
-					case HdDataFormat.ScaledInt16:
+					case HdDataFormat.ScaledUInt16:
 						// ScaledInt16 uses 2 bytes per sample, so 100 skipped samples move the
 						// position back 200 bytes.
 						variableSizeDataStreamPosition = variableSizeDataStreamPosition - samplesIndexToStartWrittenData * 2;
@@ -85,12 +85,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
 			switch (dataFileOptions.DataFormat)
 			{
-				case HdDataFormat.Float32:
+				case HdDataFormat.Float:
 					// Only the samples from samplesIndexToStartWrittenData onward are appended.
 					sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArray(variableSizeDataBinaryWriter, values, samplesIndexToStartWrittenData);
 					break;
 
-				case HdDataFormat.ScaledInt16:
+				case HdDataFormat.ScaledUInt16:
 					sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16Array(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max,
 						out bool adaptedRange, samplesIndexToStartWrittenData);
 

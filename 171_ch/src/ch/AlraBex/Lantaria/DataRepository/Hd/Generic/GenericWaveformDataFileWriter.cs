@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
             // Compression1 stores scaled values and needs a valid range; if none is configured,
             // the entity's full display range is used.
-            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Compression1 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
             {
                 var waveformDataEntity = (IWaveformDataEntity)dataEntity;
 
@@ -142,14 +142,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
             // each) and 2048 in Compression1 (2 bytes each).
             switch (DataFileOptions.DataFormat)
             {
-                case HdDataFormat.Raw:
+                case HdDataFormat.Float:
                 {
                     bytesPerAmplitudeValue = 4;
 
                     break;
                 }
 
-                case HdDataFormat.Compression1:
+                case HdDataFormat.ScaledUInt16:
                 {
                     bytesPerAmplitudeValue = 2;
 
