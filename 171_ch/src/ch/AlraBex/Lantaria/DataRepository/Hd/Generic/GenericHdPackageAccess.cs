@@ -39,34 +39,34 @@ public class GenericHdPackageAccess : HdPackageAccess
     public override IEnumerable<IHdDataRepositoryUpdater> Updaters { get; } =
     [
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericScalarDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericVectorDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericPhasorDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericWaveformDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericFullSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericOrbitDataFileDefinition.FileDefinition.FileContentIdentifier),
         new GenericHdRepositoryUpdaterForDataFilesV1ToV2(
-            originalVersion: new Version(1, 0), targetVersion: new Version(2, 0),
+            fromFileVersion: new Version(1, 0), toFileVersion: new Version(2, 0),
             GenericFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier)
     ];
 
@@ -110,7 +110,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                     GenericScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
                     {
                         {
-                            DataType.Scalar, new GenericScalarDataFilesReaderBuilder()
+                            DataType.Scalar, new HdScalarDataFilesReaderBuilder()
                         }
                     }
                 },
@@ -126,7 +126,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                     GenericFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
                     {
                         {
-                            DataType.FrequencyLine, new GenericFrequencyLineDataFilesReaderBuilder()
+                            DataType.FrequencyLine, new GenericFrequencyLineDataFileReaderBuilder()
                         }
                     }
                 },
@@ -134,7 +134,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                     GenericPhasorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
                     {
                         {
-                            DataType.Phasor, new GenericPhasorDataFilesReaderBuilder()
+                            DataType.Phasor, new HdPhasorDataFilesReaderBuilder()
                         }
                     }
                 },
@@ -153,7 +153,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                             DataType.Waveform, new GenericWaveformDataFilesReaderBuilder()
                         },
                         {
-                            DataType.WaveformPoint, new GenericWaveformPointDataFilesReaderBuilder()
+                            DataType.WaveformPoint, new WaveformPointDataFilesReaderBuilder()
                         },
                     }
                 },
@@ -161,7 +161,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                     GenericSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
                     {
                         {
-                            DataType.Spectrum, new GenericSpectrumDataFilesReaderBuilder()
+                            DataType.Spectrum, new HdGenericSpectrumDataFilesReaderBuilder()
                         }
                     }
                 },
@@ -185,7 +185,7 @@ public class GenericHdPackageAccess : HdPackageAccess
                     GenericFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
                     {
                         {
-                            DataType.Orbit, new GenericFilteredOrbitDataFilesReaderBuilder()
+                            DataType.Orbit, new GenericFilteredOrbitDataFileReaderBuilder()
                         }
                     }
                 }
@@ -200,7 +200,7 @@ public class GenericHdPackageAccess : HdPackageAccess
             {
                 GenericScalarDataFileDefinition.FileDefinition, new HdDataFilesWriterBuilder((archive, @lock, mapping, cache, id, options, nameGetter) =>
                 {
-                    return new GenericScalarDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
+                    return new HdGenericScalarDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
                 })
             },
             {
@@ -212,13 +212,13 @@ public class GenericHdPackageAccess : HdPackageAccess
             {
                 GenericFrequencyLineDataFileDefinition.FileDefinition, new HdDataFilesWriterBuilder((archive, @lock, mapping, cache, id, options, nameGetter) =>
                 {
-                    return new GenericFrequencyLineDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
+                    return new GenericFrequencyLineDataFileWriter(archive, @lock, mapping, cache, id, options, nameGetter);
                 })
             },
             {
                 GenericPhasorDataFileDefinition.FileDefinition, new HdDataFilesWriterBuilder((archive, @lock, mapping, cache, id, options, nameGetter) =>
                 {
-                    return new GenericPhasorDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
+                    return new HdPhasorDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
                 })
             },
             {
@@ -230,7 +230,7 @@ public class GenericHdPackageAccess : HdPackageAccess
             {
                 GenericWaveformDataFileDefinition.FileDefinition, new HdDataFilesWriterBuilder((archive, @lock, mapping, cache, id, options, nameGetter) =>
                 {
-                    return new GenericWaveformDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
+                    return new GenericWaveformDataFileWriter(archive, @lock, mapping, cache, id, options, nameGetter);
                 })
             },
             {
@@ -254,7 +254,7 @@ public class GenericHdPackageAccess : HdPackageAccess
             {
                 GenericFilteredOrbitDataFileDefinition.FileDefinition, new HdDataFilesWriterBuilder((archive, @lock, mapping, cache, id, options, nameGetter) =>
                 {
-                    return new GenericFilteredOrbitDataFilesWriter(archive, @lock, mapping, cache, id, options, nameGetter);
+                    return new GenericFilteredOrbitDataFileWriter(archive, @lock, mapping, cache, id, options, nameGetter);
                 })
             }
         };

@@ -16,14 +16,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         /// Readers and counters rely on the same RowSize.
         /// </summary>
         public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(
-            dataFileHeaderInformationProvider: HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
+            fileHeaderInformation: HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
             fileContentIdentifier: GenericDataRepositoryContentIdentifierProvider.GenericSpectrumDataRepositoryContentIdentifier,
             packageIdentifier: GenericPackageGlobalProvider.PackageId,
             dataType: DataType.Spectrum,
-            version: GenericSpectrumDataFile.FileVersion,
-            rowSize: GenericSpectrumDataFile.RowSize,
-            fileTag: "SP",
-            entityTypes: new[] { typeof(GenericSpectrumDataEntity) }
+            currentFileVersion: GenericSpectrumDataFile.FileVersion,
+            currentRowSize: GenericSpectrumDataFile.RowSize,
+            userFriendlyName: "SP",
+            supportedDataEntityTypes: new[] { typeof(GenericSpectrumDataEntity) }
         );
     }
 }
