@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             // Counting reuses the generic waveform counter because point entities are read from
             // the same files.
-            return new GenericWaveformDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new GenericDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         };
     }
 }

@@ -16,6 +16,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         /// <inheritdoc />
         protected override DataFileCounterConstructor CounterConstructor { get; } =
             (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
-                new GenericFilteredOrbitDataCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+                new GenericFilteredOrbitDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
     }
 }

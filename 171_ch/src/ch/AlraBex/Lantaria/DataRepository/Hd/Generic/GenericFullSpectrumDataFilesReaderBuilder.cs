@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
     protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
     {
-      return new HdDataFileCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+      return new GenericFullSpectrumDataCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
     };
   }
 }

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         /// </summary>
         protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
         {
-            return new GenericWaveformDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new GenericDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         };
     }
 }
