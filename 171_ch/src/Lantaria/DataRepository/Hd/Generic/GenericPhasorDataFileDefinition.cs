@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 		/// Common static part plus three 4-byte floats, written in the order amplitude, phase,
 		/// frequency.
 		/// </summary>
-		internal static readonly int RowSize = GenericStaticDataFileDefinition.RowSize + sizeof(Single) + sizeof(Single) + sizeof(Single);
+		internal static readonly int RowSize = GenericDynamicDataFileRowParser.RowSize + sizeof(Single) + sizeof(Single) + sizeof(Single);
 
 		private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(GenericPhasorDataFileDefinition));
 
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			phasorValue = default;
 
 			// Common part
-			if (! GenericStaticDataFileDefinition.TryParseRow(
+			if (! GenericDynamicDataFileRowParser.TryParseRow(
 				rowBytesWithoutTimestamp,
 				out hasSpeed,
 				out speed,
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			// after the common part.
 			return HdHelper.TryParseFloat(
 				rowBytesWithoutTimestamp,
-				GenericStaticDataFileDefinition.RowSize - 8,
+				GenericDynamicDataFileRowParser.RowSize - 8,
 			    out amplitude);
 		}
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			// Phase is the second float, 4 bytes after amplitude.
 			return HdHelper.TryParseFloat(
 				rowBytesWithoutTimetamp,
-				GenericStaticDataFileDefinition.RowSize - 8 + sizeof(float),
+				GenericDynamicDataFileRowParser.RowSize - 8 + sizeof(float),
 			    out phase);
 		}
 
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			// Frequency is the third float, 8 bytes after amplitude.
 			return HdHelper.TryParseFloat(
 				rowBytesWithoutTimetamp,
-				GenericStaticDataFileDefinition.RowSize - 8 + sizeof(float) + sizeof(float),
+				GenericDynamicDataFileRowParser.RowSize - 8 + sizeof(float) + sizeof(float),
 				out frequency);
 		}
 		#endregion

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 		/// <summary>
 		/// Common static part plus one 4-byte amplitude float.
 		/// </summary>
-		internal static readonly int RowSize = GenericStaticDataFileDefinition.RowSize + sizeof(Single);
+		internal static readonly int RowSize = GenericDynamicDataFileRowParser.RowSize + sizeof(Single);
 
 		private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(GenericScalarDataFileDefinition));
 
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			amplitude = Single.NaN;
 
 			// Common part
-			if (! GenericStaticDataFileDefinition.TryParseRow(
+			if (! GenericDynamicDataFileRowParser.TryParseRow(
 				rowBytesWithoutTimestamp,
 				out hasSpeed,
 				out speed,
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			// from these bytes. The amplitude is the first float after the common part.
 			return HdHelper.TryParseFloat(
 				rowBytesWithoutTimestamp,
-				GenericStaticDataFileDefinition.RowSize - 8,
+				GenericDynamicDataFileRowParser.RowSize - 8,
 				out amplitude);
 		}
 		#endregion

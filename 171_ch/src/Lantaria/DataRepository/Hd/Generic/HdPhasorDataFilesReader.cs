@@ -80,7 +80,7 @@ internal class HdPhasorDataFilesReader : HdStaticDataFilesReader<GenericPhasorDa
 		byte[] rowBytesWithoutTimestamp,
 		out float speed)
 	{
-		return GenericStaticDataFileDefinition.TryParseRowSpeed(
+		return GenericDynamicDataFileRowParser.TryParseRowSpeed(
 			rowBytesWithoutTimestamp,
 			out speed);
 	}
@@ -98,7 +98,7 @@ internal class HdPhasorDataFilesReader : HdStaticDataFilesReader<GenericPhasorDa
 
 		if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
 		{
-			return GenericStaticDataFileDefinition.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+			return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 		}
 
 		if (Equals(dimensionIdentifier, DimensionIdentifier.Phase))

@@ -79,7 +79,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 		byte[] rowBytesWithoutTimestamp,
 		out float speed)
 	{
-		return GenericStaticDataFileDefinition.TryParseRowSpeed(
+		return GenericDynamicDataFileRowParser.TryParseRowSpeed(
 			rowBytesWithoutTimestamp,
 			out speed);
 	}
@@ -97,7 +97,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 
 		if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
 		{
-			return GenericStaticDataFileDefinition.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+			return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 		}
 
 		return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);

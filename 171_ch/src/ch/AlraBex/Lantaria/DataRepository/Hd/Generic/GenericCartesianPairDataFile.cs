@@ -25,7 +25,7 @@ public static class GenericCartesianPairDataFile
     /// <summary>
     /// Row size <see cref="GenericCartesianPairDataFile"/>
     /// </summary>
-    public static readonly int RowSize = GenericOrbitableDataFile.RowSize
+    public static readonly int RowSize = GenericDynamicDataFileRowParser.RowSize
                                                + sizeof(float) + sizeof(float); // x y
 
     /// <summary>
@@ -38,7 +38,7 @@ public static class GenericCartesianPairDataFile
         // Set before any failure path so the out value is always assigned.
         cartesianValue = default;
 
-        if (!GenericOrbitableDataFile.TryParseRow(rowBytesWithoutTimestamp,
+        if (!GenericDynamicDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp,
                 out hasSpeed, out speed,
                 out flags, out severityLevel, out var startByteIndexForRowValues))
         {
@@ -74,7 +74,7 @@ public static class GenericCartesianPairDataFile
     public static bool TryParseRowX(byte[] rowBytesWithoutTimestamp, out float x)
     {
         return HdHelper.TryParseFloat(rowBytesWithoutTimestamp,
-            GenericOrbitableDataFile.RowSize - sizeof(long), out x);
+            GenericDynamicDataFileRowParser.RowSize - sizeof(long), out x);
     }
 
     /// <summary>
@@ -83,6 +83,6 @@ public static class GenericCartesianPairDataFile
     public static bool TryParseRowY(byte[] rowBytesWithoutTimetamp, out float y)
     {
         return HdHelper.TryParseFloat(rowBytesWithoutTimetamp,
-            GenericOrbitableDataFile.RowSize - sizeof(long) + sizeof(float), out y);
+            GenericDynamicDataFileRowParser.RowSize - sizeof(long) + sizeof(float), out y);
     }
 }

@@ -66,7 +66,7 @@ internal class GenericCartesianPairDataFilesReader : HdStaticDataFilesReader<Gen
 
     /// <inheritdoc />
     protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp,
-        out float speed) => GenericOrbitableDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+        out float speed) => GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 
     /// <inheritdoc />
     protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimestamp, out float value)
@@ -74,7 +74,7 @@ internal class GenericCartesianPairDataFilesReader : HdStaticDataFilesReader<Gen
         // Speed sits in the common orbitable prefix, so it is read through that layout; only
         // Success counts as a value.
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
-            return GenericOrbitableDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value)==ParseBlockValueResult.Success;
+            return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value)==ParseBlockValueResult.Success;
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.X))
             return GenericCartesianPairDataFile.TryParseRowX(rowBytesWithoutTimestamp, out value);

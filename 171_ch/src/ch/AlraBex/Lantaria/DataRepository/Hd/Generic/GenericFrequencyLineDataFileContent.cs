@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         /// <summary>
         /// The size of a row: the static part followed by the amplitude and the frequency.
         /// </summary>
-        public static readonly int RowSize = GenericStaticDataFileContent.RowSize + sizeof(float) + sizeof(float);
+        public static readonly int RowSize = GenericDynamicDataFileRowParser.RowSize + sizeof(float) + sizeof(float);
 
         /// <summary>
         /// Parses the static part first because the frequency line value begins at the offset it
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
             out LantariaFrequencyLineValue frequencyLineValue, out SeverityLevel severityLevel)
         {
             frequencyLineValue = default;
-            if (!GenericStaticDataFileContent.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out var offset))
+            if (!GenericDynamicDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out var offset))
             {
                 _logger.Error("Failed to parse the static part of the row.");
                 return false;
@@ -59,13 +59,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
         /// 20, the amplitude would sit at byte 12 of the timestamp-free row.
         /// </summary>
         public static bool TryParseRowAmplitude(byte[] rowBytesWithoutTimestamp, out float amplitude) =>
-            HdHelper.TryParseFloat(rowBytesWithoutTimestamp, GenericStaticDataFileContent.RowSize - TimestampSize, out amplitude);
+            HdHelper.TryParseFloat(rowBytesWithoutTimestamp, GenericDynamicDataFileRowParser.RowSize - TimestampSize, out amplitude);
 
         /// <summary>
         /// The frequency follows the amplitude, so it sits one float further on; with a static row
         /// size of 20 that is byte 16.
         /// </summary>
         public static bool TryParseRowFrequency(byte[] rowBytesWithoutTimetamp, out float frequency) =>
-            HdHelper.TryParseFloat(rowBytesWithoutTimetamp, GenericStaticDataFileContent.RowSize - TimestampSize + sizeof(float), out frequency);
+            HdHelper.TryParseFloat(rowBytesWithoutTimetamp, GenericDynamicDataFileRowParser.RowSize - TimestampSize + sizeof(float), out frequency);
     }
 }

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
         /// <inheritdoc />
         protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed) =>
-            GenericStaticDataFileContent.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+            GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 
         /// <inheritdoc />
         protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, System.DateTime timestamp, byte[] rowBytesWithoutTimestamp, out float value)
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 
             // Speed counts as a value only on Success; any other parse result means no value.
             if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
-                return GenericStaticDataFileContent.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+                return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 
             if (Equals(dimensionIdentifier, DimensionIdentifier.Frequency))
                 return GenericFrequencyLineDataFileContent.TryParseRowFrequency(rowBytesWithoutTimestamp, out value);

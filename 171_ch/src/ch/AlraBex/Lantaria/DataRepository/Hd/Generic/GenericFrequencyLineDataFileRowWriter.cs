@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
             binaryWriter.Write(amplitude);
             binaryWriter.Write(frequency);
             // Returns the fixed row size, not a count of bytes actually written, so it relies on
-            // the static part writing exactly GenericStaticDataFileContent.RowSize bytes.
+            // the static part writing exactly GenericDynamicDataFileRowParser.RowSize bytes.
             return GenericFrequencyLineDataFileContent.RowSize;
         }
     }
