@@ -23,7 +23,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 		IFileHeaderInformation fileHeaderInformation,
 		GenericScalarDataEntity dataEntity,
 		DataEntityCacheGroup dataEntityCacheGroup,
-		IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+		IEnumerable<Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
 		FileArchiveStreamMode streamMode,
 		params IDataFilterConstraint[] filterConstraints)
 		: base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)
@@ -79,7 +79,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 		byte[] rowBytesWithoutTimestamp,
 		out float speed)
 	{
-		return GenericStaticDataFileDefinition.TryParseRowSpeed(
+		return GenericDynamicDataFileRowParser.TryParseRowSpeed(
 			rowBytesWithoutTimestamp,
 			out speed);
 	}
@@ -97,7 +97,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 
 		if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
 		{
-			return GenericStaticDataFileDefinition.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+			return GenericDynamicDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 		}
 
 		return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);
