@@ -26,6 +26,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         Dc = 6,
         Analog = 7,
         Dynamic = 8,
+        Direct = 9,
+        DigitalBus = 10,
+        MonitorCable = 11,
 
         Disabled = Unknown
     }

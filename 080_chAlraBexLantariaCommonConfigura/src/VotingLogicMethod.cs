@@ -21,6 +21,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         /// Two out of two.
         /// </summary>
         [LocalizedDisplayName(typeof(ProcessingBlockTexts), "VotingLogic2oo2")]
-        Method2oo2 = 2
+        Method2oo2 = 2,
+
+        Average = 3
     }
 }

@@ -83,6 +83,16 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 
         Detect = 13,
 
-        MaxMin = 14
+        MaxMin = 14,
+
+        Higher = 15,
+
+        HigherOrEqual = 16,
+
+        HigherOrLower = 17,
+
+        Lower = 18,
+
+        LowerOrEqual = 19
     }
 }

@@ -11,4 +11,5 @@ public enum DirectDataQueryMode
 {
     Duration,
     NumberOfSamples,
+    LastModifiedDataIfAny,
 }

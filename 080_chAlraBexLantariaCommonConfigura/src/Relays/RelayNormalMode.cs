@@ -17,6 +17,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Relays
         NormallyEnergized,
 
         [LocalizedDisplayName(typeof(RelaysResources), nameof(RelaysResources.NormallyDeEnergized))]
-        NormallyDeEnergized
+        NormallyDeEnergized,
+
+        EnergizeOnLevel
     }
 }

@@ -32,4 +32,10 @@ public enum TransferFunctionCalculationMode
     RangeCalculation = Offsets,
 
     GapCalculation = All,
+
+    Default = 4,
+
+    ElectricalToEngineering = 8,
+
+    DestinationToSource = 16,
 }

@@ -15,6 +15,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
 
         Equivalent = 4,
 
-        IsUnique = 5
+        IsUnique = 5,
+
+        CollectionRightContainsLeft = 6,
+
+        SourceEnumerableMembersMustBeFrom = 7
     }
 }

@@ -9,6 +9,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
 
         MinimumCount,
 
-        Count
+        Count,
+
+        NotEquals
     }
 }

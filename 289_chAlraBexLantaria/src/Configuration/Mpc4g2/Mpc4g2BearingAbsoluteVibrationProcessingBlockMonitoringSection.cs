@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
     /// <summary> Class Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection. </summary>
     public abstract class Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection
-        : Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection
+        : Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection, global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.IMpc4g2OrderTrackedSamplingSettingsOwner
     {
         #region Constants and Fields
 

@@ -38,10 +38,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // TachoDividerOn still gives Failure.
             if ((flags & FAILURE_MASK) == Mpc4g2DataFlags.None)
             {
-                return LantariaQuality.Justified;
+                return LantariaQuality.Good;
             }
 
-            return LantariaQuality.Failure;
+            return LantariaQuality.Bad;
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 	/// Represents a monitoring section for a MPC4 dynamic custom processing block.
 	/// </summary>
 	public abstract class Mpc4g2DynamicCustomProcessingBlockMonitoringSection : Mpc4g2DynamicProcessingBlockMonitoringSection,
-		IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection
+		IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection, IMpc4g2OrderTrackedSamplingSettingsOwner
 	{
 		#region Constant Fields
 

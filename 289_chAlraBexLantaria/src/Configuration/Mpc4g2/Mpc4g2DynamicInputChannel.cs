@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 new EnumerableComparisonValidationRule<Mpc4g2DynamicInputChannel>(ValidationResultLevel.ActivationError,
                             c => new[] { c.HighPassAnalogFilter },
                             c => PossibleHighPassAnalogFilterValues,
-                            EnumerableComparisonType.AnyItemOfOtherListMatch,
+                            EnumerableComparisonType.ContainsOne,
                             a => string.Format(Localization.Packages.Common.Base.InvalidValue, nameof(Localization.Packages.Common.InputChannel.HighPassAnalogFilter)),
                             ic => ic.Coupling == SignalCoupling.Ac && ic.HighPassAnalogFilter != null,
                             c => c.HighPassAnalogFilter),

@@ -16,7 +16,7 @@ using FrequencySpanParameters = ch.AlraBex.Lantaria.Common.Configuration.Frequen
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
-public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2StaticDataEntityProtectionConfigurationSection, IMpc4g2SpeedReferenceOwner, ISamplingSettingsOwner
+public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2StaticDataEntityProtectionConfigurationSection, IMpc4g2SpeedReferenceOwner, ISamplingSettingsOwner, global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.IMpc4g2OrderTrackedSamplingSettingsOwner
 {
 	private static readonly PhysicalValue _defaultHighPassFrequency = new PhysicalValue(1f, SystemUnitsProvider.Units.Hertz, true);
 
@@ -31,6 +31,8 @@ public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2Stat
 		new ObjectDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, IMpc4g2ScalarDataEntity>(nameof(SpeedReference), s => s.SpeedReference, (s, r) => s.SpeedReference = r, false),
 		new ObjectDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, Mpc4g2WindowType>(nameof(WindowType), s => s.WindowType, (s, w) => s.WindowType = w),
 		new ObjectDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, int>(nameof(LineCount), s => s.LineCount, (s, c) => s.LineCount = c),
+		new ObjectDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, int>(nameof(WaveformAverageNumber), s => s.WaveformAverageNumber, (s, n) => s.WaveformAverageNumber = n, true),
+		new ObjectDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, PhysicalValueRange>(nameof(SpeedLimit), s => s.SpeedLimit, (s, l) => s.SpeedLimit = l, true),
 		new CollectionDefinition<Mpc4g2DynamicProcessingBlockProtectionSection, IDataEntity>(nameof(StaticDataEntities), s => s.StaticDataEntities, (s, e) => s.StaticDataEntities.Add(e), (s, e) => s.StaticDataEntities.Remove(e))
 	}, Mpc4g2StaticDataEntityProtectionConfigurationSection.PersistanceDefinition);
 
@@ -103,6 +105,24 @@ public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2Stat
 		set => SetValue(value, nameof(LineCount));
 	}
 
+	public PhysicalValueRange SpeedLimit
+	{
+		get => GetValue<PhysicalValueRange>(nameof(SpeedLimit));
+		set => SetValue(value, nameof(SpeedLimit));
+	}
+
+	public PhysicalQuantity SpeedLimitPhysicalQuantity => SystemUnitsProvider.PhysicalQuantities.RotationSpeed;
+
+	public int PointsPerRotation => (int)Math.Round(Sampling.Rate);
+
+	public int WaveformAverageNumber
+	{
+		get => GetValue<int>(nameof(WaveformAverageNumber));
+		set => SetValue(value, nameof(WaveformAverageNumber));
+	}
+
+	public IEnumerable<float> OrderTrackedAvailablePointsPerRotationValues => Mpc4g2SamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES;
+
 	public override PhysicalValue HighPassCutOffFrequency => FrequencySpanParameters != null && FrequencySpanParameters.HighPassEnabled ? FrequencySpanParameters.HighPassCutOffFrequency : null;
 
 	protected Mpc4g2DynamicProcessingBlockProtectionSection(Rectifier spectrumDefaultPreferredRectifier)
@@ -111,6 +131,8 @@ public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2Stat
 		WindowType = Mpc4g2WindowType.Hanning;
 		FrequencySpanParameters = new Mpc4g2FrequencySpanParameters(true, _defaultHighPassFrequency, true, _defaultLowPassFrequency, Mpc4g2BandFiltering.DefaultFilterSlope, Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.FirstOrDefault(), null);
 		Sampling = new Mpc4g2SamplingSettings(SamplingMode.LowPass, _defaultLowPassFrequency.Value);
+		SpeedLimit = new PhysicalValueRange(300f, 6000f, SystemUnitsProvider.Units.RevolutionPerMinute).ConvertTo(SpeedLimitPhysicalQuantity.DefaultUnit);
+		WaveformAverageNumber = 3;
 		DataEntity = new Mpc4g2ScalarDomainDataEntity(new TimeDomainParameters { Rectifier = SystemRectifierProvider.TimeDomain.TrueRms.Rms })
 		{
 			IsAutoNaming = true,

@@ -23,7 +23,7 @@ using Base = ch.AlraBex.Lantaria.Localization.Packages.Common.Base;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-    public abstract class Mpc4g2ShaftRelativeProcessingBlockMonitoringSection : Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection
+    public abstract class Mpc4g2ShaftRelativeProcessingBlockMonitoringSection : Mpc4g2DynamicProcessingBlockMonitoringSection, IMpc4g2ShaftAbsoluteVibrationSingleChannelMonitoringSection, global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Global.IMpc4g2OrderTrackedSamplingSettingsOwner
     {
         /// <summary>
         /// At most four time domain data entities are allowed in this section.

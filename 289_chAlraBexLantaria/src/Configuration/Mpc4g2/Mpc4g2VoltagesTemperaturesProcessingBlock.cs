@@ -366,8 +366,8 @@ public class Mpc4g2VoltagesTemperaturesProcessingBlock : Mpc4g2DeviceProcessingB
             // Current is chosen if either a matching input channel or a matching analog output is
             // in IPCurrent mode. Entities that match neither, such as the supply rails and the
             // analog output states, always resolve to Voltage.
-            return inputChannel?.SignalTransmissionMode == SignalTransmissionMode.IPCurrent ||
-                   analogOutput?.SignalTransmissionMode == SignalTransmissionMode.IPCurrent
+            return inputChannel?.SignalTransmissionMode == SignalTransmissionMode.Current ||
+                   analogOutput?.SignalTransmissionMode == SignalTransmissionMode.Current
                 ? SystemUnitsProvider.PhysicalQuantities.Current
                 : SystemUnitsProvider.PhysicalQuantities.Voltage;
         }

@@ -119,7 +119,7 @@ public abstract class Vm600Relay : ConfigurationNode, IRelay
 
         // A relay left at RelayNormalMode.None fails validation with an error, so a normal mode
         // must be chosen explicitly.
-        validationRules.Add(new PredicateValidationRule<Vm600Relay, RelayNormalMode>(ValidationResultLevel.ActivationError, relay => relay.RelayNormalMode, (relay, mode) => relay.RelayNormalMode != RelayNormalMode.None, relay => Vm600Base.RelayNormalModeMustBeDefined, null, null));
+        validationRules.Add(new PredicateValidationRule<Vm600Relay, RelayNormalMode>(ValidationResultLevel.ActivationError, relay => relay.RelayNormalMode, (relay, mode) => relay.RelayNormalMode != RelayNormalMode.Unknown, relay => Vm600Base.RelayNormalModeMustBeDefined, null, null));
 
         // The relay's rules are combined with the base node rules rather than replacing them.
         return new ValidationRuleSet(GetType(), validationRules, rules);

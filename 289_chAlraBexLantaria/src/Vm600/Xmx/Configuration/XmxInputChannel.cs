@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.TransferFunctions;
 using ch.AlraBex.Lantaria.Units;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration

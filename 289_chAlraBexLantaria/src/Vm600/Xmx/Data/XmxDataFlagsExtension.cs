@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
 			XmxDataFlags failureMask = ignoreSpeedRelatedFlags ? FAILURE_MASK_WITHOUT_SPEED : FAILURE_MASK;
 			if ((flags & failureMask) != 0)
 			{
-				return LantariaQuality.BadSensorFailure;
+				return LantariaQuality.Bad;
 			}
 			XmxDataFlags uncertainMask = ignoreSpeedRelatedFlags ? UNCERTAIN_MASK_WITHOUT_SPEED : UNCERTAIN_MASK;
 			if ((flags & uncertainMask) == 0)

@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
                 _ => _.Device.Relays.ActiveElements
                                .Where(r => r.IsActive)
                                .Select(r => r.RelayId),
-                EnumerableComparisonType.Unique,
+                EnumerableComparisonType.IsUnique,
                 _ => Vm600Texts.Base.RelayIdMustBeUniqueValidation,
                 r => r.Device?.Relays != null,
                 _ => _.RelayId));

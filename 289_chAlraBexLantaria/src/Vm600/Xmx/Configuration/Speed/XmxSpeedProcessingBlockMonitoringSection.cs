@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
 
                 // Only VoltageModulated maps to gap voltage; every other transmission mode,
                 // including any added later, falls through to gap current.
-                if (signalTransmissionMode != SignalTransmissionMode.VoltageModulated)
+                if (signalTransmissionMode != SignalTransmissionMode.Voltage)
                 {
                     return SystemUnitsProvider.PhysicalQuantities.GapCurrent;
                 }

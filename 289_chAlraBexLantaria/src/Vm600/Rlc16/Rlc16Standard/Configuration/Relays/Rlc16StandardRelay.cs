@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.Relays
                     relay => relay.Input,
                     (r, i) => IsNeRelayConnectedOnlyToAndGates((Rlc16LogicalFunctionBooleanEntity)i),
                     _ => Localization.Packages.Vm600.Relays.OrConditionOnlyOnNDERelay,
-                     relay => (relay.Input as Rlc16LogicalFunctionBooleanEntity)!=null && relay.RelayNormalMode == RelayNormalMode.Deenergized));
+                     relay => (relay.Input as Rlc16LogicalFunctionBooleanEntity)!=null && relay.RelayNormalMode == RelayNormalMode.NormallyDeEnergized));
 
             // Error raised when a relay is driven directly by an output of an
             // Mpc4g2StandardDevice. Inputs that come through an RLC16 logic function are not
