@@ -33,6 +33,10 @@ public abstract class Mpc4g2DualShaftAbsoluteProcessingBlockMonitoringSection : 
 
 	public Mpc4g2ProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ProcessingBlock;
 
+	public Mpc4g2SpectrumAveragingMethod SpectrumAveragingMethod => (XProcessingBlock.Monitoring as Mpc4g2DynamicProcessingBlockMonitoringSection).SpectrumAveragingMethod;
+
+	public int SpectrumAverageNumber => (XProcessingBlock.Monitoring as Mpc4g2DynamicProcessingBlockMonitoringSection).SpectrumAverageNumber;
+
 	protected Mpc4g2DualShaftAbsoluteProcessingBlockMonitoringSection()
 	{
 		Initialize();

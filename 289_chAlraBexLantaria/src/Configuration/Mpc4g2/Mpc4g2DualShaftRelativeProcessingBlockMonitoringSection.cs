@@ -29,9 +29,19 @@ public abstract class Mpc4g2DualShaftRelativeProcessingBlockMonitoringSection : 
 		}
 	}
 
-	public Mpc4g2ProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ProcessingBlock;
+	public Mpc4g2ShaftRelativeProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ShaftRelativeProcessingBlock;
 
-	public Mpc4g2ProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ProcessingBlock;
+	public Mpc4g2ShaftRelativeProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ShaftRelativeProcessingBlock;
+
+	public Mpc4g2SamplingSettings Sampling => XProcessingBlock?.Monitoring?.Sampling;
+
+	public Mpc4g2WindowType WindowType => XProcessingBlock.Monitoring.WindowType;
+
+	public int LineCount => XProcessingBlock.Monitoring.LineCount;
+
+	public Mpc4g2SpectrumAveragingMethod SpectrumAveragingMethod => XProcessingBlock.Monitoring.SpectrumAveragingMethod;
+
+	public int SpectrumAverageNumber => XProcessingBlock.Monitoring.SpectrumAverageNumber;
 
 	protected Mpc4g2DualShaftRelativeProcessingBlockMonitoringSection()
 	{

@@ -102,8 +102,8 @@ public abstract class
     /// Resolved on every access through the owning dual channel's X slot; the result is null if the
     /// processing block is not on a dual channel or the slot is empty.
     /// </summary>
-    public Mpc4g2ShaftRelativeProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock;
-    public Mpc4g2ShaftRelativeProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock;
+    public Mpc4g2ShaftRelativeProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ShaftRelativeProcessingBlock;
+    public Mpc4g2ShaftRelativeProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ShaftRelativeProcessingBlock;
 
     public float SensorOrientationDeltaInDegrees
     {
