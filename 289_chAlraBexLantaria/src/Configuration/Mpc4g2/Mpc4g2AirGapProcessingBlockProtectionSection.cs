@@ -402,14 +402,14 @@ public abstract class Mpc4g2AirGapProcessingBlockProtectionSection
 
         this.FrequencySpanParameters = new Mpc4g2FrequencySpanParameters
         (
-            enableAutoTuning: false,
             highPassCutOffFrequency: _defaultHighPassFrequency,
-            highPassCutOffFrequencyActivated: true,
+            highPassEnabled: true,
+            lowPassEnabled: true,
             lowPassCutOffFrequency: _defaultLowPassFrequency,
-            bandFilterSlope: Mpc4g2BandFiltering.DefaultFilterSlope,
-            lowPassCutOffFrequencyAttenuation: 
+            transitionBandwidthSlope: Mpc4g2BandFiltering.DefaultFilterSlope,
+            cutOffFrequencyAttenuation: 
                 Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation.FirstOrDefault(),
-            autoTuneMaximumFrequency: null
+            notchFilterFrequency: null
         );
 
         // The sampling is filter based and derived from the low-pass cut-off, which is 20000 Hz by

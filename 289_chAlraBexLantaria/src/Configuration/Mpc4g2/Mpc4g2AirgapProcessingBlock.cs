@@ -29,7 +29,7 @@ public abstract class Mpc4g2AirGapProcessingBlock : Mpc4g2SingleProcessingBlock,
 {
 	public static readonly PersistedElementDefinition<Mpc4g2AirGapProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2AirGapProcessingBlock>("Mpc4g2AirGapProcessingBlock", new IPropertyDefinition<Mpc4g2AirGapProcessingBlock>[0], (IPersistedElementDefinition)Mpc4g2SingleProcessingBlock.PersistanceDefinition);
 
-	public static readonly SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.AirGapProcessingBlock_Name, ProcessingBlockFamilies.AirGapSensor, new Uri("/Lantaria.Mpc4g2.Configuration;component/configuration/globalmodel/hardware/mpc4g2AirGapSensorProcessingBlock.bmp", UriKind.Relative), SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2AirGapProcessingBlock, isConfigurationRestricted: true);
+	public static readonly SingleChannelProcessingBlockDescriptor Descriptor = new SingleChannelProcessingBlockDescriptor(ProcessingBlocks.AirGapProcessingBlock_Name, ProcessingBlockFamilies.AirGapSensor, new Uri("/Lantaria.Mpc4g2.Configuration;component/configuration/globalmodel/hardware/mpc4g2AirGapSensorProcessingBlock.bmp", UriKind.Relative), SignalCoupling.Ac, Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2AirGapProcessingBlock);
 
 	private IMpc4g2InputChannel _inputChannel;
 

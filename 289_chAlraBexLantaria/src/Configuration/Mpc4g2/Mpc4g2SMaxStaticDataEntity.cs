@@ -46,8 +46,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// The minimum is not forced to zero, and both limits are given in the reference unit.
         /// </summary>
-        public override PhysicalValue DefaultMinFullDisplayValue => ProcessingBlock.Protection.GetMinFullDisplayValue(this, MeasuredDataRectifier, minIsZero: false, useReferenceUnit: true);
-        public override PhysicalValue DefaultMaxFullDisplayValue => ProcessingBlock.Protection.GetMaxFullDisplayValue(this, false, useReferenceUnit: true);
+        public override PhysicalValue DefaultMinFullDisplayValue => ProcessingBlock.Protection.GetMinFullDisplayValue(this, MeasuredDataRectifier);
+        public override PhysicalValue DefaultMaxFullDisplayValue => ProcessingBlock.Protection.GetMaxFullDisplayValue(this, false);
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
         #endregion

@@ -79,7 +79,6 @@ public abstract class Mpc4g2ShaftAxialPositionCollarProcessingBlock
         uriString:
         "pack://application:,,,/Content/VM600/ProcessingBlocks/ShaftAxialPositionCollarProcessingBlock_60x272.png"),
       coupling: SignalCoupling.Independent,
-      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionCollarProcessingBlock,
-      cachable: true);
+      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionCollarProcessingBlock);
   }
 }

@@ -78,7 +78,6 @@ public abstract class Mpc4g2ShaftAxialPositionShaftEndProcessingBlock
         uriString:
         "pack://application:,,,/Content/VM600/ProcessingBlocks/ShaftAxialPositionShaftEndProcessingBlock_60x272.png"),
       coupling: SignalCoupling.Independent,
-      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionShaftEndProcessingBlock,
-      cachable: true);
+      processingNodeType: Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2ShaftAxialPositionShaftEndProcessingBlock);
   }
 }

@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MaximumPhysicalValue.ConvertToReference()),
                     ValueComparisonType.LessOrEquals,
                     isApplicable: sde => sde.DomainParameters is FrequencyDomainBandsParameters,
-                    right: (Expression<Func<Mpc4g2StaticDomainDataEntity, object?>>)(
+                    propertyChainGetterOverride: (Expression<Func<Mpc4g2StaticDomainDataEntity, object?>>)(
                     _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue)),
 
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(

@@ -53,9 +53,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Sensitivity is left out, and canReturnNull lets the protection report no default instead
         /// of failing.
         /// </summary>
-        public override PhysicalValue DefaultMinFullDisplayValue => DeltaQuasiStaticTemperatureProcessingBlock?.Protection?.GetMinFullDisplayValue(this, MeasuredDataRectifier, withSensitivity: false, canReturnNull: true);
+        public override PhysicalValue DefaultMinFullDisplayValue => DeltaQuasiStaticTemperatureProcessingBlock?.Protection?.GetMinFullDisplayValue(this, MeasuredDataRectifier, convertToEngineeringUnit: false);
 
-        public override PhysicalValue DefaultMaxFullDisplayValue => DeltaQuasiStaticTemperatureProcessingBlock?.Protection?.GetMaxFullDisplayValue(this, withSensitivity: false, canReturnNull: true);
+        public override PhysicalValue DefaultMaxFullDisplayValue => DeltaQuasiStaticTemperatureProcessingBlock?.Protection?.GetMaxFullDisplayValue(this, convertToEngineeringUnit: false);
 
         /// <summary>
         /// Only a newly created entity gets the bad-data-quality flag; the id constructor leaves

@@ -29,9 +29,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Unlike the temperature-difference entity, there is no null check here, so a missing
         /// block or protection throws.
         /// </summary>
-        public override PhysicalValue DefaultMinFullDisplayValue => ProcessingBlock.Protection.GetMinFullDisplayValue(this, MeasuredDataRectifier, withSensitivity: false, canReturnNull: true);
+        public override PhysicalValue DefaultMinFullDisplayValue => ProcessingBlock.Protection.GetMinFullDisplayValue(this, MeasuredDataRectifier, convertToEngineeringUnit: false);
 
-        public override PhysicalValue DefaultMaxFullDisplayValue => ProcessingBlock.Protection.GetMaxFullDisplayValue(this, withSensitivity: false, canReturnNull: true);
+        public override PhysicalValue DefaultMaxFullDisplayValue => ProcessingBlock.Protection.GetMaxFullDisplayValue(this, convertToEngineeringUnit: false);
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

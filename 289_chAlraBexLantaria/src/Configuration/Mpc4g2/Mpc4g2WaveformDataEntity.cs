@@ -106,9 +106,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// These casts assume the owner implements IStaticDataEntityOwner. With no owner they
         /// throw, unlike the null-conditional properties around them.
         /// </summary>
-        public PhysicalValue DefaultMaxFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMaxFullDisplayValue(this, maxFullDisplayLowerLimited: true, maxFullDisplayUpperLimited: true);
+        public PhysicalValue DefaultMaxFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMaxFullDisplayValue(this);
 
-        public PhysicalValue DefaultMinFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMinFullDisplayValue(this, MeasuredDataRectifier, minFullDisplayLowerLimited: true, minFullDisplayUpperLimited: true);
+        public PhysicalValue DefaultMinFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMinFullDisplayValue(this, MeasuredDataRectifier);
 
         /// <summary>
         /// The frequency axis runs from zero up to the sampling bandwidth.

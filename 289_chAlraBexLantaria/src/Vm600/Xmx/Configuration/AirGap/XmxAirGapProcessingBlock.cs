@@ -34,8 +34,7 @@ public class XmxAirGapProcessingBlock : XmxDynamicWithProcessingsProcessingBlock
     public new static readonly SingleChannelProcessingBlockDescriptor Descriptor =
         new SingleChannelProcessingBlockDescriptor(
             Localization.Packages.Vm600.ProcessingBlocks.AirGapProcessingBlock_Name, ProcessingBlockFamilies.AirGapSensor,
-            new Uri(@"../resources/images/Alrabex/Vm600/Processings.airgap.png", UriKind.Relative), SignalCoupling.Dc, XmxConfigurationNodeTypeProvider.XmxAirGapProcessingBlock,
-            autoBindSupport: true);
+            new Uri(@"../resources/images/Alrabex/Vm600/Processings.airgap.png", UriKind.Relative), SignalCoupling.Dc, XmxConfigurationNodeTypeProvider.XmxAirGapProcessingBlock);
 
     #endregion
 

@@ -29,8 +29,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlock : XmxDynamicWithProcessi
     public new static SingleChannelProcessingBlockDescriptor Descriptor =
         new SingleChannelProcessingBlockDescriptor(Localization.Packages.Vm600.ProcessingBlocks.BearingAbsoluteVibration_Name,
             ProcessingBlockFamilies.Velocity, new Uri(@"../resources/images/Alrabex/Vm600/Processings.bearingabsolute.png", UriKind.Relative), SignalCoupling.Ac,
-            XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock,
-            autoBindSupport: true);
+            XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock);
 
     #endregion
 

@@ -50,8 +50,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
             family: ProcessingBlockFamilies.Tachometer,
             elementImage: new Uri("Speed.png"),
             coupling: SignalCoupling.Dc,
-            processingNodeType: XmxConfigurationNodeTypeProvider.XmxSpeedProcessingBlock,
-            isExtendable: true);
+            processingNodeType: XmxConfigurationNodeTypeProvider.XmxSpeedProcessingBlock);
 
         public override Uri Image { get; } = Descriptor.Image;
 
