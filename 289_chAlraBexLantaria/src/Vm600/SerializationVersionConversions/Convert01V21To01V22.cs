@@ -30,15 +30,13 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             List<XmlFoundObject> mpc4g2Devices = SerializationConversionHelper.GetObjects(document, 
                 "Lantaria.Mpc4g2.Mpc4g2StandardDevice", 
                 new List<string> 
-                {"Lantaria.Mpc4g2.Mpc4g2DeviceSerialNumberManager" },
-                enumIdentifiers: null, iXmlItemIdentifiers: null, externalIdentifiers: null);
+                {"Lantaria.Mpc4g2.Mpc4g2DeviceSerialNumberManager" });
             AddModificationIfSerialIsNotUppercase(modifications, mpc4g2Devices, "Lantaria.Mpc4g2.Mpc4g2StandardDevice");
 
             List<XmlFoundObject> cpumDevices = SerializationConversionHelper.GetObjects(document,
                 "Lantaria.Cpu.CpuDevice",
                 new List<string>
-                {"Lantaria.Mpc4g2.Mpc4g2DeviceSerialNumberManager" },
-                enumIdentifiers: null, iXmlItemIdentifiers: null, externalIdentifiers: null);
+                {"Lantaria.Mpc4g2.Mpc4g2DeviceSerialNumberManager" });
             // CPU devices are matched with the same serial-number manager type as the Mpc4g2
             // devices.
             AddModificationIfSerialIsNotUppercase(modifications, cpumDevices, "Lantaria.Cpu.CpuDevice");

@@ -28,10 +28,10 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             var modifications = new List<XmlObjectModification>
             {
                 new XmlObjectPropertyValueModification(
-                    nodeType: "Lantaria.Mpc4g2.GearRatio.Mpc4g2GearRatioChannelAux",
+                    objectNodeType: "Lantaria.Mpc4g2.GearRatio.Mpc4g2GearRatioChannelAux",
                     propertyName: "MeasurementPointsFeatureKey",
-                    oldValue: "UIMenu.Aux;Mpc4g2MPFeature.HBK;Mpc4g2MPFeature.Mpc4g2Ac600Magma;Mpc4g2MPFeature.Mpc4g2Tachometer;Mpc4g2MPFeature.Velomitor;Mpc4g2MPFeature.TWS_90mV_90mA;Mpc4g2MPFeature.PWA11_90mV_90mA",
-                    newValue: "UIMenu.TachoProcessing;Mpc4g2MPFeature.Tachometer",
+                    oldPropertyValue: "UIMenu.Aux;Mpc4g2MPFeature.HBK;Mpc4g2MPFeature.Mpc4g2Ac600Magma;Mpc4g2MPFeature.Mpc4g2Tachometer;Mpc4g2MPFeature.Velomitor;Mpc4g2MPFeature.TWS_90mV_90mA;Mpc4g2MPFeature.PWA11_90mV_90mA",
+                    newPropertyValue: "UIMenu.TachoProcessing;Mpc4g2MPFeature.Tachometer",
                     "Lantaria.Mpc4g2.GearRatio.Mpc4g2GearRatioChannelAux",
                     null)
             };

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             var tableToConvert =
                 document.GetObjects(
                     "XmlObject",
-                    propertyValueFilter: new List<string> { targetsNode, temperaturesNode });
+                    propertiesToInclude: new List<string> { targetsNode, temperaturesNode });
 
             // A default is added only when the object has both a target and a warning temperature,
             // and the target is not eNotMeasuredValue.

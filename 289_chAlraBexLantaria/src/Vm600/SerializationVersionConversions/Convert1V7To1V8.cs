@@ -30,7 +30,7 @@ internal class Convert1V7To1V8 : GenericXmlUpgrade
 
 		// global conversion in file
 		foreach (var xmlFoundObject in SerializationConversionHelper.GetObjects(document,
-			         M_BASE_SAFE_CONFIGURATION, propertyPathsToSelect: new List<string>
+			         M_BASE_SAFE_CONFIGURATION, propertiesToInclude: new List<string>
 			         {
 				         M_GLOBAL_STATUS_STIMULUS
 			         }))

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
         {
             var objMods = new List<XmlObjectModification>();
 
-            var arrayConnectors = document.GetObjects("ConnectorsArray", propertyValueFilter: new[] { "Connector" });
+            var arrayConnectors = document.GetObjects("ConnectorsArray", propertiesToInclude: new[] { "Connector" });
             // Groups the connector entries by the node they reference through ConnectorType, so
             // that each group holds every entry pointing at the same connector node.
             var firstBayonetConnectorOfEachArray = arrayConnectors

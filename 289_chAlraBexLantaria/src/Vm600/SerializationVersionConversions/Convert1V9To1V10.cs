@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
         {
             var tableToConvert = document.GetObjects(
                 "XmlTable2",
-                propertyValueFilter: new[] { "XmlTable2.Indexer.XdbRows" });
+                propertiesToInclude: new[] { "XmlTable2.Indexer.XdbRows" });
 
             foreach (var xdbRows in tableToConvert)
             {

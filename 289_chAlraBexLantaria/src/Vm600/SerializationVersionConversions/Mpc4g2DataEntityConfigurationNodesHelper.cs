@@ -66,12 +66,12 @@ internal class Mpc4g2DataEntityConfigurationNodesHelper
 
         // quote: true is passed the same way for every entity object built in this class.
         return new XmlObject(
-            quote: true,
+            generateNewNodeIdentifier: true,
             Mpc4g2DataEntitiesConstants.MPC4G2_SCALAR_DATA_ENTITY_TYPENAME,
             standardXmlItems
                 .Concat(domainDataEntityXmlItems)
                 .ToArray(),
-            objectName: objectName);
+            name: objectName);
     }
 
     /// <summary>
@@ -89,8 +89,8 @@ internal class Mpc4g2DataEntityConfigurationNodesHelper
         // The device variant has no state collections and no domain parameters; it holds only the
         // standard items, including the custom FDR minimum and maximum.
         return new XmlObject(
-            quote: true,
-            typeName: Mpc4g2DataEntitiesConstants.MPC4G2_DEVICE_SCALAR_DATA_ENTITY_TYPENAME,
+            generateNewNodeIdentifier: true,
+            nodeType: Mpc4g2DataEntitiesConstants.MPC4G2_DEVICE_SCALAR_DATA_ENTITY_TYPENAME,
              xmlItems:
                         CreateMpc4g2ScalarDataEntityStandardXmlItems(
                             entityName,

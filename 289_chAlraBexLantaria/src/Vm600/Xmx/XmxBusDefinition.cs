@@ -9,6 +9,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
 	/// </summary>
 	public static class XmxBusDefinition
 	{
+		public const string ConnectorGuidString = "8261674d-edb4-4040-b590-c9869ae48a53";
+
 		/// <summary>
 		/// The static constructor is the only place these get-only static properties can be
 		/// assigned. Every jumper must be built before the Jumpers list and the two matrices below

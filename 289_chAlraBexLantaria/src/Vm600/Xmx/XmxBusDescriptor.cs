@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
         /// The constructor.
         /// </summary>
         public XmxBusDescriptor()
-            : base(tachoChannels: 10, id: Guid.Parse(XmxBusDefinition.ConnectorGuidString), name: "XMX 7xx", jumpers: XmxBusDefinition.Jumpers)
+            : base(priority: 10, id: Guid.Parse(XmxBusDefinition.ConnectorGuidString), name: "XMX 7xx", jumpers: XmxBusDefinition.Jumpers)
         {
         }
 

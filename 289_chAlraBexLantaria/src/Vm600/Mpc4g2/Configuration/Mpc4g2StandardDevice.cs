@@ -240,7 +240,7 @@ public class Mpc4g2StandardDevice : Mpc4g2Device
 			int index = slot.Index;
 			// Slots outside any group, and group slots themselves, need no dual check and accept
 			// the paste.
-			if (!Channels.Descriptor.TryGetGroupSlotIndexes(index, out var indexes, preferPartialGroup: false))
+			if (!Channels.Descriptor.TryGetGroupSlotIndexes(index, out var indexes))
 			{
 				return true;
 			}

@@ -73,7 +73,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		// Only standard sampling gets a band-pass filter child. Order tracking writes none.
 		if (processingBlock.Protection.Sampling.Mode == SamplingMode.FixedFrequency)
 		{
-			WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, isAggregated: false, writer);
+			WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, includeNotch: false, writer);
 		}
 		writer.WriteEndElement();
 	}
@@ -409,7 +409,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		}
 		else
 		{
-			WriteBandPassFilterForDevice(frequencySpanParameters, isAggregated: false, writer);
+			WriteBandPassFilterForDevice(frequencySpanParameters, includeNotch: false, writer);
 		}
 		writer.WriteEndElement();
 	}

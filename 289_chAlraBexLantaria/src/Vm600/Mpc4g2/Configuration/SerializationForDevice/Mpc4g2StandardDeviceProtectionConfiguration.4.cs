@@ -232,7 +232,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
 		writer.WriteAttributeString(EmbeddedStrings.GetString(199893), Mpc4g2DeviceReference.GetProcessingChannelIdDeviceValue(processingBlock));
 		// This is written before any child element is started, so it stays among the element's
 		// attributes.
-		WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, enableOverallWideBand: true, writer);
+		WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, includeNotch: true, writer);
 		IEnumerable<Mpc4g2StaticDomainDataEntity> source = processingBlock.Protection.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 		foreach (Mpc4g2StaticDomainDataEntity item in source.Where((Mpc4g2StaticDomainDataEntity e) => e.DomainParameters?.DataEntityDomain == DataEntityDomain.Amplitude))
 		{

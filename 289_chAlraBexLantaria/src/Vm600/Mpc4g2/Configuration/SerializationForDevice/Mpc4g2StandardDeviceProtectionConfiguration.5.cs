@@ -182,8 +182,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
       writer.WriteAttributeString("outputRef", dataEntity.MeasurementOutputNumber);
 
       // Scale-to-limit attributes are suppressed for delta outputs.
-      WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer,
-        generateScaleToLimitAttributes: false);
+      WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer);
 
       // input1 and input2 identify the X and Y source channels; their order here follows the X
       // then Y order passed in by the callers.
@@ -285,8 +284,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
       writer.WriteAttributeString("length0Ref", protection.Length1.ConvertToReference().Value);
       writer.WriteAttributeString("length1Ref", protection.Length2.ConvertToReference().Value);
 
-      WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer,
-        generateScaleToLimitAttributes: false);
+      WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer);
 
       writer.WriteEndElement();
     }
@@ -342,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
       {
         // absoluteDistanceMeasurement is false because shaft relative measures relative
         // displacement.
-        WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, absoluteDistanceMeasurement: false, writer);
+        WriteBandPassFilterForDevice(processingBlock.Protection.FrequencySpanParameters, includeNotch: false, writer);
       }
 
       writer.WriteEndElement();

@@ -51,11 +51,11 @@ public class Rlc16SilDevice : Rlc16Device
 		// becomes the first relay name.
 		_relaysDescriptor = new FixedSizeCollectionDescriptor((IList<Tuple<IntegerRange, SlotDescriptor>>)new Tuple<IntegerRange, SlotDescriptor>[1]
 		{
-			new Tuple<IntegerRange, SlotDescriptor>(new IntegerRange(0, 15), new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilRelay, (int i) => string.Format(Localization.Packages.Vm600.Relays.RelayDefaultName, (i + 1).ToString()), null, null, isHandlingProxyObject: true))
+			new Tuple<IntegerRange, SlotDescriptor>(new IntegerRange(0, 15), new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilRelay, (int i) => string.Format(Localization.Packages.Vm600.Relays.RelayDefaultName, (i + 1).ToString()), null, null))
 		}, Localization.Packages.Vm600.Relays.Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/folder.png"), null, null);
 		// Logic-function slots have no upper bound, and their default names count from 1, as the
 		// relays do.
-		_logicalFunctionDescriptor = new UnlimitedSlotCollectionDescriptor(new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilLogicalFunction, (int i) => string.Format(Localization.Packages.Vm600.Base.LogicalFunctionDefault_Name, (i + 1).ToString()), null, null, isHandlingProxyObject: true), Localization.Packages.Vm600.Base.LogicalFunctions_Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/LogicalFunctionSIL.png"), null);
+		_logicalFunctionDescriptor = new UnlimitedSlotCollectionDescriptor(new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilLogicalFunction, (int i) => string.Format(Localization.Packages.Vm600.Base.LogicalFunctionDefault_Name, (i + 1).ToString()), null, null), Localization.Packages.Vm600.Base.LogicalFunctions_Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/LogicalFunctionSIL.png"), null);
 	}
 
 	/// <summary>
