@@ -535,7 +535,7 @@ public partial class PhysicalValue : UndoableBase, IEquatable<PhysicalValue>, IC
     /// <param name="value2">Second instance.</param>
     /// <param name="invert">Inverts the value</param>
     /// <returns></returns>
-    public static PhysicalValue? GetMaxAbs(PhysicalValue? value1, PhysicalValue? value2, bool invert)
+    public static PhysicalValue? GetMaxAbs(PhysicalValue? value1, PhysicalValue? value2, bool invert = false)
     {
         if (value1 == null && value2 == null)
         {

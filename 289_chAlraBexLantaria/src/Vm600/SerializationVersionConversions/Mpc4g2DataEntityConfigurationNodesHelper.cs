@@ -98,7 +98,7 @@ internal class Mpc4g2DataEntityConfigurationNodesHelper
                             hysteresisValue,
                             customMinFdrValue,
                             customMaxFdrValue),
-            objectName: objectName);
+            name: objectName);
     }
 
     /// <summary>

@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages
         public static ConnectionUsage FindConnection(this SystemUsage systemUsage,
             ConnectionType connectionType,
             DeviceInputOutputIdentifier deviceInputOutputIdentifierA,
-            DeviceInputOutputIdentifier deviceInputOutputIdentifierB, bool? sharedConnection)
+            DeviceInputOutputIdentifier deviceInputOutputIdentifierB, bool? sharedConnection = null)
         {
             return systemUsage
                 .FindConnections(connectionType, deviceInputOutputIdentifierA, deviceInputOutputIdentifierB,
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages
         public static IList<ConnectionUsage> FindConnections(this SystemUsage systemUsage,
             ConnectionType connectionType,
             DeviceInputOutputIdentifier deviceInputOutputIdentifierA,
-            DeviceInputOutputIdentifier deviceInputOutputIdentifierB, bool? sharedConnection)
+            DeviceInputOutputIdentifier deviceInputOutputIdentifierB, bool? sharedConnection = null)
         {
             // The search starts from device A's slot, so A's device must have a SlotNumber. Both
             // directions are matched because the ordering by Priority may have put A on either
