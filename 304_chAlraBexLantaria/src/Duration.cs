@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria
     /// unit, and most conversions and comparisons treat the two groups separately.
     /// </summary>
     [ProtoContract]
-    public struct Duration : ICloneable, IComparable, IComparable<Duration>, IComparable<TimeSpan>, IEquatable<Duration>, IEquatable<TimeSpan>
+    public partial struct Duration : ICloneable, IComparable, IComparable<Duration>, IComparable<TimeSpan>, IEquatable<Duration>, IEquatable<TimeSpan>
     {
         /// <summary>
         /// Calendar units use fixed lengths, so one year converts to 365 days and one month to 30

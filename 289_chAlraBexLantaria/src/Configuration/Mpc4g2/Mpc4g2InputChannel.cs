@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public PhysicalValue SensorOkCheckLowerLimit => SensorChain?.SensorOkCheckParameters?.LowerLimitValue;
 
-		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay;
+		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay ?? default;
 
 		public IEnumerable<PhysicalValue> SensorPowerSupplyPossibleValues => SensorChain?.GetSensorPowerSupplyPossibleValues(SensorPowerSupplyDevicePossibleValues) ?? Enumerable.Empty<PhysicalValue>();
 

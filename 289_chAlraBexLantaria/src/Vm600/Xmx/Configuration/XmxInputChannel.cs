@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		public PhysicalValue SensorOkCheckLowerLimit => SensorChain?.SensorOkCheckParameters?.LowerLimitValue;
 
-		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay;
+		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay ?? default;
 
 		public IEnumerable<PhysicalValue> SensorPowerSupplyPossibleValues => SensorChain?.GetSensorPowerSupplyPossibleValues(SensorPowerSupplyDevicePossibleValues) ?? Enumerable.Empty<PhysicalValue>();
 

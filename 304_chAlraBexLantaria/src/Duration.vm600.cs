@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria
+{
+    public partial struct Duration
+    {
+        public double TotalSeconds => ToTimeSpan().TotalSeconds;
+    }
+}
