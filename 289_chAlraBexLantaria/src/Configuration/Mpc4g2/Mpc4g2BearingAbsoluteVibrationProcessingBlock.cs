@@ -48,11 +48,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// The set of all processing block configuration settings
         /// </summary>
-        public Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection Protection { get { return GetValue<Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection>(1379); } }
+        public Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection Protection { get { return GetValue<Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection>(global::StringTable.Get(1379)); } }
         /// <summary>
         /// The set of all processing block configuration settings
         /// </summary>
-        public Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection Monitoring { get { return GetValue<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection>(1366); } }
+        public Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection Monitoring { get { return GetValue<Mpc4g2BearingAbsoluteVibrationProcessingBlockMonitoringSection>(global::StringTable.Get(1366)); } }
         /// <summary>
         /// Explicit implementation so the interface exposes the narrower section interface while
         /// the public property keeps the concrete type.
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             IPropertyDefinition<Mpc4g2BearingAbsoluteVibrationProcessingBlock>[] properties = new IPropertyDefinition<Mpc4g2BearingAbsoluteVibrationProcessingBlock>[1] 
             {
                 //_sensorFamily
-                new ObjectDefinition<Mpc4g2BearingAbsoluteVibrationProcessingBlock, SensorFamily>(2784, pp => pp._sensorFamily, (pp, value) => pp._sensorFamily = value, true),
+                new ObjectDefinition<Mpc4g2BearingAbsoluteVibrationProcessingBlock, SensorFamily>(global::StringTable.Get(2784), pp => pp._sensorFamily, (pp, value) => pp._sensorFamily = value, true),
             };
 
             // Chains to the base block's definition so the base properties are saved and loaded

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks;
@@ -117,7 +118,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlockMonitoringSection : XmxDy
             });
 
         StandardProcessing.StaticDataEntities.Add(
-            new XmxVectorDomainDataEntity(StandardProcessing.GetDefaultFrequencyDomainParameters())
+            new XmxVectorDomainDataEntity(StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency))
             {
                 IsAutoNaming = true,
                 MeasurementOutputNumber = 0
@@ -125,7 +126,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlockMonitoringSection : XmxDy
 
         // Each call to GetDefaultFrequencyDomainParameters gives separate parameters, so changing
         // the frequency here does not alter the entity added before.
-        var frequencyParameters1 = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters();
+        var frequencyParameters1 = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
 
         // Keeps the default unit and changes only the value to 2.
         frequencyParameters1.Frequency =
@@ -137,7 +138,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlockMonitoringSection : XmxDy
             MeasurementOutputNumber = 1
         });
 
-        var frequencyParameters2 = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters();
+        var frequencyParameters2 = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
 
         frequencyParameters2.Frequency =
             new PhysicalValue(3, frequencyParameters2.Frequency.Unit, true);
@@ -148,7 +149,7 @@ public class XmxBearingAbsoluteVibrationProcessingBlockMonitoringSection : XmxDy
             MeasurementOutputNumber = 2
         });
 
-        var frequencyDomainParameters = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters();
+        var frequencyDomainParameters = (FrequencyDomainFrequencyParameters) StandardProcessing.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.SingleFrequency);
         // Inversion is the only change from the default parameters for this scalar output.
         frequencyDomainParameters.IsInverted = true;
         StandardProcessing.StaticDataEntities.Add(new XmxScalarDomainDataEntity(frequencyDomainParameters)
