@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 		/// New sections start in RMS band mode. Loaded sections take their mode from saved data
 		/// through the id constructor instead.
 		/// </summary>
-		public Mpc4g2SilDynamicCustomProcessingBlockProtectionSection() : base(BandRms.Rms)
+		public Mpc4g2SilDynamicCustomProcessingBlockProtectionSection() : base(SystemRectifierProvider.FrequencyDomain.BandRms.Rms)
 		{	
 		}
 

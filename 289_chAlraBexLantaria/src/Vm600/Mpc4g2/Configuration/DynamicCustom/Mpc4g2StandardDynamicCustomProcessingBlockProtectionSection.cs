@@ -29,7 +29,7 @@ public class Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection : Mpc4g
     /// New sections start with RMS as the base band setting.
     /// </summary>
     public Mpc4g2StandardDynamicCustomProcessingBlockProtectionSection()
-        : base(BandRms.Rms)
+        : base(SystemRectifierProvider.FrequencyDomain.BandRms.Rms)
     {
     }
 
