@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.TransferFunctions;
 using ch.AlraBex.Lantaria.Units;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
@@ -139,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		public PhysicalValue SensorOkCheckLowerLimit => SensorChain?.SensorOkCheckParameters?.LowerLimitValue;
 
-		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay;
+		public Duration SensorOkCheckDelay => SensorChain?.SensorOkCheckParameters?.Delay ?? default;
 
 		public IEnumerable<PhysicalValue> SensorPowerSupplyPossibleValues => SensorChain?.GetSensorPowerSupplyPossibleValues(SensorPowerSupplyDevicePossibleValues) ?? Enumerable.Empty<PhysicalValue>();
 
