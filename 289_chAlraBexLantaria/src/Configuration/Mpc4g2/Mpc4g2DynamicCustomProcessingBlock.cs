@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
             // The descriptor names ACAccelerationCustomDynamics, while the default constructor
             // sets SelectedCoupling to ACVelocity. Changing one does not change the other.
-            Descriptor = new SingleChannelProcessingBlockDescriptor(Localization.Dynamic_Custom_Name,
+            Descriptor = new SingleChannelProcessingBlockDescriptor(Lantaria.Localization.Packages.Vm600.ProcessingBlocks.Dynamic_Custom_Name,
                                                                     ProcessingBlockFamilies.CustomSensor,
                                                                     new Uri(ICON_PATH),
                                                                     SignalCoupling.ACAccelerationCustomDynamics,

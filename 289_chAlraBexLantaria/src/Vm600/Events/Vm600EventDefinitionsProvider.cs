@@ -11,6 +11,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Events
   {
     public static readonly LantariaSystemGeneratedEventDefinition RelayEnergizedStatus;
 
+    public const string RelayEnergizedStatusKey = LantariaResourceIdStorage.ElementNames._Vm600ResourceIDs_RelayEnergizedOn;
+
     /// <summary>
     /// This runs once, on first access to the class, so the event definition and the resource
     /// registration are never repeated.
@@ -18,15 +20,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Events
     static Vm600EventDefinitionsProvider()
     {
       RelayEnergizedStatus = new LantariaSystemGeneratedEventDefinition(
-        key: LantariaResourceIdStorage.ElementNames._Vm600ResourceIDs_RelayEnergizedOn,
+        id: "68a6c8b5-4ade-403a-a267-c0c385c9c2e8",
         dataDomain: DataDomain.Machine,
         level: LantariaEventLevel.Error);
 
       // The event key above is looked up through this group, so registration has to happen
       // together with defining the event.
       LantariaResourceHelper.RegisterResourceProvider(
-        name: LantariaResourceIdGroupStorage.SystemGeneratedEventsGroup,
-        resourceManager: new ResourceManager(baseName: typeof(Mpc4g2EventDefinitionsProvider)));
+        type: LantariaResourceIdGroupStorage.SystemGeneratedEventsGroup,
+        provider: new ResourceManager(resourceSource: typeof(Mpc4g2EventDefinitionsProvider)));
     }
 
     /// <summary>
