@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-	public static class PersistanceConstants
+	public static partial class PersistanceConstants
 	{
 		public const string Configuration = "Configuration";
 

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using IPoint = ch.AlraBex.Lantaria.Common.Configuration.Machinery.IPoint;
+using MachineComponentProcessingBlockCompatibility = ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentProcessingBlockCompatibility;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 

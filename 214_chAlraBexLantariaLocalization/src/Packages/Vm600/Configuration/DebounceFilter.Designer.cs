@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class DebounceFilter {
+    public partial class DebounceFilter {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
