@@ -28,7 +28,7 @@ internal sealed class BNONXNECAS
         }
         private StringTable()
         {
-            using (Stream stream = BNONXNECBA.MTBFEEAPHE(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0))))
+            using (Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0))))
             {
                 BinaryReader reader = new BinaryReader(stream);
                 long length = stream.Length;

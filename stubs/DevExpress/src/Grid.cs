@@ -345,6 +345,12 @@ namespace DevExpress.XtraGrid.Columns
 		{
 		}
 
+		public void Group()
+		{
+			GroupIndex = View == null ? 0 : View.Columns.Count(c => c.GroupIndex >= 0 && c != this);
+			View?.RefreshData();
+		}
+
 		public override string ToString()
 		{
 			return string.IsNullOrEmpty(Caption) ? FieldName : Caption;
@@ -574,6 +580,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public bool AutoPopulateColumns { get; set; } = true;
 
+		public bool AllowIncrementalSearch { get; set; }
+
 		public DefaultBoolean AllowFixedGroups { get; set; }
 
 		public Utils.EditorShowMode EditorShowMode { get; set; }
@@ -595,6 +603,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool AllowFilterEditor { get; set; } = true;
 
 		public bool AllowColumnMRUFilterList { get; set; } = true;
+
+		public bool AllowMRUFilterList { get; set; } = true;
 	}
 
 	public abstract partial class ColumnView : BaseView
@@ -1314,6 +1324,20 @@ namespace DevExpress.XtraGrid.Views.Grid
 				info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
 			}
 			return info;
+		}
+
+		public void ClearGrouping()
+		{
+			foreach (GridColumn column in Columns)
+			{
+				column.GroupIndex = -1;
+			}
+			RefreshData();
+		}
+
+		public void Invalidate()
+		{
+			GridControl?.Invalidate();
 		}
 
 		internal void RaisePopupMenuShowing(PopupMenuShowingEventArgs e)

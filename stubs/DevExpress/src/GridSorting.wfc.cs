@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Data;
@@ -88,9 +89,52 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool SmartVertScrollBar { get; set; } = true;
 	}
 
+	public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+
+	public class CustomColumnSortEventArgs : EventArgs
+	{
+		public CustomColumnSortEventArgs(GridColumn column, int listSourceRowIndex1, int listSourceRowIndex2, object value1, object value2, ColumnSortOrder sortOrder)
+		{
+			Column = column;
+			ListSourceRowIndex1 = listSourceRowIndex1;
+			ListSourceRowIndex2 = listSourceRowIndex2;
+			Value1 = value1;
+			Value2 = value2;
+			SortOrder = sortOrder;
+		}
+
+		public GridColumn Column { get; }
+
+		public int ListSourceRowIndex1 { get; }
+
+		public int ListSourceRowIndex2 { get; }
+
+		public object Value1 { get; }
+
+		public object Value2 { get; }
+
+		public ColumnSortOrder SortOrder { get; }
+
+		public bool Handled { get; set; }
+
+		public int Result { get; set; }
+	}
+
 	public abstract partial class ColumnView
 	{
 		private GridColumnSortInfoCollection m_sortInfo;
+
+		public event CustomColumnSortEventHandler CustomColumnSort;
+
+		public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
+		{
+			IList source = GetSourceList();
+			if (source == null || listSourceRowIndex < 0 || listSourceRowIndex >= source.Count)
+			{
+				return null;
+			}
+			return GetCellValue(source[listSourceRowIndex], Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName });
+		}
 
 		public GridColumnSortInfoCollection SortInfo => m_sortInfo ?? (m_sortInfo = new GridColumnSortInfoCollection(this));
 
@@ -106,7 +150,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			List<GridColumn> sorted = new List<GridColumn>();
 			foreach (GridColumn column in Columns)
 			{
-				if (column.SortOrder != ColumnSortOrder.None)
+				if (column.SortOrder != ColumnSortOrder.None || column.GroupIndex >= 0)
 				{
 					sorted.Add(column);
 				}
@@ -116,17 +160,27 @@ namespace DevExpress.XtraGrid.Views.Base
 				return;
 			}
 			sorted.Sort((a, b) => (a.SortIndex < 0 ? int.MaxValue : a.SortIndex).CompareTo(b.SortIndex < 0 ? int.MaxValue : b.SortIndex));
+			sorted = sorted.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).Concat(sorted.Where(c => c.GroupIndex < 0)).ToList();
 			List<object> rows = new List<object>(m_rows);
 			List<int> order = new List<int>();
 			for (int i = 0; i < rows.Count; i++)
 			{
 				order.Add(i);
 			}
+			IList source = GetSourceList();
 			order.Sort(delegate(int x, int y)
 			{
 				foreach (GridColumn column in sorted)
 				{
-					int result = Comparer.Default.Compare(GetCellValue(rows[x], column), GetCellValue(rows[y], column));
+					object value1 = GetCellValue(rows[x], column);
+					object value2 = GetCellValue(rows[y], column);
+					int result;
+					CustomColumnSortEventArgs args = new CustomColumnSortEventArgs(column, source == null ? x : source.IndexOf(rows[x]), source == null ? y : source.IndexOf(rows[y]), value1, value2, column.SortOrder);
+					if (CustomColumnSort != null && column.SortMode == ColumnSortMode.Custom)
+					{
+						CustomColumnSort(this, args);
+					}
+					result = args.Handled ? args.Result : Comparer.Default.Compare(value1, value2);
 					if (result != 0)
 					{
 						return column.SortOrder == ColumnSortOrder.Descending ? -result : result;
