@@ -1912,4 +1912,43 @@ namespace DevExpress.XtraSplashScreen
 		{
 		}
 	}
+	public class SplashScreenManager : System.ComponentModel.Component
+	{
+		private static System.Windows.Forms.Form s_defaultWaitForm;
+
+		public static void ShowDefaultWaitForm(string caption, string description)
+		{
+			CloseDefaultSplashScreen();
+			System.Windows.Forms.Form form = new System.Windows.Forms.Form
+			{
+				Text = caption,
+				FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow,
+				StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen,
+				ShowInTaskbar = false,
+				TopMost = true,
+				ControlBox = false,
+				ClientSize = new System.Drawing.Size(260, 60)
+			};
+			form.Controls.Add(new System.Windows.Forms.Label
+			{
+				Text = description,
+				Dock = System.Windows.Forms.DockStyle.Fill,
+				TextAlign = System.Drawing.ContentAlignment.MiddleCenter
+			});
+			s_defaultWaitForm = form;
+			form.Show();
+			form.Refresh();
+		}
+
+		public static void CloseDefaultSplashScreen()
+		{
+			System.Windows.Forms.Form form = s_defaultWaitForm;
+			s_defaultWaitForm = null;
+			if (form != null)
+			{
+				form.Close();
+				form.Dispose();
+			}
+		}
+	}
 }

@@ -16,6 +16,7 @@ using DevExpress.XtraWizard;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf.Winform
 {
+    using Resources = ch.AlraBex.Lantaria.DataRepository.Hdf.Winform.Properties.Resources;
     public partial class HdfSelectionWizardControl : WizardContentPaneBase
     {
         /// <summary>
