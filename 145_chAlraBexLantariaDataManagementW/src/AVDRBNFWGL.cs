@@ -221,7 +221,7 @@ internal class ResourceStreamDecoder
                 var decompressed = new MemoryStream();
                 output.Position = 0;
 
-                AVDRBNFWGJ.JIJHRAYBPB(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
@@ -231,7 +231,7 @@ internal class ResourceStreamDecoder
             // unencrypted value is copied through unchanged.
             if (flags == CompressFlag)
             {
-                AVDRBNFWGJ.JIJHRAYBPB(reader.BaseStream, output);
+                HiddenResourceStream.Unpack(reader.BaseStream, output);
             }
             else
             {

@@ -269,20 +269,20 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
             switch (timeRangeOptions.TimeRangeOption)
             {
                 case TimeRangeOption.All:
-                case TimeRangeOption.Day:
-                case TimeRangeOption.Month:
-                case TimeRangeOption.Week:
-                case TimeRangeOption.Year:
+                case TimeRangeOption.Today:
+                case TimeRangeOption.ThisMonth:
+                case TimeRangeOption.ThisWeek:
+                case TimeRangeOption.ThisYear:
                     timeRangeOption = timeRangeOptions.TimeRangeOption;
                     break;
 
-                case TimeRangeOption.LastX:
+                case TimeRangeOption.LastXDuration:
                     timeRangeOption = timeRangeOptions.TimeRangeOption;
                     lastXValue = timeRangeOptions.LastXValue;
                     break;
 
-                case TimeRangeOption.Custom:
-                case TimeRangeOption.ExactRange:
+                case TimeRangeOption.CustomDate:
+                case TimeRangeOption.SpecifiedTimeRange:
                     timeRangeOption = timeRangeOptions.TimeRangeOption;
                     utcSpecifiedStartTime = timeRangeOptions.FromTime;
                     utcSpecifiedEndTime = timeRangeOptions.ToTime;

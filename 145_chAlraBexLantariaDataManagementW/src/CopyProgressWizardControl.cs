@@ -46,7 +46,7 @@ public partial class CopyProgressWizardControl : DataManagementOperationProgress
         if (_jobWorker == null)
         {
             IEnumerable<string> logReportHeaderLines =
-                DataManagementHelper.GetLogReportHeaderLines(_dataManagementService.CopyOperations.DataManagementOperationName, Resources.LogReport_Copying);
+                DataManagementHelper.GetLogReportHeaderLines(_dataManagementService.CopyOperations.DataManagementOperationName, Common.Properties.Resources.LogReport_Copying);
 
             try
             {

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
                 // Searches all subdirectories for assemblies matching the data management Winform
                 // naming pattern.
                 IEnumerable<IDataManagementWinformPluginFactory> dataManagementPluginFactories = ComponentLoader.LoadComponents<IDataManagementWinformPluginFactory>(
-                   searchPattern: "ch.AlraBex.Lantaria.DataManagement.*.Winform.dll",
+                   filters: "ch.AlraBex.Lantaria.DataManagement.*.Winform.dll",
                    searchOption: SearchOption.AllDirectories);
 
                 foreach (IDataManagementWinformPluginFactory pluginFactory in dataManagementPluginFactories)

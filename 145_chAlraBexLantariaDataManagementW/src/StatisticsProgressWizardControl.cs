@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
                                                                                             _dataRepositoryStatisticsOptions.ExecutionTime);
                 textWriterOutput.WriteLine(DataManagementHelper.GetLogReportHeader(_dataManagementService.StatisticsOperations.DataManagementOperationName,
                                                                                    executionTimeRange.ToLocalTime(),
-                                                                                   Lantaria.DataManagement.Properties.Resources.LogReport_Summary));
+                                                                                   Lantaria.DataManagement.Common.Properties.Resources.LogReport_Summary));
                 return new BackgroundWorkerTextWriter(true, textWriterOutput);
             }
             return null;

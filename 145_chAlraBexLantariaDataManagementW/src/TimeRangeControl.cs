@@ -258,7 +258,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
           }
           else
           {
-            if (m_timeRangeOptions.TimeRangeOption == TimeRangeOption.Last)
+            if (m_timeRangeOptions.TimeRangeOption == TimeRangeOption.LastXDuration)
             {
               // For minute durations with alignment the value must also divide one hour evenly: 15
               // minutes passes (3600 s / 900 s = 4) but 7 minutes fails.
@@ -483,7 +483,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
 
     switch (m_timeRangeOptions.TimeRangeOption)
     {
-      case TimeRangeOption.Undefined:
+      case TimeRangeOption.Unspecified:
         break;
 
       //Relative This
@@ -491,7 +491,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
         m_radioButtonRelativeTimeRangeThis.Checked = true;
         m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Minute;
         break;
-      case TimeRangeOption.ThisDay:
+      case TimeRangeOption.Today:
         m_radioButtonRelativeTimeRangeThis.Checked = true;
         m_imageComboBoxEditRelativeTimeRangeThis.EditValue = DurationUnit.Hour;
         break;
@@ -509,10 +509,10 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
         break;
 
       //Relative Last
-      case TimeRangeOption.Last:
+      case TimeRangeOption.LastXDuration:
         m_radioButtonRelativeTimeRangeLast.Checked = true;
         break;
-      case TimeRangeOption.Absolute:
+      case TimeRangeOption.SpecifiedTimeRange:
         m_radioButtonAbsoluteTimeRange.Checked = true;
         break;
       case TimeRangeOption.All:
@@ -591,7 +591,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
     }
     else if (m_radioButtonRelativeTimeRangeLast.Checked)
     {
-      m_timeRangeOptions.TimeRangeOption = TimeRangeOption.Last;
+      m_timeRangeOptions.TimeRangeOption = TimeRangeOption.LastXDuration;
     }
     else if (m_radioButtonRelativeTimeRangeThis.Checked)
     {
@@ -608,7 +608,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisHour;
           break;
         case DurationUnit.Hour:
-          m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisDay;
+          m_timeRangeOptions.TimeRangeOption = TimeRangeOption.Today;
           break;
         case DurationUnit.Day:
           m_timeRangeOptions.TimeRangeOption = TimeRangeOption.ThisWeek;
@@ -625,7 +625,7 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
     }
     else if (m_radioButtonAbsoluteTimeRange.Checked)
     {
-      m_timeRangeOptions.TimeRangeOption = TimeRangeOption.Absolute;
+      m_timeRangeOptions.TimeRangeOption = TimeRangeOption.SpecifiedTimeRange;
     }
 
     m_timeRangeOptions.LastXValue = m_durationControlRelativeTimeRangeLast.Duration;

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria
         /// Only time units are candidates when FromTimeSpan gets no explicit units, since data
         /// sizes cannot express a TimeSpan.
         /// </summary>
-        private static readonly DurationUnit[] _allUnits = Enum.GetValues(typeof(DurationUnit)).Cast<DurationUnit>().Except(new[] { DurationUnit.Megabyte, DurationUnit.Gigabyte }).ToArray();
+        private static readonly DurationUnit[] _allUnits = Enum.GetValues(typeof(DurationUnit)).Cast<DurationUnit>().Except(new[] { DurationUnit.Megabyte, DurationUnit.Gigabyte, DurationUnit.Undefined }).ToArray();
 
         private const string XML_VALUE = "Value";
         private const string XML_UNIT = "Unit";

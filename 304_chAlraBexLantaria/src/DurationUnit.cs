@@ -15,7 +15,8 @@ namespace ch.AlraBex.Lantaria
         Second = 6,
         Millisecond = 7,
         Megabyte = 8,
-        Gigabyte = 9
+        Gigabyte = 9,
+        Undefined = 10
     }
 
     /// <summary>

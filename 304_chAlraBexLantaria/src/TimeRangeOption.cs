@@ -102,6 +102,8 @@ namespace ch.AlraBex.Lantaria
 
         Yesterday,
 
-        ThisYear
+        ThisYear,
+
+        AfterConfigurationActivation = 27
     }
 }

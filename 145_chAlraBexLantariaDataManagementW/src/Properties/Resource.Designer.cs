@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform.Properties
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resource
+    internal partial class Resource
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -501,6 +501,7 @@ namespace DevExpress.XtraEditors
 		private ErrorProvider m_errorProvider;
 		private string m_errorText = string.Empty;
 		private Image m_errorIcon;
+		private ErrorIconAlignment m_errorIconAlignment = ErrorIconAlignment.MiddleRight;
 		private object m_editValue;
 		private bool m_settingValue;
 
@@ -566,6 +567,19 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
+		public ErrorIconAlignment ErrorIconAlignment
+		{
+			get
+			{
+				return m_errorIconAlignment;
+			}
+			set
+			{
+				m_errorIconAlignment = value;
+				ApplyErrorIcon();
+			}
+		}
+
 		private void ApplyErrorIcon()
 		{
 			Bitmap bitmap = m_errorIcon as Bitmap;
@@ -573,6 +587,7 @@ namespace DevExpress.XtraEditors
 			{
 				m_errorProvider.Icon = Icon.FromHandle(bitmap.GetHicon());
 			}
+			m_errorProvider?.SetIconAlignment(this, m_errorIconAlignment);
 		}
 
 		public ToolTipController ToolTipController { get; set; }

@@ -423,6 +423,21 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 			m_errorProvider.SetIconAlignment(control, alignment);
 		}
 
+		public static Image GetErrorIconInternal(ErrorType errorType)
+		{
+			switch (errorType)
+			{
+				case ErrorType.None:
+					return null;
+				case ErrorType.Information:
+					return SystemIcons.Information.ToBitmap();
+				case ErrorType.Warning:
+					return SystemIcons.Warning.ToBitmap();
+				default:
+					return SystemIcons.Error.ToBitmap();
+			}
+		}
+
 		public void ClearErrors()
 		{
 			foreach (Control control in m_errorTypes.Keys)

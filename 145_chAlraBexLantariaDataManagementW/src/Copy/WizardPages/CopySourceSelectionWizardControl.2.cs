@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Enumerations;
 using ch.AlraBex.Lantaria.DataManagement.Winform.Copy.WizardPages;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
