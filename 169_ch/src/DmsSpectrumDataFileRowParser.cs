@@ -57,7 +57,7 @@ internal static class DmsSpectrumDataFileRowParser
         }
         index += 4;
 
-        if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(index, out dataFlags))
+        if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, index, out dataFlags))
         {
             _logger.Error($"Failed to parse dataFlags at row index {index}, row size {rowBytesWithoutTimestamp.Length}");
             return false;
@@ -159,9 +159,9 @@ internal static class DmsSpectrumDataFileRowParser
 
         switch (dataFormat)
         {
-            case HdDataFormat.BinaryFloat:
+            case HdDataFormat.Float:
                 return binaryReader.TryDeserializePolarValueArrayAndLength(out values);
-            case HdDataFormat.BinaryScaledUnsignedShort:
+            case HdDataFormat.ScaledUInt16:
                 // Scaled values are mapped back using the header's range. A different range would
                 // give wrong magnitudes without any error.
                 return binaryReader.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(rangeMin, rangeMax, out values);
@@ -180,7 +180,7 @@ internal static class DmsSpectrumDataFileRowParser
         if (!rowBytesWithoutTimestamp.TryParseBoolean(index, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.Error;
+            return ParseBlockValueResult.ParseError;
         }
         ++index;
 
@@ -188,7 +188,7 @@ internal static class DmsSpectrumDataFileRowParser
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.NotFound;
+            return ParseBlockValueResult.NoValue;
         }
 
         var hasCompleteSpeed = rowBytesWithoutTimestamp.TryParseFloat(index, out var startSpeedValue);
@@ -200,11 +200,11 @@ internal static class DmsSpectrumDataFileRowParser
         {
             // Reports the mean of start and end speed, for example 1000 and 1200 give 1100.
             speed = (startSpeedValue + endSpeedValue) / 2;
-            return ParseBlockValueResult.Ok;
+            return ParseBlockValueResult.Success;
         }
 
         speed = float.NaN;
-        return ParseBlockValueResult.Error;
+        return ParseBlockValueResult.ParseError;
     }
 
     private static readonly Logger _logger = LoggerProvider.GetLogger("Lantaria.DataRepository.Hd.Dms DmsSpectrumDataFileReader");

@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.Hydro;
 /// </summary>
 internal class HydroVectorDataFilesReader : HdStaticDataFilesReader<HydroVectorDataEntity>
 {
-	private static readonly Logger _logger = LoggerProvider.GetLogger(PIWOOHWJWZ.YCCKIQNLIB(33746));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(33746));
 
 	protected override int RowSize => HydroVectorDataFile.RowSize;
 
@@ -56,7 +56,7 @@ internal class HydroVectorDataFilesReader : HdStaticDataFilesReader<HydroVectorD
 
 	protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
 	{
-		return global::PIWOOHWJWG.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+		return HydroStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 	}
 
 	/// <summary>
@@ -73,7 +73,7 @@ internal class HydroVectorDataFilesReader : HdStaticDataFilesReader<HydroVectorD
 		{
 			// Speed counts as present only when the parse result is Working. Any other result
 			// reports failure.
-			return global::PIWOOHWJWG.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Working;
+			return HydroStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 		}
 		if (object.Equals(dimensionIdentifier, DimensionIdentifier.Phase))
 		{

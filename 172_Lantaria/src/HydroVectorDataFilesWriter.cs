@@ -36,4 +36,9 @@ internal class HydroVectorDataFilesWriter : HdDataFilesWriter
 		// Vector rows are fixed size, so nothing goes to the variable-size file.
 		writtenByteInVariableSizeDataFile = 0;
 	}
+
+	protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+	{
+		throw new NotSupportedException();
+	}
 }

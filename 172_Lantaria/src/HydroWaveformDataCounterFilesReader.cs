@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.Hydro;
 /// </summary>
 internal class HydroWaveformDataCounterFilesReader : HdDataCounterFilesReader
 {
-	private static readonly Logger m_logger = LoggerProvider.GetLogger(PIWOOHWJWZ.YCCKIQNLIB(33652));
+	private static readonly Logger m_logger = LoggerProvider.GetLogger(global::StringTable.Get(33652));
 
 	protected override int RowSize => HydroWaveformDataFile.RowSize;
 
@@ -27,7 +27,7 @@ internal class HydroWaveformDataCounterFilesReader : HdDataCounterFilesReader
 		{
 			if (!HdWaveformDataFileHeaderInformation.TryReadHeader(base.CurrentBinaryReader, out WaveformDataHeader _))
 			{
-				m_logger.Error(PIWOOHWJWZ.YCCKIQNLIB(33719) + ReaderName + PIWOOHWJWZ.YCCKIQNLIB(33650));
+				m_logger.Error(global::StringTable.Get(33719) + ReaderName + global::StringTable.Get(33650));
 				return false;
 			}
 			// Advances the position past the header so row counting begins at the first row.

@@ -49,12 +49,12 @@ namespace AlraBex.DataRepository.Hd.Dms
             yWaveformValue = null;
             switch (dataFormat)
             {
-                case HdDataFormat.DataArray:
+                case HdDataFormat.Float:
                     return HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out xWaveformValue) &&
                            HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out yWaveformValue);
                 // Both arrays are stored as UInt16 values scaled into the given range, so X and Y
                 // share a single min/max.
-                case HdDataFormat.ScaledDataArray:
+                case HdDataFormat.ScaledUInt16:
                     return HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out xWaveformValue) &&
                            HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out yWaveformValue);
                 // Any other format throws, not returning false, so a new format value needs a case

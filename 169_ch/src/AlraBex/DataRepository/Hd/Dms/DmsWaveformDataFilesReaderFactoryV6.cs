@@ -31,13 +31,13 @@ namespace AlraBex.DataRepository.Hd.Dms
         public IHdDataFilesReader CreateReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, 
             IEnumerable<TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataFilesReaderV6(fileMappings, filesArchive, filesLock, fileHeaderInformation, (IDmsWaveformDataEntity)dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints);
+            return new DmsWaveformDataHdFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, (IDmsWaveformDataEntity)dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints);
         }
 
         public IHdDataCounterFileReader CreateCounterReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock,
             IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataCounterFilesReaderV6(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new HdWaveformDataFilesReaderV6(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         }
     }
 }

@@ -30,13 +30,13 @@ namespace AlraBex.DataRepository.Hd.Dms
         public IHdDataFilesReader CreateReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, 
             IEnumerable<TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataFilesReaderV7(fileMappings, filesArchive, filesLock, fileHeaderInformation, (IDmsWaveformDataEntity)dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints);
+            return new DmsWaveformDataWithDataFormatFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, (IDmsWaveformDataEntity)dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints);
         }
 
         public IHdDataCounterFileReader CreateCounterReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock,
             IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataCounterFilesReaderV7(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new HdWaveformDataFilesReaderV7(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace AlraBex.DataRepository.Hd.Dms
         public IHdDataCounterFileReader CreateCounterReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock,
             IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataCounterFilesReaderV6(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new HdWaveformDataFilesReaderV6(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         }
     }
 }

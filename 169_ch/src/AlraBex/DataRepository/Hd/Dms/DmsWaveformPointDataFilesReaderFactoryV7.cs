@@ -38,7 +38,7 @@ namespace AlraBex.DataRepository.Hd.Dms
         public IHdDataCounterFileReader CreateCounterReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock,
             IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, params IDataFilterConstraint[] filterConstraints)
         {
-            return new DmsWaveformDataCounterFilesReaderV7(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new HdWaveformDataFilesReaderV7(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         }
     }
 }

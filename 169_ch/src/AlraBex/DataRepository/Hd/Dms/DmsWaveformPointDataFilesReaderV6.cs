@@ -17,7 +17,7 @@ namespace AlraBex.DataRepository.Hd.Dms
     /// Reads version 6 waveform-point rows, turning each into either a full waveform or just its
     /// min/max values and quality flags.
     /// </summary>
-    internal class DmsWaveformPointDataFilesReaderV6 : DmsWaveformPointDataFilesReader
+    internal class DmsWaveformPointDataFilesReaderV6 : WaveformPointDataWithDataFormatFilesReader
     {
         private static readonly Version _version = new(6, 0);
         private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringTable.Get(15370));
@@ -53,7 +53,7 @@ namespace AlraBex.DataRepository.Hd.Dms
 
             // The version 6 parser takes eighteen outputs; only RMS, flags, delta time and the
             // offset into the variable-size stream are used here.
-            if (!DmsWaveformDataFilesReaderV6.TryParseRow(rowBytesWithoutTimestamp, out var hasRms, out _, out var rms, out var dataFlags, out _, out var deltaTimestamp, 
+            if (!DmsWaveformDataHdFileReader.TryParseRow(rowBytesWithoutTimestamp, out var hasRms, out _, out var rms, out var dataFlags, out _, out var deltaTimestamp, 
                     out _, out _, out _, out _, out _, out _, out _,
                     out _, out _, out _, out _, out var rowPositionInVariableSizeDataStream))
             {
@@ -65,7 +65,7 @@ namespace AlraBex.DataRepository.Hd.Dms
             // The samples live in a separate variable-size stream at the offset taken from the
             // row. An empty sample array counts as a failed read, so no waveform without points is
             // built.
-            if (!DmsWaveformDataFilesReader.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), 
+            if (!HdWaveformIndexedDataFilesReader.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), 
                     rowPositionInVariableSizeDataStream, header.PointCount, header.DataFormat, header.ScaleRange.Min, header.ScaleRange.Max,
                     out var yWaveformValue) || yWaveformValue == null || !yWaveformValue.Any())
             {
@@ -86,7 +86,7 @@ namespace AlraBex.DataRepository.Hd.Dms
         protected override bool TryGetMinMaxValues(byte[] rowBytesWithoutTimestamp, DateTime timestamp,
             out float minValue, out DateTime timeOfMinValue, out float maxValue, out DateTime timeOfMaxValue, out IEnumerable<string> dataQualityErrors)
         {
-            var res = DmsWaveformDataFilesReaderV6.TryParseRow(rowBytesWithoutTimestamp, out _, out _, out _, out var dataFlags, out _, out _,
+            var res = DmsWaveformDataHdFileReader.TryParseRow(rowBytesWithoutTimestamp, out _, out _, out _, out var dataFlags, out _, out _,
                 out _, out _, out _, out _, out _, out _, out _,
                 out minValue, out timeOfMinValue, out maxValue, out timeOfMaxValue, out _);
             dataQualityErrors = dataFlags.ToLantariaError();

@@ -17,7 +17,7 @@ namespace AlraBex.DataRepository.Hd.Dms
     /// Version 7 counterpart of the point reader; the same steps, with a row layout that has one
     /// more field.
     /// </summary>
-    internal class DmsWaveformPointDataFilesReaderV7 : DmsWaveformPointDataFilesReader
+    internal class DmsWaveformPointDataFilesReaderV7 : WaveformPointDataWithDataFormatFilesReader
     {
         private static readonly Version _version = new(7, 0);
         private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringTable.Get(14694));
@@ -51,7 +51,7 @@ namespace AlraBex.DataRepository.Hd.Dms
             // The version 7 parser has one output more than version 6, and the variable-size
             // stream offset is now the nineteenth. A wrong count of discards would bind the wrong
             // field.
-            if (!DmsWaveformDataFilesReaderV7.TryParseRow(rowBytesWithoutTimestamp, out var hasRms, out _, out var rms, out var dataFlags, out _, out var deltaTimestamp, 
+            if (!DmsWaveformDataWithDataFormatFilesReader.TryParseRow(rowBytesWithoutTimestamp, out var hasRms, out _, out var rms, out var dataFlags, out _, out var deltaTimestamp, 
                     out _, out _, out _, out _, out _, out _, out _,
                     out _, out _, out _, out _, out _,  
                     out var rowPositionInVariableSizeDataStream))
@@ -63,7 +63,7 @@ namespace AlraBex.DataRepository.Hd.Dms
 
             // An empty or null sample array is treated as a failure, just like a parse failure,
             // but nothing is logged here.
-            if (!DmsWaveformDataFilesReader.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), 
+            if (!HdWaveformIndexedDataFilesReader.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), 
                     rowPositionInVariableSizeDataStream, header.PointCount, header.DataFormat, header.ScaleRange.Min, header.ScaleRange.Max,
                     out var yWaveformValue) || yWaveformValue == null || !yWaveformValue.Any())
             {
@@ -82,7 +82,7 @@ namespace AlraBex.DataRepository.Hd.Dms
         protected override bool TryGetMinMaxValues(byte[] rowBytesWithoutTimestamp, DateTime timestamp,
             out float minValue, out DateTime timeOfMinValue, out float maxValue, out DateTime timeOfMaxValue, out IEnumerable<string> dataQualityErrors)
         {
-            var res = DmsWaveformDataFilesReaderV7.TryParseRow(rowBytesWithoutTimestamp, out _, out _, out _, out var dataFlags, out _, out _,
+            var res = DmsWaveformDataWithDataFormatFilesReader.TryParseRow(rowBytesWithoutTimestamp, out _, out _, out _, out var dataFlags, out _, out _,
                 out _, out _, out _, out _, out _, out _, out _,
                 out minValue, out timeOfMinValue, out maxValue, out timeOfMaxValue, out _, out _);
             dataQualityErrors = dataFlags.ToLantariaError();

@@ -13,7 +13,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.DataRepository.Hd 
 { 
     // Version 7.0: contains a data block with values. 
-    internal class DmsWaveformDataWithDataFormatFilesReader : DmsWaveformDataFilesReaderBase 
+    internal class DmsWaveformDataWithDataFormatFilesReader : HdWaveformIndexedDataFilesReader 
     { 
         private static readonly Version _version = new(7, 0); 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DmsWaveformDataWithDataFormatFilesReader)); 
@@ -27,10 +27,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             IFileHeaderInformation fileHeaderInformation, 
             IDmsWaveformDataEntity dataEntity, 
             DataEntityCacheGroup dataEntityCacheGroup, 
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, 
+            IEnumerable<Lantaria.Common.Configuration.Range.TimeRange> timeRanges, 
             bool headerOnly, 
             FileArchiveStreamMode streamMode, 
-            params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) 
+            params Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) 
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints) 
         { 
             // Every mapping must be version 7.0, because RowSize and the row layout are fixed for
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
  
             // The flags are stored as an unsigned 32-bit value and advance the offset by
             // sizeof(uint), four bytes.
-            if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(dataIndex, out dataFlags)) 
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, dataIndex, out dataFlags)) 
             { 
                 _logger.Error($"Error reading Data flags from row at index {dataIndex}. Data length: {rowBytesWithoutTimestamp.Length}."); 
                 return false; 

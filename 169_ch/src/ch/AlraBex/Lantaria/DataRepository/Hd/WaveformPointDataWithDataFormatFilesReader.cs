@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         /// </summary>
         protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float value) 
         { 
-            if (DmsWaveformDataFilesReaderBase.TryParseMinMaxValues(rowBytesWithoutTimestamp, out var min, out var max)) 
+            if (Dms.HdWaveformIndexedDataFilesReader.TryParseMinMaxValues(rowBytesWithoutTimestamp, out var min, out var max)) 
             { 
                 value = Math.Abs(max - min); 
                 return true; 

@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			_dataFileOptionsToUse = DataFileOptions.Clone();
 
-			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Integer16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
 			{
 				var waveformEntity = (IWaveformDataEntity)dataEntity;
 
@@ -153,10 +153,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			int numberOfBytePerSample;
 			switch (DataFileOptions.DataFormat)
 			{
-				case HdDataFormat.Real32:
+				case HdDataFormat.Float:
 					numberOfBytePerSample = 4;
 					break;
-				case HdDataFormat.Integer16:
+				case HdDataFormat.ScaledUInt16:
 					numberOfBytePerSample = 2;
 					break;
 				default:

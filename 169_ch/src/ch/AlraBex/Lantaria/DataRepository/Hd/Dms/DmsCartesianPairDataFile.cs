@@ -18,7 +18,7 @@ public static class DmsCartesianPairDataFile
 
         // The static part reports where it ends, so the cartesian value is read from that offset,
         // not a fixed one.
-        if (!DmsStaticDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags,
+        if (!DmsStaticDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags,
                 out severityLevel, out int offset))
         {
             _logger.Error("Failed to parse the static part of the row");

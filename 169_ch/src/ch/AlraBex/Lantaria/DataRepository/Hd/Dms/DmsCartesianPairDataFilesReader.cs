@@ -87,7 +87,7 @@ internal class DmsCartesianPairDataFilesReader : HdStaticDataFilesReader<DmsXtra
 
     protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
     {
-        return DmsStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+        return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
     }
 
     protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp,
@@ -97,7 +97,7 @@ internal class DmsCartesianPairDataFilesReader : HdStaticDataFilesReader<DmsXtra
         // false.
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
         {
-            return DmsStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) ==
+            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) ==
                    ParseBlockValueResult.Success;
         }
 

@@ -1,6 +1,5 @@
 using System;
 
-using ch.AlraBex.Lantaria.Common.Configuration.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Data.Dms;
 
@@ -41,9 +40,9 @@ internal static class DmsFrequencyLineDataFile
 
         // positionInRow is where the static part ends, so the frequency-line value is read from
         // there.
-        if (!DmsStaticDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out positionInRow))
+        if (!DmsStaticDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out positionInRow))
         {
-            _logger.Error(Resources.LANTARIA_DATA_INVALID_ROW);
+            _logger.Error(LocalizedStrings.InvalidRow);
             return false;
         }
 

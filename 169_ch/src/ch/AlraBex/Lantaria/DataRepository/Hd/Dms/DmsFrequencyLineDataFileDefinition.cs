@@ -1,6 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Dms;
 
@@ -21,7 +19,7 @@ public static class DmsFrequencyLineDataFileDefinition
             DataType.FrequencyLine,
             DmsFrequencyLineDataFile.FileVersion,
             26,
-            Resources.LANTARIA_DATA_HD_DMS_FREQ_LINE_FILE_PATTERN,
+            nameof(DmsFrequencyLineDataFileDefinition),
             new[] { typeof(IDmsFrequencyLineDataEntity) }
         );
 }

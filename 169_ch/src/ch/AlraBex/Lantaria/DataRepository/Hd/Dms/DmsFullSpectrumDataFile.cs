@@ -226,13 +226,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 
             switch (dataFormat)
             {
-                case HdDataFormat.StandardDataFormat:
+                case HdDataFormat.Float:
                     {
                         return HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out xSpectrumPolarValue) &&
                                HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out ySpectrumPolarValue);
                     }
 
-                case HdDataFormat.CompactDataFormat:
+                case HdDataFormat.ScaledUInt16:
                     {
                         //range index not significant for dms spectrum
                         return HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader,
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, startIndex, out var hasSpeed))
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.FileCorrupted;
+                return ParseBlockValueResult.ParseError;
             }
 
             startIndex++;
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             if (!hasSpeed)
             {
                 speed = float.NaN;
-                return ParseBlockValueResult.NotPresent;
+                return ParseBlockValueResult.NoValue;
             }
 
             var hasStartSpeedValue = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, startIndex, out var startSpeedValue);
@@ -291,11 +291,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             {
                 // Example: start 1000 and end 1010 give 1005.
                 speed = (startSpeedValue + hasEndSpeedValue) / 2;
-                return ParseBlockValueResult.Successful;
+                return ParseBlockValueResult.Success;
             }
 
             speed = float.NaN;
-            return ParseBlockValueResult.FileCorrupted;
+            return ParseBlockValueResult.ParseError;
         }
     }
 }

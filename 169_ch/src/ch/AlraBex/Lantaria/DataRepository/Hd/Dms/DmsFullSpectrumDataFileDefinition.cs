@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                                      DataType.Spectrum,
                                      DmsFullSpectrumDataFile.FileVersion,
                                      DmsFullSpectrumDataFile.RowSize,
-                                     Constants.DataWithVariableSizeDataFilesExtension,
+                                     nameof(DmsFullSpectrumDataFileDefinition),
                                      typeof(IDmsFullSpectrumDataEntity));
     }
 }

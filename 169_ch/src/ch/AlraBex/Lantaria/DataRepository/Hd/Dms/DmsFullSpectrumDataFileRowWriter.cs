@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             // check can then set the data flags before those flags are written into the row.
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.StandardDataFormat:
+                case HdDataFormat.Float:
                     {
                         // X is written first and then Y. TryParseVariableSizeDataRow reads them
                         // back in the same order.
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                         break;
                     }
 
-                case HdDataFormat.CompactDataFormat:
+                case HdDataFormat.ScaledUInt16:
                     {
                         sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
                                                                                                                       xSpectrumValues,

@@ -55,7 +55,7 @@ internal class DmsFullSpectrumDataFilesWriter : HdDataFilesWriter
         _dataFileOptionsToUse = this.DataFileOptions.Clone();
         // 16-bit scaling needs a min/max range. When the options give no valid range, the entity's
         // full display range is used, converted to the reference unit, and stored in the header.
-        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.SignedUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var typedDataEntity = (IFullSpectrumDataEntity)dataEntity;
             float min = typedDataEntity.MinFullDisplayValue.ConvertToReference().Value;
@@ -151,11 +151,11 @@ internal class DmsFullSpectrumDataFilesWriter : HdDataFilesWriter
         // DataFormat.
         switch (this.DataFileOptions.DataFormat)
         {
-            case HdDataFormat.SingleFloat:
+            case HdDataFormat.Float:
                 scaleTypeSize = sizeof(float);
                 break;
 
-            case HdDataFormat.SignedUInt16:
+            case HdDataFormat.ScaledUInt16:
                 scaleTypeSize = sizeof(UInt16);
                 break;
 

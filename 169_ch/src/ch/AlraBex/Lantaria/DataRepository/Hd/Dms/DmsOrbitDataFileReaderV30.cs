@@ -10,12 +10,12 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
-internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
+internal class DmsOrbitDataFileReaderV30 : global::AlraBex.DataRepository.Hd.Dms.DmsUnfilteredOrbitDataFilesReader
 {
     #region Private Fields
 
     private static readonly Version _version = new(3, 0);
-    private static readonly Logger _logger = LoggerProvider.GetLogger(EncodedStrings.Get(3129));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(3129));
 
     #endregion
 
@@ -205,7 +205,7 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         // must have been read by TryReadFileHeader before any row is parsed.
         if (_header is null)
         {
-            throw new InvalidOperationException(EncodedStrings.Get(3202));
+            throw new InvalidOperationException(StringTable.Get(3202));
         }
 
         float[]? xWaveformData = null;
@@ -293,7 +293,7 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         {
             if (!HdDataFileHeaderInformationWithDataFormat.TryReadHeader(CurrentBinaryReader, out _header))
             {
-                _logger.Error(EncodedStrings.Get(3310) + ReaderName + EncodedStrings.Get(3131));
+                _logger.Error(StringTable.Get(3310) + ReaderName + StringTable.Get(3131));
                 return false;
             }
 

@@ -103,7 +103,7 @@ public class DmsOrbitDataFileRowWriter
         // variableSizeDataStreamPosition, which is the offset where these values start.
         switch (dataFileOptions.DataFormat)
         {
-            case HdDataFormat.SingleFloat:
+            case HdDataFormat.Float:
                 sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(
                     variableSizeDataBinaryWriter,
                     xWaveformValue);
@@ -112,7 +112,7 @@ public class DmsOrbitDataFileRowWriter
                     yWaveformValue);
                 break;
 
-            case HdDataFormat.SignedUInt16:
+            case HdDataFormat.ScaledUInt16:
                 sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(
                     variableSizeDataBinaryWriter,
                     xWaveformValue,

@@ -43,7 +43,7 @@ internal class DmsOrbitDataFilesWriter : HdDataFilesWriter
         // The clone keeps a derived scale range local to this file and leaves the shared options
         // unchanged.
         _dataFileOptionsToUse = this.DataFileOptions.Clone();
-        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.SignedUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var typedDataEntity = (IOrbitDataEntity)dataEntity;
             // A single range must cover both axes because X and Y share one header range. It spans
@@ -127,11 +127,11 @@ internal class DmsOrbitDataFilesWriter : HdDataFilesWriter
         int scaleTypeSize;
         switch (this.DataFileOptions.DataFormat)
         {
-            case HdDataFormat.SingleFloat:
+            case HdDataFormat.Float:
                 scaleTypeSize = sizeof(float);
                 break;
 
-            case HdDataFormat.SignedUInt16:
+            case HdDataFormat.ScaledUInt16:
                 scaleTypeSize = sizeof(UInt16);
                 break;
 

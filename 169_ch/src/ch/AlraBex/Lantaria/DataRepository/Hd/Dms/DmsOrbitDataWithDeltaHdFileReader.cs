@@ -10,8 +10,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.RandomSamplingAccess;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Meta.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
@@ -20,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 /// delta time, sampling frequency, DC, CMV) shared by both axes, plus an offset into a separate
 /// stream that holds the waveform samples.
 /// </summary>
-internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
+internal class DmsOrbitDataWithDeltaHdFileReader : global::AlraBex.DataRepository.Hd.Dms.DmsUnfilteredOrbitDataFilesReader
 {
     #region constructors
     public DmsOrbitDataWithDeltaHdFileReader(
@@ -153,7 +151,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
 
         indexInRow += sizeof(float);
 
-        if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(indexInRow, out xWaveformDataFlags))
+        if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, indexInRow, out xWaveformDataFlags))
         {
             _logger.Error($"Could not parse xWaveformDataFlags at index {indexInRow} in byte[] with length {rowBytesWithoutTimestamp.Length}");
             return false;
@@ -163,7 +161,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
         // unsigned int. Changing the enum's underlying type would move every following offset.
         indexInRow += sizeof(DmsDataFlags);
 
-        if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(indexInRow, out yWaveformDataFlags))
+        if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, indexInRow, out yWaveformDataFlags))
         {
             _logger.Error($"Could not parse yWaveformDataFlags at index {indexInRow} in byte[] with length {rowBytesWithoutTimestamp.Length}");
             return false;

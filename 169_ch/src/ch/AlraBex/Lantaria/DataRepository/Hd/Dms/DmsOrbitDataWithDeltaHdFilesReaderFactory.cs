@@ -76,7 +76,7 @@ internal class DmsOrbitDataWithDeltaHdFilesReaderFactory : IHdDataFilesReaderFac
         IEnumerable<TimeRange> timeRanges,
         params IDataFilterConstraint[] filterConstraints)
     {
-        return new DmsOrbitDataWithDeltaHdCounterFileReader(
+        return new global::AlraBex.DataRepository.Hd.Dms.DmsOrbitDataCounterFilesReaderV4(
             fileMappings,
             filesArchive,
             filesLock,

@@ -51,7 +51,7 @@ internal class DmsOrbitDataWithWavelengthOldDeltaHdFilesReaderFactory : IHdDataF
         FileArchiveStreamMode streamMode,
         params IDataFilterConstraint[] filterConstraints)
     {
-        return new DmsOrbitDataOldHdFileReader(
+        return new DmsOrbitDataFileReaderV30(
             fileMappings,
             filesArchive,
             filesLock,
@@ -76,7 +76,7 @@ internal class DmsOrbitDataWithWavelengthOldDeltaHdFilesReaderFactory : IHdDataF
         IEnumerable<TimeRange> timeRanges,
         params IDataFilterConstraint[] filterConstraints)
     {
-        return new DmsOrbitDataHdCounterFileReader(
+        return new global::AlraBex.DataRepository.Hd.Dms.DmsOrbitDataCounterFilesReaderV3(
             fileMappings,
             filesArchive,
             filesLock,

@@ -22,6 +22,6 @@ public static class DmsPhasorDataFileDefinition
         DataType.Phasor,
         DmsPhasorDataRowParse.FileVersion,
         30,
-        DataFileConstants.DmsPhasorDataFileExtensionFilter,
+        nameof(DmsPhasorDataFileDefinition),
         typeof(IDmsPhasorDataEntity));
 }

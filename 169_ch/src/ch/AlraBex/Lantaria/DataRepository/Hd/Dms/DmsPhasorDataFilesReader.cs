@@ -58,7 +58,7 @@ internal class DmsPhasorDataFilesReader : HdStaticDataFilesReader<IDmsPhasorData
     /// </summary>
     protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float value) => DmsPhasorDataRowParse.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
 
-    protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed) => DmsStaticDataRowParse.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+    protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed) => DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 
     /// <summary>
     /// Dimensions not handled here fall through to the base class. Each branch reads only the bytes
@@ -70,7 +70,7 @@ internal class DmsPhasorDataFilesReader : HdStaticDataFilesReader<IDmsPhasorData
             return DmsPhasorDataRowParse.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
-            return DmsStaticDataRowParse.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.Phase))
             return DmsPhasorDataRowParse.TryParseRowPhase(rowBytesWithoutTimestamp, out value);

@@ -33,4 +33,9 @@ internal class DmsPhasorDataFilesWriter : HdDataFilesWriter
         // Nothing goes to the variable-size file, so its byte count is always 0.
         writtenByteInVariableSizeDataFile = 0;
     }
+
+    protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+    {
+        throw new NotSupportedException();
+    }
 }

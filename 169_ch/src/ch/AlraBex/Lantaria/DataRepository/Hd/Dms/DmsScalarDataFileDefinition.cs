@@ -22,6 +22,6 @@ public static class DmsScalarDataFileDefinition
         DataType.Scalar,
         DmsScalarDataRowParse.FileVersion,
         22,
-        DataFileConstants.DmsScalarDataFileExtensionFilter,
+        nameof(DmsScalarDataFileDefinition),
         typeof(IDmsScalarDataEntity));
 }

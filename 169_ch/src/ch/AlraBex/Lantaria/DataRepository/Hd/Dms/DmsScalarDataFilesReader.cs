@@ -49,7 +49,7 @@ internal class DmsScalarDataFilesReader : HdStaticDataFilesReader<IDmsScalarData
 
     protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float value) => DmsScalarDataRowParse.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
 
-    protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed) => DmsStaticDataRowParse.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+    protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed) => DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 
     /// <summary>
     /// Scalar rows have no phase, so X, Y, Phase and Frequency are left to the base class.
@@ -60,7 +60,7 @@ internal class DmsScalarDataFilesReader : HdStaticDataFilesReader<IDmsScalarData
             return DmsScalarDataRowParse.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
-            return DmsStaticDataRowParse.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
+            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 
         return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);
     }

@@ -27,4 +27,9 @@ internal class DmsScalarDataFilesWriter : HdDataFilesWriter
         writtenByteInStandardFile = DmsScalarDataFileRowWriter.Serialize(currentFileWriter.BinaryWriter, dmsDataItem.TimeStamp, dmsDataItem.IsSpeedAvailable, dmsDataItem.Speed, (uint)dmsDataItem.Flags, dmsDataItem.Value, (byte)dmsDataItem.SeverityLevel);
         writtenByteInVariableSizeDataFile = 0;
     }
+
+    protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+    {
+        throw new NotSupportedException();
+    }
 }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             // NaN marks an amplitude that was never parsed whenever the method returns false.
             amplitude = float.NaN;
 
-            if (!DmsStaticDataRowParse.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out var valueStartPosition))
+            if (!DmsStaticDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out var valueStartPosition))
             {
                 _logger.Error("Unable to parse the row of Scalar data.");
                 return false;

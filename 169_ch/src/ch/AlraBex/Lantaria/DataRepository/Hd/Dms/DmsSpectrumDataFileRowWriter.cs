@@ -51,13 +51,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
         {
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.BinaryFloat:
+                case HdDataFormat.Float:
                     // The caller presumably passes variableSizeDataStreamPosition as the
                     // variable-size writer's position before this call. That position is stored in
                     // the row and used by the reader to seek.
                     sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatArrayAndLength(values);
                     break;
-                case HdDataFormat.BinaryScaledUnsignedShort:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var hasPhases);
                     if (hasPhases)
                     {

@@ -46,7 +46,7 @@ internal class DmsSpectrumDataFileWriter : HdDataFilesWriter
 
         // With a 2-byte format, values must be scaled into a range; if the options give none, the
         // entity's full display range is used instead.
-        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Value2B && !_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var dataEntityTyped = (ISpectrumDataEntity) dataEntity;
             _dataFileOptionsToUse.ScaleRange.SetRange(dataEntityTyped.MinFullDisplayValue.ConvertToReference().Value, dataEntityTyped.MaxFullDisplayValue.ConvertToReference().Value, true);
@@ -121,10 +121,10 @@ internal class DmsSpectrumDataFileWriter : HdDataFilesWriter
         // the copy does not change.
         switch (DataFileOptions.DataFormat)
         {
-            case HdDataFormat.Value4B:
+            case HdDataFormat.Float:
                 valueSize = 4;
                 break;
-            case HdDataFormat.Value2B:
+            case HdDataFormat.ScaledUInt16:
                 valueSize = 2;
                 break;
             default:

@@ -42,7 +42,7 @@ internal static class DmsStaticDataFileRowParser
             return false;
         }
 
-        arrayPosition += HdHelper.BoolSerializedLength;
+        arrayPosition += sizeof(bool);
 
         if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, arrayPosition, out speed))
         {
@@ -50,7 +50,7 @@ internal static class DmsStaticDataFileRowParser
             return false;
         }
 
-        arrayPosition += HdHelper.FloatSerializedLength;
+        arrayPosition += sizeof(float);
 
         if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, arrayPosition, out flags))
         {
@@ -58,7 +58,7 @@ internal static class DmsStaticDataFileRowParser
             return false;
         }
 
-        arrayPosition += HdHelper.UIntSerializedLength;
+        arrayPosition += sizeof(uint);
 
         if (!HdHelper.TryParseSeverityLevel(rowBytesWithoutTimestamp, arrayPosition, out severityLevel))
         {
@@ -67,7 +67,7 @@ internal static class DmsStaticDataFileRowParser
         }
 
         // Severity level takes one byte; the position now points at the first type-specific field.
-        arrayPosition += HdHelper.ByteSerializedLength;
+        arrayPosition += sizeof(byte);
 
         return true;
     }
@@ -83,7 +83,7 @@ internal static class DmsStaticDataFileRowParser
         if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.Error;
+            return ParseBlockValueResult.ParseError;
         }
 
         // A row without speed is reported separately from a parse error so callers can tell the
@@ -91,15 +91,15 @@ internal static class DmsStaticDataFileRowParser
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.SpeedUnavailable;
+            return ParseBlockValueResult.NoValue;
         }
 
         if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed))
         {
-            return ParseBlockValueResult.Error;
+            return ParseBlockValueResult.ParseError;
         }
 
-        return ParseBlockValueResult.Ok;
+        return ParseBlockValueResult.Success;
     }
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DmsStaticDataFileRowParser));

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.DataType;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Dms;
@@ -13,6 +12,6 @@ public static class DmsVectorDataFileDefinition
     /// <summary>
     /// Definition of dms vector data file.
     /// </summary>
-    public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, DmsDataRepositoryContentIdentifierProvider.DmsVectorDataRepositoryContentIdentifier, DmsGlobalProvider.PackageId, DataTypeIdValue.Vector,
+    public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, DmsDataRepositoryContentIdentifierProvider.DmsVectorDataRepositoryContentIdentifier, DmsGlobalProvider.PackageId, DataType.Vector,
         DmsVectorDataFileRowParser.FileVersion, 26, "DMS_FILE_EXTENSION", new[] { typeof(IDmsVectorDataEntity) });
 }

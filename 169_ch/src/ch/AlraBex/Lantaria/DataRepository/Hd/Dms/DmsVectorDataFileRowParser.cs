@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 /// <summary>
 ///     Parses the rows of the dms vector data files.
 /// </summary>
-internal static class DmsVectorDataFileRowParser
+internal static class DmsPhasorDataRowParse
 {
     /// <summary>
     /// Byte offsets within a row after the timestamp has been removed. They are valid only for
@@ -17,7 +17,7 @@ internal static class DmsVectorDataFileRowParser
     private const int PHASE_OFFSET = 14;
     private const int FREQUENCY_OFFSET = 18;
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DmsVectorDataFileRowParser));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DmsPhasorDataRowParse));
 
     /// <summary>
     ///     The file version handled by this parser.
@@ -45,7 +45,7 @@ internal static class DmsVectorDataFileRowParser
         phasorValue = default;
         // The scalar part is parsed first because it reports the offset where the phasor starts,
         // so the offsets for vector rows stay in one place.
-        if (!DmsScalarDataFileRowParser.TryParseRow(
+        if (!DmsStaticDataFileRowParser.TryParseRow(
                 rowBytesWithoutTimestamp,
                 out hasSpeed,
                 out speed,

@@ -109,7 +109,7 @@ internal class DmsVectorDataFilesReader : HdStaticDataFilesReader<IDmsVectorData
         {
             // Counts as a value only when speed is present; a row without speed yields no rotation
             // speed.
-            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Ok;
+            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
         }
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.Phase))

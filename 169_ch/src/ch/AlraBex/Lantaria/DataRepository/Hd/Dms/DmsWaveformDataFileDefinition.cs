@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             DmsDataRepositoryContentIdentifierProvider.DmsWaveformDataRepositoryContentIdentifier,
             DmsGlobalProvider.PackageId,
             DataType.Waveform,
-            LocalizationHelper.RetrieveString("Resources.DmsDataFile", "DmsWaveformDataFileName"),
+            nameof(DmsWaveformDataFileDefinition),
             new[]
             {
                 new HdDataFileVersionInfo(
@@ -42,6 +42,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                     HdFileHeaderInformationProvider.WaveformDataFileHeaderInformation,
                     ROW_SIZE_V07_00)
             },
-            new[] { typeof(DmsXtranWaveformDataEntity), typeof(WaveformPointDataEntity) });
+            new[] { typeof(DmsXtranWaveformDataEntity), typeof(ch.AlraBex.Lantaria.Common.Configuration.DataEntities.WaveformPointDataEntity) });
     }
 }

@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                     case HdDataFormat.Float:
                         variableSizeDataStreamPosition -= indexOfValueToStartToAvoidOverlapping * sizeof(float);
                         break;
-                    case HdDataFormat.UInt16Scaled:
+                    case HdDataFormat.ScaledUInt16:
                         variableSizeDataStreamPosition -= indexOfValueToStartToAvoidOverlapping * sizeof(UInt16);
                         break;
                     default:
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                 case HdDataFormat.Float:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArray(variableSizeDataBinaryWriter, values, indexOfValueToStartToAvoidOverlapping);
                     break;
-                case HdDataFormat.UInt16Scaled:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16Array(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out bool hasClippedValue, indexOfValueToStartToAvoidOverlapping);
                     // Values outside the scale range were clipped during UInt16 scaling; this flag
                     // bit marks the row.

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             _dataFileOptionsToUse = DataFileOptions.Clone();
             // A scaled format needs a valid range. If none is set, the entity's full display
             // range, converted to reference units, is used.
-            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.UInt16Scaled &&
+            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 &&
                 !_dataFileOptionsToUse.ScaleRange.IsValid)
             {
                 var waveformDataEntity = (IWaveformDataEntity)dataEntity;
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                 case HdDataFormat.Float:
                     sizeOfEachValue = sizeof(float);
                     break;
-                case HdDataFormat.UInt16Scaled:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfEachValue = sizeof(UInt16);
                     break;
                 default:

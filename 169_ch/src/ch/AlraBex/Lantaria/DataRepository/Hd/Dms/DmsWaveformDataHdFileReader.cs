@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 {
-	internal class DmsWaveformDataHdFileReader : WaveformDataHdFileReader
+	internal class DmsWaveformDataHdFileReader : HdWaveformIndexedDataFilesReader
 	{
 		#region Constructors and Destructor
 

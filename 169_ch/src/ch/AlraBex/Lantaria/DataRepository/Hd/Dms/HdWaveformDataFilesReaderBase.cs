@@ -16,7 +16,7 @@ internal abstract class HdWaveformDataFilesReaderBase : HdDataCounterFilesReader
     /// <summary>
     /// The logger category is the name of HdWaveformDataFilesReader, not of this base class.
     /// </summary>
-    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdWaveformDataFilesReader));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdWaveformDataFilesReaderBase));
 
     /// <inheritdoc />
     protected HdWaveformDataFilesReaderBase(

@@ -68,11 +68,11 @@ internal abstract class HdWaveformIndexedDataFilesReader : HdDynamicDataFilesRea
         // scaled UInt16 value.
         switch (dataFormat)
         {
-            case HdDataFormat.IEEE754_32bitFloat:
+            case HdDataFormat.Float:
                 return HdHelper.TryDeserializeFloatArray(binaryReader, length, out values);
             // rangeMin and rangeMax map the UInt16 range onto floats; see the remarks on
             // TryParseMinMaxValues.
-            case HdDataFormat.Scaled_UInt16:
+            case HdDataFormat.ScaledUInt16:
                 return HdHelper.TryDeserializeScaledUInt16ToFloatArray(binaryReader, rangeMin, rangeMax, length,
                     out values);
             default:

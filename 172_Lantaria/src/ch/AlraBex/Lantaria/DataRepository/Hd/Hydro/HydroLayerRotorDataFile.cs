@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     public static class HydroLayerRotorDataFile
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(34060));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(34060));
         public static readonly Version FileVersion = new Version(3, 0);
         /// <summary>
         /// Fixed bytes per row in the standard file; the variable-size arrays live in a separate

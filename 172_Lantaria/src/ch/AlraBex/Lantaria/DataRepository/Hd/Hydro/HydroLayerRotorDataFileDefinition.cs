@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         public static readonly IHdDataFileDefinition FileDefinition = (IHdDataFileDefinition) new HydroLayerRotorDataFileDefinition();
 
         private HydroLayerRotorDataFileDefinition()
-          : base(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, HydroDataRepositoryContentIdentifierProvider.HydroLayerRotorDataRepositoryContentIdentifier, Configuration.Hydro.HydroGlobalProvider.PackageId, AlraBex.Lantaria.Common.Configuration.DataType.Rotor, HydroLayerRotorDataFile.FileVersion, HydroLayerRotorDataFile.RowSize, EncryptedStrings.Get(38708), typeof(HydroRotorDataEntity))
+          : base(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, HydroDataRepositoryContentIdentifierProvider.HydroLayerRotorDataRepositoryContentIdentifier, Configuration.Hydro.HydroGlobalProvider.PackageId, AlraBex.Lantaria.Common.Configuration.DataType.Rotor, HydroLayerRotorDataFile.FileVersion, HydroLayerRotorDataFile.RowSize, StringTable.Get(38708), typeof(HydroRotorDataEntity))
         {
         }
 

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     {
         private static readonly Version _fromVersion = new Version(1, 0);
         private static readonly Version _toVersion = new Version(2, 0);
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(36078));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(36078));
         /// <summary>
         /// Row split points: the new fields go between these two parts of a version 1 row.
         /// </summary>
@@ -29,9 +29,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         protected override bool SetNewFileContentToNewStream(IHdDataRepository dataRepository, string filePath, string variableSizeFilePath, Stream streamOfFileToUpdate, Stream streamContainingTheNewContentOfFile, Stream streamOfVariableSizeDataFileToUpdate, Stream streamContainingTheNewContentOfVariableSizeDataFile)
         {
             if (streamOfFileToUpdate == null)
-                throw new ArgumentNullException(EncryptedStrings.Get(38596));
+                throw new ArgumentNullException(StringTable.Get(38596));
             if (streamContainingTheNewContentOfFile == null)
-                throw new ArgumentNullException(EncryptedStrings.Get(36443));
+                throw new ArgumentNullException(StringTable.Get(36443));
             BinaryReader binaryReader = new BinaryReader(streamOfFileToUpdate);
             BinaryWriter binaryWriter = new BinaryWriter(streamContainingTheNewContentOfFile);
             long position1 = 0;
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             DateTime newestDataTimestamp;
             if (!HydroLayerRotorDataFileUpdaterV1ToV2.TryReadHeader(binaryReader, out fileTypeIdentifier, out fileVersion, out configurationNodeId, out configurationNodeRevision, out oldestDataTimestamp, out newestDataTimestamp))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36396) + filePath + EncryptedStrings.Get(36309));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36396) + filePath + StringTable.Get(36309));
                 return false;
             }
             // Rows begin right after the 48-byte version 1 header.
@@ -103,32 +103,32 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             newestDataTimestamp = new DateTime();
             if (!HdHelper.TryDeserializeGuid(binaryReader, out fileTypeIdentifier))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36311));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36311));
                 return false;
             }
             if (!HdHelper.TryDeserializeVersion(binaryReader, out fileVersion))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36280));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36280));
                 return false;
             }
             if (!HdHelper.TryDeserializeInt(binaryReader, out configurationNodeId))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36189));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36189));
                 return false;
             }
             if (!HdHelper.TryDeserializeInt(binaryReader, out configurationNodeRevision))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36189));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36189));
                 return false;
             }
             if (!HdHelper.TryDeserializeDateTime(binaryReader, out oldestDataTimestamp))
             {
-                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36108));
+                HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36108));
                 return false;
             }
             if (HdHelper.TryDeserializeDateTime(binaryReader, out newestDataTimestamp))
                 return true;
-            HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(EncryptedStrings.Get(36159));
+            HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(StringTable.Get(36159));
             return false;
         }
     }

@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.ObjectModel;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Data.Hydro;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     internal class HydroLayerRotorDataFilesReader : HdDynamicDataFilesReader<HydroRotorDataEntity>
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(38808));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(38808));
 
         protected override int RowSize => DataRepository.Hd.Hydro.HydroLayerRotorDataFile.RowSize;
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     public static class HydroPoleDataFile
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(40076));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(40076));
         public static readonly Version FileVersion = new Version(2, 0);
         /// <summary>
         /// Three extra 4-byte fields: two floats and one int.
@@ -29,25 +29,25 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             int rowIndex;
             if (!AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out rowIndex))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38670));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38670));
                 return false;
             }
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex, out amplitude))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38465) + (object)rowIndex + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38465) + (object)rowIndex + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             // Each following field starts 4 bytes after the previous one.
             int rowIndex1 = rowIndex + 4;
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex1, out angle))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38523) + (object)rowIndex1 + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38523) + (object)rowIndex1 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             int rowIndex2 = rowIndex1 + 4;
             if (HdHelper.TryParseInt(rowBytesWithoutTimestamp, rowIndex2, out poleNumber))
                 return true;
-            HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38440) + (object)rowIndex2 + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+            HydroPoleDataFile._logger.Error(StringTable.Get(38440) + (object)rowIndex2 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
             return false;
         }
 

@@ -53,5 +53,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             // Pole rows never use the variable size data file, so nothing is counted there.
             writtenByteInVariableSizeDataFile = 0;
         }
+
+        protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

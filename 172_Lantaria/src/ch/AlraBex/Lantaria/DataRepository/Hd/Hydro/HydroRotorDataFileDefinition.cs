@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Configuration.Hydro;
     using ch.AlraBex.Lantaria.DataRepository.Hydro;
-    using ch.AlraBex.Lantaria.SensorConfiguration;
 
     using System;
 

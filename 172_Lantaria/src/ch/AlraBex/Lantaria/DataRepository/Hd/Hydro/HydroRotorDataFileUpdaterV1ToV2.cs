@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     {
         private static readonly Version _fromVersion = new Version(1, 0);
         private static readonly Version _toVersion = new Version(2, 0);
-        private static readonly Logger _logger = LoggerProvider.GetLogger(PIWOOHWJWZ.YCCKIQNLIB(39365));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(39365));
         /// <summary>
         /// Row layout in version 1: 46 bytes before the insertion point and 40 bytes after, 86
         /// bytes in all.
@@ -37,12 +37,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         {
             if (streamOfFileToUpdate == null)
             {
-                throw new ArgumentNullException(PIWOOHWJWZ.YCCKIQNLIB(39944));
+                throw new ArgumentNullException(global::StringTable.Get(39944));
             }
 
             if (streamContainingTheNewContentOfFile == null)
             {
-                throw new ArgumentNullException(PIWOOHWJWZ.YCCKIQNLIB(39877));
+                throw new ArgumentNullException(global::StringTable.Get(39877));
             }
 
             BinaryReader binaryReader = new BinaryReader(streamOfFileToUpdate);
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             long length = streamOfFileToUpdate.Length;
             if (!TryReadHeader(binaryReader, out var fileTypeIdentifier, out var _, out var configurationNodeId, out var configurationNodeRevision, out var oldestDataTimestamp, out var newestDataTimestamp))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39913) + filePath + PIWOOHWJWZ.YCCKIQNLIB(39822), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39913) + filePath + global::StringTable.Get(39822), Array.Empty<object>());
                 return false;
             }
 
@@ -112,37 +112,37 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             newestDataTimestamp = default(DateTime);
             if (!HdHelper.TryDeserializeGuid(binaryReader, out fileTypeIdentifier))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39869), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39869), Array.Empty<object>());
                 return false;
             }
 
             if (!HdHelper.TryDeserializeVersion(binaryReader, out fileVersion))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39697), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39697), Array.Empty<object>());
                 return false;
             }
 
             if (!HdHelper.TryDeserializeInt(binaryReader, out configurationNodeId))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39730), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39730), Array.Empty<object>());
                 return false;
             }
 
             if (!HdHelper.TryDeserializeInt(binaryReader, out configurationNodeRevision))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39730), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39730), Array.Empty<object>());
                 return false;
             }
 
             if (!HdHelper.TryDeserializeDateTime(binaryReader, out oldestDataTimestamp, false))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39603), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39603), Array.Empty<object>());
                 return false;
             }
 
             if (!HdHelper.TryDeserializeDateTime(binaryReader, out newestDataTimestamp, false))
             {
-                _logger.Error(PIWOOHWJWZ.YCCKIQNLIB(39522), Array.Empty<object>());
+                _logger.Error(global::StringTable.Get(39522), Array.Empty<object>());
                 return false;
             }
 

@@ -24,7 +24,7 @@ public static class HydroScalarDataFile
     /// <summary>
     /// The number of bytes of a single row.
     /// </summary>
-    public static readonly int RowSize = HydroStaticDataFile.RowSize + HdHelper.SIZE_FLOAT_IN_BYTES;
+    public static readonly int RowSize = HydroStaticDataFile.RowSize + sizeof(float);
 
     #endregion
 

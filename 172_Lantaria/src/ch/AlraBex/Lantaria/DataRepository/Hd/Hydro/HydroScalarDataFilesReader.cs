@@ -105,7 +105,7 @@ internal class HydroScalarDataFilesReader : HdStaticDataFilesReader<HydroScalarD
         else if(Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
         {
             // A row that holds no speed counts as a failed read here, the same as a parse error.
-            return HydroStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Ok;
+            return HydroStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
         }
 
         return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);

@@ -57,5 +57,10 @@ internal class HydroScalarDataFilesWriter : HdDataFilesWriter
         writtenByteInVariableSizeDataFile = 0;
     }
 
+    protected override int GetItemVariableSize(ILantariaDataItem dataItem)
+    {
+        throw new NotSupportedException();
+    }
+
     #endregion
 }

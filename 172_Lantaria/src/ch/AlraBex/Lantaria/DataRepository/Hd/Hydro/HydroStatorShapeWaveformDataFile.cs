@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Resources;
 using ch.AlraBex.Lantaria.DataRepository.Hydro;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro;
@@ -33,7 +32,7 @@ public static class HydroStatorShapeWaveformDataFile
         probeNumbers = null;
         switch (dataFormat)
         {
-            case HdDataFormat.FloatFormat:
+            case HdDataFormat.Float:
             {
                 if (!HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values))
                 {

@@ -64,7 +64,7 @@ public static class HydroStatorShapeWaveformDataFileRowWriter
     {
         switch (dataFileOptions.DataFormat)
         {
-            case HdDataFormat.FloatFormat:
+            case HdDataFormat.Float:
             {
                 sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(
                     variableSizeDataBinaryWriter,

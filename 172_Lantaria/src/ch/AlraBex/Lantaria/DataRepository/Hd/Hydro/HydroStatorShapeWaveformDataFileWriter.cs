@@ -132,14 +132,14 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
         int itemSizeOfData;
         switch (DataFileOptions.DataFormat)
         {
-            case HdDataFormat.FloatFormat:
+            case HdDataFormat.Float:
             {
-                itemSizeOfData = HdHelper.SizeOfFloat;
+                itemSizeOfData = sizeof(float);
                 break;
             }
             case HdDataFormat.ScaledUInt16:
             {
-                itemSizeOfData = HdHelper.SizeOfShort;
+                itemSizeOfData = sizeof(short);
                 break;
             }
             default:
@@ -152,7 +152,7 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
            .Count();
         // Length-prefixed samples plus length-prefixed probe numbers. For example, FloatFormat
         // with 12 probes gives 4 + 12*4 + 4 + 12*4 = 104 bytes.
-        _itemVariableSize = HdHelper.SizeOfInt + nbBriletroProbes * itemSizeOfData + HdHelper.SizeOfInt + nbBriletroProbes * HdHelper.SizeOfInt;
+        _itemVariableSize = sizeof(int) + nbBriletroProbes * itemSizeOfData + sizeof(int) + nbBriletroProbes * sizeof(int);
     }
 
     private long _currentVariableSizeDataFilePosition;

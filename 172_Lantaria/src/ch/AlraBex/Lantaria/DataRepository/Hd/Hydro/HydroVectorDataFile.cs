@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro;
 /// </summary>
 public static class HydroVectorDataFile
 {
-	private static readonly Logger _logger = LoggerProvider.GetLogger(global::PIWOOHWJWZ.YCCKIQNLIB(46802));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(46802));
 
 	public static readonly Version FileVersion = new Version(2, 0);
 
@@ -21,21 +21,21 @@ public static class HydroVectorDataFile
 	/// Two floats appended to the static row, so the vector row is always 8 bytes longer than the
 	/// static one.
 	/// </summary>
-	public static readonly int RowSize = global::PIWOOHWJWG.RowSize + 4 + 4;
+	public static readonly int RowSize = HydroStaticDataFile.RowSize + 4 + 4;
 
 	public static bool TryParseRow(byte[] rowBytesWithoutTimestamp, out bool hasSpeed, out float speed, out DataFlags flags, out LantariaPolarValue value, out SeverityLevel severityLevel, out RotationDirection rotationDirection)
 	{
 		value = default(LantariaPolarValue);
 		// The static part is parsed first because its returned read index is where the polar value
 		// starts.
-		if (!global::PIWOOHWJWG.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out var readIndex))
+		if (!HydroStaticDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out var readIndex))
 		{
-			_logger.Error(global::PIWOOHWJWZ.YCCKIQNLIB(33877));
+			_logger.Error(global::StringTable.Get(33877));
 			return false;
 		}
 		if (!HdHelper.TryParsePolarValue(rowBytesWithoutTimestamp, readIndex, out value))
 		{
-			_logger.Error(global::PIWOOHWJWZ.YCCKIQNLIB(33098) + readIndex + global::PIWOOHWJWZ.YCCKIQNLIB(33047) + rowBytesWithoutTimestamp.Length + global::PIWOOHWJWZ.YCCKIQNLIB(46800));
+			_logger.Error(global::StringTable.Get(33098) + readIndex + global::StringTable.Get(33047) + rowBytesWithoutTimestamp.Length + global::StringTable.Get(46800));
 			return false;
 		}
 		return true;
@@ -44,12 +44,12 @@ public static class HydroVectorDataFile
 	public static bool TryParseRowAmplitude(byte[] rowBytesWithoutTimestamp, out float amplitude)
 	{
 		// Amplitude is read at a fixed offset without parsing the static part.
-		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, global::PIWOOHWJWG.RowSize - 8, out amplitude);
+		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HydroStaticDataFile.RowSize - 8, out amplitude);
 	}
 
 	public static bool TryParseRowPhase(byte[] rowBytesWithoutTimestamp, out float phase)
 	{
 		// Phase follows amplitude, 4 bytes further on.
-		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, global::PIWOOHWJWG.RowSize - 8 + 4, out phase);
+		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HydroStaticDataFile.RowSize - 8 + 4, out phase);
 	}
 }

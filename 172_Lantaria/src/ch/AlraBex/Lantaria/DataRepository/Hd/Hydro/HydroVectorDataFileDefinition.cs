@@ -15,5 +15,5 @@ public static class HydroVectorDataFileDefinition
 	/// Row size and version come from HydroVectorDataFile, so a layout change there is picked up
 	/// here.
 	/// </summary>
-	public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, HydroDataRepositoryContentIdentifierProvider.HydroVectorDataRepositoryContentIdentifier, HydroGlobalProvider.PackageId, DataType.Vector, HydroVectorDataFile.FileVersion, HydroVectorDataFile.RowSize, global::PIWOOHWJWZ.YCCKIQNLIB(33915), new Type[1] { typeof(HydroVectorDataEntity) });
+	public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, HydroDataRepositoryContentIdentifierProvider.HydroVectorDataRepositoryContentIdentifier, HydroGlobalProvider.PackageId, DataType.Vector, HydroVectorDataFile.FileVersion, HydroVectorDataFile.RowSize, global::StringTable.Get(33915), new Type[1] { typeof(HydroVectorDataEntity) });
 }

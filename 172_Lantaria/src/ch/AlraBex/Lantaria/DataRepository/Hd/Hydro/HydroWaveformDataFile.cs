@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             out bool hasSpeed,
             out float startSpeedValue,
             out float endSpeedValue,
-            out DataTypes.Hydro.DataFlags dataFlags,
+            out global::ch.AlraBex.Lantaria.Data.Hydro.DataFlags dataFlags,
             out TimeSpan startDeltaTime,
             out TimeSpan endDeltaTime,
             out TimeSpan synchronizationIndexOffset,
@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             hasSpeed = false;
             startSpeedValue = float.NaN;
             endSpeedValue = float.NaN;
-            dataFlags = DataTypes.Hydro.DataFlags.None;
+            dataFlags = global::ch.AlraBex.Lantaria.Data.Hydro.DataFlags.None;
             startDeltaTime = default;
             endDeltaTime = default;
             synchronizationIndexOffset = default;
@@ -257,10 +257,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 
                 switch (dataFormat)
                 {
-                    case Hd.HdDataFormat.Physical:
+                    case Hd.HdDataFormat.Float:
                         return HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values);
 
-                    case Hd.HdDataFormat.ScaledToUShort:
+                    case Hd.HdDataFormat.ScaledUInt16:
                         return HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values);
 
                     default:

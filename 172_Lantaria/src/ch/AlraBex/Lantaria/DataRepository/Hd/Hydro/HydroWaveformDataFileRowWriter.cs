@@ -87,12 +87,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 
             switch (dataFileOptions.DataFormat)
             {
-                case Hd.HdDataFormat.Physical:
+                case Hd.HdDataFormat.Float:
 
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, values);
                     break;
 
-                case Hd.HdDataFormat.ScaledToUShort:
+                case Hd.HdDataFormat.ScaledUInt16:
 
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(
                         variableSizeDataBinaryWriter,

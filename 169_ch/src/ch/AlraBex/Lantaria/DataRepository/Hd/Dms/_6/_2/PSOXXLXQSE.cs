@@ -6,6 +6,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.DataRepository.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
+using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.DataFilesReaders.Internal;
+using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.DataFilesWriters.Internal;
 using ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters;
 using ch.AlraBex.Lantaria.Dms;
 
@@ -58,12 +60,12 @@ internal class PSOXXLXQSE : HdPackageAccess
       // go from 1.0 to 2.0, so each kind is upgraded from its own current version.
       Updaters = new IHdDataRepositoryUpdater[]
       {
-         new PSOXXLXQQX(),
-         new PSOXXLXQRQ(),
-         new PSOXXLXQSA(),
-         new PSOXXLXQSB(),
-         new PSOXXLXQSC(),
-         new PSOXXLXQSD(),
+         new DmsWaveformDataFileUpdater(),
+         new WaveformDataUpdaterToVersion3(),
+         new WaveformDataUpdaterToVersion4(),
+         new WaveformDataUpdaterToVersion5(),
+         new DmsOrbitDataHeaderUpdater(),
+         new AddDmsSpectrumDataFormatHeader7600InformationUpdater(),
          new GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), DmsScalarDataFileDefinition.FileDefinition.FileContentIdentifier),
          new GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), DmsVectorDataFileDefinition.FileDefinition.FileContentIdentifier),
          new GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), DmsFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier),
@@ -90,14 +92,14 @@ internal class PSOXXLXQSE : HdPackageAccess
       };
 
       // Register readers
-      RegisterFilesReaderFactory(new PSOXXLXQSO());
+      RegisterFilesReaderFactory(new global::AlraBex.DataRepository.Hd.Dms.DmsWaveformDataFilesReaderFactoryV6());
       // Each factory is registered once when the package access is created; registering the same
       // one twice depends on how the base class treats repeats.
-      RegisterFilesReaderFactory(new PSOXXLXQSP());
-      RegisterFilesReaderFactory(new PSOXXLXQSQ());
-      RegisterFilesReaderFactory(new PSOXXLXQSR());
-      RegisterFilesReaderFactory(new PSOXXLXQSY());
-      RegisterFilesReaderFactory(new PSOXXLXQSZ());
+      RegisterFilesReaderFactory(new global::AlraBex.DataRepository.Hd.Dms.DmsWaveformDataFilesReaderFactoryV7());
+      RegisterFilesReaderFactory(new global::AlraBex.DataRepository.Hd.Dms.DmsWaveformPointDataFilesReaderFactoryV6());
+      RegisterFilesReaderFactory(new global::AlraBex.DataRepository.Hd.Dms.DmsWaveformPointDataFilesReaderFactoryV7());
+      RegisterFilesReaderFactory(new DmsOrbitDataWithWavelengthOldDeltaHdFilesReaderFactory());
+      RegisterFilesReaderFactory(new DmsOrbitDataWithDeltaHdFilesReaderFactory());
 
       // Readers are keyed first by the file content identifier Guid, then by data kind, so the
       // same stored format could serve several kinds without a second format entry.
@@ -105,51 +107,51 @@ internal class PSOXXLXQSE : HdPackageAccess
       {
          { DmsScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
             {
-               { DataType.Scalar,      new PSOXXLXQRI() },
+               { DataType.Scalar,      new DmsScalarDataFilesReaderBuilder() },
             }
          },
          { DmsVectorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
             {
-               { DataType.Vector,      new PSOXXLXQRX() },
+               { DataType.Vector,      new DmsVectorDataFilesReaderBuilder() },
             }
          },
          { DmsFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
             {
-               { DataType.FrequencyLine, new PSOXXLXQQQ() },
+               { DataType.FrequencyLine, new DmsFrequencyLineDataFilesReaderBuilder() },
             }
          },
          { DmsPhasorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
             {
-               { DataType.Phasor,      new PSOXXLXQRC() },
+               { DataType.Phasor,      new DmsPhasorDataFilesReaderBuilder() },
             }
          },
          { DmsFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
-            { { DataType.Orbit, new PSOXXLXQQK() } }
+            { { DataType.Orbit, new DmsFilteredOrbitDataFilesReaderBuilder() } }
          },
          { DmsSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
-            { { DataType.Spectrum, new PSOXXLXQRO() } }
+            { { DataType.Spectrum, new DmsSpectrumDataFilesReaderBuilder() } }
          },
          { DmsCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
-            { { DataType.Cartesian, new PSOXXLXQQG() } }
+            { { DataType.Cartesian, new DmsCartesianPairDataFilesReaderBuilder() } }
          },
          { DmsFullSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>
-            { { DataType.Spectrum, new PSOXXLXQQU() } }
+            { { DataType.Spectrum, new DmsFullSpectrumDataFilesReaderBuilder() } }
          },
       };
 
       // Register writers
       FilesWriterByDataType = new()
       {
-         { DmsScalarDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new PSOXXLXQRJ(a, l, m, c, id, o, ng)) },
-         { DmsVectorDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new PSOXXLXQRY(a, l, m, c, id, o, ng)) },
-         { DmsFrequencyLineDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new PSOXXLXQQR(a, l, m, c, id, o, ng)) },
-         { DmsPhasorDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new PSOXXLXQRD(a, l, m, c, id, o, ng)) },
-         { DmsWaveformDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)     => new PSOXXLXQRZ(a, l, m, c, id, o, ng)) },
-         { DmsOrbitDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)        => new PSOXXLXQQW(a, l, m, c, id, o, ng)) },
-         { DmsFilteredOrbitDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new PSOXXLXQQL(a, l, m, c, id, o, ng)) },
-         { DmsSpectrumDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)     => new PSOXXLXQRP(a, l, m, c, id, o, ng)) },
-         { DmsCartesianPairDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new PSOXXLXQQH(a, l, m, c, id, o, ng)) },
-         { DmsFullSpectrumDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng) => new PSOXXLXQQV(a, l, m, c, id, o, ng)) },
+         { DmsScalarDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new DmsScalarDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsVectorDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new DmsVectorDataFileWriter(a, l, m, c, id, o, ng)) },
+         { DmsFrequencyLineDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new DmsFrequencyLineDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsPhasorDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)       => new DmsPhasorDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsWaveformDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)     => new DmsWaveformDataFileWriter(a, l, m, c, id, o, ng)) },
+         { DmsOrbitDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)        => new DmsOrbitDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsFilteredOrbitDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new DmsFilteredOrbitDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsSpectrumDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)     => new DmsSpectrumDataFileWriter(a, l, m, c, id, o, ng)) },
+         { DmsCartesianPairDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng)=> new DmsCartesianPairDataFilesWriter(a, l, m, c, id, o, ng)) },
+         { DmsFullSpectrumDataFileDefinition.FileDefinition, new((a, l, m, c, id, o, ng) => new DmsFullSpectrumDataFilesWriter(a, l, m, c, id, o, ng)) },
       };
    }
 }

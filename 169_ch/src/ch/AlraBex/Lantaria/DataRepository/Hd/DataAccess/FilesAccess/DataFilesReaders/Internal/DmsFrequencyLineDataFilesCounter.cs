@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.Files;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.DataFilesReaders.Internal;

@@ -9,8 +9,6 @@ using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.Files;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.Files.Internal;
 using ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.DataFilesReaders.Internal;
@@ -65,7 +63,7 @@ class DmsFrequencyLineDataFilesReader : HdStaticDataFilesReader<IDmsFrequencyLin
 
     protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
     {
-        return DmsStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+        return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
     }
 
     /// <summary>
@@ -81,7 +79,7 @@ class DmsFrequencyLineDataFilesReader : HdStaticDataFilesReader<IDmsFrequencyLin
         else if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
         {
             // Any parse result other than OK counts as no value.
-            return DmsStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.OK;
+            return DmsStaticDataFileRowParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
         }
         else if (Equals(dimensionIdentifier, DimensionIdentifier.Frequency))
         {
