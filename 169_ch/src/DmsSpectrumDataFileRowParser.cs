@@ -164,7 +164,7 @@ internal static class DmsSpectrumDataFileRowParser
             case HdDataFormat.ScaledUInt16:
                 // Scaled values are mapped back using the header's range. A different range would
                 // give wrong magnitudes without any error.
-                return binaryReader.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(rangeMin, rangeMax, out values);
+                return HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out values);
             default:
                 throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null);
         }

@@ -135,7 +135,7 @@ internal class DmsCartesianPairDataFilesReader : HdStaticDataFilesReader<DmsXtra
         if (DmsCartesianPairDataFile.TryParseRowCartesianValues(rowBytesWithoutTimestamp, out float x, out float y))
         {
             LantariaCartesianValue cartesianValue =
-                _cartesianPairDataEntity.GetCalculatedCartesianValue(x, y);
+                _cartesianPairDataEntity.GetCalculatedCartesianValue(x, y, 0, 0);
 
             horizontal = cartesianValue.X;
             vertical = cartesianValue.Y;

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                         // fell outside the scale range.
                         if (hasSpectrumXOutOfScaleRange)
                         {
-                            xSpectrumDataFlags |= (uint)DmsDataFlags.DataWereOutOfScaleRange;
+                            xSpectrumDataFlags |= (uint)DmsDataFlags.OutOfScale;
                         }
 
                         sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 
                         if (hasSpectrumYOutOfScaleRange)
                         {
-                            ySpectrumDataFlags |= (uint)DmsDataFlags.DataWereOutOfScaleRange;
+                            ySpectrumDataFlags |= (uint)DmsDataFlags.OutOfScale;
                         }
 
                         break;

@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Dms;
+using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.DataFilesReaders.Internal;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
@@ -25,7 +26,7 @@ internal class DmsFullSpectrumDataFilesReaderBuilder : HdDataFilesReaderBuilder<
          headerOnly,
          streamMode,
          filterConstraints)
-        => new DmsFullSpectrumDataFilesReader(
+        => new DmsFullSpectrumDataFileReader(
             fileMappings,
             filesArchive,
             filesLock,

@@ -253,13 +253,13 @@ internal class DmsOrbitDataFileReaderV30 : global::AlraBex.DataRepository.Hd.Dms
         // the entity and timestamp.
         if (xWaveformData is null)
         {
-            xWaveformDataItem = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp);
+            xWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp);
         }
         else
         {
             // The sampling settings come from the points per rotation and the start sampling
             // frequency. The end frequency is passed only as a value.
-            xWaveformDataItem = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp, xWaveformData,
+            xWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp, xWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency), hasSpeed, startSpeedValue,
                 endSpeedValue, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency, startDcValue,
                 endDcValue, startCmvValue, endCmvValue, xWaveformDataFlag, pointCountPerRotation, rotationStart);
@@ -267,12 +267,12 @@ internal class DmsOrbitDataFileReaderV30 : global::AlraBex.DataRepository.Hd.Dms
         DmsWaveformDataItem yWaveformDataItem;
         if (yWaveformData is null)
         {
-            yWaveformDataItem = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp);
+            yWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp);
         }
         else
         {
             // The Y item shares every scalar with X except its own data flags.
-            yWaveformDataItem = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp, yWaveformData,
+            yWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp, yWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency), hasSpeed, startSpeedValue,
                 endSpeedValue, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency, startDcValue,
                 endDcValue, startCmvValue, endCmvValue, yWaveformDataFlag, pointCountPerRotation, rotationStart);

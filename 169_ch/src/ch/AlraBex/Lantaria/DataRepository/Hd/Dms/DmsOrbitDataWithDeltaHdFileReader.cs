@@ -332,7 +332,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : global::AlraBex.DataRepositor
         var xWaveform = default(DmsWaveformDataItem);
         if (xWaveformData == null)
         {
-            xWaveform = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp);
+            xWaveform = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp);
         }
         else
         {
@@ -340,7 +340,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : global::AlraBex.DataRepositor
             // samples differ per axis. The sampling settings are derived from the start sampling
             // frequency alone.
             xWaveform = new DmsWaveformDataItem(
-                DataEntity.XWaveform,
+                (IDmsWaveformDataEntity)DataEntity.XWaveform,
                 timestamp,
                 xWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency),
@@ -363,12 +363,12 @@ internal class DmsOrbitDataWithDeltaHdFileReader : global::AlraBex.DataRepositor
         var yWaveform = default(DmsWaveformDataItem);
         if (yWaveformData == null)
         {
-            yWaveform = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp);
+            yWaveform = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp);
         }
         else
         {
             yWaveform = new DmsWaveformDataItem(
-                DataEntity.YWaveform,
+                (IDmsWaveformDataEntity)DataEntity.YWaveform,
                 timestamp,
                 yWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency),

@@ -21,5 +21,5 @@ internal class DmsPhasorDataFilesReaderBuilder : HdDataFilesReaderBuilder<IDmsPh
     /// </summary>
     protected override DataFileCounterConstructor CounterConstructor { get; } =
         (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
-            => new DmsPhasorDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            => new DmsSpectrumDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
 }

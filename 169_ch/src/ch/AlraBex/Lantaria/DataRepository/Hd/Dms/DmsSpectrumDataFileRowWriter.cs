@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                     sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatArrayAndLength(values);
                     break;
                 case HdDataFormat.ScaledUInt16:
-                    sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var hasPhases);
+                    sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var hasPhases);
                     if (hasPhases)
                     {
                         // Set before dataFlags is written, so the row records that phases are

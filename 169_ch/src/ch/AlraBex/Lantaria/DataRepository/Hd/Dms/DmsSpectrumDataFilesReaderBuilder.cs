@@ -15,6 +15,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
         /// without knowing their types.
         /// </summary>
         protected override DataFileReaderConstructor ReaderConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => { return new DmsSpectrumDataFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints); };
-        protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => { return new DmsSpectrumDataFileCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints); };
+        protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => { return new DmsDataFormatFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints); };
     }
 }

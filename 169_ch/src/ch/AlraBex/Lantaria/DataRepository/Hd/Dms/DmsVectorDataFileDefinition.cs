@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Dms;

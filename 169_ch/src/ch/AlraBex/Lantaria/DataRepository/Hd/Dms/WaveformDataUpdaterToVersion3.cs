@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 
                     // Trimming applies only between consecutive Fast rows; the previous timestamp
                     // is still updated after rows in other modes.
-                    if (samplingMode == SamplingMode.Fast) // We only consider fast sampling because we would like to avoid to having overlapping fast sampling waveform
+                    if (samplingMode == SamplingMode.FixedFrequency) // We only consider fast sampling because we would like to avoid to having overlapping fast sampling waveform
                     {
                         if (previousTimestamp != null)
                         {

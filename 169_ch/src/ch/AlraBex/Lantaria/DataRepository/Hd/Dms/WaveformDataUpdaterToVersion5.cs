@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
+using ch.AlraBex.Lantaria.Dms.SensorConfiguration;
 using System;
 using System.Collections.Generic;
 using System.IO;
