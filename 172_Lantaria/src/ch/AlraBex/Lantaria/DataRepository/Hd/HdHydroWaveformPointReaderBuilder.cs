@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			filesLock,
 			fileHeaderInformation,
 			timeRanges,
-			filterConstraints) => new HydroWaveformDataCounter(
+			filterConstraints) => new HydroWaveformDataCounterFilesReader(
 				fileMappings,
 				filesArchive,
 				filesLock,

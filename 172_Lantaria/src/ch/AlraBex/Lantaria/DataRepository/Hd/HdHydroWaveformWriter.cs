@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				float min = waveformEntity.MinFullDisplayValue.ConvertToReference().Value;
 				float max = waveformEntity.MaxFullDisplayValue.ConvertToReference().Value;
 
-				_dataFileOptionsToUse.ScaleRange.SetRange(min, max, throwExceptionIfInvalid: true);
+				_dataFileOptionsToUse.ScaleRange.SetRange(min, max, true);
 			}
 
 			HydroWaveformDataFileRowWriter.WriteHeaderAdditionalPart(binaryWriter, _dataFileOptionsToUse, dataEntity);

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 			timeRanges,
 			headerOnly,
 			streamMode,
-			filterConstraints) => new HydroWaveformDataFilesReader(
+			filterConstraints) => new HydroWaveformDataFileReader(
 				fileMappings,
 				filesArchive,
 				filesLock,
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 			filesLock,
 			fileHeaderInformation,
 			timeRanges,
-			filterConstraints) => new HydroWaveformDataCounter(
+			filterConstraints) => new HydroWaveformDataCounterFilesReader(
 				fileMappings,
 				filesArchive,
 				filesLock,

@@ -122,7 +122,7 @@ internal class HydroDataRepositoryRotorDataFileUpdater : HdDataRepositoryDataFil
 
                 // The new settings pass 2.56 times the old interval as their second argument. For
                 // example, an interval of 0.5 gives 1.28.
-                var newSamplingSettings = new Common.Configuration.SamplingSettings.StandardSamplingSettings(samplingMode,
+                var newSamplingSettings = new global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.StandardSamplingSettings(samplingMode,
                     samplingInterval * 2.56f, samplingInterval);
 
                 DateTime minGapValueTimestamp;

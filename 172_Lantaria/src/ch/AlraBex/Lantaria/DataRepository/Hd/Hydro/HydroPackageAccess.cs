@@ -32,15 +32,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 // by a caller are not kept.
                 var dictionary = new Dictionary<Guid, Dictionary<DataType, IHdDataFilesReaderBuilder>>()
                                  {
-                                    {HydroPoleDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Scalar, new HydroPoleDataFilesReaderBuilder()}}},    
+                                    {HydroPoleDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Scalar, new HydroPoleDataFileReaderBuilder()}}},    
                                     {HydroScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Scalar, new HydroScalarDataFilesReaderBuilder()}}},    
                                     {HydroVectorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Vector, new HydroVectorDataFilesReaderBuilder()}}},    
-                                    {HydroStatorShapeWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Waveform, new HydroStatorShapeWaveformDataFilesReaderBuilder()}}},    
+                                    {HydroStatorShapeWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Waveform, new HydroStatorShapeWaveformDataFileReaderBuilder()}}},    
                                     {HydroWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
-                                                                                                                      {{DataType.Waveform, new HydroWaveformDataFilesReaderBuilder()}, {DataType.WaveformPoint, new HydroWaveformPointDataFilesReaderBuilder()}}
+                                                                                                                      {{DataType.Waveform, new HdHydroWaveformReaderBuilder()}, {DataType.WaveformPoint, new HdHydroWaveformPointReaderBuilder()}}
                                     },    
                                     {HydroRotorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
-                                                                                                                   {{DataType.Rotor, new HydroRotorDataFilesReaderBuilder()}, {DataType.WaveformPoint, new HydroRotorWaveformPointDataFilesReaderBuilder()}}
+                                                                                                                   {{DataType.Rotor, new HydroRotorDataFileReaderBuilder()}, {DataType.WaveformPoint, new HydroRotorDataFilesReaderBuilder()}}
                                     },    
                                     {HydroLayerRotorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() {{DataType.Rotor, new HydroLayerRotorDataFilesReaderBuilder()}}}
                                  };
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                                  {
                                      {
                                          HydroPoleDataFileDefinition.FileDefinition,
-                                         (a,l,m,c,id,o,ng) => new HydroPoleDataFilesWriter(a, l, m, c, id, o, ng)
+                                         (a,l,m,c,id,o,ng) => new HydroPoleDataFileWriter(a, l, m, c, id, o, ng)
                                      },
                                      {
                                          HydroScalarDataFileDefinition.FileDefinition,
@@ -78,11 +78,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                                      },
                                      {
                                          HydroStatorShapeWaveformDataFileDefinition.FileDefinition,
-                                         (a,l,m,c,id,o,ng) => new HydroStatorShapeWaveformDataFilesWriter(a, l, m, c, id, o, ng)
+                                         (a,l,m,c,id,o,ng) => new HydroStatorShapeWaveformDataFileWriter(a, l, m, c, id, o, ng)
                                      },
                                      {
                                          HydroWaveformDataFileDefinition.FileDefinition,
-                                         (a,l,m,c,id,o,ng) => new HydroWaveformDataFilesWriter(a, l, m, c, id, o, ng)
+                                         (a,l,m,c,id,o,ng) => new HdHydroWaveformWriter(a, l, m, c, id, o, ng)
                                      },
                                      {
                                          HydroRotorDataFileDefinition.FileDefinition,
@@ -151,11 +151,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 // here must change with it.
                 return new IHdDataRepositoryUpdater[]
                        {
-                           new HydroRepositoryUpdater1(),
-                           new HydroRepositoryUpdater2(),
-                           new HydroRepositoryUpdater3(),
-                           new HydroRepositoryUpdater4(),
-                           new HydroRepositoryUpdater5(),
+                           new global::ch.AlraBex.Lantaria.RepositoryUpdater.Hd.Upgraders.Hydro.HydroStatorShapeWaveformDataFileUpdaterV1(),
+                           new global::ch.AlraBex.Lantaria.RepositoryUpdater.Hd.Upgraders.Hydro.HydroStatorShapeWaveformDataFileUpdaterV2(),
+                           new HydroRotorDataFileUpdaterV1ToV2(),
+                           new HydroDataRepositoryRotorDataFileUpdater(),
+                           new HydroLayerRotorDataFileUpdaterV1ToV2(),
                            new StructuralUpdaters.GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), HydroPoleDataFileDefinition.FileDefinition.FileContentIdentifier),
                            new StructuralUpdaters.GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), HydroScalarDataFileDefinition.FileDefinition.FileContentIdentifier),
                            new StructuralUpdaters.GenericHdRepositoryUpdaterForDataFilesV1ToV2(new Version(1, 0), new Version(2, 0), HydroVectorDataFileDefinition.FileDefinition.FileContentIdentifier),

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         /// <summary>
         /// Three extra 4-byte fields: two floats and one int.
         /// </summary>
-        public static readonly int RowSize = AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize + 4 + 4 + 4;
+        public static readonly int RowSize = HydroStaticDataFile.RowSize + 4 + 4 + 4;
 
         /// <summary>
         /// Parses the shared dynamic part first, then three fields starting at the index it
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             angle = float.NaN;
             poleNumber = 0;
             int rowIndex;
-            if (!AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out rowIndex))
+            if (!HydroStaticDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out rowIndex))
             {
                 HydroPoleDataFile._logger.Error(StringTable.Get(38670));
                 return false;
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         {
             // The offset is HydroDynamicDataFile.RowSize minus 8, so it only holds while that
             // value matches the index TryParseRow reaches.
-            return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, global::ch.AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize - 8, out amplitude);
+            return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HydroStaticDataFile.RowSize - 8, out amplitude);
         }
 
         public static bool TryParseRowAngle(
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
           out float angle)
         {
             // The angle is the next 4-byte field after the amplitude.
-            return HdHelper.TryParseFloat(rowBytesWithoutTimetamp, global::ch.AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize - 8 + 4, out angle);
+            return HdHelper.TryParseFloat(rowBytesWithoutTimetamp, HydroStaticDataFile.RowSize - 8 + 4, out angle);
         }
     }
 }

@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
                 HydroDataRepositoryContentIdentifierProvider.HydroPoleDataRepositoryContentIdentifier,
                 HydroGlobalProvider.PackageId,
-                 Common.Configuration.DataType.Scalar,
+                 global::ch.AlraBex.Lantaria.Common.Configuration.DataType.Scalar,
                 HydroPoleDataFile.FileVersion,
                 HydroPoleDataFile.RowSize,
-                HydroResource.Metadata_Name_HydroPoleData,
+                nameof(HydroPoleDataFileDefinition),
                 new[]
                 {
                     typeof(IHydroPoleDataEntity)

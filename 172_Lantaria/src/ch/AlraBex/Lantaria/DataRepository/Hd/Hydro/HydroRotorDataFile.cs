@@ -1,5 +1,7 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 {
+    using ch.AlraBex.Lantaria.Common.Configuration;
+    using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
     using ch.AlraBex.Lantaria.Configuration.Hydro;
     using ch.AlraBex.Lantaria.Data.Hydro;
 
@@ -56,7 +58,117 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 HdHelper.TryDeserializeIntArray(binaryReader, out poleValues) &&
                 HdHelper.TryDeserializeIntArray(binaryReader, out minGapValuesIndexes) &&
                 HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out poleValuesIndexes) &&
-                HdHelper.TryDeserializeSeverityArray(binaryReader, ref severities);
+                HdHelper.TryDeserializeSeverityArray(binaryReader, out severities);
+        }
+
+        public static bool TryParseRow(
+            byte[] rowBytesWithoutTimestamp,
+            out HydroSamplingSettings samplingSettings,
+            out bool hasSpeed,
+            out float speed,
+            out DataFlags dataFlags,
+            out RotationDirection rotationDirection,
+            out int pointsCountInRawWaveform,
+            out int synchronizationIndex,
+            out float minimumGapValue,
+            out float minimumGapAngle,
+            out int minimumGapPoleNumber,
+            out float maximumGapValue,
+            out float maximumGapAngle,
+            out int maximumGapPoleNumber,
+            out float averageGapValue,
+            out float rotorRoundnessValue,
+            out LantariaPolarValue rotorEccentricity,
+            out LantariaPolarValue rotorEllipticity,
+            out TimeSpan synchronizationIndexOffset,
+            out float minValue,
+            out DateTime timeOfMinValue,
+            out float maxValue,
+            out DateTime timeOfMaxValue,
+            out TimeSpan startDeltaTime,
+            out TimeSpan endDeltaTime,
+            out long variableSizeDataStreamPosition)
+        {
+            var index = 0;
+            samplingSettings = null;
+            hasSpeed = false;
+            speed = minimumGapValue = minimumGapAngle = maximumGapValue = maximumGapAngle = averageGapValue = rotorRoundnessValue = minValue = maxValue = float.NaN;
+            dataFlags = DataFlags.None;
+            rotationDirection = default;
+            pointsCountInRawWaveform = synchronizationIndex = minimumGapPoleNumber = maximumGapPoleNumber = 0;
+            rotorEccentricity = rotorEllipticity = default;
+            synchronizationIndexOffset = startDeltaTime = endDeltaTime = default;
+            timeOfMinValue = timeOfMaxValue = default;
+            variableSizeDataStreamPosition = 0L;
+
+            if (!HdHelper.TryParseInt(rowBytesWithoutTimestamp, index, out var samplingMode) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + sizeof(int), out var bandwidth))
+            {
+                _logger.Error($"Error reading sampling settings from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            samplingSettings = new HydroSamplingSettings((SamplingMode)samplingMode, bandwidth);
+            index += sizeof(int) + sizeof(float);
+
+            if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, index, out hasSpeed) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + sizeof(bool), out speed))
+            {
+                _logger.Error($"Error reading speed from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            index += sizeof(bool) + sizeof(float);
+
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, index, out dataFlags))
+            {
+                _logger.Error($"Error reading data flags from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            index += sizeof(uint);
+
+            if (!HdHelper.TryParseEnumFromByte(rowBytesWithoutTimestamp, index, out rotationDirection))
+            {
+                _logger.Error($"Error reading rotation direction from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            index += sizeof(byte);
+
+            if (!HdHelper.TryParseInt(rowBytesWithoutTimestamp, index, out pointsCountInRawWaveform) ||
+                !HdHelper.TryParseInt(rowBytesWithoutTimestamp, index + 4, out synchronizationIndex) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 8, out minimumGapValue) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 12, out minimumGapAngle) ||
+                !HdHelper.TryParseInt(rowBytesWithoutTimestamp, index + 16, out minimumGapPoleNumber) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 20, out maximumGapValue) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 24, out maximumGapAngle) ||
+                !HdHelper.TryParseInt(rowBytesWithoutTimestamp, index + 28, out maximumGapPoleNumber) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 32, out averageGapValue) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 36, out rotorRoundnessValue) ||
+                !HdHelper.TryParsePolarValue(rowBytesWithoutTimestamp, index + 40, out rotorEccentricity) ||
+                !HdHelper.TryParsePolarValue(rowBytesWithoutTimestamp, index + 48, out rotorEllipticity) ||
+                !HdHelper.TryParseTimeSpan(rowBytesWithoutTimestamp, index + 56, out synchronizationIndexOffset))
+            {
+                _logger.Error($"Error reading rotor values from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            index += 64;
+
+            if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index, out minValue) ||
+                !HdHelper.TryParseDateTime(rowBytesWithoutTimestamp, index + 4, out timeOfMinValue) ||
+                !HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index + 12, out maxValue) ||
+                !HdHelper.TryParseDateTime(rowBytesWithoutTimestamp, index + 16, out timeOfMaxValue) ||
+                !HdHelper.TryParseTimeSpan(rowBytesWithoutTimestamp, index + 24, out startDeltaTime) ||
+                !HdHelper.TryParseTimeSpan(rowBytesWithoutTimestamp, index + 32, out endDeltaTime) ||
+                !HdHelper.TryParseLong(rowBytesWithoutTimestamp, index + 40, out variableSizeDataStreamPosition))
+            {
+                _logger.Error($"Error reading min and max values from row at index {index}. Data length: {rowBytesWithoutTimestamp.Length}.");
+                return false;
+            }
+
+            return true;
         }
 
         /// <summary>Tries to parse the min/elteto row from data file.</summary>

@@ -15,10 +15,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
                 HydroDataRepositoryContentIdentifierProvider.HydroRotorDataRepositoryContentIdentifier,
                 HydroGlobalProvider.PackageId,
-                Common.Configuration.DataType.Rotor,
+                global::ch.AlraBex.Lantaria.Common.Configuration.DataType.Rotor,
                 HydroRotorDataFile.FileVersion,
                 HydroRotorDataFile.RowSize,
-                HydroResource.Metadata_Name_HydroRotorData,
+                nameof(HydroRotorDataFileDefinition),
                 new[]
                 {
                     typeof(HydroRotorDataEntity),

@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 
             float rate = ((SamplingSettingsBase)samplingSettings).Rate;
             // Bandwidth is derived as rate / 2.56; for a rate of 256 that is 100.
-            StandardSamplingSettings waveformSamplingSettings = new StandardSamplingSettings(SamplingMode.SynchronousCompleteSpectrum, rate, rate / 2.56f);
+            StandardSamplingSettings waveformSamplingSettings = new StandardSamplingSettings(SamplingMode.OrderTracked, rate, rate / 2.56f);
             float? waveformSpeed;
             // A speed is reported only when the row marks it as available.
             if (!isSpeedAvailable)

@@ -14,6 +14,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     {
         protected override DataFileReaderConstructor ReaderConstructor { get; } = (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, WaveformPointDataEntity entity, DataEntityCacheGroup entityCache, IEnumerable<TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, IDataFilterConstraint[] filterConstraints) => new HydroRotorDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, streamMode, filterConstraints);
 
-        protected override DataFileCounterConstructor CounterConstructor { get; } = (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, IDataFilterConstraint[] filterConstraints) => new HydroRotorDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+        protected override DataFileCounterConstructor CounterConstructor { get; } = (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, IDataFilterConstraint[] filterConstraints) => new HydroRotorDataFileCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
     }
 }

@@ -41,7 +41,7 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
         if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 &&
             !_dataFileOptionsToUse.ScaleRange.IsValid )
         {
-            var waveformDataEntity = (Common.Configuration.DataEntities.IWaveformDataEntity)dataEntity;
+            var waveformDataEntity = (global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity)dataEntity;
             var min = waveformDataEntity.MinFullDisplayValue.ConvertToReference().Value;
             var max = waveformDataEntity.MaxFullDisplayValue.ConvertToReference().Value;
             _dataFileOptionsToUse.ScaleRange.SetRange( min, max, true );
@@ -148,7 +148,7 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
             }
         }
 
-        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)( (Common.Configuration.ConfigurationNodeBase)(Configuration.Hydro.HydroWaveformDataEntity)dataEntity ).Parent ).Probes
+        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)( (global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase)(Configuration.Hydro.HydroWaveformDataEntity)dataEntity ).Parent ).Probes
            .Count();
         // Length-prefixed samples plus length-prefixed probe numbers. For example, FloatFormat
         // with 12 probes gives 4 + 12*4 + 4 + 12*4 = 104 bytes.

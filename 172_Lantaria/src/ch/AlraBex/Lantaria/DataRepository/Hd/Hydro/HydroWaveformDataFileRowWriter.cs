@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
 
             if (dataEntity is not IWaveformDataEntity waveformDataEntity)
             {
-                throw new ArgumentException($"{nameof(Data.Hydro.HydroWaveformDataItem.DataEntity)} has to be of type {nameof(IWaveformDataEntity)}");
+                throw new ArgumentException($"{nameof(dataEntity)} has to be of type {nameof(IWaveformDataEntity)}");
             }
 
             HdDataFileHeaderInformationWithDataFormat.WriteHeaderAdditionalPart(
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                     // row is marked for readers.
                     if (overflowOrUnderflowHasOccured)
                     {
-                        dataFlags |= (uint) Data.Hydro.DataFlags.OverOrUnderflow;
+                        dataFlags |= (uint) Data.Hydro.DataFlags.OutOfScale;
                     }
 
                     break;

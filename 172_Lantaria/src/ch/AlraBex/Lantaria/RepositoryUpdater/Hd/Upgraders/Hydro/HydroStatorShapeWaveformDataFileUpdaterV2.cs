@@ -110,6 +110,41 @@ internal partial class HydroStatorShapeWaveformDataFileUpdaterV2 : HdDataReposit
     /// Header layout for the version 3 file. It must match what the version 3 reader expects, field
     /// for field.
     /// </summary>
+    private static bool TryReadHeader( BinaryReader binaryReader,
+        out Guid         fileTypeIdentifier,
+        out Version      fileVersion,
+        out int          dataEntityId,
+        out int          dataEntityRevision,
+        out DateTime     oldestDataTimestamp,
+        out DateTime     newestDataTimestamp,
+        out HdDataFormat dataFormat,
+        out float        rangeMin,
+        out float        rangeMax )
+    {
+        fileVersion = null;
+        dataEntityId = 0;
+        dataEntityRevision = 0;
+        oldestDataTimestamp = newestDataTimestamp = default;
+        dataFormat = default;
+        rangeMin = rangeMax = float.NaN;
+
+        if (!HdHelper.TryDeserializeGuid( binaryReader, out fileTypeIdentifier ) ||
+            !HdHelper.TryDeserializeVersion( binaryReader, out fileVersion ) ||
+            !HdHelper.TryDeserializeInt( binaryReader, out dataEntityId ) ||
+            !HdHelper.TryDeserializeInt( binaryReader, out dataEntityRevision ) ||
+            !HdHelper.TryDeserializeDateTime( binaryReader, out oldestDataTimestamp ) ||
+            !HdHelper.TryDeserializeDateTime( binaryReader, out newestDataTimestamp ) ||
+            !HdHelper.TryDeserializeByte( binaryReader, out var dataFormatValue ) ||
+            !HdHelper.TryDeserializeFloat( binaryReader, out rangeMin ) ||
+            !HdHelper.TryDeserializeFloat( binaryReader, out rangeMax ))
+        {
+            return false;
+        }
+
+        dataFormat = (HdDataFormat)dataFormatValue;
+        return true;
+    }
+
     private static void WriteHeader( BinaryWriter       binaryWriter,
         Guid           fileTypeIdentifier,
         Version        fileVersion,
