@@ -51,14 +51,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			_dataFileOptionsToUse = DataFileOptions.Clone();
 
-			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Integer16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
 			{
 				var waveformEntity = (IWaveformDataEntity)dataEntity;
 
 				float min = waveformEntity.MinFullDisplayValue.ConvertToReference().Value;
 				float max = waveformEntity.MaxFullDisplayValue.ConvertToReference().Value;
 
-				_dataFileOptionsToUse.ScaleRange.SetRange(min, max, throwExceptionIfInvalid: true);
+				_dataFileOptionsToUse.ScaleRange.SetRange(min, max, true);
 			}
 
 			HydroWaveformDataFileRowWriter.WriteHeaderAdditionalPart(binaryWriter, _dataFileOptionsToUse, dataEntity);
@@ -153,10 +153,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			int numberOfBytePerSample;
 			switch (DataFileOptions.DataFormat)
 			{
-				case HdDataFormat.Real32:
+				case HdDataFormat.Float:
 					numberOfBytePerSample = 4;
 					break;
-				case HdDataFormat.Integer16:
+				case HdDataFormat.ScaledUInt16:
 					numberOfBytePerSample = 2;
 					break;
 				default:

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
             // check can then set the data flags before those flags are written into the row.
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.StandardDataFormat:
+                case HdDataFormat.Float:
                     {
                         // X is written first and then Y. TryParseVariableSizeDataRow reads them
                         // back in the same order.
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                         break;
                     }
 
-                case HdDataFormat.CompactDataFormat:
+                case HdDataFormat.ScaledUInt16:
                     {
                         sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
                                                                                                                       xSpectrumValues,
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                         // fell outside the scale range.
                         if (hasSpectrumXOutOfScaleRange)
                         {
-                            xSpectrumDataFlags |= (uint)DmsDataFlags.DataWereOutOfScaleRange;
+                            xSpectrumDataFlags |= (uint)DmsDataFlags.OutOfScale;
                         }
 
                         sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 
                         if (hasSpectrumYOutOfScaleRange)
                         {
-                            ySpectrumDataFlags |= (uint)DmsDataFlags.DataWereOutOfScaleRange;
+                            ySpectrumDataFlags |= (uint)DmsDataFlags.OutOfScale;
                         }
 
                         break;

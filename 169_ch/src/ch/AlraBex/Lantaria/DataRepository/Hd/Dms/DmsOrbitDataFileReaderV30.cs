@@ -10,12 +10,12 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
-internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
+internal class DmsOrbitDataFileReaderV30 : global::AlraBex.DataRepository.Hd.Dms.DmsUnfilteredOrbitDataFilesReader
 {
     #region Private Fields
 
     private static readonly Version _version = new(3, 0);
-    private static readonly Logger _logger = LoggerProvider.GetLogger(EncodedStrings.Get(3129));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(3129));
 
     #endregion
 
@@ -205,7 +205,7 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         // must have been read by TryReadFileHeader before any row is parsed.
         if (_header is null)
         {
-            throw new InvalidOperationException(EncodedStrings.Get(3202));
+            throw new InvalidOperationException(StringTable.Get(3202));
         }
 
         float[]? xWaveformData = null;
@@ -253,13 +253,13 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         // the entity and timestamp.
         if (xWaveformData is null)
         {
-            xWaveformDataItem = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp);
+            xWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp);
         }
         else
         {
             // The sampling settings come from the points per rotation and the start sampling
             // frequency. The end frequency is passed only as a value.
-            xWaveformDataItem = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp, xWaveformData,
+            xWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp, xWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency), hasSpeed, startSpeedValue,
                 endSpeedValue, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency, startDcValue,
                 endDcValue, startCmvValue, endCmvValue, xWaveformDataFlag, pointCountPerRotation, rotationStart);
@@ -267,12 +267,12 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         DmsWaveformDataItem yWaveformDataItem;
         if (yWaveformData is null)
         {
-            yWaveformDataItem = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp);
+            yWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp);
         }
         else
         {
             // The Y item shares every scalar with X except its own data flags.
-            yWaveformDataItem = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp, yWaveformData,
+            yWaveformDataItem = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp, yWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency), hasSpeed, startSpeedValue,
                 endSpeedValue, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency, startDcValue,
                 endDcValue, startCmvValue, endCmvValue, yWaveformDataFlag, pointCountPerRotation, rotationStart);
@@ -293,7 +293,7 @@ internal class DmsOrbitDataFileReaderV30 : DmsOrbitDataFileReader
         {
             if (!HdDataFileHeaderInformationWithDataFormat.TryReadHeader(CurrentBinaryReader, out _header))
             {
-                _logger.Error(EncodedStrings.Get(3310) + ReaderName + EncodedStrings.Get(3131));
+                _logger.Error(StringTable.Get(3310) + ReaderName + StringTable.Get(3131));
                 return false;
             }
 

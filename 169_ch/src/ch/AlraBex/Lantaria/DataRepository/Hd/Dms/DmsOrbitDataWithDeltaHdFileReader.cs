@@ -10,8 +10,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.RandomSamplingAccess;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Meta.Dms;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 
@@ -20,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 /// delta time, sampling frequency, DC, CMV) shared by both axes, plus an offset into a separate
 /// stream that holds the waveform samples.
 /// </summary>
-internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
+internal class DmsOrbitDataWithDeltaHdFileReader : global::AlraBex.DataRepository.Hd.Dms.DmsUnfilteredOrbitDataFilesReader
 {
     #region constructors
     public DmsOrbitDataWithDeltaHdFileReader(
@@ -153,7 +151,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
 
         indexInRow += sizeof(float);
 
-        if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(indexInRow, out xWaveformDataFlags))
+        if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, indexInRow, out xWaveformDataFlags))
         {
             _logger.Error($"Could not parse xWaveformDataFlags at index {indexInRow} in byte[] with length {rowBytesWithoutTimestamp.Length}");
             return false;
@@ -163,7 +161,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
         // unsigned int. Changing the enum's underlying type would move every following offset.
         indexInRow += sizeof(DmsDataFlags);
 
-        if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(indexInRow, out yWaveformDataFlags))
+        if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, indexInRow, out yWaveformDataFlags))
         {
             _logger.Error($"Could not parse yWaveformDataFlags at index {indexInRow} in byte[] with length {rowBytesWithoutTimestamp.Length}");
             return false;
@@ -334,7 +332,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
         var xWaveform = default(DmsWaveformDataItem);
         if (xWaveformData == null)
         {
-            xWaveform = new DmsWaveformDataItem(DataEntity.XWaveform, timestamp);
+            xWaveform = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.XWaveform, timestamp);
         }
         else
         {
@@ -342,7 +340,7 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
             // samples differ per axis. The sampling settings are derived from the start sampling
             // frequency alone.
             xWaveform = new DmsWaveformDataItem(
-                DataEntity.XWaveform,
+                (IDmsWaveformDataEntity)DataEntity.XWaveform,
                 timestamp,
                 xWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency),
@@ -365,12 +363,12 @@ internal class DmsOrbitDataWithDeltaHdFileReader : DmsOrbitDataHdFileReader
         var yWaveform = default(DmsWaveformDataItem);
         if (yWaveformData == null)
         {
-            yWaveform = new DmsWaveformDataItem(DataEntity.YWaveform, timestamp);
+            yWaveform = new DmsWaveformDataItem((IDmsWaveformDataEntity)DataEntity.YWaveform, timestamp);
         }
         else
         {
             yWaveform = new DmsWaveformDataItem(
-                DataEntity.YWaveform,
+                (IDmsWaveformDataEntity)DataEntity.YWaveform,
                 timestamp,
                 yWaveformData,
                 DmsSamplingSettings.GetSamplingSettings(pointCountPerRotation, startSamplingFrequency),

@@ -51,14 +51,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
         {
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.BinaryFloat:
+                case HdDataFormat.Float:
                     // The caller presumably passes variableSizeDataStreamPosition as the
                     // variable-size writer's position before this call. That position is stored in
                     // the row and used by the reader to seek.
                     sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatArrayAndLength(values);
                     break;
-                case HdDataFormat.BinaryScaledUnsignedShort:
-                    sizeOfWrittenVariableSizeData = variableSizeDataBinaryWriter.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var hasPhases);
+                case HdDataFormat.ScaledUInt16:
+                    sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var hasPhases);
                     if (hasPhases)
                     {
                         // Set before dataFlags is written, so the row records that phases are

@@ -9,12 +9,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     public static class HydroPoleDataFile
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(40076));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(40076));
         public static readonly Version FileVersion = new Version(2, 0);
         /// <summary>
         /// Three extra 4-byte fields: two floats and one int.
         /// </summary>
-        public static readonly int RowSize = AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize + 4 + 4 + 4;
+        public static readonly int RowSize = HydroStaticDataFile.RowSize + 4 + 4 + 4;
 
         /// <summary>
         /// Parses the shared dynamic part first, then three fields starting at the index it
@@ -27,27 +27,27 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             angle = float.NaN;
             poleNumber = 0;
             int rowIndex;
-            if (!AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out rowIndex))
+            if (!HydroStaticDataFile.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out rotationDirection, out rowIndex))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38670));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38670));
                 return false;
             }
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex, out amplitude))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38465) + (object)rowIndex + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38465) + (object)rowIndex + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             // Each following field starts 4 bytes after the previous one.
             int rowIndex1 = rowIndex + 4;
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex1, out angle))
             {
-                HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38523) + (object)rowIndex1 + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38523) + (object)rowIndex1 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             int rowIndex2 = rowIndex1 + 4;
             if (HdHelper.TryParseInt(rowBytesWithoutTimestamp, rowIndex2, out poleNumber))
                 return true;
-            HydroPoleDataFile._logger.Error(EncryptedStrings.Get(38440) + (object)rowIndex2 + EncryptedStrings.Get(38514) + (object)rowBytesWithoutTimestamp.Length + EncryptedStrings.Get(38521));
+            HydroPoleDataFile._logger.Error(StringTable.Get(38440) + (object)rowIndex2 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
             return false;
         }
 
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         {
             // The offset is HydroDynamicDataFile.RowSize minus 8, so it only holds while that
             // value matches the index TryParseRow reaches.
-            return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, global::ch.AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize - 8, out amplitude);
+            return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HydroStaticDataFile.RowSize - 8, out amplitude);
         }
 
         public static bool TryParseRowAngle(
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
           out float angle)
         {
             // The angle is the next 4-byte field after the amplitude.
-            return HdHelper.TryParseFloat(rowBytesWithoutTimetamp, global::ch.AlraBex.Lantaria.DataRepository.Hd.Hydro.HydroDynamicDataFile.RowSize - 8 + 4, out angle);
+            return HdHelper.TryParseFloat(rowBytesWithoutTimetamp, HydroStaticDataFile.RowSize - 8 + 4, out angle);
         }
     }
 }

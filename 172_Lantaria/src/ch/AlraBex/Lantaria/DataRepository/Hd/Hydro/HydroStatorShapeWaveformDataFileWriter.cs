@@ -41,7 +41,7 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
         if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 &&
             !_dataFileOptionsToUse.ScaleRange.IsValid )
         {
-            var waveformDataEntity = (Common.Configuration.DataEntities.IWaveformDataEntity)dataEntity;
+            var waveformDataEntity = (global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity)dataEntity;
             var min = waveformDataEntity.MinFullDisplayValue.ConvertToReference().Value;
             var max = waveformDataEntity.MaxFullDisplayValue.ConvertToReference().Value;
             _dataFileOptionsToUse.ScaleRange.SetRange( min, max, true );
@@ -132,14 +132,14 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
         int itemSizeOfData;
         switch (DataFileOptions.DataFormat)
         {
-            case HdDataFormat.FloatFormat:
+            case HdDataFormat.Float:
             {
-                itemSizeOfData = HdHelper.SizeOfFloat;
+                itemSizeOfData = sizeof(float);
                 break;
             }
             case HdDataFormat.ScaledUInt16:
             {
-                itemSizeOfData = HdHelper.SizeOfShort;
+                itemSizeOfData = sizeof(short);
                 break;
             }
             default:
@@ -148,11 +148,11 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
             }
         }
 
-        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)( (Common.Configuration.ConfigurationNodeBase)(Configuration.Hydro.HydroWaveformDataEntity)dataEntity ).Parent ).Probes
+        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)( (global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase)(Configuration.Hydro.HydroWaveformDataEntity)dataEntity ).Parent ).Probes
            .Count();
         // Length-prefixed samples plus length-prefixed probe numbers. For example, FloatFormat
         // with 12 probes gives 4 + 12*4 + 4 + 12*4 = 104 bytes.
-        _itemVariableSize = HdHelper.SizeOfInt + nbBriletroProbes * itemSizeOfData + HdHelper.SizeOfInt + nbBriletroProbes * HdHelper.SizeOfInt;
+        _itemVariableSize = sizeof(int) + nbBriletroProbes * itemSizeOfData + sizeof(int) + nbBriletroProbes * sizeof(int);
     }
 
     private long _currentVariableSizeDataFilePosition;
