@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway
 	public class CsvGatewayHdPackageAccess : HdPackageAccess
 	{
 		#region Properties
-		protected override Dictionary<Guid, Dictionary<Configuration.DataType, IHdDataFilesReaderBuilder>> FileReaderBuilderByFileContentIdentifier { get; }
+		protected override Dictionary<Guid, Dictionary<ch.AlraBex.Lantaria.Common.Configuration.DataType, IHdDataFilesReaderBuilder>> FileReaderBuilderByFileContentIdentifier { get; }
 		protected override Dictionary<IHdDataFileDefinition, HdDataFilesWriterBuilder> FilesWriterByDataType { get; }
 		#endregion Properties
 
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway
 		/// Each data type maps to exactly one file definition. A reader or writer for a type not
 		/// listed here cannot be resolved.
 		/// </summary>
-		public override Dictionary<Configuration.DataType, IEnumerable<IHdDataFileDefinition>> AvailableDataFilesDefinitionByDataType { get; }
+		public override Dictionary<ch.AlraBex.Lantaria.Common.Configuration.DataType, IEnumerable<IHdDataFileDefinition>> AvailableDataFilesDefinitionByDataType { get; }
 
 		/// <summary>
 		/// Empty, so this package contributes no repository updaters.
@@ -37,10 +37,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway
 
 		public CsvGatewayHdPackageAccess()
 		{
-			AvailableDataFilesDefinitionByDataType = new Dictionary<Configuration.DataType, IEnumerable<IHdDataFileDefinition>>()
+			AvailableDataFilesDefinitionByDataType = new Dictionary<ch.AlraBex.Lantaria.Common.Configuration.DataType, IEnumerable<IHdDataFileDefinition>>()
 				{
-					{ Configuration.DataType.Scalar, new []{ CsvGatewayScalarDataFileDefinition.FileDefinition } },
-					{ Configuration.DataType.Vector, new []{ CsvGatewayVectorDataFileDefinition.FileDefinition } },
+					{ ch.AlraBex.Lantaria.Common.Configuration.DataType.Scalar, new []{ CsvGatewayScalarDataFileDefinition.FileDefinition } },
+					{ ch.AlraBex.Lantaria.Common.Configuration.DataType.Vector, new []{ CsvGatewayVectorDataFileDefinition.FileDefinition } },
 				};
 
 			// Readers are keyed first by the file content identifier found in a file and then by
@@ -52,14 +52,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway
 					CsvGatewayScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
 					new ()
 					{
-						{ Configuration.DataType.Scalar,new CsvGatewayScalarDataFilesReaderBuilder() },
+						{ ch.AlraBex.Lantaria.Common.Configuration.DataType.Scalar,new CsvGatewayScalarDataFilesReaderBuilder() },
 					}
 				},
 				{
 					CsvGatewayVectorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier,
 					new ()
 					{
-						{ Configuration.DataType.Vector,new CsvGatewayVectorDataFilesReaderBuilder() }
+						{ ch.AlraBex.Lantaria.Common.Configuration.DataType.Vector,new CsvGatewayVectorDataFilesReaderBuilder() }
 					}
 				},
 			};

@@ -6,21 +6,21 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.CsvGateway.Configuration;
 using ch.AlraBex.Lantaria.CsvGateway.Data;
-using ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.DataAccess.MultipleValues;
+using ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.DataAccess.ScalarData;
 using ch.AlraBex.Lantaria.Data.CsvGateway.Data;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
 {
     /// <summary>
     /// Reads history rows for one scalar channel; the row layout is owned by
-    /// CsvGatewayMultipleValuesFileRowParser, so this reader and the writer must agree on it.
+    /// CsvGatewayScalarDataFileRowReader, so this reader and the writer must agree on it.
     /// </summary>
     internal class CsvGatewayHdMultipleValuesFileReader : HdStaticDataFilesReader<CsvGatewayScalarDataEntity>
     {
         /// <summary>
         /// The base class reads this many bytes per row, so it must match the parser's layout.
         /// </summary>
-        protected override int RowSize => CsvGatewayMultipleValuesFileRowParser.RowSize;
+        protected override int RowSize => CsvGatewayScalarDataFileRowReader.RowSize;
 
         public CsvGatewayHdMultipleValuesFileReader(
             IEnumerable<IHdFileMapping> fileMappings,
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
         {
             // A row the parser rejects yields no item; the false result tells the base reader to
             // skip it.
-            if (!CsvGatewayMultipleValuesFileRowParser.TryParseRow(
+            if (!CsvGatewayScalarDataFileRowReader.TryParseRow(
                     rowBytesWithoutTimestamp,
                     out var isValuePresent,
                     out var rowValue,
@@ -84,12 +84,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
         /// </summary>
         protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float amplitude)
         {
-            return CsvGatewayMultipleValuesFileRowParser.TryParseRowAmplitude(rowBytesWithoutTimestamp, out amplitude);
+            return CsvGatewayScalarDataFileRowReader.TryParseRowAmplitude(rowBytesWithoutTimestamp, out amplitude);
         }
 
         protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
         {
-            return CsvGatewayMultipleValuesFileRowSpeedParser.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+            return DataAccess.StaticData.CsvGatewayStaticDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
         }
 
         protected override bool TryGetFloatValue(
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
             // dimension goes to the base class.
             if (dimensionIdentifier == DimensionIdentifier.Amplitude)
             {
-                return CsvGatewayMultipleValuesFileRowParser.TryParseRowAmplitude(
+                return CsvGatewayScalarDataFileRowReader.TryParseRowAmplitude(
                     rowBytesWithoutTimestamp,
                     out value);
             }
@@ -111,10 +111,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
             {
                 // Only an Ok result counts as success; any other speed parse result reports no
                 // value.
-                return CsvGatewayMultipleValuesFileRowSpeedParser.TryParseRowSpeed(
+                return DataAccess.StaticData.CsvGatewayStaticDataFileRowReader.TryParseRowSpeed(
                            rowBytesWithoutTimestamp,
                            out value)
-                       == ParseBlockValueResult.Ok;
+                       == ParseBlockValueResult.Success;
             }
 
             return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.CsvGateway.Configuration;
-using ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.DataAccess.MultipleValues;
+using ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.DataAccess.ScalarData;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
 {
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
             {
                 // Counting uses its own counter over the same mappings, time ranges and filters,
                 // without an entity or cache.
-                return new CsvGatewayMultipleValuesFileDataItemsCounter(
+                return new CsvGatewayScalarDataFilesCounter(
                     fileMappings,
                     filesArchive,
                     filesLock,

@@ -13,7 +13,7 @@ public static class CsvGatewayScalarDataFileDefinition
 			HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
 		DataRepository.CsvGateway.CsvGatewayDataRepositoryContentIdentifierProvider.CsvGatewayScalarDataRepositoryContentIdentifier,
 		CsvGatewayPackageGlobalProvider.PackageId,
-		Common.Configuration.DataType.Scalar,
+		ch.AlraBex.Lantaria.Common.Configuration.DataType.Scalar,
 		CsvGatewayScalarDataFileRowReader.FileVersion,
 		CsvGatewayScalarDataFileRowReader.RowSize,
 		"CsvGatewayStaticData",

@@ -40,9 +40,9 @@ internal class CsvGatewayScalarDataFilesReader : HdStaticDataFilesReader<CsvGate
 		dataItem = new CsvGatewayScalarDataItem(
 			DataEntity,
 			timestamp,
-			hasSpeed ? speed : null,
+			amplitude,
 			flags,
-			amplitude)
+			hasSpeed ? speed : null)
 		{ SeverityLevel = severityLevel };
 		return true;
 	}

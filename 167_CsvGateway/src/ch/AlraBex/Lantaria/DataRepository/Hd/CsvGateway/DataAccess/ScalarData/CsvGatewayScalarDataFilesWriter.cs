@@ -27,7 +27,7 @@ internal class CsvGatewayScalarDataFilesWriter : HdDataFilesWriter
 			csvGatewayScalarDataItem.IsSpeedAvailable,
 			csvGatewayScalarDataItem.Speed,
 			(byte)csvGatewayScalarDataItem.DataFlags,
-			csvGatewayScalarDataItem.Amplitude,
+			csvGatewayScalarDataItem.Value,
 			(byte)csvGatewayScalarDataItem.SeverityLevel);
 
 		// Scalar rows have no variable-size part.

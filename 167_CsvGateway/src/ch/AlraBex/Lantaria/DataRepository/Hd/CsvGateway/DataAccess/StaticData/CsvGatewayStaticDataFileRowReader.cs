@@ -78,19 +78,19 @@ internal static class CsvGatewayStaticDataFileRowReader
 		if (!rowBytesWithoutTimestamp.TryParseBoolean(0, out var hasSpeed))
 		{
 			speed = float.NaN;
-			return ParseBlockValueResult.Error;
+			return ParseBlockValueResult.ParseError;
 		}
 
 		if (!hasSpeed)
 		{
 			speed = float.NaN;
-			return ParseBlockValueResult.NotAvailable;
+			return ParseBlockValueResult.NoValue;
 		}
 		else
 		{
 			if (!rowBytesWithoutTimestamp.TryParseFloat(1, out speed))
 			{
-				return ParseBlockValueResult.Error;
+				return ParseBlockValueResult.ParseError;
 			}
 			return ParseBlockValueResult.Success;
 		}

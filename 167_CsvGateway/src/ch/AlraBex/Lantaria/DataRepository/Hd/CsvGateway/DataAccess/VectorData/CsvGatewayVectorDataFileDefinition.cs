@@ -12,7 +12,7 @@ public static class CsvGatewayVectorDataFileDefinition
 			HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
 		DataRepository.CsvGateway.CsvGatewayDataRepositoryContentIdentifierProvider.CsvGatewayVectorDataRepositoryContentIdentifier,
 		CsvGatewayPackageGlobalProvider.PackageId,
-		Common.Configuration.DataType.Vector,
+		ch.AlraBex.Lantaria.Common.Configuration.DataType.Vector,
 		CsvGatewayVectorDataFileRowReader.FileVersion,
 		CsvGatewayVectorDataFileRowReader.RowSize,
 		"CsvGatewayVectorData",
