@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.BasicMath
         {
             // Registers the localized display name of the BasicMath scalar data table under the
             // standard package.
-            DatabaseLocalizedTableNameProvider.RegisterTableName(BasicMathScalarDataTableDefinition.Instance, Resources.DataType_BasicMathScalarData, BasicMathScalarDataTableDefinition.Instance.DataType, PackageIdentifier.Standard);
+            DatabaseLocalizedTableNameProvider.RegisterTableName(BasicMathScalarDataTableDefinition.Instance, DataManagement.BasicMath.Properties.Resources.DataType_BasicMathScalarData, BasicMathScalarDataTableDefinition.Instance.DataType, PackageIdentifier.Standard);
 
             // Ties the BasicMath scalar CSV package identifier to its table definition and to the
             // map that supplies its columns.

@@ -1,14 +1,7 @@
-using ch.AlraBex.Lantaria.Common.Configuration.Encapsulation;
 using ch.AlraBex.Lantaria.DataManagement.Database;
-using ch.AlraBex.Lantaria.DataManagement.Datatypes;
-using ch.AlraBex.Lantaria.DataManagement.Deployment;
-using ch.AlraBex.Lantaria.DataManagement.TransferableData;
-using ch.AlraBex.Lantaria.Database;
 using ch.AlraBex.Lantaria.DataRepository.BasicMath;
-using ch.AlraBex.Lantaria.Datatypes.Database;
 using ch.AlraBex.Lantaria.DataRepository.Database;
 using ch.AlraBex.Lantaria.DataRepository.Database.BasicMath;
-using ch.AlraBex.Lantaria.DataRepository.Datatypes.Encapsulation;
 using ch.AlraBex.Lantaria.Initialization;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Database.BasicMath
@@ -29,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.BasicMath
 			DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(BasicMathDataRepositoryContentIdentifierProvider.BasicMathScalarDataRepositoryContentIdentifier,
 																									BasicMathScalarDataTableDefinition.Instance.DataType,
 																									BasicMathScalarDataTableDefinition.Instance,
-																									BasicMathScalarDataTableDefinitionDatabaseMap.Instance);
+																									BasicMathScalarCsvTransferablePackageDefinitionDatabaseMap.Instance);
 		}
 	}
 }
