@@ -9,12 +9,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Resources;
 using ch.AlraBex.Lantaria.Common.Resources.Translation;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Utils;
-using ch.AlraBex.Lantaria.Tools;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {
@@ -22,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
   /// This class serves as the main representation of vector data in the LANTARIA system. It provides properties and methods
   /// to manage vector data entities and their associated configurations.
   /// </summary>
-  internal class VectorSeries : StaticDataSeries<IVectorDataEntity, ILantariaVectorDataItem, VectorAnalysisParameterItem>, IVectorSeries, ISlowRollSeries, IRingSectorAcceptanceRegionAlarmSeries
+  internal class HydroVectorDataSeries : StaticDataSeries<IVectorDataEntity, ILantariaVectorDataItem, VectorAnalysisParameterItem>, IVectorSeries, ISlowRollSeries, IRingSectorAcceptanceRegionAlarmSeries
   {
     #region Constants
 
@@ -112,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// <param name="dataItemCollection">The cached collection of data items of the series.</param>
     /// <param name="analysisParameterManager">Provides access to the analysis parameter items for the series.</param>
     /// <param name="stateItemCollection"> Provides access to the state item collection.</param>
-    public VectorSeries(IVectorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemCollection, IAnalysisParameterManager analysisParameterManager, StateItemCollection stateItemCollection)
+    public HydroVectorDataSeries(IVectorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemCollection, IAnalysisParameterManager analysisParameterManager, StateItemCollection stateItemCollection)
       : base(dataEntity, identifier, dataProvider, dataItemCollection, analysisParameterManager, stateItemCollection)
     {
       //Checks if the dataEntity is of the correct type
@@ -127,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // because InitializePhaseValues and the handlers look it up in SeriesDimensions.
       SeriesDimensionFloat phaseDimension = new SeriesDimensionFloat(SeriesDimensionType.Phase, this, m_dataEntity.PhasePhysicalQuantity,
                                                                      m_dataEntity.PhasePhysicalQuantity.DefaultUnit, null, m_dataEntity.PhasePreferredRectifier,
-                                                                     m_dataEntity.PhasePreferredRectifier, m_dataEntity.PhaseMeasuredDataRectifier, AngleConventions.PolarWaveform);
+                                                                     m_dataEntity.PhasePreferredRectifier, m_dataEntity.PhaseMeasuredDataRectifier, SystemUnitsProvider.AngleConventions.PolarWaveform);
 
       SeriesDimensions.Add(SeriesDimensionType.Phase, phaseDimension);
 
@@ -744,7 +741,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       {
         index = double.NaN;
 
-        return IndexMode.Free;
+        return IndexMode.OutOfRange;
       }
 
       //Index is correct if Phase and Amplitude is selected
@@ -908,7 +905,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       foreach (var index in indexes)
       {
         //Add phase values
-        var currentPhase = (float)new AngleValue(m_dataItems.Values[index].Value.Phase, Units.Radian, AngleConvention.ReferenceConvention)
+        var currentPhase = (float)new AngleValue(m_dataItems.Values[index].Value.Phase, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention)
           .ConvertTo(physicalDimension.AngleConvention).ConvertTo(physicalDimension.Unit)
           .Value;
 
@@ -973,7 +970,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       foreach (var index in indexes)
       {
         //Add phase values
-        var currentPhase = (float)new AngleValue(m_dataItems.Values[index].Value.Phase, Units.Radian, AngleConvention.ReferenceConvention)
+        var currentPhase = (float)new AngleValue(m_dataItems.Values[index].Value.Phase, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention)
           .ConvertTo(physicalDimension.AngleConvention).ConvertTo(physicalDimension.Unit)
           .Value;
 

@@ -30,11 +30,11 @@ namespace ch.AlraBex.Lantaria.Client.Hydro.HydroPoleData
 			// Both dimensions must be registered before the values are initialised below, because
 			// initialisation looks them up in SeriesDimensions.
 			var angleDimension = new SeriesDimensionFloat(SeriesDimensionType.Angle, this, SystemUnitsProvider.PhysicalQuantities.Angle,
-				SystemUnitsProvider.PhysicalQuantities.Angle.DefaultUnit, angleConvention: SystemUnitsProvider.AngleConventions.PolarWaveform);
+				SystemUnitsProvider.PhysicalQuantities.Angle.DefaultUnit, null, angleConvention: SystemUnitsProvider.AngleConventions.PolarWaveform);
 			SeriesDimensions.Add(SeriesDimensionType.Angle, angleDimension);
 
 			var poleDimension = new SeriesDimensionFloat(SeriesDimensionType.Pole, this, SystemUnitsProvider.PhysicalQuantities.Pole,
-				SystemUnitsProvider.PhysicalQuantities.Pole.DefaultUnit);
+				SystemUnitsProvider.PhysicalQuantities.Pole.DefaultUnit, null);
 			SeriesDimensions.Add(SeriesDimensionType.Pole, poleDimension);
 			#endregion
 
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Hydro.HydroPoleData
 			if(PointCount == 0)
 			{
 				index = double.NaN;
-				return IndexMode.NoMatch;
+				return IndexMode.OutOfRange;
 			}
 
 			if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals(SeriesDimensionType.Angle))

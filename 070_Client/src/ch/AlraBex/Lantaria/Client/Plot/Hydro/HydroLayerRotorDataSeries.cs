@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 		/// <param name="machineUnitStateItemCollection"> The machine unit state item collection. </param>
 		/// <param name="dataSettingMode"> The data setting mode. </param>
 		/// <param name="specificValueTimestamp"> The specific value timestamp when <paramref name="dataSettingMode" /> is <see cref="DataSettingMode.SpecificValue" />. </param>
-		public HydroLayerRotorDataSeries(IRotorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemsCollection, IAnalysisParameterManager analysisParameterManager, DataSet.StateItemCollection machineUnitStateItemCollection,
+		public HydroLayerRotorDataSeries(IRotorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemsCollection, IAnalysisParameterManager analysisParameterManager, DataHandling.DataSet.StateItemCollection machineUnitStateItemCollection,
 			DataSettingMode dataSettingMode, DateTime? specificValueTimestamp = null)
 			: base(dataEntity, identifier, dataProvider, dataItemsCollection, analysisParameterManager, machineUnitStateItemCollection, dataSettingMode, specificValueTimestamp)
 		{

@@ -240,7 +240,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return false;
         }
-        return HydroLayerWaveformSeriesHandler.IsPoleIndexAtBeginning(this, index, lowerIndexLimit, upperIndexLimit);
+        return HydroPoleSeriesUtil.IsPoleIndexAtBeginning(this, index, lowerIndexLimit, upperIndexLimit);
     }
 
     public override bool IsIndexAtEnd(SeriesDimensionType seriesDimensionType, double index, double lowerIndexLimit, double upperIndexLimit)
@@ -253,7 +253,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return false;
         }
-        return HydroLayerWaveformSeriesHandler.IsPoleIndexAtEnd(this, index, lowerIndexLimit, upperIndexLimit);
+        return HydroPoleSeriesUtil.IsPoleIndexAtEnd(this, index, lowerIndexLimit, upperIndexLimit);
     }
 
     public override bool TryGetBeginningIndex(SeriesDimensionType seriesDimensionType, double lowerIndexLimit, double upperIndexLimit, out double beginningIndex)
@@ -269,7 +269,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return false;
         }
-        return HydroLayerWaveformSeriesHandler.TryGetBeginningPoleIndex(this, lowerIndexLimit, upperIndexLimit, out beginningIndex);
+        return HydroPoleSeriesUtil.TryGetBeginningPoleIndex(this, lowerIndexLimit, upperIndexLimit, out beginningIndex);
     }
 
     public override bool TryGetEndIndex(SeriesDimensionType seriesDimensionType, double lowerIndexLimit, double upperIndexLimit, out double endIndex)
@@ -283,7 +283,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return false;
         }
-        return HydroLayerWaveformSeriesHandler.TryGetEndPoleIndex(this, lowerIndexLimit, upperIndexLimit, out endIndex);
+        return HydroPoleSeriesUtil.TryGetEndPoleIndex(this, lowerIndexLimit, upperIndexLimit, out endIndex);
     }
 
     public override bool TryGetNextIndex(SeriesDimensionType seriesDimensionType, double currentIndex, out double nextIndex)
@@ -295,7 +295,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         // Whether the next pole has a higher or lower index depends on both the machine rotation
         // direction and the pole numbering direction; without limits, navigation spans the whole
         // waveform from index 0 to PointCount - 1.
-        return HydroLayerWaveformSeriesHandler.TryGetNextPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, 0.0, base.PointCount - 1, out nextIndex);
+        return HydroPoleSeriesUtil.TryGetNextPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, 0.0, base.PointCount - 1, out nextIndex);
     }
 
     public override bool TryGetNextIndex(SeriesDimensionType seriesDimensionType, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double nextIndex)
@@ -304,7 +304,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return base.TryGetNextIndex(seriesDimensionType, currentIndex, lowerIndexLimit, upperIndexLimit, out nextIndex);
         }
-        return HydroLayerWaveformSeriesHandler.TryGetNextPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out nextIndex);
+        return HydroPoleSeriesUtil.TryGetNextPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out nextIndex);
     }
 
     public override bool TryGetPreviousIndex(SeriesDimensionType seriesDimensionType, double currentIndex, out double previousIndex)
@@ -315,7 +315,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         }
         // Uses the same direction rule as the next-pole lookup, so previous and next stay opposite
         // steps for any combination of rotation and numbering.
-        return HydroLayerWaveformSeriesHandler.TryGetPreviousPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, 0.0, base.PointCount - 1, out previousIndex);
+        return HydroPoleSeriesUtil.TryGetPreviousPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, 0.0, base.PointCount - 1, out previousIndex);
     }
 
     public override bool TryGetPreviousIndex(SeriesDimensionType seriesDimensionType, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double previousIndex)
@@ -324,7 +324,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
         {
             return base.TryGetPreviousIndex(seriesDimensionType, currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
         }
-        return HydroLayerWaveformSeriesHandler.TryGetPreviousPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
+        return HydroPoleSeriesUtil.TryGetPreviousPoleIndex(this, HydroMath.ArePolesValuesIncreasing(base.SeriesConfiguration.RotationDirection, m_polesNumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
     }
 
     protected override void InitializeSeriesDimensions()

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 	/// </summary>
 	internal static class HydroPoleSeriesUtil
 	{
-		public static bool TryGetBeginningPoleIndex(ISeries1Index series, double lowerIndexLimit, double upperIndexLimit, out double beginningPoleIndex)
+		public static bool TryGetBeginningPoleIndex(this ISeries1Index series, double lowerIndexLimit, double upperIndexLimit, out double beginningPoleIndex)
 		{
 			if (series == null)
 			{
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return true;
 		}
 
-		public static bool TryGetEndPoleIndex(ISeries1Index series, double lowerIndexLimit, double upperIndexLimit, out double endPoleIndex)
+		public static bool TryGetEndPoleIndex(this ISeries1Index series, double lowerIndexLimit, double upperIndexLimit, out double endPoleIndex)
 		{
 			if (series == null)
 			{
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return true;
 		}
 
-		public static bool IsPoleIndexAtBeginning(ISeries1Index series, double currentIndex, double lowerIndexLimit, double upperIndexLimit)
+		public static bool IsPoleIndexAtBeginning(this ISeries1Index series, double currentIndex, double lowerIndexLimit, double upperIndexLimit)
 		{
 			if (series == null)
 			{
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return indexPoleValue.Equals(minPole);
 		}
 
-		public static bool IsPoleIndexAtEnd(ISeries1Index series, double currentIndex, double lowerIndexLimit, double upperIndexLimit)
+		public static bool IsPoleIndexAtEnd(this ISeries1Index series, double currentIndex, double lowerIndexLimit, double upperIndexLimit)
 		{
 			if (series == null)
 			{
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return indexPoleValue.Equals(maxPole);
 		}
 
-		public static bool TryGetNextPoleIndex(ISeries1Index series, bool arePoleValuesIncreasing, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double nextIndex)
+		public static bool TryGetNextPoleIndex(this ISeries1Index series, bool arePoleValuesIncreasing, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double nextIndex)
 		{
 			if (series == null)
 			{
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return true;
 		}
 
-		public static bool TryGetPreviousPoleIndex(ISeries1Index series, bool arePoleValuesIncreasing, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double previousIndex)
+		public static bool TryGetPreviousPoleIndex(this ISeries1Index series, bool arePoleValuesIncreasing, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double previousIndex)
 		{
 			if (series == null)
 			{

@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
                 if (!ValidateLimits(beginIndex, endIndex))
                 {
                     index = double.NaN;
-                    return IndexMode.IncorrectLimits;
+                    return IndexMode.OutOfRange;
                 }
 
                 System.Array.Copy(Values, beginIndex, values, 0, count);
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
                 values.Min() - HALF_STEP_SIZE, values.Max() + HALF_STEP_SIZE,
                 out index);
 
-            if (result != IndexMode.IncorrectLimits)
+            if (result != IndexMode.OutOfRange)
             {
                 // The index is local to the copied slice and is moved back to whole-array
                 // coordinates. For example, a local 2.4 with beginIndex 5 gives 7.4.

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 
 				// True only when the item's configuration parent is a flux probe; a missing item
 				// or configuration yields false.
-				return hydroRotorDataItem?.Configuration?.Parent is Configuration.Hydro.IHydroFluxProbe;
+				return hydroRotorDataItem?.Configuration?.Parent is Lantaria.Configuration.Hydro.IHydroFluxProbe;
 			}
 		}
 		#region IRotorDataSeries
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 		#endregion
 
 
-		public HydroRotorDataSeries(Configuration.Hydro.HydroRotorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemsCollection, IAnalysisParameterManager analysisParameterManager, StateItemCollection machineUnitStateItemCollection, DataSettingMode dataSettingMode, DateTime? specificValueTimestamp = default)
+		public HydroRotorDataSeries(Lantaria.Configuration.Hydro.HydroRotorDataEntity dataEntity, IDataEntitySeriesDataIdentifier identifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemsCollection, IAnalysisParameterManager analysisParameterManager, StateItemCollection machineUnitStateItemCollection, DataSettingMode dataSettingMode, DateTime? specificValueTimestamp = default)
 			: base(dataEntity, identifier, dataProvider, dataItemsCollection, analysisParameterManager, machineUnitStateItemCollection, dataSettingMode, specificValueTimestamp)
 		{
 		}
@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			// Without explicit limits, pole navigation spans the whole series, 0 to PointCount -
 			// 1. Whether pole values rise with the index depends on both rotation direction and
 			// numbering direction, so both are passed.
-			return this.TryGetNextPoleIndex(Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, 0, PointCount - 1, out nextIndex);
+			return this.TryGetNextPoleIndex(Lantaria.Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, 0, PointCount - 1, out nextIndex);
 		}
 
 
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			}
 			// Limits are checked before stepping; if they fail, nextIndex stays -1 and false is
 			// returned.
-			return ValidateIndexLimits(lowerIndexLimit, upperIndexLimit) && this.TryGetNextPoleIndex(Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out nextIndex);
+			return ValidateIndexLimits(lowerIndexLimit, upperIndexLimit) && this.TryGetNextPoleIndex(Lantaria.Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out nextIndex);
 		}
 
 
@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			{
 				return base.TryGetPreviousIndex(seriesDimensionType, currentIndex, out previousIndex);
 			}
-			return this.TryGetPreviousPoleIndex(Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, 0, PointCount - 1, out previousIndex);
+			return this.TryGetPreviousPoleIndex(Lantaria.Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, 0, PointCount - 1, out previousIndex);
 		}
 
 		public override bool TryGetPreviousIndex(SeriesDimensionType seriesDimensionType, double currentIndex, double lowerIndexLimit, double upperIndexLimit, out double previousIndex)
@@ -359,7 +359,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			{
 				return base.TryGetPreviousIndex(seriesDimensionType, currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
 			}
-			return ValidateIndexLimits(lowerIndexLimit, upperIndexLimit) && this.TryGetPreviousPoleIndex(Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
+			return ValidateIndexLimits(lowerIndexLimit, upperIndexLimit) && this.TryGetPreviousPoleIndex(Lantaria.Configuration.Hydro.HydroMath.ArePolesValuesIncreasing(this.SeriesConfiguration.RotationDirection, DataEntity.NumerotationDirection), currentIndex, lowerIndexLimit, upperIndexLimit, out previousIndex);
 		}
 
 		protected override void InitializeSeriesDimensions()
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 		protected override WaveformSeriesConfiguration CreateSeriesConfiguration(Common.Configuration.DataEntities.IRotorDataEntity dataEntity)
 		{
 			// The cast yields null if the entity is not a hydro rotor entity.
-			return new HydroRotorDataSeriesConfiguration(dataEntity as Configuration.Hydro.HydroRotorDataEntity);
+			return new HydroRotorDataSeriesConfiguration(dataEntity as Lantaria.Configuration.Hydro.HydroRotorDataEntity);
 		}
 	}
 }

@@ -15,11 +15,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
             // HydroProcessingBlockBase throws InvalidCastException.
             switch (entity.MeasurementType)
             {
-                case MeasurementType.AirGap:
-                case MeasurementType.PoleAirGap:
+                case MeasurementType.AirgapProbeMeasurement:
+                case MeasurementType.LayerAirgapMeasurement:
                     return ((HydroProcessingBlockBase) entity.ProcessingBlock).NominalAirgap;
-                case MeasurementType.Flux:
-                case MeasurementType.PoleFlux:
+                case MeasurementType.FluxProbeMeasurement:
+                case MeasurementType.LayerFluxMeasurement:
                     return ((HydroProcessingBlockBase) entity.ProcessingBlock).NominalMagneticFlux;
                 case MeasurementType.Unknown:
                     // An Unknown measurement type has no nominal value, so callers get null.

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
                     // Real pole positions are used only for on-demand sampling or when speed is
                     // available. Otherwise every point is NaN, but the array keeps PointCount
                     // entries so it stays aligned with the samples.
-                    Values = DataItem.SamplingSettings.Mode == SamplingMode.OnDemand
+                    Values = DataItem.SamplingSettings.Mode == SamplingMode.OrderTracked
                              || DataItem.IsSpeedAvailable
                         ? hydrWaveFormDataItem.PoleValues
                         : ArrayHelpers.GetInitializedArray(hydrWaveFormDataItem.PointCount, float.NaN);

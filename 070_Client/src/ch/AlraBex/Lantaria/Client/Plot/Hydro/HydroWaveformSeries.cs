@@ -378,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
             // Values count as decreasing only when the angle convention inverts the rotation sense
             // and the rotor numbering is counter-clockwise. Every other combination is treated as
             // increasing.
-            return !SeriesDimension.AngleConvention.IsRotationSensInverted || m_numerotationDirection != RotationDirection.CounterClockWise;
+            return !((SeriesDimensionFloat)SeriesDimension).AngleConvention.IsRotationSensInverted || m_numerotationDirection != RotationDirection.CounterClockwise;
         }
     }
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
             {
                 // Only the angle convention decides the direction here. The pole numbering
                 // direction is not taken into account.
-                return !SeriesDimension.AngleConvention.IsRotationSensInverted;
+                return !((SeriesDimensionFloat)SeriesDimension).AngleConvention.IsRotationSensInverted;
             }
         }
 
@@ -513,7 +513,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
                 {
                     // A rejected window reports NaN together with NotFound.
                     index = float.NaN;
-                    return IndexMode.NotFound;
+                    return IndexMode.OutOfRange;
                 }
 
                 values = new float[count];
@@ -530,7 +530,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
             // copy. It is shifted back by beginIndex below only when something was found, so
             // NotFound keeps the helper's own index value.
             var returnValue = Client.Series.SeriesHelper.GetCircularIndexFromArray((float)(object)value, values, true, POLE_MIN, hydroProcessingBlock.PoleCount + POLE_MIN, out index);
-            if (returnValue != IndexMode.NotFound)
+            if (returnValue != IndexMode.OutOfRange)
                 index = index + beginIndex;
 
             return returnValue;
@@ -600,7 +600,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
         {
             // Pole values are read as increasing only for counter-clockwise numbering. Clockwise
             // numbering reverses the lookup in GetValue.
-            return m_numerotationDirection == RotationDirection.CounterClockWise;
+            return m_numerotationDirection == RotationDirection.CounterClockwise;
         }
     }
 }

@@ -28,8 +28,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 
                 // Only Positive and Negative numbering directions are accepted; any other
                 // direction makes construction throw.
-                if (PolesNumerotationDirection != Common.Configuration.RotationDirection.Positive &&
-                    PolesNumerotationDirection != Common.Configuration.RotationDirection.Negative)
+                if (PolesNumerotationDirection != Common.Configuration.RotationDirection.Clockwise &&
+                    PolesNumerotationDirection != Common.Configuration.RotationDirection.CounterClockwise)
                 {
                     throw new NotSupportedException(Strings.PolesNumerotationDirectionNotSupported);
                 }

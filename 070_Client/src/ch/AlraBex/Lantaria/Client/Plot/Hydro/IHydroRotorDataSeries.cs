@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Client.Series;
+
+namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
+{
+	public interface IHydroRotorDataSeries : IRotorDataSeries, IHydroSeries
+	{
+	}
+}
