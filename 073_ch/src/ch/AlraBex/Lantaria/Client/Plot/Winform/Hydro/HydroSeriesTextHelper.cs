@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Min gap value in text format or an empty string if value is not valid.</returns>
-        public static string GetMinimumGapInformation(IHydroSeries series)
+        public static string GetMinimumGapInformation(this IHydroSeries series)
         {
             // An empty string, not N/A, is returned when there is no series or no data.
             if (series != null && series.HasData)
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Max gap value in text format or an empty string if value is not valid.</returns>
-        public static string GetMaximumGapInformation(IHydroSeries series)
+        public static string GetMaximumGapInformation(this IHydroSeries series)
         {
             // The maximum uses the same value, angle and pole formatting as the minimum.
             if (series != null && series.HasData)
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Roundness value in text format or an empty string if value is not valid.</returns>
-        public static string GetRoundnessInformation(IHydroSeries series)
+        public static string GetRoundnessInformation(this IHydroSeries series)
         {
             // Roundness has no angle. Only the amplitude is formatted.
             if (series != null && series.HasData)
@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Average gap value in text format or an empty string if value is not valid.</returns>
-        public static string GetAverageGapInformation(IHydroSeries series)
+        public static string GetAverageGapInformation(this IHydroSeries series)
         {
             // An empty string is returned for a null series or a series without data.
             if (series != null && series.HasData)
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Aritmetric eccectricity value in text format or an empty string if value is not valid.</returns>
-        public static string GetEccentricityInformation(IHydroSeries series)
+        public static string GetEccentricityInformation(this IHydroSeries series)
         {             
             // The eccentricity is a polar value, so both its amplitude and its phase are
             // formatted.
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
         /// </summary>
         /// <param name="series">Series.</param>
         /// <returns>Aritmetric ellipticity value in text format or an empty string if value is not valid.</returns>
-        public static string GetEllipticityInformation(IHydroSeries series)
+        public static string GetEllipticityInformation(this IHydroSeries series)
         {
             // The ellipticity is a polar value, formatted in the same way as the eccentricity.
             if (series != null && series.HasData)

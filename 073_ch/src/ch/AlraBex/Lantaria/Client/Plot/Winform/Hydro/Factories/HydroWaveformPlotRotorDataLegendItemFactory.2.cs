@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Plot.Hydro;
 using ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.PlotLegendItems;
-using ch.AlraBex.Lantaria.Client.Plot.Winform.PlotLegendItems;
 using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Factories;

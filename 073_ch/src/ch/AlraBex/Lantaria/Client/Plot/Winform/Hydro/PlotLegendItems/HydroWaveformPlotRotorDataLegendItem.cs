@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Plot.Hydro;
 using ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Properties;
-using ch.AlraBex.Lantaria.Client.Plot.Winform.PlotLegendItems;
 using ch.AlraBex.Lantaria.Client.Series;
 using DevExpress.Data;
 
