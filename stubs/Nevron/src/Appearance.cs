@@ -15,7 +15,8 @@ namespace Nevron.UI.WinForm.Controls
 		Olive,
 		Silver,
 		Black,
-		Custom
+		Custom,
+		Windows7
 	}
 
 	public enum PredefinedFrame

@@ -13,14 +13,18 @@ namespace Nevron.UI.WinForm.Controls
 		Default,
 		Text,
 		ImageOnly,
-		ImageAndText
+		ImageAndText,
+		Image,
+		ImageBeforeText,
+		CheckButton
 	}
 
 	public enum ShowArrowStyle
 	{
 		Default,
 		Always,
-		Never
+		Never,
+		OnSelect
 	}
 
 	public enum BackgroundType
@@ -43,9 +47,22 @@ namespace Nevron.UI.WinForm.Controls
 
 	public delegate void CommandEventHandler(object sender, CommandEventArgs e);
 
+	public delegate void QueryCommandUIStateEventHandler(object sender, QueryCommandUIStateEventArgs e);
+
+	public class NMenuOptions
+	{
+		public bool ColumnOnLeft { get; set; } = true;
+
+		public Size ImageSize { get; set; } = new Size(16, 16);
+
+		public Size CommandSize { get; set; }
+
+		public bool FitInWorkingArea { get; set; }
+	}
+
 	public class NCommandProperties
 	{
-		private readonly NCommand m_owner;
+		private NCommand m_owner;
 
 		private string m_text = string.Empty;
 
@@ -57,10 +74,28 @@ namespace Nevron.UI.WinForm.Controls
 
 		private CommandStyle m_style;
 
+		public NCommandProperties()
+		{
+		}
+
 		internal NCommandProperties(NCommand owner)
 		{
 			m_owner = owner;
 		}
+
+		internal NCommand Owner
+		{
+			set
+			{
+				m_owner = value;
+			}
+		}
+
+		public object Tag { get; set; }
+
+		public NMenuOptions MenuOptions { get; } = new NMenuOptions();
+
+		public bool Designable { get; set; } = true;
 
 		public string Text
 		{
@@ -71,7 +106,7 @@ namespace Nevron.UI.WinForm.Controls
 			set
 			{
 				m_text = value ?? string.Empty;
-				m_owner.UpdateNative();
+				m_owner?.UpdateNative();
 			}
 		}
 
@@ -84,7 +119,7 @@ namespace Nevron.UI.WinForm.Controls
 			set
 			{
 				m_visible = value;
-				m_owner.UpdateNative();
+				m_owner?.UpdateNative();
 			}
 		}
 
@@ -97,7 +132,7 @@ namespace Nevron.UI.WinForm.Controls
 			set
 			{
 				m_imageIndex = value;
-				m_owner.UpdateNative();
+				m_owner?.UpdateNative();
 			}
 		}
 
@@ -110,7 +145,7 @@ namespace Nevron.UI.WinForm.Controls
 			set
 			{
 				m_imageList = value;
-				m_owner.UpdateNative();
+				m_owner?.UpdateNative();
 			}
 		}
 
@@ -123,7 +158,7 @@ namespace Nevron.UI.WinForm.Controls
 			set
 			{
 				m_style = value;
-				m_owner.UpdateNative();
+				m_owner?.UpdateNative();
 			}
 		}
 
@@ -164,7 +199,16 @@ namespace Nevron.UI.WinForm.Controls
 			Properties.Text = text;
 		}
 
+		public NCommand(NCommandProperties properties)
+			: this()
+		{
+			Properties = properties;
+			properties.Owner = this;
+		}
+
 		public NCommandProperties Properties { get; }
+
+		public NCommand ParentCommand => Parent;
 
 		public NCommandCollection Commands { get; }
 
@@ -204,6 +248,34 @@ namespace Nevron.UI.WinForm.Controls
 
 		public event CommandEventHandler Click;
 
+		public event QueryCommandUIStateEventHandler QueryUIState;
+
+		public void PerformClick()
+		{
+			if (m_enabled)
+			{
+				OnClick(new CommandEventArgs(this));
+			}
+		}
+
+		protected virtual void OnQueryUIState(QueryCommandUIStateEventArgs e)
+		{
+			QueryUIState?.Invoke(this, e);
+		}
+
+		internal void RaiseQueryUIState()
+		{
+			OnQueryUIState(new QueryCommandUIStateEventArgs(this));
+		}
+
+		internal void QueryChildrenUIState()
+		{
+			foreach (NCommand command in Commands)
+			{
+				command.RaiseQueryUIState();
+			}
+		}
+
 		internal ToolStripItem Native
 		{
 			get
@@ -225,6 +297,10 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				OnClick(new CommandEventArgs(this));
 			};
+			toolStripMenuItem.DropDownOpening += delegate
+			{
+				QueryChildrenUIState();
+			};
 			return toolStripMenuItem;
 		}
 
@@ -238,7 +314,7 @@ namespace Nevron.UI.WinForm.Controls
 			Image image = imageList != null && Properties.ImageIndex >= 0 && Properties.ImageIndex < imageList.Images.Count ? imageList.Images[Properties.ImageIndex] : null;
 			m_native.Text = Properties.Text;
 			m_native.Image = image;
-			m_native.DisplayStyle = Properties.Style == CommandStyle.ImageOnly ? ToolStripItemDisplayStyle.Image : Properties.Style == CommandStyle.Text ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
+			m_native.DisplayStyle = Properties.Style == CommandStyle.ImageOnly || Properties.Style == CommandStyle.Image ? ToolStripItemDisplayStyle.Image : Properties.Style == CommandStyle.Text ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
 			m_native.Visible = Properties.Visible;
 			m_native.Enabled = m_enabled;
 			m_native.ToolTipText = Properties.TooltipText;
@@ -310,6 +386,14 @@ namespace Nevron.UI.WinForm.Controls
 			foreach (NCommand item in commands)
 			{
 				Add(item);
+			}
+		}
+
+		public void SetIndex(NCommand command, int index)
+		{
+			if (Remove(command))
+			{
+				Insert(Math.Min(Math.Max(index, 0), Count), command);
 			}
 		}
 
@@ -397,6 +481,32 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		public NComboBox HostedControl { get; }
+
+		public ExceedBoundsLogic ExceedBoundsLogic { get; set; }
+
+		public int PrefferedWidth
+		{
+			get
+			{
+				return HostedControl.Width;
+			}
+			set
+			{
+				HostedControl.Width = value;
+			}
+		}
+
+		public int PrefferedHeight
+		{
+			get
+			{
+				return HostedControl.Height;
+			}
+			set
+			{
+				HostedControl.Height = value;
+			}
+		}
 
 		public NListBoxItemCollection Items => HostedControl.Items;
 
@@ -491,6 +601,32 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NDockingToolbar : NToolbar
 	{
+		public bool AllowRename { get; set; } = true;
+
+		public bool AutoDropDownDelay { get; set; } = true;
+
+		public bool CanDockTop { get; set; } = true;
+
+		public bool CanDockBottom { get; set; } = true;
+
+		public bool CanDockLeft { get; set; } = true;
+
+		public bool CanDockRight { get; set; } = true;
+
+		public bool CanFloat { get; set; } = true;
+
+		public Point DefaultLocation
+		{
+			get
+			{
+				return Location;
+			}
+			set
+			{
+				Location = value;
+			}
+		}
+
 		public int RowIndex { get; set; }
 
 		public int DockIndex { get; set; }
@@ -533,12 +669,18 @@ namespace Nevron.UI.WinForm.Controls
 				MenuWindow.Tag = SourceControl;
 			}
 			Showing?.Invoke(this, e);
+			foreach (NCommand command in Commands)
+			{
+				command.RaiseQueryUIState();
+			}
 			base.OnOpening(e);
 		}
 
 		public NCommandCollection Commands { get; }
 
 		public NMenuWindow MenuWindow { get; } = new NMenuWindow();
+
+		public NMenuOptions MenuOptions { get; } = new NMenuOptions();
 
 		public NPalette Palette { get; } = new NPalette();
 	}

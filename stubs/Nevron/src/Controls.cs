@@ -90,10 +90,12 @@ namespace Nevron.UI.WinForm.Controls
 		public bool TransparentBackground { get; set; }
 	}
 
+	[Flags]
 	public enum PaletteInheritance
 	{
-		None,
-		All
+		None = 0,
+		Appearance = 1,
+		All = 0xFFFF
 	}
 
 	public class NTextBox : TextBox
@@ -112,6 +114,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NCheckBox : CheckBox
 	{
+		public bool EnableSkinning { get; set; } = true;
+
 		public NButtonProperties ButtonProperties { get; } = new NButtonProperties();
 
 		public NPalette Palette { get; } = new NPalette();
@@ -251,8 +255,28 @@ namespace Nevron.UI.WinForm.Controls
 		public NPalette Palette { get; } = new NPalette();
 	}
 
+	public class NWaitingBarProperties
+	{
+		public string Text { get; set; } = string.Empty;
+
+		public int WaitSize { get; set; }
+	}
+
 	public class NWaitingBar : ProgressBar
 	{
+		public NWaitingBarProperties Properties { get; } = new NWaitingBarProperties();
+
+		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
+
+		public void ApplyPalette(NPalette palette)
+		{
+			if (palette != null && palette != Palette)
+			{
+				Palette.Copy(palette);
+			}
+			Invalidate();
+		}
+
 		public NWaitingBar()
 		{
 			Style = ProgressBarStyle.Marquee;
@@ -433,6 +457,12 @@ namespace Nevron.UI.WinForm.Controls
 			Text = text?.ToString();
 		}
 
+		public NListBoxItem(int imageIndex, object text)
+			: this(text)
+		{
+			ImageIndex = imageIndex;
+		}
+
 		public NListBoxItem(string text, int imageIndex, bool isChecked, int level, Size size)
 		{
 			Text = text;
@@ -597,6 +627,17 @@ namespace Nevron.UI.WinForm.Controls
 		public NListBoxProperties ListProperties { get; } = new NListBoxProperties();
 
 		public NPalette Palette { get; } = new NPalette();
+
+		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
+
+		public void ApplyPalette(NPalette palette)
+		{
+			if (palette != null && palette != Palette)
+			{
+				Palette.Copy(palette);
+			}
+			Invalidate();
+		}
 
 		public NListBoxItemRenderer Renderer { get; } = new NListBoxItemRenderer();
 

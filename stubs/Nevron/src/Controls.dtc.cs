@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.GraphicsCore;
+using Nevron.UI;
 
 namespace Nevron.UI.WinForm.Controls
 {
@@ -31,7 +32,8 @@ namespace Nevron.UI.WinForm.Controls
 		Shrink = 2,
 		ShrinkAndFill = 3,
 		Scroll = 4,
-		Multiline = 5
+		Multiline = 5,
+		Fit = 6
 	}
 
 	public enum ExceedBoundsLogic
@@ -75,6 +77,8 @@ namespace Nevron.UI.WinForm.Controls
 		public bool Selectable { get; set; } = true;
 
 		public TabFitMode TabFitMode { get; set; }
+
+		public new Padding Padding { get; set; }
 
 		public TextOrientation TextOrientation { get; set; }
 
@@ -159,6 +163,8 @@ namespace Nevron.UI.WinForm.Controls
 		public bool VisibleOnMouseOver { get; set; }
 
 		public event EventHandler Closed;
+
+		public bool IsDisplayed => m_form != null;
 
 		public void Show()
 		{

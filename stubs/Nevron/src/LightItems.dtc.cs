@@ -86,6 +86,17 @@ namespace Nevron.UI.WinForm.Controls
 			: base(graphics, clipRectangle)
 		{
 		}
+
+		public NTreeListPaintContext(Graphics graphics, Rectangle clipRectangle, NTreeList treeList)
+			: this(graphics, clipRectangle)
+		{
+			TreeList = treeList;
+			ItemsViewRectangle = treeList.ViewRectangle;
+		}
+
+		public NTreeList TreeList { get; }
+
+		public NRectangle ItemsViewRectangle { get; }
 	}
 
 	public class NTreeListColumnNotifyData : NLightUIItemNotifyData
@@ -197,9 +208,23 @@ namespace Nevron.GraphicsCore
 
 		public NSize Size => new NSize(Width, Height);
 
+		public NPoint Center => new NPoint(X + Width / 2, Y + Height / 2);
+
+		public bool IsEmpty => Width <= 0 || Height <= 0;
+
 		public bool Contains(NPoint point)
 		{
 			return point.X >= X && point.X < X + Width && point.Y >= Y && point.Y < Y + Height;
+		}
+
+		public bool Contains(int x, int y)
+		{
+			return Contains(new NPoint(x, y));
+		}
+
+		public bool Contains(NRectangle rectangle)
+		{
+			return rectangle.X >= X && rectangle.Y >= Y && rectangle.X + rectangle.Width <= X + Width && rectangle.Y + rectangle.Height <= Y + Height;
 		}
 
 		public Rectangle ToRectangle()
@@ -226,6 +251,11 @@ namespace Nevron.GraphicsCore
 		public static Rectangle CenterRect(Rectangle rect, Size size)
 		{
 			return new Rectangle(rect.X + (rect.Width - size.Width) / 2, rect.Y + (rect.Height - size.Height) / 2, size.Width, size.Height);
+		}
+
+		public static NRectangle CenterRect(NRectangle rect, Size size)
+		{
+			return new NRectangle(CenterRect(rect.ToRectangle(), size));
 		}
 	}
 }

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Nevron.GraphicsCore;
+using Nevron.UI;
 
 namespace Nevron.UI.WinForm.Controls
 {

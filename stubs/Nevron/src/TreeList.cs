@@ -188,6 +188,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NTreeListNode Owner { get; internal set; }
 
+		public NPadding Padding { get; set; }
+
 		public object Tag { get; set; }
 
 		public virtual object ValueObject => null;
@@ -620,6 +622,37 @@ namespace Nevron.UI
 		NotBetween
 	}
 
+	public struct NPadding
+	{
+		public NPadding(int all)
+		{
+			Left = all;
+			Top = all;
+			Right = all;
+			Bottom = all;
+		}
+
+		public NPadding(int left, int top, int right, int bottom)
+		{
+			Left = left;
+			Top = top;
+			Right = right;
+			Bottom = bottom;
+		}
+
+		public int Left { get; set; }
+
+		public int Top { get; set; }
+
+		public int Right { get; set; }
+
+		public int Bottom { get; set; }
+
+		public int Width => Left + Right;
+
+		public int Height => Top + Bottom;
+	}
+
 	public enum BorderStyle3D
 	{
 		None,
@@ -635,6 +668,8 @@ namespace Nevron.GraphicsCore
 {
 	public struct NPoint
 	{
+		public static readonly NPoint Empty = default(NPoint);
+
 		public NPoint(int x, int y)
 		{
 			X = x;
@@ -668,32 +703,5 @@ namespace Nevron.GraphicsCore
 		public int Width { get; set; }
 
 		public int Height { get; set; }
-	}
-
-	public struct NPadding
-	{
-		public NPadding(int all)
-		{
-			Left = all;
-			Top = all;
-			Right = all;
-			Bottom = all;
-		}
-
-		public NPadding(int left, int top, int right, int bottom)
-		{
-			Left = left;
-			Top = top;
-			Right = right;
-			Bottom = bottom;
-		}
-
-		public int Left { get; set; }
-
-		public int Top { get; set; }
-
-		public int Right { get; set; }
-
-		public int Bottom { get; set; }
 	}
 }

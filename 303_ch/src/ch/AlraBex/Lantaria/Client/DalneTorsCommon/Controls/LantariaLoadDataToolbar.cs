@@ -8,6 +8,8 @@ using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
+
 	/// <summary>
 	/// The toolbar containing the commands related to loading measurement data
 	/// of the current measurement

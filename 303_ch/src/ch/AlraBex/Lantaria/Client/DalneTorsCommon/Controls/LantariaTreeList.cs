@@ -9,6 +9,8 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
+
     /// <summary>
     /// Tree list whose leaf sub items may host real WinForms editing controls; it keeps those
     /// controls placed, shown or hidden as rows scroll, resize or are removed.

@@ -14,6 +14,8 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
+
     public class LantariaTreeNode : NTreeNode, IPastable, ISelectable, IClipboardEditable
     {
         public event EventHandler OnCheckStateChanged;

@@ -18,13 +18,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
     {
         static DataTypeHelper()
         {
-            m_log = LoggerProvider.GetLogger(R.T60(8233));
+            m_log = LoggerProvider.GetLogger(StringTable.Get(8233));
 
             // Only an IOException is caught here, so any other failure while loading the
             // configuration escapes the static constructor and makes the type unusable.
             try
             {
-                var resourceName = R.T60(9841);
+                var resourceName = StringTable.Get(9841);
                 using (var reader = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
                 {
                     var serializer = new XmlSerializer(typeof(DataTypeConfig));
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
             }
             catch (IOException)
             {
-                m_log.Error(R.T60(9740));
+                m_log.Error(StringTable.Get(9740));
             }
         }
 

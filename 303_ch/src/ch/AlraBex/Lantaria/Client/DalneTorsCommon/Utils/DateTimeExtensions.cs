@@ -12,14 +12,14 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
             string dateLineBreak = string.Empty;
             if (displayDate)
             {
-                dateLineBreak = displayInTwoRows ? R.T60(9691) : R.T60(9669);
+                dateLineBreak = displayInTwoRows ? StringTable.Get(9691) : StringTable.Get(9669);
             }
             var timeZoneInfo = displayTimeZoneInfo ? String.Format(Properties.Resources.DateTimeExtension_TimeZoneInfo, DateTimeExtension.GetTimeOffset(time)) : string.Empty;
-            var date = displayDate ? time.ToString(R.T60(9689), LantariaCultureInfo.CurrentCulture) : string.Empty;
-            var timeString = time.ToString(R.T60(9695), LantariaCultureInfo.CurrentCulture);
-            var milliseconds = time.ToString(R.T60(9693), LantariaCultureInfo.CurrentCulture);
+            var date = displayDate ? time.ToString(StringTable.Get(9689), LantariaCultureInfo.CurrentCulture) : string.Empty;
+            var timeString = time.ToString(StringTable.Get(9695), LantariaCultureInfo.CurrentCulture);
+            var milliseconds = time.ToString(StringTable.Get(9693), LantariaCultureInfo.CurrentCulture);
             // The arguments fill, in order, the date, time zone, separator, time and milliseconds.
-            return String.Format(R.T60(9681), date, timeZoneInfo, dateLineBreak, timeString, milliseconds);
+            return String.Format(StringTable.Get(9681), date, timeZoneInfo, dateLineBreak, timeString, milliseconds);
         }
     }
 }

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
                     }
                     else
                     {
-                        LantariaMessageBox.ShowWarning(LocalizationHelper.GetString(R.T60(9179)));
+                        LantariaMessageBox.ShowWarning(LocalizationHelper.GetString(StringTable.Get(9179)));
                     }
                 }
             }

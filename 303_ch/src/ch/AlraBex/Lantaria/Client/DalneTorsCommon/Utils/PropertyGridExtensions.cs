@@ -8,10 +8,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			// Reaches into a non-public field of PropertyGrid; if it is absent, GetFieldValue
 			// throws rather than returning null.
-			object gridView = grid.GetFieldValue(R.T60(8713));
+			object gridView = grid.GetFieldValue(StringTable.Get(8713));
 			if (gridView != null)
 			{
-				gridView.RunMethod(R.T60(9697), new object[] { width });
+				gridView.RunMethod(StringTable.Get(9697), new object[] { width });
 			}
 		}
 	}

@@ -13,11 +13,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			if (objInstance == null)
 			{
-				throw new TargetException(R.T60(9075));
+				throw new TargetException(StringTable.Get(9075));
 			}
 			if (string.IsNullOrEmpty(name))
 			{
-				throw new ArgumentException(R.T60(9047));
+				throw new ArgumentException(StringTable.Get(9047));
 			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			Type type = objInstance.GetType();
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			MethodInfo method = type.GetMethod(name, flags);
 			if (method == null)
 			{
-				throw new ArgumentException(R.T60(9009) + name + R.T60(9632) + type);
+				throw new ArgumentException(StringTable.Get(9009) + name + StringTable.Get(9632) + type);
 			}
 			// Exceptions thrown by the invoked method arrive wrapped in a
 			// TargetInvocationException.
@@ -36,18 +36,18 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			if (objInstance == null)
 			{
-				throw new TargetException(R.T60(9610));
+				throw new TargetException(StringTable.Get(9610));
 			}
 			if (string.IsNullOrEmpty(name))
 			{
-				throw new ArgumentException(R.T60(9629));
+				throw new ArgumentException(StringTable.Get(9629));
 			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			Type type = objInstance.GetType();
 			FieldInfo fieldInfo = type.GetField(name, flags);
 			if (fieldInfo == null)
 			{
-				throw new ArgumentException(R.T60(9592) + name + R.T60(9486) + type);
+				throw new ArgumentException(StringTable.Get(9592) + name + StringTable.Get(9486) + type);
 			}
 			return fieldInfo.GetValue(objInstance);
 		}
@@ -56,18 +56,18 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			if (objInstance == null)
 			{
-				throw new TargetException(R.T60(9897));
+				throw new TargetException(StringTable.Get(9897));
 			}
 			if (string.IsNullOrEmpty(name))
 			{
-				throw new ArgumentException(R.T60(9878));
+				throw new ArgumentException(StringTable.Get(9878));
 			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			Type type = objInstance.GetType();
 			FieldInfo fieldInfo = type.GetField(name, flags);
 			if (fieldInfo == null)
 			{
-				throw new ArgumentException(R.T60(10862) + name + R.T60(10814) + type);
+				throw new ArgumentException(StringTable.Get(10862) + name + StringTable.Get(10814) + type);
 			}
 			fieldInfo.SetValue(objInstance, value);
 		}
@@ -76,18 +76,18 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			if (objInstance == null)
 			{
-				throw new TargetException(R.T60(11659));
+				throw new TargetException(StringTable.Get(11659));
 			}
 			if (string.IsNullOrEmpty(name))
 			{
-				throw new ArgumentException(R.T60(11618));
+				throw new ArgumentException(StringTable.Get(11618));
 			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			Type type = objInstance.GetType();
 			PropertyInfo propertyInfo = type.GetProperty(name, flags);
 			if (propertyInfo == null)
 			{
-				throw new ArgumentException(R.T60(11797) + name + R.T60(12724) + type);
+				throw new ArgumentException(StringTable.Get(11797) + name + StringTable.Get(12724) + type);
 			}
 			// Pass null as the index for a non-indexed property.
 			return propertyInfo.GetValue(objInstance, index);

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
                 return string.Empty;
             }
             // An empty or null input yields an empty string, never null.
-            return Regex.Replace(text, R.T60(9714), R.T60(9667));
+            return Regex.Replace(text, StringTable.Get(9714), StringTable.Get(9667));
         }
     }
 }

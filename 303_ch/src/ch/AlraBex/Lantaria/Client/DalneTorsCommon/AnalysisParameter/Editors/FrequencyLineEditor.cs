@@ -7,10 +7,11 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
 {
+    using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter;
+
     /// <summary>
     /// A <see cref="Editor"/> for <see cref="FrequencyLineAnalysisParameterEntity"/> and <see cref="FrequencyLineAnalysisParameterItem"/>.
     /// </summary>

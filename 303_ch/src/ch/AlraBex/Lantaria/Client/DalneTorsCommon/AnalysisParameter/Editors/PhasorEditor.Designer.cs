@@ -29,9 +29,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
         private void InitializeComponent()
         {
             this.m_table = new System.Windows.Forms.TableLayoutPanel();
-            this.m_vbFrequency = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors.ValueBox();
-            this.m_vbAmplitude = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors.ValueBox();
-            this.m_vbPhase = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors.ValueBox();
+            this.m_vbFrequency = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.ValueBox();
+            this.m_vbAmplitude = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.ValueBox();
+            this.m_vbPhase = new ch.AlraBex.Lantaria.Client.DalneTorsCommon.ValueBox();
             this.m_table.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class AnalysisParameter {
+    public partial class AnalysisParameter {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
