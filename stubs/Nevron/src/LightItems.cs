@@ -12,14 +12,18 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		Unchecked,
 		Checked,
-		Indeterminate
+		Indeterminate,
+		Mixed = Indeterminate,
+		CheckedNormal = Checked,
+		NotChecked = Unchecked
 	}
 
 	public enum ItemCheckStyle
 	{
 		None,
 		Standard,
-		ThreeState
+		ThreeState,
+		CheckBox = Standard
 	}
 
 	public enum ItemSelectionMode
@@ -28,7 +32,11 @@ namespace Nevron.UI.WinForm.Controls
 		One,
 		MultiSimple,
 		MultiExtended,
-		ExtendedSelect = MultiExtended
+		ExtendedSelect = MultiExtended,
+		Single = One,
+		Multiple = MultiExtended,
+		Multi = MultiExtended,
+		MultiGroup = 4
 	}
 
 	public enum ItemTextProcessMode
@@ -37,7 +45,9 @@ namespace Nevron.UI.WinForm.Controls
 		EndEllipsis,
 		WordWrap,
 		None,
-		Style
+		Style,
+		Trim = 8,
+		Uppercase = 16
 	}
 
 	public class NLightUIItemNotifyData
@@ -63,6 +73,21 @@ namespace Nevron.UI.WinForm.Controls
 		public NLightUIItem Sender { get; }
 
 		public int NotifyCode { get; }
+
+		public bool Cancel { get; set; }
+	}
+
+	public static class UINotifyCode
+	{
+		public const int SelectedChanged = NLightUIItemNotifyData.Selected;
+
+		public const int CheckStateChanging = NLightUIItemNotifyData.CheckStateChanged;
+
+		public const int LocationChanged = 10;
+
+		public const int VisibleChanged = 11;
+
+		public const int WidthChanged = 12;
 	}
 
 	public delegate void NLightUIItemNotifyEventHandler(object sender, NLightUIItemNotifyData data);
@@ -131,6 +156,13 @@ namespace Nevron.UI.WinForm.Controls
 		public Font Font { get; set; }
 
 		internal virtual Control HostControl => null;
+
+		public NLightUIItem RootParent => GetRootParent();
+
+		internal virtual NLightUIItem GetRootParent()
+		{
+			return this;
+		}
 
 		protected virtual void OnNotify(int notifyCode)
 		{

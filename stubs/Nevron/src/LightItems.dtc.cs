@@ -29,6 +29,30 @@ namespace Nevron.UI.WinForm.Controls
 		Bring = 3
 	}
 
+	public enum ItemVisualState
+	{
+		Default,
+		Normal,
+		Hot,
+		Selected,
+		HotSelected
+	}
+
+	public enum InteractiveState
+	{
+		Normal,
+		Hot,
+		Pressed,
+		Disabled
+	}
+
+	public enum FillStyle
+	{
+		Solid,
+		Gradient,
+		Hatch
+	}
+
 	public class NLightUIItemVisualState
 	{
 		public Color BackColor { get; set; } = Color.Empty;
@@ -61,6 +85,10 @@ namespace Nevron.UI.WinForm.Controls
 		public NPoint MousePosition { get; }
 
 		public NLightUIItem Target { get; set; }
+
+		public NLightUIItem DragOverItem => Target;
+
+		public bool Handled { get; set; }
 
 		public DragDropEffects Effect { get; set; }
 
@@ -140,6 +168,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	public interface INInteractiveControl
 	{
+		InteractiveState State { get; set; }
+
 		void ProcessMouseMove(MouseEventArgs e);
 
 		void ProcessMouseLeave(EventArgs e);
@@ -148,6 +178,8 @@ namespace Nevron.UI.WinForm.Controls
 	public class NFillInfo
 	{
 		public Color Color { get; set; } = Color.Empty;
+
+		public FillStyle FillStyle { get; set; }
 	}
 
 	public class QueryCommandUIStateEventArgs : CancelEventArgs

@@ -1,5 +1,6 @@
 // Stand-in for Nevron UI tree items: dispose, clone, mouse and paint hooks of light items, tree nodes, tree views and tree list sub-items
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.GraphicsCore;
@@ -86,7 +87,7 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		public NContextMenu ContextMenu { get; set; }
 
-		public NTreeNode RootParent => Parent == null ? this : Parent.RootParent;
+		public new NTreeNode RootParent => Parent == null ? this : Parent.RootParent;
 
 		public int Depth => TreeView == null ? -1 : Level;
 
@@ -171,6 +172,31 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected virtual void UpdateCheckState(NLightUIItemNotifyData data)
 		{
+			if (AutoUpdateCheckState && data.Sender is NTreeNode nTreeNode)
+			{
+				AutoUpdateCheckState = false;
+				try
+				{
+					SetChildrenCheckState(nTreeNode.Nodes, nTreeNode.CheckState);
+					for (NTreeNode parent = nTreeNode.Parent; parent != null; parent = parent.Parent)
+					{
+						parent.CheckState = parent.Nodes.Cast<NTreeNode>().All(n => n.CheckState == ItemCheckState.Checked) ? ItemCheckState.Checked : parent.Nodes.Cast<NTreeNode>().All(n => n.CheckState == ItemCheckState.Unchecked) ? ItemCheckState.Unchecked : ItemCheckState.Indeterminate;
+					}
+				}
+				finally
+				{
+					AutoUpdateCheckState = true;
+				}
+			}
+		}
+
+		private static void SetChildrenCheckState(NTreeNodeCollection nodes, ItemCheckState checkState)
+		{
+			foreach (NTreeNode node in nodes)
+			{
+				node.CheckState = checkState;
+				SetChildrenCheckState(node.Nodes, checkState);
+			}
 		}
 
 		protected virtual void UpdateSelection(NLightUIItemNotifyData data)
@@ -191,6 +217,24 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected virtual void OnScroll(ScrollBarEventArgs e)
 		{
+		}
+
+		protected NVScrollBar VScroll { get; } = new NVScrollBar();
+
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+			if (m.Msg == 0x115 || m.Msg == 0x20A)
+			{
+				int oldValue = VScroll.Value;
+				int num = Array.IndexOf(VisibleNodes, TopNode?.Tag as NTreeNode);
+				VScroll.Maximum = Math.Max(VScroll.Maximum, num);
+				VScroll.Value = Math.Max(0, num);
+				if (oldValue != VScroll.Value)
+				{
+					OnScroll(new ScrollBarEventArgs(VScroll, oldValue, VScroll.Value));
+				}
+			}
 		}
 
 		protected virtual NLightUIItemDragDropEventArgs CreateDragDropArgs(NLightUIItem item, NPoint mousePos)
@@ -295,12 +339,12 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected virtual void ProcessColumnNotify(NTreeListColumnNotifyData data)
 		{
-			OnItemNotify(data);
+			ColumnNotify?.Invoke(this, data);
 		}
 
 		protected virtual void ProcessItemRemoved(NLightUIItem item)
 		{
-			SelectedNodes.Remove(item as NTreeNode);
+			RemoveSelectedNode(item as NTreeNode);
 		}
 	}
 

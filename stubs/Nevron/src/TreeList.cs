@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using Nevron.GraphicsCore;
 using Nevron.UI;
 
 namespace Nevron.UI.WinForm.Controls
@@ -63,7 +64,11 @@ namespace Nevron.UI.WinForm.Controls
 		public bool Enabled { get; set; } = true;
 
 		public ContentAlignment ContentAlign { get; set; } = ContentAlignment.MiddleLeft;
+
+		public ItemCheckStyle CheckStyle { get; set; }
 	}
+
+	public delegate void NTreeListColumnNotifyEventHandler(object sender, NTreeListColumnNotifyData data);
 
 	public partial class NTreeListColumn
 	{
@@ -194,6 +199,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public virtual object ValueObject => null;
 
+		public object RawData => ValueObject;
+
 		public virtual string DisplayText => ValueObject?.ToString() ?? string.Empty;
 
 		protected void Changed()
@@ -232,6 +239,8 @@ namespace Nevron.UI.WinForm.Controls
 				Changed();
 			}
 		}
+
+		public NFillInfo TextFillInfo { get; set; }
 
 		public override object ValueObject => m_text;
 	}
@@ -275,9 +284,9 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NTreeListNodeBooleanSubItem : NTreeListNodeSubItem
 	{
-		private bool m_value;
+		private bool? m_value;
 
-		public bool Value
+		public bool? Value
 		{
 			get
 			{
@@ -373,6 +382,16 @@ namespace Nevron.UI.WinForm.Controls
 			return this.FirstOrDefault(s => s.Column == column);
 		}
 
+		public void DisposeChildren()
+		{
+			NTreeListNodeSubItem[] array = this.ToArray();
+			Clear();
+			foreach (NTreeListNodeSubItem nTreeListNodeSubItem in array)
+			{
+				nTreeListNodeSubItem.Dispose();
+			}
+		}
+
 		protected override void InsertItem(int index, NTreeListNodeSubItem item)
 		{
 			item.Owner = m_owner;
@@ -400,6 +419,11 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		public NTreeListNodeSubItemCollection SubItems { get; }
+
+		public NTreeListNodeSubItem ResolveSubItem(NTreeListColumn column)
+		{
+			return SubItems.GetSubItemForColumn(column);
+		}
 
 		internal override string DisplayText
 		{
@@ -449,6 +473,135 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NTreeListGridInfo GridInfo { get; set; } = new NTreeListGridInfo();
 
+		private readonly List<NTreeListColumn> m_groupColumns = new List<NTreeListColumn>();
+
+		public Size CheckSize => new Size(13, 13);
+
+		public event NTreeListColumnNotifyEventHandler ColumnNotify;
+
+		public NRectangle GetSubItemRect(NTreeListNodeSubItem subItem)
+		{
+			return subItem.ViewBounds;
+		}
+
+		public void BestFitAllColumns()
+		{
+			using (Graphics graphics = CreateGraphics())
+			{
+				foreach (NTreeListColumn column in Columns)
+				{
+					float num = graphics.MeasureString(column.Header.Text, Font).Width;
+					foreach (NTreeListNode item in AllTreeListNodes(Nodes))
+					{
+						NTreeListNodeSubItem subItemForColumn = item.SubItems.GetSubItemForColumn(column);
+						if (subItemForColumn != null)
+						{
+							num = Math.Max(num, graphics.MeasureString(subItemForColumn.DisplayText, Font).Width);
+						}
+					}
+					column.Width = Math.Max(column.MinimumWidth, (int)Math.Ceiling(num) + 8);
+				}
+			}
+			RebuildNative();
+		}
+
+		private static IEnumerable<NTreeListNode> AllTreeListNodes(NTreeNodeCollection nodes)
+		{
+			foreach (NTreeNode node in nodes)
+			{
+				if (node is NTreeListNode nTreeListNode)
+				{
+					yield return nTreeListNode;
+				}
+				foreach (NTreeListNode item in AllTreeListNodes(node.Nodes))
+				{
+					yield return item;
+				}
+			}
+		}
+
+		public void GroupBy(NTreeListColumn column)
+		{
+			if (column != null && column.CanGroupBy && !m_groupColumns.Contains(column))
+			{
+				m_groupColumns.Add(column);
+				RebuildNative();
+			}
+		}
+
+		public void EndGrouping(bool keepGroups)
+		{
+			if (!keepGroups)
+			{
+				foreach (NTreeListColumn column in Columns)
+				{
+					column.SortMode = TreeListSortMode.None;
+				}
+				Comparer = null;
+			}
+			RebuildNative();
+		}
+
+		internal override void AddRootNative(TreeNodeCollection target)
+		{
+			AddGrouped(Nodes.Cast<NTreeNode>(), 0, target);
+		}
+
+		private void AddGrouped(IEnumerable<NTreeNode> nodes, int level, TreeNodeCollection target)
+		{
+			if (level >= m_groupColumns.Count)
+			{
+				AddNative(nodes, target);
+				return;
+			}
+			NTreeListColumn column = m_groupColumns[level];
+			foreach (IGrouping<string, NTreeNode> grouping in from n in SortedVisible(nodes)
+				group n by (n as NTreeListNode)?.SubItems.GetSubItemForColumn(column)?.DisplayText ?? string.Empty into g
+				orderby g.Key
+				select g)
+			{
+				TreeNode treeNode = new TreeNode(column.Header.Text + ": " + grouping.Key);
+				target.Add(treeNode);
+				AddGrouped(grouping, level + 1, treeNode.Nodes);
+				treeNode.Expand();
+			}
+		}
+
+		public void ChooseColumns()
+		{
+			using (Form form = new Form())
+			{
+				CheckedListBox checkedListBox = new CheckedListBox
+				{
+					Dock = DockStyle.Fill,
+					CheckOnClick = true
+				};
+				foreach (NTreeListColumn column in Columns)
+				{
+					checkedListBox.Items.Add(column, column.Visible);
+				}
+				Button button = new Button
+				{
+					Text = "OK",
+					DialogResult = DialogResult.OK,
+					Dock = DockStyle.Bottom
+				};
+				form.Text = Text;
+				form.StartPosition = FormStartPosition.CenterParent;
+				form.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				form.Controls.Add(checkedListBox);
+				form.Controls.Add(button);
+				form.AcceptButton = button;
+				if (form.ShowDialog(this) == DialogResult.OK)
+				{
+					for (int i = 0; i < checkedListBox.Items.Count; i++)
+					{
+						((NTreeListColumn)checkedListBox.Items[i]).Visible = checkedListBox.GetItemChecked(i);
+					}
+				}
+			}
+		}
+
 		public void SortColumn(NTreeListColumn column, TreeListSortMode sortMode)
 		{
 			foreach (NTreeListColumn column2 in Columns)
@@ -457,10 +610,12 @@ namespace Nevron.UI.WinForm.Controls
 			}
 			Comparer = sortMode == TreeListSortMode.None ? null : new ColumnComparer(column, sortMode == TreeListSortMode.Ascending);
 			RebuildNative();
+			ProcessColumnNotify(new NTreeListColumnNotifyData(column, (int)NLightUINotifyCode.ColumnSortModeChanged));
 		}
 
 		public void UngroupAll()
 		{
+			m_groupColumns.Clear();
 			RebuildNative();
 		}
 

@@ -8,6 +8,11 @@ using Nevron.GraphicsCore;
 
 namespace Nevron.UI.WinForm.Controls
 {
+	public enum ItemSelectionAction
+	{
+		SelectOnly
+	}
+
 	public partial class NTreeNode : NLightUIItem
 	{
 		private ItemCheckState m_checkState;
@@ -35,6 +40,36 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			Native.ContextMenuStrip = null;
 			Native.Remove();
+			IsDisposed = true;
+		}
+
+		public bool IsDisposed { get; private set; }
+
+		public bool Selectable { get; set; } = true;
+
+		public ItemCheckStyle CheckStyle { get; set; }
+
+		public ItemTextProcessMode TextProcessMode { get; set; }
+
+		public int Index
+		{
+			get
+			{
+				if (Parent != null)
+				{
+					return Parent.Nodes.IndexOf(this);
+				}
+				if (OwnerView != null)
+				{
+					return OwnerView.Nodes.IndexOf(this);
+				}
+				return -1;
+			}
+		}
+
+		internal override NLightUIItem GetRootParent()
+		{
+			return RootParent;
 		}
 
 		public NTreeNode Parent { get; internal set; }
@@ -89,7 +124,56 @@ namespace Nevron.UI.WinForm.Controls
 
 		public bool Expanded => Native.IsExpanded;
 
-		public bool Selected => TreeView != null && TreeView.SelectedNodes.Contains(this);
+		public bool IsExpanded => Native.IsExpanded;
+
+		public bool Selected
+		{
+			get
+			{
+				return TreeView != null && TreeView.IsNodeSelected(this);
+			}
+			set
+			{
+				if (TreeView != null && (Selectable || !value))
+				{
+					TreeView.SetNodeSelected(this, value, clearOthers: false);
+				}
+			}
+		}
+
+		public void RequestSelection(bool select, ItemSelectionAction action)
+		{
+			if (TreeView != null && (Selectable || !select))
+			{
+				TreeView.SetNodeSelected(this, select, select && action == ItemSelectionAction.SelectOnly);
+			}
+		}
+
+		public void ToggleState()
+		{
+			if (Native.IsExpanded)
+			{
+				Native.Collapse();
+			}
+			else
+			{
+				Native.Expand();
+			}
+		}
+
+		public void CollapseAll()
+		{
+			Native.Collapse(ignoreChildren: false);
+		}
+
+		public void SetVisualState(NLightUIItemVisualState state, ItemVisualState visualState)
+		{
+			if (state != null)
+			{
+				Native.BackColor = state.BackColor;
+				Native.ForeColor = state.ForeColor.IsEmpty ? (Enabled ? ForeColor : SystemColors.GrayText) : state.ForeColor;
+			}
+		}
 
 		public int Level => Parent == null ? 0 : Parent.Level + 1;
 
@@ -113,7 +197,22 @@ namespace Nevron.UI.WinForm.Controls
 			Native.EnsureVisible();
 		}
 
-		internal virtual string DisplayText => Text;
+		internal virtual string DisplayText
+		{
+			get
+			{
+				string text = Text;
+				if (((int)TextProcessMode & (int)ItemTextProcessMode.Trim) != 0)
+				{
+					text = text.Trim();
+				}
+				if (((int)TextProcessMode & (int)ItemTextProcessMode.Uppercase) != 0)
+				{
+					text = text.ToUpper();
+				}
+				return text;
+			}
+		}
 
 		internal void RefreshNative()
 		{
@@ -243,6 +342,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		private bool m_rebuilding;
 
+		private bool m_settingSelection;
+
 		private int m_updateCount;
 
 		private ItemCheckStyle m_itemCheckStyle;
@@ -255,7 +356,134 @@ namespace Nevron.UI.WinForm.Controls
 
 		public new NTreeNodeCollection Nodes { get; }
 
-		public IList<NTreeNode> SelectedNodes => m_selectedNodes;
+		public NTreeNode[] SelectedNodes => m_selectedNodes.ToArray();
+
+		public NPalette Palette { get; set; } = new NPalette();
+
+		public bool EnableHiddenItemTooltips { get; set; }
+
+		public bool EnableItemTooltips
+		{
+			get
+			{
+				return ShowNodeToolTips;
+			}
+			set
+			{
+				ShowNodeToolTips = value;
+			}
+		}
+
+		public bool EnableVisualStateComposition { get; set; }
+
+		public NLightUIItemVisualState NormalState { get; set; } = new NLightUIItemVisualState();
+
+		public NLightUIItemVisualState SelectedState { get; set; } = new NLightUIItemVisualState
+		{
+			BackColor = SystemColors.Highlight,
+			ForeColor = SystemColors.HighlightText
+		};
+
+		public bool AutoUpdateCheckState { get; set; } = true;
+
+		public NTreeNode[] VisibleNodes
+		{
+			get
+			{
+				List<NTreeNode> list = new List<NTreeNode>();
+				for (TreeNode treeNode = base.Nodes.Count > 0 ? base.Nodes[0] : null; treeNode != null; treeNode = treeNode.NextVisibleNode)
+				{
+					if (treeNode.Tag is NTreeNode item)
+					{
+						list.Add(item);
+					}
+				}
+				return list.ToArray();
+			}
+		}
+
+		internal bool IsNodeSelected(NTreeNode node)
+		{
+			return m_selectedNodes.Contains(node);
+		}
+
+		internal void RemoveSelectedNode(NTreeNode node)
+		{
+			if (node != null && m_selectedNodes.Remove(node))
+			{
+				node.SetVisualState(NormalState, ItemVisualState.Default);
+			}
+		}
+
+		internal void SetNodeSelected(NTreeNode node, bool selected, bool clearOthers)
+		{
+			if (selected)
+			{
+				if (SelectionMode == ItemSelectionMode.None)
+				{
+					return;
+				}
+				if (clearOthers || SelectionMode == ItemSelectionMode.One)
+				{
+					foreach (NTreeNode item in m_selectedNodes.Where(n => n != node).ToArray())
+					{
+						RemoveSelectedNode(item);
+					}
+				}
+				if (!m_selectedNodes.Contains(node))
+				{
+					m_selectedNodes.Add(node);
+					node.SetVisualState(SelectedState, ItemVisualState.Selected);
+					m_settingSelection = true;
+					try
+					{
+						base.SelectedNode = node.Native.TreeView == this ? node.Native : base.SelectedNode;
+					}
+					finally
+					{
+						m_settingSelection = false;
+					}
+					RaiseItemNotify(new NLightUIItemNotifyData(node, NLightUIItemNotifyData.Selected));
+				}
+			}
+			else if (m_selectedNodes.Contains(node))
+			{
+				RemoveSelectedNode(node);
+				RaiseItemNotify(new NLightUIItemNotifyData(node, NLightUIItemNotifyData.Selected));
+			}
+		}
+
+		public void ClearSelection()
+		{
+			foreach (NTreeNode item in m_selectedNodes.ToArray())
+			{
+				SetNodeSelected(item, selected: false, clearOthers: false);
+			}
+		}
+
+		public NTreeNode VisibleNodeFromY(int y)
+		{
+			return VisibleNodes.FirstOrDefault(n => n.Native.Bounds.Top <= y && y < n.Native.Bounds.Bottom);
+		}
+
+		public NTreeNode BoxHitTest(NPoint point)
+		{
+			TreeViewHitTestInfo treeViewHitTestInfo = HitTest(point.X, point.Y);
+			if (treeViewHitTestInfo.Location == TreeViewHitTestLocations.PlusMinus)
+			{
+				return treeViewHitTestInfo.Node?.Tag as NTreeNode;
+			}
+			return null;
+		}
+
+		public void StartEditItem(NLightUIItem item)
+		{
+			if (item is NTreeNode nTreeNode && nTreeNode.Native.TreeView == this)
+			{
+				LabelEdit = true;
+				nTreeNode.Native.BeginEdit();
+			}
+		}
 
 		public new NTreeNode SelectedNode
 		{
@@ -350,7 +578,7 @@ namespace Nevron.UI.WinForm.Controls
 			try
 			{
 				base.Nodes.Clear();
-				AddNative(Nodes, base.Nodes);
+				AddRootNative(base.Nodes);
 				m_selectedNodes.RemoveAll(n => n.TreeView != this);
 			}
 			finally
@@ -360,23 +588,29 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
-		private void AddNative(NTreeNodeCollection nodes, TreeNodeCollection target)
+		internal virtual void AddRootNative(TreeNodeCollection target)
 		{
-			IEnumerable<NTreeNode> enumerable = nodes;
+			AddNative(Nodes, target);
+		}
+
+		internal IEnumerable<NTreeNode> SortedVisible(IEnumerable<NTreeNode> nodes)
+		{
 			if (Comparer != null)
 			{
-				enumerable = enumerable.OrderBy(n => n, Comparer);
+				nodes = nodes.OrderBy(n => n, Comparer);
 			}
-			foreach (NTreeNode item in enumerable)
+			return nodes.Where(IsNodeVisible);
+		}
+
+		internal void AddNative(IEnumerable<NTreeNode> nodes, TreeNodeCollection target)
+		{
+			foreach (NTreeNode item in SortedVisible(nodes))
 			{
-				if (IsNodeVisible(item))
-				{
-					item.Native.Nodes.Clear();
-					item.RefreshNative();
-					item.Native.Checked = item.CheckState == ItemCheckState.Checked;
-					target.Add(item.Native);
-					AddNative(item.Nodes, item.Native.Nodes);
-				}
+				item.Native.Nodes.Clear();
+				item.RefreshNative();
+				item.Native.Checked = item.CheckState == ItemCheckState.Checked;
+				target.Add(item.Native);
+				AddNative(item.Nodes, item.Native.Nodes);
 			}
 		}
 
@@ -402,16 +636,20 @@ namespace Nevron.UI.WinForm.Controls
 		protected override void OnAfterSelect(TreeViewEventArgs e)
 		{
 			base.OnAfterSelect(e);
-			if (e.Node?.Tag is NTreeNode nTreeNode)
+			if (!m_settingSelection && e.Node?.Tag is NTreeNode nTreeNode && nTreeNode.Selectable)
 			{
-				bool flag = SelectionMode == ItemSelectionMode.MultiExtended || SelectionMode == ItemSelectionMode.MultiSimple;
+				bool flag = SelectionMode == ItemSelectionMode.MultiExtended || SelectionMode == ItemSelectionMode.MultiSimple || SelectionMode == ItemSelectionMode.MultiGroup;
 				if (!flag || (ModifierKeys & (Keys.Control | Keys.Shift)) == Keys.None)
 				{
-					m_selectedNodes.Clear();
+					foreach (NTreeNode item in m_selectedNodes.Where(n => n != nTreeNode).ToArray())
+					{
+						RemoveSelectedNode(item);
+					}
 				}
 				if (!m_selectedNodes.Contains(nTreeNode))
 				{
 					m_selectedNodes.Add(nTreeNode);
+					nTreeNode.SetVisualState(SelectedState, ItemVisualState.Selected);
 				}
 				RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, NLightUIItemNotifyData.Selected));
 			}

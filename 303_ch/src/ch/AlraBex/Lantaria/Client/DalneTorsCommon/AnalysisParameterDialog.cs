@@ -925,7 +925,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
             m_treeList.EndGrouping(false);
 
             // Ending grouping loses the sort, so the first sorted column is sorted again.
-            var column = m_treeList.Columns.OfType<NTreeListColumn>().FirstOrDefault(c => c.SortMode != TreeListColumnSortMode.None);
+            var column = m_treeList.Columns.OfType<NTreeListColumn>().FirstOrDefault(c => c.SortMode != TreeListSortMode.None);
             if (column != null)
             {
                 m_treeList.SortColumn(column, column.SortMode);
