@@ -8,6 +8,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         Disabled = 6,
         InheritedNotActive = 10,
         Masked = 16,
-        New = 32
+        New = 32,
+        Deleted = 64
     }
 }

@@ -16,5 +16,8 @@ public enum DataDomain
 	Protection,
 	Time,
 	TimePeriod,
-	Both
+	Both,
+	Frequency = 15,
+	Static = 16,
+	Overall = 17
 }

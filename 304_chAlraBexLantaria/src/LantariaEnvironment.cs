@@ -63,7 +63,9 @@ public partial class LantariaEnvironment
 
         MyConfigurations,
 
-        FilterOptions
+        FilterOptions,
+
+        DocumentsLANTARIAUser
     }
 
     /// <summary>
@@ -358,12 +360,13 @@ public partial class LantariaEnvironment
         case SpecialFolder.Projects:
         case SpecialFolder.MyConfigurations:
         case SpecialFolder.FilterOptions:
+        case SpecialFolder.DocumentsLANTARIAUser:
             string? value5 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             if (!string.IsNullOrEmpty(value5))
             {
                 try
                 {
-                    result = new(System.IO.Path.Combine(value5, SUBFOLDER_PATTERN, folder == SpecialFolder.Projects ? PROJECTS_SUBFOLDER : folder == SpecialFolder.MyConfigurations ? CONFIGURATIONS_SUBFOLDER : FILTER_OPTIONS_SUBFOLDER));
+                    result = folder == SpecialFolder.DocumentsLANTARIAUser ? new(System.IO.Path.Combine(value5, SUBFOLDER_PATTERN)) : new(System.IO.Path.Combine(value5, SUBFOLDER_PATTERN, folder == SpecialFolder.Projects ? PROJECTS_SUBFOLDER : folder == SpecialFolder.MyConfigurations ? CONFIGURATIONS_SUBFOLDER : FILTER_OPTIONS_SUBFOLDER));
                 }
                 catch (ArgumentException ex)
                 {

@@ -6,12 +6,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
-namespace DalneTorsCommon
+namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 {
     /// <summary>
     /// Builds analysis-parameter snapshots from measured data items, one creator per snapshot kind.
     /// </summary>
-    internal class Oop
+    internal class AnalysisParameterFactory
     {
         /// <summary>
         /// Maps each concrete item type to the creator that fills it; filled once in the static
@@ -19,7 +19,7 @@ namespace DalneTorsCommon
         /// </summary>
         private static readonly Dictionary<Type, IObjectCreator> m_typeMapping = new();
 
-        static Oop()
+        static AnalysisParameterFactory()
         {
             m_typeMapping.Add(typeof(ScalarAnalysisParameterItem), new ScalarAnalysisParameterItemObjectCreator());
 

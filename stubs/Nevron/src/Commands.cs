@@ -683,6 +683,18 @@ namespace Nevron.UI.WinForm.Controls
 		public NMenuOptions MenuOptions { get; } = new NMenuOptions();
 
 		public NPalette Palette { get; } = new NPalette();
+
+		public void Show(object control, Point screenLocation)
+		{
+			if (control is Control control2)
+			{
+				Show(control2, control2.PointToClient(screenLocation));
+			}
+			else
+			{
+				Show(screenLocation);
+			}
+		}
 	}
 
 	public class ScrollBarEventArgs : EventArgs

@@ -504,6 +504,15 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
+		public NListBoxItem this[string text] => m_items.OfType<NListBoxItem>().FirstOrDefault(i => i.Text == text);
+
+		public void SetIndex(int index, int newIndex)
+		{
+			object item = m_items[index];
+			m_items.RemoveAt(index);
+			m_items.Insert(Math.Min(Math.Max(newIndex, 0), m_items.Count), item);
+		}
+
 		object IList.this[int index]
 		{
 			get

@@ -908,10 +908,10 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
         {
             switch (args.Data.ModificationType)
             {
-                case LantariaItemNotificationType.Inserted:
+                case LantariaItemNotificationType.Addition:
                     UpdateLine(args.Data.Item);
                     break;
-                case LantariaItemNotificationType.InsertedAsRemoved:
+                case LantariaItemNotificationType.Deletion:
                     RemoveLine(args.Data.Item);
                     break;
                 case LantariaItemNotificationType.Update:

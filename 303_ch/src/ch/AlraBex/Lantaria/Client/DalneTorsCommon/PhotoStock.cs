@@ -214,11 +214,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
             // independent frequency.
             switch ( dataDomain )
             {
-                case DataDomain.Constant:
+                case DataDomain.Static:
                     return 0;
-                case DataDomain.IndependentTime:
+                case DataDomain.Time:
                     return 1;
-                case DataDomain.IndependentFrequency:
+                case DataDomain.Frequency:
                     return 2;
                 // Domains without an icon yield -1 rather than an exception.
                 default:

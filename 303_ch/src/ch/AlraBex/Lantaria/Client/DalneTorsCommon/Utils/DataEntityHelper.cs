@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			List<IDataEntity> list = new List<IDataEntity>();
 			if (machineTrain != null)
 			{
-				foreach (IPoint value in ((MachineryConfigurationNode)machineTrain).GetAssociatedPoints(FacilityPointFilter.Points).Values)
+				foreach (IPoint value in ((MachineryConfigurationNode)machineTrain).GetAssociatedPoints(FacilityPointFilter.All).Values)
 				{
 					list.AddRange(value.GetEntities<IDataEntity>().Values);
 				}

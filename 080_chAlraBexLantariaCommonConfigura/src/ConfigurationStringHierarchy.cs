@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration
+{
+    public enum ConfigurationStringHierarchy
+    {
+        MachineryOnlyIfUsed = 1
+    }
+}
