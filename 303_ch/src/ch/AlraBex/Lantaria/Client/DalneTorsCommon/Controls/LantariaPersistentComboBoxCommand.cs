@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 				// history is loaded right away.
 				if (value != null)
 				{
-					m_historySource = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData), DalneTorsCommon.HistorySubFolder);
+					m_historySource = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData), "History");
 					if (!Directory.Exists(m_historySource))
 					{
 						Directory.CreateDirectory(m_historySource);
