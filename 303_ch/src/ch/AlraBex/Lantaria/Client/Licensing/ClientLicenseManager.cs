@@ -322,16 +322,16 @@ namespace ch.AlraBex.Lantaria.Client.Licensing
                         var feature = (LantariaProductInfoParser.LantariaFeature)(errorItem.ProductFeature);
                         switch (feature)
                         {
-                            case LantariaProductInfoParser.LantariaFeature.S_DATA:
+                            case LantariaProductInfoParser.LantariaFeature.StaticData:
                                 restriction |= DataImportationRestriction.StaticData;
                                 break;
-                            case LantariaProductInfoParser.LantariaFeature.L_DATA:
+                            case LantariaProductInfoParser.LantariaFeature.DataLive:
                                 restriction |= DataImportationRestriction.DataLive;
                                 break;
-                            case LantariaProductInfoParser.LantariaFeature.D_DATA:
+                            case LantariaProductInfoParser.LantariaFeature.DynamicData:
                                 restriction |= DataImportationRestriction.DynamicData;
                                 break;
-                            case LantariaProductInfoParser.LantariaFeature.T_DATA:
+                            case LantariaProductInfoParser.LantariaFeature.DataDbRead:
                                 restriction |= DataImportationRestriction.DataDbRead;
                                 break;
                             default: break;
