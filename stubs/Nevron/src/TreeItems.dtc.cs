@@ -38,7 +38,7 @@ namespace Nevron.UI.WinForm.Controls
 				if (m_visible != value)
 				{
 					m_visible = value;
-					OnNotify(NLightUIItemNotifyData.TextChanged);
+					OnNotify(UINotifyCode.VisibleChanged);
 				}
 			}
 		}

@@ -9,7 +9,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {
-	using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
+    using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
 
     /// <summary>
     /// Tree list whose leaf sub items may host real WinForms editing controls; it keeps those

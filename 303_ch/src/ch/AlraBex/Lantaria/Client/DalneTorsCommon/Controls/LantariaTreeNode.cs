@@ -14,7 +14,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 {
-	using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
+    using Resources = ch.AlraBex.Lantaria.Client.DalneTorsCommon.Properties.Resources;
 
     public class LantariaTreeNode : NTreeNode, IPastable, ISelectable, IClipboardEditable
     {
