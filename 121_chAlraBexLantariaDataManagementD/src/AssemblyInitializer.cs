@@ -14,6 +14,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
     {
         public void InitializeAssembly()
         {
+            ProtoSerializationRegister.RegisterSubTypes();
             // Each registration ties one standard content identifier to a data type, a table
             // definition and a record factory, all held as shared singleton instances. A new
             // content kind must be added here, or nothing links its identifier to a table.
