@@ -111,15 +111,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             ICommandDefinition commandDefinition = commandItem.Entity.Definition;
             if (commandDefinition.Equals(DmsCommandDefinitionsProvider.AlarmBypassStatus))
             {
-                ActivateDsi(commandItem, DsiCommandIdentifier.EnableDisableAllIndividualAlertAlarms);
+                ActivateDsi(commandItem, DsiCommandIdentifier.AlarmBypass);
             }
             else if (commandDefinition.Equals(DmsCommandDefinitionsProvider.AlarmResetStatus))
             {
-                ActivateDsi(commandItem, DsiCommandIdentifier.DsiResetAlarms);
+                ActivateDsi(commandItem, DsiCommandIdentifier.AlarmReset);
             }
             else if (commandDefinition.Equals(DmsCommandDefinitionsProvider.TripMultiplyStatus))
             {
-                ActivateDsi(commandItem, DsiCommandIdentifier.EnableDisableAllIndividualDangerAlarms);
+                ActivateDsi(commandItem, DsiCommandIdentifier.TripMultiply);
             }
             else if (commandDefinition.Equals(DmsCommandDefinitionsProvider.SensorBypassStatus))
             {
@@ -143,21 +143,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             }
             catch (InvalidOperationException ex)
             {
-                throw new CommandExecutionException(string.Format(Resources.ActivateDsi_PairingFailed, ex.Message));
+                throw new CommandExecutionException(string.Format(Properties.Resources.ActivateDsi_PairingFailed, ex.Message));
             }
             catch (XnpException ex)
             {
-                throw new CommandExecutionException(ex, string.Format(Resources.ActivateDsi_XnpError, ex.Message));
+                throw new CommandExecutionException(ex, string.Format(Properties.Resources.ActivateDsi_XnpError, ex.Message));
             }
             catch (SocketException ex)
             {
                 _logger.Error(ex);
-                throw new CommandExecutionException(ex, Resources.ActivateDsi_ConnectionFailed);
+                throw new CommandExecutionException(ex, Properties.Resources.ActivateDsi_ConnectionFailed);
             }
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new CommandExecutionException(ex, Resources.ActivateDsi_UnknownError);
+                throw new CommandExecutionException(ex, Properties.Resources.ActivateDsi_UnknownError);
             }
         }
 
@@ -172,21 +172,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             }
             catch (InvalidOperationException ex)
             {
-                throw new CommandExecutionException(string.Format(Resources.ActivateDsi_PairingFailed, ex.Message));
+                throw new CommandExecutionException(string.Format(Properties.Resources.ActivateDsi_PairingFailed, ex.Message));
             }
             catch (XnpException ex)
             {
-                throw new CommandExecutionException(ex, string.Format(Resources.ActivateDsi_XnpError, ex.Message));
+                throw new CommandExecutionException(ex, string.Format(Properties.Resources.ActivateDsi_XnpError, ex.Message));
             }
             catch (SocketException ex)
             {
                 _logger.Error(ex);
-                throw new CommandExecutionException(ex, Resources.ActivateDsi_ConnectionFailed);
+                throw new CommandExecutionException(ex, Properties.Resources.ActivateDsi_ConnectionFailed);
             }
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                throw new CommandExecutionException(ex, Resources.ActivateDsi_UnknownError);
+                throw new CommandExecutionException(ex, Properties.Resources.ActivateDsi_UnknownError);
             }
         }
 

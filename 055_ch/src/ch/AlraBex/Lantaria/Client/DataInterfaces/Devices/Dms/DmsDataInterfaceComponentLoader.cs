@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
 {
     internal class DmsDataInterfaceComponentLoader : ch.AlraBex.Lantaria.Client.DataInterfaces.IDataInterfaceComponentLoader
     {
-        private DmsDeviceConfigurer m_dmsDeviceConfigurer;
+        private DmsDeviceRegistrations m_dmsDeviceConfigurer;
 
 
         /// <summary>
@@ -14,11 +14,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
         /// </summary>
         public void Initialize()
         {
-            m_dmsDeviceConfigurer = new DmsDeviceConfigurer();
+            m_dmsDeviceConfigurer = new DmsDeviceRegistrations();
 
             m_dmsDeviceConfigurer.RegisterDeviceTypes();
 
-            DevicesSubDataInterfaceFactoryFactoryProvider.Register(DmsDevicesSubDataInterfaceFactoryFactory.Instance);
+            DmsDeviceRegistrations.DmsDeviceTypes.ForEach(t => DevicesSubDataInterfaceFactoryFactoryProvider.Register(DmsSubDataInterfaceFactoryFactory.Instance, t.TypeIdentifier));
 
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmsiDiscoveredConnectorConfigurationFactory.Instance);
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmsiManualConnectorConfigurationFactory.Instance);
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmsiManualConnectorConfigurationFactory.Instance);
             ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XtranManualConnectorConfigurationFactory.Instance);
 
-            DmsDevicesPersistance.RegisterDefinitions();
+            DmsPersistenceRegistrations.RegisterDefinitions();
 
             RegisterProto();
         }

@@ -25,14 +25,14 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
         internal static readonly DeviceTypeInformation XmsiType = new(
             XmsiDmsModuleNetworkNodeProvider.Identifier,
             XmsiDmsModuleNetworkNodeProvider.DeviceTypeId,
-            Resources.XMSI_NODE_PROVIDER_TYPE,
+            Properties.Resources.XMSI_NODE_PROVIDER_TYPE,
             DmsGlobalProvider.PackageId,
             () => new XmsiDmsModuleNetworkNodeProvider());
 
         internal static readonly DeviceTypeInformation XtranType = new(
             XtranDmsModuleNetworkNodeProvider.Identifier,
             XtranDmsModuleNetworkNodeProvider.DeviceTypeId,
-            Resources.XTRAN_NODE_PROVIDER_TYPE,
+            Properties.Resources.XTRAN_NODE_PROVIDER_TYPE,
             DmsGlobalProvider.PackageId,
             () => new XtranDmsModuleNetworkNodeProvider());
 

@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
 {

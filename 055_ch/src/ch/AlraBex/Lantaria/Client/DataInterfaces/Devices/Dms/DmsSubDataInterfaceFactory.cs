@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
         /// The name comes from DmsDataInterface, not from this class, so saved XML must carry that
         /// class name to be routed here.
         /// </summary>
-        public string DevicesSubDataInterfaceSerializationName => NameProvider.GetClassName(typeof(DmsDataInterface));
+        public string DevicesSubDataInterfaceSerializationName => nameof(DmsDataInterface);
 
         private DmsSubDataInterfaceFactoryFactory()
         {
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
         {
             // Matches only device types listed by DmsDeviceTypesProvider; any other type returns
             // false.
-            return DmsDeviceTypesProvider.DmsDeviceTypes.Contains(deviceTypeInformation);
+            return DmsDeviceRegistrations.DmsDeviceTypes.Contains(deviceTypeInformation);
         }
     }
 }

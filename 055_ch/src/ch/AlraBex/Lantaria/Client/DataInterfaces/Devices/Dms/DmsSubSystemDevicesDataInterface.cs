@@ -14,6 +14,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.SerializationForDevice;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
 {
@@ -65,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
 
         internal DmsSubSystemDevicesDataInterface(IEnumerable<DmsDataInterfaceConnectorConfiguration> connectorConfigurations)
             : base("VM-DMS",
-                Resources.NetworkDeviceDataInterfaceNominalName,
+                "network-deviceconnections",
                 connectorConfigurations)
         {
         }
@@ -75,8 +77,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
         {
         }
 
-        public override void ReadConfiguration(LantariaConfiguration configuration, IIdProvider provider,
-            ConcurrentBag<ch.AlraBex.Lantaria.ResultInfo> results)
+        public override event EventHandler<ISubSystemDevicesDataInterface, ConfigurationConflictEventArgs> ConfigurationConflict;
+
+        public override void ReadConfigurationAndUpdateSubDataInterfaces(LantariaConfiguration configuration,
+            ConcurrentBag<ch.AlraBex.Lantaria.ResultInfo> results, ConcurrentBag<DeviceMetadata> metadata,
+            bool handlesDevicesConfigurationConflicts, bool getProtectionConfigurationOnly, CancellationToken cancellationToken)
         {
             // Must run before any driver is listed or used.
             CheckInitialization();
@@ -93,9 +98,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
                 // The query is lazy, so it is evaluated again by ForEach and again by
                 // Parallel.ForEach.
                 var dmsDrivers =
-                    GetCompatibleDataInterfaceDrivers(results).OfType<DmsDeviceSubDataInterface>();
+                    ManagedDataInterfaceDrivers.OfType<DmsDataInterface>().Where(d => { d.UpdateIsFirmwareDeviceCompatible(results, cancellationToken); return d.FirmwareCompatibilityStatus == CompatibilityResult.Compatible; }).ToList();
                 dmsDrivers.ForEach(d =>
-                    SetReadingOperationStatusByDataInterfaceDriver(d, ch.AlraBex.Lantaria.OperationStatus.Started));
+                    SetReadingOperationStatusByDataInterfaceDriver(d, ch.AlraBex.Lantaria.OperationStatus.InProgress));
 
                 // Each tuple holds the source driver, the device name, the configuration string
                 // and the minimum schema version. The bag is concurrent because the parallel loop
@@ -110,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
                     try
                     {
                         devicesConfigurations.Add(
-                            new Tuple<object, string, string, int>(d, d.DeviceName, d.GetStringConfiguration(),
+                            new Tuple<object, string, string, int>(d, d.DeviceName, d.GetDeviceConfiguration(cancellationToken),
                                 d.GetMinimumSchemaVersionForReadback()));
                     }
                     catch (Exception)
@@ -137,6 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
                 // call.
                 foreach (var success in deviceReader.SuccessfullyReadDevices)
                 {
+                    metadata.Add(new DeviceMetadata(success.ReadDevice, success.FormatVersion, success.ReadDevice is ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.DmsXmsiModule ? ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.XmsiDeviceConfiguration.SCHEMA_VERSION : ch.AlraBex.Lantaria.Configuration.Dms.Xtran.XtranDeviceConfiguration.SCHEMA_VERSION));
                     (success.Source as IDeviceSubDataInterface)?.SetReadConfiguration((IDevice) success.ReadDevice, success.ConfigId);
                 }      
             }
@@ -147,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             // Matches the driver whose device equals the command's configuration node. No match,
             // or a driver of another type, gives NotSupportedException.
             var dmsDataInterfaceDriver = ManagedDataInterfaceDrivers
-                .FirstOrDefault(c => Equals(c.Device, commandItem.Entity.ConfigurationNode)) as DmsDeviceSubDataInterface;
+                .FirstOrDefault(c => Equals(c.Device, commandItem.Entity.ConfigurationNode)) as DmsDataInterface;
             if (dmsDataInterfaceDriver == null)
             {
                 throw new NotSupportedException();
@@ -157,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
 
         protected override IDeviceSubDataInterface CreateDriver(IConnectorConfiguration connectorConfiguration)
         {
-            return new DmsDeviceSubDataInterface(connectorConfiguration);
+            return new DmsDataInterface(connectorConfiguration);
         }
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DmsSubSystemDevicesDataInterface));

@@ -1,0 +1,39 @@
+using System.Xml;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
+using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xstat;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xtran;
+using ch.AlraBex.Lantaria.Dms;
+
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
+{
+	internal class XmsiManualConnectorConfigurationFactory : IConnectorConfigurationFactory, IManualDataInterfaceConnectorConfigurationFactory
+	{
+		public static readonly XmsiManualConnectorConfigurationFactory Instance = new XmsiManualConnectorConfigurationFactory();
+
+		private XmsiManualConnectorConfigurationFactory()
+		{
+		}
+
+		public bool IsSupported(string connectorType)
+		{
+			return connectorType == XmsiDmsManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE;
+		}
+
+		public bool IsSupported(DeviceTypeInformation deviceTypeInformation)
+		{
+			return deviceTypeInformation.TypeIdentifier.Equals(XmsiDmsModuleNetworkNodeProvider.Identifier) && deviceTypeInformation.Package.Equals(DmsGlobalProvider.PackageId);
+		}
+
+		public IConnectorConfiguration CreateConnectorConfiguration(XmlReader xmlReader)
+		{
+			return new XmsiDmsManualDataInterfaceConnectorConfiguration(xmlReader);
+		}
+
+		public IManualDataInterfaceConnectorConfiguration CreateManualDataInterfaceConnectorConfiguration(ManualDeviceIdentifier manualDeviceIdentifier)
+		{
+			return new XmsiDmsManualDataInterfaceConnectorConfiguration(manualDeviceIdentifier);
+		}
+	}
+}

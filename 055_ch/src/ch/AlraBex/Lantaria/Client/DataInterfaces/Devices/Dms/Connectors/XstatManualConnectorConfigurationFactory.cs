@@ -1,0 +1,39 @@
+using System.Xml;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
+using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xstat;
+using ch.AlraBex.Lantaria.Discovery.Dms.Xtran;
+using ch.AlraBex.Lantaria.Dms;
+
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
+{
+	internal class XstatManualConnectorConfigurationFactory : IConnectorConfigurationFactory, IManualDataInterfaceConnectorConfigurationFactory
+	{
+		public static readonly XstatManualConnectorConfigurationFactory Instance = new XstatManualConnectorConfigurationFactory();
+
+		private XstatManualConnectorConfigurationFactory()
+		{
+		}
+
+		public bool IsSupported(string connectorType)
+		{
+			return connectorType == XstatDmsManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE;
+		}
+
+		public bool IsSupported(DeviceTypeInformation deviceTypeInformation)
+		{
+			return deviceTypeInformation.TypeIdentifier.Equals(XstatDmsModuleNetworkNodeProvider.Identifier) && deviceTypeInformation.Package.Equals(DmsGlobalProvider.PackageId);
+		}
+
+		public IConnectorConfiguration CreateConnectorConfiguration(XmlReader xmlReader)
+		{
+			return new XstatDmsManualDataInterfaceConnectorConfiguration(xmlReader);
+		}
+
+		public IManualDataInterfaceConnectorConfiguration CreateManualDataInterfaceConnectorConfiguration(ManualDeviceIdentifier manualDeviceIdentifier)
+		{
+			return new XstatDmsManualDataInterfaceConnectorConfiguration(manualDeviceIdentifier);
+		}
+	}
+}
