@@ -12,6 +12,7 @@ namespace ch.AlraBex.Lantaria
         IntermediatePacket = 0x200,
         LastPacket = 0x400,
         CancelPacket = 0x2,
-        ErrorPacket = 0x4
+        ErrorPacket = 0x4,
+        None = 0
     }
 }

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Licensing
 {
-	public static class LicenseFlags
+	public static partial class LicenseFlags
 	{
 		public const int LiveDynamicData = 524288;
 

@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 
             if (identifiers == null)
             {
-                throw new System.ArgumentNullException(Common.Properties.Resources.IdentifiersParameterName);
+                throw new System.ArgumentNullException(Properties.Resources.IdentifiersParameterName);
             }
 
             // The identifiers are enumerated twice, once here for the capacity and once in the
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                 throw new System.NotSupportedException(Properties.Resources.NoAnalysisParametersWithSensorInformationsOrEventsInHDA);
             }
 
-            m_analysisParametersWriter.Write(item);
+            ((IAnalysisParametersWriter)m_analysisParametersWriter).Write(item);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                 throw new System.NotSupportedException(Properties.Resources.NoAnalysisParametersWithSensorInformationsOrEventsInHDA);
             }
 
-            m_analysisParametersWriter.Delete(item);
+            ((IAnalysisParametersWriter)m_analysisParametersWriter).Delete(item);
         }
         #endregion
         #region HdaDataInterfaceProvider Members

@@ -13,6 +13,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         HdaDataInterfaceProvider,
         ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.IConfigurationProvider
     {
+        public event EventHandler<IDataInterface, ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict.ConfigurationConflictEventArgs> ConfigurationConflict;
+
         #region Fields
         /// <summary>
         /// This field is null after a connection loss, so each reading member calls
@@ -174,11 +176,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         /// <param name="results">
         /// An <see cref="IEnumerable&lt;ResultInfo&gt;"/> containing a collection of <see cref="ResultInfo"/> objects describing anomalies identified in the configuration.
         /// </param>
-        public LantariaConfiguration GetActiveConfiguration(out IEnumerable<ResultInfo> results)
+        public LantariaConfiguration GetActiveConfiguration(out IEnumerable<ResultInfo> results, out ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.IConfigurationSourceMetadata configurationSourceMetadata, System.Threading.CancellationToken cancellationToken = default)
         {
+            configurationSourceMetadata = null;
             // The status is set to Succeeded before the actual read, so an exception from the
             // reader leaves the status at Succeeded and not Failed.
-            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Running;
+            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.InProgress;
 
             try
             {
@@ -186,13 +189,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             }
             catch
             {
-                m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 throw;
             }
 
             // The anomaly results are always empty for this repository.
             results = new ResultInfo[0];
-            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Succeeded;
+            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Finished;
 
             return m_configurationReader.GetActiveConfiguration();
         }
@@ -205,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         /// </param>
         public LantariaConfiguration GetCurrentConfiguration(out IEnumerable<ResultInfo> results)
         {
-            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Running;
+            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.InProgress;
 
             try
             {
@@ -213,12 +216,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             }
             catch
             {
-                m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Failed;
+                m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Error;
                 throw;
             }
 
             results = new ResultInfo[0];
-            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Succeeded;
+            m_loadConfigurationOperationInfo.CurrentStatus = OperationStatus.Finished;
 
             return m_configurationReader.GetCurrentConfiguration();
         }
@@ -293,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             throw new NotSupportedException(Properties.Resources.NoConfigurationManagementWithHDA);
         }
 
-        public ConfigurationInformation[] GetConfigurationsHistory()
+        public IEnumerable<ConfigurationInformation> GetConfigurationsHistory()
         {
             throw new NotSupportedException();
         }

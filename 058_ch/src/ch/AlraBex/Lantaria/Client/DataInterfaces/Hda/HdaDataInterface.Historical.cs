@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
     /// Serves recorded measurements; the data access is replaced on every connection change and is
     /// null while disconnected.
     /// </summary>
-    internal sealed class HdaDataInterfaceHistoricalDataProvider : HdaDataInterfaceItemProvider<ILantariaDataItem, IHdaDataReader>, IHistoricalDataProvider
+    internal sealed class HdaDataInterfaceHistoricalDataProvider : HdaHistoricalItemProvider<ILantariaDataItem, IHdaDataReader>, IHistoricalDataProvider
     {
         private readonly Dictionary<Guid, ILantariaDataReader> _dataReaders = new();
 
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             CheckIsConnected();
 
             // GetItemsAsync takes the reader directly.
-            GetItemsAsync(requestId, _dataAccess.GetReader(dataFilter));
+            GetItemsAsync(requestId, (IHdaDataReader)_dataAccess.GetReader(dataFilter, false));
         }
 
         public ILantariaDataReader GetDataReader(DataFilter filter, bool headerOnly)
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             lock (_dataReaders)
             {
                 var readerId = Guid.NewGuid();
-                var reader = _dataAccess.GetReader(filter);
+                var reader = (IHdaDataReader)_dataAccess.GetReader(filter, false);
                 _dataReaders.Add(readerId, reader);
                 return readerId;
             }

@@ -76,12 +76,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 
 		public IConfigurationProvider ConfigurationProvider
 		{
-			get { return this.GetProvider(ref _configurationProvider, () => new ConfigurationProvider(this)); }
+			get { return this.GetProvider(ref _configurationProvider, () => new HdaConfigurationProvider(this)); }
 		}
 
 		public IAnalysisParametersProvider AnalysisParametersProvider
 		{
-			get { return this.GetProvider(ref _analysisParametersProvider, () => new AnalysisParametersProvider(this)); }
+			get { return this.GetProvider(ref _analysisParametersProvider, () => new HdaAnalysisParametersProvider(this)); }
 		}
 
 		#region IMultiConnectedObject implementation
@@ -133,13 +133,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         private readonly ReaderWriterLockSlim _lock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
         private HdaDataInterfaceIdentifier _identifier;
 		private string _connectionStateText = Properties.Resources.HdaDataInterface_ConnectionState_FileClosed;
-		private ConfigurationProvider _configurationProvider;
-		private AnalysisParametersProvider _analysisParametersProvider;
-		private HistoricalDataProvider _historicalDataProvider;
+		private HdaConfigurationProvider _configurationProvider;
+		private HdaAnalysisParametersProvider _analysisParametersProvider;
+		private HdaDataInterfaceHistoricalDataProvider _historicalDataProvider;
 		private bool _isHistoricalDataProviderConnected;
-		private EventsProvider _eventsProvider;
+		private Requests.EventsRequest _eventsProvider;
 		private bool _isEventsProviderConnected;
-		private StatesProvider _statesProvider;
+		private HdaDataInterfaceStateProvider _statesProvider;
 		private bool _isStatesProviderConnected;
 
 		public DataSupport HistoricalDataSupport
@@ -147,8 +147,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			get
 			{
 				return LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseFlags.HdaFile)
-					? DataSupport.Complete
-					: DataSupport.NotAvailable;
+					? DataSupport.Supported
+					: DataSupport.NotLicensed;
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 				// the cached instance without subscribing again.
 				if (_historicalDataProvider == null)
 				{
-					this.GetProvider(ref _historicalDataProvider, () => new HistoricalDataProvider(this));
+					this.GetProvider(ref _historicalDataProvider, () => new HdaDataInterfaceHistoricalDataProvider(this));
 					_isHistoricalDataProviderConnected = true;
 					_historicalDataProvider.ConnectionStatusChanged += OnHistoricalDataProviderConnectionStatusChanged;
 				}
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			{
 				if (_eventsProvider == null)
 				{
-					this.GetProvider(ref _eventsProvider, () => new EventsProvider(this));
+					this.GetProvider(ref _eventsProvider, () => new Requests.EventsRequest(this));
 					_isEventsProviderConnected = true;
 					_eventsProvider.ConnectionStatusChanged += OnEventsProviderConnectionStatusChange;
 				}
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			{
 				if (_statesProvider == null)
 				{
-					this.GetProvider(ref _statesProvider, () => new StatesProvider(this));
+					this.GetProvider(ref _statesProvider, () => new HdaDataInterfaceStateProvider(this));
 					_isStatesProviderConnected = true;
 					_statesProvider.ConnectionStatusChanged += OnStatesProviderConnectionStatusChanged;
 				}
@@ -209,8 +209,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			get
 			{
 				return LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseFlags.StaticDataInterface)
-					? DataSupport.Complete
-					: DataSupport.NotAvailable;
+					? DataSupport.Supported
+					: DataSupport.NotLicensed;
 			}
 		}
 
@@ -219,8 +219,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			get
 			{
 				return LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseFlags.DynamicDataInterface)
-					? DataSupport.Complete
-					: DataSupport.NotAvailable;
+					? DataSupport.Supported
+					: DataSupport.NotLicensed;
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 				_lock.EnterReadLock();
 				try
 				{
-					return IsConnected ? ConnectedObjectConnectionState.Connected : ConnectedObjectConnectionState.Closed;
+					return IsConnected ? ConnectedObjectConnectionState.Connected : ConnectedObjectConnectionState.Disconnected;
 				}
 				finally
 				{
@@ -511,7 +511,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			// closed object raises no event.
 			if (performNotify)
 			{
-				NotifyConnectionStateChange(ConnectedObjectConnectionState.Closed);
+				NotifyConnectionStateChange(ConnectedObjectConnectionState.Disconnected);
 			}
 		}
 
@@ -757,9 +757,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			{
 				switch(args.Data)
 				{
-					case ConnectedObjectConnectionState.Closed:
+					case ConnectedObjectConnectionState.Disconnected:
 						_isHistoricalDataProviderConnected = false;
-						NotifyConnectionStateChange(ConnectedObjectConnectionState.Closed);
+						NotifyConnectionStateChange(ConnectedObjectConnectionState.Disconnected);
 						break;
 					case ConnectedObjectConnectionState.Connected:
 						_isHistoricalDataProviderConnected = true;
@@ -783,9 +783,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			{
 				switch (args.Data)
 				{
-					case ConnectedObjectConnectionState.Closed:
+					case ConnectedObjectConnectionState.Disconnected:
 						_isEventsProviderConnected = false;
-						NotifyConnectionStateChange(ConnectedObjectConnectionState.Closed);
+						NotifyConnectionStateChange(ConnectedObjectConnectionState.Disconnected);
 						break;
 					case ConnectedObjectConnectionState.Connected:
 						_isEventsProviderConnected = true;
@@ -809,9 +809,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 			{
 				switch (args.Data)
 				{
-					case ConnectedObjectConnectionState.Closed:
+					case ConnectedObjectConnectionState.Disconnected:
 						_isStatesProviderConnected = false;
-						NotifyConnectionStateChange(ConnectedObjectConnectionState.Closed);
+						NotifyConnectionStateChange(ConnectedObjectConnectionState.Disconnected);
 						break;
 					case ConnectedObjectConnectionState.Connected:
 						_isStatesProviderConnected = true;

@@ -1,6 +1,7 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Hda.Factory;
+using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 {

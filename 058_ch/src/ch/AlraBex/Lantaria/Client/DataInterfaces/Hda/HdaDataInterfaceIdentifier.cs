@@ -4,7 +4,7 @@ using System.IO;
 
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Hda.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
-using ch.AlraBex.Lantaria.Common.Serialization;
+
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ProtoBuf;
@@ -25,9 +25,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         /// folder are not part of it.
         /// </summary>
         public static readonly PersistedElementDefinition<HdaDataInterfaceIdentifier> PersistanceDefinition = new(nameof(HdaDataInterfaceIdentifier),
-            new ObjectDefinition<HdaDataInterfaceIdentifier, string>(nameof(FilePath), t => t.FilePath, (t, v) => t.FilePath = v), () => new());
+            new ObjectDefinition<HdaDataInterfaceIdentifier, string>(nameof(FilePath), t => t.FilePath, (t, v) => t.FilePath = v), () => new(), null);
 
-        public static readonly DataInterfaceType DataInterfaceType = new(new Guid("{25217133-A273-4151-B421-D1E3BD5CEDA0}"), "int-hd");
+        public static readonly DataInterfaceType DataInterfaceType = new(new Guid("{25217133-A273-4151-B421-D1E3BD5CEDA0}"), "int-hd", false);
+
+        public const string XmlTag = "Hda";
+
+        public const string XmlNamespace = "ch.AlraBex.Lantaria.Client.DataInterfaces.Hda.Serialization";
 
         #endregion
 
@@ -51,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         public string FilePath { get; private set; }
         [ProtoMember(2)]
         public string RelativeFilePath { get; private set; }
-        public Image Icon => Resources.HdaFile;
+        public Image Icon => Properties.Resources.HdaFile;
 
         #endregion
 
@@ -219,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
             }
             catch (Exception exception)
             {
-                throw new ArgumentException(String.Format(Resources.HdaDataInterfaceIdentifier_SomeProblemOccurredWithFilePath, FilePath), exception);
+                throw new ArgumentException(String.Format(Properties.Resources.HdaDataInterfaceIdentifier_SomeProblemOccurredWithFilePath, FilePath), exception);
             }
 
             // Keeps FilePath unchanged when it exists or when there is nothing to combine with.

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 
             if (connectionStatusChangedHandler != null)
             {
-                connectionStatusChangedHandler(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.ConnectionLost));
+                connectionStatusChangedHandler(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Disconnected));
             }
         }
 
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 
             if (connectionStatusChangedHandler != null)
             {
-                connectionStatusChangedHandler(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.ConnectionRecovered));
+                connectionStatusChangedHandler(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Connected));
             }
         }
 

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
     /// Historical states only; every live group member throws NotSupportedException and
     /// LiveStatesReceived is never raised.
     /// </summary>
-    internal sealed class HdaDataInterfaceStateProvider : HdaDataInterfaceItemProvider<ILantariaStateItem, IStatesReader>, IStatesProvider
+    internal sealed class HdaDataInterfaceStateProvider : HdaHistoricalItemProvider<ILantariaStateItem, IStatesReader>, IStatesProvider
     {
         private IStatesAccess _statesAccess;
 

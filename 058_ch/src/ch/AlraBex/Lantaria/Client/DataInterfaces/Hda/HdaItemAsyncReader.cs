@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                             onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                         batchedItems,
                                                                                         null,
-                                                                                        packetCounter == 1 ? DataPacketIdentifier.First : DataPacketIdentifier.Intermediate,
+                                                                                        packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.IntermediatePacket,
                                                                                         packetCounter));
                         }
                         // Clearing happens after the handler returns, so receivers must copy the
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                         onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                     batchedItems,
                                                                                     null,
-                                                                                    (packetCounter == 1 ? DataPacketIdentifier.First : DataPacketIdentifier.None) | DataPacketIdentifier.Cancelled,
+                                                                                    (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.CancelPacket,
                                                                                     packetCounter));
                     }
 
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                         onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                     batchedItems,
                                                                                     decimationInformation,
-                                                                                    (packetCounter == 1 ? DataPacketIdentifier.First : DataPacketIdentifier.None) | DataPacketIdentifier.Last,
+                                                                                    (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.LastPacket,
                                                                                     packetCounter));
                     }
 
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                     onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                 batchedItems,
                                                                                 null,
-                                                                                (packetCounter == 1 ? DataPacketIdentifier.First : DataPacketIdentifier.None) | DataPacketIdentifier.Error,
+                                                                                (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.ErrorPacket,
                                                                                 packetCounter));
                 }
 

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda.Requests;
 /// Creating, updating or deleting events, live event streaming and related constraint or identifier management
 /// methods are not supported and will throw <see cref="NotSupportedException"/> if called. Event retrieval requires
 /// an active connection to the underlying data source.</remarks>
-internal sealed class EventsRequest : DataInterfaceRequest<ILantariaEventItem, IEventsReader>, IEventsProvider
+internal sealed class EventsRequest : HdaHistoricalItemProvider<ILantariaEventItem, IEventsReader>, IEventsProvider
 {
     /// <inheritdoc />
     public event EventHandler<LiveEventsReceivedEventArgs>? LiveEventsReceived;
