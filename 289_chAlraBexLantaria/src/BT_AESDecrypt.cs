@@ -210,3 +210,14 @@ class ResourceDecryptor
         }
     }
 }
+
+internal static class ResourceDecompressor
+{
+    public static void Decompress(Stream source, Stream destination)
+    {
+        MemoryStream memoryStream = new MemoryStream();
+        ResourceDecryptor.CopyStream(source, memoryStream);
+        byte[] data = ch.AlraBex.Lantaria.Compression.CompressionUtil.UnzipBytes(memoryStream.ToArray());
+        destination.Write(data, 0, data.Length);
+    }
+}

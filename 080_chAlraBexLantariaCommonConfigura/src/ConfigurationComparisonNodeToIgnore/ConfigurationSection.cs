@@ -7,5 +7,6 @@ public enum ConfigurationSection
 {
     Unknown = 0,
     Protection = 1,
-    Monitoring = 2
+    Monitoring = 2,
+    Parameter = 3
 }

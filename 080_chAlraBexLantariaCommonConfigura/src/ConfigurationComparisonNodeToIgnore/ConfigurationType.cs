@@ -7,5 +7,6 @@ public enum ConfigurationType
 {
     Unknown = 0,
     Device = 1,
-    CymeDor = 2
+    CymeDor = 2,
+    Backup = 3
 }

@@ -14,5 +14,6 @@ public enum DataEntityLink
     AnyAlarm,
     AssociateConfigurationEntities,
     WaveformSourceEntity,
-    MaximumChildEntity
+    MaximumChildEntity,
+    SameNode = 9
 }

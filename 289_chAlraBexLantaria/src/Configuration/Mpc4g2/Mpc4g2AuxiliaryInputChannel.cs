@@ -20,15 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
       /// ranges on top of the base input channel definition.
       /// </summary>
       public static readonly PersistedElementDefinition<Mpc4g2AuxiliaryInputChannel> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2AuxiliaryInputChannel>(
-        "Mpc4g2AuxiliaryInputChannel",
-        new[]
-        {
-            ScaleDefinition,
-            CurrentDcMeasurementRangeDefinition,
-            VoltageDcMeasurementRangeDefinition,
-            EngineeringDcMeasurementRangeDefinition
-        },
-        Mpc4g2InputChannel.PersistanceDefinition, null);
+        "Mpc4g2AuxiliaryInputChannel", Mpc4g2InputChannel.PersistanceDefinition);
       #endregion
 
       #region Constructors

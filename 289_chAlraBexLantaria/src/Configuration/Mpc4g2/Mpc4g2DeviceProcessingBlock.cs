@@ -117,9 +117,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// As a system element which doesn't accept custom input, the channel is always valid by definition.
 		/// </summary>
 		/// <value>The check state of the <see cref="Mpc4g2DeviceProcessingBlock"/>.
-		/// <para>It is always set to <see cref="CheckState.Default"/>.</para>
+		/// <para>It is always set to <see cref="CheckState.Checked"/>.</para>
 		/// </value>
-		public override CheckState CheckState => CheckState.Default;
+		public override CheckState CheckState => CheckState.Checked;
 
 		#endregion
 

@@ -13,7 +13,7 @@ public class Mpc4g2DualChannelCopyInfo : ICopyableObject
     /// </summary>
     public static readonly PersistedElementDefinition<Mpc4g2DualChannelCopyInfo> PersistanceDefinition =
         new(
-            nameof(Mpc4g2ChannelTemplate),
+            "Mpc4g2ChannelTemplate",
             new IPropertyDefinition<Mpc4g2DualChannelCopyInfo>[]
             {
                 new ObjectDefinition<Mpc4g2DualChannelCopyInfo, Mpc4g2DualChannel>(nameof(DualChannel),

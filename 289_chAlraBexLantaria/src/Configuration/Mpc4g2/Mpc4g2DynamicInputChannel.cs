@@ -141,13 +141,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                             ValidationResultLevel.ActivationError,
                             c => c.SensitivityElectricalValue.Unit.UnitsGroup,
                             c => c.SignalTransmissionMode.GetPhysicalQuantity().UnitsGroup,
-                            ic => string.Format(Localization.Packages.Vm600.Base.UnexpectedElectricalPhysicalQuantityValidation, ic.PhysicalQuantity, ic.SignalTransmissionMode, nameof(Localization.Packages.Vm600.Base.UnitSensitivity)),
+                            ic => string.Format(Localization.Packages.Vm600.Base.UnexpectedElectricalPhysicalQuantityValidation, ic.PhysicalQuantity, ic.SignalTransmissionMode, "UnitSensitivity"),
                             ic => ic.SensitivityElectricalValue != null),
                 new EqualsValidationRule<Mpc4g2DynamicInputChannel, UnitsGroup>(
                             ValidationResultLevel.ActivationError,
                             c => c.AcInputRange.Unit.UnitsGroup,
                             c => c.SignalTransmissionMode.GetPhysicalQuantity().UnitsGroup,
-                            ic => string.Format(Localization.Packages.Vm600.Base.UnexpectedElectricalPhysicalQuantityValidation, ic.PhysicalQuantity, ic.SignalTransmissionMode, nameof(Localization.Packages.Vm600.Base.EnqiurySignalRange)),
+                            ic => string.Format(Localization.Packages.Vm600.Base.UnexpectedElectricalPhysicalQuantityValidation, ic.PhysicalQuantity, ic.SignalTransmissionMode, "EnqiurySignalRange"),
                             ic => ic.AcInputRange != null && ic.SensitivityPhysicalUnit != null),
                 new EqualsValidationRule<Mpc4g2DynamicInputChannel, UnitsGroup>(
                             ValidationResultLevel.ActivationError,
@@ -159,13 +159,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                             c => new[] { c.HighPassAnalogFilter },
                             c => PossibleHighPassAnalogFilterValues,
                             EnumerableComparisonType.ContainsOne,
-                            a => string.Format(Localization.Packages.Common.Base.InvalidValue, nameof(Localization.Packages.Common.InputChannel.HighPassAnalogFilter)),
+                            a => string.Format(Localization.Packages.Common.Base.InvalidValue, "HighPassAnalogFilter"),
                             ic => ic.Coupling == SignalCoupling.Ac && ic.HighPassAnalogFilter != null,
                             c => c.HighPassAnalogFilter),
                 new EqualsValidationRule<Mpc4g2DynamicInputChannel, bool>(ValidationResultLevel.ActivationError,
                             c => c.HasHighPassAnalogFilter,
                             c => false,
-                            _ => string.Format(Localization.Packages.Common.Base.InvalidValue, nameof(Localization.Packages.Common.InputChannel.HighPassAnalogFilter)),
+                            _ => string.Format(Localization.Packages.Common.Base.InvalidValue, "HighPassAnalogFilter"),
                             ic => ic.Coupling == SignalCoupling.Dc && ic.HighPassAnalogFilter != null)
             }, baseSet);
         }

@@ -78,27 +78,27 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 			List<IValidationRule> rules = new List<IValidationRule>
 			{
-				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(pb => pb.InitialGap1),
-				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(pb => pb.InitialGap2),
-				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(pb => pb.RampAngle),
-				new RangeValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(pb => pb.RampAngle, MinRampAngle, MaxRampAngle, true, true, pb => pb.RampAngle != null),
+				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, pb => pb.InitialGap1),
+				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, pb => pb.InitialGap2),
+				new IsNotNullValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, pb => pb.RampAngle),
+				new RangeValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(ValidationResultLevel.ActivationError, pb => pb.RampAngle, MinRampAngle, MaxRampAngle, true, true, null, pb => pb.RampAngle != null),
 				new RangeValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(
-					pb => pb.DcDomainParameters1.GetGapInEngineeringUnit(), 
+					ValidationResultLevel.ActivationError, pb => pb.DcDomainParameters1.GetGapInEngineeringUnit(), 
 					p => p.GetXUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), 
 					p => p.GetXLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), 
 					true, 
 					true, 
-					null, 
+					null, null, 
 					pb => pb.InitialGap1),
 				new RangeValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalValue>(
-					pb => pb.DcDomainParameters2.GetGapInEngineeringUnit(), 
+					ValidationResultLevel.ActivationError, pb => pb.DcDomainParameters2.GetGapInEngineeringUnit(), 
 					p => p.GetYUpperLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), 
 					p => p.GetYLowerLimit().ConvertTo(SystemUnitsProvider.PhysicalQuantities.Gap.DefaultUnit), 
 					true, 
 					true, 
-					null, 
+					null, null, 
 					pb => pb.InitialGap2),
-				new EqualsValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalQuantity>(pb => pb.DataEntity.PhysicalQuantity, p => SystemUnitsProvider.PhysicalQuantities.Expansion)
+				new EqualsValidationRule<Mpc4g2ExpansionTaperProcessingBlockProtectionSection, PhysicalQuantity>(ValidationResultLevel.ActivationError, pb => pb.DataEntity.PhysicalQuantity, p => SystemUnitsProvider.PhysicalQuantities.Expansion)
 			};
 
 			return new ValidationRuleSet(GetType(), rules, baseRuleSet);

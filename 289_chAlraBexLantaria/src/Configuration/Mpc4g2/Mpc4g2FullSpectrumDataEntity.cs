@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     public class Mpc4g2FullSpectrumDataEntity : Mpc4g2DataEntity, IMpc4g2FullSpectrumDataEntity
     {
         public static readonly PersistedElementDefinition<Mpc4g2FullSpectrumDataEntity> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2FullSpectrumDataEntity>(
-            TypeName,
+            nameof(Mpc4g2FullSpectrumDataEntity),
             new IPropertyDefinition<Mpc4g2FullSpectrumDataEntity>[]
             {
                 new ObjectDefinition<Mpc4g2FullSpectrumDataEntity, Rectifier> (
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// </summary>
         public int LineCount => XSpectrum is { LineCount: > 0 } && YSpectrum is { LineCount: > 0 } ? XSpectrum.LineCount + YSpectrum.LineCount - 1 : 0;
 
-        public Mpc4g2SamplingSettings Sampling => XSpectrum != null ? XSpectrum.Sampling : YSpectrum?.Sampling;
+        public Mpc4g2SamplingSettings Sampling => (XSpectrum != null ? XSpectrum.Sampling : YSpectrum?.Sampling) as Mpc4g2SamplingSettings;
 
         ISamplingSettings IDynamicDataEntity.Sampling => Sampling;
 

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public class Mpc4g2GearRatio : ConfigurationNode
+	public class Mpc4g2GearRatio : ConfigurationNode, IMpc4g2AuxiliaryProcessingChannelProvider
 	{
 		public static readonly PersistedElementDefinition<Mpc4g2GearRatio> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2GearRatio>(nameof(Mpc4g2GearRatio), new IPropertyDefinition<Mpc4g2GearRatio>[]
 		{
@@ -32,6 +32,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			get => GetValue<int>(nameof(TachoRatioDivider));
 			set => SetValue(value, nameof(TachoRatioDivider));
 		}
+
+		public Mpc4g2Device Device => SpeedDataEntity?.Device;
 
 		public Mpc4g2ScalarDomainDataEntity SpeedDataEntity
 		{

@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
                 // The name of a reference comes from its owning channel, so a name change of the
                 // referenced channel is raised again for listeners of this node.
-                case (nameof(IConfigurationNodeChild.Name)):
+                case (nameof(Name)):
                     RaisePropertyChanged(nameof(Name));
                     break;
 

@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 				RaisePropertyChanged(nameof(FunctionId));
 				if (IsAutoNaming)
 				{
-					RaisePropertyChanged(nameof(Alias));
+					RaisePropertyChanged(nameof(Name));
 				}
 			}
 		}

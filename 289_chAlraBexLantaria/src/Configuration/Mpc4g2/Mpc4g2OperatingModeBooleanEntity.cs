@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
           new IPropertyDefinition<Mpc4g2OperatingModeBooleanEntity>[]
           {
             new ObjectDefinition<Mpc4g2OperatingModeBooleanEntity, Mpc4g2OperatingMode>(
-              Mpc4g2PropertyDefinitionIdentifierProvider.OperatingMode,
+              nameof(OperatingMode),
               e => e.OperatingMode,
               (e, operatingMode) => e.OperatingMode = operatingMode,
               true)

@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // The persisted element is named after the configuration node type, not after this
             // entity class, so renaming either class changes the saved element name.
-            var name = nameof(Mpc4g2VectorDataConfigurationNode);
+            var name = "Mpc4g2VectorDataConfigurationNode";
             var propertyDefinitions = new[]
             {
                 new ObjectDefinition<Mpc4g2SMaxVectorDataEntity, Mpc4g2ScalarComponent>(

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ProtoBuf;
 
@@ -17,12 +18,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Only Mode and Bandwidth are persisted. Rate is recomputed from Bandwidth.
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2SamplingSettings> PersistanceDefinition
-       = PersistedElementDefinition<Mpc4g2SamplingSettings>.DefineRoot(() => new Mpc4g2SamplingSettings())
-           .DefineMembers(d => d.DefineEnum(x => x.Mode).DefineCompactSerialization(),
-                        d => d.DefineSingleFloat(x => x.Bandwidth).DefineCompactSerialization())
-           .DefineLinearSerialization()
-           .DefineXHash(d => d.Mode, d => d.Bandwidth)
-           .DefineName("Mpc4g2SamplingSettings");
+       = new PersistedElementDefinition<Mpc4g2SamplingSettings>("Mpc4g2SamplingSettings", new IPropertyDefinition<Mpc4g2SamplingSettings>[]
+           {
+               new ObjectDefinition<Mpc4g2SamplingSettings, SamplingMode>(nameof(Mode), x => x.Mode, (x, mode) => x.Mode = mode),
+               new ObjectDefinition<Mpc4g2SamplingSettings, float>(nameof(Bandwidth), x => x.Bandwidth, (x, bandwidth) => x.Bandwidth = bandwidth)
+           }, id => new Mpc4g2SamplingSettings(), null);
 
         public IElementDefinition ElementDefinition { get { return PersistanceDefinition; } }
 

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             { 15, Mpc4g2StatesDefinitionProvider.SensorOkRegionStatus.Region15 }
         };
 
-        public static IEnumerable<Mpc4g2SensorOkRegion> GetSensorOkRegions(IMpc4g2InputChannel inputChannel)
+        public static IEnumerable<Mpc4g2SensorOkRegion> GetSensorOkRegions(this IMpc4g2InputChannel inputChannel)
         {
             var lowerLimit = inputChannel.SensorOkCheckLowerLimit.ConvertToReference();
             var upperLimit = inputChannel.SensorOkCheckUpperLimit.ConvertToReference();

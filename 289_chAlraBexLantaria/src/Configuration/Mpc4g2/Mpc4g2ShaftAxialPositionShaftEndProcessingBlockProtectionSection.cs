@@ -81,7 +81,7 @@ public abstract class Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionS
         DcDomainParameters domainConfiguration = new DcDomainParameters((PhysicalQuantity)PhysicalQuantities.Position, new PhysicalValue(0.0f, PhysicalQuantities.Gap.DefaultUnit, true));
         // Auto-naming is on so a freshly created section gets its name generated rather than
         // requiring user input.
-        this.DataEntity = (Mpc4g2StaticDomainDataEntity)new Mpc4g2ScalarDomainDataEntity((IDomainParameters)domainConfiguration) { IsAutoNaming = true };
+        this.DataEntity = new Mpc4g2ScalarDomainDataEntity((IDomainParameters)domainConfiguration) { IsAutoNaming = true };
     }
 
     #endregion

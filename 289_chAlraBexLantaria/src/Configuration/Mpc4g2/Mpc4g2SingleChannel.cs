@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 
-            if (propertyName == Constants.IMpc4g2SingleChannelPropertyKeys.InputChannel)
+            if (propertyName == nameof(InputChannel))
             {
                 if (previousValue != null)
                 {

@@ -159,6 +159,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			return MinFullDisplayValue;
 		}
 
+		protected void UpdateFullDisplayRange()
+		{
+			if (PhysicalQuantity != null)
+			{
+				CustomMinFullDisplayValue = GetMatchingPhysicalValue(CustomMinFullDisplayValue, PhysicalQuantity, _ => DefaultMinFullDisplayValue);
+				CustomMaxFullDisplayValue = GetMatchingPhysicalValue(CustomMaxFullDisplayValue, PhysicalQuantity, _ => DefaultMaxFullDisplayValue);
+			}
+		}
+
+		internal Rectifier GetPreferredDataRectifier(ScalarComponentDimension dimension)
+		{
+			return GetMeasuredDataRectifier(dimension);
+		}
+
 		internal virtual Rectifier GetMeasuredDataRectifier(ScalarComponentDimension dimension)
 		{
 			return null;

@@ -210,8 +210,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     ValidationResultLevel.ActivationError,
                     (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
                         _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
-                    new(1, Orders, isReference: true),
-                    new(100, Orders, isReference: true),
+                    new PhysicalValue(1, Orders, convertToReferenceUnit: true),
+                    new PhysicalValue(100, Orders, convertToReferenceUnit: true),
                     isApplicable: _ => _.DomainParameters is FrequencyDomainFrequencyParameters
                         && _.EntityOwner is IMpc4g2SpectrumDataEntityOwner spectrumDataEntityOwner
                         && !((ISpectrumDataEntity)spectrumDataEntityOwner.Spectrum).IsFullSpectrum),
@@ -370,7 +370,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
                     // These notifications are raised after the display range update so that
                     // dependent bindings read the already refreshed values.
-                    RaisePropertyChanged(nameof(DeactivationPeakPeakTime));
+                    RaisePropertyChanged("DeactivationPeakPeakTime");
                     RaisePropertyChanged(nameof(PersistanceDefinition));
                     RaisePropertyChanged(nameof(PhysicalQuantity));
                     break;

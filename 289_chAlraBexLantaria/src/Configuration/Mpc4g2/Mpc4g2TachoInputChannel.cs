@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             // and a null result is reported once by the IsNotNull rule instead. The last rule
             // warns unless length × pulses is strictly less than the circumference, which is the
             // case that would make the duty cycle 1 or more.
-            validationRuleSet.AddRules(
+            validationRuleSet = new ValidationRuleSet(GetType(),
                 new List<IValidationRule>
                 {
                     new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.ActivationError, ic => ic.PulsesPerRevolution, (a) => MIN_INCLUSIVE_PULSES_PER_REVOLUTION, ValueComparisonType.GreaterOrEquals),
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                     new IsNotNullValidationRule<Mpc4g2TachoInputChannel, PhysicalValue>(ValidationResultLevel.Warning, ic => ic.DebounceTime!, _ => DebounceFilter.DebounceTimeCanNotBeObtained),
 
                     new ValueComparisonValidationRule<Mpc4g2TachoInputChannel>(ValidationResultLevel.Warning, ic => ic.ShaftProjectionOrNotchLength! * ic.PulsesPerRevolution, ic => ic.ShaftCircumference!, ValueComparisonType.Less, _ => DebounceFilter.ShaftProjectionOrNotchLengthMultipliedByPulsesPerRevolutionSmallerThanShaftCircumference),
-                });
+                }, validationRuleSet);
 
             // The returned set holds the base rules plus the rules added above.
             return validationRuleSet;

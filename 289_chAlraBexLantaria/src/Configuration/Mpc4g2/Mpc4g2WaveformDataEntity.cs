@@ -370,7 +370,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 dataEntity.CustomMaxFullDisplayValue = customMaxFullDisplayValue;
             }, true);
 
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2WaveformDataEntity>(ConfigurationNodeTypeGuids.Mpc4g2WaveformDataEntity, new IPropertyDefinition<Mpc4g2WaveformDataEntity>[3] { persistedPropertyDefinitions, objectDefinition, objectDefinition2 }, (Guid id) => new Mpc4g2WaveformDataEntity(id), Mpc4g2DataEntity.PersistanceDefinition, null);
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2WaveformDataEntity>("Mpc4g2WaveformDataEntity", new IPropertyDefinition<Mpc4g2WaveformDataEntity>[3] { persistedPropertyDefinitions, objectDefinition, objectDefinition2 }, (Guid id) => new Mpc4g2WaveformDataEntity(id), Mpc4g2DataEntity.PersistanceDefinition, null);
         }
     }
 }

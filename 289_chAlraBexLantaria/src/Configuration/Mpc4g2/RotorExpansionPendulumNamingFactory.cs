@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Reads from Vm600.DataEntities, not Vm600.ProcessingBlocks like its siblings, so
             // editing the ProcessingBlocks entry does not affect it.
-            return Vm600.DataEntities.RotorExpansionDataEntity_DefaultName;
+            return Localization.Packages.Vm600.DataEntities.RotorExpansionDataEntity_DefaultName;
         }
 
         public bool IsApplicable(IDataEntity dataEntity)

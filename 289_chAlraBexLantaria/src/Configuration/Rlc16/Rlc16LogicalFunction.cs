@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Rlc16
 			{
 				// The auto name depends on FunctionId, so Alias is refreshed only while auto
 				// naming is on.
-				RaisePropertyChanged(nameof(Alias));
+				RaisePropertyChanged(nameof(Name));
 			}
 		}
 	}

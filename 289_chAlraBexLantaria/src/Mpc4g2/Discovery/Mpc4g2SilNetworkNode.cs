@@ -137,7 +137,7 @@ public class Mpc4g2SilNetworkNode : NetworkNode, IMpc4g2NetworkNode
         break;
       default:
 
-        throw new ArgumentException(nameof(service.Type), nameof(service));
+        throw new ArgumentException(service.GetType().Name, nameof(service));
     }
 
     // This runs after the service is added to its slot, so on an identifier mismatch the service
@@ -162,7 +162,7 @@ public class Mpc4g2SilNetworkNode : NetworkNode, IMpc4g2NetworkNode
         _sysConfigUdpService.RemoveService(service);
         break;
       default:
-        throw new ArgumentException(nameof(service.Type), nameof(service));
+        throw new ArgumentException(service.GetType().Name, nameof(service));
     }
 
     // The identifier is kept when services are removed, so the node still matches the same card

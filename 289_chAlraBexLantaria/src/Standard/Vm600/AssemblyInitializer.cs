@@ -42,6 +42,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Bus;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ConfigurationComparison;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Factory.NamingFactory;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
     {
       // This runs before the slot's channel is replaced, so previousValue still carries its device
       // and input channel for finding the bus connection.
-      if (propertyName == ConfigurationNameConst._Slot_Channel && source is ISlot)
+      if (propertyName == nameof(ISlot.Object) && source is ISlot)
       {
         var channelBeingUnassigned = previousValue as ISingleChannel;
         // Assigning a channel to an empty slot has no previous channel, so nothing needs
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
         {
           // Cards that are not VM600 cards, or that have no rack or bus usage, produce null here
           // and are skipped.
-          var systemBusUsage = (channelBeingUnassigned.Device as IVm600Card)?.Rack?.SystemBusUsage;
+          var systemBusUsage = (((ISlot)source).OwningCollection?.Owner as IVm600Card)?.Rack?.SystemBusUsage;
           if (systemBusUsage != null && channelBeingUnassigned.InputChannel is IVm600InputChannelWithInputSignalRouting channelWithInputSignalRouting && 
               Vm600BusAgent.TryGetConnection(systemBusUsage, channelWithInputSignalRouting, out ConnectionUsage connection))
           {

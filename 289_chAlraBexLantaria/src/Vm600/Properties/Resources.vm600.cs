@@ -3,6 +3,24 @@ namespace ch.AlraBex.Lantaria.Vm600.Properties {
     
     public partial class Resources {
         
+        public static string CannotChangeDirectlyPreferredRectifier {
+            get {
+                return ResourceManager.GetString(nameof(CannotChangeDirectlyPreferredRectifier), resourceCulture);
+            }
+        }
+        
+        public static string NullConfigurationString {
+            get {
+                return ResourceManager.GetString(nameof(NullConfigurationString), resourceCulture);
+            }
+        }
+        
+        public static string MPC4G2_INVALID_VS_CONFIGURATION {
+            get {
+                return ResourceManager.GetString(nameof(MPC4G2_INVALID_VS_CONFIGURATION), resourceCulture);
+            }
+        }
+        
         public static string DsiBooleanEntity_TypeName {
             get {
                 return ResourceManager.GetString(nameof(DsiBooleanEntity_TypeName), resourceCulture);

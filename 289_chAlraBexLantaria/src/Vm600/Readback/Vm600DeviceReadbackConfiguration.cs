@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Readback
       this.ModuleSlotNumber = moduleSlotNumber;
       // The chains come from the device's own rack configuration, not from the vm600Rack argument.
       // A null Rack or Configuration throws here.
-      this.SensorChains = device.Rack.Configuration.GetSensorChainsOrEmptyCollection();
+      this.SensorChains = device.Rack.Configuration.SensorChainCatalog?.SensorChains.ToList() ?? new List<ISensorChain>();
       this.Vm600Rack = vm600Rack;
       // The sequence is copied into a new list, so later changes to the caller's source do not
       // alter this snapshot. A null sequence throws.

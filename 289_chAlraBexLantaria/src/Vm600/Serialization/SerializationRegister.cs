@@ -16,6 +16,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Serialization;
 /// </summary>
 public static partial class SerializationRegister
 {
+    public static void RegisterDefinitions()
+    {
+        RegisterMpc4g2Definitions();
+        RegisterMpc4g2StandardDefinitions();
+        RegisterMpc4g2SilDefinitions();
+        RegisterRlc16Definitions();
+        RegisterCpuDefinitions();
+        RegisterXmcDefinitions();
+        RegisterVm600ReadbackConfigurationDefinitions();
+        RegisterSerializers();
+    }
+
     /// <summary>
     /// Registers 211 entries with the shared registry: 198 element definitions, 10 of them for slot
     /// wrappers, followed by 13 enum types. Reading a PersistanceDefinition can be the first static

@@ -13,9 +13,6 @@ public class Convert01V27To01V28 : GenericXmlUpgrade
 {
     private const string HYSTERESIS_VALUE = "0;Volt";
     private const string LIMIT_VALUE = "0;Volt";
-    /// <summary>
-    /// These two constants are not used in this step.
-    /// </summary>
     private const string CUSTOM_MIN_FDR_VALUE = "4;Milliampere";
     private const string CUSTOM_MAX_FDR_VALUE = "20;Milliampere";
 
@@ -36,10 +33,8 @@ public class Convert01V27To01V28 : GenericXmlUpgrade
             {
                 var hysteresisKey = $"/Lantaria.Mpc4g2.Mpc4g2LookupTableOutputDeviceConfiguration/LUT_Configuration_TranslationCurve_Point{i}";
                 var hysteresisName = $"LUT_Configuration_TranslationCurve_Point{i}";
-                // Both identifiers are invalid placeholders, so the new scalars are not linked to
-                // any persisted node.
                 var hysteresisDataEntity = Mpc4g2DataEntityConfigurationNodesHelper.CreateMpc4g2DeviceScalarDataEntity(hysteresisKey, hysteresisName,
-                    PersistenceIdentifiers.INVALID_XNP_ID, PersistenceIdentifiers.INVALID_XNP_ID, HYSTERESIS_VALUE);
+                    LIMIT_VALUE, HYSTERESIS_VALUE, CUSTOM_MIN_FDR_VALUE, CUSTOM_MAX_FDR_VALUE);
 
                 // Objects are added under the configuration's own type and identifier, so each
                 // device gets its own eight new scalars.
@@ -51,7 +46,7 @@ public class Convert01V27To01V28 : GenericXmlUpgrade
                 var limitKey = $"/Lantaria.Mpc4g2.Mpc4g2LookupTableOutputDeviceConfiguration/LUT_Configuration_PointLimit{i}";
                 var limitName = $"LUT_Configuration_PointLimit{i}";
                 var limitDataEntity = Mpc4g2DataEntityConfigurationNodesHelper.CreateMpc4g2DeviceScalarDataEntity(limitKey, limitName,
-                    PersistenceIdentifiers.INVALID_XNP_ID, PersistenceIdentifiers.INVALID_XNP_ID, LIMIT_VALUE);
+                    LIMIT_VALUE, HYSTERESIS_VALUE, CUSTOM_MIN_FDR_VALUE, CUSTOM_MAX_FDR_VALUE);
 
                 modifications.Add(new XmlObjectNewObjectModification(mpc4G2DeviceConfiguration.NodeType, limitDataEntity, mpc4G2DeviceConfiguration.NodeIdentifier));
             }

@@ -2,6 +2,7 @@ using System;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.UpdaterHelper;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
+using ch.AlraBex.Lantaria.Standard.Vm600;
 
 namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions {
     /// <summary>
@@ -10,6 +11,10 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions {
     /// forward by exactly one version, so this one expects input already at 01V29.
     /// </summary>
     public class Convert01V29To01V30 : GenericXmlUpgrade {
+
+        public Convert01V29To01V30()
+            : base(GlobalProvider.PackageId, new Version(1, 29), new Version(1, 30), DoUpdate) {
+        }
 
         /// <summary>
         /// Changes the passed document in place and returns that same instance rather than a copy.

@@ -215,7 +215,7 @@ public class Mpc4g2StandardDevice : Mpc4g2Device
 		// chained after this set.
 		return new ValidationRuleSet(GetType(), new List<IValidationRule>
 		{
-			new EnumerableComparisonValidationRule<Mpc4g2StandardDevice>(ValidationResultLevel.ActivationError, (Mpc4g2StandardDevice t) => new TimeSpan[1] { t.StandardUpdateRate }, (Mpc4g2StandardDevice _) => SupportedUpdateRates, EnumerableComparisonType.DoNotContains, (Mpc4g2StandardDevice _) => string.Format(Mpc4g2.Mpc4g2InvalidUpdateRateValidation, ObreMex.ToString(), string.Join(", ", SupportedUpdateRates.Select((TimeSpan u) => u.ToString()))), null, (Mpc4g2StandardDevice t) => t.StandardUpdateRate)
+			new EnumerableComparisonValidationRule<Mpc4g2StandardDevice>(ValidationResultLevel.ActivationError, (Mpc4g2StandardDevice t) => new TimeSpan[1] { t.StandardUpdateRate }, (Mpc4g2StandardDevice _) => SupportedUpdateRates, EnumerableComparisonType.DoNotContains, (Mpc4g2StandardDevice _) => string.Format(Mpc4g2.Mpc4g2InvalidUpdateRateValidation, _.StandardUpdateRate.ToString(), string.Join(", ", SupportedUpdateRates.Select((TimeSpan u) => u.ToString()))), null, (Mpc4g2StandardDevice t) => t.StandardUpdateRate)
 		}, validationRuleSet);
 	}
 
@@ -291,7 +291,7 @@ public class Mpc4g2StandardDevice : Mpc4g2Device
 
 	private string GetInvalidUpdateRateErrorText(Mpc4g2StandardDevice _)
 	{
-		return string.Format(Mpc4g2.Mpc4g2InvalidUpdateRateValidation, ObreMex.ToString(), string.Join(", ", SupportedUpdateRates.Select((TimeSpan u) => u.ToString())));
+		return string.Format(Mpc4g2.Mpc4g2InvalidUpdateRateValidation, StandardUpdateRate.ToString(), string.Join(", ", SupportedUpdateRates.Select((TimeSpan u) => u.ToString())));
 	}
 
 	private class ChannelSlotSorter : ISlotSorter

@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         public override CheckState CheckState
         {
             // Device blocks have no user settings to validate, so the check always reports Ok.
-            get { return CheckState.Ok; }
+            get { return CheckState.Checked; }
         }
 
         public override XmxChannel Channel

@@ -16,7 +16,7 @@ public class XmxAmplitudeFixedLimitsAlarm : XmxFixedLimitsAlarm, IAmplitudeFixed
 
 	public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
-	public override XmxScalarComponent ScalarComponent => Entity?.AmplitudeScalarComponent;
+	public override XmxScalarComponent ScalarComponent => (Entity as XmxStaticDataEntityWithAmplitude)?.AmplitudeScalarComponent;
 
 	public Unit FixedLimitsAlarmsLimitsUnit
 	{

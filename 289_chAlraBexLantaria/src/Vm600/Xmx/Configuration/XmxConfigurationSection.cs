@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			{
 				// Null when the section has no processing block, for example before it is attached
 				// to a parent.
-				ProcessingBlock processingBlock = this.ProcessingBlock;
+				XmxProcessingBlock processingBlock = this.ProcessingBlock;
 				if (processingBlock == null)
 				{
 					return null;
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		{
 			get
 			{
-				return base.GetValue<XmxProcessingBlock>(XmxConfigurationSection.PropertyIdentifiers.ProcessingBlock);
+				return Parent as XmxProcessingBlock;
 			}
 		}
 

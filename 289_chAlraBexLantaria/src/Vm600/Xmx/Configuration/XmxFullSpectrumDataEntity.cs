@@ -252,13 +252,13 @@ public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEnti
 
     /// <inheritdoc />
     public static readonly PersistedElementDefinition<XmxFullSpectrumDataEntity> PersistanceDefinition = new("FullSpectrum",
-        new IPropertyDefinition<XmxFullSpectrumDataEntity>[] { new ObjectDefinition<XmxFullSpectrumDataEntity, Rectifier>(PropertiesNames.PreferredRectifier, fullSpectrumDataEntity => fullSpectrumDataEntity.PreferredRectifier, (fullSpectrumDataEntity, preferredRectifier) => fullSpectrumDataEntity.PreferredRectifier = preferredRectifier) },
+        new IPropertyDefinition<XmxFullSpectrumDataEntity>[] { new ObjectDefinition<XmxFullSpectrumDataEntity, Rectifier>(nameof(PreferredRectifier), fullSpectrumDataEntity => fullSpectrumDataEntity.PreferredRectifier, (fullSpectrumDataEntity, preferredRectifier) => fullSpectrumDataEntity.PreferredRectifier = preferredRectifier) },
         static id => new XmxFullSpectrumDataEntity(id),
-        baseTypes: XmxDataEntity.PersistanceDefinition);
+        XmxDataEntity.PersistanceDefinition);
 
     /// <inheritdoc />
     public override string GetDefaultName()
     {
-        return DataEntities.DataEntityDefaultName_FullSpectrum;
+        return Localization.Packages.Vm600.DataEntities.DataEntityDefaultName_FullSpectrum;
     }
 }

@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         /// </summary>
         /// <returns>IEnumerable&lt;IStateEntity&gt;.</returns>
         public IEnumerable<ILantariaEntity> GetAlarmSourceEntities() =>
-            GetEntities<IStaticDataEntity>().Values.Select(e => e.GetStateEntity(AlarmState.Definition.Id)).ToList();
+            GetEntities<IStaticDataEntity>().Values.Select(e => e.GetStateEntity(Common.Configuration.StatesDefinitionProvider.AlarmState.Definition.Id)).ToList();
 
         /// <summary>
         /// Gets the source alarms.

@@ -83,6 +83,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			set => SetValue(value, nameof(DualChannelSlotD));
 		}
 
+		public IEnumerable<XmxChannel> RelatedChannels => new[] { SingleChannelSlotA, SingleChannelSlotB, SingleChannelSlotC, SingleChannelSlotD, DualChannelSlotA, DualChannelSlotB, DualChannelSlotC, DualChannelSlotD }.Select(slot => slot?.Object).Where(channel => channel != null);
+
 		public override bool IsUsingInputChannel(XmxInputChannel inputChannel)
 		{
 			return new[] { SingleChannelSlotA, SingleChannelSlotB, SingleChannelSlotC, SingleChannelSlotD }.Any(slot => slot?.Object?.IsUsingInputChannel(inputChannel) ?? false);

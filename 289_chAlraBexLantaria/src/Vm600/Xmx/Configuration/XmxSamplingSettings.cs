@@ -8,6 +8,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 using JetBrains.Annotations;
 
@@ -41,12 +42,11 @@ public class XmxSamplingSettings
     /// Defines how to serialize/deserialize <see cref="XmxSamplingSettings"/> with XML.
     /// </summary>
     public static readonly PersistedElementDefinition<XmxSamplingSettings> PersistanceDefinition =
-        PersistedElementDefinition.Create(
-                samplingSettings => samplingSettings.Mode,
-                (samplingSettings, mode) => samplingSettings.Mode = mode)
-            .DefineValue(samplingSettings => samplingSettings.Bandwidth,
-                (samplingSettings, bandwidth) => samplingSettings.Bandwidth = bandwidth)
-            .SetConstructor(() => new XmxSamplingSettings());
+        new PersistedElementDefinition<XmxSamplingSettings>(nameof(XmxSamplingSettings), new IPropertyDefinition<XmxSamplingSettings>[]
+            {
+                new ObjectDefinition<XmxSamplingSettings, SamplingMode>(nameof(Mode), samplingSettings => samplingSettings.Mode, (samplingSettings, mode) => samplingSettings.Mode = mode),
+                new ObjectDefinition<XmxSamplingSettings, float>(nameof(Bandwidth), samplingSettings => samplingSettings.Bandwidth, (samplingSettings, bandwidth) => samplingSettings.Bandwidth = bandwidth)
+            }, id => new XmxSamplingSettings(), null);
 
     /// <summary>
     /// The available points per rotation values for order tracked sampling.

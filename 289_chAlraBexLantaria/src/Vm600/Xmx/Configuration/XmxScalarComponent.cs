@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		{
 			get
 			{
-				return base.GetValue<XmxStaticDataEntity>(XmxScalarComponent.PropertyIdentifiers.DataEntity);
+				return Parent as XmxStaticDataEntity;
 			}
 		}
 

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxSingleProcessingBlock : XmxProcessingBlock
+	public abstract class XmxSingleProcessingBlock : XmxProcessingBlock, ISinglePoint
 	{
 		public new static readonly PersistedElementDefinition<XmxSingleProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmxSingleProcessingBlock>(nameof(XmxSingleProcessingBlock), new IPropertyDefinition<XmxSingleProcessingBlock>[]
 		{

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		protected override ConfigurationNodeType NodeType => XmxConfigurationNodeTypeProvider.XmxSpectrumDataEntity;
 
-		public override DataDomain DataDomain => DataDomain.Static;
+		public override DataDomain DataDomain => DataDomain.Measurement;
 
 		[DependsOnProperty("Parent")]
 		public IXmxSpectrumDataEntityOwner EntityOwner => GetValue<IXmxSpectrumDataEntityOwner>("Parent");
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		/// The upper frequency bound is the owner's sampling bandwidth. It is null when there is no
 		/// owner.
 		/// </summary>
-		public PhysicalValue FrequencyMaxFullDisplayValue => EntityOwner?.Sampling.BandwidthPhysicalValue;
+		public PhysicalValue FrequencyMaxFullDisplayValue => Sampling?.BandwidthPhysicalValue;
 
 		public PhysicalValue FrequencyMinFullDisplayValue
 		{
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 				{
 					// The lower frequency bound depends on the sampling mode. Constant sampling
 					// starts at 0 Hz and tracked sampling at 0 orders. Any other mode throws.
-					switch (EntityOwner.Sampling.Mode)
+					switch (Sampling.Mode)
 					{
 						case SamplingMode.FixedFrequency:
 							return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz);

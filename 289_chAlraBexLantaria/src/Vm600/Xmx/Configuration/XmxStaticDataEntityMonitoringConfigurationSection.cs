@@ -66,7 +66,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		protected override void GetChildren(List<IConfigurationNode> children)
 		{
-			base.GetChildren(children);
 			children.AddRange(StaticDataEntities.OfType<IConfigurationNode>());
 		}
 	}

@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             {
                 // The preferred rectifier can only be changed through DomainParameters.Rectifier,
                 // so setting it here always throws.
-                throw new NotSupportedException(XmxResources.CannotChangeDirectlyPreferredRectifier);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Vm600.Properties.Resources.CannotChangeDirectlyPreferredRectifier);
             }
         }
 
@@ -545,7 +545,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
                     break;
 
-                case nameof(Amplitude):
+                case "Amplitude":
                     AmplitudeFixedLimitsAlarm?.Update(DomainParameters?.PhysicalQuantity);
 
                     break;

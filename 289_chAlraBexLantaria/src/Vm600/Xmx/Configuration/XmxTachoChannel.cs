@@ -13,10 +13,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
   public class XmxTachoChannel : XmxSingleChannel
   {
     /// <summary>
-    /// Declares its property array with the XmxDynamicChannel type, which is empty here, so only
-    /// inherited single-channel properties are persisted.
+    /// The property array is empty, so only inherited single-channel properties are persisted.
     /// </summary>
-    public static readonly PersistedElementDefinition<XmxTachoChannel> PersistanceDefinition = new PersistedElementDefinition<XmxTachoChannel>("XmxTachoChannel", (IPropertyDefinition<XmxDynamicChannel>[]) new IPropertyDefinition<XmxDynamicChannel>[0], (Func<Guid, XmxTachoChannel>) (id => new XmxTachoChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
+    public static readonly PersistedElementDefinition<XmxTachoChannel> PersistanceDefinition = new PersistedElementDefinition<XmxTachoChannel>("XmxTachoChannel", (IPropertyDefinition<XmxTachoChannel>[]) new IPropertyDefinition<XmxTachoChannel>[0], (Func<Guid, XmxTachoChannel>) (id => new XmxTachoChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
 
     /// <summary>
     /// Hard cast: throws if the linked input is set but is not a tacho input; a null link yields

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Discovery
 		{
 			get
 			{
-				return XmvDeviceMainBonjourNetworkService.ServiceType;
+				return XmvDeviceMainXnpBonjourNetworkNetworkService.SERVICE_TYPE;
 			}
 		}
 

@@ -41,6 +41,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Discovery
         #region Internal fields
 
         internal const string SERVICE_TYPE = "_xnp-main._tcp";
+
+        private const string PARAMETER_NAME_SOFTWARE_GENERATION_2_COMPATIBILITY_VERSION = "gen2";
         /// <summary>
         /// The group captures the text between the brackets. For example, "VM XMV16 [1234]" yields
         /// "1234", which is the serial number that CreateServiceName formats back in.

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Discovery
 		{
 			get
 			{
-				return XmvDeviceSysConfigUdpBonjourNetworkService.ServiceType;
+				return XmvDeviceSysConfigUdpXnpBonjourNetworkNetworkService.SERVICE_TYPE;
 			}
 		}
 

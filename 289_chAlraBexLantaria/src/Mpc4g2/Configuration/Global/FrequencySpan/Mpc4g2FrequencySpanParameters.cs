@@ -36,9 +36,9 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
         /// </summary>
         public static readonly PersistedElementDefinition<Mpc4g2FrequencySpanParameters> PersistanceDefinition =
 		    new PersistedElementDefinition<Mpc4g2FrequencySpanParameters>
-		        (PersistanceRootElementNameConstants.Configuration4G2FrequencySpan,
+		        ("Configuration4G2FrequencySpan",
 		         new IPropertyDefinition<Mpc4g2FrequencySpanParameters>[0],
-		         () => new Mpc4g2FrequencySpanParameters(),
+		         _ => new Mpc4g2FrequencySpanParameters(),
                  FrequencySpanParameters.PersistanceDefinition);
 
         /// <inheritdoc />

@@ -67,7 +67,7 @@ public abstract class Mpc4g2QuasiStaticProcessingBlock
     /// </summary>
     public PhysicalQuantity PhysicalQuantity => InputChannel?.PhysicalQuantity;
 
-    public override IMpc4g2InputChannel InputChannel => Channel?.InputChannel;
+    public override IMpc4g2InputChannel InputChannel => ((Mpc4g2SingleChannel)Channel)?.InputChannel;
 
     protected Mpc4g2QuasiStaticProcessingBlock() { }
 

@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.MagneticFlux;
 

@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             {
                 // Serial numbers come only from the active connectable cards in the device's rack.
                 var readback = new Vm600DeviceReadbackConfiguration(device.Rack, device, device.SlotNumber, device.Rack.Cards.ActiveElements.OfType<Vm600ConnectableCard>().Select(c => c.SerialNumber), activationDateTime, deviceSerializationVersion);
-                ConfigurationPersistanceManager.Instance.Save(writer, readback);
+                ConfigurationPersistanceManager.Instance.Save(writer, readback, System.Xml.Linq.XNamespace.None);
             }
 
             return builder.ToString();

@@ -86,12 +86,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             // check is then skipped.
             if (cymeDorConfiguration == null)
             {
-                errorsListStrings.Add(DriverResources.NullConfigurationString);
+                errorsListStrings.Add(global::ch.AlraBex.Lantaria.Vm600.Properties.Resources.NullConfigurationString);
                 valid = false;
             }
             else if (!ConfigurationPersistanceManager.Instance.IsValid(cymeDorConfiguration))
             {
-                errorsListStrings.Add(ConfigurationResources.MPC4G2_INVALID_VS_CONFIGURATION);
+                errorsListStrings.Add(global::ch.AlraBex.Lantaria.Vm600.Properties.Resources.MPC4G2_INVALID_VS_CONFIGURATION);
                 valid = false;
             }
 

@@ -34,7 +34,7 @@ public partial class Mpc4g2StandardDeviceProtectionConfiguration : Mpc4g2Standar
     {
         // The element name comes from nameof, so renaming the AuxiliaryProcessings property
         // changes the XML element name as well.
-        writer.WriteStartElement(nameof(Mpc4g2StandardDeviceProcessingBlockConfiguration.AuxiliaryProcessings));
+        writer.WriteStartElement("AuxiliaryProcessings");
 
         // ToArray snapshots the matches before the loop, because removing from
         // activeProcessingBlocks while enumerating the lazy OfType query would invalidate the

@@ -6,6 +6,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
 		private const string AxialPositionShaftEndProcessingBlockTag = "axialPositionShaftEndProcessingBlock";
 
+		private const string DmfDualShaftAbsoluteVibrationProcessingBlocktag = "dmfDualShaftAbsoluteVibrationProcessingBlock";
+
 		private const string DmfMeasurementCategoryTag = "dmfMeasurementCategory";
 
 		private const string DualDifferentialExpansionCollarProcessingBlockTag = "dualDifferentialExpansionCollarProcessingBlock";

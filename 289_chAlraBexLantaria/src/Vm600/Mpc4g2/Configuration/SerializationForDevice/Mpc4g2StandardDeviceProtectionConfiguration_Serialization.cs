@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
 
             // The null-forgiving operator assumes every single-sensor check sits under an
             // Mpc4g2SingleChannel; otherwise this throws NullReferenceException.
-            var processingBlock = inputEntity.FindClosestParentOfType<Mpc4g2SingleChannel>()!.ProcessingBlock;
+            var processingBlock = inputEntity.FindClosestParentOfType<Mpc4g2SingleChannel>(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware)!.ProcessingBlock;
 
             string deviceValue;
             // For speed channels the reference points at the speed data of the first gear ratio

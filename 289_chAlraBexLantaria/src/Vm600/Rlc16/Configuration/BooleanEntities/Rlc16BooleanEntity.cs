@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities
 
             // Adds no properties of its own, so persistence is that of the base configuration
             // node.
-            PersistanceDefinition = new PersistedElementDefinition<Rlc16BooleanEntity>(scope, properties:null,  Common.Configuration.ConfigurationNode.PersistanceDefinition);
+            PersistanceDefinition = new PersistedElementDefinition<Rlc16BooleanEntity>(scope, Common.Configuration.ConfigurationNode.PersistanceDefinition);
         }
 
         public abstract string TypeName { get; }
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities
         public Guid DefinitionId => Id;
 
         [DependsOnProperty(nameof(Parent))]
-        public IConfigurationNode ConfigurationNode => GetValue(_ => _.ConfigurationNode);
+        public IConfigurationNode ConfigurationNode => Parent;
 
         public abstract IDevice Device { get; }
 

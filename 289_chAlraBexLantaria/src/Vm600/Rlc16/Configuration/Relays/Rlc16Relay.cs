@@ -31,8 +31,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
         [LocalizedDisplayName(typeof(Vm600Texts.Relays), nameof(Vm600Texts.Relays.Input))]
         public IBooleanEntity Input
         {
-            get => GetValue(_ => _.Input);
-            set => SetValue(_ => _.Input, value);
+            get => GetValue<IBooleanEntity>(nameof(Input));
+            set => SetValue(value, nameof(Input));
         }
 
         static Rlc16Relay()
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
 
             var properties = new IPropertyDefinition<Rlc16Relay>[]
             {
-                new ObjectDefinition<Rlc16Relay, IBooleanEntity>(p => p.Input),
+                new ObjectDefinition<Rlc16Relay, IBooleanEntity>(nameof(Input), p => p.Input, (p, input) => p.Input = input),
             };
 
             // Chains to the Vm600Relay definition, so only Input is persisted at this scope and

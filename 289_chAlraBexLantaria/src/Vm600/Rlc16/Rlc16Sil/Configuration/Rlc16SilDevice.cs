@@ -78,7 +78,7 @@ public class Rlc16SilDevice : Rlc16Device
 	{
 		// Inside a slot the name gets a two-digit index, so index 3 gives the card name followed
 		// by "#03". Without a slot it is the bare localized name, or empty.
-		return base.Slot?.Let((ISlot x) => $"{Localization.Packages.Vm600.Base.Rlc16Sil_Name}#{x.Index:00}") ?? Localization.Packages.Vm600.Base.Rlc16Sil_Name ?? "";
+		return (base.Slot is ISlot x ? $"{Localization.Packages.Vm600.Base.Rlc16Sil_Name}#{x.Index:00}" : null) ?? Localization.Packages.Vm600.Base.Rlc16Sil_Name ?? "";
 	}
 
 	public override bool CanPaste(ICopyableObject objectToPaste, PasteTargetInformation<ICopyableObject> pasteTargetInformation)

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ConfigurationComparison
             return new[]
             {
                 $"//{Vm600DeviceReadbackConfiguration.PersistanceDefinition.Type}/ReadbackConfiguration",
-                $"//*[local-name()='{Vm600MonitoringModuleReadbackConfiguration.PersistanceDefinition.Type}']/ReadbackConfiguration"
+                "//*[local-name()='Vm600MonitoringModuleReadbackConfiguration']/ReadbackConfiguration"
             };
         }
     }

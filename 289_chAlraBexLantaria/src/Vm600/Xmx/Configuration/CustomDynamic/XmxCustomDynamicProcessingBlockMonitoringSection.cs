@@ -81,11 +81,11 @@ public class XmxCustomDynamicProcessingBlockMonitoringSection : XmxDynamicWithPr
         var validationRuleSets = new List<IValidationRule>
         {
             new ValueComparisonValidationRule<XmxCustomDynamicProcessingBlockMonitoringSection>(
-                Validation.ValidationResultLevel.ActivationError,
+                Common.Configuration.Validation.ValidationResultLevel.ActivationError,
                 p => p.AuxiliaryProcessing.Waveform.IsActive,
                 _ => true,
                 ValueComparisonType.NotEquals,
-                _ => Demodulation.Demodulation.ErrorAuxiliaryWavformShouldBeEnabledForDemodulation,
+                _ => Localization.Packages.Demodulation.Demodulation.ErrorAuxiliaryWavformShouldBeEnabledForDemodulation,
                 p => p.AuxiliaryProcessing.DemodulationProvider.IsEnabled,
                 p => p.AuxiliaryProcessing.Waveform)
         };

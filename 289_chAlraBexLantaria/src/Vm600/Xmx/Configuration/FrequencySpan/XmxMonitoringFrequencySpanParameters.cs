@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.FrequencySpan
 				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.HighPassCutOffFrequency, null, null, null),
 				new RangeValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.Bandwidth, XmxBandFiltering.MinInclusiveLowPassCutOffFrequency, XmxBandFiltering.MaxInclusiveLowPassCutOffFrequency, true, true, null, null, null),
 				new IsNotNullValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.Bandwidth, null, null, null),
-				new ValueComparisonValidationRule<T>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.HighPassCutOffFrequency, ValueComparisonType.Less, (T p) => p.FrequencySpanParameters.Bandwidth, null, (T p) => p.FrequencySpanParameters.HighPassEnabled, null),
+				new ValueComparisonValidationRule<T>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.HighPassCutOffFrequency, (T p) => p.FrequencySpanParameters.Bandwidth, ValueComparisonType.Less, null, (T p) => p.FrequencySpanParameters.HighPassEnabled, null),
 				new AllowedValuesValidationRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, (T p) => p.FrequencySpanParameters.HighPassCutOffFrequency, (T _) => XmxBandFiltering.MonitoringHighPassCutoffFrequencyAvailableValues, null, null, null)
 			};
 		}

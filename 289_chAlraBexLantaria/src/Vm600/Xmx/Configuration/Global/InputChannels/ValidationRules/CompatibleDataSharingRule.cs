@@ -20,6 +20,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.InputChannels.Valid
     /// </summary>
     public class CompatibleDataSharingRule : ValidationRule<XmxDynamicInputChannelReference, IVm600DynamicInputChannel>
     {
+        public CompatibleDataSharingRule()
+            : base(ValidationResultLevel.ActivationError, _ => Localization.Packages.Vm600.Xmx.IncompatibleReferencedDynamicDataChannel,
+                c => c.Vm600DynamicInputChannel, IsApplicableInternal, null)
+        {
+        }
+
         public override bool Validate(XmxDynamicInputChannelReference dynamicInputChannel,
             ValidationContext validationContext,
             out ValidationResult error)

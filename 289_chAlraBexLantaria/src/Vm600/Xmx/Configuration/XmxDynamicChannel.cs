@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
+using ch.AlraBex.Lantaria.Localization;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
+{
+  [LocalizedDisplayName(typeof (global::ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx), "XmxDynamicChannel_ClassName")]
+  public class XmxDynamicChannel : XmxSingleChannel
+  {
+    public static readonly PersistedElementDefinition<XmxDynamicChannel> PersistanceDefinition = new PersistedElementDefinition<XmxDynamicChannel>("XmxDynamicChannel", (IPropertyDefinition<XmxDynamicChannel>[]) new IPropertyDefinition<XmxDynamicChannel>[0], (Func<Guid, XmxDynamicChannel>) (id => new XmxDynamicChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
+
+    public override IElementDefinition ElementDefinition
+    {
+      get
+      {
+        return (IElementDefinition) XmxDynamicChannel.PersistanceDefinition;
+      }
+    }
+
+    protected override ConfigurationNodeType NodeType
+    {
+      get
+      {
+        return XmxConfigurationNodeTypeProvider.XmxDynamicChannel;
+      }
+    }
+
+    public XmxDynamicChannel()
+    {
+    }
+    internal XmxDynamicChannel(Guid id)
+      : base(id)
+    {
+    }
+  }
+}

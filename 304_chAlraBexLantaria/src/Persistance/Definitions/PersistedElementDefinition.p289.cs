@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace ch.AlraBex.Lantaria.Persistance.Definitions
+{
+	public partial class PersistedElementDefinition<T>
+	{
+		private readonly HashSet<string> _doNotCopyPropertyNames = new HashSet<string>();
+
+		public IEnumerable<string> DoNotCopyPropertyNames => _doNotCopyPropertyNames;
+
+		public PersistedElementDefinition<T> DoNotCopyProperties(params string[] propertyNames)
+		{
+			_doNotCopyPropertyNames.UnionWith(propertyNames);
+			return this;
+		}
+	}
+}
