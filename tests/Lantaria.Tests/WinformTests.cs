@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Controls;
+using ch.AlraBex.Lantaria.Forms;
 using DevExpress.XtraEditors;
 using Xunit;
 
@@ -27,6 +28,28 @@ namespace Lantaria.Tests
 				Assert.Equal(path, editor.Text);
 				Assert.Equal("Folder missing", editor.ErrorText);
 				Assert.Equal(path, browser.SelectedPath);
+			}
+		}
+
+		[Fact]
+		public void CancelDialogShowsTheGivenTitleAndMessageWithItsCancelButton()
+		{
+			using (CancelDialog dialog = new CancelDialog("Export", "Exporting 12 channels"))
+			{
+				dialog.Show();
+				Application.DoEvents();
+
+				LabelControl[] labels = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<LabelControl>().ToArray();
+				SimpleButton button = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<SimpleButton>().Single();
+				Assert.True(dialog.Visible);
+				Assert.NotNull(dialog.Icon);
+				Assert.Equal("Export", dialog.Text);
+				Assert.Equal("Exporting 12 channels", dialog.Message);
+				Assert.Contains(labels, l => l.Visible && l.Text == "Exporting 12 channels");
+				Assert.True(button.Visible);
+				Assert.Equal("Cancel", button.Text);
+				Assert.Equal(DialogResult.Cancel, button.DialogResult);
+				Assert.Same(button, dialog.CancelButton);
 			}
 		}
 	}
