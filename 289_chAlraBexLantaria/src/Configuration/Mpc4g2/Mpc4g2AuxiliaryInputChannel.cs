@@ -15,10 +15,6 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
    {
       #region Fields
 
-      /// <summary>
-      /// The persisted element adds scale and the current, voltage and engineering DC measurement
-      /// ranges on top of the base input channel definition.
-      /// </summary>
       public static readonly PersistedElementDefinition<Mpc4g2AuxiliaryInputChannel> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2AuxiliaryInputChannel>(
         "Mpc4g2AuxiliaryInputChannel", Mpc4g2InputChannel.PersistanceDefinition);
       #endregion
