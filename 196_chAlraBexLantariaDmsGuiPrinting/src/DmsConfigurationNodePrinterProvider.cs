@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing
 		/// Only XTran modules and measurement blocks are claimed; any other node is left for other
 		/// providers.
 		/// </summary>
-		bool IConfigurationNodePrinterProvider.IsSupported(Common.Configuration.IConfigurationNode node)
+		bool IConfigurationNodePrinterProvider.IsSupported(Lantaria.Common.Configuration.IConfigurationNode node)
 		{
 			if (node is DmsXtranModule	|| node is DmsMeasurementBlock)
 			{
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing
 		/// Returns null for any node type that IsSupported rejects, so callers should check
 		/// IsSupported first.
 		/// </summary>
-		ConfigurationNodePrinter IConfigurationNodePrinterProvider.GetPrinter(Common.Configuration.IConfigurationNode node)
+		ConfigurationNodePrinter IConfigurationNodePrinterProvider.GetPrinter(Lantaria.Common.Configuration.IConfigurationNode node)
 		{
 			ConfigurationNodePrinter	printer = null;
 

@@ -18,7 +18,7 @@ internal sealed partial class IMDWMEDEHC
 	static IMDWMEDEHC()
 	{
 		Assembly executingAssembly = Assembly.GetExecutingAssembly();
-		Stream manifestResourceStream = IMDWMEDEHD.RDKESSJEJU(executingAssembly.GetManifestResourceStream(IMDWMEDEHC.resourceNameDecoder(0)));
+		Stream manifestResourceStream = HiddenResourceStream.Open(executingAssembly.GetManifestResourceStream(IMDWMEDEHC.resourceNameDecoder(0)));
 		IMDWMEDEHC.NWRLTOSGGN tableReader = new IMDWMEDEHC.NWRLTOSGGN();
 		IMDWMEDEHC.tableKey = tableReader.XFVGOFWCUL(manifestResourceStream);
 	}

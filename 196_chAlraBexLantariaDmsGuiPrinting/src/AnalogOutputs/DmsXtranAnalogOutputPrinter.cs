@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.AnalogOutputs
             // is null and no input value is drawn.
             switch (_output.OutputType)
             {
-                case DmsXtranAnalogOutputType.AlternatingCurrent:
+                case DmsXtranAnalogOutputType.Ac:
 
                     inputDisplayName = @"Chosen analog output AC input:";
                     // A missing input leaves inputName null, and then the value cell is skipped
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.AnalogOutputs
                     inputName = _output.AcInput?.Name;
                     break;
 
-                case DmsXtranAnalogOutputType.DirectCurrent:
+                case DmsXtranAnalogOutputType.Dc:
 
                     inputDisplayName = @"Chosen analog output DC input:";
                     inputName = _output.DcInput?.DataEntity?.Name;
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.AnalogOutputs
             // empty.
             switch (_output.OutputScalingMode)
             {
-                case DmsXtranOutputScalingMode.Productive:
+                case DmsXtranOutputScalingMode.SensitivityOffset:
 
                     DrawString(graph, 2, currentRow, @"Selected configuration:", PrintTextType.PropertyName);
                     DrawString(graph, 3, currentRow, _output.SerializationDisplayedIdentifier, PrintTextType.PropertyValue);
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.AnalogOutputs
                     DrawString(graph, 5, currentRow, _output.Offset, PrintTextType.PropertyValue);
                     break;
 
-                case DmsXtranOutputScalingMode.System:
+                case DmsXtranOutputScalingMode.MinimumMaximum:
 
                     DrawString(graph, 2, currentRow, @"Minimum level:", PrintTextType.PropertyName);
                     DrawString(graph, 3, currentRow, _output.Minimum, PrintTextType.PropertyValue);

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
    /// </summary>
    internal class DmsXtranFrequencyLineDataEntityPrinter : ConfigurationNodePrinter
    {
-      private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(15181));
+      private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(15181));
 
       private readonly DmsXtranFrequencyLineDataEntity m_dataEntity;
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
       /// <inheritdoc />
       public override void DrawTable(BrickGraphics graph)
       {
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15360));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15360));
          const int col = 4; // 4 columns
          // Four equal columns: label, value, label, value.
          float columnWidth = graph.ClientPageSize.Width / col;
@@ -60,16 +60,16 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
             DrawString(graph,
                3,
                row,
-               String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(15445), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
+               String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(15445), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
                PrintTextType.Value);
          }
          else
          {
-            DrawString(graph, 3, row, global::YBRTPPUMLW.JLKJBVMGMU(15539), PrintTextType.Value);
+            DrawString(graph, 3, row, global::IMDWMEDEHC.RDKESSJEJS(15539), PrintTextType.Value);
          }
 
          // Display all the active alarms
-         IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Activated);
+         IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Active);
 
          if (enabledAlarms.Count() > 0)
          {
@@ -98,11 +98,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                { 
                   // m_dataEntity has already been used above, so this null check always takes the
                   // alarm-type branch.
-                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(15570), this.m_dataEntity == null ? global::YBRTPPUMLW.JLKJBVMGMU(15195) :alarm.GetType().ToString()));
+                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(15570), this.m_dataEntity == null ? global::IMDWMEDEHC.RDKESSJEJS(15195) :alarm.GetType().ToString()));
                }
             }
          }
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15196));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15196));
       }
    }
 }

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
    /// </summary>
    internal class DmsXtranPhasorDataEntityPrinter : ConfigurationNodePrinter
    {
-      private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(13681));
+      private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(13681));
 
       private readonly DmsXtranPhasorDataEntity m_dataEntity;
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
       /// <inheritdoc />
       public override void DrawTable(BrickGraphics graph)
       {
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15236));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15236));
          const int col = 4; // 4 columns
          // The page width is split into four equal columns. For a width of 800 each column is 200.
          float columnWidth = graph.ClientPageSize.Width / col;
@@ -59,19 +59,19 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
             DrawString(graph,
                3,
                row,
-               String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(14587), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
+               String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(14587), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
                PrintTextType.Value);
          }
          else
          {
-            DrawString(graph, 3, row, global::YBRTPPUMLW.JLKJBVMGMU(13912), PrintTextType.Value);
+            DrawString(graph, 3, row, global::IMDWMEDEHC.RDKESSJEJS(13912), PrintTextType.Value);
          }
 
         // Display all the active alarms
         Single nextAlarmY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
         // Deferred query: it is evaluated once by Count() and again by the foreach.
-        IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Activated);
+        IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Active);
 
          if (enabledAlarms.Count() > 0)
          {
@@ -97,11 +97,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                {
                   // The entity is never null at this point, so the message always names the alarm
                   // type.
-                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(13985), this.m_dataEntity == null ? global::YBRTPPUMLW.JLKJBVMGMU(14052) : alarm.GetType().ToString()));
+                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(13985), this.m_dataEntity == null ? global::IMDWMEDEHC.RDKESSJEJS(14052) : alarm.GetType().ToString()));
                }
             }
          }
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(14040));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(14040));
       }
    }
 }

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
     /// </summary>
     internal class DmsXtranScalarDataEntityPrinter : ConfigurationNodePrinter
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(13539));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(13539));
 
         private readonly DmsXtranScalarDataEntity m_dataEntity;
 
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
         /// <inheritdoc />
         public override void DrawTable(BrickGraphics graph)
         {
-            _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15350));
+            _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15350));
             const int col = 6; // 6 columns
 
             // Six equal columns, because this row holds three label/value pairs. For a width of
@@ -67,16 +67,16 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                DrawString(graph,
                   5,
                   row,
-                  String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(15092), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
+                  String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(15092), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
                   PrintTextType.Value);
             }
             else
             {
-               DrawString(graph, 5, row, global::YBRTPPUMLW.JLKJBVMGMU(15075), PrintTextType.Value);
+               DrawString(graph, 5, row, global::IMDWMEDEHC.RDKESSJEJS(15075), PrintTextType.Value);
             }
 
            // Display all the active alarms
-            IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Activated);
+            IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Active);
 
            if (enabledAlarms.Count() > 0)
             {
@@ -104,11 +104,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                   {
                      // The null test on m_dataEntity cannot be true here, since the entity was
                      // dereferenced above.
-                     throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(15068), this.m_dataEntity == null ? global::YBRTPPUMLW.JLKJBVMGMU(13460) : alarm.GetType().ToString()));
+                     throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(15068), this.m_dataEntity == null ? global::IMDWMEDEHC.RDKESSJEJS(13460) : alarm.GetType().ToString()));
                   }
                }
             }
-            _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(13465));
+            _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(13465));
         }
     }
 }

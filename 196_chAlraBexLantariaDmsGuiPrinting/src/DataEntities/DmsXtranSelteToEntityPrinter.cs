@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
    /// </summary>
    internal class DmsXtranSelteToEntityPrinter : ConfigurationNodePrinter
    {
-      private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(12841));
+      private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(12841));
 
       private readonly DmsXtranSElteToEntity m_dataEntity;
 
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
       /// <inheritdoc />
       public override void DrawTable(BrickGraphics graph)
       {
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15058));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15058));
          const int col = 4; // 4 columns
          // Four equal columns. For a width of 400 each column is 100.
          float columnWidth = graph.ClientPageSize.Width / col;
@@ -61,18 +61,18 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                graph,
                3,
                row,
-               String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(14698), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
+               String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(14698), this.m_dataEntity.MinFullDisplayValue, this.m_dataEntity.MaxFullDisplayValue),
                PrintTextType.Value);
          }
          else
          {
-            DrawString(graph, 3, row, global::YBRTPPUMLW.JLKJBVMGMU(14686), PrintTextType.Value);
+            DrawString(graph, 3, row, global::IMDWMEDEHC.RDKESSJEJS(14686), PrintTextType.Value);
          }
 
          // Display all the active alarms
         Single nextAlarmY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
-        IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Activated);
+        IEnumerable<IAlarm> enabledAlarms = this.m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Active);
 
          if (enabledAlarms.Count() > 0)
          {
@@ -98,11 +98,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
                {
                   // m_dataEntity is known to be non-null here, so the message always carries the
                   // alarm type name.
-                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::YBRTPPUMLW.JLKJBVMGMU(14818), this.m_dataEntity == null ? global::YBRTPPUMLW.JLKJBVMGMU(13089) : alarm.GetType().ToString()));
+                  throw new NotSupportedException(String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(14818), this.m_dataEntity == null ? global::IMDWMEDEHC.RDKESSJEJS(13089) : alarm.GetType().ToString()));
                }
             }
          }
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(13311));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(13311));
       }
    }
 }

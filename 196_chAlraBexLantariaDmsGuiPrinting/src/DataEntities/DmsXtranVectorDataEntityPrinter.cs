@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.DataEntities
             float nextDrawingPointY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Printing alarms
-            var alarms = m_dataEntity.Alarms.Where(a => a.ActivationState == ConfigurationComponentActivationState.Enabled);
+            var alarms = m_dataEntity.Alarms.Where(a => a.ActivationState == ActivationState.Active);
 
             // When no alarm is enabled, nothing is drawn below the header table.
             if (alarms.Count() > 0)

@@ -55,12 +55,12 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
 
             // The percent types show the harmonic number. Full sweep shows neither a harmonic nor
             // a band. All other types show band start and stop.
-            if (_extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.PositivePercent || _extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.RelativePercent)
+            if (_extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics || _extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
             {
                 DrawString(graph, 0, rowIndex, DmsDisplayStrings.Harmonic, PrintTextType.Label);
                 DrawString(graph, 1, rowIndex, _extraction.HarmonicNumber, PrintTextType.Value);
             }
-            else if (_extraction.ExtractionType != DmsXtranFrequencyDomainExtractionType.FullSweep)
+            else if (_extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.BandEnergy || _extraction.ExtractionType == DmsXtranFrequencyDomainExtractionType.BandPeak)
             {
                 DrawString(graph, 0, rowIndex, DmsDisplayStrings.BandStart, PrintTextType.Label);
                 DrawString(graph, 1, rowIndex, _extraction.BandStart, PrintTextType.Value);
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
             // was drawn last.
             var lowestY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
             var staticDataEntities = _extraction.DataEntities
-                .Where(e => e.ActivationState == DmsDynamicAndStaticDataActivationState.OnWithAlert);
+                .Where(e => e.ActivationState == ActivationState.Active);
             if (staticDataEntities.Count() > 0)
             {
                 foreach (var model in staticDataEntities)

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
 
             var lowestY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
             var entities = m_positionExtraction.DataEntities
-                .Where(e => e.ActivationState == DmsDynamicAndStaticDataActivationState.OnWithAlert)
+                .Where(e => e.ActivationState == ActivationState.Active)
                 .OfType<DmsXtranScalarDataEntity>();
             if (entities.Count() > 0)
             {

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
             // The entity stacking starts below the title row, offset by the section margin.
             var lowestY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
             var staticDataEntities = m_extraction.DataEntities
-                .Where(e => e.ActivationState == DmsDynamicAndStaticDataActivationState.OnWithAlert);
+                .Where(e => e.ActivationState == ActivationState.Active);
             if (staticDataEntities.Count() > 0)
             {
                 foreach (var model in staticDataEntities)

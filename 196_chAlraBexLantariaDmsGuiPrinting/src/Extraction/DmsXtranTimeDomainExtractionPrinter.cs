@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
    /// </summary>
    internal class DmsXtranTimeDomainExtractionPrinter : ConfigurationNodePrinter
    {
-      private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(14156));
+      private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(14156));
 
       private readonly DmsXtranTimeDomainExtractionBase m_timeDomainExtraction;
 
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
      }
       public override void DrawTable(BrickGraphics graph)
       {
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15634));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15634));
          const int col = 6; // 6 columns
 
         // The page width is split into six equal columns. For a width of 600 each column is 100; a
@@ -63,13 +63,13 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
             // The TimeSpan ticks are wrapped in a DateTime so a date-time format string can print
             // the duration. This only works for durations that fit in a DateTime.
             DrawString(graph, 5, row, String.Format(CultureInfo.CurrentCulture, 
-                global::YBRTPPUMLW.JLKJBVMGMU(15707), new DateTime(this.m_timeDomainExtraction.DecayTime.Ticks)), PrintTextType.Value);
+                global::IMDWMEDEHC.RDKESSJEJS(15707), new DateTime(this.m_timeDomainExtraction.DecayTime.Ticks)), PrintTextType.Value);
         }
         else
         {
             DrawString(graph, 4, row, LabelKeys.TimeDomainExtractionTimeConstantLabel, PrintTextType.Label);
             DrawString(graph, 5, row, String.Format(CultureInfo.CurrentCulture, 
-                global::YBRTPPUMLW.JLKJBVMGMU(15707), new DateTime(this.m_timeDomainExtraction.ResponseTime.Ticks)), PrintTextType.Value);
+                global::IMDWMEDEHC.RDKESSJEJS(15707), new DateTime(this.m_timeDomainExtraction.ResponseTime.Ticks)), PrintTextType.Value);
         }
 
         // Draw the data entities
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
          foreach (DmsXtranStaticDataEntity dataEntity in this.m_timeDomainExtraction.DataEntities)
          {
             // Only activated sub-items are printed. The others leave no gap in the layout.
-            if (dataEntity.ActivationState == ActivationState.Activated)
+            if (dataEntity.ActivationState == ActivationState.Active)
             {
                var entityPrinter = new DmsXtranStaticDataEntityPrinter(dataEntity) 
                {
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
                   .DrawnRectangle.Height + InterSectionVerticalMargin;
             }
          }
-         _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15750));
+         _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15750));
       }
    }
 }

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
     /// </summary>
     internal class ScalarDataEntityNodePrinter : ConfigurationNodePrinter
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(global::YBRTPPUMLW.JLKJBVMGMU(15412));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::IMDWMEDEHC.RDKESSJEJS(15412));
 
         private readonly IDmsScalarDataEntity m_scalarDataEntity;
 
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
         /// <inheritdoc />
         public override void DrawTable(BrickGraphics graph)
         {
-            _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15863));
+            _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15863));
             const int col = 4;
 
             // The page is split into four equal columns. For a width of 600 each column is 150.
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
             // physical-quantity cell.
             DrawString(graph, 3, rowIndex, this.m_scalarDataEntity.PhysicalQuantity, PrintTextType.Value);
 
-            _logger.Trace(global::YBRTPPUMLW.JLKJBVMGMU(15815));
+            _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15815));
         }
     }
 }

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Dms.Gui.Extensions;
 using ch.AlraBex.Lantaria.NodePrinting;
 using DevExpress.XtraPrinting;
-using Logger = ch.AlraBex.Services.Logger;
+using Logger = ch.AlraBex.Lantaria.Logger;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.InputChannels
 {

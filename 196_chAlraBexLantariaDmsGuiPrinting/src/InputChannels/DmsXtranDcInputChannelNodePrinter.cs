@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.NodePrinting;
 using DevExpress.XtraPrinting;
-using Logger = ch.AlraBex.Services.Logger;
+using Logger = ch.AlraBex.Lantaria.Logger;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.InputChannels
 {
@@ -27,8 +27,8 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.InputChannels
             // Twelve rows: header, four data rows, a margin, the supervision section header, two
             // limit rows, a separator of height 1, a margin and the description row. The rowIndex
             // steps below must follow this order.
-            SetRowHeights(NodeHeaderHeight, _size, _size, _size, _size, InterComponentVerticalMargin, _size, _size, _size,
-                        1, InterComponentVerticalMargin, _size);
+            SetRowHeights(NodeHeaderHeight, AutoRowHeight, AutoRowHeight, AutoRowHeight, AutoRowHeight, InterComponentVerticalMargin, AutoRowHeight, AutoRowHeight, AutoRowHeight,
+                        1, InterComponentVerticalMargin, AutoRowHeight);
             var rowIndex = 0;
             DrawString(graph, 0, colSpan, rowIndex, m_inputChannel.Name, PrintTextType.ModuleTitle);
 

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Global;
 using ch.AlraBex.Lantaria.NodePrinting;
 using DevExpress.XtraPrinting;
-using Logger = ch.AlraBex.Services.Logger;
+using Logger = ch.AlraBex.Lantaria.Logger;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.LogicalFunctions
 {

@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.NodePrinting;
 using DevExpress.XtraPrinting;
-using Logger = ch.AlraBex.Services.Logger;
+using Logger = ch.AlraBex.Lantaria.Logger;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.LogicalFunctions
 {
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.LogicalFunctions
             var colWidth = graph.ClientPageSize.Width / colSpan;
             SetColumnWidths(colWidth, colWidth, colWidth, colWidth, colWidth, colWidth);
             // Six rows are reserved even though at most three are drawn here.
-            SetRowHeights(NodeHeaderHeight, _size, _size, _size, _size, _size);
+            SetRowHeights(NodeHeaderHeight, AutoRowHeight, AutoRowHeight, AutoRowHeight, AutoRowHeight, AutoRowHeight);
             var rowIndex = 0;
             DrawString(graph, 0, colSpan, rowIndex, _logicalFunction.Name, PrintTextType.ModuleTitle);
             rowIndex++;
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.LogicalFunctions
             DrawString(graph, 4, rowIndex, "Function", PrintTextType.SubSectionTitle);
             // Only the X-of-Y operator needs its voting number; other operators print by name
             // alone.
-            var functionText = _logicalFunction.Function != LogicalOperator.Xofy
+            var functionText = _logicalFunction.Function != LogicalOperator.Voting
                 ? _logicalFunction.Function.ToString()
                 : $"{_logicalFunction.Function} {_logicalFunction.VotingNumber}";
             DrawString(graph, 5, rowIndex, functionText, PrintTextType.Value);

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Dms.Gui.Printing.Common;
 using ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules;
 using ch.AlraBex.Lantaria.NodePrinting;
-using Common.Resources;
 using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.MeasurementBlocks
@@ -74,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.MeasurementBlocks
                 foreach (var dmsModule in _measurementBlock.Modules
                     .OrderBy(m => m.Name))
                 {
-                    if (dmsModule.ActivationState == DmsChannelActivationState.Activated)
+                    if (dmsModule.ActivationState == ActivationState.Active)
                     {
                         // Only activated Xtran modules get a detail section; other module types
                         // are skipped.

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Dms.Gui.Common;
 using ch.AlraBex.Lantaria.Dms.Gui.Extensions;
 using ch.AlraBex.Lantaria.NodePrinting;
-using Common.Resources;
 using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.MeasurementBlocks
@@ -64,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.MeasurementBlocks
 
             foreach (var dmsModule in modules.OrderBy(m => m.Name))
             {
-                if (dmsModule.ActivationState == DmsChannelActivationState.Activated)
+                if (dmsModule.ActivationState == ActivationState.Active)
                 {
                     var module = dmsModule as DmsXtranModule;
                     if (module != null)

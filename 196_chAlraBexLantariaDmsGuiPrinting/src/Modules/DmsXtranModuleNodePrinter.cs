@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Dms.Gui.Printing.LogicalFunctions;
 using ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Dms.Gui.Printing.Relays;
 using ch.AlraBex.Lantaria.NodePrinting;
-using Common.Resources;
 using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules
@@ -96,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules
                 //Processing Blocks Section
                 
                 // Don't print section header if no blocks are defined.
-                if (m_module.UserProcessingBlocks.Any(b => b.ActivationState == DmsChannelActivationState.Activated))
+                if (m_module.UserProcessingBlocks.Any(b => b.ActivationState == ActivationState.Active))
                 {
                     var sectionHeaderPrinter = new SectionHeaderPrinter(Strings.Resources.DMS_CONFIG_REPORT_PROCESSINGBLOCK)
                     {
@@ -110,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules
 
                     foreach (var processingBlock in m_module.UserProcessingBlocks)
                     {
-                        if (processingBlock.ActivationState == DmsChannelActivationState.Activated)
+                        if (processingBlock.ActivationState == ActivationState.Active)
                         {
                             var processingBlockPrinter = new DmsXtranProcessingBlockPrinter(processingBlock)
                             {
@@ -140,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules
                 
                 foreach (var logicalFunction in m_module.LogicalFunctions)
                 {
-                    if (logicalFunction.ActivationState == DmsChannelActivationState.Activated)
+                    if (logicalFunction.ActivationState == ActivationState.Active)
                     {
                         var logicalFunctionPrinter = new DmsXtranLogicalFunctionPrinter(logicalFunction)
                         {
@@ -169,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Modules
                 {
                     foreach (var analogOuput in m_module.AnalogOutputs)
                     {
-                        if (analogOuput.ActivationState == DmsChannelActivationState.Activated)
+                        if (analogOuput.ActivationState == ActivationState.Active)
                         {
                             // Each activated analog output gets its own table, while all relays go
                             // to one printer as a whole list.

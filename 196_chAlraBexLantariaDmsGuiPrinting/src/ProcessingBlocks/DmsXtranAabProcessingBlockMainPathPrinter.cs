@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 			float intercomponentYOffset = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
 			// Only activated extractions are printed.
-			var extractions = m_mainPath.Extractions.Where(e => e.ActivationState == Common.Configuration.ModuleActivationState.Activated);
+			var extractions = m_mainPath.Extractions.Where(e => e.ActivationState == ActivationState.Active);
 			if (extractions.Count() > 0)
 			{
 				foreach (var fdExtraction in extractions)

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 			float intercomponentYOffset = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
 			// Print advanced Main path (+ extractions)
-			if (m_processingBlock.MainPath.ActivationState == Common.Configuration.ModuleActivationState.Activated)
+			if (m_processingBlock.MainPath.ActivationState == ActivationState.Active)
 			{
 				var printer = new DmsXtranAabProcessingBlockMainPathPrinter(m_processingBlock.MainPath);
 				printer.OffsetY = intercomponentYOffset;
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 			}
 
 			// Print advanced Secondary path (+ extractions)
-			if (m_processingBlock.SecondaryPath.ActivationState == Common.Configuration.ModuleActivationState.Activated)
+			if (m_processingBlock.SecondaryPath.ActivationState == ActivationState.Active)
 			{
 				var printer = new DmsXtranAabProcessingBlockSecondaryPathPrinter(m_processingBlock.SecondaryPath);
 				printer.OffsetY = intercomponentYOffset;

@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 
 			// Frequency-domain extractions are drawn before time-domain ones, and both share one
 			// running offset. Reordering these blocks changes the printed order.
-			var fdExtractions = m_secondaryPath.FrequencyDomainExtractions.Where(e => e.ActivationState == Common.Configuration.ModuleActivationState.Activated);
+			var fdExtractions = m_secondaryPath.FrequencyDomainExtractions.Where(e => e.ActivationState == ActivationState.Active);
 			if (fdExtractions.Count() > 0)
 			{
 				foreach (var fdExtraction in fdExtractions)
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 
 			// The offset carries on from the last frequency-domain table, so time-domain tables
 			// follow directly below it.
-			var tdExtractions = m_secondaryPath.TimeDomainExtractions.Where(e => e.ActivationState == Common.Configuration.ModuleActivationState.Activated);
+			var tdExtractions = m_secondaryPath.TimeDomainExtractions.Where(e => e.ActivationState == ActivationState.Active);
 			if (tdExtractions.Count() > 0)
 			{
 				foreach (var tdExtraction in tdExtractions)

@@ -74,7 +74,7 @@ internal class DmsXtranBbpProcessingBlockMainPathPrinter(DmsXtranBbpProcessingBl
         // Only active extractions are printed. With none, nothing is drawn below the table. The
         // query is lazy and gets enumerated once by Count and again by the loop.
         var activeTimeDomainExtractions = mainPath.Extractions
-            .Where(e => e.ActivationState == ConfigurationActivationState.Active);
+            .Where(e => e.ActivationState == ActivationState.Active);
         if (activeTimeDomainExtractions.Count() > 0)
         {
             foreach (var activeTimeDomainExtraction in activeTimeDomainExtractions)

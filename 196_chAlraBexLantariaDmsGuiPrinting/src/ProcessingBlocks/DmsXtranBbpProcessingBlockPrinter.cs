@@ -45,7 +45,7 @@ internal class DmsXtranBbpProcessingBlockPrinter(DmsXtranBbpProcessingBlock proc
         // the secondary path follows beneath it.
         float offsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
-        if (processingBlock.MainPath.ActivationState == ConfigurationActivationState.Active)
+        if (processingBlock.MainPath.ActivationState == ActivationState.Active)
         {
             var mainPathPrinter = new DmsXtranBbpProcessingBlockMainPathPrinter(processingBlock.MainPath)
             {
@@ -59,7 +59,7 @@ internal class DmsXtranBbpProcessingBlockPrinter(DmsXtranBbpProcessingBlock proc
             offsetY += mainPathPrinter.DrawnRectangle.Height + InterSectionVerticalMargin;
         }
 
-        if (processingBlock.SecondaryPath.ActivationState == ConfigurationActivationState.Active)
+        if (processingBlock.SecondaryPath.ActivationState == ActivationState.Active)
         {
             var secondaryPathPrinter = new DmsXtranBbpProcessingBlockSecondaryPathPrinter(processingBlock.SecondaryPath)
             {

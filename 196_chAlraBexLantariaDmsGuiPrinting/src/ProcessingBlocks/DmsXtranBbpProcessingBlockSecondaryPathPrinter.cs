@@ -83,7 +83,7 @@ internal class DmsXtranBbpProcessingBlockSecondaryPathPrinter(
         // Frequency-domain extractions are printed before time-domain ones, and each is stacked by
         // its drawn height plus the margin. With no active entries, a group prints nothing.
         var activeFreqExtractions = secondaryPath.FrequencyDomainExtractions
-            .Where(e => e.ActivationState == ConfigurationActivationState.Active);
+            .Where(e => e.ActivationState == ActivationState.Active);
         if (activeFreqExtractions.Count() > 0)
         {
             foreach (var freqExtraction in activeFreqExtractions)
@@ -102,7 +102,7 @@ internal class DmsXtranBbpProcessingBlockSecondaryPathPrinter(
         // The time-domain extractions continue from the offset left by the frequency-domain ones,
         // so the two groups never overlap.
         var activeTimeExtractions = secondaryPath.TimeDomainExtractions
-            .Where(e => e.ActivationState == ConfigurationActivationState.Active);
+            .Where(e => e.ActivationState == ActivationState.Active);
         if (activeTimeExtractions.Count() > 0)
         {
             foreach (var activeTimeDomainExtraction in activeTimeExtractions)

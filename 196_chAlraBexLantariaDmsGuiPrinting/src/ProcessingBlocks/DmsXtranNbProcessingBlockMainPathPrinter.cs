@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             var contentOffsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Extractions
-            IEnumerable<DmsXtranFrequencyDomainExtraction> frequencyDomainExtractions = m_mainPath.Extractions.Where(e => e.ActivationState == NodeActivation.Active);
+            IEnumerable<DmsXtranFrequencyDomainExtraction> frequencyDomainExtractions = m_mainPath.Extractions.Where(e => e.ActivationState == ActivationState.Active);
 
             // Only active extractions are printed. With none active, nothing is added below the
             // main path.

@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             var contentOffsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Child elements
-            if (m_processingBlock.MainPath.ActivationState == NodeActivation.Active)
+            if (m_processingBlock.MainPath.ActivationState == ActivationState.Active)
             {
                 // The main path is printed only when it is active, one level deeper, directly
                 // below the block.

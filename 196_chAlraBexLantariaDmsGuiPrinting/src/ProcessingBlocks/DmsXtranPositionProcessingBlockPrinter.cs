@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             SetColumnWidths(new[] { firstColumnWidth, graph.ClientPageSize.Width - firstColumnWidth });
             // The three rows are the header, the input channel and the description. With two
             // columns, the description value needs no span.
-            SetRowHeights(new[] { NodeHeaderHeight, -1, -1 });
+            SetRowHeights(new[] { NodeHeaderHeight, -1f, -1f });
 
             // Header
             var rowIndex = 0;
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             var contentOffsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Child Element(s)
-            if (m_processingBlock.Extraction.ActivationState == NodeActivation.Active)
+            if (m_processingBlock.Extraction.ActivationState == ActivationState.Active)
             {                
                 // This block has a single extraction. It is printed only when active.
                 var extractionPrinter = new DmsXtranPositionExtractionPrinter(m_processingBlock.Extraction)

@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             var contentOffsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Extractions
-            IEnumerable<DmsXtranTimeDomainExtraction> timeDomainExtractions = m_mainPath.Extractions.Where(e => e.ActivationState == NodeActivation.Active);
+            IEnumerable<DmsXtranTimeDomainExtraction> timeDomainExtractions = m_mainPath.Extractions.Where(e => e.ActivationState == ActivationState.Active);
 
             if (timeDomainExtractions.Count() > 0)
             {

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 
             SetColumnWidths(new[] { columnWidth, columnWidth, columnWidth, columnWidth });
             // Three rows: the header, the channels and the description.
-            SetRowHeights(new[] { NodeHeaderHeight, -1, -1 });
+            SetRowHeights(new[] { NodeHeaderHeight, -1f, -1f });
 
             // Header
             var rowIndex = 0;
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             var contentOffsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
 
             // Child elements
-            if (m_processingBlock.MainPath.ActivationState == NodeActivation.Active)
+            if (m_processingBlock.MainPath.ActivationState == ActivationState.Active)
             {
                 var mainPathPrinter = new DmsXtranShaftRelativeProcessingBlockMainPathPrinter(m_processingBlock.MainPath)
                 {
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
                 contentOffsetY += mainPathPrinter.DrawnRectangle.Height + InterSectionVerticalMargin;
             }
 
-            if (m_processingBlock.SecondaryPath.ActivationState == NodeActivation.Active)
+            if (m_processingBlock.SecondaryPath.ActivationState == ActivationState.Active)
             {
                 var secondaryPathPrinter = new DmsXtranShaftRelativeProcessingBlockSecondaryPathPrinter(m_processingBlock.SecondaryPath)
                 {
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 
             // The position extraction comes last and sits at the offset left by the active paths
             // above it.
-            if (m_processingBlock.PositionExtraction.ActivationState == NodeActivation.Active)
+            if (m_processingBlock.PositionExtraction.ActivationState == ActivationState.Active)
             {
                 var positionExtractionPrinter = new DmsXtranPositionExtractionPrinter(m_processingBlock.PositionExtraction)
                 {

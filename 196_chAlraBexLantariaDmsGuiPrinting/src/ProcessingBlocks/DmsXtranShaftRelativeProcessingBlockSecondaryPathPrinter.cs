@@ -3,7 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction;
 using ch.AlraBex.Lantaria.NodePrinting;
-using Common.Resources;
 using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
@@ -69,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             // read after all grid rows are drawn.
             var offsetY = LastDrawnComponentBounds.Y + LastDrawnComponentBounds.Height + InterSectionVerticalMargin;
             var extractions = m_secondaryPath.Extractions
-                .Where(e => e.ActivationState == DmsChannelActivationState.Activated);
+                .Where(e => e.ActivationState == ActivationState.Active);
             if (extractions.Count() > 0)
             {
                 

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Relays
 			// Deactivated relays are skipped and get no table row.
 			foreach (DmsXtranRelay relay in m_relays)
 			{
-				if (relay.ActivationState == Common.Configuration.ModuleActivationState.Activated)
+				if (relay.ActivationState == ActivationState.Active)
 				{
 					currentRow++;
 					DrawString(graph, 0, currentRow, relay.RelayId, PrintTextType.Parameter);

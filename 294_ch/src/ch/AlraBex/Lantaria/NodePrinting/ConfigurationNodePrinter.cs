@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.NodePrinting
     /// Abstract ConfigurationNodePrinter class
     /// </summary>
     #region Class ConfigurationNodePrinter
-    public abstract class ConfigurationNodePrinter
+    public abstract partial class ConfigurationNodePrinter
     {
         #region Fields
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ConfigurationNodePrinter));
