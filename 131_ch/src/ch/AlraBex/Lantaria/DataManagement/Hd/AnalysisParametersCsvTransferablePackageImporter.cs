@@ -4,24 +4,8 @@ using System.IO;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationParameters;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationState.Status.Alarm;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationState.Status.Reset;
-using ch.AlraBex.Lantaria.DataManagement.Common.Event;
-using ch.AlraBex.Lantaria.DataManagement.Common.Event.Physical;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationParameters;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationState.Status.Alarm.Serializer;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationState.Status.Reset.Serializer;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Event.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.FileStorageManager.ApplicationStatus.Alarms.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.FileStorageManager.ApplicationStatus.Resets.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Reset.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Reset.Csv;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Reset.DimensionAware;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Events;
-using Lantaria.DataManagement.Common.ApplicationParameters.Options;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Hd
 {

@@ -1,58 +1,11 @@
 #region
 
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationParameters;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationParameters.Options.Definition;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationParameters.Options.LantariaDataManagementCsvImport;
-using ch.AlraBex.Lantaria.DataManagement.Common.ApplicationState.Status.Alarm;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
-using ch.AlraBex.Lantaria.DataManagement.Common.Data;
-using ch.AlraBex.Lantaria.DataManagement.Common.Event;
-using ch.AlraBex.Lantaria.DataManagement.Common.Event.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Common.FileStorageManager;
-using ch.AlraBex.Lantaria.DataManagement.Common.Reset;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationParameters.Options.Definition;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationParameters.LantariaDataManagementCsvImport;
-using ch.AlraBex.Lantaria.DataManagement.Hd.ApplicationState.Status.Alarm.Binary;
 using ch.AlraBex.Lantaria.DataManagement.Hd.Copy;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Copy.Options;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Data;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Event.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.FileStorageManager.ApplicationStatus.Alarms.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.FileStorageManager.Decomposition;
-using ch.AlraBex.Lantaria.DataManagement.Hd.FileStorageManager.Events.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Queries;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Reset;
-using ch.AlraBex.Lantaria.DataManagement.Hd.Reset.Binary;
-using ch.AlraBex.Lantaria.DataManagement.Reset;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Initialization;
 using ch.AlraBex.Lantaria.ObjectDefinition;
-using ch.AlraBex.Lantaria.Queries;
-using ch.AlraBex.Lantaria.Requests;
-using Lantaria.DataManagement.Common.ApplicationParameters.Options;
-using Lantaria.DataManagement.Hd.ApplicationState.Status.Alarm;
-using Lantaria.DataManagement.Hd.Data.Configuration;
-using Lantaria.DataManagement.Hd.Data.Configuration.NodeDefinitions.ChannelData.Specific;
-using Lantaria.DataManagement.Hd.Data.Configuration.NodeDefinitions.ChannelInOut;
-using Lantaria.DataManagement.Hd.Data.Configuration.NodeDefinitions.General.Specific;
-using Lantaria.DataManagement.Hd.Data.Measurement.AnalogInput;
-using Lantaria.DataManagement.Hd.Data.Measurement.AnalysisParameters;
-using Lantaria.DataManagement.Hd.Data.Measurement.Datatypes;
-using Lantaria.DataManagement.Hd.Data.Measurement.DigitalInput;
-using Lantaria.DataManagement.Hd.Data.Measurement.DurationAnalysis;
-using Lantaria.DataManagement.Hd.Events.Csv;
-using Lantaria.DataManagement.Hd.FileStorageManager.ApplicationStatus.Alarms.Serialization;
-using Lantaria.DataManagement.Hd.FileStorageManager.Configuration;
-using Lantaria.DataManagement.Hd.FileStorageManager.Data;
-using Lantaria.DataManagement.Hd.FileStorageManager.Events.Serialization;
-using Lantaria.DataManagement.Hd.FileStorageManager.Reset.Serialization;
-using Lantaria.DataManagement.Hd.Options.Definition;
-using Lantaria.DataManagement.Hd.Options.LantariaDataManagementCsvImport;
-using Lantaria.DataManagement.Hd.Reset.Binary;
-using Lantaria.DataRepository.Hd.Status;
-using HdDataAnalysisEngine = ch.AlraBex.Lantaria.DataRepository.Hd.HdDataAnalysisEngine;
-using HdDataAnalysisEngineFileAccess = ch.AlraBex.Lantaria.DataRepository.Hd.HdDataAnalysisEngineFileAccess;
 
 #endregion
 

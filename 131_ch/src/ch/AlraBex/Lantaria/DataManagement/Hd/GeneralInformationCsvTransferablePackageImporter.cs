@@ -4,7 +4,6 @@ using System.IO;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd.GeneralInformation;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Hd

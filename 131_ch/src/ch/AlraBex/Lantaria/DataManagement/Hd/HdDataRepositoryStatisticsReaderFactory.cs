@@ -1,7 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.DataManagement.Common.Statistics;
-using ch.AlraBex.Lantaria.DataManagement.Common.Statistics.Verification;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 

@@ -1,13 +1,10 @@
 using System;
-using ch.AlraBex.Lantaria.Configuration.TransferablePackages.Data;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using System.Diagnostics.CodeAnalysis;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationItems.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.Definitions.Data;
 using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 namespace ch.AlraBex.Lantaria.DataManagement.Hd
@@ -18,7 +15,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
   /// </summary>
   internal class VectorAnalysisParametersCsvTransferablePackageRowParser: IAnalysisParametersCsvTransferablePackageRowParser
   {
-    public AnalysisParameter.AnalysisParameterType AnalysisParameterType => AnalysisParameter.AnalysisParameterType.AnalysisParametersVector;
+    public AnalysisParameterType AnalysisParameterType => AnalysisParameterType.Vector;
 
     public int ParseConfigurationNodeIdInformation(string[] fieldValues) => int.Parse(fieldValues[0]);
 

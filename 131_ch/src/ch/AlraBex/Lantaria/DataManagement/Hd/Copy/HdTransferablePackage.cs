@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
-using ch.AlraBex.Lantaria.DataManagement.Common.Copy.Identifier;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 

@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.Common.Configuration.Server;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataRepository;

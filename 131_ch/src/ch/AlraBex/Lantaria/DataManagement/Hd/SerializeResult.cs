@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.DataManagement.Hd
+{
+	public enum SerializeResult
+	{
+		Success,
+		SuccessWithAlreadyPresentData,
+		ItemTimestampNotInOrder
+	}
+}
