@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	public abstract class HdAnalysisParametersAccess<THdAnalysisParametersReader, THdAnalysisParametersWriter> : HdAccessBase, IHdAnalysisParametersAccess, IAnalysisParametersAccess, IHdAccess, IDisposable
+	public abstract partial class HdAnalysisParametersAccess<THdAnalysisParametersReader, THdAnalysisParametersWriter> : HdAccessBase, IHdAnalysisParametersAccess, IAnalysisParametersAccess, IHdAccess, IDisposable
 		where THdAnalysisParametersReader : IAnalysisParametersReader
 		where THdAnalysisParametersWriter : IHdAnalysisParametersWriter, IAnalysisParametersWriter
 	{

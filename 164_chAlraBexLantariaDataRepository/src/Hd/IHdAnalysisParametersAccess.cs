@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	public interface IHdAnalysisParametersAccess : IAnalysisParametersAccess, IHdAccess
+	public partial interface IHdAnalysisParametersAccess : IAnalysisParametersAccess, IHdAccess
 	{
 		IHdAnalysisParametersFilesMapping FilesMapping { get; }
 

@@ -12,7 +12,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	public interface IHdAnalysisParametersWriter : IDisposable
+	public partial interface IHdAnalysisParametersWriter : IDisposable
 	{
 		bool TryGetFileMapping(Guid configurationNodeId, out IHdFileMapping fileMapping);
 

@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
     {
         #region Implementation of IAnalysisParametersCsvTransferablePackageRowParser
 
-        public AnalysisParameterType AnalysisParameterType => AnalysisParameterType.PolarPair;
+        public AnalysisParameterType AnalysisParameterType => AnalysisParameterType.Phasor;
 
         public int ParseConfigurationNodeIdInformation(string[] fieldValues)
         {

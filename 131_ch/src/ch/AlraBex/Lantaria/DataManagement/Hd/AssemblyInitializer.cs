@@ -34,9 +34,9 @@ public class AssemblyInitializer : IAssemblyInitializer
     {
         // Event content identifiers go to the events importer, so they cannot collide with the
         // analysis-parameter registrations below.
-        EventsCsvTransferablePackageImporter.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.AlarmEventsDataRepositoryContentIdentifier, () => new AlarmEventsCsvTransferablePackageRowParser());
-        EventsCsvTransferablePackageImporter.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, () => new SystemEventsCsvTransferablePackageRowParser());
-        EventsCsvTransferablePackageImporter.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, () => new UserEventsCsvTransferablePackageRowParser());
+        EventsCsvTransferablePackageRowParserFactory.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.AlarmEventsDataRepositoryContentIdentifier, () => new AlarmEventsCsvTransferablePackageRowParser());
+        EventsCsvTransferablePackageRowParserFactory.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.SystemEventsDataRepositoryContentIdentifier, () => new SystemEventsCsvTransferablePackageRowParser());
+        EventsCsvTransferablePackageRowParserFactory.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.UserEventsDataRepositoryContentIdentifier, () => new UserEventsCsvTransferablePackageRowParser());
         // Each analysis-parameter content identifier maps to a factory, so every imported package
         // gets its own new row parser instance.
         HdAnalysisParametersCsvTransferablePackageImporter.RegisterCsvPackageImporter(StandardDataRepositoryContentIdentifierProvider.ScalarAnalysisParameterDataRepositoryContentIdentifier, () => new ScalarAnalysisParametersCsvTransferablePackageRowParser());

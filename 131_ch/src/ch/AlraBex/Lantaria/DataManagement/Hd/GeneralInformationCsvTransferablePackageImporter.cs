@@ -28,8 +28,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
             var generalInformationsAccess = ((IHdDataRepository)dataRepository).GeneralInformationsAccess;
             // The value must be a string produced by TimeZoneInfo.ToSerializedString, since
             // FromSerializedString only parses that format.
-            m_actionsByKey.Add(FileConstants.TIME_ZONE_ID_KEY, value => generalInformationsAccess.CurrentTimeZone = TimeZoneInfo.FromSerializedString(value));
-            m_actionsByKey.Add(FileConstants.CONFIGURATION_ID_KEY, value => generalInformationsAccess.ConfigurationIdentifier = new LantariaConfigurationIdentifier(Guid.Parse(value), false));
+            m_actionsByKey.Add(GeneralInformationCsvTransferablePackageDefinition.TIMEZONE_KEY_NAME, value => generalInformationsAccess.CurrentTimeZone = TimeZoneInfo.FromSerializedString(value));
+            m_actionsByKey.Add(GeneralInformationCsvTransferablePackageDefinition.CONFIGURATON_IDENTIFIER_KEY_NAME, value => generalInformationsAccess.ConfigurationIdentifier = new LantariaConfigurationIdentifier(Guid.Parse(value), false));
         }
 
         public bool TryImport(DataRepositoryContentIdentifier contentIdentifier, Stream inputStream)

@@ -110,7 +110,7 @@ internal sealed class HdDataRepositoryStatisticsReader : IDataRepositoryStatisti
         long count = _dataRepository.DataAccess.GetDataCount(definition, range);
         // With OnlyRecent the total equals the in-range count and the second, unbounded query is
         // skipped.
-        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.OnlyRecent
+        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.All
                               ? count
                               : _dataRepository.DataAccess.GetDataCount(definition, new TimeRange(DateTime.MinValue, DateTime.MaxValue));
         using IHdDataStatisticsReader reader = _dataRepository.DataAccess.GetStatisticsReader();
@@ -135,7 +135,7 @@ internal sealed class HdDataRepositoryStatisticsReader : IDataRepositoryStatisti
         IHdEventsFileDefinition definition = _eventFileDefinitions.Pop();
         var range = new TimeRange(_statisticsOptions.TimeRangeOptions.FromTime, _statisticsOptions.TimeRangeOptions.ToTime);
         long count = _dataRepository.EventsAccess.GetEventsCount(definition, range);
-        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.OnlyRecent
+        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.All
                               ? count
                               : _dataRepository.EventsAccess.GetEventsCount(definition, new TimeRange(DateTime.MinValue, DateTime.MaxValue));
         using IHdEventsStatisticsReader reader = _dataRepository.EventsAccess.GetStatisticsReader();
@@ -159,7 +159,7 @@ internal sealed class HdDataRepositoryStatisticsReader : IDataRepositoryStatisti
         IHdStatesFileDefinition definition = _stateFileDefinitions.Pop();
         var range = new TimeRange(_statisticsOptions.TimeRangeOptions.FromTime, _statisticsOptions.TimeRangeOptions.ToTime);
         long count = _dataRepository.StatesAccess.GetStatesCount(definition, range);
-        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.OnlyRecent
+        long totalCount = _statisticsOptions.TimeRangeOptions.TimeRangeOption == TimeRangeOption.All
                               ? count
                               : _dataRepository.StatesAccess.GetStatesCount(definition, new TimeRange(DateTime.MinValue, DateTime.MaxValue));
         using IHdStatesStatisticsReader reader = _dataRepository.StatesAccess.GetStatisticsReader();

@@ -45,7 +45,7 @@ public sealed class HdDataRepositoryStatisticsReaderFactory : IDataRepositorySta
         // named in the message rather than cast.
         if (dataRepository is not IHdDataRepository hdDataRepository)
         {
-            throw new NotSupportedException($"DataRepository of type [{dataRepository.Identifier.Type}] is not supported. Expected type: {nameof(DataRepositoryType.Hd)}");
+            throw new NotSupportedException($"DataRepository of type [{dataRepository.Identifier.Type}] is not supported. Expected type: {nameof(IHdDataRepository)}");
         }
         // Each call builds a new reader, because a reader consumes its definition stacks and
         // cannot be reused.

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
   {
     #region Public Properties
 
-    public LantariaEventType EventType => LantariaEventType.System;
+    public LantariaEventType EventType => LantariaEventType.SystemGenerated;
 
     #endregion Public Properties
 

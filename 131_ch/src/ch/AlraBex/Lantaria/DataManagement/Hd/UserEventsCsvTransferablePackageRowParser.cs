@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
   {
     #region Public Properties
 
-    public LantariaEventType EventType => LantariaEventType.User;
+    public LantariaEventType EventType => LantariaEventType.UserGenerated;
 
     #endregion Public Properties
 

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd.Copy.HdExporter
         /// </summary>
         private readonly Dictionary<AnalysisParameterType, DataRepositoryContentIdentifier> _analysisParameters = new Dictionary<AnalysisParameterType, DataRepositoryContentIdentifier>
         {
-            {AnalysisParameterType.Cartesian, StandardDataRepositoryContentIdentifierProvider.CartesianPairAnalysisParameterDataRepositoryContentIdentifier},
+            {AnalysisParameterType.CartesianPair, StandardDataRepositoryContentIdentifierProvider.CartesianPairAnalysisParameterDataRepositoryContentIdentifier},
             {AnalysisParameterType.FrequencyLine, StandardDataRepositoryContentIdentifierProvider.FrequencyLineAnalysisParameterDataRepositoryContentIdentifier},
             {AnalysisParameterType.Orbit, StandardDataRepositoryContentIdentifierProvider.OrbitAnalysisParameterDataRepositoryContentIdentifier},
             {AnalysisParameterType.Phasor, StandardDataRepositoryContentIdentifierProvider.PhasorAnalysisParameterDataRepositoryContentIdentifier},

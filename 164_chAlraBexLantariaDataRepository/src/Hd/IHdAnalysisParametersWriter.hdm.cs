@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd
+{
+	public partial interface IHdAnalysisParametersWriter : IAnalysisParametersWriter
+	{
+		void DeleteAnalysisParameterFile(Guid configurationNodeId);
+	}
+}
