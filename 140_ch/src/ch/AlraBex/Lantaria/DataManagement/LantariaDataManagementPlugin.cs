@@ -35,10 +35,10 @@ namespace ch.AlraBex.Lantaria.DataManagement
         /// Purge, backup and statistics come straight from the Hd factories, with no HDF-specific
         /// variant.
         /// </summary>
-        private static readonly PurgePlugin m_purge = new PurgePlugin(HdDataRepositoryPurgerFactory.Instance);
+        private static readonly PurgePlugin m_purge = new PurgePlugin(HdfDataRepositoryPurgerFactory.Instance);
         public PurgePlugin Purge => m_purge;
 
-        private static readonly BackupPlugin m_backup = new BackupPlugin(HdDataRepositoryBackupFactory.Instance);
+        private static readonly BackupPlugin m_backup = new BackupPlugin(HdfDataRepositoryBackupFactory.Instance);
         public BackupPlugin Backup => m_backup;
 
         private static readonly StatisticsPlugin m_statistics = new StatisticsPlugin(HdDataRepositoryStatisticsReaderFactory.Instance);

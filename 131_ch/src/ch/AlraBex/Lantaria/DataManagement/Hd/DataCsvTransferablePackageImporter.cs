@@ -34,6 +34,20 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
     private readonly Dictionary<ILantariaDataEntityIdentifier, DataFileAndFilesSize> _currentDataFileAndFilesSizeByDataIdentifier;
 
     public List<LantariaConfiguration> CurrentConfigurations { get; set; }
+
+    public DataCsvTransferablePackageImporter(IHdDataRepository dataRepository, IHdDataFileOptions dataFileOptions)
+    {
+      if (dataRepository is null)
+      {
+        throw new ArgumentNullException(nameof(dataRepository));
+      }
+
+      _dataFileOptions = dataFileOptions ?? throw new ArgumentNullException(nameof(dataFileOptions));
+      _dataWriter = dataRepository.DataAccess.GetWriter(dataFileOptions);
+      _dataEntityCache = new DataEntityCache(() => CurrentConfigurations?.SingleOrDefault(c => c.Status == ConfigurationStatus.Active), revision => CurrentConfigurations?.FirstOrDefault(c => c.Revision == revision));
+      _currentDataFileAndFilesSizeByDataIdentifier = new Dictionary<ILantariaDataEntityIdentifier, DataFileAndFilesSize>();
+    }
+
     public bool TryImport(DataRepositoryContentIdentifier contentIdentifier, Stream inputStream)
     {
       if (contentIdentifier is null)

@@ -14,6 +14,18 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
     {
         public List<LantariaConfiguration> CurrentConfigurations { get; set; }
 
+        public StatesCsvTransferablePackageImporter(IHdDataRepository dataRepository)
+        {
+            _dataRepository = dataRepository ?? throw new ArgumentNullException(nameof(dataRepository));
+            _statesWriter = dataRepository.StatesAccess.GetWriter(false);
+            _statesEntityCacheGroup = new StateEntityCacheGroup(() => _dataRepository.GeneralInformationsAccess.ConfigurationIdentifier,
+                new StateEntityCache(() => _dataRepository.ConfigurationAccess.GetReader().GetActiveConfiguration(), revision => _dataRepository.ConfigurationAccess.GetReader().GetConfiguration(revision)),
+                () => _dataRepository.ConfigurationAccess.GetReader().GetGateways(),
+                GetNewGatewayStateEntityCache);
+            _currentDataFileAndLineCountByStatesGroup = new Dictionary<StatesGroup, Pair<HdStatesFileWriter, long>>();
+        }
+
+
         /// <summary>
         /// Rows are grouped by name and revision so that each configuration revision gets its own
         /// states files.

@@ -8,7 +8,6 @@ using Aethon.IO;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
-using ch.AlraBex.Lantaria.DataManagement.Common.CSV;
 using ch.AlraBex.Lantaria.DataManagement.Hd;
 using ch.AlraBex.Lantaria.DataManagement.Hd.Copy;
 using ch.AlraBex.Lantaria.DataRepository;
@@ -55,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hdf
             // Throws InvalidCastException when the destination options are not HDF options; the
             // flag picks the two-byte format over float for the dynamic data files.
             var dataFormat = ((HdfDataCopyDestinationOptions) dataCopyOptions.DestinationOptions).Use2BytesDataFormatForDynamicData
-                ? HdDataFormat.TwoBytesSingle
+                ? HdDataFormat.ScaledUInt16
                 : HdDataFormat.Float;
             var dataFileOptions = new HdDataFileOptions(dataFormat);
             // Constructor initializers read CurrentConfigurations while it is still null, so

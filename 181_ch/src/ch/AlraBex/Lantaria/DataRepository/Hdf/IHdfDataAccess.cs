@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfDataAccess : IHdDataAccess, IDisposable
+	public partial interface IHdfDataAccess : IHdDataAccess, IDisposable
 	{
 		IHdfDataReader GetReader(IEnumerable<ILantariaDataItemIdentifier> identifiers, bool callingThreadAlreadyHoldLock = false);
 

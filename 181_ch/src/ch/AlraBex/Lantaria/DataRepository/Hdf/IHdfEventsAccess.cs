@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfEventsAccess : IHdEventsAccess, IDisposable
+	public partial interface IHdfEventsAccess : IHdEventsAccess, IDisposable
 	{
 	}
 }

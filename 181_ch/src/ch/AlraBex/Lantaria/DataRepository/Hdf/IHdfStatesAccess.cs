@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfStatesAccess : IHdStatesAccess, IDisposable
+	public partial interface IHdfStatesAccess : IHdStatesAccess, IDisposable
 	{
 	}
 }
