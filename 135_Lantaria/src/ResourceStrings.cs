@@ -25,7 +25,7 @@ internal sealed class ResourceStrings
 
 		private Table()
 		{
-			Stream stream = UYMTYWOKPX.NIAJKSKRKB(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
 			BinaryReader binaryReader = new BinaryReader(stream);
 			long length = stream.Length;
 			strings = new Dictionary<int, string>();

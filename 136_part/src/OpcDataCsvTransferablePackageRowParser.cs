@@ -31,7 +31,7 @@ internal class OpcDataCsvTransferablePackageRowParser : IDataCsvTransferablePack
 		if (timeStamp <= lastWrittenTimestamp) {
 			sizeOfWrittenData = 0;
 			sizeOfWrittenVariableSizeData = 0;
-			return SerializeResult.Skipped;
+			return SerializeResult.SuccessWithAlreadyPresentData;
 		}
 
 		var boolParseResult = RowParserHelper.TryParseTimeStamp(transferablePackageFieldValues[6], out DateTime cUTimestamp);
@@ -43,6 +43,6 @@ internal class OpcDataCsvTransferablePackageRowParser : IDataCsvTransferablePack
 		sizeOfWrittenVariableSizeData = 0;
 		sizeOfWrittenData = OpcDataFileRowWriter.Serialize(binaryWriter, timeStamp, sensorValue, sensorError,
 			measurementValueStatus, boolParseResult, cUTimestamp);
-		return SerializeResult.None;
+		return SerializeResult.Success;
 	}
 }

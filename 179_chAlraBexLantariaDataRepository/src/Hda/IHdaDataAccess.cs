@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
-	public interface IHdaDataAccess : IHdDataAccess, IDisposable
+	public partial interface IHdaDataAccess : IHdDataAccess, IDisposable
 	{
 		IHdaDataReader GetReader(IEnumerable<ILantariaDataItemIdentifier> identifiers, bool callingThreadAlreadyHoldLock = false);
 

@@ -37,7 +37,7 @@ internal class ModbusDataCsvRowParser : IDataCsvTransferablePackageRowParser
 		{
 			sizeOfWrittenData = 0;
 			sizeOfWrittenVariableSizeData = 0;
-			return SerializeResult.TooOldTimestamp;
+			return SerializeResult.SuccessWithAlreadyPresentData;
 		}
 		// A failed parse is ignored, so an unparsable value field is written as the default float
 		// rather than rejecting the row.
@@ -46,6 +46,6 @@ internal class ModbusDataCsvRowParser : IDataCsvTransferablePackageRowParser
 		byte.TryParse(transferablePackageFieldValues[4], out var value2);
 		sizeOfWrittenVariableSizeData = 0;
 		sizeOfWrittenData = ModbusDataFileRowWriter.Serialize(binaryWriter, timeStamp, value, value2);
-		return SerializeResult.Serialized;
+		return SerializeResult.Success;
 	}
 }

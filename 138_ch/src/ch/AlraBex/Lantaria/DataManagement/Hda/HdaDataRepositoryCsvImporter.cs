@@ -81,8 +81,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda
             // The cast assumes the destination options are HDA options. Any other destination type
             // throws InvalidCastException here.
             HdDataFormat dataFormat = ((HdaDataCopyDestinationOptions)dataCopyOptions.DestinationOptions).Use2BytesDataFormatForDynamicData
-                ? HdDataFormat.TwoBytesDataFormat
-                : HdDataFormat.FourBytesDataFormat;
+                ? HdDataFormat.ScaledUInt16
+                : HdDataFormat.Float;
 
             var dataFileOptions = new HdDataFileOptions(dataFormat);
 

@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda
             // The copy range is resolved to absolute UTC time relative to the destination's
             // execution time, so relative ranges such as the last hour depend on when the copy
             // runs.
-            Range<DateTime> absoluteCopyTimeRange = dataCopyOptions.CopyDefinition.TimeRangeOptions.CalculateAbsoluteUtcTimeRange(dataCopyOptions.DestinationOptions.ExecutionTime);
+            Range<DateTime> absoluteCopyTimeRange = DataManagementHelper.CalculateAbsoluteUtcTimeRange(dataCopyOptions.CopyDefinition.TimeRangeOptions, dataCopyOptions.DestinationOptions.ExecutionTime);
 
             var copyStartTime = absoluteCopyTimeRange.Max;
 

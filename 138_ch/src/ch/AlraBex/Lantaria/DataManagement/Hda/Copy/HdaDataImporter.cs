@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Copy {
 
             // Destination options must be HdaDataCopyDestinationOptions, otherwise the cast
             // throws; the flag picks two-byte or one-byte storage.
-            IHdDataFileOptions hdDataFileOptions = new HdDataFileOptions(((HdaDataCopyDestinationOptions)dataCopyOptions.DestinationOptions).Use2BytesDataFormatForDynamicData ? HdDataFormat.TwoBytes : HdDataFormat.OneByte);
+            IHdDataFileOptions hdDataFileOptions = new HdDataFileOptions(((HdaDataCopyDestinationOptions)dataCopyOptions.DestinationOptions).Use2BytesDataFormatForDynamicData ? HdDataFormat.ScaledUInt16 : HdDataFormat.Float);
 
             IsIncrementalCopy = dataCopyOptions.CopyDefinition.IncrementalCopy;
             // The writer is owned by this importer and released in Dispose.
