@@ -97,7 +97,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             float[] xAmplitudes;
@@ -272,7 +272,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var frequency);
@@ -336,7 +336,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var amplitude);
@@ -400,7 +400,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var value);
@@ -479,7 +479,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             float[] peaks;
@@ -610,7 +610,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var amplitude);
