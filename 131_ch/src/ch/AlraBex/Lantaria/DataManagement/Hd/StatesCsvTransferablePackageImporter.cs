@@ -1,10 +1,8 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Events.Messages.Configuration;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
-using ch.AlraBex.Lantaria.DataRepository.Hd.Configuration;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +13,18 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
     public class StatesCsvTransferablePackageImporter : ICsvTransferablePackageImporter
     {
         public List<LantariaConfiguration> CurrentConfigurations { get; set; }
+
+        public StatesCsvTransferablePackageImporter(IHdDataRepository dataRepository)
+        {
+            _dataRepository = dataRepository ?? throw new ArgumentNullException(nameof(dataRepository));
+            _statesWriter = dataRepository.StatesAccess.GetWriter(false);
+            _statesEntityCacheGroup = new StateEntityCacheGroup(() => _dataRepository.GeneralInformationsAccess.ConfigurationIdentifier,
+                new StateEntityCache(() => _dataRepository.ConfigurationAccess.GetReader().GetActiveConfiguration(), revision => _dataRepository.ConfigurationAccess.GetReader().GetConfiguration(revision)),
+                () => _dataRepository.ConfigurationAccess.GetReader().GetGateways(),
+                GetNewGatewayStateEntityCache);
+            _currentDataFileAndLineCountByStatesGroup = new Dictionary<StatesGroup, Pair<HdStatesFileWriter, long>>();
+        }
+
 
         /// <summary>
         /// Rows are grouped by name and revision so that each configuration revision gets its own
