@@ -9,10 +9,19 @@ namespace Zalveria.Signal
 		wtFlatTop,
 		wtBlackman,
 		wtBlackmanHarris,
+		wtKaiser,
+		wtExponential,
+		wtTriangular,
 		swtHanning = wtHanning,
 		Hann = wtHanning,
 		Hamming = wtHamming,
-		FlatTop = wtFlatTop
+		FlatTop = wtFlatTop,
+		Rectangular = wtRectangular,
+		Hanning = wtHanning,
+		Blackmann = wtBlackman,
+		Kaiser = wtKaiser,
+		Exponential = wtExponential,
+		Triangular = wtTriangular
 	}
 
 	public enum TSignalWindowMode
@@ -26,21 +35,29 @@ namespace Zalveria.Signal
 	public enum TSpectrumMethod
 	{
 		smFFT,
-		FFT = smFFT
+		FFT = smFFT,
+		Fft = smFFT
 	}
 
 	public enum TSpectrumType
 	{
 		spAmplitude,
 		spPower,
-		stFully = spAmplitude
+		stFully = spAmplitude,
+		Amplitude = spAmplitude,
+		Simple = spAmplitude,
+		Normal = spPower,
+		PowerSpectrum = spPower
 	}
 
 	public enum TAveraging
 	{
 		averNone,
 		averLinear,
-		atNone = averNone
+		averExponential,
+		atNone = averNone,
+		None = averNone,
+		Exponential = averExponential
 	}
 
 	public enum TPipeState
@@ -48,7 +65,8 @@ namespace Zalveria.Signal
 		psWaiting,
 		psReady,
 		psError,
-		psOk = psReady
+		psOk = psReady,
+		Ok = psReady
 	}
 
 	public enum TFilterType

@@ -24,6 +24,28 @@ namespace Zalveria.Signal.Units
 			return index;
 		}
 
+		private const double KaiserAlpha = 3.0 * Math.PI;
+
+		private const double ExponentialDecay = 4.0;
+
+		private static double BesselI0(double x)
+		{
+			double sum = 1.0;
+			double term = 1.0;
+			for (int k = 1; k < 50; k++)
+			{
+				term *= x / (2 * k);
+				double t = term * term;
+				sum += t;
+				if (t < sum * 1e-16)
+				{
+					break;
+				}
+			}
+
+			return sum;
+		}
+
 		internal static double WindowWeight(TSignalWindowType windowType, int i, int n)
 		{
 			if (n < 2)
@@ -44,6 +66,13 @@ namespace Zalveria.Signal.Units
 					return 0.42 - 0.5 * Math.Cos(x) + 0.08 * Math.Cos(2 * x);
 				case TSignalWindowType.wtBlackmanHarris:
 					return 0.35875 - 0.48829 * Math.Cos(x) + 0.14128 * Math.Cos(2 * x) - 0.01168 * Math.Cos(3 * x);
+				case TSignalWindowType.wtKaiser:
+					double r = 2.0 * i / (n - 1) - 1.0;
+					return BesselI0(KaiserAlpha * Math.Sqrt(1 - r * r)) / BesselI0(KaiserAlpha);
+				case TSignalWindowType.wtExponential:
+					return Math.Exp(-ExponentialDecay * i / (n - 1));
+				case TSignalWindowType.wtTriangular:
+					return 1.0 - Math.Abs((i - (n - 1) / 2.0) / ((n - 1) / 2.0));
 				default:
 					return 1.0;
 			}

@@ -20,6 +20,12 @@ namespace Zalveria.Signal
 
 		public double SamplingFrequency { get; set; } = 1.0;
 
+		public int Length
+		{
+			get => Data.Length;
+			set => Data.Length = value;
+		}
+
 		public void Dispose()
 		{
 			Data = new TVec();

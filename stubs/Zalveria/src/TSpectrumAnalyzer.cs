@@ -12,6 +12,12 @@ namespace Zalveria.Signal
 		public class TSpectrumStats
 		{
 			public TAveraging Averaging { get; set; }
+
+			public bool Recursive { get; set; }
+
+			public int ExpDecay { get; set; }
+
+			internal int Count { get; set; }
 		}
 
 		public class TSpectrumPeaks
@@ -74,6 +80,12 @@ namespace Zalveria.Signal
 
 		public TVec Amplt { get; } = new TVec();
 
+		public TVec Phase { get; } = new TVec();
+
+		public double SamplingFrequency { get; set; } = 1.0;
+
+		public double SamplingTime { get; set; }
+
 		public TSpectrumAnalyzer()
 		{
 			Peaks = new TSpectrumPeaks(this);
@@ -99,13 +111,32 @@ namespace Zalveria.Signal
 
 			Fourier.Forward(spectrum, FourierOptions.Matlab);
 			var amplitudes = new double[n / 2];
+			var phases = new double[n / 2];
 			for (int k = 0; k < amplitudes.Length; k++)
 			{
 				double amplitude = spectrum[k].Magnitude / windowSum * (k == 0 ? 1.0 : 2.0);
 				amplitudes[k] = SpectrumType == TSpectrumType.spPower ? amplitude * amplitude : amplitude;
+				phases[k] = spectrum[k].Phase;
+			}
+
+			if (Stats.Averaging == TAveraging.averExponential && Amplt.Length == amplitudes.Length && Stats.Count > 0)
+			{
+				int count = Stats.Recursive ? Math.Min(Stats.Count + 1, Math.Max(Stats.ExpDecay, 1)) : Math.Max(Stats.ExpDecay, 1);
+				double[] previous = Amplt.Values;
+				for (int k = 0; k < amplitudes.Length; k++)
+				{
+					amplitudes[k] = previous[k] + (amplitudes[k] - previous[k]) / count;
+				}
+
+				Stats.Count++;
+			}
+			else
+			{
+				Stats.Count = 1;
 			}
 
 			Amplt.CopyFromArray(amplitudes);
+			Phase.CopyFromArray(phases);
 			return TPipeState.psReady;
 		}
 

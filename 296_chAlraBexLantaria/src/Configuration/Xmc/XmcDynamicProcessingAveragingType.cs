@@ -12,6 +12,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         Mean,
         Rms,
         PeakHold,
-        Complex
+        Complex,
+        TimeDomain = 5,
+        Exponential = 6
     }
 }

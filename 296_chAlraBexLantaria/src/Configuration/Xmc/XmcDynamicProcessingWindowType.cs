@@ -12,6 +12,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         Blackman,
         BlackmanHarris,
         Hanning256,
-        Hanning128
+        Hanning128,
+        Exponential = 9,
+        Triangular = 10,
+        Kaiser = 11
     }
 }

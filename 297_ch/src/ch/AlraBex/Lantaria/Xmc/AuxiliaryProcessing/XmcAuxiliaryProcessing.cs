@@ -188,7 +188,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 		// dynamic windows
 		switch (_auxiliaryProcessing.WindowType)
 		{
-			case XmcDynamicProcessingWindowType.FlatTop:
+			case XmcDynamicProcessingWindowType.Flattop:
 				_spectrumAnalyzer.Window = TSignalWindowType.FlatTop;
 				break;
 			case XmcDynamicProcessingWindowType.Hanning:
@@ -197,8 +197,8 @@ public class XmcAuxiliaryProcessing : IDisposable
 			case XmcDynamicProcessingWindowType.Hamming:
 				_spectrumAnalyzer.Window = TSignalWindowType.Hamming;
 				break;
-			case XmcDynamicProcessingWindowType.Natural:
-				_spectrumAnalyzer.Window = TSignalWindowType.Natural;
+			case XmcDynamicProcessingWindowType.Rectangular:
+				_spectrumAnalyzer.Window = TSignalWindowType.Rectangular;
 				break;
 			case XmcDynamicProcessingWindowType.Exponential:
 				_spectrumAnalyzer.Window = TSignalWindowType.Exponential;
@@ -214,7 +214,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 		switch (_auxiliaryProcessing.AveragingType)
 		{
 			case XmcDynamicProcessingAveragingType.None:
-			case XmcDynamicProcessingAveragingType.Maximum:
+			case XmcDynamicProcessingAveragingType.PeakHold:
 			case XmcDynamicProcessingAveragingType.TimeDomain:
 				_spectrumAnalyzer.SpectrumType = TSpectrumType.Amplitude;
 				_spectrumAnalyzer.Stats.Averaging = TAveraging.None;
@@ -227,7 +227,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 				_spectrumAnalyzer.Stats.ExpDecay = (int)Math.Round(_auxiliaryProcessing.AveragingParameter);
 				_spectrumAnalyzer.Stats.Averaging = TAveraging.Exponential;
 				break;
-			case XmcDynamicProcessingAveragingType.RMS:
+			case XmcDynamicProcessingAveragingType.Rms:
 				// RMS uses the normal (power) spectrum with exponential averaging. PrepareData
 				// takes its square root to get amplitudes back.
 				_spectrumAnalyzer.SpectrumType = TSpectrumType.Normal;
@@ -343,7 +343,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 									}
 
 									// peak hold averaging
-									if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Maximum)
+									if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 									{
 										if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
 										{
@@ -508,7 +508,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 		{
 			// Computed only for RMS. The other branches never read it.
 			var amplt =
-				_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.RMS
+				_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Rms
 					? _spectrumAnalyzer.Amplt.Sqrt()
 					: null;
 
@@ -522,12 +522,12 @@ public class XmcAuxiliaryProcessing : IDisposable
 				{
 					// Phase is filled only for peak hold. In the other modes it stays at its
 					// default of zero.
-					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Maximum)
+					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 					{
 						esPolars[i].Amplitude = (float)_amp!.Values[i];
 						esPolars[i].Phase = (float)_phs!.Values[i];
 					}
-					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.RMS)
+					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Rms)
 					{
 						esPolars[i].Amplitude = (float)amplt[i];
 					}
@@ -555,11 +555,11 @@ public class XmcAuxiliaryProcessing : IDisposable
 				var esAmpValues = new float[_spectrumDataEntity!.LineCount + 1];
 				for (var i = 0; i < esAmpValues.Length; i++)
 				{
-					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.RMS)
+					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Rms)
 					{
 						esAmpValues[i] = (float)amplt[i];
 					}
-					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Maximum)
+					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 					{
 						esAmpValues[i] = (float)_amp!.Values[i];
 					}
@@ -604,7 +604,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 						@"{0} - {1}: {2} of {3} requests passed last, need to ask now. nextWaveformDeviceTimestamp:{4:HH:mm:ss.fffff}, lastTimestamp:{5:HH:mm:ss.fffff}",
 						_card.Name, _auxiliaryProcessing.ProcessingBlock.Name, processedSamples, _requestCount,
 						waveformDeviceTimeStamp.Add(deviceTimeConversionOffset),
-						waveformDeviceTimeStamp.Add(deviceTimeConversionOffset).Add(_requestRate * (processedSamples - 1)));
+						waveformDeviceTimeStamp.Add(deviceTimeConversionOffset).Add(TimeSpan.FromTicks(_requestRate.Ticks * (processedSamples - 1))));
 
 					for (var i = 0; i < processedSamples &&
 						!_processingRunningCancellationTokenSource.Token.IsCancellationRequested; i++)

@@ -31,7 +31,7 @@ public class XmcAuxiliaryProcessingManager : IDisposable
 
         foreach (
             var processingBlock in cardConfiguration.GetProcessingBlocks<XmcDynamicProcessingBlock>(
-                pb => pb.ActivationState.HasFlag(XmcActivationState.Active)
+                pb => pb.ActivationState.HasFlag(Common.Configuration.ActivationState.Active)
             )
         )
         {
