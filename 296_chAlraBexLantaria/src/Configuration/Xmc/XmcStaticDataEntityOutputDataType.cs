@@ -6,6 +6,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     public enum XmcStaticDataEntityOutputDataType
     {
         Magnitude,
-        Phase
+        Phase,
+        Integer = 2,
+        Real = 3
     }
 }

@@ -80,6 +80,10 @@ public class FrequencyDomainExtractionInfo
             /// The entity provides phase only
             /// </summary>
             Phase,
+
+            Integer = 3,
+
+            Number = 4,
         }
 
         /// <summary>

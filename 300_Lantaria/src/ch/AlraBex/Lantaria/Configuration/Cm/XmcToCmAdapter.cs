@@ -131,9 +131,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         {
             var list = new List<FrequencyDomainExtractionInfo>();
             // With no frequency-domain extraction the result is an empty list.
-            if (spectrum.ProcessingBlock.Extractions.OfType<XmcFrequencyDomainExtraction>().Any())
+            if (((XmcProcessingBlock)spectrum.ProcessingBlock).Extractions.OfType<XmcFrequencyDomainExtraction>().Any())
             {
-                foreach(var extraction in spectrum.ProcessingBlock.Extractions.OfType<XmcFrequencyDomainExtraction>())
+                foreach(var extraction in ((XmcProcessingBlock)spectrum.ProcessingBlock).Extractions.OfType<XmcFrequencyDomainExtraction>())
                 {
                     var extractionInfo = new FrequencyDomainExtractionInfo();
 
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     {
                         // Every entity starts out as Unknown and stays that way unless it is a
                         // scalar XMC machine entity with an integer or real output type.
-                        var outputEntity = new FrequencyDomainExtractionInfo.EntityInfo() { Entity = entity, OutputDataType = FrequencyDomainExtractionInfo.EntityInfo.EntityOutputDataType.Unknown };
+                        var outputEntity = new FrequencyDomainExtractionInfo.EntityInfo() { Entity = entity, OutputDataType = FrequencyDomainExtractionInfo.EntityInfo.EntityOutputDataType.Undefined };
                         if (entity.DataType is DataType.Scalar && entity is XmcMachineScalarDataEntity castedEntity)
                         {
                             switch (castedEntity.OutputDataType)
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                                     outputEntity.OutputDataType = FrequencyDomainExtractionInfo.EntityInfo.EntityOutputDataType.Number;
                                     break;
                                 default:
-                                    outputEntity.OutputDataType = FrequencyDomainExtractionInfo.EntityInfo.EntityOutputDataType.Unknown;
+                                    outputEntity.OutputDataType = FrequencyDomainExtractionInfo.EntityInfo.EntityOutputDataType.Undefined;
                                     break;
                             }
                         }
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         {
             // Extractions are checked in order and the first one whose band matches wins, so later
             // extractions with the same range are never returned.
-            foreach (var extraction in spectrum.ProcessingBlock.Extractions.OfType<XmcFrequencyDomainExtraction>())
+            foreach (var extraction in ((XmcProcessingBlock)spectrum.ProcessingBlock).Extractions.OfType<XmcFrequencyDomainExtraction>())
             {
                 if (extraction.Rectifier == LineBandPeak.BandPeak || extraction.Rectifier == LineBandPeak.BandInterpolatedPeak)
                 {
@@ -242,9 +242,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         {
             switch (bandUnit)
             {
-                case XmcFrequencyBandUnit.Hertz:
+                case XmcFrequencyBandUnit.Hz:
                     return SystemUnitsProvider.Units.Hertz;
-                case XmcFrequencyBandUnit.Orders:
+                case XmcFrequencyBandUnit.Order:
                     return SystemUnitsProvider.Units.Orders;
                 default:
                     throw new NotSupportedException();
