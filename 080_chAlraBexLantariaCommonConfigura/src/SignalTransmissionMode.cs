@@ -29,6 +29,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         Direct = 9,
         DigitalBus = 10,
         MonitorCable = 11,
+        CurrentSsi = 12,
 
         Disabled = Unknown
     }

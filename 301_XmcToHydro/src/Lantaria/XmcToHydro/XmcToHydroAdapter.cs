@@ -66,7 +66,7 @@ namespace Lantaria.XmcToHydro
             {
                 return false;
             }
-            return processingBlock.InputChannel.Coupling == DynamicInputChannelCoupling.Dc;
+            return processingBlock.InputChannel.Coupling == DynamicInputChannelCoupling.DC;
         }
 
         /// <inheritdoc />
@@ -76,7 +76,7 @@ namespace Lantaria.XmcToHydro
             {
                 return false;
             }
-            return processingBlock.InputChannel.Coupling == DynamicInputChannelCoupling.Ac;
+            return processingBlock.InputChannel.Coupling == DynamicInputChannelCoupling.AC;
         }
 
         /// <inheritdoc />
@@ -248,7 +248,7 @@ namespace Lantaria.XmcToHydro
                     waveformDataItem.SamplingSettings.Bandwidth),
                 waveformDataItem.PointCountPerRotation, waveformDataItem.RotationDirection,
                 waveformDataItem.IsSpeedAvailable,
-                waveformDataItem.StartSpeed, waveformDataItem.EndSpeed, startTimestamp, timestamp, hasGap: true,
+                waveformDataItem.StartSpeed, waveformDataItem.EndSpeed, startTimestamp, timestamp, tachoPresent: true,
                 timestamp);
             return true;
         }
@@ -259,7 +259,7 @@ namespace Lantaria.XmcToHydro
             // the whole item into ValueQualityFaulty, and no card flag is passed on as-is.
             const int ignoredFlags = 0x423;
             return ((int)xmcDataFlags & ~ignoredFlags) != 0
-                ? DataFlags.ValueQualityFaulty
+                ? DataFlags.BadInputData
                 : (DataFlags) 0;
         }
 
