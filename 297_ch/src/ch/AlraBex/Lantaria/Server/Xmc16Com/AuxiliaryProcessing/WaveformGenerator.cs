@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using Zalveria.Signal;
 namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
@@ -14,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 		private readonly Random m_randomGen = new Random();
 		private readonly TimeSpan m_bufferTimeSpan = TimeSpan.FromSeconds(AVAILABLE_SECONDS_IN_BUFFER);
 		private readonly XmcCard m_cardConfiguration;
-		private readonly Dictionary<int, TSignalGenerator> m_signalGenerators;
+		private readonly Dictionary<Guid, TSignalGenerator> m_signalGenerators;
 		/// <summary>
 		/// Constructor.
 		/// </summary>
@@ -25,8 +26,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 			// again, so the configuration must not change in between.
 			var waveformBlocks = m_cardConfiguration.ProcessingBlocks.OfType<XmcDynamicProcessingBlock>()
 				.Where(pb => pb.AuxiliaryProcessing != null && pb.AuxiliaryProcessing.Waveform != null &&
-					(pb.AuxiliaryProcessing.Waveform.ActivationState & ActivationState.ActivationFlag) == ActivationState.ActivationFlag);
-			m_signalGenerators = new Dictionary<int, TSignalGenerator>(waveformBlocks.Count());
+					(pb.AuxiliaryProcessing.Waveform.ActivationState & ActivationState.Active) == ActivationState.Active);
+			m_signalGenerators = new Dictionary<Guid, TSignalGenerator>(waveformBlocks.Count());
 			InitializeSignalGenerators(waveformBlocks);
 		}
 		/// <summary>
@@ -62,10 +63,10 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 		/// </summary>
 		public bool TryGetAvailableWaveformPeriod(out DateTime from, out DateTime to)
 		{
-			to = LantariaEnvironment.Now;
+			to = LantariaEnvironment.Instance.Now;
 			// Now is read twice, so the span can be a little longer than
 			// AVAILABLE_SECONDS_IN_BUFFER, which is 30 seconds.
-			from = LantariaEnvironment.Now.Subtract(m_bufferTimeSpan);
+			from = LantariaEnvironment.Instance.Now.Subtract(m_bufferTimeSpan);
 			// A period is always reported, even when no generator exists.
 			return true;
 		}

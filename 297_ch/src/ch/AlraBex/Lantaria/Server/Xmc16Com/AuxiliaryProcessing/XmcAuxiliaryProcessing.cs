@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ch.AlraBex.Lantaria.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Data;
 using ch.AlraBex.Lantaria.Data.Xmc;
@@ -195,13 +197,13 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
             };
             switch (this.m_auxiliaryProcessing.WindowType)
             {
-                case (XmcDynamicProcessingWindowType.Hann):
+                case (XmcDynamicProcessingWindowType.Hanning):
                     this.m_spectrumAnalyzer.Window = (TSignalWindowType.Hann);
                     break;
                 case (XmcDynamicProcessingWindowType.Hamming):
                     this.m_spectrumAnalyzer.Window = (TSignalWindowType.Hamming);
                     break;
-                case (XmcDynamicProcessingWindowType.FlatTop):
+                case (XmcDynamicProcessingWindowType.Flattop):
                     this.m_spectrumAnalyzer.Window = (TSignalWindowType.FlatTop);
                     break;
                 case (XmcDynamicProcessingWindowType.BlackmanHarris):
@@ -219,18 +221,18 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
             switch (this.m_auxiliaryProcessing.AveragingType)
             {
                 case XmcDynamicProcessingAveragingType.None:
-                case XmcDynamicProcessingAveragingType.BlockAveraging:
-                case XmcDynamicProcessingAveragingType.PeakHoldAmplitude:
+                case XmcDynamicProcessingAveragingType.TimeDomain:
+                case XmcDynamicProcessingAveragingType.PeakHold:
                     this.m_spectrumAnalyzer.SpectrumType = TSpectrumType.Simple;
                     this.m_spectrumAnalyzer.Stats.Averaging = TAveraging.None;
                     break;
-                case XmcDynamicProcessingAveragingType.EnhancedAveraging:
+                case XmcDynamicProcessingAveragingType.Exponential:
                     this.m_spectrumAnalyzer.SpectrumType = TSpectrumType.Simple;
                     this.m_spectrumAnalyzer.Stats.Recursive = true;
                     this.m_spectrumAnalyzer.Stats.ExpDecay = (int)Math.Round((double)this.m_auxiliaryProcessing.AveragingParameter);
                     this.m_spectrumAnalyzer.Stats.Averaging = TAveraging.Exponential;
                     break;
-                case XmcDynamicProcessingAveragingType.RecursiveAveraging:
+                case XmcDynamicProcessingAveragingType.Rms:
                     this.m_spectrumAnalyzer.SpectrumType = TSpectrumType.PowerSpectrum;
                     this.m_spectrumAnalyzer.Stats.Recursive = true;
                     this.m_spectrumAnalyzer.Stats.ExpDecay = (int)Math.Round((double)this.m_auxiliaryProcessing.AveragingParameter);
@@ -289,12 +291,12 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
             {
                 // With no data available yet, the caller sleeps one update rate and retries; these
                 // out values are only there to satisfy the signature.
-                nextRequestTimestamp = this.m_deviceClockConverter.ConvertToDevice(LantariaEnvironment.Now + this.m_updateRate);
+                nextRequestTimestamp = this.m_deviceClockConverter.ConvertToDevice(LantariaEnvironment.Instance.Now + this.m_updateRate);
                 nextWaveformTimestamp = nextRequestTimestamp;
                 return false;
             }
 
-            DateTime now = LantariaEnvironment.Now;            
+            DateTime now = LantariaEnvironment.Instance.Now;            
             // Places the first of m_requestCount consecutive one-second blocks so that the last
             // one ends on the next alignment point after the newest available data. Example: stop
             // at 12:00:07.4, alignment 5 s, 34 requests gives 12:00:10 minus 33 s = 11:59:37.
@@ -355,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     this.m_wave.Mul(-1.0);
                                 }
 
-                                if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.BlockAveraging)
+                                if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.TimeDomain)
                                 {
                                     if (StopProcessing)
                                     {
@@ -393,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     }
                                     
 
-                                    if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHoldAmplitude)
+                                    if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
                                     {
                                         if (StopProcessing)
                                         {
@@ -547,21 +549,21 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                 dataItems.Add(new XmcWaveformDataItem(
                     entity: this.m_waveformDataEntity,
                     timeStamp: waveformDesc.TimeStamp,
-                    data: waveform,
-                    sampling: this.m_waveformDataEntity.Sampling,
-                    hasTacho: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
-                    startSpeed: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed, 
-                    endSpeed: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed, 
+                    value: waveform,
+                    samplingSettings: this.m_waveformDataEntity.Sampling,
+                    hasSpeed: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
+                    startSpeedValue: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed, 
+                    endSpeedValue: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed, 
                     startDeltaTime: waveformDesc.StartDeltaTime, 
                     endDeltaTime: waveformDesc.EndDeltaTime,
                     startSamplingFrequency: waveformDesc.StartSamplingFrequency,
                     endSamplingFrequency: waveformDesc.EndSamplingFrequency,
-                    startDc: waveformDesc.StartDc,
-                    endDc: waveformDesc.EndDc,
-                    startCmv: waveformDesc.StartCmv,
-                    endCmv: waveformDesc.EndCmv,
+                    startDcValue: waveformDesc.StartDc,
+                    endDcValue: waveformDesc.EndDc,
+                    startCmvValue: waveformDesc.StartCmv,
+                    endCmvValue: waveformDesc.EndCmv,
                     flags: (XmcDataFlags)(int)waveformDesc.Flags,
-                    pointsPerRevolution: waveformDesc.PointsPerRevolution)
+                    pointCountPerRotation: waveformDesc.PointsPerRevolution)
                 );
 
             }
@@ -574,7 +576,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                     LantariaPolarValue[] spectrum = new LantariaPolarValue[this.m_spectrumDataEntity.LineCount + 1];
                     for (int i = 0; i < spectrum.Length; i++)
                     {
-                        if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHoldAmplitude)
+                        if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
                         {
                             spectrum[i].Amplitude = (float)this.m_amp.Values[i];
                             spectrum[i].Phase = (float)this.m_phs.Values[i];
@@ -596,22 +598,22 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                     dataItems.Add(new XmcSpectrumDataItem(
                         entity: this.m_spectrumDataEntity,
                         timeStamp: waveformDesc.TimeStamp,
-                        data: spectrum,
-                        numberOfSamples: waveformDesc.Waveform.Length,
-                        sampling: this.m_spectrumDataEntity.Sampling,
-                        hasTacho: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
-                        startSpeed: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed,
-                        endSpeed: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed,
+                        polarValues: spectrum,
+                        sourceWaveformSize: waveformDesc.Waveform.Length,
+                        samplingSettings: this.m_spectrumDataEntity.Sampling,
+                        hasSpeed: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
+                        startSpeedValue: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed,
+                        endSpeedValue: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed,
                         startDeltaTime: waveformDesc.StartDeltaTime,
                         endDeltaTime: waveformDesc.EndDeltaTime,
                         startSamplingFrequency: waveformDesc.StartSamplingFrequency,
                         endSamplingFrequency: waveformDesc.EndSamplingFrequency,
-                        startDc: waveformDesc.StartDc,
-                        endDc: waveformDesc.EndDc,
-                        startCmv: waveformDesc.StartCmv,
-                        endCmv: waveformDesc.EndCmv,
+                        startDcValue: waveformDesc.StartDc,
+                        endDcValue: waveformDesc.EndDc,
+                        startCmvValue: waveformDesc.StartCmv,
+                        endCmvValue: waveformDesc.EndCmv,
                         flags: (XmcDataFlags)(int)waveformDesc.Flags,
-                        pointsPerRevolution: waveformDesc.PointsPerRevolution
+                        pointCountPerRotation: waveformDesc.PointsPerRevolution
                         ));
                 }
                 else
@@ -619,7 +621,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                     float[] spectrum = new float[this.m_spectrumDataEntity.LineCount + 1];
                     for (int i = 0; i < spectrum.Length; i++)
                     {
-                        if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHoldAmplitude)
+                        if (this.m_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
                         {
                             spectrum[i] = (float)this.m_amp.Values[i];
                         }
@@ -638,22 +640,22 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                     dataItems.Add(new XmcSpectrumDataItem(
                         entity: this.m_spectrumDataEntity,
                         timeStamp: waveformDesc.TimeStamp,
-                        data: spectrum,
-                        numberOfSamples: waveformDesc.Waveform.Length,
-                        sampling: this.m_spectrumDataEntity.Sampling,
-                        hasTacho: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
-                        startSpeed: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed,
-                        endSpeed: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed,
+                        amplitudeValues: spectrum,
+                        sourceWaveformSize: waveformDesc.Waveform.Length,
+                        samplingSettings: this.m_spectrumDataEntity.Sampling,
+                        hasSpeed: waveformDesc.StartSpeed != null && waveformDesc.EndSpeed != null,
+                        startSpeedValue: waveformDesc.StartSpeed == null ? 0.0f : (float)waveformDesc.StartSpeed,
+                        endSpeedValue: waveformDesc.EndSpeed == null ? 0.0f : (float)waveformDesc.EndSpeed,
                         startDeltaTime: waveformDesc.StartDeltaTime,
                         endDeltaTime: waveformDesc.EndDeltaTime,
                         startSamplingFrequency: waveformDesc.StartSamplingFrequency,
                         endSamplingFrequency: waveformDesc.EndSamplingFrequency,
-                        startDc: waveformDesc.StartDc,
-                        endDc: waveformDesc.EndDc,
-                        startCmv: waveformDesc.StartCmv,
-                        endCmv: waveformDesc.EndCmv,
+                        startDcValue: waveformDesc.StartDc,
+                        endDcValue: waveformDesc.EndDc,
+                        startCmvValue: waveformDesc.StartCmv,
+                        endCmvValue: waveformDesc.EndCmv,
                         flags: (XmcDataFlags)(int)waveformDesc.Flags,
-                        pointsPerRevolution: waveformDesc.PointsPerRevolution
+                        pointCountPerRotation: waveformDesc.PointsPerRevolution
                         ));
                 }
 
@@ -690,7 +692,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                         {
                             // Waits until the host time at which this block should be available on
                             // the card.
-                            TimeSpan timeToWait = this.m_nextRequestTimestamp - LantariaEnvironment.Now;
+                            TimeSpan timeToWait = this.m_nextRequestTimestamp - LantariaEnvironment.Instance.Now;
                             if (timeToWait.Ticks > 0)
                             {
                                 m_logger.Debug("Card {0}. {1}: Waveform data acquisition has to wait {2} sec.", 
@@ -802,7 +804,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
         private readonly XmcAuxiliaryDynamicProcessing m_auxiliaryProcessing;
         private readonly XmcWaveformDataEntity m_waveformDataEntity;
         private readonly XmcSpectrumDataEntity m_spectrumDataEntity;
-        private readonly XmcCard m_card;
+        private readonly IXmcCard m_card;
 
         private readonly IWaveformProvider m_waveformProvider;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Common.Driver;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Data.Xmc;
 
@@ -39,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 				cardConfiguration.GetProcessingBlocks<XmcDynamicProcessingBlock>
 					(
 						pb => ( byte )( pb.ActivationState &
-						                ActivationState.Enabled ) ==
-						      ( byte )ActivationState.Enabled
+						                ActivationState.Active ) ==
+						      ( byte )ActivationState.Active
 					)
 			)
 			{
