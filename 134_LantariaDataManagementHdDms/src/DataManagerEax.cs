@@ -231,7 +231,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             // full display limits only while it is still invalid, so a range that is already set
             // is never overwritten. For orbits, the range spans both axes: the lower of the two
             // minimums and the higher of the two maximums, after conversion to reference units.
-            if (dataFileOptions.DataFormat == HdDataFormat.ChartTwo && !dataFileOptions.ScaleRange.IsValid)
+            if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
             {
                 var minimumOfAmplitudeUnits = Math.Min(orbitDataEntity.XMinFullDisplayValue.ConvertToReference().Value, orbitDataEntity.YMinFullDisplayValue.ConvertToReference().Value);
                 var maximumOfAmplitudeUnits = Math.Max(orbitDataEntity.XMaxFullDisplayValue.ConvertToReference().Value, orbitDataEntity.YMaxFullDisplayValue.ConvertToReference().Value);
@@ -569,7 +569,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             // Only the ChartTwo format needs a scale range. The range is filled from the entity's
             // full display limits, converted to reference units, only while it is still invalid,
             // so a range that is already set is never overwritten.
-            if (dataFileOptions.DataFormat == HdDataFormat.ChartTwo && !dataFileOptions.ScaleRange.IsValid)
+            if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
             {
                 var minimum = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
                 var maximum = spectrumDataEntity.MaxFullDisplayValue.ConvertToReference().Value;

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms;
 /// <summary>
 ///     Represent a writer for OrbitDataFile row.
 /// </summary>
-public class DmsOrbitDataFileRowWriter
+public partial class DmsOrbitDataFileRowWriter
 {
     /// <summary>
     /// OR'd into a vector's flags when some of its values fell outside the scale range during
