@@ -148,6 +148,8 @@ namespace DevExpress.XtraEditors
 
 		public bool AllowHtmlString { get; set; }
 
+		public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+
 		public ToolTipController ToolTipController { get; set; }
 
 		public string ToolTip { get; set; }

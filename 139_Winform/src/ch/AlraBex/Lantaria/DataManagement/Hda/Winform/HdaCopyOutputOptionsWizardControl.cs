@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties;
 using ch.AlraBex.Lantaria.Events;
@@ -64,8 +65,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform
             m_checkEditCreateSummaryFile.Checked = m_dataRepositoryCopyOptions.DestinationOptions.CreateSummaryFile;
             // Each caption is the resource text followed by the current file name, rebuilt on
             // every activation.
-            m_checkEditCreateLogReportFile.Text = Resource.OutputOptions_CreateLogReportFile + m_dataRepositoryCopyOptions.DestinationOptions.GetLogReportFilename();
-            m_checkEditCreateSummaryFile.Text = Resource.OutputOptions_CreateSummaryFile + m_dataRepositoryCopyOptions.DestinationOptions.GetSummaryFilename();
+            m_checkEditCreateLogReportFile.Text = Resource.OutputOptions_CreateLogReportFile + m_dataRepositoryCopyOptions.DestinationOptions.GetLogReportFilename(false, false);
+            m_checkEditCreateSummaryFile.Text = Resource.OutputOptions_CreateSummaryFile + m_dataRepositoryCopyOptions.DestinationOptions.GetSummaryFilename(false, false);
             m_checkEditCompressOutputFile.Checked = options.DataRepositoryOptions.FileCompressed;
             m_checkEditUse2bytesFormat.Checked = options.Use2BytesDataFormatForDynamicData;
         }

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform
 {
 	public sealed class HdaDataManagementWinformPluginFactory : IDataManagementWinformPluginFactory
 	{
-        public string FactoryName => Resource.Name;
+        public string FactoryName => Resource.Hda_Name;
 
 		/// <summary>
 		/// Every call returns the same shared plugin instance, not a new one.

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::WEXXNLRAEE.PQCCPLHWWL(30963), typeof(Resource).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(30963), typeof(Resource).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyDataSelectionPageError_NoActiveConfiguration {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31625), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31625), resourceCulture);
             }
         }
         
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyDataSelectionPageError_ReadingLastConfiguration {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31674), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31674), resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyDestinationDescriptor_Description {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31565), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31565), resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_CompressOutputFiles {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31587), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31587), resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_Keep {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31897), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31897), resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_KeepCombobox_Newest {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31904), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31904), resourceCulture);
             }
         }
         
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_KeepCombobox_Oldest {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31942), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31942), resourceCulture);
             }
         }
         
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_LimitNumberOutputFiles {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31996), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31996), resourceCulture);
             }
         }
         
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_LimitNumberOutputFilesTooltip {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31765), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31765), resourceCulture);
             }
         }
         
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptions_RemoveOutputFiles {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31813), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31813), resourceCulture);
             }
         }
         
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string CopyOutputOptionsPage_Instruction {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(31865), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(31865), resourceCulture);
             }
         }
         
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string FlagOutput_LongDescription {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32155), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32155), resourceCulture);
             }
         }
         
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string FlagOutput_ShortDescription {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32166), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32166), resourceCulture);
             }
         }
         
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string Hda_Name {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32194), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32194), resourceCulture);
             }
         }
         
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaDestination_ArchiveFileName {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32219), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32219), resourceCulture);
             }
         }
         
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaDestination_ArchiveLocation {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32250), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32250), resourceCulture);
             }
         }
         
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaDestinationPage_Instruction {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32025), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32025), resourceCulture);
             }
         }
         
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaStatisticSourcecUpdateProgress_ShortDescription {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32056), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32056), resourceCulture);
             }
         }
         
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaStatisticSourceUpdate_LongDescription {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32107), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32107), resourceCulture);
             }
         }
         
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaStatisticSourceUpdate_Message {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32388), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32388), resourceCulture);
             }
         }
         
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaStatisticSourceUpdate_ShortDescription {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32421), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32421), resourceCulture);
             }
         }
         
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaStatisticsSourceSelectionPage_Instruction {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32479), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32479), resourceCulture);
             }
         }
         
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string HdaUpdateErrorMessage {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32268), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32268), resourceCulture);
             }
         }
         
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CommandLine {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32274), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32274), resourceCulture);
             }
         }
         
@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CompressOutputFilesTooltip {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32316), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32316), resourceCulture);
             }
         }
         
@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CreateLogReportFile {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32341), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32341), resourceCulture);
             }
         }
         
@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CreateSummaryFile {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32375), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32375), resourceCulture);
             }
         }
         
@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CustomCompressionTool {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32663), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32663), resourceCulture);
             }
         }
         
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_CustomCompressionToolTooltip {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32715), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32715), resourceCulture);
             }
         }
         
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_LossOfPrecision {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32742), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32742), resourceCulture);
             }
         }
         
@@ -323,7 +323,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_NativeCompression {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32516), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32516), resourceCulture);
             }
         }
         
@@ -332,7 +332,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Properties {
         /// </summary>
         public static string OutputOptions_NativeCompression1 {
             get {
-                return ResourceManager.GetString(global::WEXXNLRAEE.PQCCPLHWWL(32548), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(32548), resourceCulture);
             }
         }
     }
