@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
   /// <summary>
   /// A repository type is identified by its Guid; the system name is only its display text.
   /// </summary>
-  public sealed class DataRepositoryType : IEquatable<DataRepositoryType>
+  public sealed partial class DataRepositoryType : IEquatable<DataRepositoryType>
   {
     private readonly Guid m_identifier;
     private readonly string m_systemName;

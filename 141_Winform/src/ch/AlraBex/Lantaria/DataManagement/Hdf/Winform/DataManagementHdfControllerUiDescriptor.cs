@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Statistics;
-using ch.AlraBex.Lantaria.DataManagement.Hdf.Copy.Options;
+using Lantaria.DataManagement.Hdf.Copy.Options;
 using ch.AlraBex.Lantaria.DataManagement.Hdf.Winform.Common.WizardPages;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
 using ch.AlraBex.Lantaria.Service;

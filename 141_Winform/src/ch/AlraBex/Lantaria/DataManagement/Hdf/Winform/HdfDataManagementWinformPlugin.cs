@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.DataManagement.Common;
-using ch.AlraBex.Lantaria.DataManagement.Hdf.Winform.Statistics;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
 using ch.AlraBex.Lantaria.DataManagement.Winform.Statistics;
 using ch.AlraBex.Lantaria.DataRepository;
@@ -38,7 +37,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hdf.Winform
         private static readonly StatisticsWinformPlugin m_statistics = new StatisticsWinformPlugin(
             new IGuiDataRepositoryStatisticsSourceTypeDescriptor[]
             {
-                HdfDataRepositoryStatisticsSourceTypeDescriptor.Instance
+                DataManagementHdfControllerUiDescriptor.Instance
             });
 
         public static HdfDataManagementWinformPlugin Instance { get; } = new HdfDataManagementWinformPlugin();
