@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
         
         private const string TO_ATTRIBUTE_NAME = "To";
         
-        private static readonly Logger _logger = LoggerProvider.GetLogger(JQOQAEGGUM.GESDTOCWHQ(1413));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(1413));
         
         /// <summary>
         /// <para>Attempts to extract 'RebootCard' VM600 XML alert parameters from an XML string.</para>
@@ -225,13 +225,13 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
                 XmlReader reader = new XmlTextReader(new StringReader(value)) { XmlResolver = null };
                 if ((((reader.Read()
                             && (reader.NodeType == XmlNodeType.Element))
-                            && (reader.Name == JQOQAEGGUM.GESDTOCWHQ(4977)))
+                            && (reader.Name == global::StringTable.Get(4977)))
                             && (reader.AttributeCount == 2))) {
-                    from = reader.GetAttribute(JQOQAEGGUM.GESDTOCWHQ(6578));
-                    to = reader.GetAttribute(JQOQAEGGUM.GESDTOCWHQ(6412));
+                    from = reader.GetAttribute(global::StringTable.Get(6578));
+                    to = reader.GetAttribute(global::StringTable.Get(6412));
                     if (reader.Read()
                                 && !((reader.NodeType == XmlNodeType.EndElement)
-                                && (reader.Name == JQOQAEGGUM.GESDTOCWHQ(4977)))) {
+                                && (reader.Name == global::StringTable.Get(4977)))) {
                         return false;
                     }
                     return (!string.IsNullOrEmpty(from)
@@ -264,9 +264,9 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
         public static string ToXmlString(string from, string to) {
             StringWriter stringWriter = new StringWriter();
             XmlTextWriter writer = new XmlTextWriter(stringWriter);
-            writer.WriteStartElement(JQOQAEGGUM.GESDTOCWHQ(6415));
-            writer.WriteAttributeString(JQOQAEGGUM.GESDTOCWHQ(1421), from);
-            writer.WriteAttributeString(JQOQAEGGUM.GESDTOCWHQ(1410), to);
+            writer.WriteStartElement(global::StringTable.Get(6415));
+            writer.WriteAttributeString(global::StringTable.Get(1421), from);
+            writer.WriteAttributeString(global::StringTable.Get(1410), to);
             writer.WriteEndElement();
             return stringWriter.GetStringBuilder().ToString();
         }

@@ -1,4 +1,7 @@
 using System.IO;
+using System;
+using System.Linq;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using Xunit;
 using XnpMessageV2 = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
@@ -23,6 +26,22 @@ namespace Lantaria.Tests
 			Assert.Equal(77u, read.SequenceId);
 			Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, read.Sections[XnpWordSize.Word32].Data);
 			Assert.Equal(new byte[] { 9, 10, 11 }, read.Sections[XnpWordSize.Word8].Data);
+		}
+
+		[Fact]
+		public void Xmc16DataAvailabilityReplyGivesChannelAndTimestamps()
+		{
+			var data = BitConverter.GetBytes(2u)
+				.Concat(BitConverter.GetBytes(60u)).Concat(BitConverter.GetBytes(500u))
+				.Concat(BitConverter.GetBytes(3600u)).Concat(BitConverter.GetBytes(0u)).ToArray();
+			var sections = new XnpSectionCollection();
+			sections.Add(new XnpSection(XnpWordSize.Word32, data));
+			sections.Add(new XnpSection(XnpWordSize.Word8, new byte[] { 5 }));
+
+			var reply = new GetDataAvailabilityResponseXmc16Message(false, 1, sections);
+
+			Assert.Equal((byte)5, reply.ChannelId);
+			Assert.Equal(new[] { new DateTime(1970, 1, 1, 0, 1, 0, DateTimeKind.Utc).AddTicks(5), new DateTime(1970, 1, 1, 1, 0, 0, DateTimeKind.Utc) }, reply.DataAvailability.ToArray());
 		}
 	}
 }

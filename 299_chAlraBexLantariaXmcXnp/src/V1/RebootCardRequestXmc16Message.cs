@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             if (StatusId == 0x00)
             {
-                if (XnpRebootCard.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out string sourceDevice, out string destination))
+                if (RebootCardAlert.TryParse(GetStringFromBytes(Sections[XnpWordSize.Word32].Data), out string sourceDevice, out string destination))
                 {
                     Destination = destination;
                 }
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
 
             StatusId = 0x00;
 
-            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(XnpRebootCard.ToXmlString(Environment.MachineName, Destination))));
+            Sections.Add(new XnpSection(XnpWordSize.Word32, GetBytesFromString(RebootCardAlert.ToXmlString(Environment.MachineName, Destination))));
         }
 
         public static new ch.AlraBex.Lantaria.Xnp.V1.XnpMessage CreateMessage(byte statusId, XnpSectionCollection sectionCollection)

@@ -27,7 +27,7 @@ public abstract class ConfigIdValidator : PacketDescriptionValidator
     {
         base.Initialize(packetDescription);
 
-        ValueElement descConfigIdValueElement
+        ImmediateValueElement descConfigIdValueElement
              = this.Parser.GetSingleImmediateValueElement(PACKET_DESCRIPTION_ID);
 
         // A non-integer DESC config id is rejected outright instead of leaving the stored version

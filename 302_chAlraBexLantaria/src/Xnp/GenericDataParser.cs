@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Xnp
     /// Wraps one XML packet description and answers XPath lookups for where values and arrays sit
     /// in device data sections.
     /// </summary>
-    public abstract class GenericDataParser : IGenericDataParser
+    public abstract partial class GenericDataParser : IGenericDataParser
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(GenericDataParser));
         private readonly byte[] _packetDescription;

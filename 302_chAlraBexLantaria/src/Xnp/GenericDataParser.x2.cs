@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Xnp
+{
+    public abstract partial class GenericDataParser
+    {
+        public const string SourceId = "SourceId";
+    }
+}
