@@ -4,19 +4,17 @@ using System.Net.Sockets;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Configuration.Belrevia;
-using ch.AlraBex.Lantaria.Configuration.Dc004.Serie2;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Configuration.Utils.Messages;
 using ch.AlraBex.Lantaria.Belrevia.Protocol;
 using ch.AlraBex.Lantaria.Discovery.Belrevia;
-using ch.AlraBex.Lantaria.Metadata.Belrevia;
 using ch.AlraBex.Lantaria.Service;
 using ch.AlraBex.Lantaria.Xmc.Xnp;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService;
+using TcpSysConfigService = ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService;
 using ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService.GetDeviceInfo;
 
 namespace ch.AlraBex.Lantaria.Belrevia.Driver
