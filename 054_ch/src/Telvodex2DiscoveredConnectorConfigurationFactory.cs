@@ -32,7 +32,7 @@ internal class Telvodex2DiscoveredConnectorConfigurationFactory : IConnectorConf
     public bool IsSupported(string connectorType)
     {
         // We want to check that our unmarshaler can unmarshal this.
-        return connectorType.Equals(ProtectedStrings.Get(32511));
+        return connectorType.Equals(global::StringTable.Get(32511));
     }
 
     /// <summary>

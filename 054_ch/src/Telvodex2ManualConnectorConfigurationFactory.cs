@@ -28,7 +28,7 @@ internal class Telvodex2ManualConnectorConfigurationFactory : IConnectorConfigur
     public bool IsSupported(string connectorType)
     {
         // We want to check that our unmarshaler can unmarshal this.
-        return connectorType.Equals(ProtectedStrings.Get(32670));
+        return connectorType.Equals(global::StringTable.Get(32670));
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Lantaria.Client.DataInterfaces.Devices;
-using Lantaria.Belrevia.Driver.Devices;
 
 namespace Lantaria.Client.DataInterfaces.Devices.Belrevia
 {

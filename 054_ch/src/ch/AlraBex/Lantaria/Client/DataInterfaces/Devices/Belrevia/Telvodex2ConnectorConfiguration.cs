@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Belrevia;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
+using ConfigurationNodeTypeProvider = ch.AlraBex.Lantaria.Configuration.Belrevia.ConfigurationNodeTypeProvider;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
 {

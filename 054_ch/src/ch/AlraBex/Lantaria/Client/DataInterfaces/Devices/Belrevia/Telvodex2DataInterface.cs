@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Naming;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice;
 using ch.AlraBex.Lantaria.Configuration.Belrevia;
@@ -81,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
     /// <summary>
     /// Reads card configurations back from the devices; it does not send commands.
     /// </summary>
-    internal class Telvodex2DataInterface : SubSystemDevicesDataInterface
+    internal partial class Telvodex2DataInterface : SubSystemDevicesDataInterface
     {
         #region Constructors
 
@@ -109,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
             // model.
             lock (_lock)
             {
-                var connectors = ManagedDataInterfaceDrivers.OfType<DeviceBelrevia>().ToList();
+                var connectors = ManagedDataInterfaceDrivers.OfType<Telvodex2DeviceSubDataInterface>().ToList();
 
                 foreach (var connector in connectors)
                 {
@@ -142,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
                             results.Add(new ResultInfo(
                                 string.Format(Properties.Resources.DataInterfaceConnector_NotConfigured,
                                     connector.DeviceName),
-                                Result.Failed));
+                                Result.Error));
                         }
 
                         // Also runs when nothing was read, so the connector then gets null as its
@@ -165,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
 
         protected override IDeviceSubDataInterface CreateDriver(IConnectorConfiguration connectorConfiguration)
         {
-            return new DeviceBelrevia(connectorConfiguration);
+            return new Telvodex2DeviceSubDataInterface(connectorConfiguration);
         }
 
         #endregion Protected Methods

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.NodeProviders;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Configuration.Belrevia;
 using ch.AlraBex.Lantaria.Belrevia.Driver;

@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia

@@ -1,5 +1,5 @@
 using System.Resources;
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.FileStorageSettings;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia.Serialization;

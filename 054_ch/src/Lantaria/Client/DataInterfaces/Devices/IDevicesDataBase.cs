@@ -1,0 +1,6 @@
+namespace Lantaria.Client.DataInterfaces.Devices
+{
+    public interface IDevicesDataBase
+    {
+    }
+}
