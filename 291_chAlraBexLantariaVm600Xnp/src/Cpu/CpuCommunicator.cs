@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu
 
         protected abstract void SendData(Socket connectedSocket);
 
-        protected abstract T CreateResponse(byte[] data, Vm600.Xnp.Cpu.CommandStatus status);
+        protected abstract T CreateResponse(byte[] data, CommandStatus status);
 
         public T Execute(IPEndPoint endPoint)
         {
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu
             int responseSize = ReadInteger(connectedSocket);
             byte[] responseData = Read(connectedSocket, responseSize);
 
-            Vm600.Xnp.Cpu.CommandStatus status;
+            CommandStatus status;
             // A socket error keeps its type. Any other failure to read the status, such as the
             // connection closing early, is reported as the card not supporting the command.
             try

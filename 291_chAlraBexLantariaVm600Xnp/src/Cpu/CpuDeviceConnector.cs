@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu
                 ConfigurationComparisonManager.Instance.AreConfigurationEquals(
                 localConfigurationFilesInfo.Configurations[0].Configuration,
                 remoteConfigurationFilesInfo.Configurations[0].Configuration,
-                device, ConfigurationType.VS, 0);
+                device, ConfigurationType.CymeDor, 0);
         }
 
         /// <summary>

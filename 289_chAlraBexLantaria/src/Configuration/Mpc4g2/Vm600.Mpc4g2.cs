@@ -357,6 +357,10 @@ public enum Mpc4g2ErrorClass : uint
 
 	[EnumMember]
 	Unknown = 3,
+
+	NoError_FirmwareIncompatible = 4,
+
+	Undefined = 5,
 }
 
 [TypeConverter(typeof(EnumDisplayNameTypeConverter))]
@@ -411,6 +415,8 @@ public enum Mpc4g2LicensingStatus : uint
 	[EnumMember]
 	[LocalizedDisplayName(typeof(Vm600ConfigurationPackages.Licensing), "ValidLicense")]
 	ValidLicense = 3,
+
+	NormalOperation = 4,
 }
 
 [TypeConverter(typeof(EnumDisplayNameTypeConverter))]
@@ -475,6 +481,10 @@ public enum Mpc4g2MonitoringOperatingMode : uint
 	[EnumMember]
 	[LocalizedDisplayName(typeof(LocalizationCommon.Base), "Unknown")]
 	Unknown = 255,
+
+	Off = 256,
+
+	Undefined = 257,
 }
 
 [TypeConverter(typeof(EnumDisplayNameTypeConverter))]
@@ -514,6 +524,14 @@ public enum Mpc4g2OperatingMode : uint
 	[EnumMember]
 	[LocalizedDisplayName(typeof(LocalizationCommon.Base), "Unknown")]
 	Unknown = 255,
+
+	NotAvailable = 256,
+
+	Undefined = 257,
+
+	RunningAsStandard = 258,
+
+	RunningLockRequired = 259,
 }
 
 #endregion Enums

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
     }
   }
 
-  internal class ReadFieldbusConfigurationOperation : BaseXnpVm600Operation<ReadFieldbusConfigurationResponse>
+  internal class ReadFieldbusConfigurationOperation : CpuCommunicator<ReadFieldbusConfigurationResponse>
   {
     private const string COMMAND_NAME = "readConfig";
 
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
     }
   }
 
-  internal class ReadFieldbusConfigurationResponse : BaseXnpVm600Response
+  internal class ReadFieldbusConfigurationResponse : CpuResponse
   {
     public string FileContent { get; }
 

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
     }
   }
 
-  internal class WriteFieldbusConfigurationOperation : BaseXnpVm600Operation<WriteFieldbusConfigurationResponse>
+  internal class WriteFieldbusConfigurationOperation : CpuCommunicator<WriteFieldbusConfigurationResponse>
   {
     private const string COMMAND_NAME = "writeConfig";
 
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
     }
   }
 
-  internal class WriteFieldbusConfigurationResponse : BaseXnpVm600Response
+  internal class WriteFieldbusConfigurationResponse : CpuResponse
   {
     public WriteFieldbusConfigurationResponse(byte[] data, CommandStatus status)
       : base(data, status)

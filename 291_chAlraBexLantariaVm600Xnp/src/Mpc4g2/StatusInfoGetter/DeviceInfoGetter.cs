@@ -5,12 +5,10 @@ using System.Collections.Generic;
 using System.Net;
 using System.Threading;
 using Configuration;
-using Configuration.ConfigurationFileWriter;
 using Threading;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using MainService;
-using Vm600.Xnp.BlueManagement;
 using ch.AlraBex.Lantaria.Xnp;
 
 /// <summary>

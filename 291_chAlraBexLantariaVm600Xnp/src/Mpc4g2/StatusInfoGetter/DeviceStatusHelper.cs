@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.States;
 
-using LantariaCommon;
 
 using Mpc4g2Resx = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Mpc4g2;
 using OperatingModeResx = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Configuration.OperatingMode;
@@ -34,17 +33,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter
         /// </summary>
         private static readonly Dictionary<ILantariaStateValue, Mpc4g2OperatingMode> _operatingModeMapping = new()
         {
-            { Mpc4g2StatesDefinitionProvider.OperatingMode.Maintenance, Mpc4g2OperatingMode.SystemCheck },
+            { Mpc4g2StatesDefinitionProvider.OperatingMode.Maintenance, Mpc4g2OperatingMode.Maintenance },
             { Mpc4g2StatesDefinitionProvider.OperatingMode.FailSafe, Mpc4g2OperatingMode.FailSafe },
             { Mpc4g2StatesDefinitionProvider.OperatingMode.PowerUp, Mpc4g2OperatingMode.PowerUp },
             { Mpc4g2StatesDefinitionProvider.OperatingMode.Recovery, Mpc4g2OperatingMode.Recovery },
-            { Mpc4g2StatesDefinitionProvider.OperatingMode.Unknown, Mpc4g2OperatingMode.NotInitialized },
-            { Mpc4g2StatesDefinitionProvider.OperatingMode.SafeOperational, Mpc4g2OperatingMode.Running },
+            { Mpc4g2StatesDefinitionProvider.OperatingMode.Unknown, Mpc4g2OperatingMode.Unknown },
+            { Mpc4g2StatesDefinitionProvider.OperatingMode.SafeOperational, Mpc4g2OperatingMode.SafeOperational },
         };
 
         private static readonly Dictionary<ILantariaStateValue, Mpc4g2ErrorClass> _errorClassMapping = new()
         {
-            { Mpc4g2StatesDefinitionProvider.ErrorClass.Unknown, Mpc4g2ErrorClass.NoInformation },
+            { Mpc4g2StatesDefinitionProvider.ErrorClass.Unknown, Mpc4g2ErrorClass.Unknown },
             { Mpc4g2StatesDefinitionProvider.ErrorClass.Fatal, Mpc4g2ErrorClass.Fatal },
             { Mpc4g2StatesDefinitionProvider.ErrorClass.Error, Mpc4g2ErrorClass.Error },
             { Mpc4g2StatesDefinitionProvider.ErrorClass.NoError, Mpc4g2ErrorClass.NoError },
@@ -318,10 +317,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter
             {
                 case Mpc4g2OperatingMode.PowerUp:
                     return OperatingModeResx.HelpTextPowerUp;
-                case Mpc4g2OperatingMode.Running:
+                case Mpc4g2OperatingMode.SafeOperational:
                 // SystemCheck is reached from the Maintenance state and shares the Running help
                 // text.
-                case Mpc4g2OperatingMode.SystemCheck:
+                case Mpc4g2OperatingMode.Maintenance:
                     return OperatingModeResx.HelpTextRunning;
                 case Mpc4g2OperatingMode.FailSafe:
                     switch (errorClass)
@@ -336,14 +335,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter
                         // NoError and NoInformation in FailSafe both give an empty string rather
                         // than null, so callers can tell "nothing to say" apart from the null that
                         // is returned for missing input.
-                        case Mpc4g2ErrorClass.NoInformation:
+                        case Mpc4g2ErrorClass.Unknown:
                             return string.Empty;
                         default:
                             throw new ArgumentOutOfRangeException();
                     }
                 case Mpc4g2OperatingMode.Recovery:
                     return OperatingModeResx.HelpTextRecovery;
-                case Mpc4g2OperatingMode.NotInitialized:
+                case Mpc4g2OperatingMode.Unknown:
                     return string.Empty;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -114,24 +114,24 @@ public class Mpc4g2SilDeviceInfoGetter : DeviceInfoGetter
                 {
                     // A raw value that is not a member of the enum becomes Undefined instead of an
                     // unnamed enum value; a missing value is also mapped to Undefined.
-                    status.OperatingMode = Enum.IsDefined(typeof(Configuration.Mpc4g2.Mpc4g2OperatingMode), operatingMode)
-                        ? (Configuration.Mpc4g2.Mpc4g2OperatingMode)operatingMode
-                        : Configuration.Mpc4g2.Mpc4g2OperatingMode.Undefined;
+                    status.OperatingMode = Enum.IsDefined(typeof(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode), operatingMode)
+                        ? (global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode)operatingMode
+                        : global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode.Undefined;
                 }
                 else
                 {
-                    status.OperatingMode = Configuration.Mpc4g2.Mpc4g2OperatingMode.Undefined;
+                    status.OperatingMode = global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode.Undefined;
                 }
 
                 if (TryGetUintValue(sections, "linkVPMonitoringOperatingModeGet", out UInt32 monitoringOperatingMode))
                 {
-                    status.MonitoringOperatingMode = Enum.IsDefined(typeof(Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode), monitoringOperatingMode)
-                        ? (Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode)monitoringOperatingMode
-                        : Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode.Undefined;
+                    status.MonitoringOperatingMode = Enum.IsDefined(typeof(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode), monitoringOperatingMode)
+                        ? (global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode)monitoringOperatingMode
+                        : global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode.Undefined;
                 }
                 else
                 {
-                    status.MonitoringOperatingMode = Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode.Undefined;
+                    status.MonitoringOperatingMode = global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2MonitoringOperatingMode.Undefined;
                 }
 
                 if (TryGetUintValue(sections, "slotNumber", out UInt32 slotNumber))
@@ -142,15 +142,15 @@ public class Mpc4g2SilDeviceInfoGetter : DeviceInfoGetter
                 // A missing or unknown licence value falls back to NormalOperation, not to an
                 // undefined state.
                 status.LicensingStatus = TryGetUintValue(sections, "licenseStatus", out UInt32 licensingStatus)
-                                         && Enum.IsDefined(typeof(Configuration.Mpc4g2.Mpc4g2LicensingStatus), licensingStatus)
-                    ? (Configuration.Mpc4g2.Mpc4g2LicensingStatus)licensingStatus
-                    : Configuration.Mpc4g2.Mpc4g2LicensingStatus.NormalOperation;
+                                         && Enum.IsDefined(typeof(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2LicensingStatus), licensingStatus)
+                    ? (global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2LicensingStatus)licensingStatus
+                    : global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2LicensingStatus.NormalOperation;
 
                 // A missing or unknown error class becomes Undefined.
                 status.ErrorClass = TryGetUintValue(sections, "linkVPErrorClass", out UInt32 errorClass)
-                                    && Enum.IsDefined(typeof(Configuration.Mpc4g2.Mpc4g2ErrorClass), errorClass)
-                    ? (Configuration.Mpc4g2.Mpc4g2ErrorClass)errorClass
-                    : Configuration.Mpc4g2.Mpc4g2ErrorClass.Undefined;
+                                    && Enum.IsDefined(typeof(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2ErrorClass), errorClass)
+                    ? (global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2ErrorClass)errorClass
+                    : global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2ErrorClass.Undefined;
 
                 if (TryGetUintValue(sections, "linkVPNumberOfConnections", out UInt32 currentNumberOfConnections))
                 {

@@ -22,7 +22,7 @@ public static class Mpc4g2SilDeviceStatusHelper
     /// <summary>
     /// Gets the operating mode aligned with device status used by VM600 applications (CymeDor, LANTARIA Editor, MoDM)
     /// </summary>
-    public static string GetOperatingModeText(Configuration.Mpc4g2.Mpc4g2OperatingMode? operatingMode)
+    public static string GetOperatingModeText(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode? operatingMode)
     {
         // No mode gives no text, instead of an empty string.
         if (operatingMode is null)
@@ -32,9 +32,9 @@ public static class Mpc4g2SilDeviceStatusHelper
         // use their ordinary localised names.
         return operatingMode switch
         {
-            Configuration.Mpc4g2.Mpc4g2OperatingMode.RunningAsStandard =>
+            global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode.RunningAsStandard =>
                 OperatingMode.RunningAsSil,
-            Configuration.Mpc4g2.Mpc4g2OperatingMode.RunningLockRequired =>
+            global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode.RunningLockRequired =>
                 OperatingMode.RunningLockRequired,
             _ => operatingMode.GetLocalizedString(),
         };

@@ -20,7 +20,7 @@ public static class Mpc4g2StandardDeviceStatusHelper
     /// <summary>
     /// Gets the operating mode aligned with device status used by VM600 applications (CymeDor, LANTARIA Editor, MoDM)
     /// </summary>
-    public static string GetOperatingModeText(Configuration.Mpc4g2.Mpc4g2OperatingMode? operatingMode)
+    public static string GetOperatingModeText(global::ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2OperatingMode? operatingMode)
     {
         if (operatingMode is null)
             return null;

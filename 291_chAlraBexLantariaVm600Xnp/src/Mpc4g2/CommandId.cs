@@ -1,0 +1,11 @@
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2
+{
+	public enum CommandId : ushort
+	{
+		SetProtectionConfiguration = 0x3002,
+		GetProtectionConfiguration = 0x3008,
+		SetAndActivateProtectionConfiguration = 0x3009,
+		SignCard = 0x300A,
+		SetMonitoringConfiguration = 0x3101
+	}
+}

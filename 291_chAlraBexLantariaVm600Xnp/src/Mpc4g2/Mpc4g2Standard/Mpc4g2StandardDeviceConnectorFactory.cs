@@ -1,0 +1,19 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Xnp;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Mpc4g2Standard
+{
+	public class Mpc4g2StandardDeviceConnectorFactory : IDeviceConnectorFactory
+	{
+		public bool IsApplicable(IConnectableDevice device)
+		{
+			return device is Mpc4g2StandardDevice;
+		}
+
+		public IDeviceConnector CreateDeviceConnector()
+		{
+			return new Mpc4g2StandardDeviceConnector();
+		}
+	}
+}
