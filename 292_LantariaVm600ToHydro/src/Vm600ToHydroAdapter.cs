@@ -207,6 +207,11 @@ namespace Lantaria.Vm600ToHydro
             return probe?.SpeedReference;
         }
 
+        public AngleValue GetInputChannelAngleValue(IWaveformDataEntity waveform)
+        {
+            return (waveform.ProcessingBlock as IVm600ProcessingBlock)?.InputChannel?.SensorOrientation;
+        }
+
         /// <summary>
         /// Gets the angle value information for the input channel of the underlying tacho device.
         /// </summary>

@@ -9,6 +9,7 @@ namespace ch.AlraBex.Lantaria
         TooRecent = 1,
         TooOld = 2,
         Compatible = 3,
-        OnlyProtectionCompatible = 4
+        OnlyProtectionCompatible = 4,
+        RebootRequired = 5
     }
 }

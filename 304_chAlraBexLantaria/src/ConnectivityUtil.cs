@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria
         /// Probes every endpoint in parallel and returns the first that accepts a TCP connection,
         /// or default if none does within 30 seconds.
         /// </summary>
-        public static T? GetFirstRespondingEndPoint<T>(IEnumerable<T> endPoints, CancellationToken cancellationToken = default(CancellationToken)) where T : EndPoint
+        public static T? GetFirstRespondingEndPoint<T>(this IEnumerable<T> endPoints, CancellationToken cancellationToken = default(CancellationToken)) where T : EndPoint
         {
             List<Task> list = new List<Task>();
             T foundEndpoint = default(T);

@@ -240,11 +240,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu
         {
             switch (device.ConnectionMode)
             {
-                case ConnectionMode.IpAddress:
+                case ConnectionMode.HostNameOrIpAddress:
                     return _communicator.TryGetConnectionEndPoints(device.HostNameOrAddress, out _,
                         out _cardConfigurationEndPoint, out _fieldbusConfigurationEndPoint, cancellationToken);
 
-                case ConnectionMode.SerialNumberDns:
+                case ConnectionMode.Serial:
                     return _communicator.TryResolveConnectionEndPoints(device.SerialNumber, out _,
                         out _cardConfigurationEndPoint, out _fieldbusConfigurationEndPoint, cancellationToken);
 

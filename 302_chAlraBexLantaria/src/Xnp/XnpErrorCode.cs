@@ -106,6 +106,9 @@ namespace ch.AlraBex.Lantaria.Xnp
         InhibitedForStateReason = 0x0000001d,
         SpecificError = 0x0000001e,
         ConfigurationError = 0x0000001f,
-        SocketCommunicationError = 0x00000020
+        SocketCommunicationError = 0x00000020,
+        XNP_E_DEVICE_BUSY = 0x00000021,
+        XNP_E_SIGN_FAILED = 0x00000022,
+        Mpc4gMainServiceNoPrivilege = 0x00000023
     }
 }

@@ -42,7 +42,7 @@ public static class CompressionUtil
 	/// <summary>
 	/// Decodes from compressed binary to text.
 	/// </summary>
-	public static string Unzip(byte[] bytes)
+	public static string Unzip(this byte[] bytes)
 	{
 		// Assumes the bytes held UTF-8 text, matching Zip(string).
 		return Encoding.UTF8.GetString(UnzipBytes(bytes).ToArray());

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Vm600 {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class Mpc4g2 {
+    public partial class Mpc4g2 {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

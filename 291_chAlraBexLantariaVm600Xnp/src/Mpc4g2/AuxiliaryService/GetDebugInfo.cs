@@ -21,10 +21,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.AuxiliaryService
 				// NotSupported becomes XnpWrongMessage; every other non-Success status becomes
 				// XnpInvalidArgument.
 				case (ushort)XnpStatusId.NotSupported:
-					throw new XnpException(XnpErrorCode.XnpWrongMessage, Resources.DebugInfoRequestNotSupported);
+					throw new XnpException(XnpErrorCode.UnexpectedAnswer, Resources.DebugInfoRequestNotSupported);
 
 				default:
-					throw new XnpException(XnpErrorCode.XnpInvalidArgument, Resources.DebugInfoRequestUnknownError);
+					throw new XnpException(XnpErrorCode.InvalidArgument, Resources.DebugInfoRequestUnknownError);
 			}
 		}
 	}

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 			//Schema version, monitoring module may be compatible
 			if (mpc4g2DeviceInfo.MonitoringConfigurationSchemaVersion == NO_MONITORING_FIRMWARE)
 			{
-				return CompatibilityResult.NeedsUpdate;
+				return CompatibilityResult.OnlyProtectionCompatible;
 			}
 
 			//if the schema version of the device differs from the local
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 			// Both TooOld and TooRecent on the monitoring schema collapse into NeedsUpdate.
 			if (compatibilityResult != CompatibilityResult.Compatible)
 			{
-				return CompatibilityResult.NeedsUpdate;
+				return CompatibilityResult.OnlyProtectionCompatible;
 			}
 
 			return compatibilityResult;
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 				return getDeviceInfoResponseMessage.DeviceInfo;
 			}
 			// Any non-Success status from the device is raised as an XnpException.
-			throw new XnpException(XnpErrorCode.XnpInvalidArgument, Resources.CouldntGetDeviceInfo);
+			throw new XnpException(XnpErrorCode.InvalidArgument, Resources.CouldntGetDeviceInfo);
 		}
 
 		/// <summary>

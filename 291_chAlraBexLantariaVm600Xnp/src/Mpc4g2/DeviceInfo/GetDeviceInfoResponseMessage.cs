@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.DeviceInfo
 				{
 					return _deviceInfo;
 				}
-				throw new InvalidOperationException(Vm600.Xnp.Resources.UnsuccessfulMessageDeviceVersions);
+				throw new InvalidOperationException(Resources.UnsuccessfulMessageDeviceVersions);
 			}
 			private set => _deviceInfo = value;
 		}

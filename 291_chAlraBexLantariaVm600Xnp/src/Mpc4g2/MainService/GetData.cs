@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 // XnpException with NotSupported.
                 case (ushort)GetDataResponseMessageStatus.UnknownParameter:
                     _logger.Debug("Module: {0}, Data class: {1} not supported", moduleIdentifier, Enum.GetName(typeof(DataClassId), classId));
-                    throw new XnpException(XnpErrorCode.NotSupported, "Data Class: " + Enum.GetName(typeof(DataClassId), classId) + " not supported");
+                    throw new XnpException(XnpErrorCode.UnsupportedCommand, "Data Class: " + Enum.GetName(typeof(DataClassId), classId) + " not supported");
                 // Any other status throws, even though data fragments may already have arrived.
                 default:
                     throw new NotSupportedException("Data Class: " + Enum.GetName(typeof(DataClassId), classId) + " status not supported");

@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                     // A wrong-parameter status is reported as XnpException with NotSupported,
                     // meaning the module does not support this data class.
                     case (ushort)XnpMessageStatus.WrongParmeter:
-                        throw new XnpException(XnpErrorCode.NotSupported, $"DataClass: {Enum.GetName(typeof(DataClassId), classId)} not supported module: {moduleIdentifier}.");
+                        throw new XnpException(XnpErrorCode.UnsupportedCommand, $"DataClass: {Enum.GetName(typeof(DataClassId), classId)} not supported module: {moduleIdentifier}.");
                     // Any other status throws even if earlier fragments were fine, so no partial
                     // result reaches the caller.
                     default:

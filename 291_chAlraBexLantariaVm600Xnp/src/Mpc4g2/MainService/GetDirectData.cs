@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                     break;
                 case (ushort)XnpStatusCode.CommandFailedGeneric:
                     _logger.Debug($"{moduleIdentifier} received negative confirmation for GetDirectDataRequestMessage, channelId {channelId}");
-                    throw new XnpException(XnpErrorCode.CommandFailed,
+                    throw new XnpException(XnpErrorCode.Failure,
                         $"GetDirectDataRequestMessage was not successfully executed, channelId {channelId}");
                 case (ushort)XnpStatusId.NoPacketSubscribedForData:
                     _logger.Debug($"{moduleIdentifier} received positive confirmation for GetDirectDataRequestMessage (but no data present), channelId {channelId}");

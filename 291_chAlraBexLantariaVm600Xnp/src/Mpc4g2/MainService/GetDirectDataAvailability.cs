@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 // no longer active.
                 case (ushort)XnpMessageStatus.WrongParmeter:
                     _logger.Debug("Direct data availability information has been successfully requested from module: {0}, but requested direct record is not available anymore. Try again with updated timestamps.", moduleIdentifier);
-                    throw new XnpException(XnpErrorCode.NotSupported, "Requested data class is not supported. For example channels may no longer be active.");
+                    throw new XnpException(XnpErrorCode.UnsupportedCommand, "Requested data class is not supported. For example channels may no longer be active.");
                 // Any other status throws, so callers never see a partial result.
                 default:
                     throw new NotSupportedException("Direct data availability has been not been correctly executed.");

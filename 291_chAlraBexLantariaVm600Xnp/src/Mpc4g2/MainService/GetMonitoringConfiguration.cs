@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 case (ushort)XnpStatusCode.CommandFailedGeneric:
                     return null;
                 default:
-                    throw new XnpException(XnpErrorCode.Internal, "Command was not successfully executed");
+                    throw new XnpException(XnpErrorCode.Unknown, "Command was not successfully executed");
             }
         }
     }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             var response = xnpSocket.ExecuteRequest<GetNtpConfigurationResponseMessage>(new GetNtpConfigurationRequestMessage());
             return response.StatusId == (int)XnpStatusCode.CommandSuccesfullyExecuted
                 ? response.NtpConfiguration
-                : throw new XnpException(XnpErrorCode.Internal, "Command was not successfully executed");
+                : throw new XnpException(XnpErrorCode.Unknown, "Command was not successfully executed");
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 case (ushort)XnpStatusCode.CommandSuccesfullyExecuted:
                     return responses.Last().PacketDescription;
                 case (ushort)XnpStatusCode.CommandFailedGeneric:
-                    throw new XnpException(XnpErrorCode.CommandFailed,
+                    throw new XnpException(XnpErrorCode.Failure,
                         $"{moduleIdentifier} received negative confirmation for GetPacketDescriptionRequestMessage, classId {classId}");
                 // The module does not know this data class, so the request cannot be retried with
                 // the same class.

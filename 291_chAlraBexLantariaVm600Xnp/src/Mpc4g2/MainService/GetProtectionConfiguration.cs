@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 			switch( responses.Last().StatusId )
 			{
 			default:
-				throw new XnpException( XnpErrorCode.XNP_E_UNEXPECTED, @"Xnp: Unexpected received answer status." );
+				throw new XnpException( XnpErrorCode.UnexpectedAnswer, @"Xnp: Unexpected received answer status." );
 			case ( int )XnpSuccessStatus.SUCCESS:
                 {
                     if ( responses.Count > 1 )
@@ -71,9 +71,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                     return new DeviceSplitConfigurationInfo( xmlFile, splitConfigurationFile );
 				}
 			case ( int )XnpErrorStatus.STATUS_ERROR_PROTECTION_CONFIGURATION_NOT_ACTIVATED:
-				throw new XnpException( XnpErrorCode.XNP_E_DEVICE_ERROR_STATUS, @"Received ""Protection configuration not activated"" error from device." );
+				throw new XnpException( XnpErrorCode.SpecificError, @"Received ""Protection configuration not activated"" error from device." );
 			case ( int )XnpErrorStatus.GENERAL_STATUS_ERROR_COMMAND_NOT_SUPPORTED_WITH_THE_PROTOCOL_VERSION:
-				throw new XnpException( XnpErrorCode.XNP_E_DEVICE_ERROR_STATUS, @"Received ""Command not supported with protocol version"" error from device." );
+				throw new XnpException( XnpErrorCode.SpecificError, @"Received ""Command not supported with protocol version"" error from device." );
 			}
 		}
 	}

@@ -127,18 +127,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 case ComponentId.Mpc4g2ProtectionTestFwPnr:
                     // Equals is called on firmware.DeviceType, so a null firmware or device type
                     // throws instead of returning false.
-                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.TestProt);
+                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2ProtectionTest);
 
                 case ComponentId.Mpc4g2RecoveryFwPnr:
                     // Recovery firmware accepts two device types, and operational firmware also
                     // accepts two.
-                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.DualModePInterceptor) || firmware.DeviceType.Equals(Mpc4g2DeviceType.ArticulatedFilter);
+                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2SilRecovery) || firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2StandardRecovery);
 
                 case ComponentId.Mpc4g2OperationalFwPnr:
-                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.VM600_MPC4_GENERIC) || firmware.DeviceType.Equals(Mpc4g2DeviceType.VM600_MPC4_DEFAULT);
+                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2Sil) || firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2Standard);
 
                 case ComponentId.Mpc4g2CondMonitoringFwPnr:
-                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.Monitor);
+                    return firmware.DeviceType.Equals(Mpc4g2DeviceType.Mpc4g2Monitoring);
 
                 default:
                     return false;

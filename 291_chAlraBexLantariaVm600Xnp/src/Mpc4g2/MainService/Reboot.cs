@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // carries the returned status.
             if (response.StatusId != 1)
             {
-                throw new XnpException(XnpErrorCode.InvalidResponseStatus, $"Returned status: {response.StatusId}");
+                throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Returned status: {response.StatusId}");
             }
         }
     }

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                alreadyPairedWith = response.CurrentPairedElement;
                return false;
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, $"Error status ID {response.StatusId} received for command response 'RequestMonitoringPairingResponseMessage'.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response.StatusId} received for command response 'RequestMonitoringPairingResponseMessage'.");
          }
       }
    }

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 			switch (statusId)
 			{
 				default:
-					throw new XnpException( XnpErrorCode.XNP_E_UNEXPECTED, @"Unexpected return status from MPC4: " + responses[responses.Count - 1].StatusId );
+					throw new XnpException( XnpErrorCode.UnexpectedAnswer, @"Unexpected return status from MPC4: " + responses[responses.Count - 1].StatusId );
 				case (int) XnpSuccessStatus.SUCCESS:
 					// No error just return
 					return;

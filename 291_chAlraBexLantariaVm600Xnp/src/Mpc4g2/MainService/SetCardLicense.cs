@@ -22,9 +22,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // Status 2 is the only error the module reports for this command; any other non-OK
             // value means the reply could not be understood.
             case 2: // other error
-               throw new XnpException(XnpErrorCode.Mpc4gMainServiceUnknown, $"Error status ID {response.StatusId} received for command response 'SetCardLicenseResponseMessage'.");
+               throw new XnpException(XnpErrorCode.Unknown, $"Error status ID {response.StatusId} received for command response 'SetCardLicenseResponseMessage'.");
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, "No OK status received. Invalid answer format received.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, "No OK status received. Invalid answer format received.");
          }
       }
    }

@@ -30,15 +30,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                throw new ArgumentException("The monitoring/protection configuration is invalid: " +                   response.Last().InvalidConfigurationMessage+"!");
 
             case 0x1003:
-               throw new XnpException(XnpErrorCode.Mpc4gMainServiceConfigurationLocked, "Configuration protected by key or disabled by the master.");
+               throw new XnpException(XnpErrorCode.ModuleLocked, "Configuration protected by key or disabled by the master.");
 
             // Only this command reports the unpaired case; protection configuration leaves it to
             // the default branch.
             case 0x1009:
-               throw new XnpException(XnpErrorCode.Mpc4gMainServiceNoPairing, "The monitoring configuration cannot be modified when the module is not paired.");
+               throw new XnpException(XnpErrorCode.NotPaired, "The monitoring configuration cannot be modified when the module is not paired.");
 
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, $"Error status ID {response[response.Count - 1].StatusId} received for command response 'SetMonitoringConfigurationResponseMessage'.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response[response.Count - 1].StatusId} received for command response 'SetMonitoringConfigurationResponseMessage'.");
          }
       }
    }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
          // Last() throws on an empty response list before the status is checked.
          if (response.Last().StatusId != 1)
          {
-            throw new XnpException(XnpErrorCode.ServerMessageCorrupted, "OK message is expected, but we received another question message from mpc4x!");
+            throw new XnpException(XnpErrorCode.UnexpectedAnswer, "OK message is expected, but we received another question message from mpc4x!");
          }
       }
 

@@ -30,10 +30,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                throw new ArgumentException("The monitoring/protection configuration is invalid: " + response.Last().InvalidConfigurationMessage + "!");
 
             case 0x1003:
-               throw new XnpException(XnpErrorCode.Mpc4gMainServiceConfigurationLocked, "Configuration protected by key or disabled by the master.");
+               throw new XnpException(XnpErrorCode.ModuleLocked, "Configuration protected by key or disabled by the master.");
 
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, $"Error status ID {response[response.Count-1].StatusId} received for command response 'SetProtectionConfigurationResponseMessage'.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response[response.Count-1].StatusId} received for command response 'SetProtectionConfigurationResponseMessage'.");
          }
       }
    }

@@ -17,17 +17,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             switch(responseMessage.StatusId)
 			{
 				default:
-					throw new XnpException( XnpErrorCode.XNP_E_UNEXPECTED, @"Unexpected MPC4 status id." );
+					throw new XnpException( XnpErrorCode.UnexpectedAnswer, @"Unexpected MPC4 status id." );
 
 				case ( int )XnpSuccessStatus.SUCCESS:
 					// No error just return
 					break;
 
 				case ( int )XnpErrorStatus.GENERAL_STATUS_ERROR:
-					throw new XnpException( XnpErrorCode.XNP_E_FAIL, @"Unexpected MPC4 status id." );
+					throw new XnpException( XnpErrorCode.Failure, @"Unexpected MPC4 status id." );
 
 				case ( int )XnpErrorStatus.STATUS_ERROR_PROTECTION_CONFIGURATION_NOT_ACTIVATED:
-					throw new XnpException( XnpErrorCode.XNP_E_DEVICE_ERROR_STATUS, @"Received ""Protection configuration not activated"" error from device." );
+					throw new XnpException( XnpErrorCode.SpecificError, @"Received ""Protection configuration not activated"" error from device." );
 
 				case ( int )XnpSignCardErrorStatus.STATUS_ERROR_SIGN_CARD_FAILED:
 					// A signing failure gets its own error code, so callers can tell it from

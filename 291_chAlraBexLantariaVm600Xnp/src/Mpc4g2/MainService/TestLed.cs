@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                break;
 
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, "OK status received. Invalid answer format received.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, "OK status received. Invalid answer format received.");
          }
       }
    }

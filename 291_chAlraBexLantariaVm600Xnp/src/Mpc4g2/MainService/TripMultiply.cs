@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             case 0x1006:
                throw new XnpException(XnpErrorCode.Mpc4gMainServiceNoPrivilege, "No privilege to modify configuration.");
             default:
-               throw new XnpException(XnpErrorCode.ServerMessageCorrupted, $"Error status ID {response[response.Count-1].StatusId} received for command response 'TripMultiplyResponseMessage'.");
+               throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response[response.Count-1].StatusId} received for command response 'TripMultiplyResponseMessage'.");
          }
       }
    }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 	/// Parses decoded device data against the embedded Mpc4g2 outputs schema and builds
 	/// processing-block and output trees from it.
 	/// </summary>
-	public class XnpMpc4g2GenericDataParser : GenericDataParser
+	public partial class XnpMpc4g2GenericDataParser : GenericDataParser
 	{
 		private const string EXTRACTED_DATA = @"Mpc4g2ExtractedData";
 

@@ -215,7 +215,7 @@ public abstract class DeviceInfoGetter : IDisposable
             case CompatibilityResult.RebootRequired:
                 _logger.Warning("Device {0} is not compatible without a reboot", _serialNumber);
                 return false;
-            case CompatibilityResult.MustBeUpgraded:
+            case CompatibilityResult.TooOld:
                 _logger.Warning("Device {0} is not compatible - Firmware update required", _serialNumber);
                 return false;
         }
@@ -232,7 +232,7 @@ public abstract class DeviceInfoGetter : IDisposable
 
         try
         {
-            var dataBlock = GetPacketDescription.Execute(Socket, DataClassId.MeasurementConfiguration, _serialNumber);
+            var dataBlock = GetPacketDescription.Execute(Socket, DataClassId.Status, _serialNumber);
             _statusParser = new XnpMpc4g2GenericDataParser(dataBlock);
 
             var declaredIdentifiers = GetStatusValuesToParse();

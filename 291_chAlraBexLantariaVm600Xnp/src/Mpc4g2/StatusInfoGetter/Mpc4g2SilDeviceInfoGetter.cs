@@ -95,7 +95,7 @@ public class Mpc4g2SilDeviceInfoGetter : DeviceInfoGetter
             // The second argument is 0 and the timestamps are the shared MinValue list; the device
             // serial number is passed along with them.
             var readDataStatus = MainService.GetData.Execute(Socket, 
-                DataClassId.BasicParameterList, 
+                DataClassId.Status, 
                 0,
                 _statusDateTime,
                 _serialNumber);

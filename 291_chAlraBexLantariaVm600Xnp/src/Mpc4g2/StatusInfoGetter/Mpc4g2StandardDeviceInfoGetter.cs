@@ -88,7 +88,7 @@ public class Mpc4g2StandardDeviceInfoGetter : DeviceInfoGetter
         try
         {
             var readDataStatus = MainService.GetData.Execute(Socket, 
-                DataClassId.BasicParameterList, 
+                DataClassId.Status, 
                 0,
                 _statusDateTime,
                 _serialNumber);

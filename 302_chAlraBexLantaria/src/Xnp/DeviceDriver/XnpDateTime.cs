@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 /// Device timestamp as seconds since 1970 plus nanoseconds, with the matching DateTime kept
 /// alongside.
 /// </summary>
-public readonly struct XnpDateTime : IComparable
+public readonly partial struct XnpDateTime : IComparable
 {
     /// <summary>
     /// Both fields at uint.MaxValue, so this compares greater than every other value.

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService.GetIpConfigurati
 			Response response = udpSocket.ExecuteRequest<Response>(new Request(deviceSerialNumber), new IPEndPoint(IPAddress.Broadcast, port));
 			if ((XnpStatusIdEnum)response.StatusId != XnpStatusIdEnum.Success || response.Configuration == null)
 			{
-				throw new XnpException(XnpErrorCode.StatusNotExpected, "UdpSysConfig GetConfiguration didn't return a successful status");
+				throw new XnpException(XnpErrorCode.UnexpectedAnswer, "UdpSysConfig GetConfiguration didn't return a successful status");
 			}
 			return response.Configuration;
 		}

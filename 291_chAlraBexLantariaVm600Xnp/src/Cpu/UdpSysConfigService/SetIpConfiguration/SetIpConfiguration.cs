@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService.SetIpConfigurati
 
             if ((XnpStatusIdEnum)response.StatusId != XnpStatusIdEnum.Success)
             {
-                throw new XnpException(XnpErrorCode.StatusNotExpected, "UdpSysConfig LongTask didn't return a successful status");
+                throw new XnpException(XnpErrorCode.UnexpectedAnswer, "UdpSysConfig LongTask didn't return a successful status");
             }
         }
     }
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService.SetIpConfigurati
                     return;
                 }
 
-                throw new XnpException(XnpErrorCode.StatusNotExpected, "The IP configuration of the request could not be read.", this);
+                throw new XnpException(XnpErrorCode.UnexpectedAnswer, "The IP configuration of the request could not be read.", this);
             }
 
             throw new XnpException(XnpErrorCode.Unknown, "The request has an unexpected status.", this);

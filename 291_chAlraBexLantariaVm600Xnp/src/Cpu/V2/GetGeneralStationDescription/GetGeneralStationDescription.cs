@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.V2.GetGeneralStationDescription
                 return response.GsdFile;
             }
 
-            throw new XnpException(XnpErrorCode.StatusNotExpected, "Get Gsd LongTask didn't return a successful status.");
+            throw new XnpException(XnpErrorCode.UnexpectedAnswer, "Get Gsd LongTask didn't return a successful status.");
         }
     }
 }

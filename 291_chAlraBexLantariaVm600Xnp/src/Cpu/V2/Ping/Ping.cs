@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.V2.Ping
             var response = socket.ExecuteRequest<Response>(new Request(), TimeSpan.Zero);
             if (response.StatusId != (ushort)StatusIdEnum.Success)
             {
-                throw new XnpException(XnpErrorCode.StatusNotExpected, "Ping didn't return a successful status.");
+                throw new XnpException(XnpErrorCode.UnexpectedAnswer, "Ping didn't return a successful status.");
             }
         }
     }

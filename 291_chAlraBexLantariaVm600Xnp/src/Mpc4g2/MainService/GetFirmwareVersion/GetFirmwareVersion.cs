@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion
       {
         return response.DeviceVersions;
       }
-      throw new XnpException(XnpErrorCode.ServerMessageCorrupted, "No OK status received. Invalid answer format received.");
+      throw new XnpException(XnpErrorCode.UnexpectedAnswer, "No OK status received. Invalid answer format received.");
     }
   }
 }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.Locate
                                                             TimeSpan.Zero);
          if (response.StatusId != 1)
          {
-            throw new XnpException(XnpErrorCode.ServerMessageCorrupted, $"Error status ID {response.StatusId} received for command response 'LocateResponseMessage'.");
+            throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response.StatusId} received for command response 'LocateResponseMessage'.");
          }
       }
    }
