@@ -27,7 +27,7 @@ namespace Lantaria.Vm600ToHydro
         /// 4 mA is the lower end of a current-loop sensor's range. GetAmplitudeOffset maps this
         /// current to a physical offset.
         /// </summary>
-        private static readonly PhysicalValue _airgapSensorMeasurementRangeMinValueForElectricalCurrent = new PhysicalValue(4, Unit.Get(Unit.Names.mA), true);
+        private static readonly PhysicalValue _airgapSensorMeasurementRangeMinValueForElectricalCurrent = new PhysicalValue(4, SystemUnitsProvider.Units.Milliampere, true);
 
         /// <summary>
         /// Tries to the create hydro aggregated data item.
@@ -58,7 +58,7 @@ namespace Lantaria.Vm600ToHydro
         public bool IsInputChannelAcDc(IWaveformDataEntity waveform)
         {
             var probe = waveform.ProcessingBlock as IVm600ProcessingBlock;
-            return probe?.Coupling == SignalCoupling.AcDc;
+            return (probe as IProcessingBlock)?.Coupling == SignalCoupling.AcDc;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Lantaria.Vm600ToHydro
         public bool IsInputChannelAc(IWaveformDataEntity waveform)
         {
             var probe = waveform.ProcessingBlock as IVm600ProcessingBlock;
-            return probe?.Coupling == SignalCoupling.Ac;
+            return (probe as IProcessingBlock)?.Coupling == SignalCoupling.Ac;
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Lantaria.Vm600ToHydro
         {
             // Only Warning becomes a flag. Every other quality, including worse ones, maps to no
             // flags.
-            return lantariaQuality == LantariaQuality.Warning ? DataFlags.ProcessingWarning : 0;
+            return lantariaQuality == LantariaQuality.Uncertain ? DataFlags.Warning : 0;
         }
 
         /// <summary>

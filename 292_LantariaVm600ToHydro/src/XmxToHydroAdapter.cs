@@ -91,7 +91,7 @@ namespace Lantaria.Vm600ToHydro
             // gives no flags.
             const XmxDataFlags AllowedXmxDataFlags = XmxDataFlags.WfmFout | XmxDataFlags.ProcessingWarning | XmxDataFlags.InvalidTachoInformation | XmxDataFlags.InvalidCarrierFrequencyInformation;
 
-            return (xmxDataFlags & ~AllowedXmxDataFlags) == 0 ? 0 : DataFlags.ProcessingWarning;
+            return (xmxDataFlags & ~AllowedXmxDataFlags) == 0 ? 0 : DataFlags.Warning;
         }
     }
 }

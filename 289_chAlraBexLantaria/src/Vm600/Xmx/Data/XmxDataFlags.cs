@@ -39,5 +39,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         /// Bit 28, apart from the raw and global output groups.
         /// </summary>
         OutOfScale  = 0x10000000, // Value out of scale	
+        WfmFout = 0x00000040,
+        ProcessingWarning = 0x00000080,
+        InvalidTachoInformation = 0x00000100,
+        InvalidCarrierFrequencyInformation = 0x00000200,
     }
 }
