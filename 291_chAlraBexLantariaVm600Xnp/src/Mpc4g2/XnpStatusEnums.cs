@@ -2,14 +2,6 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2
 {
-	public enum XnpStatusId : ushort
-	{
-		Success = XnpGlobalStatus.SUCCESS,
-		NotSupported = XnpGlobalStatus.UNSUPPORTED_COMMAND,
-		UnknownValue = XnpGlobalStatus.INVALID_ARGUMENT,
-		NoPacketSubscribedForData = XnpGlobalStatus.DATA_NOT_AVAILABLE
-	}
-
 	public enum XnpMessageStatus : ushort
 	{
 		Empty = XnpGlobalStatus.REQUEST,
