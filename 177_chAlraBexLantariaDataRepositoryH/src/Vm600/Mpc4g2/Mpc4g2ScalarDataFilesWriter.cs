@@ -15,7 +15,7 @@ internal class Mpc4g2ScalarDataFilesWriter : HdDataFilesWriter
     protected override IHdDataFileDefinition FileDefinition { get; } = Mpc4g2ScalarDataFileDefinition.FileDefinition;
 
 
-    public Mpc4g2ScalarDataFilesWriter(IFilesArchive filesArchive, IFilesLock filesLock, IHdDataFilesMapping filesMapping, Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, Guid dataEntityId, IHdDataFileOptions dataFileOptions, FileNamesGetter fileNamesGetter) : base(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
+    public Mpc4g2ScalarDataFilesWriter(IFilesArchive filesArchive, IFilesLock filesLock, IHdDataFilesMapping filesMapping, ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, Guid dataEntityId, IHdDataFileOptions dataFileOptions, FileNamesGetter fileNamesGetter) : base(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
     {
     }
        
@@ -24,7 +24,7 @@ internal class Mpc4g2ScalarDataFilesWriter : HdDataFilesWriter
     /// The item must be an Mpc4g2ScalarDataItem; any other type throws an InvalidCastException at
     /// the cast.
     /// </summary>
-    protected override void Write(IHdDataFileWriter currentFileWriter, Common.Configuration.Items.Data.ILantariaDataItem dataItem,
+    protected override void Write(IHdDataFileWriter currentFileWriter, ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem dataItem,
                                   out int writtenByteInStandardFile, out int writtenByteInVariableSizeDataFile)
     {
         Mpc4g2ScalarDataItem realDataItem = (Mpc4g2ScalarDataItem)dataItem;
@@ -38,7 +38,7 @@ internal class Mpc4g2ScalarDataFilesWriter : HdDataFilesWriter
     /// <summary>
     /// Scalar items have no variable-size part, so this is never meant to be reached.
     /// </summary>
-    protected override int GetItemVariableSize(Common.Configuration.Items.Data.ILantariaDataItem dataItem)
+    protected override int GetItemVariableSize(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem dataItem)
     {
         throw new NotSupportedException();
     }

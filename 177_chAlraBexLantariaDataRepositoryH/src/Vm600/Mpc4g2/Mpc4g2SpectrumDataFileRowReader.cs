@@ -199,7 +199,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
     /// stream position is left after the payload.
     /// </summary>
     public static bool TryParseVariableSizeDataRow(BinaryReader binaryReader, long positionInVariableSizeDataStream, HdDataFormat dataFormat,
-                                         float rangeMin, float rangeMax, out Common.Configuration.Items.Data.LantariaPolarValue[] values)
+                                         float rangeMin, float rangeMax, out ch.AlraBex.Lantaria.Common.Configuration.Items.Data.LantariaPolarValue[] values)
     {
         binaryReader.BaseStream.Position = positionInVariableSizeDataStream;
         switch (dataFormat)

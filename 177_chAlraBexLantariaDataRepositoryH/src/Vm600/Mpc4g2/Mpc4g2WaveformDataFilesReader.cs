@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 {
     internal abstract class Mpc4g2WaveformDataFilesReader : HdDynamicDataFilesReader<IMpc4g2WaveformDataEntity>
     {
-        protected Mpc4g2WaveformDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IMpc4g2WaveformDataEntity dataEntity, Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
+        protected Mpc4g2WaveformDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IMpc4g2WaveformDataEntity dataEntity, ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints)
         {
         }
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
         protected override int RowSize { get; } = Mpc4g2WaveformDataFileDefinition.FileDefinition.VersionInfos[_version].RowSize;
 
 
-        public Mpc4g2WaveformDataFilesReaderV1(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IMpc4g2WaveformDataEntity dataEntity, Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
+        public Mpc4g2WaveformDataFilesReaderV1(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IMpc4g2WaveformDataEntity dataEntity, ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints)
         {
             // RowSize is fixed from the 1.0 layout, so every mapping must be version 1.0. A single
@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
         }
 
 
-        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out Common.Configuration.Items.Data.ILantariaDataItem dataItem)
+        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem dataItem)
         {
             // A row can only be decoded after TryReadFileHeader has stored the header for this
             // file index. A missing or null header is treated as a sequencing error, not a bad

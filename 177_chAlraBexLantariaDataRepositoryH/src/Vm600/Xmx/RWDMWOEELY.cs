@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                 HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
                 XmxDataRepositoryContentIdentifierProvider.XmxOrbitDataRepositoryContentIdentifier,
                 GlobalProvider.PackageId,
-                Common.Configuration.DataType.Orbit,
+                ch.AlraBex.Lantaria.Common.Configuration.DataType.Orbit,
                 XmxOrbitDataFileRowParser.FileVersion,
                 XmxOrbitDataFileRowParser.RowSize,
                 RWDMWOEEPH.ILUFFWNEPS(7284),

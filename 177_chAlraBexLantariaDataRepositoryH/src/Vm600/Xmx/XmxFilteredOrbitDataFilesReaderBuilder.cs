@@ -1,8 +1,8 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
-    using Common.Configuration.Cache;
-    using Common.Configuration.Filters.Data;
-    using Common.Configuration.Range;
+    using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+    using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Range;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 
     /// <summary>

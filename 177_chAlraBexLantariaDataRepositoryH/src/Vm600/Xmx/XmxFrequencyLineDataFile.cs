@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
     using System;
 
-    using Common.Configuration.Items.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
     using Vm600;
     using ch.AlraBex.Lantaria.Vm600.Xmx;

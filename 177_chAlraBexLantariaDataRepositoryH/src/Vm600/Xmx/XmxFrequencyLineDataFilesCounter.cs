@@ -2,8 +2,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
     using System.Collections.Generic;
 
-    using Common.Configuration.Filters.Data;
-    using Common.Configuration.Range;
+    using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
     /// <summary>
     /// Counts frequency line rows. It only needs the row size, which must equal

@@ -3,10 +3,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
     using System;
     using System.Collections.Generic;
 
-    using Common.Configuration.Cache;
-    using Common.Configuration.Filters.Data;
-    using Common.Configuration.Items.Data;
-    using Common.Configuration.Range;
+    using ch.AlraBex.Lantaria.Common.Configuration.Cache;
+    using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
     using ch.AlraBex.Lantaria.Vm600.Xmx;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;

@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
     using System;
 
-    using Common.Configuration.Cache;
+    using ch.AlraBex.Lantaria.Common.Configuration.Cache;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 
     using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;

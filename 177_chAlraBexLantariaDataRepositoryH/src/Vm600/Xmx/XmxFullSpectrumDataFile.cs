@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx;
 
 using System;
 using System.IO;
-using Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 
 /// <summary>

@@ -2,8 +2,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
     using System.Collections.Generic;
 
-    using Common.Configuration.Filters.Data;
-    using Common.Configuration.Range;
+    using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
     /// <summary>
     /// Row counter for full spectrum files. These files start with a header that includes a data

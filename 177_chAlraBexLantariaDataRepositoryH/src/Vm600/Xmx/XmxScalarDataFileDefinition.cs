@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
             ch.AlraBex.Lantaria.DataRepository.Vm600.XmxDataRepositoryContentIdentifierProvider.XmxScalarDataRepositoryContentIdentifier,
             ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider.PackageId,
-            Common.Configuration.DataType.Scalar,
+            ch.AlraBex.Lantaria.Common.Configuration.DataType.Scalar,
             XmxScalarDataFile.FileVersion,
             XmxScalarDataFile.RowSize,
             "4-20mA",

@@ -25,11 +25,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 			IFilesLock filesLock,
 			IFileHeaderInformation fileHeaderInformation,
 			XmxWaveformDataEntity dataEntity,
-			Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
-			IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+			ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
+			IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
 			bool headerOnly,
 			FileArchiveStreamMode streamMode,
-			params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints)
+			params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints) : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints)
 		{
 		}
 
