@@ -1,0 +1,11 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database.DataBuffer
+{
+	internal static class ColumnNameDefinitions
+	{
+		public const string TimestampColumnName = "Timestamp";
+
+		public const string ItemIdColumnName = "ID";
+
+		public const string ItemRevisionColumnName = "Revision";
+	}
+}
