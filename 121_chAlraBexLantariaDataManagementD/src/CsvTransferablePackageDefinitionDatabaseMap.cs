@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.DataRepository.Database;
 
 namespace ch.AlraBex.Lantaria.DataManagement.Database
 {
-	public abstract class CsvTransferablePackageDefinitionDatabaseMap : ICsvTransferablePackageDefinitionDatabaseMap
+	public abstract partial class CsvTransferablePackageDefinitionDatabaseMap : ICsvTransferablePackageDefinitionDatabaseMap
 	{
 		protected abstract ITableDefinition TableDefinition { get; }
 

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcVectorDataRepositoryContentIdentifier, 
                                                                 (XmcVectorDataTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcVectorDataTableDefinition.Instance,
-                                                                VectorDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcVectorDataCsvTransferablePackageDefinitionDatabaseMap.Instance);
             // The full-spectrum map is a singleton whose constructor builds its joined query.
             // Reading Instance here runs that constructor, which reads the foreign keys of
             // XmcFullSpectrumTableDefinition.
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcFilteredOrbitDataRepositoryContentIdentifier,
                                                                 (XmcFilteredOrbitTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcFilteredOrbitTableDefinition.Instance,
-                                                                FilteredOrbitDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcFilteredOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcPhasorDataRepositoryContentIdentifier,
                                                                 (XmcPhasorDataTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcPhasorDataTableDefinition.Instance,
@@ -53,23 +53,23 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcFrequencyLineDataRepositoryContentIdentifier,
                                                                 (XmcFrequencyLineDataTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcFrequencyLineDataTableDefinition.Instance,
-                                                                FrequencyLineDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcFrequencyLineCsvTransferablePackageDefinitionDatabaseMap.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcWaveformDataRepositoryContentIdentifier,
                                                                 (XmcWaveformTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcWaveformTableDefinition.Instance,
-                                                                WaveformDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcWaveformCsvTransferablePackageDefinitionDatabaseMap.Instance);
 
             // Cartesian-pair and orbit data are registered the same way as the kinds above, with
             // one identifier, table and map each.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcCartesianPairDataRepositoryContentIdentifier,
                                                                 (XmcCartesianPairDataTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcCartesianPairDataTableDefinition.Instance,
-                                                                CartesianPairDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcCartesianPairCsvTransferablePackageDefinitionDatabaseMap.Instance);
 
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcOrbitDataRepositoryContentIdentifier,
                                                                 (XmcOrbitTableDefinition.Instance as DataTableDefinition).DataType,
                                                                 XmcOrbitTableDefinition.Instance,
-                                                                OrbitDataTransferablePackageDatabaseMapXmc.Instance);
+                                                                XmcOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
 
         }
 	}

@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.DataBuffer
 	{
 		public const string TimestampColumnName = "Timestamp";
 
-		public const string ItemIdColumnName = "ID";
+		public const string ItemIdColumnName = "Id";
 
 		public const string ItemRevisionColumnName = "Revision";
 	}

@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Xmc
 	{
 		public const string Timestamp = "Timestamp";
 
-		public const string Id = "ID";
+		public const string Id = "Id";
 
 		public const string ConfigurationRevision = "Revision";
 

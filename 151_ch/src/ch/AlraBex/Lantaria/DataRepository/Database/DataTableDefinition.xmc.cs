@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.DataRepository.Database
+{
+	public abstract partial class DataTableDefinition
+	{
+		public virtual IEnumerable<ForeignKeyConstraint> ForeignKeyConstrainsts => Enumerable.Empty<ForeignKeyConstraint>();
+	}
+}
