@@ -291,7 +291,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
         }
 
-        protected abstract Int32 GetItemVariableSize(ILantariaDataItem dataItem);
+        protected virtual Int32 GetItemVariableSize(ILantariaDataItem dataItem)
+        {
+            throw new NotSupportedException();
+        }
 
         /// <summary>
         /// Returns false only when the item's revision is older than the one used for the last

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
-using ch.AlraBex.RalroRen.Components;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess;

@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FileParsing
 {
-  internal class Mpc4g2OrbitDataFileReader : HdDataFileReader<Mpc4g2OrbitDataEntity>
+  internal class Mpc4g2OrbitDataFileReader : HdDynamicDataFilesReader<Mpc4g2OrbitDataEntity>
   {
     #region Fields
 

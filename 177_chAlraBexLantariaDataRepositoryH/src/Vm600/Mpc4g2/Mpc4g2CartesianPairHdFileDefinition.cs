@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Services.Definition;
 using ch.AlraBex.Lantaria.Data.Mpc4g2;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Vm600;
@@ -263,7 +262,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 		, DataEntityCacheGroup dataEntityCacheGroup
 		, Guid dataEntityId
 		, IHdDataFileOptions dataFileOptions
-		, FileNamesGetter fileNamesGetter)
+		, HdDataFilesWriter.FileNamesGetter fileNamesGetter)
 		: HdDataFilesWriter(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
 	{
 		protected override bool HasVariableDataFileSize { get; } =

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
           sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, xWaveformValue);
           sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, yWaveformValue);
           break;
-        case HdDataFormat.UInt16Scaled:
+        case HdDataFormat.ScaledUInt16:
           bool hasOverRange;
           // Scaled samples depend on the header's Min and Max; values outside that range set the
           // over-range flag instead of failing.

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
     /// <summary>
     /// Reader class for MPC4 orbit data files.
     /// </summary>
-    internal class Mpc4g2OrbitDataFilesReader : Mpc4g2OrbitDataFilesReaderBase {
+    internal class Mpc4g2OrbitDataFilesReader : HdDynamicDataFilesReader<Mpc4g2OrbitDataEntity> {
 
         #region Fields
 

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Cache;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;

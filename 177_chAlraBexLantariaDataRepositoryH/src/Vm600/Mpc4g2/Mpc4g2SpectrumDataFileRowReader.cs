@@ -204,7 +204,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         binaryReader.BaseStream.Position = positionInVariableSizeDataStream;
         switch (dataFormat)
         {
-            case HdDataFormat.Raw:
+            case HdDataFormat.Float:
                 return HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values);
             // Scaled values are mapped back into the range from rangeMin to rangeMax, so the range
             // given here must match the one used when writing.

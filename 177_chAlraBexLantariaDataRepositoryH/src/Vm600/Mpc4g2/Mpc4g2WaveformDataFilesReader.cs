@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
             {
                 case HdDataFormat.Float:
                     return HdHelper.TryDeserializeFloatArray(binaryReader, length, out values);
-                case HdDataFormat.Scaled16:
+                case HdDataFormat.ScaledUInt16:
                     // Scaled16 values are mapped back into floats using the header's scale range,
                     // rangeMin to rangeMax.
                     return HdHelper.TryDeserializeScaledUInt16ToFloatArray(binaryReader, rangeMin, rangeMax, length, out values);

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             // fixed row.
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.Float32:
+                case HdDataFormat.Float:
                     // The X waveform is always written before the Y waveform; the reader relies on
                     // this order at the stored position.
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter,
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                         yWaveformValue);
                     break;
 
-                case HdDataFormat.UInt16Scaled:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
                         xWaveformValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max,
                         out isScaledValueClippedUp);

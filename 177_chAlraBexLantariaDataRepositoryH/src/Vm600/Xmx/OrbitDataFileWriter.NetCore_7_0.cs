@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             // With no valid configured range, scaled files take the widest full display range of
             // both axes, e.g. X -100..80 and Y -90..120 give -100..120.
-            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.UInt16Scaled && !_dataFileOptionsToUse.ScaleRange.IsValid)
+            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
             {
                 var orbitDataEntity = (IOrbitDataEntity) dataEntity;
 
@@ -119,11 +119,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             // differ in scale range.
             switch (DataFileOptions.DataFormat)
             {
-                case HdDataFormat.Float32:
+                case HdDataFormat.Float:
                     singleValueSize = 4;
                     break;
 
-                case HdDataFormat.UInt16Scaled:
+                case HdDataFormat.ScaledUInt16:
                     singleValueSize = 2;
                     break;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileContentOrganization;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileHeader;
-using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FilesAccess.FileVersionParsingConstraint;
 using ch.AlraBex.Lantaria.DataRepository.Vm600;
 using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
@@ -23,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                 ch.AlraBex.Lantaria.Common.Configuration.DataType.Orbit,
                 XmxOrbitDataFileRowParser.FileVersion,
                 XmxOrbitDataFileRowParser.RowSize,
-                RWDMWOEEPH.ILUFFWNEPS(7284),
+                StringTable.Get(7284),
                 typeof(XmxOrbitDataEntity));
     }
 
@@ -40,7 +38,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         /// </summary>
         public static readonly int RowSize = 85;
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(RWDMWOEEPH.ILUFFWNEPS(3212));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(3212));
 
         /// <summary>
         /// The fields are read strictly in file order. On the first field that fails to parse it
@@ -82,7 +80,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, currentOffset, out hasSpeed))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(7576)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(7576)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -93,7 +91,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out startSpeedValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(5494)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(5494)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -102,7 +100,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out endSpeedValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(5599)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(5599)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -111,7 +109,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, currentOffset, out xWaveformDataFlags))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(6077)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(6077)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -120,7 +118,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, currentOffset, out yWaveformDataFlags))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(5709)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(5709)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -129,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseTimeSpan(rowBytesWithoutTimestamp, currentOffset, out startDeltaTime))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(5661)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(5661)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -139,7 +137,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseTimeSpan(rowBytesWithoutTimestamp, currentOffset, out endDeltaTime))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2315)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2315)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -148,7 +146,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out startSamplingFrequency))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2487)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2487)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -157,7 +155,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out endSamplingFrequency))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2283)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2283)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -166,7 +164,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out startDcValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2931)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2931)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -175,7 +173,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out endDcValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(3021)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(3021)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -184,7 +182,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out startCmvValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2652)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2652)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -193,7 +191,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, currentOffset, out endCmvValue))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2604)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2604)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -202,7 +200,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             if (!HdHelper.TryParseInt(rowBytesWithoutTimestamp, currentOffset, out pointCountPerRotation))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(2743)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(2743)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -213,7 +211,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             // variable-size file.
             if (!HdHelper.TryParseLong(rowBytesWithoutTimestamp, currentOffset, out positionInVariableSizeDataStream))
             {
-                _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(3379)}{currentOffset}{RWDMWOEEPH.ILUFFWNEPS(7212)}{rowBytesWithoutTimestamp.Length}{RWDMWOEEPH.ILUFFWNEPS(4861)}");
+                _logger.Error($"{StringTable.Get(3379)}{currentOffset}{StringTable.Get(7212)}{rowBytesWithoutTimestamp.Length}{StringTable.Get(4861)}");
 
                 return false;
             }
@@ -237,11 +235,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             switch (dataFormat)
             {
-                case HdDataFormat.Float32Bit:
+                case HdDataFormat.Float:
                     return HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out xWaveformValue)
                            && HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out yWaveformValue);
 
-                case HdDataFormat.Scaled16Bit:
+                case HdDataFormat.ScaledUInt16:
                     return HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out xWaveformValue) &&
                            HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out yWaveformValue);
 

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 {
-    using Common.Configuration;
+    using ch.AlraBex.Lantaria.Common.Configuration;
     using Vm600;
     using ch.AlraBex.Lantaria.Standard.Vm600;
     using DataRepository.Vm600;

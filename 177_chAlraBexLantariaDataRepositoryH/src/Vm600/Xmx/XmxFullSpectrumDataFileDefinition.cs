@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx;
 
-using Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using DataRepository.Vm600;
 using Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;

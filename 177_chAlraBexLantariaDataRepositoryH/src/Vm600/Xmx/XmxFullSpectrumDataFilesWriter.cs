@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             // Scaled 16-bit storage needs a valid min/max to map floats onto ushort. Without one,
             // the entity's full display range, converted to the reference unit, is used.
-            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Scaled16Bit && !_dataFileOptionsToUse.ScaleRange.IsValid) {
+            if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid) {
                 var spectrumDataEntity = (ISpectrumDataEntity)dataEntity;
                 var min = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
                 var max = spectrumDataEntity.MaxFullDisplayValue.ConvertToReference().Value;
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             // Both axes must carry phase, because the arrays are stored as amplitude/phase pairs.
             if (!fullSpectrumDataItem.XSpectrumDataItem.HasPhase || !fullSpectrumDataItem.YSpectrumDataItem.HasPhase)
-                throw new System.NotSupportedException(RWDMWOEEPH.ILUFFWNEPS(7520));
+                throw new System.NotSupportedException(StringTable.Get(7520));
 
             HdHelper.EncodePolarValuesArrayToFloatArray(
                 fullSpectrumDataItem.XSpectrumDataItem.RawValue, out var rawXPolarData);
@@ -159,10 +159,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             // format configured there.
             switch (DataFileOptions.DataFormat)
             {
-                case HdDataFormat.Float32Bit:
+                case HdDataFormat.Float:
                     arrayItemSize = sizeof(float);
                     break;
-                case HdDataFormat.Scaled16Bit:
+                case HdDataFormat.ScaledUInt16:
                     arrayItemSize = sizeof(ushort);
                     break;
                 default:

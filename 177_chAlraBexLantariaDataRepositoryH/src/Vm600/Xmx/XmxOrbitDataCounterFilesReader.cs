@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
     /// </summary>
     internal class XmxOrbitDataCounterFilesReader : HdDataCounterFilesReader
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(RWDMWOEEPH.ILUFFWNEPS(7587));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(7587));
 
         public XmxOrbitDataCounterFilesReader(
                 IEnumerable<IHdFileMapping> fileMappings,
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                 if (!HdDataFileHeaderInformationWithDataFormat.TryReadHeader(this.CurrentBinaryReader,
                     out var headerInformation))
                 {
-                    _logger.Error($"{RWDMWOEEPH.ILUFFWNEPS(7666)}{ReaderName}{RWDMWOEEPH.ILUFFWNEPS(7597)}");
+                    _logger.Error($"{StringTable.Get(7666)}{ReaderName}{StringTable.Get(7597)}");
 
                     return false;
                 }

@@ -204,8 +204,8 @@ public static class XmxSpectrumDataFile
         // the same encoding. rangeMin and rangeMax are used only for the scaled format.
         return dataFormat switch
         {
-            HdDataFormat.UnscaledFloat => HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values),
-            HdDataFormat.ScaledUint16 => HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
+            HdDataFormat.Float => HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values),
+            HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
             _ => throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null),
         };
     }
@@ -218,8 +218,8 @@ public static class XmxSpectrumDataFile
         
         return dataFormat switch
         {
-            HdDataFormat.UnscaledFloat => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
-            HdDataFormat.ScaledUint16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
+            HdDataFormat.Float => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
+            HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
             _ => throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null),
         };
     }

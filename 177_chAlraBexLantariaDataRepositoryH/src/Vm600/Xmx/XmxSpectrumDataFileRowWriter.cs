@@ -44,12 +44,12 @@ public static class XmxSpectrumDataFileRowWriter
         // dataFlags, which is stored in the row.
         switch (dataFileOptions.DataFormat)
         {
-            case HdDataFormat.UnscaledFloat:
+            case HdDataFormat.Float:
                 // Fully unscaled. We even do not use the phase of the value here
                 sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, values);
                 break;
                 
-            case HdDataFormat.ScaledUint16:
+            case HdDataFormat.ScaledUInt16:
                 // Scale only the values and consider the Phase since it can be restored later
                 bool valuesOutOfScaleRange;
                 // With phase, the scaled encoding keeps the phase so that polar values can be

@@ -60,7 +60,7 @@ internal class XmxSpectrumDataFilesWriter : HdDataFilesWriter
 		_dataFileOptionsToUse = DataFileOptions.Clone();
 
 		//When option requires scale standard, we need to use current data entity option to set the header scale.
-		if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaleStandard && (_dataFileOptionsToUse.ScaleRange.IsValid == false))
+		if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && (_dataFileOptionsToUse.ScaleRange.IsValid == false))
 		{
 			// The scale range falls back to the entity's default full display range, converted to
 			// reference units. Values in this file are scaled against that range.
@@ -141,10 +141,10 @@ internal class XmxSpectrumDataFilesWriter : HdDataFilesWriter
 		// changed on the clone, so both give the same result.
 		switch (DataFileOptions.DataFormat)
 		{
-			case HdDataFormat.AbsoluteFixedPointNumberAlignment:
+			case HdDataFormat.Float:
 				singleValueSize = sizeof(float);
 				break;
-			case HdDataFormat.ScaleStandard:
+			case HdDataFormat.ScaledUInt16:
 				singleValueSize = sizeof(short);
 				break;
 			default:

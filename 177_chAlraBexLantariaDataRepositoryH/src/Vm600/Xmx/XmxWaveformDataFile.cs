@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                 {
                     case HdDataFormat.Float:
                         return HdHelper.TryDeserializeFloatArray(binaryReader, length, out values);
-                    case HdDataFormat.Scaled16BitInteger:
+                    case HdDataFormat.ScaledUInt16:
                         return HdHelper.TryDeserializeScaledUInt16ToFloatArray(binaryReader, rangeMin, rangeMax, length, out values);
                     // An unknown format throws inside the try, so it ends as a logged false return
                     // rather than an exception to the caller.

@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                 var size = dataFileOptions.DataFormat switch
                 {
                     HdDataFormat.Float => sizeof(Single),
-                    HdDataFormat.Scaled16BitInteger => sizeof(UInt16),
+                    HdDataFormat.ScaledUInt16 => sizeof(UInt16),
                     _ => throw new ArgumentOutOfRangeException()
                 };
                 // The position moves back by the skipped bytes, so that position plus index times
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                     // of the trimmed data.
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArray(variableSizeDataBinaryWriter, values, index);
                     break;
-                case HdDataFormat.Scaled16BitInteger:
+                case HdDataFormat.ScaledUInt16:
                     // Values outside the scale range are clipped when packed into 16 bits, which
                     // is reported back as a flag.
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16Array(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out var wasScaledOutOfRange, index);

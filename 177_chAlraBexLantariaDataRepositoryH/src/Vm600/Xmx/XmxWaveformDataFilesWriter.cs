@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
 			// A 16-bit integer format needs a valid scale range to map samples; without one the
 			// entity's full display range, converted to the reference unit, is used.
-			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Integer16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+			if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
 			{
 				var waveformDataEntity = (IWaveformDataEntity) dataEntity;
 				float minRange = waveformDataEntity.MinFullDisplayValue.ConvertToReference().Value;
@@ -132,11 +132,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 			// give 4096 bytes; any other format throws.
 			switch (DataFileOptions.DataFormat)
 			{
-				case HdDataFormat.Floating32:
+				case HdDataFormat.Float:
 					numberBytePerPoint = 4;
 					break;
 
-				case HdDataFormat.Integer16:
+				case HdDataFormat.ScaledUInt16:
 					numberBytePerPoint = 2;
 					break;
 

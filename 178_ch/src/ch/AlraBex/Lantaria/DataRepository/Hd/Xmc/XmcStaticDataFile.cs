@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
                         HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out yWaveformValue);
                 // The 16-bit samples are scaled into the rangeMin to rangeMax range as they are
                 // turned into floats.
-                case HdDataFormat.UInt16:
+                case HdDataFormat.ScaledUInt16:
                     return
                         HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out xWaveformValue) &&
                         HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out yWaveformValue);

@@ -43,7 +43,7 @@ internal class XmcWaveformDataFilesWriter : HdDataFilesWriter
 
         // Int16 data needs a scale range. When none is configured, the waveform's full display
         // range, in reference units, is used.
-        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.Int16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
+        if (_dataFileOptionsToUse.DataFormat == HdDataFormat.ScaledUInt16 && !_dataFileOptionsToUse.ScaleRange.IsValid)
         {
             var configuration = (IWaveformDataEntity)dataEntity;
             var min = configuration.MinFullDisplayValue.ConvertToReference().Value;
@@ -127,7 +127,7 @@ internal class XmcWaveformDataFilesWriter : HdDataFilesWriter
             case HdDataFormat.Float:
                 dataFormatSize = 4;
                 break;
-            case HdDataFormat.Int16:
+            case HdDataFormat.ScaledUInt16:
                 dataFormatSize = 2;
                 break;
             default:
