@@ -83,7 +83,7 @@ internal class HdRepositoryXmxCartesianPairDataFileReader : HdStaticDataFilesRea
         // Speed is read from the static part. Only a Successful result counts as found.
         if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
         {
-            return XmxStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Successful;
+            return XmxStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
         }
 
         if (Equals(dimensionIdentifier, DimensionIdentifier.X))

@@ -14,7 +14,7 @@ internal class Mpc4g2DataCounterFilesReader :
   /// <summary>
   /// The base reader steps through counter files using this row size.
   /// </summary>
-  protected override int RowSize => Mpc4g2DataCounterRow.RowSize;
+  protected override int RowSize => Mpc4g2ScalarDataFileRowReader.RowSize;
 
   public Mpc4g2DataCounterFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, params IDataFilterConstraint[] filterConstraints)
     : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)

@@ -21,7 +21,7 @@ internal class Mpc4g2ScalarDataFilesReader :
   /// <summary>
   /// The scalar row size sets the step the base reader uses, timestamp included.
   /// </summary>
-  protected override int RowSize => Mpc4g2ScalarDataRow.RowSize;
+  protected override int RowSize => Mpc4g2ScalarDataFileRowReader.RowSize;
 
   public Mpc4g2ScalarDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IMpc4g2ScalarDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<TimeRange> timeRanges, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
     : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)
@@ -37,7 +37,7 @@ internal class Mpc4g2ScalarDataFilesReader :
     float amplitude;
     SeverityLevel severityLevel;
     // A row that fails to parse is logged with its timestamp and file index, and dataItem is null.
-    if (!Mpc4g2ScalarDataRow.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out amplitude, out severityLevel))
+    if (!Mpc4g2ScalarDataFileRowReader.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out amplitude, out severityLevel))
     {
       this.LogRowParseError(_logger, timestamp, fileIndex);
       dataItem = null;
@@ -56,7 +56,7 @@ internal class Mpc4g2ScalarDataFilesReader :
   /// </summary>
   protected override bool TryParsePrioritizationValue(byte[] rowBytesWithoutTimestamp, out float value)
   {
-    return Mpc4g2ScalarDataRow.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
+    return Mpc4g2ScalarDataFileRowReader.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
   }
 
   protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
@@ -70,7 +70,7 @@ internal class Mpc4g2ScalarDataFilesReader :
   protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimestamp, out float value)
   {
     if (object.Equals(dimensionIdentifier, DimensionIdentifier.Amplitude))
-      return Mpc4g2ScalarDataRow.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
+      return Mpc4g2ScalarDataFileRowReader.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
     // Speed counts only on Success, so rows without speed give false.
     return object.Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed) ? Mpc4g2StaticDataRow.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success : base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);
   }

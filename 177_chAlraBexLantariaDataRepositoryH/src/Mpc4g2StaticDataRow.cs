@@ -70,14 +70,14 @@ internal static class Mpc4g2StaticDataRow
     if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out flag))
     {
       speed = float.NaN;
-      return ParseBlockValueResult.Error;
+      return ParseBlockValueResult.ParseError;
     }
     // A clear flag means no speed was recorded: NaN with NotAvailable rather than Error.
     if (!flag)
     {
       speed = float.NaN;
-      return ParseBlockValueResult.NotAvailable;
+      return ParseBlockValueResult.NoValue;
     }
-    return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed) ? ParseBlockValueResult.Success : ParseBlockValueResult.Error;
+    return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, 1, out speed) ? ParseBlockValueResult.Success : ParseBlockValueResult.ParseError;
   }
 }

@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
                     DataType.Cartesian,
                     new []
                     {
-                        Mpc4g2CartesianPairDataFileDefinition.FileDefinition,
+                        Mpc4g2CartesianPairHdFileDefinitionPublic.FileDefinition,
                         XmxCartesianPairDataFileDefinition.FileDefinition
                     }
                 },
@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
                     new[]
                     {
                         Mpc4g2OrbitDataFileDefinition.FileDefinition,
-                        Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition,
+                        Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition,
                         XmxOrbitDataFileDefinition.FileDefinition,
                         XmxFilteredOrbitDataFileDefinition.FileDefinition
                     }
@@ -163,9 +163,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
                 {DataType.Phasor, new Mpc4g2PhasorDataFilesReaderBuilder()}
             });
 
-            dic.Add(Mpc4g2CartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
+            dic.Add(Mpc4g2CartesianPairHdFileDefinitionPublic.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
             {
-                {DataType.Cartesian, new Mpc4g2CartesianPairDataFilesReaderBuilder()}
+                {DataType.Cartesian, new Mpc4g2CartesianPairHdFileReaderBuilder()}
             });
 
             dic.Add(Mpc4g2SpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
 
             // Only the filtered orbit reader is registered for Mpc4g2, even though both orbit
             // writers are registered.
-            dic.Add(Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
+            dic.Add(Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
             {
                 {DataType.Orbit, new Mpc4g2FilteredOrbitDataFilesReaderBuilder()}
             });
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
 
             dic.Add(XmxCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
             {
-                {DataType.Cartesian, new XmxCartesianPairDataFilesReaderBuilder()}
+                {DataType.Cartesian, new HdRepositoryXmxCartesianPairDataFileReaderBuilder()}
             });
 
             // One file content serves two data types. A lookup must go by identifier and then by
@@ -216,13 +216,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
             // points.
             dic.Add(XmxWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
             {
-                { DataType.Waveform, new XmxWaveformDataFilesReaderBuilder() },
-                {DataType.WaveformPoint, new XmxWaveformPointDataFilesReaderBuilder()}
+                { DataType.Waveform, new XmxWaveformDataFilesDataReaderBuilder() },
+                {DataType.WaveformPoint, new XmxWaveformPointDataFilesDataReaderBuilder()}
             });
 
             dic.Add(XmxOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
             {
-                {DataType.Orbit, new XmxOrbitDataFilesReaderBuilder()}
+                {DataType.Orbit, new OrbitDataFileReaderBuilder()}
             });
 
             dic.Add(XmxFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
@@ -253,12 +253,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
             dic.Add(Mpc4g2FrequencyLineDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) =>
                 new Mpc4g2FrequencyLineDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(Mpc4g2PhasorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2PhasorDataFilesWriter(a, l, m, c, id, o, ng));
-            dic.Add(Mpc4g2CartesianPairDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) =>
-                new Mpc4g2CartesianPairDataFilesWriter(a, l, m, c, id, o, ng));
+            dic.Add(Mpc4g2CartesianPairHdFileDefinitionPublic.FileDefinition, (a, l, m, c, id, o, ng) =>
+                new Mpc4g2CartesianPairHdFileWriter(a, l, m, c, id, o, ng));
             dic.Add(Mpc4g2WaveformDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2WaveformDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(Mpc4g2SpectrumDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2SpectrumDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(Mpc4g2OrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2OrbitDataFilesWriter(a, l, m, c, id, o, ng));
-            dic.Add(Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2FilteredOrbitDataFilesWriter(a, l, m, c, id, o, ng));
+            dic.Add(Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition, (a, l, m, c, id, o, ng) => new Mpc4g2FilteredOrbitDataFilesWriter(a, l, m, c, id, o, ng));
         }
         /// <summary>
         /// This has one writer per Xmx definition, the same set of keys as the Xmx reader map.
@@ -269,9 +269,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600
             dic.Add(XmxVectorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxVectorDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxFrequencyLineDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxFrequencyLineDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxPhasorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxPhasorDataFilesWriter(a, l, m, c, id, o, ng));
-            dic.Add(XmxCartesianPairDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxCartesianPairDataFilesWriter(a, l, m, c, id, o, ng));
+            dic.Add(XmxCartesianPairDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new HdRepositoryXmxCartesianPairDataFileWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxWaveformDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxWaveformDataFilesWriter(a, l, m, c, id, o, ng));
-            dic.Add(XmxOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxOrbitDataFilesWriter(a, l, m, c, id, o, ng));
+            dic.Add(XmxOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new OrbitDataFileWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxFilteredOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxFilteredOrbitDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxSpectrumDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxSpectrumDataFilesWriter(a, l, m, c, id, o, ng));
             dic.Add(XmxFullSpectrumDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmxFullSpectrumDataFilesWriter(a, l, m, c, id, o, ng));

@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 
 			// The shared parser reports in index where its fields end; the cartesian value is read
 			// from there rather than from a fixed offset.
-			if (!Mpc4g2DataHdFileDefinition.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int index))
+			if (!Mpc4g2StaticDataRow.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int index))
 			{
 				_logger.Error("Speed and Status parsing error");
 				return false;
@@ -83,16 +83,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 		public static bool TryParseRowX(byte[] rowBytesWithoutTimestamp, out float x)
 		{
 			// X sits in the last 8 bytes of the base Mpc4g2 row, so this offset only holds while
-			// Mpc4g2DataHdFileDefinition.RowSize includes the appended X and Y floats; if the base
+			// Mpc4g2StaticDataRow.RowSize includes the appended X and Y floats; if the base
 			// row grows, X and Y move with it.
-			return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, (Mpc4g2DataHdFileDefinition.RowSize - 8), out x);
+			return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, (Mpc4g2StaticDataRow.RowSize - 8), out x);
 		}
 
 		public static bool TryParseRowY(byte[] rowBytesWithoutTimestamp, out float y)
 		{
 			// Y follows X directly: offset is base RowSize - 8 + 4, i.e. the last 4 bytes of the
 			// base-sized region.
-			return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, (Mpc4g2DataHdFileDefinition.RowSize - 8) + 4, out y);
+			return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, (Mpc4g2StaticDataRow.RowSize - 8) + 4, out y);
 		}
 
 		#endregion
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 		/// Row layout is the shared Mpc4g2 speed/flags/severity row followed by two 4-byte floats
 		/// (X then Y); this must match the write order in Mpc4g2CartesianPairHdFileSerializer.
 		/// </summary>
-		public static readonly int RowSize = Mpc4g2DataHdFileDefinition.RowSize + 4 + 4;
+		public static readonly int RowSize = Mpc4g2StaticDataRow.RowSize + 4 + 4;
 
 		#endregion
 	}
@@ -192,15 +192,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 		}
 		protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
 		{
-			return Mpc4g2DataHdFileDefinition.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+			return Mpc4g2StaticDataRow.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
 		}
 		protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimestamp, out float value)
 		{
 			if (Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
 			{
 				// A speed field that is missing or invalid counts as failure; only
-				// ParseBlockValueResult.OK yields a value.
-				return Mpc4g2DataHdFileDefinition.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.OK;
+				// ParseBlockValueResult.Success yields a value.
+				return Mpc4g2StaticDataRow.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
 			}
 			if (Equals(dimensionIdentifier, DimensionIdentifier.X))
 			{

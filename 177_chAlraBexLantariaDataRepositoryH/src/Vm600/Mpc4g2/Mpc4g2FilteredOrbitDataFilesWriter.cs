@@ -16,14 +16,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
     {
       get
       {
-        return Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition;
+        return Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition;
       }
     }
     /// <summary>
     /// Read from the file definition so the writer and definition cannot disagree about needing a
     /// variable-size file.
     /// </summary>
-    protected override bool HasVariableDataFileSize { get; } = Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
+    protected override bool HasVariableDataFileSize { get; } = Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
     public Mpc4g2FilteredOrbitDataFilesWriter(IFilesArchive filesArchive, IFilesLock filesLock, IHdDataFilesMapping filesMapping, DataEntityCacheGroup dataEntityCacheGroup, Guid dataEntityId, IHdDataFileOptions dataFileOptions, FileNamesGetter fileNamesGetter)
     : base(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
     {

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
       int index;
       // The static parser reports where its part ends, so the frequency-line value is read from
       // that offset.
-      if(!Mpc4g2StaticDataFileRowReader.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out index))
+      if(!Mpc4g2StaticDataRow.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out index))
       {
         _logger.Error("Could not parse row.");
         return false;
@@ -37,13 +37,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
     {
       // Amplitude sits in the 8 bytes after the static part. This assumes the static part is
       // RowSize - 8 bytes here, with no timestamp.
-      return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataFileRowReader.RowSize - 8, out amplitude);
+      return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataRow.RowSize - 8, out amplitude);
     }
 
     public static bool TryParseRowFrequency(byte[] rowBytesWithoutTimestamp, out float frequency)
     {
       // Frequency is the second float, 4 bytes after the amplitude.
-      return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataFileRowReader.RowSize - 8 + 4, out frequency);
+      return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataRow.RowSize - 8 + 4, out frequency);
     }
 
     static Mpc4g2FrequencyLineDataFileRowReader()
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
       FileVersion = new System.Version(2, 0);
       // Example: a static part of S bytes gives a row of S + 8 bytes. Must stay equal to what the
       // row writer emits.
-      RowSize = Mpc4g2StaticDataFileRowReader.RowSize + 4 + 4;
+      RowSize = Mpc4g2StaticDataRow.RowSize + 4 + 4;
     }
   }
 }

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 
     protected override ParseBlockValueResult TryParseSpeedValue(byte[] rowBytesWithoutTimestamp, out float speed)
     {
-      return Mpc4g2StaticDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
+      return Mpc4g2StaticDataRow.TryParseRowSpeed(rowBytesWithoutTimestamp, out speed);
     }
 
     protected override bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimestamp, out float value)
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
         return Mpc4g2FrequencyLineDataFileRowReader.TryParseRowAmplitude(rowBytesWithoutTimestamp, out value);
       // Only a full success counts; any other result from the speed parse reports no value.
       if(object.Equals(dimensionIdentifier, DimensionIdentifier.RotationSpeed))
-        return Mpc4g2StaticDataFileRowReader.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Succeeded;
+        return Mpc4g2StaticDataRow.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
       if(object.Equals(dimensionIdentifier, DimensionIdentifier.Frequency))
         return Mpc4g2FrequencyLineDataFileRowReader.TryParseRowFrequency(rowBytesWithoutTimestamp, out value);
       return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);

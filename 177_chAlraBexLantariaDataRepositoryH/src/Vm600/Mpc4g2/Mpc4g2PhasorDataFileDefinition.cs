@@ -19,8 +19,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
                                                                                                Mpc4g2DataRepositoryContentIdentifierProvider.Mpc4g2PhasorDataRepositoryContentIdentifier,
                                                                                                GlobalProvider.PackageId,
                                                                                                DataType.Phasor,
-                                                                                               Mpc4g2PhasorDataFileFormat.FileVersion,
-                                                                                               Mpc4g2PhasorDataFileFormat.RowSize,
+                                                                                               Mpc4g2PhasorDataRow.FileVersion,
+                                                                                               Mpc4g2PhasorDataRow.RowSize,
                                                                                                "",
                                                                                                new Type[] { typeof(IMpc4g2PhasorDataEntity) });
     }

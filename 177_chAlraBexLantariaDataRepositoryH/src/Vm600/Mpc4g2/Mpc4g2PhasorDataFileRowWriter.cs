@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
             binaryWriter.Write(amplitude);
             binaryWriter.Write(phase);
             binaryWriter.Write(frequency);
-            return Mpc4g2PhasorDataFileFormat.RowSize;
+            return Mpc4g2PhasorDataRow.RowSize;
         }
     }
 }

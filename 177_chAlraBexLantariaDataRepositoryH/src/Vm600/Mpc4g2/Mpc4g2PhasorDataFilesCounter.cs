@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
         /// The counter uses the phasor row size, so it must match the size the writer returns for
         /// every row.
         /// </summary>
-        protected override int RowSize => Mpc4g2PhasorDataFileFormat.RowSize;
+        protected override int RowSize => Mpc4g2PhasorDataRow.RowSize;
 
         #region Constructors
 

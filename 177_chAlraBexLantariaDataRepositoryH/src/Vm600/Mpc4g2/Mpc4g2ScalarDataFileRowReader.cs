@@ -4,7 +4,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2;
 
 internal static class Mpc4g2ScalarDataFileRowReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ClassMethodBase.GetClassMethodInfo().DeclaringType!);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType!);
 
     /// <summary>
     /// Represents the version of the scalar data file.
@@ -14,7 +14,7 @@ internal static class Mpc4g2ScalarDataFileRowReader
     /// <summary>
     /// Represents the size in bytes of a scalar row: the static part followed by the amplitude.
     /// </summary>
-    public static readonly int RowSize = Mpc4g2StaticDataFileRowReader.RowSize + 4;
+    public static readonly int RowSize = Mpc4g2StaticDataRow.RowSize + 4;
 
     /// <summary>
     /// Parses a scalar row after its timestamp: the static part first, then the amplitude at the
@@ -27,7 +27,7 @@ internal static class Mpc4g2ScalarDataFileRowReader
 
         // The static parser reports where its fields end, so the amplitude offset follows any
         // change to the static layout.
-        if (!Mpc4g2StaticDataFileRowReader.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int offSet))
+        if (!Mpc4g2StaticDataRow.TryParseRow(rowBytesWithoutTimestamp, out hasSpeed, out speed, out flags, out severityLevel, out int offSet))
         {
             _logger.Error(@"The static part of the scalar row cannot be parsed.");
             return false;
@@ -49,6 +49,6 @@ internal static class Mpc4g2ScalarDataFileRowReader
     /// </summary>
     public static bool TryParseRowAmplitude(byte[] rowBytesWithoutTimestamp, out float amplitude)
     {
-        return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataFileRowReader.RowSize - 8, out amplitude);
+        return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, Mpc4g2StaticDataRow.RowSize - 8, out amplitude);
     }
 }

@@ -27,7 +27,7 @@ internal class Mpc4g2ScalarDataFilesReaderBuilder : HdDataFilesReaderBuilder<Con
     protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation,
                                                                                  timeRanges, filterConstraints) =>
                                                                                 {
-                                                                                    return new Mpc4g2ScalarDataCounterFilesReader(fileMappings,
+                                                                                    return new Mpc4g2DataCounterFilesReader(fileMappings,
                                                                                                                                   filesArchive,
                                                                                                                                   filesLock,
                                                                                                                                   fileHeaderInformation,

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2;
 /// </summary>
 internal class Mpc4g2SpectrumDataCounterFilesReader : HdDataCounterFilesReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ClassMethodBase.GetClassMethodInfo().DeclaringType!);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType!);
 
     protected override int RowSize => Mpc4g2SpectrumDataFileRowReader.RowSize;
 

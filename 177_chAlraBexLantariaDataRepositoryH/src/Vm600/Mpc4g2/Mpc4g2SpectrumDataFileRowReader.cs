@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2;
 /// </summary>
 internal static class Mpc4g2SpectrumDataFileRowReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ClassMethodBase.GetClassMethodInfo().DeclaringType!);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType!);
 
     /// <summary>
     /// Represents the version of the spectrum data file.
@@ -225,7 +225,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, offSet, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.ParsingError;
+            return ParseBlockValueResult.ParseError;
         }
 
         offSet++;
@@ -235,7 +235,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.HasNoSpeed;
+            return ParseBlockValueResult.NoValue;
         }
 
 
@@ -254,11 +254,11 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         {
             // The mean of start and end speed, for example 1000 and 1010 give 1005.
             speed = (startSpeed + endSpeed) / 2;
-            return ParseBlockValueResult.Parsed;
+            return ParseBlockValueResult.Success;
         }
 
         speed = float.NaN;
-        return ParseBlockValueResult.ParsingError;
+        return ParseBlockValueResult.ParseError;
 
     }
 }

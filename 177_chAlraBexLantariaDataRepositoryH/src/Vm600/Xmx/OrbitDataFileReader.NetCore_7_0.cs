@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         {
             get
             {
-                return XmxOrbitDataFile.RowSize;
+                return XmxOrbitDataFileRowParser.RowSize;
             }
         }
 
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
             // The fixed part is parsed even in header-only mode, so speed and flags are available
             // without touching the variable size file.
-            if (!XmxOrbitDataFile.TryParseRow(rowBytesWithoutTimestamp, out var hasSpeed, out var startSpeedValue, out var endSpeedValue,
+            if (!XmxOrbitDataFileRowParser.TryParseRow(rowBytesWithoutTimestamp, out var hasSpeed, out var startSpeedValue, out var endSpeedValue,
                     out var xDataFlags, out var yDataFlags, out var startDeltaTime, out var endDeltaTime, out var startSamplingFrequency, out var endSamplingFrequency, out var startDcValue, out var endDcValue,
                     out var startCmvValue, out var endCmvValue, out var pointCountPerRotation, out var variableSizeDataFileStreamPosition))
             {
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             {
                 // The waveforms are decoded with the format and scale range of this file's header,
                 // not the current options.
-                if (!XmxOrbitDataFile.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), variableSizeDataFileStreamPosition,
+                if (!XmxOrbitDataFileRowParser.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), variableSizeDataFileStreamPosition,
                         _header.DataFormat, _header.ScaleRange.Min, _header.ScaleRange.Max, out xWaveformValue, out yWaveformValue))
                 {
                     dataItem = null;

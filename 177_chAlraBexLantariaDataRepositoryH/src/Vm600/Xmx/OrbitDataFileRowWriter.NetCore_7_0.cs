@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             }
 
             // The field order below defines the row layout and must stay in step with
-            // XmxOrbitDataFile.TryParseRow and XmxOrbitDataFile.RowSize.
+            // XmxOrbitDataFileRowParser.TryParseRow and XmxOrbitDataFileRowParser.RowSize.
             HdHelper.SerializeDateTime(binaryWriter, timeStamp);
             binaryWriter.Write(samplingMode);
             binaryWriter.Write(bandwidth);
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             binaryWriter.Write(variableSizeDataStreamPosition);
 
             // The returned size is the constant row size, not a count of bytes actually written.
-            return XmxOrbitDataFile.RowSize;
+            return XmxOrbitDataFileRowParser.RowSize;
         }
     }
 }

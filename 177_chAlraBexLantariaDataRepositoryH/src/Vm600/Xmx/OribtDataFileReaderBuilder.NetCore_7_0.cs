@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         protected override DataFileCounterConstructor CounterConstructor { get; } =
             (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
             {
-                return new OrbitFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges,
+                return new XmxOrbitDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges,
                     filterConstraints);
             };
     }

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
         protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
         {
-            return new XmxFilteredOrbitDataStaticFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+            return new HdRepositoryXmxFilteredOrbitDataCounterFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
         };
     }
 }

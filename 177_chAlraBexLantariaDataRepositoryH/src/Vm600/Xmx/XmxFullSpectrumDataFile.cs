@@ -291,7 +291,7 @@ public static class XmxFullSpectrumDataFile
 
     /// <summary>
     /// Tries to parse the speed of a raw data byte array
-    /// Will return ParseBlockValueResult.Missing if RowBytesWithoutTimestamp was too small to read the value
+    /// Will return ParseBlockValueResult.NoValue if RowBytesWithoutTimestamp was too small to read the value
     /// </summary>
     /// <param name="rowBytesWithoutTimestamp">row of bytes in the data file, without the timestamp</param>
     /// <param name="speed">speed</param>
@@ -306,7 +306,7 @@ public static class XmxFullSpectrumDataFile
         if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, offset, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.Missing;
+            return ParseBlockValueResult.NoValue;
         }
 
         offset += 1;
@@ -316,7 +316,7 @@ public static class XmxFullSpectrumDataFile
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.NotApplicable;
+            return ParseBlockValueResult.NoValue;
         }
 
         var successfullyParsed = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, offset, out var startSpeedValue);
@@ -334,10 +334,10 @@ public static class XmxFullSpectrumDataFile
         {
             // Speed is the mean of start and end, for example 1000 and 1010 give 1005.
             speed = (startSpeedValue + endSpeedValue) / 2.0f;
-            return ParseBlockValueResult.Ok;
+            return ParseBlockValueResult.Success;
         }
 
         speed = float.NaN;
-        return ParseBlockValueResult.Missing;
+        return ParseBlockValueResult.NoValue;
     }
 }

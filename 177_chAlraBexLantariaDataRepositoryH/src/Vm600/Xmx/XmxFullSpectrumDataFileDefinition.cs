@@ -21,6 +21,6 @@ public static class XmxFullSpectrumDataFileDefinition
             DataType.Spectrum,
             XmxFullSpectrumDataFile.FileVersion,
             XmxFullSpectrumDataFile.RowSize,
-            FileType.BinaryCyclic,
+            nameof(XmxFullSpectrumDataFileDefinition),
             new[] { typeof(XmxFullSpectrumDataEntity) });
 }

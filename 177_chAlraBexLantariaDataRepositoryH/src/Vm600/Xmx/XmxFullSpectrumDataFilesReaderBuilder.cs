@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         /// </summary>
         protected override DataFileReaderConstructor ReaderConstructor { get; } =
             (fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) =>
-                new XmxFullSpectrumDataFilesReader(
+                new XmxFullSpectrumDynamicDataFilesReader(
                     fileMappings,
                     filesArchive,
                     filesLock,
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         /// </summary>
         protected override DataFileCounterConstructor CounterConstructor { get; } =
             (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
-                new XmxFullSpectrumDataCounterFilesReader(
+                new XmxFullSpectrumDataStaticFilesCounter(
                     fileMappings,
                     filesArchive,
                     filesLock,

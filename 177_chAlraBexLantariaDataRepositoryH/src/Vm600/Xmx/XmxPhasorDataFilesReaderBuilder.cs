@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             {
                 // Counting needs no entity or cache, so the counter is built from the file
                 // mappings and time ranges only.
-                return new XmxPhasorDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+                return new PhasorFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
             };
     }
 }

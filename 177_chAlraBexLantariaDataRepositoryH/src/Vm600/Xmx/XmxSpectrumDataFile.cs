@@ -237,7 +237,7 @@ public static class XmxSpectrumDataFile
         {
             speed = float.NaN;
 
-            return ParseBlockValueResult.Failure;
+            return ParseBlockValueResult.ParseError;
         }
         index += 1;
         
@@ -247,7 +247,7 @@ public static class XmxSpectrumDataFile
         {
             speed = float.NaN;
 
-            return ParseBlockValueResult.MissingValue;
+            return ParseBlockValueResult.NoValue;
         }
         
         var success = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index, out var startSpeedValue);
@@ -266,12 +266,12 @@ public static class XmxSpectrumDataFile
         {
             speed = (startSpeedValue + endSpeedValue) / 2.0f;
 
-            return ParseBlockValueResult.Available;
+            return ParseBlockValueResult.Success;
         }
         
         speed = float.NaN;
 
-        return ParseBlockValueResult.Failure;
+        return ParseBlockValueResult.ParseError;
     }
     #endregion Methods
 }

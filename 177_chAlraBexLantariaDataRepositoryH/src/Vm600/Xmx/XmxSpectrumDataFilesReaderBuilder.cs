@@ -24,7 +24,7 @@ internal sealed class XmxSpectrumDataFilesReaderBuilder : HdDataFilesReaderBuild
         get;
     }
     = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
-        new XmxSpectrumDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+        new XmxSpectrumDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
 
     #endregion Properties
 }

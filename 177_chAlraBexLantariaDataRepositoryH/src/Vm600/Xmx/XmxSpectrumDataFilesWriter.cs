@@ -100,7 +100,7 @@ internal class XmxSpectrumDataFilesWriter : HdDataFilesWriter
 		var writtenByte =  XmxSpectrumDataFileRowWriter.Serialize(currentFileWriter.BinaryWriter,
 			currentFileWriter.VariableSizeDataBinaryWriter, _dataFileOptionsToUse,
 			xmxDataItem.TimeStamp, xmxDataItem.HasPhase, values, xmxDataItem.SourceWaveformSize,
-			xmxDataItem.SamplingSettings?.Mode ?? 0, xmxDataItem.SamplingSettings?.Bandwidth ?? float.NaN, xmxDataItem.IsSpeedAvailable,
+			(int)(xmxDataItem.SamplingSettings?.Mode ?? 0), xmxDataItem.SamplingSettings?.Bandwidth ?? float.NaN, xmxDataItem.IsSpeedAvailable,
 		xmxDataItem.StartSpeed, xmxDataItem.EndSpeed,
 		xmxDataItem.StartDeltaTime.Ticks, xmxDataItem.EndDeltaTime.Ticks, xmxDataItem.StartSamplingFrequency, xmxDataItem.EndSamplingFrequency,
 		xmxDataItem.StartDcValue, xmxDataItem.EndDcValue, xmxDataItem.StartCmvValue, xmxDataItem.EndCmvValue,

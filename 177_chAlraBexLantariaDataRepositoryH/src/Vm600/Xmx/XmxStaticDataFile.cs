@@ -27,18 +27,18 @@ public static class XmxStaticDataFile
 		var rowSize = 0;
 
 		//Timestamp
-		rowSize += HdHelper.DateTimeSize;
+		rowSize += HdHelper.TIMESTAMP_SIZE;
 
 		//HasSpeed
-		rowSize += HdHelper.BoolSize;
+		rowSize += HdHelper.HAS_SPEED_SIZE;
 		//Speed
-		rowSize += HdHelper.SpeedSize;
+		rowSize += HdHelper.SPEED_SIZE;
 
 		//Flags
-		rowSize += HdHelper.FlagsSize;
+		rowSize += HdHelper.DATA_FLAG_SIZE;
 
 		//SeverityLevel
-		rowSize += HdHelper.SeverityLevelSize;
+		rowSize += HdHelper.SEVERITY_LEVEL_SIZE;
 
 		RowSize = rowSize;
 
@@ -65,7 +65,7 @@ public static class XmxStaticDataFile
 			_logger.Error($"Could not parse row has speed value at position {arrayPosition}. Row byte length is {rowBytesWithoutTimestamp.Length}.");
 			return false;
 		}
-		arrayPosition += HdHelper.BoolSize;
+		arrayPosition += HdHelper.HAS_SPEED_SIZE;
 
 		//Speed
 		if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, arrayPosition, out speed))
@@ -73,7 +73,7 @@ public static class XmxStaticDataFile
 			_logger.Error($"Could not parse row speed value at position {arrayPosition}. Row byte length is {rowBytesWithoutTimestamp.Length}.");
 			return false;
 		}
-		arrayPosition += HdHelper.SpeedSize;
+		arrayPosition += HdHelper.SPEED_SIZE;
 
 		//Flags
 		if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, arrayPosition, out flags))
@@ -81,7 +81,7 @@ public static class XmxStaticDataFile
 			_logger.Error($"Could not parse row flags value at position {arrayPosition}. Row byte length is {rowBytesWithoutTimestamp.Length}.");
 			return false;
 		}
-		arrayPosition += HdHelper.FlagsSize;
+		arrayPosition += HdHelper.DATA_FLAG_SIZE;
 
 		//SeverityLevel
 		if (!HdHelper.TryParseSeverityLevel(rowBytesWithoutTimestamp, arrayPosition, out severityLevel))
@@ -89,7 +89,7 @@ public static class XmxStaticDataFile
 			_logger.Error($"Could not parse row severity level value at position {arrayPosition}. Row byte length is {rowBytesWithoutTimestamp.Length}.");
 			return false;
 		}
-		arrayPosition += HdHelper.SeverityLevelSize;
+		arrayPosition += HdHelper.SEVERITY_LEVEL_SIZE;
 
 		return true;
 	}
@@ -102,18 +102,18 @@ public static class XmxStaticDataFile
 		if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, 0, out var hasSpeed))
 		{
 			speed = float.NaN;
-			return ParseBlockValueResult.Error;
+			return ParseBlockValueResult.ParseError;
 		}
 		if (!hasSpeed)
 		{
 			speed = float.NaN;
-			return ParseBlockValueResult.MissingValue;
+			return ParseBlockValueResult.NoValue;
 
 		}
 		// On failure, speed is whatever TryParseFloat left in it, not NaN.
-		if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HdHelper.BoolSize, out speed))
+		if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, HdHelper.HAS_SPEED_SIZE, out speed))
 		{
-			return ParseBlockValueResult.Error;
+			return ParseBlockValueResult.ParseError;
 		}
 
 		return ParseBlockValueResult.Success;

@@ -33,10 +33,10 @@ public static class XmxVectorDataFile
 		rowSize += XmxStaticDataFile.RowSize;
 
 		//Amplitude
-		rowSize += HdHelper.SingleSize;
+		rowSize += HdHelper.AMPLITUDE_SIZE;
 
 		//Phase
-		rowSize += HdHelper.SingleSize;
+		rowSize += HdHelper.PHASE_SIZE;
 
 		RowSize = rowSize;
 
@@ -69,12 +69,12 @@ public static class XmxVectorDataFile
 	public static bool TryParseRowAmplitude(byte[] rowBytesWithoutTimestamp, out float amplitude)
 	{
 		//The itemAmplitude is the first value after static items
-		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, XmxStaticDataFile.RowSize - HdHelper.DateTimeSize, out amplitude);
+		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, XmxStaticDataFile.RowSize - HdHelper.TIMESTAMP_SIZE, out amplitude);
 	}
 	public static bool TryParseRowPhase(byte[] rowBytesWithoutTimestamp, out float phase)
 	{
 		//The Phase is the second value after static items
-		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, XmxStaticDataFile.RowSize - HdHelper.DateTimeSize + HdHelper.SingleSize, out phase);
+		return HdHelper.TryParseFloat(rowBytesWithoutTimestamp, XmxStaticDataFile.RowSize - HdHelper.TIMESTAMP_SIZE + HdHelper.AMPLITUDE_SIZE, out phase);
 	}
 
 	#endregion

@@ -17,7 +17,7 @@ public static class XmxVectorDataFileDefinition
 		HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
 		DataRepository.Vm600.XmxDataRepositoryContentIdentifierProvider.XmxVectorDataRepositoryContentIdentifier,
 		GlobalProvider.PackageId, DataType.Vector,
-		XmxVectorDataFile.FileVersion, XmxVectorDataFile.RowSize, FileExtensions.XmxVectorValue,
+		XmxVectorDataFile.FileVersion, XmxVectorDataFile.RowSize, nameof(XmxVectorDataFileDefinition),
 		typeof(IXmxVectorDataEntity));
 
 	#endregion

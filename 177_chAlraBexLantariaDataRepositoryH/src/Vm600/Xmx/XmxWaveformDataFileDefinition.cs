@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             DataType.Waveform,
             XmxWaveformDataFile.FileVersion,
             XmxWaveformDataFile.RowSize,
-            XmxFileExtensionProvider.FileExtension,
+            nameof(XmxWaveformDataFileDefinition),
             new[] { typeof(XmxWaveformDataEntity), typeof(WaveformPointDataEntity) });
     }
 }

@@ -19,6 +19,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 			(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => new XmxWaveformPointDataFilesDataReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, streamMode, filterConstraints);
 
 		protected override DataFileCounterConstructor CounterConstructor { get; } =
-			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new XmxDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new HdXmxDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
 	}
 }

@@ -39,5 +39,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         /// Bit 28, apart from the raw and global output groups.
         /// </summary>
         OutOfScale  = 0x10000000, // Value out of scale	
+        PhaseNotValid = 0x20000000,
     }
 }

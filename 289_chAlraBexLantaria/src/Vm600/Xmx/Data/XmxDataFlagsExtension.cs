@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
 {
-	public static class XmxDataFlagsExtension
+	public static partial class XmxDataFlagsExtension
 	{
 		private const XmxDataFlags FAILURE_MASK = XmxDataFlags.Eodna | XmxDataFlags.Idna;
 
