@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Resources;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FileParsing
 {
-  internal class Mpc4g2OrbitDataFileReader : HdDynamicDataFilesReader<Mpc4g2OrbitDataEntity>
+  internal class Mpc4g2OrbitDataFileReader : Mpc4g2OrbitDataFilesReaderBase
   {
     #region Fields
 
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess.FileParsing
     #endregion
 
     protected override int RowSize { get; } =
-      DataFileManager.FileDefinition.VersionInfos[_version].RowSize;
+      Mpc4g2OrbitDataFileDefinition.FileDefinition.VersionInfos[_version].RowSize;
 
     public Mpc4g2OrbitDataFileReader(
       IEnumerable<IHdFileMapping> fileMappings,

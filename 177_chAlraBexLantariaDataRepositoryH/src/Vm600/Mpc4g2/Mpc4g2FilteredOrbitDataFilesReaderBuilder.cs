@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
     /// </summary>
     protected override DataFileReaderConstructor ReaderConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) =>
     {
-      return new Mpc4g2FilteredOrbitDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
+      return new Mpc4g2FilteredOrbitHdFileReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
     };
     /// <summary>
     /// Counters get no entity or cache because they only count rows within the time ranges and
@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
     /// </summary>
     protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) =>
     {
-      return new Mpc4g2FilteredOrbitDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+      return new Mpc4g2FilteredOrbitHdFileCounterReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
     };
   }
 }

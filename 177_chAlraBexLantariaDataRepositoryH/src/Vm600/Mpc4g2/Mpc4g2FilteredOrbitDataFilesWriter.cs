@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
       var orbitItem = (Mpc4g2FilteredOrbitDataItem) dataItem;
       // The flags are stored as their raw uint value, so changing the enum values changes how old
       // files decode.
-      writtenByteInStandardFile = Mpc4g2FilteredOrbitDataFileRowWriter.Serialize(currentFileWriter.BinaryWriter, orbitItem.TimeStamp, orbitItem.IsSpeedAvailable, orbitItem.Speed, (uint) orbitItem.Flags, orbitItem.HasMeasurement, orbitItem.XAmplitude, orbitItem.XPhase, orbitItem.YAmplitude, orbitItem.YPhase);
+      writtenByteInStandardFile = Mpc4g2FilteredOrbitHdFileSerializer.Serialize(currentFileWriter.BinaryWriter, orbitItem.TimeStamp, orbitItem.IsSpeedAvailable, orbitItem.Speed, (uint) orbitItem.Flags, orbitItem.HasMeasurement, orbitItem.XAmplitude, orbitItem.XPhase, orbitItem.YAmplitude, orbitItem.YPhase);
       // Zero because this layout has no variable-size part.
       writtenByteInVariableSizeDataFile = 0;
     }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
     /// <summary>
     /// Reader class for MPC4 orbit data files.
     /// </summary>
-    internal class Mpc4g2OrbitDataFilesReader : HdDynamicDataFilesReader<Mpc4g2OrbitDataEntity> {
+    internal class Mpc4g2OrbitDataFilesReader : Mpc4g2OrbitDataFilesReaderBase {
 
         #region Fields
 
@@ -120,12 +120,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
             }
             byteIndex += sizeof(float);
             // X and Y flags are each stored as a 4-byte unsigned value and converted to the enum.
-            if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(byteIndex, out xWaveformDataFlags)) {
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, byteIndex, out xWaveformDataFlags)) {
                 _logger.Error($"Invalid xWaveformDataFlags value at [byteIndex | array length] = [{byteIndex} | {rowBytesWithoutTimestamp.Length}]");
                 return false;
             }
             byteIndex += sizeof(UInt32);
-            if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(byteIndex, out yWaveformDataFlags)) {
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, byteIndex, out yWaveformDataFlags)) {
                 _logger.Error($"Invalid yWaveformDataFlags value at [byteIndex | array length] = [{byteIndex} | {rowBytesWithoutTimestamp.Length}]");
                 return false;
             }

@@ -8,8 +8,8 @@ public static class Mpc4g2ScalarDataFileDefinition
     /// </summary>
     public static readonly IHdDataFileDefinition FileDefinition = new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
                                                                                            Mpc4g2DataRepositoryContentIdentifierProvider.Mpc4g2ScalarDataRepositoryContentIdentifier,
-                                                                                           Standard.Vm600.GlobalProvider.PackageId, Configuration.DataType.Scalar,
+                                                                                           Standard.Vm600.GlobalProvider.PackageId, Lantaria.Common.Configuration.DataType.Scalar,
                                                                                            Mpc4g2ScalarDataFileRowReader.FileVersion,
-                                                                                           Mpc4g2ScalarDataFileRowReader.RowSize, HdFileNameParts.PartialDumpMpc4G2ScalarFileName,
+                                                                                           Mpc4g2ScalarDataFileRowReader.RowSize, nameof(Mpc4g2ScalarDataFileDefinition),
                                                                                            [typeof(Configuration.Mpc4g2.IMpc4g2ScalarDataEntity)]);
 }

@@ -13,7 +13,7 @@ public static class Mpc4g2SpectrumDataFileDefinition
                                                                                            Standard.Vm600.GlobalProvider.PackageId, DataType.Spectrum,
                                                                                            Mpc4g2SpectrumDataFileRowReader.FileVersion,
                                                                                            Mpc4g2SpectrumDataFileRowReader.RowSize,
-                                                                                           HdFileNameParts.MpcSpectrum600FileName,
+                                                                                           nameof(Mpc4g2SpectrumDataFileDefinition),
                                                                                            [
                                                                                                typeof(Configuration.Mpc4g2.Mpc4g2SpectrumDataEntity),
                                                                                                // Full spectrum
