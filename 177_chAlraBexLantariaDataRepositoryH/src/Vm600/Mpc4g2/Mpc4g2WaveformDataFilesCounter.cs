@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
         /// The counter uses the waveform row size from Mpc4g2WaveformDataFileFormat and does not
         /// parse any row content.
         /// </summary>
-        protected override int RowSize => Mpc4g2WaveformDataFileFormat.RowSize;
+        protected override int RowSize => Mpc4g2WaveformDataFileDefinition.FileDefinition.CurrentVersionInfo.RowSize;
 
         #region Constructors
 

@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 
             // Out arguments are matched by position to the 1.0 parser, which has no receival time.
             // Keep the discards in place when the parser signature changes.
-            if (Mpc4g2WaveformFileRowParser.TryParseRow(rowBytesWithoutTimestamp, 
+            if (Mpc4g2WaveformDataFilesReaderV1.TryParseRow(rowBytesWithoutTimestamp, 
                 out bool considerForForwarding, 
                 out float channelCurrent, 
                 out float powerSupplyVoltage, 
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
             out IEnumerable<string> dataQualityErrors)
         {
             // This fast path reads only the fixed-size row and never touches the sample data.
-            var success = Mpc4g2WaveformFileRowParser.TryParseRow(
+            var success = Mpc4g2WaveformDataFilesReaderV1.TryParseRow(
             rowBytesWithoutTimestamp,
             out _,
             out _,
