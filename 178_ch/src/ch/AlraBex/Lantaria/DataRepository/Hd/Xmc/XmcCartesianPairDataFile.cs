@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcCartesianPairDataFileCounter(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
         {
         }
@@ -47,10 +47,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcCartesianPairDataFileReader(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            XmcMachineCartesianPairDataEntity dataEntity, Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+            XmcMachineCartesianPairDataEntity dataEntity, ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
             FileArchiveStreamMode streamMode,
-            params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)
         {
             // The "as" cast gives null for any other entity type, and that null switches off the
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         /// On a row that fails to parse, the error is logged and the row yields no item, with null
         /// as the out value.
         /// </summary>
-        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out Common.Configuration.Items.Data.ILantariaDataItem dataItem)
+        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem dataItem)
         {
             if (!XmcCartesianPairDataFile.TryParseRow(
                 rowBytesWithoutTimestamp,

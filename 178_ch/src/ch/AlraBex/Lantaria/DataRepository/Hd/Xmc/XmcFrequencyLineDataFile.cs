@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcFrequencyLineDataFileCounter(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
         {
         }
@@ -76,17 +76,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcFrequencyLineDataFileReader(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            XmcMachineFrequencyLineDataEntity dataEntity, Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
+            XmcMachineFrequencyLineDataEntity dataEntity, ch.AlraBex.Lantaria.Common.Configuration.Cache.DataEntityCacheGroup dataEntityCacheGroup,
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
             FileArchiveStreamMode streamMode,
-            params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)
         { }
 
         /// <summary>
         /// A row that fails to parse is logged with its timestamp and file index and gives no item.
         /// </summary>
-        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out Common.Configuration.Items.Data.ILantariaDataItem dataItem)
+        protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem dataItem)
         {
             if (!XmcFrequencyLineDataFile.TryParseRow(
                 rowBytesWithoutTimestamp,

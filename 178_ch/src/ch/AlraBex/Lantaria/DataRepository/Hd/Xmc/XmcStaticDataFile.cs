@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcWaveformPairDataFileCounter(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
         {
         }

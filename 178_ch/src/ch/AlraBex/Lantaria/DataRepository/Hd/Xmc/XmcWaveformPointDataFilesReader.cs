@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		/// </summary>
 		private readonly Dictionary<int, WaveformDataHeader> _headersByFileIndex = new Dictionary<int, WaveformDataHeader>();
 
-		public XmcWaveformPointDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, Common.Configuration.DataEntities.WaveformPointDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<TimeRange> timeRanges, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
+		public XmcWaveformPointDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, ch.AlraBex.Lantaria.Common.Configuration.DataEntities.WaveformPointDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<TimeRange> timeRanges, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints)
 			: base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, streamMode, filterConstraints)
 		{
 
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		}
 
 		/// <inheritdoc />
-		protected override bool TryGetMinMaxValues(byte[] rowBytesWithoutTimestamp, out float minValue, out DateTime timeOfMinValue, out float maxValue, out DateTime timeOfMaxValue, out IEnumerable<string>? dataQualityErrors)
+		protected override bool TryGetMinMaxValues(byte[] rowBytesWithoutTimestamp, DateTime timestamp, out float minValue, out DateTime timeOfMinValue, out float maxValue, out DateTime timeOfMaxValue, out IEnumerable<string>? dataQualityErrors)
 		{
 			// The flags are converted even when the parse fails, so callers get quality errors and
 			// the parsed values only together with the returned result.
