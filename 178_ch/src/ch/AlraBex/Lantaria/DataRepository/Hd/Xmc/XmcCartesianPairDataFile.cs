@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         {
             if (dimensionIdentifier.Equals(DimensionIdentifier.RotationSpeed))
             {
-                return XmcStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.OK;
+                return XmcStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
             }
             if (dimensionIdentifier.Equals(DimensionIdentifier.X))
             {

@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             if (dimensionIdentifier.Equals(DimensionIdentifier.RotationSpeed))
             {
                 // Only an OK result counts as a value; every other parse result gives false.
-                return XmcStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.OK;
+                return XmcStaticDataFile.TryParseRowSpeed(rowBytesWithoutTimestamp, out value) == ParseBlockValueResult.Success;
             }
             if (dimensionIdentifier.Equals(DimensionIdentifier.Frequency))
             {

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		private DataHeaderWithDataFormat? m_header;
 
 		/// <inheritdoc />
-		protected override int RowSize => XmcOrbitDataFile.RowSize;
+		protected override int RowSize => XmcWaveformPairDataFile.RowSize;
 
 		/// <inheritdoc />
 		public XmcOrbitDataFilesReader(IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, XmcOrbitDataEntity dataEntity, DataEntityCacheGroup dataEntityCacheGroup, IEnumerable<TimeRange> timeRanges, bool headerOnly, FileArchiveStreamMode streamMode, params IDataFilterConstraint[] filterConstraints) : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, dataEntity, dataEntityCacheGroup, timeRanges, headerOnly, streamMode, filterConstraints)
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 				throw new InvalidOperationException("Seems like no binary header has been read for the file of the current file mapping, this should not happen.");
 			}
 
-			if (!XmcOrbitDataFile.TryParseRow(rowBytesWithoutTimestamp, out bool continuousFlag, out float minValue, out float maxValue, out XmcDataFlags xFlags, out XmcDataFlags yFlags, out TimeSpan upTime, out TimeSpan duration, out float bandwidth, out float amplitude, out float relOrdinate, out float slope, out float offset, out float config, out int cal, out long posInBinaryFile))
+			if (!XmcWaveformPairDataFile.TryParseRow(rowBytesWithoutTimestamp, out bool continuousFlag, out float minValue, out float maxValue, out XmcDataFlags xFlags, out XmcDataFlags yFlags, out TimeSpan upTime, out TimeSpan duration, out float bandwidth, out float amplitude, out float relOrdinate, out float slope, out float offset, out float config, out int cal, out long posInBinaryFile))
 			{
 				LogRowParseError(_logger, timestamp, fileIndex);
 
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			float[]? yData = null;
 			// Both axes are read from the same position in the binary file, and with HeaderOnly
 			// set neither is read.
-			if (!HeaderOnly && !XmcOrbitDataFile.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), posInBinaryFile, m_header.DataFormat, m_header.ScaleRange.Min, m_header.ScaleRange.Max, out xData, out yData))
+			if (!HeaderOnly && !XmcWaveformPairDataFile.TryParseVariableSizeDataRow(GetVariableSizeDataBinaryReader(fileIndex), posInBinaryFile, m_header.DataFormat, m_header.ScaleRange.Min, m_header.ScaleRange.Max, out xData, out yData))
 			{
 				dataItem = null;
 				return false;

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             {
                 return XmcStaticDataFile.TryParseRowSpeed(
                     rowBytesWithoutTimestamp,
-                    out value) == ParseBlockValueResult.SchemaMatch;
+                    out value) == ParseBlockValueResult.Success;
             }
             if (Equals(dimensionIdentifier, DimensionIdentifier.Phase))
             {

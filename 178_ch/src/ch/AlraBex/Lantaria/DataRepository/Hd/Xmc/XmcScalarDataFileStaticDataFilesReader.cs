@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             {
                 return XmcStaticDataFile.TryParseRowSpeed(
                     rowBytesWithoutTimestamp,
-                    out value) == ParseBlockValueResult.SchemaMatch;
+                    out value) == ParseBlockValueResult.Success;
             }
             return base.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimestamp, out value);
         }

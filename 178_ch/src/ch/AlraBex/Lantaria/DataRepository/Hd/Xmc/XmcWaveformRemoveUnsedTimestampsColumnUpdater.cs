@@ -33,7 +33,7 @@ internal class XmcWaveformRemoveUnsedTimestampsColumnUpdater : HdDataRepositoryD
     public static readonly int SizeOfPart3 = 16;
 
     public XmcWaveformRemoveUnsedTimestampsColumnUpdater()
-        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition) { }
+        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier) { }
 
     protected override bool SetNewFileContentToNewStream(IHdDataRepository dataRepository,
         string filePath, string variableSizeFilePath, Stream streamOfFileToUpdate, Stream streamContainingTheNewContentOfFile,

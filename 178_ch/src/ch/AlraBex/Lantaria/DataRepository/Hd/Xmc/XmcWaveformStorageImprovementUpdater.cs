@@ -28,7 +28,7 @@ internal class XmcWaveformStorageImprovementUpdater : HdDataRepositoryDataFileUp
     public override bool RequireVariableSizeFile { get; } = true;
 
     public XmcWaveformStorageImprovementUpdater()
-        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition) { }
+        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier) { }
 
     protected override bool SetNewFileContentToNewStream(IHdDataRepository dataRepository,
         string filePath, string variableSizeFilePath, Stream streamOfFileToUpdate, Stream streamContainingTheNewContentOfFile,
@@ -104,7 +104,7 @@ internal class XmcWaveformStorageImprovementUpdater : HdDataRepositoryDataFileUp
 
                 // The previous row's values feed the overlap check, so rows must be processed in
                 // file order.
-                if (samplingMode == SamplingMode.LowNoise && timestampPrevious != null)
+                if (samplingMode == SamplingMode.FixedFrequency && timestampPrevious != null)
                 {
                     offset = GetIndexToAvoidOverlapping(timestampPrevious.Value, timestamp, endDeltaTimePrevious,
                         endDeltaTime, samplingFrequency, amplitudeValues.Length);

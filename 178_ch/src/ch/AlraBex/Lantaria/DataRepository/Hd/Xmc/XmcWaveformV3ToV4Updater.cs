@@ -23,5 +23,5 @@ internal class XmcWaveformV3ToV4Updater : AddDataFormatHeaderInformationUpdaterB
     public override bool RequireVariableSizeFile { get; } = true;
 
     public XmcWaveformV3ToV4Updater()
-        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition, RowSize) { }
+        : base(m_fromVersion, m_toVersion, XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier, RowSize) { }
 }

@@ -23,7 +23,7 @@ internal class XmcWaveformV4ToV5Updater : AddWaveformSizeHeaderInformationUpdate
     public override bool RequireVariableSizeFile { get; } = true;
 
     public XmcWaveformV4ToV5Updater() 
-        : base(_fromVersion, _toVersion, XmcWaveformDataFileDefinition.FileDefinition, RowSize) { }
+        : base(_fromVersion, _toVersion, XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier, RowSize) { }
 
     /// <summary>
     /// Maps each data entity revision id to the pointCount length read from the stored
@@ -33,7 +33,7 @@ internal class XmcWaveformV4ToV5Updater : AddWaveformSizeHeaderInformationUpdate
     {
         var result = new Dictionary<int, int>();
 
-        if (dataRepository.FilesArchive.TryOpenFile($"configuration/{configurationRevision}.xml", out var stream))
+        if (dataRepository.FilesArchive.TryOpenFile($"configuration/{configurationRevision}.xml", out var stream, out _))
         {
             var doc = new XmlDocument();
 
