@@ -23,13 +23,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             if (!XmcStaticDataFile.TryParseRow(rowBytesWithoutTimestamp,
                     out hasSpeed, out speed, out flags, out severityLevel, out var offset))
             {
-                _logger.Error("Could not parse a row from XMX static data.");
+                _logger.Error("Could not parse a row from XMC static data.");
                 return false;
             }
 
             if (!HdHelper.TryParsePhasorValue(rowBytesWithoutTimestamp, offset, out phasorValue))
             {
-                _logger.Error("Could not parse a row from XMX phasor data starting at offset " + offset +
+                _logger.Error("Could not parse a row from XMC phasor data starting at offset " + offset +
                               " but total size is " +
                               rowBytesWithoutTimestamp.Length + ".");
                 return false;

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard,
                 XmcDataRepositoryContentIdentifierProvider.XmcPhasorDataRepositoryContentIdentifier,
                 XmcGlobalProvider.PackageId, DataType.Phasor, XmcPhasorDataFile.FileVersion,
-                XmcPhasorDataFile.RowSize, "XMX orbit data file definition.",
+                XmcPhasorDataFile.RowSize, nameof(XmcPhasorDataFileDefinition),
                 new[] { typeof (XmcMachinePhasorDataEntity) });
     }
 }
