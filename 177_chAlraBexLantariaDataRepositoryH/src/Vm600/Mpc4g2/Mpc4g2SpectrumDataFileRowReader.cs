@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2;
 /// </summary>
 internal static class Mpc4g2SpectrumDataFileRowReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ClassMethodBase.GetClassMethodInfo().DeclaringType!);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType!);
 
     /// <summary>
     /// Represents the version of the spectrum data file.
@@ -199,12 +199,12 @@ internal static class Mpc4g2SpectrumDataFileRowReader
     /// stream position is left after the payload.
     /// </summary>
     public static bool TryParseVariableSizeDataRow(BinaryReader binaryReader, long positionInVariableSizeDataStream, HdDataFormat dataFormat,
-                                         float rangeMin, float rangeMax, out Common.Configuration.Items.Data.LantariaPolarValue[] values)
+                                         float rangeMin, float rangeMax, out ch.AlraBex.Lantaria.Common.Configuration.Items.Data.LantariaPolarValue[] values)
     {
         binaryReader.BaseStream.Position = positionInVariableSizeDataStream;
         switch (dataFormat)
         {
-            case HdDataFormat.Raw:
+            case HdDataFormat.Float:
                 return HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values);
             // Scaled values are mapped back into the range from rangeMin to rangeMax, so the range
             // given here must match the one used when writing.
@@ -225,7 +225,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         if (!HdHelper.TryParseBoolean(rowBytesWithoutTimestamp, offSet, out var hasSpeed))
         {
             speed = float.NaN;
-            return ParseBlockValueResult.ParsingError;
+            return ParseBlockValueResult.ParseError;
         }
 
         offSet++;
@@ -235,7 +235,7 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         if (!hasSpeed)
         {
             speed = float.NaN;
-            return ParseBlockValueResult.HasNoSpeed;
+            return ParseBlockValueResult.NoValue;
         }
 
 
@@ -254,11 +254,11 @@ internal static class Mpc4g2SpectrumDataFileRowReader
         {
             // The mean of start and end speed, for example 1000 and 1010 give 1005.
             speed = (startSpeed + endSpeed) / 2;
-            return ParseBlockValueResult.Parsed;
+            return ParseBlockValueResult.Success;
         }
 
         speed = float.NaN;
-        return ParseBlockValueResult.ParsingError;
+        return ParseBlockValueResult.ParseError;
 
     }
 }

@@ -43,5 +43,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         ProcessingWarning = 0x00000080,
         InvalidTachoInformation = 0x00000100,
         InvalidCarrierFrequencyInformation = 0x00000200,
+        PhaseNotValid = 0x20000000,
     }
 }

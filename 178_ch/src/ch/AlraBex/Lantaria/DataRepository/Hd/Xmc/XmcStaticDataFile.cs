@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
                         HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out yWaveformValue);
                 // The 16-bit samples are scaled into the rangeMin to rangeMax range as they are
                 // turned into floats.
-                case HdDataFormat.UInt16:
+                case HdDataFormat.ScaledUInt16:
                     return
                         HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out xWaveformValue) &&
                         HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out yWaveformValue);
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         public XmcWaveformPairDataFileCounter(
             IEnumerable<IHdFileMapping> fileMappings,
             IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-            IEnumerable<Common.Configuration.Range.TimeRange> timeRanges, params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+            IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges, params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
             : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
         {
         }
