@@ -2,9 +2,9 @@ using System;
 
 internal sealed class DeflateHuffman
 {
-    internal static BEWASTDVYW[] FixedLiteralCodes;
-    internal static BEWASTDVYW[] FixedDistanceCodes;
-    internal static BEWASTDVYY FixedTree;
+    internal static HuffmanCode[] FixedLiteralCodes;
+    internal static HuffmanCode[] FixedDistanceCodes;
+    internal static BinaryNodePair FixedTree;
     internal static readonly int[] CodeLengthOrder;
     internal static readonly int[] LengthBase;
     internal static readonly int[] LengthExtraBits;
@@ -12,8 +12,8 @@ internal sealed class DeflateHuffman
     internal static readonly int[] DistanceExtraBits;
     static DeflateHuffman()
     {
-        FixedLiteralCodes = new BEWASTDVYW[288];
-        FixedDistanceCodes = new BEWASTDVYW[32];
+        FixedLiteralCodes = new HuffmanCode[288];
+        FixedDistanceCodes = new HuffmanCode[32];
         // This is the order in which code-length code lengths are stored. Lengths that are rarely
         // used come last, so trailing zeros can be dropped.
         CodeLengthOrder = new int[19]
@@ -53,35 +53,35 @@ internal sealed class DeflateHuffman
         {
             // Fixed literals 0 to 143 take the 8-bit codes starting at 48. For example, symbol 0
             // gets code 48 (00110000).
-            FixedLiteralCodes[symbol].QKJHTQLKWO = 48 + symbol;
-            FixedLiteralCodes[symbol].QKJHTQLKWZ = 8;
+            FixedLiteralCodes[symbol].Code = 48 + symbol;
+            FixedLiteralCodes[symbol].Length = 8;
         }
 
         for (int symbol = 144; symbol <= 255; ++symbol)
         {
             // Literals 144 to 255 take 9-bit codes starting at 400 (110010000).
-            FixedLiteralCodes[symbol].QKJHTQLKWO = 400 + symbol - 144;
-            FixedLiteralCodes[symbol].QKJHTQLKWZ = 9;
+            FixedLiteralCodes[symbol].Code = 400 + symbol - 144;
+            FixedLiteralCodes[symbol].Length = 9;
         }
 
         for (int symbol = 256; symbol <= 279; ++symbol)
         {
             // End-of-block and the first length codes take the shortest fixed codes, 7 bits
             // starting at 0.
-            FixedLiteralCodes[symbol].QKJHTQLKWO = symbol - 256;
-            FixedLiteralCodes[symbol].QKJHTQLKWZ = 7;
+            FixedLiteralCodes[symbol].Code = symbol - 256;
+            FixedLiteralCodes[symbol].Length = 7;
         }
 
         for (int symbol = 280; symbol <= 287; ++symbol)
         {
-            FixedLiteralCodes[symbol].QKJHTQLKWO = 192 + symbol - 280;
-            FixedLiteralCodes[symbol].QKJHTQLKWZ = 8;
+            FixedLiteralCodes[symbol].Code = 192 + symbol - 280;
+            FixedLiteralCodes[symbol].Length = 8;
         }
 
         for (int symbol = 0; symbol <= 31; ++symbol)
         {
-            FixedDistanceCodes[symbol].QKJHTQLKWO = symbol;
-            FixedDistanceCodes[symbol].QKJHTQLKWZ = 5;
+            FixedDistanceCodes[symbol].Code = symbol;
+            FixedDistanceCodes[symbol].Length = 5;
         }
 
         FixedTree = BuildTreePair(FixedLiteralCodes, FixedDistanceCodes);
@@ -102,23 +102,23 @@ internal sealed class DeflateHuffman
     {
         int index = default;
         int sum = 0;
-        for (; index < literalCounts.Length; ++index) sum += literalCounts[index] * FixedLiteralCodes[index].QKJHTQLKWZ;
+        for (; index < literalCounts.Length; ++index) sum += literalCounts[index] * FixedLiteralCodes[index].Length;
         int distanceIndex;
-        for (distanceIndex = 0; distanceIndex < distanceCounts.Length; ++distanceIndex) sum += distanceCounts[distanceIndex] * FixedDistanceCodes[distanceIndex].QKJHTQLKWZ;
+        for (distanceIndex = 0; distanceIndex < distanceCounts.Length; ++distanceIndex) sum += distanceCounts[distanceIndex] * FixedDistanceCodes[distanceIndex].Length;
         return sum;
     }
 
-    internal static BEWASTDVYW[] CodesFromLengths(int[] lengths)
+    internal static HuffmanCode[] CodesFromLengths(int[] lengths)
     {
         int index = default;
-        BEWASTDVYW[] codes = new BEWASTDVYW[lengths.Length];
-        for (; index < lengths.Length; ++index) codes[index].QKJHTQLKWZ = lengths[index];
+        HuffmanCode[] codes = new HuffmanCode[lengths.Length];
+        for (; index < lengths.Length; ++index) codes[index].Length = lengths[index];
 
         AssignCodes(codes);
         return codes;
     }
 
-    internal static void AssignCodes(BEWASTDVYW[] codes)
+    internal static void AssignCodes(HuffmanCode[] codes)
     {
         int symbol = default;
         int code = default;
@@ -126,12 +126,12 @@ internal sealed class DeflateHuffman
         int bits = default;
         // An empty array throws here. A length above the array's range makes the count arrays too
         // small.
-        int maxLength = codes[0].QKJHTQLKWZ;
+        int maxLength = codes[0].Length;
         int lengthIndex;
-        for (lengthIndex = 1; lengthIndex < codes.Length; ++lengthIndex) if (maxLength < codes[lengthIndex].QKJHTQLKWZ) maxLength = codes[lengthIndex].QKJHTQLKWZ;
+        for (lengthIndex = 1; lengthIndex < codes.Length; ++lengthIndex) if (maxLength < codes[lengthIndex].Length) maxLength = codes[lengthIndex].Length;
 
         int[] lengthCounts = new int[maxLength + 1];
-        for (index = 0; index < codes.Length; ++index) lengthCounts[codes[index].QKJHTQLKWZ]++;
+        for (index = 0; index < codes.Length; ++index) lengthCounts[codes[index].Length]++;
 
         // Zero-length symbols carry no code, so they must not take up code space when the first
         // codes are worked out.
@@ -148,25 +148,25 @@ internal sealed class DeflateHuffman
 
         for (symbol = 0; symbol < codes.Length; ++symbol)
         {
-            int length = codes[symbol].QKJHTQLKWZ;
+            int length = codes[symbol].Length;
             if (length != 0)
             {
-                codes[symbol].QKJHTQLKWO = nextCodes[length];
+                codes[symbol].Code = nextCodes[length];
                 nextCodes[length]++;
             }
         }
     }
 
-    internal static BEWASTDVYY BuildTreePair(BEWASTDVYW[] literalCodes, BEWASTDVYW[] distanceCodes)
+    internal static BinaryNodePair BuildTreePair(HuffmanCode[] literalCodes, HuffmanCode[] distanceCodes)
     {
-        return new BEWASTDVYY
+        return new BinaryNodePair
         {
-            QKJHTQLKWO = BuildTree(literalCodes),
-            QKJHTQLKWZ = BuildTree(distanceCodes)
+            First = BuildTree(literalCodes),
+            Second = BuildTree(distanceCodes)
         };
     }
 
-    internal static BEWASTDVYX BuildTree(BEWASTDVYW[] codes)
+    internal static BinaryNode BuildTree(HuffmanCode[] codes)
     {
         int symbol = default;
         int count = default;
@@ -176,7 +176,7 @@ internal sealed class DeflateHuffman
         {
             // Symbols of length zero get no leaf, so the decoding tree holds only the codes
             // actually in use.
-            if (codes[symbol].QKJHTQLKWZ <= 0)
+            if (codes[symbol].Length <= 0)
             {
                 continue;
             }
@@ -190,31 +190,31 @@ internal sealed class DeflateHuffman
         return BuildSubtree(symbolCodes, count, 0, 0);
     }
 
-    private static BEWASTDVYX BuildSubtree(SymbolCode[] symbolCodes, int count, int prefix, int depth)
+    private static BinaryNode BuildSubtree(SymbolCode[] symbolCodes, int count, int prefix, int depth)
     {
         SymbolCode[] oneCodes = new SymbolCode[count];
         SymbolCode[] zeroCodes = new SymbolCode[count];
         int oneCount = 0;
         int zeroCount = 0;
-        BEWASTDVYX node = new BEWASTDVYX
+        BinaryNode node = new BinaryNode
         {
-            QKJHTQLKWO = false
+            IsLeaf = false
         };
         for (int index = 0; index < count; ++index)
         {
             SymbolCode symbolCode = symbolCodes[index];
             // A code that ends exactly at this prefix makes this node a leaf. The other codes are
             // still split, but their children are only built when no leaf was found.
-            if (symbolCode.Code.QKJHTQLKWZ == depth && symbolCode.Code.QKJHTQLKWO == prefix)
+            if (symbolCode.Code.Length == depth && symbolCode.Code.Code == prefix)
             {
-                node.QKJHTQLKWO = true;
-                node.QKJHTQLKWZ = symbolCode.Symbol;
+                node.IsLeaf = true;
+                node.Value = symbolCode.Symbol;
                 continue;
             }
 
             // Codes are read most significant bit first. This tests the bit just below the current
             // depth, so a 3-bit code 101 at depth 1 tests bit 1, which is 0.
-            if ((symbolCode.Code.QKJHTQLKWO >> symbolCode.Code.QKJHTQLKWZ - depth - 1 &
+            if ((symbolCode.Code.Code >> symbolCode.Code.Length - depth - 1 &
                  1) != 0)
             {
                 oneCodes[oneCount++] = symbolCode;
@@ -227,11 +227,11 @@ internal sealed class DeflateHuffman
 
         // Leaves never get children. For a prefix-free code set, no other code shares a leaf's
         // prefix.
-        if (!node.QKJHTQLKWO)
+        if (!node.IsLeaf)
         {
-            if (zeroCount > 0) node.QKJHTQLKXA = BuildSubtree(zeroCodes, zeroCount, prefix << 1, depth + 1);
+            if (zeroCount > 0) node.Left = BuildSubtree(zeroCodes, zeroCount, prefix << 1, depth + 1);
             if (oneCount > 0)
-                node.QKJHTQLKWP = BuildSubtree(oneCodes, oneCount, prefix << 1 | 1, depth + 1);
+                node.Right = BuildSubtree(oneCodes, oneCount, prefix << 1 | 1, depth + 1);
         }
 
         return node;
@@ -293,7 +293,7 @@ internal sealed class DeflateHuffman
 
     internal static int[] RunLengthEncode(int[] lengths, int offset, int count)
     {
-        BEWASTDVYV output = new BEWASTDVYV();
+        IntList output = new IntList();
         int position = 0;
         int runLength;
         for (; position < count; position += runLength)
@@ -309,25 +309,25 @@ internal sealed class DeflateHuffman
                 // start at three.
                 if (runLength < 3)
                 {
-                    if (runLength >= 1) output.NUXBGYWMFQ(0);
+                    if (runLength >= 1) output.Add(0);
 
-                    if (runLength >= 2) output.NUXBGYWMFQ(0);
+                    if (runLength >= 2) output.Add(0);
                 }
                 else if (runLength < 11)
                 {
-                    output.NUXBGYWMFQ(17);
-                    output.NUXBGYWMFQ(runLength - 3);
+                    output.Add(17);
+                    output.Add(runLength - 3);
                 }
                 else
                 {
-                    output.NUXBGYWMFQ(18);
-                    output.NUXBGYWMFQ(runLength - 11);
+                    output.Add(18);
+                    output.Add(runLength - 11);
                 }
             }
             else
             {
                 int length = lengths[offset + position++];
-                output.NUXBGYWMFQ(length);
+                output.Add(length);
                 // Symbol 16 repeats the previous length 3 to 6 times. The length itself is written
                 // first so that there is a previous value to repeat.
                 for (runLength = 0; position + runLength < count && runLength < 6; ++runLength)
@@ -336,8 +336,8 @@ internal sealed class DeflateHuffman
 
                 if (runLength >= 3)
                 {
-                    output.NUXBGYWMFQ(16);
-                    output.NUXBGYWMFQ(runLength - 3);
+                    output.Add(16);
+                    output.Add(runLength - 3);
                 }
                 else
                 {
@@ -348,7 +348,7 @@ internal sealed class DeflateHuffman
             }
 
 
-        return output.NUXBGYWMFR();
+        return output.ToArray();
     }
 
     private sealed class PackageMerge
@@ -477,7 +477,7 @@ internal sealed class DeflateHuffman
 
     private struct SymbolCode
     {
-        internal BEWASTDVYW Code;
+        internal HuffmanCode Code;
 
         internal ushort Symbol;
     }

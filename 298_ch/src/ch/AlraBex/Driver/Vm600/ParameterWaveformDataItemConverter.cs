@@ -12,13 +12,14 @@ using ch.AlraBex.Lantaria.Xmc.AuxiliaryProcessing;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
+using ch.AlraBex.Lantaria.Xmc.Driver;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace ch.AlraBex.Driver.Vm600
 {
-    internal class ParameterWaveformDataItemConverter : ContinuousDataItemConverterBase
+    internal class ParameterWaveformDataItemConverter : AmplitudeOffsetValidatorBase
     {
         private const string REFERENCE = "Reference";
         private const string TIMESTAMP_S = "TimestampS";

@@ -8,14 +8,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Xmc.Driver;
-using ch.AlraBex.Lantaria.Xmc.Utils;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Configuration.Xnp;
 using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
-using CymeDor.LANRIRIX._2.Utils;
 
 namespace CymeDor.LANRIRIX._2.Drivers.Vm600
 {
@@ -30,7 +27,7 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
         /// <summary>
         /// The data reader used to manage extracted data.
         /// </summary>
-        private readonly LanririxDataReader m_extractedDataReader;
+        private readonly StaticDataReader m_extractedDataReader;
 
         /// <summary>
         /// The active entities that are involved in the Orbit data type. The entities are present builded with both waveforms entities.
@@ -49,11 +46,11 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
         /// <summary>
         /// Initializes a new instance of the LanririxOrbitDataReader class.
         /// </summary>
-        /// <param name="extractedDataReader">The LanririxDataReader instance which handles the data extraction of the different hardware entities (waveforms and vectors).</param>
+        /// <param name="extractedDataReader">The StaticDataReader instance which handles the data extraction of the different hardware entities (waveforms and vectors).</param>
         /// <param name="device">The configuration entity of the device which support this driver.</param>
         /// <param name="dataRate">The driver data transfer rate.</param>
         /// <param name="dataProviderEntityControllersProvider">Data provider data entities manager that can be used to get LanririxWaveformDataEntityController for constructed filtered orbit.</param>
-        public LanririxOrbitDataReader(LanririxDataReader extractedDataReader, ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public LanririxOrbitDataReader(StaticDataReader extractedDataReader, ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
             m_extractedDataReader = extractedDataReader;   //since this reader provide data related to Orbit type, neeeded waveforms (X and Y channels) will have to be handled in the XmcDataReader instance extractedDataReader

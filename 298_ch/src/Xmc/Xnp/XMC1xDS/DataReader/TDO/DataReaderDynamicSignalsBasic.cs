@@ -8,6 +8,8 @@ using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Xmc.Driver;
+using ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers;
+using DataAvailability = ch.AlraBex.Lantaria.Xmc.Driver.DataAvailability;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -25,7 +27,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 
 		private IXnpSocket _socket;
 		private readonly IDevice _device;
-		private readonly DataParserDynamicSignalsBasic _dataParser;
+		private readonly VoltageDataParser _dataParser;
 
 		public override string Name
 		{
@@ -60,7 +62,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 				// Only an ArgumentNullException from the parser constructor is wrapped, so the
 				// caller gets an InvalidOperationException. Any other exception passes through
 				// unchanged.
-				_dataParser = new DataParserDynamicSignalsBasic(device, dataProviderEntityControllersProvider);
+				_dataParser = new VoltageDataParser(device, dataProviderEntityControllersProvider);
 			}
 			catch (ArgumentNullException ex)
 			{

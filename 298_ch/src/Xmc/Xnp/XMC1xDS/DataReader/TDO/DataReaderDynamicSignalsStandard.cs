@@ -8,6 +8,8 @@ using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Xmc.Driver;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions;
+using DataAvailability = ch.AlraBex.Lantaria.Xmc.Driver.DataAvailability;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -23,7 +25,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(DataReaderDynamicSignalsStandard));
 
 		private IXnpSocket _socket;
-		private readonly DataParserDynamicSignalsStandard _dataParser;
+		private readonly TemperaturePacketDescriptionValidator _dataParser;
 		private readonly IDevice _device;
 
 		public override string Name
@@ -55,7 +57,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 		{
 			// A parser constructor exception passes through unwrapped here, unlike in the basic
 			// reader.
-			_dataParser = new DataParserDynamicSignalsStandard(device, dataProviderEntityControllersProvider);
+			_dataParser = new TemperaturePacketDescriptionValidator(device, dataProviderEntityControllersProvider);
 			_device = device;
 			InitializeEntityControllerEvents();
 		}

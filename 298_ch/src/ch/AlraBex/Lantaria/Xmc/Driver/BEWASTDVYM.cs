@@ -43,7 +43,7 @@ internal class BEWASTDVYM : DataReader
     /// </remarks>
     private readonly Dictionary<byte, IEnumerable<DateTime>> m_timestampsGotByChannel = new();
 
-    private readonly BEWASTDVYR m_waveformDataReader;
+    private readonly WaveformDataReader m_waveformDataReader;
 
     /// <inheritdoc />
     public override string Name => DataClassIds.Orbit.String;
@@ -55,7 +55,7 @@ internal class BEWASTDVYM : DataReader
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(CodeContext.CC(-17006));
 
-    public BEWASTDVYM(BEWASTDVYR waveformDataReader, IDevice device, TimeSpan dataRate,
+    public BEWASTDVYM(WaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate,
         IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
         : base(device, dataRate)
     {
@@ -365,7 +365,7 @@ internal class BEWASTDVYM : DataReader
 
 
     /// <summary>
-    /// Get only the newest orbits from <see cref="BEWASTDVYR"/> waveform buffer.
+    /// Get only the newest orbits from <see cref="WaveformDataReader"/> waveform buffer.
     /// </summary>
     /// <returns>Orbits</returns>
     /// <remarks>

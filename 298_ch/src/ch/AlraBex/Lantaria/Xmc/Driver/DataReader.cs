@@ -100,9 +100,9 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// <summary>
         /// Type of reader (L, P, D or W)
         /// </summary>
-        public override Lantaria.Melnotec.DeviceDriver.XnpReaderType ReaderType
+        public override Lantaria.Xnp.DeviceDriver.XnpReaderType ReaderType
         {
-            get { return Lantaria.Melnotec.DeviceDriver.XnpReaderType.StaticData; }
+            get { return Lantaria.Xnp.DeviceDriver.XnpReaderType.StaticData; }
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// <param name="startTime">start time of data delivery</param>
         /// <param name="dataTimestampSetter">Data timestamp setter from the device driver</param>
         /// <returns>True if the initialization has been successfully made</returns>
-        public override bool TryInitialize( Lantaria.Melnotec.IXnpSocket socket, DateTime startTime, Lantaria.Melnotec.DeviceDriver.XnpDataTimestampSetter dataTimestampSetter )
+        public override bool TryInitialize( Lantaria.Xnp.IXnpSocket socket, DateTime startTime, Lantaria.Xnp.DeviceDriver.XnpDataTimestampSetter dataTimestampSetter )
         {
             // Clearing the flag makes the next GetUsedData rebuild the per-channel timestamps from
             // the current time. Initialization itself always reports success.
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// <param name="to">to</param>
         /// <param name="cardName">Card name</param>
         /// <returns>XnpResponseMessage</returns>
-        internal static IEnumerable<Xmc.Xnp.V2.GetDataAvailabilityResponseXmc16Message> GetDataAvailability(Lantaria.Melnotec.IXnpSocket socket, Xmc16DataClassId classId, IEnumerable<byte> channelIds, DateTime from, DateTime to, string cardName)
+        internal static IEnumerable<Xmc.Xnp.V2.GetDataAvailabilityResponseXmc16Message> GetDataAvailability(Lantaria.Xnp.IXnpSocket socket, Xmc16DataClassId classId, IEnumerable<byte> channelIds, DateTime from, DateTime to, string cardName)
         {
             if (socket == null)
             {
@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// <param name="timestamps">Timestamps</param>
         /// <param name="cardName">Card name</param>
         /// <returns>GetDataResponseXmc16 message list</returns>
-        internal static IEnumerable<Xmc.Xnp.V2.GetDataResponseXmc16Message> GetData(Lantaria.Melnotec.IXnpSocket socket, Xmc16DataClassId classId, byte channelId, IEnumerable<DateTime> timestamps, string cardName)
+        internal static IEnumerable<Xmc.Xnp.V2.GetDataResponseXmc16Message> GetData(Lantaria.Xnp.IXnpSocket socket, Xmc16DataClassId classId, byte channelId, IEnumerable<DateTime> timestamps, string cardName)
         {
             if (socket == null)
             {

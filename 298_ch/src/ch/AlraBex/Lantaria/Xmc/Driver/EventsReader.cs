@@ -7,8 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Data;
-using ch.AlraBex.Lantaria.Diagnostics;
-using ch.AlraBex.Lantaria.Xmc.Driver.MonitoringAgent;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
@@ -23,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger("EventsReader");
 		private IXnpSocket _socket;
-		private readonly EventsParser _eventsParser;
+		private readonly XmcInternalEventsValidator _eventsParser;
 		private readonly IDevice _device;
 		private readonly IPerformanceCounter? _eventsDataItemWrittenPerSecond;
 
@@ -38,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 		public EventsReader(IDevice device, TimeSpan eventPollingRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider) : base(eventPollingRate)
 		{
 			_device = device;
-			_eventsParser = new EventsParser(device, dataProviderEntityControllersProvider);
+			_eventsParser = new XmcInternalEventsValidator(device, dataProviderEntityControllersProvider);
 			InitializeEntityControllerEvents();
 			_eventsDataItemWrittenPerSecond = DriverCounters.CounterCreator.CreateCounterInstance("EventsDataItemWrittenPerSecond", string.Format(DriverCounters.CounterInstanceNamePattern, device.Name), null, null, null, null, null);
 		}
@@ -133,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 				}
 				catch (Exception exception)
 				{
-					_logger.Error(exception, "EventsParser on device {0} cannot read data.", _device.Name);
+					_logger.Error(exception, "XmcInternalEventsValidator on device {0} cannot read data.", _device.Name);
 				}
 			}
 

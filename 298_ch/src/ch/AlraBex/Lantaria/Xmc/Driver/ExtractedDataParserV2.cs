@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     /// <summary>
     /// Parser for static data from extraction point. It assigns the content of extraction packet into specific <see cref="XmcStaticDataItem"/> objects and package them by time stamps.
     /// </summary>
-    internal class ExtractedDataParserV2 : StaticXyDataParserV2
+    internal class ExtractedDataParserV2 : DynamicDataConfigIdValidator
     {
         #region Fields
 
@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 // The offset is taken from the entity's engineering-unit conversion when the
                 // builder is constructed. Derived builders may override it in their own
                 // constructor.
-                AmplitudeConversionOffset = StaticXyDataParserV2.GetAmplitudeConversionOffset(staticDataEntity);
+                AmplitudeConversionOffset = DynamicDataConfigIdValidator.GetAmplitudeConversionOffset(staticDataEntity);
             }
 
             #endregion Constructors

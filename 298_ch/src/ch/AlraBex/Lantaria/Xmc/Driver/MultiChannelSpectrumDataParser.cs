@@ -5,14 +5,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Configuration.Xmc.ConfigurationValidation;
 using ch.AlraBex.Lantaria.Configuration.Xmc.V2;
 using ch.AlraBex.Lantaria.Data;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.V1_1.dataExtractor;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver

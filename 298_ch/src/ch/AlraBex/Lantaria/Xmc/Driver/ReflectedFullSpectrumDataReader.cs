@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Account;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
@@ -22,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ReflectedFullSpectrumDataReader));
 
-        private readonly ReflectedSpectrumDataReader m_spectrumDataReader;
+        private readonly SpectrumDataReader m_spectrumDataReader;
         private readonly IDevice m_device;
 
         #endregion
@@ -50,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         private readonly Dictionary<byte, IEnumerable<Tuple<DateTime, XmcDataItem>>> m_dataGotByChannel = new Dictionary<byte, IEnumerable<Tuple<DateTime, XmcDataItem>>>();
 
         /// <inheritdoc/>
-        public ReflectedFullSpectrumDataReader(ReflectedSpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public ReflectedFullSpectrumDataReader(SpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
             m_spectrumDataReader = spectrumDataReader;

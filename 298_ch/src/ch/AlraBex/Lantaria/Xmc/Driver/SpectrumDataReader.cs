@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Xmc.Driver;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.Sections;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using System;
 using System.Collections.Generic;
@@ -15,6 +14,7 @@ using System.Linq;
 
 using DeviceReference = ch.AlraBex.Lantaria.Configuration.Xmc.V2.DeviceReference;
 using IDevice = ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice;
+using ch.AlraBex.Lantaria.Configuration.Xmc.Driver;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         private readonly IDevice _device;
         private readonly IPerformanceCounter _spectrumDataItemWrittenPerSecond;
 
-        private readonly SpectrumDriverV2 _dataParser;
+        private readonly SpectrumDataParser _dataParser;
 
         public override string Name => "SpectrumDataDriverV2";
 
@@ -65,13 +65,13 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// </summary>
         internal Dictionary<ILantariaDataEntityIdentifier, RingBuffer<Tuple<DateTime, XmcSpectrumDataItem>>> SpectraBuffers { get; } = new Dictionary<ILantariaDataEntityIdentifier, RingBuffer<Tuple<DateTime, XmcSpectrumDataItem>>>();
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(SpectrumDriverV2));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(SpectrumDataParser));
 
         public SpectrumDataReader(IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider) : base(device, dataRate)
         {
             _device = device;
 
-            _dataParser = new SpectrumDriverV2(_device);
+            _dataParser = new SpectrumDataParser(_device);
 
             // Only references with an entity controller get a channel entry and a buffer. Skipped
             // ones are only logged, so indexing _channelsEntities by their channel throws

@@ -12,7 +12,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     using Configuration.Xmc.V2;
     using Common.Configuration.Hardware;
     using Data.Xmc;
-    using Xnp.DeviceDriver;
+    using Lantaria.Xnp.DeviceDriver;
+    using Lantaria.Xnp;
     using Xnp;
     using Configuration.Utils.DataHandling;
 
@@ -26,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         private readonly IDevice _device;
         private readonly Dictionary<byte, IDataProviderDataEntityController> _channelsEntities = new Dictionary<byte, IDataProviderDataEntityController>();
 
-        private readonly SpectrumDataParser _dataParser;
+        private readonly MultiChannelSpectrumDataParser _dataParser;
 
         private readonly Guid _didNotReceiveRequestedDataLogMessageIdentifier = Guid.NewGuid();
         #endregion
@@ -43,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             : base(device, dataRate)
         {
             _device = device;
-            _dataParser = new SpectrumDataParser(device);
+            _dataParser = new MultiChannelSpectrumDataParser(device);
 
             foreach (var channelEntity in _dataParser.EntityReferences)
             {

@@ -10,11 +10,9 @@ using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Data.Xmc;
-using ch.AlraBex.Lantaria.Diagnostics;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.InstrumentCommunicator;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
@@ -30,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         private const int NUMBER_OF_EXTRACTED_DATA_BUFFERED = 60;
 
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataReader");
-        private readonly DataParser _dataParser;
+        private readonly ExtractedDataParserV2 _dataParser;
         private IXnpSocket _socket;
         private readonly IDevice _device;
         private readonly IEnumerable<XmcDataEntity> _entities;
@@ -58,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         public StaticDataReader(IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider) : base(device, dataRate)
         {
-            _dataParser = new DataParser(device, dataProviderEntityControllersProvider);
+            _dataParser = new ExtractedDataParserV2(device, dataProviderEntityControllersProvider);
 
             // We always extract all data points available in a packet. This way we can:
             // - Provide all data points for download that user was ever interested in without sending another command to the driver. 
@@ -253,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                                 // reconnection attempts.
                                 if (exception is InvalidVersionException) { throw; }//If the exception is caused by an invalid version, we do not want to log it here as it is logged in the XmcInstrumentCommunicator. Logging it here would endlessly retry the driver connection even though it is not working
 
-                                _logger.Error(exception, "DataParser on device {0} cannot read data.", Device.Name);
+                                _logger.Error(exception, "ExtractedDataParserV2 on device {0} cannot read data.", Device.Name);
                             }
                         }
 

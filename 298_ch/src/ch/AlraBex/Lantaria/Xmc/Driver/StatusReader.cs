@@ -5,21 +5,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.Sections;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Description.Configuration.StaticMonitoring;
-using ch.AlraBex.Lantaria.Xmc.Device;
 using DeviceReference = ch.AlraBex.Lantaria.Configuration.Xmc.V2.DeviceReference;
 using IDevice = ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice;
-using ch.AlraBex.Lantaria.Xmc.Xnp.DataAndStatus;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Xnp.DataFormat;
-using ch.AlraBex.Lantaria.Configuration.States;
-using ch.AlraBex.Lantaria.Xnp.Excentrics;
 using ch.AlraBex.Lantaria.Xmc.Driver;
-using ch.AlraBex.Lantaria.Data.States;
 using System.Collections.Concurrent;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
@@ -40,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         private readonly IPerformanceCounter _statusDataItemWrittenPerSecond;
 
-        private readonly ContinuousStatusDriverV2 _statusParser; //driver
+        private readonly XmcStatusInfoPacketDescriptionValidator _statusParser; //driver
 
         public override IEnumerable<IStateEntityController> AvailableEntityControllers => _statusParser.StateEntityControllers;
 
@@ -74,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             _device = device;
             // The parser owns the state entity controllers exposed through
             // AvailableEntityControllers.
-            _statusParser = new ContinuousStatusDriverV2(device, dataProviderEntityControllersProvider);
+            _statusParser = new XmcStatusInfoPacketDescriptionValidator(device, dataProviderEntityControllersProvider);
 
             this.InitializeEntityControllerEvents();
 

@@ -1,7 +1,7 @@
+using ch.AlraBex.Driver.Vm600;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.Data.XmcItem;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -50,7 +50,7 @@ internal class WaveformDataReader : DataReader
     /// <summary>
     /// Internal class allowing to parse the information received from the device. 
     /// </summary>
-    private readonly WaveformDataParser _dataParser;
+    private readonly ParameterWaveformDataItemConverter _dataParser;
 
     /// <summary>
     /// Holds the channel to which we will link the <see cref="_acquisitionDelay"/>.
@@ -110,7 +110,7 @@ internal class WaveformDataReader : DataReader
     {
         _device = device;
 
-        _dataParser = new WaveformDataParser(_device);
+        _dataParser = new ParameterWaveformDataItemConverter(_device);
 
         // Only entities that have a matching controller get a channel entry and a buffer, so both
         // dictionaries cover the same set; an entity without a controller is logged and never

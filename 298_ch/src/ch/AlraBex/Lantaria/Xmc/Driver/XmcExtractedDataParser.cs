@@ -13,14 +13,13 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using System.Diagnostics;
 using ch.AlraBex.Lantaria.Xmc.AuxiliaryProcessing;
-using ch.AlraBex.Lantaria.Xnp.DeviceDriver.V2;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Data;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
-    internal class XmcExtractedDataParser : XmcDataParserBase
+    internal class XmcExtractedDataParser : AmplitudeOffsetValidatorBase
     {
         const string NAME = "XMC Extracted Data Parser";
         const string TIMESTAMP_S = "TimestampS";

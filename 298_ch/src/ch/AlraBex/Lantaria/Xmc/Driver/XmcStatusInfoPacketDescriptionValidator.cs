@@ -7,7 +7,6 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
     using ch.AlraBex.Lantaria;
     using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-    using ch.AlraBex.Lantaria.Common.Driver.Configuration;
     using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
     using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
     using ch.AlraBex.Lantaria.Xmc;

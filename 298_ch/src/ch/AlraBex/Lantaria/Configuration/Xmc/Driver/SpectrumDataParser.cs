@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Configuration.Xmc.ConfigurationValidation;
 using ch.AlraBex.Lantaria.Data;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Xmc.AuxiliaryProcessing;
@@ -13,6 +12,7 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Configuration.Xmc.V2;
+using ch.AlraBex.Lantaria.Xmc.Driver;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
 {
@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
     /// Single-channel spectrum parser. It differs from the multi-channel variant in that it keeps
     /// an amplitude conversion offset per channel and checks activity through an activation flag.
     /// </summary>
-    class SpectrumDataParser : AmplitudeConfigIdValidator
+    class SpectrumDataParser : AmplitudeOffsetValidatorBase
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";

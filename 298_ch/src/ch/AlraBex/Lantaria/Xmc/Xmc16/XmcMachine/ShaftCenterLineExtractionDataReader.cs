@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(AngularExtractionDataReader));
 
-        private readonly IExtractedDataReader m_extractedDataReader;
+        private readonly StaticDataReader m_extractedDataReader;
 
         private readonly IDevice m_device;
 
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
         /// <param name="device">Device</param>
         /// <param name="dataRate">Data rate</param>
         /// <param name="dataProviderEntityControllersProvider">Data provider entity controllers provider</param>
-        public ShaftCenterLineExtractionDataReader(IExtractedDataReader extractedDataReader, IDevice device,
+        public ShaftCenterLineExtractionDataReader(StaticDataReader extractedDataReader, IDevice device,
             TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {

@@ -1,0 +1,6 @@
+internal struct HuffmanCode
+{
+    internal int Code;
+
+    internal int Length;
+}

@@ -1,0 +1,15 @@
+using System;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+
+namespace ch.AlraBex.Lantaria.Xmc.Driver
+{
+    public interface IStatusReader : IXnpReader<IStateEntityController>
+    {
+        DateTime StatusTime { get; }
+
+        TimeSpan DifferenceBetweenDeviceAndHost { get; }
+
+        bool HasTimeInformation { get; }
+    }
+}
