@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {
-	public interface IXmcMultiChannelSpectrumDataEntity : IXmcSpectrumDataEntity
+	public partial interface IXmcMultiChannelSpectrumDataEntity : IXmcSpectrumDataEntity
 	{
 		bool IsDataProducedByCard { get; }
 

@@ -19,7 +19,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Driver.Vm600
 {
-    internal class ParameterWaveformDataItemConverter : AmplitudeOffsetValidatorBase
+    internal partial class ParameterWaveformDataItemConverter : AmplitudeOffsetValidatorBase
     {
         private const string REFERENCE = "Reference";
         private const string TIMESTAMP_S = "TimestampS";
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Driver.Vm600
             _device = device;
             // Only waveform-mode entities whose activation state includes the Data bit are
             // registered; Dictionary.Add throws if two entities map to the same device reference.
-            foreach (XmcWaveformDataEntity w in device.GetEntities<XmcWaveformDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Waveform && (w.ActivationState & ActivationState.Data) == ActivationState.Data))
+            foreach (XmcWaveformDataEntity w in device.GetEntities<XmcWaveformDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Principal && (w.ActivationState & ActivationState.Active) == ActivationState.Active))
             {
                 // The amplitude offset is computed once here and reused for every packet of that
                 // entity.

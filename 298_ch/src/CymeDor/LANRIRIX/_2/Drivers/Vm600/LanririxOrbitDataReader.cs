@@ -22,7 +22,7 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
     internal class LanririxOrbitDataReader : DataReader
     {
         #region Private members
-        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Driver));
+        private static readonly Logger _logger = LoggerProvider.GetLogger("Driver");
 
         /// <summary>
         /// The data reader used to manage extracted data.
@@ -58,7 +58,7 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
             // Only active entities in orbital measurement mode are tracked; an entity with no
             // matching controller is logged and left out, so it never appears in either
             // collection.
-            foreach (var filteredOrbitDataEntity in Device.GetEntities<XmcFilteredOrbitDataEntity>().Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmcMeasurementMode.Orbital).Select(p => p.Value))
+            foreach (var filteredOrbitDataEntity in Device.GetEntities<XmcFilteredOrbitDataEntity>().Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmcMeasurementMode.Principal).Select(p => p.Value))
             {
                 IDataProviderDataEntityController dataProviderEntityController;
                 if (dataProviderEntityControllersProvider.TryGetEntityController(filteredOrbitDataEntity.Identifier, out dataProviderEntityController))
@@ -225,8 +225,8 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
                     // These are lazy queries over extractedData, so every X sample scans the Y
                     // query again; cost grows with the number of X samples times the number of Y
                     // samples for each entity.
-                    var xExtractedData = extractedData.Where(e => e.Item2.Configuration == entity.XVector);
-                    var yExtractedData = extractedData.Where(e => e.Item2.Configuration == entity.YVector);
+                    var xExtractedData = extractedData.Where(e => ((ILantariaDataItem)e.Item2).Configuration == entity.XVector);
+                    var yExtractedData = extractedData.Where(e => ((ILantariaDataItem)e.Item2).Configuration == entity.YVector);
 
                     foreach (var xData in xExtractedData)
                     {

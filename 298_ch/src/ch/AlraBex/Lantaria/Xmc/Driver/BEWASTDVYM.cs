@@ -46,14 +46,14 @@ internal class BEWASTDVYM : DataReader
     private readonly WaveformDataReader m_waveformDataReader;
 
     /// <inheritdoc />
-    public override string Name => DataClassIds.Orbit.String;
+    public override string Name => Xmc16DataClassId.Orbit.ToString();
 
 
     public override IEnumerable<IDataEntityController> AvailableEntityControllers => m_orbitsDataControllers.Select(e => e.Item1);
 
     public override Xmc16DataClassId DataClassId => Xmc16DataClassId.Orbit;
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(CodeContext.CC(-17006));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(StringConstants.GetStringConstant(-17006));
 
     public BEWASTDVYM(WaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate,
         IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
@@ -68,7 +68,7 @@ internal class BEWASTDVYM : DataReader
         // cannot be resolved is logged and left out of every later lookup.
         foreach (var xmcOrbitDataEntity in m_device
             .GetEntities<XmcOrbitDataEntity>()
-            .Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmcMeasurementMode.OrbitEnabled)
+            .Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmcMeasurementMode.Principal)
             .Select(p => p.Value))
             if (dataProviderEntityControllersProvider.TryGetEntityController(xmcOrbitDataEntity.Identifier, out var entityController))
             {
@@ -91,7 +91,7 @@ internal class BEWASTDVYM : DataReader
             }
             else
             {
-                _logger.Error(CodeContext.CC(-17049) + xmcOrbitDataEntity.Name);
+                _logger.Error(StringConstants.GetStringConstant(-17049) + xmcOrbitDataEntity.Name);
             }
 
         InitializeEntityControllerEvents();
@@ -229,8 +229,8 @@ internal class BEWASTDVYM : DataReader
         // Exactly two availabilities are expected: index 0 is the X channel and index 1 is the Y
         // channel.
         if (dataAvailability.Length != 2)
-            throw new ArgumentException(CodeContext.CC(-17147),
-                CodeContext.CC(-17297));
+            throw new ArgumentException(StringConstants.GetStringConstant(-17147),
+                StringConstants.GetStringConstant(-17297));
 
         var xDataAvailability =
             new DataAvailability(
@@ -246,8 +246,8 @@ internal class BEWASTDVYM : DataReader
         // check.
         if (xDataAvailability.Timestamps.Intersect(yDataAvailability.Timestamps).Count() !=
             xDataAvailability.Timestamps.Count())
-            throw new ArgumentException(CodeContext.CC(-17252),
-                CodeContext.CC(-17297));
+            throw new ArgumentException(StringConstants.GetStringConstant(-17252),
+                StringConstants.GetStringConstant(-17297));
 
         IEnumerable<Tuple<DateTime, XmcDataItem>> xData = null;
         var items = new List<Tuple<DateTime, XmcDataItem>>();
@@ -273,7 +273,7 @@ internal class BEWASTDVYM : DataReader
             catch (Exception e)
             {
                 _logger.Error(e,
-                    CodeContext.CC(-17881),
+                    StringConstants.GetStringConstant(-17881),
                     m_device.Name);
             }
         }
@@ -298,7 +298,7 @@ internal class BEWASTDVYM : DataReader
             catch (Exception e)
             {
                 _logger.Error(e,
-                    CodeContext.CC(-17800),
+                    StringConstants.GetStringConstant(-17800),
                     m_device.Name);
             }
         }
@@ -344,7 +344,7 @@ internal class BEWASTDVYM : DataReader
                         catch (ArgumentException e)
                         {
                             _logger.Warning(e,
-                                CodeContext.CC(-17373),
+                                StringConstants.GetStringConstant(-17373),
                                 m_device.Name,
                                 orbitDataEntity.Name,
                                 orbitDataEntity.XWaveform.Name, orbitDataEntity.YWaveform.Name);
@@ -352,7 +352,7 @@ internal class BEWASTDVYM : DataReader
                         catch (Exception e)
                         {
                             _logger.Error(e,
-                                CodeContext.CC(-17373),
+                                StringConstants.GetStringConstant(-17373),
                                 m_device.Name,
                                 orbitDataEntity.Name,
                                 orbitDataEntity.XWaveform.Name, orbitDataEntity.YWaveform.Name);
@@ -397,7 +397,7 @@ internal class BEWASTDVYM : DataReader
                         {
                             result.Add(new XmcOrbitDataItem(orbitDataEntity, waveformInX.Item2.TimeStamp,
                                 waveformInX.Item2, waveformInY.Item2));
-                            _logger.Trace(CodeContext.CC(-17249),
+                            _logger.Trace(StringConstants.GetStringConstant(-17249),
                                 m_device.Name,
                                 orbitDataEntity.Name, orbitDataEntity.XWaveform.Name,
                                 orbitDataEntity.YWaveform.Name,
@@ -409,7 +409,7 @@ internal class BEWASTDVYM : DataReader
                         }
                         catch (Exception e)
                         {
-                            _logger.Error(e, CodeContext.CC(-17230),
+                            _logger.Error(e, StringConstants.GetStringConstant(-17230),
                                 m_device.Name,
                                 orbitDataEntity.Name, orbitDataEntity.XWaveform.Name,
                                 orbitDataEntity.YWaveform.Name);

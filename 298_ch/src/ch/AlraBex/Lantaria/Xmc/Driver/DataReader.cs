@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// </summary>
         public override Lantaria.Xnp.DeviceDriver.XnpReaderType ReaderType
         {
-            get { return Lantaria.Xnp.DeviceDriver.XnpReaderType.StaticData; }
+            get { return Lantaria.Xnp.DeviceDriver.XnpReaderType.DataReader; }
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
 		public override string Name => "Events";
 
-		public override XnpReaderType ReaderType => XnpReaderType.Events;
+		public override XnpReaderType ReaderType => XnpReaderType.EventsReader;
 
 		private DateTime _from = DateTime.MinValue;
 
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 			_device = device;
 			_eventsParser = new XmcInternalEventsValidator(device, dataProviderEntityControllersProvider);
 			InitializeEntityControllerEvents();
-			_eventsDataItemWrittenPerSecond = DriverCounters.CounterCreator.CreateCounterInstance("EventsDataItemWrittenPerSecond", string.Format(DriverCounters.CounterInstanceNamePattern, device.Name), null, null, null, null, null);
+			_eventsDataItemWrittenPerSecond = PerformanceCountersHelper.CounterCreator.CreateCounterInstance("EventsDataItemWrittenPerSecond", string.Format(PerformanceCountersHelper.CounterInstanceNamePattern, device.Name), null, null, null, null, null);
 		}
 
 		public override bool TryInitialize(IXnpSocket socket, DateTime startTime, XnpDataTimestampSetter dataTimestampSetter)

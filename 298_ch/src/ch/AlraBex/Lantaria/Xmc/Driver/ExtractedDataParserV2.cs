@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 // This must select the same set of entities as Initialize does, so that every
                 // processing-block output resolved there has a builder here.
                 foreach (var entity in (from e in (_device.GetEntities<XmcMachineStaticDataEntity>().Values as IEnumerable<XmcStaticDataEntity>).Union(_device.GetEntities<XmcSElteToEntity>().Values)
-                                        where e.IsActive && e.MeasurementMode == XmcMeasurementMode.Permanent
+                                        where e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal
                                         select e).ToArray())
                 {
                     var references = DeviceReference.GetReferenceOnDevice(entity);
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             // elements. A duplicate reference makes Add throw, so Initialize fails in the same way
             // the constructor would.
             foreach (var entity in (from e in (_device.GetEntities<XmcMachineStaticDataEntity>().Values as IEnumerable<XmcStaticDataEntity>).Union(_device.GetEntities<XmcSElteToEntity>().Values)
-                                    where e.IsActive && e.MeasurementMode == XmcMeasurementMode.Permanent
+                                    where e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal
                                     select e).ToArray())
             {
                 foreach (uint reference in DeviceReference.GetReferenceOnDevice(entity))
@@ -592,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                     throw new NotSupportedException("Dynamic extraction point parameter measurement is expected.");
                 }
 
-                if (_dcExtraction.Mode == XmcDcExtractionMode.ValueAfterProcessingChannel)  // FW 2.4057 TotalBias = Raw value + 0 Bias
+                if (_dcExtraction.Mode == XmcDcExtractionMode.ElectricalValue)  // FW 2.4057 TotalBias = Raw value + 0 Bias
                 {
                     // In this mode the base conversion offset is cleared, so GetValue adds nothing
                     // on top of the DC extraction offset. This avoids applying an offset twice.
@@ -635,11 +635,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                     // scale.
                     switch (_dcExtraction.Mode)
                     {
-                        case XmcDcExtractionMode.ValueAfterProcessingChannel:   // FW 2.4057 DC used by static machine measure channel
+                        case XmcDcExtractionMode.ElectricalValue:   // FW 2.4057 DC used by static machine measure channel
                             sensitivityRatio = 1.0F;
                             break;
 
-                        case XmcDcExtractionMode.ProcessedValue:    // FW 2.4057 DC used by dynamic channel; selected a static machine measure channel
+                        case XmcDcExtractionMode.PhysicalValue:    // FW 2.4057 DC used by dynamic channel; selected a static machine measure channel
                             if (_dcExtraction.ProcessingBlock is XmcDynamicProcessingBlock dynamicProcessingBlock)
                             {
                                 // The ratio compares the sensor sensitivity in reference

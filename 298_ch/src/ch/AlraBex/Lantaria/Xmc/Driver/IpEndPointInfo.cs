@@ -40,7 +40,7 @@ public class IpEndPointInfo
         {
             // IsAccessible on the endpoint is an extension from elsewhere; any exception it throws
             // counts as not accessible, so this method never throws.
-            IsAccessible = IpEndPoint.IsAccessible(CancellationToken.None);
+            IsAccessible = ConnectivityUtil.IsAccessible(IpEndPoint, CancellationToken.None);
         }
         catch
         {

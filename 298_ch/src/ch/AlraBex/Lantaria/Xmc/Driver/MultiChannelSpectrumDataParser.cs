@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     /// target channels; Initialize must then be called with the packet description before any
     /// timestamp is read.
     /// </summary>
-    class MultiChannelSpectrumDataParser : ConfigIdValidator
+    partial class MultiChannelSpectrumDataParser : ConfigIdValidator
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         private const string FLAGS = "Flags";
 
 
-        private readonly Logger _logger = LoggerProvider.GetLogger(nameof(EntitySpectrumDataParser));
+        private readonly Logger _logger = LoggerProvider.GetLogger("EntitySpectrumDataParser");
 
 
         public override string Name =>"SpectrumDataParser";
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             // channels share one reference, so construction fails rather than silently dropping
             // one.
             foreach (var p in device.GetEntities<IXmcMultiChannelSpectrumDataEntity>().Values.Where(e =>
-                       e.MeasurementMode == XmcMeasurementMode.FastFourierTransform && e.IsDataProducedByCard && e.IsActive))
+                       e.MeasurementMode == XmcMeasurementMode.Principal && e.IsDataProducedByCard && e.IsActive))
             {
                 EntityReferences.Add(p.GetReferenceOnDevice(), p);
             }
@@ -141,10 +141,10 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// </summary>
         private DateTime GetTimestamp(XnpSectionCollection sectionCollection)
         {
-            var valueElement = _configurationMapping[TIMESTAMP_S];
+            var valueElement = _configurationMapping["Data/" + TIMESTAMP_S];
             var valueTimeStampS = BitConverter.ToUInt32(sectionCollection[valueElement.Section].Data, valueElement.DataSizeOffset);
             
-            var valueElement2 = _configurationMapping[TIMESTAMP_NS];
+            var valueElement2 = _configurationMapping["Data/" + TIMESTAMP_NS];
             var valueTimeStampNs = BitConverter.ToUInt32(sectionCollection[valueElement2.Section].Data, valueElement2.DataSizeOffset);
             
             return DateTimeExtensions.Create(valueTimeStampS, valueTimeStampNs);

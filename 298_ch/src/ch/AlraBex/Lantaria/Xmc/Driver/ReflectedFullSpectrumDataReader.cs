@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             m_device = device;
 
             // Only active entities measured in reflected mode are handled by this reader.
-            var fullSpectrumEntities = m_device.GetEntities<XmcFullSpectrumDataEntity>().Where(p => p.Value.IsActive).Where(p => p.Value.MeasurementMode == XmcMeasurementMode.Reflected).Select(p => p.Value);
+            var fullSpectrumEntities = m_device.GetEntities<XmcFullSpectrumDataEntity>().Where(p => p.Value.IsActive).Where(p => p.Value.MeasurementMode == XmcMeasurementMode.Principal).Select(p => p.Value);
             foreach (var fullSpectrumEntity in fullSpectrumEntities)
             {
                 // Entities without a data entity controller are logged and left out completely, so

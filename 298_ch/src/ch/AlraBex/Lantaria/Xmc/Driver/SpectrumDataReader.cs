@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 }
             }
 
-            _spectrumDataItemWrittenPerSecond = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("XmcSpectrumDataItemWrittenPerSecond", string.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+            _spectrumDataItemWrittenPerSecond = PerformanceCountersHelper.CounterCreator.CreateCounterInstance("XmcSpectrumDataItemWrittenPerSecond", string.Format(PerformanceCountersHelper.CounterInstanceNamePattern, device.Name));
 
             this.InitializeEntityControllerEvents();
         }

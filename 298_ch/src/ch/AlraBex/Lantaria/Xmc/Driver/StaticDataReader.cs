@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             // - When parsing values /calibrating RawValueCalculatedByDriver, we need these extra values (see 21097035 - Current Velocity not calibrated)
             _entities = device.GetEntities<XmcMachineStaticDataEntity>().Values
                 .Union(device.GetEntities<XmcSElteToEntity>().Values.OfType<XmcDataEntity>())
-                .Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Normal)
+                .Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal)
                 .ToArray();
 
             //For each entity (sensor), create a ring buffer  
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
             InitializeEntityControllerEvents();
 
-            _extractedDataItemWrittenPerSecond = DriverCounters.CounterCreator.CreateCounterInstance("ExtractedDataItemWrittenPerSecond", string.Format(DriverCounters.CounterInstanceNamePattern, device.Name), null, null, null, null, null);
+            _extractedDataItemWrittenPerSecond = PerformanceCountersHelper.CounterCreator.CreateCounterInstance("ExtractedDataItemWrittenPerSecond", string.Format(PerformanceCountersHelper.CounterInstanceNamePattern, device.Name), null, null, null, null, null);
             _device = device;
         }
 

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// </summary>
         private static readonly List<DateTime> _dateTime = new List<DateTime>();
 
-        public override XnpReaderType ReaderType => XnpReaderType.StatesReader;
+        public override XnpReaderType ReaderType => XnpReaderType.StatusReader;
 
         public DateTime StatusTime => _statusParser.FpgaTime;
 
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
             this.InitializeEntityControllerEvents();
 
-            _statusDataItemWrittenPerSecond = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("XmcStatusDataItemWrittenPerSecond", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+            _statusDataItemWrittenPerSecond = PerformanceCountersHelper.CounterCreator.CreateCounterInstance("XmcStatusDataItemWrittenPerSecond", String.Format(PerformanceCountersHelper.CounterInstanceNamePattern, device.Name));
         }
 
         #endregion

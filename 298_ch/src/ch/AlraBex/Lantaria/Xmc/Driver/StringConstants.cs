@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         static StringConstants()
         {
-            var stream = ResourceStreamDecoder.Decode(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(References.StringConstantsAssociations));
+            var stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(References.StringConstantsAssociations));
 
             var end = stream.Length;
             var reader = new System.IO.BinaryReader(stream);

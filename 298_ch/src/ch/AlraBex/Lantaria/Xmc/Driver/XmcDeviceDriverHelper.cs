@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         {
             switch (xmcCard.ConnectionMode)
             {
-                case ConnectionMode.Manual:
+                case ConnectionMode.HostNameOrIpAddress:
                     var hostNameOrAddresses = new List<string> { xmcCard.HostNameOrAddress };
 
                     // The second address is optional, so null or empty leaves a one-entry list.
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                         hostNameOrAddresses.Add(xmcCard.HostNameOrAddress2);
                     }
                     return new ManualDriverConnectionConfiguration(hostNameOrAddresses);
-                case ConnectionMode.Discovered:
+                case ConnectionMode.BonjourDiscovery:
                     // Discovery relies on the serial number, so the cast throws for a card that is
                     // not rack-compatible.
                     return new DiscoveredDriverConnectionConfiguration(((IVm600RackCompatibleCard) xmcCard).SerialNumber);

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 // This selection must match the one in Initialize, so that every output block
                 // found there has a builder in this dictionary. Only active entities measured in
                 // AlraBexTM mode count.
-                foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.AlraBexTM).ToArray())
+                foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
                 {
                     uint[] _references = DeviceReference.GetReferenceOnDevice(_dataEntity);
                     var _builder = GetEntityBuilder(_dataEntity, dataProviderEntityControllersProvider, _references);
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
             Dictionary<uint, XmcStaticDataEntity> _dataEntityReference = new Dictionary<uint, XmcStaticDataEntity>();
 
-            foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.AlraBexTM).ToArray())
+            foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
             {
                 foreach (uint _reference in DeviceReference.GetReferenceOnDevice(_dataEntity))
                 {
@@ -471,7 +471,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
                 // In FixedOffset mode no amplitude conversion offset is applied, so only the
                 // configured DC offset is added later.
-                if (_dcExtraction.Mode == XmcDcExtractionMode.FixedOffset)
+                if (_dcExtraction.Mode == XmcDcExtractionMode.ElectricalValue)
                 {
                     AmplitudeConversionOffset = 0.0F;
                 }
@@ -497,11 +497,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
                     switch (_dcExtraction.Mode)
                     {
-                        case XmcDcExtractionMode.FixedOffset:
+                        case XmcDcExtractionMode.ElectricalValue:
                             // Do nothing
                             break;
 
-                        case XmcDcExtractionMode.TrackingOffset:
+                        case XmcDcExtractionMode.PhysicalValue:
                             if (_dcExtraction.ProcessingBlock is XmcDynamicProcessingBlock p)
                             {
                                 // The sensitivity is the electrical unit per one physical unit,

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     /// Reads the event packet layout and maps device event codes to the controllers of configured
     /// event entities.
     /// </summary>
-    internal class XmcInternalEventsValidator : PacketDescriptionValidator
+    internal partial class XmcInternalEventsValidator : PacketDescriptionValidator
     {
         /// <summary>
         /// Maps each known event definition to its device event code: 0x3xxxx codes are firmware,

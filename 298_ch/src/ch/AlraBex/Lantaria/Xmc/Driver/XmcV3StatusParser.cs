@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     {
       m_device = device;
 
-      foreach (ILantariaStateEntity stateEntity in m_device.StateEntities)
+      foreach (ILantariaStateEntity stateEntity in m_device.GetChildren().OfType<ILantariaStateEntity>())
       {
         // Only the entities whose definitions this parser reports are bound to controllers; an
         // entity without a controller is logged and left out.
@@ -199,28 +199,28 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
       // The acquisition state is reported only when its controller is in use. The indexer throws
       // if the constructor found no controller for that entity.
-      if (m_stateEntityReference[m_device.StateEntities.Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id))].IsUsed)
+      if (m_stateEntityReference[m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id))].IsUsed)
       {
         //Acquisition state
         var acquisitionStarted = GetBoolValue(sectionCollection, ACQUISITION_STARTED);
-        valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.StateEntities.Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id)).Identifier,
+        valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id)).Identifier,
           acquisitionStarted ? (ILantariaStateValue)XmcStatesDefinitionProvider.AcquisitionState.Started : XmcStatesDefinitionProvider.AcquisitionState.NotStarted));
       }
 
       //Pairing state
       var paired = GetBoolValue(sectionCollection, PAIRED);
-      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.StateEntities.Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.PairingState.Definition.Id)).Identifier,
+      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.PairingState.Definition.Id)).Identifier,
         paired ? (ILantariaStateValue)XmcStatesDefinitionProvider.PairingState.Paired : XmcStatesDefinitionProvider.PairingState.NotPaired));
 
       //Configuration state
       m_configId = configurationId;
-      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.StateEntities.Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.ConfigurationState.Definition.Id)).Identifier,
+      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.ConfigurationState.Definition.Id)).Identifier,
         m_configId == 0 ? (ILantariaStateValue)XmcStatesDefinitionProvider.ConfigurationState.NotConfigured : XmcStatesDefinitionProvider.ConfigurationState.Configured));
 
 
       //NTP state
       var ntpSync = GetBoolValue(sectionCollection, NTP_SYNC);
-      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.StateEntities.Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.NtpState.Definition.Id)).Identifier,
+      valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.NtpState.Definition.Id)).Identifier,
         ntpSync ? (ILantariaStateValue)XmcStatesDefinitionProvider.NtpState.Synchronized : XmcStatesDefinitionProvider.NtpState.NotSynchronized));
 
       m_xioPresent = GetBoolValue(sectionCollection, XIO_PRESENCE);

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
     /// Single-channel spectrum parser. It differs from the multi-channel variant in that it keeps
     /// an amplitude conversion offset per channel and checks activity through an activation flag.
     /// </summary>
-    class SpectrumDataParser : AmplitudeOffsetValidatorBase
+    partial class SpectrumDataParser : AmplitudeOffsetValidatorBase
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
 
 
         private readonly IDevice _device;
-        private readonly Logger _logger = LoggerProvider.GetLogger(nameof(EntitySpectrumDataParser));
+        private readonly Logger _logger = LoggerProvider.GetLogger("EntitySpectrumDataParser");
 
 
         public override string Name =>"SpectrumDataParser";
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
             // Only FFT channels with the IsActive flag set are kept. HasFlag also matches when
             // other activation flags are set.
             foreach (var p in device.GetEntities<XmcSpectrumDataEntity>().Values.Where(w =>
-                         w.MeasurementMode == XmcMeasurementMode.FastFourierTransform && w.ActivationState.HasFlag(XmcActivationStates.IsActive)))
+                         w.MeasurementMode == XmcMeasurementMode.Principal && w.ActivationState.HasFlag(global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.Active)))
             {
                 // The conversion offset is computed once here and stored beside the entity. A
                 // later change to the entity's amplitude settings is not reflected until a new
@@ -129,10 +129,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.Driver
         /// </summary>
         private DateTime GetTimestamp(XnpSectionCollection sectionCollection)
         {
-            var valueElement = _configurationMapping[TIMESTAMP_S];
+            var valueElement = _configurationMapping["Data/" + TIMESTAMP_S];
             var valueTimeStampS = BitConverter.ToUInt32(sectionCollection[valueElement.Section].Data, valueElement.DataSizeOffset);
             
-            var valueElement2 = _configurationMapping[TIMESTAMP_NS];
+            var valueElement2 = _configurationMapping["Data/" + TIMESTAMP_NS];
             var valueTimeStampNs = BitConverter.ToUInt32(sectionCollection[valueElement2.Section].Data, valueElement2.DataSizeOffset);
             
             return DateTimeExtensions.Create(valueTimeStampS, valueTimeStampNs);

@@ -41,19 +41,19 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
       /// </summary>
       private static readonly string[] _packetDescriptionEntityNames = new string[]
       {
-         XmcIdentifier.VoltageProcessingBlockPositiv5VDBPCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockPositiv5VDCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockPositiv3_3VDCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockPositiv2_5VDCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockPositiv1_8VDCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockPositiv1_2VDCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockVDDPPCCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockVDDDDR2CurrentValue,
-         XmcIdentifier.VoltageProcessingBlockVDDARMCurrentValue,
-         XmcIdentifier.VoltageProcessingBlockVDDFPGACurrentValue
+         POSITIV5VDBP,
+         POSITIV5VD,
+         POSITIV3_3VD,
+         POSITIV2_5VD,
+         POSITIV1_8VD,
+         POSITIV1_2VD,
+         VDDPPC,
+         VDDDDR2,
+         VDDARM,
+         VDDFPGA
       };
 
-      static readonly Logger _logger = LoggerProvider.GetLogger(LantariaCompName.XmcDriver);
+      static readonly Logger _logger = LoggerProvider.GetLogger(nameof(VoltageDataParser));
 
       XnpDataTimestampSetter _dataTimestampSetter;
 
@@ -87,13 +87,13 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
 
          // When the whole block is deactivated, no controllers are registered. Every channel is
          // then skipped in CreateItems, whatever the individual rail settings say.
-         if (_device.VoltageProcessingBlock.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+         if (_device.VoltageProcessingBlock.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
          {
             IDataProviderDataEntityController dataProviderDataEntityController;
             // The same pattern repeats for each rail. Register the controller under the rail's
             // label only if the rail is activated and the provider knows its identifier.
             // Dictionary.Add throws if the same label is registered twice.
-            if (_device.VoltageProcessingBlock.CurrentValue50VDBP.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue50VDBP.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue50VDBP.Identifier, out dataProviderDataEntityController))
                {
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValue50VD.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue50VD.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue50VD.Identifier, out dataProviderDataEntityController))
                {
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValue33VD.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue33VD.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue33VD.Identifier, out dataProviderDataEntityController))
                {
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValue25VD.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue25VD.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue25VD.Identifier, out dataProviderDataEntityController))
                {
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValue18VD.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue18VD.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue18VD.Identifier, out dataProviderDataEntityController))
                {
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValue12VD.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValue12VD.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValue12VD.Identifier, out dataProviderDataEntityController))
                {
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValueVDDPPC.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValueVDDPPC.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValueVDDPPC.Identifier, out dataProviderDataEntityController))
                {
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValueVDDDDR2.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValueVDDDDR2.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValueVDDDDR2.Identifier, out dataProviderDataEntityController))
                {
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValueVDDARM.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValueVDDARM.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValueVDDARM.Identifier, out dataProviderDataEntityController))
                {
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                }
             }
 
-            if (_device.VoltageProcessingBlock.CurrentValueVDDFPGA.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.CurrentValueVDDFPGA.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltageProcessingBlock.CurrentValueVDDFPGA.Identifier, out dataProviderDataEntityController))
                {
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
          _dataTimestampSetter = dataTimestampSetter;
          try
          {
-            if (_device.VoltageProcessingBlock.ActivationState.HasFlag(Common.Configuration.ConfigurationNodeActivationState.Activated))
+            if (_device.VoltageProcessingBlock.ActivationState.HasFlag(Common.Configuration.ActivationState.Active))
             {
                // The mapping is built only when the voltage block is activated. Otherwise it stays
                // unset, and CreateItems cannot look up the timestamp elements. Every channel name,
@@ -241,16 +241,16 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
                // succeed.
                _configurationMapping = new Dictionary<string, ValueElement>
                {
-                  {XmcIdentifier.VoltageProcessingBlockPositiv5VDBPCurrentValue,    Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv5VDBPCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockPositiv5VDCurrentValue,      Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv5VDCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockPositiv3_3VDCurrentValue,    Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv3_3VDCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockPositiv2_5VDCurrentValue,    Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv2_5VDCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockPositiv1_8VDCurrentValue,    Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv1_8VDCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockPositiv1_2VDCurrentValue,    Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockPositiv1_2VDCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockVDDPPCCurrentValue,          Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockVDDPPCCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockVDDDDR2CurrentValue,         Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockVDDDDR2CurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockVDDARMCurrentValue,          Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockVDDARMCurrentValue)},
-                  {XmcIdentifier.VoltageProcessingBlockVDDFPGACurrentValue,         Parser.GetDataBlockValueElement(XmcIdentifier.VoltageProcessingBlockVDDFPGACurrentValue)},
+                  {POSITIV5VDBP,    Parser.GetDataBlockValueElement(POSITIV5VDBP)},
+                  {POSITIV5VD,      Parser.GetDataBlockValueElement(POSITIV5VD)},
+                  {POSITIV3_3VD,    Parser.GetDataBlockValueElement(POSITIV3_3VD)},
+                  {POSITIV2_5VD,    Parser.GetDataBlockValueElement(POSITIV2_5VD)},
+                  {POSITIV1_8VD,    Parser.GetDataBlockValueElement(POSITIV1_8VD)},
+                  {POSITIV1_2VD,    Parser.GetDataBlockValueElement(POSITIV1_2VD)},
+                  {VDDPPC,          Parser.GetDataBlockValueElement(VDDPPC)},
+                  {VDDDDR2,         Parser.GetDataBlockValueElement(VDDDDR2)},
+                  {VDDARM,          Parser.GetDataBlockValueElement(VDDARM)},
+                  {VDDFPGA,         Parser.GetDataBlockValueElement(VDDFPGA)},
                   {TIMESTAMPS,                                                      Parser.GetDataBlockValueElement(TIMESTAMPS)},
                   {TIMESTAMPNS,                                                     Parser.GetDataBlockValueElement(TIMESTAMPNS)}
                };
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver.DataEntityControllers
          _logger.Trace($"{Name} Data item {0}", timestamp);
          // The cast requires the controller's entity to be a scalar entity. Any other entity type
          // throws InvalidCastException.
-         var value = new XmcScalarDataItem((IXmcScalarDataEntity)_voltageEntities[identifier].Entity, timestamp, a)
+         var value = new XmcScalarDataItem((IXmcScalarDataEntity)_voltageEntities[identifier].Entity, timestamp, a, default, default)
          {
             SeverityLevel = SeverityLevel.NotApplicable
          };

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
     {
         #region private Fields
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(AngularExtractionDataReader));
+        private static readonly Logger _logger = LoggerProvider.GetLogger("AngularExtractionDataReader");
 
         private readonly StaticDataReader m_extractedDataReader;
 
@@ -72,8 +72,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
             // Only shaft centre-line entities that are active and in scalar measurement mode are
             // registered.
             foreach (var xmcShaftCenterlineDataEntity in m_device.GetEntities<XmcShaftCenterlineDataEntity>()
-                         .Where(p => (p.Value.ActivationState & ConfigurationNodeBase.ActivationStates.IsActive) == ConfigurationNodeBase.ActivationStates.IsActive)
-                         .Where(p => p.Value.MeasurementMode == XmcMeasurementMode.Scalar)
+                         .Where(p => (p.Value.ActivationState & ActivationState.Active) == ActivationState.Active)
+                         .Where(p => p.Value.MeasurementMode == XmcMeasurementMode.Principal)
                          .Select(p => p.Value))
             {
                 // An entity whose controller cannot be found is logged and left out of both the

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.DataProviders;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
@@ -74,13 +75,13 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 		/// </summary>
 		private readonly TimeSpan _dataAlignment = TimeSpan.FromSeconds(1);
 
-		private readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(35322));
+		private readonly Logger _logger = LoggerProvider.GetLogger(ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(35322));
 
 		#endregion
 
 		#region Properties
 
-		public sealed override string Name { get; } = StringTable.Get(35131);
+		public sealed override string Name { get; } = ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(35131);
 
 
 
@@ -100,14 +101,14 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 			_device = device as XmcCard;
 			if (_device?.TemperatureProcessingBlock == null)
             {
-				throw new ArgumentNullException(StringTable.Get(35270), StringTable.Get(34358));
+				throw new ArgumentNullException(ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(35270), ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34358));
 			}
 
 			// Only an in-function block and in-function channels are mapped; every other channel
 			// stays absent from _temperatureEntities and is never emitted.
-			if ((_device.TemperatureProcessingBlock.ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+			if ((_device.TemperatureProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active)
             {
-				if (((_device.TemperatureProcessingBlock.FpgaCoreExternalCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.FpgaCoreExternalCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.FpgaCoreExternalCurrent.Identifier, out var entityController))
                     {
@@ -115,11 +116,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.FpgaCoreExternalCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.FpgaCoreExternalCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.PpcTopBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.PpcTopBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.PpcTopBoardCurrent.Identifier, out var entityController))
                     {
@@ -127,11 +128,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.PpcTopBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.PpcTopBoardCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.FpgaTopBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.FpgaTopBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.FpgaTopBoardCurrent.Identifier, out var entityController))
                     {
@@ -139,11 +140,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.FpgaTopBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.FpgaTopBoardCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.EthPhyTopBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.EthPhyTopBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.EthPhyTopBoardCurrent.Identifier, out var entityController))
                     {
@@ -151,11 +152,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.EthPhyTopBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.EthPhyTopBoardCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.SramTopBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.SramTopBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.SramTopBoardCurrent.Identifier, out var entityController))
                     {
@@ -163,11 +164,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.SramTopBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.SramTopBoardCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.PpcBottomBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.PpcBottomBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.PpcBottomBoardCurrent.Identifier, out var entityController))
                     {
@@ -175,11 +176,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.PpcBottomBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.PpcBottomBoardCurrent.Name);
 					}
 				}
 
-				if (((_device.TemperatureProcessingBlock.FpgaBottomBoardCurrent).ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if (((_device.TemperatureProcessingBlock.FpgaBottomBoardCurrent).ActivationState & ActivationState.Active) == ActivationState.Active)
                 {
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.TemperatureProcessingBlock.FpgaBottomBoardCurrent.Identifier, out var entityController))
                     {
@@ -187,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 					}
 					else
                     {
-						_logger.Error(Name + StringTable.Get(34534) + _device.TemperatureProcessingBlock.FpgaBottomBoardCurrent.Name);
+						_logger.Error(Name + ch.AlraBex.Lantaria.Xmc.Driver.StringConstants.GetStringConstant(34534) + _device.TemperatureProcessingBlock.FpgaBottomBoardCurrent.Name);
 					}
 				}
 			}
@@ -220,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2.Extensions
 			{
 				// When the block is not in function the mapping is never built, so CreateItems
 				// would fail on the first timestamp lookup.
-				if ((_device.TemperatureProcessingBlock.ActivationState & ConfigurationNodeActivationState.InFunction) == ConfigurationNodeActivationState.InFunction)
+				if ((_device.TemperatureProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active)
 				{
 					_configurationMapping = new Dictionary<string, ValueElement>
 					{

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Configuration.Xmc
+{
+	public partial interface IXmcMultiChannelSpectrumDataEntity
+	{
+		XmcMeasurementMode MeasurementMode { get; }
+	}
+}
