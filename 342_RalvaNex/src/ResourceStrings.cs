@@ -47,7 +47,7 @@ internal sealed class ResourceStrings
         #region Constructor
         private StringTable()
         {
-            Stream stream = IIVAFBYJAR.XBRDXCASYI(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
             long length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             entries = new Dictionary<int, string>();

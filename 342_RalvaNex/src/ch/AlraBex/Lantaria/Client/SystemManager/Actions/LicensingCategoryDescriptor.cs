@@ -1,5 +1,4 @@
 using System.Drawing;
-using ch.AlraBex.Lantaria.Client.GuiCommon.SystemTree;
 using res = ch.AlraBex.Lantaria.Client.SystemManager.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Actions

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager
+{
+	public interface ISystemManagerNode
+	{
+		string Text { get; }
+	}
+}
