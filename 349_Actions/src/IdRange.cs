@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using System.Timers;
 using Lantaria.Melnotec;
-using LantariaCommon.Properties;
 using RalvaNex.Common;
 
 /// <summary>

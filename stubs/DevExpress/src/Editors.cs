@@ -1415,6 +1415,8 @@ namespace DevExpress.XtraEditors
 
 		public override string EditorTypeName => "SpinEdit";
 
+		public event EventHandler ValueChanged;
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemSpinEdit Properties => (RepositoryItemSpinEdit)base.Properties;
 
@@ -1451,6 +1453,12 @@ namespace DevExpress.XtraEditors
 				value = Math.Round(value);
 			}
 			return value;
+		}
+
+		protected override void OnEditValueChanged()
+		{
+			base.OnEditValueChanged();
+			ValueChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		private void OnSpinButtonClick(object sender, ButtonPressedEventArgs e)

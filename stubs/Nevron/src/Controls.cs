@@ -102,6 +102,8 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
 
+		public string ErrorMessage { get; set; } = string.Empty;
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }
@@ -127,6 +129,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NRadioButton : RadioButton
 	{
+		public NButtonProperties ButtonProperties { get; } = new NButtonProperties();
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }

@@ -33,7 +33,8 @@ namespace Nevron.UI.WinForm.Controls
 		ShrinkAndFill = 3,
 		Scroll = 4,
 		Multiline = 5,
-		Fit = 6
+		Fit = 6,
+		ItemWidth = 7
 	}
 
 	public enum ExceedBoundsLogic
@@ -77,6 +78,26 @@ namespace Nevron.UI.WinForm.Controls
 		public bool Selectable { get; set; } = true;
 
 		public TabFitMode TabFitMode { get; set; }
+
+		public new NTabPage SelectedTab
+		{
+			get
+			{
+				return base.SelectedTab as NTabPage;
+			}
+			set
+			{
+				base.SelectedTab = value;
+			}
+		}
+
+		public event EventHandler SelectedTabChanged;
+
+		protected override void OnSelectedIndexChanged(EventArgs e)
+		{
+			base.OnSelectedIndexChanged(e);
+			SelectedTabChanged?.Invoke(this, EventArgs.Empty);
+		}
 
 		public new Padding Padding { get; set; }
 

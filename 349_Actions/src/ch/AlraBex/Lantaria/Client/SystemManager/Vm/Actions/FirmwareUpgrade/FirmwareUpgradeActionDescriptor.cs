@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
-using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.Authentication;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Xnp;
 
@@ -38,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.FirmwareUpgrade
 					_logger.Error(ex);
 					// Timeouts become a user-facing ApplicationException; other protocol errors
 					// are rethrown unchanged after logging.
-					if (ex.ErrorCode == XnpErrorCode.RequestTimeout) {
+					if (ex.ErrorCode == XnpErrorCode.Timeout) {
 						throw new ApplicationException(Properties.Resources.ErrorMsg_RequestTimeout);
 					}
 					else {

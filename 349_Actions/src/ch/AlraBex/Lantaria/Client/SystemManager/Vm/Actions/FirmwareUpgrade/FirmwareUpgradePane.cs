@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.FirmwareUpgrade
         /// </summary>
         private void OnAddFileClick(object sender, EventArgs e)
         {
-            string selectedFolder = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.Application).FullName;
+            string selectedFolder = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.Installation).FullName;
             selectedFolder = PathEx.EnsureFinalDirectorySeparatorChar(selectedFolder);
             //Find nearest existing folder (don't start at the repository root, users can still browse up if needed)
             selectedFolder = Path.GetFullPath(selectedFolder + "Firmware" + Path.DirectorySeparatorChar + "Cards");

@@ -75,6 +75,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 
         protected abstract IpConfigurationAction CreateAction(ISystemManagerNode node);
 
-        private static readonly global::ch.AlraBex.Lantaria.Logger _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::DLQMVUSDCM.VADRHTCHMB(11418));
+        private static readonly global::ch.AlraBex.Lantaria.Logger _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::StringTable.Get(11418));
     }
 }

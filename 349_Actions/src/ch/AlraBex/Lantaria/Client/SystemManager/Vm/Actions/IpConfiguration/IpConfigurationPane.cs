@@ -126,16 +126,16 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
             this.SuspendLayout();
             // m_tabControl
             resources.ApplyResources(this.m_tabControl, "m_tabControl");
-            this.m_tabControl.Name = global::DLQMVUSDCM.VADRHTCHMB(11463);
+            this.m_tabControl.Name = global::StringTable.Get(11463);
             this.m_tabControl.Selectable = true;
             this.m_tabControl.SelectedIndex = -1;
             this.m_tabControl.TabFitMode = Nevron.UI.WinForm.Controls.TabFitMode.ItemWidth;
             this.m_tabControl.SelectedTabChanged += new System.EventHandler(this.OnSelectedTabChanged);
             // IpConfigurationPane
-            resources.ApplyResources(this, global::DLQMVUSDCM.VADRHTCHMB(11500));
+            resources.ApplyResources(this, global::StringTable.Get(11500));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.m_tabControl);
-            this.Name = global::DLQMVUSDCM.VADRHTCHMB(11538);
+            this.Name = global::StringTable.Get(11538);
             this.ResumeLayout(false);
 
         }

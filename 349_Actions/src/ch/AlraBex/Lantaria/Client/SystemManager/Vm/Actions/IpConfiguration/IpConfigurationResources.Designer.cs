@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::DLQMVUSDCM.VADRHTCHMB(11526), typeof(IpConfigurationResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(11526), typeof(IpConfigurationResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static System.Drawing.Bitmap DescriptorIcon {
             get {
-                object obj = ResourceManager.GetObject(global::DLQMVUSDCM.VADRHTCHMB(11619), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(11619), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string DescriptorText {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(11664), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11664), resourceCulture);
             }
         }
 
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string Error_OtherIPAddressInSameNetwork {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(11697), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11697), resourceCulture);
             }
         }
 
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_EmptyOrInvalidIpAddress {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(12144), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12144), resourceCulture);
             }
         }
 
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_ErrorOnCardWhenGettingIpSettings {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8238), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8238), resourceCulture);
             }
         }
 
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_ErrorOnCardWhenSettingIpSettings {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8312), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8312), resourceCulture);
             }
         }
 
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_GatewayNotInSubnet {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8322), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8322), resourceCulture);
             }
         }
 
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_InvalidSubnetMask {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8382), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8382), resourceCulture);
             }
         }
 
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_IpAddressAlreadyUsed {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8411), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8411), resourceCulture);
             }
         }
 
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_UnknownErrorWhenGettingIpSettings {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8441), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8441), resourceCulture);
             }
         }
 
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ErrorMsg_UnknownErrorWhenSettingIpSettings {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8457), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8457), resourceCulture);
             }
         }
 
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string InvalidIpAddressOrMask {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8583), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8583), resourceCulture);
             }
         }
 
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string IPAddress {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8636), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8636), resourceCulture);
             }
         }
 
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string IpInterfaceSettings {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8614), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8614), resourceCulture);
             }
         }
 
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string IpInterfaceSettingsLongDesc {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8666), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8666), resourceCulture);
             }
         }
 
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string IpInterfaceSettingsShortDesc {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8694), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8694), resourceCulture);
             }
         }
 
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string LongDescription {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8725), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8725), resourceCulture);
             }
         }
 
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
         /// </summary>
         internal static string ShortDescription {
             get {
-                return ResourceManager.GetString(global::DLQMVUSDCM.VADRHTCHMB(8709), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(8709), resourceCulture);
             }
         }
     }

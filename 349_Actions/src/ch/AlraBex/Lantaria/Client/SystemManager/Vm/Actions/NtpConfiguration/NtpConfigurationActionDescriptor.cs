@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 
                 // Only a timeout gets a readable message; other XNP errors are rethrown as they
                 // are.
-                if (ex.ErrorCode == XnpErrorCode.RequestTimeout)
+                if (ex.ErrorCode == XnpErrorCode.Timeout)
                 {
                     throw new ApplicationException(Properties.Resources.ErrorMsg_RequestTimeout);
                 }

@@ -51,10 +51,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
 
                     switch( ex.ErrorCode )
                     {
-                        case XnpErrorCode.RequestTimeout:
+                        case XnpErrorCode.Timeout:
                             throw new ApplicationException( Properties.Resources.ErrorMsg_RequestTimeout );
 
-                        case XnpErrorCode.CONNREFUSED:
+                        case XnpErrorCode.ConnectionRefused:
                             throw new ApplicationException( Properties.Resources.ErrorMsg_CardRefuseConnection );
 
                         // Other XNP error codes are rethrown unchanged, keeping their stack trace.

@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes
+{
+	public interface IFirmwareUpgradeNode
+	{
+		string FirmwareFileFilter { get; }
+
+		string FirmwareFolder { get; }
+	}
+}
