@@ -86,6 +86,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
                     return Resources.Xmc16CardVersions_ComponentId_XioPiggyBackPcb;
                 case ComponentId.XioPiggyBackAssembly:
                     return Resources.Xmc16CardVersions_ComponentId_XioPiggyBackAssembly;
+                case ComponentId.FPGA:
+                    return Resources.Xmc16CardVersions_ComponentId_FPGA;
                 default:
                     throw new System.NotSupportedException();
             }
@@ -115,6 +117,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
                 case ComponentId.XioPiggyBackAssembly:
                     return false;
                 case ComponentId.BootLoader:
+                case ComponentId.FPGA:
                     return true;
                 default:
                     throw new System.NotSupportedException();
@@ -189,6 +192,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp {
             ///   <para>Buffer piggyback board assembly version.</para>
             /// </summary>
             XioPiggyBackAssembly = 11,
+            
+            FPGA = 12,
         }
     }
     

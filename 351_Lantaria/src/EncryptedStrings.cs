@@ -38,7 +38,7 @@ internal sealed class EncryptedStrings
 		private StringTable()
 		{
 			// The name of the resource stream comes from Decode(0).
-			var stream = BGLNBUYAKR.HXIVNJDYYP(Assembly.GetExecutingAssembly().GetManifestResourceStream(_decoder(0)));
+			var stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(_decoder(0)));
 			long length = stream.Length;
 			BinaryReader reader = new BinaryReader(stream);
 			_strings = new Dictionary<int, string>();

@@ -90,7 +90,7 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 				}
 				default:
 				{
-					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedState, EncryptedStrings.GetString(14426));
+					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, EncryptedStrings.GetString(14426));
 				}
 			}
 		}
@@ -118,7 +118,7 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 				}
 				default:
 				{
-					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedState, EncryptedStrings.GetString(14819));
+					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, EncryptedStrings.GetString(14819));
 				}
 			}
 		}
@@ -137,7 +137,7 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 				}
 				default:
 				{
-					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedState, EncryptedStrings.GetString(14709));
+					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, EncryptedStrings.GetString(14709));
 				}
 			}
 		}
@@ -168,5 +168,5 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 		return deviceNode;
 	}
 
-	private static readonly string[] _componentIdInSendingOrder = new string[] { ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.FPGA.ToString(), ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.Boot.ToString(), ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.Main.ToString() };
+	private static readonly string[] _componentIdInSendingOrder = new string[] { ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.FPGA.ToString(), ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.BootLoader.ToString(), ch.AlraBex.Lantaria.Xmc.Xnp.Xmc16CardVersions.ComponentId.Applications.ToString() };
 }

@@ -44,7 +44,7 @@ internal class Xmc16IpConfigurationAction : ch.AlraBex.Lantaria.Client.SystemMan
 				}
 				default:
 				{
-					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedState, ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration.IpConfigurationAction.Resources.ErrorMsgUnknownErrorWhenGettingIpSettings);
+					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration.IpConfigurationAction.Resources.ErrorMsgUnknownErrorWhenGettingIpSettings);
 				}
 			}
 		}
@@ -77,7 +77,7 @@ internal class Xmc16IpConfigurationAction : ch.AlraBex.Lantaria.Client.SystemMan
 				}
 				default:
 				{
-					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedState, ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration.IpConfigurationAction.Resources.ErrorMsgUnknownErrorWhenSettingIpSettings);
+					throw new ch.AlraBex.Lantaria.Xnp.XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration.IpConfigurationAction.Resources.ErrorMsgUnknownErrorWhenSettingIpSettings);
 				}
 			}
 		}

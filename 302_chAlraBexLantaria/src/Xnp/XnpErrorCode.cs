@@ -106,6 +106,7 @@ namespace ch.AlraBex.Lantaria.Xnp
         InhibitedForStateReason = 0x0000001d,
         SpecificError = 0x0000001e,
         ConfigurationError = 0x0000001f,
-        SocketCommunicationError = 0x00000020
+        SocketCommunicationError = 0x00000020,
+        NackReceived = 0x00000021
     }
 }
