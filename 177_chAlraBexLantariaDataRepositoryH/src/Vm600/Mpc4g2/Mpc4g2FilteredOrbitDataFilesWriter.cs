@@ -16,14 +16,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
     {
       get
       {
-        return Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition;
+        return Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition;
       }
     }
     /// <summary>
     /// Read from the file definition so the writer and definition cannot disagree about needing a
     /// variable-size file.
     /// </summary>
-    protected override bool HasVariableDataFileSize { get; } = Mpc4g2FilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
+    protected override bool HasVariableDataFileSize { get; } = Mpc4g2FilteredOrbitHdFileDefinitionPublic.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
     public Mpc4g2FilteredOrbitDataFilesWriter(IFilesArchive filesArchive, IFilesLock filesLock, IHdDataFilesMapping filesMapping, DataEntityCacheGroup dataEntityCacheGroup, Guid dataEntityId, IHdDataFileOptions dataFileOptions, FileNamesGetter fileNamesGetter)
     : base(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
     {
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
       var orbitItem = (Mpc4g2FilteredOrbitDataItem) dataItem;
       // The flags are stored as their raw uint value, so changing the enum values changes how old
       // files decode.
-      writtenByteInStandardFile = Mpc4g2FilteredOrbitDataFileRowWriter.Serialize(currentFileWriter.BinaryWriter, orbitItem.TimeStamp, orbitItem.IsSpeedAvailable, orbitItem.Speed, (uint) orbitItem.Flags, orbitItem.HasMeasurement, orbitItem.XAmplitude, orbitItem.XPhase, orbitItem.YAmplitude, orbitItem.YPhase);
+      writtenByteInStandardFile = Mpc4g2FilteredOrbitHdFileSerializer.Serialize(currentFileWriter.BinaryWriter, orbitItem.TimeStamp, orbitItem.IsSpeedAvailable, orbitItem.Speed, (uint) orbitItem.Flags, orbitItem.HasMeasurement, orbitItem.XAmplitude, orbitItem.XPhase, orbitItem.YAmplitude, orbitItem.YPhase);
       // Zero because this layout has no variable-size part.
       writtenByteInVariableSizeDataFile = 0;
     }

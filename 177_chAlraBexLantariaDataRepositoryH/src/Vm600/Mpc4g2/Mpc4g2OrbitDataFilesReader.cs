@@ -120,12 +120,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2 {
             }
             byteIndex += sizeof(float);
             // X and Y flags are each stored as a 4-byte unsigned value and converted to the enum.
-            if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(byteIndex, out xWaveformDataFlags)) {
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, byteIndex, out xWaveformDataFlags)) {
                 _logger.Error($"Invalid xWaveformDataFlags value at [byteIndex | array length] = [{byteIndex} | {rowBytesWithoutTimestamp.Length}]");
                 return false;
             }
             byteIndex += sizeof(UInt32);
-            if (!rowBytesWithoutTimestamp.TryParseEnumFromUInt(byteIndex, out yWaveformDataFlags)) {
+            if (!HdHelper.TryParseEnumFromUInt(rowBytesWithoutTimestamp, byteIndex, out yWaveformDataFlags)) {
                 _logger.Error($"Invalid yWaveformDataFlags value at [byteIndex | array length] = [{byteIndex} | {rowBytesWithoutTimestamp.Length}]");
                 return false;
             }

@@ -7,15 +7,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2;
 /// </summary>
 internal class Mpc4g2SpectrumDataCounterFilesReader : HdDataCounterFilesReader
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(ClassMethodBase.GetClassMethodInfo().DeclaringType!);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType!);
 
     protected override int RowSize => Mpc4g2SpectrumDataFileRowReader.RowSize;
 
 
     public Mpc4g2SpectrumDataCounterFilesReader(IEnumerable<IHdFileMapping> fileMappings,
                                                 IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation,
-                                                IEnumerable<Common.Configuration.Range.TimeRange> timeRanges,
-                                                params Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
+                                                IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Range.TimeRange> timeRanges,
+                                                params ch.AlraBex.Lantaria.Common.Configuration.Filters.Data.IDataFilterConstraint[] filterConstraints)
     : base(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints)
     {
     }

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             // fixed row.
             switch (dataFileOptions.DataFormat)
             {
-                case HdDataFormat.Float32:
+                case HdDataFormat.Float:
                     // The X waveform is always written before the Y waveform; the reader relies on
                     // this order at the stored position.
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter,
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
                         yWaveformValue);
                     break;
 
-                case HdDataFormat.UInt16Scaled:
+                case HdDataFormat.ScaledUInt16:
                     sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter,
                         xWaveformValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max,
                         out isScaledValueClippedUp);
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             }
 
             // The field order below defines the row layout and must stay in step with
-            // XmxOrbitDataFile.TryParseRow and XmxOrbitDataFile.RowSize.
+            // XmxOrbitDataFileRowParser.TryParseRow and XmxOrbitDataFileRowParser.RowSize.
             HdHelper.SerializeDateTime(binaryWriter, timeStamp);
             binaryWriter.Write(samplingMode);
             binaryWriter.Write(bandwidth);
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
             binaryWriter.Write(variableSizeDataStreamPosition);
 
             // The returned size is the constant row size, not a count of bytes actually written.
-            return XmxOrbitDataFile.RowSize;
+            return XmxOrbitDataFileRowParser.RowSize;
         }
     }
 }

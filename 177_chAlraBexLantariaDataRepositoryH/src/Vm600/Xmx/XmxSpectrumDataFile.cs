@@ -204,8 +204,8 @@ public static class XmxSpectrumDataFile
         // the same encoding. rangeMin and rangeMax are used only for the scaled format.
         return dataFormat switch
         {
-            HdDataFormat.UnscaledFloat => HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values),
-            HdDataFormat.ScaledUint16 => HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
+            HdDataFormat.Float => HdHelper.TryDeserializePolarValueArrayAndLength(binaryReader, out values),
+            HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToPolarValueArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
             _ => throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null),
         };
     }
@@ -218,8 +218,8 @@ public static class XmxSpectrumDataFile
         
         return dataFormat switch
         {
-            HdDataFormat.UnscaledFloat => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
-            HdDataFormat.ScaledUint16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
+            HdDataFormat.Float => HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out values),
+            HdDataFormat.ScaledUInt16 => HdHelper.TryDeserializeScaledUInt16ToFloatArrayAndLength(binaryReader, rangeMin, rangeMax, out values),
             _ => throw new ArgumentOutOfRangeException(nameof(dataFormat), dataFormat, null),
         };
     }
@@ -237,7 +237,7 @@ public static class XmxSpectrumDataFile
         {
             speed = float.NaN;
 
-            return ParseBlockValueResult.Failure;
+            return ParseBlockValueResult.ParseError;
         }
         index += 1;
         
@@ -247,7 +247,7 @@ public static class XmxSpectrumDataFile
         {
             speed = float.NaN;
 
-            return ParseBlockValueResult.MissingValue;
+            return ParseBlockValueResult.NoValue;
         }
         
         var success = HdHelper.TryParseFloat(rowBytesWithoutTimestamp, index, out var startSpeedValue);
@@ -266,12 +266,12 @@ public static class XmxSpectrumDataFile
         {
             speed = (startSpeedValue + endSpeedValue) / 2.0f;
 
-            return ParseBlockValueResult.Available;
+            return ParseBlockValueResult.Success;
         }
         
         speed = float.NaN;
 
-        return ParseBlockValueResult.Failure;
+        return ParseBlockValueResult.ParseError;
     }
     #endregion Methods
 }

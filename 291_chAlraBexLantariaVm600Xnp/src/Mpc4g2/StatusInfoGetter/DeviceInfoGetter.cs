@@ -5,12 +5,10 @@ using System.Collections.Generic;
 using System.Net;
 using System.Threading;
 using Configuration;
-using Configuration.ConfigurationFileWriter;
 using Threading;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using MainService;
-using Vm600.Xnp.BlueManagement;
 using ch.AlraBex.Lantaria.Xnp;
 
 /// <summary>
@@ -217,7 +215,7 @@ public abstract class DeviceInfoGetter : IDisposable
             case CompatibilityResult.RebootRequired:
                 _logger.Warning("Device {0} is not compatible without a reboot", _serialNumber);
                 return false;
-            case CompatibilityResult.MustBeUpgraded:
+            case CompatibilityResult.TooOld:
                 _logger.Warning("Device {0} is not compatible - Firmware update required", _serialNumber);
                 return false;
         }
@@ -234,7 +232,7 @@ public abstract class DeviceInfoGetter : IDisposable
 
         try
         {
-            var dataBlock = GetPacketDescription.Execute(Socket, DataClassId.MeasurementConfiguration, _serialNumber);
+            var dataBlock = GetPacketDescription.Execute(Socket, DataClassId.Status, _serialNumber);
             _statusParser = new XnpMpc4g2GenericDataParser(dataBlock);
 
             var declaredIdentifiers = GetStatusValuesToParse();
