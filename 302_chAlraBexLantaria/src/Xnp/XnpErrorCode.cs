@@ -109,6 +109,7 @@ namespace ch.AlraBex.Lantaria.Xnp
         SocketCommunicationError = 0x00000020,
         XNP_E_DEVICE_BUSY = 0x00000021,
         XNP_E_SIGN_FAILED = 0x00000022,
-        Mpc4gMainServiceNoPrivilege = 0x00000023
+        Mpc4gMainServiceNoPrivilege = 0x00000023,
+        NackReceived = 0x00000024
     }
 }
