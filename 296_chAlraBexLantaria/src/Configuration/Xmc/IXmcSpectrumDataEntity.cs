@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Configuration.Xmc
 {
-	public interface IXmcSpectrumDataEntity : IDynamicDataEntity, ISpectrumDataEntity
+	public partial interface IXmcSpectrumDataEntity : IDynamicDataEntity, ISpectrumDataEntity
 	{
 		int IntegrationCount { get; }
 

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 			{
 				sizeOfWrittenData = 0;
 				sizeOfWrittenVariableSizeData = 0;
-				return SerializeResult.SinceDate;
+				return SerializeResult.SuccessWithAlreadyPresentData;
 			}
 
 			// Value parse failures are ignored here, so each such field is written with whatever
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 			{
 				sizeOfWrittenData = 0;
 				sizeOfWrittenVariableSizeData = 0;
-				return SerializeResult.SinceDate;
+				return SerializeResult.SuccessWithAlreadyPresentData;
 			}
 
 			RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out float value);
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 			{
 				sizeOfWrittenData = 0;
 				sizeOfWrittenVariableSizeData = 0;
-				return SerializeResult.SinceDate;
+				return SerializeResult.SuccessWithAlreadyPresentData;
 			}
 
 			bool hasChannelDisplayProperties = false;
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 		{
 			// Only a normalized file with no valid scale range gets one here; an already valid
 			// range is left as it is, so the first entity that sets it fixes it for the file.
-			if (dataFileOptions.DataFormat == HdDataFormat.Normalized && !dataFileOptions.ScaleRange.IsValid)
+			if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
 			{
 				float minValue;
 				float maxValue;
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 			{
 				sizeOfWrittenData = 0;
 				sizeOfWrittenVariableSizeData = 0;
-				return SerializeResult.SinceDate;
+				return SerializeResult.SuccessWithAlreadyPresentData;
 			}
 
 			RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out float xValue);
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 			{
 				sizeOfWrittenData = 0;
 				sizeOfWrittenVariableSizeData = 0;
-				return SerializeResult.SinceDate;
+				return SerializeResult.SuccessWithAlreadyPresentData;
 			}
 
 			float[] values;
@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 		/// </summary>
 		private static void CheckDataFileOptions(IHdDataFileOptions dataFileOptions, IWaveformDataEntity waveformDataEntity)
 		{
-			if (dataFileOptions.DataFormat == HdDataFormat.Normalized && !dataFileOptions.ScaleRange.IsValid)
+			if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
 			{
 				float minValue = waveformDataEntity.MinFullDisplayValue.ConvertToReference().Value;
 				float maxValue = waveformDataEntity.MaxFullDisplayValue.ConvertToReference().Value;

@@ -16,15 +16,15 @@ internal class XmcAssemblyInitializer : IAssemblyInitializer
         // Each registration passes a factory lambda instead of an instance, so every call produces
         // a new parser. Each identifier must appear only once, because the factory is looked up by
         // this key.
-        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcScalarDataRepositoryContentIdentifier, () => new XmcScalarRowParser());
-        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcVectorDataRepositoryContentIdentifier, () => new XmcVectorRowParser());
+        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcScalarDataRepositoryContentIdentifier, () => new XmcScalarDataCsvTransferablePackageRowParser());
+        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcVectorDataRepositoryContentIdentifier, () => new XmcVectorDataCsvTransferablePackageRowParser());
         DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcFrequencyLineDataRepositoryContentIdentifier, () => new XmcFrequencyLineRowParser());
-        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcPhasorDataRepositoryContentIdentifier, () => new XmcPhasorRowParser());
+        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcPhasorDataRepositoryContentIdentifier, () => new XmcPhasorDataCsvTransferablePackageRowParser());
         DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcCartesianPairDataRepositoryContentIdentifier, () => new XmcCartesianPairRowParser());
-        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcWaveformDataRepositoryContentIdentifier, () => new XmcWaveformRowParser());
+        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcWaveformDataRepositoryContentIdentifier, () => new XmcWaveformDataCsvTransferablePackageRowParser());
         DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcOrbitDataRepositoryContentIdentifier, () => new XmcOrbitRowParser());
         DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcFilteredOrbitDataRepositoryContentIdentifier, () => new XmcFilteredOrbitRowParser());
-        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcSpectrumDataRepositoryContentIdentifier, () => new XmcSpectrumRowParser());
+        DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcSpectrumDataRepositoryContentIdentifier, () => new XmcSpectrumDataCsvTransferablePackageRowParser());
         DataCsvTransferablePackageImporterFactory.RegisterCsvPackageImporter(XmcDataRepositoryContentIdentifierProvider.XmcFullSpectrumDataRepositoryContentIdentifier, () => new XmcFullSpectrumRowParser());
     }
 }

@@ -74,7 +74,7 @@ internal class XmcCartesianPairRowParser : IDataCsvTransferablePackageRowParser
             sizeOfWrittenData = 0;
             sizeOfWrittenVariableSizeData = 0;
 
-            return SerializeResult.TimeStampAlreadyExists;
+            return SerializeResult.SuccessWithAlreadyPresentData;
         }
 
         // Parse failures are ignored here. Each value keeps whatever TryParseFloat leaves in it
@@ -106,7 +106,7 @@ internal class XmcCartesianPairRowParser : IDataCsvTransferablePackageRowParser
             ys,
             axis);
 
-        return SerializeResult.Ok;
+        return SerializeResult.Success;
 
     }
 }

@@ -72,7 +72,7 @@ internal class XmcFilteredOrbitRowParser : IDataCsvTransferablePackageRowParser
             sizeOfWrittenData = 0;
             sizeOfWrittenVariableSizeData = 0;
 
-            return SerializeResult.TimeStampAlreadyExists;
+            return SerializeResult.SuccessWithAlreadyPresentData;
         }
 
         var areValid = true;
@@ -115,7 +115,7 @@ internal class XmcFilteredOrbitRowParser : IDataCsvTransferablePackageRowParser
             xDA,
             yDA);
 
-        return SerializeResult.Ok;
+        return SerializeResult.Success;
 
     }
 }

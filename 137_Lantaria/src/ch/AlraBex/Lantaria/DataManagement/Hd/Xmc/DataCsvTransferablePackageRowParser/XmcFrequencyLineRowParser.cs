@@ -69,7 +69,7 @@ internal class XmcFrequencyLineRowParser : IDataCsvTransferablePackageRowParser
             sizeOfWrittenData = 0;
             sizeOfWrittenVariableSizeData = 0;
 
-            return SerializeResult.TimeStampAlreadyExists;
+            return SerializeResult.SuccessWithAlreadyPresentData;
         }
 
         // Parse failures are not checked. The values are written as TryParseFloat leaves them.
@@ -99,7 +99,7 @@ internal class XmcFrequencyLineRowParser : IDataCsvTransferablePackageRowParser
             F,
             axis);
 
-        return SerializeResult.Ok;
+        return SerializeResult.Success;
 
     }
 }

@@ -102,7 +102,7 @@ internal class XmcFullSpectrumRowParser : IDataCsvTransferablePackageRowParser
             sizeOfWrittenData = 0;
             sizeOfWrittenVariableSizeData = 0;
 
-            return SerializeResult.TimeStampAlreadyExists;
+            return SerializeResult.SuccessWithAlreadyPresentData;
         }
 
         float[] xa;
@@ -230,7 +230,7 @@ internal class XmcFullSpectrumRowParser : IDataCsvTransferablePackageRowParser
             variableSizeDataStreamPosition,
             out sizeOfWrittenVariableSizeData);
 
-        return SerializeResult.Ok;
+        return SerializeResult.Success;
     }
 
     /// <summary>
@@ -241,7 +241,7 @@ internal class XmcFullSpectrumRowParser : IDataCsvTransferablePackageRowParser
         IHdDataFileOptions dataFileOptions, 
         ISpectrumDataEntity spectrumDataEntity)
     {
-        if (dataFileOptions.DataFormat == HdDataFormat.FastBinary)
+        if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16)
         {
             if (!dataFileOptions.ScaleRange.IsValid)
             {

@@ -101,7 +101,7 @@ internal class XmcOrbitRowParser : IDataCsvTransferablePackageRowParser
             sizeOfWrittenData = 0;
             sizeOfWrittenVariableSizeData = 0;
 
-            return SerializeResult.TimeStampAlreadyExists;
+            return SerializeResult.SuccessWithAlreadyPresentData;
         }
 
         float[] x;
@@ -222,7 +222,7 @@ internal class XmcOrbitRowParser : IDataCsvTransferablePackageRowParser
             variableSizeDataStreamPosition,
             out sizeOfWrittenVariableSizeData);
 
-        return SerializeResult.Ok;
+        return SerializeResult.Success;
     }
     
     /// <summary>
@@ -234,7 +234,7 @@ internal class XmcOrbitRowParser : IDataCsvTransferablePackageRowParser
         IHdDataFileOptions dataFileOptions, 
         IOrbitDataEntity orbitDataEntity)
     {
-        if (dataFileOptions.DataFormat == HdDataFormat.FastBinary)
+        if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16)
         {
             if (!dataFileOptions.ScaleRange.IsValid)
             {
