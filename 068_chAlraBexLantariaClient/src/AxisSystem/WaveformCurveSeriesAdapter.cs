@@ -7,11 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
-    public interface IWaveformCurveSeriesAdapter
-    {
-        Boolean DisplayKeyPhaserMarks { get; }
-    }
-
     /// <summary>
     /// Draws waveforms. When the x dimension is Pole, amplitude and pole values are reordered by
     /// pole.

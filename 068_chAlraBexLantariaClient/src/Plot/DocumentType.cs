@@ -11,61 +11,6 @@ using ch.AlraBex.Lantaria.Common.PresetValues;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-   public interface IDocumentType
-   {
-      /// <summary>
-      /// Id of the document type.
-      /// </summary>
-      Guid Id { get; }
-
-      /// <summary>
-      /// System name for this document.
-      /// </summary>
-      /// <remarks>
-      /// This should be unique. It is intended to be used as an internal or special readable name.
-      /// </remarks>
-      string SystemName { get; }
-
-      /// <summary>
-      /// Display name for this document.
-      /// </summary>
-      /// <remarks>
-      /// This is intended to be shown to the user.
-      /// <para>
-      /// This string could be localized.
-      /// </para>
-      /// </remarks>
-      string DisplayName { get; }
-
-      /// <summary>
-      /// Image to show this document to the user.
-      /// </summary>
-      /// <remarks>
-      /// For example this could be shown in a menu.
-      /// <para>
-      /// Usually each picture is 16x16pixels.
-      /// </para>
-      /// </remarks>
-      Image Image { get; }
-
-      /// <summary>
-      /// Priority of the document (the lower the higher priority it is).
-      /// </summary>
-      int Priority { get; }
-
-      ///<summary>
-      /// List of LANTARIA data types for which this document is the first choice in the context menu of clicking the
-      /// custom livedata tile
-      ///</summary>
-      /// <returns> A list of LANTARIA data types </returns>
-      List<DataType> DefaultForDataTypes { get; }
-
-      /// <summary>
-      /// Raised by the document type to report an object that can take part in generic hit testing.
-      /// </summary>
-      event EventHandler<HitTestResultEventArgs> NotifyHittableForGenericHitTest;
-   }
-
    /// <summary>
    /// Process-wide registry keyed by Id. It uses a plain Dictionary with no locking, so
    /// registration and lookup are meant to happen on one thread.

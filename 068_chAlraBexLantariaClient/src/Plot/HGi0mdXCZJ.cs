@@ -12,51 +12,8 @@ using System.Xml.Serialization;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-    /// <summary>
-    /// Tells where series generated from a plot request are placed.
-    /// </summary>
-    public enum AddDataToExternalDocumentRequestType
-    {
-        /// <summary>
-        /// Plot the generated series into the document owning the DataEntityItemCollection from which the plot request is made.
-        /// </summary>
-        AddToPlot,
 
-        /// <summary>
-        /// Plot the generated series into a new plot.
-        /// </summary>
-        AddToNewPlot,
 
-        /// <summary>
-        /// Plot the generated series to replace all the series of the document owning the DataEntityItemCollection from which the plot request is made.
-        /// </summary>
-        ReplaceInPlot
-    }
-
-    /// <summary>
-    /// Whether baseline data is hidden, drawn alongside the data, or used to show the deviation
-    /// from it.
-    /// </summary>
-    public enum BaselineMode
-    {
-        Off,
-        Overlaid,
-        Deviation
-    }
-    public enum ColorMode
-    {
-        AlarmLevel,
-        Series,
-        Custom
-    }
-
-    public enum CurveFormat
-    {
-        Default,
-        OnlyPoints,
-        OnlyLines,
-        PointsAndLines
-    }
 
     /// <summary>
     /// Returns false when no item collections can be supplied. In that case itemCollection should
@@ -64,23 +21,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     public delegate bool DataItemCollectionGetter(IDataEntity dataEntity, bool useSharedData, Guid dataFilterControllerId, Guid dataFilterControllerTypeId, out IEnumerable<IDataEntityItemCollection> itemCollection);
 
-    public enum DataQualityFilter
-    {
-        /// <summary>
-        /// Show all the data (no filtering).
-        /// </summary>
-        ShowAll,
-
-        /// <summary>
-        /// Show only the bad data.
-        /// </summary>
-        ShowBad,
-
-        /// <summary>
-        /// Show only the good data.
-        /// </summary>
-        ShowGood
-    }
 
     /// <summary>
     /// Plot model that can show alarm limits and notifies when that setting changes.

@@ -9,42 +9,42 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
     /// </summary>
     public class BarPlotSettings : LantariaSingletonSettingsBase<BarPlotSettings>
     {
-        [LantariaSetting("PlotSettings.Bar.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "true")]
+        [LantariaSetting("PlotSettings.Bar.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayAmplitude
         {
             get;
             set;
         }
         
-        [LantariaSetting("PlotSettings.Bar.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "false")]
+        [LantariaSetting("PlotSettings.Bar.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool DisplayPhase
         {
             get;
             set;
         }
 
-        [LantariaSetting("PlotSettings.Bar.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "false")]
+        [LantariaSetting("PlotSettings.Bar.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool DisplayFrequency
         {
             get;
             set;
         }
 
-        [LantariaSetting("PlotSettings.Bar.DisplayLabels", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "true")]
+        [LantariaSetting("PlotSettings.Bar.DisplayLabels", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayLabels
         {
             get;
             set;
         }
 
-        [LantariaSetting("PlotSettings.Bar.ColorMode", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "AlarmLevel")]
+        [LantariaSetting("PlotSettings.Bar.ColorMode", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "AlarmLevel")]
         public ColorMode ColorMode
         {
             get;
             set;
         }
 
-        [LantariaSetting("PlotSettings.Bar.CustomBarColor", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "0;0;255")]
+        [LantariaSetting("PlotSettings.Bar.CustomBarColor", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "0;0;255")]
         public Color CustomBarColor
         {
             get;

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
     /// </summary>
     public class BodePlotSettings : LantariaSingletonSettingsBase<BodePlotSettings>
     {
-        [LantariaSetting("PlotSettings.Bode.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "0F471360-612A-4579-938D-FB45739BA73C")]
+        [LantariaSetting("PlotSettings.Bode.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "0F471360-612A-4579-938D-FB45739BA73C")]
         private Guid XAxisDimensionTypeId
         {
             get; set;

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
     /// </summary>
     public class CorbitPlotSettings : LantariaSingletonSettingsBase<CorbitPlotSettings>
     {
-        [LantariaSetting("PlotSettings.Corbit.ZAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.Global, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
+        [LantariaSetting("PlotSettings.Corbit.ZAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
         private Guid ZAxisDimensionTypeId
         {
             get; set;

@@ -15,12 +15,12 @@ public class CorrelationPlotSettings : LantariaSingletonSettingsBase<Correlation
     /// Kept private so callers go through TrendXAxisDimensionType. The default must be a parseable
     /// GUID, because the fallback path parses it.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.Correlation.XAxisDimensionTypeId", UserScope = LantariaSettingUserScope.Machine, 
-        ApplicationScope = LantariaSettingApplicationScope.Machine, DefaultValue = "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
+    [LantariaSetting("PlotSettings.Correlation.XAxisDimensionTypeId", LantariaSettingUserScope.AllUsers, 
+        LantariaSettingApplicationScope.AllApplications, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
     private Guid XAxisDimensionTypeId { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.Correlation.DisplayTrends", UserScope = LantariaSettingUserScope.Machine,
-        ApplicationScope = LantariaSettingApplicationScope.Machine, DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.Correlation.DisplayTrends", LantariaSettingUserScope.AllUsers,
+        LantariaSettingApplicationScope.AllApplications, "true")]
     public bool DisplayTrends { get; set; }
     
     public SeriesDimensionType TrendXAxisDimensionType

@@ -9,113 +9,113 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings;
 /// </summary>
 public class GeneralPlotSettings : LantariaSingletonSettingsBase<GeneralPlotSettings>
 {
-    [LantariaSetting(PropertyName = "PlotSettings.General.SynchronizeZoom",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.SynchronizeZoom",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool SynchronizeZoom { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.General.SynchronizeCursor",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.SynchronizeCursor",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool SynchronizeCursor { get; set; }
     
     /// <summary>
     /// The default string must match a PlotDisplayMode member name. Otherwise loading the default
     /// cannot yield a valid value.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.General.PlotDisplayMode",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "Overlaid")]
+    [LantariaSetting("PlotSettings.General.PlotDisplayMode",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "Overlaid")]
     public PlotDisplayMode LayoutDisplayMode { get; set; }
     
     /// <summary>
     /// Stored without range checks. Callers that use this and LayoutColumnCount for page layout
     /// must cope with zero or negative values read from storage.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.General.LayoutRowsPerPage",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "1")]
+    [LantariaSetting("PlotSettings.General.LayoutRowsPerPage",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "1")]
     public int LayoutRowsPerPage { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.General.LayoutColumnCount",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "1")]
+    [LantariaSetting("PlotSettings.General.LayoutColumnCount",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "1")]
     public int LayoutColumnCount { get; set; }
 
     /// <summary>
     /// The default names a YAxisMode member, so renaming that member changes how the stored default
     /// is read.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.General.LayoutAxisMode",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "GroupedByPhysicalQuantity")]
+    [LantariaSetting("PlotSettings.General.LayoutAxisMode",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "GroupedByPhysicalQuantity")]
     public YAxisMode LayoutYAxisMode { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.SlowRollCompensation",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "false")]
+    [LantariaSetting("PlotSettings.General.SlowRollCompensation",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "false")]
     public bool ApplySlowRollCompensation { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.ShowPoints",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.ShowPoints",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayPoints { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.ShowAlarmLimits",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.ShowAlarmLimits",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayAlarmLimits { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.ZeroGap",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "false")]
+    [LantariaSetting("PlotSettings.General.ZeroGap",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "false")]
     public bool DisplayZeroGap { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.LegendVisible",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.LegendVisible",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayLegend { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.General.ShowMainCursor",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.General.ShowMainCursor",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayMainCursor { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.General.BaselineMode",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "Off")]
+    [LantariaSetting("PlotSettings.General.BaselineMode",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "Off")]
     public BaselineMode BaselineMode { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.DataQualityFilter",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "ShowAll")]
+    [LantariaSetting("PlotSettings.General.DataQualityFilter",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "ShowAll")]
     public DataQualityFilter DataQualityFilter { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.General.QuantityAsFdr",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine,
-        DefaultValue = "false")]
+    [LantariaSetting("PlotSettings.General.QuantityAsFdr",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "false")]
     public bool QuantityAsFdr { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.General.AxisRangeScaleMode",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine,
-        DefaultValue = "Auto")]
+    [LantariaSetting("PlotSettings.General.AxisRangeScaleMode",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "Auto")]
     public ScaleMode AxisRangeScaleMode { get; set; }
     
     /// <summary>
     /// The default names a Rectifier member. Keep the two in step when renaming.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.General.PhaseRectifier",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "PhaseCosLagAllPositive")]
+    [LantariaSetting("PlotSettings.General.PhaseRectifier",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "PhaseCosLagAllPositive")]
     public Rectifier PhaseRectifier { get; set; }
     
     /// <summary>
     /// The empty default leaves how an empty value becomes a ReferenceLevelsSettings to the
     /// settings loader.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.General.ReferenceLevels",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "")]
+    [LantariaSetting("PlotSettings.General.ReferenceLevels",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "")]
     public ReferenceLevelsSettings ReferenceLevels { get; set; }
 
     /// <summary>

@@ -16,9 +16,9 @@ public class OrbitPlotSettings : LantariaSingletonSettingsBase<OrbitPlotSettings
     /// Private because the getter below validates the id. The reflection-based default lookup also
     /// finds only non-public instance properties.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.Orbit.XAxisDimensionTypeId",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine,
-        DefaultValue = "D7617D51-9CCF-4f32-92DD-D2EA8264F989")]
+    [LantariaSetting("PlotSettings.Orbit.XAxisDimensionTypeId",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "D7617D51-9CCF-4f32-92DD-D2EA8264F989")]
     private Guid XAxisDimensionTypeId { get; set; }
     
     public SeriesDimensionType XAxisDimensionType
@@ -45,14 +45,14 @@ public class OrbitPlotSettings : LantariaSingletonSettingsBase<OrbitPlotSettings
     /// The orbit scale mode is kept separately from the general AxisRangeScaleMode, with its own
     /// default.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.Orbit.AxisRangeScaleMode",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine,
-        DefaultValue = "EightRevolutions")]
+    [LantariaSetting("PlotSettings.Orbit.AxisRangeScaleMode",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "EightRevolutions")]
     public ScaleMode AxisRangeScaleMode { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.Orbit.DisplayWaveforms",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine,
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.Orbit.DisplayWaveforms",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "true")]
     public bool DisplayWaveforms { get; set; }
 
     /// <summary>

@@ -13,16 +13,16 @@ public class PerformanceSettings : LantariaSingletonSettingsBase<PerformanceSett
     public event EventHandler<PerformanceSettingsEventArgs> SettingsChanged;
     static readonly object _lock = new object();
 
-    [LantariaSetting(PropertyName = "Performance.Mode",
-        DefaultValue = "Standard")]
+    [LantariaSetting("Performance.Mode", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "Standard")]
     public PerformanceMode Mode { get; set; }
 
-    [LantariaSetting(PropertyName = "Performance.MaxDynamicItemsCount",
-        DefaultValue = "250")]
+    [LantariaSetting("Performance.MaxDynamicItemsCount", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "250")]
     public int MaxDynamicItemsCount { get; set; }
 
-    [LantariaSetting(PropertyName = "Performance.MaxSpeedCurveItemsCount",
-        DefaultValue = "4000")]
+    [LantariaSetting("Performance.MaxSpeedCurveItemsCount", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications,
+        "4000")]
     public int MaxSpeedCurveItemsCount { get; set; }
     
     /// <summary>

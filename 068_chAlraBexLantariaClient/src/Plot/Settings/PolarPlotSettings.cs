@@ -14,27 +14,27 @@ public class PolarPlotSettings : LantariaSingletonSettingsBase<PolarPlotSettings
     /// Declares the same default GUID as the shaft-centreline setting, but stores it under its own
     /// key, so each can be changed on its own.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.Polar.XAxisDimensionTypeId",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "0F471360-612A-4579-938D-FB45739BA73C")]
+    [LantariaSetting("PlotSettings.Polar.XAxisDimensionTypeId",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "0F471360-612A-4579-938D-FB45739BA73C")]
     private Guid XAxisDimensionTypeId { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.Polar.DisplayTrends",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "false")]
+    [LantariaSetting("PlotSettings.Polar.DisplayTrends",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "false")]
     public bool DisplayTrends { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.Polar.DisplayLabels",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.Polar.DisplayLabels",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayLabels { get; set; }
     
     /// <summary>
     /// A stored flag. Its meaning is left to the code that draws the polar plot.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.Polar.OriginProbeLocation",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.Polar.OriginProbeLocation",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool OriginProbeLocation { get; set; }
     
     public SeriesDimensionType TrendXAxisDimensionType

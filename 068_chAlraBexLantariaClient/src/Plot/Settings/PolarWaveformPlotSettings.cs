@@ -14,9 +14,9 @@ public class PolarWaveformPlotSettings : LantariaSingletonSettingsBase<PolarWave
     /// The default GUID must resolve to one of AvailableXAxisDimensionTypes. Otherwise the fallback
     /// returns a type that fails the same check on the next read.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.PolarWaveform.XAxisDimensionTypeId",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "89016172-3CE9-4bd0-8F7F-5041CFCC6297")]
+    [LantariaSetting("PlotSettings.PolarWaveform.XAxisDimensionTypeId",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "89016172-3CE9-4bd0-8F7F-5041CFCC6297")]
     private Guid XAxisDimensionTypeId { get; set; }
     
     public readonly SeriesDimensionType[] AvailableXAxisDimensionTypes =

@@ -13,32 +13,32 @@ public class ShaftCenterlinePlotSettings : LantariaSingletonSettingsBase<ShaftCe
     /// <summary>
     /// Same default GUID as the polar setting, stored under a separate key.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.ShaftCenterline.XAxisDimensionTypeId",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "0F471360-612A-4579-938D-FB45739BA73C")]
+    [LantariaSetting("PlotSettings.ShaftCenterline.XAxisDimensionTypeId",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "0F471360-612A-4579-938D-FB45739BA73C")]
     private Guid XAxisDimensionTypeId { get; set; }
 
-    [LantariaSetting(PropertyName = "PlotSettings.ShaftCenterline.DisplayTrends",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "false")]
+    [LantariaSetting("PlotSettings.ShaftCenterline.DisplayTrends",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "false")]
     public bool DisplayTrends { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.ShaftCenterline.DisplayLabels",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.ShaftCenterline.DisplayLabels",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayLabels { get; set; }
     
-    [LantariaSetting(PropertyName = "PlotSettings.ShaftCenterline.DisplayBearingClearance",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "true")]
+    [LantariaSetting("PlotSettings.ShaftCenterline.DisplayBearingClearance",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "true")]
     public bool DisplayBearingClearance { get; set; }
     
     /// <summary>
     /// The default must match a ShaftCenterlinePlotOrigin member name.
     /// </summary>
-    [LantariaSetting(PropertyName = "PlotSettings.ShaftCenterline.Origin",
-        UserScope = LantariaSettingUserScope.Machine, ApplicationScope = LantariaSettingApplicationScope.Machine, 
-        DefaultValue = "Bottom")]
+    [LantariaSetting("PlotSettings.ShaftCenterline.Origin",
+        LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.AllApplications, 
+        "Bottom")]
     public ShaftCenterlinePlotOrigin Origin { get; set; }
     
     /// <summary>

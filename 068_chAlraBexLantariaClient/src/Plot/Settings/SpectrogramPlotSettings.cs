@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// Persisted as a GUID rather than a SeriesDimensionType so the settings system can store
         /// it; callers go through XAxisDimensionType, which validates the stored value.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrogram.XAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
+        [LantariaSetting("PlotSettings.Spectrogram.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
         private Guid XAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// Same pattern as the X axis; the default here is the GUID also used as the Spectrum X
         /// axis default, and both plots allow Frequency and Orders on that axis.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrogram.YAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
+        [LantariaSetting("PlotSettings.Spectrogram.YAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
         private Guid YAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -98,19 +98,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether the log color scale should be shown.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrogram.DisplayLogColourScale", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Spectrogram.DisplayLogColourScale", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayLogColourScale { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether the projections should be shown.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrogram.DisplayProjections", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Spectrogram.DisplayProjections", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayProjections { get; set; }
 
         /// <summary>
         /// Gets or sets the reference levels.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrogram.ReferenceLevels", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "")]
+        [LantariaSetting("PlotSettings.Spectrogram.ReferenceLevels", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "")]
         public ReferenceLevelsSettings ReferenceLevels { get; set; }
 
         /// <summary>

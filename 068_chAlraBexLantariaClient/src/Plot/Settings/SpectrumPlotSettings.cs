@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// Stored as a GUID for the settings system; read through XAxisDimensionType, which limits
         /// it to Frequency or Orders.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrum.XAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
+        [LantariaSetting("PlotSettings.Spectrum.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
         private Guid XAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -58,13 +58,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether amplitude plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrum.DisplayAmplitude", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Spectrum.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayAmplitude { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether phase plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spectrum.DisplayPhase", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "false")]
+        [LantariaSetting("PlotSettings.Spectrum.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         [Obfuscation(ApplyToMembers = false, Exclude = true, Feature = "renaming", StripAfterObfuscation = false)]
         public bool DisplayPhase { get; set; }
 

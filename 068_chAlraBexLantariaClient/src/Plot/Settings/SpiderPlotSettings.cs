@@ -10,31 +10,31 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether amplitude plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spider.DisplayAmplitude", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Spider.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayAmplitude { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether phase plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spider.DisplayPhase", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "false")]
+        [LantariaSetting("PlotSettings.Spider.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool DisplayPhase { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether frequency plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spider.DisplayFrequency", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "false")]
+        [LantariaSetting("PlotSettings.Spider.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool DisplayFrequency { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether channel labels should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spider.DisplayLabels", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Spider.DisplayLabels", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayLabels { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether axis titles should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Spider.ShowAxisTitles", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "false")]
+        [LantariaSetting("PlotSettings.Spider.ShowAxisTitles", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "false")]
         public bool ShowAxisTitles { get; set; }
 
         /// <summary>

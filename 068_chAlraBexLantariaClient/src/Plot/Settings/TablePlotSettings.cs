@@ -11,19 +11,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether amplitude plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Table.DisplayAmplitude", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Table.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayAmplitude { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether phase plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Table.DisplayPhase", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Table.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayPhase { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether frequency plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Table.DisplayFrequency", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Table.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayFrequency { get; set; }
 
         /// <summary>

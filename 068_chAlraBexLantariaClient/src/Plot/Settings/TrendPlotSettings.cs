@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Stored as a GUID; XAxisDimensionType limits it to Time, ElapsedTime or RotationSpeed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.XAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
+        [LantariaSetting("PlotSettings.Trend.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
         private Guid XAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -26,25 +26,25 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether amplitude plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.DisplayAmplitude", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Trend.DisplayAmplitude", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayAmplitude { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether phase plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.DisplayPhase", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Trend.DisplayPhase", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayPhase { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether frequency plot should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.DisplayFrequency", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Trend.DisplayFrequency", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayFrequency { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether machine states should be displayed.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.DisplayMachineStates", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.Trend.DisplayMachineStates", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayMachineStates { get; set; }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets the scale type for the frequency curves.
         /// </summary>
-        [LantariaSetting("PlotSettings.Trend.CurveFrequencyFormat", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, nameof(CurveFormat.Default))]
+        [LantariaSetting("PlotSettings.Trend.CurveFrequencyFormat", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, nameof(CurveFormat.Default))]
         public CurveFormat CurveFrequencyFormat { get; set; }
 
         /// <summary>

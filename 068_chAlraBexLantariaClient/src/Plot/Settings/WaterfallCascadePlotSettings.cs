@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Stored as a GUID; XAxisDimensionType limits it to Frequency or Orders.
         /// </summary>
-        [LantariaSetting("PlotSettings.WaterfallCascade.XAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
+        [LantariaSetting("PlotSettings.WaterfallCascade.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "1E4C5566-6589-46b6-845A-99BA1F2ACBA4")]
         private Guid XAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// The Z axis uses a separate list, Time or RotationSpeed, so X and Z cannot share a
         /// dimension type through the getters.
         /// </summary>
-        [LantariaSetting("PlotSettings.WaterfallCascade.ZAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
+        [LantariaSetting("PlotSettings.WaterfallCascade.ZAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "A737BB9B-73C1-443c-AAC5-543597B57EA2")]
         private Guid ZAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets a value indicating whether the projections should be shown.
         /// </summary>
-        [LantariaSetting("PlotSettings.WaterfallCascade.DisplayProjections", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "true")]
+        [LantariaSetting("PlotSettings.WaterfallCascade.DisplayProjections", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "true")]
         public bool DisplayProjections { get; set; }
 
         /// <summary>

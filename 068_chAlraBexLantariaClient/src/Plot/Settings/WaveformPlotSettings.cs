@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Stored as a GUID; XAxisDimensionType limits it to Duration, Time, Revolutions or Pole.
         /// </summary>
-        [LantariaSetting("PlotSettings.Waveform.XAxisDimensionTypeId", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, "D7617D51-9CCF-4f32-92DD-D2EA8264F989")]
+        [LantariaSetting("PlotSettings.Waveform.XAxisDimensionTypeId", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, "D7617D51-9CCF-4f32-92DD-D2EA8264F989")]
         private Guid XAxisDimensionTypeId
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "Required by the Lantaria settings system")]
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// <summary>
         /// Gets or sets the scale mode used to auto range axes.
         /// </summary>
-        [LantariaSetting("PlotSettings.Waveform.AxisRangeScaleMode", LantariaSettingUserScope.User, LantariaSettingApplicationScope.RoamingUser, nameof(Lantaria.Client.AxisSystem.ScaleMode.EightRevolutions))]
+        [LantariaSetting("PlotSettings.Waveform.AxisRangeScaleMode", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.AllApplications, nameof(Lantaria.Client.AxisSystem.ScaleMode.EightRevolutions))]
         public ScaleMode AxisRangeScaleMode { get; set; }
 
         /// <summary>
