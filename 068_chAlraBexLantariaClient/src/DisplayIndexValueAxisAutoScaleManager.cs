@@ -21,7 +21,7 @@ internal class DisplayIndexValueAxisAutoScaleManager : IValueAxisAutoScaleManage
 	{
 		if (valueAxis == null)
 		{
-			throw new ArgumentNullException(GHXEMPHLKY.UBPVJQFADM(34262));
+			throw new ArgumentNullException(StringTable.Get(34262));
 		}
 		m_valueAxis = valueAxis;
 		m_valueAxis.ValueAxisAutoScaleManager = this;

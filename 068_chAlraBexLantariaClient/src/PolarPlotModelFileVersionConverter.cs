@@ -21,7 +21,7 @@ internal class PolarPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
 
     private static void UpdatePolarPlotModels(System.Xml.XmlDocument xmlDocument)
     {
-        var polarPlotModelNodes = xmlDocument.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(14762));
+        var polarPlotModelNodes = xmlDocument.SelectNodes(StringTable.Get(14762));
         if (polarPlotModelNodes == null)
         {
             return;
@@ -30,7 +30,7 @@ internal class PolarPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
         foreach (var obj in polarPlotModelNodes)
         {
             var polarPlotModelNode = (System.Xml.XmlNode)obj;
-            var childNodes = polarPlotModelNode.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(14358));
+            var childNodes = polarPlotModelNode.SelectNodes(StringTable.Get(14358));
             if (childNodes == null)
             {
                 continue;
@@ -38,17 +38,17 @@ internal class PolarPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
 
             foreach (System.Xml.XmlNode childNode in childNodes)
             {
-                var targetNode = childNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(14573));
-                var sourceNode = childNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(14477));
-                var sourceContainerNode = sourceNode?.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(16177));
+                var targetNode = childNode.SelectSingleNode(StringTable.Get(14573));
+                var sourceNode = childNode.SelectSingleNode(StringTable.Get(14477));
+                var sourceContainerNode = sourceNode?.SelectSingleNode(StringTable.Get(16177));
                 // A plot lacking any of these parts is left as it is.
                 if (targetNode == null || sourceNode == null || sourceContainerNode == null)
                 {
                     continue;
                 }
 
-                var firstSourceNodes = sourceContainerNode.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(16155));
-                var firstTargetNode = targetNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(16363));
+                var firstSourceNodes = sourceContainerNode.SelectNodes(StringTable.Get(16155));
+                var firstTargetNode = targetNode.SelectSingleNode(StringTable.Get(16363));
                 if (firstSourceNodes == null || firstTargetNode == null)
                 {
                     continue;
@@ -61,8 +61,8 @@ internal class PolarPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
                     firstTargetNode.AppendChild(node.Clone());
                 }
 
-                var secondSourceNodes = sourceContainerNode.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(16342));
-                var secondTargetNode = targetNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(16313));
+                var secondSourceNodes = sourceContainerNode.SelectNodes(StringTable.Get(16342));
+                var secondTargetNode = targetNode.SelectSingleNode(StringTable.Get(16313));
                 // If the second target is missing, the first copy has already happened but the
                 // source is kept and the setting is not updated.
                 if (secondSourceNodes == null || secondTargetNode == null)
@@ -76,11 +76,11 @@ internal class PolarPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
                 }
 
                 // The source is removed only when both copies succeeded, so no settings are lost.
-                childNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(16290))?.RemoveChild(sourceNode);
-                var settingNode = targetNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(16278));
+                childNode.SelectSingleNode(StringTable.Get(16290))?.RemoveChild(sourceNode);
+                var settingNode = targetNode.SelectSingleNode(StringTable.Get(16278));
                 if (((settingNode != null) ? settingNode.Attributes : null) != null)
                 {
-                    settingNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(16262)].Value = FBDBHCVOMK.BAAQTDLBQY(15985);
+                    settingNode.Attributes[StringTable.Get(16262)].Value = StringTable.Get(15985);
                 }
             }
         }

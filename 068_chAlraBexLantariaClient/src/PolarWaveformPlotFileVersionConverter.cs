@@ -44,13 +44,13 @@ internal class PolarWaveformPlotFileVersionConverter : ch.AlraBex.Lantaria.FileV
 
     private void UpdatePolarWaveformPlots(System.Xml.XmlDocument xmlDocument)
     {
-        var plotModelNodes = xmlDocument.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(12823));
+        var plotModelNodes = xmlDocument.SelectNodes(StringTable.Get(12823));
         if (plotModelNodes != null)
         {
             // A single attribute instance is reused for every axis; appending an attribute that
             // already has an owner moves it, so each axis ends up with its own value only because
             // the value is set right after appending.
-            var yAxisModeAttribute = xmlDocument.CreateAttribute(FBDBHCVOMK.BAAQTDLBQY(12627));
+            var yAxisModeAttribute = xmlDocument.CreateAttribute(StringTable.Get(12627));
             foreach (var obj in plotModelNodes)
             {
                 var plotModelNode = (XmlNode)obj;
@@ -68,18 +68,18 @@ internal class PolarWaveformPlotFileVersionConverter : ch.AlraBex.Lantaria.FileV
     private void PopulateAngularAxisNodeDictionary()
     {
         m_angularValueAxisNodeAndGuid.Clear();
-        var axisNodes = m_polarWaveformPlotModelBaseNode.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(12617));
+        var axisNodes = m_polarWaveformPlotModelBaseNode.SelectNodes(StringTable.Get(12617));
         if (axisNodes != null)
         {
             foreach (var obj in axisNodes)
             {
                 var axisNode = (XmlNode)obj;
-                var identifierNode = axisNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(12581));
+                var identifierNode = axisNode.SelectSingleNode(StringTable.Get(12581));
                 if (identifierNode != null && identifierNode.Attributes != null)
                 {
                     // Guid.Parse throws on a missing or malformed id, which aborts the whole
                     // conversion; a duplicate id makes Add throw too.
-                    var key = Guid.Parse(identifierNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(12544)].Value);
+                    var key = Guid.Parse(identifierNode.Attributes[StringTable.Get(12544)].Value);
                     m_angularValueAxisNodeAndGuid.Add(key, axisNode);
                 }
             }
@@ -93,30 +93,30 @@ internal class PolarWaveformPlotFileVersionConverter : ch.AlraBex.Lantaria.FileV
     private void PopulateReferencingNodesDictionary()
     {
         m_referencingNodes.Clear();
-        var nodeSelection = FBDBHCVOMK.BAAQTDLBQY(12797);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(12702);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, FBDBHCVOMK.BAAQTDLBQY(12320));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(12305);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(12450);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, FBDBHCVOMK.BAAQTDLBQY(12320));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(14096);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(14255);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, FBDBHCVOMK.BAAQTDLBQY(12320));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(13867);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(14030);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, FBDBHCVOMK.BAAQTDLBQY(12320));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(13647);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(13791);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, FBDBHCVOMK.BAAQTDLBQY(12320));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(13388);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, FBDBHCVOMK.BAAQTDLBQY(12705));
-        nodeSelection = FBDBHCVOMK.BAAQTDLBQY(13546);
-        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, FBDBHCVOMK.BAAQTDLBQY(12320));
+        var nodeSelection = StringTable.Get(12797);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(12702);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, StringTable.Get(12320));
+        nodeSelection = StringTable.Get(12305);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(12450);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, StringTable.Get(12320));
+        nodeSelection = StringTable.Get(14096);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(14255);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, StringTable.Get(12320));
+        nodeSelection = StringTable.Get(13867);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(14030);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single, StringTable.Get(12320));
+        nodeSelection = StringTable.Get(13647);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(13791);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity, StringTable.Get(12320));
+        nodeSelection = StringTable.Get(13388);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, StringTable.Get(12705));
+        nodeSelection = StringTable.Get(13546);
+        AddNodesToReferencingNodesDictionary(nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve, StringTable.Get(12320));
     }
 
     private void AddNodesToReferencingNodesDictionary(string nodeSelection, ch.AlraBex.Lantaria.Client.Plot.YAxisMode axisMode, string attributeName)
@@ -181,7 +181,7 @@ internal class PolarWaveformPlotFileVersionConverter : ch.AlraBex.Lantaria.FileV
             if (m_angularValueAxisNodeAndGuid[key].Attributes != null)
             {
                 m_angularValueAxisNodeAndGuid[key].Attributes.Append(yAxisModeAttribute);
-                m_angularValueAxisNodeAndGuid[key].Attributes[FBDBHCVOMK.BAAQTDLBQY(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single.ToString();
+                m_angularValueAxisNodeAndGuid[key].Attributes[StringTable.Get(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.Single.ToString();
             }
 
             // The single-mode copy keeps the old id, so Single references stay valid without
@@ -190,28 +190,28 @@ internal class PolarWaveformPlotFileVersionConverter : ch.AlraBex.Lantaria.FileV
             var groupedByPhysicalQuantityAxisNode = singleAxisNode.Clone();
             if (groupedByPhysicalQuantityAxisNode.Attributes != null)
             {
-                groupedByPhysicalQuantityAxisNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity.ToString();
+                groupedByPhysicalQuantityAxisNode.Attributes[StringTable.Get(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity.ToString();
             }
 
-            var identifierNode = groupedByPhysicalQuantityAxisNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(15195));
+            var identifierNode = groupedByPhysicalQuantityAxisNode.SelectSingleNode(StringTable.Get(15195));
             if (identifierNode != null && identifierNode.Attributes != null)
             {
                 var uuidIdentifier = System.Guid.NewGuid();
-                identifierNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(15158)].Value = uuidIdentifier.ToString();
+                identifierNode.Attributes[StringTable.Get(15158)].Value = uuidIdentifier.ToString();
                 ChangeReferencesToNewAxes(key, uuidIdentifier, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.GroupedByPhysicalQuantity);
             }
 
             var onePerCurveAxisNode = singleAxisNode.Clone();
             if (onePerCurveAxisNode.Attributes != null)
             {
-                onePerCurveAxisNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve.ToString();
+                onePerCurveAxisNode.Attributes[StringTable.Get(15205)].Value = ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve.ToString();
             }
 
-            identifierNode = onePerCurveAxisNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(15195));
+            identifierNode = onePerCurveAxisNode.SelectSingleNode(StringTable.Get(15195));
             if (identifierNode != null && identifierNode.Attributes != null)
             {
                 var uuidIdentifier = System.Guid.NewGuid();
-                identifierNode.Attributes[FBDBHCVOMK.BAAQTDLBQY(15158)].Value = uuidIdentifier.ToString();
+                identifierNode.Attributes[StringTable.Get(15158)].Value = uuidIdentifier.ToString();
                 ChangeReferencesToNewAxes(key, uuidIdentifier, ch.AlraBex.Lantaria.Client.Plot.YAxisMode.OnePerCurve);
             }
 

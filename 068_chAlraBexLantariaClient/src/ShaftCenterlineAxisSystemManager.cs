@@ -17,7 +17,7 @@ internal class ShaftCenterlineAxisSystemManager : Cartesian2DAxisSystemManager
     {
         if (shaftCenterlinePlotModel == null)
         {
-            throw new ArgumentNullException(StringDecryptor.Decrypt(47570));
+            throw new ArgumentNullException(StringTable.Get(47570));
         }
 
         m_shaftCenterlinePlotModel = shaftCenterlinePlotModel;

@@ -13,8 +13,8 @@ internal class TrendPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
         var xmlDocument = new System.Xml.XmlDocument();
         xmlDocument.Load(stream);
         // Trend plot models sit under two different paths, and both are converted the same way.
-        UpdateTrendPlotModels(xmlDocument, FBDBHCVOMK.BAAQTDLBQY(15962));
-        UpdateTrendPlotModels(xmlDocument, FBDBHCVOMK.BAAQTDLBQY(16064));
+        UpdateTrendPlotModels(xmlDocument, StringTable.Get(15962));
+        UpdateTrendPlotModels(xmlDocument, StringTable.Get(16064));
         var memoryStream = new System.IO.MemoryStream();
         xmlDocument.Save(memoryStream);
         memoryStream.Flush();
@@ -32,7 +32,7 @@ internal class TrendPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
         foreach (var obj in trendPlotModelNodes)
         {
             var trendPlotModelNode = (System.Xml.XmlNode)obj;
-            var dimensionAttribute = trendPlotModelNode.SelectSingleNode(FBDBHCVOMK.BAAQTDLBQY(15655))?.Attributes?[FBDBHCVOMK.BAAQTDLBQY(15619)];
+            var dimensionAttribute = trendPlotModelNode.SelectSingleNode(StringTable.Get(15655))?.Attributes?[StringTable.Get(15619)];
             System.Guid uuidIdentifier;
             // Plots with no dimension or an id that is not a GUID get no flag at all.
             if (dimensionAttribute == null || !System.Guid.TryParse(dimensionAttribute.Value, out uuidIdentifier))
@@ -41,7 +41,7 @@ internal class TrendPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
             }
 
             var shouldShowOverlines = uuidIdentifier != ch.AlraBex.Lantaria.DimensionIdentifier.RotationSpeed.Id;
-            var childNodes = trendPlotModelNode.SelectNodes(FBDBHCVOMK.BAAQTDLBQY(15616));
+            var childNodes = trendPlotModelNode.SelectNodes(StringTable.Get(15616));
             if (childNodes == null)
             {
                 continue;
@@ -49,7 +49,7 @@ internal class TrendPlotModelFileVersionConverter : ch.AlraBex.Lantaria.FileVers
 
             foreach (System.Xml.XmlNode childNode in childNodes)
             {
-                var xmlAttribute = xmlDocument.CreateAttribute(FBDBHCVOMK.BAAQTDLBQY(15475));
+                var xmlAttribute = xmlDocument.CreateAttribute(StringTable.Get(15475));
                 xmlAttribute.Value = shouldShowOverlines.ToString();
                 // A node without an attribute collection is skipped silently.
                 childNode.Attributes?.Append(xmlAttribute);

@@ -1,6 +1,5 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Diagnostic;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
@@ -29,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					return new SpiderAxisSystem(plotModel);
 				default:
 					// The message ends with the type value that has no case here.
-					throw new NotSupportedException($"{global::GHXEMPHLKY.UBPVJQFADM(40261)}{axisSystemType}");
+					throw new NotSupportedException($"{global::StringTable.Get(40261)}{axisSystemType}");
 			}
 		}
 	}

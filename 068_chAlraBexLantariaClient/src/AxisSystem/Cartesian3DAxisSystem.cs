@@ -5,7 +5,6 @@ using System.Threading;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Diagnostic;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
@@ -184,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
 			if (xSeriesDimension == null || ySeriesDimension == null || zSeriesDimension == null)
 			{
-				throw new ArgumentException(global::GHXEMPHLKY.UBPVJQFADM(39688));
+				throw new ArgumentException(global::StringTable.Get(39688));
 			}
 
 			CurveDimension xCurveDimension = CreateCurveDimension(xSeriesDimension);
@@ -194,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			var adapterFactory = CurveSeries2IndexesAdapterFactoryManager.GetFactory(series);
 			if (adapterFactory == null)
 			{
-				throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(40127));
+				throw new NotSupportedException(global::StringTable.Get(40127));
 			}
 
 			// The new curve starts active only when this system is active.
@@ -220,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
 			if (xSeriesDimension == null || ySeriesDimension == null || zSeriesDimension == null)
 			{
-				throw new ArgumentException(global::GHXEMPHLKY.UBPVJQFADM(39979));
+				throw new ArgumentException(global::StringTable.Get(39979));
 			}
 
 			// Each dimension becomes a time or value surface dimension, depending on its series
@@ -253,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				return new SurfaceValueDimension((SeriesDimensionFloat)seriesDimension);
 			}
-			throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(40059));
+			throw new NotSupportedException(global::StringTable.Get(40059));
 		}
 
 		public void AddSurface(Surface surface)
@@ -270,14 +269,14 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					// Adding the same surface twice throws.
 					if (m_surfaces.Contains(surface))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40367));
+						throw new InvalidOperationException(global::StringTable.Get(40367));
 					}
 
 					// Every surface dimension must be bound to an axis already owned by this
 					// system.
 					if (surface.Dimensions.Any(curveDimension => !Axes.Contains(curveDimension.Axis)))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40320));
+						throw new InvalidOperationException(global::StringTable.Get(40320));
 					}
 
 					m_surfaces.Add(surface);
@@ -312,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				if (!(dimension is SurfaceValueDimension))
 				{
-					throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40250));
+					throw new InvalidOperationException(global::StringTable.Get(40250));
 				}
 				((SurfaceValueDimension)dimension).ValueAxis = (ValueAxis)axis;
 			}
@@ -320,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				if (!(dimension is SurfaceTimeDimension))
 				{
-					throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40622));
+					throw new InvalidOperationException(global::StringTable.Get(40622));
 				}
 				((SurfaceTimeDimension)dimension).TimeAxis = (TimeAxis)axis;
 			}
@@ -335,24 +334,24 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				if (reader.NodeType == XmlNodeType.Element)
 				{
 					string localName = reader.LocalName;
-					if (localName == global::GHXEMPHLKY.UBPVJQFADM(40733))
+					if (localName == global::StringTable.Get(40733))
 					{
 						// Continue in a do-while still evaluates reader.Read(), so this skips just
 						// the one element.
 						continue;
 					}
 
-					if (localName == global::GHXEMPHLKY.UBPVJQFADM(40811))
+					if (localName == global::StringTable.Get(40811))
 					{
 						base.ReadXml(reader);
 					}
-					else if (localName == global::GHXEMPHLKY.UBPVJQFADM(40806))
+					else if (localName == global::StringTable.Get(40806))
 					{
 						using (XmlReader surfaceReader = reader.ReadSubtree())
 						{
 							while (surfaceReader.Read())
 							{
-								if (surfaceReader.NodeType == XmlNodeType.Element && surfaceReader.LocalName == global::GHXEMPHLKY.UBPVJQFADM(32954))
+								if (surfaceReader.NodeType == XmlNodeType.Element && surfaceReader.LocalName == global::StringTable.Get(32954))
 								{
 									using (XmlReader descriptorReader = surfaceReader.ReadSubtree())
 									{
@@ -367,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 							}
 						}
 					}
-					else if (localName == global::GHXEMPHLKY.UBPVJQFADM(32937))
+					else if (localName == global::StringTable.Get(32937))
 					{
 						// The element text must parse as a Guid, otherwise the Guid constructor
 						// throws.
@@ -384,18 +383,18 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		/// </summary>
 		public override void WriteXml(XmlWriter writer)
 		{
-			writer.WriteStartElement(global::GHXEMPHLKY.UBPVJQFADM(32944));
+			writer.WriteStartElement(global::StringTable.Get(32944));
 
-			writer.WriteStartElement(global::GHXEMPHLKY.UBPVJQFADM(33229));
+			writer.WriteStartElement(global::StringTable.Get(33229));
 			foreach (Surface surface in m_surfaces)
 			{
 				surface.Descriptor.WriteXml(writer);
 			}
 			writer.WriteEndElement();
 
-			writer.WriteElementString(global::GHXEMPHLKY.UBPVJQFADM(33220), YDimensionType.Id.ToString());
+			writer.WriteElementString(global::StringTable.Get(33220), YDimensionType.Id.ToString());
 
-			writer.WriteStartElement(global::GHXEMPHLKY.UBPVJQFADM(33233));
+			writer.WriteStartElement(global::StringTable.Get(33233));
 			base.WriteXml(writer);
 			writer.WriteEndElement();
 			
@@ -419,31 +418,31 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				case AxisId.CartesianX:
 					if (XAxis != null)
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(33068));
+						throw new InvalidOperationException(global::StringTable.Get(33068));
 					}
 					XAxis = axis;
 					break;
 				case AxisId.CartesianY:
 					if (YAxis != null)
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(33034));
+						throw new InvalidOperationException(global::StringTable.Get(33034));
 					}
 					var valueAxis = axis as ValueAxis;
 					if (valueAxis == null)
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(33132));
+						throw new InvalidOperationException(global::StringTable.Get(33132));
 					}
 					YAxis = valueAxis;
 					break;
 				case AxisId.CartesianZ:
 					if (ZAxis != null)
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(34595));
+						throw new InvalidOperationException(global::StringTable.Get(34595));
 					}
 					ZAxis = axis;
 					break;
 				default:
-					throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(34565));
+					throw new NotSupportedException(global::StringTable.Get(34565));
 			}
 		}
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Diagnostic;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
@@ -71,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
 			if (rotation == null || amplitude == null)
 			{
-				throw new ArgumentException(global::GHXEMPHLKY.UBPVJQFADM(34652));
+				throw new ArgumentException(global::StringTable.Get(34652));
 			}
 
 			var rotationCurveDimension = new CurveValueDimension(rotation);
@@ -115,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					// The cast yields null for a non-ValueAxis, so a null entry can be added.
 					if (m_radialAxes.Contains(valueAxis))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(34973));
+						throw new InvalidOperationException(global::StringTable.Get(34973));
 					}
 
 					m_radialAxes.Add(valueAxis);
@@ -123,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				case AxisId.PolarAngle:
 					if (m_angularAxis != null)
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(34824));
+						throw new InvalidOperationException(global::StringTable.Get(34824));
 					}
 
 					// A non-AngularValueAxis leaves m_angularAxis null, which lets a later
@@ -131,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					m_angularAxis = axis as AngularValueAxis;
 					break;
 				default:
-					throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(34934));
+					throw new NotSupportedException(global::StringTable.Get(34934));
 			}
 		}
 	}

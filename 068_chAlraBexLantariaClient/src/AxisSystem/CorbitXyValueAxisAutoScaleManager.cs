@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				// One common range only makes sense when every axis uses the same value mode.
 				if (dictionary.Keys.Select((ValueAxis a) => a.ValueMode).Distinct().Count() > 1)
 				{
-					throw new InvalidOperationException(GHXEMPHLKY.UBPVJQFADM(34100));
+					throw new InvalidOperationException(StringTable.Get(34100));
 				}
 				Range<float> engineeringRange;
 				switch (dictionary.First().Key.ValueMode)
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					}
 					break;
 				default:
-					throw new NotSupportedException(GHXEMPHLKY.UBPVJQFADM(34387) + dictionary.First().Key.ValueMode);
+					throw new NotSupportedException(StringTable.Get(34387) + dictionary.First().Key.ValueMode);
 				}
 				foreach (KeyValuePair<ValueAxis, FloatRange> item in dictionary)
 				{

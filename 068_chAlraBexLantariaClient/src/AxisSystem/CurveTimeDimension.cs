@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.Formatting;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
 		private const string XML_ATTRIBUTE_DEFAULT_MANUALREFERENCELEVEL = "DefaultManualReferenceLevel";
 
-		private static readonly Lantaria.Logger _logger = LoggerProvider.GetLogger(GHXEMPHLKY.UBPVJQFADM(35524));
+		private static readonly Lantaria.Logger _logger = LoggerProvider.GetLogger(StringTable.Get(35524));
 
 		private bool _isDeserializing;
 
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						base.ValueMode = ValueMode.DecibelsFsd;
 						break;
 					default:
-						throw new NotSupportedException(GHXEMPHLKY.UBPVJQFADM(34121) + valueMode);
+						throw new NotSupportedException(StringTable.Get(34121) + valueMode);
 					}
 				}
 				else
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						base.ValueMode = ValueMode.Fsd;
 						break;
 					default:
-						throw new NotSupportedException(GHXEMPHLKY.UBPVJQFADM(34121) + valueMode);
+						throw new NotSupportedException(StringTable.Get(34121) + valueMode);
 					case ValueMode.EngineeringUnits:
 					case ValueMode.Fsd:
 						break;
@@ -167,38 +167,38 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						continue;
 					}
 					string localName = reader.LocalName;
-					if (localName == GHXEMPHLKY.UBPVJQFADM(34470))
+					if (localName == StringTable.Get(34470))
 					{
-						if (bool.TryParse(reader.GetAttribute(GHXEMPHLKY.UBPVJQFADM(34745)), out var result6))
+						if (bool.TryParse(reader.GetAttribute(StringTable.Get(34745)), out var result6))
 						{
 							UseDecibels = result6;
 						}
 						else
 						{
-							_logger.Warning(GHXEMPHLKY.UBPVJQFADM(34701), GHXEMPHLKY.UBPVJQFADM(34745));
+							_logger.Warning(StringTable.Get(34701), StringTable.Get(34745));
 						}
-						if (bool.TryParse(reader.GetAttribute(GHXEMPHLKY.UBPVJQFADM(34794)), out var result7))
+						if (bool.TryParse(reader.GetAttribute(StringTable.Get(34794)), out var result7))
 						{
 							UseDecibelsAutoReferenceLevel = result7;
 						}
 						else
 						{
-							_logger.Warning(GHXEMPHLKY.UBPVJQFADM(34701), GHXEMPHLKY.UBPVJQFADM(34794));
+							_logger.Warning(StringTable.Get(34701), StringTable.Get(34794));
 						}
-						if (float.TryParse(reader.GetAttribute(GHXEMPHLKY.UBPVJQFADM(34800)), out var result8))
+						if (float.TryParse(reader.GetAttribute(StringTable.Get(34800)), out var result8))
 						{
 							DecibelsManualReferenceLevel = result8;
 						}
 						else
 						{
-							_logger.Warning(GHXEMPHLKY.UBPVJQFADM(34701), GHXEMPHLKY.UBPVJQFADM(34800));
+							_logger.Warning(StringTable.Get(34701), StringTable.Get(34800));
 						}
-						string attribute2 = reader.GetAttribute(GHXEMPHLKY.UBPVJQFADM(34783));
+						string attribute2 = reader.GetAttribute(StringTable.Get(34783));
 						// A missing or unreadable attribute counts as true, keeping the
 						// default-level behaviour.
 						UseDefaultDecibelsManualReferenceLevel = !bool.TryParse(attribute2, out var result9) || result9;
 					}
-					else if (localName == GHXEMPHLKY.UBPVJQFADM(34347))
+					else if (localName == StringTable.Get(34347))
 					{
 						using XmlReader xmlReader = reader.ReadSubtree();
 						// Two reads move the subtree reader past its own wrapper element onto the
@@ -220,12 +220,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		{
 			// Layout must mirror ReadXml: attributes on the outer element, base settings in a
 			// nested element.
-			writer.WriteStartElement(GHXEMPHLKY.UBPVJQFADM(35152));
-			writer.WriteAttributeString(GHXEMPHLKY.UBPVJQFADM(35516), UseDecibels);
-			writer.WriteAttributeString(GHXEMPHLKY.UBPVJQFADM(35504), UseDecibelsAutoReferenceLevel);
-			writer.WriteAttributeString(GHXEMPHLKY.UBPVJQFADM(35486), DecibelsManualReferenceLevel);
-			writer.WriteAttributeString(GHXEMPHLKY.UBPVJQFADM(35557), UseDefaultDecibelsManualReferenceLevel);
-			writer.WriteStartElement(GHXEMPHLKY.UBPVJQFADM(35529));
+			writer.WriteStartElement(StringTable.Get(35152));
+			writer.WriteAttributeString(StringTable.Get(35516), UseDecibels);
+			writer.WriteAttributeString(StringTable.Get(35504), UseDecibelsAutoReferenceLevel);
+			writer.WriteAttributeString(StringTable.Get(35486), DecibelsManualReferenceLevel);
+			writer.WriteAttributeString(StringTable.Get(35557), UseDefaultDecibelsManualReferenceLevel);
+			writer.WriteStartElement(StringTable.Get(35529));
 			base.WriteXml(writer);
 			writer.WriteEndElement();
 			writer.WriteEndElement();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Diagnostic;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
@@ -129,12 +128,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				{
 					if (m_singleDataList.Contains(singleData))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40460));
+						throw new InvalidOperationException(global::StringTable.Get(40460));
 					}
 
 					if (!Axes.Contains(singleData.Dimension.Axis))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40836));
+						throw new InvalidOperationException(global::StringTable.Get(40836));
 					}
 
 					m_singleDataList.Add(singleData);
@@ -173,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					// Removing an item that is not present throws.
 					if (!m_singleDataList.Contains(singleData))
 					{
-						throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(40896));
+						throw new InvalidOperationException(global::StringTable.Get(40896));
 					}
 
 					// Handlers of the before-removal event run under the write lock while the item

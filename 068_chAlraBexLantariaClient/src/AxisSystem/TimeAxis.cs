@@ -6,7 +6,6 @@ using System.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
-using static GHXEMPHLKY;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
@@ -94,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (timeDimension == null)
             {
-                throw new ArgumentNullException(UBPVJQFADM(35198));
+                throw new ArgumentNullException(StringTable.Get(35198));
             }
 
             _dimensionsLock.EnterWriteLock();
@@ -105,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 // handler twice.
                 if (_timeDimensions.Contains(timeDimension))
                 {
-                    throw new InvalidOperationException(UBPVJQFADM(46053));
+                    throw new InvalidOperationException(StringTable.Get(46053));
                 }
 
                 _timeDimensions.Add(timeDimension);
@@ -130,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (timeDimension == null)
             {
-                throw new ArgumentNullException(UBPVJQFADM(46039));
+                throw new ArgumentNullException(StringTable.Get(46039));
             }
 
             _dimensionsLock.EnterWriteLock();
@@ -139,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             {
                 if (!_timeDimensions.Contains(timeDimension))
                 {
-                    throw new InvalidOperationException(UBPVJQFADM(47023));
+                    throw new InvalidOperationException(StringTable.Get(47023));
                 }
 
                 _timeDimensions.Remove(timeDimension);
@@ -239,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (zoomFactor >= 1)
             {
-                throw new ArgumentException($"{UBPVJQFADM(47147)}{zoomFactor}");
+                throw new ArgumentException($"{StringTable.Get(47147)}{zoomFactor}");
             }
 
             if (!_range.IsValid)
@@ -273,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (zoomFactor <= 1)
             {
-                throw new ArgumentException($"{UBPVJQFADM(47220)}{zoomFactor}");
+                throw new ArgumentException($"{StringTable.Get(47220)}{zoomFactor}");
             }
 
             if (!_range.IsValid)
@@ -432,12 +431,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 case ScaleMode.FullDisplayRange:
                     {
-                        throw new NotSupportedException(UBPVJQFADM(48826));
+                        throw new NotSupportedException(StringTable.Get(48826));
                     }
 
                 case ScaleMode.EightRevolutions:
                     {
-                        throw new NotSupportedException(UBPVJQFADM(48901));
+                        throw new NotSupportedException(StringTable.Get(48901));
                     }
 
                 case ScaleMode.Manual:
@@ -451,7 +450,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 default:
                     {
-                        throw new NotSupportedException($"{UBPVJQFADM(41185)}{scaleMode}");
+                        throw new NotSupportedException($"{StringTable.Get(41185)}{scaleMode}");
                     }
             }
         }
@@ -469,12 +468,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 case ScaleMode.FullDisplayRange:
                     {
-                        throw new NotSupportedException(UBPVJQFADM(41000));
+                        throw new NotSupportedException(StringTable.Get(41000));
                     }
 
                 case ScaleMode.EightRevolutions:
                     {
-                        throw new NotSupportedException(UBPVJQFADM(41070));
+                        throw new NotSupportedException(StringTable.Get(41070));
                     }
 
                 case ScaleMode.Manual:
@@ -486,7 +485,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 default:
                     {
-                        throw new NotSupportedException($"{UBPVJQFADM(41353)}{scaleMode}");
+                        throw new NotSupportedException($"{StringTable.Get(41353)}{scaleMode}");
                     }
             }
         }

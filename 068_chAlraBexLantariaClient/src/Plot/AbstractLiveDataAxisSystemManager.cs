@@ -1,6 +1,4 @@
-using ch.AlraBex.Lantaria.Client.Plot.MathematicalOperation.Extensions;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Core.Diagnostics.Logging;
 using System.Collections.Concurrent;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

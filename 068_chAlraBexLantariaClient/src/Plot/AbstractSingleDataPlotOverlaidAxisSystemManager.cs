@@ -1,17 +1,10 @@
 #nullable enable
 
-using ch.AlraBex.Configuration.Vim;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.DataHandling.Ackermann;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Enums;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Model;
-using ch.AlraBex.Lantaria.Common.Core.Exceptions;
-using ch.AlraBex.Lantaria.Common.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Plot.MathematicalOperation.Extensions;
 using ch.AlraBex.Lantaria.Client.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -2,8 +2,6 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Plot;
-using ch.AlraBex.Lantaria.Configuration.Utilities.Models;
 
 using System;
 

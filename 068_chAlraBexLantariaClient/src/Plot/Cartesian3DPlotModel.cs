@@ -6,12 +6,10 @@ using LantariaCommon;
 
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Configuration.Utilities.Models;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
-using ch.AlraBex.Lantaria.Common.Configuration.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -6,7 +6,6 @@ using System.Xml;
 using LantariaCommon;
 
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Configuration.Utilities.Models;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;

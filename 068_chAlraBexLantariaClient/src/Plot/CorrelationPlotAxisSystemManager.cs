@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Serialization;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

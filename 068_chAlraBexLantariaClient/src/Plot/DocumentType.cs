@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.Plot.Events;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.PresetValues;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.Configuration.LineSetting;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.Gui;
-using ch.AlraBex.Lantaria.Client.Measurement;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.SeriesWrapper;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Plot.Elements;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

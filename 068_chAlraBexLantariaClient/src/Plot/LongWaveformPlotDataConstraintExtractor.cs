@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Filters.Extensions;
 using ch.AlraBex.Lantaria.Client.Series;
 using System.Collections.Generic;
 

@@ -7,15 +7,12 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.EventArguments;
-using ch.AlraBex.Lantaria.Client.Plot.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.DataSourceWrapper;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Series.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.EventArguments;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 

@@ -2,7 +2,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

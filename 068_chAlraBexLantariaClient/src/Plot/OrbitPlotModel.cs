@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataTransfer;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;

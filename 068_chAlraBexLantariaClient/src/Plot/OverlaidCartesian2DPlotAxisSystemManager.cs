@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Dimensions.CurveDimensions;
-using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Layouts;
 using ch.AlraBex.Lantaria.Client.Series;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Resources.Localization;
 using PhysicalQuantity = ch.AlraBex.Lantaria.PhysicalQuantity;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -1,8 +1,6 @@
 using System.Collections;
 using ch.AlraBex.Lantaria.Client.Configuration;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Data.Metadata;
-using ch.AlraBex.Lantaria.Extended.Dependencies;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -3,14 +3,12 @@ using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Application.Logging;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using LantariaCommon.Application;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
-using ch.AlraBex.Lantaria.DataHandling.EvaluationNeeds;
 using Curve = ch.AlraBex.Lantaria.Client.AxisSystem.Curve;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -2,10 +2,8 @@ using System;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.DataHandling;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

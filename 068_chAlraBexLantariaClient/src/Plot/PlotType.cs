@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using ch.AlraBex.Lantaria.Client.Plot.Document.DocumentModels;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.FileVersionManagement;
 

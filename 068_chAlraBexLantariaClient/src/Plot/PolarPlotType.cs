@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Reflection;
 
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
-using ch.AlraBex.Lantaria.Client.Plot.Document.DocumentModels;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
-using ch.AlraBex.Lantaria.Client.Plot.Utils.FileVersionManagement;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Utils.FileVersionManagement;
 using ch.AlraBex.Lantaria.FileVersionManagement;

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.ValueScaling;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 using PhysicalValue = ch.AlraBex.Lantaria.PhysicalValue;

@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.Values;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.Values.Format;
-using ch.AlraBex.Lantaria.Client.Plot.DataHandling.DataCommands.DataPointCommands;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;

@@ -1,9 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Enums;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Model;
-using ch.AlraBex.Lantaria.Common.Core.Diagnostics.Logging;
-using ch.AlraBex.Lantaria.Common.Core.Exceptions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

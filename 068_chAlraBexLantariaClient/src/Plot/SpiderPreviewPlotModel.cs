@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.Gui;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.SeriesWrapper;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -3,14 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Xml;
 
-using ch.AlraBex.Lantaria.CommandHandling;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Foundation;
 using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.XmlSupport;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public TrendPlotOverlaidAxisSystemManager(TrendPlotModel trendPlotModel) : base(trendPlotModel)
         {
-            this.m_trendPlotModel = trendPlotModel ?? throw new ArgumentNullException(global::GHXEMPHLKY.UBPVJQFADM(47651));
+            this.m_trendPlotModel = trendPlotModel ?? throw new ArgumentNullException(global::StringTable.Get(47651));
         }
 
         public override void HandleSeriesAdded(IEnumerable<ISeries> seriesList)
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var axisSystem = GetAxisSystem(dataSeries.Id, yAxisMode, _cartesian2DPlotModel.SeparatedAxisSystemElements[yAxisMode]);
             if (axisSystem == null)
             {
-                throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(47727));
+                throw new InvalidOperationException(global::StringTable.Get(47727));
             }
 
             // Only one machine curve is allowed per axis system, so SingleOrDefault throws if more
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Adding the same machinery series again does nothing, but a different one throws.
                 if (!existingMachineData.MachinerySeries.Equals(machinerySeries))
                 {
-                    throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(48256));
+                    throw new InvalidOperationException(global::StringTable.Get(48256));
                 }
             }
             else

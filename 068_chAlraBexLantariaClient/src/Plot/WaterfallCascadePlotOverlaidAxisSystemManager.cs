@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public WaterfallCascadePlotOverlaidAxisSystemManager(WaterfallCascadePlotModel plotModel)
         {
             // The model is checked for null and stored, but no member reads it.
-            m_plotModel = plotModel ?? throw new ArgumentNullException(global::GHXEMPHLKY.UBPVJQFADM(47664));
+            m_plotModel = plotModel ?? throw new ArgumentNullException(global::StringTable.Get(47664));
         }
 
         public void AcquireDataLock()

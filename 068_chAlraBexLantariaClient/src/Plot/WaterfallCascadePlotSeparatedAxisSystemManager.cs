@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using LantariaCommon.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -1,9 +1,5 @@
-using ch.AlraBex.Lantaria.Client.ChannelInformation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
-using ch.AlraBex.Lantaria.Client.Series.SmartLoader;
-using ch.AlraBex.Lantaria.Common.Configuration.Enums;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Measurements.Storages.Vmi;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor

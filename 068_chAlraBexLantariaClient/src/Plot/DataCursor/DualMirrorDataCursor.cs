@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.Plot.DataHandling.DataLoading;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;

@@ -1,10 +1,8 @@
 using System;
-using ch.AlraBex.Lantaria.Client.Plot.Axes;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Plot.Cursors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 

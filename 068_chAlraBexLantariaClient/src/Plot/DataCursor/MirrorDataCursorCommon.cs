@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Client.Plot.Axes;
-using ch.AlraBex.Lantaria.Client.Plot.Cursors;
-using ch.AlraBex.Lantaria.Common.Diagnosis.Exceptions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 

@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 // TryGetIndex is the form that does not throw.
                 if (_indexMode == IndexMode.NotSet)
                 {
-                    throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(8139));
+                    throw new InvalidOperationException(global::StringTable.Get(8139));
                 }
 
                 return _index;
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                 if (cursorSyncEventArgsTime == null)
                 {
-                    throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                    throw new NotSupportedException(global::StringTable.Get(7989));
                 }
 
                 // A series without the first dimension type leaves this value null. The event is
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                 if (cursorSyncEventArgsFloat == null)
                 {
-                    throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                    throw new NotSupportedException(global::StringTable.Get(7989));
                 }
 
                 if (cursorDataPointValuesFistDimension != null)
@@ -337,7 +337,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -430,7 +430,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             if (!CanMoveToPreviousIndex)
             {
-                throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(137));
+                throw new InvalidOperationException(global::StringTable.Get(137));
             }
 
             switch (_indexMode)
@@ -468,7 +468,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             if (!CanMoveToNextIndex)
             {
-                throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(210));
+                throw new InvalidOperationException(global::StringTable.Get(210));
             }
 
             // Stepping forward truncates before adding one, so 4.7 becomes 5. Whatever mode held

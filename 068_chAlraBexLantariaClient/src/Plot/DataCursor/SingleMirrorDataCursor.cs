@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.Plot.Resolution;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Diagnosis.Exceptions;
-using ch.AlraBex.Lantaria.Common.Diagnosis.Log;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 

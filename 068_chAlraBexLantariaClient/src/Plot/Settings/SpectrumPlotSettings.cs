@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {

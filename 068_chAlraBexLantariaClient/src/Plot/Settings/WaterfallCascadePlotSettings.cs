@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {
