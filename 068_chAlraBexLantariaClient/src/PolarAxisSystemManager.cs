@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 /// <summary>
 /// Manages the vector polar chart. Every vector series gets one axis system group per y-axis mode,

@@ -3,7 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 

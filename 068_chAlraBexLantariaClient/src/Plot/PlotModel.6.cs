@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.AxisSystem;

@@ -130,12 +130,10 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
     public abstract IEnumerable<ISeriesDimensionRange> GetDimensionRanges(bool includeHiddenChartDimensions);
 
 
-    public abstract IEnumerable<SeriesDimensionType> GetAllDimensionTypesForAxis(AxisPositionGroup axisPositionGroup);
 
     public abstract SeriesDimensionType GetConfigurableDimensionTypeForAxis(AxisId axisId, SubAreaComponentType subAreaComponentType);
 
 
-    public abstract void SetDimensionTypeForAxis(AxisPositionGroup axisPositionGroup, SeriesDimensionType dimensionType);
 
     public abstract void ApplyDefaultAxisSettings(Axis axis);
 

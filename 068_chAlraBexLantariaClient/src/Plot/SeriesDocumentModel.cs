@@ -27,6 +27,7 @@ using System.Linq;
 using System.Threading;
 using System.Timers;
 using System.Xml;
+using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -11,7 +11,7 @@ public static class PlotSettingsExtensions
     /// Reads the DefaultValue of the first LantariaSetting attribute on the named property. A null or
     /// empty name throws ArgumentException.
     /// </summary>
-    public static string GetDefaultValue<T>(this LantariaSingletonSettingsBase<T> lantariaSingleTonSettingsBase, string propertyName) where T : class
+    public static string GetDefaultValue<T>(this LantariaSingletonSettingsBase<T> lantariaSingleTonSettingsBase, string propertyName) where T : LantariaSingletonSettingsBase<T>
     {
         if (string.IsNullOrEmpty(propertyName))
         {
@@ -42,7 +42,7 @@ public static class PlotSettingsExtensions
     /// </summary>
     public static SeriesDimensionType GetDefaultSeriesDimensionType<T>(
         this LantariaSingletonSettingsBase<T> lantariaSingleTonSettingsBase, 
-        string propertyName) where T : class
+        string propertyName) where T : LantariaSingletonSettingsBase<T>
     {
         if (string.IsNullOrEmpty(propertyName))
         {
