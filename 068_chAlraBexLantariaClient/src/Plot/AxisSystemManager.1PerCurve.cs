@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Axis layout with one axis system per waveform curve; each added series becomes its own amplitude
 /// curve on the main sub-area.
 /// </summary>
-internal class WaveformAxisSystemManager1PerCurve : AxisSystemManager1PerCurve
+internal class WaveformAxisSystemManager1PerCurve : OverlaidCartesian2DPlotAxisSystemManager
 {
     private readonly WaveformPlotModel _waveformPlotModel;
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// <summary>
 /// Axis layout with all waveform curves overlaid in one axis system, added as a single batch.
 /// </summary>
-internal class WaveformAxisSystemManagerOverlay : AxisSystemManagerOverlay
+internal class WaveformAxisSystemManagerOverlay : SeparatedCartesian2DPlotAxisSystemManager
 {
     private readonly WaveformPlotModel m_waveformPlotModel;
 

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-    internal class AxisSystemManager_LongWaveformPlotModel : AxisSystemManagerBase_CurveInfo
+    internal class AxisSystemManager_LongWaveformPlotModel : SeparatedCartesian2DPlotAxisSystemManager
     {
         private readonly LongWaveformPlotModel m_longWaveformPlotModel;
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// Keeps one measurement group per YAxisMode and builds axis systems for all modes at once, so
 	/// switching the mode needs no rebuild; only the model's current mode is checked for live data.
 	/// </summary>
-	internal class BarPlotAxisSystemManager : AxisSystemManagerBase
+	internal class BarPlotAxisSystemManager : AbstractLiveDataAxisSystemManager
 	{
 		private readonly BarPlotModel m_barPlotModel;
 		private readonly Dictionary<YAxisMode, PlotMeasurementsGroup> m_plotMeasurementsGroups;

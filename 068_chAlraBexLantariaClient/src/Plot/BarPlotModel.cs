@@ -250,10 +250,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             switch (displayMode) {
-                case PlotDisplayMode.Economy:
-                    return new BarPlotModelEconomyAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new BarPlotModelPlotModelManager(this);
                 case PlotDisplayMode.Separated:
-                    return new BarPlotModelSeparatedAxisAxisSystemManager(this);
+                    return new BarPlotAxisSystemManager(this);
                 default:
                     // Only Economy and Separated display modes have an axis system manager; any
                     // other mode throws here.

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Keeps one Cartesian axis system per y-axis mode for bar plots, sharing a single x value axis,
 /// and keeps bar order in line with each series' visible rank.
 /// </summary>
-internal class BarPlotModelPlotModelManager : SingleDataPlotModelManager
+internal class BarPlotModelPlotModelManager : AbstractSingleDataPlotOverlaidAxisSystemManager
 {
     readonly BarPlotModel m_barPlotModel;
     public BarPlotModelPlotModelManager(BarPlotModel barPlotModel) : base(barPlotModel, AxisId.CartesianY)

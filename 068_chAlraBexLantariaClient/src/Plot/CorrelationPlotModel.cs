@@ -855,10 +855,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Only stacked and separated display modes are supported; any other mode throws.
             switch (displayMode)
             {
-                case PlotDisplayMode.Stacked:
-                    return new CorrelationStackedAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new CorrelationPlotAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new CorrelationSeparatedAxisSystemManager(this);
+                    return new CorrelationAxisSystemManager(this);
                 default:
                     throw new NotSupportedException($"PlotDisplayMode={DisplayMode} is not supported.");
             }

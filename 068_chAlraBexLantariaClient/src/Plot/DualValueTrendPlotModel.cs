@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-	internal class DualValueTrendPlotModel : Cartesian2DAxisSystemManager
+	internal class DualValueTrendPlotModel : OverlaidCartesian2DPlotAxisSystemManager
 	{
 		private readonly TrendPlotModel m_trendPlotModel;
 

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Places long-waveform and state series of a long-waveform plot as one batch of curves that share
 /// the amplitude dimension.
 /// </summary>
-internal class LongWaveformAxisSystemManager : MultiCurveAxisSystemManager
+internal class LongWaveformAxisSystemManager : SeparatedCartesian2DPlotAxisSystemManager
 {
     private readonly LongWaveformPlotModel m_longWaveformPlotModel;
 
@@ -44,7 +44,7 @@ internal class LongWaveformAxisSystemManager : MultiCurveAxisSystemManager
         }
         // All curves go in one call, so the batch is laid out together rather than one curve at a
         // time.
-        AddCurves(list, BaselineMode.Off, waveformToTime: false);
+        AddCurves(list, BaselineMode.Off, false);
     }
 
     public override void Dispose()

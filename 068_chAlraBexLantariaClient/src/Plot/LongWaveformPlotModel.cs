@@ -204,10 +204,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             switch (displayMode) {
-                case PlotDisplayMode.OverlayAxes:
-                    return new LongWaveformPlotOverlayAxesMode(this);
+                case PlotDisplayMode.Overlaid:
+                    return new LongWaveformAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new LongWaveformPlotSeparatedMode(this);
+                    return new AxisSystemManager_LongWaveformPlotModel(this);
                 default:
                     // Only overlay and separated display modes are supported; any other mode
                     // throws.

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Places orbit series into axis-system groups. Each group holds the shared X/Y waveform charts and
 /// orbit charts, and compatible series share axes.
 /// </summary>
-internal class OrbitAxisSystemManager : Cartesian2DAxisSystemManager
+internal class OrbitAxisSystemManager : OverlaidCartesian2DPlotAxisSystemManager
 {
     private readonly OrbitPlotModel m_orbitPlotModel;
 

@@ -606,9 +606,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new OrbitPlotXCartesianAxisSystemManager(this);
+                    return new OrbitAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new OrbitPlotYCartesianAxisSystemManager(this);
+                    return new OrbitPlotModelManager(this);
                 default:
                     // Any display mode other than Overlaid or Separated is rejected here.
                     throw new NotSupportedException($"Unsupported display mode: {DisplayMode}");

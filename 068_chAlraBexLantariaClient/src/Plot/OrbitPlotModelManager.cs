@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Builds the orbit layout: per signal, one chart group holding the orbit chart and a shared
     /// waveform chart, created once for each Y axis mode.
     /// </summary>
-    internal class OrbitPlotModelManager : Cartesian2DAxisSystemManager
+    internal class OrbitPlotModelManager : SeparatedCartesian2DPlotAxisSystemManager
     {
         private readonly OrbitPlotModel m_orbitPlotModel;
 

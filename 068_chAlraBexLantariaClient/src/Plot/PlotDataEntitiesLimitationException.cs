@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Client.DataHandling;
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
     /// <summary>

@@ -552,8 +552,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         }
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             return displayMode switch {
-                PlotDisplayMode.Overlaid => new PolarPlotModelSingleCircular2DAxisSystemManager(this), 
-                PlotDisplayMode.Separated => new PolarPlotModelMultipleCircular2DAxisSystemManager(this), 
+                PlotDisplayMode.Overlaid => new OverlaidPolarAxisSystemManager(this), 
+                PlotDisplayMode.Separated => new PolarAxisSystemManager(this), 
                 _ => throw new NotSupportedException($"Cannot create axis system manager for display mode {this.DisplayMode}"), 
             };
         }

@@ -482,10 +482,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
       switch (displayMode)
       {
-        case PlotDisplayMode.Combined:
-          return new PolarAxisGridDisplayManager(this);
+        case PlotDisplayMode.Overlaid:
+          return new AxisSystemManager_PolarWaveformPlotModel(this);
         case PlotDisplayMode.Separated:
-          return new PolarAxisSymmetricalDisplayManager(this);
+          return new PolarWaveformAxisSystemManager(this);
       }
 
       // This message shows the current DisplayMode property, not the displayMode argument that was

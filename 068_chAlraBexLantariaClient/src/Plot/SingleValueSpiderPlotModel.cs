@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// Keeps one spider axis system per dimension type and sub-area within each y-axis mode, adding
 	/// and removing spider axes as single-value series come and go.
 	/// </summary>
-	internal class SingleValueSpiderPlotModel : SingleDataAxisSystemManager
+	internal class SingleValueSpiderPlotModel : AbstractSingleDataPlotOverlaidAxisSystemManager
 	{
 		public SingleValueSpiderPlotModel(SingleDataPlotModel spiderPlotModel)
 			: base(spiderPlotModel, AxisId.SpiderValue)

@@ -225,10 +225,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new SpiderAxisSystemManager(this);
+                    return new SingleValueSpiderPlotModel(this);
 
                 case PlotDisplayMode.Separated:
-                    return new SpiderAxisSystemSeparatedManager();
+                    return new SpiderPreviewPlotModel();
             }
 
             // The message reports the current DisplayMode property, which may differ from the

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// Preview variant: every series, data-cursor and validity notification is ignored, so the axes
 	/// stay as first built.
 	/// </summary>
-	internal class SpiderPreviewPlotModel : SpiderAxisSystemManager
+	internal class SpiderPreviewPlotModel : AbstractLiveDataAxisSystemManager
 	{
 		public override void HandleSeriesAdded(IEnumerable<ISeries> seriesList)
 		{

@@ -864,10 +864,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (displayMode)
             {
-                case PlotDisplayMode.Combined:
-                    return new TrendCombinedAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new TrendPlotSeparatedAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new TrendSeparatedAxisSystemManager(this);
+                    return new TrendPlotOverlaidAxisSystemManager(this);
                 default:
                     throw new NotSupportedException($"Unsupported display mode: {DisplayMode}");
             }

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Places each curve in its own axis systems and adds the matching machine-train state data
     /// next to them.
     /// </summary>
-    internal class TrendPlotOverlaidAxisSystemManager : AOverlaidAxisSystemManager
+    internal class TrendPlotOverlaidAxisSystemManager : SeparatedCartesian2DPlotAxisSystemManager
     {
         private readonly TrendPlotModel m_trendPlotModel;
 

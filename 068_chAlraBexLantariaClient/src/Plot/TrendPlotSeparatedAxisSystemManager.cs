@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Places curves and machine data on one overlaid axis system per Y-axis mode, shared by every
     /// series in that mode.
     /// </summary>
-    internal class TrendPlotSeparatedAxisSystemManager : ASeparatedAxisSystemManager
+    internal class TrendPlotSeparatedAxisSystemManager : OverlaidCartesian2DPlotAxisSystemManager
     {
         private readonly TrendPlotModel _trendPlotModel;
 

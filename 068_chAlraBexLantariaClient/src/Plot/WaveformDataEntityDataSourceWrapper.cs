@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Data entity wrapper for a waveform point that exposes the sampling mode of its parent waveform
 /// entity.
 /// </summary>
-internal class WaveformDataEntityDataSourceWrapper : DataEntityDataSourceWrapper, IWaveformDataEntityDataSourceWrapper
+internal class WaveformDataEntityDataSourceWrapper : DataEntityDataSourceWrapper, IWaveformPointDataEntityDataSourceWrapper
 {
     private readonly IWaveformPointDataEntity m_dataEntity;
 

@@ -408,11 +408,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
          switch (displayMode)
          {
-            case PlotDisplayMode.Shared:
-               return new WaveformSharedAxisSystemManager(this);
+            case PlotDisplayMode.Overlaid:
+               return new WaveformAxisSystemManager1PerCurve(this);
 
             case PlotDisplayMode.Separated:
-               return new WaveformSeparatedAxisSystemManager(this);
+               return new WaveformAxisSystemManagerOverlay(this);
 
             default:
                throw new NotSupportedException($"Unsupported {nameof(this.DisplayMode)}:{this.DisplayMode}");

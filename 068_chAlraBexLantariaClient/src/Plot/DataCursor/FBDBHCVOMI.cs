@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
         }
 
-        internal override Series.CursorDataPointValues GetCurrentCursorDataPointValues()
+        internal override Client.Series.CursorDataPointValues GetCurrentCursorDataPointValues()
         {
             // In sync-dimension mode the base class supplies the values, and the phase/amplitude
             // pair is skipped.
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 {
                     // Phase becomes the reference dimension, which TryGetSeriesIndex checks to
                     // send these values back through the phase/amplitude lookup.
-                    return new Series.CursorDataPointValues(phaseDimension)
+                    return new Client.Series.CursorDataPointValues(phaseDimension)
                     {
                         CursorValueForReferenceDimension = phaseValue,
                         AssociatedAmplitudeValue = amplitudeValue
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             }
         }
 
-        public override Series.IndexMode TryGetSeriesIndex(Series.CursorDataPointValues cursorDataPointValues, out double index)
+        public override Client.Series.IndexMode TryGetSeriesIndex(Client.Series.CursorDataPointValues cursorDataPointValues, out double index)
         {
             // Only phase-referenced values are resolved here; any other reference dimension goes
             // to the base class.

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataSourceWrapper
     /// Supplies the state wrapper for any ILantariaStateEntity. Its rank is 0 and every member is
     /// virtual, so subclasses can override it.
     /// </summary>
-    internal class StateEntityDataSourceWrapperProvider : IDataSourceWrapperProvider
+    internal class StateEntityDataSourceWrapperProvider : ISeriesDocumentModelDataSourceWrapperFactory
     {
         public virtual int Rank { get { return 0; } }
         

@@ -1,0 +1,10 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Client.Plot;
+
+public interface IDocumentModel : ICloneable
+{
+	Guid Id { get; }
+
+	string Name { get; }
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Series
+{
+    public interface IClosedSeries : ISeries1Index
+    {
+    }
+}
