@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         protected virtual void CheckAxisSystemGrouping(YAxisMode yAxisMode)
         {
-            Cartesian2DAxisSystemManagerHelper.CheckAxisSystemGrouping(_cartesian2DPlotModel, yAxisMode);
+            AxisSystemHelper.CheckAxisSystemGrouping(_cartesian2DPlotModel, yAxisMode);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void HandleSeriesRemoved(IEnumerable<ISeries> seriesList, YAxisMode yAxisMode)
         {
-            Cartesian2DAxisSystemManagerHelper.HandleSeriesRemoved(_cartesian2DPlotModel, seriesList, yAxisMode);
+            AxisSystemHelper.HandleSeriesRemoved(_cartesian2DPlotModel, seriesList, yAxisMode);
             // Regroups after removal, since dropping curves may let axis systems be merged.
             CheckAxisSystemGrouping(yAxisMode);
         }

@@ -40,7 +40,7 @@ internal class BarPlotModelPlotModelManager : AbstractSingleDataPlotOverlaidAxis
     {
         // X axes of the systems released by the removal are removed from the bar model before the
         // base class drops the series.
-        foreach (var axisSystemGroup in AxisSystemGroupingHelper.HandleSeriesRemoved(SingleDataPlotModel, seriesList, yAxisMode).Select(e => e.AxisSystems).SelectMany(a => a).OfType<Cartesian2DAxisSystem>().Where(a => a.XAxis is ValueAxis))
+        foreach (var axisSystemGroup in AxisSystemHelper.HandleSeriesRemoved(SingleDataPlotModel, seriesList, yAxisMode).Select(e => e.AxisSystems).SelectMany(a => a).OfType<Cartesian2DAxisSystem>().Where(a => a.XAxis is ValueAxis))
         {
             m_barPlotModel.RemoveXAxis((ValueAxis)axisSystemGroup.XAxis);
         }
@@ -90,7 +90,7 @@ internal class BarPlotModelPlotModelManager : AbstractSingleDataPlotOverlaidAxis
         }
 
         // Grouping is checked once after the whole batch is added, not after each series.
-        AxisSystemGroupingHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
+        AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
     }
 
     protected override void OnSeriesVisibleRankChanged(IDataSeries series, EventArgs args)

@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected virtual void CheckAxisSystemGrouping( YAxisMode yAxisMode )
         {
-            OverlaidAxisSystemHelper.CheckAxisSystemGrouping( _cartesian2DPlotModel, yAxisMode );
+            AxisSystemHelper.CheckAxisSystemGrouping( _cartesian2DPlotModel, yAxisMode );
         }
 
         protected virtual Cartesian2DAxisSystem GetAxisSystem( SeriesDimensionType ySeriesDimensionType,
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void HandleSeriesRemoved( IEnumerable<ISeries> seriesList, YAxisMode yAxisMode )
         {
             // Regrouping runs after the removal, over what remains in this mode.
-            OverlaidAxisSystemHelper.HandleSeriesRemoved( _cartesian2DPlotModel, seriesList, yAxisMode );
+            AxisSystemHelper.HandleSeriesRemoved( _cartesian2DPlotModel, seriesList, yAxisMode );
             CheckAxisSystemGrouping( yAxisMode );
         }
 

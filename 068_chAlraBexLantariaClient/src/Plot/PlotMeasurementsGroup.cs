@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     using System.Collections.Generic;
     using System.Linq;
     using Lantaria.Client.Series;
-    using Lantaria.Series;
 
     #endregion Using Directives
 

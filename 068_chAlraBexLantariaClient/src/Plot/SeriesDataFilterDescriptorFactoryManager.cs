@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// </summary>
 	internal class SeriesDataFilterDescriptorFactoryManager
 	{
-        private readonly List<SeriesDataFilterDescriptorFactory> _factories = new List<SeriesDataFilterDescriptorFactory>();
+        private readonly List<ISplitModeFilterDescriptorsFactory> _factories = new List<ISplitModeFilterDescriptorsFactory>();
 		private readonly object _lock = new object();
 
 		public static SeriesDataFilterDescriptorFactoryManager Instance { get; } = new SeriesDataFilterDescriptorFactoryManager();
@@ -19,12 +19,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		{
 			// Default is registered first, so if it claims a descriptor the later factories are
 			// never asked.
-			RegisterFactory(new DefaultSeriesDataFilterDescriptorFactory());
+			RegisterFactory(new NoSplitModeFilterDescriptorsFactory());
 			RegisterFactory(new TimeRangeSeriesDataFilterDescriptorFactory());
-			RegisterFactory(new FragmentSeriesDataFilterDescriptorFactory());
+			RegisterFactory(new DataEntitySplitModeFilterDescriptorsFactory());
 		}
 
-		public void RegisterFactory(SeriesDataFilterDescriptorFactory factory)
+		public void RegisterFactory(ISplitModeFilterDescriptorsFactory factory)
 		{
 			lock (_lock)
 			{
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			}
 		}
 
-		public void UnregisterFactory(SeriesDataFilterDescriptorFactory factory)
+		public void UnregisterFactory(ISplitModeFilterDescriptorsFactory factory)
 		{
 			lock (_lock)
 			{
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		public bool TryCreateFilterDescriptors(ISeriesSplitModeDescriptor seriesSplitModeDescriptor, bool useSharedData,
 			out IEnumerable<SeriesDataFilterDescriptors> seriesDataFilterDescriptors)
 		{
-			SeriesDataFilterDescriptorFactory factory;
+			ISplitModeFilterDescriptorsFactory factory;
 			lock (_lock)
 			{
 				 // The factory is picked under the lock, but CreateFilterDescriptors runs outside

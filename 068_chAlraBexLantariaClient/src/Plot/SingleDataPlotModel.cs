@@ -4,13 +4,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	using System.Collections.Generic;
 	using System.Linq;
 	using Common.Configuration;
-	using Configuration.Utils.Xml;
-	using Bases;
 	using Client.AxisSystem;
 	using Plot.DataCursor;
 	using Series;
 
-	using Std;
 
 	using System.Xml;
 

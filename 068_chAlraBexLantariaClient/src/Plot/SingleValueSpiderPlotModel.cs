@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			AddSingleDatas(measurementsList, yAxisMode);
 
 			// Runs after the data is added so the grouping sees the new spider systems.
-			AxisSystemManager.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
+			AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
 		}
 
 		protected override void RemoveAllSeries(YAxisMode yAxisMode)

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-    internal class SpectrumPlotModelController : SpectrumPlotModelControllerBase
+    internal class SpectrumPlotModelController : OverlaidCartesian2DPlotAxisSystemManager
     {
         private readonly SpectrumPlotModel _spectrumPlotModel;
 
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
     }
 
-    internal class MultiChartSpectrumPlotModelController : Cartesian2DPlotModelControllerBase
+    internal class MultiChartSpectrumPlotModelController : SeparatedCartesian2DPlotAxisSystemManager
     {
         private readonly SpectrumPlotModel _spectrumPlotModel;
 
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
     }
 
-    internal class SpiderPlotModelController : SingleDataPlotModelControllerBase
+    internal class SpiderPlotModelController : AbstractSingleDataPlotOverlaidAxisSystemManager
     {
         public SpiderPlotModelController( SingleDataPlotModel spiderPlotModel )
             : base( spiderPlotModel, AxisId.SpiderValue )
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Every handler is empty, so plots using this controller react to no series, cursor or live
     /// data changes.
     /// </summary>
-    internal class NullSingleDataPlotModelController : PlotModelControllerBase
+    internal class NullSingleDataPlotModelController : AbstractLiveDataAxisSystemManager
     {
         public override void HandleSeriesAdded( IEnumerable<ISeries> seriesList )
         {

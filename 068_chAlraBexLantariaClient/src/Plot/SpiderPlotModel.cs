@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Client.Documents;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 

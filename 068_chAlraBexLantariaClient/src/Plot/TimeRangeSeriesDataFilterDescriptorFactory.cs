@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-	internal class TimeRangeSeriesDataFilterDescriptorFactory : SeriesDataFilterDescriptorFactory
+	internal class TimeRangeSeriesDataFilterDescriptorFactory : ISplitModeFilterDescriptorsFactory
 	{
 		/// <summary>
 		/// Applies only to time range split descriptors.

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// <summary>
 	/// Implementation of the plot model synchronisation for a <see cref="TrendPlotModel"/>.
 	/// </summary>
-	internal class TrendPlotModelSeriesSynchronizationManager : SeriesSynchronizationManagerBase
+	internal class TrendPlotModelSeriesSynchronizationManager : SeparatedCartesian2DPlotAxisSystemManager
 	{
 		#region Fields
 

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// <summary>
 	/// Implementation of the plot model synchronisation for a <see cref="WaveformPlotModel"/>.
 	/// </summary>
-	internal class WaveformGraphPlotModelSynchronizationManager : SeriesSynchronizationManagerBase
+	internal class WaveformGraphPlotModelSynchronizationManager : SeparatedCartesian2DPlotAxisSystemManager
 	{
 		#region Fields
 

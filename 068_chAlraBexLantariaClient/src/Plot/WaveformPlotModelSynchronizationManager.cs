@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// <summary>
 	/// Implementation of the plot model synchronisation for a <see cref="WaveformPlotModel"/>.
 	/// </summary>
-	internal class WaveformPlotModelSynchronizationManager : PlotModelSynchronizationManagerBase
+	internal class WaveformPlotModelSynchronizationManager : OverlaidCartesian2DPlotAxisSystemManager
 	{
 		#region Fields
 
