@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Base for the managers that keep plot axes in step with the series shown, with a shared recursive
 /// read/write lock and static helpers that find or create axes.
 /// </summary>
-public abstract partial class AxisSystemManagerBase : IAxisSystemManager
+public abstract class AxisSystemManagerBase : IAxisSystemManager
 {
     #region Fields
 

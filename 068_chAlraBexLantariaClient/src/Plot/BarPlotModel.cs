@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         
         private Color m_customBarColor;
         private readonly ReaderWriterLockSlim m_xValueAxisManagersLock = new(LockRecursionPolicy.SupportsRecursion);
-        private readonly Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager> m_xValueAxisAutoScaleManagers;
+        private readonly Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager> m_xValueAxisAutoScaleManagers;
         private readonly Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager> m_xValueAxisCustomLabelManagers;
 
         private readonly Guid m_cartesianXAxisGroupId = new("12f28c39-874f-472f-b0c1-e81bc410b7ff");
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public BarPlotModel() : base(Resources.DocumentType_BarPlot) {
             RegisterErrorManagerEvents();
             InitializeAxisPositionGroups();
-            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager>();
+            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager>();
             m_xValueAxisCustomLabelManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager>();
         }
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public BarPlotModel(string name) : base(name) {
             InitializeAxisPositionGroups();
             RegisterErrorManagerEvents();
-            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager>();
+            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager>();
             m_xValueAxisCustomLabelManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager>();
             
             Initialize();
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             try {
                 // Both dictionaries receive every new axis under one write lock, so readers never
                 // see an axis in one dictionary but not in the other.
-                m_xValueAxisAutoScaleManagers.Add(result, new BarPlotModelXValueAxisAutoScaleManager(result));
+                m_xValueAxisAutoScaleManagers.Add(result, new DisplayIndexValueAxisAutoScaleManager(result));
                 m_xValueAxisCustomLabelManagers.Add(result, new BarPlotModelXValueAxisCustomLabelManager(this, result));
             } finally {
                 m_xValueAxisManagersLock.ExitWriteLock();
@@ -310,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                                 valueAxis.ReadXml(xAxesItemReader);
                                 m_xValueAxisManagersLock.EnterWriteLock();
                                 try {
-                                    m_xValueAxisAutoScaleManagers.Add(valueAxis, new BarPlotModelXValueAxisAutoScaleManager(valueAxis));
+                                    m_xValueAxisAutoScaleManagers.Add(valueAxis, new DisplayIndexValueAxisAutoScaleManager(valueAxis));
                                     m_xValueAxisCustomLabelManagers.Add(valueAxis, new BarPlotModelXValueAxisCustomLabelManager(this, valueAxis));
                                 } finally {
                                     m_xValueAxisManagersLock.ExitWriteLock();

@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// Machine-state rows are only added when the x axis is time.
 			if (Equals(m_trendPlotModel.XDimensionType, SeriesDimensionType.Time))
 			{
-				foreach (var machineSeries in seriesList.OfType<IMachineSeries>())
+				foreach (var machineSeries in seriesList.OfType<IMachinerySeries>())
 				{
 					AddMachineSeries(machineSeries);
 				}
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			return cartesian2DAxisSystem;
 		}
 
-		private void AddMachineSeries(IMachineSeries machineSeries, YAxisMode yAxisMode)
+		private void AddMachineSeries(IMachinerySeries machineSeries, YAxisMode yAxisMode)
 		{
 			var cartesian2DAxisSystem = GetAxisSystem(SeriesDimensionType.Machine, yAxisMode, SubAreaComponentType.TrendMachine);
 
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// <summary>
 		/// The machine row is added to all three y-axis modes so it shows whichever mode is active.
 		/// </summary>
-		private void AddMachineSeries(IMachineSeries machineSeries)
+		private void AddMachineSeries(IMachinerySeries machineSeries)
 		{
 			AddMachineSeries(machineSeries, YAxisMode.Single);
 			AddMachineSeries(machineSeries, YAxisMode.GroupedByPhysicalQuantity);

@@ -693,7 +693,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     cursorSeries = Enumerable.FirstOrDefault<ISeries1Index>(Enumerable.OfType<ISeries1Index>(this.Series), (ISeries1Index s) => s.Visible);
                 }
                 if (cursorSeries != null) {
-                    this.DataCursor = new PolarPlotSingleDataCursor1Index(this, cursorSeries);
+                    this.DataCursor = new PhaseAmplitudeDataCursor(this, cursorSeries);
                 }
             }
             finally {

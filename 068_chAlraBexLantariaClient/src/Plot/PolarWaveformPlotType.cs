@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     new Version(1, 0),
                     System.Reflection.Assembly.GetExecutingAssembly(),
                     "Lantaria.Client.Plot.DocumentTypes.PolarWaveformPlot.V001V002.Conversion.xslt"),
-            new PolarWaveformPlotTypeConverter1020()
+            new PolarWaveformPlotTypeConverter()
         ];
 
         public override Guid Id => m_id;

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// dimension they are not added at all.
 			if (Equals(m_trendPlotModel.XDimensionType, SeriesDimensionType.Time))
 			{
-				foreach (var machineSeries in seriesList.OfType<IMachineSeries>())
+				foreach (var machineSeries in seriesList.OfType<IMachinerySeries>())
 				{
 					AddMachineSeriesToAxisSystems(machineSeries);
 				}
@@ -166,14 +166,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// The machine curve is added to the axis systems of all three Y axis modes so it stays
 		/// visible when the user switches mode.
 		/// </summary>
-		private void AddMachineSeriesToAxisSystems(IMachineSeries machineSeries)
+		private void AddMachineSeriesToAxisSystems(IMachinerySeries machineSeries)
 		{
 			AddMachineSeriesToAxisSystems(machineSeries, YAxisMode.Single);
 			AddMachineSeriesToAxisSystems(machineSeries, YAxisMode.GroupedByPhysicalQuantity);
 			AddMachineSeriesToAxisSystems(machineSeries, YAxisMode.OnePerCurve);
 		}
 
-		private void AddMachineSeriesToAxisSystems(IMachineSeries machineSeries, YAxisMode yAxisMode)
+		private void AddMachineSeriesToAxisSystems(IMachinerySeries machineSeries, YAxisMode yAxisMode)
 		{
 			// Data series without a machine unit are never linked to a machine series.
 			foreach (var series in m_trendPlotModel.Series.OfType<IDataSeries>()
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			}
 		}
 
-		private void AddMachineSeriesToDataSeriesAxisSystems(IMachineSeries machineSeries, IDataSeries dataSeries, YAxisMode yAxisMode)
+		private void AddMachineSeriesToDataSeriesAxisSystems(IMachinerySeries machineSeries, IDataSeries dataSeries, YAxisMode yAxisMode)
 		{
 			var axisSystem = GetAxisSystem(dataSeries.Id, yAxisMode,
 				_cartesian2DPlotModel.SeparatedAxisSystemElements[yAxisMode]);
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			}
 		}
 
-		private void AddMachineSeries(IMachineSeries machineSeries, Cartesian2DAxisSystem axisSystem)
+		private void AddMachineSeries(IMachinerySeries machineSeries, Cartesian2DAxisSystem axisSystem)
 		{
 			// When the plot model defines no chart position for the machine dimension, nothing is
 			// added and no error is raised.

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		                                                                             		new Version(1, 0),
 		                                                                             		Assembly.GetExecutingAssembly(),
 		                                                                             		"TrendPlot_v0_0_To_v1_0.xslt"),
-		                                                                             	new TrendPlotFileVersionConverter_v1_0_To_v2_0()
+		                                                                             	new TrendPlotTypeConverter1020()
 		                                                                             };
 
     	#region IDocumentType Members

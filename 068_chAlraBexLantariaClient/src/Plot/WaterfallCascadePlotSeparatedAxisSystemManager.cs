@@ -23,10 +23,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             public Cartesian2DAxisSystem XyAxisSystem { get; private set; }
             public Cartesian2DAxisSystem YzAxisSystem { get; private set; }
 
-            public IEnumerable<AxisSystem> AllAxisSystems
+            public IEnumerable<AxisSystem.AxisSystem> AllAxisSystems
             {
                 // A new array on every call, always in the order main, XY, YZ.
-                get { return new AxisSystem[] { MainAxisSystem, XyAxisSystem, YzAxisSystem }; }
+                get { return new AxisSystem.AxisSystem[] { MainAxisSystem, XyAxisSystem, YzAxisSystem }; }
             }
 
             public WaterfallCascadeSeries Series { get; private set; }
