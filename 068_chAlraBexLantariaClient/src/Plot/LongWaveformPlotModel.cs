@@ -172,6 +172,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return new SeriesDimensionType[] { };
         }
 
+        public override SeriesDimensionType GetConfigurableDimensionTypeForAxis(AxisId axisId, SubAreaComponentType subAreaComponentType) {
+            if (axisId != AxisId.CartesianX) {
+                throw new NotSupportedException($"Only the X axis is configurable; {axisId} is not supported by this method.");
+            }
+
+            return this.XDimensionType;
+        }
+
         public override void ApplyDefaultAxisSettings(Axis axis) {
 
         }
