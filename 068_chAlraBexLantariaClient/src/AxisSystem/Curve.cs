@@ -233,11 +233,11 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             index = double.NaN;
             var indexMode = SeriesHelper.GetIndexFromPhaseAndAmplitude(phase, amplitude, phaseValues, amplitudeValues, phaseDimensionUnit, out var axisSystemDataIndex);
 
-            if (indexMode != IndexMode.None)
+            if (indexMode != IndexMode.OutOfRange)
             {
                 if (!TryGetSeriesIndex(axisSystemDataIndex, out index))
                 {
-                    indexMode = IndexMode.None;
+                    indexMode = IndexMode.OutOfRange;
                 }
             }
 

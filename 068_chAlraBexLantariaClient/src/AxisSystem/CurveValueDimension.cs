@@ -502,7 +502,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		/// </summary>
 		/// <param name="value">The value to search for in the <see cref="CurveValueDimension" />.</param>
 		/// <param name="index">
-		/// When this method returns, contains the first index corresponding to the specified value, if the method returns <see cref="IndexMode.Exact"/> or <see cref="IndexMode.Interpolated"/>; 
+		/// When this method returns, contains the first index corresponding to the specified value, if the method returns <see cref="IndexMode.Exact"/> or <see cref="IndexMode.BetweenTwoPoints"/>; 
 		/// -1 if the value is less than the smalles value or -2 if the value is greater than the greatest value.
 		/// This parameter is passed uninitialized.
 		/// </param>

@@ -11,13 +11,13 @@ public static class DataCursorOwner1DimensionHelper
 {
     /// <summary>
     /// Maps a cursor value in one dimension to a series index; returns false with NaN and
-    /// IndexMode.None when no index can be found.
+    /// IndexMode.OutOfRange when no index can be found.
     /// </summary>
     public static bool TryGetIndexForDataCursorSeries<T>(this IDataCursorOwner1BaseDimension dataCursorOwner,
         SeriesDimensionType seriesDimensionType, T value, out double index, out IndexMode indexMode)
     {
         index = double.NaN;
-        indexMode = IndexMode.None;
+        indexMode = IndexMode.OutOfRange;
 
         if (dataCursorOwner.DataCursor == null)
         {
@@ -72,7 +72,7 @@ public static class DataCursorOwner1DimensionHelper
 
         // The curve index is in curve space and must be mapped back to a series index; a failed
         // mapping means no index.
-        if (curveIndexMode == IndexMode.None || !curve.TryGetSeriesIndex(curveIndex, out index))
+        if (curveIndexMode == IndexMode.OutOfRange || !curve.TryGetSeriesIndex(curveIndex, out index))
         {
             return false;
         }

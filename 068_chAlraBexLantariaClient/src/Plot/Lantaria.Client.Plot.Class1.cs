@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			m_currentDataIndex = index;
 			if (operationResult != IndexMode.NoData)
 			{
-				IsInterpolledData = operationResult == IndexMode.Interpolation;
+				IsInterpolledData = operationResult == IndexMode.BetweenTwoPoints;
 				UpdateValueAndNotify(index);
 			}
 			else

@@ -427,7 +427,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			// With the cursor outside the series along the first index there is nothing to cut, so
 			// no XY curve is created.
-			if (mode1 == IndexMode.IndexOutOfRange) {
+			if (mode1 == IndexMode.OutOfRange) {
 				return;
 			}
 
@@ -448,7 +448,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			dataCursor.GetIndexesForSeries(series, out _, out _, out var index2, out var mode2);
 
-			if (mode2 == IndexMode.IndexOutOfRange) {
+			if (mode2 == IndexMode.OutOfRange) {
 				return;
 			}
 
@@ -603,8 +603,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			// If both indexes are out of range, both projections are removed. If only one is out
 			// of range, only that projection's curve is cleared, and the other is rebuilt below.
-			if (mode1 == IndexMode.IndexOutOfRange) {
-				if (mode2 == IndexMode.IndexOutOfRange) {
+			if (mode1 == IndexMode.OutOfRange) {
+				if (mode2 == IndexMode.OutOfRange) {
 					this.Lock.EnterWriteLock();
 					try {
 						RemoveProjections(axisSystemInfo);
@@ -624,7 +624,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					this.Lock.ExitWriteLock();
 				}
 			}
-			else if (mode2 == IndexMode.IndexOutOfRange) {
+			else if (mode2 == IndexMode.OutOfRange) {
 				this.Lock.EnterWriteLock();
 
 				try {
@@ -653,7 +653,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					// The early return also skips the YZ step, so the YZ curve is neither moved
 					// nor created in this call. When the XY curve already exists and index1 is out
 					// of range, the projections are left as they are.
-					if (mode1 == IndexMode.IndexOutOfRange) {
+					if (mode1 == IndexMode.OutOfRange) {
 						return;
 					}
 
@@ -673,7 +673,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					}
 				}
 				else {
-					if (mode2 == IndexMode.IndexOutOfRange) {
+					if (mode2 == IndexMode.OutOfRange) {
 						return;
 					}
 

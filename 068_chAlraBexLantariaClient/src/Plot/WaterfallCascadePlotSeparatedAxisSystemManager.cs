@@ -313,7 +313,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var dataCursor = (SingleDataCursor2Indexes)_plotModel.DataCursor;
             dataCursor.GetIndexesForSeries(series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
-            if (yIndexMode3D == IndexMode.None) return;
+            if (yIndexMode3D == IndexMode.OutOfRange) return;
 
             var curve = axisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, yIndex3D, IndexNumberForSeries2Indexes.Second);
             // Point markers are switched off for the projection curve, matching the spectrum
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var dataCursor = (SingleDataCursor2Indexes)_plotModel.DataCursor;
             dataCursor.GetIndexesForSeries(series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
-            if (zIndexMode3D == IndexMode.None) return;
+            if (zIndexMode3D == IndexMode.OutOfRange) return;
 
             // The YZ curve runs along the Z dimension with the X index held constant (first
             // index). The XY curve holds the Y index constant (second index).
@@ -400,10 +400,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             dataCursor.GetIndexesForSeries(axisSystemInfo.Series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
             // A projection whose plane is not visible at the cursor loses its curve. If neither
             // plane is visible, both are cleared and nothing is rebuilt.
-            if (zIndexMode3D == IndexMode.None)
+            if (zIndexMode3D == IndexMode.OutOfRange)
             {
                 // Die X/Z-Ebene ist nicht sichtbar
-                if (yIndexMode3D == IndexMode.None)
+                if (yIndexMode3D == IndexMode.OutOfRange)
                 {
                     // Die Y/Z-Ebene ist nicht sichtbar
                     using (Lock.EnterWriteLockSection())
@@ -415,7 +415,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 using (Lock.EnterWriteLockSection())
                     axisSystemInfo.YzAxisSystem.RemoveAllCurves();
             }
-            else if (yIndexMode3D == IndexMode.None)
+            else if (yIndexMode3D == IndexMode.OutOfRange)
             {
                 using (Lock.EnterWriteLockSection())
                     axisSystemInfo.XyAxisSystem.RemoveAllCurves();
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else
                 {
-                    if (yIndexMode3D == IndexMode.None)
+                    if (yIndexMode3D == IndexMode.OutOfRange)
                         return;
 
                     ((CurveSeries2IndexesAdapter)xyCurve.SeriesAdapter).ConstantIndex = yIndex3D;
@@ -448,7 +448,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else if (rebuildYzCurve)
                 {
-                    if (zIndexMode3D == IndexMode.None)
+                    if (zIndexMode3D == IndexMode.OutOfRange)
                         return;
 
                     ((CurveSeries2IndexesAdapter)yzCurve.SeriesAdapter).ConstantIndex = xIndex3D;

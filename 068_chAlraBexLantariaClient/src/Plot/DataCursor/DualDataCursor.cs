@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             get
             {
-                if (m_singleDataCursorA.IndexMode == IndexMode.NoValue)
+                if (m_singleDataCursorA.IndexMode == IndexMode.OutOfRange)
                 {
                     throw new InvalidOperationException("IndexMode must be either Index or IndexMiddle. You should call HasIndex property check before accessing this property.");
                 }
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             get
             {
-                if (m_singleDataCursorB.IndexMode == IndexMode.NoValue)
+                if (m_singleDataCursorB.IndexMode == IndexMode.OutOfRange)
                 {
                     throw new InvalidOperationException("IndexMode must be either Index or IndexMiddle. You should call HasIndex property check before accessing this property.");
                 }

@@ -174,13 +174,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             double indexBForSeries = GetIndexBForSeries(series, out indexMode);
             // An index in PointIndex mode has no valid position on the target series, so that
             // cursor is sent to 0.
-            SetSeries(series, (indexMode2 == IndexMode.PointIndex) ? 0.0 : indexAForSeries, (indexMode == IndexMode.PointIndex) ? 0.0 : indexBForSeries, propagateSync, useCursorSmartLoader);
+            SetSeries(series, (indexMode2 == IndexMode.OnDataPoint) ? 0.0 : indexAForSeries, (indexMode == IndexMode.OnDataPoint) ? 0.0 : indexBForSeries, propagateSync, useCursorSmartLoader);
         }
 
         public override bool CheckRangeValidity()
         {
             // The range is valid only when both cursors have a resolved position.
-            return IndexModeA != IndexMode.PointIndex && IndexModeB != IndexMode.PointIndex;
+            return IndexModeA != IndexMode.OnDataPoint && IndexModeB != IndexMode.OnDataPoint;
         }
 
         public override bool IsSeriesSupported(IDataSeries series)
@@ -272,8 +272,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             double num = double.NaN;
             double num2 = double.NaN;
-            IndexMode indexMode = IndexMode.PointIndex;
-            IndexMode indexMode2 = IndexMode.PointIndex;
+            IndexMode indexMode = IndexMode.OnDataPoint;
+            IndexMode indexMode2 = IndexMode.OnDataPoint;
             ISeries1Index series = m_series;
             // An emptied series is abandoned for the first other series that still has points. If
             // there is none, the cursors stay on this series and are set out of range below.
@@ -291,12 +291,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             {
                 // PointIndex marks a cursor without a usable position, so only positioned cursors
                 // keep their old index as a fallback.
-                if (m_singleDataCursorA.IndexMode != IndexMode.PointIndex)
+                if (m_singleDataCursorA.IndexMode != IndexMode.OnDataPoint)
                 {
                     num = m_singleDataCursorA.Index;
                     indexMode = m_singleDataCursorA.IndexMode;
                 }
-                if (m_singleDataCursorB.IndexMode != IndexMode.PointIndex)
+                if (m_singleDataCursorB.IndexMode != IndexMode.OnDataPoint)
                 {
                     num2 = m_singleDataCursorB.Index;
                     indexMode2 = m_singleDataCursorB.IndexMode;
@@ -320,40 +320,40 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                                 // values after points are inserted or removed.
                                 indexMode = series.GetIndex(SingleDataCursorA.CurrentCursorDataPointValues, out num);
                                 indexMode2 = series.GetIndex(SingleDataCursorB.CurrentCursorDataPointValues, out num2);
-                                if (indexMode != IndexMode.PointIndex && indexMode2 == IndexMode.PointIndex)
+                                if (indexMode != IndexMode.OnDataPoint && indexMode2 == IndexMode.OnDataPoint)
                                 {
                                     // Only A still maps onto the new data, so B is clamped to the
                                     // last point. The spacing is then rebuilt from B's end.
                                     num2 = (double)series.PointCount - 1.0;
-                                    indexMode2 = IndexMode.NotRealPointIndex;
+                                    indexMode2 = IndexMode.BetweenTwoPoints;
                                     float num3 = (float)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (float)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     float num4;
                                     // B is pinned to the last point and A is placed at that value
                                     // minus the old spacing. For example, with an old A of 2.0, an
                                     // old B of 5.0 and a last value of 10.0, A is looked up at
                                     // 7.0. If that lookup fails, A falls back to index 0.
-                                    indexMode = (series.GetValue(num2, seriesDimension, out num4) ? series.GetIndex(new CursorDataPointValues(seriesDimension, num4 - num3), out num) : IndexMode.PointIndex);
-                                    if (indexMode == IndexMode.PointIndex)
+                                    indexMode = (series.GetValue(num2, seriesDimension, out num4) ? series.GetIndex(new CursorDataPointValues(seriesDimension, num4 - num3), out num) : IndexMode.OnDataPoint);
+                                    if (indexMode == IndexMode.OnDataPoint)
                                     {
                                         num = 0.0;
-                                        indexMode2 = IndexMode.NotRealPointIndex;
+                                        indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
-                                else if (indexMode == IndexMode.PointIndex && indexMode2 != IndexMode.PointIndex)
+                                else if (indexMode == IndexMode.OnDataPoint && indexMode2 != IndexMode.OnDataPoint)
                                 {
                                     num = 0.0;
-                                    indexMode = IndexMode.NotRealPointIndex;
+                                    indexMode = IndexMode.BetweenTwoPoints;
                                     float num5 = (float)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (float)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     // When A cannot be resolved but B can, A is pinned to the
                                     // first point and B is placed at the first point's value plus
                                     // the old B-minus-A spacing, so the span between the cursors
                                     // survives the data change.
                                     float num6;
-                                    indexMode2 = (series.GetValue(num, seriesDimension, out num6) ? series.GetIndex(new CursorDataPointValues(seriesDimension, num6 + num5), out num2) : IndexMode.PointIndex);
-                                    if (indexMode2 == IndexMode.PointIndex)
+                                    indexMode2 = (series.GetValue(num, seriesDimension, out num6) ? series.GetIndex(new CursorDataPointValues(seriesDimension, num6 + num5), out num2) : IndexMode.OnDataPoint);
+                                    if (indexMode2 == IndexMode.OnDataPoint)
                                     {
                                         num2 = (double)series.PointCount - 1.0;
-                                        indexMode2 = IndexMode.NotRealPointIndex;
+                                        indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
                             }
@@ -363,33 +363,33 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                             {
                                 indexMode = series.GetIndex(SingleDataCursorA.CurrentCursorDataPointValues, out num);
                                 indexMode2 = series.GetIndex(SingleDataCursorB.CurrentCursorDataPointValues, out num2);
-                                if (indexMode != IndexMode.PointIndex && indexMode2 == IndexMode.PointIndex)
+                                if (indexMode != IndexMode.OnDataPoint && indexMode2 == IndexMode.OnDataPoint)
                                 {
                                     num2 = (double)series.PointCount - 1.0;
-                                    indexMode2 = IndexMode.NotRealPointIndex;
+                                    indexMode2 = IndexMode.BetweenTwoPoints;
                                     TimeSpan timeSpan = (DateTime)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (DateTime)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     DateTime dateTime;
                                     // This is the same spacing rule as the Single branch, using
                                     // the DateTime difference as a TimeSpan instead of a float
                                     // difference.
-                                    indexMode = (series.GetValue(num2, seriesDimension, out dateTime) ? series.GetIndex(new CursorDataPointValues(seriesDimension, dateTime - timeSpan), out num) : IndexMode.PointIndex);
-                                    if (indexMode == IndexMode.PointIndex)
+                                    indexMode = (series.GetValue(num2, seriesDimension, out dateTime) ? series.GetIndex(new CursorDataPointValues(seriesDimension, dateTime - timeSpan), out num) : IndexMode.OnDataPoint);
+                                    if (indexMode == IndexMode.OnDataPoint)
                                     {
                                         num = 0.0;
-                                        indexMode2 = IndexMode.NotRealPointIndex;
+                                        indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
-                                else if (indexMode == IndexMode.PointIndex && indexMode2 != IndexMode.PointIndex)
+                                else if (indexMode == IndexMode.OnDataPoint && indexMode2 != IndexMode.OnDataPoint)
                                 {
                                     num = 0.0;
-                                    indexMode = IndexMode.NotRealPointIndex;
+                                    indexMode = IndexMode.BetweenTwoPoints;
                                     TimeSpan timeSpan2 = (DateTime)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (DateTime)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     DateTime dateTime2;
-                                    indexMode2 = (series.GetValue(num, seriesDimension, out dateTime2) ? series.GetIndex(new CursorDataPointValues(seriesDimension, dateTime2 + timeSpan2), out num2) : IndexMode.PointIndex);
-                                    if (indexMode2 == IndexMode.PointIndex)
+                                    indexMode2 = (series.GetValue(num, seriesDimension, out dateTime2) ? series.GetIndex(new CursorDataPointValues(seriesDimension, dateTime2 + timeSpan2), out num2) : IndexMode.OnDataPoint);
+                                    if (indexMode2 == IndexMode.OnDataPoint)
                                     {
                                         num2 = (double)series.PointCount - 1.0;
-                                        indexMode2 = IndexMode.NotRealPointIndex;
+                                        indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
                             }
@@ -404,14 +404,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // move.
             if (series != m_series)
             {
-                SetSeries(series, (indexMode == IndexMode.PointIndex) ? 0.0 : num, (indexMode2 == IndexMode.PointIndex) ? (series.PointCount - 1.0) : num2, false, false);
+                SetSeries(series, (indexMode == IndexMode.OnDataPoint) ? 0.0 : num, (indexMode2 == IndexMode.OnDataPoint) ? (series.PointCount - 1.0) : num2, false, false);
                 return;
             }
             // Internal cursor events are suspended while A and B are moved one after the other, so
             // listeners never see a half-updated pair. A single position notification follows at
             // the end.
             UnregisterInternalCursorEvents();
-            if (indexMode == IndexMode.PointIndex)
+            if (indexMode == IndexMode.OnDataPoint)
             {
                 ISeries1IndexDataLimitation dataLimitationForSeries = m_owner.GetDataLimitationForSeries(m_series);
                 // A limitation holding zero points counts as no data, so A is moved out of range
@@ -420,7 +420,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 {
                     MoveAToIndex(0, false, false, false);
                 }
-                else if (m_singleDataCursorA.IndexMode != IndexMode.PointIndex)
+                else if (m_singleDataCursorA.IndexMode != IndexMode.OnDataPoint)
                 {
                     m_singleDataCursorA.SetOutOfRange(false);
                 }
@@ -429,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             {
                 MoveAToIndex(num, false, false, false);
             }
-            if (indexMode2 == IndexMode.PointIndex)
+            if (indexMode2 == IndexMode.OnDataPoint)
             {
                 if (m_series.PointCount > 0)
                 {
@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                         MoveBToIndex(m_series.PointCount - 1, false, false, false);
                     }
                 }
-                else if (m_singleDataCursorB.IndexMode != IndexMode.PointIndex)
+                else if (m_singleDataCursorB.IndexMode != IndexMode.OnDataPoint)
                 {
                     m_singleDataCursorB.SetOutOfRange(false);
                 }

@@ -481,7 +481,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor {
 						} else {
 							rightCursorAOldindex = Series1Index.PointCount - 1;
 						}
-						rightCursorAOldIndexMode = IndexMode.Interpolation;
+						rightCursorAOldIndexMode = IndexMode.BetweenTwoPoints;
 						// Example: A at 5.0 and B at 2.0 give delta 3.0, so with A placed on value
 						// 8.0 B is looked up at 5.0.
 						var delta = aRightCurrentCursorPositionFloat - bRightCurrentCursorPositionFloat;
@@ -492,13 +492,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor {
 						}
 						if (rightCursorBOldIndexMode == IndexMode.OutOfRange) {
 							rightCursorBOldIndex = isSeriesFullSpectrum ? Series1Index.PointCount - 1 : 0;
-							rightCursorAOldIndexMode = IndexMode.Interpolation;
+							rightCursorAOldIndexMode = IndexMode.BetweenTwoPoints;
 						}
 					} else if ((rightCursorBOldIndexMode == IndexMode.OutOfRange) && (rightCursorAOldIndexMode != IndexMode.OutOfRange)) {
 						// If only B right falls out, it goes to the last point (full spectrum) or
 						// the first, and A right is placed at B plus the old distance.
 						rightCursorBOldIndex = isSeriesFullSpectrum ? Series1Index.PointCount - 1 : 0;
-						rightCursorBOldIndexMode = IndexMode.Interpolation;
+						rightCursorBOldIndexMode = IndexMode.BetweenTwoPoints;
 						var delta = aRightCurrentCursorPositionFloat - bRightCurrentCursorPositionFloat;
 						if (Series1Index.GetValue<float>(rightCursorBOldIndex, baseSeriesDimension, out float rightCursorBOldIndexValue)) {
 							rightCursorAOldIndexMode = Series1Index.GetIndex(new CursorDataPointValues(baseSeriesDimension, rightCursorBOldIndexValue + delta), out rightCursorAOldindex);
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor {
 						}
 						if (rightCursorAOldIndexMode == IndexMode.OutOfRange) {
 							rightCursorAOldindex = Series1Index.PointCount - 1;
-							rightCursorAOldIndexMode = IndexMode.Interpolation;
+							rightCursorAOldIndexMode = IndexMode.BetweenTwoPoints;
 						}
 					}
 				}

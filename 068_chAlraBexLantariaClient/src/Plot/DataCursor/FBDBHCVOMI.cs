@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             {
                 // Stays None with index 0 unless a matching curve with both value dimensions is
                 // found.
-                var retIndexMode = IndexMode.None;
+                var retIndexMode = IndexMode.OutOfRange;
                 index = 0;
                 //The current cursor data points contain phase and magnitude data -> find the series and call a method on the Curve class 
                 //to calculate the series index from phase (ignoring amplitude for now)

@@ -127,8 +127,8 @@ public abstract class MirrorDataCursorBase : DataCursor
 
         // An inner cursor whose position cannot be found on the new series starts at index 0.
         this.SetSeries(newSeries,
-            indexModeA == IndexMode.None ? 0 : indexA,
-            indexModeB == IndexMode.None ? 0 : indexB, propagateSync, useCursorSmartLoader);
+            indexModeA == IndexMode.OutOfRange ? 0 : indexA,
+            indexModeB == IndexMode.OutOfRange ? 0 : indexB, propagateSync, useCursorSmartLoader);
     }
 
     #region IMouseMoveableDataCursor members
@@ -158,12 +158,12 @@ public abstract class MirrorDataCursorBase : DataCursor
 
         switch (indexMode)
         {
-            case IndexMode.ExactMatch:
+            case IndexMode.OnDataPoint:
                 // ExactMatch: the minimum falls on a point, so the integer index is used.
                 singleDataCursorByLimit.MoveToIndex((int) indexD);
                 break;
             
-            case IndexMode.Interpolated:
+            case IndexMode.BetweenTwoPoints:
                 {
                 
                     // Interpolated: the minimum lies between points, and indexD + 1 is the next
@@ -188,7 +188,7 @@ public abstract class MirrorDataCursorBase : DataCursor
                     }                
                     break;
                 }
-            case IndexMode.None:
+            case IndexMode.OutOfRange:
                 singleDataCursorByLimit.MoveToBeginning();
                 break;
             
@@ -221,7 +221,7 @@ public abstract class MirrorDataCursorBase : DataCursor
 
         switch (indexMode)
         {
-            case IndexMode.ExactMatch:
+            case IndexMode.OnDataPoint:
 
                 // A maximum exactly on the last point uses MoveToEnd rather than an index move.
                 if ((int) indexD == (this.Series1Index.PointCount - 1))
@@ -234,7 +234,7 @@ public abstract class MirrorDataCursorBase : DataCursor
                 }
                 break;
             
-            case IndexMode.Interpolated:
+            case IndexMode.BetweenTwoPoints:
                 {
                     // Casting truncates the fractional index down to the point below the maximum,
                     // e.g. 4.7 becomes 4. That point is used only while it stays above the range
@@ -256,7 +256,7 @@ public abstract class MirrorDataCursorBase : DataCursor
                     }                
                     break;
                 }
-            case IndexMode.None:
+            case IndexMode.OutOfRange:
                 singleDataCursorByLimit.MoveToEnd();
                 break;
             

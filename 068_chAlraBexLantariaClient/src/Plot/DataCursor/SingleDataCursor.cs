@@ -173,14 +173,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         /// <summary>
         /// Returns the current index in the series.
         /// </summary>
-        /// <exception cref="InvalidOperationException">If the index mode is <see cref="IndexMode.NotSet"/></exception>
+        /// <exception cref="InvalidOperationException">If the index mode is <see cref="IndexMode.OutOfRange"/></exception>
         public double Index
         {
             get
             {
                 // Reading Index on a cursor with no position is treated as a caller error.
                 // TryGetIndex is the form that does not throw.
-                if (_indexMode == IndexMode.NotSet)
+                if (_indexMode == IndexMode.OutOfRange)
                 {
                     throw new InvalidOperationException(global::StringTable.Get(8139));
                 }
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             // A new cursor starts with no position. The 0 stored here is hidden by the NotSet mode
             // until a move sets a real index.
-            _indexMode = IndexMode.NotSet;
+            _indexMode = IndexMode.OutOfRange;
             _index = 0;
 
             // The subscription made here is removed in Dispose, so the owner does not keep a
@@ -359,14 +359,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // NotSet is the default for a dimension that is absent or cannot be resolved, and that
             // dimension is then skipped.
             double index = 0;
-            IndexMode indexMode = IndexMode.NotSet;
+            IndexMode indexMode = IndexMode.OutOfRange;
             if (cursorDataPointValuesFistDimension != null)
             {
                 indexMode = TryGetSeriesIndex(cursorDataPointValuesFistDimension, out index);
             }
 
             double indexSecondDimension = 0;
-            IndexMode indexModeSecondDimension = IndexMode.NotSet;
+            IndexMode indexModeSecondDimension = IndexMode.OutOfRange;
             if (cursorDataPointValuesSecondDimension != null)
             {
                 indexModeSecondDimension = TryGetSeriesIndex(cursorDataPointValuesSecondDimension, out indexSecondDimension);
@@ -375,18 +375,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // Both dimensions resolved gives a two-dimensional move; otherwise the cursor moves on
             // whichever single dimension resolved. If neither resolved, the cursor stays where it
             // is and no move happens.
-            if ((indexMode != IndexMode.NotSet) && (indexModeSecondDimension != IndexMode.NotSet))
+            if ((indexMode != IndexMode.OutOfRange) && (indexModeSecondDimension != IndexMode.OutOfRange))
             {
                 // propagateSync is false on every move in this handler, so incoming sync positions
                 // are never re-broadcast, which keeps linked charts from looping. The smart loader
                 // is also off here, and any refresh is requested separately below.
                 MoveToIndexes(index, indexSecondDimension, dimension1, dimension2, true, false, false);
             }
-            else if (indexMode != IndexMode.NotSet)
+            else if (indexMode != IndexMode.OutOfRange)
             {
                 MoveToIndex(index, dimension1, true, false, false);
             }
-            else if (indexModeSecondDimension != IndexMode.NotSet)
+            else if (indexModeSecondDimension != IndexMode.OutOfRange)
             {
                 MoveToIndex(indexSecondDimension, dimension2, true, false, false);
             }
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // NaN left by SetOutOfRange.
             index = -1;
 
-            if (_indexMode == IndexMode.NotSet)
+            if (_indexMode == IndexMode.OutOfRange)
             {
                 return false;
             }
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
             switch (_indexMode)
             {
-                case IndexMode.Value:
+                case IndexMode.OnDataPoint:
                     // Stepping back from a fractional position truncates first, so an index of 4.7
                     // becomes 3, one whole sample to the left of 4.
                     _index = (int)_index - 1;
@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                     // alone re-enters the data at that sample, and the mode flips to Value so
                     // later steps decrement normally.
                     _index = (int)_index;
-                    _indexMode = IndexMode.Value;
+                    _indexMode = IndexMode.OnDataPoint;
                     break;
             }
 
@@ -475,7 +475,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // before, including NotSet or out of range on the right, the cursor ends in Value
             // mode.
             _index = (int)_index + 1;
-            _indexMode = IndexMode.Value;
+            _indexMode = IndexMode.OnDataPoint;
 
             UpdateIndexValue(true, true);
 
@@ -515,9 +515,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // The cursor is reset and notified only if it held a position. Calling this again on a
             // cursor that is already out of range does nothing unless forceNotifyPositionChanged
             // is passed.
-            if (_indexMode != IndexMode.NotSet)
+            if (_indexMode != IndexMode.OutOfRange)
             {
-                _indexMode = IndexMode.NotSet;
+                _indexMode = IndexMode.OutOfRange;
                 // NaN marks the cleared position. Index and TryGetIndex never return it, because
                 // they check NotSet first.
                 _index = Double.NaN;

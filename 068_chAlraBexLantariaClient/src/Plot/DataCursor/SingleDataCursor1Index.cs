@@ -46,10 +46,10 @@ public class SingleDataCursor1Index : SingleDataCursor
             {
                 switch (_indexMode)
                 {
-                    case IndexMode.None:
+                    case IndexMode.OutOfRange:
                         return false;
-                    case IndexMode.Natural:
-                    case IndexMode.Decimal:
+                    case IndexMode.OnDataPoint:
+                    case IndexMode.BetweenTwoPoints:
                         ISeries1IndexDataLimitation dataLimitation = Owner.GetDataLimitationForSeries(_series);
                         double result;
                         bool canMoveToPreviousIndex = dataLimitation != null
@@ -73,10 +73,10 @@ public class SingleDataCursor1Index : SingleDataCursor
             {
                 switch (_indexMode)
                 {
-                    case IndexMode.None:
+                    case IndexMode.OutOfRange:
                         return false;
-                    case IndexMode.Natural:
-                    case IndexMode.Decimal:
+                    case IndexMode.OnDataPoint:
+                    case IndexMode.BetweenTwoPoints:
                         ISeries1IndexDataLimitation dataLimitation = Owner.GetDataLimitationForSeries(_series);
                         double result;
                         bool canMoveToNextIndex = dataLimitation != null
@@ -102,7 +102,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             _lock.EnterReadLock();
             try
             {
-                if (_series == null || _series.PointCount == 0 || _indexMode != IndexMode.Natural)
+                if (_series == null || _series.PointCount == 0 || _indexMode != IndexMode.OnDataPoint)
                 {
                     return false;
                 }
@@ -124,7 +124,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             _lock.EnterReadLock();
             try
             {
-                if (_series == null || _series.PointCount == 0 || _indexMode != IndexMode.Natural)
+                if (_series == null || _series.PointCount == 0 || _indexMode != IndexMode.OnDataPoint)
                 {
                     return false;
                 }
@@ -228,7 +228,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             throw new InvalidOperationException("Function updowncurror to next index not supported");
         }
 
-        _indexMode = IndexMode.Natural;
+        _indexMode = IndexMode.OnDataPoint;
 
         UpdateIndexValue(true, true);
 
@@ -247,7 +247,7 @@ public class SingleDataCursor1Index : SingleDataCursor
 
         switch (_indexMode)
         {
-            case IndexMode.Natural:
+            case IndexMode.OnDataPoint:
                 ISeries1IndexDataLimitation dataLimitation = Owner.GetDataLimitationForSeries(_series);
                 bool retrieved = dataLimitation == null
                     ? _series.TryGetPreviousIndex(Owner.BaseDimensionType, _index, out double previousIndex)
@@ -263,9 +263,9 @@ public class SingleDataCursor1Index : SingleDataCursor
                 break;
             // From a decimal position, "previous" means the floor of the current index. For
             // example, 4.6 becomes 4.
-            case IndexMode.Decimal:
+            case IndexMode.BetweenTwoPoints:
                 _index = (int)_index;
-                _indexMode = IndexMode.Natural;
+                _indexMode = IndexMode.OnDataPoint;
                 break;
         }
 
@@ -633,7 +633,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             return series1Index.GetIndex(new CursorDataPointValues(seriesDimension, value), out index);
         }
         index = double.NaN;
-        return IndexMode.None;
+        return IndexMode.OutOfRange;
     }
 
     /// <summary>
@@ -646,9 +646,9 @@ public class SingleDataCursor1Index : SingleDataCursor
         _lock.EnterReadLock();
         try
         {
-            if (_indexMode == IndexMode.None)
+            if (_indexMode == IndexMode.OutOfRange)
             {
-                indexMode = IndexMode.None;
+                indexMode = IndexMode.OutOfRange;
                 return double.NaN;
             }
 
@@ -660,19 +660,19 @@ public class SingleDataCursor1Index : SingleDataCursor
                     return _index;
                 }
 
-                indexMode = IndexMode.None;
+                indexMode = IndexMode.OutOfRange;
                 return double.NaN;
             }
 
             if (!Owner.DataSeries.Contains(series))
             {
-                indexMode = IndexMode.None;
+                indexMode = IndexMode.OutOfRange;
                 return double.NaN;
             }
 
             if (_cursorDataPointValues == null)
             {
-                indexMode = IndexMode.None;
+                indexMode = IndexMode.OutOfRange;
                 return double.NaN;
             }
 
@@ -747,7 +747,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                 // The cursor's value is carried across to the new series. Where no index is found,
                 // 0 is used.
                 double index = GetIndexForSeries(seriesToSet, out var indexMode);
-                positionChanged = SetSeriesAttachedToCursor(seriesToSet, indexMode == IndexMode.None ? 0 : index, propagateSync, useCursorSmartLoader);
+                positionChanged = SetSeriesAttachedToCursor(seriesToSet, indexMode == IndexMode.OutOfRange ? 0 : index, propagateSync, useCursorSmartLoader);
             }
         }
         finally
@@ -768,7 +768,7 @@ public class SingleDataCursor1Index : SingleDataCursor
 
     public override bool CheckRangeValidity()
     {
-        return IndexMode != IndexMode.None;
+        return IndexMode != IndexMode.OutOfRange;
     }
 
     public override bool IsSeriesSupported(IDataSeries series)
@@ -795,7 +795,7 @@ public class SingleDataCursor1Index : SingleDataCursor
         _lock.EnterReadLock();
         try
         {
-            if (_series == null || _indexMode == IndexMode.None)
+            if (_series == null || _indexMode == IndexMode.OutOfRange)
             {
                 return null;
             }
@@ -1021,11 +1021,11 @@ public class SingleDataCursor1Index : SingleDataCursor
                 // the mode becomes None, so the cursor counts as not placed.
                 if (!CanMoveToIndex(index))
                 {
-                    _indexMode = IndexMode.None;
+                    _indexMode = IndexMode.OutOfRange;
                 }
                 else
                 {
-                    _indexMode = index.HasDecimals() ? IndexMode.Decimal : IndexMode.Natural;
+                    _indexMode = index.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
                 }
                 UpdateIndexValue(true, propagateSync);
             }
@@ -1054,12 +1054,12 @@ public class SingleDataCursor1Index : SingleDataCursor
             // case only the mode is restored.
             if (index == _index)
             {
-                if (_indexMode == IndexMode.None)
+                if (_indexMode == IndexMode.OutOfRange)
                 {
                     _lock.EnterWriteLock();
                     try
                     {
-                        _indexMode = index.HasDecimals() ? IndexMode.Decimal : IndexMode.Natural;
+                        _indexMode = index.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
                         UpdateIndexValue(updateDataCursorReferenceDimension, propagateSync);
                     }
                     finally { _lock.ExitWriteLock(); }
@@ -1076,7 +1076,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                 try
                 {
                     _index = index;
-                    _indexMode = IndexMode.Decimal;
+                    _indexMode = IndexMode.BetweenTwoPoints;
                     UpdateIndexValue(updateDataCursorReferenceDimension, propagateSync);
                 }
                 finally { _lock.ExitWriteLock(); }
@@ -1105,7 +1105,7 @@ public class SingleDataCursor1Index : SingleDataCursor
 
             // The same natural index still refreshes the cached values and reports true. The write
             // lock is not taken here.
-            if (_indexMode == IndexMode.Natural && ((int)_index) == index)
+            if (_indexMode == IndexMode.OnDataPoint && ((int)_index) == index)
             {
                 UpdateIndexValue(updateDataCursorReferenceDimension, propagateSync);
                 return true;
@@ -1115,7 +1115,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             try
             {
                 _index = index;
-                _indexMode = IndexMode.Natural;
+                _indexMode = IndexMode.OnDataPoint;
                 UpdateIndexValue(updateDataCursorReferenceDimension, propagateSync);
             }
             finally { _lock.ExitWriteLock(); }
@@ -1190,7 +1190,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             }
 
             double index = double.NaN;
-            IndexMode indexMode = IndexMode.None;
+            IndexMode indexMode = IndexMode.OutOfRange;
             ISeries1Index seriesWhereToSearch = _series;
             // When the attached series has been emptied, the cursor value is looked up in the
             // first other cursor series that still has points. index stays NaN and indexMode stays
@@ -1251,11 +1251,11 @@ public class SingleDataCursor1Index : SingleDataCursor
             if (seriesWhereToSearch != _series)
             {
                 oldSeries = _series;
-                positionChanged = SetSeriesAttachedToCursor(seriesWhereToSearch, indexMode == IndexMode.None ? 0 : index, false, false);
+                positionChanged = SetSeriesAttachedToCursor(seriesWhereToSearch, indexMode == IndexMode.OutOfRange ? 0 : index, false, false);
             }
             else
             {
-                if (indexMode != IndexMode.None)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     positionChanged = MoveToIndexWithoutNotification(index, false);
                 }
@@ -1271,12 +1271,12 @@ public class SingleDataCursor1Index : SingleDataCursor
                     {
                         // The series is empty and no other series has points. The cursor is
                         // cleared once, and only a real change from a valid position is reported.
-                        if (_indexMode != IndexMode.None)
+                        if (_indexMode != IndexMode.OutOfRange)
                         {
                             _lock.EnterWriteLock();
                             try
                             {
-                                _indexMode = IndexMode.None;
+                                _indexMode = IndexMode.OutOfRange;
                                 _index = double.NaN;
                                 // With false and no propagateSync, the reference dimension is left
                                 // as it is. Only the cached values are refreshed, and they become

@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         }
 
         // A position between points never counts as the end, even when it lies past count - 1.
-        if( IndexMode2 == IndexMode.Indexes && _index2 >= count - 1 )
+        if( IndexMode2 == IndexMode.OnDataPoint && _index2 >= count - 1 )
         {
           isAtEnd = true;
         }
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       get
       {
-        if( IndexMode2 == IndexMode.None )
+        if( IndexMode2 == IndexMode.OutOfRange )
         {
           // The second index is undefined when IndexMode2 is None, so reading it throws rather
           // than returning a stale or NaN value.
@@ -94,10 +94,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       {
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             return _index > 0;
           default:
             break;
@@ -114,10 +114,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         // because that index picks which row's length limits the move.
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             break;
           default:
             throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX", typeof( SingleDataCursor2Indexes ) ) );
@@ -125,13 +125,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
+          case IndexMode.OnDataPoint:
             // The point count along the first axis can differ per second index, so the limit is
             // the length of the row at (int)_index2.
             return _index < Series2Indexes.GetPointCountAtIndex2( (int)_index2 ) - 1;
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.BetweenTwoPoints:
             // Between two rows on the second axis, both neighbouring rows must still have a point
             // after _index. Otherwise one side of the interpolation would fall off the end.
             return _index < Series2Indexes.GetPointCountAtIndex2( (int)_index2 ) - 1 &&
@@ -150,10 +150,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       {
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             return _index2 > 0;
           default:
             break;
@@ -170,10 +170,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         // length limits the second axis.
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             break;
           default:
             throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2", typeof( SingleDataCursor2Indexes ) ) );
@@ -181,11 +181,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
+          case IndexMode.OnDataPoint:
             return _index2 < Series2Indexes.GetPointCountAtIndex1( (int)_index ) - 1;
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.BetweenTwoPoints:
             // With _index fractional, both rows (int)_index and (int)_index + 1 must allow the
             // step. For _index 1.5 and row lengths 10 and 8, _index2 can go up to 6 at most.
             return _index2 < Series2Indexes.GetPointCountAtIndex1( (int)_index ) - 1 &&
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       SnapToPointOnIndex1 = snapToPointOnIndex1;
       SnapToPointOnIndex2 = snapToPointOnIndex2;
 
-      IndexMode2 = IndexMode.Indexes;
+      IndexMode2 = IndexMode.OnDataPoint;
       _index2 = 0;
 
       // This must run after Series2Indexes and IndexMode2 are set, because moving to the end reads
@@ -243,18 +243,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         case IndexNumberForSeries2Indexes.Index1:
           // Searching along the first axis needs a fixed second index, so it gives up when the
           // second axis has no position.
-          if( IndexMode2 == IndexMode.None )
+          if( IndexMode2 == IndexMode.OutOfRange )
           {
             index = 0;
-            return IndexMode.None;
+            return IndexMode.OutOfRange;
           }
 
           return TryGetSeriesIndex1( cursorDataPointValues.CursorValueForReferenceDimension, cursorDataPointValues.ReferenceDimension, Index2, out index, SnapToPointOnIndex1 );
         case IndexNumberForSeries2Indexes.Index2:
-          if( IndexMode == IndexMode.None )
+          if( IndexMode == IndexMode.OutOfRange )
           {
             index = 0;
-            return IndexMode.None;
+            return IndexMode.OutOfRange;
           }
 
           return TryGetSeriesIndex2( cursorDataPointValues.CursorValueForReferenceDimension, cursorDataPointValues.ReferenceDimension, Index, out index, SnapToPointOnIndex2 );
@@ -403,8 +403,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         _index = index;
         _index2 = index2;
 
-        _indexMode = index.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-        IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+        _indexMode = index.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+        IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 
         // If the pair is not a valid position, each axis is checked on its own. An axis whose
         // index falls outside the row (or the two rows, when the other index is fractional) gets
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 index >= series.GetPointCountAtIndex2( (int)index2 ) ||
                 index >= series.GetPointCountAtIndex2( (int)index2 + 1 ) )
             {
-              _indexMode = IndexMode.None;
+              _indexMode = IndexMode.OutOfRange;
             }
           }
           else
@@ -425,7 +425,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             if( index < 0 ||
                 index >= series.GetPointCountAtIndex2( (int)index2 ) )
             {
-              _indexMode = IndexMode.None;
+              _indexMode = IndexMode.OutOfRange;
             }
           }
 
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 index2 >= series.GetPointCountAtIndex1( (int)index ) ||
                 index2 >= series.GetPointCountAtIndex1( (int)index + 1 ) )
             {
-              IndexMode2 = IndexMode.None;
+              IndexMode2 = IndexMode.OutOfRange;
             }
           }
           else
@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             if( index2 < 0 ||
                 index2 >= series.GetPointCountAtIndex1( (int)index ) )
             {
-              IndexMode2 = IndexMode.None;
+              IndexMode2 = IndexMode.OutOfRange;
             }
           }
         }
@@ -501,14 +501,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
       switch( IndexMode2 )
       {
-        case IndexMode.Indexes:
+        case IndexMode.OnDataPoint:
           // A whole index steps back one point. A fractional one, such as 3.4, snaps down to 3,
           // the point just before it.
           _index2 = (int)_index2 - 1;
           break;
-        case IndexMode.IndexesAndDecimals:
+        case IndexMode.BetweenTwoPoints:
           _index2 = (int)_index2;
-          IndexMode2 = IndexMode.Indexes;
+          IndexMode2 = IndexMode.OnDataPoint;
           break;
       }
 
@@ -528,7 +528,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // Both whole and fractional indexes go to the next whole point: 3 and 3.4 both become 4.
       _index2 = (int)_index2 + 1;
 
-      IndexMode2 = IndexMode.Indexes;
+      IndexMode2 = IndexMode.OnDataPoint;
       UpdateIndexValue( true, true );
       NotifyPositionChanged( true );
 
@@ -551,8 +551,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         throw new InvalidOperationException( LocalizationRetriever.GetString( "DATACURSOR_ERR_ILLEGALMOVE", typeof( DataCursor ) ) );
       }
 
-      if( _indexMode == IndexMode.Indexes && (int)_index == index1 &&
-          IndexMode2 == IndexMode.Indexes && (int)_index2 == index2 )
+      if( _indexMode == IndexMode.OnDataPoint && (int)_index == index1 &&
+          IndexMode2 == IndexMode.OnDataPoint && (int)_index2 == index2 )
       {
         return;
       }
@@ -560,8 +560,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = IndexMode.Indexes;
-      IndexMode2 = IndexMode.Indexes;
+      _indexMode = IndexMode.OnDataPoint;
+      IndexMode2 = IndexMode.OnDataPoint;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
       NotifyPositionChanged( propagateSync, useCursorSmartLoader );
     }
@@ -578,10 +578,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // position back.
       if( _index.Equals( index1 ) && _index2.Equals( index2 ) )
       {
-        if( _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+        if( _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
         {
-          _indexMode = index1.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-          IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+          _indexMode = index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+          IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
         }
         UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
         NotifyPositionChanged( propagateSync, useCursorSmartLoader );
@@ -599,8 +599,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = index1.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-      IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+      _indexMode = index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+      IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
       NotifyPositionChanged( propagateSync, useCursorSmartLoader );
     }
@@ -624,12 +624,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     /// </summary>
     public void GetIndexesForSeries( ISeries2Indexes series, out double index1, out IndexMode indexMode1, out double index2, out IndexMode indexMode2 )
     {
-      indexMode1 = IndexMode.None;
-      indexMode2 = IndexMode.None;
+      indexMode1 = IndexMode.OutOfRange;
+      indexMode2 = IndexMode.OutOfRange;
       index1 = double.NaN;
       index2 = double.NaN;
 
-      if( _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+      if( _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
       {
         return;
       }
@@ -705,7 +705,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       GetIndexesForSeries( seriesWithBothIndex, out double indexFirst, out var indexFirstMode, out double indexSecond, out var indexSecondMode );
       // If the position cannot be carried over to the new series, the cursor starts at the first
       // point.
-      if( indexFirstMode == IndexMode.None || indexSecondMode == IndexMode.None )
+      if( indexFirstMode == IndexMode.OutOfRange || indexSecondMode == IndexMode.OutOfRange )
       {
         indexFirst = 0;
         indexSecond = 0;
@@ -716,7 +716,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
     public override bool CheckRangeValidity()
     {
-      return IndexMode != IndexMode.None && IndexMode2 != IndexMode.None;
+      return IndexMode != IndexMode.OutOfRange && IndexMode2 != IndexMode.OutOfRange;
     }
 
     public override bool IsSeriesSupported( IDataSeries series )
@@ -750,8 +750,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = double.NaN;
       _index2 = double.NaN;
 
-      _indexMode = IndexMode.None;
-      IndexMode2 = IndexMode.None;
+      _indexMode = IndexMode.OutOfRange;
+      IndexMode2 = IndexMode.OutOfRange;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
     }
 
@@ -854,8 +854,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = IndexMode.Indexes;
-      IndexMode2 = IndexMode.Indexes;
+      _indexMode = IndexMode.OnDataPoint;
+      IndexMode2 = IndexMode.OnDataPoint;
 
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
 
@@ -888,7 +888,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       var seriesDimension = Series2Indexes[seriesDimensionType];
 
-      if( seriesDimension == null || _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+      if( seriesDimension == null || _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
       {
         return null;
       }
@@ -1125,7 +1125,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           }
         }
 
-        if( indexMode1 != IndexMode.None && indexMode2 != IndexMode.None && CanMoveToIndexes( index1, index2 ) )
+        if( indexMode1 != IndexMode.OutOfRange && indexMode2 != IndexMode.OutOfRange && CanMoveToIndexes( index1, index2 ) )
         {
           MoveToIndexes( index1, index2, false, false, false );
         }

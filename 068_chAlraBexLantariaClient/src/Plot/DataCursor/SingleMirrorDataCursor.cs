@@ -75,7 +75,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
         {
             this.SingleDataCursorA.SetOutOfRange(false);
 
-            if (this.SingleDataCursorB.IndexMode == IndexMode.None)
+            if (this.SingleDataCursorB.IndexMode == IndexMode.OutOfRange)
             {
                 return;
             }
@@ -85,7 +85,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
                 this.SingleDataCursorB.MoveToEnd();
             }
         }
-        else if (this.SingleDataCursorA.IndexMode != IndexMode.None)
+        else if (this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
         {
             // Full spectrum: the cursors are spread to the two ends only when both sit at the same
             // index. This happens, for example, right after both were created at the same default.
@@ -356,7 +356,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
                 ? this.SingleDataCursorB
                 : this.SingleDataCursorA;
 
-        if (otherSingleDataCursorToMove == null || singleDataCursorMoved.IndexMode == IndexMode.None)
+        if (otherSingleDataCursorToMove == null || singleDataCursorMoved.IndexMode == IndexMode.OutOfRange)
         {
             return;
         }
@@ -367,7 +367,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             // Looks up the opposite value, e.g. a cursor at 2.5 moves the other one to -2.5.
             var indexMode = this.Series1Index.GetIndex(new CursorDataPointValues(dimension, valueOfCurveAtIndex * FactorValueForMirror), out var newIndex);
 
-            if (indexMode != IndexMode.None)
+            if (indexMode != IndexMode.OutOfRange)
             {
                 if (cursorSyncEventArgs != null)
                 {
@@ -412,21 +412,21 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
     {
         var isSeriesFullSpectrum = this.IsSeriesFullSpectrum;
         double cursorIndex = double.NaN;
-        var indexModeB = IndexMode.None;
-        var indexModeA = IndexMode.None;
+        var indexModeB = IndexMode.OutOfRange;
+        var indexModeA = IndexMode.OutOfRange;
         var previousSeries = Series1Index;
         #region Find number of points
         
         if (this.Series1Index.PointCount > 0)
         {
         
-            if (this.SingleDataCursorB.IndexMode != IndexMode.None)
+            if (this.SingleDataCursorB.IndexMode != IndexMode.OutOfRange)
             {
                 cursorIndex = this.SingleDataCursorB.Index;
                 indexModeB = this.SingleDataCursorB.IndexMode;
             }
         
-            if (isSeriesFullSpectrum && this.SingleDataCursorA.IndexMode != IndexMode.None)
+            if (isSeriesFullSpectrum && this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
             {
                 indexModeA = this.SingleDataCursorA.IndexMode;
             }
@@ -445,13 +445,13 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             }
         }
 
-        if (indexModeB == IndexMode.None)
+        if (indexModeB == IndexMode.OutOfRange)
         {
             if (this.Series1Index.PointCount > 0)
             {
                 this.SingleDataCursorB.MoveToEnd();
             }
-            else if (this.SingleDataCursorB.IndexMode != IndexMode.None)
+            else if (this.SingleDataCursorB.IndexMode != IndexMode.OutOfRange)
             {
                 this.SingleDataCursorB.SetOutOfRange(false);
             }
@@ -467,13 +467,13 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
 
         if (isSeriesFullSpectrum)
         {
-            if (indexModeA == IndexMode.None)
+            if (indexModeA == IndexMode.OutOfRange)
             {
                 if (this.Series1Index.PointCount > 0)
                 {
                     this.SingleDataCursorA.MoveToBeginning();
                 }
-                else if (this.SingleDataCursorA.IndexMode != IndexMode.None)
+                else if (this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
                 {
                     this.SingleDataCursorA.SetOutOfRange(false);
                 }
