@@ -313,8 +313,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     // With baseline off, new baseline data leaves the values untouched.
                     case BaselineMode.Off:
                         break;
-                    case BaselineMode.FrequencyAndSpeedLimitation:
-                    case BaselineMode.MaximumAndSpeedLimitation:
+                    case BaselineMode.Overlaid:
+                    case BaselineMode.Deviation:
                         InitializeValues();
                         break;
                     default:

@@ -46,7 +46,7 @@ public class CurveCorbitSeriesAdapter : CurveSeries2IndexesAdapter
         {
             // When the second index is the fixed one, orbit changes move the plotted points, so
             // they are passed on to listeners.
-            if (ConstantIndexNumber == IndexNumberForSeries2Indexes.Second)
+            if (ConstantIndexNumber == IndexNumberForSeries2Indexes.Index2)
             {
                 itemsChanges.Add(currentOperation);
             }
@@ -59,7 +59,7 @@ public class CurveCorbitSeriesAdapter : CurveSeries2IndexesAdapter
                     constantIndex--;
                 }
             }
-            else if ((currentOperation.Key == OperationType.Insert) && (currentOperation.Value <= constantIndex))
+            else if ((currentOperation.Key == OperationType.Add) && (currentOperation.Value <= constantIndex))
             {
                 // An insertion at or before the fixed orbit pushes it up by one.
                 constantIndex++;
@@ -75,7 +75,7 @@ public class CurveCorbitSeriesAdapter : CurveSeries2IndexesAdapter
     private void OnSeriesAllOrbitRemoved(CorbitSeries series, System.EventArgs args)
     {
         // When the first index is the fixed one, no point notification is raised here.
-        if (ConstantIndexNumber == IndexNumberForSeries2Indexes.Second)
+        if (ConstantIndexNumber == IndexNumberForSeries2Indexes.Index2)
         {
             NotifyAllPointsRemoved();
         }

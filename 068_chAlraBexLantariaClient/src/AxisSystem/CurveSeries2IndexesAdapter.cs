@@ -105,7 +105,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                     }
                 // Undefined has no fixed axis to read along, so every accessor rejects it in the
                 // same way.
-                case IndexNumberForSeries2Indexes.Undefined:
+                case IndexNumberForSeries2Indexes.None:
                     throw new NotSupportedException("Undefined constant index number.");
                 default:
                     throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -146,7 +146,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetValue(m_constantIndex, index, seriesDimension, out value);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetValue(index, m_constantIndex, seriesDimension, out value);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -171,7 +171,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetFsdValue(m_constantIndex, index, seriesDimension, out fsdValue);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetFsdValue(index, m_constantIndex, seriesDimension, out fsdValue);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -197,7 +197,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetValuesAtIndex1<T>(m_constantIndex, seriesDimension);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetValuesAtIndex2<T>(m_constantIndex, seriesDimension);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -220,7 +220,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetFsdValuesAtIndex1(m_constantIndex, seriesDimension);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetFsdValuesAtIndex2(m_constantIndex, seriesDimension);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -246,7 +246,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetDecibelValue(m_constantIndex, index, seriesDimension, out value);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetDecibelValue(index, m_constantIndex, seriesDimension, out value);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -271,7 +271,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetDecibelFsdValue(m_constantIndex, index, seriesDimension, out fsdValue);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetDecibelFsdValue(index, m_constantIndex, seriesDimension, out fsdValue);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -295,7 +295,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetDecibelValuesAtIndex1<T>(m_constantIndex, seriesDimension);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetDecibelValuesAtIndex2<T>(m_constantIndex, seriesDimension);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");
@@ -318,7 +318,7 @@ public class CurveSeries2IndexesAdapter(ISeries2Indexes series, double constantI
                 return m_series.GetDecibelFsdValuesAtIndex1(m_constantIndex, seriesDimension);
             case IndexNumberForSeries2Indexes.Index2:
                 return m_series.GetDecibelFsdValuesAtIndex2(m_constantIndex, seriesDimension);
-            case IndexNumberForSeries2Indexes.Undefined:
+            case IndexNumberForSeries2Indexes.None:
                 throw new NotSupportedException("Undefined constant index number.");
             default:
                 throw new NotSupportedException($"Unsupported {nameof(IndexNumberForSeries2Indexes)}: {m_constantIndexNumber}.");

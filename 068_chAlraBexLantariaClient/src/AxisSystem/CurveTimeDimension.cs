@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     {
                         switch (itemsChange.Key)
                         {
-                            case OperationType.Insert:
+                            case OperationType.Add:
                                 // An out-of-range index is logged and skipped so the remaining
                                 // changes in the batch still apply.
                                 try

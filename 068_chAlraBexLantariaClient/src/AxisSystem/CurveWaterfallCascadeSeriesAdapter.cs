@@ -81,7 +81,7 @@ public class CurveWaterfallCascadeSeriesAdapter : CurveSeries2IndexesAdapter
             }
             else
             {
-                if (changedItem.Key == OperationType.Removed)
+                if (changedItem.Key == OperationType.Remove)
                 {
                     // Removing an entry below the displayed one shifts it down by one. For
                     // example, with the index at 5, removing 2 gives 4; removing 5 itself leaves
@@ -91,7 +91,7 @@ public class CurveWaterfallCascadeSeriesAdapter : CurveSeries2IndexesAdapter
                         --modifiedConstantIndex;
                     }
                 }
-                else if (changedItem.Key == OperationType.Inserted)
+                else if (changedItem.Key == OperationType.Add)
                 {
                     // Inserting at or below the displayed index pushes it up by one. For example,
                     // with the index at 5, inserting at 5 gives 6.

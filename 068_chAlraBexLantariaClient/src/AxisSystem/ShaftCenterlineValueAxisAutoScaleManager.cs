@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					var rangeSpan = maxRange.Max - maxRange.Min - (pair.Value.Max - pair.Value.Min);
 					if (rangeSpan > 0)
 					{
-						if (pair.Key.MaxScaleMode == ScaleMode.Automatic && pair.Key.MinScaleMode == ScaleMode.Automatic)
+						if (pair.Key.MaxScaleMode == ScaleMode.Auto && pair.Key.MinScaleMode == ScaleMode.Auto)
 						{
 							// Both ends are automatic, so the extra span is split evenly and the
 							// range stays centred on its data.
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 							pair.Key.SetRange(pair.Value.Min, pair.Value.Max);
 							RegisterValueAxisEvents(pair.Key);
 						}
-						else if (pair.Key.MaxScaleMode == ScaleMode.Automatic)
+						else if (pair.Key.MaxScaleMode == ScaleMode.Auto)
 						{
 							// Only Max is automatic, so the whole difference goes on top and the
 							// fixed Min is left untouched.
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 							pair.Key.RangeMax = pair.Value.Max;
 							RegisterValueAxisEvents(pair.Key);
 						}
-						else if (pair.Key.MinScaleMode == ScaleMode.Automatic)
+						else if (pair.Key.MinScaleMode == ScaleMode.Auto)
 						{
 							pair.Value.Min -= rangeSpan;
 
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 							RegisterValueAxisEvents(pair.Key);
 						}
 					}
-					else if (pair.Key.MaxScaleMode == ScaleMode.Automatic && pair.Key.MinScaleMode == ScaleMode.Automatic)
+					else if (pair.Key.MaxScaleMode == ScaleMode.Auto && pair.Key.MinScaleMode == ScaleMode.Auto)
 					{
 						UnregisterValueAxisEvents(pair.Key);
 						pair.Key.SetRange(pair.Value.Min, pair.Value.Max);
@@ -107,14 +107,14 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					}
 					else
 					{
-						if (pair.Key.MaxScaleMode == ScaleMode.Automatic)
+						if (pair.Key.MaxScaleMode == ScaleMode.Auto)
 						{
 							UnregisterValueAxisEvents(pair.Key);
 							pair.Key.RangeMax = pair.Value.Max;
 							RegisterValueAxisEvents(pair.Key);
 						}
 
-						if (pair.Key.MinScaleMode == ScaleMode.Automatic)
+						if (pair.Key.MinScaleMode == ScaleMode.Auto)
 						{
 							UnregisterValueAxisEvents(pair.Key);
 							pair.Key.RangeMin = pair.Value.Min;
@@ -171,12 +171,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 							{
 								// Only automatic ends are widened, and only outward. A fixed limit
 								// is never overridden by the clearance circle.
-								if (pair.Key.MinScaleMode == ScaleMode.Automatic && horizontalRange.Min < pair.Value.Min)
+								if (pair.Key.MinScaleMode == ScaleMode.Auto && horizontalRange.Min < pair.Value.Min)
 								{
 									pair.Value.Min = horizontalRange.Min;
 								}
 
-								if (pair.Key.MaxScaleMode == ScaleMode.Automatic && horizontalRange.Max > pair.Value.Max)
+								if (pair.Key.MaxScaleMode == ScaleMode.Auto && horizontalRange.Max > pair.Value.Max)
 								{
 									pair.Value.Max = horizontalRange.Max;
 								}
@@ -186,12 +186,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						{
 							if (TryGetBearingCircleVerticalRange(pair.Key,valueMode, out var verticalRange))
 							{
-								if (pair.Key.MinScaleMode == ScaleMode.Automatic && verticalRange.Min < pair.Value.Min)
+								if (pair.Key.MinScaleMode == ScaleMode.Auto && verticalRange.Min < pair.Value.Min)
 								{
 									pair.Value.Min = verticalRange.Min;
 								}
 
-								if (pair.Key.MaxScaleMode == ScaleMode.Automatic && verticalRange.Max > pair.Value.Max)
+								if (pair.Key.MaxScaleMode == ScaleMode.Auto && verticalRange.Max > pair.Value.Max)
 								{
 									pair.Value.Max = verticalRange.Max;
 								}

@@ -102,8 +102,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
             // The order is reversed when the pole numbering direction and the rotation direction
             // disagree. Counter-clockwise numbering matches clockwise rotation.
-            var isTheSameClockwiseDir = (poleSeriesConfiguration.PolesNumerotationDirection == RotationDirection.CounterClockWise) ==
-                                        (seriesDimension.Series.SeriesConfiguration.RotationDirection == RotationDirection.ClockWise);
+            var isTheSameClockwiseDir = (poleSeriesConfiguration.PolesNumerotationDirection == RotationDirection.CounterClockwise) ==
+                                        (seriesDimension.Series.SeriesConfiguration.RotationDirection == RotationDirection.Clockwise);
 
             // This also replaces m_poleIndexMap, which the index conversions use afterwards.
             LantariaStepSeriesOrdering.OrderPoleAndAmplitudeValues(isTheSameClockwiseDir, poleValues, amplitudeValues, out poleValuesSorted, out amplitudeSorted, out m_poleIndexMap);

@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 new( plotMeasurement,
                      axisSystem,
                      plotSingleDataDimension,
-                     SingleDataPlotModel.SupportsBaseline ? SingleDataPlotModel.BaselineMode : BaselineMode.None,
+                     SingleDataPlotModel.SupportsBaseline ? SingleDataPlotModel.BaselineMode : BaselineMode.Off,
                      SingleDataPlotModel.ApplySlowRollCompensation,
                      axisSystem.Active)
                 { ChartPositionIndex = chartPositionIndex };

@@ -152,15 +152,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataAmplitude))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataPhase))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataFrequency))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (!axis.AxisPositionGroup.AllowFdr) {
                 valueAxis.MinScaleMode = ScaleMode.Auto;
                 valueAxis.MaxScaleMode = ScaleMode.Auto;

@@ -29,7 +29,7 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
 
     public override double PerformancePlotOverhead => PLOT_OVERHEAD;
 
-    public override DataCategory DataCategory => DataCategory.PeakToPeak;
+    public override DataCategory DataCategory => DataCategory.Collected;
 
     public override SeriesDimensionType BaseDimensionType => XDimensionType;
 

@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override DataCategory DataCategory
         {
-            get { return DataCategory.BriletroPhysics; }
+            get { return DataCategory.SinglePoint; }
         }
 
         public Guid XSeriesDataIdentifierId
@@ -572,8 +572,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         new AxisPosition(AxisId.CartesianY, SubAreaComponentType.CorrelationMain)))
                 {
                     valueAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr
-                        ? ValueMode.QuantityAmplitudeFd
-                        : ValueMode.PkPkAmplitudeTd;
+                        ? ValueMode.Fsd
+                        : ValueMode.EngineeringUnits;
                 }
             }
             else

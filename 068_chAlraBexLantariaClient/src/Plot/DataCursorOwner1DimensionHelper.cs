@@ -59,10 +59,10 @@ public static class DataCursorOwner1DimensionHelper
         // unboxing casts throw InvalidCastException.
         switch (dimension.SeriesDimension.ValuesType)
         {
-            case SeriesDimensionValuesType.Floating:
+            case SeriesDimensionValuesType.Float:
                 curveIndexMode = ((IValueDimension)dimension).GetIndex((float)(object)value, out curveIndex);
                 break;
-            case SeriesDimensionValuesType.Long:
+            case SeriesDimensionValuesType.DateTime:
                 curveIndexMode = ((ITimeDimension)dimension).GetIndex((DateTime)(object)value, out curveIndex);
                 break;
 

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// <summary>
 		/// True if not live data, or Historical, or (Live and the live data are valid)
 		/// </summary>
-		public bool IsValidData { get { return !IsLiveData || DataSettingMode == DataSettingMode.Historical || (m_isLastLiveDataValid && DataSettingMode == DataSettingMode.Live); } }
+		public bool IsValidData { get { return !IsLiveData || DataSettingMode == DataSettingMode.SpecificValue || (m_isLastLiveDataValid && DataSettingMode == DataSettingMode.LastValue); } }
 
 		public bool HasBaselineDefined { get { return Series is IBaselineSeries && ((IBaselineSeries) Series).IsBaselineDefined; } }
 
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				if (m_dataSettingMode != value)
 				{
 					m_dataSettingMode = value;
-					if (m_dataSettingMode == DataSettingMode.Live)
+					if (m_dataSettingMode == DataSettingMode.LastValue)
 					{
 						DisplayLastValue();
 					}
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			m_currentDisplayDateTime = currentDisplayDateTime;
 
 			Identifier = Guid.NewGuid();
-			m_dataSettingMode = DataSettingMode.Live;
+			m_dataSettingMode = DataSettingMode.LastValue;
 			RegisterSeriesEvents();
 		}
 
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// The index is stored even when there is no data, so later refreshes and baseline
 			// checks see the failed lookup rather than the previous point.
 			m_currentDataIndex = index;
-			if (operationResult != IndexMode.NoData)
+			if (operationResult != IndexMode.OutOfRange)
 			{
 				IsInterpolledData = operationResult == IndexMode.BetweenTwoPoints;
 				UpdateValueAndNotify(index);
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				// With slow-roll compensation the baseline choice is passed to the series:
 				// Deviation maps to a full baseline, any other mode to none.
-				Series.GetValueForBaselineMode(index, plotMeasurementDimension.SeriesDimension, Series[SeriesDimensionType.Time], plotMeasurementDimension.BaseLineMode == BaselineMode.Deviation ? ChartSeriesBaselineMode.Full : ChartSeriesBaselineMode.Off, true, out res);
+				Series.GetValueForBaselineMode(index, plotMeasurementDimension.SeriesDimension, Series[SeriesDimensionType.Time], plotMeasurementDimension.BaseLineMode == BaselineMode.Deviation ? ChartSeriesBaselineMode.Deviation : ChartSeriesBaselineMode.Measure, true, out res);
 			}
 			else
 			{
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// </summary>
 		protected void RefreshValues()
 		{
-			if (DataSettingMode == DataSettingMode.Live && m_mostRecentDataIndex != -1)
+			if (DataSettingMode == DataSettingMode.LastValue && m_mostRecentDataIndex != -1)
 			{
 				UpdateValueAndNotify(m_mostRecentDataIndex);
 			}
@@ -391,11 +391,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// is refreshed on every change, including in Historical mode, for later use by
 			// RefreshValues.
 			m_mostRecentDataIndex = Series.PointCount - 1;
-			if (m_dataSettingMode == DataSettingMode.Live)
+			if (m_dataSettingMode == DataSettingMode.LastValue)
 			{
 				// Only an insert at the newest index moves a live display; an update or removal of
 				// older points, or an insert in the middle, leaves the shown value alone.
-				if (e.ItemsChanges.Where(i => i.Key == OperationType.Insert).Select(i => i.Value).Contains((int) m_mostRecentDataIndex))
+				if (e.ItemsChanges.Where(i => i.Key == OperationType.Add).Select(i => i.Value).Contains((int) m_mostRecentDataIndex))
 				{
 					m_currentDataIndex = m_mostRecentDataIndex;
 					UpdateValueAndNotify(m_mostRecentDataIndex);

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public override double PerformancePlotOverhead { get { return PLOT_OVERHEAD; } }
 
         public override Lantaria.Common.Configuration.DataCategory DataCategory {
-            get { return Lantaria.Common.Configuration.DataCategory.DataLogger; }
+            get { return Lantaria.Common.Configuration.DataCategory.Collected; }
         }
 
         public override SeriesDimensionType CursorSyncSeriesDimensionType {
@@ -135,15 +135,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return true;
             }
 
-            LongWaveformEntityDataSourceWrapper longWaveformDataSourceWrapper = dataSourceWrapper as LongWaveformEntityDataSourceWrapper;
+            IWaveformPointDataEntityDataSourceWrapper longWaveformDataSourceWrapper = dataSourceWrapper as IWaveformPointDataEntityDataSourceWrapper;
             // Tests the type again rather than the cast result; when this passes, the cast above
             // is not null.
-            if (!(dataSourceWrapper is LongWaveformEntityDataSourceWrapper)) {
+            if (!(dataSourceWrapper is IWaveformPointDataEntityDataSourceWrapper)) {
                 return false;
             }
             
             // Only wrappers in long sampling mode are accepted.
-            return longWaveformDataSourceWrapper.SamplingMode == SamplingMode.Long;
+            return longWaveformDataSourceWrapper.SamplingMode == SamplingMode.HighSpeed;
         }
 
         public override IEnumerable<ISeriesDimensionRange> GetDimensionRanges(bool includeHiddenChartDimensions) {

@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public BaselineMode PreviousBaselineMode { get; private set; }
 
-        public override DataCategory DataCategory => DataCategory.Waveform;
+        public override DataCategory DataCategory => DataCategory.Collected;
 
         public Guid OrbitMainXAxisPositionGroupId { get; } = StandardAxisPositionGroupId.OrbitMainXAxisPositionGroupId;
 
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 if (axis is ValueAxis valueAxis)
                 {
-                    valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyAnalysis : ValueMode.Standard;
+                    valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                 }
             }
         }
@@ -841,7 +841,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Curves get the model's mode only while baseline is supported, otherwise None, so
                 // the stored mode survives a temporary lack of support.
-                curve.BaselineMode = SupportsBaseline ? BaselineMode : Client.Plot.BaselineMode.None;
+                curve.BaselineMode = SupportsBaseline ? BaselineMode : Client.Plot.BaselineMode.Off;
             }
         }
 

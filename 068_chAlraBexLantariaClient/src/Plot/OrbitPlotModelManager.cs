@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Baseline mode is applied only when the plot supports it; otherwise values are
             // absolute.
             var curve = xySystem.CreateCurve(series, SeriesDimensionType.X, SeriesDimensionType.Y,
-                m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : BaselineMode.Absolute, false);
+                m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : BaselineMode.Off, false);
 
             var xCurveValueDimension = (CurveValueDimension)curve[SeriesDimensionType.X];
             // X of the orbit uses the X axis overload from the base class with the curve's
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var waveformCurve = waveformSystem.CreateCurve(series, m_orbitPlotModel.XDimensionType,
                 ySeriesDimensionType, m_orbitPlotModel.SupportsBaseline
                     ? m_orbitPlotModel.BaselineMode
-                    : BaselineMode.Absolute, false);
+                    : BaselineMode.Off, false);
 
             // Position 0 draws the X channel, 1 the Y channel, so both waveforms stack inside the
             // shared system.

@@ -582,7 +582,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     // Live data counts only in temporal mode. A live plot with no timestamp still
                     // sends a time marker, whose time is the default DateTime value.
-                    bool isLiveData = synchronizationPlot.IsLiveData && synchronizationPlot.DataSettingMode == DataSettingMode.Temporal;
+                    bool isLiveData = synchronizationPlot.IsLiveData && synchronizationPlot.DataSettingMode == DataSettingMode.LastValue;
                     DateTime startTimeOfLiveData = default;
 
                     if (synchronizationPlot.SpecificValueTimestamp.HasValue)
@@ -830,7 +830,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             lock (_seriesDocumentModels)
             {
                 // Here the snapshot is materialised inside the lock.
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Snapshot).ToArray();
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Collected).ToArray();
             }
 
             if (seriesDocumentModels.Any())
@@ -847,7 +847,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // This query is deferred and is evaluated outside the lock, in both the Any check
                 // and the ForEach.
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Snapshot);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Collected);
             }
 
             if (seriesDocumentModels.Any())
@@ -862,7 +862,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             lock (_seriesDocumentModels)
             {
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Temporal);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.SinglePoint);
             }
 
             if (seriesDocumentModels.Any())
@@ -877,7 +877,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             lock (_seriesDocumentModels)
             {
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Temporal);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.SinglePoint);
             }
 
             if (seriesDocumentModels.Any())

@@ -560,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void InitializeDataCursorSmartLoadingSettings()
         {
             // DataCursor
-            if (DataCategory == DataCategory.Variables)
+            if (DataCategory == DataCategory.SinglePoint)
             {
                 _countOfItemsToLoadForSelectedCurve = DATA_CURSOR_SMART_LOADING_NB_VARIABLES_ITEMS_TO_LOAD_FOR_SELECTED_CURVE;
                 _countOfItemsToLoadAfterForUnselectedCurve = DATA_CURSOR_SMART_LOADING_NB_VARIABLES_ITEMS_TO_LOAD_FOR_UNSELECTED_CURVE;

@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         }
         public override DataCategory DataCategory {
             get {
-                return DataCategory.Standard;
+                return DataCategory.SinglePoint;
             }
         }
         /// <summary>
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             foreach (Curve item in this.AllAxisSystemElements.SelectMany((IAxisSystemElement e) => e.AxisSystems).SelectMany((AxisSystem a) => a.Curves)) {
                 // Curves get None when the baseline is unsupported, while the model keeps the
                 // chosen mode for when support returns.
-                item.BaselineMode = (this.SupportsBaseline ? this.BaselineMode : BaselineMode.None);
+                item.BaselineMode = (this.SupportsBaseline ? this.BaselineMode : BaselineMode.Off);
             }
             this.ShowAlarmLimits = this.CanShowAlarmLimits();
         }
@@ -814,14 +814,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 axis.MinScaleMode = ScaleMode.Manual;
                 axis.MaxScaleMode = ScaleMode.Auto;
             }
-            axis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyDynamicResponse : ValueMode.EngineeringUnits;
+            axis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
         }
         private void SetAngularAxisDefaultSettings(Axis axis) {
             axis.MinMaxLinked = true;
             axis.MinScaleMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.AxisRangeScaleMode;
             axis.MaxScaleMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.AxisRangeScaleMode;
             if (axis is ValueAxis valueAxis) {
-                valueAxis.ValueMode = (LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyDynamicResponse : ValueMode.EngineeringUnits);
+                valueAxis.ValueMode = (LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits);
             }
         }
     }

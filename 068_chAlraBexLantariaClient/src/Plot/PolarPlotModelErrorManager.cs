@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                     AddError(s, Resources.ErrorManager_NoBaselineDefinedToDisplayDeviation);
                                 });
                             baselineSeries.
-                                Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Waveform)).
+                                Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency)).
                                     ForEach(s =>
                                         {
                                             AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// <see cref="PlotModel.DataCategory"/>
     public override DataCategory DataCategory
     {
-      get { return DataCategory.Waveform; }
+      get { return DataCategory.Collected; }
     }
 
     #endregion
@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       if (axis is ValueAxis valueAxis)
       {
-        ((ValueAxis)axis).ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr && axis.AxisPositionGroup != null && axis.AxisPositionGroup.AllowFdr ? ValueMode.Fdr : ValueMode.Standard;
+        ((ValueAxis)axis).ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr && axis.AxisPositionGroup != null && axis.AxisPositionGroup.AllowFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
       }
     }
 

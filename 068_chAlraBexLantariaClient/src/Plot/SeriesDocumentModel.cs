@@ -641,7 +641,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 smartLoadingUpdated = HandleTimeNavigationCursorSmartLoaderConstraintsChanged(timeStamp.Value, forceUpdate: false);
                 // The smart-loading check runs before the cursor notification. The return value
                 // reports only whether new constraints were sent. A null timestamp does nothing.
-                SingleCursorSync1IndexEventArgs<DateTime> e = new SingleCursorSync1IndexEventArgs<DateTime>(propagateSync, true, SeriesDimensionType.Time, timeStamp.Value, DataSettingMode == DataSettingMode.Automatic);
+                SingleCursorSync1IndexEventArgs<DateTime> e = new SingleCursorSync1IndexEventArgs<DateTime>(propagateSync, true, SeriesDimensionType.Time, timeStamp.Value, DataSettingMode == DataSettingMode.LastValue);
                 NotifyDataCursorPositionChanged(e);
             }
 
@@ -1133,7 +1133,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // Refresh Cursor value into our spying
-            bool autoUpdate = IsLiveData && (DataSettingMode == DataSettingMode.Automatic);
+            bool autoUpdate = IsLiveData && (DataSettingMode == DataSettingMode.LastValue);
             DateTime timestamp = default;
             if (SpecificValueTimestamp.HasValue)
             {
@@ -1521,10 +1521,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // added once per category, and only if that category has any overhead. For example,
             // two spectra with load 2 and 3 and overhead 1 each, with ratio 1, give load 5 and
             // overhead 2 plus PerformancePlotOverhead.
-            double spectraLoad = series.Where(s => s.Category == DataCategory.Spectra).Sum(s => s.SeriesLoad) * SeriesRatio;
-            double spectraOverhead = series.Where(s => s.Category == DataCategory.Spectra).Sum(s => s.SeriesOverhead);
-            double xvtLoad = series.Where(s => s.Category == DataCategory.Signal).Sum(s => s.SeriesLoad) * SeriesRatio;
-            double xvtOverhead = series.Where(s => s.Category == DataCategory.Signal).Sum(s => s.SeriesOverhead);
+            double spectraLoad = series.Where(s => s.Category == DataCategory.Collected).Sum(s => s.SeriesLoad) * SeriesRatio;
+            double spectraOverhead = series.Where(s => s.Category == DataCategory.Collected).Sum(s => s.SeriesOverhead);
+            double xvtLoad = series.Where(s => s.Category == DataCategory.SinglePoint).Sum(s => s.SeriesLoad) * SeriesRatio;
+            double xvtOverhead = series.Where(s => s.Category == DataCategory.SinglePoint).Sum(s => s.SeriesOverhead);
 
             if (spectraOverhead > 0)
             {

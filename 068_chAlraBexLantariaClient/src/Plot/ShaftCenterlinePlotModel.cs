@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     SubAreaComponentType.ShaftCenterlineVerticalGap)))
                 {
                     valueAxis.ValueMode =
-                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.True;
+                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                     return;
                 }
 
@@ -515,7 +515,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     SubAreaComponentType.ShaftCenterlineHorizontalGap)))
                 {
                     valueAxis.ValueMode =
-                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.True;
+                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                     return;
                 }
             }
@@ -1204,7 +1204,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return new ShaftCenterlinePlotModelErrorManager(this);
         }
 
-        public override DataCategory DataCategory => DataCategory.ShaftCenterlineData;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
         #endregion
     }
 }

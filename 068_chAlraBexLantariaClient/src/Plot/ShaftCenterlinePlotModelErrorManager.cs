@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                   });
 
               // Check that the sampling mode is compatible for deviation
-              baselineSeriesList.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Time))
+              baselineSeriesList.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency))
                                 .ForEach(s =>
                                 {
                                 AddError(s, Properties.Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);

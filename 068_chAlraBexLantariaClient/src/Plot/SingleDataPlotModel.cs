@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// </summary>
 		public override DataCategory DataCategory
 		{
-			get { return DataCategory.PrimaryU360; }
+			get { return DataCategory.SinglePoint; }
 		}
 
 		/// <summary>

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // A defined baseline that cannot yield a deviation against
                             // asynchronous sampling is reported as incompatible, separately from a
                             // missing baseline.
-                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Asynchronous))
+                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency))
                                           .ForEach(s => AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible));
                             break;
                         default:

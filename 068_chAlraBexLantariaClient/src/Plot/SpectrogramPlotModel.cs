@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
 
         /// <inheritdoc />
-        public override DataCategory DataCategory => DataCategory.Plot2D;
+        public override DataCategory DataCategory => DataCategory.Collected;
 
         /// <inheritdoc />
         public override bool SnapToPointOnIndex1 => true;
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (axis is DecibelValueAxis decibelAxis)
             {
-                decibelAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fraction : ValueMode.Normal;
+                decibelAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.DecibelsFsd : ValueMode.Decibels;
                 var displayLogScale = SpectrogramPlotSettings.Instance.DisplayLogColourScale;
                 decibelAxis.UseDecibels = displayLogScale;
                 // Only the main amplitude axis takes the configured scale mode, and only when its

@@ -431,7 +431,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				return;
 			}
 
-			var curve = axisSystem.CreateCurve(series, this._plotModel.XDimensionType, SeriesDimensionType.Amplitude, index1, IndexNumberForSeries2Indexes.Series2Index1);
+			var curve = axisSystem.CreateCurve(series, this._plotModel.XDimensionType, SeriesDimensionType.Amplitude, index1, IndexNumberForSeries2Indexes.Index1);
 
 			var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
 			valueDimension.ValueAxis = GetValueAxis(axisSystem, yAxisMode, valueDimension, SubAreaComponentType.SpectrogramXy, AxisId.CartesianY, AxisType.DecibelValueAxis);
@@ -452,7 +452,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				return;
 			}
 
-			var curve = axisSystem.CreateCurve(series, this._plotModel.ZDimensionType, SeriesDimensionType.Amplitude, index2, IndexNumberForSeries2Indexes.Series2Index2);
+			var curve = axisSystem.CreateCurve(series, this._plotModel.ZDimensionType, SeriesDimensionType.Amplitude, index2, IndexNumberForSeries2Indexes.Index2);
 			// The point marker is turned off on the YZ projection curve.
 			curve.CanShowPoint = false;
 

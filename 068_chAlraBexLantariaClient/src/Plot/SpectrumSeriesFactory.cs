@@ -48,9 +48,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // Orders map to one, any other dimension is rejected.
                     SamplingMode samplingMode;
                     if (spectrumModel.XDimensionType.Equals(SeriesDimensionType.Frequency))
-                        samplingMode = SamplingMode.Frequency;
+                        samplingMode = SamplingMode.FixedFrequency;
                     else if (spectrumModel.XDimensionType.Equals(SeriesDimensionType.Orders))
-                        samplingMode = SamplingMode.Orders;
+                        samplingMode = SamplingMode.OrderTracked;
                     else
                         throw new System.NotSupportedException("Spectrum XDimension type is not supported: " + spectrumModel.XDimensionType.Name);
                     

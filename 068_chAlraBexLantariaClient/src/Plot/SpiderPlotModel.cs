@@ -133,21 +133,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // QuantityAsFdr picks between showing values as a fraction of the display range or
                 // as physical values; amplitude, phase and frequency axes all follow it the same
                 // way.
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
 
             else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataPhase)))
             {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
 
             else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataFrequency)))
             {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
             
             // Auto scale for value axes that don't allow FDR

@@ -449,7 +449,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         /// Gets the data category.
         /// </summary>
-        public override DataCategory DataCategory => DataCategory.Live;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
 
         /// <summary>
         /// Gets the checking interval for <see cref="ILiveDataValidityChecker"/>.

@@ -380,7 +380,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         ///     Data category for this plot type
         /// </summary>
-        public override DataCategory DataCategory => DataCategory.StaticData;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
 
         #endregion Overridden virtual plot model properties
 
@@ -1120,7 +1120,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // When baseline is unsupported, curves are forced to None whatever mode is
                 // selected, while the selected mode itself is kept.
-                curve.BaselineMode = SupportsBaseline ? BaselineMode : BaselineMode.None;
+                curve.BaselineMode = SupportsBaseline ? BaselineMode : BaselineMode.Off;
             }
             
             // Update alarm limits

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                           .ForEach(s => AddError(s, Resources.ErrorManager_NoBaselineDefinedToDisplayDeviation));
                             // Trends always check deviation against asynchronous sampling,
                             // whatever the X axis.
-                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Asynchronous))
+                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency))
                                           .ForEach(s => AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible));
                             break;
                         default:

@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		public override IPlotModelErrorManager CreateErrorManager() => new WaterfallCascadePlotModelPlotModelErrorManager(this);
 
-		public override DataCategory DataCategory => DataCategory.Frequency;
+		public override DataCategory DataCategory => DataCategory.Collected;
 
 		// The z data cursor is always snapped to a point.
 		public override bool SnapToPointOnIndex1 => true;
@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					}
 
 					valueAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr
-						? ValueMode.Displacement
+						? ValueMode.Fsd
 						: ValueMode.EngineeringUnits;
 				}
 				else

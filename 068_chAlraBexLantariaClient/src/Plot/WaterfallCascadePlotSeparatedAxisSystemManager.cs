@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             dataCursor.GetIndexesForSeries(series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
             if (yIndexMode3D == IndexMode.OutOfRange) return;
 
-            var curve = axisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, yIndex3D, IndexNumberForSeries2Indexes.Second);
+            var curve = axisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, yIndex3D, IndexNumberForSeries2Indexes.Index2);
             // Point markers are switched off for the projection curve, matching the spectrum
             // curves in the main view.
             curve.CanShowPoint = false;
@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The YZ curve runs along the Z dimension with the X index held constant (first
             // index). The XY curve holds the Y index constant (second index).
-            var curve = axisSystem.CreateCurve(series, _plotModel.ZDimensionType, SeriesDimensionType.Amplitude, xIndex3D, IndexNumberForSeries2Indexes.First);
+            var curve = axisSystem.CreateCurve(series, _plotModel.ZDimensionType, SeriesDimensionType.Amplitude, xIndex3D, IndexNumberForSeries2Indexes.Index1);
 
             var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
             valueDimension.ValueAxis = GetValueAxis(axisSystem, yAxisMode, valueDimension, SubAreaComponentType.WaterfallCascadeYz, AxisId.CartesianY, AxisType.DecibelValueAxis);
@@ -526,12 +526,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     switch (itemChange.Key)
                     {
-                        case OperationType.AddItem:
+                        case OperationType.Add:
                             AddSpectrum(series, itemChange.Value, YAxisMode.Single);
                             AddSpectrum(series, itemChange.Value, YAxisMode.GroupedByPhysicalQuantity);
                             AddSpectrum(series, itemChange.Value, YAxisMode.OnePerCurve);
                             break;
-                        case OperationType.RemoveItem:
+                        case OperationType.Remove:
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.Single);
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.GroupedByPhysicalQuantity);
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.OnePerCurve);
@@ -587,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private Curve AddCurveToMainAxisSystem(WaterfallCascadeSeries series, Cartesian3DAxisSystem mainAxisSystem, int index, YAxisMode yAxisMode)
         {
-            var curve = mainAxisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, _plotModel.ZDimensionType, index, IndexNumberForSeries2Indexes.Second);
+            var curve = mainAxisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, _plotModel.ZDimensionType, index, IndexNumberForSeries2Indexes.Index2);
             curve.CanShowPoint = false;
             var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
             valueDimension.ValueAxis = GetValueAxis(mainAxisSystem, yAxisMode, valueDimension, SubAreaComponentType.WaterfallCascadeMain, AxisId.CartesianY, AxisType.DecibelValueAxis);

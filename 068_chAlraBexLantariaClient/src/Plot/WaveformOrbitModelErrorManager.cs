@@ -113,14 +113,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         {
                             // Deviation compatibility is tested in the sampling mode of the axis:
                             // time for duration, order domain for revolutions.
-                            foreach (var of in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Time)))
+                            foreach (var of in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency)))
                             {
                                 this.AddError(of, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);
                             }
                         }
                         else if (m_model.XDimensionType.Equals(SeriesDimensionType.Revolutions))
                         {
-                            foreach (var of in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.OrderDomain)))
+                            foreach (var of in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.OrderTracked)))
                             {
                                 this.AddError(of, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);
                             }

@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          }
       }
 
-      public override DataCategory DataCategory => DataCategory.TimeBased;
+      public override DataCategory DataCategory => DataCategory.Collected;
 
       public bool SupportsBaseline
       {
@@ -301,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return;
          }
 
-         valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.Agt;
+         valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
       }
 
       public float GetWaveformXOffset(SeriesDimensionType seriesDimensionType, Unit unit, out float synchronizationIndexOffset)
@@ -560,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          {
             // When baseline is unsupported, curves get None while the stored mode stays unchanged,
             // so it comes back once support returns.
-            curve.BaselineMode = this.SupportsBaseline ? this.BaselineMode : BaselineMode.None;
+            curve.BaselineMode = this.SupportsBaseline ? this.BaselineMode : BaselineMode.Off;
          }
       }
 

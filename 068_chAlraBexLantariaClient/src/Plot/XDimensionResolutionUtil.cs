@@ -34,11 +34,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // dimensions give no resolution and so return false.
                     if (axisSeriesDimensionType.Equals(SeriesDimensionType.Frequency))
                     {
-                        resolution = serie.GetResolution(SamplingMode.Time);
+                        resolution = serie.GetResolution(SamplingMode.FixedFrequency);
                     }
                     else if (axisSeriesDimensionType.Equals(SeriesDimensionType.Orders))
                     {
-                        resolution = serie.GetResolution(SamplingMode.OrderDomain);
+                        resolution = serie.GetResolution(SamplingMode.OrderTracked);
                     }
 
                     if (resolution != null && resolution.Value < maxResolution)

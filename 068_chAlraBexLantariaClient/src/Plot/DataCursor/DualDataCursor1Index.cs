@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             bool result;
             switch (seriesDimension.ValuesType)
             {
-                case SeriesDimensionValuesType.Single:
+                case SeriesDimensionValuesType.Float:
                     result = ((float)cursorDataPointValues.CursorValueForReferenceDimension < (float)cursorDataPointValues2.CursorValueForReferenceDimension);
                     break;
                 case SeriesDimensionValuesType.DateTime:
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 {
                     switch (seriesDimension.ValuesType)
                     {
-                        case SeriesDimensionValuesType.Single:
+                        case SeriesDimensionValuesType.Float:
                             // The spacing arithmetic below casts the stored cursor values to
                             // float, so it runs only when both values really are floats. Otherwise
                             // the modes taken from the current indices stay in force.

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 			{
 				// On a phase axis the base index lookup is never tried; without a usable curve
 				// this returns Fail with index 0.
-				var indexMode = IndexMode.Fail;
+				var indexMode = IndexMode.OutOfRange;
 				index = 0;
 				// SingleOrDefault throws if more than one entry matches, and a match that is not a
 				// Curve becomes null, so the lookup fails.

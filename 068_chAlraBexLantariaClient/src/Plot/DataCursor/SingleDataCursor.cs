@@ -440,7 +440,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                     // becomes 3, one whole sample to the left of 4.
                     _index = (int)_index - 1;
                     break;
-                case IndexMode.OutOfRangeLeft:
+                case IndexMode.OutOfRange:
                     // Out of range on the left, the stored index is not decremented; truncating
                     // alone re-enters the data at that sample, and the mode flips to Value so
                     // later steps decrement normally.

@@ -302,7 +302,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             {
                 if (Owner is ISlowRollPlotModel plotModel && plotModel.ApplySlowRollCompensation)
                 {
-                    if (_series is ISlowRollSeries series && amplitudeDimension != null && series.TryGetIndexOfMinMaxSlowRollCompensatedAmplitudeValueInRange(dimensionRanges, amplitudeDimension, ChartSeriesBaselineMode.Full, out iMin, out iMax))
+                    if (_series is ISlowRollSeries series && amplitudeDimension != null && series.TryGetIndexOfMinMaxSlowRollCompensatedAmplitudeValueInRange(dimensionRanges, amplitudeDimension, ChartSeriesBaselineMode.Deviation, out iMin, out iMax))
                     {
                         MoveToIndex(iMax);
                         return;
@@ -356,7 +356,7 @@ public class SingleDataCursor1Index : SingleDataCursor
             {
                 if (Owner is ISlowRollPlotModel plotModel && plotModel.ApplySlowRollCompensation)
                 {
-                    if (_series is ISlowRollSeries series && amplitudeDimension != null && series.TryGetIndexOfMinMaxSlowRollCompensatedAmplitudeValueInRange(dimensionRanges, amplitudeDimension, ChartSeriesBaselineMode.Full, out iMin, out iMax))
+                    if (_series is ISlowRollSeries series && amplitudeDimension != null && series.TryGetIndexOfMinMaxSlowRollCompensatedAmplitudeValueInRange(dimensionRanges, amplitudeDimension, ChartSeriesBaselineMode.Deviation, out iMin, out iMax))
                     {
                         MoveToIndex(iMin);
                         return;

@@ -918,7 +918,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           {
             return null;
           }
-        case SeriesDimensionValuesType.Time:
+        case SeriesDimensionValuesType.DateTime:
           if( Series2Indexes.GetValue( _index, _index2, seriesDimension, out DateTime time2 ) )
           {
             cursorDataPointValues.CursorValueForReferenceDimension = time2;
@@ -1088,7 +1088,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   }
 
                   break;
-                case SeriesDimensionValuesType.Time:
+                case SeriesDimensionValuesType.DateTime:
                   if( _cursorDataPointValues.CursorValueForReferenceDimension is float && _cursorDataPointValues2.CursorValueForReferenceDimension is DateTime )
                   {
                     Series2Indexes.GetIndexes( _cursorDataPointValues, _cursorDataPointValues2, out indexMode1, out indexMode2, out index1, out index2 );
@@ -1099,7 +1099,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   throw new NotSupportedException( $"Dimensiontype '{_cursorDataPointValues2.ReferenceDimension.ValuesType}' should not exist here since it should not be used in the dropdown. For some reason it was used here." );
               }
               break;
-            case SeriesDimensionValuesType.Time:
+            case SeriesDimensionValuesType.DateTime:
               switch( _cursorDataPointValues2.ReferenceDimension.ValuesType )
               {
                 case SeriesDimensionValuesType.Float:
@@ -1109,7 +1109,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   }
 
                   break;
-                case SeriesDimensionValuesType.Time:
+                case SeriesDimensionValuesType.DateTime:
                   if( _cursorDataPointValues.CursorValueForReferenceDimension is DateTime && _cursorDataPointValues2.CursorValueForReferenceDimension is DateTime )
                   {
                     Series2Indexes.GetIndexes( _cursorDataPointValues, _cursorDataPointValues2, out indexMode1, out indexMode2, out index1, out index2 );

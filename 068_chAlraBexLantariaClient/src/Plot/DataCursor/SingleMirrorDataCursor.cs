@@ -436,7 +436,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             && previousSeries.PointCount > 0)
         {
             var dimension = previousSeries[this.Owner.BaseDimensionType];
-            if (dimension != null && dimension.ValuesType == SeriesDimensionValuesType.DiscretPoints
+            if (dimension != null && dimension.ValuesType == SeriesDimensionValuesType.Float
                                   && this.SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension is float)
             {
                 // On discrete points the stored value is looked up again, so B stays on the same

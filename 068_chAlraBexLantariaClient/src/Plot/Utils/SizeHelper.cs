@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Utils
         /// </summary>
         public virtual int GetWidthResolution(DataCategory dataCategory)
         {
-            if (dataCategory == DataCategory.Static)
+            if (dataCategory == DataCategory.SinglePoint)
                 return Screen.PrimaryScreen.Bounds.Width;
             return PerformanceSettings.Instance.MaxDynamicItemsCount;
         }
