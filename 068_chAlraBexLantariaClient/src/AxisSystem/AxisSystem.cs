@@ -16,6 +16,7 @@ using ch.AlraBex.Lantaria.Client.Series.SeriesDimensions;
 // ReSharper disable LoopCanBeConvertedToQuery
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
+  using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   public abstract class AxisSystem : IAxisSystemElement, IDisposable, IXmlSerializable
   {
     private const string XML_ELEMENT_AXISSYSTEM        = "AxisSystem";

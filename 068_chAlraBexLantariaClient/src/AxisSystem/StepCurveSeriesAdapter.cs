@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Draws rotor data as steps, with a fixed 5 curve points per series point. When a pole
     /// dimension is present, values are reordered by pole.

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Draws waveforms. When the x dimension is Pole, amplitude and pole values are reordered by
     /// pole.

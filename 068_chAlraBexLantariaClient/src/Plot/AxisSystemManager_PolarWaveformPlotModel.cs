@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Manages polar waveform axis systems, one set per Y-axis mode, grouping series whose rotation
     /// direction, tacho orientation and axis inversion agree.

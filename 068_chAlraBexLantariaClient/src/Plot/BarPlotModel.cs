@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class BarPlotModel : SingleDataPlotModel {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(BarPlotModel));
 

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+   using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
    public enum ColorMode
    {
       /// <summary>

@@ -15,6 +15,8 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 public sealed class CorbitPlotModel : Cartesian3DPlotModel
 {
     private readonly CorbitXyValueAxisAutoScaleManager               _singleModeValueAxisAutoScaleManager;

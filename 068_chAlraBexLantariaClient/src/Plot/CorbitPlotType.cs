@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Corbit plot document type; it only accepts orbit data.
 	/// </summary>

@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class CorrelationPlotModel : PlotModel, IDataCursorOwner1BaseDimension, ISlowRollPlotModel,
         ISeriesDocumentModelWithElapsedTime
     {

@@ -7,6 +7,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class CorrelationPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly CorrelationPlotModel m_model;

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.FileVersionManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Correlation plot document type, grouped with the trend types.
 	/// </summary>

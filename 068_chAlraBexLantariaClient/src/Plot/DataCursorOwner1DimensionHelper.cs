@@ -7,6 +7,8 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 public static class DataCursorOwner1DimensionHelper
 {
     /// <summary>

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+   using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
    /// <summary>
    /// Defines the behavior of the good/bad filter.
    /// </summary>

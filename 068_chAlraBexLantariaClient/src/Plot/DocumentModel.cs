@@ -12,6 +12,8 @@ using ch.AlraBex.Lantaria.Validation;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 /// <summary>
 /// Base of plot documents: identity, name and sort order, XML persistence and change notifications.
 /// </summary>

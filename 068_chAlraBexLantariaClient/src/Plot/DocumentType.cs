@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+   using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
    /// <summary>
    /// Process-wide registry keyed by Id. It uses a plain Dictionary with no locking, so
    /// registration and lookup are meant to happen on one thread.

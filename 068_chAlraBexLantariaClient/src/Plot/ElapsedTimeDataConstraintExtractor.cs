@@ -7,6 +7,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Provides information about data constraint (time range) for having data points
     /// for the proper elapsed time range if the time axis is extended.

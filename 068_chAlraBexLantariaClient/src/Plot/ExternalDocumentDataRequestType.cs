@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+   using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
    /// <summary>
    /// Type of the request when user wants to add series from one chart document into another chart document.
    /// </summary>

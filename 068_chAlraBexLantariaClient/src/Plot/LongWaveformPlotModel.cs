@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class LongWaveformPlotModel : Cartesian2DPlotModel, IDataCursorOwner1BaseDimension {
 
         #region fields

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class LongWaveformPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly LongWaveformPlotModel _model;

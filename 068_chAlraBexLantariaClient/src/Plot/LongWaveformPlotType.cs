@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.FileVersionManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Long waveform plot document type; it accepts waveform and state data.
 	/// </summary>

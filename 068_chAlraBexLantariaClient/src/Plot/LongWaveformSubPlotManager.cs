@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for long waveform plots. Data entities are plotted through their waveform
     /// point sub-entity rather than the waveform itself.

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PolarPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly PolarPlotModel m_model;

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for polar plots. Only data entities produce series; state entities are
     /// ignored.

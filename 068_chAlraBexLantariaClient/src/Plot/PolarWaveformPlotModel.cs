@@ -13,6 +13,7 @@ using PhysicalValue = ch.AlraBex.Lantaria.PhysicalValue;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+  using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Implements the model for a polar waveform plot.
   /// </summary>

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PolarWaveformPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly PolarWaveformPlotModel m_model;

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Plot document type for polar waveform data; it is offered for waveform data but is never the
     /// default plot for any data type.

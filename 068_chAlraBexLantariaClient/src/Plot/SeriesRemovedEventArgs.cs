@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+   using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
    /// <summary>
    /// Arguments for a <see cref="SeriesDocumentModel.SeriesRemoved"/> event.
    /// </summary>

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Represents a shaft centerline plot where the shaft centerline is plotted relative to the static center and evolves over time.
     /// </summary>

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Plot document type for cartesian data, and the default plot when cartesian data is opened.
     /// </summary>

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for single-value plots: missing data, filtered data and, in
     /// deviation mode, missing or incompatible baselines.

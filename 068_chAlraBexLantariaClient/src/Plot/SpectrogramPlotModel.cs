@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Spectrogram plot model.
     /// </summary>

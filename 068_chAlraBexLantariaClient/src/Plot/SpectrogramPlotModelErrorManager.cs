@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for spectrogram series: too few spectra, missing amplitude, filtered
     /// data, and missing order, frequency or speed axes.

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for spectrum plots. When peak hold is on, it also pairs a peak hold series
     /// with each data series.

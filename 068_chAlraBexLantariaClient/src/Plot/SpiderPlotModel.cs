@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Spider Plot
     /// </summary>

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Process-wide registry of sub-plot managers, keyed by manager Id and picked by priority.
     /// </summary>

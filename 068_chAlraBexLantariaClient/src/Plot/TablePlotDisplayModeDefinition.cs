@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Equality and hash code use only DefinitionId, so two definitions with the same id and
 	/// different names are equal.

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// The plot model for the table plot.
     /// </summary>

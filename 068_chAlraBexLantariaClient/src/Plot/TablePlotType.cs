@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Plot document type for scalar, vector, cartesian and phasor data; it is not the default for
     /// any of them.

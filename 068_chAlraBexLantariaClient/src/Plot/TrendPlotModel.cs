@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Settings;
 // ReSharper disable EventExceptionNotDocumented
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     ///     Trend plot model
     /// </summary>

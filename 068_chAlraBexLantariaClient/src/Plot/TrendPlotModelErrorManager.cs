@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for trend series: missing data, filtered data, missing speed on a
     /// speed axis, and baseline problems.

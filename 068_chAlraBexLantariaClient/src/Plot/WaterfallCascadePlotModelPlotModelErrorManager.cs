@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Attaches readable errors to waterfall cascade series; every series is cast to
     /// WaterfallCascadeSeries, so the model must hold only that type.

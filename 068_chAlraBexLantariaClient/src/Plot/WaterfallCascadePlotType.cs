@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class WaterfallCascadePlotType : PlotType
     {
         #region Constants

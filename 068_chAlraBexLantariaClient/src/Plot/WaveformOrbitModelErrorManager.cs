@@ -11,6 +11,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Attaches readable errors to waveform and orbit series for the current X dimension and
     /// baseline mode.

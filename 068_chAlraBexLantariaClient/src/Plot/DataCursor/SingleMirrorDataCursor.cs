@@ -6,6 +6,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 /// <summary>
 /// Mirror cursor with two inner cursors: cursor A on negative values and cursor B on zero and
 /// positive values. B is the primary cursor, and both its index and its sync data come from B.
