@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_ADDED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_ADDED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                             case OperationType.Remove:
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                             case OperationType.Update:
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                         }
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             // index below Count.
             if (index < 0 || index > _values.Count)
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_ADDED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_ADDED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (index < 0 || index > (_values.Count - 1))
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_REMOVED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_REMOVED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (index < 0 || index > (_values.Count - 1))
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_UPDATED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_UPDATED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 

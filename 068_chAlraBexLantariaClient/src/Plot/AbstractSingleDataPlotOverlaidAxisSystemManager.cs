@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // on the first differing item.
                 if (previousAxisSystemForSingleDatas != null && axisSystemForSingleDatas != previousAxisSystemForSingleDatas)
                 {
-                    throw new NotSupportedException(StringResource.Common.singleDataAxisSystemNotTheSame);
+                    throw new NotSupportedException(Properties.Resources.singleDataAxisSystemNotTheSame);
                 }
 
                 // The base index is computed only when i is 0. If the first item is skipped,
@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     break;
 
                 default:
-                    throw new NotSupportedException($"{StringResource.Common.measurementDataTypeNotSupported}: {plotMeasurementDimension.MeasurementDataType}");
+                    throw new NotSupportedException($"{Properties.Resources.measurementDataTypeNotSupported}: {plotMeasurementDimension.MeasurementDataType}");
             }
 
             axisSystem = GetAxisSystem(seriesDimensionType, yAxisMode, subAreaComponentType);

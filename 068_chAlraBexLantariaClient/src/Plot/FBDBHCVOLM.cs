@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	        // Reached only if GetInstance is called without a prior IsApplicable check succeeding.
 	        if (waveformPointDataEntity == null)
 	        {
-		        throw new System.ArgumentException(PlotResources.InvalidSubDataEntity);
+		        throw new System.ArgumentException(Properties.Resources.InvalidSubDataEntity);
 	        }
 
             return new WaveformPointDataEntityDataSourceWrapper(waveformPointDataEntity);

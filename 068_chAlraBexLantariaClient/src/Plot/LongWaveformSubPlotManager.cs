@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     internal class LongWaveformSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_LONG_WAVEFORM);
+        public Guid Id { get; } = new Guid("{C4AA3C88-7EDC-459A-96A7-F383BA2C0C13}");
 
         /// <summary>
         /// Ranks above the priority 100 managers, so the factory asks this manager before them when

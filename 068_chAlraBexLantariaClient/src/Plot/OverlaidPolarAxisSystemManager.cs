@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private readonly PolarPlotModel _polarPlotModel;
         public OverlaidPolarAxisSystemManager(PolarPlotModel polarPlotModel)
         {
-            _polarPlotModel = polarPlotModel ?? throw new ArgumentNullException(Resource.S_0016);
+            _polarPlotModel = polarPlotModel ?? throw new ArgumentNullException(Properties.Resources.S_0016);
         }
 
         public override void HandleSeriesAdded(IEnumerable<ISeries> seriesList)

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     internal class PolarSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_POLAR);
+        public Guid Id { get; } = new Guid("{5667A102-C21F-452A-9B31-7F53E37A38E7}");
 
         public int Priority => 100;
 

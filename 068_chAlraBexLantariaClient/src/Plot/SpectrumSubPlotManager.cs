@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     public class SpectrumSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_SPECTRUM);
+        public Guid Id { get; } = new Guid("{6F1A416A-A77F-4A68-BD4A-6227F894CEC6}");
 
         public int Priority => 100;
 

@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// one is treated as an inconsistent model.
 			if (axisSystem == null)
 			{
-				throw new InvalidOperationException(PlotResources.CouldNotFindCorrespondingAxisSystem);
+				throw new InvalidOperationException(Properties.Resources.CouldNotFindCorrespondingAxisSystem);
 			}
 
 			// An axis system holds at most one machine data entry; SingleOrDefault throws if there
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				// series on one axis system is rejected.
 				if (!Equals(machineData.MachineSeries, machineSeries))
 				{
-					throw new InvalidOperationException(PlotResources.CannotHandleLinkedMachineSeries);
+					throw new InvalidOperationException(Properties.Resources.CannotHandleLinkedMachineSeries);
 				}
 			}
 			else

@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // A series may appear only once per Y-axis mode. A second add throws before any axis
             // or group is created.
             if (_axisSystems[yAxisMode].ContainsKey(series.Id))
-                throw new InvalidOperationException(Messages.PMSA_SeriesId_ExistsInAxisSystemMap);
+                throw new InvalidOperationException(Properties.Resources.PMSA_SeriesId_ExistsInAxisSystemMap);
 
             // A group whose 3D axis system already carries this series' amplitude descriptor is
             // reused. Its three axis systems are looked up rather than created.
@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The XY axis system holds at most one curve. RebuildProjections relies on this when
             // it reads the curve with SingleOrDefault.
             if (axisSystem.Curves.Count() != 0)
-                throw new InvalidOperationException(Messages.WCPSASM_XYProjection_MoreThanOneCurve);
+                throw new InvalidOperationException(Properties.Resources.WCPSASM_XYProjection_MoreThanOneCurve);
 
             axisSystem.AddCurve(curve);
         }
