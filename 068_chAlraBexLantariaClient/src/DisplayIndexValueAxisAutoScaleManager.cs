@@ -30,7 +30,7 @@ internal class DisplayIndexValueAxisAutoScaleManager : IValueAxisAutoScaleManage
 	public void UpdateRange()
 	{
 		// Nothing to do unless at least one end is automatic; a manual end is never overwritten.
-		if (m_valueAxis.MinScaleMode != AxisScaleMode.Automatic && m_valueAxis.MaxScaleMode != AxisScaleMode.Automatic)
+		if (m_valueAxis.MinScaleMode != ScaleMode.Auto && m_valueAxis.MaxScaleMode != ScaleMode.Auto)
 		{
 			return;
 		}
@@ -42,11 +42,11 @@ internal class DisplayIndexValueAxisAutoScaleManager : IValueAxisAutoScaleManage
 		{
 			num = source.Max((SingleData b) => b.DisplayIndex);
 		}
-		if (m_valueAxis.MinScaleMode == AxisScaleMode.Automatic)
+		if (m_valueAxis.MinScaleMode == ScaleMode.Auto)
 		{
 			m_valueAxis.RangeMin = -0.5f;
 		}
-		if (m_valueAxis.MaxScaleMode == AxisScaleMode.Automatic)
+		if (m_valueAxis.MaxScaleMode == ScaleMode.Auto)
 		{
 			// Example: highest index 3 gives a range of -0.5 to 3.5; with no indexed traces it is
 			// -0.5 to 0.5.

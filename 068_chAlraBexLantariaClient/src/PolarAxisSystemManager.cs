@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 
 using ch.AlraBex.Lantaria;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 /// <summary>
 /// Manages the vector polar chart. Every vector series gets one axis system group per y-axis mode,

@@ -78,13 +78,13 @@ internal class ResourceStreamDecoder
                 // The output is rewound so that decompression reads what was just written.
                 output.Position = 0L;
                 MemoryStream decompressed = new MemoryStream();
-                GHXEMPHLLE.UBPVJQFAEI(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
         else if (flags == 1)
         {
-            GHXEMPHLLE.UBPVJQFAEI(reader.BaseStream, output);
+            HiddenResourceStream.Unpack(reader.BaseStream, output);
         }
         else
         {

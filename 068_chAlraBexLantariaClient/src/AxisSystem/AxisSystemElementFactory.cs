@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					return new SpiderAxisSystem(plotModel);
 				default:
 					// The message ends with the type value that has no case here.
-					throw new NotSupportedException($"{global::StringTable.Get(40261)}{axisSystemType}");
+					throw new NotSupportedException($"{StringTable.Get(40261)}{axisSystemType}");
 			}
 		}
 	}

@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                                                     throw new InvalidOperationException("The axis system type attribute is not defined.");
 
                                             // create the axis system
-                                            AxisSystem axisSystem = (AxisSystem)AxisSystemFactory.CreateAxisSystemElement((AxisSystemElementType)Enum.Parse(typeof(AxisSystemElementType), axisSystemType), m_plotModel);
+                                            AxisSystem axisSystem = (AxisSystem)AxisSystemElementFactory.CreateAxisSystemElement((AxisSystemElementType)Enum.Parse(typeof(AxisSystemElementType), axisSystemType), m_plotModel);
 
                                             // continue reading the axis system
                                             axisSystemReader.Read();

@@ -195,7 +195,7 @@ public class ClosedCurveSeriesAdapter : InterpolatedCurveSeriesAdapter
     private float[] ReorderValues(ISeriesDimension seriesDimension, float[] poleValues, float[] amplitudeValues)
     {
         // Also rebuilds m_poleIndexMap, which the index conversions below depend on.
-        PoleOrderHelper.OrderPoleAndAmplitudeValues(true, poleValues, amplitudeValues, out float[] polesInAscendingOrder, out float[] amplitudesInPoleOrder, out m_poleIndexMap);
+        PoleValueOrdering.ReorderPoleAndAmplitudeValues(true, poleValues, amplitudeValues, out float[] polesInAscendingOrder, out float[] amplitudesInPoleOrder, out m_poleIndexMap);
 
         if (seriesDimension.DimensionType.Equals(SeriesDimensionType.Amplitude))
         {

@@ -58,13 +58,13 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				{
 					// Events are detached while setting the range so the change is not handled as
 					// a user zoom and echoed back to the other axes.
-					if (item.Key.MaxScaleMode == AxisScaleMode.Automatic)
+					if (item.Key.MaxScaleMode == ScaleMode.Auto)
 					{
 						UnregisterValueAxisEvents(item.Key);
 						item.Key.RangeMax = engineeringRange.Max;
 						RegisterValueAxisEvents(item.Key);
 					}
-					if (item.Key.MinScaleMode == AxisScaleMode.Automatic)
+					if (item.Key.MinScaleMode == ScaleMode.Auto)
 					{
 						UnregisterValueAxisEvents(item.Key);
 						item.Key.RangeMin = engineeringRange.Min;

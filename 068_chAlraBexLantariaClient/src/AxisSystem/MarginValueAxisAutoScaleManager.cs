@@ -52,12 +52,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 foreach (KeyValuePair<ValueAxis, FloatRange> kvp in valueAxisRanges)
                 {
-                    if (kvp.Key.MaxScaleMode == ValueAxisScaleMode.AutoScale)
+                    if (kvp.Key.MaxScaleMode == ScaleMode.Auto)
                     {
                         kvp.Key.RangeMax = range.Max;
                     }
 
-                    if (kvp.Key.MinScaleMode == ValueAxisScaleMode.AutoScale)
+                    if (kvp.Key.MinScaleMode == ScaleMode.Auto)
                     {
                         kvp.Key.RangeMin = range.Min;
                     }

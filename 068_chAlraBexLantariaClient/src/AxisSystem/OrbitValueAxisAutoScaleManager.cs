@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                 foreach (KeyValuePair<ValueAxis, FloatRange> kvp in valueAxisRanges)
                 {
-                    if (kvp.Key.MaxScaleMode == ValueAxisScaleMode.AutoScale)
+                    if (kvp.Key.MaxScaleMode == ScaleMode.Auto)
                     {
                         // Handlers are detached while the range is written, so the write is not
                         // treated as a user zoom and copied to linked axes.
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                         RegisterValueAxisEvents(kvp.Key);
                     }
 
-                    if (kvp.Key.MinScaleMode == ValueAxisScaleMode.AutoScale)
+                    if (kvp.Key.MinScaleMode == ScaleMode.Auto)
                     {
                         UnregisterValueAxisEvents(kvp.Key);
                         kvp.Key.RangeMin = range.Min;

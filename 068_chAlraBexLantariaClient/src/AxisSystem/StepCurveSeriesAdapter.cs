@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 bool isIncreasing;
 
                 if (m_stepSeries.TryGetAreValuesIncreasing(seriesDimension, out isIncreasing))
-                    return LantariaSeriesInterpolation.ConstructStepsValues(stepValues.Cast<Single>().ToArray(), isIncreasing, (Single)(Object)stepSize, nbPointPerIndex).Cast<T>().ToArray();
+                    return PoleValueOrdering.ConstructStepsValues(stepValues.Cast<Single>().ToArray(), isIncreasing, (Single)(Object)stepSize, nbPointPerIndex).Cast<T>().ToArray();
 
                 // When the direction cannot be determined, this returns an empty array instead of
                 // steps.
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
             // This also rebuilds m_poleIndexMap and m_emptyPoleIndexMap, which the index
             // conversions depend on, so it must run before those conversions are used.
-            LantariaStepSeriesOrdering.OrderPoleAndAmplitudeValues(POINTS_PER_INDEX,
+            PoleValueOrdering.OrderPoleAndAmplitudeValues(POINTS_PER_INDEX,
                                                               m_rotorSeriesConfiguration.PoleCount,
                                                               poleStepSize,
                                                               isIncrasing,

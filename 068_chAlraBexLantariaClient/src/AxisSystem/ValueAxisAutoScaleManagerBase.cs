@@ -126,11 +126,11 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					var range = valueAxis.Range;
 					// A bound not in Auto mode keeps the axis's current range value instead of the
 					// data extent, e.g. data 2..40 with fixed max 100 yields 2..100.
-					if (valueAxis.MinScaleMode != AutoScaleMode.Auto)
+					if (valueAxis.MinScaleMode != ScaleMode.Auto)
 					{
 						min = range.Min;
 					}
-					if (valueAxis.MaxScaleMode != AutoScaleMode.Auto)
+					if (valueAxis.MaxScaleMode != ScaleMode.Auto)
 					{
 						max = range.Max;
 					}

@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                         (seriesDimension.Series.SeriesConfiguration.RotationDirection == RotationDirection.Clockwise);
 
             // This also replaces m_poleIndexMap, which the index conversions use afterwards.
-            LantariaStepSeriesOrdering.OrderPoleAndAmplitudeValues(isTheSameClockwiseDir, poleValues, amplitudeValues, out poleValuesSorted, out amplitudeSorted, out m_poleIndexMap);
+            PoleValueOrdering.ReorderPoleAndAmplitudeValues(isTheSameClockwiseDir, poleValues, amplitudeValues, out poleValuesSorted, out amplitudeSorted, out m_poleIndexMap);
 
             switch (seriesDimension.DimensionType)
             {

@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             return values;
         }
 
-        private static void ReorderPoleAndAmplitudeValues(bool areValuesIncreasing, float[] poleValues, float[] amplitudeValues,
+        internal static void ReorderPoleAndAmplitudeValues(bool areValuesIncreasing, float[] poleValues, float[] amplitudeValues,
             out float[] orderedPoleValues, out float[] orderedAmplitudeValues, out List<int> poleIndexMap)
         {
             if (poleValues == null)

@@ -52,9 +52,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override void HandleSeriesRemoved(IEnumerable<ISeries> seriesList)
         {
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.Single);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.OnePerCurve);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.Single);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.OnePerCurve);
         }
 
         public override void HandleBeforeAllSeriesRemoved()

@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The true argument is passed through to the factory; an unsupported split mode throws
             // instead of returning an empty result.
-            if (!SeriesDataFilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             {
                 throw new NotSupportedException("Invalid split mode");
             }

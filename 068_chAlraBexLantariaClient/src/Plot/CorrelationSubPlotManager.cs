@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     xSeriesDataIdentifierId = firstEntity.Id;
                 }
             }
-            if (!SeriesDataFilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             {
                 throw new NotSupportedException("Invalid split mode");
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 

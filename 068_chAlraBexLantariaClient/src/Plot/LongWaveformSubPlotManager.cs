@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Passing true asks the factory to hide rotation speed in split mode, unlike the polar
             // manager, which decides this from its base dimension.
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             {
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

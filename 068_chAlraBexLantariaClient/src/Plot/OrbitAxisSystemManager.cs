@@ -31,7 +31,7 @@ internal class OrbitAxisSystemManager : OverlaidCartesian2DPlotAxisSystemManager
 
     public override void HandleSeriesRemoved(IEnumerable<ISeries> seriesList)
     {
-        SeriesRemovalHandler.HandleSeriesRemoved(m_orbitPlotModel, seriesList, YAxisMode.Single);
+        AxisSystemHelper.HandleSeriesRemoved(m_orbitPlotModel, seriesList, YAxisMode.Single);
     }
 
     public override void Dispose()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Resources;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
@@ -25,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public override void HandleSeriesRemoved(IEnumerable<ISeries> seriesList)
         {
             // Removal runs for every mode because AddSeries placed each series in all three.
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.Single);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.OnePerCurve);
+            AxisSystemHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.Single);
+            AxisSystemHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
+            AxisSystemHelper.HandleSeriesRemoved(_polarPlotModel, seriesList, YAxisMode.OnePerCurve);
         }
 
         public override void HandleBeforeAllSeriesRemoved()

@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <returns>Whether the data is supported.</returns>
         public static bool IsDataSupported(SeriesDocumentModel seriesDocumentModel, ILantariaEntity entity)
         {
-            ISeriesDocumentModelDataSourceWrapper instance = DataWrapperFactory.GetFactory(entity).GetInstance(entity);
+            ISeriesDocumentModelDataSourceWrapper instance = SeriesDocumentModelDataSourceWrapperFactory.GetFactory(entity).GetInstance(entity);
             return seriesDocumentModel.IsDataSupported(instance) && seriesDocumentModel.IsDataTypeSupported(entity.DataType);
         }
 

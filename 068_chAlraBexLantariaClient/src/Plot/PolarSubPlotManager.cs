@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Rotation speed is hidden in split mode unless it is itself the base dimension of the
             // plot.
             bool hideRotationSpeedInSplitMode = polarPlotModel.BaseDimensionType != SeriesDimensionType.RotationSpeed;
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, hideRotationSpeedInSplitMode, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, hideRotationSpeedInSplitMode, out var filterDescriptors))
             {
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

@@ -14,7 +14,7 @@ internal static class ReplicatedBodePolarAxisSystemHandler
 {
     public static void HandleSeriesRemoved(PlotModel plotModel, IEnumerable<ISeries> seriesList, YAxisMode radialAxisMode)
     {
-        BodeOverlaidAxisSystemHandler.HandleSeriesRemoved(plotModel, seriesList, radialAxisMode);
+        AxisSystemHelper.HandleSeriesRemoved(plotModel, seriesList, radialAxisMode);
         // Copied to a list because elements may be removed from the plot model while this loop
         // runs.
         var overlaidAxisSystemElements = plotModel.OverlaidAxisSystemElements[radialAxisMode].ToList();

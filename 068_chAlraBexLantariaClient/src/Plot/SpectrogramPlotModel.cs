@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <inheritdoc />
         public override bool TryGetMaxResolution(SeriesDimensionType seriesDimensionType, out float maxResolution)
         {
-            return PlotModelHelpers.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
+            return XDimensionResolutionUtil.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 throw new ArgumentException(Resources.ERROR_MSG_SPECTRUM_MODEL_CASTING, nameof(seriesDocumentModel));
             }
 
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             { 
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

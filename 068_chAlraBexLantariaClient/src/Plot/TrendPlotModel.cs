@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Client.Series.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Settings;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 // ReSharper disable EventExceptionNotDocumented
 namespace ch.AlraBex.Lantaria.Client.Plot

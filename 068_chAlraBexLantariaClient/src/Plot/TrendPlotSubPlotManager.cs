@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          // Check for rotation speed dimension to determine if the include overall flag should be set
          bool includeOverallFilter = !Equals(trendPlotModel.BaseDimensionType, SeriesDimensionType.RotationSpeed);
 
-         if (!SeriesDataFilterConvert.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, includeOverallFilter, out IEnumerable<SeriesDataFilterDescriptors> filterDescriptors))
+         if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, includeOverallFilter, out IEnumerable<SeriesDataFilterDescriptors> filterDescriptors))
          {
             throw new NotSupportedException("Not supported split mode.");
          }

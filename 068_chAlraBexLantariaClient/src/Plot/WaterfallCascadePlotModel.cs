@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		public override bool TryGetMaxResolution(SeriesDimensionType seriesDimensionType, out float maxResolution)
 		{
-			return WaterfallCascadePlotModelHelper.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
+			return XDimensionResolutionUtil.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
 		}
 
 		public override void WriteXml(XmlWriter writer)
