@@ -41,14 +41,14 @@ internal sealed class XorCipherAlgorithm : SymmetricAlgorithm, ICryptoTransform
     public override void GenerateIV()
     {
         byte[] iv = new byte[16];
-        RandomNumberGenerator.Fill(iv);
+        using (RandomNumberGenerator randomNumberGenerator = RandomNumberGenerator.Create()) randomNumberGenerator.GetBytes(iv);
         base.IV = iv;
     }
 
     public override void GenerateKey()
     {
         byte[] key = new byte[16];
-        RandomNumberGenerator.Fill(key);
+        using (RandomNumberGenerator randomNumberGenerator = RandomNumberGenerator.Create()) randomNumberGenerator.GetBytes(key);
         base.Key = key;
     }
 

@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
     {
       if (plotModel is null)
       {
-        throw new ArgumentNullException(Strings.AxisSystem_AxisSystem_plotModel_cannot_be_null);
+        throw new ArgumentNullException(Plot.Properties.Resources.AxisSystem_AxisSystem_plotModel_cannot_be_null);
       }
 
       PlotModel = plotModel;
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
       {
         if (!m_axes.TryGetValue(axisId, out var list) || !list.Contains(axis))
         {
-          throw new InvalidOperationException(Strings.AxisSystem_RemoveAxis_Invalid_operation);
+          throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_RemoveAxis_Invalid_operation);
         }
 
         list.Remove(axis);
@@ -268,12 +268,12 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
       {
         if (m_curves.Contains(curve))
         {
-          throw new InvalidOperationException(Strings.AxisSystem_AddCurve_Collection_already_contains_manager);
+          throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_AddCurve_Collection_already_contains_manager);
         }
 
         if (curve.CurveDimensions.Any(curveDimension => !Axes.Contains(curveDimension.Axis)))
         {
-          throw new InvalidOperationException(Strings.AxisSystem_AddCurve_Collection_already_contains_axis);
+          throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_AddCurve_Collection_already_contains_axis);
         }
 
         m_curves.Add(curve);
@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
       {
         if (!m_curves.Contains(curve))
         {
-          throw new InvalidOperationException(Strings.AxisSystem_RemoveCurve_Collection_does_not_contain_curve_manager);
+          throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_RemoveCurve_Collection_does_not_contain_curve_manager);
         }
 
         m_curves.Remove(curve);
@@ -505,11 +505,11 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             {
               // The sub-area component type attribute is required; a missing or unknown value
               // stops loading.
-              throw new InvalidOperationException(Strings.XmlSerializer_SubAreaComponentType_mandatory);
+              throw new InvalidOperationException(Plot.Properties.Resources.XmlSerializer_SubAreaComponentType_mandatory);
             }
             if (!Enum.TryParse(str, out SubAreaComponentType subAreaComponentType))
             {
-              throw new InvalidOperationException(Strings.XmlSerializer_Invalid_SubAreaComponentType + str);
+              throw new InvalidOperationException(Plot.Properties.Resources.XmlSerializer_Invalid_SubAreaComponentType + str);
             }
             SubAreaComponentType = subAreaComponentType;
             break;
@@ -629,9 +629,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         case SeriesDimensionFloat valueDimension:
           return new CurveValueDimension(valueDimension);
         case SeriesDimensionState stateDimension:
-          return new CurveDimensions.CurveStateDimension(stateDimension);
+          return new Plot.Axis_System.Dimensions.CurveDimensions.CurveStateDimension(stateDimension);
         default:
-          throw new NotSupportedException(Strings.AxisSystem_CreateCurveDimension_Dimension_not_supported);
+          throw new NotSupportedException(Plot.Properties.Resources.AxisSystem_CreateCurveDimension_Dimension_not_supported);
       }
     }
 
@@ -642,14 +642,14 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         case ValueAxis valueAxis:
           if (curveDimension is not CurveValueDimension curveValueDimension)
           {
-            throw new InvalidOperationException(Strings.AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type);
+            throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type);
           }
           curveValueDimension.ValueAxis = valueAxis;
           break;
         case TimeAxis timeAxis:
           if (curveDimension is not CurveTimeDimension curveTimeDimension)
           {
-            throw new InvalidOperationException(Strings.AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type);
+            throw new InvalidOperationException(Plot.Properties.Resources.AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type);
           }
           curveTimeDimension.TimeAxis = timeAxis;
           break;
@@ -715,7 +715,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             curveValueDimension.ValueAxis = null;
             break;
 
-          case CurveDimensions.CurveStateDimension curveStateDimension:
+          case Plot.Axis_System.Dimensions.CurveDimensions.CurveStateDimension curveStateDimension:
             curveStateDimension.StateAxis = null;
             break;
 
@@ -743,7 +743,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
           var axisIdStr = subReader.GetAttribute(XML_ATTRIBUTE_AXISITEMID);
           if (axisIdStr == null)
           {
-            throw new InvalidOperationException(Strings.XmlSerializer_AxisItem_Missing_Id);
+            throw new InvalidOperationException(Plot.Properties.Resources.XmlSerializer_AxisItem_Missing_Id);
           }
 
           // Guid.Parse and Enum.Parse throw on malformed values instead of skipping the item.
@@ -752,7 +752,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
           var axisIdStringValue = subReader.GetAttribute(XML_ATTRIBUTE_AXISITEMAXISID);
           if (axisIdStringValue == null)
           { 
-            throw new InvalidOperationException(Strings.XmlSerializer_AxisItem_Missing_AxisId);
+            throw new InvalidOperationException(Plot.Properties.Resources.XmlSerializer_AxisItem_Missing_AxisId);
           }
 
           var axisId = (AxisId) Enum.Parse(typeof(AxisId), axisIdStringValue);

@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     default:
 						// Any baseline mode not listed is rejected, so a new mode must be added
 						// here before it can be used.
-						throw new NotSupportedException(string.Format(Properties.Resources.ID_NOT_SUPPORTED_UNIT_IS, Curve.BaselineMode));
+						throw new NotSupportedException(string.Format(Plot.Properties.Resources.ID_NOT_SUPPORTED_UNIT_IS, Curve.BaselineMode));
                 }
 			}
 			finally

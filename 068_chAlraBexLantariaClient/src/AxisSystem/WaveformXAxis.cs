@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		{
 			// Pole data is shown on a polar scale, and every other base dimension uses a linear
 			// scale.
-			AxisDisplayScale = plotModel.BaseDimensionType.Equals(SeriesDimensionType.Pole) ? AxisDisplayScale.Polar : AxisDisplayScale.Linear;
+			AxisDisplayScale = plotModel.BaseDimensionType.Equals(SeriesDimensionType.Pole) ? AxisDisplayScale.Ordinal : AxisDisplayScale.Linear;
 		}
 
 		private float GetRangeMinValueForEightRevolutionsMode(float revolution)
@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				if (curveSeries.HasRotationSpeed())
 				{
-					float seriesRotationSpeed = curveSeries.GetRotationSpeed(Units.Hertz);
+					float seriesRotationSpeed = curveSeries.GetRotationSpeed(SystemUnitsProvider.Units.Hertz);
 					if (seriesRotationSpeedMax == null && seriesRotationSpeed > 0)
 					{
 						seriesRotationSpeedMax = seriesRotationSpeed;
@@ -461,7 +461,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				// Duration in seconds equals revolutions divided by speed in Hz; for example, 8
 				// revolutions at 25 Hz gives 0.32 s, which is then converted into the axis unit.
 				durationValue = revolutionValue / seriesRotationSpeedMax.Value;
-				if (!Unit.Equals(Units.Second))
+				if (!Unit.Equals(SystemUnitsProvider.Units.Second))
 				{
 					durationValue = Unit.ConvertFromReference(durationValue);
 				}
@@ -529,7 +529,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					case ScaleMode.EightRevolutions:
 						// Revolution 8 is converted to the series' own revolution unit before the
 						// waveform offset is added.
-						float revolutionMaxValue = ConvertRevolutionValue(curveSeriesAdapter, 8, Units.TrackedTimeRevolution);
+						float revolutionMaxValue = ConvertRevolutionValue(curveSeriesAdapter, 8, SystemUnitsProvider.Units.TrackedTimeRevolution);
 						revolutionMaxValue += WaveformXOffset;
 						curveSeriesAdapter.SetElteToLimitation(SeriesDimensionType.Revolutions, revolutionMaxValue, true);
 						break;
@@ -547,7 +547,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						break;
 					case ScaleMode.EightRevolutions:
 						// Revolution 0 is the lower edge of the eight-revolution window.
-						float revolutionMinValue = ConvertRevolutionValue(curveSeriesAdapter, 0, Units.TrackedTimeRevolution);
+						float revolutionMinValue = ConvertRevolutionValue(curveSeriesAdapter, 0, SystemUnitsProvider.Units.TrackedTimeRevolution);
 						revolutionMinValue += WaveformXOffset;
 						curveSeriesAdapter.SetMinDataLimitation(SeriesDimensionType.Revolutions, revolutionMinValue, true);
 						break;
@@ -568,7 +568,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					case ScaleMode.EightRevolutions:
 						{
 							minDimensionType = SeriesDimensionType.Revolutions;
-							var revolutionMinValue = ConvertRevolutionValue(curveSeriesAdapter, 0, Units.TrackedTimeRevolution);
+							var revolutionMinValue = ConvertRevolutionValue(curveSeriesAdapter, 0, SystemUnitsProvider.Units.TrackedTimeRevolution);
 							revolutionMinValue += WaveformXOffset;
 							minData = revolutionMinValue;
 							break;
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					case ScaleMode.EightRevolutions:
 						{
 							maxDimensionType = SeriesDimensionType.Revolutions;
-							var revolutionMaxValue = ConvertRevolutionValue(curveSeriesAdapter, 8, Units.TrackedTimeRevolution);
+							var revolutionMaxValue = ConvertRevolutionValue(curveSeriesAdapter, 8, SystemUnitsProvider.Units.TrackedTimeRevolution);
 							revolutionMaxValue += WaveformXOffset;
 							elteTo = revolutionMaxValue;
 							break;
@@ -622,7 +622,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		private void OnPlotModelSeriesDimensionTypeChanged(PlotModel sender, SeriesDimensionTypeChangedEventArgs args)
 		{
 			// Only changes to the X axis dimension type affect this axis.
-			if (args.AxisId == AxisId.X)
+			if (args.AxisId == AxisId.CartesianX)
 			{
 				UpdateAxisDisplayScale(sender);
 

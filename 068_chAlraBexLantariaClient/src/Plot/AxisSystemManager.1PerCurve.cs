@@ -66,7 +66,7 @@ internal class WaveformAxisSystemManager1PerCurve : OverlaidCartesian2DPlotAxisS
         // The X axis kind follows the plot's base dimension, not the dimension passed in: linear
         // for time, value axis otherwise.
         var axisType = _waveformPlotModel.BaseDimensionType == SeriesDimensionType.Time
-            ? AxisType.LinearAxis
+            ? AxisType.TimeAxis
             : AxisType.ValueAxis;
 
         return _cartesian2DPlotModel.GetAxis(yAxisMode, AxisId.CartesianX, subAreaComponentType, axisType);

@@ -64,7 +64,7 @@ internal class WaveformAxisSystemManagerOverlay : SeparatedCartesian2DPlotAxisSy
         // The X axis kind depends on the requested dimension: linear for time, value axis
         // otherwise.
         var axisType = Equals(xSeriesDimensionType, SeriesDimensionType.Time)
-            ? AxisType.LinearAxis
+            ? AxisType.TimeAxis
             : AxisType.ValueAxis;
 
         return _cartesian2DPlotModel.GetAxis(yAxisMode, AxisId.CartesianX, subAreaComponentType, axisType);

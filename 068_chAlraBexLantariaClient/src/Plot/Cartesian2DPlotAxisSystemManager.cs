@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		protected virtual Axis GetXAxis(YAxisMode yAxisMode, SeriesDimensionType xSeriesDimensionType, SubAreaComponentType subAreaComponentType)
 		{
 			// Time dimensions get a DateTimeAxis, every other dimension type a ValueAxis.
-			var axisType = xSeriesDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.DateTimeAxis : AxisType.ValueAxis;
+			var axisType = xSeriesDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
 
 			return _cartesian2DPlotModel.GetAxis(yAxisMode, AxisId.CartesianX, subAreaComponentType, axisType);
 		}

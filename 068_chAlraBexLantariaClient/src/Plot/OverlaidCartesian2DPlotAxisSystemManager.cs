@@ -146,9 +146,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
 
                 case AxisType.ValueAxis:
-                case AxisType.SymmetricArrowValueAxis:
-                case AxisType.UnidirectionalValueAxis:
-                case AxisType.PresetValueAxis:
                     {
                         CurveValueDimension valueDimension = ( CurveValueDimension )curve[ ySeriesDimensionType ];
                         valueDimension.ValueAxis = GetValueAxis( axisSystem, yAxisMode, valueDimension, subAreaComponentType, AxisId.CartesianY, axisType );

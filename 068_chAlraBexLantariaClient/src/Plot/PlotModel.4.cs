@@ -416,7 +416,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (!@axis.AxisPositionGroup.IsSharedAcrossYModes)
             {
-                throw new NotSupportedException(Strings.Message_error_WrongAxisGroup);
+                throw new NotSupportedException(Properties.Resources.Message_error_WrongAxisGroup);
             }
 
             @_axis.SharedAxisGroup.AddAxis(axis.AxisPositionGroup, axis);

@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 			if (axisSystemGroup == null) {
 				// The main X axis and the XY projection's X axis are time axes for time-based data
 				// and frequency axes otherwise. The YZ projection's X axis is always a value axis.
-				var mainAxisType = this._plotModel.XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.FrequencyAxis;
+				var mainAxisType = this._plotModel.XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
 				axisSystemGroup = new AxisSystemGroup(this._plotModel);
 
 				//The axis systems in the axis system group should be added also within the spectrogram plot

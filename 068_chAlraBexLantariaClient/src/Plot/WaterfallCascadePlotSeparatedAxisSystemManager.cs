@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // The Z axis is linear only when the Z dimension is time; any other Z dimension
                 // gets a logarithmic axis.
-                AxisType zAxisType = _plotModel.ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.ValueAxis : AxisType.LogarithmicValueAxis;
+                AxisType zAxisType = _plotModel.ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.ValueAxis : AxisType.ValueAxis;
                 axisSystemGroup = new AxisSystemGroup(_plotModel);
 
                 mainAxisSystem = new Cartesian3DAxisSystem(_plotModel, SeriesDimensionType.Amplitude, SubAreaComponentType.WaterfallCascadeMain);

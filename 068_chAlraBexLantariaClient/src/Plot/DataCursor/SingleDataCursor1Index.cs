@@ -405,7 +405,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                 }
                 break;
             default:
-                throw new NotSupportedException(string.Format(SR.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
+                throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
         }
     }
 
@@ -439,7 +439,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                     }
                     break;
                 default:
-                    throw new NotSupportedException(string.Format(SR.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
+                    throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
             }
         }
 
@@ -694,7 +694,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                     indexMode = series.GetIndex(_cursorDataPointValues, out double index1);
                     return index1;
                 default:
-                    throw new NotSupportedException(string.Format(SR.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
+                    throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
 
             }
         }
@@ -832,7 +832,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                     }
                     return null;
                 default:
-                    throw new NotSupportedException(string.Format(SR.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
+                    throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, dimension.ValuesType));
             }
 
         }
@@ -1242,7 +1242,7 @@ public class SingleDataCursor1Index : SingleDataCursor
                         }
                         break;
                     default:
-                        throw new NotSupportedException(string.Format(SR.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
+                        throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
                 }
             }
 

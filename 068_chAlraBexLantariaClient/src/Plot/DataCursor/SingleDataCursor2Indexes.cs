@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
           // The second index is undefined when IndexMode2 is None, so reading it throws rather
           // than returning a stale or NaN value.
-          throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_GETTIME", typeof( SingleDataCursor2Indexes ) ) );
+          throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_GETTIME" ) );
         }
         return _index2;
       }
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           default:
             break;
         }
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX" ) );
       }
     }
 
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           case IndexMode.BetweenTwoPoints:
             break;
           default:
-            throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX", typeof( SingleDataCursor2Indexes ) ) );
+            throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX" ) );
         }
 
         switch( _indexMode )
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             break;
         }
 
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX" ) );
       }
     }
 
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           default:
             break;
         }
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX2" ) );
       }
     }
 
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           case IndexMode.BetweenTwoPoints:
             break;
           default:
-            throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+            throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2" ) );
         }
 
         switch( IndexMode2 )
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             break;
         }
 
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2" ) );
       }
     }
 
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( series == null )
       {
-        throw new ArgumentNullException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentNullException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL" ) );
       }
 
       Series2Indexes = series;
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
           return TryGetSeriesIndex2( cursorDataPointValues.CursorValueForReferenceDimension, cursorDataPointValues.ReferenceDimension, Index, out index, SnapToPointOnIndex2 );
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), indexNumberForDimensionType ), nameof( cursorDataPointValues ) + "." + nameof( cursorDataPointValues.ReferenceDimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), indexNumberForDimensionType ), nameof( cursorDataPointValues ) + "." + nameof( cursorDataPointValues.ReferenceDimension ) );
       }
     }
 
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           index2Value = index;
           break;
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
       }
 
       if( CanMoveToIndexes( index1Value, index2Value ) )
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( series == null )
       {
-        throw new ArgumentNullException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentNullException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL" ) );
       }
 
       if( series.Equals( Series2Indexes ) )
@@ -469,7 +469,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       var seriesWithTwoIndexes = series as ISeries2Indexes;
       if( seriesWithTwoIndexes == null )
       {
-        throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_INVALID_SERIES", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_INVALID_SERIES" ) );
       }
 
       IndexNumberForSeries2Indexes index2IndexNumberFromDimensionType = seriesWithTwoIndexes.GetIndexNumberForDimensionType( dimension.DimensionType );
@@ -486,7 +486,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           index2Value = index;
           break;
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
       }
 
       SetSeries( seriesWithTwoIndexes, index1Value, index2Value, propagateSync, useCursorSmartLoader );
@@ -496,7 +496,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToPreviousIndex2 )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE", typeof( SingleDataCursor2Indexes ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE" ) );
       }
 
       switch( IndexMode2 )
@@ -522,7 +522,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToNextIndex2 )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE", typeof( SingleDataCursor2Indexes ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE" ) );
       }
 
       // Both whole and fractional indexes go to the next whole point: 3 and 3.4 both become 4.
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToIndexes( index1, index2 ) )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "DATACURSOR_ERR_ILLEGALMOVE", typeof( DataCursor ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "DATACURSOR_ERR_ILLEGALMOVE" ) );
       }
 
       if( _indexMode == IndexMode.OnDataPoint && (int)_index == index1 &&
@@ -570,7 +570,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToIndexes( index1, index2 ) )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "DATACURSOR_ERR_ILLEGALMOVE", typeof( DataCursor ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "DATACURSOR_ERR_ILLEGALMOVE" ) );
       }
 
       // Reaching the same position again still notifies observers, unlike the integer overload. If
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // decides which dimension types the cached values use.
       if( updateDataCursorReferenceDimension && !propagateSync.HasValue )
       {
-        throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR_ERR_PROPAGATESYNC_DETERMINE_USECURSORSYNCDIMENSIONTYPE", typeof( SingleDataCursor ) ) );
+        throw new ArgumentException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR_ERR_PROPAGATESYNC_DETERMINE_USECURSORSYNCDIMENSIONTYPE" ) );
       }
 
       if( updateDataCursorReferenceDimension )
@@ -929,7 +929,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             return null;
           }
         default:
-          throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_NOT_SUPPORTED_VALUETYPE", typeof( SingleDataCursor2Indexes ), seriesDimension.ValuesType ) );
+          throw new NotSupportedException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_NOT_SUPPORTED_VALUETYPE" ), seriesDimension.ValuesType ) );
       }
     }
 

@@ -48,9 +48,57 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
             }
         }
 
+        internal static string AxisSystem_AddCurve_Collection_already_contains_axis {
+            get {
+                return ResourceManager.GetString("AxisSystem_AddCurve_Collection_already_contains_axis", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_AddCurve_Collection_already_contains_manager {
+            get {
+                return ResourceManager.GetString("AxisSystem_AddCurve_Collection_already_contains_manager", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_AxisSystem_plotModel_cannot_be_null {
+            get {
+                return ResourceManager.GetString("AxisSystem_AxisSystem_plotModel_cannot_be_null", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_CreateCurveDimension_Dimension_not_supported {
+            get {
+                return ResourceManager.GetString("AxisSystem_CreateCurveDimension_Dimension_not_supported", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_RemoveAxis_Invalid_operation {
+            get {
+                return ResourceManager.GetString("AxisSystem_RemoveAxis_Invalid_operation", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_RemoveCurve_Collection_does_not_contain_curve_manager {
+            get {
+                return ResourceManager.GetString("AxisSystem_RemoveCurve_Collection_does_not_contain_curve_manager", resourceCulture);
+            }
+        }
+
+        internal static string AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type {
+            get {
+                return ResourceManager.GetString("AxisSystem_SetDimensionAxis_Dimension_axis_incompatible_with_dimension_type", resourceCulture);
+            }
+        }
+
         internal static string CannotHandleLinkedMachineSeries {
             get {
                 return ResourceManager.GetString("CannotHandleLinkedMachineSeries", resourceCulture);
+            }
+        }
+
+        internal static string Chart_Exception_DimensionValueTypeNotSupported {
+            get {
+                return ResourceManager.GetString("Chart_Exception_DimensionValueTypeNotSupported", resourceCulture);
             }
         }
 
@@ -114,6 +162,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
             }
         }
 
+        internal static string ID_NOT_SUPPORTED_UNIT_IS {
+            get {
+                return ResourceManager.GetString("ID_NOT_SUPPORTED_UNIT_IS", resourceCulture);
+            }
+        }
+
         internal static string InvalidSubDataEntity {
             get {
                 return ResourceManager.GetString("InvalidSubDataEntity", resourceCulture);
@@ -141,6 +195,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
         internal static string LantariaErrorNotRotorSeries {
             get {
                 return ResourceManager.GetString("LantariaErrorNotRotorSeries", resourceCulture);
+            }
+        }
+
+        internal static string Message_error_WrongAxisGroup {
+            get {
+                return ResourceManager.GetString("Message_error_WrongAxisGroup", resourceCulture);
             }
         }
 
@@ -177,6 +237,30 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
         internal static string WCPSASM_XYProjection_MoreThanOneCurve {
             get {
                 return ResourceManager.GetString("WCPSASM_XYProjection_MoreThanOneCurve", resourceCulture);
+            }
+        }
+
+        internal static string XmlSerializer_AxisItem_Missing_AxisId {
+            get {
+                return ResourceManager.GetString("XmlSerializer_AxisItem_Missing_AxisId", resourceCulture);
+            }
+        }
+
+        internal static string XmlSerializer_AxisItem_Missing_Id {
+            get {
+                return ResourceManager.GetString("XmlSerializer_AxisItem_Missing_Id", resourceCulture);
+            }
+        }
+
+        internal static string XmlSerializer_Invalid_SubAreaComponentType {
+            get {
+                return ResourceManager.GetString("XmlSerializer_Invalid_SubAreaComponentType", resourceCulture);
+            }
+        }
+
+        internal static string XmlSerializer_SubAreaComponentType_mandatory {
+            get {
+                return ResourceManager.GetString("XmlSerializer_SubAreaComponentType_mandatory", resourceCulture);
             }
         }
 

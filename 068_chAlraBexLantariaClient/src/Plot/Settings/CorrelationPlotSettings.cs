@@ -34,7 +34,7 @@ public class CorrelationPlotSettings : LantariaSingletonSettingsBase<Correlation
             {
                 // On fallback the stored id is overwritten, so the getter changes state. Later
                 // reads return the default without repeating the lookup.
-                value = this.GetDefaultSeriesDimensionType(DefaultValue);
+                value = this.GetDefaultSeriesDimensionType(nameof(this.XAxisDimensionTypeId));
                 this.XAxisDimensionTypeId = value.Id;
             }
             return value;

@@ -30,7 +30,7 @@ public class OrbitPlotSettings : LantariaSingletonSettingsBase<OrbitPlotSettings
             SeriesDimensionType value = SeriesDimensionType.GetSeriesDimensionType(this.XAxisDimensionTypeId);
             if (!AvailableXAxisDimensionTypes.Contains(value))
             {
-                value = this.GetDefaultSeriesDimensionType(OrbitPlotSettings.DefaultValue);
+                value = this.GetDefaultSeriesDimensionType(nameof(this.XAxisDimensionTypeId));
                 this.XAxisDimensionTypeId = value.Id;
             }
             return value;

@@ -47,7 +47,7 @@ public class PolarPlotSettings : LantariaSingletonSettingsBase<PolarPlotSettings
             if (!AvailableTrendXAxisDimensionTypes.Contains(value))
             {
                 // Persists the fallback id in memory, so the next read takes the fast path.
-                value = this.GetDefaultSeriesDimensionType(PolarPlotSettings.DefaultValue);
+                value = this.GetDefaultSeriesDimensionType(nameof(this.XAxisDimensionTypeId));
                 this.XAxisDimensionTypeId = value.Id;
             }
             return value;

@@ -32,7 +32,7 @@ public class PolarWaveformPlotSettings : LantariaSingletonSettingsBase<PolarWave
             SeriesDimensionType value = SeriesDimensionType.GetSeriesDimensionType(this.XAxisDimensionTypeId);
             if (!AvailableXAxisDimensionTypes.Contains(value))
             {
-                value = this.GetDefaultSeriesDimensionType(PolarWaveformPlotSettings.DefaultValue);
+                value = this.GetDefaultSeriesDimensionType(nameof(this.XAxisDimensionTypeId));
                 this.XAxisDimensionTypeId = value.Id;
             }
             return value;

@@ -56,7 +56,7 @@ public class ShaftCenterlinePlotSettings : LantariaSingletonSettingsBase<ShaftCe
             {
                 // Throws if the declared default is not a GUID or the property cannot be found by
                 // the non-public lookup.
-                value = this.GetDefaultSeriesDimensionType(ShaftCenterlinePlotSettings.DefaultValue);
+                value = this.GetDefaultSeriesDimensionType(nameof(this.XAxisDimensionTypeId));
                 this.XAxisDimensionTypeId = value.Id;
             }
             return value;
