@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 	/// Keeps the main X and Y axes of an orbit/XY plot on one symmetric range so the shape is not
 	/// distorted.
 	/// </summary>
-	public class CorbitXyValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase
+	public class CorbitXyValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase, IValueAxisAutoScaleManager
 	{
 		private const float AXIS_SCALE_INCREASE_PRECENT = 0.1f;
 

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem;
 /// <summary>
 ///     u wird für den externe Bereichsvergrösserung b.w. innere Bereichsvergrösserung benötigt.
 /// </summary>
-public class PolarWaveformValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase
+public class PolarWaveformValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase, IValueAxisAutoScaleManager
 {
     /// <summary>
     /// Fraction of the data span added on the outer side.

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 	/// widened to contain the clearance circle.
 	/// </summary>
 	public class ShaftCenterlineValueAxisAutoScaleManager
-		: ValueAxisAutoScaleManagerBase
+		: ValueAxisAutoScaleManagerBase, IValueAxisAutoScaleManager
 	{
 		#region constructors
 

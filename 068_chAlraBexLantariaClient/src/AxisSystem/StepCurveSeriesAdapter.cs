@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             switch (seriesDimension.DimensionType)
             {
                 //sort angle values
-                case SeriesDimensionType.Angle:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Angle):
                     var angleDimension = seriesDimension as ISeriesDimensionFloat;
                     if (angleDimension == null)
                         throw new NotSupportedException(Resources.LantariaCurveInvalidDimensionTypeAngle);
@@ -275,9 +275,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     }
                     return amplitudeSorted;
                 //don't sort amplitude values
-                case SeriesDimensionType.Amplitude:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Amplitude):
                     return amplitudeSorted;
-                case SeriesDimensionType.Pole:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Pole):
                     return poleValuesSorted;
                 default:
                     throw new NotSupportedException(string.Format(Resources.LantariaCurveInvalidDimensionType));

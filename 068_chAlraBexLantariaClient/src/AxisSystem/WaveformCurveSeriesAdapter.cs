@@ -111,9 +111,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
             switch (seriesDimension.DimensionType)
             {
-                case SeriesDimensionType.Amplitude:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Amplitude):
                     return amplitudeSorted;
-                case SeriesDimensionType.Pole:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Pole):
                     return poleValuesSorted;
                 default:
                     throw new NotSupportedException(Resources.LantariaCurveInvalidDimensionType);

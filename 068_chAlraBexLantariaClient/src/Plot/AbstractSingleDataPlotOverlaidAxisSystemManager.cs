@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Base for overlaid single-data axis managers. Every YAxisMode keeps its own measurement
     /// group, so switching modes needs no rebuild.
     /// </summary>
-    internal abstract class AbstractSingleDataPlotOverlaidAxisSystemManager : AxisSystemManagerBase
+    internal abstract class AbstractSingleDataPlotOverlaidAxisSystemManager : AbstractLiveDataAxisSystemManager
     {
         private readonly AxisId m_yAxisId;
 
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Only the active mode's measurements are checked. The other modes' groups are skipped.
         /// This runs without the write lock.
         /// </summary>
-        public void CheckLiveDataValidity()
+        public override void CheckLiveDataValidity()
         {
             PlotMeasurementsGroups[SingleDataPlotModel.YAxisMode]
                 .Measurements
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         protected virtual void RemoveSeries(IEnumerable<ISeries> seriesList, YAxisMode yAxisMode)
         {
-            SingleDataPlotModel.CheckAxisSystemGrouping(yAxisMode);
+            AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
 
             PlotMeasurementsGroups[yAxisMode].RemoveMeasurementsForSeries(seriesList);
 

@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         // cleaned up here.
                         if (!cartesian2DAxisSystem.Curves.Any())
                         {
-                            if (axisSystemElement is AxisSystem)
+                            if (axisSystemElement is AxisSystem.AxisSystem)
                                 m_correlationPlotModel.RemoveOverlaidAxisSystemElements(new IAxisSystemElement[] { axisSystemElement }, yAxisMode);
                             else if (axisSystemElement is AxisSystemGroup)
                             {

@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // TryAdd keeps a set already stored for the series, so repeated calls add to it
                 // rather than replace it. The HashSet drops duplicate axis identifiers.
-                PerCurveAxisSeriesMapping.TryAdd(a.Key, new HashSet<Guid>());
+                if (!PerCurveAxisSeriesMapping.ContainsKey(a.Key)) PerCurveAxisSeriesMapping.Add(a.Key, new HashSet<Guid>());
 
                 foreach (var d in a.Value)
                 {

@@ -442,10 +442,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			switch (DisplayMode)
 			{
 				case PlotDisplayMode.Overlaid:
-					OverlaidAxisSystemManager.CheckLiveDataValidity();
+					(OverlaidAxisSystemManager as AbstractLiveDataAxisSystemManager)?.CheckLiveDataValidity();
 					break;
 				case PlotDisplayMode.Separated:
-					SeparatedAxisSystemManager.CheckLiveDataValidity();
+					(SeparatedAxisSystemManager as AbstractLiveDataAxisSystemManager)?.CheckLiveDataValidity();
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();

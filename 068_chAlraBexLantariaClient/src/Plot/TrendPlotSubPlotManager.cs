@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             .SelectMany(de => filterDescriptors.Select(d => new DataEntitySeriesDataIdentifier(de.Id, de.SubId, d))));
 
          seriesDataIdentifiers.AddRange(entityIdentifiers.OfType<ILantariaStateEntityIdentifier>()
-            .SelectMany(stateEntityIdentifier => filterDescriptors.Select(d => new SeriesDataIdentifiers.StateEntitySeriesDataIdentifier(stateEntityIdentifier.Id, d))));
+            .SelectMany(stateEntityIdentifier => filterDescriptors.Select(d => new Client.Series.SeriesDataIdentifiers.StateEntitySeriesDataIdentifier(stateEntityIdentifier.Id, d))));
 
          // Create machine series
          IEnumerable<IStateGroupOwner> machineryNodes = trendPlotModel.DataSeries.SelectMany(s => new IStateGroupOwner[] { s.MachineTrain, s.Machine })  // MachineNode -> MachineTrain and Machine

@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
 			// The x axis kind is read from the current user settings at creation time, so later
 			// setting changes do not affect existing charts.
-			TrendPlotXAxisTypeEnum xAxisDimensionType = LantariaSingletonSettingsBase<TrendPlotSettings>.Instance.XAxisDimensionType;
+			SeriesDimensionType xAxisDimensionType = LantariaSingletonSettingsBase<TrendPlotSettings>.Instance.XAxisDimensionType;
 			return new TrendPlotModel(name, xAxisDimensionType);
         }
         #endregion

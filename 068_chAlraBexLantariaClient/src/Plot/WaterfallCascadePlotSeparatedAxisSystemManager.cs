@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // for a series matches.
                     keyValuePairs = _axisSystems[yAxisMode].Where(p => p.Value.AxisSystemGroup == axisSystemElement);
                 }
-                else if (axisSystemElement is AxisSystem axisSystem)
+                else if (axisSystemElement is AxisSystem.AxisSystem axisSystem)
                 {
                     keyValuePairs = _axisSystems[yAxisMode].Where(p => p.Value.AllAxisSystems.Contains(axisSystem));
                 }

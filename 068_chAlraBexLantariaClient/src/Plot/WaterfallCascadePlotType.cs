@@ -153,8 +153,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The x and z axis kinds both come from the waterfall settings and use the trend axis
             // enum, not the waveform one.
-            TrendPlotXAxisTypeEnum xAxisDimensionType = LantariaSingletonSettingsBase<WaterfallCascadePlotSettings>.Instance.XAxisDimensionType;
-            TrendPlotXAxisTypeEnum zAxisDimensionType = LantariaSingletonSettingsBase<WaterfallCascadePlotSettings>.Instance.ZAxisDimensionType;
+            SeriesDimensionType xAxisDimensionType = LantariaSingletonSettingsBase<WaterfallCascadePlotSettings>.Instance.XAxisDimensionType;
+            SeriesDimensionType zAxisDimensionType = LantariaSingletonSettingsBase<WaterfallCascadePlotSettings>.Instance.ZAxisDimensionType;
             return new WaterfallCascadePlotModel(name, xAxisDimensionType, zAxisDimensionType);
         }
         #endregion

@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Uses a different axis enum from the trend and waterfall types, read from the
             // waveform settings.
-            XAxisDimensionsTypeEnum xAxisDimensionType = LantariaSingletonSettingsBase<WaveformPlotSettings>.Instance.XAxisDimensionType;
+            SeriesDimensionType xAxisDimensionType = LantariaSingletonSettingsBase<WaveformPlotSettings>.Instance.XAxisDimensionType;
             return new WaveformPlotModel(name, xAxisDimensionType);
         }
         #endregion

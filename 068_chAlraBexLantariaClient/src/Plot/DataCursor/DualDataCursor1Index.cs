@@ -125,13 +125,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             // The main cursor is whichever of A and B comes first, so main and delta swap when the
             // cursors cross.
-            SingleDataCursor single = DataCursorAIsBeforeDataCursorB(series) ? SingleDataCursorA : SingleDataCursorB;
+            SingleDataCursor1Index single = DataCursorAIsBeforeDataCursorB(series) ? SingleDataCursorA : SingleDataCursorB;
             return single.GetIndexForSeries(series, out indexMode);
         }
 
         public double GetIndexDeltaForSeries(ISeries1Index series, out IndexMode indexMode)
         {
-            SingleDataCursor single = DataCursorAIsBeforeDataCursorB(series) ? SingleDataCursorB : SingleDataCursorA;
+            SingleDataCursor1Index single = DataCursorAIsBeforeDataCursorB(series) ? SingleDataCursorB : SingleDataCursorA;
             return single.GetIndexForSeries(series, out indexMode);
         }
 
