@@ -148,7 +148,7 @@ public abstract class AxisSystemManagerBase : IAxisSystemManager
     /// </summary>
     static bool TryGetAxisFromDescriptor(AxisSystem.AxisSystem axisSystem, ISeries series, SeriesDimensionType dimensionType, out Axis axis)
     {
-        AxisSystemDataDescriptor axisData = axisSystem.GetAxisSystemDataDescriptor(series.Id, dimensionType);
+        AxisSystemDataDescriptor axisData = axisSystem.GetAxisSystemDataDescriptor(series.Id, new[] { dimensionType });
         PlotModel plotModel = axisSystem.PlotModel;
 
         if (axisData != null)

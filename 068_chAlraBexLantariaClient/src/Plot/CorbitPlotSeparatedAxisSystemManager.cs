@@ -362,7 +362,7 @@ public class CorbitPlotSeparatedAxisSystemManager : AxisSystemManagerBase
     private Cartesian3DAxisSystem GetAxisSystem(Guid seriesId, YAxisMode yAxisMode)
     {
         // Finds the axis system that already holds this series' Y data; null when there is none.
-        return m_plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<Cartesian3DAxisSystem>().FirstOrDefault(a => a.HasAxisSystemDataDescriptor(seriesId, SeriesDimensionType.Y));
+        return m_plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<Cartesian3DAxisSystem>().FirstOrDefault(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { SeriesDimensionType.Y }));
     }
 
     private void AddCurveToAxisSystemAndInitializeCurves(CorbitSeries series, Cartesian3DAxisSystem axisSystem, YAxisMode yAxisMode)

@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				HasData = false;
 				SeverityLevel = SeverityLevel.Unknown;
-				Quality = LantariaQuality.NotProvided;
+				Quality = LantariaQuality.Uncertain;
 				QualityErrors = new string[] { };
 				NotifyValuesChanged();
 			}

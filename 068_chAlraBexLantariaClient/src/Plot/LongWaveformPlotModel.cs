@@ -271,9 +271,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void InitializeAxisPositionGroups() {
             // The X group and the Y group pass opposite values for the two boolean flags.
-            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianXAxisId, new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main),
+            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianXAxisId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main) },
                                                                 false, true));
-            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYAxisId, new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main),
+            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYAxisId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main) },
                                                                 true, false));
         }
 

@@ -822,11 +822,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The waveform X group spans both waveform sub areas so they share one time axis; it
             // alone may use full display range and cannot be joined.
-            RegisterAxisPositionGroup(new AxisPositionGroup(_orbitWaveformsXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformX), new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformY) }, allowJoinOperation: false, supportsFdr: true));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitXWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformX) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitYWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformY) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitMain) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitMain) }, allowJoinOperation: true, supportsFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(_orbitWaveformsXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformX), new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformY) }, allowFdr: true));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitXWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformX) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitYWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformY) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitMain) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitMain) }, allowFdr: false));
         }
 
         private void HandleSupportsBaselineChanged()

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // SingleOrDefault throws if more than one DateTime range has this dimension type. The
             // series argument is not used; the range covers all visible series.
-            SeriesDimensionRange<DateTime> dimensionRange = GetDimensionRanges(true).OfType<SeriesDimensionRange<DateTime>>().SingleOrDefault(range => range.DimensionType == dimensionType);
+            SeriesDimensionRange<DateTime> dimensionRange = GetDimensionRanges(true).OfType<SeriesDimensionRange<DateTime>>().SingleOrDefault(range => range.SeriesDimensionType == dimensionType);
             if (dimensionRange != null)
             {
                 minValue = dimensionRange.MinValue;
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Only axes not yet used by any axis system are reused, so each call either takes a
             // free axis of the right type or creates a new one.
-            Axis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.AxisType, axisType));
+            Axis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.Type, axisType));
             if (axis == null)
             {
                 axis = GetNewAxis(yAxisMode, axisPositionGroup, axisType);
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Besides the axis type, the physical quantity must match too, so value axes of
             // different quantities at the same position are never shared.
-            ValueAxis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].OfType<ValueAxis>().FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.AxisType, axisType) && Equals(item.PhysicalQuantity, physicalQuantity));
+            ValueAxis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].OfType<ValueAxis>().FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.Type, axisType) && Equals(item.PhysicalQuantity, physicalQuantity));
             if (axis == null)
             {
                 // The cast relies on AxisFactory creating a ValueAxis for this axis type.
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 throw new ArgumentException($"There are not any axes at the specified axisId and subAreaComponentType ({nameof(GetStateAxis)}).");
 
             // Free state axes are matched on their state definition as well.
-            StateAxis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].OfType<StateAxis>().FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.AxisType, axisType) && Equals(item.XmlStateDefinitionForThrustAxis, stateDefinition));
+            StateAxis axis = (axisPositionGroup.IsSharedAcrossYModes ? _axis.SharedAxisGroup : _axis[yAxisMode])[axisPositionGroup].OfType<StateAxis>().FirstOrDefault(item => !item.AxisSystems.Any() && Equals(item.Type, axisType) && item.IsCompatible(stateDefinition));
             if (axis == null)
             {
                 // Unlike the other lookups, a newly created state axis is not passed to
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // null, and RestoreOldAxisSettings then applies defaults.
                     var oldAxis =
                         axisGroup[axisPositionGroup].FirstOrDefault(
-                            item => item.Id.Value == oldAxisReferences.FirstOrDefault(seriesIdRef => seriesIdRef == item.Id.Value));
+                            item => item.Id == oldAxisReferences.FirstOrDefault(seriesIdRef => seriesIdRef == item.Id));
                     PerCurveAxisSeriesMapping.Remove(seriesId);
                     RestoreOldAxisSettings(axis, oldAxis);
                 }
@@ -440,7 +440,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // of them follow the incoming zoom.
                 var localSeriesDimensionTypesToSync = _seriesDimensionTypesRegisteredForZoomSyncDictionary.Where(kvp => kvp.Value.Equals(incomingZoomSyncAxisType)).Select(kvp => kvp.Key);
 
-                foreach (var valueAxis in GetAxes(true).OfType<ValueAxis>().Where(valueAxis => localSeriesDimensionTypesToSync.Contains(valueAxis.CurrentSeriesDimensionType)))
+                foreach (var valueAxis in GetAxes(true).OfType<ValueAxis>().Where(valueAxis => localSeriesDimensionTypesToSync.Contains(valueAxis.SeriesDimensionType)))
                 {
                     // The incoming range is in the sender's unit and is converted to each local
                     // axis unit, so axes in different units of a quantity stay aligned.

@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         protected virtual void HandleZoomReset()
         {
             ZoomResetInProgress = false;
-            HandlePlotViewRangeChanged(forceRaiseZoomEvent: true);
+            HandlePlotViewRangeChanged(notifyEvent: true);
         }
 
         protected void NotifyPlotViewRangeChanged()
@@ -490,7 +490,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             @_overlaidAxisSystemManager.HandleSeriesAdded(seriesList);
             @_separatedAxisSystemManager.HandleSeriesAdded(seriesList);
             @ErrorManager.RefreshErrorListAndNotify(true);
-            CheckDataCursorSeries();
+            CheckDataCursorSeries(true, true);
 
             if (@seriesList.Any())
             {
@@ -514,7 +514,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Axes are pruned only after both managers have processed the removal, so an axis
             // still used by either display mode is kept.
             @RemoveUnusedAxes();
-            CheckDataCursorSeries();
+            CheckDataCursorSeries(true, true);
 
             if (@seriesList.Any())
             {

@@ -486,7 +486,7 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
         // skipped. Returns null when no matching curve exists. If several different limitations
         // match, the first one is used.
         return ActiveAxisSystemElements.SelectMany(a => a.AxisSystems).SelectMany(a => a.AxisSystemDataList)
-                                       .OfType<Curve>().Where(c => ReferenceEquals(c.SeriesAdapter.DataSeries, series) || c.XDataSeriesAdapter != null && ReferenceEquals(c.XDataSeriesAdapter.DataSeries, series))
+                                       .OfType<Curve>().Where(c => ReferenceEquals(c.SeriesAdapter.Series, series))
                                        .Select(c => c.SeriesAdapter)
                                        .OfType<CurveSeries1IndexAdapter>()
                                        .Select(a => a.DataLimitation)
@@ -498,7 +498,7 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
     {
         var axisPosition = new AxisPosition(axisId, subAreaComponentType);
         // Single throws if no position group, or more than one, contains this axis position.
-        var axisPositionGroup = AxisPositionGroups.Single(epg => epg.Contains(axisPosition));
+        var axisPositionGroup = AxisPositionGroups.Single(epg => epg.AxisPositions.Contains(axisPosition));
         // Only groups shared across Y-axis modes have a single shared axis per position. Asking
         // for any other group is a caller error.
         if (!axisPositionGroup.IsSharedAcrossYModes)
@@ -508,7 +508,7 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
 
         // Returns null when no shared axis of this type sits at this position. It throws if more
         // than one matches.
-        return GetSharedAxes().SingleOrDefault(a => a.AxisType.Equals(axisType) && a.AxisPosition is SingleAxisPosition && (SingleAxisPosition)a.AxisPosition == axisPosition);
+        return GetSharedAxes().SingleOrDefault(a => a.Type.Equals(axisType) && a.AxisPositionGroup == axisPositionGroup);
     }
 
     public bool TryGetRange(IDataSeries series, SeriesDimensionType dimensionType, out float minValue, out float maxValue)
@@ -516,7 +516,7 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
         // The series argument is not used to choose a range. The lookup is by dimension type only,
         // across all ranges including hidden chart dimensions. SingleOrDefault throws if two float
         // ranges share the type.
-        var range = GetDimensionRanges(true).OfType<SeriesDimensionRange<float>>().SingleOrDefault(r => r.DimensionType.Equals(dimensionType));
+        var range = GetDimensionRanges(true).OfType<SeriesDimensionRange<float>>().SingleOrDefault(r => r.SeriesDimensionType.Equals(dimensionType));
         // No float range of that type gives NaN for both outputs, so callers must check the return
         // value before using them.
         if (range is null)

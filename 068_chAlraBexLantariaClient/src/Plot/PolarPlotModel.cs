@@ -667,10 +667,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             }, allowFdr: true));
             this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYPhaseAxisGroupId, new AxisPosition[1] {
                 new AxisPosition(AxisId.CartesianY, SubAreaComponentType.PolarPhase)
-            }));
+            }, false));
             this.RegisterAxisPositionGroup(new AxisPositionGroup(this._polarAngleMainAxisGroupId, new AxisPosition[1] {
                 new AxisPosition(AxisId.PolarAngle, SubAreaComponentType.PolarMain)
-            }));
+            }, false));
         }
         /// <summary>
         /// A cursor of the same type is kept as it is. Otherwise the old one is removed and a new
@@ -750,10 +750,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             this.NotifySeriesDimensionTypeChanged(AxisId.CartesianX);
             // A forced error refresh follows, because the set of valid series can depend on the
             // trend dimension.
-            this.ErrorManager?.RefreshErrorListAndNotify(force: true);
+            this.ErrorManager?.RefreshErrorListAndNotify(forceNotification: true);
         }
         private void HandleSupportsBaselineChanged() {
-            ISplitModeDescriptor splitModeDescriptor = base.SplitModeDescriptor;
+            ISeriesSplitModeDescriptor splitModeDescriptor = base.SplitModeDescriptor;
             // A null split-mode descriptor puts no limit on baseline support.
             this.SupportsBaseline = base.SupportsAnalysisParameters && (splitModeDescriptor == null || splitModeDescriptor.SupportBaseline);
         }

@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             return m_polarWaveformPlotModel.SeparatedAxisSystemElements[yAxisMode].SelectMany(e => e.AxisSystems)
                .OfType<PolarWaveformAxisSystem>()
-               .FirstOrDefault(a => a.HasAxisSystemDataDescriptor(seriesId, radialDimensionType));
+               .FirstOrDefault(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { radialDimensionType }));
         }
     }
 }

@@ -1486,7 +1486,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // so it is placed alongside it. Otherwise it takes the current count, placing it last.
             // For example, with 3 existing unrelated series, it gets rank 3. UpdateSeriesRank
             // later normalises any ties.
-            return existingSeries.OrderBy(s => s.Rank).FirstOrDefault(s => s.DataIdentifier.ContainsExactlySameData(series.DataIdentifier))?.Rank ??
+            return existingSeries.OrderBy(s => s.Rank).FirstOrDefault(s => s.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, true))?.Rank ??
                    existingSeries.Count();
         }
 
@@ -1796,7 +1796,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // A removed series whose data reappears in seriesToAddCopy keeps its decimation entry.
             // This way a series that is replaced by an equivalent one does not lose its
             // information.
-            ISeries[] seriesToRemoveWithoutCopies = seriesToRemove.Where(sr => !seriesToAddCopy.Any(sa => sa.DataIdentifier.ContainsExactlySameData(sr.DataIdentifier))).ToArray();
+            ISeries[] seriesToRemoveWithoutCopies = seriesToRemove.Where(sr => !seriesToAddCopy.Any(sa => sa.DataIdentifier.ContainsExactlySameData(sr.DataIdentifier, true))).ToArray();
             bool changed = false;
 
             // First series are removed and then added. That's why we don't have to check which series is removed.
@@ -1869,17 +1869,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // First try to find a series with an exact same data identifier.
                 // NOTE: There may be several of those (ex: one where a filter descriptor is not active anymore).
                 // In this case, use another descriptor and change the color and name to avoid confusion (only if we have more than 1 split mode).
-                SeriesDescriptor seriesDescriptor = oldSeriesDescriptors.FirstOrDefault(d => d.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, includeFilterDescriptors: true));
+                SeriesDescriptor seriesDescriptor = oldSeriesDescriptors.FirstOrDefault(d => d.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, compareFilterDescriptors: true));
                 bool keepColor;
                 if (seriesDescriptor is null)
                 {
-                    seriesDescriptor = oldSeriesDescriptors.FirstOrDefault(d => d.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, includeFilterDescriptors: false));
+                    seriesDescriptor = oldSeriesDescriptors.FirstOrDefault(d => d.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, compareFilterDescriptors: false));
                     // SplitModeDescriptor is dereferenced here, so it must be set whenever a
                     // filtered series matches only without filters.
                     keepColor = (seriesDescriptor is not null) &&
                                 (!series.DataIdentifier.FiltersDescriptors.FilterDescriptors.Any() || !SplitModeDescriptor.AreDataSplit ||
                                  (!seriesDescriptor.DataIdentifier.FiltersDescriptors.FilterDescriptors.Any() &&
-                                  !updatedNewSeries.Any(s => s.Descriptor.DataIdentifier.ContainsExactlySameData(series.DataIdentifier))));
+                                  !updatedNewSeries.Any(s => s.Descriptor.DataIdentifier.ContainsExactlySameData(series.DataIdentifier, true))));
                 }
                 else
                 {
@@ -2437,7 +2437,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // that show the same data are split by time-range filter descriptor instead.
                 // Because of this, relative order stays stable for unrelated series when ranks are
                 // recomputed.
-                if ((x.DataIdentifier.Type != y.DataIdentifier.Type) || !x.DataIdentifier.ContainsExactlySameData(y.DataIdentifier))
+                if ((x.DataIdentifier.Type != y.DataIdentifier.Type) || !x.DataIdentifier.ContainsExactlySameData(y.DataIdentifier, true))
                 {
                     return x.Rank.CompareTo(y.Rank);
                 }

@@ -696,7 +696,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				.OfType<AxisSystemGroup>()
 				.FirstOrDefault(g => g.AxisSystems
 					.OfType<Cartesian3DAxisSystem>()
-					.Any(a => a.HasAxisSystemDataDescriptor(seriesId, SeriesDimensionType.Amplitude)));
+					.Any(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { SeriesDimensionType.Amplitude })));
 		}
 
 		/// <summary>

@@ -253,7 +253,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataAmplitude),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
 
             // Spider Phase  Axis position group
@@ -263,7 +262,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataPhase),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
 
             // Spider Frequency axis position group
@@ -273,7 +271,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataFrequency),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
         }
         #endregion

@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private AxisSystemGroup GetAxisSystemGroup(Guid seriesId, YAxisMode yAxisMode)
         {
-            return _plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<AxisSystemGroup>().FirstOrDefault(g => g.AxisSystems.OfType<Cartesian3DAxisSystem>().Any(a => a.HasAxisSystemDataDescriptor(seriesId, SeriesDimensionType.Amplitude)));
+            return _plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<AxisSystemGroup>().FirstOrDefault(g => g.AxisSystems.OfType<Cartesian3DAxisSystem>().Any(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { SeriesDimensionType.Amplitude })));
         }
 
         private void AddXyProjection(WaterfallCascadeSeries series, Cartesian2DAxisSystem axisSystem, YAxisMode yAxisMode)
