@@ -472,7 +472,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                         {
                             while (barDataListReader.Read())
                             {
-                                if ((barDataListReader.NodeType == XmlNodeType.Element) && (barDataListReader.LocalName == AxisSystemDataDescriptorManager.XML_ELEMENT_AXISSYSTEMDATADESCRIPTOR))
+                                if ((barDataListReader.NodeType == XmlNodeType.Element) && (barDataListReader.LocalName == AxisSystemDataDescriptor.XML_ELEMENT_ROOT))
                                 {
                                     //<AxisSystemDataDescriptor
                                     using (var axisSystemDataDescriptorReader = barDataListReader.ReadSubtree())

@@ -1307,7 +1307,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				case ValueMode.EngineeringUnits:
 					{
-						return this.Curve.SeriesAdapter.GetValues(this.SeriesDimensionFloat);
+						return this.Curve.SeriesAdapter.GetValues<float>(this.SeriesDimensionFloat);
 					}
 				case ValueMode.Fsd:
 					{
@@ -1315,7 +1315,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					}
 				case ValueMode.Decibels:
 					{
-						return this.Curve.SeriesAdapter.GetDecibelValues(this.SeriesDimensionFloat);
+						return this.Curve.SeriesAdapter.GetDecibelValues<float>(this.SeriesDimensionFloat);
 					}
 
 				case ValueMode.DecibelsFsd:

@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
 		private void UpdateName()
 		{
-			Name = AxisSystem.PlotModel.HierarchicalNameManager.GetNameSpecificPart(DataSeries.HierarchicalNamedNode);
+			Name = AxisSystem.PlotModel.HierarchicalNameManager.GetNameSpecificPart(DataSeries.HierarchicalNamedNode, NamingOptions.All);
 		}
 
         private void OnSeriesVisibleStateChanged(IDataSeries sender, EventArgs args)

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
     /// <summary>
     /// Base for data dimension that displays values of a <see cref="Surface"/>.
     /// </summary>
-    public abstract class SurfaceDimension : AxisSystemDataDimension<Surface>
+    public abstract class SurfaceDimension : AxisSystemDataDimension<Surface>, IDimension
     {
         /// <summary>
         /// Gets the associated <see cref="Surface"/>.

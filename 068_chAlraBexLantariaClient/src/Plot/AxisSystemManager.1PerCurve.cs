@@ -34,7 +34,7 @@ internal class WaveformAxisSystemManager1PerCurve : OverlaidCartesian2DPlotAxisS
             CurveSeries1IndexAdapter curveSeries;
             // Rotor data series are tested first, so a series that is both rotor data and closed
             // gets the step adapter.
-            if (series is IRotorDataSeries rotorDataSeries)
+            if (series is IStepSeries rotorDataSeries)
             {
                 curveSeries = new WaveformStepCurveSeriesAdapter(series, rotorDataSeries, _waveformPlotModel.XDimensionType);
             }

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
          // The label is the series' specific name part, so it changes when the hierarchical name
          // paths change.
-         string hierarchicalLastNodeName = m_barPlotModel.HierarchicalNameManager.GetNameSpecificPart(series.HierarchicalNamedNode, NamingOptions.Default);
+         string hierarchicalLastNodeName = m_barPlotModel.HierarchicalNameManager.GetNameSpecificPart(series.HierarchicalNamedNode, NamingOptions.All);
          m_valueAxis.AddCustomLabel(value, hierarchicalLastNodeName);
       }
 

@@ -29,8 +29,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private readonly Cartesian2DAxisSystemDataConstraintsExtractor _dataConstraintsExtractor =
             new Cartesian2DAxisSystemDataConstraintsExtractor(
-                new ElapsedTimeDataConstraintExtractor(),
-                new TimeDimensionDataConstraintExtractor());
+                new IDimensionDataConstraintExtractor[] { new ElapsedTimeDataConstraintExtractor(),
+                new TimeDimensionDataConstraintExtractor() });
 
         private readonly Cartesian2DSpeedDataConstraintExtractor _speedDataConstraintExtractor =
             new Cartesian2DSpeedDataConstraintExtractor();

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// constraints are merged.
         /// </summary>
         private readonly Cartesian3DAxisSystemDataConstraintsExtractor _dataConstraintsExtractor =
-            new Cartesian3DAxisSystemDataConstraintsExtractor(new TimeDimensionDataConstraintExtractor());
+            new Cartesian3DAxisSystemDataConstraintsExtractor(new IDimensionDataConstraintExtractor[] { new TimeDimensionDataConstraintExtractor() });
         private SeriesDimensionType _xDimensionType;
         private SeriesDimensionType _zDimensionType;
 

@@ -76,6 +76,19 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
         RegisterErrorManagerEvents();
     }
 
+    public CorbitPlotModel(string name, SeriesDimensionType zDimensionType)
+        : base(name, DATA_COMMAND_QUEUE_CAPACITY, SeriesDimensionType.X, zDimensionType)
+    {
+        _singleModeValueAxisAutoScaleManager       = new CorbitXyValueAxisAutoScaleManager(this);
+        _perPhysicalQuantityValueAxisAutoScaleManagers = new Dictionary<PhysicalQuantity, CorbitXyValueAxisAutoScaleManager>();
+        _perCurveValueAxisAutoScaleManagers        = new Dictionary<Guid, CorbitXyValueAxisAutoScaleManager>();
+
+        InitializeAxisPositionGroups();
+        RegisterZoomSyncSeriesDimensionTypes();
+
+        RegisterErrorManagerEvents();
+    }
+
     public override IPlotModelErrorManager CreateErrorManager() => new CorbitPlotModelErrorManager(this);
 
     public override IEnumerable<SeriesDimensionType> GetAllDimensionTypesForAxis(AxisPositionGroup axisPositionGroup)

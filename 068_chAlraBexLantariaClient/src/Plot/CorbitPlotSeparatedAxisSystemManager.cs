@@ -348,7 +348,7 @@ public class CorbitPlotSeparatedAxisSystemManager : AxisSystemManagerBase
     {
         var yDimensionType = SeriesDimensionType.Y;
         // The index selects the orbit the curve shows.
-        var curve = axisSystem.CreateCurve(series, m_plotModel.XDimensionType, yDimensionType, m_plotModel.ZDimensionType, index);
+        var curve = axisSystem.CreateCurve(series, m_plotModel.XDimensionType, yDimensionType, m_plotModel.ZDimensionType, index, IndexNumberForSeries2Indexes.Index2);
         curve.CanShowPoint = false;
         var curveValueDimension = (CurveValueDimension)curve[yDimensionType];
         // The Y axis depends on the mode, so one series can land on different Y axes in different

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // channel series, and XAndY a dual channel series.
             switch (identifier.Type)
             {
-                case SeriesDataIdentifierType.XY:
+                case SeriesDataIdentifierType.YCorrelationSeriesDataIdentifier:
                 
                     // Single throws unless exactly one entity was passed, even though IsApplicable
                     // accepts several.
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         throw new NotSupportedException();
                     }
 
-                case SeriesDataIdentifierType.XZ:
+                case SeriesDataIdentifierType.XCorrelationSeriesDataIdentifier:
 
                     // Like the XY case, Single requires exactly one entity.
                     var xDataEntity = staticDataEntities.Single();
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         throw new NotSupportedException();
                     }
 
-                case SeriesDataIdentifierType.XAndY:
+                case SeriesDataIdentifierType.CorrelationSeriesDataIdentifier:
 
                     // A dual series needs an X and a Y entity; with one entity, null is returned
                     // and the manager still reports success.

@@ -85,8 +85,8 @@ public class FrequencyLineSingleDataPlotMeasurements : SingleDataPlotMeasurement
 	{
 		// Both readouts are taken as absolute values at the given index, each honouring its own
 		// dimension's full-display-range setting.
-		AmplitudeValue = GetValue(AmplitudeDimension, AmplitudeDimension.PhysicalQuantityInfo.IsInFullDisplayRange, index, getAbsoluteValue: true);
-		FrequencyValue = GetValue(FrequencyDimension, FrequencyDimension.PhysicalQuantityInfo.IsInFullDisplayRange, index, getAbsoluteValue: true);
+		AmplitudeValue = GetValue(AmplitudeDimension, AmplitudeDimension.PhysicalQuantityInfo.IsInFullDisplayRange, index, supportsSlowRollCompensation: false);
+		FrequencyValue = GetValue(FrequencyDimension, FrequencyDimension.PhysicalQuantityInfo.IsInFullDisplayRange, index, supportsSlowRollCompensation: false);
 	}
 
 	/// <summary>

@@ -129,7 +129,7 @@ internal class OrbitAxisSystemManager : OverlaidCartesian2DPlotAxisSystemManager
         Cartesian2DAxisSystem orbitAxisSystem = GetOrbitAxisSystem(series.OrbitSeriesConfiguration, axisSystemGroup, xSeriesDimensionType, ySeriesDimensionType, subAreaComponentType, yAxisMode);
         // The plot's baseline mode is used only when the plot supports baselines. Otherwise the
         // enum default is used.
-        Curve curve = orbitAxisSystem.CreateCurve(series, SeriesDimensionType.X, SeriesDimensionType.Y, m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : default(BaselineMode), waveformToTime: false);
+        Curve curve = orbitAxisSystem.CreateCurve(series, SeriesDimensionType.X, SeriesDimensionType.Y, m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : default(BaselineMode), applySlowRollCompensation: false);
         CurveValueDimension yDimension = (CurveValueDimension)curve[SeriesDimensionType.Y];
         yDimension.ValueAxis = AxisSystemManagerBase.GetValueAxis(orbitAxisSystem, yAxisMode, yDimension, subAreaComponentType, AxisId.CartesianY, AxisType.ValueAxis);
         orbitAxisSystem.AddAxisIfNotExist(AxisId.CartesianY, yDimension.ValueAxis);
@@ -147,7 +147,7 @@ internal class OrbitAxisSystemManager : OverlaidCartesian2DPlotAxisSystemManager
     private void AddSeriesToWaveformCharts(IOrbitSeries series, YAxisMode yAxisMode, SeriesDimensionType ySeriesDimensionType, AxisSystemGroup axisSystemGroup, SubAreaComponentType subAreaComponentType)
     {
         Cartesian2DAxisSystem waveformAxisSystem = GetWaveformAxisSystem(axisSystemGroup, subAreaComponentType, yAxisMode);
-        Curve curve = waveformAxisSystem.CreateCurve(series, m_orbitPlotModel.XDimensionType, ySeriesDimensionType, m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : default(BaselineMode), waveformToTime: false);
+        Curve curve = waveformAxisSystem.CreateCurve(series, m_orbitPlotModel.XDimensionType, ySeriesDimensionType, m_orbitPlotModel.SupportsBaseline ? m_orbitPlotModel.BaselineMode : default(BaselineMode), applySlowRollCompensation: false);
         curve.ChartPositionIndex = ((subAreaComponentType == SubAreaComponentType.OrbitWaveformY) ? 1 : 0);
         CurveValueDimension yDimension = (CurveValueDimension)curve[ySeriesDimensionType];
         yDimension.ValueAxis = AxisSystemManagerBase.GetValueAxis(waveformAxisSystem, yAxisMode, yDimension, subAreaComponentType, AxisId.CartesianY, AxisType.ValueAxis);

@@ -1049,7 +1049,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var series = (ISeries1Index)cursor.Series;
             var seriesDimension = series[series.BaseDimensionType];
-            if (!series.GetValue(index, seriesDimension, out var seriesX))
+            if (!series.GetValue<float>(index, seriesDimension, out var seriesX))
             {
                 // When the value at the index cannot be read, the cursor goes to the start of the
                 // data, not of the range.

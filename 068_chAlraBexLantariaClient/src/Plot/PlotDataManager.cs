@@ -720,7 +720,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Filter changes are ignored while a filter loading run is busy, while the model is
             // inactive, or while the data sources are disconnected. Such a change is not queued.
-            if (_dataManager.IsAnyDataFilterItemsLoadingRunning || !seriesDocumentModel.Active || DataProvider.DataSources.ConnectionState == DataSourcesConnectionState.Disconnected)
+            if (_dataManager.IsAnyDataFilterItemsLoadingRunning || !seriesDocumentModel.Active || DataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
                 return;
             }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// Defaults to fresh per-format settings, PlotData as active type and no export folder.
 		/// </summary>
 		public PlotExportConfiguration()
-			: this(new CsvExportConfiguration(), new ExcelExportConfiguration(), new WavExportConfiguration(), new ImagePlotExportConfiguration(), ExportType.PlotData, null)
+			: this(new CsvExportConfiguration(), new ExcelExportConfiguration(), new WavExportConfiguration(), new ImagePlotExportConfiguration(), ExportType.Csv, null)
 		{
 		}
 

@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					List< IAxisSystemElement > axisSystemElementsToReturn;
 					if (axisSystem != null)
 					{
-						axisSystem.Curves.Where( curve => curve.SeriesId == seriesId ).ToArray()
+						axisSystem.Curves.Where( curve => curve.Series.Id == seriesId ).ToArray()
 							.ForEach( axisSystem.RemoveCurve );
 						// An element is only collected here once it has no curves left. Removing
 						// it from the model and raising the notifications is left to the caller.
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						{
 							foreach ( var system in axisSystemGroup.AxisSystems.ToArray() )
 							{
-								system.Curves.Where( curve => curve.SeriesId == seriesId ).ToArray()
+								system.Curves.Where( curve => curve.Series.Id == seriesId ).ToArray()
 									.ForEach( system.RemoveCurve );
 							}
 

@@ -605,7 +605,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
          // If the X value at the cursor index cannot be read, the cursor moves to the start of the
          // data, not of the range.
-         if (!series.GetValue<float>(index, seriesDimension, out var x))
+         if (!((ISeries1Index)series).GetValue<float>(index, seriesDimension, out var x))
          {
             cursor.MoveToBeginning();
             return;
@@ -651,7 +651,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return;
          }
 
-         if (!series.GetValue<DateTime>(index, seriesDimension, out var x))
+         if (!((ISeries1Index)series).GetValue<DateTime>(index, seriesDimension, out var x))
          {
             cursor.MoveToBeginning();
             return;

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				CurveSeries1IndexAdapter curveSeries1IndexAdapter;
 				// Rotor series get the step adapter and take precedence over the closed check, so
 				// a series that is both is drawn as steps.
-				if (series is IRotorDataSeries rotorSeries)
+				if (series is IStepSeries rotorSeries)
 				{
 					curveSeries1IndexAdapter = new WaveformStepCurveSeriesAdapter(series, rotorSeries,
 						_waveformPlotModel.XDimensionType);
