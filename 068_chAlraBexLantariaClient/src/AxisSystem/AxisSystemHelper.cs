@@ -156,7 +156,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     axisSystemGroup.Dispose();
                 }
 
-                var newAxisSystemGroup = new AxisSystemGroup(plotModel, allSystems);
+                var newAxisSystemGroup = new AxisSystemGroup(plotModel);
+                allSystems.ForEach(newAxisSystemGroup.AddAxisSystemIfNotExist);
                 plotModel.AddOverlaidAxisSystemElements(new IAxisSystemElement[]
                 {
                     newAxisSystemGroup

@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         throw new ArgumentException("No angular axis positions registered.");
       }
 
-      var axis = new AngularValueAxis(this, tachoOrientation: tachoOrientation, rotationDirection: rotationDirection, originAtProbeLocation: originAtProbeLocation)
+      var axis = new AngularValueAxis(this, probeOrientation: null, tachoOrientation: tachoOrientation, rotationDirection: rotationDirection, originAtProbeLocation: originAtProbeLocation)
       {
         AxisPositionGroup = axisPositionGroup
       };

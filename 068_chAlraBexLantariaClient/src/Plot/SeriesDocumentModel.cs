@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             _isActive = true;
-            _hierarchicalNameManager = new HierarchicalNameManager(ConfigurationView.Machinery, ConfigurationView.Machinery.ChannelNaming, SeriesBase.NameHierarchyDefaultHiddenTypes, false, true);
+            _hierarchicalNameManager = new HierarchicalNameManager(ConfigurationView.Machinery, "/", SeriesBase.NameHierarchyDefaultHiddenTypes, false, true);
             // Defaults come from the global plot settings. The property setter is used for the
             // quality filter, and at that point no series exist yet to apply it to.
             _showPoints = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.DisplayPoints;

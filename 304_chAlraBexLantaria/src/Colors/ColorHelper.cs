@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Colors
 {
-	public static class ColorHelper
+	public static partial class ColorHelper
 	{
 		public static System.Drawing.Color GetNextMostDifferentColor(this IEnumerable<System.Drawing.Color> usedColors, double delta, double luminosityRatio = 0.0)
 		{
