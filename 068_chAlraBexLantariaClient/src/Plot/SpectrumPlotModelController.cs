@@ -22,11 +22,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Baseline mode is passed on only when the plot model supports a baseline;
                 // otherwise curves get NoBaseline.
-                AddCurve( spectrumSeries, SeriesDimensionType.Amplitude, SubAreaComponentType.SpectrumAmplitude, _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.NoBaseline, false, AxisType.DecibelValueAxis );
+                AddCurve( spectrumSeries, SeriesDimensionType.Amplitude, SubAreaComponentType.SpectrumAmplitude, _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.Off, false, AxisType.DecibelValueAxis );
 
                 if ( spectrumSeries.IsDimensionSupported( SeriesDimensionType.Phase ) ) // Some spectrum series may not have phase
                 {
-                    AddCurve( spectrumSeries, SeriesDimensionType.Phase, SubAreaComponentType.SpectrumPhase, _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.NoBaseline, false, AxisType.ValueAxis );
+                    AddCurve( spectrumSeries, SeriesDimensionType.Phase, SubAreaComponentType.SpectrumPhase, _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.Off, false, AxisType.ValueAxis );
                 }
             }
 
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Each spectrum series is given both amplitude and phase with their matching
             // sub-areas, paired by array position; series of other types are skipped.
-            AddCurves( seriesList.OfType<ISpectrumSeries>().Select( s => new CurveInfo( s, dimensionsType, areaComponentsType ) ).ToArray(), _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.NoBaseline, false );
+            AddCurves( seriesList.OfType<ISpectrumSeries>().Select( s => new CurveInfo( s, dimensionsType, areaComponentsType ) ).ToArray(), _spectrumPlotModel.SupportsBaseline ? _spectrumPlotModel.BaselineMode : BaselineMode.Off, false );
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Grouping is checked after every addition because new axis systems may have been
             // created for this mode.
-            SingleDataPlotModelController.CheckAxisSystemGrouping( SingleDataPlotModel, yAxisMode );
+            AxisSystemHelper.CheckAxisSystemGrouping( SingleDataPlotModel, yAxisMode );
         }
 
         protected override void RemoveAllSeries( YAxisMode yAxisMode )
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // A standalone axis system is removed from the plot model directly;
                             // inside a group it is first taken out of the group, and the group
                             // itself goes only once it holds no axis systems.
-                            if ( axisSystem is AxisSystem )
+                            if ( axisSystem is AxisSystem.AxisSystem )
                             {
                                 SingleDataPlotModel.RemoveOverlaidAxisSystemElements( new[] { spiderAxisSystem }, yAxisMode );
                             }

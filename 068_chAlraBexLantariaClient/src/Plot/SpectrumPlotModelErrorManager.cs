@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for spectrum series, including order or frequency axis and baseline
     /// compatibility checks.
@@ -86,14 +87,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // gets no compatibility check.
                             if (Equals(m_model.XDimensionType, SeriesDimensionType.Frequency))
                             {
-                                foreach (var s in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Asynchronous)))
+                                foreach (var s in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency)))
                                 {
                                     AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);
                                 }
                             }
                             else if (Equals(m_model.XDimensionType, SeriesDimensionType.Orders))
                             {
-                                foreach (var s in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Synchronous)))
+                                foreach (var s in baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.OrderTracked)))
                                 {
                                     AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);
                                 }
