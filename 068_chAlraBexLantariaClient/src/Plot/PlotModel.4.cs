@@ -24,28 +24,28 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         public override void WriteXml(XmlWriter writer)
         {
-            writer.WriteStartElement(G0(".SensorType"));
-            writer.WriteAttributeString(GetPropertyName(a => a.DataCursorType), @_dataCursorType.Id);
-            writer.WriteAttributeString(GetPropertyName(a => a.DisplayMode), @_displayMode);
-            writer.WriteAttributeString(GetPropertyName(a => a.YAxisMode), @_yAxisMode);
-            writer.WriteAttributeString(GetPropertyName(a => a.ZoomMode), @_zoomMode);
-            writer.WriteAttributeString(GetPropertyName(a => a.ZoomSynchronizationPlotGroupName), ZoomSynchronizationPlotGroupName);
-            writer.WriteStartElement(GetPropertyName(a => a.Series));
+            writer.WriteStartElement(XML_ELEMENT_PLOT_MODEL);
+            writer.WriteAttributeString(XML_ATTRIBUTE_DATA_CURSOR_TYPE, @_dataCursorType.Id);
+            writer.WriteAttributeString(XML_ATTRIBUTE_DISPLAY_MODE, @_displayMode);
+            writer.WriteAttributeString(XML_ATTRIBUTE_Y_AXIS_MODE, @_yAxisMode);
+            writer.WriteAttributeString(XML_ATTRIBUTE_ZOOM_MODE, @_zoomMode);
+            writer.WriteAttributeString(XML_ATTRIBUTE_ZOOM_SYNCHRONIZATION_PLOT_GROUP_NAME, ZoomSynchronizationPlotGroupName);
+            writer.WriteStartElement(XML_ELEMENT_BASE);
             base.WriteXml(writer);
             writer.WriteEndElement();
             @_overlaidModeProperties.WriteXml(writer);
             @_separatedModeProperties.WriteXml(writer);
-            writer.WriteStartElement(GetPropertyName(a => @_axis));
+            writer.WriteStartElement(XML_ELEMENT_AXES);
             // Axes belonging to a Y-axis mode are written with a YAxisMode attribute. Shared axes
             // further down omit it, which is how a reader can tell the two kinds apart.
             foreach (YAxisMode yAxisMode in @_axis.YAxisModes)
             {
                 foreach (Axis axis in @_axis[yAxisMode])
                 {
-                    writer.WriteStartElement(GetPropertyName(a => a.AxisPositionGroups));
-                    writer.WriteAttributeString(GetPropertyName(a => a.YAxisMode), yAxisMode);
-                    writer.WriteAttributeString(GetPropertyName(a => a.Id), axis.AxisPositionGroup.Id);
-                    writer.WriteAttributeString(GetPropertyName(a => a.AxisType), axis.Type);
+                    writer.WriteStartElement(XML_ELEMENT_AXIS_ITEM);
+                    writer.WriteAttributeString(XML_ATTRIBUTE_AXIS_ITEM_Y_AXIS_MODE, yAxisMode);
+                    writer.WriteAttributeString(XML_ATTRIBUTE_AXIS_ITEM_AXIS_POSITION_GROUP_ID, axis.AxisPositionGroup.Id);
+                    writer.WriteAttributeString(XML_ATTRIBUTE_AXIS_ITEM_TYPE, axis.Type);
                     axis.WriteXml(writer);
                     writer.WriteEndElement();
                 }
@@ -55,9 +55,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // mode.
             foreach (Axis axis in @_axis.SharedAxisGroup)
             {
-                writer.WriteStartElement(GetPropertyName(a => a.AxisPositionGroups));
-                writer.WriteAttributeString(GetPropertyName(a => a.Id), axis.AxisPositionGroup.Id);
-                writer.WriteAttributeString(GetPropertyName(a => a.AxisType), axis.Type);
+                writer.WriteStartElement(XML_ELEMENT_AXIS_ITEM);
+                writer.WriteAttributeString(XML_ATTRIBUTE_AXIS_ITEM_AXIS_POSITION_GROUP_ID, axis.AxisPositionGroup.Id);
+                writer.WriteAttributeString(XML_ATTRIBUTE_AXIS_ITEM_TYPE, axis.Type);
 
                 axis.WriteXml(writer);
                 writer.WriteEndElement();
@@ -70,13 +70,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             @_overlaidAxisSystemElementsLock.EnterReadLock();
             try
             {
-                writer.WriteStartElement(GetPropertyName(a => a.DisplayModeOverlaid));
+                writer.WriteStartElement(XML_ELEMENT_OVERLAID_SINGLE_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_overlaidAxisSystemElements[YAxisMode.Single], writer);
                 writer.WriteEndElement();
-                writer.WriteStartElement(GetPropertyName(a => a.PerPhysicalQuantityOverlaid));
+                writer.WriteStartElement(XML_ELEMENT_OVERLAID_GROUPED_BY_PHYSICAL_QUANTITY_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_overlaidAxisSystemElements[YAxisMode.GroupedByPhysicalQuantity], writer);
                 writer.WriteEndElement();
-                writer.WriteStartElement(GetPropertyName(a => a.PerCurveOverlaid));
+                writer.WriteStartElement(XML_ELEMENT_OVERLAID_ONE_PER_CURVE_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_overlaidAxisSystemElements[YAxisMode.OnePerCurve], writer);
                 writer.WriteEndElement();
             }
@@ -88,13 +88,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             @_separatedAxisSystemElementsLock.EnterReadLock();
             try
             {
-                writer.WriteStartElement(GetPropertyName(a => a.DisplayModeSeparated));
+                writer.WriteStartElement(XML_ELEMENT_SEPARATED_SINGLE_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_separatedAxisSystemElements[YAxisMode.Single], writer);
                 writer.WriteEndElement();
-                writer.WriteStartElement(GetPropertyName(a => a.PerPhysicalQuantitySeparated));
+                writer.WriteStartElement(XML_ELEMENT_SEPARATED_GROUPED_BY_PHYSICAL_QUANTITY_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_separatedAxisSystemElements[YAxisMode.GroupedByPhysicalQuantity], writer);
                 writer.WriteEndElement();
-                writer.WriteStartElement(GetPropertyName(a => a.PerCurveSeparated));
+                writer.WriteStartElement(XML_ELEMENT_SEPARATED_ONE_PER_CURVE_AXIS_SYSTEM_ELEMENTS);
                 WriteAxisSystemElements(@_separatedAxisSystemElements[YAxisMode.OnePerCurve], writer);
                 writer.WriteEndElement();
             }
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // each axis system updates its own references.
                 foreach (YAxisMode yAxisMode in @_overlaidAxisSystemElements)
                 {
-                    @_overlaidAxisSystemElements[yAxisMode].SelectMany(v => v.AxisSystems).ForEach(a => a.UpdateSeriesDescriptorId(previousId, newGuid));
+                    @_overlaidAxisSystemElements[yAxisMode].SelectMany(v => v.AxisSystems).ForEach(a => a.UpdateSeriesId(previousId, newGuid));
                 }
             }
             finally
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 foreach (YAxisMode yAxisMode in @_separatedAxisSystemElements)
                 {
-                    @_separatedAxisSystemElements[yAxisMode].SelectMany(v => v.AxisSystems).ForEach(a => a.UpdateSeriesDescriptorId(previousId, newGuid));
+                    @_separatedAxisSystemElements[yAxisMode].SelectMany(v => v.AxisSystems).ForEach(a => a.UpdateSeriesId(previousId, newGuid));
                 }
             }
             finally
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             var axisPosition = new AxisPosition(axisId, subAreaComponentType);
             AxisPositionGroup axisGroup = AxisPositionGroups.Single(apg => apg.AxisPositions.Contains(axisPosition));
-            return GetAxes(YAxisMode, axisGroup).SingleOrDefault(a => a.ContainsSeriesDescriptor(series.DataSource.ToSeriesDescriptor()));
+            return GetAxes(YAxisMode, axisGroup).SingleOrDefault(a => a.Dimensions.Any(d => ReferenceEquals(d.AxisSystemData.Series, series)));
         }
 
         /// <summary>

@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public override bool IsDataSupported(ISeriesDocumentModelDataSourceWrapper dataSourceWrapper) {
             // Only wrappers whose signals share an angle and whose phase quantity is Phase are
             // accepted; any other wrapper type is rejected.
-            return dataSourceWrapper is PolarPlotModelDataSourceWrapper wrapper && wrapper.AreSignalsAngleEquals && wrapper.PhasePhysicalQuantity.Equals(global::ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities.Phase);
+            return dataSourceWrapper is VectorDataEntityDataSourceWrapper wrapper && wrapper.AreSignalsAngleEquals && wrapper.PhasePhysicalQuantity.Equals(global::ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities.Phase);
         }
         public override SeriesDimensionType GetConfigurableDimensionTypeForAxis(AxisId axisId, SubAreaComponentType subAreaComponentType) {
             // Only the trend X axis has a configurable dimension; every other axis throws.

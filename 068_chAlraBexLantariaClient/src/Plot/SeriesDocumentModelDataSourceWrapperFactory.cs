@@ -18,7 +18,7 @@ internal static class SeriesDocumentModelDataSourceWrapperFactory
         RegisterFactory(new VectorDataEntityDataSourceWrapperFactory());
         RegisterFactory(new AbstractSeriesDocumentModelDataSourceWrapperFactory());
         RegisterFactory(new WaveformDataEntityDataSourceWrapperFactory());
-        RegisterFactory(new WaveformMemberDataSourceWrapperFactory());
+        RegisterFactory(new DataSourceWrapper.StateEntityDataSourceWrapperProvider());
     }
 
     public static void RegisterFactory(ISeriesDocumentModelDataSourceWrapperFactory factory)

@@ -675,7 +675,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new ShaftCenterlineOverlaidAxisSystemManager(this);
+                    return new ShaftCenterlineAxisSystemManager(this);
 
                 case PlotDisplayMode.Separated:
                     return new ShaftCenterlineSeparatedAxisSystemManager(this);
