@@ -97,7 +97,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             float[] xAmplitudes;
@@ -231,7 +231,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             // full display limits only while it is still invalid, so a range that is already set
             // is never overwritten. For orbits, the range spans both axes: the lower of the two
             // minimums and the higher of the two maximums, after conversion to reference units.
-            if (dataFileOptions.DataFormat == HdDataFormat.ChartTwo && !dataFileOptions.ScaleRange.IsValid)
+            if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
             {
                 var minimumOfAmplitudeUnits = Math.Min(orbitDataEntity.XMinFullDisplayValue.ConvertToReference().Value, orbitDataEntity.YMinFullDisplayValue.ConvertToReference().Value);
                 var maximumOfAmplitudeUnits = Math.Max(orbitDataEntity.XMaxFullDisplayValue.ConvertToReference().Value, orbitDataEntity.YMaxFullDisplayValue.ConvertToReference().Value);
@@ -272,7 +272,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var frequency);
@@ -336,7 +336,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var amplitude);
@@ -400,7 +400,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var value);
@@ -479,7 +479,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             float[] peaks;
@@ -569,7 +569,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             // Only the ChartTwo format needs a scale range. The range is filled from the entity's
             // full display limits, converted to reference units, only while it is still invalid,
             // so a range that is already set is never overwritten.
-            if (dataFileOptions.DataFormat == HdDataFormat.ChartTwo && !dataFileOptions.ScaleRange.IsValid)
+            if (dataFileOptions.DataFormat == HdDataFormat.ScaledUInt16 && !dataFileOptions.ScaleRange.IsValid)
             {
                 var minimum = spectrumDataEntity.MinFullDisplayValue.ConvertToReference().Value;
                 var maximum = spectrumDataEntity.MaxFullDisplayValue.ConvertToReference().Value;
@@ -610,7 +610,7 @@ namespace Lantaria.DataManagement.Hd.Dms
             {
                 sizeOfWrittenData = 0;
                 sizeOfWrittenVariableSizeData = 0;
-                return SerializeResult.NotSavedLaterTimestamp;
+                return SerializeResult.SuccessWithAlreadyPresentData;
             }
 
             RowParserHelper.TryParseFloat(transferablePackageFieldValues[3], out var amplitude);
