@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Client.Plot;
+
+internal class OrderTrackingComputedTurbineConditionMonitoringIndicatorsFactory : FrequencyLineSingleDataPlotMeasurementsFactory
+{
+}
