@@ -287,12 +287,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 switch (reader.LocalName)
                 {
-                    case "Settings":
+                    case XML_ELEMENT_PLOT_MODEL:
                         {
                             // Each attribute is parsed on its own. A missing or empty attribute,
                             // or a value that fails to parse, leaves the current field unchanged.
                             // Parse errors are logged and do not stop reading.
-                            var zoomMode = reader.GetAttribute("ZoomMode");
+                            var zoomMode = reader.GetAttribute(XML_ATTRIBUTE_ZOOM_MODE);
                             if (!string.IsNullOrEmpty(zoomMode))
                             {
                                 try
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 }
                             }
 
-                            var zoomSynchronizationPlotGroupName = reader.GetAttribute("ZoomSynchronizationPlotGroup");
+                            var zoomSynchronizationPlotGroupName = reader.GetAttribute(XML_ATTRIBUTE_ZOOM_SYNCHRONIZATION_PLOT_GROUP_NAME);
                             if (!string.IsNullOrEmpty(zoomSynchronizationPlotGroupName))
                             {
                                 try
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 }
                             }
 
-                            var dataCursorTypeId = reader.GetAttribute("DataCursorTypeId");
+                            var dataCursorTypeId = reader.GetAttribute(XML_ATTRIBUTE_DATA_CURSOR_TYPE);
                             if (!string.IsNullOrEmpty(dataCursorTypeId))
                             {
                                 try
@@ -331,7 +331,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 }
                             }
 
-                            var displayModeAttribute = reader.GetAttribute(GraphDisplayManager.ViewModeKey);
+                            var displayModeAttribute = reader.GetAttribute(XML_ATTRIBUTE_DISPLAY_MODE);
                             if (!string.IsNullOrEmpty(displayModeAttribute))
                             {
                                 try
@@ -343,7 +343,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                     _logger.Error(exc);
                                 }
                             }
-                            var yAxisModeAttribute = reader.GetAttribute(nameof(YAxisMode));
+                            var yAxisModeAttribute = reader.GetAttribute(XML_ATTRIBUTE_Y_AXIS_MODE);
                             // Without a YAxisMode attribute, the current mode is kept. The
                             // continue skips straight to the next Read.
                             if (string.IsNullOrEmpty(yAxisModeAttribute))
@@ -360,18 +360,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "DataSourcesCollection":
+                    case XML_ELEMENT_BASE:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             // A fresh subtree reader is not yet on a node. The first Read moves it
-                            // to the DataSourcesCollection start tag and the second to its first
+                            // to the Base start tag and the second to its first
                             // child, which is where base.ReadXml starts.
                             subTreeReader.Read(); // Read the start tag.
                             subTreeReader.Read();
                             base.ReadXml(subTreeReader);
                         }
                         break;
-                    case "SingleModeProperties":
+                    case OverlaidModeProperties.XML_ELEMENT_ROOT:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             // The subtree reader is handed over before any Read, so the properties
@@ -381,13 +381,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             _overlaidModeProperties.ReadXml(subTreeReader);
                         }
                         break;
-                    case "SeparatedModeProperties":
+                    case SeparatedModeProperties.XML_ELEMENT_ROOT:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             _separatedModeProperties.ReadXml(subTreeReader);
                         }
                         break;
-                    case "Axes":
+                    case XML_ELEMENT_AXES:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             // A single Read positions the reader on the container's own start tag
@@ -396,11 +396,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             ReadAxes(subTreeReader, out axesFromFile, out _);
                         }
                         break;
-                    // Element names map to lists. Graphs, MultipleGraphs and VeryMultipleGraphs
-                    // fill the overlaid Single, GroupedByPhysicalQuantity and OnePerCurve lists.
-                    // SingleGraph, MultiGraph and VeryMultipleGraph fill the separated ones.
-                    // VeryMultipleGraphs and VeryMultipleGraph differ only by the trailing s.
-                    case "Graphs":
+                    // Each of the six element names fills one list: overlaid or separated, in the
+                    // Single, GroupedByPhysicalQuantity or OnePerCurve mode.
+                    case XML_ELEMENT_OVERLAID_SINGLE_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();
@@ -415,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "MultipleGraphs":
+                    case XML_ELEMENT_OVERLAID_GROUPED_BY_PHYSICAL_QUANTITY_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();
@@ -430,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "VeryMultipleGraphs":
+                    case XML_ELEMENT_OVERLAID_ONE_PER_CURVE_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();
@@ -445,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "SingleGraph":
+                    case XML_ELEMENT_SEPARATED_SINGLE_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();
@@ -460,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "MultiGraph":
+                    case XML_ELEMENT_SEPARATED_GROUPED_BY_PHYSICAL_QUANTITY_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();
@@ -475,7 +473,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                         }
                         break;
-                    case "VeryMultipleGraph":
+                    case XML_ELEMENT_SEPARATED_ONE_PER_CURVE_AXIS_SYSTEM_ELEMENTS:
                         {
                             using var subTreeReader = reader.ReadSubtree();
                             subTreeReader.Read();

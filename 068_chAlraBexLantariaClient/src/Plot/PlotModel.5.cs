@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// limited to the axes section.
 			while (reader.Read())
 			{
-				if (reader.NodeType == XmlNodeType.Element && reader.LocalName.Equals("Axis"))
+				if (reader.NodeType == XmlNodeType.Element && reader.LocalName.Equals(XML_ELEMENT_AXIS_ITEM))
 				{
 					using (var axesELementReader = reader.ReadSubtree())
 					{
@@ -386,7 +386,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         // subtree reader only because, after the first Read on the subtree, both
                         // are positioned on the same Axis element. Moving this line after the next
                         // Read would return null.
-                        var axisPositionGroupIdString = reader.GetAttribute("axisPositionGroupId");
+                        var axisPositionGroupIdString = reader.GetAttribute(XML_ATTRIBUTE_AXIS_ITEM_AXIS_POSITION_GROUP_ID);
                         if (string.IsNullOrEmpty(axisPositionGroupIdString))
                             throw new InvalidOperationException("Missing axisPositionGroupId attribute");
 
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						// than one. Position groups must therefore be read before axes.
 						var axisPositionGroup = _axisPositionGroups.Single(apg => apg.Id == axisPositionGroupId);
 
-						var axisTypeStr = axesELementReader.GetAttribute("axisType");
+						var axisTypeStr = axesELementReader.GetAttribute(XML_ATTRIBUTE_AXIS_ITEM_TYPE);
 						if (axisTypeStr == null)
 						{
 							throw new InvalidOperationException("Missing axis type");
@@ -411,7 +411,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						// attribute and go to the shared list instead.
 						if (!axisPositionGroup.IsSharedAcrossYModes)
 						{
-							var yAxisModeStr = reader.GetAttribute( "yAxisMode" );
+							var yAxisModeStr = reader.GetAttribute( XML_ATTRIBUTE_AXIS_ITEM_Y_AXIS_MODE );
 							if ( string.IsNullOrEmpty( yAxisModeStr ) )
 								throw new InvalidOperationException( "Missing yAxisMode attribute" );
 
