@@ -3,7 +3,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 {
 	using DataHandling.DataSet;
-	using Series;
+	using ch.AlraBex.Lantaria.Client.Series;
 
 
 	/// <summary>
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
 			return 0;
 		}
 
-		public override float GetValueOffset(Series.ISeriesDimensionFloat dimension)
+		public override float GetValueOffset(ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat dimension)
 		{
 			// Only duration and revolutions take the waveform offset, which is currently zero;
 			// every other dimension returns 0 directly.
