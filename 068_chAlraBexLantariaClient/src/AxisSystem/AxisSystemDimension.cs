@@ -313,14 +313,14 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     // With baseline off, new baseline data leaves the values untouched.
                     case BaselineMode.Off:
                         break;
-                    case BaselineMode.FrequencyAndSpeedLimitation:
-                    case BaselineMode.MaximumAndSpeedLimitation:
+                    case BaselineMode.Overlaid:
+                    case BaselineMode.Deviation:
                         InitializeValues();
                         break;
                     default:
 						// Any baseline mode not listed is rejected, so a new mode must be added
 						// here before it can be used.
-						throw new NotSupportedException(string.Format(Properties.Resources.ID_NOT_SUPPORTED_UNIT_IS, Curve.BaselineMode));
+						throw new NotSupportedException(string.Format(Plot.Properties.Resources.ID_NOT_SUPPORTED_UNIT_IS, Curve.BaselineMode));
                 }
 			}
 			finally

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 	/// Keeps the main X and Y axes of an orbit/XY plot on one symmetric range so the shape is not
 	/// distorted.
 	/// </summary>
-	public class CorbitXyValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase
+	public class CorbitXyValueAxisAutoScaleManager : ValueAxisAutoScaleManagerBase, IValueAxisAutoScaleManager
 	{
 		private const float AXIS_SCALE_INCREASE_PRECENT = 0.1f;
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				// One common range only makes sense when every axis uses the same value mode.
 				if (dictionary.Keys.Select((ValueAxis a) => a.ValueMode).Distinct().Count() > 1)
 				{
-					throw new InvalidOperationException(GHXEMPHLKY.UBPVJQFADM(34100));
+					throw new InvalidOperationException(StringTable.Get(34100));
 				}
 				Range<float> engineeringRange;
 				switch (dictionary.First().Key.ValueMode)
@@ -52,19 +52,19 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					}
 					break;
 				default:
-					throw new NotSupportedException(GHXEMPHLKY.UBPVJQFADM(34387) + dictionary.First().Key.ValueMode);
+					throw new NotSupportedException(StringTable.Get(34387) + dictionary.First().Key.ValueMode);
 				}
 				foreach (KeyValuePair<ValueAxis, FloatRange> item in dictionary)
 				{
 					// Events are detached while setting the range so the change is not handled as
 					// a user zoom and echoed back to the other axes.
-					if (item.Key.MaxScaleMode == AxisScaleMode.Automatic)
+					if (item.Key.MaxScaleMode == ScaleMode.Auto)
 					{
 						UnregisterValueAxisEvents(item.Key);
 						item.Key.RangeMax = engineeringRange.Max;
 						RegisterValueAxisEvents(item.Key);
 					}
-					if (item.Key.MinScaleMode == AxisScaleMode.Automatic)
+					if (item.Key.MinScaleMode == ScaleMode.Auto)
 					{
 						UnregisterValueAxisEvents(item.Key);
 						item.Key.RangeMin = engineeringRange.Min;

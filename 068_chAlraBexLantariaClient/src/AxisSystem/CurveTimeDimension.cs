@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.Formatting;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
@@ -213,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     {
                         switch (itemsChange.Key)
                         {
-                            case OperationType.Insert:
+                            case OperationType.Add:
                                 // An out-of-range index is logged and skipped so the remaining
                                 // changes in the batch still apply.
                                 try
@@ -223,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_ADDED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_ADDED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                             case OperationType.Remove:
@@ -234,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                             case OperationType.Update:
@@ -245,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                                 }
                                 catch (IndexOutOfRangeException)
                                 {
-                                    _logger.Error(Properties.ErrorResources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
+                                    _logger.Error(Plot.Properties.Resources.AXD_REMOVED_POINTS_OUT_OF_RANGE, itemsChange.Value);
                                 }
                                 break;
                         }
@@ -287,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             // index below Count.
             if (index < 0 || index > _values.Count)
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_ADDED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_ADDED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 
@@ -312,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (index < 0 || index > (_values.Count - 1))
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_REMOVED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_REMOVED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 
@@ -331,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         {
             if (index < 0 || index > (_values.Count - 1))
             {
-                _logger.Error(Properties.ErrorResources.AXD_INVALID_VALUE_FOR_UPDATED_POINTS, index, _values.Count, Curve.DataSeries);
+                _logger.Error(Plot.Properties.Resources.AXD_INVALID_VALUE_FOR_UPDATED_POINTS, index, _values.Count, Curve.DataSeries);
                 throw new IndexOutOfRangeException();
             }
 

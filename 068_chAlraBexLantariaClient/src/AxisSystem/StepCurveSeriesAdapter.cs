@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Draws rotor data as steps, with a fixed 5 curve points per series point. When a pole
     /// dimension is present, values are reordered by pole.
@@ -180,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 bool isIncreasing;
 
                 if (m_stepSeries.TryGetAreValuesIncreasing(seriesDimension, out isIncreasing))
-                    return LantariaSeriesInterpolation.ConstructStepsValues(stepValues.Cast<Single>().ToArray(), isIncreasing, (Single)(Object)stepSize, nbPointPerIndex).Cast<T>().ToArray();
+                    return PoleValueOrdering.ConstructStepsValues(stepValues.Cast<Single>().ToArray(), isIncreasing, (Single)(Object)stepSize, nbPointPerIndex).Cast<T>().ToArray();
 
                 // When the direction cannot be determined, this returns an empty array instead of
                 // steps.
@@ -208,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
             // This also rebuilds m_poleIndexMap and m_emptyPoleIndexMap, which the index
             // conversions depend on, so it must run before those conversions are used.
-            LantariaStepSeriesOrdering.OrderPoleAndAmplitudeValues(POINTS_PER_INDEX,
+            PoleValueOrdering.OrderPoleAndAmplitudeValues(POINTS_PER_INDEX,
                                                               m_rotorSeriesConfiguration.PoleCount,
                                                               poleStepSize,
                                                               isIncrasing,
@@ -222,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             switch (seriesDimension.DimensionType)
             {
                 //sort angle values
-                case SeriesDimensionType.Angle:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Angle):
                     var angleDimension = seriesDimension as ISeriesDimensionFloat;
                     if (angleDimension == null)
                         throw new NotSupportedException(Resources.LantariaCurveInvalidDimensionTypeAngle);
@@ -274,9 +275,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     }
                     return amplitudeSorted;
                 //don't sort amplitude values
-                case SeriesDimensionType.Amplitude:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Amplitude):
                     return amplitudeSorted;
-                case SeriesDimensionType.Pole:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Pole):
                     return poleValuesSorted;
                 default:
                     throw new NotSupportedException(string.Format(Resources.LantariaCurveInvalidDimensionType));

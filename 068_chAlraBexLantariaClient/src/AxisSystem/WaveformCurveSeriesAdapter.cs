@@ -7,11 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
-    public interface IWaveformCurveSeriesAdapter
-    {
-        Boolean DisplayKeyPhaserMarks { get; }
-    }
-
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Draws waveforms. When the x dimension is Pole, amplitude and pole values are reordered by
     /// pole.
@@ -107,17 +103,17 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
             // The order is reversed when the pole numbering direction and the rotation direction
             // disagree. Counter-clockwise numbering matches clockwise rotation.
-            var isTheSameClockwiseDir = (poleSeriesConfiguration.PolesNumerotationDirection == RotationDirection.CounterClockWise) ==
-                                        (seriesDimension.Series.SeriesConfiguration.RotationDirection == RotationDirection.ClockWise);
+            var isTheSameClockwiseDir = (poleSeriesConfiguration.PolesNumerotationDirection == RotationDirection.CounterClockwise) ==
+                                        (seriesDimension.Series.SeriesConfiguration.RotationDirection == RotationDirection.Clockwise);
 
             // This also replaces m_poleIndexMap, which the index conversions use afterwards.
-            LantariaStepSeriesOrdering.OrderPoleAndAmplitudeValues(isTheSameClockwiseDir, poleValues, amplitudeValues, out poleValuesSorted, out amplitudeSorted, out m_poleIndexMap);
+            PoleValueOrdering.ReorderPoleAndAmplitudeValues(isTheSameClockwiseDir, poleValues, amplitudeValues, out poleValuesSorted, out amplitudeSorted, out m_poleIndexMap);
 
             switch (seriesDimension.DimensionType)
             {
-                case SeriesDimensionType.Amplitude:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Amplitude):
                     return amplitudeSorted;
-                case SeriesDimensionType.Pole:
+                case SeriesDimensionType dimensionType when dimensionType.Equals(SeriesDimensionType.Pole):
                     return poleValuesSorted;
                 default:
                     throw new NotSupportedException(Resources.LantariaCurveInvalidDimensionType);

@@ -1,17 +1,10 @@
 #nullable enable
 
-using ch.AlraBex.Configuration.Vim;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.DataHandling.Ackermann;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Enums;
-using ch.AlraBex.Lantaria.Common.Configuration.Units.Model;
-using ch.AlraBex.Lantaria.Common.Core.Exceptions;
-using ch.AlraBex.Lantaria.Common.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Plot.MathematicalOperation.Extensions;
 using ch.AlraBex.Lantaria.Client.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
@@ -20,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// Base for overlaid single-data axis managers. Every YAxisMode keeps its own measurement
     /// group, so switching modes needs no rebuild.
     /// </summary>
-    internal abstract class AbstractSingleDataPlotOverlaidAxisSystemManager : AxisSystemManagerBase
+    internal abstract class AbstractSingleDataPlotOverlaidAxisSystemManager : AbstractLiveDataAxisSystemManager
     {
         private readonly AxisId m_yAxisId;
 
@@ -123,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Only the active mode's measurements are checked. The other modes' groups are skipped.
         /// This runs without the write lock.
         /// </summary>
-        public void CheckLiveDataValidity()
+        public override void CheckLiveDataValidity()
         {
             PlotMeasurementsGroups[SingleDataPlotModel.YAxisMode]
                 .Measurements
@@ -165,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         protected virtual void RemoveSeries(IEnumerable<ISeries> seriesList, YAxisMode yAxisMode)
         {
-            SingleDataPlotModel.CheckAxisSystemGrouping(yAxisMode);
+            AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
 
             PlotMeasurementsGroups[yAxisMode].RemoveMeasurementsForSeries(seriesList);
 
@@ -237,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // on the first differing item.
                 if (previousAxisSystemForSingleDatas != null && axisSystemForSingleDatas != previousAxisSystemForSingleDatas)
                 {
-                    throw new NotSupportedException(StringResource.Common.singleDataAxisSystemNotTheSame);
+                    throw new NotSupportedException(Properties.Resources.singleDataAxisSystemNotTheSame);
                 }
 
                 // The base index is computed only when i is 0. If the first item is skipped,
@@ -306,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     break;
 
                 default:
-                    throw new NotSupportedException($"{StringResource.Common.measurementDataTypeNotSupported}: {plotMeasurementDimension.MeasurementDataType}");
+                    throw new NotSupportedException($"{Properties.Resources.measurementDataTypeNotSupported}: {plotMeasurementDimension.MeasurementDataType}");
             }
 
             axisSystem = GetAxisSystem(seriesDimensionType, yAxisMode, subAreaComponentType);
@@ -323,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 new( plotMeasurement,
                      axisSystem,
                      plotSingleDataDimension,
-                     SingleDataPlotModel.SupportsBaseline ? SingleDataPlotModel.BaselineMode : BaselineMode.None,
+                     SingleDataPlotModel.SupportsBaseline ? SingleDataPlotModel.BaselineMode : BaselineMode.Off,
                      SingleDataPlotModel.ApplySlowRollCompensation,
                      axisSystem.Active)
                 { ChartPositionIndex = chartPositionIndex };

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Axis layout with one axis system per waveform curve; each added series becomes its own amplitude
 /// curve on the main sub-area.
 /// </summary>
-internal class WaveformAxisSystemManager1PerCurve : AxisSystemManager1PerCurve
+internal class WaveformAxisSystemManager1PerCurve : OverlaidCartesian2DPlotAxisSystemManager
 {
     private readonly WaveformPlotModel _waveformPlotModel;
 
@@ -34,7 +34,7 @@ internal class WaveformAxisSystemManager1PerCurve : AxisSystemManager1PerCurve
             CurveSeries1IndexAdapter curveSeries;
             // Rotor data series are tested first, so a series that is both rotor data and closed
             // gets the step adapter.
-            if (series is IRotorDataSeries rotorDataSeries)
+            if (series is IStepSeries rotorDataSeries)
             {
                 curveSeries = new WaveformStepCurveSeriesAdapter(series, rotorDataSeries, _waveformPlotModel.XDimensionType);
             }
@@ -66,7 +66,7 @@ internal class WaveformAxisSystemManager1PerCurve : AxisSystemManager1PerCurve
         // The X axis kind follows the plot's base dimension, not the dimension passed in: linear
         // for time, value axis otherwise.
         var axisType = _waveformPlotModel.BaseDimensionType == SeriesDimensionType.Time
-            ? AxisType.LinearAxis
+            ? AxisType.TimeAxis
             : AxisType.ValueAxis;
 
         return _cartesian2DPlotModel.GetAxis(yAxisMode, AxisId.CartesianX, subAreaComponentType, axisType);

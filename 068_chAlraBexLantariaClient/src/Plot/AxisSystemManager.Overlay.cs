@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// <summary>
 /// Axis layout with all waveform curves overlaid in one axis system, added as a single batch.
 /// </summary>
-internal class WaveformAxisSystemManagerOverlay : AxisSystemManagerOverlay
+internal class WaveformAxisSystemManagerOverlay : SeparatedCartesian2DPlotAxisSystemManager
 {
     private readonly WaveformPlotModel m_waveformPlotModel;
 
@@ -64,7 +64,7 @@ internal class WaveformAxisSystemManagerOverlay : AxisSystemManagerOverlay
         // The X axis kind depends on the requested dimension: linear for time, value axis
         // otherwise.
         var axisType = Equals(xSeriesDimensionType, SeriesDimensionType.Time)
-            ? AxisType.LinearAxis
+            ? AxisType.TimeAxis
             : AxisType.ValueAxis;
 
         return _cartesian2DPlotModel.GetAxis(yAxisMode, AxisId.CartesianX, subAreaComponentType, axisType);

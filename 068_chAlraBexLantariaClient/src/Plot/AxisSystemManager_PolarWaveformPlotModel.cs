@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Manages polar waveform axis systems, one set per Y-axis mode, grouping series whose rotation
     /// direction, tacho orientation and axis inversion agree.
@@ -51,9 +52,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override void HandleSeriesRemoved(IEnumerable<ISeries> seriesList)
         {
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.Single);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
-            AxisSystemManagerHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.OnePerCurve);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.Single);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.GroupedByPhysicalQuantity);
+            AxisSystemHelper.HandleSeriesRemoved(_polarWaveformPlotModel, seriesList, YAxisMode.OnePerCurve);
         }
 
         public override void HandleBeforeAllSeriesRemoved()

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class BarPlotModel : SingleDataPlotModel {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(BarPlotModel));
 
@@ -23,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         
         private Color m_customBarColor;
         private readonly ReaderWriterLockSlim m_xValueAxisManagersLock = new(LockRecursionPolicy.SupportsRecursion);
-        private readonly Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager> m_xValueAxisAutoScaleManagers;
+        private readonly Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager> m_xValueAxisAutoScaleManagers;
         private readonly Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager> m_xValueAxisCustomLabelManagers;
 
         private readonly Guid m_cartesianXAxisGroupId = new("12f28c39-874f-472f-b0c1-e81bc410b7ff");
@@ -54,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public BarPlotModel() : base(Resources.DocumentType_BarPlot) {
             RegisterErrorManagerEvents();
             InitializeAxisPositionGroups();
-            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager>();
+            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager>();
             m_xValueAxisCustomLabelManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager>();
         }
 
@@ -66,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public BarPlotModel(string name) : base(name) {
             InitializeAxisPositionGroups();
             RegisterErrorManagerEvents();
-            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisAutoScaleManager>();
+            m_xValueAxisAutoScaleManagers = new Dictionary<ValueAxis, DisplayIndexValueAxisAutoScaleManager>();
             m_xValueAxisCustomLabelManagers = new Dictionary<ValueAxis, BarPlotModelXValueAxisCustomLabelManager>();
             
             Initialize();
@@ -96,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             try {
                 // Both dictionaries receive every new axis under one write lock, so readers never
                 // see an axis in one dictionary but not in the other.
-                m_xValueAxisAutoScaleManagers.Add(result, new BarPlotModelXValueAxisAutoScaleManager(result));
+                m_xValueAxisAutoScaleManagers.Add(result, new DisplayIndexValueAxisAutoScaleManager(result));
                 m_xValueAxisCustomLabelManagers.Add(result, new BarPlotModelXValueAxisCustomLabelManager(this, result));
             } finally {
                 m_xValueAxisManagersLock.ExitWriteLock();
@@ -152,15 +153,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataAmplitude))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataPhase))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SingleDataFrequency))) {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DampingFactor : ValueMode.Value;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             } else if (!axis.AxisPositionGroup.AllowFdr) {
                 valueAxis.MinScaleMode = ScaleMode.Auto;
                 valueAxis.MaxScaleMode = ScaleMode.Auto;
@@ -250,10 +251,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             switch (displayMode) {
-                case PlotDisplayMode.Economy:
-                    return new BarPlotModelEconomyAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new BarPlotModelPlotModelManager(this);
                 case PlotDisplayMode.Separated:
-                    return new BarPlotModelSeparatedAxisAxisSystemManager(this);
+                    return new BarPlotAxisSystemManager(this);
                 default:
                     // Only Economy and Separated display modes have an axis system manager; any
                     // other mode throws here.
@@ -310,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                                 valueAxis.ReadXml(xAxesItemReader);
                                 m_xValueAxisManagersLock.EnterWriteLock();
                                 try {
-                                    m_xValueAxisAutoScaleManagers.Add(valueAxis, new BarPlotModelXValueAxisAutoScaleManager(valueAxis));
+                                    m_xValueAxisAutoScaleManagers.Add(valueAxis, new DisplayIndexValueAxisAutoScaleManager(valueAxis));
                                     m_xValueAxisCustomLabelManagers.Add(valueAxis, new BarPlotModelXValueAxisCustomLabelManager(this, valueAxis));
                                 } finally {
                                     m_xValueAxisManagersLock.ExitWriteLock();

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 /// Keeps one Cartesian axis system per y-axis mode for bar plots, sharing a single x value axis,
 /// and keeps bar order in line with each series' visible rank.
 /// </summary>
-internal class BarPlotModelPlotModelManager : SingleDataPlotModelManager
+internal class BarPlotModelPlotModelManager : AbstractSingleDataPlotOverlaidAxisSystemManager
 {
     readonly BarPlotModel m_barPlotModel;
     public BarPlotModelPlotModelManager(BarPlotModel barPlotModel) : base(barPlotModel, AxisId.CartesianY)
@@ -40,7 +40,7 @@ internal class BarPlotModelPlotModelManager : SingleDataPlotModelManager
     {
         // X axes of the systems released by the removal are removed from the bar model before the
         // base class drops the series.
-        foreach (var axisSystemGroup in AxisSystemGroupingHelper.HandleSeriesRemoved(SingleDataPlotModel, seriesList, yAxisMode).Select(e => e.AxisSystems).SelectMany(a => a).OfType<Cartesian2DAxisSystem>().Where(a => a.XAxis is ValueAxis))
+        foreach (var axisSystemGroup in AxisSystemHelper.HandleSeriesRemoved(SingleDataPlotModel, seriesList, yAxisMode).Select(e => e.AxisSystems).SelectMany(a => a).OfType<Cartesian2DAxisSystem>().Where(a => a.XAxis is ValueAxis))
         {
             m_barPlotModel.RemoveXAxis((ValueAxis)axisSystemGroup.XAxis);
         }
@@ -90,7 +90,7 @@ internal class BarPlotModelPlotModelManager : SingleDataPlotModelManager
         }
 
         // Grouping is checked once after the whole batch is added, not after each series.
-        AxisSystemGroupingHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
+        AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
     }
 
     protected override void OnSeriesVisibleRankChanged(IDataSeries series, EventArgs args)

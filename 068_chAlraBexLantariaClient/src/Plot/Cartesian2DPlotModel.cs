@@ -5,13 +5,11 @@ using System.Xml;
 
 using LantariaCommon;
 
-using ch.AlraBex.Lantaria.Configuration.Utilities.Models;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
-using ch.AlraBex.Lantaria.Common.Configuration.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -31,8 +29,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private readonly Cartesian2DAxisSystemDataConstraintsExtractor _dataConstraintsExtractor =
             new Cartesian2DAxisSystemDataConstraintsExtractor(
-                new ElapsedTimeDataConstraintExtractor(),
-                new TimeDimensionDataConstraintExtractor());
+                new IDimensionDataConstraintExtractor[] { new ElapsedTimeDataConstraintExtractor(),
+                new TimeDimensionDataConstraintExtractor() });
 
         private readonly Cartesian2DSpeedDataConstraintExtractor _speedDataConstraintExtractor =
             new Cartesian2DSpeedDataConstraintExtractor();

@@ -6,12 +6,10 @@ using LantariaCommon;
 
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
-using ch.AlraBex.Lantaria.Configuration.Utilities.Models;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
-using ch.AlraBex.Lantaria.Common.Configuration.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -30,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// constraints are merged.
         /// </summary>
         private readonly Cartesian3DAxisSystemDataConstraintsExtractor _dataConstraintsExtractor =
-            new Cartesian3DAxisSystemDataConstraintsExtractor(new TimeDimensionDataConstraintExtractor());
+            new Cartesian3DAxisSystemDataConstraintsExtractor(new IDimensionDataConstraintExtractor[] { new TimeDimensionDataConstraintExtractor() });
         private SeriesDimensionType _xDimensionType;
         private SeriesDimensionType _zDimensionType;
 

@@ -15,6 +15,8 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 public sealed class CorbitPlotModel : Cartesian3DPlotModel
 {
     private readonly CorbitXyValueAxisAutoScaleManager               _singleModeValueAxisAutoScaleManager;
@@ -29,7 +31,7 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
 
     public override double PerformancePlotOverhead => PLOT_OVERHEAD;
 
-    public override DataCategory DataCategory => DataCategory.PeakToPeak;
+    public override DataCategory DataCategory => DataCategory.Collected;
 
     public override SeriesDimensionType BaseDimensionType => XDimensionType;
 
@@ -68,6 +70,19 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
         _perCurveValueAxisAutoScaleManagers        = new Dictionary<Guid, CorbitXyValueAxisAutoScaleManager>();
 
         // Axis groups are registered before zoom sync and error manager events are set up.
+        InitializeAxisPositionGroups();
+        RegisterZoomSyncSeriesDimensionTypes();
+
+        RegisterErrorManagerEvents();
+    }
+
+    public CorbitPlotModel(string name, SeriesDimensionType zDimensionType)
+        : base(name, DATA_COMMAND_QUEUE_CAPACITY, SeriesDimensionType.X, zDimensionType)
+    {
+        _singleModeValueAxisAutoScaleManager       = new CorbitXyValueAxisAutoScaleManager(this);
+        _perPhysicalQuantityValueAxisAutoScaleManagers = new Dictionary<PhysicalQuantity, CorbitXyValueAxisAutoScaleManager>();
+        _perCurveValueAxisAutoScaleManagers        = new Dictionary<Guid, CorbitXyValueAxisAutoScaleManager>();
+
         InitializeAxisPositionGroups();
         RegisterZoomSyncSeriesDimensionTypes();
 

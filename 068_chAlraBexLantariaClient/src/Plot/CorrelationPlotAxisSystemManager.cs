@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Serialization;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -252,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         // cleaned up here.
                         if (!cartesian2DAxisSystem.Curves.Any())
                         {
-                            if (axisSystemElement is AxisSystem)
+                            if (axisSystemElement is AxisSystem.AxisSystem)
                                 m_correlationPlotModel.RemoveOverlaidAxisSystemElements(new IAxisSystemElement[] { axisSystemElement }, yAxisMode);
                             else if (axisSystemElement is AxisSystemGroup)
                             {

@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class CorrelationPlotModel : PlotModel, IDataCursorOwner1BaseDimension, ISlowRollPlotModel,
         ISeriesDocumentModelWithElapsedTime
     {
@@ -207,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override DataCategory DataCategory
         {
-            get { return DataCategory.BriletroPhysics; }
+            get { return DataCategory.SinglePoint; }
         }
 
         public Guid XSeriesDataIdentifierId
@@ -572,8 +573,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         new AxisPosition(AxisId.CartesianY, SubAreaComponentType.CorrelationMain)))
                 {
                     valueAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr
-                        ? ValueMode.QuantityAmplitudeFd
-                        : ValueMode.PkPkAmplitudeTd;
+                        ? ValueMode.Fsd
+                        : ValueMode.EngineeringUnits;
                 }
             }
             else
@@ -855,10 +856,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Only stacked and separated display modes are supported; any other mode throws.
             switch (displayMode)
             {
-                case PlotDisplayMode.Stacked:
-                    return new CorrelationStackedAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new CorrelationPlotAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new CorrelationSeparatedAxisSystemManager(this);
+                    return new CorrelationAxisSystemManager(this);
                 default:
                     throw new NotSupportedException($"PlotDisplayMode={DisplayMode} is not supported.");
             }

@@ -7,17 +7,19 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
 public static class DataCursorOwner1DimensionHelper
 {
     /// <summary>
     /// Maps a cursor value in one dimension to a series index; returns false with NaN and
-    /// IndexMode.None when no index can be found.
+    /// IndexMode.OutOfRange when no index can be found.
     /// </summary>
     public static bool TryGetIndexForDataCursorSeries<T>(this IDataCursorOwner1BaseDimension dataCursorOwner,
         SeriesDimensionType seriesDimensionType, T value, out double index, out IndexMode indexMode)
     {
         index = double.NaN;
-        indexMode = IndexMode.None;
+        indexMode = IndexMode.OutOfRange;
 
         if (dataCursorOwner.DataCursor == null)
         {
@@ -59,10 +61,10 @@ public static class DataCursorOwner1DimensionHelper
         // unboxing casts throw InvalidCastException.
         switch (dimension.SeriesDimension.ValuesType)
         {
-            case SeriesDimensionValuesType.Floating:
+            case SeriesDimensionValuesType.Float:
                 curveIndexMode = ((IValueDimension)dimension).GetIndex((float)(object)value, out curveIndex);
                 break;
-            case SeriesDimensionValuesType.Long:
+            case SeriesDimensionValuesType.DateTime:
                 curveIndexMode = ((ITimeDimension)dimension).GetIndex((DateTime)(object)value, out curveIndex);
                 break;
 
@@ -72,7 +74,7 @@ public static class DataCursorOwner1DimensionHelper
 
         // The curve index is in curve space and must be mapped back to a series index; a failed
         // mapping means no index.
-        if (curveIndexMode == IndexMode.None || !curve.TryGetSeriesIndex(curveIndex, out index))
+        if (curveIndexMode == IndexMode.OutOfRange || !curve.TryGetSeriesIndex(curveIndex, out index))
         {
             return false;
         }

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.Configuration.LineSetting;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.Gui;
-using ch.AlraBex.Lantaria.Client.Measurement;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.SeriesWrapper;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
-	internal class DualValueTrendPlotModel : Cartesian2DAxisSystemManager
+	internal class DualValueTrendPlotModel : OverlaidCartesian2DPlotAxisSystemManager
 	{
 		private readonly TrendPlotModel m_trendPlotModel;
 
@@ -88,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// Machine-state rows are only added when the x axis is time.
 			if (Equals(m_trendPlotModel.XDimensionType, SeriesDimensionType.Time))
 			{
-				foreach (var machineSeries in seriesList.OfType<IMachineSeries>())
+				foreach (var machineSeries in seriesList.OfType<IMachinerySeries>())
 				{
 					AddMachineSeries(machineSeries);
 				}
@@ -138,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			return cartesian2DAxisSystem;
 		}
 
-		private void AddMachineSeries(IMachineSeries machineSeries, YAxisMode yAxisMode)
+		private void AddMachineSeries(IMachinerySeries machineSeries, YAxisMode yAxisMode)
 		{
 			var cartesian2DAxisSystem = GetAxisSystem(SeriesDimensionType.Machine, yAxisMode, SubAreaComponentType.TrendMachine);
 
@@ -172,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// <summary>
 		/// The machine row is added to all three y-axis modes so it shows whichever mode is active.
 		/// </summary>
-		private void AddMachineSeries(IMachineSeries machineSeries)
+		private void AddMachineSeries(IMachinerySeries machineSeries)
 		{
 			AddMachineSeries(machineSeries, YAxisMode.Single);
 			AddMachineSeries(machineSeries, YAxisMode.GroupedByPhysicalQuantity);

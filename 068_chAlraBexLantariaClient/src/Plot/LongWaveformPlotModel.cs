@@ -7,20 +7,18 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.SmartLoading;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.EventArguments;
-using ch.AlraBex.Lantaria.Client.Plot.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.DataSourceWrapper;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Series.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.EventArguments;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class LongWaveformPlotModel : Cartesian2DPlotModel, IDataCursorOwner1BaseDimension {
 
         #region fields
@@ -50,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public override double PerformancePlotOverhead { get { return PLOT_OVERHEAD; } }
 
         public override Lantaria.Common.Configuration.DataCategory DataCategory {
-            get { return Lantaria.Common.Configuration.DataCategory.DataLogger; }
+            get { return Lantaria.Common.Configuration.DataCategory.Collected; }
         }
 
         public override SeriesDimensionType CursorSyncSeriesDimensionType {
@@ -138,15 +136,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return true;
             }
 
-            LongWaveformEntityDataSourceWrapper longWaveformDataSourceWrapper = dataSourceWrapper as LongWaveformEntityDataSourceWrapper;
+            IWaveformPointDataEntityDataSourceWrapper longWaveformDataSourceWrapper = dataSourceWrapper as IWaveformPointDataEntityDataSourceWrapper;
             // Tests the type again rather than the cast result; when this passes, the cast above
             // is not null.
-            if (!(dataSourceWrapper is LongWaveformEntityDataSourceWrapper)) {
+            if (!(dataSourceWrapper is IWaveformPointDataEntityDataSourceWrapper)) {
                 return false;
             }
             
             // Only wrappers in long sampling mode are accepted.
-            return longWaveformDataSourceWrapper.SamplingMode == SamplingMode.Long;
+            return longWaveformDataSourceWrapper.SamplingMode == SamplingMode.HighSpeed;
         }
 
         public override IEnumerable<ISeriesDimensionRange> GetDimensionRanges(bool includeHiddenChartDimensions) {
@@ -173,6 +171,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Groups that contain neither main axis get no dimension types.
             return new SeriesDimensionType[] { };
+        }
+
+        public override SeriesDimensionType GetConfigurableDimensionTypeForAxis(AxisId axisId, SubAreaComponentType subAreaComponentType) {
+            if (axisId != AxisId.CartesianX) {
+                throw new NotSupportedException($"Only the X axis is configurable; {axisId} is not supported by this method.");
+            }
+
+            return this.XDimensionType;
         }
 
         public override void ApplyDefaultAxisSettings(Axis axis) {
@@ -207,10 +213,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             switch (displayMode) {
-                case PlotDisplayMode.OverlayAxes:
-                    return new LongWaveformPlotOverlayAxesMode(this);
+                case PlotDisplayMode.Overlaid:
+                    return new LongWaveformAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new LongWaveformPlotSeparatedMode(this);
+                    return new AxisSystemManager_LongWaveformPlotModel(this);
                 default:
                     // Only overlay and separated display modes are supported; any other mode
                     // throws.
@@ -265,9 +271,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void InitializeAxisPositionGroups() {
             // The X group and the Y group pass opposite values for the two boolean flags.
-            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianXAxisId, new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main),
+            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianXAxisId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main) },
                                                                 false, true));
-            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYAxisId, new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main),
+            this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYAxisId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main) },
                                                                 true, false));
         }
 

@@ -11,13 +11,14 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for long waveform plots. Data entities are plotted through their waveform
     /// point sub-entity rather than the waveform itself.
     /// </summary>
     internal class LongWaveformSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_LONG_WAVEFORM);
+        public Guid Id { get; } = new Guid("{C4AA3C88-7EDC-459A-96A7-F383BA2C0C13}");
 
         /// <summary>
         /// Ranks above the priority 100 managers, so the factory asks this manager before them when
@@ -51,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Passing true asks the factory to hide rotation speed in split mode, unlike the polar
             // manager, which decides this from its base dimension.
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             {
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataTransfer;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
@@ -13,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     using System;
     using System.Xml;
 
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public BaselineMode PreviousBaselineMode { get; private set; }
 
-        public override DataCategory DataCategory => DataCategory.Waveform;
+        public override DataCategory DataCategory => DataCategory.Collected;
 
         public Guid OrbitMainXAxisPositionGroupId { get; } = StandardAxisPositionGroupId.OrbitMainXAxisPositionGroupId;
 
@@ -455,7 +455,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 if (axis is ValueAxis valueAxis)
                 {
-                    valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyAnalysis : ValueMode.Standard;
+                    valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                 }
             }
         }
@@ -607,9 +607,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new OrbitPlotXCartesianAxisSystemManager(this);
+                    return new OrbitAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new OrbitPlotYCartesianAxisSystemManager(this);
+                    return new OrbitPlotModelManager(this);
                 default:
                     // Any display mode other than Overlaid or Separated is rejected here.
                     throw new NotSupportedException($"Unsupported display mode: {DisplayMode}");
@@ -822,11 +822,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The waveform X group spans both waveform sub areas so they share one time axis; it
             // alone may use full display range and cannot be joined.
-            RegisterAxisPositionGroup(new AxisPositionGroup(_orbitWaveformsXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformX), new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformY) }, allowJoinOperation: false, supportsFdr: true));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitXWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformX) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitYWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformY) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitMain) }, allowJoinOperation: true, supportsFdr: false));
-            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitMain) }, allowJoinOperation: true, supportsFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(_orbitWaveformsXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformX), new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitWaveformY) }, allowFdr: true));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitXWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformX) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitYWaveformYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitWaveformY) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainXAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianX, SubAreaComponentType.OrbitMain) }, allowFdr: false));
+            RegisterAxisPositionGroup(new AxisPositionGroup(OrbitMainYAxisPositionGroupId, new[] { new AxisPosition(AxisId.CartesianY, SubAreaComponentType.OrbitMain) }, allowFdr: false));
         }
 
         private void HandleSupportsBaselineChanged()
@@ -842,7 +842,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Curves get the model's mode only while baseline is supported, otherwise None, so
                 // the stored mode survives a temporary lack of support.
-                curve.BaselineMode = SupportsBaseline ? BaselineMode : Client.Plot.BaselineMode.None;
+                curve.BaselineMode = SupportsBaseline ? BaselineMode : Client.Plot.BaselineMode.Off;
             }
         }
 
@@ -1049,7 +1049,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var series = (ISeries1Index)cursor.Series;
             var seriesDimension = series[series.BaseDimensionType];
-            if (!series.GetValue(index, seriesDimension, out var seriesX))
+            if (!series.GetValue<float>(index, seriesDimension, out var seriesX))
             {
                 // When the value at the index cannot be read, the cursor goes to the start of the
                 // data, not of the range.

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Dimensions.CurveDimensions;
-using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Layouts;
 using ch.AlraBex.Lantaria.Client.Series;
 using System;
 using System.Collections.Generic;
@@ -74,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected virtual void CheckAxisSystemGrouping( YAxisMode yAxisMode )
         {
-            OverlaidAxisSystemHelper.CheckAxisSystemGrouping( _cartesian2DPlotModel, yAxisMode );
+            AxisSystemHelper.CheckAxisSystemGrouping( _cartesian2DPlotModel, yAxisMode );
         }
 
         protected virtual Cartesian2DAxisSystem GetAxisSystem( SeriesDimensionType ySeriesDimensionType,
@@ -147,9 +146,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
 
                 case AxisType.ValueAxis:
-                case AxisType.SymmetricArrowValueAxis:
-                case AxisType.UnidirectionalValueAxis:
-                case AxisType.PresetValueAxis:
                     {
                         CurveValueDimension valueDimension = ( CurveValueDimension )curve[ ySeriesDimensionType ];
                         valueDimension.ValueAxis = GetValueAxis( axisSystem, yAxisMode, valueDimension, subAreaComponentType, AxisId.CartesianY, axisType );
@@ -176,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void HandleSeriesRemoved( IEnumerable<ISeries> seriesList, YAxisMode yAxisMode )
         {
             // Regrouping runs after the removal, over what remains in this mode.
-            OverlaidAxisSystemHelper.HandleSeriesRemoved( _cartesian2DPlotModel, seriesList, yAxisMode );
+            AxisSystemHelper.HandleSeriesRemoved( _cartesian2DPlotModel, seriesList, yAxisMode );
             CheckAxisSystemGrouping( yAxisMode );
         }
 

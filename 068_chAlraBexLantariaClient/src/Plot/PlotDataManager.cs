@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Data.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configuration.Utils;
@@ -293,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <returns>Whether the data is supported.</returns>
         public static bool IsDataSupported(SeriesDocumentModel seriesDocumentModel, ILantariaEntity entity)
         {
-            ISeriesDocumentModelDataSourceWrapper instance = DataWrapperFactory.GetFactory(entity).GetInstance(entity);
+            ISeriesDocumentModelDataSourceWrapper instance = SeriesDocumentModelDataSourceWrapperFactory.GetFactory(entity).GetInstance(entity);
             return seriesDocumentModel.IsDataSupported(instance) && seriesDocumentModel.IsDataTypeSupported(entity.DataType);
         }
 
@@ -583,7 +582,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     // Live data counts only in temporal mode. A live plot with no timestamp still
                     // sends a time marker, whose time is the default DateTime value.
-                    bool isLiveData = synchronizationPlot.IsLiveData && synchronizationPlot.DataSettingMode == DataSettingMode.Temporal;
+                    bool isLiveData = synchronizationPlot.IsLiveData && synchronizationPlot.DataSettingMode == DataSettingMode.LastValue;
                     DateTime startTimeOfLiveData = default;
 
                     if (synchronizationPlot.SpecificValueTimestamp.HasValue)
@@ -721,7 +720,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Filter changes are ignored while a filter loading run is busy, while the model is
             // inactive, or while the data sources are disconnected. Such a change is not queued.
-            if (_dataManager.IsAnyDataFilterItemsLoadingRunning || !seriesDocumentModel.Active || DataProvider.DataSources.ConnectionState == DataSourcesConnectionState.Disconnected)
+            if (_dataManager.IsAnyDataFilterItemsLoadingRunning || !seriesDocumentModel.Active || DataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
                 return;
             }
@@ -831,7 +830,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             lock (_seriesDocumentModels)
             {
                 // Here the snapshot is materialised inside the lock.
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Snapshot).ToArray();
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Collected).ToArray();
             }
 
             if (seriesDocumentModels.Any())
@@ -848,7 +847,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // This query is deferred and is evaluated outside the lock, in both the Any check
                 // and the ForEach.
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Snapshot);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Collected);
             }
 
             if (seriesDocumentModels.Any())
@@ -863,7 +862,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             lock (_seriesDocumentModels)
             {
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Temporal);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.SinglePoint);
             }
 
             if (seriesDocumentModels.Any())
@@ -878,7 +877,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             lock (_seriesDocumentModels)
             {
-                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.Temporal);
+                seriesDocumentModels = _seriesDocumentModels.Where(d => d.DataCategory == DataCategory.SinglePoint);
             }
 
             if (seriesDocumentModels.Any())

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
@@ -559,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void InitializeDataCursorSmartLoadingSettings()
         {
             // DataCursor
-            if (DataCategory == DataCategory.Variables)
+            if (DataCategory == DataCategory.SinglePoint)
             {
                 _countOfItemsToLoadForSelectedCurve = DATA_CURSOR_SMART_LOADING_NB_VARIABLES_ITEMS_TO_LOAD_FOR_SELECTED_CURVE;
                 _countOfItemsToLoadAfterForUnselectedCurve = DATA_CURSOR_SMART_LOADING_NB_VARIABLES_ITEMS_TO_LOAD_FOR_UNSELECTED_CURVE;

@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         }
         public override DataCategory DataCategory {
             get {
-                return DataCategory.Standard;
+                return DataCategory.SinglePoint;
             }
         }
         /// <summary>
@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         public override bool IsDataSupported(ISeriesDocumentModelDataSourceWrapper dataSourceWrapper) {
             // Only wrappers whose signals share an angle and whose phase quantity is Phase are
             // accepted; any other wrapper type is rejected.
-            return dataSourceWrapper is PolarPlotModelDataSourceWrapper wrapper && wrapper.AreSignalsAngleEquals && wrapper.PhasePhysicalQuantity.Equals(global::ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities.Phase);
+            return dataSourceWrapper is VectorDataEntityDataSourceWrapper wrapper && wrapper.AreSignalsAngleEquals && wrapper.PhasePhysicalQuantity.Equals(global::ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities.Phase);
         }
         public override SeriesDimensionType GetConfigurableDimensionTypeForAxis(AxisId axisId, SubAreaComponentType subAreaComponentType) {
             // Only the trend X axis has a configurable dimension; every other axis throws.
@@ -552,8 +552,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         }
         protected override IAxisSystemManager CreateAxisSystemManager(PlotDisplayMode displayMode) {
             return displayMode switch {
-                PlotDisplayMode.Overlaid => new PolarPlotModelSingleCircular2DAxisSystemManager(this), 
-                PlotDisplayMode.Separated => new PolarPlotModelMultipleCircular2DAxisSystemManager(this), 
+                PlotDisplayMode.Overlaid => new OverlaidPolarAxisSystemManager(this), 
+                PlotDisplayMode.Separated => new PolarAxisSystemManager(this), 
                 _ => throw new NotSupportedException($"Cannot create axis system manager for display mode {this.DisplayMode}"), 
             };
         }
@@ -667,10 +667,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             }, allowFdr: true));
             this.RegisterAxisPositionGroup(new AxisPositionGroup(this._cartesianYPhaseAxisGroupId, new AxisPosition[1] {
                 new AxisPosition(AxisId.CartesianY, SubAreaComponentType.PolarPhase)
-            }));
+            }, false));
             this.RegisterAxisPositionGroup(new AxisPositionGroup(this._polarAngleMainAxisGroupId, new AxisPosition[1] {
                 new AxisPosition(AxisId.PolarAngle, SubAreaComponentType.PolarMain)
-            }));
+            }, false));
         }
         /// <summary>
         /// A cursor of the same type is kept as it is. Otherwise the old one is removed and a new
@@ -693,7 +693,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     cursorSeries = Enumerable.FirstOrDefault<ISeries1Index>(Enumerable.OfType<ISeries1Index>(this.Series), (ISeries1Index s) => s.Visible);
                 }
                 if (cursorSeries != null) {
-                    this.DataCursor = new PolarPlotSingleDataCursor1Index(this, cursorSeries);
+                    this.DataCursor = new PhaseAmplitudeDataCursor(this, cursorSeries);
                 }
             }
             finally {
@@ -750,10 +750,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             this.NotifySeriesDimensionTypeChanged(AxisId.CartesianX);
             // A forced error refresh follows, because the set of valid series can depend on the
             // trend dimension.
-            this.ErrorManager?.RefreshErrorListAndNotify(force: true);
+            this.ErrorManager?.RefreshErrorListAndNotify(forceNotification: true);
         }
         private void HandleSupportsBaselineChanged() {
-            ISplitModeDescriptor splitModeDescriptor = base.SplitModeDescriptor;
+            ISeriesSplitModeDescriptor splitModeDescriptor = base.SplitModeDescriptor;
             // A null split-mode descriptor puts no limit on baseline support.
             this.SupportsBaseline = base.SupportsAnalysisParameters && (splitModeDescriptor == null || splitModeDescriptor.SupportBaseline);
         }
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             foreach (Curve item in this.AllAxisSystemElements.SelectMany((IAxisSystemElement e) => e.AxisSystems).SelectMany((AxisSystem a) => a.Curves)) {
                 // Curves get None when the baseline is unsupported, while the model keeps the
                 // chosen mode for when support returns.
-                item.BaselineMode = (this.SupportsBaseline ? this.BaselineMode : BaselineMode.None);
+                item.BaselineMode = (this.SupportsBaseline ? this.BaselineMode : BaselineMode.Off);
             }
             this.ShowAlarmLimits = this.CanShowAlarmLimits();
         }
@@ -814,14 +814,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 axis.MinScaleMode = ScaleMode.Manual;
                 axis.MaxScaleMode = ScaleMode.Auto;
             }
-            axis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyDynamicResponse : ValueMode.EngineeringUnits;
+            axis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
         }
         private void SetAngularAxisDefaultSettings(Axis axis) {
             axis.MinMaxLinked = true;
             axis.MinScaleMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.AxisRangeScaleMode;
             axis.MaxScaleMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.AxisRangeScaleMode;
             if (axis is ValueAxis valueAxis) {
-                valueAxis.ValueMode = (LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.FrequencyDynamicResponse : ValueMode.EngineeringUnits);
+                valueAxis.ValueMode = (LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits);
             }
         }
     }

@@ -2,11 +2,11 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PolarPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly PolarPlotModel m_model;
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                     AddError(s, Resources.ErrorManager_NoBaselineDefinedToDisplayDeviation);
                                 });
                             baselineSeries.
-                                Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Waveform)).
+                                Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency)).
                                     ForEach(s =>
                                         {
                                             AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible);

@@ -12,13 +12,14 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for polar plots. Only data entities produce series; state entities are
     /// ignored.
     /// </summary>
     internal class PolarSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_POLAR);
+        public Guid Id { get; } = new Guid("{5667A102-C21F-452A-9B31-7F53E37A38E7}");
 
         public int Priority => 100;
 
@@ -55,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Rotation speed is hidden in split mode unless it is itself the base dimension of the
             // plot.
             bool hideRotationSpeedInSplitMode = polarPlotModel.BaseDimensionType != SeriesDimensionType.RotationSpeed;
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, hideRotationSpeedInSplitMode, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, hideRotationSpeedInSplitMode, out var filterDescriptors))
             {
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

@@ -7,13 +7,13 @@ using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.ValueScaling;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 using PhysicalValue = ch.AlraBex.Lantaria.PhysicalValue;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+  using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Implements the model for a polar waveform plot.
   /// </summary>
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// <see cref="PlotModel.DataCategory"/>
     public override DataCategory DataCategory
     {
-      get { return DataCategory.Waveform; }
+      get { return DataCategory.Collected; }
     }
 
     #endregion
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         throw new ArgumentException("No angular axis positions registered.");
       }
 
-      var axis = new AngularValueAxis(this, tachoOrientation: tachoOrientation, rotationDirection: rotationDirection, originAtProbeLocation: originAtProbeLocation)
+      var axis = new AngularValueAxis(this, probeOrientation: null, tachoOrientation: tachoOrientation, rotationDirection: rotationDirection, originAtProbeLocation: originAtProbeLocation)
       {
         AxisPositionGroup = axisPositionGroup
       };
@@ -378,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       if (axis is ValueAxis valueAxis)
       {
-        ((ValueAxis)axis).ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr && axis.AxisPositionGroup != null && axis.AxisPositionGroup.AllowFdr ? ValueMode.Fdr : ValueMode.Standard;
+        ((ValueAxis)axis).ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr && axis.AxisPositionGroup != null && axis.AxisPositionGroup.AllowFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
       }
     }
 
@@ -483,10 +483,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
       switch (displayMode)
       {
-        case PlotDisplayMode.Combined:
-          return new PolarAxisGridDisplayManager(this);
+        case PlotDisplayMode.Overlaid:
+          return new AxisSystemManager_PolarWaveformPlotModel(this);
         case PlotDisplayMode.Separated:
-          return new PolarAxisSymmetricalDisplayManager(this);
+          return new PolarWaveformAxisSystemManager(this);
       }
 
       // This message shows the current DisplayMode property, not the displayMode argument that was

@@ -1,10 +1,10 @@
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PolarWaveformPlotModelErrorManager : PlotModelErrorManager
     {
         private readonly PolarWaveformPlotModel m_model;

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Plot document type for polar waveform data; it is offered for waveform data but is never the
     /// default plot for any data type.
@@ -43,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     new Version(1, 0),
                     System.Reflection.Assembly.GetExecutingAssembly(),
                     "Lantaria.Client.Plot.DocumentTypes.PolarWaveformPlot.V001V002.Conversion.xslt"),
-            new PolarWaveformPlotTypeConverter1020()
+            new PolarWaveformPlotTypeConverter()
         ];
 
         public override Guid Id => m_id;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.DataHandling.Data.Sample.ShaftCenterline;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
@@ -14,6 +13,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Represents a shaft centerline plot where the shaft centerline is plotted relative to the static center and evolves over time.
     /// </summary>
@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     SubAreaComponentType.ShaftCenterlineVerticalGap)))
                 {
                     valueAxis.ValueMode =
-                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.True;
+                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                     return;
                 }
 
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     SubAreaComponentType.ShaftCenterlineHorizontalGap)))
                 {
                     valueAxis.ValueMode =
-                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.True;
+                        GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
                     return;
                 }
             }
@@ -675,7 +675,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new ShaftCenterlineOverlaidAxisSystemManager(this);
+                    return new ShaftCenterlineAxisSystemManager(this);
 
                 case PlotDisplayMode.Separated:
                     return new ShaftCenterlineSeparatedAxisSystemManager(this);
@@ -1205,7 +1205,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return new ShaftCenterlinePlotModelErrorManager(this);
         }
 
-        public override DataCategory DataCategory => DataCategory.ShaftCenterlineData;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
         #endregion
     }
 }

@@ -4,13 +4,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	using System.Collections.Generic;
 	using System.Linq;
 	using Common.Configuration;
-	using Configuration.Utils.Xml;
-	using Bases;
 	using Client.AxisSystem;
 	using Plot.DataCursor;
 	using Series;
 
-	using Std;
 
 	using System.Xml;
 
@@ -130,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		/// </summary>
 		public override DataCategory DataCategory
 		{
-			get { return DataCategory.PrimaryU360; }
+			get { return DataCategory.SinglePoint; }
 		}
 
 		/// <summary>
@@ -445,10 +442,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			switch (DisplayMode)
 			{
 				case PlotDisplayMode.Overlaid:
-					OverlaidAxisSystemManager.CheckLiveDataValidity();
+					(OverlaidAxisSystemManager as AbstractLiveDataAxisSystemManager)?.CheckLiveDataValidity();
 					break;
 				case PlotDisplayMode.Separated:
-					SeparatedAxisSystemManager.CheckLiveDataValidity();
+					(SeparatedAxisSystemManager as AbstractLiveDataAxisSystemManager)?.CheckLiveDataValidity();
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for single-value plots: missing data, filtered data and, in
     /// deviation mode, missing or incompatible baselines.
@@ -70,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // A defined baseline that cannot yield a deviation against
                             // asynchronous sampling is reported as incompatible, separately from a
                             // missing baseline.
-                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Asynchronous))
+                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency))
                                           .ForEach(s => AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible));
                             break;
                         default:

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// Keeps one spider axis system per dimension type and sub-area within each y-axis mode, adding
 	/// and removing spider axes as single-value series come and go.
 	/// </summary>
-	internal class SingleValueSpiderPlotModel : SingleDataAxisSystemManager
+	internal class SingleValueSpiderPlotModel : AbstractSingleDataPlotOverlaidAxisSystemManager
 	{
 		public SingleValueSpiderPlotModel(SingleDataPlotModel spiderPlotModel)
 			: base(spiderPlotModel, AxisId.SpiderValue)
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			AddSingleDatas(measurementsList, yAxisMode);
 
 			// Runs after the data is added so the grouping sees the new spider systems.
-			AxisSystemManager.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
+			AxisSystemHelper.CheckAxisSystemGrouping(SingleDataPlotModel, yAxisMode);
 		}
 
 		protected override void RemoveAllSeries(YAxisMode yAxisMode)

@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.Values;
-using ch.AlraBex.Lantaria.Client.Plot.DataCursor.Values.Format;
-using ch.AlraBex.Lantaria.Client.Plot.DataHandling.DataCommands.DataPointCommands;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
@@ -14,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Spectrogram plot model.
     /// </summary>
@@ -147,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
 
         /// <inheritdoc />
-        public override DataCategory DataCategory => DataCategory.Plot2D;
+        public override DataCategory DataCategory => DataCategory.Collected;
 
         /// <inheritdoc />
         public override bool SnapToPointOnIndex1 => true;
@@ -312,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (axis is DecibelValueAxis decibelAxis)
             {
-                decibelAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.Fraction : ValueMode.Normal;
+                decibelAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr ? ValueMode.DecibelsFsd : ValueMode.Decibels;
                 var displayLogScale = SpectrogramPlotSettings.Instance.DisplayLogColourScale;
                 decibelAxis.UseDecibels = displayLogScale;
                 // Only the main amplitude axis takes the configured scale mode, and only when its
@@ -347,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <inheritdoc />
         public override bool TryGetMaxResolution(SeriesDimensionType seriesDimensionType, out float maxResolution)
         {
-            return PlotModelHelpers.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
+            return XDimensionResolutionUtil.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
         }
 
         /// <summary>

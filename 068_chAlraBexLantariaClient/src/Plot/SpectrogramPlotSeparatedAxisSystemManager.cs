@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 			if (axisSystemGroup == null) {
 				// The main X axis and the XY projection's X axis are time axes for time-based data
 				// and frequency axes otherwise. The YZ projection's X axis is always a value axis.
-				var mainAxisType = this._plotModel.XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.FrequencyAxis;
+				var mainAxisType = this._plotModel.XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
 				axisSystemGroup = new AxisSystemGroup(this._plotModel);
 
 				//The axis systems in the axis system group should be added also within the spectrogram plot
@@ -427,11 +427,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			// With the cursor outside the series along the first index there is nothing to cut, so
 			// no XY curve is created.
-			if (mode1 == IndexMode.IndexOutOfRange) {
+			if (mode1 == IndexMode.OutOfRange) {
 				return;
 			}
 
-			var curve = axisSystem.CreateCurve(series, this._plotModel.XDimensionType, SeriesDimensionType.Amplitude, index1, IndexNumberForSeries2Indexes.Series2Index1);
+			var curve = axisSystem.CreateCurve(series, this._plotModel.XDimensionType, SeriesDimensionType.Amplitude, index1, IndexNumberForSeries2Indexes.Index1);
 
 			var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
 			valueDimension.ValueAxis = GetValueAxis(axisSystem, yAxisMode, valueDimension, SubAreaComponentType.SpectrogramXy, AxisId.CartesianY, AxisType.DecibelValueAxis);
@@ -448,11 +448,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			dataCursor.GetIndexesForSeries(series, out _, out _, out var index2, out var mode2);
 
-			if (mode2 == IndexMode.IndexOutOfRange) {
+			if (mode2 == IndexMode.OutOfRange) {
 				return;
 			}
 
-			var curve = axisSystem.CreateCurve(series, this._plotModel.ZDimensionType, SeriesDimensionType.Amplitude, index2, IndexNumberForSeries2Indexes.Series2Index2);
+			var curve = axisSystem.CreateCurve(series, this._plotModel.ZDimensionType, SeriesDimensionType.Amplitude, index2, IndexNumberForSeries2Indexes.Index2);
 			// The point marker is turned off on the YZ projection curve.
 			curve.CanShowPoint = false;
 
@@ -603,8 +603,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
 			// If both indexes are out of range, both projections are removed. If only one is out
 			// of range, only that projection's curve is cleared, and the other is rebuilt below.
-			if (mode1 == IndexMode.IndexOutOfRange) {
-				if (mode2 == IndexMode.IndexOutOfRange) {
+			if (mode1 == IndexMode.OutOfRange) {
+				if (mode2 == IndexMode.OutOfRange) {
 					this.Lock.EnterWriteLock();
 					try {
 						RemoveProjections(axisSystemInfo);
@@ -624,7 +624,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					this.Lock.ExitWriteLock();
 				}
 			}
-			else if (mode2 == IndexMode.IndexOutOfRange) {
+			else if (mode2 == IndexMode.OutOfRange) {
 				this.Lock.EnterWriteLock();
 
 				try {
@@ -653,7 +653,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					// The early return also skips the YZ step, so the YZ curve is neither moved
 					// nor created in this call. When the XY curve already exists and index1 is out
 					// of range, the projections are left as they are.
-					if (mode1 == IndexMode.IndexOutOfRange) {
+					if (mode1 == IndexMode.OutOfRange) {
 						return;
 					}
 
@@ -673,7 +673,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					}
 				}
 				else {
-					if (mode2 == IndexMode.IndexOutOfRange) {
+					if (mode2 == IndexMode.OutOfRange) {
 						return;
 					}
 
@@ -696,7 +696,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				.OfType<AxisSystemGroup>()
 				.FirstOrDefault(g => g.AxisSystems
 					.OfType<Cartesian3DAxisSystem>()
-					.Any(a => a.HasAxisSystemDataDescriptor(seriesId, SeriesDimensionType.Amplitude)));
+					.Any(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { SeriesDimensionType.Amplitude })));
 		}
 
 		/// <summary>

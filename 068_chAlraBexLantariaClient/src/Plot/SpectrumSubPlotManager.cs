@@ -11,13 +11,14 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Sub-plot manager for spectrum plots. When peak hold is on, it also pairs a peak hold series
     /// with each data series.
     /// </summary>
     public class SpectrumSubPlotManager : ISubPlotManager
     {
-        public Guid Id { get; } = new Guid(Resources.CLAY_SUB_PLOT_MANAGER_SPECTRUM);
+        public Guid Id { get; } = new Guid("{6F1A416A-A77F-4A68-BD4A-6227F894CEC6}");
 
         public int Priority => 100;
 
@@ -59,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 throw new ArgumentException(Resources.ERROR_MSG_SPECTRUM_MODEL_CASTING, nameof(seriesDocumentModel));
             }
 
-            if (!FilterDescriptorsFactory.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
+            if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, true, out var filterDescriptors))
             { 
                 throw new NotSupportedException(Resources.FilterDescriptorsFactory_TryCreateFilterDescriptors_ExceptionErrorMessage);
             }

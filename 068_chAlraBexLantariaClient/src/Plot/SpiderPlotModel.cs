@@ -6,13 +6,13 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Client.Documents;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Spider Plot
     /// </summary>
@@ -134,21 +134,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // QuantityAsFdr picks between showing values as a fraction of the display range or
                 // as physical values; amplitude, phase and frequency axes all follow it the same
                 // way.
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
 
             else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataPhase)))
             {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
 
             else if (axis.AxisPositionGroup.AxisPositions.Contains(new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataFrequency)))
             {
                 valueAxis.MinScaleMode = ScaleMode.FullDisplayRange;
                 valueAxis.MaxScaleMode = ScaleMode.FullDisplayRange;
-                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.DisplayRangeFraction : ValueMode.Physical;
+                valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             }
             
             // Auto scale for value axes that don't allow FDR
@@ -225,10 +225,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (displayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    return new SpiderAxisSystemManager(this);
+                    return new SingleValueSpiderPlotModel(this);
 
                 case PlotDisplayMode.Separated:
-                    return new SpiderAxisSystemSeparatedManager();
+                    return new SpiderPreviewPlotModel();
             }
 
             // The message reports the current DisplayMode property, which may differ from the
@@ -253,7 +253,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataAmplitude),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
 
             // Spider Phase  Axis position group
@@ -263,7 +262,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataPhase),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
 
             // Spider Frequency axis position group
@@ -273,7 +271,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     new AxisPosition(AxisId.SpiderValue, SubAreaComponentType.SingleDataFrequency),
                 },
-                allowMultipleAxis: true,
                 allowFdr: false));
         }
         #endregion

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.Gui;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.SeriesWrapper;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -12,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	/// Preview variant: every series, data-cursor and validity notification is ignored, so the axes
 	/// stay as first built.
 	/// </summary>
-	internal class SpiderPreviewPlotModel : SpiderAxisSystemManager
+	internal class SpiderPreviewPlotModel : AbstractLiveDataAxisSystemManager
 	{
 		public override void HandleSeriesAdded(IEnumerable<ISeries> seriesList)
 		{

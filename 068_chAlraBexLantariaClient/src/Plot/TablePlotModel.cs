@@ -3,19 +3,17 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Xml;
 
-using ch.AlraBex.Lantaria.CommandHandling;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Foundation;
 using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.XmlSupport;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// The plot model for the table plot.
     /// </summary>
@@ -452,7 +450,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         /// Gets the data category.
         /// </summary>
-        public override DataCategory DataCategory => DataCategory.Live;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
 
         /// <summary>
         /// Gets the checking interval for <see cref="ILiveDataValidityChecker"/>.

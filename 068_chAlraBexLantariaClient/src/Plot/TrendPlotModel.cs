@@ -15,11 +15,12 @@ using ch.AlraBex.Lantaria.Client.Series.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 // ReSharper disable EventExceptionNotDocumented
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     ///     Trend plot model
     /// </summary>
@@ -381,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         ///     Data category for this plot type
         /// </summary>
-        public override DataCategory DataCategory => DataCategory.StaticData;
+        public override DataCategory DataCategory => DataCategory.SinglePoint;
 
         #endregion Overridden virtual plot model properties
 
@@ -865,10 +866,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (displayMode)
             {
-                case PlotDisplayMode.Combined:
-                    return new TrendCombinedAxisSystemManager(this);
+                case PlotDisplayMode.Overlaid:
+                    return new TrendPlotSeparatedAxisSystemManager(this);
                 case PlotDisplayMode.Separated:
-                    return new TrendSeparatedAxisSystemManager(this);
+                    return new TrendPlotOverlaidAxisSystemManager(this);
                 default:
                     throw new NotSupportedException($"Unsupported display mode: {DisplayMode}");
             }
@@ -1121,7 +1122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // When baseline is unsupported, curves are forced to None whatever mode is
                 // selected, while the selected mode itself is kept.
-                curve.BaselineMode = SupportsBaseline ? BaselineMode : BaselineMode.None;
+                curve.BaselineMode = SupportsBaseline ? BaselineMode : BaselineMode.Off;
             }
             
             // Update alarm limits

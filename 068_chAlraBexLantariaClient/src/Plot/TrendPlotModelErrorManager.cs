@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Collects display errors for trend series: missing data, filtered data, missing speed on a
     /// speed axis, and baseline problems.
@@ -60,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                           .ForEach(s => AddError(s, Resources.ErrorManager_NoBaselineDefinedToDisplayDeviation));
                             // Trends always check deviation against asynchronous sampling,
                             // whatever the X axis.
-                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.Asynchronous))
+                            baselineSeries.Where(s => s.IsBaselineDefined && !s.IsBaselineDeviationAvailable(SamplingMode.FixedFrequency))
                                           .ForEach(s => AddError(s, Resources.ErrorManager_BaselineAndMeasuredDataNotCompatible));
                             break;
                         default:

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          // Check for rotation speed dimension to determine if the include overall flag should be set
          bool includeOverallFilter = !Equals(trendPlotModel.BaseDimensionType, SeriesDimensionType.RotationSpeed);
 
-         if (!SeriesDataFilterConvert.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, includeOverallFilter, out IEnumerable<SeriesDataFilterDescriptors> filterDescriptors))
+         if (!SeriesDataFilterDescriptorFactoryManager.Instance.TryCreateFilterDescriptors(seriesDocumentModel.SplitModeDescriptor, includeOverallFilter, out IEnumerable<SeriesDataFilterDescriptors> filterDescriptors))
          {
             throw new NotSupportedException("Not supported split mode.");
          }
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             .SelectMany(de => filterDescriptors.Select(d => new DataEntitySeriesDataIdentifier(de.Id, de.SubId, d))));
 
          seriesDataIdentifiers.AddRange(entityIdentifiers.OfType<ILantariaStateEntityIdentifier>()
-            .SelectMany(stateEntityIdentifier => filterDescriptors.Select(d => new SeriesDataIdentifiers.StateEntitySeriesDataIdentifier(stateEntityIdentifier.Id, d))));
+            .SelectMany(stateEntityIdentifier => filterDescriptors.Select(d => new Client.Series.SeriesDataIdentifiers.StateEntitySeriesDataIdentifier(stateEntityIdentifier.Id, d))));
 
          // Create machine series
          IEnumerable<IStateGroupOwner> machineryNodes = trendPlotModel.DataSeries.SelectMany(s => new IStateGroupOwner[] { s.MachineTrain, s.Machine })  // MachineNode -> MachineTrain and Machine

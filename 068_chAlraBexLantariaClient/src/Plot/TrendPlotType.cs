@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	public class TrendPlotType : PlotType
 	{
         #region Constants
@@ -64,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		                                                                             		new Version(1, 0),
 		                                                                             		Assembly.GetExecutingAssembly(),
 		                                                                             		"TrendPlot_v0_0_To_v1_0.xslt"),
-		                                                                             	new TrendPlotFileVersionConverter_v1_0_To_v2_0()
+		                                                                             	new TrendPlotTypeConverter1020()
 		                                                                             };
 
     	#region IDocumentType Members
@@ -198,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
 			// The x axis kind is read from the current user settings at creation time, so later
 			// setting changes do not affect existing charts.
-			TrendPlotXAxisTypeEnum xAxisDimensionType = LantariaSingletonSettingsBase<TrendPlotSettings>.Instance.XAxisDimensionType;
+			SeriesDimensionType xAxisDimensionType = LantariaSingletonSettingsBase<TrendPlotSettings>.Instance.XAxisDimensionType;
 			return new TrendPlotModel(name, xAxisDimensionType);
         }
         #endregion

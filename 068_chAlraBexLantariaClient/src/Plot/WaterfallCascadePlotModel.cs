@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		public override IPlotModelErrorManager CreateErrorManager() => new WaterfallCascadePlotModelPlotModelErrorManager(this);
 
-		public override DataCategory DataCategory => DataCategory.Frequency;
+		public override DataCategory DataCategory => DataCategory.Collected;
 
 		// The z data cursor is always snapped to a point.
 		public override bool SnapToPointOnIndex1 => true;
@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					}
 
 					valueAxis.ValueMode = GeneralPlotSettings.Instance.QuantityAsFdr
-						? ValueMode.Displacement
+						? ValueMode.Fsd
 						: ValueMode.EngineeringUnits;
 				}
 				else
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		public override bool TryGetMaxResolution(SeriesDimensionType seriesDimensionType, out float maxResolution)
 		{
-			return WaterfallCascadePlotModelHelper.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
+			return XDimensionResolutionUtil.TryGetMaxResolution(seriesDimensionType, XDimensionType, Series.OfType<ISpectrumSeries>(), out maxResolution);
 		}
 
 		public override void WriteXml(XmlWriter writer)

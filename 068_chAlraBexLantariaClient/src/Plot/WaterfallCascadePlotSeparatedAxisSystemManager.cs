@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using LantariaCommon.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -24,10 +23,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             public Cartesian2DAxisSystem XyAxisSystem { get; private set; }
             public Cartesian2DAxisSystem YzAxisSystem { get; private set; }
 
-            public IEnumerable<AxisSystem> AllAxisSystems
+            public IEnumerable<AxisSystem.AxisSystem> AllAxisSystems
             {
                 // A new array on every call, always in the order main, XY, YZ.
-                get { return new AxisSystem[] { MainAxisSystem, XyAxisSystem, YzAxisSystem }; }
+                get { return new AxisSystem.AxisSystem[] { MainAxisSystem, XyAxisSystem, YzAxisSystem }; }
             }
 
             public WaterfallCascadeSeries Series { get; private set; }
@@ -75,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // for a series matches.
                     keyValuePairs = _axisSystems[yAxisMode].Where(p => p.Value.AxisSystemGroup == axisSystemElement);
                 }
-                else if (axisSystemElement is AxisSystem axisSystem)
+                else if (axisSystemElement is AxisSystem.AxisSystem axisSystem)
                 {
                     keyValuePairs = _axisSystems[yAxisMode].Where(p => p.Value.AllAxisSystems.Contains(axisSystem));
                 }
@@ -169,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // A series may appear only once per Y-axis mode. A second add throws before any axis
             // or group is created.
             if (_axisSystems[yAxisMode].ContainsKey(series.Id))
-                throw new InvalidOperationException(Messages.PMSA_SeriesId_ExistsInAxisSystemMap);
+                throw new InvalidOperationException(Properties.Resources.PMSA_SeriesId_ExistsInAxisSystemMap);
 
             // A group whose 3D axis system already carries this series' amplitude descriptor is
             // reused. Its three axis systems are looked up rather than created.
@@ -181,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // The Z axis is linear only when the Z dimension is time; any other Z dimension
                 // gets a logarithmic axis.
-                AxisType zAxisType = _plotModel.ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.ValueAxis : AxisType.LogarithmicValueAxis;
+                AxisType zAxisType = _plotModel.ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.ValueAxis : AxisType.ValueAxis;
                 axisSystemGroup = new AxisSystemGroup(_plotModel);
 
                 mainAxisSystem = new Cartesian3DAxisSystem(_plotModel, SeriesDimensionType.Amplitude, SubAreaComponentType.WaterfallCascadeMain);
@@ -304,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private AxisSystemGroup GetAxisSystemGroup(Guid seriesId, YAxisMode yAxisMode)
         {
-            return _plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<AxisSystemGroup>().FirstOrDefault(g => g.AxisSystems.OfType<Cartesian3DAxisSystem>().Any(a => a.HasAxisSystemDataDescriptor(seriesId, SeriesDimensionType.Amplitude)));
+            return _plotModel.SeparatedAxisSystemElements[yAxisMode].OfType<AxisSystemGroup>().FirstOrDefault(g => g.AxisSystems.OfType<Cartesian3DAxisSystem>().Any(a => a.HasAxisSystemDataDescriptor(seriesId, new[] { SeriesDimensionType.Amplitude })));
         }
 
         private void AddXyProjection(WaterfallCascadeSeries series, Cartesian2DAxisSystem axisSystem, YAxisMode yAxisMode)
@@ -314,9 +313,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var dataCursor = (SingleDataCursor2Indexes)_plotModel.DataCursor;
             dataCursor.GetIndexesForSeries(series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
-            if (yIndexMode3D == IndexMode.None) return;
+            if (yIndexMode3D == IndexMode.OutOfRange) return;
 
-            var curve = axisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, yIndex3D, IndexNumberForSeries2Indexes.Second);
+            var curve = axisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, yIndex3D, IndexNumberForSeries2Indexes.Index2);
             // Point markers are switched off for the projection curve, matching the spectrum
             // curves in the main view.
             curve.CanShowPoint = false;
@@ -327,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The XY axis system holds at most one curve. RebuildProjections relies on this when
             // it reads the curve with SingleOrDefault.
             if (axisSystem.Curves.Count() != 0)
-                throw new InvalidOperationException(Messages.WCPSASM_XYProjection_MoreThanOneCurve);
+                throw new InvalidOperationException(Properties.Resources.WCPSASM_XYProjection_MoreThanOneCurve);
 
             axisSystem.AddCurve(curve);
         }
@@ -339,11 +338,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var dataCursor = (SingleDataCursor2Indexes)_plotModel.DataCursor;
             dataCursor.GetIndexesForSeries(series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
-            if (zIndexMode3D == IndexMode.None) return;
+            if (zIndexMode3D == IndexMode.OutOfRange) return;
 
             // The YZ curve runs along the Z dimension with the X index held constant (first
             // index). The XY curve holds the Y index constant (second index).
-            var curve = axisSystem.CreateCurve(series, _plotModel.ZDimensionType, SeriesDimensionType.Amplitude, xIndex3D, IndexNumberForSeries2Indexes.First);
+            var curve = axisSystem.CreateCurve(series, _plotModel.ZDimensionType, SeriesDimensionType.Amplitude, xIndex3D, IndexNumberForSeries2Indexes.Index1);
 
             var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
             valueDimension.ValueAxis = GetValueAxis(axisSystem, yAxisMode, valueDimension, SubAreaComponentType.WaterfallCascadeYz, AxisId.CartesianY, AxisType.DecibelValueAxis);
@@ -401,10 +400,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             dataCursor.GetIndexesForSeries(axisSystemInfo.Series, out var xIndex3D, out var zIndexMode3D, out var yIndex3D, out var yIndexMode3D);
             // A projection whose plane is not visible at the cursor loses its curve. If neither
             // plane is visible, both are cleared and nothing is rebuilt.
-            if (zIndexMode3D == IndexMode.None)
+            if (zIndexMode3D == IndexMode.OutOfRange)
             {
                 // Die X/Z-Ebene ist nicht sichtbar
-                if (yIndexMode3D == IndexMode.None)
+                if (yIndexMode3D == IndexMode.OutOfRange)
                 {
                     // Die Y/Z-Ebene ist nicht sichtbar
                     using (Lock.EnterWriteLockSection())
@@ -416,7 +415,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 using (Lock.EnterWriteLockSection())
                     axisSystemInfo.YzAxisSystem.RemoveAllCurves();
             }
-            else if (yIndexMode3D == IndexMode.None)
+            else if (yIndexMode3D == IndexMode.OutOfRange)
             {
                 using (Lock.EnterWriteLockSection())
                     axisSystemInfo.XyAxisSystem.RemoveAllCurves();
@@ -434,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else
                 {
-                    if (yIndexMode3D == IndexMode.None)
+                    if (yIndexMode3D == IndexMode.OutOfRange)
                         return;
 
                     ((CurveSeries2IndexesAdapter)xyCurve.SeriesAdapter).ConstantIndex = yIndex3D;
@@ -449,7 +448,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else if (rebuildYzCurve)
                 {
-                    if (zIndexMode3D == IndexMode.None)
+                    if (zIndexMode3D == IndexMode.OutOfRange)
                         return;
 
                     ((CurveSeries2IndexesAdapter)yzCurve.SeriesAdapter).ConstantIndex = xIndex3D;
@@ -527,12 +526,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     switch (itemChange.Key)
                     {
-                        case OperationType.AddItem:
+                        case OperationType.Add:
                             AddSpectrum(series, itemChange.Value, YAxisMode.Single);
                             AddSpectrum(series, itemChange.Value, YAxisMode.GroupedByPhysicalQuantity);
                             AddSpectrum(series, itemChange.Value, YAxisMode.OnePerCurve);
                             break;
-                        case OperationType.RemoveItem:
+                        case OperationType.Remove:
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.Single);
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.GroupedByPhysicalQuantity);
                             RemoveSpectrum(series, itemChange.Value, YAxisMode.OnePerCurve);
@@ -588,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private Curve AddCurveToMainAxisSystem(WaterfallCascadeSeries series, Cartesian3DAxisSystem mainAxisSystem, int index, YAxisMode yAxisMode)
         {
-            var curve = mainAxisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, _plotModel.ZDimensionType, index, IndexNumberForSeries2Indexes.Second);
+            var curve = mainAxisSystem.CreateCurve(series, _plotModel.XDimensionType, SeriesDimensionType.Amplitude, _plotModel.ZDimensionType, index, IndexNumberForSeries2Indexes.Index2);
             curve.CanShowPoint = false;
             var valueDimension = (CurveValueDimension)curve[SeriesDimensionType.Amplitude];
             valueDimension.ValueAxis = GetValueAxis(mainAxisSystem, yAxisMode, valueDimension, SubAreaComponentType.WaterfallCascadeMain, AxisId.CartesianY, AxisType.DecibelValueAxis);

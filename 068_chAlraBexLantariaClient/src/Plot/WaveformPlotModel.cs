@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          }
       }
 
-      public override DataCategory DataCategory => DataCategory.TimeBased;
+      public override DataCategory DataCategory => DataCategory.Collected;
 
       public bool SupportsBaseline
       {
@@ -301,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return;
          }
 
-         valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fdr : ValueMode.Agt;
+         valueAxis.ValueMode = LantariaSingletonSettingsBase<GeneralPlotSettings>.Instance.QuantityAsFdr ? ValueMode.Fsd : ValueMode.EngineeringUnits;
       }
 
       public float GetWaveformXOffset(SeriesDimensionType seriesDimensionType, Unit unit, out float synchronizationIndexOffset)
@@ -408,11 +408,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
          switch (displayMode)
          {
-            case PlotDisplayMode.Shared:
-               return new WaveformSharedAxisSystemManager(this);
+            case PlotDisplayMode.Overlaid:
+               return new WaveformAxisSystemManager1PerCurve(this);
 
             case PlotDisplayMode.Separated:
-               return new WaveformSeparatedAxisSystemManager(this);
+               return new WaveformAxisSystemManagerOverlay(this);
 
             default:
                throw new NotSupportedException($"Unsupported {nameof(this.DisplayMode)}:{this.DisplayMode}");
@@ -560,7 +560,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          {
             // When baseline is unsupported, curves get None while the stored mode stays unchanged,
             // so it comes back once support returns.
-            curve.BaselineMode = this.SupportsBaseline ? this.BaselineMode : BaselineMode.None;
+            curve.BaselineMode = this.SupportsBaseline ? this.BaselineMode : BaselineMode.Off;
          }
       }
 
@@ -605,7 +605,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
          // If the X value at the cursor index cannot be read, the cursor moves to the start of the
          // data, not of the range.
-         if (!series.GetValue<float>(index, seriesDimension, out var x))
+         if (!((ISeries1Index)series).GetValue<float>(index, seriesDimension, out var x))
          {
             cursor.MoveToBeginning();
             return;
@@ -651,7 +651,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return;
          }
 
-         if (!series.GetValue<DateTime>(index, seriesDimension, out var x))
+         if (!((ISeries1Index)series).GetValue<DateTime>(index, seriesDimension, out var x))
          {
             cursor.MoveToBeginning();
             return;

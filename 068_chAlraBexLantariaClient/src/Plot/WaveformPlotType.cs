@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Settings;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class WaveformPlotType : PlotType
     {
         #region Constants
@@ -160,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Uses a different axis enum from the trend and waterfall types, read from the
             // waveform settings.
-            XAxisDimensionsTypeEnum xAxisDimensionType = LantariaSingletonSettingsBase<WaveformPlotSettings>.Instance.XAxisDimensionType;
+            SeriesDimensionType xAxisDimensionType = LantariaSingletonSettingsBase<WaveformPlotSettings>.Instance.XAxisDimensionType;
             return new WaveformPlotModel(name, xAxisDimensionType);
         }
         #endregion

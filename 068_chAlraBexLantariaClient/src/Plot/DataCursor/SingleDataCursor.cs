@@ -173,16 +173,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         /// <summary>
         /// Returns the current index in the series.
         /// </summary>
-        /// <exception cref="InvalidOperationException">If the index mode is <see cref="IndexMode.NotSet"/></exception>
+        /// <exception cref="InvalidOperationException">If the index mode is <see cref="IndexMode.OutOfRange"/></exception>
         public double Index
         {
             get
             {
                 // Reading Index on a cursor with no position is treated as a caller error.
                 // TryGetIndex is the form that does not throw.
-                if (_indexMode == IndexMode.NotSet)
+                if (_indexMode == IndexMode.OutOfRange)
                 {
-                    throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(8139));
+                    throw new InvalidOperationException(global::StringTable.Get(8139));
                 }
 
                 return _index;
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             // A new cursor starts with no position. The 0 stored here is hidden by the NotSet mode
             // until a move sets a real index.
-            _indexMode = IndexMode.NotSet;
+            _indexMode = IndexMode.OutOfRange;
             _index = 0;
 
             // The subscription made here is removed in Dispose, so the owner does not keep a
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                 if (cursorSyncEventArgsTime == null)
                 {
-                    throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                    throw new NotSupportedException(global::StringTable.Get(7989));
                 }
 
                 // A series without the first dimension type leaves this value null. The event is
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                 if (cursorSyncEventArgsFloat == null)
                 {
-                    throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                    throw new NotSupportedException(global::StringTable.Get(7989));
                 }
 
                 if (cursorDataPointValuesFistDimension != null)
@@ -337,7 +337,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
                         if (singleCursorSync2IndexesEventArgs == null)
                         {
-                            throw new NotSupportedException(global::GHXEMPHLKY.UBPVJQFADM(7989));
+                            throw new NotSupportedException(global::StringTable.Get(7989));
                         }
 
                         cursorDataPointValuesSecondDimension.CursorValueForReferenceDimension = singleCursorSync2IndexesEventArgs.CursorValue2;
@@ -359,14 +359,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // NotSet is the default for a dimension that is absent or cannot be resolved, and that
             // dimension is then skipped.
             double index = 0;
-            IndexMode indexMode = IndexMode.NotSet;
+            IndexMode indexMode = IndexMode.OutOfRange;
             if (cursorDataPointValuesFistDimension != null)
             {
                 indexMode = TryGetSeriesIndex(cursorDataPointValuesFistDimension, out index);
             }
 
             double indexSecondDimension = 0;
-            IndexMode indexModeSecondDimension = IndexMode.NotSet;
+            IndexMode indexModeSecondDimension = IndexMode.OutOfRange;
             if (cursorDataPointValuesSecondDimension != null)
             {
                 indexModeSecondDimension = TryGetSeriesIndex(cursorDataPointValuesSecondDimension, out indexSecondDimension);
@@ -375,18 +375,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // Both dimensions resolved gives a two-dimensional move; otherwise the cursor moves on
             // whichever single dimension resolved. If neither resolved, the cursor stays where it
             // is and no move happens.
-            if ((indexMode != IndexMode.NotSet) && (indexModeSecondDimension != IndexMode.NotSet))
+            if ((indexMode != IndexMode.OutOfRange) && (indexModeSecondDimension != IndexMode.OutOfRange))
             {
                 // propagateSync is false on every move in this handler, so incoming sync positions
                 // are never re-broadcast, which keeps linked charts from looping. The smart loader
                 // is also off here, and any refresh is requested separately below.
                 MoveToIndexes(index, indexSecondDimension, dimension1, dimension2, true, false, false);
             }
-            else if (indexMode != IndexMode.NotSet)
+            else if (indexMode != IndexMode.OutOfRange)
             {
                 MoveToIndex(index, dimension1, true, false, false);
             }
-            else if (indexModeSecondDimension != IndexMode.NotSet)
+            else if (indexModeSecondDimension != IndexMode.OutOfRange)
             {
                 MoveToIndex(indexSecondDimension, dimension2, true, false, false);
             }
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // NaN left by SetOutOfRange.
             index = -1;
 
-            if (_indexMode == IndexMode.NotSet)
+            if (_indexMode == IndexMode.OutOfRange)
             {
                 return false;
             }
@@ -430,22 +430,22 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             if (!CanMoveToPreviousIndex)
             {
-                throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(137));
+                throw new InvalidOperationException(global::StringTable.Get(137));
             }
 
             switch (_indexMode)
             {
-                case IndexMode.Value:
+                case IndexMode.OnDataPoint:
                     // Stepping back from a fractional position truncates first, so an index of 4.7
                     // becomes 3, one whole sample to the left of 4.
                     _index = (int)_index - 1;
                     break;
-                case IndexMode.OutOfRangeLeft:
+                case IndexMode.OutOfRange:
                     // Out of range on the left, the stored index is not decremented; truncating
                     // alone re-enters the data at that sample, and the mode flips to Value so
                     // later steps decrement normally.
                     _index = (int)_index;
-                    _indexMode = IndexMode.Value;
+                    _indexMode = IndexMode.OnDataPoint;
                     break;
             }
 
@@ -468,14 +468,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         {
             if (!CanMoveToNextIndex)
             {
-                throw new InvalidOperationException(global::GHXEMPHLKY.UBPVJQFADM(210));
+                throw new InvalidOperationException(global::StringTable.Get(210));
             }
 
             // Stepping forward truncates before adding one, so 4.7 becomes 5. Whatever mode held
             // before, including NotSet or out of range on the right, the cursor ends in Value
             // mode.
             _index = (int)_index + 1;
-            _indexMode = IndexMode.Value;
+            _indexMode = IndexMode.OnDataPoint;
 
             UpdateIndexValue(true, true);
 
@@ -515,9 +515,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             // The cursor is reset and notified only if it held a position. Calling this again on a
             // cursor that is already out of range does nothing unless forceNotifyPositionChanged
             // is passed.
-            if (_indexMode != IndexMode.NotSet)
+            if (_indexMode != IndexMode.OutOfRange)
             {
-                _indexMode = IndexMode.NotSet;
+                _indexMode = IndexMode.OutOfRange;
                 // NaN marks the cleared position. Index and TryGetIndex never return it, because
                 // they check NotSet first.
                 _index = Double.NaN;

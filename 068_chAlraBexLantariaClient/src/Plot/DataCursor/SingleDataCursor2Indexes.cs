@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         }
 
         // A position between points never counts as the end, even when it lies past count - 1.
-        if( IndexMode2 == IndexMode.Indexes && _index2 >= count - 1 )
+        if( IndexMode2 == IndexMode.OnDataPoint && _index2 >= count - 1 )
         {
           isAtEnd = true;
         }
@@ -76,11 +76,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       get
       {
-        if( IndexMode2 == IndexMode.None )
+        if( IndexMode2 == IndexMode.OutOfRange )
         {
           // The second index is undefined when IndexMode2 is None, so reading it throws rather
           // than returning a stale or NaN value.
-          throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_GETTIME", typeof( SingleDataCursor2Indexes ) ) );
+          throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_GETTIME" ) );
         }
         return _index2;
       }
@@ -94,15 +94,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       {
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             return _index > 0;
           default:
             break;
         }
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX" ) );
       }
     }
 
@@ -114,24 +114,24 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         // because that index picks which row's length limits the move.
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             break;
           default:
-            throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX", typeof( SingleDataCursor2Indexes ) ) );
+            throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX" ) );
         }
 
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
+          case IndexMode.OnDataPoint:
             // The point count along the first axis can differ per second index, so the limit is
             // the length of the row at (int)_index2.
             return _index < Series2Indexes.GetPointCountAtIndex2( (int)_index2 ) - 1;
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.BetweenTwoPoints:
             // Between two rows on the second axis, both neighbouring rows must still have a point
             // after _index. Otherwise one side of the interpolation would fall off the end.
             return _index < Series2Indexes.GetPointCountAtIndex2( (int)_index2 ) - 1 &&
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             break;
         }
 
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX" ) );
       }
     }
 
@@ -150,15 +150,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       {
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             return _index2 > 0;
           default:
             break;
         }
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVEPREVINDEX2" ) );
       }
     }
 
@@ -170,22 +170,22 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         // length limits the second axis.
         switch( _indexMode )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.OnDataPoint:
+          case IndexMode.BetweenTwoPoints:
             break;
           default:
-            throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+            throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2" ) );
         }
 
         switch( IndexMode2 )
         {
-          case IndexMode.None:
+          case IndexMode.OutOfRange:
             return false;
-          case IndexMode.Indexes:
+          case IndexMode.OnDataPoint:
             return _index2 < Series2Indexes.GetPointCountAtIndex1( (int)_index ) - 1;
-          case IndexMode.IndexesAndDecimals:
+          case IndexMode.BetweenTwoPoints:
             // With _index fractional, both rows (int)_index and (int)_index + 1 must allow the
             // step. For _index 1.5 and row lengths 10 and 8, _index2 can go up to 6 at most.
             return _index2 < Series2Indexes.GetPointCountAtIndex1( (int)_index ) - 1 &&
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             break;
         }
 
-        throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2", typeof( SingleDataCursor2Indexes ) ) );
+        throw new NotSupportedException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_NOT_SUPPORTED_CANMOVENEXTINDEX2" ) );
       }
     }
 
@@ -210,14 +210,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( series == null )
       {
-        throw new ArgumentNullException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentNullException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL" ) );
       }
 
       Series2Indexes = series;
       SnapToPointOnIndex1 = snapToPointOnIndex1;
       SnapToPointOnIndex2 = snapToPointOnIndex2;
 
-      IndexMode2 = IndexMode.Indexes;
+      IndexMode2 = IndexMode.OnDataPoint;
       _index2 = 0;
 
       // This must run after Series2Indexes and IndexMode2 are set, because moving to the end reads
@@ -243,23 +243,23 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         case IndexNumberForSeries2Indexes.Index1:
           // Searching along the first axis needs a fixed second index, so it gives up when the
           // second axis has no position.
-          if( IndexMode2 == IndexMode.None )
+          if( IndexMode2 == IndexMode.OutOfRange )
           {
             index = 0;
-            return IndexMode.None;
+            return IndexMode.OutOfRange;
           }
 
           return TryGetSeriesIndex1( cursorDataPointValues.CursorValueForReferenceDimension, cursorDataPointValues.ReferenceDimension, Index2, out index, SnapToPointOnIndex1 );
         case IndexNumberForSeries2Indexes.Index2:
-          if( IndexMode == IndexMode.None )
+          if( IndexMode == IndexMode.OutOfRange )
           {
             index = 0;
-            return IndexMode.None;
+            return IndexMode.OutOfRange;
           }
 
           return TryGetSeriesIndex2( cursorDataPointValues.CursorValueForReferenceDimension, cursorDataPointValues.ReferenceDimension, Index, out index, SnapToPointOnIndex2 );
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), indexNumberForDimensionType ), nameof( cursorDataPointValues ) + "." + nameof( cursorDataPointValues.ReferenceDimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), indexNumberForDimensionType ), nameof( cursorDataPointValues ) + "." + nameof( cursorDataPointValues.ReferenceDimension ) );
       }
     }
 
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           index2Value = index;
           break;
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
       }
 
       if( CanMoveToIndexes( index1Value, index2Value ) )
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( series == null )
       {
-        throw new ArgumentNullException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentNullException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIESISNULL" ) );
       }
 
       if( series.Equals( Series2Indexes ) )
@@ -403,8 +403,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         _index = index;
         _index2 = index2;
 
-        _indexMode = index.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-        IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+        _indexMode = index.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+        IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
 
         // If the pair is not a valid position, each axis is checked on its own. An axis whose
         // index falls outside the row (or the two rows, when the other index is fractional) gets
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 index >= series.GetPointCountAtIndex2( (int)index2 ) ||
                 index >= series.GetPointCountAtIndex2( (int)index2 + 1 ) )
             {
-              _indexMode = IndexMode.None;
+              _indexMode = IndexMode.OutOfRange;
             }
           }
           else
@@ -425,7 +425,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             if( index < 0 ||
                 index >= series.GetPointCountAtIndex2( (int)index2 ) )
             {
-              _indexMode = IndexMode.None;
+              _indexMode = IndexMode.OutOfRange;
             }
           }
 
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                 index2 >= series.GetPointCountAtIndex1( (int)index ) ||
                 index2 >= series.GetPointCountAtIndex1( (int)index + 1 ) )
             {
-              IndexMode2 = IndexMode.None;
+              IndexMode2 = IndexMode.OutOfRange;
             }
           }
           else
@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             if( index2 < 0 ||
                 index2 >= series.GetPointCountAtIndex1( (int)index ) )
             {
-              IndexMode2 = IndexMode.None;
+              IndexMode2 = IndexMode.OutOfRange;
             }
           }
         }
@@ -469,7 +469,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       var seriesWithTwoIndexes = series as ISeries2Indexes;
       if( seriesWithTwoIndexes == null )
       {
-        throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_INVALID_SERIES", typeof( SingleDataCursor2Indexes ) ) );
+        throw new ArgumentException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_INVALID_SERIES" ) );
       }
 
       IndexNumberForSeries2Indexes index2IndexNumberFromDimensionType = seriesWithTwoIndexes.GetIndexNumberForDimensionType( dimension.DimensionType );
@@ -486,7 +486,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           index2Value = index;
           break;
         default:
-          throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX", typeof( SingleDataCursor2Indexes ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
+          throw new ArgumentException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_SERIES_DIMENSIONTYPE_DOESNT_CONATAIN_INDEX" ), index2IndexNumberFromDimensionType ), nameof( dimension ) );
       }
 
       SetSeries( seriesWithTwoIndexes, index1Value, index2Value, propagateSync, useCursorSmartLoader );
@@ -496,19 +496,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToPreviousIndex2 )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE", typeof( SingleDataCursor2Indexes ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE" ) );
       }
 
       switch( IndexMode2 )
       {
-        case IndexMode.Indexes:
+        case IndexMode.OnDataPoint:
           // A whole index steps back one point. A fractional one, such as 3.4, snaps down to 3,
           // the point just before it.
           _index2 = (int)_index2 - 1;
           break;
-        case IndexMode.IndexesAndDecimals:
+        case IndexMode.BetweenTwoPoints:
           _index2 = (int)_index2;
-          IndexMode2 = IndexMode.Indexes;
+          IndexMode2 = IndexMode.OnDataPoint;
           break;
       }
 
@@ -522,13 +522,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToNextIndex2 )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE", typeof( SingleDataCursor2Indexes ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_CANNOTMOVE" ) );
       }
 
       // Both whole and fractional indexes go to the next whole point: 3 and 3.4 both become 4.
       _index2 = (int)_index2 + 1;
 
-      IndexMode2 = IndexMode.Indexes;
+      IndexMode2 = IndexMode.OnDataPoint;
       UpdateIndexValue( true, true );
       NotifyPositionChanged( true );
 
@@ -548,11 +548,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToIndexes( index1, index2 ) )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "DATACURSOR_ERR_ILLEGALMOVE", typeof( DataCursor ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "DATACURSOR_ERR_ILLEGALMOVE" ) );
       }
 
-      if( _indexMode == IndexMode.Indexes && (int)_index == index1 &&
-          IndexMode2 == IndexMode.Indexes && (int)_index2 == index2 )
+      if( _indexMode == IndexMode.OnDataPoint && (int)_index == index1 &&
+          IndexMode2 == IndexMode.OnDataPoint && (int)_index2 == index2 )
       {
         return;
       }
@@ -560,8 +560,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = IndexMode.Indexes;
-      IndexMode2 = IndexMode.Indexes;
+      _indexMode = IndexMode.OnDataPoint;
+      IndexMode2 = IndexMode.OnDataPoint;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
       NotifyPositionChanged( propagateSync, useCursorSmartLoader );
     }
@@ -570,7 +570,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       if( !CanMoveToIndexes( index1, index2 ) )
       {
-        throw new InvalidOperationException( LocalizationRetriever.GetString( "DATACURSOR_ERR_ILLEGALMOVE", typeof( DataCursor ) ) );
+        throw new InvalidOperationException( Properties.Resources.ResourceManager.GetString( "DATACURSOR_ERR_ILLEGALMOVE" ) );
       }
 
       // Reaching the same position again still notifies observers, unlike the integer overload. If
@@ -578,10 +578,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // position back.
       if( _index.Equals( index1 ) && _index2.Equals( index2 ) )
       {
-        if( _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+        if( _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
         {
-          _indexMode = index1.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-          IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+          _indexMode = index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+          IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
         }
         UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
         NotifyPositionChanged( propagateSync, useCursorSmartLoader );
@@ -599,8 +599,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = index1.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
-      IndexMode2 = index2.HasDecimals() ? IndexMode.IndexesAndDecimals : IndexMode.Indexes;
+      _indexMode = index1.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
+      IndexMode2 = index2.HasDecimals() ? IndexMode.BetweenTwoPoints : IndexMode.OnDataPoint;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
       NotifyPositionChanged( propagateSync, useCursorSmartLoader );
     }
@@ -624,12 +624,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     /// </summary>
     public void GetIndexesForSeries( ISeries2Indexes series, out double index1, out IndexMode indexMode1, out double index2, out IndexMode indexMode2 )
     {
-      indexMode1 = IndexMode.None;
-      indexMode2 = IndexMode.None;
+      indexMode1 = IndexMode.OutOfRange;
+      indexMode2 = IndexMode.OutOfRange;
       index1 = double.NaN;
       index2 = double.NaN;
 
-      if( _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+      if( _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
       {
         return;
       }
@@ -705,7 +705,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       GetIndexesForSeries( seriesWithBothIndex, out double indexFirst, out var indexFirstMode, out double indexSecond, out var indexSecondMode );
       // If the position cannot be carried over to the new series, the cursor starts at the first
       // point.
-      if( indexFirstMode == IndexMode.None || indexSecondMode == IndexMode.None )
+      if( indexFirstMode == IndexMode.OutOfRange || indexSecondMode == IndexMode.OutOfRange )
       {
         indexFirst = 0;
         indexSecond = 0;
@@ -716,7 +716,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
     public override bool CheckRangeValidity()
     {
-      return IndexMode != IndexMode.None && IndexMode2 != IndexMode.None;
+      return IndexMode != IndexMode.OutOfRange && IndexMode2 != IndexMode.OutOfRange;
     }
 
     public override bool IsSeriesSupported( IDataSeries series )
@@ -750,8 +750,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = double.NaN;
       _index2 = double.NaN;
 
-      _indexMode = IndexMode.None;
-      IndexMode2 = IndexMode.None;
+      _indexMode = IndexMode.OutOfRange;
+      IndexMode2 = IndexMode.OutOfRange;
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
     }
 
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // decides which dimension types the cached values use.
       if( updateDataCursorReferenceDimension && !propagateSync.HasValue )
       {
-        throw new ArgumentException( LocalizationRetriever.GetString( "SINGLEDATACURSOR_ERR_PROPAGATESYNC_DETERMINE_USECURSORSYNCDIMENSIONTYPE", typeof( SingleDataCursor ) ) );
+        throw new ArgumentException( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR_ERR_PROPAGATESYNC_DETERMINE_USECURSORSYNCDIMENSIONTYPE" ) );
       }
 
       if( updateDataCursorReferenceDimension )
@@ -854,8 +854,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       _index = index1;
       _index2 = index2;
 
-      _indexMode = IndexMode.Indexes;
-      IndexMode2 = IndexMode.Indexes;
+      _indexMode = IndexMode.OnDataPoint;
+      IndexMode2 = IndexMode.OnDataPoint;
 
       UpdateIndexValue( updateDataCursorReferenceDimension, propagateSync );
 
@@ -888,7 +888,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
     {
       var seriesDimension = Series2Indexes[seriesDimensionType];
 
-      if( seriesDimension == null || _indexMode == IndexMode.None || IndexMode2 == IndexMode.None )
+      if( seriesDimension == null || _indexMode == IndexMode.OutOfRange || IndexMode2 == IndexMode.OutOfRange )
       {
         return null;
       }
@@ -918,7 +918,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           {
             return null;
           }
-        case SeriesDimensionValuesType.Time:
+        case SeriesDimensionValuesType.DateTime:
           if( Series2Indexes.GetValue( _index, _index2, seriesDimension, out DateTime time2 ) )
           {
             cursorDataPointValues.CursorValueForReferenceDimension = time2;
@@ -929,7 +929,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             return null;
           }
         default:
-          throw new NotSupportedException( LocalizationRetriever.GetString( "SINGLEDATACURSOR2INDEXES_ERR_NOT_SUPPORTED_VALUETYPE", typeof( SingleDataCursor2Indexes ), seriesDimension.ValuesType ) );
+          throw new NotSupportedException( string.Format( Properties.Resources.ResourceManager.GetString( "SINGLEDATACURSOR2INDEXES_ERR_NOT_SUPPORTED_VALUETYPE" ), seriesDimension.ValuesType ) );
       }
     }
 
@@ -1088,7 +1088,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   }
 
                   break;
-                case SeriesDimensionValuesType.Time:
+                case SeriesDimensionValuesType.DateTime:
                   if( _cursorDataPointValues.CursorValueForReferenceDimension is float && _cursorDataPointValues2.CursorValueForReferenceDimension is DateTime )
                   {
                     Series2Indexes.GetIndexes( _cursorDataPointValues, _cursorDataPointValues2, out indexMode1, out indexMode2, out index1, out index2 );
@@ -1099,7 +1099,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   throw new NotSupportedException( $"Dimensiontype '{_cursorDataPointValues2.ReferenceDimension.ValuesType}' should not exist here since it should not be used in the dropdown. For some reason it was used here." );
               }
               break;
-            case SeriesDimensionValuesType.Time:
+            case SeriesDimensionValuesType.DateTime:
               switch( _cursorDataPointValues2.ReferenceDimension.ValuesType )
               {
                 case SeriesDimensionValuesType.Float:
@@ -1109,7 +1109,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                   }
 
                   break;
-                case SeriesDimensionValuesType.Time:
+                case SeriesDimensionValuesType.DateTime:
                   if( _cursorDataPointValues.CursorValueForReferenceDimension is DateTime && _cursorDataPointValues2.CursorValueForReferenceDimension is DateTime )
                   {
                     Series2Indexes.GetIndexes( _cursorDataPointValues, _cursorDataPointValues2, out indexMode1, out indexMode2, out index1, out index2 );
@@ -1125,7 +1125,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
           }
         }
 
-        if( indexMode1 != IndexMode.None && indexMode2 != IndexMode.None && CanMoveToIndexes( index1, index2 ) )
+        if( indexMode1 != IndexMode.OutOfRange && indexMode2 != IndexMode.OutOfRange && CanMoveToIndexes( index1, index2 ) )
         {
           MoveToIndexes( index1, index2, false, false, false );
         }

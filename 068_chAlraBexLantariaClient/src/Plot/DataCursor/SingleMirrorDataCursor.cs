@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.Plot.Resolution;
 using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Diagnosis.Exceptions;
-using ch.AlraBex.Lantaria.Common.Diagnosis.Log;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor;
+
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 /// <summary>
 /// Mirror cursor with two inner cursors: cursor A on negative values and cursor B on zero and
@@ -78,7 +77,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
         {
             this.SingleDataCursorA.SetOutOfRange(false);
 
-            if (this.SingleDataCursorB.IndexMode == IndexMode.None)
+            if (this.SingleDataCursorB.IndexMode == IndexMode.OutOfRange)
             {
                 return;
             }
@@ -88,7 +87,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
                 this.SingleDataCursorB.MoveToEnd();
             }
         }
-        else if (this.SingleDataCursorA.IndexMode != IndexMode.None)
+        else if (this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
         {
             // Full spectrum: the cursors are spread to the two ends only when both sit at the same
             // index. This happens, for example, right after both were created at the same default.
@@ -359,7 +358,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
                 ? this.SingleDataCursorB
                 : this.SingleDataCursorA;
 
-        if (otherSingleDataCursorToMove == null || singleDataCursorMoved.IndexMode == IndexMode.None)
+        if (otherSingleDataCursorToMove == null || singleDataCursorMoved.IndexMode == IndexMode.OutOfRange)
         {
             return;
         }
@@ -370,7 +369,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             // Looks up the opposite value, e.g. a cursor at 2.5 moves the other one to -2.5.
             var indexMode = this.Series1Index.GetIndex(new CursorDataPointValues(dimension, valueOfCurveAtIndex * FactorValueForMirror), out var newIndex);
 
-            if (indexMode != IndexMode.None)
+            if (indexMode != IndexMode.OutOfRange)
             {
                 if (cursorSyncEventArgs != null)
                 {
@@ -415,21 +414,21 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
     {
         var isSeriesFullSpectrum = this.IsSeriesFullSpectrum;
         double cursorIndex = double.NaN;
-        var indexModeB = IndexMode.None;
-        var indexModeA = IndexMode.None;
+        var indexModeB = IndexMode.OutOfRange;
+        var indexModeA = IndexMode.OutOfRange;
         var previousSeries = Series1Index;
         #region Find number of points
         
         if (this.Series1Index.PointCount > 0)
         {
         
-            if (this.SingleDataCursorB.IndexMode != IndexMode.None)
+            if (this.SingleDataCursorB.IndexMode != IndexMode.OutOfRange)
             {
                 cursorIndex = this.SingleDataCursorB.Index;
                 indexModeB = this.SingleDataCursorB.IndexMode;
             }
         
-            if (isSeriesFullSpectrum && this.SingleDataCursorA.IndexMode != IndexMode.None)
+            if (isSeriesFullSpectrum && this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
             {
                 indexModeA = this.SingleDataCursorA.IndexMode;
             }
@@ -439,7 +438,7 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             && previousSeries.PointCount > 0)
         {
             var dimension = previousSeries[this.Owner.BaseDimensionType];
-            if (dimension != null && dimension.ValuesType == SeriesDimensionValuesType.DiscretPoints
+            if (dimension != null && dimension.ValuesType == SeriesDimensionValuesType.Float
                                   && this.SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension is float)
             {
                 // On discrete points the stored value is looked up again, so B stays on the same
@@ -448,13 +447,13 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
             }
         }
 
-        if (indexModeB == IndexMode.None)
+        if (indexModeB == IndexMode.OutOfRange)
         {
             if (this.Series1Index.PointCount > 0)
             {
                 this.SingleDataCursorB.MoveToEnd();
             }
-            else if (this.SingleDataCursorB.IndexMode != IndexMode.None)
+            else if (this.SingleDataCursorB.IndexMode != IndexMode.OutOfRange)
             {
                 this.SingleDataCursorB.SetOutOfRange(false);
             }
@@ -470,13 +469,13 @@ public class SingleMirrorDataCursor : MirrorDataCursorBase, IMouseMoveableDataCu
 
         if (isSeriesFullSpectrum)
         {
-            if (indexModeA == IndexMode.None)
+            if (indexModeA == IndexMode.OutOfRange)
             {
                 if (this.Series1Index.PointCount > 0)
                 {
                     this.SingleDataCursorA.MoveToBeginning();
                 }
-                else if (this.SingleDataCursorA.IndexMode != IndexMode.None)
+                else if (this.SingleDataCursorA.IndexMode != IndexMode.OutOfRange)
                 {
                     this.SingleDataCursorA.SetOutOfRange(false);
                 }
