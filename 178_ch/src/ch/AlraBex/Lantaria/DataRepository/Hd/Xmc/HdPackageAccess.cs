@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
+using ch.AlraBex.Lantaria.DataRepository.Xmc;
+
+namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
+{
+	internal class HdPackageAccess : ch.AlraBex.Lantaria.DataRepository.Hd.HdPackageAccess
+	{
+		public HdPackageAccess()
+		{
+			this.FileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, Dictionary<DataType, IHdDataFilesReaderBuilder>>()
+			{
+				{ XmcScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Scalar, new XmcScalarDataFilesReaderBuilder() } } },
+				{ XmcPhasorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Phasor, new XmcPhasorDataFilesReaderBuilder() } } },
+				{ XmcFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.FrequencyLine, new XmcFrequencyLineDataFileBuilder() } } },
+				{ XmcCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Cartesian, new XmcCartesianPairDataFileReaderBuilder() } } },
+				{
+					XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
+					{
+						{ DataType.Waveform, new XmcWaveformDataFilesReaderBuilder() },
+						{ DataType.WaveformPoint, new XmcWaveformPointDataFilesReaderBuilder() }
+					}
+				}
+			};
+
+			this.FilesWriterByDataType = new Dictionary<IHdDataFileDefinition, HdDataFilesWriterBuilder>()
+			{
+				{ XmcScalarDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcScalarDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcPhasorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcPhasorDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcWaveformDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcWaveformDataFilesWriter(a, l, m, c, id, o, ng) }
+			};
+
+			this.AvailableDataFilesDefinitionByDataType = new Dictionary<DataType, IEnumerable<IHdDataFileDefinition>>()
+			{
+				{ DataType.Scalar, new[] { XmcScalarDataFileDefinition.FileDefinition } },
+				{ DataType.Vector, new[] { XmcVectorDataFileDefinition.FileDefinition } },
+				{ DataType.FrequencyLine, new[] { XmcFrequencyLineDataFileDefinition.FileDefinition } },
+				{ DataType.Phasor, new[] { XmcPhasorDataFileDefinition.FileDefinition } },
+				{ DataType.Cartesian, new[] { XmcCartesianPairDataFileDefinition.FileDefinition } },
+				{ DataType.Waveform, new[] { XmcWaveformDataFileDefinition.FileDefinition } },
+				{ DataType.WaveformPoint, new[] { XmcWaveformDataFileDefinition.FileDefinition } },
+				{ DataType.Spectrum, new[] { XmcSpectrumDataFileDefinition.FileDefinition, XmcFullSpectrumDataFileDefinition.FileDefinition } },
+				{ DataType.Orbit, new[] { XmcOrbitDataFileDefinition.FileDefinition, XmcFilteredOrbitDataFileDefinition.FileDefinition } }
+			};
+		}
+
+		protected override Dictionary<Guid, Dictionary<DataType, IHdDataFilesReaderBuilder>> FileReaderBuilderByFileContentIdentifier { get; }
+
+		protected override Dictionary<IHdDataFileDefinition, HdDataFilesWriterBuilder> FilesWriterByDataType { get; }
+
+		public override PackageIdentifier Package => XmcGlobalProvider.PackageId;
+
+		public override Dictionary<DataType, IEnumerable<IHdDataFileDefinition>> AvailableDataFilesDefinitionByDataType { get; }
+
+		public override IEnumerable<IHdDataRepositoryUpdater> Updaters { get; } = Enumerable.Empty<IHdDataRepositoryUpdater>();
+	}
+}
