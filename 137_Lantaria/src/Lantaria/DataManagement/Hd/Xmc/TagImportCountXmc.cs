@@ -4,7 +4,6 @@ using System.Web.Http;
 using RalroRen;
 using RalroRen.Configuration;
 using Lantaria.DataManagement.Hd.Xmc.Dto;
-using Lantaria.DataManagement.TagDataDataChange;
 using Lantaria.DataRepository.Hd.Torleto;
 using Lantaria.Logging;
 using Lantaria.Meta;
