@@ -14,9 +14,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			this.FileReaderBuilderByFileContentIdentifier = new Dictionary<Guid, Dictionary<DataType, IHdDataFilesReaderBuilder>>()
 			{
 				{ XmcScalarDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Scalar, new XmcScalarDataFilesReaderBuilder() } } },
+				{ XmcVectorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Vector, new XmcVectorDataFilesReaderBuilder() } } },
 				{ XmcPhasorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Phasor, new XmcPhasorDataFilesReaderBuilder() } } },
 				{ XmcFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.FrequencyLine, new XmcFrequencyLineDataFileBuilder() } } },
 				{ XmcCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Cartesian, new XmcCartesianPairDataFileReaderBuilder() } } },
+				{ XmcFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Orbit, new XmcFilteredOrbitDataFilesReaderBuilder() } } },
 				{
 					XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()
 					{
