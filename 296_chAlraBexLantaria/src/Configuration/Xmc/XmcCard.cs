@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
     /// </summary>
     [UniqueValidationClass(nameof(XmcCard.Rack), "Name", false, false, "5e4bba34-d7a7-467f-a1ed-a4b8eb4bc454",
         Level = ValidationResultLevel.ActivationError)]
-    public abstract class XmcCard : VM600EthernetCard, IXmcCard, IVm600ManageableCard
+    public abstract partial class XmcCard : VM600EthernetCard, IXmcCard, IVm600ManageableCard
     {
         #region Fields
 

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     /// <summary>
     /// Data reader abstract basis implementation
     /// </summary>
-    public abstract class DataReader : Reader<Configuration.Utils.DataHandling.IDataEntityController>, IDataReader
+    public abstract partial class DataReader : Reader<Configuration.Utils.DataHandling.IDataEntityController>, IDataReader
     {
         /// <summary>
         /// delay added when data is read for performance optimization of skip

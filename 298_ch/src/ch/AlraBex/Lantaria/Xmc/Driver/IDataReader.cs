@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
-    public interface IDataReader : IXnpReader<IDataEntityController>
+    public interface IDataReader : IXnpReader<IDataEntityController>, IXnpDataReader
     {
         Xmc16DataClassId DataClassId { get; }
 

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
-    public interface IEventsReader : IXnpReader<IEventEntityController>
+    public interface IEventsReader : IXnpReader<IEventEntityController>, IXnpEventsReader
     {
     }
 }

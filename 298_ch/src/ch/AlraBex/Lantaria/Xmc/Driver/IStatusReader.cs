@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver
 {
-    public interface IStatusReader : IXnpReader<IStateEntityController>
+    public interface IStatusReader : IXnpStatusReader
     {
         DateTime StatusTime { get; }
 

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
     /// <summary>
     /// This class is dedicated to monitor the states data
     /// </summary>
-    public class StatusReader : Reader<IStateEntityController>, IStatusReader
+    public partial class StatusReader : Reader<IEntityController>, IStatusReader
     {
         #region attributes
 
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         private readonly XmcStatusInfoPacketDescriptionValidator _statusParser; //driver
 
-        public override IEnumerable<IStateEntityController> AvailableEntityControllers => _statusParser.StateEntityControllers;
+        public override IEnumerable<IEntityController> AvailableEntityControllers => _statusParser.StateEntityControllers;
 
         public override String Name => "StatusDataDriverV2";
 
