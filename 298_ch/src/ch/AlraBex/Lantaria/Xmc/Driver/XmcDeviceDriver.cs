@@ -197,7 +197,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             using (var stream = new MemoryStream())
             {
                 XmcV2DeviceConfiguration.WriteForDevice(_xmcCard, stream, true);
-                configuration = Encoding.UTF8.GetString(stream.ToArray());
+                using var reader = new StreamReader(new MemoryStream(stream.ToArray()), Encoding.UTF8, true);
+                configuration = reader.ReadToEnd();
             }
 
             var deviceConfiguration = GetConfiguration.Execute(socket);

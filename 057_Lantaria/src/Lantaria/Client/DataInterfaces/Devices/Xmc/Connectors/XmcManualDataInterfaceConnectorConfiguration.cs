@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Represents a configuration of an XMC DataInterface connector located at a manual network address

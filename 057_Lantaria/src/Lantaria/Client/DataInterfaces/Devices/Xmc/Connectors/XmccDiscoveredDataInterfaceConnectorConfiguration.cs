@@ -10,7 +10,7 @@ using ProtoBuf;
 using System;
 using System.Xml;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Represents a XMCC Connector device configuration device that has been discovered at a network address
@@ -53,7 +53,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         public override string Name
         {
             // The display name is the XMC_NAME resource formatted with the serial number.
-            get { return string.Format(Resources.XMC_NAME, this.SerialNumber); }
+            get { return string.Format(Properties.Resources.XMC_NAME, this.SerialNumber); }
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
             if (reader.LocalName != "connector")
             {
                 throw new ArgumentException(
-                    Resources.EXC_INVALID_XMCC_CONFIGURATION_XML,
+                    Properties.Resources.EXC_INVALID_XMCC_CONFIGURATION_XML,
                     nameof(reader)
                 );
             }

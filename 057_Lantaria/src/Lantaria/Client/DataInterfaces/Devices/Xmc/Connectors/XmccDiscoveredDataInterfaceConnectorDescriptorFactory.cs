@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Handles the Xmcc discovered connector. It matches the stored type name or the Xmc device
@@ -41,7 +41,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         {
             // Ordinal, case-sensitive comparison. A null connectorType throws instead of returning
             // false.
-            return connectorType.Equals(XmccDiscoveredDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmccDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Represents a XMCC device configuration device that is manually configured
@@ -42,7 +42,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         /// Gets the name of the configuration
         /// </summary>
         public override string Name =>
-            string.Format(Resources.XMC_NAME, this.HostNameOrIpAddress);
+            string.Format(Properties.Resources.XMC_NAME, this.HostNameOrIpAddress);
 
         /// <summary>
         /// Gets the node type supported by devices identified by this type of device identifier.
@@ -106,7 +106,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
             if (reader.LocalName != "connector")
             {
                 throw new ArgumentException(
-                    Resources.EXC_INVALID_XMCC_CONFIGURATION_XML,
+                    Properties.Resources.EXC_INVALID_XMCC_CONFIGURATION_XML,
                     nameof(reader)
                 );
             }

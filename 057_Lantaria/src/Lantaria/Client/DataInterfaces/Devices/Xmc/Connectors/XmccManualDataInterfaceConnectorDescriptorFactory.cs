@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Manual counterpart of the Xmcc discovered factory. It makes the same device match but builds
@@ -41,7 +41,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         {
             // Only the exact manual Xmcc type name matches. A stored discovered Xmcc entry is left
             // to its own factory.
-            return connectorType.Equals(XmccManualDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmccManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

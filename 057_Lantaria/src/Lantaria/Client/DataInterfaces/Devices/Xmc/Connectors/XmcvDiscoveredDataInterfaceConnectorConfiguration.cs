@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
 	[ProtoContract(AsReferenceDefault = true)]
 	public class XmcvDiscoveredDataInterfaceConnectorConfiguration : XmcDiscoveredDataInterfaceConnectorConfiguration
@@ -31,7 +31,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 		/// The display name follows SerialNumber, so it changes whenever the serial number is
 		/// loaded or assigned.
 		/// </summary>
-		public override string Name => string.Format(Resources.XMV_NAME, SerialNumber);
+		public override string Name => string.Format(Properties.Resources.XMV_NAME, SerialNumber);
 
 		/// <summary>
 		/// Hides the base property with the card-specific node type. Yields null when the base node

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Discovered connector for devices whose type identifier is the one from
@@ -39,7 +39,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         public bool IsSupported(string connectorType)
         {
             // Case-sensitive exact match, and a null argument throws.
-            return connectorType.Equals(XmcvDiscoveredDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmcvDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
 	[ProtoContract(AsReferenceDefault = true)]
 	public class XmcvManualDataInterfaceConnectorConfiguration : XmcManualDataInterfaceConnectorConfiguration
@@ -28,7 +28,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 		/// <summary>
 		/// The display name follows HostNameOrIpAddress, as entered by hand.
 		/// </summary>
-		public override string Name => string.Format(Resources.XMV_NAME, HostNameOrIpAddress);
+		public override string Name => string.Format(Properties.Resources.XMV_NAME, HostNameOrIpAddress);
 
 		public XmcvManualDataInterfaceConnectorConfiguration(ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo.ManualDeviceIdentifier manualDeviceIdentifier)
 			: base(manualDeviceIdentifier)

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Manual Xmcv connector. It matches the same device type as the discovered Xmcv factory and
@@ -40,7 +40,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         {
             // Exact, case-sensitive match on the manual Xmcv type name only. A null argument
             // throws.
-            return connectorType.Equals(XmcvManualDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmcvManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Represents a XMC configuration device that has been discovered on the network
@@ -56,7 +56,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         /// Gets the name of the configuration
         /// </summary>
         public override string Name =>
-            string.Format(Resources.XMVS_NAME, this.SerialNumber);
+            string.Format(Properties.Resources.XMVS_NAME, this.SerialNumber);
 
         /// <summary>
         /// Gets a node containing a DataInterface object
@@ -105,7 +105,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
             if (reader.LocalName != "connector")
             {
                 throw new ArgumentException(
-                    Resources.EXC_INVALID_DWS_CONFIGURATION_XML,
+                    Properties.Resources.EXC_INVALID_DWS_CONFIGURATION_XML,
                     nameof(reader)
                 );
             }

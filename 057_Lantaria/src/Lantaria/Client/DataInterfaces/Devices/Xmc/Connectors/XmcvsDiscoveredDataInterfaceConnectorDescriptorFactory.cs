@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Discovered connector for the device type from XmvsDeviceNetworkNodeProvider, in the Xmc
@@ -39,7 +39,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         public bool IsSupported(string connectorType)
         {
             // Ordinal comparison, and a null connectorType throws.
-            return connectorType.Equals(XmcvsDiscoveredDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmcvsDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ProtoBuf;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Represents a XMCVS device configuration device that is manually configured
@@ -54,7 +54,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         /// Gets the name of the configuration
         /// </summary>
         public override string Name =>
-            string.Format(Resources.XMVS_NAME, this.HostNameOrIpAddress);
+            string.Format(Properties.Resources.XMVS_NAME, this.HostNameOrIpAddress);
 
         /// <summary>
         /// The address text comes from the identifier in the base constructor.
@@ -92,7 +92,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
             if (reader.LocalName != "connector")
             {
                 throw new ArgumentException(
-                    Resources.EXC_INVALID_DWS_CONFIGURATION_XML,
+                    Properties.Resources.EXC_INVALID_DWS_CONFIGURATION_XML,
                     nameof(reader)
                 );
             }

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
 {
     /// <summary>
     /// Manual Xmcvs connector, built from a hand-entered identifier or from stored XML.
@@ -38,7 +38,7 @@ namespace Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors
         public bool IsSupported(string connectorType)
         {
             // Only the exact manual Xmcvs type name matches, case-sensitively.
-            return connectorType.Equals(XmcvsManualDataInterfaceConnectorConfiguration.Type);
+            return connectorType.Equals(XmcvsManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -4,18 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml;
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice;
-using ch.AlraBex.Lantaria.Configuration.SerializationForDevice;
-using ch.AlraBex.Lantaria.Configuration.SerializationForRecorder;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Configuration.Vm600.SerializationForRecorder;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
 {
@@ -55,7 +51,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
             base("ConcreteSubDataInterface", "AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Serialization", reader)
         {
         }
-        public override void ReadConfiguration(LantariaConfiguration configuration, IIdProvider provider, ConcurrentBag<ResultInfo> results)
+        public override event EventHandler<ISubSystemDevicesDataInterface, ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict.ConfigurationConflictEventArgs> ConfigurationConflict;
+
+        public override void ReadConfigurationAndUpdateSubDataInterfaces(LantariaConfiguration configuration, ConcurrentBag<ResultInfo> results, ConcurrentBag<ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration.DeviceMetadata> metadata, bool handlesDevicesConfigurationConflicts, bool getProtectionConfigurationOnly, CancellationToken cancellationToken)
         {
             CheckInitialization();
             // Serializes read-back runs on this instance, so two runs never share one reader's
@@ -70,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                     (source, result) => OnReadBackReaderModuleStatusChange(source, result, results);
                 xmcReadbackReader.DeviceReadChangeEvent += statusChangeHandler;
 
-                var readerList = GetCompatibleDataInterfaceDrivers(results);
+                var readerList = ManagedDataInterfaceDrivers.OfType<XmcDeviceDataInterfacesProvider>().Where(d => { d.UpdateIsFirmwareDeviceCompatible(results, cancellationToken); return d.FirmwareCompatibilityStatus == CompatibilityResult.Compatible; }).ToList();
                 readerList.ForEach(d =>
                     SetReadingOperationStatusByDataInterfaceDriver(d, OperationStatus.InProgress));
 
@@ -84,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                     // connection never stops the other cards from being read.
                     try
                     {
-                        cardConfiguration.Add(new Tuple<object, string, string>(d, d.DeviceName, d.GetStringConfiguration()));
+                        cardConfiguration.Add(new Tuple<object, string, string>(d, d.DeviceName, d.GetDeviceConfiguration(cancellationToken)));
                     }
                     catch (Exception e)
                     {
@@ -103,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                 foreach (var readCard in xmcReadbackReader.ReadCards.Values)
                 {
                     var deviceRack = readCard.Item2;
-                    var rack = Vm600DeviceConfiguration.GetReadBackMatchingRack(deviceRack, configuration, provider);
+                    var rack = Vm600DeviceConfiguration.GetReadBackMatchingRack(deviceRack, configuration);
 
                     // Every read card goes into a rack; GetReadBackMatchingRack picks it from the
                     // card's rack data and the target configuration.
@@ -131,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         protected override IDeviceSubDataInterface CreateDriver(IConnectorConfiguration connectorConfiguration)
         {
             // Each driver gets the client name captured when the factory built this interface.
-            return new XmcDataInterfaceDriver(connectorConfiguration, _clientName);
+            return new XmcDeviceDataInterfacesProvider(connectorConfiguration, _clientName);
         }
 
         #endregion

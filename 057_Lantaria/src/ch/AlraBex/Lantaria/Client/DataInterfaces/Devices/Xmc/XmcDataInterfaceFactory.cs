@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Factory;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
-using Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
 {

@@ -1,6 +1,6 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
 {

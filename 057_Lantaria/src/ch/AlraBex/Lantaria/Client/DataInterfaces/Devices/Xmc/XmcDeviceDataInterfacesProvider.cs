@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
             return new XmcDeviceDriver(device, AlarmEvaluatorFactoryService.Instance, false, _clientName, driverConnectionConfiguration);
         }
 
-        public sealed override string Name => Resources.XMC_DEVICE_DATA_INTERFACES_PROVIDER_NAME;
+        public sealed override string Name => Properties.Resources.XMC_DEVICE_DATA_INTERFACES_PROVIDER_NAME;
 
         /// <summary>
         /// Picks the connection target from how the connector was configured: manual connectors use
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                         : XmcDeviceDriver.Execute(function, NetworkNode, cancellationToken);
                 default:
                     // Any other connector configuration kind is rejected.
-                    throw new NotSupportedException(Resources.UNQUALIFIED_STATE);
+                    throw new NotSupportedException(Properties.Resources.UNQUALIFIED_STATE);
             }
         }
 

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                                                                                                                typeof(System.Reflection.AssemblyTitleAttribute), false)).Title;
             // Only XMC connector configurations are kept; configurations of other kinds are
             // silently dropped, and an empty result still creates a data interface.
-            return new XmcDevicesDataInterface(connectorsConfigurations.OfType<XmcDataInterfaceConnectorConfiguration>(), clientName);
+            return new XmcDataInterface(connectorsConfigurations.OfType<XmcDataInterfaceConnectorConfiguration>(), clientName);
         }
 
         #endregion
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         /// </summary>
         public ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.ISubSystemDevicesDataInterface CreateSubDataInterface(XmlReader reader)
         {
-            return new XmcDevicesDataInterface(reader);
+            return new XmcDataInterface(reader);
         }
 
         #region IDevicesSubDataInterfaceFactory Members

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                 case XmvsDeviceNetworkNodeProvider _:
                     return XmcDeviceTypeRegistration.XmvsType;
                 default:
-                    throw new NotSupportedException(string.Format(Resources.UNSUPPORTED_NODE_PROVIDER_TYPE_0, networkNodeProvider));
+                    throw new NotSupportedException(string.Format(Properties.Resources.UNSUPPORTED_NODE_PROVIDER_TYPE_0, networkNodeProvider));
             }
         }
 
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
                 case XmvsDeviceNetworkNode _:
                     return XmcDeviceTypeRegistration.XmvsType;
                 default:
-                    throw new NotSupportedException(string.Format(Resources.UNSUPPORTED_NODE_TYPE_0, networkNode));
+                    throw new NotSupportedException(string.Format(Properties.Resources.UNSUPPORTED_NODE_TYPE_0, networkNode));
             }
         }
 
@@ -76,16 +76,16 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         {
             switch (device)
             {
-                case Configuration.Xmc.XmcvsCard _:
+                case global::ch.AlraBex.Lantaria.Configuration.Xmc.XmcvsCard _:
                     return XmcDeviceTypeRegistration.XmvsType;
-                case Configuration.Xmc.XmcvCard _:
+                case global::ch.AlraBex.Lantaria.Configuration.Xmc.XmcvCard _:
                     return XmcDeviceTypeRegistration.XmvType;
-                case Configuration.Xmc.XmccCard _:
+                case global::ch.AlraBex.Lantaria.Configuration.Xmc.XmccCard _:
                     return XmcDeviceTypeRegistration.XmcType;
                 default:
                     // Message is built from the resource prefix, the device's runtime type name
                     // and the resource suffix.
-                    throw new NotSupportedException($"{Resources.UNKNOWN_XMC_OR_XMV_TYPE_0_1}" + device.GetType().Name + Resources._FOR_THIS_PRODUCT_);
+                    throw new NotSupportedException($"{Properties.Resources.UNKNOWN_XMC_OR_XMV_TYPE_0_1}" + device.GetType().Name + Properties.Resources._FOR_THIS_PRODUCT_);
             }
         }
 
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         /// </summary>
         public bool IsApplicable(ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device)
         {
-            return device is Configuration.Xmc.XmcCard;
+            return device is global::ch.AlraBex.Lantaria.Configuration.Xmc.XmcCard;
         }
 
         #endregion
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         /// </summary>
         private static bool IsNotCompatibleWithSoftwareGeneration2(INetworkNode networkNode)
         {
-            Configuration.Utils.Discovery.IMainNetworkService mainNetworkService = networkNode.NetworkNodeServices.SelectMany(x => x.NetworkServices).OfType<Configuration.Utils.Discovery.IMainNetworkService>().FirstOrDefault();
+            global::ch.AlraBex.Lantaria.Configuration.Utils.Discovery.IMainNetworkService mainNetworkService = networkNode.NetworkNodeServices.SelectMany(x => x.NetworkServices).OfType<global::ch.AlraBex.Lantaria.Configuration.Utils.Discovery.IMainNetworkService>().FirstOrDefault();
             return networkNode is XmxDeviceNetworkNode && mainNetworkService != null && !mainNetworkService.IsCompatibleWithSoftwareGeneration2;
         }
     }

@@ -15,9 +15,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         /// with a display name, the XMC package and a factory that builds a fresh network node
         /// provider on demand.
         /// </summary>
-        internal static readonly DeviceTypeInformation XmcType = new DeviceTypeInformation(XmcDeviceNetworkNodeProvider.Identifier, XmcDeviceNetworkNodeProvider.DeviceTypeId, Resources.XMC_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmccCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
-        internal static readonly DeviceTypeInformation XmvType = new DeviceTypeInformation(XmvDeviceNetworkNodeProvider.Identifier, XmvDeviceNetworkNodeProvider.DeviceTypeId, Resources.XMV_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmcvCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
-        internal static readonly DeviceTypeInformation XmvsType = new DeviceTypeInformation(XmvsDeviceNetworkNodeProvider.Identifier, XmvsDeviceNetworkNodeProvider.DeviceTypeId, Resources.XMVS_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmcvsCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
+        internal static readonly DeviceTypeInformation XmcType = new DeviceTypeInformation(XmcDeviceNetworkNodeProvider.Identifier, XmcDeviceNetworkNodeProvider.DeviceTypeId, Properties.Resources.XMC_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmccCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
+        internal static readonly DeviceTypeInformation XmvType = new DeviceTypeInformation(XmvDeviceNetworkNodeProvider.Identifier, XmvDeviceNetworkNodeProvider.DeviceTypeId, Properties.Resources.XMV_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmcvCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
+        internal static readonly DeviceTypeInformation XmvsType = new DeviceTypeInformation(XmvsDeviceNetworkNodeProvider.Identifier, XmvsDeviceNetworkNodeProvider.DeviceTypeId, Properties.Resources.XMVS_NODE_PROVIDER_TYPE, XmcGlobalProvider.PackageId, () => XmcvsCardNetworkNodeProviderFactory.Instance.CreateNetworkNodeProvider());
         /// <summary>
         /// Same three instances that get registered; membership here decides which device types the
         /// XMC data interface factory accepts.
