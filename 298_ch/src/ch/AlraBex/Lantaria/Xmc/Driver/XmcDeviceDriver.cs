@@ -333,11 +333,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
         /// <summary>
         /// This driver has no monitoring configuration; the card holds no licence the driver could
-        /// query, so the question is not answered.
+        /// query, so it is not licensed.
         /// </summary>
         protected override bool IsConditionMonitoringLicensed(IXnpSocket socket)
         {
-            throw new NotSupportedException();
+            return false;
         }
 
         protected override void ExecuteRequestPairingCommand(IXnpSocket socket)
