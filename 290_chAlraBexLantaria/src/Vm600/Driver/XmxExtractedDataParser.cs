@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Xnp;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;

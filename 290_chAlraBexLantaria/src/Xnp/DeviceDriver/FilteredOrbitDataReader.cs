@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Data.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.Xnp2;
 
 #endregion Using Directives
 

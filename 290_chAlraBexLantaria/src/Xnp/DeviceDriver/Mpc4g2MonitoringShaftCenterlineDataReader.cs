@@ -7,7 +7,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.ItemEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
@@ -15,7 +14,6 @@ using ch.AlraBex.Lantaria.Data.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.Xnp2;
 
 #endregion Using Directives
 

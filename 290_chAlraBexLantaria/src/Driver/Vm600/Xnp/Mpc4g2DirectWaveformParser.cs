@@ -48,7 +48,7 @@ internal class Mpc4g2DirectWaveformParser : XnpDataParserBase, DeviceDriver.IXnp
 
 	private readonly Logger _logger = LoggerProvider.GetLogger(typeof(Mpc4g2DirectWaveformParser).FullName);
 
-	private readonly Common.Configuration.Hardware.IDevice _device;
+	private readonly ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice _device;
 
 	private ArrayElement _waveformElement;
 
@@ -59,11 +59,11 @@ internal class Mpc4g2DirectWaveformParser : XnpDataParserBase, DeviceDriver.IXnp
 	public Dictionary<uint, Common.Configuration.DataEntities.IDirectWaveformDataEntity> EntityReferences { get; } = new();
 
 
-	public Mpc4g2DirectWaveformParser(Common.Configuration.Hardware.IDevice device, IEnumerable<ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.IMpc4g2DirectWaveformDataEntity> directWaveformDataEntities, int configId)
+	public Mpc4g2DirectWaveformParser(ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device, IEnumerable<ch.AlraBex.Lantaria.Configuration.Mpc4g2.IMpc4g2DirectWaveformDataEntity> directWaveformDataEntities, int configId)
 		: base(configId)
 	{
 		_device = device;
-		foreach (ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.IMpc4g2DirectWaveformDataEntity directWaveformDataEntity in directWaveformDataEntities)
+		foreach (ch.AlraBex.Lantaria.Configuration.Mpc4g2.IMpc4g2DirectWaveformDataEntity directWaveformDataEntity in directWaveformDataEntities)
 		{
 			// Each entity is keyed by the first reference the device returns for it. Two entities
 			// with the same reference make Add throw, so the parser cannot be built for a

@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
-namespace Lantaria.Vm600.Driver;
+namespace ch.AlraBex.Lantaria.Vm600.Driver;
 
 /// <summary>
 /// Turns one card packet into scalar data items, one per reading that is user-usable, has a

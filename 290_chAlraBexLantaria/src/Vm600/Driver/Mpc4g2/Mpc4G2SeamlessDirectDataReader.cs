@@ -5,15 +5,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.DataPersistence;
-using ch.AlraBex.Lantaria.DataPersistence.DatabaseExceptions;
-using ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.VolatileMemory;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {

@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.DataPersistence;
-using ch.AlraBex.Lantaria.DataPersistence.DatabaseExceptions;
-using ch.AlraBex.Lantaria.DataPersistence.Exceptions;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
@@ -9,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.DataPersistence.Excepions;
-using ch.AlraBex.Lantaria.Xnp.VolatileMemory;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Channels;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemFactories;
 using ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuildersFactory;

@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
     using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
     using ch.AlraBex.Lantaria.Configuration;
-    using ch.AlraBex.Lantaria.Configuration.Evaluators;
     using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
     using ch.AlraBex.Lantaria.Configuration.Utils;
     using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;

@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
 
-using ch.AlraBex.Lantaria.Common.Configuration.Assets;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
@@ -16,33 +15,20 @@ using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
 using ch.AlraBex.Lantaria.Common.DataProviders.States;
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
-using ch.AlraBex.Lantaria.Common.Driver.DriverPluginConfiguration;
-using ch.AlraBex.Lantaria.Configuration.TypeStrategies;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Data.Computation;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DataProvider;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Exceptions;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Pairing;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Data.Implementation;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Events;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Inputs;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Outputs;
-using ch.AlraBex.Lantaria.Vm600.Xmx.States;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.Event;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {

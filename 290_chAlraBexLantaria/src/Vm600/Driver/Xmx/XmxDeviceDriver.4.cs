@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.RelatedToDevice;
 using JalraVik;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
@@ -19,12 +18,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Net;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers.Measurements;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Data;
-using Zalveria.Signal.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Vm600.Driver.Common.DataProviders;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers.Events;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
-using ch.AlraBex.Zalveria.Diagnostics.PerformanceMonitoring;
-using ch.AlraBex.Zalveria.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Entities.ReferenceManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
@@ -18,12 +15,10 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Configuration.Utils.Diagnostics.ConfigurationTrace;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
@@ -31,7 +26,6 @@ using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {

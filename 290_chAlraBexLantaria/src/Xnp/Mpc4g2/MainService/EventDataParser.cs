@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
 using ch.AlraBex.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Driver;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Vm600.Events;
 using ch.AlraBex.Lantaria.Vm600.Extension;
@@ -21,7 +20,6 @@ using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.PacketDescription;
 
 using BaseResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base.Resources;
 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.Components.Monitoring;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.DynamicProcessing;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
-using ch.AlraBex.Lantaria.Xmc.SignalProvider;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
 {
@@ -21,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
 
 		private List<XmxAuxiliaryProcessing> _auxiliaryProcessingList;
 
-		public XmxAuxiliaryProcessingManager(IXmxDevice cardConfiguration, IWaveformProvider waveformProvider, Func<Common.Driver.DeviceClockConverter> clockConverter)
+		public XmxAuxiliaryProcessingManager(IXmxDevice cardConfiguration, IWaveformProvider waveformProvider, Func<ch.AlraBex.Lantaria.Common.Driver.DeviceClockConverter> clockConverter)
 		{
 			if (waveformProvider is null)
 			{

@@ -4,7 +4,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Extension;
-using ch.AlraBex.Lantaria.Vm600.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;

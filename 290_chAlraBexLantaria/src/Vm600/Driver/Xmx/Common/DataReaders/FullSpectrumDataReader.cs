@@ -10,11 +10,11 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
 {
-    using Lantaria.Common.Configuration.DataEntities;
-    using Lantaria.Common.Configuration.Hardware;
-    using Lantaria.Torleto.Xnp;
-    using Vm600.Xmx.Configuration;
-    using Vm600.Xmx.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+    using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+    using ch.AlraBex.Lantaria.Xmc.Xnp;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 
     internal class FullSpectrumDataReader : DataReader
     {

@@ -6,7 +6,6 @@ using System.Linq;
 
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.EventSystem;
 
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers {

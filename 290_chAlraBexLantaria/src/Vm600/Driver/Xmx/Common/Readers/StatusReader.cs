@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Driver;
-using ch.AlraBex.Lantaria.Vm600.Driver.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Parser;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using System;
 using System.Collections.Generic;
@@ -11,9 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Vm600.Common.Configuration.Items.Data.SerializationForDevice;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
-using ch.AlraBex.Lantaria.Xmc.Xnp.V2.XmxXnp;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;

@@ -3,16 +3,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.MCcPeakReader
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Vm600.Xmx.Data;
-    using AlraBex.Lantaria;
-    using Common.Configuration.DataEntities;
-    using Common.Driver;
-    using Configuration.Utils.DataHandling;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
+    using ch.AlraBex.Lantaria;
+    using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+    using ch.AlraBex.Lantaria.Common.Driver;
+    using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
     using Helpers;
-    using Xmc.Xnp.V2;
-    using Xnp;
-    using Xnp.DeviceDriver;
-    using Xnp.V2;
+    using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+    using ch.AlraBex.Lantaria.Xnp;
+    using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+    using ch.AlraBex.Lantaria.Xnp.V2;
 
     /// <summary>
     /// Reads measurement data from a Vm600 Mcc peak hardware resource.
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.MCcPeakReader
         /// </summary>
         private IXnpSocket? _xnpSocket;
         private readonly MccPeakDataParser _dataParser;
-        private readonly Common.Configuration.Hardware.IDevice _device;
+        private readonly ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice _device;
 
         #endregion
 
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.MCcPeakReader
         /// <param name="dataProviderEntityControllersProvider">
         /// The entity controllers.
         /// </param>
-        public MccPeakDataReader(Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public MccPeakDataReader(ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
         : base(device, dataRate)
         {
             // The parser owns the entity controllers exposed by AvailableEntityControllers, so it

@@ -3,16 +3,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReade
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Vm600.Xmx.Data;
-    using AlraBex.Lantaria;
-    using Common.Configuration.DataEntities;
-    using Common.Driver;
-    using Configuration.Utils.DataHandling;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
+    using ch.AlraBex.Lantaria;
+    using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+    using ch.AlraBex.Lantaria.Common.Driver;
+    using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
     using Helpers;
-    using Xmc.Xnp.V2;
-    using Xnp;
-    using Xnp.DeviceDriver;
-    using Xnp.V2;
+    using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+    using ch.AlraBex.Lantaria.Xnp;
+    using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+    using ch.AlraBex.Lantaria.Xnp.V2;
 
     /// <summary>
     /// Reads measurement data from a Vm600 Mcc 4-20 mA hardware resource.
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReade
         /// </summary>
         private IXnpSocket? _xnpSocket;
         private readonly Mcc4_20mADataParser _dataParser;
-        private readonly Common.Configuration.Hardware.IDevice _device;
+        private readonly ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice _device;
 
         #endregion
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReade
         /// <param name="dataProviderEntityControllersProvider">
         /// The entity controllers.
         /// </param>
-        public Mcc4_20mADataReader(Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public Mcc4_20mADataReader(ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
         : base(device, dataRate)
         {
             // Stored first so the device name is available to later calls whether or not the

@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lantaria.Vm600.Xnp;
-using Lantaria.Common.Configuration;
-using Lantaria.Common.Configuration.Hardware;
-using Lantaria.Common.Configuration.Items.Events;
-using Lantaria.Common.Configuration.Range;
-using Lantaria.Common.Driver;
-using Lantaria.Configuration.Utils.DataHandling;
-using Lantaria.Melnotec;
-using Lantaria.Melnotec.DeviceDriver;
-using Lantaria.Torleto.Xnp.V2;
+using ch.AlraBex.Lantaria.Vm600.Xnp;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
+using ch.AlraBex.Lantaria.Common.Configuration.Range;
+using ch.AlraBex.Lantaria.Common.Driver;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
-namespace Lantaria.Vm600.Driver.Xmx.Common.Readers
+namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
 {
     /// <summary>
     /// Reads system events from the device, either incrementally from the last poll or for a

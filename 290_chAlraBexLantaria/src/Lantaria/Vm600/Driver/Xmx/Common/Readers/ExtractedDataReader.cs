@@ -1,23 +1,23 @@
-using Lantaria.Vm600.Xmx;
-using Lantaria.Vm600.Xmx.Configuration;
-using Lantaria.Vm600.Xmx.Data;
-using Lantaria.Configuration.Utils.DataHandling;
-using Lantaria.Common.Configuration;
-using Lantaria.Common.Configuration.DataEntities;
-using Lantaria.Common.Configuration.Hardware;
-using Lantaria.Common.Configuration.Items;
-using Lantaria.Common.Driver;
+using ch.AlraBex.Lantaria.Vm600.Xmx;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Driver;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Lantaria.Torleto.Xnp.V2;
-using Lantaria.Melnotec;
-using Lantaria.Melnotec.DeviceDriver;
-using Lantaria.Vm600.Xnp;
-using Lantaria.Torleto.Xnp;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+using ch.AlraBex.Lantaria.Vm600.Xnp;
+using ch.AlraBex.Lantaria.Xmc.Xnp;
 
-namespace Lantaria.Vm600.Driver.Xmx.Common.Readers
+namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
 {
     /// <summary>
     /// Reads extracted measurement values and keeps the last 60 per active automatic entity in a
