@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Driver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
+using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using static ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.Mpc4g2ChannelIdFactory;

@@ -9,6 +9,8 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Data.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Data;
 #endregion Using Directives
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 #endregion Using Directives
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver

@@ -28,6 +28,7 @@ using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
+using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {
   public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider

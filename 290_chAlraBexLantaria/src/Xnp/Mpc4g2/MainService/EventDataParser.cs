@@ -21,7 +21,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
-using BaseResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base.Resources;
+using BaseResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;
 
 namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
 {

@@ -16,6 +16,7 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using device = ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 
+using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
 {
     internal class SpectrumDataReader : DataReader

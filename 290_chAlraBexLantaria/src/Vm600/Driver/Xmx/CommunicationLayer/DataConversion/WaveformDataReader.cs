@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
+using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
 {
     /// <summary>
