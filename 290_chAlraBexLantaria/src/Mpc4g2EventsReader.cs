@@ -96,9 +96,9 @@ internal class Mpc4g2EventsReader : XnpEventsReader
         {
             // One counter instance per device, named from the device name, and disposed together
             // with the reader.
-            EventItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance(
+            EventItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance(
                 StringTable.Get(58681),
-                string.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name)
+                string.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name)
             );
         }
 }

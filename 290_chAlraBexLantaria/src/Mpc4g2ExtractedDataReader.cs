@@ -90,9 +90,9 @@ internal abstract class Mpc4g2ExtractedDataReader : XnpExtractedDataReader
     protected Mpc4g2ExtractedDataReader(IDevice device, TimeSpan dataRate,
         IXnpExtractedDataParser dataParser) : base(device, dataRate, dataParser)
     {
-        DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance(
+        DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance(
             StringTable.Get(58774),
-            string.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name)
+            string.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name)
         );
     }
 }

@@ -12,7 +12,7 @@ using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
-internal partial class Mpc4g2WaveformDataParser : Mpc4g2DataParserBase, IXnpDynamicDataParser
+internal partial class Mpc4g2WaveformDataParser : ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Mpc4g2ConfigIdValidator, IXnpDynamicDataParser
 {
     private bool _initialized;
     private readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(57271));
@@ -45,7 +45,7 @@ internal partial class Mpc4g2WaveformDataParser : Mpc4g2DataParserBase, IXnpDyna
     /// Key: Entity reference from the device (<see cref="Mpc4g2DeviceReference.GetReferenceOnDevice"/>)
     /// Value: (<see cref="IMpc4g2WaveformDataEntity"/>, amplitude offset)
     /// </summary>
-    public Dictionary<uint, (IDynamicDataEntity entity, float amplitudeOffset)> EntityReferences { get; } = [];
+    public Dictionary<uint, (IDynamicDataEntity, float factor)> EntityReferences { get; } = [];
 
     /// <summary>
     /// Builds the reference-to-entity lookup once. Each entity's first device reference is its key,

@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver
 {
-    internal class Mpc4g2SpectrumDataDriver : XnpDriverBase, IXnpDynamicDataParser
+    internal class Mpc4g2SpectrumDataDriver : Mpc4g2.Mpc4g2ConfigIdValidator, IXnpDynamicDataParser
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";
@@ -35,9 +35,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         private const string FFT_SIZE = "FftSize";
         private const string FLAGS = "Flags";
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(StringResolver.ResolveString(65240));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(65240));
 
-        public Dictionary<uint, (IDynamicDataEntity entity, float amplitudeConversionOffset)> EntityReferences { get; } = new Dictionary<uint, (IDynamicDataEntity entity, float amplitudeConversionOffset)>();
+        public Dictionary<uint, (IDynamicDataEntity, float factor)> EntityReferences { get; } = new Dictionary<uint, (IDynamicDataEntity, float factor)>();
 
         private bool _initialized;
         private readonly IDevice _device;
@@ -70,8 +70,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             base.Initialize(packetDescription);
             try
             {
-                _magnitudeElement = Parser.GetDataBlockArrayElement(StringResolver.ResolveString(54801));
-                _phaseElement = Parser.GetDataBlockArrayElement(StringResolver.ResolveString(54894));
+                _magnitudeElement = Parser.GetDataBlockArrayElement(StringTable.Get(54801));
+                _phaseElement = Parser.GetDataBlockArrayElement(StringTable.Get(54894));
                 _dataTimestampSetter = dataTimestampSetter;
                 _configurationMapping = new Dictionary<string, ValueElement>
                 {
@@ -83,68 +83,68 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
                     },
                     {_phaseElement.SizeRef, Parser.GetDataBlockValueElement(_phaseElement.SizeRef)},
                     {
-                        StringResolver.ResolveString(54900),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54900))
+                        StringTable.Get(54900),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54900))
                     },
                     {
-                        StringResolver.ResolveString(54910),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54910))
+                        StringTable.Get(54910),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54910))
                     },
                     {
-                        StringResolver.ResolveString(54849),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54849))
+                        StringTable.Get(54849),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54849))
                     },
                     {
-                        StringResolver.ResolveString(54869),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54869))
+                        StringTable.Get(54869),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54869))
                     },
                     {
-                        StringResolver.ResolveString(55022),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(55022))
+                        StringTable.Get(55022),
+                        Parser.GetDataBlockValueElement(StringTable.Get(55022))
                     },
                     {
-                        StringResolver.ResolveString(54996),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54996))
+                        StringTable.Get(54996),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54996))
                     },
                     {
-                        StringResolver.ResolveString(55272),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(55272))
+                        StringTable.Get(55272),
+                        Parser.GetDataBlockValueElement(StringTable.Get(55272))
                     },
                     {
-                        StringResolver.ResolveString(56671),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56671))
+                        StringTable.Get(56671),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56671))
                     },
                     {
-                        StringResolver.ResolveString(56869),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56869))
+                        StringTable.Get(56869),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56869))
                     },
                     {
-                        StringResolver.ResolveString(56885),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56885))
+                        StringTable.Get(56885),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56885))
                     },
                     {
-                        StringResolver.ResolveString(56832),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56832))
+                        StringTable.Get(56832),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56832))
                     },
                     {
-                        StringResolver.ResolveString(56908),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56908))
+                        StringTable.Get(56908),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56908))
                     },
                     {
-                        StringResolver.ResolveString(57002),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(57002))
+                        StringTable.Get(57002),
+                        Parser.GetDataBlockValueElement(StringTable.Get(57002))
                     },
                     {
-                        StringResolver.ResolveString(56135),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56135))
+                        StringTable.Get(56135),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56135))
                     },
                     {
-                        StringResolver.ResolveString(56150),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56150))
+                        StringTable.Get(56150),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56150))
                     },
                     {
-                        StringResolver.ResolveString(56249),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56249))
+                        StringTable.Get(56249),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56249))
                     },
                 };
             }
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
                 {
                     throw;
                 }
-                throw new FormatException(StringResolver.ResolveString(56217), ex);
+                throw new FormatException(StringTable.Get(56217), ex);
             }
             // This is set only after the whole mapping has been built, so a failed Initialize
             // leaves the driver unusable.
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         {
             if (!_initialized)
             {
-                throw new ApplicationException(StringResolver.ResolveString(65100));
+                throw new ApplicationException(StringTable.Get(65100));
             }
         }
 
@@ -336,9 +336,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         /// </summary>
         private XnpDateTime GetTimestamp(XnpSectionCollection sectionCollection)
         {
-            var timestampSElement = _configurationMapping[StringResolver.ResolveString(65182)];
+            var timestampSElement = _configurationMapping[StringTable.Get(65182)];
             var timestampSValue = BitConverter.ToUInt32(sectionCollection[timestampSElement.Section].Data, timestampSElement.DataSizeOffset);
-            var timestampNsElement = _configurationMapping[StringResolver.ResolveString(65236)];
+            var timestampNsElement = _configurationMapping[StringTable.Get(65236)];
             var timestampNsValue = BitConverter.ToUInt32(sectionCollection[timestampNsElement.Section].Data, timestampNsElement.DataSizeOffset);
             return new XnpDateTime(timestampSValue, timestampNsValue);
         }

@@ -76,9 +76,9 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
             // The counter instance name is built from the device name, giving one throughput
             // counter per device.
-            DataItemsWrittenPerSecondPerformanceCounter = XnpDriverPerformanceCounters.CounterCreator.CreateCounterInstance(
+            DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance(
                 "XnpDynamicDataWrittenPerSecond",
-                string.Format(XnpDriverPerformanceCounters.CounterInstanceNamePattern, device.Name),
+                string.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name),
                 null,
                 null,
                 null,
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             return dataAvailabilityByChannel;
         }
 
-        protected override IEnumerable<XnpMessage> GetData(IXnpSocket socket, byte channelId, IEnumerable<XnpDateTime> timestamps)
+        protected override IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, byte channelId, IEnumerable<XnpDateTime> timestamps)
             => MainService.GetData.Execute(socket, DataClassId, channelId, timestamps, Device.Name);
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     /// Reader for the paired orbit data class; all reading logic is in the extracted-data base
     /// class.
     /// </summary>
-    internal class Mpc4G2PairedOrbitReader : Mpc4G2ExtractedDataReaderBase
+    internal class Mpc4G2PairedOrbitReader : Mpc4g2ExtractedDataReader
     {
         public override DataClassId DataClassId => DataClassId.PairedOrbitData;
 
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     /// <summary>
     /// Reader for the standard extracted measurement data class.
     /// </summary>
-    internal class Mpc4G2ExtractedDataReader : Mpc4G2ExtractedDataReaderBase
+    internal class Mpc4G2ExtractedDataReader : Mpc4g2ExtractedDataReader
     {
         public override DataClassId DataClassId => DataClassId.Extracted;
 

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                 InitializeEntityControllerEvents();
                 // One counter instance per device, named from the device name through the shared
                 // instance name pattern.
-                DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4e Reader Data Items Written per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+                DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4e Reader Data Items Written per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
             }
 
             #endregion

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             public Mpc4G2StatusReader(IDevice device, TimeSpan dataRate, IXnpStatusDataParser statusDataParser)
                 : base(device, dataRate, statusDataParser)
             {
-                StatusItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Reader Status Items Written by Driver per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+                StatusItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Reader Status Items Written by Driver per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
             }
 
             public override void Dispose()

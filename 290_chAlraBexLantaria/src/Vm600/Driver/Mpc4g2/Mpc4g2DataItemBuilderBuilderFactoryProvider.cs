@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2;
 /// </summary>
 internal static class Mpc4g2DataItemBuilderBuilderFactoryProvider
 {
-	private static readonly List<IMpc4g2DataItemBuilderBuilderFactory> _factories;
+	private static readonly List<IMpc4g2DataItemBuilderFactory> _factories;
 		
 	/// <summary>
 	/// The four built-in factories are registered once, when the type is first used.
@@ -30,7 +30,7 @@ internal static class Mpc4g2DataItemBuilderBuilderFactoryProvider
 	/// Uses a plain List, so registering while TryGetFactory runs on another thread is not
 	/// synchronized.
 	/// </summary>
-	public static void RegisterFactory(IMpc4g2DataItemBuilderBuilderFactory builderFactory)
+	public static void RegisterFactory(IMpc4g2DataItemBuilderFactory builderFactory)
 	{
 		_factories.Add(builderFactory);
 	}
@@ -40,7 +40,7 @@ internal static class Mpc4g2DataItemBuilderBuilderFactoryProvider
 	/// priority the earlier-registered factory wins. Returns false with a null factory when none
 	/// applies.
 	/// </summary>
-	public static bool TryGetFactory(IMpc4g2DataEntity dataEntity, out IMpc4g2DataItemBuilderBuilderFactory builderFactory)
+	public static bool TryGetFactory(IMpc4g2DataEntity dataEntity, out IMpc4g2DataItemBuilderFactory builderFactory)
 	{
 		builderFactory = 
 			_factories

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Readers
         {
             // Counter instance per device, named from the device name through the shared instance
             // name pattern.
-            DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Device Reader Status Items Written by Driver per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+            DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Device Reader Status Items Written by Driver per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
         }
 
         protected override string GetDataPacketDescription(IXnpSocket socket)

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.XnpParsers;
 /// Spectrum parser that decides from a packet field whether the waveform is complex.
 /// </summary>
 class Mpc4g2SpectrumDataParser :
-    Mpc4g2DynamicDataParser
+    Mpc4g2SpectrumDataDriver
 {
     const string IS_WAVEFORM_COMPLEX = "IsWaveformComplex";
 

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.XnpParsers;
 /// item, stamped with the packet's device time.
 /// </summary>
 class Mpc4g2StaticDataParser :
-    XnpParserSetterBase, IXnpExtractedDataParser
+    Mpc4g2ConfigIdValidator, IXnpExtractedDataParser
 {
     const string TIMESTAMP_S = "TimestampS";
     const string TIMESTAMP_NS = "TimestampNs";
@@ -51,7 +51,7 @@ class Mpc4g2StaticDataParser :
                 var references = Mpc4g2DeviceReference.GetReferenceOnDevice(e);
                 IDataProviderDataEntityController? entityController;
                 if (dataProviderEntityControllersProvider.TryGetEntityController(e.Identifier, out entityController) &&
-                    Mpc4g2DataItemBuilderFactory.TryGetFactory(e, out var factory))
+                    Mpc4g2DataItemBuilderBuilderFactoryProvider.TryGetFactory(e, out var factory))
                 {
                     var builder = factory.CreateBuilder(e, references);
                     foreach (var reference in references)
