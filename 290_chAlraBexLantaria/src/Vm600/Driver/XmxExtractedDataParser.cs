@@ -33,10 +33,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
   private readonly IDevice _device;
   private readonly Dictionary<uint, (IDataProviderDataEntityController DataEntityController, 
     XmxExtractedDataParser.DataItemBuilder StaticDataBuilder)> _staticDataEntityReference;
-  private static readonly Logger _logger = LoggerProvider.GetLogger(PRIVHWLHCK.LMWLDLGXWG(41723));
+  private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(41723));
 
   /// <inheritdoc />
-  public sealed override string Name => PRIVHWLHCK.LMWLDLGXWG(41076);
+  public sealed override string Name => StringTable.Get(41076);
 
   /// <inheritdoc />
   public IEnumerable<IDataEntityController> DataEntityControllers => _staticDataEntityReference.Select(e => e.Value.DataEntityController).Distinct().Where(e => e != null).ToArray();
@@ -74,7 +74,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       if (ExceptionHelper.IsUnwrappable(ex))
         throw;
       else
-        throw new FormatException(PRIVHWLHCK.LMWLDLGXWG(41156), ex);
+        throw new FormatException(StringTable.Get(41156), ex);
     }
   }
 
@@ -86,8 +86,8 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
     this._dataTimestampSetter = dataTimestampSetter;
     base.Initialize(packetDescription);
     // The element lookups run after base initialization, which receives the packet description.
-    this._timestampSElement = this.Parser.GetExtractedDataValueElement(PRIVHWLHCK.LMWLDLGXWG(41274));
-    this._timestampNsElement = this.Parser.GetExtractedDataValueElement(PRIVHWLHCK.LMWLDLGXWG(41229));
+    this._timestampSElement = this.Parser.GetExtractedDataValueElement(StringTable.Get(41274));
+    this._timestampNsElement = this.Parser.GetExtractedDataValueElement(StringTable.Get(41229));
     Dictionary<uint, XmxStaticDataEntity> dictionary = new Dictionary<uint, XmxStaticDataEntity>();
     // This set covers only domain and SMax entities. It maps every device reference to its entity
     // for the processing-block lookup.
@@ -115,7 +115,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
     // The raw device time is converted with the given offset. The converted time is used both for
     // the update-rate check and for the item timestamps.
     DateTime dateTime = this._dataTimestampSetter.GetTimestamp(timestamp, timestampConversionOffset);
-    XmxExtractedDataParser._logger.Trace(this.Name + PRIVHWLHCK.LMWLDLGXWG(41233) + timestamp.ToString(PRIVHWLHCK.LMWLDLGXWG(41330)) + PRIVHWLHCK.LMWLDLGXWG(41308) + dateTime.ToString(PRIVHWLHCK.LMWLDLGXWG(41330)) + PRIVHWLHCK.LMWLDLGXWG(41382));
+    XmxExtractedDataParser._logger.Trace(this.Name + StringTable.Get(41233) + timestamp.ToString(StringTable.Get(41330)) + StringTable.Get(41308) + dateTime.ToString(StringTable.Get(41330)) + StringTable.Get(41382));
     foreach (ProcessingBlockElement processingBlock in this._processingBlocks)
     {
       foreach (OutputBlockElement outputBlock in processingBlock.OutputBlocks)
@@ -158,7 +158,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
           }
         }
         else
-          XmxExtractedDataParser._logger.Error(this.Name + PRIVHWLHCK.LMWLDLGXWG(41376) + this._device.Name + PRIVHWLHCK.LMWLDLGXWG(41384) + outputBlock.Reference.ToString(PRIVHWLHCK.LMWLDLGXWG(41368)));
+          XmxExtractedDataParser._logger.Error(this.Name + StringTable.Get(41376) + this._device.Name + StringTable.Get(41384) + outputBlock.Reference.ToString(StringTable.Get(41368)));
       }
     }
     return (IEnumerable<XmxStaticDataItem>) staticDataItemList;
@@ -175,7 +175,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
   {
     IDataProviderDataEntityController entityController;
     if (!dataProviderEntityControllersProvider.TryGetEntityController(entity.Identifier, out entityController))
-      XmxExtractedDataParser._logger.Error(PRIVHWLHCK.LMWLDLGXWG(41525) + entity.Name);
+      XmxExtractedDataParser._logger.Error(StringTable.Get(41525) + entity.Name);
     switch (entity)
     {
       // Scalar domain entities get the DC conversion builder only when they sit on a dynamic block
@@ -311,10 +311,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       : base((IXmxStaticDataEntity) entity)
     {
       if (references == null)
-        throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(41975));
+        throw new ArgumentNullException(StringTable.Get(41975));
       if (references.Length != 1)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(41978), PRIVHWLHCK.LMWLDLGXWG(41975));
-      this._entity = entity ?? throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(41948));
+        throw new ArgumentException(StringTable.Get(41978), StringTable.Get(41975));
+      this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(41948));
       this._reference = references[0];
     }
 
@@ -328,7 +328,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       float? speed)
     {
       if (reference != this._reference)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(44103), PRIVHWLHCK.LMWLDLGXWG(44215));
+        throw new ArgumentException(StringTable.Get(44103), StringTable.Get(44215));
       XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem(this._entity, timeStamp, this.GetValue(new float?(value)), flags, speed);
       xmxScalarDataItem.SeverityLevel = this.GetSeverityLevel(severity);
       return (XmxStaticDataItem) xmxScalarDataItem;
@@ -353,10 +353,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       : base((IXmxStaticDataEntity) entity)
     {
       if (references == null)
-        throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44217));
+        throw new ArgumentNullException(StringTable.Get(44217));
       if (references.Length != 1)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(44172), PRIVHWLHCK.LMWLDLGXWG(44217));
-      this._entity = entity ?? throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44254));
+        throw new ArgumentException(StringTable.Get(44172), StringTable.Get(44217));
+      this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(44254));
       this._reference = references[0];
       this._dcDomainParameters = (DcDomainParameters) ((XmxStaticDomainDataEntity) this._entity).DomainParameters;
       XmxDynamicProcessingBlock processingBlock = (XmxDynamicProcessingBlock) ((XmxDataEntity) this._entity).ProcessingBlock;
@@ -390,7 +390,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       // This check runs after the cast on line 304, so that cast throws first for any other kind
       // of block.
       if (!(((XmxDataEntity) this._entity).ProcessingBlock is XmxDynamicProcessingBlock))
-        throw new NotSupportedException(PRIVHWLHCK.LMWLDLGXWG(44325));
+        throw new NotSupportedException(StringTable.Get(44325));
       // When the gap is in electrical units, the amplitude offset is set to zero so GetValue adds
       // nothing after the conversion.
       if (!this._dcDomainParameters.IsGapInElectricalUnit)
@@ -408,7 +408,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       float? speed)
     {
       if (reference != this._reference)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(44486), PRIVHWLHCK.LMWLDLGXWG(45003));
+        throw new ArgumentException(StringTable.Get(44486), StringTable.Get(45003));
       // The value is first converted to engineering units and only then passed through GetValue. A
       // NaN or infinity therefore still becomes null after the conversion.
       value = this._electricalToEngineeringConversion(value);
@@ -439,10 +439,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       : base((IXmxStaticDataEntity) entity)
     {
       if (references == null)
-        throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44587));
+        throw new ArgumentNullException(StringTable.Get(44587));
       if (references.Length != 2)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(44639), PRIVHWLHCK.LMWLDLGXWG(44587));
-      this._entity = entity ?? throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44791));
+        throw new ArgumentException(StringTable.Get(44639), StringTable.Get(44587));
+      this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(44791));
       this._amplitudeReference = references[0];
       this._phaseReference = references[1];
     }
@@ -490,7 +490,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
         else
         {
           if (reference != this._phaseReference)
-            throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(44849), PRIVHWLHCK.LMWLDLGXWG(44905));
+            throw new ArgumentException(StringTable.Get(44849), StringTable.Get(44905));
           if (this._amplitude == null)
           {
             this._phase = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
@@ -531,10 +531,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       : base((IXmxStaticDataEntity) entity)
     {
       if (references == null)
-        throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44902));
+        throw new ArgumentNullException(StringTable.Get(44902));
       if (references.Length != 2)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(46737), PRIVHWLHCK.LMWLDLGXWG(44902));
-      this._entity = entity ?? throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(46827));
+        throw new ArgumentException(StringTable.Get(46737), StringTable.Get(44902));
+      this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(46827));
       this._amplitudeReference = references[0];
       this._frequencyReference = references[1];
     }
@@ -575,7 +575,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       else
       {
         if (reference != this._frequencyReference)
-          throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(46788), PRIVHWLHCK.LMWLDLGXWG(46903));
+          throw new ArgumentException(StringTable.Get(46788), StringTable.Get(46903));
         if (this._amplitude == null)
         {
           this._frequency = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
@@ -614,10 +614,10 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       : base((IXmxStaticDataEntity) entity)
     {
       if (references == null)
-        throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(44915));
+        throw new ArgumentNullException(StringTable.Get(44915));
       if (references.Length != 3)
-        throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(45041), PRIVHWLHCK.LMWLDLGXWG(44915));
-      this._entity = entity ?? throw new ArgumentNullException(PRIVHWLHCK.LMWLDLGXWG(45021));
+        throw new ArgumentException(StringTable.Get(45041), StringTable.Get(44915));
+      this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(45021));
       this._amplitudeReference = references[0];
       this._phaseReference = references[1];
       this._frequencyReference = references[2];
@@ -682,7 +682,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
       {
         // A reference matching none of the three parts throws an ArgumentException.
         if (reference != this._frequencyReference)
-          throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(43069), PRIVHWLHCK.LMWLDLGXWG(43115));
+          throw new ArgumentException(StringTable.Get(43069), StringTable.Get(43115));
         if (this._amplitude == null || this._phase == null)
         {
           this._frequency = new XmxExtractedDataParser.PendingValue(convertedValue, severity);

@@ -19,7 +19,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 
 internal class ShaftCenterLineReader : DataReader
 {
-	private static readonly Logger _logger = LoggerProvider.GetLogger(PRIVHWLHCK.LMWLDLGXWG(37035));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(37035));
 
 	private readonly ExtractedDataReader _extractedDataReader;
 
@@ -57,7 +57,7 @@ internal class ShaftCenterLineReader : DataReader
 			{
 				// An entity without a controller is logged and left out of both collections, so
 				// the two stay aligned.
-				_logger.Error(PRIVHWLHCK.LMWLDLGXWG(38337) + shaftCenterLine.Name);
+				_logger.Error(StringTable.Get(38337) + shaftCenterLine.Name);
 			}
 		}
 		InitializeEntityControllerEvents();
@@ -116,11 +116,11 @@ internal class ShaftCenterLineReader : DataReader
 		// query uses.
 		if (dataAvailability.Length != 1)
 		{
-			throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(38415), PRIVHWLHCK.LMWLDLGXWG(38522));
+			throw new ArgumentException(StringTable.Get(38415), StringTable.Get(38522));
 		}
 		if (dataAvailability[0].ChannelId != 0)
 		{
-			throw new ArgumentException(PRIVHWLHCK.LMWLDLGXWG(38475), PRIVHWLHCK.LMWLDLGXWG(38522));
+			throw new ArgumentException(StringTable.Get(38475), StringTable.Get(38522));
 		}
 		IEnumerable<Tuple<DateTime, XmxDataItem>> extractedData = null;
 		try
@@ -137,7 +137,7 @@ internal class ShaftCenterLineReader : DataReader
 			{
 				throw;
 			}
-			_logger.Error(ex, PRIVHWLHCK.LMWLDLGXWG(38581), ((IConfigurationNode)_device).Name);
+			_logger.Error(ex, StringTable.Get(38581), ((IConfigurationNode)_device).Name);
 		}
 		List<Tuple<DateTime, XmxDataItem>> returnValue = new List<Tuple<DateTime, XmxDataItem>>();
 		if (extractedData != null)
@@ -182,7 +182,7 @@ internal class ShaftCenterLineReader : DataReader
 					}
 					catch (Exception ex2)
 					{
-						_logger.Error(ex2, PRIVHWLHCK.LMWLDLGXWG(38767), ((IConfigurationNode)_device).Name);
+						_logger.Error(ex2, StringTable.Get(38767), ((IConfigurationNode)_device).Name);
 					}
 				}
 			}

@@ -30,10 +30,12 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+using ch.AlraBex.Lantaria.Xmc.Driver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx;
 
 /// <summary>
@@ -61,7 +63,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                                                  throw new ArgumentNullException(nameof(dataProviderEntityControllersProvider));
         // The parser is created outside the lock and before the Started check, so it is replaced
         // even when the start is rejected.
-        _directModeWaveformDataParser = new DirectModeWaveformDataParser(_xmxDevice);
+        _directModeWaveformDataParser = new XmxWaveformDataPacket(_xmxDevice);
 
         lock (_sync)
         {

@@ -23,10 +23,12 @@ using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+using ch.AlraBex.Lantaria.Xmc.Driver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {
 	/// <summary>
@@ -66,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 		private MonitoredThread _monitorEndPointThread;
 		private CancellationTokenSource _threadsCancellationTokenSource;
 		private TimeSpan _minimumDataRate;
-		private XmxDirectModeWaveformDataParser _directModeWaveformDataParser;
+		private XmxWaveformDataPacket _directModeWaveformDataParser;
 		private XmxAuxiliaryProcessingManager _auxiliaryProcessingManager;
 		private XmxClockConverter _xmxClockConverter;
 #endregion
@@ -475,7 +477,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 
 		public IEventsReader GetEventsReader(IDevice device, IDataProviderEntityControllersProvider dataProviderEntityControllers)
 		{
-			return new XmxEventsReader(device, _eventPollingRate, dataProviderEntityControllers);
+			return new EventsReader(device, _eventPollingRate, dataProviderEntityControllers);
 		}
 		/// <summary>
 		/// Try to generate the given socket. If the socket already exists, it closes and reopens it.

@@ -17,13 +17,14 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using device = ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 
 using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
+using ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandProcessors;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
 {
     internal class SpectrumDataReader : DataReader
     {
         private IXnpSocket _socket;
         private readonly device::IDevice _device;
-        private readonly SpectrumDataParser _dataParser;
+        private readonly SpectrumPacketParser _dataParser;
         private readonly Dictionary<byte, IDataProviderDataEntityController> _channelsEntities = new Dictionary<byte, IDataProviderDataEntityController>();
         private readonly Guid _didNotReceiveRequestedDataLogMessageIdentifier = Guid.NewGuid();
 
@@ -33,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
             : base(device, dataRate)
         {
             _device = device;
-            _dataParser = new SpectrumDataParser(device);
+            _dataParser = new SpectrumPacketParser(device);
             foreach (var spectrumEntity in _dataParser.EntityReferences)
             {
                 if (dataProviderEntityControllersProvider.TryGetEntityController(spectrumEntity.Value.Identifier, out IDataProviderDataEntityController entityController))

@@ -16,6 +16,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 using XmcDataClassId = ch.AlraBex.Lantaria.Xmc.Xnp.V2.Xmc16DataClassId;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
 {
     /// <summary>
@@ -26,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
     internal class XmxOrbitDataReader : DataReader
     {
         private readonly IDevice _device;
-        private readonly XmxWaveformDataReader _waveformDataReader;
+        private readonly WaveformDataReader _waveformDataReader;
 
         public override string Name
         {
@@ -74,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
 
         private static readonly Logger _logger = LoggerProvider.GetLogger("ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.OrbitDataReader");
 
-        public XmxOrbitDataReader(XmxWaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public XmxOrbitDataReader(WaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
             _waveformDataReader = waveformDataReader;

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
     internal class FullSpectrumDataReader : DataReader
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FullSpectrumDataReader));
-        private readonly SpectrumDataReader _spectrumDataReader;
+        private readonly XmxSpectrumDataReader _spectrumDataReader;
         private readonly IDevice _device;
         public override string Name => "Full Spectrum Data Reader";
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
         readonly Dictionary<XmxFullSpectrumDataEntity, DateTime> _lastTimestampsGotByEntity = new Dictionary<XmxFullSpectrumDataEntity, DateTime>();
         readonly Dictionary<byte, IEnumerable<Tuple<DateTime, XmxDataItem>>> _dataGotByChannel = new Dictionary<byte, IEnumerable<Tuple<DateTime, XmxDataItem>>>();
 
-        public FullSpectrumDataReader(SpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public FullSpectrumDataReader(XmxSpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
             _spectrumDataReader = spectrumDataReader;

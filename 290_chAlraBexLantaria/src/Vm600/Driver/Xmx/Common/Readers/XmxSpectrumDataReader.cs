@@ -21,6 +21,7 @@ using static System.Math;
 using System.Diagnostics.CodeAnalysis;
 using PerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Acquisition.PerformanceCounter.PerformanceCounter;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandProcessors;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
 
 /// <summary>
@@ -61,7 +62,7 @@ internal class XmxSpectrumDataReader : DataReader
 
   private readonly IPerformanceCounter _spectrumDataItemWrittenPerSecond;
 
-  private readonly XmxSpectrumDataParser _dataParser;
+  private readonly SpectrumPacketParser _dataParser;
 
   #endregion
 
@@ -91,7 +92,7 @@ internal class XmxSpectrumDataReader : DataReader
     _device = device;
     // The parser is built before the loop below because its EntityReferences decide which channels
     // and buffers exist.
-    _dataParser = new XmxSpectrumDataParser(_device);
+    _dataParser = new SpectrumPacketParser(_device);
 
     //Controllers
     foreach (var entityControllerReference in _dataParser.EntityReferences)

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
 {
     /// <summary>
@@ -47,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
         private readonly IDevice _device;
         private readonly IPerformanceCounter _waveformDataItemWrittenPerSecond;
         private readonly IPerformanceCounter _acquisitionDelay;
-        private readonly WaveformDataParser _dataParser;
+        private readonly XmxWaveformDataPacket _dataParser;
         private byte? _channelToUseForPerformanceCounter;
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(WaveformDataReader));
@@ -65,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
         public WaveformDataReader(IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider) : base(device, dataRate)
         {
             _device = device;
-            _dataParser = new WaveformDataParser(_device);
+            _dataParser = new XmxWaveformDataPacket(_device);
             foreach (var entityReference in _dataParser.EntityReferences)
             {
                 IDataProviderDataEntityController controller;

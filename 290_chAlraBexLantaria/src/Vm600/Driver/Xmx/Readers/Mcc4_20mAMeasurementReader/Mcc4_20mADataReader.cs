@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReade
     using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
     using ch.AlraBex.Lantaria.Common.Driver;
     using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-    using Helpers;
     using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
     using ch.AlraBex.Lantaria.Xnp;
     using ch.AlraBex.Lantaria.Xnp.DeviceDriver;

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private const int NUMBER_OF_EXTRACTED_DATA_BUFFERED = 60;
-        private readonly DataParser _dataParser;
+        private readonly XmxExtractedDataParser _dataParser;
         private readonly Dictionary<ILantariaEntityIdentifier, RingBuffer<Tuple<DateTime, XmxStaticDataItem>>> _extractedDataBuffers = new();
         /// <summary>
         /// Recursion is allowed so a thread that already holds the lock can take it again without
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
         public ExtractedDataReader(IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
-            _dataParser = new DataParser(device, dataProviderEntityControllersProvider);
+            _dataParser = new XmxExtractedDataParser(device, dataProviderEntityControllersProvider);
             // Only active entities in automatic measurement mode get buffers. An item for any
             // other entity would make the buffer lookup during reading throw.
             _entities = device.GetEntities<XmxStaticDomainDataEntity>().Values.Union(device.GetEntities<XmxSMaxStaticDataEntity>().Values.OfType<XmxDataEntity>()).
