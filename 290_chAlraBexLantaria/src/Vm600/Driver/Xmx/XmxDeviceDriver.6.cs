@@ -27,7 +27,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     /// method returns a snapshot of that whole list. So entries added by earlier calls are returned
     /// again unless something else clears the list.
     /// </summary>
-    protected override ILantariaDataItem[] ReadData(DateTime from, DateTime to, IEnumerable<IDataEntity> availableEntities)
+    protected ILantariaDataItem[] ReadData(DateTime from, DateTime to, IEnumerable<IDataEntity> availableEntities)
     {
         // Entities that are not XmxDataEntity are dropped here. An empty input yields no groups
         // and returns whatever _dataItems already holds.

@@ -12,6 +12,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReade
     using ch.AlraBex.Lantaria.Xnp;
     using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
     using ch.AlraBex.Lantaria.Xnp.V2;
+    using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
 
     /// <summary>
     /// Reads measurement data from a Vm600 Mcc 4-20 mA hardware resource.
