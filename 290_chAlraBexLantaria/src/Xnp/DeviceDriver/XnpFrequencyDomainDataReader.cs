@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 #endregion Using Directives
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {
 	internal abstract class Mpc4G2SingleDynamicDataReaderBase : XnpDynamicDataReader

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.XnpParsers;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {
     using System;
@@ -227,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
         {
             var eventsDataParser =
-                new Mpc4g2HardwareEventsDataParser(this.Device, dataProviderEntityControllersProvider);
+                new ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService.EventDataParser(this.Device, dataProviderEntityControllersProvider);
             return new Mpc4g2EventsReader(this.Device, _eventPollingRate, eventsDataParser);
         }
 
@@ -241,11 +242,11 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             //-------------------------------------------------------------
             var monitoringConfigurationIdentifier = this.MonitoringConfigurationIdentifier ?? 0;
 
-            var statusDataParser = new Mpc4g2StatusDataParser(this.Device, dataProviderEntityControllersProvider,
+            var statusDataParser = new ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.Mpc4g2DeviceStatusDataParser(this.Device, dataProviderEntityControllersProvider,
                 this.ConfigurationIdentifier, monitoringConfigurationIdentifier);
             // The status reader is always added and polls once per second. It receives both
             // identifiers, with 0 standing for no monitoring configuration.
-            readers.Add(new Mpc4g2StatusReader(this.Device, _statusPollingRate, statusDataParser));
+            readers.Add(new Mpc4G2StatusReader(this.Device, _statusPollingRate, statusDataParser));
 
             // Protection readers are created only when a protection configuration identifier is
             // known. Without one, only the status, monitoring, device and event readers remain.
@@ -351,9 +352,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                 if (monitoringDirectWaveformEntities.Any())
                 {
                     var dataParser =
-                        new Mpc4g2DirectWaveformsDataParser(this.Device, monitoringDirectWaveformEntities,
+                        new ch.AlraBex.Lantaria.Driver.Vm600.Xnp.Mpc4g2DirectWaveformParser(this.Device, monitoringDirectWaveformEntities,
                             monitoringConfigurationIdentifier);
-                    var idleDataParser = new Mpc4g2SeamlessDirectIdleDataParser(this.Device, monitoringConfigurationIdentifier);
+                    var idleDataParser = new Mpc4g2DirectTachoDataParser(this.Device, monitoringConfigurationIdentifier);
                     var reader = new Mpc4g2SeamlessDirectDataReader(this.Device, _inactiveItemsDataRate, dataParser, idleDataParser, dataProviderEntityControllersProvider);
                     readers.Add(reader);
                 }
@@ -365,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                     .Values.Where(de => de.IsActive).ToList();
                 if (monitoringSpectrumDataEntities.Any())
                 {
-                    var dataParser = new Mpc4g2EnveloppeSpectrumDataParser(this.Device, monitoringSpectrumDataEntities,
+                    var dataParser = new Mpc4g2SpectrumDataDriver(this.Device, monitoringSpectrumDataEntities,
                         monitoringConfigurationIdentifier);
                     var reader = new Mpc4g2EnveloppeSpectrumDataReader(this.Device, _inactiveItemsDataRate, dataParser,
                         dataProviderEntityControllersProvider);
@@ -381,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                     //-------------------------------------------------------------
                     // Orbit data readers
                     //-------------------------------------------------------------
-                    readers.Add(new Mpc4g2OrbitDataReader(this.Device, orbitDataReader, _inactiveItemsDataRate,
+                    readers.Add(new ch.AlraBex.Lantaria.Xnp.DeviceDriver.OrbitDataReader(this.Device, orbitDataReader, _inactiveItemsDataRate,
                         dataProviderEntityControllersProvider));
                 }
 
@@ -393,7 +394,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                     if (this.Device.GetMonitoringEntities<IMpc4g2FilteredOrbitDataEntity>().Values
                         .Any(de => de.IsActive))
                     {
-                        readers.Add(new Mpc4g2FilteredOrbitDataReader(this.Device, filteredOrbitDataReader,
+                        readers.Add(new ch.AlraBex.Lantaria.Xnp.DeviceDriver.FilteredOrbitDataReader(this.Device, filteredOrbitDataReader,
                             _inactiveItemsDataRate, dataProviderEntityControllersProvider));
                     }
 
@@ -413,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             {
                 // Device scalar data (voltages and temperatures) is independent of both
                 // configurations. It is read whenever any such entity is active.
-                var dataParser = new Mpc4g2DeviceScalarDataParser(this.Device, dataProviderEntityControllersProvider);
+                var dataParser = new Mpc4g2VoltagesTemperaturesDataParser(this.Device, dataProviderEntityControllersProvider);
                 var reader = new Mpc4g2VoltagesTemperaturesDataReader(this.Device, _inactiveItemsDataRate, dataParser);
                 readers.Add(reader);
             }

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Mpc4g2Standard;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using System.Threading;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Mpc4g2Standard
 {
     /// <summary>
