@@ -39,7 +39,7 @@ internal abstract class Mpc4g2ExtractedDataReader : XnpExtractedDataReader
     protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to,
         out DataAvailability dataAvailability)
     {
-        IEnumerable<GetDataAvailabilityResponseMessage> responses = GetDataAvailability.Execute(
+        IEnumerable<GetDataAvailabilityResponseMessage> responses = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetDataAvailability.Execute(
             socket,
             DataClassId,
             NoChannelList,

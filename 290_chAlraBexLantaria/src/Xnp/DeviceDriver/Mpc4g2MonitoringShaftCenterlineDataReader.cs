@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
         public override string Name => "ShaftCenterlineDataReader";
 
-        public override DataClassId DataClassId => DataClassId.MonitoringShaftCenterline;
+        public override DataClassId DataClassId => DataClassId.ShaftCenterline;
 
         #endregion Properties
 

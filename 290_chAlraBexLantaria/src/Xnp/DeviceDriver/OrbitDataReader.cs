@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
         public override string Name => "ch.alrabex.lantaria.xnp.devicedriver.OrbitDataReader:OrbitDataReader";
 
-        public override DataClassId DataClassId => DataClassId.AnalogWaveform;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeOrbit;
 
         #endregion Properties
 

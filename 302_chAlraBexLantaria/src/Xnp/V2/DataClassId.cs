@@ -20,6 +20,10 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
         PrincipalModeFilteredOrbit=0x011,
         FullSpectrum=0x012,
         ShaftCenterline=0x013,
-        NotApplicable=0x014
+        NotApplicable=0x014,
+        DualDynamic = 0x15,
+        SingleComplexIndependentTransientData = 0x16,
+        DualComplexIndependentTransientData = 0x17,
+        ModuleVoltagesTemperaturesData = 0x18
     }
 }

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     /// </summary>
     internal class Mpc4G2PairedOrbitReader : Mpc4g2ExtractedDataReader
     {
-        public override DataClassId DataClassId => DataClassId.PairedOrbitData;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeFilteredOrbit;
 
         public Mpc4G2PairedOrbitReader(
          IDevice device,
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     /// </summary>
     internal class Mpc4G2ExtractedDataReader : Mpc4g2ExtractedDataReader
     {
-        public override DataClassId DataClassId => DataClassId.Extracted;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeExtractedData;
 
         public Mpc4G2ExtractedDataReader(
          IDevice device,
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
     /// </summary>
     internal class Mpc4G2DynamicDataReader : Mpc4G2SingleDynamicDataReaderBase
     {
-        public override DataClassId DataClassId => DataClassId.Dynamic;
+        public override DataClassId DataClassId => DataClassId.PrincipalModeWaveform;
 
         public Mpc4G2DynamicDataReader(
           IDevice device,

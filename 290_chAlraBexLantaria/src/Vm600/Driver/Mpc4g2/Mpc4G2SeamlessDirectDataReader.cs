@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 
             // A second request for tacho speed/phase data; its results are appended after the
             // waveform results in the same list.
-            response = MainService.GetDirectDataAvailability.Execute(socket, DataClassId.DirectModeTachoSpeedPhase, tachoChannels, Device.Name);
+            response = MainService.GetDirectDataAvailability.Execute(socket, DataClassId.DirectModeTacho, tachoChannels, Device.Name);
             result.AddRange(response.Where(r => r.StatusId == 1 && (r.To.Time.Ticks - r.From.Time.Ticks) > 0).Select(a => new DirectDataAvailability(a.From, a.To, a.ChannelId)));
 
             return result;
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
         /// </summary>
         protected override IEnumerable<XnpMessage> GetTachoDirectData(IXnpSocket socket, XnpDateTime timestamp, TimeSpan duration, byte channelId)
         {
-            return MainService.GetDirectData.Execute(socket, DataClassId.DirectModeTachoSpeedPhase, timestamp, duration, channelId, Device.Name);
+            return MainService.GetDirectData.Execute(socket, DataClassId.DirectModeTacho, timestamp, duration, channelId, Device.Name);
         }
 
         #endregion

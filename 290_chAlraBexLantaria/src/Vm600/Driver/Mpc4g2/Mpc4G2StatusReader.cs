@@ -48,14 +48,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 
             protected override string GetDataPacketDescription(IXnpSocket socket)
             {
-                return MainService.GetPacketDescription.Execute(socket, DataClassId.StatusData, Device.Name);
+                return MainService.GetPacketDescription.Execute(socket, DataClassId.Status, Device.Name);
             }
 
             protected override IEnumerable<XnpMessage> GetData(IXnpSocket socket)
             {
                 // Requests status data with a zero argument and the shared MinValue timestamp
                 // list.
-                return MainService.GetData.Execute(socket, DataClassId.StatusData, 0, _timestamps, Device.Name);
+                return MainService.GetData.Execute(socket, DataClassId.Status, 0, _timestamps, Device.Name);
             }
         }
 }

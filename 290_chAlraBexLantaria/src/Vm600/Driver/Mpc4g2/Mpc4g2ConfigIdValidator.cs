@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2;

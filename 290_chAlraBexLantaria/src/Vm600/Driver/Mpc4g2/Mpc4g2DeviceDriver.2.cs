@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                 // read here.
                 var monitoringDirectWaveformEntities = this.Device.GetEntities<IMpc4g2DirectWaveformDataEntity>()
                     .Select(e => e.Value).Where(e => e.IsActive)
-                    .Where(e => e.QueryMode == DirectDataQueryMode.Standard).ToList();
+                    .Where(e => e.QueryMode == DirectDataQueryMode.Duration).ToList();
                 if (monitoringDirectWaveformEntities.Any())
                 {
                     var dataParser =
@@ -483,17 +483,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             return dataEntity switch
             {
                 IMpc4g2StaticDataEntity _ => dataEntity!.FindClosestParentOwnerOfType<IMpc4g2ProtectionConfigurationSection>() != default
-                    ? DataClassId.DIRECTMEASUREMENT_PROTECTION
-                    : DataClassId.DIRECTMEASUREMENT_MONITORING,
+                    ? DataClassId.PrincipalModeExtractedData
+                    : DataClassId.ConditionMonitoringExtractedData,
                 IMpc4g2WaveformDataEntity _ => dataEntity!.FindClosestParentOwnerOfType<IMpc4g2ProtectionConfigurationSection>() != default
-                    ? DataClassId.WAVEFORM_PROTECTION
-                    : DataClassId.WAVEFORM_MONITORING,
+                    ? DataClassId.PrincipalModeWaveform
+                    : DataClassId.ConditionMonitoringWaveform,
                 IMpc4g2SpectrumDataEntity _ => dataEntity!.FindClosestParentOwnerOfType<IMpc4g2ProtectionConfigurationSection>() != default
-                    ? DataClassId.SPECTRUM_PROTECTION
-                    : DataClassId.SPECTRUM_MONITORING,
-                IUnfilteredOrbitDataEntity _ => DataClassId.UNFILTERED_ORBIT_MONITORING,
-                IFilteredOrbitDataEntity _ => DataClassId.FILTERED_ORBIT_MONITORING,
-                _ => DataClassId.GET_EXECUTING_CONFIGURATION
+                    ? DataClassId.PrincipalModeSpectrum
+                    : DataClassId.ConditionMonitoringSpectrum,
+                IUnfilteredOrbitDataEntity _ => DataClassId.PrincipalModeOrbit,
+                IFilteredOrbitDataEntity _ => DataClassId.PrincipalModeFilteredOrbit,
+                _ => DataClassId.NotApplicable
             };
         }
         

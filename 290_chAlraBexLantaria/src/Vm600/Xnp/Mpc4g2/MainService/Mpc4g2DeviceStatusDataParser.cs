@@ -279,16 +279,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             var auxiliaryChannelList = device?.InputChannels?.OfType<Mpc4g2AuxiliaryInputChannel>().ToList();
 
             // Dynamic channels
-            AddChannelIfNotNull(id: 0, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputA));
+            AddChannelIfNotNull(id: 0, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput1));
             // Each input id may appear at most once. FirstOrDefault takes the first match, and a
             // missing input leaves its index out of _channelsById, so no per-channel state is
             // produced for it.
-            AddChannelIfNotNull(id: 1, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputB));
-            AddChannelIfNotNull(id: 2, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputC));
-            AddChannelIfNotNull(id: 3, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputD));
+            AddChannelIfNotNull(id: 1, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput2));
+            AddChannelIfNotNull(id: 2, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput3));
+            AddChannelIfNotNull(id: 3, inputChannel: dynamicChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput4));
             // Auxiliary Channels
-            AddChannelIfNotNull(id: 4, inputChannel: auxiliaryChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputE));
-            AddChannelIfNotNull(id: 5, inputChannel: auxiliaryChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputF));
+            AddChannelIfNotNull(id: 4, inputChannel: auxiliaryChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput1));
+            AddChannelIfNotNull(id: 5, inputChannel: auxiliaryChannelList?.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput2));
 
             // Built only from active functions, and every active function is looked up here during
             // parsing. A function with no gate in either level gets no entry, and the lookup in
