@@ -94,9 +94,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 			// Voltages are registered only when the block is active. Each voltage must also be
 			// active itself and resolvable to an entity controller. An unresolved voltage is
 			// logged and left out, and construction continues.
-			if (_device.VoltagesProcessingBlock.ActivationState.HasFlag(ActivationStates.Active))
+			if (_device.VoltagesProcessingBlock.ActivationState.HasFlag(ActivationState.Active))
 			{
-				if (_device.VoltagesProcessingBlock.CurrentValue50VDBP.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue50VDBP.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue50VDBP.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValue50VD.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue50VD.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue50VD.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValue33VD.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue33VD.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue33VD.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValue25VD.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue25VD.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue25VD.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValue18VD.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue18VD.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue18VD.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValue12VD.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValue12VD.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValue12VD.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValueVDDPPC.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValueVDDPPC.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValueVDDPPC.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValueVDDDDR2.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValueVDDDDR2.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValueVDDDDR2.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValueVDDARM.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValueVDDARM.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValueVDDARM.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 					}
 				}
 
-				if (_device.VoltagesProcessingBlock.CurrentValueVDDFPGA.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.CurrentValueVDDFPGA.ActivationState.HasFlag(ActivationState.Active))
 				{
 					if (dataProviderEntityControllersProvider.TryGetEntityController(_device.VoltagesProcessingBlock.CurrentValueVDDFPGA.Identifier,
 							out IDataProviderDataEntityController temp))
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 			{
 				// The mapping is built only when the voltages block is active. Otherwise it stays
 				// null.
-				if (_device.VoltagesProcessingBlock.ActivationState.HasFlag(ActivationStates.Active))
+				if (_device.VoltagesProcessingBlock.ActivationState.HasFlag(ActivationState.Active))
 				{
 					_configurationMapping = new Dictionary<string, ValueElement>
 					{

@@ -174,13 +174,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             // This key is the ConfigurationId name and selects the field that holds the entity
             // reference. An unknown reference is rejected instead of producing an item for the
             // wrong entity.
-            var reference = _configurationMapping[nameof(XnpIncompatibleConfigurationException.ConfigurationId)]; // Gets the reference of the entity
+            var reference = _configurationMapping[REFERENCE]; // Gets the reference of the entity
             // The reference is the first device reference of each entity, collected in the
             // constructor. The two must use the same uint so the lookup matches.
             var referenceValue = BitConverter.ToUInt32(sectionCollection[reference.Section].Data, reference.DataSizeOffset);
             if (!EntityReferences.ContainsKey(referenceValue))
             {
-                throw new System.ArgumentException($"No device reference found that matches the corresponding entity reference in the xnp value {nameof(XnpIncompatibleConfigurationException.ConfigurationId)}.", nameof(sectionCollection));
+                throw new System.ArgumentException($"No device reference found that matches the corresponding entity reference in the xnp value {REFERENCE}.", nameof(sectionCollection));
             }
 
             (var entity, var amplitudeConversionOffset) = EntityReferences[referenceValue];
@@ -253,17 +253,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             // or end speed makes this flag false, even when the entity has a speed reference.
             var unsupportedSamplingFrequencyConfiguration = (entity.SpeedReference != null && start >= 0 && end >= 0);
 
-            var fftSize = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.FftSize)].GetValue(sectionCollection, BitConverter.ToUInt32);
+            var fftSize = _configurationMapping[FFT_SIZE].GetValue(sectionCollection, BitConverter.ToUInt32);
             var isFullSpectrum = GetIsFullSpectrum(sectionCollection);
-            var f0Hz = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.DeviceStartSamplingFrequency)].GetValue(sectionCollection, BitConverter.ToInt32);
+            var f0Hz = _configurationMapping[START_SAMPLING_FREQUENCY].GetValue(sectionCollection, BitConverter.ToInt32);
             var endSamplingFrequency = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndSamplingFrequency)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startDc = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartDc)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var endDc = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndDc)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startCmv = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartCmv)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var endCmv = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndCmv)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var pointsPerRev = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.PointsPerRev)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startDeltaTime = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartDelta)].GetValue(sectionCollection, ConvertDeltaTime);
-            var endDeltaTime = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndDelta)].GetValue(sectionCollection, ConvertDeltaTime);
+            var startDc = _configurationMapping[START_DC].GetValue(sectionCollection, BitConverter.ToSingle);
+            var endDc = _configurationMapping[END_DC].GetValue(sectionCollection, BitConverter.ToSingle);
+            var startCmv = _configurationMapping[START_CMV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var endCmv = _configurationMapping[END_CMV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var pointsPerRev = _configurationMapping[POINTS_PER_REV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var startDeltaTime = _configurationMapping[START_DELTA_TIME].GetValue(sectionCollection, ConvertDeltaTime);
+            var endDeltaTime = _configurationMapping[END_DELTA_TIME].GetValue(sectionCollection, ConvertDeltaTime);
             var dataFlags = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.Flags)].GetValue(sectionCollection, (b, i) => (Mpc4g2DataFlags)BitConverter.ToUInt32(b, i));
 
             // Only negative values other than the -1 marker are logged. The values themselves are

@@ -6,7 +6,7 @@ using DeviceDriver = ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Driver.Vm600.Xnp;
 
-internal class Mpc4g2DirectWaveformParser : ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Mpc4g2ConfigIdValidator, DeviceDriver.IXnpDirectDataParser, DeviceDriver.IXnpDataParser, DeviceDriver.IXnpParser
+internal partial class Mpc4g2DirectWaveformParser : ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Mpc4g2ConfigIdValidator, DeviceDriver.IXnpDirectDataParser, DeviceDriver.IXnpDataParser, DeviceDriver.IXnpParser
 {
 	private const string REFERENCE = "Reference";
 

@@ -124,7 +124,7 @@ internal class Mpc4g2VoltagesTemperaturesDataParser : PacketDescriptionValidator
          { voltagesTemperaturesProcessingBlock.AnalogOutput3State, ANALOG_OUTPUT_3_STATE },
          { voltagesTemperaturesProcessingBlock.AnalogOutput4State, ANALOG_OUTPUT_4_STATE }
       }.Where((KeyValuePair<Mpc4g2DeviceScalarDataEntity, string> internalMapping) =>
-         (((ConfigurationNodeBase)internalMapping.Key).ActivationState & Activations.UserUsable) == Activations.UserUsable);
+         (((ConfigurationNodeBase)internalMapping.Key).ActivationState & ActivationState.Active) == ActivationState.Active);
       using var enumerator = source.GetEnumerator();
       while (enumerator.MoveNext())
       {

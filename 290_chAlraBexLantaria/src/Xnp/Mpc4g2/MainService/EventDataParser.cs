@@ -210,13 +210,13 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
             // Channel ids 1 to 4 map to dynamic inputs A to D, and 5 to 6 map to auxiliary inputs
             // E and F. These are the numbers that appear in the first argument byte. Channels that
             // are not configured are left out, so events for them are dropped.
-            AddIfNotNull(_channelsById, (byte)1, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputA));
-            AddIfNotNull(_channelsById, (byte)2, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputB));
-            AddIfNotNull(_channelsById, (byte)3, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputC));
-            AddIfNotNull(_channelsById, (byte)4, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputD));
+            AddIfNotNull(_channelsById, (byte)1, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput1));
+            AddIfNotNull(_channelsById, (byte)2, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput2));
+            AddIfNotNull(_channelsById, (byte)3, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput3));
+            AddIfNotNull(_channelsById, (byte)4, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput4));
 
-            AddIfNotNull(_channelsById, (byte)5, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputE));
-            AddIfNotNull(_channelsById, (byte)6, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputF));
+            AddIfNotNull(_channelsById, (byte)5, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput1));
+            AddIfNotNull(_channelsById, (byte)6, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput2));
         }
 
         #endregion
