@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Xnp.V2;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;

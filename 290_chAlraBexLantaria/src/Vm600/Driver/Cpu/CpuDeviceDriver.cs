@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Cpu
 		public static CompatibilityResult GetCompatibilityResult( IXnpSocket socket )
 		{
 			var compatibilityResult = new CompatibilityResult();
-			global::ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService.GetDeviceInfo.GetDeviceInfo.Execute( socket, ref compatibilityResult );
+			global::ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService.GetDeviceInfo.GetDeviceInfo.Execute( socket, out compatibilityResult );
 			return compatibilityResult;
 		}
 
@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Cpu
 						// The read status is fixed at construction, so when it is anything other
 						// than Read the driver raises ConfigurationChanged once after the first
 						// successful connection and then ends its thread instead of pinging.
-						if( _configurationReadStatus != ConfigurationReadStatus.Read )
+						if( _configurationReadStatus != ConfigurationReadStatus.ReadFromRemoteDevice )
 						{
 							_logger.Debug( Name + ": configuration of device " + _cpuDevice!.SerialNumber + " changed" );
 

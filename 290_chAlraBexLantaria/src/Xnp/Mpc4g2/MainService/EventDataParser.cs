@@ -975,7 +975,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
                 // byte, so only byte 1 matters. Bytes 2A 01 give severity 0x2A.
                 var severity = (SeverityLevel)(byte)BitConverter.ToUInt16(argumentArray, 1);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.SeverityChanged.Id),
-                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName() });
+                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName(false) });
 
                 return true;
             }
@@ -993,7 +993,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
                 // This decodes the same way as a severity change, keeping only byte 1.
                 var severity = (SeverityLevel)(byte)BitConverter.ToUInt16(argumentArray, 1);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.CmAlarm.Id),
-                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName() });
+                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName(false) });
 
                 return true;
             }

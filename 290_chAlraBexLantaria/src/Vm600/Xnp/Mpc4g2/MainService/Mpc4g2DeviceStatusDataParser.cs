@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
         /// state. ToDictionary throws while the object is built if two states share the same raw
         /// value.
         /// </summary>
-        private readonly Dictionary<uint, ILantariaStateValue> _diagnosticBitValues = Enumerable.ToDictionary(Vm600.Xnp.Mpc4g2.StatusInfoGetter.DeviceStatusHelper.DiagnosticBitMapping, d => d.Value, d => d.Key);
+        private readonly Dictionary<uint, ILantariaStateValue> _diagnosticBitValues = Enumerable.ToDictionary(ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter.DeviceStatusHelper.DiagnosticBitMapping, d => d.Value, d => d.Key);
 
         /// <summary>
         /// Only counts 1 to 7 have a state. A count of 0 or above 7 adds no connection-count state.
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             var activeRelays = device.Relays.ActiveElements.OfType<Mpc4g2Relay>().Where(r => r.IsActive).ToList();
             _activeLogicalFunctions = device.LogicalFunctions.ActiveElements.Where(lf => lf.IsActive).ToList();
 
-            var allRelayStateEntities = activeRelays.SelectMany(r => r.StateEntities).ToList();
+            var allRelayStateEntities = activeRelays.SelectMany(r => r.GetStateEntities()).ToList();
             var logicalFunctionStateEntities = _activeLogicalFunctions.Select(f => f.GetStateEntity(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id)).ToList();
             var inputChannelStateEntities = device.InputChannels.SelectMany(i => i.GetStateEntities()).ToList();
 
@@ -637,7 +637,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 {
                     // Single requires each configured channel to have exactly one danger-bypass
                     // entity. Zero or several throw and abort the whole read.
-                    var dangerBypassStatusStateEntity = channel.Value.StateEntities.Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.DsiStatus.DangerBypassDefinition.Id));
+                    var dangerBypassStatusStateEntity = channel.Value.GetStateEntities().Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.DsiStatus.DangerBypassDefinition.Id));
                     if (_stateEntityReference.TryGetValue(dangerBypassStatusStateEntity, out var ctrl) && ctrl.IsUsed)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -671,7 +671,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             {
                 foreach (var channel in _channelsById)
                 {
-                    var sensorPowerSupplyStatusStateEntity = channel.Value.StateEntities.Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorPowerSupplyStatus.Definition.Id));
+                    var sensorPowerSupplyStatusStateEntity = channel.Value.GetStateEntities().Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorPowerSupplyStatus.Definition.Id));
                     if (_stateEntityReference.TryGetValue(sensorPowerSupplyStatusStateEntity, out var controller) && controller.IsUsed)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -685,7 +685,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             {
                 foreach (var channel in _channelsById)
                 {
-                    var sensorOkStatusStateEntity = channel.Value.StateEntities.Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorOkStatus.Definition.Id));
+                    var sensorOkStatusStateEntity = channel.Value.GetStateEntities().Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorOkStatus.Definition.Id));
                     if (_stateEntityReference.TryGetValue(sensorOkStatusStateEntity, out var controller) && controller.IsUsed)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -703,7 +703,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 var sensorOkRegionName = _sensorOkRegionStatusByChannelIndex[channel.Key];
                 if (TryGetUintValue(sectionCollection, sensorOkRegionName, out var sensorOkRegionStatusValue))
                 {
-                    var sensorOkRegionStatusStateEntity = channel.Value.StateEntities.Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorOkRegionStatus.Definition.Id));
+                    var sensorOkRegionStatusStateEntity = channel.Value.GetStateEntities().Single(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.SensorOkRegionStatus.Definition.Id));
                     if (_stateEntityReference.TryGetValue(sensorOkRegionStatusStateEntity, out var controller) && controller.IsUsed)
                     {
                         // A region value that the helper does not recognise is reported as
@@ -727,7 +727,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
                 // second-level word below.
                 foreach (var logicalFunction in _activeLogicalFunctions.Where(f => _logicalFunctionCardId[f].isFirstLevel))
                 {
-                    var logicalFunctionStatusStateEntity = logicalFunction.StateEntities.Single(e => e.DefinitionId.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id));
+                    var logicalFunctionStatusStateEntity = logicalFunction.GetStateEntities().Single(e => e.DefinitionId.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id));
                     if (_stateEntityReference.TryGetValue(logicalFunctionStatusStateEntity, out var controller) && controller.IsUsed)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
@@ -741,7 +741,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             {
                 foreach (var logicalFunction in _activeLogicalFunctions.Where(f => !_logicalFunctionCardId[f].isFirstLevel))
                 {
-                    var logicalFunctionStatusStateEntity = logicalFunction.StateEntities.Single(e => e.DefinitionId.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id));
+                    var logicalFunctionStatusStateEntity = logicalFunction.GetStateEntities().Single(e => e.DefinitionId.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition.Id));
                     if (_stateEntityReference.TryGetValue(logicalFunctionStatusStateEntity, out var controller) && controller.IsUsed)
                     {
                         states.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(
