@@ -39,7 +39,7 @@ internal abstract class Mpc4g2ExtractedDataReader : XnpExtractedDataReader
     protected override bool TryGetDataAvailability(IXnpSocket socket, XnpDateTime from, XnpDateTime to,
         out DataAvailability dataAvailability)
     {
-        IEnumerable<GetDataAvailabilityResponseMessage> responses = GetDataAvailability.Execute(
+        IEnumerable<GetDataAvailabilityResponseMessage> responses = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetDataAvailability.Execute(
             socket,
             DataClassId,
             NoChannelList,
@@ -90,9 +90,9 @@ internal abstract class Mpc4g2ExtractedDataReader : XnpExtractedDataReader
     protected Mpc4g2ExtractedDataReader(IDevice device, TimeSpan dataRate,
         IXnpExtractedDataParser dataParser) : base(device, dataRate, dataParser)
     {
-        DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance(
+        DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance(
             StringTable.Get(58774),
-            string.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name)
+            string.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name)
         );
     }
 }

@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver
 {
-    internal class Mpc4g2SpectrumDataDriver : XnpDriverBase, IXnpDynamicDataParser
+    internal class Mpc4g2SpectrumDataDriver : Mpc4g2.Mpc4g2ConfigIdValidator, IXnpDynamicDataParser
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";
@@ -35,9 +35,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         private const string FFT_SIZE = "FftSize";
         private const string FLAGS = "Flags";
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(StringResolver.ResolveString(65240));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(65240));
 
-        public Dictionary<uint, (IDynamicDataEntity entity, float amplitudeConversionOffset)> EntityReferences { get; } = new Dictionary<uint, (IDynamicDataEntity entity, float amplitudeConversionOffset)>();
+        public Dictionary<uint, (IDynamicDataEntity, float factor)> EntityReferences { get; } = new Dictionary<uint, (IDynamicDataEntity, float factor)>();
 
         private bool _initialized;
         private readonly IDevice _device;
@@ -70,8 +70,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             base.Initialize(packetDescription);
             try
             {
-                _magnitudeElement = Parser.GetDataBlockArrayElement(StringResolver.ResolveString(54801));
-                _phaseElement = Parser.GetDataBlockArrayElement(StringResolver.ResolveString(54894));
+                _magnitudeElement = Parser.GetDataBlockArrayElement(StringTable.Get(54801));
+                _phaseElement = Parser.GetDataBlockArrayElement(StringTable.Get(54894));
                 _dataTimestampSetter = dataTimestampSetter;
                 _configurationMapping = new Dictionary<string, ValueElement>
                 {
@@ -83,68 +83,68 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
                     },
                     {_phaseElement.SizeRef, Parser.GetDataBlockValueElement(_phaseElement.SizeRef)},
                     {
-                        StringResolver.ResolveString(54900),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54900))
+                        StringTable.Get(54900),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54900))
                     },
                     {
-                        StringResolver.ResolveString(54910),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54910))
+                        StringTable.Get(54910),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54910))
                     },
                     {
-                        StringResolver.ResolveString(54849),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54849))
+                        StringTable.Get(54849),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54849))
                     },
                     {
-                        StringResolver.ResolveString(54869),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54869))
+                        StringTable.Get(54869),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54869))
                     },
                     {
-                        StringResolver.ResolveString(55022),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(55022))
+                        StringTable.Get(55022),
+                        Parser.GetDataBlockValueElement(StringTable.Get(55022))
                     },
                     {
-                        StringResolver.ResolveString(54996),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(54996))
+                        StringTable.Get(54996),
+                        Parser.GetDataBlockValueElement(StringTable.Get(54996))
                     },
                     {
-                        StringResolver.ResolveString(55272),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(55272))
+                        StringTable.Get(55272),
+                        Parser.GetDataBlockValueElement(StringTable.Get(55272))
                     },
                     {
-                        StringResolver.ResolveString(56671),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56671))
+                        StringTable.Get(56671),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56671))
                     },
                     {
-                        StringResolver.ResolveString(56869),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56869))
+                        StringTable.Get(56869),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56869))
                     },
                     {
-                        StringResolver.ResolveString(56885),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56885))
+                        StringTable.Get(56885),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56885))
                     },
                     {
-                        StringResolver.ResolveString(56832),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56832))
+                        StringTable.Get(56832),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56832))
                     },
                     {
-                        StringResolver.ResolveString(56908),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56908))
+                        StringTable.Get(56908),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56908))
                     },
                     {
-                        StringResolver.ResolveString(57002),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(57002))
+                        StringTable.Get(57002),
+                        Parser.GetDataBlockValueElement(StringTable.Get(57002))
                     },
                     {
-                        StringResolver.ResolveString(56135),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56135))
+                        StringTable.Get(56135),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56135))
                     },
                     {
-                        StringResolver.ResolveString(56150),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56150))
+                        StringTable.Get(56150),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56150))
                     },
                     {
-                        StringResolver.ResolveString(56249),
-                        Parser.GetDataBlockValueElement(StringResolver.ResolveString(56249))
+                        StringTable.Get(56249),
+                        Parser.GetDataBlockValueElement(StringTable.Get(56249))
                     },
                 };
             }
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
                 {
                     throw;
                 }
-                throw new FormatException(StringResolver.ResolveString(56217), ex);
+                throw new FormatException(StringTable.Get(56217), ex);
             }
             // This is set only after the whole mapping has been built, so a failed Initialize
             // leaves the driver unusable.
@@ -174,13 +174,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             // This key is the ConfigurationId name and selects the field that holds the entity
             // reference. An unknown reference is rejected instead of producing an item for the
             // wrong entity.
-            var reference = _configurationMapping[nameof(XnpIncompatibleConfigurationException.ConfigurationId)]; // Gets the reference of the entity
+            var reference = _configurationMapping[REFERENCE]; // Gets the reference of the entity
             // The reference is the first device reference of each entity, collected in the
             // constructor. The two must use the same uint so the lookup matches.
             var referenceValue = BitConverter.ToUInt32(sectionCollection[reference.Section].Data, reference.DataSizeOffset);
             if (!EntityReferences.ContainsKey(referenceValue))
             {
-                throw new System.ArgumentException($"No device reference found that matches the corresponding entity reference in the xnp value {nameof(XnpIncompatibleConfigurationException.ConfigurationId)}.", nameof(sectionCollection));
+                throw new System.ArgumentException($"No device reference found that matches the corresponding entity reference in the xnp value {REFERENCE}.", nameof(sectionCollection));
             }
 
             (var entity, var amplitudeConversionOffset) = EntityReferences[referenceValue];
@@ -253,17 +253,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
             // or end speed makes this flag false, even when the entity has a speed reference.
             var unsupportedSamplingFrequencyConfiguration = (entity.SpeedReference != null && start >= 0 && end >= 0);
 
-            var fftSize = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.FftSize)].GetValue(sectionCollection, BitConverter.ToUInt32);
+            var fftSize = _configurationMapping[FFT_SIZE].GetValue(sectionCollection, BitConverter.ToUInt32);
             var isFullSpectrum = GetIsFullSpectrum(sectionCollection);
-            var f0Hz = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.DeviceStartSamplingFrequency)].GetValue(sectionCollection, BitConverter.ToInt32);
+            var f0Hz = _configurationMapping[START_SAMPLING_FREQUENCY].GetValue(sectionCollection, BitConverter.ToInt32);
             var endSamplingFrequency = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndSamplingFrequency)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startDc = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartDc)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var endDc = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndDc)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startCmv = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartCmv)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var endCmv = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndCmv)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var pointsPerRev = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.PointsPerRev)].GetValue(sectionCollection, BitConverter.ToSingle);
-            var startDeltaTime = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.StartDelta)].GetValue(sectionCollection, ConvertDeltaTime);
-            var endDeltaTime = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.EndDelta)].GetValue(sectionCollection, ConvertDeltaTime);
+            var startDc = _configurationMapping[START_DC].GetValue(sectionCollection, BitConverter.ToSingle);
+            var endDc = _configurationMapping[END_DC].GetValue(sectionCollection, BitConverter.ToSingle);
+            var startCmv = _configurationMapping[START_CMV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var endCmv = _configurationMapping[END_CMV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var pointsPerRev = _configurationMapping[POINTS_PER_REV].GetValue(sectionCollection, BitConverter.ToSingle);
+            var startDeltaTime = _configurationMapping[START_DELTA_TIME].GetValue(sectionCollection, ConvertDeltaTime);
+            var endDeltaTime = _configurationMapping[END_DELTA_TIME].GetValue(sectionCollection, ConvertDeltaTime);
             var dataFlags = _configurationMapping[nameof(Mpc4g2SpectrumDataItem.Flags)].GetValue(sectionCollection, (b, i) => (Mpc4g2DataFlags)BitConverter.ToUInt32(b, i));
 
             // Only negative values other than the -1 marker are logged. The values themselves are
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         {
             if (!_initialized)
             {
-                throw new ApplicationException(StringResolver.ResolveString(65100));
+                throw new ApplicationException(StringTable.Get(65100));
             }
         }
 
@@ -336,9 +336,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
         /// </summary>
         private XnpDateTime GetTimestamp(XnpSectionCollection sectionCollection)
         {
-            var timestampSElement = _configurationMapping[StringResolver.ResolveString(65182)];
+            var timestampSElement = _configurationMapping[StringTable.Get(65182)];
             var timestampSValue = BitConverter.ToUInt32(sectionCollection[timestampSElement.Section].Data, timestampSElement.DataSizeOffset);
-            var timestampNsElement = _configurationMapping[StringResolver.ResolveString(65236)];
+            var timestampNsElement = _configurationMapping[StringTable.Get(65236)];
             var timestampNsValue = BitConverter.ToUInt32(sectionCollection[timestampNsElement.Section].Data, timestampNsElement.DataSizeOffset);
             return new XnpDateTime(timestampSValue, timestampNsValue);
         }

@@ -10,11 +10,11 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
-using ch.AlraBex.Lantaria.Xnp.DeviceDriver.Cache;
-using ch.AlraBex.Lantaria.Xnp.DeviceDriver.V2;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.Xnp2;
 
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 #endregion Using Directives
 
 namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
@@ -78,9 +78,9 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
             // The counter instance name is built from the device name, giving one throughput
             // counter per device.
-            DataItemsWrittenPerSecondPerformanceCounter = XnpDriverPerformanceCounters.CounterCreator.CreateCounterInstance(
+            DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance(
                 "XnpDynamicDataWrittenPerSecond",
-                string.Format(XnpDriverPerformanceCounters.CounterInstanceNamePattern, device.Name),
+                string.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name),
                 null,
                 null,
                 null,
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             return dataAvailabilityByChannel;
         }
 
-        protected override IEnumerable<XnpMessage> GetData(IXnpSocket socket, byte channelId, IEnumerable<XnpDateTime> timestamps)
+        protected override IEnumerable<V2.XnpMessage> GetData(IXnpSocket socket, byte channelId, IEnumerable<XnpDateTime> timestamps)
             => MainService.GetData.Execute(socket, DataClassId, channelId, timestamps, Device.Name);
 
         /// <summary>

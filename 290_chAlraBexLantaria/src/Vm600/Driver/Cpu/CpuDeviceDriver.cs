@@ -6,23 +6,15 @@ using System.Threading;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Driver;
-using ch.AlraBex.Lantaria.Common.Driver.Dynamics.Conditioning;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Driver.Commands;
-using ch.AlraBex.Lantaria.Hardware.Vm600.Messaging;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.Threading.DedicatedThreads;
 using ch.AlraBex.Lantaria.Vm600.Cpu.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Cpu.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Cpu.Discovery;
-using ch.AlraBex.Lantaria.Vm600.Hardware;
-using ch.AlraBex.Lantaria.Vm600.Hardware.Vm600.Messaging;
-using ch.AlraBex.Lantaria.Vm600.Modules.Base.Cpu;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Cpu;
-using ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService.UpdateNetworkSettings;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.V2;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.V2.Ping;
 using ch.AlraBex.Lantaria.Xnp;
@@ -131,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Cpu
 		public static CompatibilityResult GetCompatibilityResult( IXnpSocket socket )
 		{
 			var compatibilityResult = new CompatibilityResult();
-			global::ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService.GetDeviceInfo.GetDeviceInfo.Execute( socket, ref compatibilityResult );
+			global::ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService.GetDeviceInfo.GetDeviceInfo.Execute( socket, out compatibilityResult );
 			return compatibilityResult;
 		}
 
@@ -387,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Cpu
 						// The read status is fixed at construction, so when it is anything other
 						// than Read the driver raises ConfigurationChanged once after the first
 						// successful connection and then ends its thread instead of pinging.
-						if( _configurationReadStatus != ConfigurationReadStatus.Read )
+						if( _configurationReadStatus != ConfigurationReadStatus.ReadFromRemoteDevice )
 						{
 							_logger.Debug( Name + ": configuration of device " + _cpuDevice!.SerialNumber + " changed" );
 

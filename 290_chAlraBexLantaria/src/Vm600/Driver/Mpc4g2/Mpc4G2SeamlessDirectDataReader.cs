@@ -5,16 +5,13 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
-using ch.AlraBex.Lantaria.DataPersistence;
-using ch.AlraBex.Lantaria.DataPersistence.DatabaseExceptions;
-using ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
-using ch.AlraBex.Lantaria.Xnp.VolatileMemory;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {
     /// <summary>
@@ -65,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
                 InitializeEntityControllerEvents();
                 // One counter instance per device, named from the device name through the shared
                 // instance name pattern.
-                DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4e Reader Data Items Written per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+                DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4e Reader Data Items Written per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
             }
 
             #endregion
@@ -103,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 
             // A second request for tacho speed/phase data; its results are appended after the
             // waveform results in the same list.
-            response = MainService.GetDirectDataAvailability.Execute(socket, DataClassId.DirectModeTachoSpeedPhase, tachoChannels, Device.Name);
+            response = MainService.GetDirectDataAvailability.Execute(socket, DataClassId.DirectModeTacho, tachoChannels, Device.Name);
             result.AddRange(response.Where(r => r.StatusId == 1 && (r.To.Time.Ticks - r.From.Time.Ticks) > 0).Select(a => new DirectDataAvailability(a.From, a.To, a.ChannelId)));
 
             return result;
@@ -122,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
         /// </summary>
         protected override IEnumerable<XnpMessage> GetTachoDirectData(IXnpSocket socket, XnpDateTime timestamp, TimeSpan duration, byte channelId)
         {
-            return MainService.GetDirectData.Execute(socket, DataClassId.DirectModeTachoSpeedPhase, timestamp, duration, channelId, Device.Name);
+            return MainService.GetDirectData.Execute(socket, DataClassId.DirectModeTacho, timestamp, duration, channelId, Device.Name);
         }
 
         #endregion

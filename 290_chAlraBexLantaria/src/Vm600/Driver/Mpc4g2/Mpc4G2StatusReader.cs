@@ -1,7 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.DataPersistence;
-using ch.AlraBex.Lantaria.DataPersistence.DatabaseExceptions;
-using ch.AlraBex.Lantaria.DataPersistence.Exceptions;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
@@ -9,9 +6,8 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.DataPersistence.Excepions;
-using ch.AlraBex.Lantaria.Xnp.VolatileMemory;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 {
     /// <summary>
@@ -32,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
             public Mpc4G2StatusReader(IDevice device, TimeSpan dataRate, IXnpStatusDataParser statusDataParser)
                 : base(device, dataRate, statusDataParser)
             {
-                StatusItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Reader Status Items Written by Driver per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+                StatusItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Reader Status Items Written by Driver per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
             }
 
             public override void Dispose()
@@ -52,14 +48,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2
 
             protected override string GetDataPacketDescription(IXnpSocket socket)
             {
-                return MainService.GetPacketDescription.Execute(socket, DataClassId.StatusData, Device.Name);
+                return MainService.GetPacketDescription.Execute(socket, DataClassId.Status, Device.Name);
             }
 
             protected override IEnumerable<XnpMessage> GetData(IXnpSocket socket)
             {
                 // Requests status data with a zero argument and the shared MinValue timestamp
                 // list.
-                return MainService.GetData.Execute(socket, DataClassId.StatusData, 0, _timestamps, Device.Name);
+                return MainService.GetData.Execute(socket, DataClassId.Status, 0, _timestamps, Device.Name);
             }
         }
 }

@@ -10,34 +10,25 @@ using ch.AlraBex.Lantaria.Configuration.Events;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Configuration.Channel;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
-using ch.AlraBex.Lantaria.Vm600.Core.XnpService;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Data;
-using ch.AlraBex.Lantaria.Vm600.Service;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using ch.AlraBex.Lantaria.Xmc;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Common;
-using ch.AlraBex.Lantaria.Common.Branding;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.DataPoints;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Connection;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Firmware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
 using ch.AlraBex.Lantaria.Common.Driver;
 using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
-using ch.AlraBex.Lantaria.Common.Driver.ConnectionControl;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
+using DataAvailability = ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataAvailability;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {
   public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider

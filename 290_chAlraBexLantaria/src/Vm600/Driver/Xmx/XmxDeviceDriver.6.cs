@@ -5,19 +5,13 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Driver;
-using ch.AlraBex.Lantaria.Common.Driver.Acquisition;
-using ch.AlraBex.Lantaria.Common.Driver.Action;
-using ch.AlraBex.Lantaria.Common.Driver.DProviders;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Acquisition;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Bases;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
-using ch.AlraBex.Lantaria.Vm600.Xmx.Driver.Xmx.Common;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 
@@ -33,7 +27,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     /// method returns a snapshot of that whole list. So entries added by earlier calls are returned
     /// again unless something else clears the list.
     /// </summary>
-    protected override ILantariaDataItem[] ReadData(DateTime from, DateTime to, IEnumerable<IDataEntity> availableEntities)
+    protected ILantariaDataItem[] ReadData(DateTime from, DateTime to, IEnumerable<IDataEntity> availableEntities)
     {
         // Entities that are not XmxDataEntity are dropped here. An empty input yields no groups
         // and returns whatever _dataItems already holds.

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
-using ch.AlraBex.Zalveria.Diagnostics.PerformanceMonitoring;
-using ch.AlraBex.Zalveria.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Entities.ReferenceManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
@@ -18,21 +15,20 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Configuration.Utils.Diagnostics.ConfigurationTrace;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+using ch.AlraBex.Lantaria.Xmc.Driver;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Configuration;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 {
 	/// <summary>
@@ -72,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 		private MonitoredThread _monitorEndPointThread;
 		private CancellationTokenSource _threadsCancellationTokenSource;
 		private TimeSpan _minimumDataRate;
-		private XmxDirectModeWaveformDataParser _directModeWaveformDataParser;
+		private XmxWaveformDataPacket _directModeWaveformDataParser;
 		private XmxAuxiliaryProcessingManager _auxiliaryProcessingManager;
 		private XmxClockConverter _xmxClockConverter;
 #endregion
@@ -481,7 +477,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 
 		public IEventsReader GetEventsReader(IDevice device, IDataProviderEntityControllersProvider dataProviderEntityControllers)
 		{
-			return new XmxEventsReader(device, _eventPollingRate, dataProviderEntityControllers);
+			return new EventsReader(device, _eventPollingRate, dataProviderEntityControllers);
 		}
 		/// <summary>
 		/// Try to generate the given socket. If the socket already exists, it closes and reopens it.

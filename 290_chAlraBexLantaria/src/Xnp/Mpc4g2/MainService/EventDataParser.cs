@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Events;
 using ch.AlraBex.Lantaria.Driver;
-using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Driver;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Vm600.Events;
 using ch.AlraBex.Lantaria.Vm600.Extension;
@@ -21,9 +20,8 @@ using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Xnp.PacketDescription;
 
-using BaseResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base.Resources;
+using BaseResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Base;
 
 namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
 {
@@ -212,13 +210,13 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
             // Channel ids 1 to 4 map to dynamic inputs A to D, and 5 to 6 map to auxiliary inputs
             // E and F. These are the numbers that appear in the first argument byte. Channels that
             // are not configured are left out, so events for them are dropped.
-            AddIfNotNull(_channelsById, (byte)1, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputA));
-            AddIfNotNull(_channelsById, (byte)2, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputB));
-            AddIfNotNull(_channelsById, (byte)3, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputC));
-            AddIfNotNull(_channelsById, (byte)4, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputD));
+            AddIfNotNull(_channelsById, (byte)1, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput1));
+            AddIfNotNull(_channelsById, (byte)2, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput2));
+            AddIfNotNull(_channelsById, (byte)3, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput3));
+            AddIfNotNull(_channelsById, (byte)4, dynamicInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.DynInput4));
 
-            AddIfNotNull(_channelsById, (byte)5, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputE));
-            AddIfNotNull(_channelsById, (byte)6, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.InputF));
+            AddIfNotNull(_channelsById, (byte)5, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput1));
+            AddIfNotNull(_channelsById, (byte)6, auxiliaryInputChannels.FirstOrDefault(c => c.InputId == Mpc4g2InputId.AuxInput2));
         }
 
         #endregion
@@ -977,7 +975,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
                 // byte, so only byte 1 matters. Bytes 2A 01 give severity 0x2A.
                 var severity = (SeverityLevel)(byte)BitConverter.ToUInt16(argumentArray, 1);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.SeverityChanged.Id),
-                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName() });
+                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName(false) });
 
                 return true;
             }
@@ -995,7 +993,7 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
                 // This decodes the same way as a severity change, keeping only byte 1.
                 var severity = (SeverityLevel)(byte)BitConverter.ToUInt16(argumentArray, 1);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.CmAlarm.Id),
-                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName() });
+                    convertedOccurrenceTimestamp, new[] { channelName, severity.GetName(false) });
 
                 return true;
             }

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
-using ch.AlraBex.Lantaria.Utils;
 using System;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
@@ -14,6 +13,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Mpc4g2Standard;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using System.Threading;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Mpc4g2Standard
 {
     /// <summary>

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.DataPersistence;
-using ch.AlraBex.Lantaria.DataPersistence.Exceptions;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
-using ch.AlraBex.Lantaria.DataPersistence.Excepions;
-using ch.AlraBex.Lantaria.Xnp.VolatileMemory;
 
+using MainService = ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Readers
 {
     /// <summary>
@@ -35,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.Readers
         {
             // Counter instance per device, named from the device name through the shared instance
             // name pattern.
-            DataItemsWrittenPerSecondPerformanceCounter = DriverPerformanceCounters.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Device Reader Status Items Written by Driver per Second", String.Format(DriverPerformanceCounters.CounterInstanceNamePattern, device.Name));
+            DataItemsWrittenPerSecondPerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterCreator.CreateCounterInstance("LANTARIA MPC4 Series 2 Device Reader Status Items Written by Driver per Second", String.Format(ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.IPerfCounter.CounterInstanceNamePattern, device.Name));
         }
 
         protected override string GetDataPacketDescription(IXnpSocket socket)

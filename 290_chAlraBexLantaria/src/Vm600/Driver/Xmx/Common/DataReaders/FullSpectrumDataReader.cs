@@ -10,16 +10,16 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
 {
-    using Lantaria.Common.Configuration.DataEntities;
-    using Lantaria.Common.Configuration.Hardware;
-    using Lantaria.Torleto.Xnp;
-    using Vm600.Xmx.Configuration;
-    using Vm600.Xmx.Data;
+    using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+    using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+    using ch.AlraBex.Lantaria.Xmc.Xnp;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+    using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 
     internal class FullSpectrumDataReader : DataReader
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FullSpectrumDataReader));
-        private readonly SpectrumDataReader _spectrumDataReader;
+        private readonly XmxSpectrumDataReader _spectrumDataReader;
         private readonly IDevice _device;
         public override string Name => "Full Spectrum Data Reader";
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
         readonly Dictionary<XmxFullSpectrumDataEntity, DateTime> _lastTimestampsGotByEntity = new Dictionary<XmxFullSpectrumDataEntity, DateTime>();
         readonly Dictionary<byte, IEnumerable<Tuple<DateTime, XmxDataItem>>> _dataGotByChannel = new Dictionary<byte, IEnumerable<Tuple<DateTime, XmxDataItem>>>();
 
-        public FullSpectrumDataReader(SpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
+        public FullSpectrumDataReader(XmxSpectrumDataReader spectrumDataReader, IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
             _spectrumDataReader = spectrumDataReader;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Xnp;
-using ch.AlraBex.Lantaria.Xmc.Xnp.V2.XmxXnp;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -13,24 +12,16 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.Xnp.V2;
 using ch.AlraBex.Lantaria.Logging;
-using ch.AlraBex.Lantaria.Common.Events;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
-using ch.AlraBex.Lantaria.Vm600.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Vm600.Common.Configuration.Items.Data.SerializationForDevice;
-using ch.AlraBex.Lantaria.Vm600.Common.Exceptions;
-using ch.AlraBex.Lantaria.Vm600.Common.Xnp.Xmx;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration.Xnp.V2;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Configuration;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.XnpParsing;
-using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Exceptions;
 using System.Buffers;
 using static System.Math;
 using System.Diagnostics.CodeAnalysis;
 using PerformanceCounter = ch.AlraBex.Lantaria.Vm600.Driver.Acquisition.PerformanceCounter.PerformanceCounter;
 
+using ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandProcessors;
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
 
 /// <summary>
@@ -71,7 +62,7 @@ internal class XmxSpectrumDataReader : DataReader
 
   private readonly IPerformanceCounter _spectrumDataItemWrittenPerSecond;
 
-  private readonly XmxSpectrumDataParser _dataParser;
+  private readonly SpectrumPacketParser _dataParser;
 
   #endregion
 
@@ -101,7 +92,7 @@ internal class XmxSpectrumDataReader : DataReader
     _device = device;
     // The parser is built before the loop below because its EntityReferences decide which channels
     // and buffers exist.
-    _dataParser = new XmxSpectrumDataParser(_device);
+    _dataParser = new SpectrumPacketParser(_device);
 
     //Controllers
     foreach (var entityControllerReference in _dataParser.EntityReferences)

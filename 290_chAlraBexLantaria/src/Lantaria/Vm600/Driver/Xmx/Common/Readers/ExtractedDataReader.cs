@@ -1,23 +1,23 @@
-using Lantaria.Vm600.Xmx;
-using Lantaria.Vm600.Xmx.Configuration;
-using Lantaria.Vm600.Xmx.Data;
-using Lantaria.Configuration.Utils.DataHandling;
-using Lantaria.Common.Configuration;
-using Lantaria.Common.Configuration.DataEntities;
-using Lantaria.Common.Configuration.Hardware;
-using Lantaria.Common.Configuration.Items;
-using Lantaria.Common.Driver;
+using ch.AlraBex.Lantaria.Vm600.Xmx;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Driver;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Lantaria.Torleto.Xnp.V2;
-using Lantaria.Melnotec;
-using Lantaria.Melnotec.DeviceDriver;
-using Lantaria.Vm600.Xnp;
-using Lantaria.Torleto.Xnp;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
+using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
+using ch.AlraBex.Lantaria.Vm600.Xnp;
+using ch.AlraBex.Lantaria.Xmc.Xnp;
 
-namespace Lantaria.Vm600.Driver.Xmx.Common.Readers
+namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
 {
     /// <summary>
     /// Reads extracted measurement values and keeps the last 60 per active automatic entity in a
@@ -27,7 +27,7 @@ namespace Lantaria.Vm600.Driver.Xmx.Common.Readers
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private const int NUMBER_OF_EXTRACTED_DATA_BUFFERED = 60;
-        private readonly DataParser _dataParser;
+        private readonly XmxExtractedDataParser _dataParser;
         private readonly Dictionary<ILantariaEntityIdentifier, RingBuffer<Tuple<DateTime, XmxStaticDataItem>>> _extractedDataBuffers = new();
         /// <summary>
         /// Recursion is allowed so a thread that already holds the lock can take it again without
@@ -60,7 +60,7 @@ namespace Lantaria.Vm600.Driver.Xmx.Common.Readers
         public ExtractedDataReader(IDevice device, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(device, dataRate)
         {
-            _dataParser = new DataParser(device, dataProviderEntityControllersProvider);
+            _dataParser = new XmxExtractedDataParser(device, dataProviderEntityControllersProvider);
             // Only active entities in automatic measurement mode get buffers. An item for any
             // other entity would make the buffer lookup during reading throw.
             _entities = device.GetEntities<XmxStaticDomainDataEntity>().Values.Union(device.GetEntities<XmxSMaxStaticDataEntity>().Values.OfType<XmxDataEntity>()).
