@@ -18,6 +18,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 				{ XmcPhasorDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Phasor, new XmcPhasorDataFilesReaderBuilder() } } },
 				{ XmcFrequencyLineDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.FrequencyLine, new XmcFrequencyLineDataFileBuilder() } } },
 				{ XmcCartesianPairDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Cartesian, new XmcCartesianPairDataFileReaderBuilder() } } },
+				{ XmcSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Spectrum, new XmcSpectrumDataFilesReaderBuilder() } } },
+				{ XmcFullSpectrumDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Spectrum, new XmcFullSpectrumDataFilesReaderBuilder() } } },
+				{ XmcOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Orbit, new XmcOrbitDataFilesReaderBuilder() } } },
 				{ XmcFilteredOrbitDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>() { { DataType.Orbit, new XmcFilteredOrbitDataFilesReaderBuilder() } } },
 				{
 					XmcWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.Identifier, new Dictionary<DataType, IHdDataFilesReaderBuilder>()

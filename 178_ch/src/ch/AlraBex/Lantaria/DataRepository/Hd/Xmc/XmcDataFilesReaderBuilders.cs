@@ -29,4 +29,31 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		protected override DataFileCounterConstructor CounterConstructor { get; } =
 			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new XmcWaveformDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
 	}
+
+	internal sealed class XmcSpectrumDataFilesReaderBuilder : HdDataFilesReaderBuilder<XmcSpectrumDataEntity>
+	{
+		protected override DataFileReaderConstructor ReaderConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => new XmcSpectrumDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
+
+		protected override DataFileCounterConstructor CounterConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new XmcSpectrumDataFilesCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+	}
+
+	internal sealed class XmcFullSpectrumDataFilesReaderBuilder : HdDataFilesReaderBuilder<XmcFullSpectrumDataEntity>
+	{
+		protected override DataFileReaderConstructor ReaderConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => new XmcFullSpectrumDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
+
+		protected override DataFileCounterConstructor CounterConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new XmcWaveformPairDataFileCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+	}
+
+	internal sealed class XmcOrbitDataFilesReaderBuilder : HdDataFilesReaderBuilder<XmcOrbitDataEntity>
+	{
+		protected override DataFileReaderConstructor ReaderConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => new XmcOrbitDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
+
+		protected override DataFileCounterConstructor CounterConstructor { get; } =
+			(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new XmcWaveformPairDataFileCounter(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
+	}
 }

@@ -9,8 +9,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		public static readonly IHdDataFileDefinition FileDefinition =
 			new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
 				XmcDataRepositoryContentIdentifierProvider.XmcFullSpectrumDataRepositoryContentIdentifier,
-				XmcGlobalProvider.PackageId, DataType.Spectrum, new Version(1, 0),
-				XmcFullSpectrumDataFileRowWriter.RowSize, nameof(XmcFullSpectrumDataFileDefinition),
+				XmcGlobalProvider.PackageId, DataType.Spectrum, XmcWaveformPairDataFile.FileVersion,
+				XmcWaveformPairDataFile.RowSize, nameof(XmcFullSpectrumDataFileDefinition),
 				new[] { typeof(XmcFullSpectrumDataEntity) });
 	}
 }

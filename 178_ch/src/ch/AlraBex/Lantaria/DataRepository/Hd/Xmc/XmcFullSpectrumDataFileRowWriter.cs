@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 	{
 		public static readonly int RowSize = sizeof(long)
 											 + sizeof(int)
-											 + sizeof(int)
 											 + sizeof(float)
 											 + sizeof(bool)
 											 + 2 * sizeof(float)
@@ -31,7 +30,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			HdDataFileHeaderInformationWithDataFormat.WriteHeaderAdditionalPart(binaryWriter, dataFileOptions.DataFormat, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max);
 		}
 
-		public static int Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeDataBinaryWriter, IHdDataFileOptions dataFileOptions, DateTime timeStamp, float[] xSpectrumValue, float[] ySpectrumValue, int xIndexOfMaximumAmplitude, int dimension, float overallValue, bool hasKnownFilter, float filterCutOffLowFrequency, float filterCutOffHighFrequency, long hardwareSampleRate, long bufferTime, float angle, float xAmplification, float yAmplification, float scaleMin, float scaleMax, float speed, int channelPositionInGroup, uint dataState, uint y3Index, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
+		public static int Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeDataBinaryWriter, IHdDataFileOptions dataFileOptions, DateTime timeStamp, float[] xSpectrumValue, float[] ySpectrumValue, int samplingMode, float bandwidth, bool hasSpeed, float startSpeedValue, float endSpeedValue, long startDeltaTime, long endDeltaTime, float startSamplingFrequency, float endSamplingFrequency, float startDcValue, float endDcValue, float startCmvValue, float endCmvValue, int pointCountPerRotation, uint xDataFlags, uint yDataFlags, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
 		{
 			bool isScaledValueClippedUp;
 			switch (dataFileOptions.DataFormat)
@@ -41,15 +40,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 					sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, ySpectrumValue);
 					break;
 				case HdDataFormat.ScaledUInt16:
-					sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, xSpectrumValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out isScaledValueClippedUp);
+					sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, xSpectrumValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out isScaledValueClippedUp);
 					if (isScaledValueClippedUp)
 					{
-						dataState |= 0x10000000u;
+						xDataFlags |= 0x10000000u;
 					}
-					sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, ySpectrumValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out isScaledValueClippedUp);
+					sizeOfWrittenVariableSizeData += HdHelper.SerializeFloatToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, ySpectrumValue, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out isScaledValueClippedUp);
 					if (isScaledValueClippedUp)
 					{
-						dataState |= 0x10000000u;
+						yDataFlags |= 0x10000000u;
 					}
 					break;
 				default:
@@ -57,23 +56,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			}
 
 			HdHelper.SerializeDateTime(binaryWriter, timeStamp);
-			binaryWriter.Write(xIndexOfMaximumAmplitude);
-			binaryWriter.Write(dimension);
-			binaryWriter.Write(overallValue);
-			binaryWriter.Write(hasKnownFilter);
-			binaryWriter.Write(filterCutOffLowFrequency);
-			binaryWriter.Write(filterCutOffHighFrequency);
-			binaryWriter.Write(hardwareSampleRate);
-			binaryWriter.Write(bufferTime);
-			binaryWriter.Write(angle);
-			binaryWriter.Write(xAmplification);
-			binaryWriter.Write(yAmplification);
-			binaryWriter.Write(scaleMin);
-			binaryWriter.Write(scaleMax);
-			binaryWriter.Write(speed);
-			binaryWriter.Write(channelPositionInGroup);
-			binaryWriter.Write(dataState);
-			binaryWriter.Write(y3Index);
+			binaryWriter.Write(samplingMode);
+			binaryWriter.Write(bandwidth);
+			binaryWriter.Write(hasSpeed);
+			binaryWriter.Write(startSpeedValue);
+			binaryWriter.Write(endSpeedValue);
+			binaryWriter.Write(xDataFlags);
+			binaryWriter.Write(yDataFlags);
+			binaryWriter.Write(startDeltaTime);
+			binaryWriter.Write(endDeltaTime);
+			binaryWriter.Write(startSamplingFrequency);
+			binaryWriter.Write(endSamplingFrequency);
+			binaryWriter.Write(startDcValue);
+			binaryWriter.Write(endDcValue);
+			binaryWriter.Write(startCmvValue);
+			binaryWriter.Write(endCmvValue);
+			binaryWriter.Write(pointCountPerRotation);
 			binaryWriter.Write(variableSizeDataStreamPosition);
 
 			return RowSize;

@@ -9,8 +9,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		public static readonly IHdDataFileDefinition FileDefinition =
 			new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
 				XmcDataRepositoryContentIdentifierProvider.XmcOrbitDataRepositoryContentIdentifier,
-				XmcGlobalProvider.PackageId, DataType.Orbit, new Version(1, 0),
-				XmcOrbitDataFileRowWriter.RowSize, nameof(XmcOrbitDataFileDefinition),
+				XmcGlobalProvider.PackageId, DataType.Orbit, XmcWaveformPairDataFile.FileVersion,
+				XmcWaveformPairDataFile.RowSize, nameof(XmcOrbitDataFileDefinition),
 				new[] { typeof(XmcOrbitDataEntity) });
 	}
 }

@@ -9,8 +9,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 		public static readonly IHdDataFileDefinition FileDefinition =
 			new HdDataFileDefinition(HdFileHeaderInformationProvider.DataFileHeaderInformationWithDataFormat,
 				XmcDataRepositoryContentIdentifierProvider.XmcSpectrumDataRepositoryContentIdentifier,
-				XmcGlobalProvider.PackageId, DataType.Spectrum, new Version(1, 0),
-				XmcSpectrumDataFileRowWriter.RowSize, nameof(XmcSpectrumDataFileDefinition),
+				XmcGlobalProvider.PackageId, DataType.Spectrum, XmcSpectrumDataFile.FileVersion,
+				XmcSpectrumDataFile.RowSize, nameof(XmcSpectrumDataFileDefinition),
 				new[] { typeof(XmcSpectrumDataEntity) });
 	}
 }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			HdDataFileHeaderInformationWithDataFormat.WriteHeaderAdditionalPart(binaryWriter, dataFileOptions.DataFormat, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max);
 		}
 
-		public static int Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeDataBinaryWriter, IHdDataFileOptions dataFileOptions, DateTime timeStamp, bool hasChannelDisplayProperties, float[] values, int overSampling, int computationMode, float acquisitionFrequency, bool gapCurrentValueOverrange, float gapCurrentValue, float filteredGap, long mostSignificantPeakFrequency, long mostSignificantPeakAmpLogRange, float mostSignificantPeakAmplitude, float filteredMostSignificantPeakAmplitude0, float filteredMostSignificantPeakAmplitude1, float filteredMostSignificantPeakAmplitude2, float filteredMostSignificantPeakLogRange0, float filteredMostSignificantPeakLogRange1, int lineSpacing, uint sampleCount, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
+		public static int Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeDataBinaryWriter, IHdDataFileOptions dataFileOptions, DateTime timeStamp, bool hasPhase, float[] values, int sourceWaveformSize, int samplingMode, float bandwidth, bool hasSpeed, float startSpeedValue, float endSpeedValue, long startDeltaTime, long endDeltaTime, float startSamplingFrequency, float endSamplingFrequency, float startDcValue, float endDcValue, float startCmvValue, float endCmvValue, int pointCountPerRotation, uint dataFlags, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
 		{
 			switch (dataFileOptions.DataFormat)
 			{
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 					sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatArrayAndLength(variableSizeDataBinaryWriter, values);
 					break;
 				case HdDataFormat.ScaledUInt16:
-					if (hasChannelDisplayProperties)
+					if (hasPhase)
 					{
 						sizeOfWrittenVariableSizeData = HdHelper.SerializeFloatWithPhaseToScaledUInt16ArrayAndLength(variableSizeDataBinaryWriter, values, dataFileOptions.ScaleRange.Min, dataFileOptions.ScaleRange.Max, out _);
 					}
@@ -54,23 +54,23 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			}
 
 			HdHelper.SerializeDateTime(binaryWriter, timeStamp);
-			binaryWriter.Write(hasChannelDisplayProperties);
-			binaryWriter.Write(overSampling);
-			binaryWriter.Write(computationMode);
-			binaryWriter.Write(acquisitionFrequency);
-			binaryWriter.Write(gapCurrentValueOverrange);
-			binaryWriter.Write(gapCurrentValue);
-			binaryWriter.Write(filteredGap);
-			binaryWriter.Write(mostSignificantPeakFrequency);
-			binaryWriter.Write(mostSignificantPeakAmpLogRange);
-			binaryWriter.Write(mostSignificantPeakAmplitude);
-			binaryWriter.Write(filteredMostSignificantPeakAmplitude0);
-			binaryWriter.Write(filteredMostSignificantPeakAmplitude1);
-			binaryWriter.Write(filteredMostSignificantPeakAmplitude2);
-			binaryWriter.Write(filteredMostSignificantPeakLogRange0);
-			binaryWriter.Write(filteredMostSignificantPeakLogRange1);
-			binaryWriter.Write(lineSpacing);
-			binaryWriter.Write(sampleCount);
+			binaryWriter.Write(samplingMode);
+			binaryWriter.Write(bandwidth);
+			binaryWriter.Write(hasSpeed);
+			binaryWriter.Write(startSpeedValue);
+			binaryWriter.Write(endSpeedValue);
+			binaryWriter.Write(dataFlags);
+			binaryWriter.Write(startDeltaTime);
+			binaryWriter.Write(endDeltaTime);
+			binaryWriter.Write(startSamplingFrequency);
+			binaryWriter.Write(endSamplingFrequency);
+			binaryWriter.Write(startDcValue);
+			binaryWriter.Write(endDcValue);
+			binaryWriter.Write(startCmvValue);
+			binaryWriter.Write(endCmvValue);
+			binaryWriter.Write(pointCountPerRotation);
+			binaryWriter.Write(sourceWaveformSize);
+			binaryWriter.Write(hasPhase);
 			binaryWriter.Write(variableSizeDataStreamPosition);
 
 			return RowSize;

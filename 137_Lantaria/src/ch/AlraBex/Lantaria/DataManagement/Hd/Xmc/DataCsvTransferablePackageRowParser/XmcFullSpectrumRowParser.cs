@@ -210,7 +210,6 @@ internal class XmcFullSpectrumRowParser : IDataCsvTransferablePackageRowParser
             timeStamp,
             xa,
             ya,
-            xIndexOfMaximumAmplitude,
             dimension,
             overallValue,
             hasKnownFilter,
