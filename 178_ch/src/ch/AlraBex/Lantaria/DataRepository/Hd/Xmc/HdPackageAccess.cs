@@ -35,7 +35,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 			{
 				{ XmcScalarDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcScalarDataFilesWriter(a, l, m, c, id, o, ng) },
 				{ XmcPhasorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcPhasorDataFilesWriter(a, l, m, c, id, o, ng) },
-				{ XmcWaveformDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcWaveformDataFilesWriter(a, l, m, c, id, o, ng) }
+				{ XmcWaveformDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcWaveformDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcVectorDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcVectorDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcFrequencyLineDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcFrequencyLineDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcCartesianPairDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcCartesianPairDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcSpectrumDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcSpectrumDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcFullSpectrumDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcFullSpectrumDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcOrbitDataFilesWriter(a, l, m, c, id, o, ng) },
+				{ XmcFilteredOrbitDataFileDefinition.FileDefinition, (a, l, m, c, id, o, ng) => new XmcFilteredOrbitDataFilesWriter(a, l, m, c, id, o, ng) }
 			};
 
 			this.AvailableDataFilesDefinitionByDataType = new Dictionary<DataType, IEnumerable<IHdDataFileDefinition>>()
