@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::LLNVRLSAHI.VJUEIGPYOS(37772), typeof(CommonResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(37772), typeof(CommonResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform {
         /// </summary>
         public static string InvalidRemoteAccessPermissionText {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(37890), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(37890), resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform {
         /// </summary>
         public static string InvalidRemoteAccessPermissionTitle {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(38112), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38112), resourceCulture);
             }
         }
     }

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
     /// <summary>
     /// Warns about data files that cannot be updated, offers a backup, then runs the update with a
     /// progress dialog.

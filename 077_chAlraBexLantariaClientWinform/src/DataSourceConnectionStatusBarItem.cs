@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
   /// <summary>
   /// A bar item for the data source connection status.
   /// </summary>

@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
   /// <summary>
   /// Manages the application switch to fullscreen mode and its return.
   /// </summary>

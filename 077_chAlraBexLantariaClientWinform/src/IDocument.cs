@@ -1,5 +1,4 @@
 using System;
-using ch.AlraBex.Cls.Core;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
 

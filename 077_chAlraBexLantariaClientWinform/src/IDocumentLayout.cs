@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Cls.Core;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
-using ch.AlraBex.Lantaria.Diagnostics;
 using ch.AlraBex.Lantaria.Print;
 
 namespace ch.AlraBex.Lantaria.Client.Winform

@@ -2,7 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision;
-using ch.AlraBex.Lantaria.Diagnostics;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {

@@ -4,11 +4,9 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using Aethon.IO;
-using ch.AlraBex.Persistance;
 using ch.AlraBex.Lantaria.FileVersionManagement;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Persistance.Engine.Default;
 using Rebex.IO.Compression;
 
 namespace ch.AlraBex.Lantaria.Client.Winform;

@@ -73,13 +73,13 @@ internal class ResourceDecryptor
             {
                 output.Position = 0;
                 MemoryStream decompressed = new System.IO.MemoryStream();
-                LLNVRLSAHO.VJUEIGPYPO(output, decompressed);
+                HiddenResourceStream.Unpack(output, decompressed);
                 output = decompressed;
             }
         }
         else if (flags == 1)
         {
-            LLNVRLSAHO.VJUEIGPYPO(reader.BaseStream, output);
+            HiddenResourceStream.Unpack(reader.BaseStream, output);
         }
         else
         {

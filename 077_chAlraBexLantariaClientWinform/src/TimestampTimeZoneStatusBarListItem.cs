@@ -11,6 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
   /// <summary>
   /// A status bar list item for the timestamp time zone.
   /// </summary>
@@ -104,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
           TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone = timeZoneEntry.TimestampTimeZone;
           // Only a Site choice carries a specific zone; UTC and Local use the zone the manager
           // resolves.
-          if (timeZoneEntry.TimestampTimeZone == TimestampTimeZone.Site)
+          if (timeZoneEntry.TimestampTimeZone == TimestampTimeZone.SiteTime)
           {
             TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = timeZoneEntry.TimeZoneInfo;
           }
@@ -139,8 +140,8 @@ namespace ch.AlraBex.Lantaria.Client.Winform
       Populate();
       // Site without a current zone is looked up like UTC or Local, with a null TimeZoneInfo, so
       // it matches no site entry and the caption is left as it is.
-      var timestampTimeZoneEntry = (TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone == TimestampTimeZone.Site) && (TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo != null)
-        ? new TimeZoneEntry(TimestampTimeZone.Site, TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo)
+      var timestampTimeZoneEntry = (TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone == TimestampTimeZone.SiteTime) && (TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo != null)
+        ? new TimeZoneEntry(TimestampTimeZone.SiteTime, TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo)
         : new TimeZoneEntry(TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone);
       if (m_stringListDictionary.TryGetValue(timestampTimeZoneEntry, out var newCaption))
       {
@@ -154,17 +155,17 @@ namespace ch.AlraBex.Lantaria.Client.Winform
       m_stringListDictionary.Clear();
 
       // UTC is passed an empty offset, so the formatted text carries no offset.
-      var comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.Utc.ToLocalizedString(), string.Empty);
-      m_stringListDictionary.Add(new TimeZoneEntry(TimestampTimeZone.Utc), comboBoxItemText);
+      var comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.UtcTime.ToLocalizedString(), string.Empty);
+      m_stringListDictionary.Add(new TimeZoneEntry(TimestampTimeZone.UtcTime), comboBoxItemText);
 
-      comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.Local.ToLocalizedString(),
-        TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.Local).GetUtcOffsetText(true));
-      m_stringListDictionary.Add(new TimeZoneEntry(TimestampTimeZone.Local), comboBoxItemText);
+      comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.LocalComputerTime.ToLocalizedString(),
+        TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.LocalComputerTime).GetUtcOffsetText(true));
+      m_stringListDictionary.Add(new TimeZoneEntry(TimestampTimeZone.LocalComputerTime), comboBoxItemText);
 
       foreach (var timeZoneInfo in TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos)
       {
-        var siteTimeZoneEntry = new TimeZoneEntry(TimestampTimeZone.Site, timeZoneInfo);
-        comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.Site.ToLocalizedString(), timeZoneInfo.GetUtcOffsetText(true));
+        var siteTimeZoneEntry = new TimeZoneEntry(TimestampTimeZone.SiteTime, timeZoneInfo);
+        comboBoxItemText = string.Format(Resources.TimestampTimeZone_ComboBoxItemText, TimestampTimeZone.SiteTime.ToLocalizedString(), timeZoneInfo.GetUtcOffsetText(true));
         // Add throws if two site zones give equal entries.
         m_stringListDictionary.Add(siteTimeZoneEntry, comboBoxItemText);
       }

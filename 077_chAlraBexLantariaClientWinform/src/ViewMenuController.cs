@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Winform.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
 	/// <summary>
 	/// Lists layouts as submenu buttons above the submenu's original items, which are captured once
 	/// and restored after every full clear.

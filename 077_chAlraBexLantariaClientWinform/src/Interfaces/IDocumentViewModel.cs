@@ -1,7 +1,4 @@
 using System;
-using ch.AlraBex.Cls.Core;
-using ch.AlraBex.Cls.Core.Concurrency;
-using ch.AlraBex.Lantaria.Client.Diagnostics;
 using ch.AlraBex.Lantaria.Client.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Winform.Interfaces

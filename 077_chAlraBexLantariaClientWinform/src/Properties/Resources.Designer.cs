@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::LLNVRLSAHI.VJUEIGPYOS(38182), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(38182), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string CheckFilterCriteria {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(38298), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(38298), resourceCulture);
             }
         }
         
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap connection_connected {
             get {
-                object obj = ResourceManager.GetObject(global::LLNVRLSAHI.VJUEIGPYOS(38794), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(38794), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap connection_disconnected {
             get {
-                object obj = ResourceManager.GetObject(global::LLNVRLSAHI.VJUEIGPYOS(38836), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(38836), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap connection_placeholder {
             get {
-                object obj = ResourceManager.GetObject(global::LLNVRLSAHI.VJUEIGPYOS(39345), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(39345), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap connection_recovering {
             get {
-                object obj = ResourceManager.GetObject(global::LLNVRLSAHI.VJUEIGPYOS(39375), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(39375), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string ConnectionStatus_AllDataSourcesConnected {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39409), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39409), resourceCulture);
             }
         }
         
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string ConnectionStatus_AllDataSourcesDisconnected {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39438), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39438), resourceCulture);
             }
         }
         
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string ConnectionStatus_DataSourcesAvailable {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39666), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39666), resourceCulture);
             }
         }
         
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string DataInterface_TooRecent {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39765), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39765), resourceCulture);
             }
         }
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string DataInterfaceConnectionStatusDisconnected {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39805), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39805), resourceCulture);
             }
         }
         
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string DataInterfaceConnectionStatusRecovering {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39819), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39819), resourceCulture);
             }
         }
         
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string DataInterfaceUpdateBackupConfirmCancelText {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39843), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39843), resourceCulture);
             }
         }
         
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string DataInterfaceUpdateBackupMessageBoxText {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39934), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39934), resourceCulture);
             }
         }
         
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string Error {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39958), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39958), resourceCulture);
             }
         }
         
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string FilterFieldEmptyText {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39944), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39944), resourceCulture);
             }
         }
         
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string FullScreeModeController_ExitFullScreeMode {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(39997), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(39997), resourceCulture);
             }
         }
         
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string FullScreeModeController_FullScreeBarName {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40011), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40011), resourceCulture);
             }
         }
         
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string HideSystemData {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40032), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40032), resourceCulture);
             }
         }
         
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap modify_plot_layout {
             get {
-                object obj = ResourceManager.GetObject(global::LLNVRLSAHI.VJUEIGPYOS(40083), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(40083), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string NoMatchesFound {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40070), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40070), resourceCulture);
             }
         }
         
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string OpenProject_ConnectionFailed {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40113), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40113), resourceCulture);
             }
         }
         
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string OpenProject_Failed {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40188), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40188), resourceCulture);
             }
         }
         
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string Print {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40163), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40163), resourceCulture);
             }
         }
         
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string PrintPreview {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40165), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40165), resourceCulture);
             }
         }
         
@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string ShowSystemData {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40214), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40214), resourceCulture);
             }
         }
 
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimeRangeSettings_MaxDurationError {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40193), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40193), resourceCulture);
             }
         }
 
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_FromDateBiggerThanToDate {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40228), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40228), resourceCulture);
             }
         }
         
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_FromTimeBiggerThanToTime {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40310), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40310), resourceCulture);
             }
         }
         
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_ToDateSmallerThanFromDate {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40320), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40320), resourceCulture);
             }
         }
         
@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_ToTimeSmallerThanFromTime {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40403), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40403), resourceCulture);
             }
         }
         
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string TimestampTimeZone_ComboBoxItemText {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40418), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40418), resourceCulture);
             }
         }
         
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Properties {
         /// </summary>
         internal static string UpdateProjectVersion {
             get {
-                return ResourceManager.GetString(global::LLNVRLSAHI.VJUEIGPYOS(40449), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(40449), resourceCulture);
             }
         }
     }

@@ -4,6 +4,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Client.Winform.Utils
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
     public class TimeRangeHelper
     {
         /// <summary>

@@ -168,16 +168,16 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Controls.SettingsPanes
             m_comboBoxEditTimeZone.Properties.Items.Clear();
 
             m_comboBoxEditTimeZone.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(
-                TimeDisplay.TimestampTimeZone.Local.ToLocalizedString(),
-                TimeDisplay.TimestampTimeZone.Local));
+                TimeDisplay.TimestampTimeZone.LocalComputerTime.ToLocalizedString(),
+                TimeDisplay.TimestampTimeZone.LocalComputerTime));
 
             m_comboBoxEditTimeZone.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(
-                TimeDisplay.TimestampTimeZone.Utc.ToLocalizedString(),
-                TimeDisplay.TimestampTimeZone.Utc));
+                TimeDisplay.TimestampTimeZone.UtcTime.ToLocalizedString(),
+                TimeDisplay.TimestampTimeZone.UtcTime));
 
             m_comboBoxEditTimeZone.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(
-                TimeDisplay.TimestampTimeZone.Device.ToLocalizedString(),
-                TimeDisplay.TimestampTimeZone.Device));
+                TimeDisplay.TimestampTimeZone.SiteTime.ToLocalizedString(),
+                TimeDisplay.TimestampTimeZone.SiteTime));
         }
 
         private void InitializeComponent()
