@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
       {
         switch (dataSources.ConnectionState)
         {
-          case DataSourcesConnectionState.Connected:
+          case DataSourcesConnectionState.AllConnected:
             Glyph = Resources.connection_connected;
             _timer.Stop();
 
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
               ? GetSingleDataSourceConnectionStatus(connectedDataSources.Single())
               : Resources.ConnectionStatus_AllDataSourcesConnected;
             break;
-          case DataSourcesConnectionState.Disconnected:
+          case DataSourcesConnectionState.NotConnected:
             Glyph = Resources.connection_disconnected;
             _timer.Stop();
 
