@@ -11,6 +11,8 @@ using Rebex.IO.Compression;
 
 namespace ch.AlraBex.Lantaria.Client.Winform;
 
+using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
+
 /// <summary>
 ///     Project file betreffende publice functions en variablen
 /// </summary>
@@ -154,7 +156,7 @@ public partial class ProjectManager : IDisposable
         }
         catch (Exception ex)
         {
-            throw new FileFormatException(Language.Client.Client.ERROR_READPROJECTCORE_MESSAGE, ex);
+            throw new FileFormatException(Resources.ERROR_READPROJECTCORE_MESSAGE, ex);
         }
     }
 
@@ -177,7 +179,7 @@ public partial class ProjectManager : IDisposable
 
         if (!ArchiveHelper.TryExtractFile(package, CORE_PROJECT_FILENAME, out stream))
         {
-            throw new FileFormatException(Language.Client.Client.ERROR_PROJECT_DOES_NOT_CONTAIN_CORE_PROJECT);
+            throw new FileFormatException(Resources.ERROR_PROJECT_DOES_NOT_CONTAIN_CORE_PROJECT);
         }
     }
 
@@ -298,7 +300,7 @@ public partial class ProjectManager : IDisposable
         }
         catch (Exception ex)
         {
-            throw new FileFormatException(Language.Client.Client.ERROR_PROJECT_CANNOT_CREATE_READON_COPY, ex);
+            throw new FileFormatException(Resources.ERROR_PROJECT_CANNOT_CREATE_READON_COPY, ex);
         }
     }
 

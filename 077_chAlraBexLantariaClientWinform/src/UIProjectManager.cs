@@ -13,6 +13,8 @@ using Rebex.IO.Compression;
 
 namespace ch.AlraBex.Lantaria.Client.Winform;
 
+using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
+
 public class UIProjectManager
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(UIProjectManager));
@@ -37,6 +39,8 @@ public class UIProjectManager
     private const string XML_ATTRIBUTE_GUI_OBJECT_TYPE = "Type";
 
     private const string CORE_PROJECT_BACKUP_FILENAME_SUFFIX = " (backup)";
+
+    private const string DOCUMENT_EXTENSION = "vmz";
 
     /// <summary>
     ///     Constructor
@@ -218,7 +222,7 @@ public class UIProjectManager
 
     private static bool CreateProjectBackup(string fileName)
     {
-        return TryCreateBackupFile(fileName, Language.Client.Client.DIALOG_FILTER_VMZ, DOCUMENT_EXTENSION);
+        return TryCreateBackupFile(fileName, Resources.DIALOG_FILTER_VMZ, DOCUMENT_EXTENSION);
     }
 
     /// <summary>
@@ -264,7 +268,7 @@ public class UIProjectManager
                 }
                 catch (Exception ex)
                 {
-                    _logger.Error(ex, $"{Language.Client.Client.ERROR_BACKUP_FAILED} '{displayFileName}'. {Language.Client.Client.MBOX_APP_CONTINUE}");
+                    _logger.Error(ex, $"{Resources.ERROR_BACKUP_FAILED} '{displayFileName}'. {Resources.MBOX_APP_CONTINUE}");
                 }
             }
         }
@@ -329,7 +333,7 @@ public class UIProjectManager
         }
         catch (Exception ex)
         {
-            throw new FileFormatException(Language.Client.Client.ERROR_CANNOT_CHECK_PROJECT_VERSION, ex);
+            throw new FileFormatException(Resources.ERROR_CANNOT_CHECK_PROJECT_VERSION, ex);
         }
 
         return true;
@@ -344,7 +348,7 @@ public class UIProjectManager
         {
             if (_barManger != null)
             {
-                RestoreLayoutGeneric(_projectManager.Archive, nonCriticalError, LAYOUTS_BAR_PROJECT_FILENAME, s => _barManger.RestoreLayoutFromStream(s), false, Language.Client.Client.ERROR_READ_PROJECT_LAYOUT);
+                RestoreLayoutGeneric(_projectManager.Archive, nonCriticalError, LAYOUTS_BAR_PROJECT_FILENAME, s => _barManger.RestoreLayoutFromStream(s), false, Resources.ERROR_READ_PROJECT_LAYOUT);
             }
 
             try
@@ -356,7 +360,7 @@ public class UIProjectManager
                 }
                 else
                 {
-                    _logger.Error(Language.Client.Client.ERROR_READ_PROJECT_GUI_OBJECTS);
+                    _logger.Error(Resources.ERROR_READ_PROJECT_GUI_OBJECTS);
                 }
             }
             catch (Exception ex)
@@ -366,7 +370,7 @@ public class UIProjectManager
 
             if (_documentManager != null)
             {
-                RestoreLayoutGeneric(_projectManager.Archive, nonCriticalError, LAYOUTS_DOCUMENT_PROJECT_FILENAME, s => _documentManager.View.RestoreLayoutFromStream(s, false), false, Language.Client.Client.ERROR_READ_PROJECT_DOCUMENT_LAYOUT);
+                RestoreLayoutGeneric(_projectManager.Archive, nonCriticalError, LAYOUTS_DOCUMENT_PROJECT_FILENAME, s => _documentManager.View.RestoreLayoutFromStream(s, false), false, Resources.ERROR_READ_PROJECT_DOCUMENT_LAYOUT);
             }
 
             return true;
@@ -473,7 +477,7 @@ public class UIProjectManager
                                 }
                                 catch (Exception ex)
                                 {
-                                    _logger.Error(ex, Language.Client.Client.ERROR_READ_PROJECT_GUI_OBJECTS);
+                                    _logger.Error(ex, Resources.ERROR_READ_PROJECT_GUI_OBJECTS);
                                 }
                             }
                         }
@@ -495,7 +499,7 @@ public class UIProjectManager
 
         if (string.IsNullOrEmpty(keyText))
         {
-            _logger.Warning(Language.Client.Client.ERROR_READ_PROJECT_GUI_OBJECT_KEY);
+            _logger.Warning(Resources.ERROR_READ_PROJECT_GUI_OBJECT_KEY);
             return;
         }
 
@@ -505,7 +509,7 @@ public class UIProjectManager
 
         if (string.IsNullOrEmpty(typeInfo))
         {
-            _logger.Warning(Language.Client.Client.ERROR_READ_PROJECT_GUI_OBJECT_TYPE);
+            _logger.Warning(Resources.ERROR_READ_PROJECT_GUI_OBJECT_TYPE);
             return;
         }
 
@@ -536,7 +540,7 @@ public class UIProjectManager
 
         if (type == null)
         {
-            _logger.Warning(Language.Client.Client.ERROR_READ_PROJECT_GUI_OBJECT_TYPE_COULD_NOT_BE_FOUND, typeInfo);
+            _logger.Warning(Resources.ERROR_READ_PROJECT_GUI_OBJECT_TYPE_COULD_NOT_BE_FOUND, typeInfo);
             return;
         }
 

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.FileVersionManagement
     /// Stores the version file as XML inside the zip, with one element per package name carrying a
     /// Version attribute.
     /// </summary>
-    public class ZipFileVersionManager : FileVersionManager
+    public partial class ZipFileVersionManager : FileVersionManager
     {
         #region Constants
 

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 		/// </summary>
 		/// <param name="timeZoneInfo">A time zone information.</param>
 		/// <param name="includeDstIndication">true for append with a DTS indication; otherwise false.</param>
-		public static string GetTimeZoneDisplayName (TimeZoneInfo timeZoneInfo, bool includeDstIndication = true)	
+		public static string GetTimeZoneDisplayName (this TimeZoneInfo timeZoneInfo, bool includeDstIndication = true)	
 		{
 			var displayName = timeZoneInfo.DisplayName;
 			// An empty display name would throw here on index 0.
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.TimeDisplay
 		/// </summary>
 		/// <param name="timeZoneInfo">A time zone information.</param>
 		/// <param name="includeDstIndication">true for append with a DTS indication; otherwise false.</param>
-		public static string GetUtcOffsetText(TimeZoneInfo timeZoneInfo, bool includeDstIndication = true)
+		public static string GetUtcOffsetText(this TimeZoneInfo timeZoneInfo, bool includeDstIndication = true)
 		{
 			var offsets = new List<TimeSpan> () { 
 				timeZoneInfo.BaseUtcOffset

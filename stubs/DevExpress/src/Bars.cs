@@ -4,7 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Painters;
@@ -225,6 +227,15 @@ namespace DevExpress.XtraBars
 			Changed?.Invoke(this, EventArgs.Empty);
 		}
 
+		public void Reset()
+		{
+			foreach (BarItemLink link in Links)
+			{
+				link.Visible = true;
+			}
+			Manager?.RefreshBars();
+		}
+
 		internal virtual ToolStripItem CreateToolStripItem(BarItemLink link)
 		{
 			Image image = ImageOptions.Image;
@@ -368,24 +379,98 @@ namespace DevExpress.XtraBars
 
 	public class BarSubItem : BarItem
 	{
+		private BarSubItemLinkCollection m_itemLinks;
+
 		public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+
+		public BarSubItemLinkCollection ItemLinks
+		{
+			get
+			{
+				if (m_itemLinks == null)
+				{
+					m_itemLinks = new BarSubItemLinkCollection(this);
+					foreach (LinkPersistInfo info in LinksPersistInfo)
+					{
+						m_itemLinks.Insert(m_itemLinks.Count, info.Item).BeginGroup = info.BeginGroup;
+					}
+				}
+				return m_itemLinks;
+			}
+		}
 
 		public void AddItem(BarItem item)
 		{
 			LinksPersistInfo.Add(new LinkPersistInfo(item));
+			m_itemLinks?.Insert(m_itemLinks.Count, item);
+		}
+
+		public void RemoveLink(BarItemLink link)
+		{
+			ItemLinks.Remove(link);
+		}
+
+		public void ClearLinks()
+		{
+			LinksPersistInfo.Clear();
+			ItemLinks.Clear();
 		}
 
 		internal override ToolStripItem CreateToolStripItem(BarItemLink link)
 		{
 			ToolStripDropDownButton button = new ToolStripDropDownButton(Caption, ImageOptions.Image) { Tag = link };
-			foreach (LinkPersistInfo info in LinksPersistInfo)
+			foreach (BarItemLink itemLink in ItemLinks)
 			{
-				if (info.Item.Visibility != BarItemVisibility.Never)
+				if (itemLink.Visible && itemLink.Item.Visibility != BarItemVisibility.Never)
 				{
-					button.DropDownItems.Add(info.Item.CreateMenuItem(new BarItemLink(null, info.Item, null)));
+					if (itemLink.BeginGroup && button.DropDownItems.Count > 0)
+					{
+						button.DropDownItems.Add(new ToolStripSeparator());
+					}
+					ToolStripItem menuItem = itemLink.Item.CreateMenuItem(itemLink);
+					menuItem.Text = itemLink.Caption;
+					button.DropDownItems.Add(menuItem);
 				}
 			}
 			return button;
+		}
+	}
+
+	public class BarSubItemLinkCollection : BarItemLinkReadOnlyCollection
+	{
+		private readonly BarSubItem m_owner;
+
+		internal BarSubItemLinkCollection(BarSubItem owner)
+		{
+			m_owner = owner;
+		}
+
+		public BarItemLink Insert(int index, BarItem item)
+		{
+			BarItemLink link = new BarItemLink(this, item, m_owner);
+			InnerList.Insert(Math.Max(0, Math.Min(index, InnerList.Count)), link);
+			item.Links.Add(link);
+			m_owner.Manager?.RefreshBars();
+			return link;
+		}
+
+		public void Remove(BarItemLink link)
+		{
+			if (InnerList.Remove(link))
+			{
+				link.Item?.Links.Remove(link);
+				m_owner.Manager?.RefreshBars();
+			}
+		}
+
+		public void Clear()
+		{
+			foreach (BarItemLink link in InnerList)
+			{
+				link.Item?.Links.Remove(link);
+			}
+			InnerList.Clear();
+			m_owner.Manager?.RefreshBars();
 		}
 	}
 
@@ -408,7 +493,13 @@ namespace DevExpress.XtraBars
 
 		public bool Visible { get; set; } = true;
 
-		public string Caption => Item?.Caption;
+		private string m_caption;
+
+		public string Caption
+		{
+			get { return m_caption ?? Item?.Caption; }
+			set { m_caption = value; }
+		}
 
 		protected virtual bool IsAllowToolTip => false;
 	}
@@ -580,9 +671,40 @@ namespace DevExpress.XtraBars
 
 		public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
 
-		public bool Visible { get; set; } = true;
+		private bool m_visible = true;
+
+		public event EventHandler VisibleChanged;
+
+		public bool Visible
+		{
+			get { return m_visible; }
+			set
+			{
+				if (m_visible == value)
+				{
+					return;
+				}
+				m_visible = value;
+				VisibleChanged?.Invoke(this, EventArgs.Empty);
+				Manager?.RefreshBars();
+			}
+		}
 
 		public Point FloatLocation { get; set; }
+
+		public void Reset()
+		{
+			foreach (BarItemLink link in m_itemLinks)
+			{
+				link.Visible = true;
+			}
+			Manager?.RefreshBars();
+		}
+
+		public void ApplyDockRowCol()
+		{
+			Manager?.RefreshBars();
+		}
 
 		public BarOptions OptionsBar { get; }
 
@@ -880,9 +1002,50 @@ namespace DevExpress.XtraBars
 			EndInit();
 		}
 
-		internal int GetNewItemId()
+		public int GetNewItemId()
 		{
 			return MaxItemId++;
+		}
+
+		public void ForceInitialize()
+		{
+			foreach (Bar bar in Bars)
+			{
+				bar.BuildLinks();
+			}
+			RefreshBars();
+		}
+
+		public void SaveLayoutToStream(Stream stream)
+		{
+			StreamWriter writer = new StreamWriter(stream, Encoding.UTF8, 1024, true);
+			foreach (Bar bar in Bars)
+			{
+				writer.WriteLine(string.Join("|", bar.BarName, bar.Visible, (int)bar.DockStyle, bar.DockRow, bar.DockCol));
+			}
+			writer.Flush();
+		}
+
+		public void RestoreLayoutFromStream(Stream stream)
+		{
+			using (StreamReader reader = new StreamReader(stream, Encoding.UTF8, false, 1024, true))
+			{
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					string[] parts = line.Split('|');
+					Bar bar = parts.Length < 5 ? null : Bars[parts[0]];
+					if (bar == null)
+					{
+						continue;
+					}
+					bar.DockStyle = (BarDockStyle)int.Parse(parts[2]);
+					bar.DockRow = int.Parse(parts[3]);
+					bar.DockCol = int.Parse(parts[4]);
+					bar.Visible = bool.Parse(parts[1]);
+				}
+			}
+			RefreshBars();
 		}
 
 		internal void RaiseItemClick(ItemClickEventArgs e)

@@ -196,6 +196,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
 		public event DocumentEventHandler DocumentAdded;
 
+		public event DocumentEventHandler EndDocking;
+
 		public DocumentManager Manager
 		{
 			get { return m_manager; }
@@ -402,6 +404,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			Documents.Add(document);
 			ShowDocument(document);
 			OnDocumentParentChanged(document);
+			EndDocking?.Invoke(this, new DocumentEventArgs(document));
 			return ActivateCore(document);
 		}
 

@@ -85,6 +85,11 @@ namespace DevExpress.XtraBars
 
 	public partial class BarItemLinkReadOnlyCollection
 	{
+		public BarItemLink Add(BarItem item)
+		{
+			return Add(item, false);
+		}
+
 		public BarItemLink Add(BarItem item, bool beginGroup)
 		{
 			BarItemLink link = BarButtonItemLink.Create(this, item);

@@ -585,6 +585,12 @@ namespace DevExpress.Utils
 	public class SuperToolTip
 	{
 		public List<BaseToolTipItem> Items { get; } = new List<BaseToolTipItem>();
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public bool FixedTooltipWidth { get; set; } = true;
+
+		public int MaxWidth { get; set; }
 	}
 }
 
