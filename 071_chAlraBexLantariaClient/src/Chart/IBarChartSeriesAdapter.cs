@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.Chart.Cartesian;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {

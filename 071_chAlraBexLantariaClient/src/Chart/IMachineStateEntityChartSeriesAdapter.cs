@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.Series.MachineState;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Chart

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
-using ch.AlraBex.Lantaria.Communication.Attributes;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {

@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     using System.Linq;
     using AxisSystem;
     using Common.Configuration.Range;
-    using Configuration.Utils.Helpers;
     using Series;
     using TimeDisplay;
 

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Events;
-using ch.AlraBex.Lantaria.Localization.Tools;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 

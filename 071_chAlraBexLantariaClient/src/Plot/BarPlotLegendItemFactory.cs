@@ -2,10 +2,8 @@
 
 using System;
 
-using ch.AlraBex.Lantaria.Client.Plot.Localization;
 using ch.AlraBex.Lantaria.Client.Series;
 
-using PlotModel;
 
 #endregion using directives
 

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Modeling;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 #region using directives
 
-using PlotModel;
 
 #endregion using directives
 

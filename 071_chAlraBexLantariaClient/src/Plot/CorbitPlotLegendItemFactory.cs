@@ -1,10 +1,8 @@
 using System;
 
-using ch.AlraBex.Lantaria.Client.Primitives.APD.PlantMachinery.Series;
 using ch.AlraBex.Lantaria.Client.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 
-using PlotModel;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -7,11 +7,9 @@ using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
-using ch.AlraBex.Lantaria.Client.Plot.Localization;
 
 using DevExpress.XtraBars;
 
-using PlotModel;
 
 #endregion
 

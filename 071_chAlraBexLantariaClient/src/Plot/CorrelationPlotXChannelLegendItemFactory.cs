@@ -4,7 +4,6 @@ using System;
 
 using ch.AlraBex.Lantaria.Client.Series;
 
-using PlotModel;
 
 #endregion using directives
 

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -1,8 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Localization.LanguageLibrary;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using System;
 using System.Collections.Generic;
 using System.Data;

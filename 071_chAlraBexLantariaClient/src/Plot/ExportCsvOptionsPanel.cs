@@ -7,8 +7,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Localization;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraEditors;
 

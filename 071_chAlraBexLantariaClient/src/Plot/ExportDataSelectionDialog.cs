@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Device.Sensors;
 using ch.AlraBex.Lantaria.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DataHandling.Export;
-using ch.AlraBex.Lantaria.Client.Series.DataHandling;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria;
 using DevExpress.XtraEditors;

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.DataHandling.Export;
 using ch.AlraBex.Lantaria.Client.Plot.DataExport;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Common.Charting;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;

@@ -1,9 +1,7 @@
 using System;
 
-using ch.AlraBex.Lantaria.Client.Primitives.APD.PlantMachinery.Series;
 using ch.AlraBex.Lantaria.Client.Series;
 
-using PlotModel;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

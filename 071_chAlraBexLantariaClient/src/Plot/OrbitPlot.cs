@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     public class OrbitPlot : Plot
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(UVWDLPEBJT.FVUPOFVXRD(18009));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(18009));
 
         private const int MAINCURSOR_COLUMNWIDTH_PX = 130;
         private const int DELTACURSOR_COLUMNWIDTH_PX = 130;
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else
                 {
-                    throw new NotSupportedException(UVWDLPEBJT.FVUPOFVXRD(26488));
+                    throw new NotSupportedException(StringTable.Get(26488));
                 }
             }
 
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
                 default:
                     {
-                        throw new NotSupportedException($"{UVWDLPEBJT.FVUPOFVXRD(26508)}{PlotViewModel.PlotModel.DisplayMode}");
+                        throw new NotSupportedException($"{StringTable.Get(26508)}{PlotViewModel.PlotModel.DisplayMode}");
                     }
             }
             // Only charts of the newly created groups are initialized; charts already in the
@@ -423,10 +423,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void OnBarButtonItemSetBaselineItemClick(object sender, ItemClickEventArgs e)
         {
-            UserActionLogger.Log(UVWDLPEBJT.FVUPOFVXRD(26573), UVWDLPEBJT.FVUPOFVXRD(25649), []);
+            UserActionLogger.Log(StringTable.Get(26573), StringTable.Get(25649), []);
             // The baseline runs as a task tied to the action bar, with failures logged through
             // this class's logger.
-            ExecuteTask(m_actionBar, OrbitPlotViewModel.SetBaseline, _logger, UVWDLPEBJT.FVUPOFVXRD(25677));
+            ExecuteTask(m_actionBar, OrbitPlotViewModel.SetBaseline, _logger, StringTable.Get(25677));
         }
 
         private void OnBarButtonItemSetSlowRollItemClick(object sender, ItemClickEventArgs e)
@@ -519,7 +519,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_actionBar.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             m_actionBar.Dock = System.Windows.Forms.DockStyle.Fill;
             m_actionBar.Location = new System.Drawing.Point(0, 0);
-            m_actionBar.Name = UVWDLPEBJT.FVUPOFVXRD(25745);
+            m_actionBar.Name = StringTable.Get(25745);
             m_actionBar.Size = new System.Drawing.Size(561, 20);
             m_actionBar.TabIndex = 0;
             //
@@ -565,16 +565,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             //
             // m_BarButtonItemSetBaseline
             //
-            m_barButtonItemSetBaseline.Caption = UVWDLPEBJT.FVUPOFVXRD(25785);
+            m_barButtonItemSetBaseline.Caption = StringTable.Get(25785);
             m_barButtonItemSetBaseline.Id = 1;
-            m_barButtonItemSetBaseline.Name = UVWDLPEBJT.FVUPOFVXRD(25860);
+            m_barButtonItemSetBaseline.Name = StringTable.Get(25860);
             m_barButtonItemSetBaseline.ItemClick += OnBarButtonItemSetBaselineItemClick;
             //
             // m_barButtonItemSetSlowRoll
             //
-            m_barButtonItemSetSlowRoll.Caption = UVWDLPEBJT.FVUPOFVXRD(30807);
+            m_barButtonItemSetSlowRoll.Caption = StringTable.Get(30807);
             m_barButtonItemSetSlowRoll.Id = 2;
-            m_barButtonItemSetSlowRoll.Name = UVWDLPEBJT.FVUPOFVXRD(30503);
+            m_barButtonItemSetSlowRoll.Name = StringTable.Get(30503);
             m_barButtonItemSetSlowRoll.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
             m_barButtonItemSetSlowRoll.ItemClick += OnBarButtonItemSetSlowRollItemClick;
             //
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             new DevExpress.XtraBars.LinkPersistInfo(BarButtonItemCopyImage),
             new DevExpress.XtraBars.LinkPersistInfo(m_barButtonItemSetBaseline, true)});
             m_popupMenu.Manager = m_barManager;
-            m_popupMenu.Name = UVWDLPEBJT.FVUPOFVXRD(30577);
+            m_popupMenu.Name = StringTable.Get(30577);
             //
             // m_popupMenuToolbar
             //
@@ -604,7 +604,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             new DevExpress.XtraBars.LinkPersistInfo(BarButtonItemDualDataCursor),
             new DevExpress.XtraBars.LinkPersistInfo(BarButtonItemSynchronizeCursor)});
             m_popupMenuToolbar.Manager = m_barManager;
-            m_popupMenuToolbar.Name = UVWDLPEBJT.FVUPOFVXRD(20350);
+            m_popupMenuToolbar.Name = StringTable.Get(20350);
             //
             // ActionBar
             //
@@ -620,7 +620,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             Controls.Add(barDockControl4);
             Controls.Add(barDockControl2);
             Controls.Add(barDockControl1);
-            Name = UVWDLPEBJT.FVUPOFVXRD(20358);
+            Name = StringTable.Get(20358);
             Size = new System.Drawing.Size(567, 529);
             Controls.SetChildIndex(barDockControl1, 0);
             Controls.SetChildIndex(barDockControl2, 0);

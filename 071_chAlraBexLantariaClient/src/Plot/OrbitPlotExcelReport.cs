@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;

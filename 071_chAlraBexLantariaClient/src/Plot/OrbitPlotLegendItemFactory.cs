@@ -2,11 +2,9 @@
 
 using System;
 
-using ch.AlraBex.Lantaria.Client.Primitives.APD.PlantMachinery.Series;
 using ch.AlraBex.Lantaria.Client.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 
-using PlotModel;
 
 #endregion using directives
 

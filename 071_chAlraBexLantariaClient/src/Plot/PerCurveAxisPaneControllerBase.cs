@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // always stays within AvailableSeries or null.
                 if (!System.Linq.Enumerable.Contains(AvailableSeries, value))
                 {
-                    throw new ArgumentException(global::UVWDLPEBJT.FVUPOFVXRD(15781));
+                    throw new ArgumentException(global::StringTable.Get(15781));
                 }
 
                 if (object.Equals(m_selectedSeries, value))
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (pane == null)
             {
-                throw new ArgumentNullException(global::UVWDLPEBJT.FVUPOFVXRD(12814));
+                throw new ArgumentNullException(global::StringTable.Get(12814));
             }
 
             m_pane = pane;
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (!(axisPropertiesItem is ValueAxisPropertiesItem))
             {
-                throw new ArgumentException(global::UVWDLPEBJT.FVUPOFVXRD(12805));
+                throw new ArgumentException(global::StringTable.Get(12805));
             }
 
             m_axisPropertiesItems.Add((ValueAxisPropertiesItem)axisPropertiesItem);
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (!(axisPropertiesItem is ValueAxisPropertiesItem))
             {
-                throw new ArgumentException(global::UVWDLPEBJT.FVUPOFVXRD(13150));
+                throw new ArgumentException(global::StringTable.Get(13150));
             }
 
             m_axisPropertiesItems.Remove((ValueAxisPropertiesItem)axisPropertiesItem);

@@ -5,7 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 using DevExpress.XtraTab;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

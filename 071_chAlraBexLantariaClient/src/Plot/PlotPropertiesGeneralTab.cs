@@ -1,4 +1,3 @@
-using DevExpress.XtraGrid.Views.Card;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -18,7 +18,6 @@ using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.TimeDisplay;
 
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
 #endregion
 

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.AxisSystem.Winform.Presentation;
-using ch.AlraBex.Lantaria.Client.DataHandling.Winform.Presentation;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.AxisSystem.Winform.Presentation;
-using ch.AlraBex.Lantaria.Client.DataHandling.Winform.Presentation;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using ch.AlraBex.Lantaria.Client.Plot.ActionBar;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 

@@ -1,10 +1,8 @@
 using System;
-using ch.AlraBex.Lantaria.Client.Helpers;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Series.SeriesConfiguration;
-using ch.AlraBex.Lantaria.Client.Series.SeriesLabeling;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;

@@ -1,6 +1,5 @@
 using System;
 
-using ch.AlraBex.Lantaria.Client.Plot.ActionBar;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     public class SeriesDocumentQualityController : IDisposable
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(ProtectedStrings.Get(10797));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(10797));
 
         private readonly ISeriesDocument m_seriesDocument;
         /// <summary>
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public SeriesDocumentQualityController(ISeriesDocument seriesDocument)
         {
-            if (seriesDocument == null) throw new ArgumentNullException(ProtectedStrings.Get(21172));
+            if (seriesDocument == null) throw new ArgumentNullException(StringTable.Get(21172));
 
             m_seriesDocument = seriesDocument;
 
@@ -51,9 +51,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             Boolean updateQualityOnGlobalTimerangeChanged = false)
         {
             if (getSeriesQualitiesFunction == null)
-                throw new ArgumentNullException(ProtectedStrings.Get(21804));
+                throw new ArgumentNullException(StringTable.Get(21804));
             if (getGlobalQualityErrorsFunction == null)
-                throw new ArgumentNullException(ProtectedStrings.Get(21834));
+                throw new ArgumentNullException(StringTable.Get(21834));
 
             m_getSeriesQualitiesFunction = getSeriesQualitiesFunction;
             m_getGlobalQualityErrorsFunction = getGlobalQualityErrorsFunction;
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, ProtectedStrings.Get(10780));
+                        _logger.Error(ex, StringTable.Get(10780));
                     }
                 }
             }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public SeriesDocumentTimeRangeController(ISeriesDocument seriesDocument)
         {
             if (seriesDocument == null)
-                throw new ArgumentNullException(ProtectedStrings.Get(10647));
+                throw new ArgumentNullException(StringTable.Get(10647));
 
             m_seriesDocument = seriesDocument;
         }

@@ -1,13 +1,9 @@
 using System;
 using System.Data;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.DataHandling.Export.Components;
-using ch.AlraBex.Lantaria.Client.Plot.SeriesExporter;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Device;
-using ch.AlraBex.Lantaria.Resources.DataHandling;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 

@@ -2,7 +2,6 @@ using System.Data;
 using System.Text;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
 
 namespace ch.AlraBex.Lantaria.Client.Plot;

@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.Drawing;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
-using ch.AlraBex.Lantaria.Client.PlotModel;
-using ch.AlraBex.Lantaria.Client.PlotModel.Legend;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.PlotData;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Logging.Admin;
-using ch.AlraBex.Winform;
-using ch.AlraBex.WinFormsUtils;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
-using ch.AlraBex.Lantaria.Common.Logging.Messages;
-using ch.AlraBex.Lantaria.ControlExtension;
+using static ch.AlraBex.Lantaria.ControlExtension;
 using ch.AlraBex.Lantaria.Logging;
-using DevExpress.Utils.Layout;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.AxisSystem;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using System.Linq;

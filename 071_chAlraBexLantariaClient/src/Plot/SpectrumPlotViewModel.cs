@@ -1,5 +1,4 @@
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.PlotData;
 using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

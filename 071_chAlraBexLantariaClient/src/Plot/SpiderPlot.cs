@@ -12,8 +12,6 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
-using ch.AlraBex.Lantaria.Client.Plot.ViewModels;
-using ch.AlraBex.Lantaria.Client.Plot.Winform.ActionBars;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.TimeDisplay;

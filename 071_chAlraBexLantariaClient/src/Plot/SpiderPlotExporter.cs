@@ -3,7 +3,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	using ch.AlraBex.Lantaria.Client.Plot.Properties;
 	using ch.AlraBex.Lantaria.Client.Series;
 
-	using DevExpress.XtraReports.UI;
 
 	using System;
 	using System.Data;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.PlotData;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

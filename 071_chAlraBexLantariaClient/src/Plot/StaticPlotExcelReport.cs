@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
 

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         public TablePlotActionBarViewModel ActionBarViewModel { get; set; }
 
-        private readonly Logger _logger = LoggerProvider.GetLogger(UVWDLPEBJT.FVUPOFVXRD(17576));
+        private readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(17576));
 
         public TablePlotActionBar() {
             InitializeComponent();
@@ -101,24 +101,24 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         }
 
         void SetBaselineMode(BaselineMode baselineMode) {
-            this.ExecuteTask(() => ActionBarViewModel.SetBaselineMode(baselineMode), _logger, UVWDLPEBJT.FVUPOFVXRD(17726), true, null);
+            this.ExecuteTask(() => ActionBarViewModel.SetBaselineMode(baselineMode), _logger, StringTable.Get(17726), true, null);
         }
 
         void OnCheckButtonBaselineCheckedChanged(object sender, EventArgs e) {
-            UserActionLogger.Log(UVWDLPEBJT.FVUPOFVXRD(17787), UVWDLPEBJT.FVUPOFVXRD(17816), m_checkButtonBaseline.Checked);
+            UserActionLogger.Log(StringTable.Get(17787), StringTable.Get(17816), m_checkButtonBaseline.Checked);
             // The toggle only switches between Automatic and Off; any other baseline mode set
             // elsewhere is replaced by Automatic or Off once the user clicks.
             SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Automatic : BaselineMode.Off);
         }
 
         void OnCheckButtonCompensationCheckChanged(object sender, EventArgs e) {
-            UserActionLogger.Log(UVWDLPEBJT.FVUPOFVXRD(17829), UVWDLPEBJT.FVUPOFVXRD(17866), m_checkButtonCompensation.Checked);
-            this.ExecuteTask(() => ActionBarViewModel.ApplySlowRollCompensation(m_checkButtonCompensation.Checked), _logger, UVWDLPEBJT.FVUPOFVXRD(23221), true, null);
+            UserActionLogger.Log(StringTable.Get(17829), StringTable.Get(17866), m_checkButtonCompensation.Checked);
+            this.ExecuteTask(() => ActionBarViewModel.ApplySlowRollCompensation(m_checkButtonCompensation.Checked), _logger, StringTable.Get(23221), true, null);
         }
 
         void OnCheckButtonZeroGapCheckedChanged(object sender, EventArgs e) {
-            UserActionLogger.Log(UVWDLPEBJT.FVUPOFVXRD(23334), UVWDLPEBJT.FVUPOFVXRD(23479), m_checkButtonZeroGap.Checked);
-            this.ExecuteTask(() => ActionBarViewModel.SetZeroGap(m_checkButtonZeroGap.Checked), _logger, UVWDLPEBJT.FVUPOFVXRD(23489), true, null);
+            UserActionLogger.Log(StringTable.Get(23334), StringTable.Get(23479), m_checkButtonZeroGap.Checked);
+            this.ExecuteTask(() => ActionBarViewModel.SetZeroGap(m_checkButtonZeroGap.Checked), _logger, StringTable.Get(23489), true, null);
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tableLayoutPanel.Location = new System.Drawing.Point(0, 0);
             m_tableLayoutPanel.Margin = new System.Windows.Forms.Padding(0);
-            m_tableLayoutPanel.Name = UVWDLPEBJT.FVUPOFVXRD(22564);
+            m_tableLayoutPanel.Name = StringTable.Get(22564);
             m_tableLayoutPanel.RowCount = 1;
             m_tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tableLayoutPanel.Size = new System.Drawing.Size(1009, 25);
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_flowLayoutTablePlot.Dock = System.Windows.Forms.DockStyle.Top;
             m_flowLayoutTablePlot.Location = new System.Drawing.Point(0, 0);
             m_flowLayoutTablePlot.Margin = new System.Windows.Forms.Padding(0);
-            m_flowLayoutTablePlot.Name = UVWDLPEBJT.FVUPOFVXRD(22609);
+            m_flowLayoutTablePlot.Name = StringTable.Get(22609);
             m_flowLayoutTablePlot.Size = new System.Drawing.Size(504, 23);
             m_flowLayoutTablePlot.TabIndex = 3;
             m_flowLayoutTablePlot.SizeChanged += OnFlowLayoutTablePlotSizeChanged;
@@ -216,14 +216,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // m_comboBoxDisplayMode
             //
             m_comboBoxDisplayMode.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            m_comboBoxDisplayMode.Appearance.Font = new System.Drawing.Font(UVWDLPEBJT.FVUPOFVXRD(22655), 8.25F, System.Drawing.FontStyle.Regular,
+            m_comboBoxDisplayMode.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F, System.Drawing.FontStyle.Regular,
                                                                             System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             m_comboBoxDisplayMode.Appearance.Options.UseFont = true;
             m_comboBoxDisplayMode.AutoSize = true;
             m_comboBoxDisplayMode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             m_comboBoxDisplayMode.Location = new System.Drawing.Point(3, 0);
             m_comboBoxDisplayMode.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
-            m_comboBoxDisplayMode.Name = UVWDLPEBJT.FVUPOFVXRD(22690);
+            m_comboBoxDisplayMode.Name = StringTable.Get(22690);
             m_comboBoxDisplayMode.Plot = null;
             m_comboBoxDisplayMode.Size = new System.Drawing.Size(140, 20);
             m_comboBoxDisplayMode.TabIndex = 6;
@@ -231,46 +231,46 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // m_checkButtonCompensation
             //
             m_checkButtonCompensation.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font(UVWDLPEBJT.FVUPOFVXRD(22655), 8.25F,
+            m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                                 System.Drawing.FontStyle.Regular,
                                                                                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             m_checkButtonCompensation.Appearance.Options.UseFont = true;
             m_checkButtonCompensation.Location = new System.Drawing.Point(149, 0);
             m_checkButtonCompensation.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
-            m_checkButtonCompensation.Name = UVWDLPEBJT.FVUPOFVXRD(22761);
+            m_checkButtonCompensation.Name = StringTable.Get(22761);
             m_checkButtonCompensation.Size = new System.Drawing.Size(100, 20);
             m_checkButtonCompensation.TabIndex = 2;
-            m_checkButtonCompensation.Text = UVWDLPEBJT.FVUPOFVXRD(22895);
+            m_checkButtonCompensation.Text = StringTable.Get(22895);
             m_checkButtonCompensation.CheckedChanged += OnCheckButtonCompensationCheckChanged;
             //
             // m_checkButtonZeroGap
             //
             m_checkButtonZeroGap.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            m_checkButtonZeroGap.Appearance.Font = new System.Drawing.Font(UVWDLPEBJT.FVUPOFVXRD(22655), 8.25F,
+            m_checkButtonZeroGap.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                            System.Drawing.FontStyle.Regular,
                                                                            System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             m_checkButtonZeroGap.Appearance.Options.UseFont = true;
             m_checkButtonZeroGap.Location = new System.Drawing.Point(255, 0);
             m_checkButtonZeroGap.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
-            m_checkButtonZeroGap.Name = UVWDLPEBJT.FVUPOFVXRD(23873);
+            m_checkButtonZeroGap.Name = StringTable.Get(23873);
             m_checkButtonZeroGap.Size = new System.Drawing.Size(100, 20);
             m_checkButtonZeroGap.TabIndex = 2;
-            m_checkButtonZeroGap.Text = UVWDLPEBJT.FVUPOFVXRD(23954);
+            m_checkButtonZeroGap.Text = StringTable.Get(23954);
             m_checkButtonZeroGap.CheckedChanged += OnCheckButtonZeroGapCheckedChanged;
             //
             // m_checkButtonBaseline
             //
             m_checkButtonBaseline.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font(UVWDLPEBJT.FVUPOFVXRD(22655), 8.25F,
+            m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                             System.Drawing.FontStyle.Regular,
                                                                             System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             m_checkButtonBaseline.Appearance.Options.UseFont = true;
             m_checkButtonBaseline.Location = new System.Drawing.Point(361, 0);
             m_checkButtonBaseline.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
-            m_checkButtonBaseline.Name = UVWDLPEBJT.FVUPOFVXRD(21016);
+            m_checkButtonBaseline.Name = StringTable.Get(21016);
             m_checkButtonBaseline.Size = new System.Drawing.Size(100, 20);
             m_checkButtonBaseline.TabIndex = 4;
-            m_checkButtonBaseline.Text = UVWDLPEBJT.FVUPOFVXRD(20998);
+            m_checkButtonBaseline.Text = StringTable.Get(20998);
             m_checkButtonBaseline.CheckedChanged += OnCheckButtonBaselineCheckedChanged;
             //
             // m_plotTimeNavigationControl
@@ -281,7 +281,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_plotTimeNavigationControl.Location = new System.Drawing.Point(504, 0);
             m_plotTimeNavigationControl.Margin = new System.Windows.Forms.Padding(0);
             m_plotTimeNavigationControl.MaximumSize = new System.Drawing.Size(0, 45);
-            m_plotTimeNavigationControl.Name = UVWDLPEBJT.FVUPOFVXRD(21049);
+            m_plotTimeNavigationControl.Name = StringTable.Get(21049);
             m_plotTimeNavigationControl.Size = new System.Drawing.Size(505, 25);
             m_plotTimeNavigationControl.TabIndex = 5;
             m_plotTimeNavigationControl.ViewModel = null;
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             Controls.Add(m_tableLayoutPanel);
-            Name = UVWDLPEBJT.FVUPOFVXRD(21085);
+            Name = StringTable.Get(21085);
             Size = new System.Drawing.Size(1009, 25);
             m_tableLayoutPanel.ResumeLayout(false);
             m_tableLayoutPanel.PerformLayout();

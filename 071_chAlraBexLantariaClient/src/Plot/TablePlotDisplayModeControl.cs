@@ -13,7 +13,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	using DevExpress.XtraEditors;
 
 	using Lantaria.Client.Plot;
-	using Lantaria.Client.Plot.Data.Display;
 	using Lantaria.Logging;
 	using Lantaria.Threading;
 

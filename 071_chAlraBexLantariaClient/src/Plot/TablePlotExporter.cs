@@ -11,7 +11,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 	using System.Collections.Generic;
 	using System.Data;
 	using System.Text;
-	using DevExpress.XtraReports.UI;
 
 	public class TablePlotExporter : CustomPlotExporter<TablePlotExporter, TablePlot>
 	{

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Configuration.Module.Service.Common;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Events;
 using DevExpress.XtraEditors;

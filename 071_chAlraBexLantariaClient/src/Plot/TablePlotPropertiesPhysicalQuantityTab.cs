@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Extensions;
+using static ch.AlraBex.Lantaria.Extensions;
 using DevExpress.XtraTab;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

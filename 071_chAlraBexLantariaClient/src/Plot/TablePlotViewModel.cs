@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.PlotData;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;

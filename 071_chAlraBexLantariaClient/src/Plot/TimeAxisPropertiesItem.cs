@@ -63,9 +63,9 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       minScaleMode = axis.MinScaleMode;
-      string str1 = $"{global::UVWDLPEBJT.FVUPOFVXRD(58677)}{minScaleMode}{global::UVWDLPEBJT.FVUPOFVXRD(58701)}";
+      string str1 = $"{global::StringTable.Get(58677)}{minScaleMode}{global::StringTable.Get(58701)}";
       minScaleMode = this.MinScaleMode;
-      string str2 = $"{str1}{minScaleMode}{global::UVWDLPEBJT.FVUPOFVXRD(58781)}";
+      string str2 = $"{str1}{minScaleMode}{global::StringTable.Get(58781)}";
       stringList.Add(str2);
     }
     axis.MinScaleMode = this.MinScaleMode;
@@ -74,23 +74,23 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       maxScaleMode = axis.MaxScaleMode;
-      string str3 = $"{global::UVWDLPEBJT.FVUPOFVXRD(65060)}{maxScaleMode}{global::UVWDLPEBJT.FVUPOFVXRD(58701)}";
+      string str3 = $"{global::StringTable.Get(65060)}{maxScaleMode}{global::StringTable.Get(58701)}";
       maxScaleMode = this.MaxScaleMode;
-      string str4 = $"{str3}{maxScaleMode}{global::UVWDLPEBJT.FVUPOFVXRD(58781)}";
+      string str4 = $"{str3}{maxScaleMode}{global::StringTable.Get(58781)}";
       stringList.Add(str4);
     }
     axis.MaxScaleMode = this.MaxScaleMode;
     if (this.MinMaxLinked != axis.MinMaxLinked)
     {
       List<string> stringList = values;
-      string str = $"{global::UVWDLPEBJT.FVUPOFVXRD(65127)}{axis.MinMaxLinked}{global::UVWDLPEBJT.FVUPOFVXRD(58701)}{this.MinMaxLinked}{global::UVWDLPEBJT.FVUPOFVXRD(58781)}";
+      string str = $"{global::StringTable.Get(65127)}{axis.MinMaxLinked}{global::StringTable.Get(58701)}{this.MinMaxLinked}{global::StringTable.Get(58781)}";
       stringList.Add(str);
     }
     axis.MinMaxLinked = this.MinMaxLinked;
     // Nothing is logged or reported when no mode or link value changed.
     if (!values.Any<string>())
       return;
-    UserActionLogger.Log(global::UVWDLPEBJT.FVUPOFVXRD(65206), global::UVWDLPEBJT.FVUPOFVXRD(64559), (object) this.PlotModel.Name, (object) string.Join(global::UVWDLPEBJT.FVUPOFVXRD(64578), (IEnumerable<string>) values));
+    UserActionLogger.Log(global::StringTable.Get(65206), global::StringTable.Get(64559), (object) this.PlotModel.Name, (object) string.Join(global::StringTable.Get(64578), (IEnumerable<string>) values));
     this.NotifyAxisPropertiesChanged();
   }
 
@@ -121,7 +121,7 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
   {
     // Copying from any other item type throws, so the manual range is never left unset.
     if (!(axisPropertiesItem is TimeAxisPropertiesItem axisPropertiesItem1))
-      throw new InvalidOperationException(global::UVWDLPEBJT.FVUPOFVXRD(64665));
+      throw new InvalidOperationException(global::StringTable.Get(64665));
     base.CopyFrom(axisPropertiesItem);
     this.ManualRange.CopyFrom(axisPropertiesItem1.ManualRange);
   }

@@ -1,6 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.ComponentModel;
-using ch.AlraBex.Lantaria.Client.DataReception;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Logging;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Shared;
 using ch.AlraBex.Lantaria.Events;
 using DevExpress.XtraEditors.Controls;
 using System;

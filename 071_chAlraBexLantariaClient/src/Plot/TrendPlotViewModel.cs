@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.PlotData;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;

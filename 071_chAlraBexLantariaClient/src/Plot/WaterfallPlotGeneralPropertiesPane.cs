@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
-using ch.AlraBex.Lantaria.Client.Winform.Charting;
 using ch.AlraBex.Lantaria.Events;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Localization;
-using ch.AlraBex.Lantaria.Reporting.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -23,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     public class WaveformPlot
       : global::ch.AlraBex.Lantaria.Client.Plot.Plot
     {
-        private static readonly global::ch.AlraBex.Lantaria.Logger _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::UVWDLPEBJT.FVUPOFVXRD(92752));
+        private static readonly global::ch.AlraBex.Lantaria.Logger _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::StringTable.Get(92752));
 
         public override IEnumerable<global::DevExpress.XtraBars.BarItemLink> ToolbarMenuItems
         {
@@ -121,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
               default:
                 {
-                    throw new NotSupportedException(string.Format(global::UVWDLPEBJT.FVUPOFVXRD(40518), (object)this.PlotViewModel.PlotModel.DisplayMode));
+                    throw new NotSupportedException(string.Format(global::StringTable.Get(40518), (object)this.PlotViewModel.PlotModel.DisplayMode));
                 }
             }
 
@@ -200,10 +199,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (legend != null)
             {
                 DevExpress.XtraGrid.Columns.GridColumn samplesColumn;
-                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::UVWDLPEBJT.FVUPOFVXRD(37612), DevExpress.Data.UnboundColumnType.Integer, show:true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
+                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::StringTable.Get(37612), DevExpress.Data.UnboundColumnType.Integer, show:true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
 
                 DevExpress.XtraGrid.Columns.GridColumn bandWidthColumn;
-                legend.AddColumn(Resources.LegendColumnCaptionBandwidth, global::UVWDLPEBJT.FVUPOFVXRD(37753), DevExpress.Data.UnboundColumnType.String, true, out bandWidthColumn);
+                legend.AddColumn(Resources.LegendColumnCaptionBandwidth, global::StringTable.Get(37753), DevExpress.Data.UnboundColumnType.String, true, out bandWidthColumn);
 
                 legend.MainCursorColumnWidth = MAINCURSOR_COLUMNWIDTH_PX;
 
@@ -251,12 +250,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void OnBarButtonItemSetBaselineItemClick(object sender, ItemClickEventArgs e)
         {
-            UserActionLogger.Log(global::UVWDLPEBJT.FVUPOFVXRD(37844),  global::UVWDLPEBJT.FVUPOFVXRD(38015));
+            UserActionLogger.Log(global::StringTable.Get(37844),  global::StringTable.Get(38015));
 
             // The baseline is set as a task that reports progress on the action bar and logs
             // through this class's logger.
             this.ExecuteTask(this.m_actionBar, this.WaveformPlotViewModel.SetBaseline, _logger,
-              progressMessage: global::UVWDLPEBJT.FVUPOFVXRD(38025));
+              progressMessage: global::StringTable.Get(38025));
         }
 
         private void UpdateBaselineCommandState()
@@ -369,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_actionBar.AutoSizeMode = global::System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_actionBar.Dock = global::System.Windows.Forms.DockStyle.Fill;
             this.m_actionBar.Location = new global::System.Drawing.Point(0, 0);
-            this.m_actionBar.Name = global::UVWDLPEBJT.FVUPOFVXRD(38094);
+            this.m_actionBar.Name = global::StringTable.Get(38094);
             this.m_actionBar.Size = new global::System.Drawing.Size(563, 20);
             this.m_actionBar.TabIndex = 0;
             // 
@@ -384,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             new global::DevExpress.XtraBars.LinkPersistInfo(this.m_barButtonItemSetBaseline, true),
             });
             this.m_popupMenu.Manager = this.m_barManager;
-            this.m_popupMenu.Name = global::UVWDLPEBJT.FVUPOFVXRD(38123);
+            this.m_popupMenu.Name = global::StringTable.Get(38123);
             // 
             // m_popupMenuToolbar
             // 
@@ -400,13 +399,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             new global::DevExpress.XtraBars.LinkPersistInfo(this.BarButtonItemDualDataCursor),
             new global::DevExpress.XtraBars.LinkPersistInfo(this.BarButtonItemSynchronizeCursor)});
             this.m_popupMenuToolbar.Manager = this.m_barManager;
-            this.m_popupMenuToolbar.Name = global::UVWDLPEBJT.FVUPOFVXRD(38175);
+            this.m_popupMenuToolbar.Name = global::StringTable.Get(38175);
             // 
             // m_barButtonItemSetBaseline
             // 
-            this.m_barButtonItemSetBaseline.Caption = global::UVWDLPEBJT.FVUPOFVXRD(38346);
+            this.m_barButtonItemSetBaseline.Caption = global::StringTable.Get(38346);
             this.m_barButtonItemSetBaseline.Id = 1;
-            this.m_barButtonItemSetBaseline.Name = global::UVWDLPEBJT.FVUPOFVXRD(92702);
+            this.m_barButtonItemSetBaseline.Name = global::StringTable.Get(92702);
             this.m_barButtonItemSetBaseline.ItemClick += this.OnBarButtonItemSetBaselineItemClick;
             // 
             // m_barManager
@@ -459,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.Controls.Add(this.barDockControlRight);
             this.Controls.Add(this.barDockControlBottom);
             this.Controls.Add(this.barDockControlTop);
-            this.Name = global::UVWDLPEBJT.FVUPOFVXRD(92675);
+            this.Name = global::StringTable.Get(92675);
             this.Controls.SetChildIndex(this.barDockControlTop, 0);
             this.Controls.SetChildIndex(this.barDockControlBottom, 0);
             this.Controls.SetChildIndex(this.barDockControlRight, 0);

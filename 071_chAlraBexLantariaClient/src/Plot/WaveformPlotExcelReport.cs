@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     using System.Linq;
     using System.Text;
 
-    using DevExpress.XtraReports.UI;
 
     using ch.AlraBex.Lantaria.Client.Plot.Properties;
     using ch.AlraBex.Lantaria.Client.Series;

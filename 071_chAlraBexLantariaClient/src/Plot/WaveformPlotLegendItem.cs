@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using ch.AlraBex.Lantaria.AxisSystem;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Series.SeriesConfiguration;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
-using ch.AlraBex.Lantaria.Series.Processing.FastRollCountCompensation;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 using Unit = ch.AlraBex.Lantaria.Unit;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Resources.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {

@@ -10,8 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
-using ch.AlraBex.Lantaria.Winform.LoadingManager;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 
 #endregion
 

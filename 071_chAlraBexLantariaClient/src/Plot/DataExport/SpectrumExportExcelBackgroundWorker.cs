@@ -8,14 +8,13 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.Export;
 using ch.AlraBex.Lantaria.Client.Plot.DataExport.Excel;
-using ch.AlraBex.Lantaria.Client.Plot.DataExport.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport

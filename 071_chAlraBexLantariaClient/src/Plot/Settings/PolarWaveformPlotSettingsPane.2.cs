@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Plot.Translations;
 using System;
 using System.Windows.Forms;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using ch.AlraBex.Lantaria.Client.Plot.Translations;
 using ch.AlraBex.Lantaria.Client.Series;
 
 using DevExpress.XtraEditors.Controls;

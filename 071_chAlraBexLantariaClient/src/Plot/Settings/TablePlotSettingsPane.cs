@@ -9,10 +9,7 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Events;
 
-using ch.AlraBex.Lantaria.Controls.DataTablePane;
-using ch.AlraBex.Lantaria.Plots;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Settings.OverallPlot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Settings;
-using ch.AlraBex.Lantaria.Settings.OverallPlot;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {

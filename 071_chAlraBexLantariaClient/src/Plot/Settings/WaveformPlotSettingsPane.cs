@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         ScaleMode m_scaleMode;
 
         [Browsable(false)]
-        public override Guid Id => new Guid(global::UVWDLPEBJT.FVUPOFVXRD(38711));
+        public override Guid Id => new Guid(global::StringTable.Get(38711));
 
         public WaveformPlotSettingsPane()
         {

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.Export;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.DataHandling.DataChunks;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraPrinting;
 
