@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 using ch.AlraBex.Lantaria.Colors;

@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
         }
 
-        private IPlotLegendItemFactory? GetFactory(IDataSeries series, Plotting.Plot plot)
+        private IPlotLegendItemFactory? GetFactory(IDataSeries series, Plot plot)
         {
             lock (m_lock)
             {

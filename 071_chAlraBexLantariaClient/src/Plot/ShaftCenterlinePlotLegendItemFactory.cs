@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         public override int FactoryPriority => 1;
 
-        public override bool IsApplicable(IDataSeries series, Plotting.Plot plot)
+        public override bool IsApplicable(IDataSeries series, Plot plot)
         {
             // The plot model must support the series and the plot must be a ShaftCenterlinePlot.
             return plot.PlotViewModel.PlotModel.IsSeriesSupported(series) && plot is ShaftCenterlinePlot;

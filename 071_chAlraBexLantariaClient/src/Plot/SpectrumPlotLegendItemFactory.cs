@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         public override int FactoryPriority => 1;
 
-        public override bool IsApplicable(IDataSeries series, Plotting.Plot plot)
+        public override bool IsApplicable(IDataSeries series, Plot plot)
         {
             // Unlike the other factories, series with IsDisplayedInLegend false get no applicable
             // factory here and so no legend item.

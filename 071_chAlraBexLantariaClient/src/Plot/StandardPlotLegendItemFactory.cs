@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         public abstract int FactoryPriority { get; }
 
-        public abstract bool IsApplicable(IDataSeries series, Plotting.Plot plot);
+        public abstract bool IsApplicable(IDataSeries series, Plot plot);
 
         public abstract PlotLegendItem CreatePlotLegendItem(IDataSeries series, PlotLegend plotLegend);
 

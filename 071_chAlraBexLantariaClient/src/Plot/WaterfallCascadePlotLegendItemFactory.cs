@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         public override int FactoryPriority => 1;
 
-        public override bool IsApplicable(IDataSeries series, Plotting.Plot plot)
+        public override bool IsApplicable(IDataSeries series, Plot plot)
         {
             // An applicable series that is not a WaterfallCascadeSeries still throws when its item
             // is created.

@@ -1,0 +1,8 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Client.Chart
+{
+    public interface IChartSeriesAdapter : IDisposable
+    {
+    }
+}

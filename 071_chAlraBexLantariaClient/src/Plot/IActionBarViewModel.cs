@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Plot
+{
+    public interface IActionBarViewModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Plot
+{
+    public interface IPlotPropertiesPane
+    {
+        IPlotPropertiesController Controller { get; }
+    }
+}
