@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Client.Chart;
 
 namespace ch.AlraBex.Lantaria.Client
 {

@@ -1,6 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Plot;
-using Orientation = ch.AlraBex.Lantaria.Client.AxisSystem.Orientation;
+using Orientation = System.Windows.Forms.Orientation;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {

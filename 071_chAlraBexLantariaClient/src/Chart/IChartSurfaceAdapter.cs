@@ -1,5 +1,5 @@
 using System;
-using Orientation = ch.AlraBex.Lantaria.Client.AxisSystem.Orientation;
+using Orientation = System.Windows.Forms.Orientation;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {

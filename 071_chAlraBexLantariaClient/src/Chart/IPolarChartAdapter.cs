@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Client.Plot.Chart2D;
+
 namespace ch.AlraBex.Lantaria.Client.Chart
 {
     /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Chart2D;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;

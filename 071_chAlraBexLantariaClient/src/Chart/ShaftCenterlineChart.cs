@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EventHandler=ch.AlraBex.Lantaria.EventHandler;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using System;
 using System.Threading;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 

@@ -17,19 +17,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected readonly System.Collections.Generic.List<ValueAxisPropertiesItem> m_axisPropertiesItems;
 
-        protected Series.IDataSeries m_selectedSeries;
+        protected ch.AlraBex.Lantaria.Client.Series.IDataSeries m_selectedSeries;
 
         #endregion
 
         #region Events
 
-        public event System.EventHandler<EventArgs<Series.IDataSeries>> SelectedSeriesChanged;
+        public event System.EventHandler<EventArgs<ch.AlraBex.Lantaria.Client.Series.IDataSeries>> SelectedSeriesChanged;
 
         #endregion
 
         #region Properties
 
-        public abstract System.Collections.Generic.IEnumerable<Series.IDataSeries> AvailableSeries { get; }
+        public abstract System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Client.Series.IDataSeries> AvailableSeries { get; }
 
         protected virtual System.Collections.Generic.IEnumerable<ValueAxisPropertiesItem> SelectedValueAxisPropertiesItems
         {
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Gets or sets the selected series.
         /// </summary>
         /// <value>The selected series.</value>
-        public Series.IDataSeries SelectedSeries
+        public ch.AlraBex.Lantaria.Client.Series.IDataSeries SelectedSeries
         {
             get { return m_selectedSeries; }
 
@@ -191,9 +191,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Notifies the selected series changed.
         /// </summary>
         /// <param name="series">The series.</param>
-        protected void NotifySelectedSeriesChanged(Series.IDataSeries series)
+        protected void NotifySelectedSeriesChanged(ch.AlraBex.Lantaria.Client.Series.IDataSeries series)
         {
-            SelectedSeriesChanged?.Invoke(this, new EventArgs<Series.IDataSeries>(series));
+            SelectedSeriesChanged?.Invoke(this, new EventArgs<ch.AlraBex.Lantaria.Client.Series.IDataSeries>(series));
         }
 
         private void SetQuantityPane()

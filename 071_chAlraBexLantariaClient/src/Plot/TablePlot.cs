@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
-using ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.Print;
 using ch.AlraBex.Lantaria.TimeDisplay;

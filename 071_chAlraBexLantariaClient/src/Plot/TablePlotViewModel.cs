@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.TimeDisplay;
-using EventArgs = ch.AlraBex.Lantaria.EventArgs;
 using EventHandler = System.EventHandler;
 
 namespace ch.AlraBex.Lantaria.Client.Plot

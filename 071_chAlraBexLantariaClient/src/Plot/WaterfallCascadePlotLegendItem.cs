@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         private string GetText(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2,
             SeriesDimensionType seriesDimensionType, bool displayRectifier, bool useDecibels = false,
-            AxisDisplayScale axisDisplayScale = AxisDisplayScale.Auto) {
+            AxisDisplayScale axisDisplayScale = AxisDisplayScale.Linear) {
             var dimension = (ISeriesDimensionFloat)_series[seriesDimensionType];
             return SeriesTextHelper.GetFloatValueText(_series, index1, indexMode1, index2, indexMode2, dimension, true,
                 displayRectifier, useDecibels, axisDisplayScale);

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 using DevExpress.XtraEditors.Controls;
 
-using LantariaCommon = ch.alrabex.Resources.LantariaCommon;
+using LantariaCommon = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings;
 
