@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 

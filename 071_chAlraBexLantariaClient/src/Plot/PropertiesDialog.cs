@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Logging;
+using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 

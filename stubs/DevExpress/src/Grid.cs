@@ -341,7 +341,7 @@ namespace DevExpress.XtraGrid.Columns
 			FilterInfo = new ColumnFilterInfo();
 		}
 
-		public void BestFit()
+		public virtual void BestFit()
 		{
 		}
 
@@ -847,7 +847,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			GridControl?.EndEdit();
 		}
 
-		public void BestFitColumns()
+		public virtual void BestFitColumns()
 		{
 			GridControl?.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
 		}
