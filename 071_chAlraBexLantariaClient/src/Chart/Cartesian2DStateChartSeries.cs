@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// <summary>
         ///     Gets the <see cref="Chart" /> which contains the <see cref="CurveBasedChartSeries" />.
         /// </summary>
-        public override Plot.Chart Chart => Cartesian2DChart;
+        public override Chart Chart => Cartesian2DChart;
 
         /// <summary>
         ///     Gets the <see cref="ValuesCurveDimension" /> associated to the <see cref="Cartesian2DStateChartSeries{TX}" />.

@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// refer to the data after earlier adds and removes, and no reload can interleave with the
         /// batch.
         /// </summary>
-        protected override void HandlePointsChanged(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<DataSet.OperationType, int>> indexes)
+        protected override void HandlePointsChanged(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType, int>> indexes)
         {
             lock (m_lock)
             {

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     using ch.AlraBex.Lantaria.Client.Plot.Properties;
     using ch.AlraBex.Lantaria.Threading;
     using ChartGroup = ch.AlraBex.Lantaria.Client.Chart.ChartGroup;
-    using ChartGroupFactoryManager = ch.AlraBex.Lantaria.Client.Chart.ChartGroupFactoryManager;
+    using ChartGroupFactoryManager = ch.AlraBex.Lantaria.Client.Plot.ChartGroupFactoryManager;
     using IChartGroup = ch.AlraBex.Lantaria.Client.Chart.IChartGroup;
     using IChartPageLayoutElement = ch.AlraBex.Lantaria.Client.Chart.IChartPageLayoutElement;
     using SpectrogramChart = ch.AlraBex.Lantaria.Client.Chart.SpectrogramChart;
