@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Winform
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Winform.Properties.Resources;
   /// <summary>
   /// A bar item for the data source connection status.
   /// </summary>
@@ -107,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
       {
         switch (dataSources.ConnectionState)
         {
-          case DataSourcesConnectionState.Connected:
+          case DataSourcesConnectionState.AllConnected:
             Glyph = Resources.connection_connected;
             _timer.Stop();
 
@@ -118,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
               ? GetSingleDataSourceConnectionStatus(connectedDataSources.Single())
               : Resources.ConnectionStatus_AllDataSourcesConnected;
             break;
-          case DataSourcesConnectionState.Disconnected:
+          case DataSourcesConnectionState.NotConnected:
             Glyph = Resources.connection_disconnected;
             _timer.Stop();
 

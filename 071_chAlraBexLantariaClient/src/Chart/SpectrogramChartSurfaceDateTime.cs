@@ -2,17 +2,9 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using ch.AlraBex.Lantaria.Common.Exceptions;
 using System;
 using System.Threading;
-using ch.AlraBex.Lantaria.Common.Types;
-using ch.AlraBex.Lantaria.Common.Utils.Time;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.Converter.Text.Quantity;
-using ch.AlraBex.Lantaria.DataHandling.Measurement.Gate;
-using ch.AlraBex.Lantaria.DataHandling.Measurement.Spectrum;
-using ch.AlraBex.Lantaria.DataHandling.Types;
-using ch.AlraBex.Lantaria.EventArgs;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Plot.Translations;
 using System;
 using System.Windows.Forms;
 
@@ -6,7 +5,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 using DevExpress.XtraEditors.Controls;
 
-using LantariaCommon = ch.alrabex.Resources.LantariaCommon;
+using LantariaCommon = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings;
 

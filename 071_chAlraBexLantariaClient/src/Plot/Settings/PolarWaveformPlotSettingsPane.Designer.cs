@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 
-using ch.AlraBex.Lantaria.Client.Plot.Translations;
 using ch.AlraBex.Lantaria.Client.Series;
 
 using DevExpress.XtraEditors.Controls;
 
-using LantariaCommon = ch.alrabex.Resources.LantariaCommon;
+using LantariaCommon = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings;
 
