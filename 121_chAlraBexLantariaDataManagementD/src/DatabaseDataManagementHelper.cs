@@ -83,7 +83,10 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 		{
 			using (IDbCommand dbCommand = CreateCommand(dataRepository))
 			{
-				dbCommand.CommandText = "SET TEMPORARY OPTION timestamp_format = '" + timestampFormat + "'";
+				dbCommand.CommandText = "SET TEMPORARY OPTION timestamp_format = ?";
+				IDbDataParameter parameter = dbCommand.CreateParameter();
+				parameter.Value = timestampFormat;
+				dbCommand.Parameters.Add(parameter);
 				dbCommand.ExecuteNonQuery();
 			}
 			_logger.Trace("Timestamp format set to {0}", timestampFormat);

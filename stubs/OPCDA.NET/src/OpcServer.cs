@@ -1,5 +1,4 @@
-// Stands in for the OPC DA client library: a connection to an OPC DA server. OPC DA servers are
-// COM servers; without COM no server is registered, so connecting fails with REGDB_E_CLASSNOTREG.
+// Stands in for the OPC DA client library: a connection to an OPC DA server, a COM server; without COM none is registered, so connecting fails with REGDB_E_CLASSNOTREG.
 using System;
 using System.Collections.Generic;
 using OPC;

@@ -109,13 +109,14 @@ namespace iAnywhere.Data.SQLAnywhere
 			}
 			var builder = new SqliteConnectionStringBuilder();
 			builder.DataSource = file;
+			builder.DefaultTimeout = GetTimeout();
 			var connection = new SqliteConnection(builder.ConnectionString);
 			try
 			{
 				connection.Open();
 				using (SqliteCommand command = connection.CreateCommand())
 				{
-					command.CommandText = "PRAGMA journal_mode=WAL; PRAGMA foreign_keys=ON; PRAGMA busy_timeout=" + (GetTimeout() * 1000);
+					command.CommandText = "PRAGMA journal_mode=WAL; PRAGMA foreign_keys=ON;";
 					command.ExecuteNonQuery();
 				}
 			}

@@ -331,10 +331,6 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             throw new NotSupportedException();
         }
 
-        /// <summary>
-        /// This driver has no monitoring configuration; the card holds no licence the driver could
-        /// query, so it is not licensed.
-        /// </summary>
         protected override bool IsConditionMonitoringLicensed(IXnpSocket socket)
         {
             return false;

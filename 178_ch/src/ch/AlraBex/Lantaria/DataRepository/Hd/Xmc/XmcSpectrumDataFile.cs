@@ -10,16 +10,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc;
 
 public static class XmcSpectrumDataFile
 {
-    #region Members
-
     private static readonly Logger _logger = LoggerProvider.GetLogger("RawConditionData");
     
     public static readonly Version FileVersion = new Version(1, 0);
     public static readonly int RowSize = 86; 
-
-    #endregion Members
-
-    #region Methods
 
     public static bool TryParseRow(byte[] rowBytesWithoutTimestamp, out int sourceWaveformSize , out bool hasSpeed,
         out float startSpeedValue, out float endSpeedValue,
@@ -230,5 +224,4 @@ public static class XmcSpectrumDataFile
 
         return ParseBlockValueResult.ParseError;
     }
-    #endregion Methods
 }

@@ -7,13 +7,7 @@ public static class XmcStaticDataFile
 {
 	private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(XmcStaticDataFile));
 
-	#region "Constants - Non-Public"
-
 	public static readonly int RowSize;
-
-	#endregion
-
-	#region "Methods - Non-Public"
 
 	static XmcStaticDataFile()
 	{
@@ -101,5 +95,4 @@ public static class XmcStaticDataFile
 	}
 
 
-	#endregion
 }

@@ -3,8 +3,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc;
 public static class XmcStaticDataFileRowWriter
 {
 
-	#region "Methods - Non-public"
-
 	public static void Serialize(BinaryWriter binaryWriter, DateTime timeStamp, bool hasSpeed, float speed, uint flags, byte severityLevel)
 	{
 		HdHelper.SerializeDateTime(binaryWriter, timeStamp);
@@ -17,5 +15,4 @@ public static class XmcStaticDataFileRowWriter
 
 
 
-	#endregion
 }

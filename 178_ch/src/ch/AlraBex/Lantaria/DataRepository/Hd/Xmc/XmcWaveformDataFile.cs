@@ -21,8 +21,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 
         public static readonly int RowSize = 113;
 
-        #region Read
-
         public static bool TryParseRow(
             byte[] rowBytesWithoutTimestamp,
             out bool hasSpeed,
@@ -256,7 +254,5 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             maxValue = 0;
             return false;
         }
-
-        #endregion
     }
 }
