@@ -1,0 +1,8 @@
+// Stand-in for Arction LightningChart: the arguments of a finished rendering
+
+namespace Arction.WinForms.Charting
+{
+	public class AfterRenderingEventArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,243 @@
+// Stand-in for Arction LightningChart: the point, size and segment values
+
+namespace Arction.WinForms.Charting
+{
+	public struct SeriesPoint
+	{
+		public double X;
+
+		public double Y;
+
+		public object Tag;
+
+		public SeriesPoint(double x, double y)
+		{
+			X = x;
+			Y = y;
+			Tag = null;
+		}
+	}
+
+	public struct PointPolar : IPointRound
+	{
+		public double Angle;
+
+		public double Amplitude;
+
+		public PointPolar(double angle, double amplitude)
+		{
+			Angle = angle;
+			Amplitude = amplitude;
+		}
+	}
+
+	public struct PointInt
+	{
+		public int X;
+
+		public int Y;
+
+		public PointInt(int x, int y)
+		{
+			X = x;
+			Y = y;
+		}
+	}
+
+	public struct PointFloat
+	{
+		public float X;
+
+		public float Y;
+
+		public PointFloat(float x, float y)
+		{
+			X = x;
+			Y = y;
+		}
+	}
+
+	public class PointDoubleXY
+	{
+		public PointDoubleXY()
+		{
+		}
+
+		public PointDoubleXY(double x, double y)
+		{
+			X = x;
+			Y = y;
+		}
+
+		public double X { get; set; }
+
+		public double Y { get; set; }
+
+		public void SetValues(double x, double y)
+		{
+			X = x;
+			Y = y;
+		}
+	}
+
+	public struct PointUnitCircle : IPointRound
+	{
+		public double X;
+
+		public double Y;
+
+		public object Owner;
+
+		public PointUnitCircle(double x, double y, object owner)
+		{
+			X = x;
+			Y = y;
+			Owner = owner;
+		}
+	}
+
+	public struct SegmentLine
+	{
+		public float AX;
+
+		public float AY;
+
+		public float BX;
+
+		public float BY;
+
+		public SegmentLine(float ax, float ay, float bx, float by)
+		{
+			AX = ax;
+			AY = ay;
+			BX = bx;
+			BY = by;
+		}
+	}
+
+	public class PointIntXY
+	{
+		public PointIntXY()
+		{
+		}
+
+		public PointIntXY(object owner, int x, int y)
+		{
+			Owner = owner;
+			X = x;
+			Y = y;
+		}
+
+		public object Owner { get; }
+
+		public int X { get; set; }
+
+		public int Y { get; set; }
+
+		public void SetValues(int x, int y)
+		{
+			X = x;
+			Y = y;
+		}
+	}
+
+	public class SizeDoubleXY
+	{
+		public SizeDoubleXY()
+		{
+		}
+
+		public SizeDoubleXY(double width, double height)
+		{
+			Width = width;
+			Height = height;
+		}
+
+		public double Width { get; set; }
+
+		public double Height { get; set; }
+
+		public void SetValues(double width, double height)
+		{
+			Width = width;
+			Height = height;
+		}
+	}
+
+	public class SizeFloatXY
+	{
+		public SizeFloatXY()
+		{
+		}
+
+		public SizeFloatXY(float width, float height)
+		{
+			Width = width;
+			Height = height;
+		}
+
+		public float Width { get; set; }
+
+		public float Height { get; set; }
+
+		public void SetValues(float width, float height)
+		{
+			Width = width;
+			Height = height;
+		}
+	}
+
+	public class SizeDoubleXYZ
+	{
+		public SizeDoubleXYZ()
+		{
+		}
+
+		public SizeDoubleXYZ(double width, double height, double depth)
+		{
+			Width = width;
+			Height = height;
+			Depth = depth;
+		}
+
+		public double Width { get; set; }
+
+		public double Height { get; set; }
+
+		public double Depth { get; set; }
+
+		public void SetValues(double width, double height, double depth)
+		{
+			Width = width;
+			Height = height;
+			Depth = depth;
+		}
+	}
+
+	public class PointDoubleXYZ
+	{
+		public PointDoubleXYZ()
+		{
+		}
+
+		public PointDoubleXYZ(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+		}
+
+		public double X { get; set; }
+
+		public double Y { get; set; }
+
+		public double Z { get; set; }
+
+		public void SetValues(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+		}
+	}
+}
