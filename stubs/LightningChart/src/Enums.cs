@@ -28,7 +28,8 @@ namespace Arction.WinForms.Charting
 	{
 		Dash,
 		Dot,
-		Solid
+		Solid,
+		Dash_3_2
 	}
 
 	public enum CoordinateSystem
@@ -70,7 +71,8 @@ namespace Arction.WinForms.Charting
 		SolidStar,
 		Triangle,
 		TriangleLeftPointing,
-		VerticalTriangle
+		VerticalTriangle,
+		Polygon_X
 	}
 
 	public enum MessageSeverity
@@ -252,13 +254,10 @@ namespace Arction.WinForms.Charting
 		Normal
 	}
 
-	public enum LayoutDirection
-	{
-	}
-
 	public enum IntensityGridValuesDataOrder
 	{
-		YSeries
+		YSeries,
+		YSeries_ZLowToHigh_XLeftToRight
 	}
 
 	public enum HintsVisible
@@ -295,7 +294,8 @@ namespace Arction.WinForms.Charting
 
 	public enum AxisAlignment3D
 	{
-		Left
+		Left,
+		Left_Bottom
 	}
 
 	public enum BarsTitleVerticalAlign
@@ -379,5 +379,81 @@ namespace Arction.WinForms.Charting
 		None,
 		NoGrid,
 		MajorTickStrips
+	}
+
+	public enum UserInteractiveDeviceButtonAction3D
+	{
+		None,
+		Pan,
+		Zoom,
+		ZoomPan,
+		ZoomXYZ
+	}
+
+	public enum SurfaceLegendBoxTitlePosition
+	{
+		Bottom,
+		Left
+	}
+
+	public enum LegendBoxPositionXY
+	{
+		RightBottom,
+		RightCenter
+	}
+
+	public enum LegendBoxLayout
+	{
+		Matrix,
+		Vertical
+	}
+
+	public enum MouseButtonAction3D
+	{
+		None,
+		Pan,
+		Rotate
+	}
+
+	public enum MouseButtonAction
+	{
+		Pan,
+		Zoom
+	}
+
+	public enum RightToLeftZoomActionXY
+	{
+		PanOppositeAxesDirection,
+		RightToLeftZoomType2
+	}
+
+	public enum XAxisAutoPlacement
+	{
+		PlaceToBottomEdge,
+		TopThenBottom
+	}
+
+	public enum WheelZooming
+	{
+		Disabled
+	}
+
+	public enum MouseWheelZooming
+	{
+		Off
+	}
+
+	public enum RectangleZoomDirection
+	{
+		Both,
+		Horizontal,
+		Vertical
+	}
+
+	public enum RectangleZoomMode
+	{
+		Disabled,
+		MouseDragZoomType1,
+		MouseWheelZoomType2
 	}
 }

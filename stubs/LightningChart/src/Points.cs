@@ -18,17 +18,21 @@ namespace Arction.WinForms.Charting
 		}
 	}
 
-	public struct PointPolar : IPointRound
+	public class PointPolar : IPointRound
 	{
-		public double Angle;
-
-		public double Amplitude;
+		public PointPolar()
+		{
+		}
 
 		public PointPolar(double angle, double amplitude)
 		{
 			Angle = angle;
 			Amplitude = amplitude;
 		}
+
+		public double Angle { get; set; }
+
+		public double Amplitude { get; set; }
 	}
 
 	public struct PointInt
@@ -184,6 +188,11 @@ namespace Arction.WinForms.Charting
 		{
 			Width = width;
 			Height = height;
+		}
+
+		public static implicit operator SizeDoubleXY(SizeFloatXY size)
+		{
+			return size == null ? null : new SizeDoubleXY(size.Width, size.Height);
 		}
 	}
 

@@ -20,6 +20,8 @@ namespace Arction.WinForms.Charting
 		public Image Image { get; set; }
 
 		public BitmapFillLayout Layout { get; set; }
+
+		public int ImageAlpha { get; set; } = 255;
 	}
 
 	public class LineStyle
@@ -37,6 +39,8 @@ namespace Arction.WinForms.Charting
 	{
 		public Color Color1 { get; set; }
 
+		public Color Color2 { get; set; }
+
 		public BorderType Style { get; set; }
 
 		public float Width { get; set; } = 1f;
@@ -49,6 +53,8 @@ namespace Arction.WinForms.Charting
 		public LinePattern Pattern { get; set; }
 
 		public bool Visible { get; set; } = true;
+
+		public Color LabelsColor { get; set; } = Color.Black;
 	}
 
 	public class PointShapeStyle
@@ -87,5 +93,16 @@ namespace Arction.WinForms.Charting
 		public bool Visible { get; set; } = true;
 
 		public Image BitmapImage { get; set; }
+	}
+
+	public class SeriesMarkerPointShapeStyle
+	{
+		public SeriesMarkerPointShape Shape { get; set; }
+
+		public float Width { get; set; } = 5f;
+
+		public float Height { get; set; } = 5f;
+
+		public Color Color1 { get; set; } = Color.Black;
 	}
 }

@@ -22,20 +22,13 @@ namespace Arction.WinForms.Charting.Annotations
 
 		public AnnotationRoundSizing Sizing { get; set; }
 
-		public PointPolarValue LocationAxisValues { get; set; } = new PointPolarValue();
+		public PointPolar LocationAxisValues { get; set; } = new PointPolar();
 
-		public PointPolarValue TargetAxisValues { get; set; } = new PointPolarValue();
+		public PointPolar TargetAxisValues { get; set; } = new PointPolar();
 
 		protected override void OnDisposed()
 		{
 			OwnerView?.Annotations.Remove(this);
 		}
-	}
-
-	public class PointPolarValue
-	{
-		public double Angle { get; set; }
-
-		public double Amplitude { get; set; }
 	}
 }

@@ -30,6 +30,8 @@ namespace Arction.WinForms.Charting.Axes
 
 		public GridOptions GridAngular { get; set; } = new GridOptions();
 
+		public int MajorDivCount { get; set; } = 8;
+
 		public event RangeChangedPolarEventHandler RangeChanged;
 
 		public event EventHandler<SupplyCustomAngleStringEventArgs> SupplyCustomAngleString;

@@ -45,7 +45,7 @@ namespace Arction.WinForms.Charting.Axes
 
 		public PointFloat ValueToCoord(IPointRound point, bool useDIP = false)
 		{
-			PointPolar polar = point is PointPolar pointPolar ? pointPolar : default(PointPolar);
+			PointPolar polar = point as PointPolar ?? new PointPolar();
 			RectangleF area = GraphArea;
 			double radius = Math.Min(area.Width, area.Height) / 2.0;
 			double inner = radius * InnerCircleRadiusPercentage / 100.0;

@@ -9,5 +9,7 @@ namespace Arction.WinForms.Charting.Axes
 		public Color Color { get; set; } = Color.Black;
 
 		public bool Visible { get; set; } = true;
+
+		public int TickMarkWidth { get; set; } = 1;
 	}
 }

@@ -71,5 +71,11 @@ namespace Arction.WinForms.Charting.Axes
 	public class ScrollBoxOptions
 	{
 		public float BorderWidth { get; set; }
+
+		public Color Color1 { get; set; }
+
+		public Color Color2 { get; set; }
+
+		public GradientFillPoint GradientFill { get; set; }
 	}
 }

@@ -96,7 +96,7 @@ namespace Arction.WinForms.Charting.EventMarkers
 
 		public SeriesEventMarkerVerticalPosition VerticalPosition { get; set; }
 
-		public PointShapeStyle Symbol { get; set; } = new PointShapeStyle();
+		public SeriesMarkerPointShapeStyle Symbol { get; set; } = new SeriesMarkerPointShapeStyle();
 
 		public MarkerLabel Label { get; set; } = new MarkerLabel();
 

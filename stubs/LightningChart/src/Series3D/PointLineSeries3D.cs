@@ -143,6 +143,8 @@ namespace Arction.WinForms.Charting.Series3D
 
 		public float Width { get; set; } = 1f;
 
+		public LinePattern Pattern { get; set; }
+
 		public LineAntialias AntiAliasing { get; set; }
 
 		public LineOptimization LineOptimization { get; set; }

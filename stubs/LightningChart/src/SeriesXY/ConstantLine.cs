@@ -62,5 +62,11 @@ namespace Arction.WinForms.Charting.SeriesXY
 			float coord = OwnerView.YAxes[AssignYAxisIndex].ValueToCoord(m_value, useDIP);
 			return Math.Abs(coord - y) <= Math.Max(2f, LineStyle.Width);
 		}
+
+
+		public bool IsMouseOver(int x, int y, bool useDIP = false)
+		{
+			return IsPositionOver(x, y, useDIP);
+		}
 	}
 }

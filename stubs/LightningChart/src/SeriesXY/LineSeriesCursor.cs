@@ -55,5 +55,11 @@ namespace Arction.WinForms.Charting.SeriesXY
 			float coord = OwnerView.XAxes[AssignXAxisIndex].ValueToCoord(m_valueAtXAxis, useDIP);
 			return Math.Abs(coord - x) <= Math.Max(2f, LineStyle.Width);
 		}
+
+
+		public bool IsMouseOver(int x, int y, bool useDIP = false)
+		{
+			return IsPositionOver(x, y, useDIP);
+		}
 	}
 }

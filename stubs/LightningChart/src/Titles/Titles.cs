@@ -37,6 +37,8 @@ namespace Arction.WinForms.Charting.Titles
 		public double DistanceToAxis { get; set; }
 
 		public int RadialOffsetPixels { get; set; }
+
+		public int RadialOffsetPercentage { get; set; }
 	}
 
 	public class AxisUnits : TitleBase

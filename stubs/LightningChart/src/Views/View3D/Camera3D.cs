@@ -21,6 +21,8 @@ namespace Arction.WinForms.Charting.Views.View3D
 
 		public ProjectionType Projection { get; set; }
 
+		public bool OrthographicCamera { get; set; }
+
 		public PointDoubleXYZ Target { get; } = new PointDoubleXYZ();
 
 		public double RotationX

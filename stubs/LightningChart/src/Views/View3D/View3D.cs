@@ -2,16 +2,17 @@
 using System.Windows.Forms;
 using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.Series3D;
+using Arction.WinForms.Charting.Views;
 
 namespace Arction.WinForms.Charting.Views.View3D
 {
 	public class View3D
 	{
-		public delegate void CameraViewChangedHandler(Camera3D newCameraViewPoint, View3D view, LightningChart chart);
+		public delegate void CameraViewChangedHandler(Camera3D newCameraViewPoint, View3D view, LightningChartUltimate chart);
 
-		public delegate void DimensionsChangedHandler(double newWidth, double newHeight, double newDepth, View3D view, LightningChart chart);
+		public delegate void DimensionsChangedHandler(double newWidth, double newHeight, double newDepth, View3D view, LightningChartUltimate chart);
 
-		public View3D(LightningChart owner)
+		public View3D(LightningChartUltimate owner)
 		{
 			OwnerChart = owner;
 			Camera = new Camera3D(this);
@@ -21,7 +22,7 @@ namespace Arction.WinForms.Charting.Views.View3D
 			ZAxisPrimary3D = new AxisZ3D(this);
 		}
 
-		public LightningChart OwnerChart { get; }
+		public LightningChartUltimate OwnerChart { get; }
 
 		public Camera3D Camera { get; }
 
@@ -55,7 +56,7 @@ namespace Arction.WinForms.Charting.Views.View3D
 
 		public AxisZ3D ZAxisPrimary3D { get; }
 
-		public ZoomPanOptions ZoomPanOptions { get; } = new ZoomPanOptions();
+		public ZoomPanOptions3D ZoomPanOptions { get; } = new ZoomPanOptions3D();
 
 		public event CameraViewChangedHandler CameraViewChanged;
 

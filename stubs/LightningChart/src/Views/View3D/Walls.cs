@@ -6,6 +6,14 @@ namespace Arction.WinForms.Charting.Views.View3D
 	{
 		public bool Visible { get; set; } = true;
 
+		public bool AllowUserInteraction { get; set; } = true;
+
+		public bool MouseInteraction { get; set; } = true;
+
+		public double Thickness { get; set; } = 1.0;
+
+		public Material3D Material { get; set; } = new Material3D();
+
 		public WallGridStripXY GridStrips { get; set; }
 	}
 
@@ -13,12 +21,28 @@ namespace Arction.WinForms.Charting.Views.View3D
 	{
 		public bool Visible { get; set; } = true;
 
+		public bool AllowUserInteraction { get; set; } = true;
+
+		public bool MouseInteraction { get; set; } = true;
+
+		public double Thickness { get; set; } = 1.0;
+
+		public Material3D Material { get; set; } = new Material3D();
+
 		public WallGridStripXZ GridStrips { get; set; }
 	}
 
 	public class WallYZ
 	{
 		public bool Visible { get; set; } = true;
+
+		public bool AllowUserInteraction { get; set; } = true;
+
+		public bool MouseInteraction { get; set; } = true;
+
+		public double Thickness { get; set; } = 1.0;
+
+		public Material3D Material { get; set; } = new Material3D();
 
 		public WallGridStripYZ GridStrips { get; set; }
 	}

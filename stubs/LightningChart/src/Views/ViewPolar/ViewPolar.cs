@@ -4,18 +4,19 @@ using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.EventMarkers;
 using Arction.WinForms.Charting.SeriesPolar;
+using Arction.WinForms.Charting.Views;
 
 namespace Arction.WinForms.Charting.Views.ViewPolar
 {
 	public class ViewPolar
 	{
-		public ViewPolar(LightningChart owner)
+		public ViewPolar(LightningChartUltimate owner)
 		{
 			OwnerChart = owner;
 			Axes.Add(new AxisPolar(this));
 		}
 
-		public LightningChart OwnerChart { get; }
+		public LightningChartUltimate OwnerChart { get; }
 
 		public List<AxisPolar> Axes { get; } = new List<AxisPolar>();
 
@@ -37,6 +38,6 @@ namespace Arction.WinForms.Charting.Views.ViewPolar
 
 		public double ZoomScale { get; set; } = 1.0;
 
-		public ZoomPanOptions ZoomPanOptions { get; } = new ZoomPanOptions();
+		public ZoomPanOptionsPolar ZoomPanOptions { get; } = new ZoomPanOptionsPolar();
 	}
 }

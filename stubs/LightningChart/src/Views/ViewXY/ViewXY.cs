@@ -9,14 +9,14 @@ namespace Arction.WinForms.Charting.Views.ViewXY
 {
 	public class ViewXY
 	{
-		public ViewXY(LightningChart owner)
+		public ViewXY(LightningChartUltimate owner)
 		{
 			OwnerChart = owner;
 			XAxes.Add(new AxisX(this));
 			YAxes.Add(new AxisY(this));
 		}
 
-		public LightningChart OwnerChart { get; }
+		public LightningChartUltimate OwnerChart { get; }
 
 		public List<AxisX> XAxes { get; } = new List<AxisX>();
 
@@ -40,11 +40,13 @@ namespace Arction.WinForms.Charting.Views.ViewXY
 
 		public List<AnnotationXY> Annotations { get; } = new List<AnnotationXY>();
 
-		public List<LegendBox> LegendBoxes { get; } = new List<LegendBox>();
+		public List<LegendBoxXY> LegendBoxes { get; } = new List<LegendBoxXY> { new LegendBoxXY() };
 
 		public AxisLayout AxisLayout { get; } = new AxisLayout();
 
-		public ZoomPanOptions ZoomPanOptions { get; } = new ZoomPanOptions();
+		public ZoomPanOptionsXY ZoomPanOptions { get; } = new ZoomPanOptionsXY();
+
+		public BarViewOptions BarViewOptions { get; } = new BarViewOptions();
 
 		public Fill GraphBackground { get; } = new Fill();
 
