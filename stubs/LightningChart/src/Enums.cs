@@ -220,21 +220,11 @@ namespace Arction.WinForms.Charting
 		Left
 	}
 
-	public enum RightToLeftZoomActionRound
-	{
-		ZoomXY
-	}
-
 	public enum RendererDeviceType
 	{
 		AutoPreferD9,
 		DirectWrite,
 		HardwareAccelerated
-	}
-
-	public enum PolarAxisRotateAction
-	{
-		NoRotate
 	}
 
 	public enum PointShape3D
@@ -252,12 +242,6 @@ namespace Arction.WinForms.Charting
 	{
 		General,
 		Normal
-	}
-
-	public enum IntensityGridValuesDataOrder
-	{
-		YSeries,
-		YSeries_ZLowToHigh_XLeftToRight
 	}
 
 	public enum HintsVisible

@@ -84,22 +84,6 @@ namespace Arction.WinForms.Charting
 		}
 	}
 
-	public struct PointUnitCircle : IPointRound
-	{
-		public double X;
-
-		public double Y;
-
-		public object Owner;
-
-		public PointUnitCircle(double x, double y, object owner)
-		{
-			X = x;
-			Y = y;
-			Owner = owner;
-		}
-	}
-
 	public struct SegmentLine
 	{
 		public float AX;
@@ -243,6 +227,53 @@ namespace Arction.WinForms.Charting
 		public double Z { get; set; }
 
 		public void SetValues(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+		}
+	}
+
+	public struct SeriesPoint3D
+	{
+		public double X;
+
+		public double Y;
+
+		public double Z;
+
+		public Color Color;
+
+		public object Tag;
+
+		public SeriesPoint3D(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+			Color = Color.Empty;
+			Tag = null;
+		}
+
+		public SeriesPoint3D(double x, double y, double z, Color color)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+			Color = color;
+			Tag = null;
+		}
+	}
+
+	public struct SeriesPointCompact3D
+	{
+		public float X;
+
+		public float Y;
+
+		public float Z;
+
+		public SeriesPointCompact3D(float x, float y, float z)
 		{
 			X = x;
 			Y = y;

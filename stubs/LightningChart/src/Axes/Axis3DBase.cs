@@ -1,4 +1,5 @@
 // Stand-in for Arction LightningChart: the base of the 3D view axes
+using Arction.WinForms.Charting.Titles;
 using Arction.WinForms.Charting.Views.View3D;
 
 namespace Arction.WinForms.Charting.Axes
@@ -11,6 +12,10 @@ namespace Arction.WinForms.Charting.Axes
 		}
 
 		public View3D OwnerView { get; }
+
+		public AxisTitle3D Title { get; set; } = new AxisTitle3D();
+
+		public AxisTitle3D Units { get; set; } = new AxisTitle3D();
 
 		public AxisAlignment3D CornerAlignment { get; set; }
 

@@ -1,6 +1,5 @@
 // Stand-in for Arction LightningChart: the base of all axes, holding the range, the value type and the label settings
 using System.Windows.Forms;
-using Arction.WinForms.Charting.Titles;
 
 
 namespace Arction.WinForms.Charting.Axes
@@ -51,13 +50,9 @@ namespace Arction.WinForms.Charting.Axes
 
 		public bool Reversed { get; set; }
 
-		public AxisTitle Title { get; } = new AxisTitle();
-
-		public AxisUnits Units { get; } = new AxisUnits();
-
 		public Color AxisColor { get; set; } = Color.Black;
 
-		public float AxisThickness { get; set; } = 1f;
+		public double AxisThickness { get; set; } = 1.0;
 
 		public Color LabelsColor { get; set; } = Color.Black;
 

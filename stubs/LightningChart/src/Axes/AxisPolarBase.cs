@@ -1,4 +1,5 @@
 // Stand-in for Arction LightningChart: the base of the polar axes, mapping angle and amplitude onto the round graph
+using Arction.WinForms.Charting.Titles;
 using Arction.WinForms.Charting.Views.ViewPolar;
 
 namespace Arction.WinForms.Charting.Axes
@@ -11,6 +12,10 @@ namespace Arction.WinForms.Charting.Axes
 		}
 
 		public ViewPolar OwnerView { get; }
+
+		public AxisTitle Title { get; } = new AxisTitle();
+
+		public AxisUnits Units { get; } = new AxisUnits();
 
 		public double MinAmplitude
 		{

@@ -1,4 +1,5 @@
 // Stand-in for Arction LightningChart: the base of the XY view axes, mapping values onto the graph area
+using Arction.WinForms.Charting.Titles;
 using Arction.WinForms.Charting.Views.ViewXY;
 
 namespace Arction.WinForms.Charting.Axes
@@ -11,6 +12,10 @@ namespace Arction.WinForms.Charting.Axes
 		}
 
 		public ViewXY OwnerView { get; }
+
+		public AxisTitle Title { get; } = new AxisTitle();
+
+		public AxisUnits Units { get; } = new AxisUnits();
 
 		public List<CustomAxisTick> CustomTicks { get; } = new List<CustomAxisTick>();
 

@@ -90,53 +90,6 @@ namespace Arction.WinForms.Charting.Series3D
 		}
 	}
 
-	public struct SeriesPoint3D
-	{
-		public double X;
-
-		public double Y;
-
-		public double Z;
-
-		public Color Color;
-
-		public object Tag;
-
-		public SeriesPoint3D(double x, double y, double z)
-		{
-			X = x;
-			Y = y;
-			Z = z;
-			Color = Color.Empty;
-			Tag = null;
-		}
-
-		public SeriesPoint3D(double x, double y, double z, Color color)
-		{
-			X = x;
-			Y = y;
-			Z = z;
-			Color = color;
-			Tag = null;
-		}
-	}
-
-	public struct SeriesPointCompact3D
-	{
-		public float X;
-
-		public float Y;
-
-		public float Z;
-
-		public SeriesPointCompact3D(float x, float y, float z)
-		{
-			X = x;
-			Y = y;
-			Z = z;
-		}
-	}
-
 	public class LineStyle3D
 	{
 		public Color Color { get; set; } = Color.Black;

@@ -49,15 +49,29 @@ namespace Arction.WinForms.Charting.SeriesXY
 			RangeMaxY = maxY;
 		}
 
+		public IntensityGridValuesDataOrder DataOrder { get; private set; }
+
 		public void SetValuesData(double[][] data)
 		{
 			Data = data;
 			OwnerView?.OwnerChart.FullRepaint();
 		}
 
+		public void SetValuesData(double[][] data, IntensityGridValuesDataOrder dataOrder)
+		{
+			DataOrder = dataOrder;
+			SetValuesData(data);
+		}
+
 		public void InvalidateColorsOnly()
 		{
 			OwnerView?.OwnerChart.FullRepaint();
 		}
+	}
+
+	public enum IntensityGridValuesDataOrder
+	{
+		YSeries,
+		YSeries_ZLowToHigh_XLeftToRight
 	}
 }

@@ -74,11 +74,6 @@ namespace Arction.WinForms.Charting.SeriesXY
 			return m_points.Select(point => point.Y).ToArray();
 		}
 
-		public double[] GetXValues()
-		{
-			return m_points.Select(point => point.X).ToArray();
-		}
-
 		public void InvalidateData()
 		{
 			OwnerView?.OwnerChart.FullRepaint();

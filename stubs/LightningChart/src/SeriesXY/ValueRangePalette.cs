@@ -22,18 +22,6 @@ namespace Arction.WinForms.Charting.SeriesXY
 		public bool ShowMinValueLegendLabel { get; set; }
 
 		public List<PaletteStep> Steps { get; set; } = new List<PaletteStep>();
-
-		public Color GetColorByValue(double value)
-		{
-			foreach (PaletteStep step in Steps)
-			{
-				if (value <= step.MaxValue)
-				{
-					return step.Color;
-				}
-			}
-			return Steps.Count > 0 ? Steps[Steps.Count - 1].Color : Color.Empty;
-		}
 	}
 
 	public class PaletteStep

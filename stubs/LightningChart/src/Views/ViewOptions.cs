@@ -1,5 +1,7 @@
 // Stand-in for Arction LightningChart: the layout, zoom and legend settings of the views
 using Arction.WinForms.Charting.Annotations;
+using Arction.WinForms.Charting.Axes.Radial;
+using Arction.WinForms.Charting.Views.ViewRound;
 
 namespace Arction.WinForms.Charting.Views
 {
@@ -43,6 +45,8 @@ namespace Arction.WinForms.Charting.Views
 	public class ZoomPanOptionsPolar
 	{
 		public AxisWheelAction AxisWheelAction { get; set; }
+
+		public UserInteractiveDeviceButtonAction DevicePrimaryButtonAction { get; set; }
 
 		public RightToLeftZoomActionRound RightToLeftZoomAction { get; set; }
 

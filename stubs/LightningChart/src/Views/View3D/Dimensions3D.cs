@@ -35,21 +35,21 @@ namespace Arction.WinForms.Charting.Views.View3D
 			set => Change(ref m_depth, value);
 		}
 
-		public double X
+		public float X
 		{
-			get => Width;
+			get => (float)Width;
 			set => Width = value;
 		}
 
-		public double Y
+		public float Y
 		{
-			get => Height;
+			get => (float)Height;
 			set => Height = value;
 		}
 
-		public double Z
+		public float Z
 		{
-			get => Depth;
+			get => (float)Depth;
 			set => Depth = value;
 		}
 

@@ -8,9 +8,9 @@ namespace Arction.WinForms.Charting.Views.View3D
 {
 	public class View3D
 	{
-		public delegate void CameraViewChangedHandler(Camera3D newCameraViewPoint, View3D view, LightningChartUltimate chart);
+		public delegate void CameraViewChangedHandler(Camera3D newCameraViewPoint, View3D view, LightningChart chart);
 
-		public delegate void DimensionsChangedHandler(double newWidth, double newHeight, double newDepth, View3D view, LightningChartUltimate chart);
+		public delegate void DimensionsChangedHandler(double newWidth, double newHeight, double newDepth, View3D view, LightningChart chart);
 
 		public View3D(LightningChartUltimate owner)
 		{
@@ -64,12 +64,12 @@ namespace Arction.WinForms.Charting.Views.View3D
 
 		internal void OnCameraViewChanged()
 		{
-			CameraViewChanged?.Invoke(Camera, this, OwnerChart);
+			CameraViewChanged?.Invoke(Camera, this, OwnerChart as LightningChart);
 		}
 
 		internal void OnDimensionsChanged()
 		{
-			DimensionsChanged?.Invoke(Dimensions.Width, Dimensions.Height, Dimensions.Depth, this, OwnerChart);
+			DimensionsChanged?.Invoke(Dimensions.Width, Dimensions.Height, Dimensions.Depth, this, OwnerChart as LightningChart);
 		}
 	}
 }

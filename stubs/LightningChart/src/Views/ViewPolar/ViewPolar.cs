@@ -5,6 +5,7 @@ using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.EventMarkers;
 using Arction.WinForms.Charting.SeriesPolar;
 using Arction.WinForms.Charting.Views;
+using Arction.WinForms.Charting.Views.ViewRound;
 
 namespace Arction.WinForms.Charting.Views.ViewPolar
 {
