@@ -101,7 +101,7 @@ internal static class LightningChartHelper
         imageAnnotation.SizeScreenCoords.Width = image.Width;
         imageAnnotation.SizeScreenCoords.Height = image.Height;
     }
-    public static void InitializeRotationDirectionAnnotationsPolar(LightningChart lightningChart,
+    public static void InitializeRotationDirectionAnnotationsPolar(this LightningChart lightningChart,
         ref AnnotationPolar textAnnotation,
         ref AnnotationPolar imageAnnotation,
         string text,
@@ -292,7 +292,7 @@ double angle)
             textAnnotation.LocationScreenCoords.Y = viewMarginRect.Top - textAnnotation.SizeScreenCoords.Height / 2;
         }
     }
-    public static void UpdateRotationDirectionAnnotationsPolar(LightningChart lightningChart,
+    public static void UpdateRotationDirectionAnnotationsPolar(this LightningChart lightningChart,
         AnnotationPolar textAnnotation,
         AnnotationPolar imageAnnotation)
     {

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Plot.CursorView;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using System;
-using ILineAnnotation = Arction.WinForms.Charting.Annotations.ILineAnnotation;
 
 /// <summary>
 /// Base for cursor views whose series is addressed by two indexes; the cursor position is a pair

@@ -1,18 +1,10 @@
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
-using Arction.WinForms.Charting.ChartRenderers;
 using Arction.WinForms.Charting.EventMarkers;
-using Arction.WinForms.Charting.LabelSets;
 using Arction.WinForms.Charting.SeriesPolar;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Common.Configuration.Style.Axis;
-using ch.AlraBex.Lantaria.Common.Configuration.Style.Chart;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Common.Configuration.Style.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Style.Grid;
-using ch.AlraBex.Lantaria.Common.Configuration.Style.Value;
-using ch.AlraBex.Lantaria.Graphics;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// </summary>
         /// <param name="chart">The chart of the axes</param>
         /// <param name="chartAxis">The chart axis.</param>
-        public abstract bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis);
+        public abstract bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis);
 
         /// <summary>
         ///     Creates a axis adapter.
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The  chart.</param>
         /// <param name="chartAxis">The chartAxis.</param>
         /// <param name="axisIndex">An optional index value which can be used by the factory to resolve the WPF axis.</param>
-        public abstract IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null);
+        public abstract IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null);
 
         /// <summary>
         ///     Gets the priority of the factory

@@ -1,7 +1,6 @@
 using System;
 using Arction.WinForms.Charting;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
@@ -14,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     Determines whether the given <see cref="chart" /> instance  is applicable.
         /// </summary>
         /// <param name="chart">The chart.</param>
-        public bool IsApplicable(Client.Plot.Chart chart)
+        public bool IsApplicable(Client.Chart.Chart chart)
         {
             // A null chart is not a Cartesian2DChart, so this returns false.
             return chart is Cartesian2DChart;
@@ -27,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <returns>IChartAdapter.</returns>
         /// <exception cref="ArgumentException">Attached chart is not a Cartesian2DChart</exception>
         /// <exception cref="ArgumentException">This factory instance is not applicable for the given instance of chart</exception>
-        public IChartAdapter CreateChartAdapter(Client.Plot.Chart chart)
+        public IChartAdapter CreateChartAdapter(Client.Chart.Chart chart)
         {
             // The chart is cast once and the result is passed to the adapter.
             var cartesian2DChart = chart as Cartesian2DChart;

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
-using Arction.WinForms.Charting.Fills;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 

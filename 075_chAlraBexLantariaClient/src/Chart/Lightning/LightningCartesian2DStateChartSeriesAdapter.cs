@@ -1,10 +1,8 @@
 using System.Drawing;
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
-using Arction.WinForms.Charting.Series;
 using Arction.WinForms.Charting.SeriesXY;
 using Arction.WinForms.Charting.Views.ViewXY;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Axis_System.Axis;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Axis;
 using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Dimensions.CurveDimensions;

@@ -1,5 +1,4 @@
 using Arction.WinForms.Charting;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Axis_System.Axis;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning;
 

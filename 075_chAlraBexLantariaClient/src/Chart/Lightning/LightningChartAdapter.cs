@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         private float _widthInPercent;
         private static readonly Color _errorColor = Color.Gray;
 
-        public abstract Plot.Chart Chart { get; }
+        public abstract Client.Chart.Chart Chart { get; }
 
         private readonly Font _errorFont = new Font("MS Shell Dlg 2", 14);
         private readonly TimeSpan _endUpdateDelay = TimeSpan.FromMilliseconds(REFRESH_DELAY);
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         }
 
         public Margins Margins { get; set; }
-        public Plot.Margins Padding { get; set; }
+        public Margins Padding { get; set; }
         public BoundsMode BoundsMode { get; set; }
 
         public event MouseEventHandler MouseClick;

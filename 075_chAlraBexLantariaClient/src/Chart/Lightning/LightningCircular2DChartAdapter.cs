@@ -6,7 +6,6 @@ using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.Axes.Radial;
-using Arction.WinForms.Charting.Markers;
 using Arction.WinForms.Charting.SeriesPolar;
 using Arction.WinForms.Charting.Views;
 using Arction.WinForms.Charting.Views.ViewPolar;

@@ -9,7 +9,6 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     using System.Windows.Forms;
     using Common.Configuration.Range;
     using Lantaria;
-    using Lantaria.Common.Configuration.Helpers;
     using Arction.WinForms.Charting;
     using Arction.WinForms.Charting.Axes;
     using Arction.WinForms.Charting.EventMarkers;

@@ -2,8 +2,6 @@ using System;
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Common.Utility.Color;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Extensions;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -19,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // Only the axis type is tested. The chart type is ignored, so this factory accepts a
             // machine axis on any chart.
@@ -40,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     or
         ///     <paramref name="chart" /> does not contain axis  <paramref name="chartAxis" /> - Parameter name: chart
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is still rejected, even though IsApplicable never looks at it.
             if (chart == null)

@@ -4,12 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
-using ch.AlraBex.Lantaria.Common.Rendering;
-using ch.AlraBex.Lantaria.GuiServices.Windows.Forms;
-using ch.AlraBex.Lantaria.Windows.Forms;
 using System.Linq;
-using ch.AlraBex.Lantaria.Series;
-using ch.AlraBex.Lantaria.Common.ExtensionMethod;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

@@ -3,10 +3,6 @@ using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform.Gap;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Extensions;
 using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -22,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // Both the chart type and the axis type must match. Nothing here depends on the axis
             // id.
@@ -46,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     <paramref name="chart" /> is no object of type
         ///     <see cref="Circular2DChart" /> - Parameter name: chart
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected first.
             if (chart == null)

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Refresh;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning;
 

@@ -4,8 +4,6 @@ using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
 using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -21,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // Any value axis on a spider chart matches, whatever its id, so every spider axis gets
             // this adapter.
@@ -45,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     <paramref name="chart" /> is no object of type
         ///     <see cref="SpiderChart" /> - Parameter name: chart
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected first.
             if (chart == null)

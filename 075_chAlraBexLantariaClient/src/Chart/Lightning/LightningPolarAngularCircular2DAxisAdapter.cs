@@ -1,13 +1,11 @@
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
-using Arction.WinForms.Charting.Series;
 using System;
 using System.Drawing;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Chart.Lightning;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Charts;
 using ch.AlraBex.Lantaria.Client.Plot.Winform;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using LantariaAxisOrientation = ch.AlraBex.Lantaria.Client.AxisSystem.LantariaAxisOrientation;
@@ -446,7 +444,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             if (SystemUnitsProvider.Units.Radian.Equals(AngularValueAxis.Unit))
             {
                 // Both 0 and 2π show "0" because they are the same position on the circle.
-                if (e.Angle.AlmostEquals(Math.Tau) || e.Angle.AlmostEquals(0.0))
+                if (e.Angle.AlmostEquals((2 * Math.PI)) || e.Angle.AlmostEquals(0.0))
                 {
                     e.AngleAsString = "0";
                 }
@@ -477,11 +475,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 // becomes -0.5π, which is labelled -.5 revolutions.
                 if (isRectifierFamilyNegativeAndPositive && e.Angle > Math.PI)
                 {
-                    valueToConvert -= Math.Tau;
+                    valueToConvert -= (2 * Math.PI);
                 }
                 // The "##.##" format prints nothing for zero and drops the leading zero, so 0.25
                 // becomes ".25".
-                e.AngleAsString = (valueToConvert / Math.Tau).ToString("##.##", LantariaCultureInfo.CurrentCulture);
+                e.AngleAsString = (valueToConvert / (2 * Math.PI)).ToString("##.##", LantariaCultureInfo.CurrentCulture);
             }
 
             else if (SystemUnitsProvider.Units.Degree.Equals(AngularValueAxis.Unit))
@@ -490,7 +488,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 {
                     // This converts to degrees after shifting one turn down. For example, 270°
                     // (1.5π) gives -90. Angles up to π keep the chart's default label.
-                    var valueToConvert = 360 * (e.Angle - Math.Tau) / Math.Tau;
+                    var valueToConvert = 360 * (e.Angle - (2 * Math.PI)) / (2 * Math.PI);
                     e.AngleAsString = valueToConvert.ToString("##.##", LantariaCultureInfo.CurrentCulture);
                 }
             }

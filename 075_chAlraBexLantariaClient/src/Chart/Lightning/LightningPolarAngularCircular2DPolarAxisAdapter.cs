@@ -5,7 +5,6 @@ using System;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
-using ch.AlraBex.Lantaria.Client.Plot.Charts;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

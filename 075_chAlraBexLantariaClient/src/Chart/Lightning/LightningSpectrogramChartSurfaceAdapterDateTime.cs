@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Synchronisation;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
-using DevExpress.Data.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

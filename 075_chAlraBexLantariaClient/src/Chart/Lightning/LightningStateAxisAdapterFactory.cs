@@ -3,7 +3,6 @@ using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Extensions;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using Color = System.Drawing.Color;
 
@@ -22,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // Only a Y state axis on a Cartesian 2D chart qualifies. A state axis with id X is
             // rejected.
@@ -45,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     or
         ///     <paramref name="chart" /> is no object of type <see cref="Cartesian2DChart" /> <see cref="ArgumentException" />.
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected first.
             if (chart == null)

@@ -13,7 +13,8 @@ using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.TimeDisplay;
-using static ch.AlraBex.Lantaria.Client.Plot.Lightning.LightningChartHelper;
+using static LightningChartHelper;
+using ScrollEventArgs = Arction.WinForms.Charting.ScrollEventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

@@ -6,21 +6,8 @@ using Arction.WinForms.Charting.SeriesXY;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Utils;
-using ch.AlraBex.Lantaria.Client.Plot.Unit;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
-using ch.AlraBex.Lantaria.Client.Plot.WPF.Gap;
-using ch.AlraBex.Lantaria.Client.Plot.WPF.Marker;
-using ch.AlraBex.Lantaria.Client.Plot.WPF.Value;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform.Gap;
-using ch.AlraBex.Lantaria.Common.Utility.Color;
-using Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Client.Chart.Lightning.Extensions;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Gap;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Marker;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Value;
 using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -36,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // The axis id is not tested, so a time axis with any id on these charts matches. 3D
             // charts use the 3D time factory.
@@ -60,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     <paramref name="chart" /> is no object of type <see cref="Cartesian2DChart" /> or <see cref="SpectrogramChart" /> -
         ///     <see cref="ArgumentException" />.
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected first.
             if (chart == null)

@@ -3,8 +3,6 @@ using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
 using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -20,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // Only the axis type is tested. The chart is ignored, so any chart with this axis
             // matches.
@@ -41,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     or
         ///     <paramref name="chart" /> does not contain axis  <paramref name="chartAxis" /> - Parameter name: chart
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected even though IsApplicable does not use it.
             if (chart == null)

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using ch.AlraBex.Lantaria.Threading;
+using ScrollEventArgs = Arction.WinForms.Charting.ScrollEventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

@@ -5,9 +5,6 @@ using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.SeriesXY;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform;
-using ch.AlraBex.Lantaria.Client.Plot.Waveform.Gap;
-using ch.AlraBex.Lantaria.Client.Plot.WPF;
 using Color = System.Drawing.Color;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -23,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="chart">The chart.</param>
         /// <param name="chartAxis">The chart axis.</param>
         /// <returns><c>true</c> if the specified chart axis is applicable; otherwise, <c>false</c>.</returns>
-        public override bool IsApplicable(Client.Plot.Chart chart, ChartAxis chartAxis)
+        public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // The Y of a spectrogram goes to the color axis factory instead, so the two factories
             // do not match the same axis.
@@ -45,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         ///     or
         ///     <paramref name="chart" /> does not contain axis  <paramref name="chartAxis" /> - Parameter name: chart
         /// </exception>
-        public override IAxisAdapter CreateAxisAdapter(Client.Plot.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
+        public override IAxisAdapter CreateAxisAdapter(Client.Chart.Chart chart, ChartAxis chartAxis, int? axisIndex = null)
         {
             // A null chart is rejected first.
             if (chart == null)

@@ -1,13 +1,12 @@
 using System;
 using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Axes;
-using Arction.WinForms.Charting.Series;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.SystemUnitsProvider;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 {

@@ -2,7 +2,6 @@ using System;
 using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.Series3D;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
-using ch.AlraBex.Lantaria.Client.Base;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;

@@ -4,8 +4,6 @@ using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using System;
-using ILineAnnotation = Arction.WinForms.Charting.Annotations.ILineAnnotation;
-using VXIndicator = Arction.WinForms.Charting.Annotations.LineAnnotationVisual;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 {

@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Dimensions.Interfaces;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Threading;
-using DevExpress.Data.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView;
 

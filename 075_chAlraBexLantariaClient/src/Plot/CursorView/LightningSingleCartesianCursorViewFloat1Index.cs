@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
-using LineAnnotationVisual = Arction.WinForms.Charting.Annotations.LineAnnotationVisual;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 {

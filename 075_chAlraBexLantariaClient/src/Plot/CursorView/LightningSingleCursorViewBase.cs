@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
 using System;
-using LXYAxis = Arction.WinForms.Charting.Axes.AxisXY;
 
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView

@@ -1,6 +1,5 @@
 using System;
 using Arction.WinForms.Charting.Annotations;
-using Arction.WinForms.Charting.Markers;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;

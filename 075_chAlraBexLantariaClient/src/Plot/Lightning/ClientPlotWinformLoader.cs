@@ -1,11 +1,6 @@
-using ch.AlraBex.Lantaria.Chart.Lightning.Views;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Chart.Lightning;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Chart.DashBoard.Factories;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Chart.Factories.AxisAdapterFactories;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Chart.Factories.ChartGroupFactories;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Chart.Factories.ChartSeriesAdapterFactories;
-using ch.AlraBex.Lantaria.Client.Plot.Lightning.Chart.Factories.ChartSurfaceAdapterFactories;
 using ch.AlraBex.Lantaria.Client.Plot.CursorView;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Lightning

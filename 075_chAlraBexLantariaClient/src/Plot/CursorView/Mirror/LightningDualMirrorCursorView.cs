@@ -1,5 +1,4 @@
 using System;
-using LineAnnotationVisual = Arction.WinForms.Charting.Annotations.LineAnnotationVisual;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView.Mirror
 {

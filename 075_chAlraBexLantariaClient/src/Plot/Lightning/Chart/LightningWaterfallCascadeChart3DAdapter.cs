@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Chart.Lightning;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Client.ViewModel.Plot;
 
 // ReSharper disable InlineOutVariableDeclaration
 
