@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
         var margins = this.LightningChart.ViewXY.Margins;
         // Only raises the top margin, never lowers it; a larger margin already set is kept.
         this.LightningChart.ViewXY.Margins = new System.Windows.Forms.Padding(margins.Left, Math.Max(this.m_minViewTopMargin, margins.Top), margins.Right, margins.Bottom);
-        LightningAnnotationHelper.InitializeRotationDirectionAnnotationsXy(this.LightningChart, ref this.m_rotationDirectionTextAnnotation, ref this.m_rotationDirectionImageAnnotation, rotationDirectionAbbreviation, rotationDirectionImage);
+        LightningChartHelper.InitializeRotationDirectionAnnotationsXy(this.LightningChart, ref this.m_rotationDirectionTextAnnotation, ref this.m_rotationDirectionImageAnnotation, rotationDirectionAbbreviation, rotationDirectionImage);
       });
 
       this.RegisterShaftCenterlineChartEvents();
@@ -101,15 +101,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
         // same geometry.
         var viewMarginRect = this.LightningChart.ViewXY.GetMarginsRect(true);
         if (treatMachineReferenceAnnotation) {
-          LightningAnnotationHelper.InitializeMachineReferenceDirectionAnnotation(this.LightningChart, ref this.m_machineReferenceDirectionAnnotation, this.m_shaftCenterlineChart.MachineReferenceDirection);
-          LightningAnnotationHelper.UpdateMachineReferenceDirectionAnnotation(this.LightningChart, viewMarginRect, this.m_machineReferenceDirectionAnnotation);
+          LightningChartHelper.InitializeMachineReferenceDirectionAnnotation(this.LightningChart, ref this.m_machineReferenceDirectionAnnotation, this.m_shaftCenterlineChart.MachineReferenceDirection);
+          LightningChartHelper.UpdateMachineReferenceDirectionAnnotation(this.LightningChart, viewMarginRect, this.m_machineReferenceDirectionAnnotation);
         }
 
         if (treatRotationDirectionAnnotations) {
           this.GetRotationDirectionInfo(out var image, out var abbreviation);
 
-          LightningAnnotationHelper.InitializeRotationDirectionAnnotationsXy(this.LightningChart, ref this.m_rotationDirectionTextAnnotation, ref this.m_rotationDirectionImageAnnotation, abbreviation, image);
-          LightningAnnotationHelper.UpdateRotationDirectionAnnotationsXy(this.LightningChart, viewMarginRect, this.m_rotationDirectionTextAnnotation, this.m_rotationDirectionImageAnnotation, ROTATION_DIRECTION_IMAGE_VERTICAL_OFFSET);
+          LightningChartHelper.InitializeRotationDirectionAnnotationsXy(this.LightningChart, ref this.m_rotationDirectionTextAnnotation, ref this.m_rotationDirectionImageAnnotation, abbreviation, image);
+          LightningChartHelper.UpdateRotationDirectionAnnotationsXy(this.LightningChart, viewMarginRect, this.m_rotationDirectionTextAnnotation, this.m_rotationDirectionImageAnnotation, ROTATION_DIRECTION_IMAGE_VERTICAL_OFFSET);
         }
       } finally {
         this.LightningChart.EndUpdate();

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             if (IsApplicable(chart))
             {
-                return new LightningWaterfallCascadeChartAdapter(waterfallChart);
+                return new WaterfallCascadeLightningChartAdapter(waterfallChart);
             }
             else
             {
