@@ -12,6 +12,7 @@ using Arction.WinForms.Charting.Views.ViewPolar;
 using Arction.WinForms.Charting.Views.ViewRound;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
+using ch.AlraBex.Lantaria.Client.Plot.Chart2D;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Threading;

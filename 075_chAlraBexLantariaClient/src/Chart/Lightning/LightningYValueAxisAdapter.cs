@@ -7,6 +7,7 @@ using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using Arction.WinForms.Charting.SeriesXY;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using CartesianChart = ch.AlraBex.Lantaria.Client.Chart.CartesianChart;

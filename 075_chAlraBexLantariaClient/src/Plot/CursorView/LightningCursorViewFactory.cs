@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 var yDimension = xValuesDateTime.YCurveDimension;
                 var yAxis = chart.YChartAxes.FirstOrDefault(a => a.Axis == yDimension.Axis);
                 // The two-index views take no AxisSystemData argument, unlike the one-index views.
-                return new LightningSingleCartesianCursorView2IndexesDateTime(dataCursor, xTimeDimension, yDimension, chart, yAxis);
+                return new LightningXDateTimeYSingleCartesianCursorView(dataCursor, xTimeDimension, yDimension, chart, yAxis);
             }
 
             if (series is Cartesian2DChartSeriesFloat xValuesFloat)
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 var xValueDimension = xValuesFloat.XCurveDimension;
                 var yValueDimension = xValuesFloat.YCurveDimension;
                 var yAxis = chart.YChartAxes.FirstOrDefault(a => a.Axis == yValueDimension.Axis);
-                return new LightningSingleCartesianCursorView2IndexesFloat(dataCursor, xValueDimension, yValueDimension, chart, yAxis);
+                return new LightningXFloatYSingleCartesianCursorView(dataCursor, xValueDimension, yValueDimension, chart, yAxis);
             }
 
             return null;
@@ -390,14 +390,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                     // The cast with as yields null if the Z axis is not a ChartValueAxis; the view
                     // receives that null.
                     var zAxis = chart.ZChartAxis as ChartValueAxis;
-                    return new LightningSingleCartesianCursorView2IndexesDateTime(dataCursor, xDimension, yDimension, chart, zAxis);
+                    return new LightningXDateTimeYSingleCartesianCursorView(dataCursor, xDimension, yDimension, chart, zAxis);
                 }
                 case SpectrogramChartSurfaceFloat xyCurveFloat:
                 {
                     var xDimension = xyCurveFloat.XSurfaceDimension;
                     var yDimension = xyCurveFloat.ZSurfaceDimension;
                     var zAxis = chart.ZChartAxis as ChartValueAxis;
-                    return new LightningSingleCartesianCursorView2IndexesFloat(dataCursor, xDimension, yDimension, chart, zAxis);
+                    return new LightningXFloatYSingleCartesianCursorView(dataCursor, xDimension, yDimension, chart, zAxis);
                 }
             }
 

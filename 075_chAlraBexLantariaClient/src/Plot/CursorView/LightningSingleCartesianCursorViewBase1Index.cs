@@ -103,6 +103,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             return IndexMode.Nothing;
         }
 
+        protected override void UpdateHorizontalDataCursor(double yValue)
+        {
+            Update();
+        }
+
         protected override void Update()
         {
             base.Update();

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
     /// <summary>
     /// Provides a visual representation of data cursor for cartesian charts with DateTime type series.
     /// </summary>
-    internal sealed class LightningXDateTimeYSingleCartesianCursorView : LightningSingleCartesianCursorView<DateTime>
+    internal sealed class LightningXDateTimeYSingleCartesianCursorView : LightningSingleCartesianCursorView2IndexesBase<DateTime>
     {
         /// <summary>
         /// Events are registered and the view refreshed here, once construction is complete, so

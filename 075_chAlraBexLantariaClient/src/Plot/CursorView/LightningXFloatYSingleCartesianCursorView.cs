@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
     /// <summary>
     /// Provides a visual representation of data cursor for cartesian charts with float type series.
     /// </summary>
-    internal sealed class LightningXFloatYSingleCartesianCursorView : LightningSingleCartesianCursorView<float>
+    internal sealed class LightningXFloatYSingleCartesianCursorView : LightningSingleCartesianCursorView2IndexesBase<float>
     {
         /// <summary>
         /// Events are registered and the view refreshed only after the base constructor has

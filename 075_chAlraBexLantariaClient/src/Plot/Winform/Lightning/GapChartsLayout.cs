@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 /// Lays out one trend and one shaft-centreline chart in a grid cell, trend on the left half and
 /// centreline on the right.
 /// </summary>
-internal class GapChartsLayout : ChartsLayout
+internal class GapChartsLayout : LayoutChartGroup
 {
     private const float OUTER_MARGIN = 2;
     private const float INNER_MARGIN = 0.75f;

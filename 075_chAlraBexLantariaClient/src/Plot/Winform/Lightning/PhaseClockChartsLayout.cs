@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 /// Lays out one trend and one polar chart in a grid cell, trend on the left half and polar on the
 /// right, or polar alone across the full cell.
 /// </summary>
-internal class PhaseClockChartsLayout : ChartsLayout
+internal class PhaseClockChartsLayout : LayoutChartGroup
 {
     private const float OUTER_MARGIN = 2;
     private const float INNER_MARGIN = 0.75f;

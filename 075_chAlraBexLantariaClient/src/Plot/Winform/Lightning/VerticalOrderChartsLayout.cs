@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 /// Lays out exactly two Cartesian 2D charts in one grid cell: the waveform on the left half and the
 /// orbit on the right, or the orbit alone across the full cell.
 /// </summary>
-internal class VerticalOrderChartsLayout : ChartsLayout
+internal class VerticalOrderChartsLayout : LayoutChartGroup
 {
     private const float OUTER_MARGIN = 2;
     private const float INNER_MARGIN = 0.75f;

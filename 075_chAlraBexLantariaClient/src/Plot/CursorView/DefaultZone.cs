@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
+{
+    public enum DefaultZone
+    {
+        All
+    }
+}

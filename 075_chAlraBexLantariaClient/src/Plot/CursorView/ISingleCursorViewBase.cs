@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
+{
+    public interface ISingleCursorViewBase : ICursorView
+    {
+    }
+}
