@@ -104,7 +104,7 @@ internal static class LightningChartExtensions
 
                         // the series requires an axis count + 1 in point length
                         // --> close the angle completely
-                        gridLineSeriesPoints[^1] = new(gridLineSeriesPoints[0].Angle, gridLineSeriesPoints[0].Amplitude);
+                        gridLineSeriesPoints[gridLineSeriesPoints.Length - 1] = new(gridLineSeriesPoints[0].Angle, gridLineSeriesPoints[0].Amplitude);
 
                         lineSeries.Points = gridLineSeriesPoints;
                         view.PointLineSeries.Add(lineSeries);

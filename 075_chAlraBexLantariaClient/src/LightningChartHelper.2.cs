@@ -209,7 +209,7 @@ static class LightningChartHelper
         scrollbar.ScrollBoxOptions.Color1 = System.Drawing.Color.FromArgb(140, 150, 150, 153);
         scrollbar.ScrollBoxOptions.Color2 = System.Drawing.Color.FromArgb(140, 76, 76, 76);
         scrollbar.ScrollBoxOptions.BorderWidth = 0;
-        scrollbar.ButtonOptions.Icon.BitmapImage = Properties.Resources.Arrow;
+        scrollbar.ButtonOptions.Icon.BitmapImage = global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.Arrow;
         scrollbar.ButtonOptions.Icon.Shape = Shape.Polygon_X;
         scrollbar.ButtonOptions.Icon.Angle = buttonImageAngle;
         scrollbar.SmallChange = 1;
@@ -252,7 +252,7 @@ static class LightningChartHelper
             SizeScreenCoords = new SizeFloatXY(size, size),
             RotateAngle = angle,
         };
-        scrollbarResetZoomAnnotation.Fill.Bitmap.Image = Properties.Resources.Reset;
+        scrollbarResetZoomAnnotation.Fill.Bitmap.Image = global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.Reset;
     }
     #endregion
 

@@ -30,7 +30,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
       singleDataCursor.GetIndexesForSeries(series, out var index1, out var indexMode1, out var index2, out var indexMode2);
 
       // A cursor without a valid pair has nothing to hold fixed, so only the view is redrawn.
-      if (indexMode1 != IndexMode.None && indexMode2 != IndexMode.None)
+      if (indexMode1 != IndexMode.OutOfRange && indexMode2 != IndexMode.OutOfRange)
       {
          var dataDimension1 = series[series.BaseDimensionType];
          var dataDimension2 = series[series.BaseDimensionType2];
@@ -67,8 +67,8 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
                         // check below fall through to a plain redraw.
                         newIndex1 = double.NaN;
                         newIndex2 = double.NaN;
-                        indexMode1 = IndexMode.None;
-                        indexMode2 = IndexMode.None;
+                        indexMode1 = IndexMode.OutOfRange;
+                        indexMode2 = IndexMode.OutOfRange;
                      }
                      break;
                   case SeriesDimensionValuesType.DateTime:
@@ -80,8 +80,8 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
                      {
                         newIndex1 = double.NaN;
                         newIndex2 = double.NaN;
-                        indexMode1 = IndexMode.None;
-                        indexMode2 = IndexMode.None;
+                        indexMode1 = IndexMode.OutOfRange;
+                        indexMode2 = IndexMode.OutOfRange;
                      }
                      break;
                   default:
@@ -104,8 +104,8 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
                      {
                         newIndex1 = double.NaN;
                         newIndex2 = double.NaN;
-                        indexMode1 = IndexMode.None;
-                        indexMode2 = IndexMode.None;
+                        indexMode1 = IndexMode.OutOfRange;
+                        indexMode2 = IndexMode.OutOfRange;
                      }
                      break;
                   case SeriesDimensionValuesType.DateTime:
@@ -117,8 +117,8 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
                      {
                         newIndex1 = double.NaN;
                         newIndex2 = double.NaN;
-                        indexMode1 = IndexMode.None;
-                        indexMode2 = IndexMode.None;
+                        indexMode1 = IndexMode.OutOfRange;
+                        indexMode2 = IndexMode.OutOfRange;
                      }
                      break;
                   default:
@@ -131,7 +131,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
 
          // The cursor is only moved when both new indexes resolved; otherwise the view is redrawn
          // at the unchanged position.
-         if (indexMode1 != IndexMode.None && indexMode2 != IndexMode.None)
+         if (indexMode1 != IndexMode.OutOfRange && indexMode2 != IndexMode.OutOfRange)
          {
             // Flag is raised around the move so the resulting model notification can be told apart
             // from external cursor changes; it must be reset afterwards.
@@ -159,7 +159,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
       var singleDataCursor = (SingleDataCursor2Indexes)DataCursor;
 
       // Does nothing, not even a redraw, when the cursor has no valid index pair.
-      if (singleDataCursor.IndexMode == IndexMode.None || singleDataCursor.IndexMode2 == IndexMode.None)
+      if (singleDataCursor.IndexMode == IndexMode.OutOfRange || singleDataCursor.IndexMode2 == IndexMode.OutOfRange)
       {
          return;
       }
@@ -191,7 +191,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
             else
             {
                newIndex1 = double.NaN;
-               indexMode1 = IndexMode.None;
+               indexMode1 = IndexMode.OutOfRange;
             }
             break;
 
@@ -203,14 +203,14 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
             else
             {
                newIndex1 = double.NaN;
-               indexMode1 = IndexMode.None;
+               indexMode1 = IndexMode.OutOfRange;
             }
             break;
          default:
             throw new NotSupportedException($"Index number '{indexNumberForSeries2Indexes}' is not supported here.");
       }
 
-      if (indexMode1 != IndexMode.None)
+      if (indexMode1 != IndexMode.OutOfRange)
       {
          IsNotifyingModel = true;
          singleDataCursor.MoveToIndexes(newIndex1, singleDataCursor.Index2);
@@ -229,7 +229,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
    {
       GetIndexesForSeries2Indexes(out var indexMode1, out var index1, out var indexMode2, out var index2);
 
-      if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None)
+      if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange)
       {
          xValue = default;
          return false;
@@ -250,7 +250,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
 
       ((SingleDataCursor2Indexes)DataCursor).GetIndexesForSeries(series, out var currentDataCursorIndex1, out var currentDataCursorIndexMode1, out var currentDataCursorIndex2, out var currentDataCursorIndexMode2);
 
-      if (currentDataCursorIndexMode1 == IndexMode.None || currentDataCursorIndexMode2 == IndexMode.None)
+      if (currentDataCursorIndexMode1 == IndexMode.OutOfRange || currentDataCursorIndexMode2 == IndexMode.OutOfRange)
       {
          return false;
       }
@@ -315,6 +315,6 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
          default:
             throw new NotSupportedException($"Index number '{indexNumberForSeries2Indexes}' is not supported here.");
       }
-      return indexMode1 != IndexMode.None && indexMode2 != IndexMode.None;
+      return indexMode1 != IndexMode.OutOfRange && indexMode2 != IndexMode.OutOfRange;
    }
 }

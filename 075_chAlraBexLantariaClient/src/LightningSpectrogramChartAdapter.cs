@@ -128,7 +128,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                 _isInVerticalCursorDrag = false;
                 _isInHorizontalCursorDrag = false;
             },
-            Resources.SETTING_DATACURSOR180);
+            global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.SETTING_DATACURSOR180);
     }
 
     protected override void OnLightningChartMouseWheel(
@@ -283,7 +283,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
             switch (Chart.AxisSystem.PlotModel.ZoomMode)
             {
                 // Only the three known zoom modes are mapped; any other value throws.
-                case ZoomMode.RectangleZoom:
+                case ZoomMode.FrameZoom:
                     LightningChart.ViewXY.ZoomPanOptions.RectangleZoomMode =
                         RectangleZoomMode.MouseDragZoomType1;
 
@@ -293,7 +293,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                         RectangleZoomMode.MouseWheelZoomType2;
 
                     break;
-                case ZoomMode.MouseDragZoom:
+                case ZoomMode.FrameZoom:
                     LightningChart.ViewXY.ZoomPanOptions.RectangleZoomMode =
                         RectangleZoomMode.Disabled;
 
@@ -313,7 +313,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                 // With no action or the data-cursor action, a primary-button drag zooms; in Zoom
                 // action the button is set to Custom.
                 case PlotAction.None:
-                case PlotAction.DataCursor:
+                case PlotAction.Selection:
                     LightningChart.ViewXY.ZoomPanOptions.DevicePrimaryButtonAction =
                         UserInteractiveDeviceButtonAction.Zoom;
 
@@ -399,11 +399,11 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                 // through the X axis.
                 switch (xSeriesDimension.ValuesType)
                 {
-                    case SeriesDimensionValuesType.Numeric:
+                    case SeriesDimensionValuesType.Float:
                         cursorDataPointValues.CursorValueForReferenceDimension = (float)xValue;
 
                         break;
-                    case SeriesDimensionValuesType.DateOrTime:
+                    case SeriesDimensionValuesType.DateTime:
                         cursorDataPointValues.CursorValueForReferenceDimension =
                                 XAxis.AxisValueToDateTime(xValue);
 
@@ -416,7 +416,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                 // A click that matches no data point leaves the cursor where it was.
                 if (mouseMoveableDataCursor.TryGetSeriesIndex(
                         cursorDataPointValues,
-                        out double index) != IndexMode.DataPointNotFound)
+                        out double index) != IndexMode.OutOfRange)
                 {
                     mouseMoveableDataCursor.MoveToIndex(
                         index,
@@ -447,7 +447,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
 
                 if (mouseMoveableDataCursor.TryGetSeriesIndex(
                         cursorDataPointValues,
-                        out double index) != IndexMode.DataPointNotFound)
+                        out double index) != IndexMode.OutOfRange)
                 {
                     mouseMoveableDataCursor.MoveToIndex(
                         index,
@@ -483,8 +483,8 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
     {
         // Zoomed ranges go back to the chart axes only on the dimensions the zoom mode governs: X
         // for rectangle and mouse-drag zoom, Y for rectangle and wheel zoom.
-        if (Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.RectangleZoom ||
-            Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.MouseDragZoom)
+        if (Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.FrameZoom ||
+            Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.FrameZoom)
         {
             foreach (RangeInfo rangeInfo in zoomedXyEventArgs.XRanges)
             {
@@ -510,7 +510,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
             }
         }
 
-        if (Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.RectangleZoom ||
+        if (Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.FrameZoom ||
             Chart.AxisSystem.PlotModel.ZoomMode == ZoomMode.WheelZoom)
         {
             foreach (RangeInfo rangeInfo in zoomedXyEventArgs.YRanges)

@@ -60,13 +60,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 {
                     switch (Orientation)
                     {
-                        case LantariaAxisOrientation.Y:
+                        case LantariaAxisOrientation.Vertical:
                             LightningAxis3DBase = LightningChart.View3D.YAxisPrimary3D;
                             break;
-                        case LantariaAxisOrientation.X:
+                        case LantariaAxisOrientation.Horizontal:
                             LightningAxis3DBase = LightningChart.View3D.XAxisPrimary3D;
                             break;
-                        case LantariaAxisOrientation.Z:
+                        case LantariaAxisOrientation.Depth:
                             LightningAxis3DBase = LightningChart.View3D.ZAxisPrimary3D;
                             break;
                         case LantariaAxisOrientation.Unknown:

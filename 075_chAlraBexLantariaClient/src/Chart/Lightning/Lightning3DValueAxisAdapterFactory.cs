@@ -49,36 +49,36 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var axis = chartAxis as ChartValueAxis;
 
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
 
             // The same mapping as the 3D time factory: X at the bottom, Y on the left, Z at the
             // back.
             LantariaAxisOrientation orientation;
             switch (chartAxis.AxisId)
             {
-                case AxisId.X:
-                    orientation = LantariaAxisOrientation.Bottom;
+                case AxisId.CartesianX:
+                    orientation = LantariaAxisOrientation.Horizontal;
                     break;
 
-                case AxisId.Y:
-                    orientation = LantariaAxisOrientation.Left;
+                case AxisId.CartesianY:
+                    orientation = LantariaAxisOrientation.Vertical;
                     break;
 
-                case AxisId.Z:
-                    orientation = LantariaAxisOrientation.Back;
+                case AxisId.CartesianZ:
+                    orientation = LantariaAxisOrientation.Depth;
                     break;
 
                 // Any id other than X, Y or Z throws, and the message carries the enum name of
                 // that id.
                 default:
-                    throw new ArgumentException(string.Format(Properties.Resources.ERR_AXIS_RANGE, (Enum.GetName(typeof(AxisId), chartAxis.AxisId))), nameof(chart));
+                    throw new ArgumentException(string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_AXIS_RANGE, (Enum.GetName(typeof(AxisId), chartAxis.AxisId))), nameof(chart));
             }
 
             // The chart type has not been checked yet, so a value axis on a non-3D chart is
             // rejected here.
             if (IsApplicable(chart, chartAxis))
                 return new Lightning3DValueAxisAdapter(axis, chart, orientation);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

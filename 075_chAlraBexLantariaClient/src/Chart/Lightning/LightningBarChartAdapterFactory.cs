@@ -34,14 +34,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // A null chart lands here too, as an ArgumentException rather than
             // ArgumentNullException.
             if (barChart == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHART_NOT_OF_TYPE + typeof(BarChart), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_NOT_OF_TYPE + typeof(BarChart), nameof(chart));
 
             // Always true once the cast has succeeded.
             if (IsApplicable(chart))
             {
                 return new LightningBarChartAdapter(barChart);
             }
-            throw new ArgumentException(Properties.Resources.ERR_FACTORY_NOT_APPLICABLE, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_FACTORY_NOT_APPLICABLE, nameof(chart));
         }
 
         /// <summary>

@@ -84,9 +84,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 var dataDimension = m_barChartSeries.SingleDataDimension;
                 switch (dataDimension.ValueMode)
                 {
-                    case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.Real:
+                    case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.EngineeringUnits:
                         return dataDimension.FullDisplayRange;
-                    case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.Percent:
+                    case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.Fsd:
                         return new global::ch.AlraBex.Lantaria.Common.Configuration.Range.FloatRange(0.0f, 100.0f);
                     default:
                         // Only real and percent modes have a display range. Percent mode always
@@ -550,7 +550,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 if (!Equals(args.HitTestResult.ChartObject, LightningChart))
                     return;
                 // Clicking anywhere that is not a series clears the selection.
-                if (args.HitTestResult.ChartElement != ch.AlraBex.Lantaria.Client.Plot.LantariaChartElement.Series)
+                if (args.HitTestResult.ChartElement != ch.AlraBex.Lantaria.Client.Plot.LantariaChartElement.DataPoint)
                 {
                     ChartSeries.Selected = false;
                     return;

@@ -13,9 +13,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // Custom category labels are placed on the X axis only, so any other axis id is
             // rejected at construction.
-            if (chartValueAxisBase.AxisId != AxisId.XAxis)
+            if (chartValueAxisBase.AxisId != AxisId.CartesianX)
             {
-                throw new NotSupportedException("Only support AxisId.XAxis");
+                throw new NotSupportedException("Only support AxisId.CartesianX");
             }
         }
 

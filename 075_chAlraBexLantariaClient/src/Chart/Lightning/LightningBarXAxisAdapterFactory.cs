@@ -52,12 +52,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // construction.
             var barchartAxis = chartAxis as ChartBarXAxis;
             if (barchartAxis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartBarXAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartBarXAxis), nameof(chart));
 
             // Rejects a chart that is not a BarChart.
             if (IsApplicable(chart, chartAxis))
                 return new LightningBarXAxisAdapter(barchartAxis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

@@ -166,12 +166,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                              {
                                                  switch (Chart.Owner.ActivePlotAction)
                                                  {
-                                                     case PlotAction.ZoomOnly:
+                                                     case PlotAction.Zoom:
                                                          LightningChart.ViewXY.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.Zoom;
                                                          break;
-                                                     case PlotAction.PanOnly:
+                                                     case PlotAction.Panning:
                                                          LightningChart.ViewXY.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithCapture;
@@ -189,12 +189,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         private void RegisterChartOwnerEvents()
         {
-            ((Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged += OnOwnerActivePlotActionChanged;
+            ((Plot.Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged += OnOwnerActivePlotActionChanged;
         }
 
         private void UnregisterChartOwnerEvents()
         {
-            ((Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged -= OnOwnerActivePlotActionChanged;
+            ((Plot.Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged -= OnOwnerActivePlotActionChanged;
         }
 
         private void OnOwnerActivePlotActionChanged(object sender, EventArgs args)

@@ -33,14 +33,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             // A null chart also ends here, with an ArgumentException.
             if (cartesian2DChart == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHART_NOT_OF_TYPE + typeof(Cartesian2DChart), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_NOT_OF_TYPE + typeof(Cartesian2DChart), nameof(chart));
 
             // Always true once the cast has succeeded.
             if (IsApplicable(chart))
             {
                 return new LightningCartesian2DChartAdapter(cartesian2DChart);
             }
-            throw new ArgumentException(Properties.Resources.ERR_FACTORY_NOT_APPLICABLE, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_FACTORY_NOT_APPLICABLE, nameof(chart));
         }
 
         /// <summary>

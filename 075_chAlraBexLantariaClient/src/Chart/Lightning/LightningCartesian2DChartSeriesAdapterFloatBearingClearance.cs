@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     /// </summary>
     public class LightningCartesian2DChartSeriesAdapterFloatBearingClearance : LightningCartesian2DChartSeriesFloatAdapter
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EQGJPBARWG.NOGYKNVMWD(16720));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(16720));
 
         private Arction.WinForms.Charting.SeriesXY.FreeformPointLineSeries m_bearingClearanceSeries;
         private readonly object m_localSeriesLock = new();
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var valueAxis = this.m_shaftCenterlineChartSeries.Cartesian2DChart.YChartAxes.OfType<ChartValueAxis>().FirstOrDefault();
             if (valueAxis is null)
             {
-                throw new NotSupportedException(EQGJPBARWG.NOGYKNVMWD(16466));
+                throw new NotSupportedException(StringTable.Get(16466));
             }
             this.m_shaftCenterlineYAxis = valueAxis.ValueAxis;
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                         this.LightningViewXy.FreeformPointLineSeries.Add(this.m_bearingClearanceSeries);
 
-                        LightningCartesian2DChartSeriesAdapterFloatBearingClearance._logger.Debug(EQGJPBARWG.NOGYKNVMWD(18055));
+                        LightningCartesian2DChartSeriesAdapterFloatBearingClearance._logger.Debug(StringTable.Get(18055));
                     }
                     catch (Exception exception)
                     {
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                         //This tilts the circle downwards:
                         origin = bearingClearance;
                         break;
-                    case ShaftCenterlinePlotOrigin.Center:
+                    case ShaftCenterlinePlotOrigin.Centre:
                         origin = 0f;
                         break;
                     case ShaftCenterlinePlotOrigin.Bearing:
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                         origin = -bearingClearance;
                         break;
                     default:
-                        throw new NotSupportedException($"{ EQGJPBARWG.NOGYKNVMWD(16784) }{this.m_shaftCenterlinePlotOrigin}{ EQGJPBARWG.NOGYKNVMWD(16848) }");
+                        throw new NotSupportedException($"{ StringTable.Get(16784) }{this.m_shaftCenterlinePlotOrigin}{ StringTable.Get(16848) }");
                 }
 
 

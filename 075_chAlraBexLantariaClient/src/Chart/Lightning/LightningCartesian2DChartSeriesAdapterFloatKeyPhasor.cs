@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     public class LightningCartesian2DChartSeriesAdapterFloatKeyPhasor 
         : LightningCartesian2DChartSeriesFloatAdapter
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EQGJPBARWG.NOGYKNVMWD(18125));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(18125));
         private FreeformPointLineSeries _keyPhasorSeries;
         private FreeformPointLineSeries _connectingSeries;
 
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // Checked after the base constructor has already received the argument.
             if (cartesian2DChartSeriesFloat == null)
             {
-                throw new ArgumentNullException(EQGJPBARWG.NOGYKNVMWD(16884));
+                throw new ArgumentNullException(StringTable.Get(16884));
             }
 
             var yCurveDimension = this.BaseSeries.YCurveDimension;
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                 if (lightningYAxis == null)
                 {
-                    _logger.Warning(EQGJPBARWG.NOGYKNVMWD(16839));
+                    _logger.Warning(StringTable.Get(16839));
                     // Leaving early keeps both overlay fields null; ApplyStyle then skips them,
                     // and the removal in Dispose gets null series.
                     return;
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     this.LightningViewXy.FreeformPointLineSeries.Add(this._keyPhasorSeries);
                     this.LightningViewXy.FreeformPointLineSeries.Add(this._connectingSeries);
 
-                    _logger.Debug(EQGJPBARWG.NOGYKNVMWD(18041));
+                    _logger.Debug(StringTable.Get(18041));
                 }
                 catch (Exception exception)
                 {
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // data update.
             if (this.BaseSeries.Curve.Series is not ISeriesWithKeyPhasor keyphasorSeries)
             {
-                throw new NotSupportedException(EQGJPBARWG.NOGYKNVMWD(16646));
+                throw new NotSupportedException(StringTable.Get(16646));
             }
 
             var curveSeries1IndexAdapter = this.BaseSeries.Curve.SeriesAdapter as CurveSeries1IndexAdapter;

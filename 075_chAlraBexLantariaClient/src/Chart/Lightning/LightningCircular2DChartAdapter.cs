@@ -206,8 +206,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             HitTestResult hitTestResult = Chart.ChartControl.HitTest(Chart);
             // Only clicks on the plot area, axes or chart background move the cursor; other
             // elements such as legends or annotations keep their own handling.
-            if (hitTestResult.ChartElement != LantariaChartElement.PlotArea &&
-                hitTestResult.ChartElement != LantariaChartElement.Axes &&
+            if (hitTestResult.ChartElement != LantariaChartElement.ChartWall &&
+                hitTestResult.ChartElement != LantariaChartElement.Axis &&
                 hitTestResult.ChartElement != LantariaChartElement.Chart)
                 return;
 
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             double seriesIndex;
             // The cursor is moved only when an index can be resolved for the clicked angle.
-            if (mouseMoveableDataCursor.TryGetSeriesIndex(cursorDataPointValues, out seriesIndex) != IndexMode.Unundefined)
+            if (mouseMoveableDataCursor.TryGetSeriesIndex(cursorDataPointValues, out seriesIndex) != IndexMode.OutOfRange)
             {
                 mouseMoveableDataCursor.MoveToIndex(seriesIndex, seriesDimension, setValuesDirectly: true, raiseDependentCursorsEvent: true, forceSeriesEventsInvocation: true);
             }
@@ -397,12 +397,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                              {
                                                  switch (Chart.Owner.ActivePlotAction)
                                                  {
-                                                     case PlotAction.ZoomOnly:
+                                                     case PlotAction.Zoom:
                                                          LightningChart.ViewPolar.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.Zoom;
                                                          break;
-                                                     case PlotAction.PanOnly:
+                                                     case PlotAction.Panning:
                                                          LightningChart.ViewPolar.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithCapture;
@@ -420,12 +420,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         private void RegisterChartOwnerEvents()
         {
-            ((Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged += OnOwnerActivePlotActionChanged;
+            ((Plot.Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged += OnOwnerActivePlotActionChanged;
         }
 
         private void UnregisterChartOwnerEvents()
         {
-            ((Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged -= OnOwnerActivePlotActionChanged;
+            ((Plot.Plot) Chart.Owner).PlotViewModel.ActivePlotActionChanged -= OnOwnerActivePlotActionChanged;
         }
 
         private void OnOwnerActivePlotActionChanged(object sender, EventArgs args)

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     /// </summary>
     public class LightningColorAxisAdapter : LightningAxisAdapter
     {
-        public override LantariaAxisOrientation Orientation => LantariaAxisOrientation.Unspecified;
+        public override LantariaAxisOrientation Orientation => LantariaAxisOrientation.Unknown;
 
         public LightningColorAxisAdapter(ChartAxis chartAxis, Chart chart)
             : base(chartAxis, chart.ChartAdapter.GetLightningChart())

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // On a spectrogram, Z value axes go to the Y value factory and X value axes to the X
             // value factory, so these three never overlap.
-            return chartAxis is ChartValueAxis && chartAxis.AxisId == AxisId.Y && chart is SpectrogramChart;
+            return chartAxis is ChartValueAxis && chartAxis.AxisId == AxisId.CartesianY && chart is SpectrogramChart;
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The type test comes first, so a non-value axis gets the type message rather than the
             // not-applicable one.
             if (!(chartAxis is ChartValueAxis))
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
 
             // Rejects any chart other than a spectrogram, and any axis other than Y.
             if (IsApplicable(chart, chartAxis))
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 return new LightningColorAxisAdapter(chartAxis, chart);
             }
 
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

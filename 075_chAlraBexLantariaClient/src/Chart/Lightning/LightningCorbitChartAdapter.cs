@@ -347,11 +347,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 		{
 			switch (_corbitChart.RotationDirection)
 			{
-				case RotationDirection.CW:
+				case RotationDirection.Clockwise:
 					image = Plot.Properties.Resources.CW_HighResolution;
 					abbreviation = Plot.Properties.Resources.CW;
 					break;
-				case RotationDirection.CCW:
+				case RotationDirection.CounterClockwise:
 				case RotationDirection.CCW_QuatenorStyle:
 					image = Plot.Properties.Resources.CCW_HighResolution;
 					abbreviation = Plot.Properties.Resources.CCW;
@@ -485,10 +485,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 			{
 				switch (this.Chart.Owner.ActivePlotAction)
 				{
-					case Plot.PlotAction.Pan:
+					case Plot.PlotAction.Panning:
 						LightningChart.View3D.ZoomPanOptions.DevicePrimaryButtonAction = UserInteractiveDeviceButtonAction3D.Pan;
 						return;
-					case Plot.PlotAction.ZoomRectangle:
+					case Plot.PlotAction.Zoom:
 						LightningChart.View3D.ZoomPanOptions.DevicePrimaryButtonAction = UserInteractiveDeviceButtonAction3D.Zoom;
 						return;
 					default:

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 _lightningYAxis.LabelsColor = _chartValueAxis.Style.LabelColor;
                 _lightningYAxis.Units.Text = string.Empty;
                 _lightningYAxis.Units.Color = LigthningChartSettings.Default.GlobalAxisColor;
-                _lightningYAxis.Units.Font = LightningChartExtensions.GetDefaultFont();
+                _lightningYAxis.Units.Font = LightningChartHelper.GetDefaultFont();
                 _lightningYAxis.Units.AllowDragging = false;
                 _lightningYAxis.Units.Visible = false;
                 _lightningYAxis.MajorDivTickStyle.Alignment = Alignment.Far;

@@ -47,11 +47,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // Once this check passes, IsApplicable is always true.
             var machineAxis = chartAxis as ChartMachineAxis;
             if (machineAxis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartMachineAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartMachineAxis), nameof(chart));
 
             if (IsApplicable(chart, chartAxis))
                 return new LightningMachineAxisAdapter(machineAxis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

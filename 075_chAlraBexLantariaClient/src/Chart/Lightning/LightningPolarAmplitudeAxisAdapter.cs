@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         public ValueAxis ValueAxis => ChartValueAxis.ValueAxis;
 
-        public override LantariaAxisOrientation Orientation => LantariaAxisOrientation.Unspecified;
+        public override LantariaAxisOrientation Orientation => LantariaAxisOrientation.Unknown;
 
         public ChartValueAxis ChartValueAxis { get; }
 

@@ -51,19 +51,19 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The axis type is checked before the chart type, so a call with both wrong reports
             // the axis.
             if (!(chartAxis is ChartPolarAmplitudeAxis))
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartPolarAmplitudeAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartPolarAmplitudeAxis), nameof(chart));
 
             // With both types checked above, IsApplicable below can no longer fail. The final
             // throw stays only as a guard.
             if (!(chart is Circular2DChart))
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(Circular2DChart), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(Circular2DChart), nameof(chart));
 
             if (IsApplicable(chart, chartAxis))
             {
                 // The casts cannot yield null here, because both types were verified above.
                 return new LightningPolarAmplitudeCircular2DAxisAdapter(chartAxis as ChartPolarAmplitudeAxis, chart as Circular2DChart);
             }
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

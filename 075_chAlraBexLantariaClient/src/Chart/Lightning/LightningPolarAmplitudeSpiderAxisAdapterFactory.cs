@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // rejected by IsApplicable.
             var axis = chartAxis as ChartValueAxis;
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(PolarAmplitudeAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(PolarAmplitudeAxis), nameof(chart));
 
             // Rejects any chart that is not a SpiderChart.
             if (IsApplicable(chart, chartAxis))
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 return new LightningPolarAmplitudeSpiderAxisAdapter(axis, chart);
             }
 
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

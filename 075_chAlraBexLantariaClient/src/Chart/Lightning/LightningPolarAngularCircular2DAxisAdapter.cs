@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 LightningAngularAxis.Units.Color = LigthningChartSettings.Default.GlobalLabelForegroundColor;
                 LightningAngularAxis.Units.RadialOffsetPixels = 36;
                 LightningAngularAxis.Units.AllowUserInteraction = false;
-                LightningAngularAxis.Units.Font = LightningChartExtensions.GetDefaultFont();
+                LightningAngularAxis.Units.Font = LightningChartHelper.GetDefaultFont();
                 LightningAngularAxis.AllowUserInteraction = false;
                 // Auto formatting is off so the SupplyCustomAngleString handler controls the label
                 // text.
@@ -305,12 +305,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             switch (AngularValueAxis.RotationDirection)
             {
                 case RotationDirection.CounterClockwise:
-                    image = Resources.CW_Image;
+                    image = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CW_Image;
                     abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CW;
                     return;
                 case RotationDirection.Clockwise:
                 case RotationDirection.Automatic:
-                    image = Resources.CCW_Image;
+                    image = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW_Image;
                     abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW;
                     return;
                 default:
@@ -450,16 +450,16 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 }
                 else if (e.Angle.AlmostEquals(Math.PI / 2))
                 {
-                    e.AngleAsString = Resources.HalfPi;
+                    e.AngleAsString = global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.HalfPi;
                 }
                 else if (e.Angle.AlmostEquals(Math.PI))
                 {
-                    e.AngleAsString = Resources.Pi;
+                    e.AngleAsString = global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.Pi;
                 }
                 else if (e.Angle.AlmostEquals(Math.PI * 1.5))
                 {
                     // In a signed family the point at 3π/2 is shown as -π/2 rather than 3π/2.
-                    e.AngleAsString = isRectifierFamilyNegativeAndPositive ? Resources.HalfPiNegative : Resources.ThreeHalfPi;
+                    e.AngleAsString = isRectifierFamilyNegativeAndPositive ? global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.HalfPiNegative : global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ThreeHalfPi;
                 }
                 else
                 {

@@ -50,11 +50,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             // The axis type is checked before the chart type.
             if (!(chartAxis is ChartCircular2DAngularAxis))
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartCircular2DAngularAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartCircular2DAngularAxis), nameof(chart));
 
             // Any chart that is not a PolarChart throws here.
             if (!(chart is PolarChart))
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(Circular2DChart), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(Circular2DChart), nameof(chart));
 
             // Both types are already verified above, so this test always passes at this point.
             if (IsApplicable(chart, chartAxis))
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 return new LightningPolarAngularCircular2DPolarAxisAdapter(chartAxis as ChartCircular2DAngularAxis, chart as PolarChart);
             }
 
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

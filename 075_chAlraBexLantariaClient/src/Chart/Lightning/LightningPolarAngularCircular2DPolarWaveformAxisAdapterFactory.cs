@@ -52,12 +52,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The results of these casts are passed straight to the adapter constructor.
             var axis = chartAxis as ChartCircular2DAngularAxis;
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartCircular2DAngularAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartCircular2DAngularAxis), nameof(chart));
 
             // A chart that is not a PolarWaveformChart throws here.
             var chart2 = chart as PolarWaveformChart;
             if (chart2 == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(PolarWaveformChart), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(PolarWaveformChart), nameof(chart));
 
             // Both types are already verified above, so only the final throw guards this branch.
             if (IsApplicable(chart, chartAxis))
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 return new LightningPolarAngularCircular2DPolarWaveformAxisAdapter(axis, chart2);
             }
 
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

@@ -70,14 +70,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
 
     private void GetRotationDirectionInfo(out Image image, out string abbreviation) {
       switch (this.m_shaftCenterlineChart.RotationDirection) {
-        case RotationDirection.CW:
-          image = Resources.CW_Image;
-          abbreviation = Resources.CW;
+        case RotationDirection.Clockwise:
+          image = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CW_Image;
+          abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CW;
           break;
-        case RotationDirection.None:
-        case RotationDirection.CCW:
-          image = Resources.CCW_Image;
-          abbreviation = Resources.CCW;
+        case RotationDirection.NotApplicable:
+        case RotationDirection.CounterClockwise:
+          image = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW_Image;
+          abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW;
           break;
         default:
           // None falls through to the counter-clockwise image and text on purpose; any other value

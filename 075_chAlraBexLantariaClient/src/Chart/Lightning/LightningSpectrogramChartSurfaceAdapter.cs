@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     {
                         switch(axisDisplayScale)
                         {
-                            case AxisDisplayScale.Lin:
+                            case AxisDisplayScale.Linear:
                             default:
                             {
                                 // Color steps over a linear y-value scale.
@@ -166,11 +166,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                 }
                                 catch(Exception e)
                                 {
-                                    _logger.Error(e, Resources.LogErrorLogErrorComputingPaletteStepsLin, minValue, maxValue);
+                                    _logger.Error(e, global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LogErrorLogErrorComputingPaletteStepsLin, minValue, maxValue);
                                 }
                             }
                                 break;
-                            case AxisDisplayScale.Log:
+                            case AxisDisplayScale.Logarithmic:
                             {
                                 try
                                 {
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                 }
                                 catch(Exception e)
                                 {
-                                    _logger.Error(e, Resources.LogErrorLogErrorComputingPaletteStepsLog, minValue, maxValue);
+                                    _logger.Error(e, global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LogErrorLogErrorComputingPaletteStepsLog, minValue, maxValue);
                                     break;
                                 }
                             }
@@ -444,12 +444,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             string title;
             switch(SpectrogramChartSurface.YSurfaceDimension.ValueMode)
             {
-                case ValueMode.RealValue:
+                case ValueMode.EngineeringUnits:
                     title = SpectrogramChartSurface.YSurfaceDimension.ValueAxis == null
                         ? string.Empty
                         : SpectrogramChartSurface.YSurfaceDimension.ValueAxis.GetTitle();
                     break;
-                case ValueMode.ValueInDecibel:
+                case ValueMode.Decibels:
                 {
                     string name = SpectrogramChartSurface.YSurfaceDimension.ValueAxis == null || SpectrogramChartSurface.YSurfaceDimension.ValueAxis.PhysicalQuantity == null
                         ? string.Empty
@@ -459,10 +459,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     title = name + " [" + Plot.Properties.Resources.Decibel + "]";
                     break;
                 }
-                case ValueMode.ValueInPercentage:
+                case ValueMode.Fsd:
                     title = Plot.Properties.Resources.AxisTitleFSD;
                     break;
-                case ValueMode.FsdValue:
+                case ValueMode.Fsd:
                     title = Plot.Properties.Resources.AxisTitleFSD;
                     break;
                 default:

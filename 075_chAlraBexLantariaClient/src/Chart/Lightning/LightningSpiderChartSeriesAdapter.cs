@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 				Visible = true,
 				Label =
 				{
-					Font = LightningChartExtensions.GetDefaultFont(),
+					Font = LightningChartHelper.GetDefaultFont(),
 					Distance = 7,
 					Fill = new Fill
 					{

@@ -121,14 +121,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 _lightningYAxis.LabelsColor = _chartStateAxis.Style.LabelColor;
                 _lightningYAxis.Units.Text = string.Empty;
                 _lightningYAxis.Units.Color = LigthningChartSettings.Default.GlobalAxisColor;
-                _lightningYAxis.Units.Font = LightningChartExtensions.GetDefaultFont(); 
+                _lightningYAxis.Units.Font = LightningChartHelper.GetDefaultFont(); 
                 _lightningYAxis.Units.AllowDragging = false;
                 _lightningYAxis.Units.Visible = false;
                 _lightningYAxis.MajorDivTickStyle.Alignment = Alignment.Near;
                 _lightningYAxis.MajorDivTickStyle.Color = LigthningChartSettings.Default.GlobalAxisColor;
                 _lightningYAxis.MajorDivTickStyle.Visible = true;
                 _lightningYAxis.MinorDivTickStyle.Visible = false;
-                _lightningYAxis.LabelsFont = LightningChartExtensions.GetDefaultFont();
+                _lightningYAxis.LabelsFont = LightningChartHelper.GetDefaultFont();
                 _lightningYAxis.CustomTicksEnabled = true;
                 _lightningYAxis.AutoFormatLabels = false;
                 _lightningYAxis.AllowAutoYFit = true;
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     // A negative position index hides the axis while it stays in the view.
                     _lightningYAxis.Visible = _chartStateAxis.ChartPositionIndex >= 0;
 
-                    _lightningYAxis.Title.Font = LightningChartExtensions.GetDefaultFont();
+                    _lightningYAxis.Title.Font = LightningChartHelper.GetDefaultFont();
                     _lightningYAxis.Title.Shadow.Style = TextShadowStyle.Off;
                     _lightningYAxis.Title.Color = Color.Black;
                     _lightningYAxis.LabelsColor = _chartStateAxis.Style.LabelColor;

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // Only a Y state axis on a Cartesian 2D chart qualifies. A state axis with id X is
             // rejected.
-            return (chartAxis is ChartStateAxis && (chart is Cartesian2DChart) && chartAxis.AxisId == AxisId.Y);
+            return (chartAxis is ChartStateAxis && (chart is Cartesian2DChart) && chartAxis.AxisId == AxisId.CartesianY);
         }
 
         /// <summary>
@@ -53,12 +53,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The state axis is cast once here, and the result is passed to the adapter.
             var stateChartAxis = chartAxis as ChartStateAxis;
             if (stateChartAxis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
 
             // Rejects charts that are not Cartesian 2D, and axes whose id is not Y.
             if (IsApplicable(chart, chartAxis))
                 return new LightningStateAxisAdapter(stateChartAxis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

@@ -56,12 +56,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The cast result is passed to the adapter constructor.
             var timeChartAxis = chartAxis as ChartTimeAxis;
             if (timeChartAxis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartTimeAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartTimeAxis), nameof(chart));
 
             // Rejects any chart that is neither Cartesian 2D nor a spectrogram.
             if (IsApplicable(chart, chartAxis))
                 return new LightningTimeAxisAdapter(timeChartAxis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

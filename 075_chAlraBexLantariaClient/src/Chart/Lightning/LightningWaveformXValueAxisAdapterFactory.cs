@@ -50,14 +50,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var axis = chartAxis as ChartValueAxis;
 
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
 
             // A value axis that is not a waveform X axis passes the cast above but fails here.
             if (IsApplicable(chart, chartAxis))
             {
                 return new LightningWaveformXValueAxisAdapter(axis, chart);
             }
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                     _lightningXAxis.Units.Text = string.Empty;
                     _lightningXAxis.Units.Color = LigthningChartSettings.Default.GlobalAxisColor;
-                    _lightningXAxis.Units.Font = LightningChartExtensions.GetDefaultFont();
+                    _lightningXAxis.Units.Font = LightningChartHelper.GetDefaultFont();
                     _lightningXAxis.Units.AllowDragging = false;
                     _lightningXAxis.Units.Visible = false;
 
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                     _lightningXAxis.MinorDivTickStyle.Visible = false;
 
-                    _lightningXAxis.LabelsFont =  LightningChartExtensions.GetDefaultFont();
+                    _lightningXAxis.LabelsFont =  LightningChartHelper.GetDefaultFont();
 
                     LightningChart.ViewXY.XAxes.Add(_lightningXAxis);
 
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                 try
                 {
-                    _lightningXAxis.Title.Font = LightningChartExtensions.GetDefaultFont();
+                    _lightningXAxis.Title.Font = LightningChartHelper.GetDefaultFont();
                     _lightningXAxis.Title.Color = ChartValueAxisBase.Style.LabelColor;
                     _lightningXAxis.Title.Shadow.Style = TextShadowStyle.None;
                 }
@@ -283,11 +283,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 Alignment = HorizontalScrollBarAlignment.Bottom
             };
 
-            LightningChartExtensions.InitializeScrollbar(_horizontalScrollBar, SCROLLBAR_NORMALIZED_LENGTH, 180f);
+            LightningChartHelper.InitializeScrollbar(_horizontalScrollBar, SCROLLBAR_NORMALIZED_LENGTH, 180f);
 
             LightningChart.HorizontalScrollBars.Add(_horizontalScrollBar);
 
-            LightningChartExtensions.InitializeScrollbarResetZoomAnnotation(out _scrollResetZoomAnnotation, 16, 0d);
+            LightningChartHelper.InitializeScrollbarResetZoomAnnotation(out _scrollResetZoomAnnotation, 16, 0d);
             LightningChart.ViewXY.Annotations.Add(_scrollResetZoomAnnotation);
 
             _scrollResetZoomAnnotation.MouseDown += OnScrollResetZoomAnnotationMouseDown;

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         public override bool IsApplicable(Client.Chart.Chart chart, ChartAxis chartAxis)
         {
             // This reads AxisId before any null check, so a null axis throws here.
-            return (chartAxis.AxisId == AxisId.X && chartAxis is ChartValueAxis && (chart is Cartesian2DChart || chart is SpectrogramChart));
+            return (chartAxis.AxisId == AxisId.CartesianX && chartAxis is ChartValueAxis && (chart is Cartesian2DChart || chart is SpectrogramChart));
         }
 
         /// <summary>
@@ -50,13 +50,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var axis = chartAxis as ChartValueAxis;
 
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
             
             // Rejects axes whose id is not X, and charts that are neither Cartesian 2D nor a
             // spectrogram.
             if (IsApplicable(chart, chartAxis))
                 return new LightningXValueAxisAdapter(axis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

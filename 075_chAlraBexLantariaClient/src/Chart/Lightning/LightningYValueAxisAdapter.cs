@@ -71,7 +71,7 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
         {
             switch (ValueAxis.ValueMode)
             {
-                case ValueMode.Value:
+                case ValueMode.EngineeringUnits:
                     return ValueAxis.FullDisplayRange;
                 case ValueMode.Envelope:
                     return ValueAxis.FdrFullDisplayRange;

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The Y of a spectrogram goes to the color axis factory instead, so the two factories
             // do not match the same axis.
             return (chartAxis is ChartValueAxis && 
-                (((chart is Cartesian2DChart) && chartAxis.AxisId == AxisId.Y) || ((chart is SpectrogramChart) && chartAxis.AxisId == AxisId.Z)));
+                (((chart is Cartesian2DChart) && chartAxis.AxisId == AxisId.CartesianY) || ((chart is SpectrogramChart) && chartAxis.AxisId == AxisId.CartesianZ)));
         }
 
         /// <summary>
@@ -52,12 +52,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var axis = chartAxis as ChartValueAxis;
 
             if (axis == null)
-                throw new ArgumentException(Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartValueAxis), nameof(chart));
             
             // Rejects any chart and axis id combination other than the two listed above.
             if (IsApplicable(chart, chartAxis))
                 return new LightningYValueAxisAdapter(axis, chart);
-            throw new ArgumentException(Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHART_DOES_NOT_CONTAIN_AXIS, nameof(chart));
         }
 
         /// <summary>

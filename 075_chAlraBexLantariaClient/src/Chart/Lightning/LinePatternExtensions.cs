@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     return (LinePattern)(-1);
                 case ChartSeriesLinePattern.Dotted:
                     return (LinePattern)65535;
-                case ChartSeriesLinePattern.Dashed:
+                case ChartSeriesLinePattern.Dash:
                     return (LinePattern)67092528;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(linePattern), linePattern, null);

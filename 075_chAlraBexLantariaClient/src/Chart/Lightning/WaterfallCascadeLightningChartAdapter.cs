@@ -192,7 +192,7 @@ internal sealed class WaterfallCascadeLightningChartAdapter : LightningCartesian
                     LightningChart.View3D.ZoomPanOptions.DevicePrimaryButtonAction =
                         UserInteractiveDeviceButtonAction3D.ZoomXYZ;
                     break;
-                case PlotAction.Pan:
+                case PlotAction.Panning:
                     LightningChart.View3D.ZoomPanOptions.DevicePrimaryButtonAction =
                         UserInteractiveDeviceButtonAction3D.Pan;
                     break;

@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
          float angle;
          // If the index or angle cannot be resolved, the line and tracker keep their last state;
          // only a missing amplitude hides them.
-         if (indexMode != IndexMode.Undefined && GetAngle(index, out angle))
+         if (indexMode != IndexMode.OutOfRange && GetAngle(index, out angle))
          {
             var angleDouble = angularAxisAdapter.ConvertAngularModelValueToDegrees(angle);
             double trackerAmplitude;
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       {
          double index;
          var indexMode = GetIndexForSeries1Index(out index);
-         if (indexMode == IndexMode.Undefined)
+         if (indexMode == IndexMode.OutOfRange)
          {
             angle = float.NaN;
             return false;
@@ -452,7 +452,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       {
          double index;
          var indexMode = GetSeriesIndexFromPhaseAndAmplitude(amplitude, angle, out index);
-         if (indexMode != IndexMode.Undefined)
+         if (indexMode != IndexMode.OutOfRange)
          {
             // The flag is set around the move so the cursor change raised by this view can be told
             // apart from outside changes.
@@ -481,7 +481,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       private bool IsAngleAndAmplitudeValuesInSeriesRange(float angleValue, float amplitudeValue)
       {
          double index;
-         return GetSeriesIndexFromPhaseAndAmplitude(amplitudeValue, angleValue, out index) != IndexMode.Undefined;
+         return GetSeriesIndexFromPhaseAndAmplitude(amplitudeValue, angleValue, out index) != IndexMode.OutOfRange;
       }
 
       private double GetMainCursorIndex(ISeries1Index series, out IndexMode indexMode)
@@ -495,7 +495,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
          if (dataCursor is null)
          {
-            indexMode = IndexMode.Undefined;
+            indexMode = IndexMode.OutOfRange;
             return double.NaN;
          }
 
@@ -526,7 +526,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             IndexMode indexMode;
             var index = GetMainCursorIndex(series1Index, out indexMode);
 
-            if (indexMode == IndexMode.Undefined)
+            if (indexMode == IndexMode.OutOfRange)
             {
                HideAnnotation(series1Index);
             }

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             SingleDataCursor.GetIndexesForSeries(series2Indexes, out var firstIndexValue, out var firstIndexMode, out var secondIndexValue, out var secondIndexMode);
 
-            if (firstIndexMode == IndexMode.Undefined || secondIndexMode == IndexMode.Undefined)
+            if (firstIndexMode == IndexMode.OutOfRange || secondIndexMode == IndexMode.OutOfRange)
             {
                 yValue = float.NaN;
                 return false;
@@ -105,16 +105,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             switch (YDimension.ValueMode)
             {
-                case ValueMode.Value:
+                case ValueMode.EngineeringUnits:
                     return series2Indexes.GetValue(firstIndexValue, secondIndexValue, YDimension.SeriesDimension, out yValue);
 
                 case ValueMode.Fsd:
                     return series2Indexes.GetFsdValue(firstIndexValue, secondIndexValue, YDimension.SeriesDimension, out yValue);
 
-                case ValueMode.Decibel:
+                case ValueMode.Decibels:
                     return series2Indexes.GetDecibelValue(firstIndexValue, secondIndexValue, YDimension.SeriesDimension, out yValue);
 
-                case ValueMode.DecibelFsd:
+                case ValueMode.DecibelsFsd:
                     return series2Indexes.GetDecibelFsdValue(firstIndexValue, secondIndexValue, YDimension.SeriesDimension, out yValue);
 
                 default:

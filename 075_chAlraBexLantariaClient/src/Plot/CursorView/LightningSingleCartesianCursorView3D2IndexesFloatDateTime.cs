@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             // position as Y and Z.
             SingleDataCursor.GetIndexesForSeries(series2Indexes, out var firstIndexValue, out var firstIndexMode, out var secondIndexValue, out var secondIndexMode);
 
-            if (firstIndexMode == IndexMode.Undefined || secondIndexMode == IndexMode.Undefined)
+            if (firstIndexMode == IndexMode.OutOfRange || secondIndexMode == IndexMode.OutOfRange)
             {
                 // NaN together with false makes Update hide the marker.
                 xValue = float.NaN;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             SingleDataCursor.GetIndexesForSeries(series2Indexes, out var firstIndexValue, out var firstIndexMode, out var secondIndexValue, out var secondIndexMode);
 
-            if (firstIndexMode == IndexMode.Undefined || secondIndexMode == IndexMode.Undefined)
+            if (firstIndexMode == IndexMode.OutOfRange || secondIndexMode == IndexMode.OutOfRange)
             {
                 // DateTime has no NaN, so default is returned and false alone marks the value as
                 // missing.

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             // match the cursor's current position.
             SingleDataCursor.GetIndexesForSeries(series2Indexes, out var firstIndexValue, out var firstIndexMode, out var secondIndexValue, out var secondIndexMode);
 
-            if (firstIndexMode == IndexMode.Undefined || secondIndexMode == IndexMode.Undefined)
+            if (firstIndexMode == IndexMode.OutOfRange || secondIndexMode == IndexMode.OutOfRange)
             {
                 // NaN together with false makes Update hide the marker.
                 xValue = float.NaN;
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             SingleDataCursor.GetIndexesForSeries(series2Indexes, out var firstIndexValue, out var firstIndexMode, out var secondIndexValue, out var secondIndexMode);
 
-            if (firstIndexMode == IndexMode.Undefined || secondIndexMode == IndexMode.Undefined)
+            if (firstIndexMode == IndexMode.OutOfRange || secondIndexMode == IndexMode.OutOfRange)
             {
                 // NaN together with false makes Update hide the marker.
                 zValue = float.NaN;

@@ -342,7 +342,7 @@ public abstract class LightningSingleCartesianCursorViewBase
 
         var axisSystemSampleIndex = dataCursor.GetIndexForSeries(series1Index, out var timestampIndexMode1);
         // An invalid index mode means there is no sample at the cursor, so no value is read.
-        if (timestampIndexMode1 == IndexMode.Invalid)
+        if (timestampIndexMode1 == IndexMode.OutOfRange)
         {
             yValue = float.NaN;
             return false;
@@ -378,7 +378,7 @@ public abstract class LightningSingleCartesianCursorViewBase
         );
 
         // Both indexes must be valid. If either one is not, there is no value.
-        if (timestampIndexMode1 == IndexMode.Invalid || timestampIndexMode2 == IndexMode.Invalid)
+        if (timestampIndexMode1 == IndexMode.OutOfRange || timestampIndexMode2 == IndexMode.OutOfRange)
         {
             yValue = float.NaN;
             return false;
@@ -391,7 +391,7 @@ public abstract class LightningSingleCartesianCursorViewBase
             // case throws, and the catch below turns that into not-found.
             switch (yValueDimension.ValueMode)
             {
-                case ValueMode.Value:
+                case ValueMode.EngineeringUnits:
                     found = ((ISeries2Indexes) Series!).GetValue(
                         axisSystemSampleIndex1,
                         axisSystemSampleIndex2,
@@ -409,7 +409,7 @@ public abstract class LightningSingleCartesianCursorViewBase
                     );
                     break;
 
-                case ValueMode.Decibel:
+                case ValueMode.Decibels:
                     found = ((ISeries2Indexes) Series!).GetDecibelValue(
                         axisSystemSampleIndex1,
                         axisSystemSampleIndex2,
@@ -418,7 +418,7 @@ public abstract class LightningSingleCartesianCursorViewBase
                     );
                     break;
 
-                case ValueMode.DecibelFsd:
+                case ValueMode.DecibelsFsd:
                     found = ((ISeries2Indexes) Series!).GetDecibelFsdValue(
                         axisSystemSampleIndex1,
                         axisSystemSampleIndex2,

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
         protected void UpdateDataCursor(IndexMode indexMode, double index)
         {
-            if (indexMode == IndexMode.Nothing)
+            if (indexMode == IndexMode.OutOfRange)
             {
                 // IsNotifyingModel brackets the cursor change so that the base class can tell
                 // changes made by this view apart from outside changes. It is reset right after
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             }
             IsNotifyingModel = true;
             // The cursor moves to a fractional sample index. A value of NaN from GetIndexForValue
-            // comes with IndexMode.Nothing and never reaches this call.
+            // comes with IndexMode.OutOfRange and never reaches this call.
             SingleDataCursor.MoveToIndex(index, true, true, false);
             IsNotifyingModel = false;
         }
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 );
             }
             index = double.NaN;
-            return IndexMode.Nothing;
+            return IndexMode.OutOfRange;
         }
 
         protected override void UpdateHorizontalDataCursor(double yValue)
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 series1Index,
                 out var indexMode
             );
-            if (indexMode != IndexMode.Nothing)
+            if (indexMode != IndexMode.OutOfRange)
             {
                 if (GetYValueFromSeries1Index(
                         series1Index,

@@ -48,19 +48,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       {
          var index = SingleDataCursor.GetIndexForSeries(series as ISeries1Index, out var indexMode);
 
-         if (indexMode == IndexMode.None)
+         if (indexMode == IndexMode.OutOfRange)
          {
             xValue = default;
             return false;
          }
          // Also requires that the read time maps back to an index on the dimension, so a value
          // outside the dimension is reported as absent.
-         return ((ITimeDimension)xDimension).GetValue(index, out xValue) && SingleDataCursor.GetIndexForValue(xDimension, xValue, out _) != IndexMode.None;
+         return ((ITimeDimension)xDimension).GetValue(index, out xValue) && SingleDataCursor.GetIndexForValue(xDimension, xValue, out _) != IndexMode.OutOfRange;
       }
 
       protected override bool IsXValueInDimensionRange(DateTime xValue)
       {
-         return ((ITimeDimension)XDimension).GetIndex(xValue, out var _) != IndexMode.None;
+         return ((ITimeDimension)XDimension).GetIndex(xValue, out var _) != IndexMode.OutOfRange;
       }
 
       protected override DateTime GetXValueFromDouble(double value)

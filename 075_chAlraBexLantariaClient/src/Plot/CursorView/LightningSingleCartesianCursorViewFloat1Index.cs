@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       {
          var index = SingleDataCursor.GetIndexForSeries(series as ISeries1Index, out var indexMode);
 
-         if (indexMode == IndexMode.None)
+         if (indexMode == IndexMode.OutOfRange)
          {
             xValue = float.NaN;
             return false;
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // In deviation-from-baseline mode the line sits at the deviation, not at the raw
             // value.
-            return xDimension.AxisSystemData.BaselineMode == BaselineMode.DeviationFromBaseline
+            return xDimension.AxisSystemData.BaselineMode == BaselineMode.Deviation
                 ? ((IValueDimension)xDimension).GetBaselineDeviationValue(axisSystemDataIndex, out xValue)
                 : ((IValueDimension)xDimension).GetValue(axisSystemDataIndex, out xValue);
          }
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
       protected override bool IsXValueInDimensionRange(float xValue)
       {
-         return ((IValueDimension)XDimension).GetIndex(xValue, out var _) != IndexMode.None;
+         return ((IValueDimension)XDimension).GetIndex(xValue, out var _) != IndexMode.OutOfRange;
       }
 
       protected override float GetXValueFromDouble(double value)

@@ -75,5 +75,95 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string AxisTitleFSD {
+            get {
+                return ResourceManager.GetString("AxisTitleFSD", resourceCulture);
+            }
+        }
+        
+        internal static string Decibel {
+            get {
+                return ResourceManager.GetString("Decibel", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_AXIS_RANGE {
+            get {
+                return ResourceManager.GetString("ERR_AXIS_RANGE", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_CHART_DOES_NOT_CONTAIN_AXIS {
+            get {
+                return ResourceManager.GetString("ERR_CHART_DOES_NOT_CONTAIN_AXIS", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_CHART_NOT_OF_TYPE {
+            get {
+                return ResourceManager.GetString("ERR_CHART_NOT_OF_TYPE", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_CHARTAXIS_NOT_OF_TYPE {
+            get {
+                return ResourceManager.GetString("ERR_CHARTAXIS_NOT_OF_TYPE", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_FACTORY_NOT_APPLICABLE {
+            get {
+                return ResourceManager.GetString("ERR_FACTORY_NOT_APPLICABLE", resourceCulture);
+            }
+        }
+        
+        internal static string HalfPi {
+            get {
+                return ResourceManager.GetString("HalfPi", resourceCulture);
+            }
+        }
+        
+        internal static string HalfPiNegative {
+            get {
+                return ResourceManager.GetString("HalfPiNegative", resourceCulture);
+            }
+        }
+        
+        internal static string LogErrorLogErrorComputingPaletteStepsLin {
+            get {
+                return ResourceManager.GetString("LogErrorLogErrorComputingPaletteStepsLin", resourceCulture);
+            }
+        }
+        
+        internal static string LogErrorLogErrorComputingPaletteStepsLog {
+            get {
+                return ResourceManager.GetString("LogErrorLogErrorComputingPaletteStepsLog", resourceCulture);
+            }
+        }
+        
+        internal static string Pi {
+            get {
+                return ResourceManager.GetString("Pi", resourceCulture);
+            }
+        }
+        
+        internal static string SETTING_DATACURSOR180 {
+            get {
+                return ResourceManager.GetString("SETTING_DATACURSOR180", resourceCulture);
+            }
+        }
+        
+        internal static string ThreeHalfPi {
+            get {
+                return ResourceManager.GetString("ThreeHalfPi", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedChartConfiguration {
+            get {
+                return ResourceManager.GetString("UnsupportedChartConfiguration", resourceCulture);
+            }
+        }
     }
 }

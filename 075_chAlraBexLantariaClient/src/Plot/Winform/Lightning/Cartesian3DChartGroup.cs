@@ -28,7 +28,7 @@ internal class Cartesian3DChartGroup<C> : LayoutChartGroup where C : Cartesian3D
             // hidden; any other mix throws.
             if (Charts.Count() != 3 || Charts.OfType<C>().Count() != 1 || Charts.OfType<Cartesian2DChart>().Count() != 2)
             {
-                throw new NotSupportedException(EQGJPBARWG.NOGYKNVMWD(19879));
+                throw new NotSupportedException(StringTable.Get(19879));
             }
 
             var chartsToAdjust = Charts.Where(c => c.Visible).ToArray();
@@ -63,7 +63,7 @@ internal class Cartesian3DChartGroup<C> : LayoutChartGroup where C : Cartesian3D
                 spectrumChart.LeftLocationInPercent = Column * chartWidthPercentage;
                 spectrumChart.TopLocationInPercent = rowTopLocation;
 
-                spectrumChart.BoundsMode = BoundsMode.Fill;
+                spectrumChart.BoundsMode = BoundsMode.Stretch;
                 // Vertical margins are divided by the page count because height percentages span
                 // all pages; the inner edge faces the trend chart below.
                 spectrumChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount,
@@ -75,7 +75,7 @@ internal class Cartesian3DChartGroup<C> : LayoutChartGroup where C : Cartesian3D
                 // The trend chart starts half a cell lower, directly under the spectrum chart.
                 trendChart.TopLocationInPercent = rowTopLocation + chartHeightPercentage / 2;
 
-                trendChart.BoundsMode = BoundsMode.Fill;
+                trendChart.BoundsMode = BoundsMode.Stretch;
                 trendChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN, INNER_MARGIN / ChartPageLayout.PageCount,
                                                                               OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount);
             }
@@ -89,7 +89,7 @@ internal class Cartesian3DChartGroup<C> : LayoutChartGroup where C : Cartesian3D
                 _3DChart.LeftLocationInPercent = Column * chartWidthPercentage + (areCartesianChartStackedVertically ? chartWidthPercentage - spectrumTrendChartWidth : 0);
                 _3DChart.TopLocationInPercent = rowTopLocation;
 
-                _3DChart.BoundsMode = BoundsMode.Fill;
+                _3DChart.BoundsMode = BoundsMode.Stretch;
                 // The left margin is narrow when it borders the 2D charts.
                 _3DChart.Margins = Margins.CreateRelativeMargins(areCartesianChartStackedVertically ? INNER_MARGIN : OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount,
                                                                  OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount);

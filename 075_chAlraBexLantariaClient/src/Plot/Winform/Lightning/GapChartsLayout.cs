@@ -34,7 +34,7 @@ internal class GapChartsLayout : LayoutChartGroup
             if (Charts.Count() != 2 || Charts.OfType<TrendChart>().Count() != 1 ||
                 Charts.OfType<ShaftCenterlineChart>().Count() != 1)
             {
-                throw new NotSupportedException(Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout GapChartsLayout");
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout GapChartsLayout");
             }
 
             var visibleCharts = Charts.Where(c => c.Visible).ToArray();
@@ -59,7 +59,7 @@ internal class GapChartsLayout : LayoutChartGroup
 
                 trendChart.LeftLocationInPercent = Column * width;
                 trendChart.TopLocationInPercent = topLocation;
-                trendChart.BoundsMode = BoundsMode.Fill;
+                trendChart.BoundsMode = BoundsMode.Stretch;
                 trendChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN,
                     OUTER_MARGIN / ChartPageLayout.PageCount,
                     OUTER_MARGIN,
@@ -75,7 +75,7 @@ internal class GapChartsLayout : LayoutChartGroup
 
                 shaftCenterlineChart.LeftLocationInPercent = (Column * width) + (hasTrendChart ? (width / 2) : 0);
                 shaftCenterlineChart.TopLocationInPercent = topLocation;
-                shaftCenterlineChart.BoundsMode = BoundsMode.Fill;
+                shaftCenterlineChart.BoundsMode = BoundsMode.Stretch;
                 // The narrower left margin applies only where the centreline sits next to the
                 // trend chart.
                 shaftCenterlineChart.Margins = Margins.CreateRelativeMargins(hasTrendChart ? INNER_MARGIN : OUTER_MARGIN,

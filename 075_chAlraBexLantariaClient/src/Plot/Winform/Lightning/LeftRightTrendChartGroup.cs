@@ -55,7 +55,7 @@ internal class LeftRightTrendChartGroup : LayoutChartGroup
             secondaryChart.LeftLocationInPercent = Column * chartWidthPercentage;
             secondaryChart.TopLocationInPercent = rowTopLocation;
 
-            secondaryChart.BoundsMode = BoundsMode.Fill;
+            secondaryChart.BoundsMode = BoundsMode.Stretch;
             secondaryChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount,
                                                                    OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount);
 
@@ -72,7 +72,7 @@ internal class LeftRightTrendChartGroup : LayoutChartGroup
                 mainChart.LeftLocationInPercent = Column * chartWidthPercentage + (mainChartTwoCharsOnSameRow ? chartWidthPercentage / 2 : 0);
                 mainChart.TopLocationInPercent = rowTopLocation;
 
-                mainChart.BoundsMode = BoundsMode.Fill;
+                mainChart.BoundsMode = BoundsMode.Stretch;
                 // A narrow left margin is used beside the secondary chart.
                 mainChart.Margins = Margins.CreateRelativeMargins(mainChartTwoCharsOnSameRow ? INNER_MARGIN : OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount,
                                                                   OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount);

@@ -34,7 +34,7 @@ internal class PhaseClockChartsLayout : LayoutChartGroup
             if (Charts.Count() != 2 || Charts.OfType<TrendChart>().Count() != 1 ||
                 Charts.OfType<PolarChart>().Count() != 1)
             {
-                throw new NotSupportedException(Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout PhaseClockChartsLayout");
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout PhaseClockChartsLayout");
             }
 
             var visibleCharts = Charts.Where(c => c.Visible).ToArray();
@@ -59,7 +59,7 @@ internal class PhaseClockChartsLayout : LayoutChartGroup
 
                 trendChart.LeftLocationInPercent = Column * width;
                 trendChart.TopLocationInPercent = topLocation;
-                trendChart.BoundsMode = BoundsMode.Fill;
+                trendChart.BoundsMode = BoundsMode.Stretch;
                 // Vertical margins are divided by page count to keep them a constant share of one
                 // page.
                 trendChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN,
@@ -73,7 +73,7 @@ internal class PhaseClockChartsLayout : LayoutChartGroup
 
             polarChart.LeftLocationInPercent = (Column * width) + (hasTrendChart ? (width / 2) : 0);
             polarChart.TopLocationInPercent = topLocation;
-            polarChart.BoundsMode = BoundsMode.Fill;
+            polarChart.BoundsMode = BoundsMode.Stretch;
             // The inner margin applies only beside the trend chart; a lone polar chart keeps the
             // outer margin on all sides.
             polarChart.Margins = Margins.CreateRelativeMargins(hasTrendChart ? INNER_MARGIN : OUTER_MARGIN,

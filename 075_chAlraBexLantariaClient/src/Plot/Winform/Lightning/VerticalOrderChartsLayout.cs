@@ -33,7 +33,7 @@ internal class VerticalOrderChartsLayout : LayoutChartGroup
             // check runs before the visibility filter.
             if (Charts.Count() != 2 || Charts.OfType<Cartesian2DChart>().Count() != 2)
             {
-                throw new NotSupportedException(Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout VerticalOrderChartsLayout");
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.UnsupportedChartConfiguration + Environment.NewLine + "ChartPageLayout VerticalOrderChartsLayout");
             }
 
             var visibleCharts = Charts.Where(c => c.Visible).ToArray();
@@ -60,7 +60,7 @@ internal class VerticalOrderChartsLayout : LayoutChartGroup
 
                 waveformChart.LeftLocationInPercent = Column * width;
                 waveformChart.TopLocationInPercent = topLocation;
-                waveformChart.BoundsMode = BoundsMode.Fill;
+                waveformChart.BoundsMode = BoundsMode.Stretch;
                 // Vertical margins shrink with page count because height is a share of all pages,
                 // e.g. 3 pages gives 2/3.
                 waveformChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN,
@@ -75,7 +75,7 @@ internal class VerticalOrderChartsLayout : LayoutChartGroup
 
             orbitChart.LeftLocationInPercent = (Column * width) + (hasWaveformChart ? (width / 2) : 0);
             orbitChart.TopLocationInPercent = topLocation;
-            orbitChart.BoundsMode = BoundsMode.Fill;
+            orbitChart.BoundsMode = BoundsMode.Stretch;
             // The left margin is small only where the orbit meets the waveform, so the pair reads
             // as one block.
             orbitChart.Margins = Margins.CreateRelativeMargins(hasWaveformChart ? INNER_MARGIN : OUTER_MARGIN,

@@ -257,7 +257,7 @@ namespace Lantaria.Client.Chart.Lightning
                 {
                     // Cursor-jump mode also pans on left drag; the jump itself comes from the
                     // mouse-up handler, not from the chart's button action.
-                    case PlotAction.Pan:
+                    case PlotAction.Panning:
                     case PlotAction.CursorJump:
                         LightningChart.ViewXY.ZoomPanOptions.LeftMouseButtonAction = MouseButtonAction.Pan;
                         break;
@@ -342,7 +342,7 @@ namespace Lantaria.Client.Chart.Lightning
                     double newPosition;
                     // The cursor moves only when the value maps to a series index; a value outside
                     // the series leaves that axis of the cursor where it was.
-                    if (dataCursor.TryGetSeriesIndex(cursorDataPointValues, out newPosition) != IndexMode.None)
+                    if (dataCursor.TryGetSeriesIndex(cursorDataPointValues, out newPosition) != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToIndex(newPosition, dimension, true, true, true);
                     }
@@ -363,7 +363,7 @@ namespace Lantaria.Client.Chart.Lightning
                         CursorValueForReferenceDimension = (float)verticalValueUnderMouse
                     };
                     double newPosition;
-                    if (dataCursor.TryGetSeriesIndex(valueZ, out newPosition) != IndexMode.None)
+                    if (dataCursor.TryGetSeriesIndex(valueZ, out newPosition) != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToIndex(newPosition, dimensionZ, true, true, true);
                     }
