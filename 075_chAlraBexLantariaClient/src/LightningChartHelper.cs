@@ -420,7 +420,7 @@ double angle)
         // Passing null fails immediately with ArgumentNullException rather than surfacing later as
         // a NullReferenceException deeper in the lookup.
         if (circular2DChart == null)
-            throw new ArgumentNullException(nameof(LantariaCommon.Maths.ArithmeticSigned));
+            throw new ArgumentNullException(nameof(circular2DChart));
             
         angle = 0;
         amplitude = 0;

@@ -79,7 +79,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
     protected override void OnLightningChartMouseDown(object sender, MouseEventArgs mouseEventArgs)
     {
         LineSeriesCursor verticalCursor =
-            LightningChartAdapterHelper.GetLightningChart(Chart.ChartAdapter).ViewXY.LineSeriesCursors.SingleOrDefault();
+            LightningChartExtensions.GetLightningChart(Chart.ChartAdapter).ViewXY.LineSeriesCursors.SingleOrDefault();
 
         if (verticalCursor != null &&
             verticalCursor.IsPositionOver(mouseEventArgs.X, mouseEventArgs.Y, false))
@@ -88,7 +88,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
         }
 
         ConstantLine horizontalCursor =
-            LightningChartAdapterHelper.GetLightningChart(Chart.ChartAdapter).ViewXY.ConstantLines.SingleOrDefault();
+            LightningChartExtensions.GetLightningChart(Chart.ChartAdapter).ViewXY.ConstantLines.SingleOrDefault();
 
         if (horizontalCursor != null &&
             horizontalCursor.IsPositionOver(mouseEventArgs.X, mouseEventArgs.Y, false))
@@ -214,7 +214,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                             ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.LigthningChartSettings
                                 .Default
                                 .GlobalAxisColor,
-                        ValueLabelFont = LightningFontHelper.GetDefaultFont(),
+                        ValueLabelFont = LightningChartHelper.GetDefaultFont(),
                         SeriesTitleColor =
                             ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.LigthningChartSettings
                                 .Default

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using System;
 using ch.AlraBex.Lantaria.Client.Plot.Lightning;
+using ch.AlraBex.Lantaria.Client.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {

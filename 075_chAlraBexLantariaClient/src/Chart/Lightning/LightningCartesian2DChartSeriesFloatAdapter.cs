@@ -9,6 +9,7 @@ using Arction.WinForms.Charting;
 using Arction.WinForms.Charting.Annotations;
 using Arction.WinForms.Charting.Axes;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
+using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
@@ -339,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     VerticalAlign = AlignmentVertical.Bottom,
                     HorizontalAlign = AlignmentHorizontal.Right,
                     Fill = { Color = Color.White, Style = RectFillStyle.Solid, GradientFill = GradientFill.Linear },
-                    Font = ChartFontProvider.GetDefaultFont(),
+                    Font = LightningChartHelper.GetDefaultFont(),
                     Color = BaseSeries.Style.LabelTextColor,
                 },
                 Symbol =

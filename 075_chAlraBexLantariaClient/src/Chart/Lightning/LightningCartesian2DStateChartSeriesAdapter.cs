@@ -333,7 +333,7 @@ public abstract class LightningCartesian2DStateChartSeriesAdapter<TX> : Lightnin
                                                         {
                                                             // A negative chart position index hides the series,
                                                             // even when the base series is visible.
-                                                            this.LightningSeries.Visible = (this.BaseSeries.YCurveDimension.ChartPositionIndex >= 0) && this.ChartSeries.Visible;
+                                                            this.LightningSeries.Visible = (this.BaseSeries.YCurveDimension.AxisSystemData.ChartPositionIndex >= 0) && this.ChartSeries.Visible;
 
                                                             this.LightningSeries.LineVisible = style.LineVisible;
                                                             this.LightningSeries.LineStyle.Color = style.CurveColor;

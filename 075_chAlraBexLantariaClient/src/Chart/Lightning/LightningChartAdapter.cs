@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                             InitializeHeaderLabel(parentControl.Width);
                         }
 
-                        _headerLabel.Text = Chart.HeaderText;
+                        _headerLabel.Text = ((IChartPageLayoutElement) Chart).HeaderText;
                         // Brings the label above the chart and the error panel so that neither
                         // covers it.
                         _headerLabel.BringToFront();

@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         private Sector AddAlarmSector(PolarPlaneRegion polarChartRegion)
         {
             var sector = new Sector(LightningChart.ViewPolar,
-                                    Utils.GetLightningAxisPolar(
+                                    LightningPolarAmplitudeAxisAdapterExtensions.GetLightningAxisPolar(
                                         _circular2DChart.RadialChartAxes.First().AxisAdapter));
             sector.AllowUserInteraction = false;
             sector.AllowDragging = false;

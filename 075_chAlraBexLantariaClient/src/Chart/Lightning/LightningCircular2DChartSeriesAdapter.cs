@@ -15,6 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     using Arction.WinForms.Charting.SeriesPolar;
     using Arction.WinForms.Charting.Titles;
     using Arction.WinForms.Charting.Views.ViewPolar;
+using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 
     #endregion
 

@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
          m_machineChartSeries = machineChartSeries;
          // Assumes the trend chart is a CartesianChart with a machine axis. A missing axis throws
          // from First.
-         m_lightningMachineAxis = (AxisY) LightningAxisHelper.GetLightningAxisXy(((CartesianChart) machineChartSeries.TrendChart).YChartAxes.First(a => a is ChartMachineAxis).AxisAdapter);
+         m_lightningMachineAxis = (AxisY) LightningAxisXyAdapterExtensions.GetLightningAxisXy(((CartesianChart) machineChartSeries.TrendChart).YChartAxes.First(a => a is ChartMachineAxis).AxisAdapter);
          // A zero-length tick draws only the label and grid, without a tick mark.
          m_machineNode = new CustomAxisTick(m_lightningMachineAxis) {Visible = false, Color = Color.Black, Length = 0, Style = CustomTickStyle.TickAndGrid};
 

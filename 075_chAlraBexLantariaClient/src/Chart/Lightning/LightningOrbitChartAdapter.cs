@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
+using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
   /// <summary>

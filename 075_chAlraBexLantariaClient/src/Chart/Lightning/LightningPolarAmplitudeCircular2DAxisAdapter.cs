@@ -62,9 +62,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                         VerticalAlign = Arction.WinForms.Charting.AlignmentVertical.Up,
                         DistanceToAxis = 12,
                         AllowUserInteraction = false,
-                        Font = ChartFontProvider.GetDefaultFont()
+                        Font = LightningChartHelper.GetDefaultFont()
                     },
-                    LabelsFont = ChartFontProvider.GetDefaultFont(),
+                    LabelsFont = LightningChartHelper.GetDefaultFont(),
                     AxisColor = LigthningChartSettings.Default.GlobalAxisColor,
                     AxisThickness = 1,
                     MinorDivTickStyle =

@@ -91,7 +91,7 @@ public class LightningPolarAmplitudeSpiderAxisAdapter : LightningPolarAmplitudeA
                 {
                     Text = string.Empty,
                     Color = LigthningChartSettings.Default.GlobalAxisColor,
-                    Font = LightningChartUtil.GetDefaultFont(),
+                    Font = LightningChartHelper.GetDefaultFont(),
 
                     DistanceToAxis = 22,
                     RadialOffsetPercentage = 0,
@@ -119,7 +119,7 @@ public class LightningPolarAmplitudeSpiderAxisAdapter : LightningPolarAmplitudeA
                 {
                     Visible = false
                 },
-                LabelsFont = LightningChartUtil.GetDefaultFont()
+                LabelsFont = LightningChartHelper.GetDefaultFont()
             };
             LightningAxisPolar = lightningAxisPolar;
             // Start the labels at the units angle. RefreshAngles below then overwrites both values

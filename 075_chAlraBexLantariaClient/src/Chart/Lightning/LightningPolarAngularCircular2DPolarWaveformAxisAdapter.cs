@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         public override double ConvertAngularModelValueToDegrees(double value)
         {
-            if (AngularValueAxis.Unit == Units.Pole)
+            if (AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole)
             {
                 // Linear map of the pole range onto a full turn; with range 0.5..4.5, pole 1 gives
                 // (1 - 0.5) * 360 / 4 = 45 degrees.
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         public override double ConvertDegreesToAngularModelValue(double value)
         {
-            if (AngularValueAxis.Unit == Units.Pole)
+            if (AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole)
             {
                 // Inverse of ConvertAngularModelValueToDegrees; 45 degrees with range 0.5..4.5
                 // gives 45 * 4 / 360 + 0.5 = 1.
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // In pole units the direction follows the first pole-configured series on this axis:
             // reversed unless its numbering direction is Reverse, and not reversed when no such
             // series exists. Other units follow the polar waveform angle convention.
-            return AngularValueAxis.Unit == Units.Pole ? AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().Any() && AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().First().PolesNumerotationDirection != RotationDirection.Reverse : _usedAngleConvention.IsRotationSensInverted;
+            return AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole ? AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().Any() && AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().First().PolesNumerotationDirection != RotationDirection.Reverse : _usedAngleConvention.IsRotationSensInverted;
         }
 
         // Note : Override methode that apply axis specific angle origin
@@ -110,10 +110,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         protected override float GetAngleOrigin()
         {
             float angleOriginInDegree;
-            if (AngularValueAxis.Unit == Units.Pole)
+            if (AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole)
             {
                 // Pole zero of the polar waveform convention, expressed in mathematical degrees.
-                angleOriginInDegree = new AngleValue(0, Units.Degree, _usedAngleConvention).ConvertTo(AngleConventions.Mathematical).Value;
+                angleOriginInDegree = new AngleValue(0, SystemUnitsProvider.Units.Degree, _usedAngleConvention).ConvertTo(AngleConventions.Mathematical).Value;
             }
             else
             {
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                     // In pole units the native grid and ticks are hidden so they do not overlap
                     // the per-pole lines drawn below.
-                    if (AngularValueAxis.Unit == Units.Pole)
+                    if (AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole)
                     {
                         LightningAngularAxis.GridAngular.Visible = false;
                         LightningAngularAxis.AngularTicksVisible = false;

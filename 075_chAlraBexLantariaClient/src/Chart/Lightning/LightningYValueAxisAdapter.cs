@@ -126,7 +126,7 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                     {
                         Text = string.Empty,
                         Color = LigthningChartSettings.Default.GlobalAxisColor,
-                        Font = StyleUtility.GetDefaultFont(),
+                        Font = LightningChartHelper.GetDefaultFont(),
                         AllowDragging = false,
                         Visible = false,
                     },
@@ -140,7 +140,7 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                     {
                         Visible = false
                     },
-                    LabelsFont = StyleUtility.GetDefaultFont(),
+                    LabelsFont = LightningChartHelper.GetDefaultFont(),
                 };
 
                 var position = ChartValueAxis.ChartPositionIndex;
@@ -250,7 +250,7 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                 // A negative position index hides the axis.
                 _lightningYAxis.Visible = ChartValueAxis.ChartPositionIndex >= 0;
 
-                _lightningYAxis.Title.Font = StyleUtility.GetDefaultFont();
+                _lightningYAxis.Title.Font = LightningChartHelper.GetDefaultFont();
                 _lightningYAxis.Title.Shadow.Style = TextShadowStyle.None;
                 _lightningYAxis.Title.Color = System.Drawing.Color.Black;
                 _lightningYAxis.LabelsColor = ChartValueAxis.Style.LabelColor;
@@ -363,11 +363,11 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
     {
         _verticalScrollBar = new VerticalScrollBar(LightningChart) { Alignment = VerticalScrollBarAlignment.Right };
 
-        StyleUtility.InitializeScrollbar(_verticalScrollBar, SCROLLBAR_NORMALIZED_LENGTH, 90f);
+        LightningChartHelper.InitializeScrollbar(_verticalScrollBar, SCROLLBAR_NORMALIZED_LENGTH, 90f);
 
         LightningChart.VerticalScrollBars.Add(_verticalScrollBar);
 
-        StyleUtility.InitializeScrollbarResetZoomAnnotation(out _scrollResetZoomAnnotation, 16, 90d);
+        LightningChartHelper.InitializeScrollbarResetZoomAnnotation(out _scrollResetZoomAnnotation, 16, 90d);
 
         LightningChart.ViewXY.Annotations.Add(_scrollResetZoomAnnotation);
         _scrollResetZoomAnnotation.MouseDown += OnScrollResetZoomAnnotationMouseDown;

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             // Prefers the series the cursor is bound to, falling back to the first series that
             // supports cursors. If neither exists, series is null and no case below matches.
             var series = chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.Equals(dataCursor.Series))
-                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.IsDataCursorSupported);
+                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series is IDataSeries { IsDataCursorSupported: true });
 
             switch (series)
             {
@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             // Same lookup as the other views: bound series first, then the first cursor-capable
             // series.
             var series = chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.Equals(mirrorDataCursorBase.Series))
-                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.IsDataCursorSupported);
+                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series is IDataSeries { IsDataCursorSupported: true });
             if (series is null)
             {
                 return null;
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
         private static ICursorView? CreateSingleCursorView2D(SingleDataCursor1Index dataCursor, Cartesian2DChart chart)
         {
             var series = chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.Equals(dataCursor.Series))
-                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.IsDataCursorSupported);
+                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series is IDataSeries { IsDataCursorSupported: true });
             // State series are tested after plain series. If a state series type derived from a
             // plain one, the plain branch would take it first.
             if (series is Cartesian2DChartSeriesDateTime xValuesDateTime)
@@ -323,7 +323,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
         private static ICursorView? CreateSingleCursorView2D(SingleDataCursor2Indexes dataCursor, Cartesian2DChart chart)
         {
             var series = chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.Equals(dataCursor.Series))
-                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.IsDataCursorSupported);
+                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series is IDataSeries { IsDataCursorSupported: true });
             if (series is Cartesian2DChartSeriesDateTime xValuesDateTime)
             {
                 var xTimeDimension = xValuesDateTime.XCurveDimension;
@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
         private static ICursorView? CreateSingleCursorView3D(SingleDataCursor2Indexes dataCursor, Cartesian3DChart chart)
         {
             var series = chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.Equals(dataCursor.Series))
-                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series.IsDataCursorSupported);
+                         ?? chart.ChartSeries.FirstOrDefault(s => s.AxisSystemData.Series is IDataSeries { IsDataCursorSupported: true });
             // The surface lookup mirrors the series lookup: bound series first via Surface.Series,
             // then the first surface whose DataSeries supports cursors.
             var surface = chart.ChartSurfaces.FirstOrDefault(s => s.Surface.Series.Equals(dataCursor.Series))

@@ -12,6 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
     using ch.AlraBex.Lantaria.Client.Chart;
     using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
     using ch.AlraBex.Lantaria.Client.Plot.Series;
+using ch.AlraBex.Lantaria.Client.Chart.Lightning;
 
     /// <summary>Base class for all multi cursor dual views.</summary>
     public abstract class LightningDualCartesianCursorViewBase : LightningDualCursorViewBase

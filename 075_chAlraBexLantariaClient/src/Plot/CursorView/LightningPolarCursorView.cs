@@ -51,11 +51,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // The triangle formulas below need radians, so all three angles are converted out of
             // the angular axis unit first.
-            angle = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit((float) angle, Units.Radian);
-            angle0 = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit(angle0, Units.Radian);
-            angle1 = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit(angle1, Units.Radian);
+            angle = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit((float) angle, SystemUnitsProvider.Units.Radian);
+            angle0 = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit(angle0, SystemUnitsProvider.Units.Radian);
+            angle1 = Circular2DChart.AngularChartAxis.AngularValueAxis.Unit.ConvertToAnotherUnit(angle1, SystemUnitsProvider.Units.Radian);
 
-            float deltaAngle = Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateDifferenceBetweenAngles(Units.Radian, angle0, angle1);
+            float deltaAngle = Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateDifferenceBetweenAngles(SystemUnitsProvider.Units.Radian, angle0, angle1);
             // Law of cosines across the triangle formed by the origin and the two samples. For
             // example, amplitudes 1 and 1 that are 90 degrees apart give a chord of sqrt(2), about
             // 1.414.
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             // This is the triangle's inner angle at the first sample. It divides by zero when
             // amplitude0 or the chord is zero.
             double angle3 = Math.Acos((amplitude0 * amplitude0 + distance * distance - amplitude1 * amplitude1) / (2 * amplitude0 * distance));
-            float angle2 = (float) Math.Abs(Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateDifferenceBetweenAngles(Units.Radian, angle0, (float) angle));
+            float angle2 = (float) Math.Abs(Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateDifferenceBetweenAngles(SystemUnitsProvider.Units.Radian, angle0, (float) angle));
 
             // Law of sines in the triangle formed by the origin, the first sample and the cursor
             // ray: r = amplitude0 * sin(angle3) / sin(pi - angle3 - angle2). With 1 and 1 at 90

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
+using ch.AlraBex.Lantaria.Client.Chart.Lightning;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 {

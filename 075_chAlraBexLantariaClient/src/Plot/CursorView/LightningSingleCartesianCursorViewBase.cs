@@ -804,7 +804,7 @@ public abstract class LightningSingleCartesianCursorViewBase
                     _updateSemaphore.Release();
                 }
             }
-        }, $"{Chart.ChartAdapter.Name} - {Series}");
+        }, $"{Chart.ChartAdapter.GetType().Name} - {Series}");
     }
 
     private void UpdateTrackersPositionX()
@@ -867,7 +867,7 @@ public abstract class LightningSingleCartesianCursorViewBase
                     _updateSemaphore.Release();
                 }
             }
-        }, $"{Chart.ChartAdapter.Name} - {Series}");
+        }, $"{Chart.ChartAdapter.GetType().Name} - {Series}");
     }
 
     protected abstract void UpdateVerticalDataCursor(double xValue);

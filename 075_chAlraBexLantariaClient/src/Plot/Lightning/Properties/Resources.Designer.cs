@@ -165,5 +165,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties {
                 return ResourceManager.GetString("UnsupportedChartConfiguration", resourceCulture);
             }
         }
+        
+        internal static string Common_Error_CastOperation {
+            get {
+                return ResourceManager.GetString("Common_Error_CastOperation", resourceCulture);
+            }
+        }
     }
 }
