@@ -14,5 +14,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         }
 
         public abstract AxisXYBase LightningAxisXy { get; }
+
+        protected void OnScrollResetZoomAnnotationMouseDown(object sender, MouseEventArgs mouseEventArgs)
+        {
+            ChartAxis.Axis.ResetViewRange();
+        }
     }
 }

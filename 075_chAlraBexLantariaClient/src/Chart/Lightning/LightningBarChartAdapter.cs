@@ -91,8 +91,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         private void RegisterAxisSystemEvents()
         {
-            Chart.AxisSystem.SingleDataAdded += OnAxisSystemSingleDataAdded;
-            Chart.AxisSystem.SingleDataRemoved += OnAxisSystemSingleDataRemoved;
+            ((Client.AxisSystem.SingleDataAxisSystem)Chart.AxisSystem).SingleDataAdded += OnAxisSystemSingleDataAdded;
+            ((Client.AxisSystem.SingleDataAxisSystem)Chart.AxisSystem).SingleDataRemoved += OnAxisSystemSingleDataRemoved;
         }
 
         private void UnregisterLightningChartEvents()
@@ -102,8 +102,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         private void UnregisterAxisSystemEvents()
         {
-            Chart.AxisSystem.SingleDataAdded -= OnAxisSystemSingleDataAdded;
-            Chart.AxisSystem.SingleDataRemoved -= OnAxisSystemSingleDataRemoved;
+            ((Client.AxisSystem.SingleDataAxisSystem)Chart.AxisSystem).SingleDataAdded -= OnAxisSystemSingleDataAdded;
+            ((Client.AxisSystem.SingleDataAxisSystem)Chart.AxisSystem).SingleDataRemoved -= OnAxisSystemSingleDataRemoved;
         }
 
         internal void RequestRecalculateBarThickness()
@@ -117,8 +117,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // Bars sharing a DisplayIndex overlap in one slot, so only distinct indexes of visible
             // data count toward the division.
-            var iSubColumnCount = Chart.AxisSystem
-                .TryGetSingleDataList()
+            var iSubColumnCount = ((Client.AxisSystem.SingleDataAxisSystem)Chart.AxisSystem)
+                .SingleDataList
                 .Where(sd => sd.Visible)
                 .Select(sd => sd.DisplayIndex)
                 .Distinct()

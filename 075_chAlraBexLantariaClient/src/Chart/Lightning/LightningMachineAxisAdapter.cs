@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // Only a trend chart supplies the row count this axis sizes to, so any other chart
             // type is rejected here, before any axis exists.
-            _chart = chart as TrendChart ?? throw new NotSupportedException(Messages.LightningMachineAxisAdapter_LightningChart_NotSupported);
+            _chart = chart as TrendChart ?? throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_LightningChart_NotSupported);
             _chartValueAxis = chartValueAxis;
 
         }
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // No title for machine axis
         }
 
-        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(Messages.LightningMachineAxisAdapter_Class);
+        private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_Class);
         private void InitializeInUiThread()
         {
             // Batching the whole setup into one update avoids redrawing after each property
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 _lightningYAxis.MajorDivTickStyle.Color = LigthningChartSettings.Default.GlobalAxisColor;
                 _lightningYAxis.MajorDivTickStyle.Visible = true;
                 _lightningYAxis.MinorDivTickStyle.Visible = false;
-                _lightningYAxis.LabelsFont = new System.Drawing.Font(Messages.LightningMachineAxisAdapter_Font, 7f);
+                _lightningYAxis.LabelsFont = new System.Drawing.Font(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_Font, 7f);
                 // Reversed so row 0 sits at the top and later rows go downward.
                 _lightningYAxis.Reversed = true;
                 // Starts as an empty zero-to-zero range; UpdateAxisRange below sets the real
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 if (ChartAxis.Chart.IsSegmented && positionIndex >= 0)
                 {
                     if(ChartAxis.Chart.ChartAdapter is not LightningCartesian2DChartAdapter lightningAdapter)
-                        throw new NotSupportedException($"{Messages.LightningMachineAxisAdapter_NotSupportedMultiAxisSegments}{typeof(LightningCartesian2DChartAdapter)}");
+                        throw new NotSupportedException($"{global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_NotSupportedMultiAxisSegments}{typeof(LightningCartesian2DChartAdapter)}");
 
                     lightningAdapter.AddAxisToSegments(_lightningYAxis, positionIndex);
                 }

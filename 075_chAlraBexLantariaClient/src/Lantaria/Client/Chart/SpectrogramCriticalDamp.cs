@@ -46,7 +46,7 @@ namespace Lantaria.Client.Chart
                 if (Charts.Count() != 2 ||
                     Charts.OfType<TrendChart>().Count() != 1 || Charts.OfType<PolarChart>().Count() != 1)
                 {
-                    throw new NotSupportedException(StringResources.UnsupportedSpectrogramLayout);
+                    throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.UnsupportedSpectrogramLayout);
                 }
 
                 // Hidden charts are dropped here, so a hidden trend chart lets the polar chart

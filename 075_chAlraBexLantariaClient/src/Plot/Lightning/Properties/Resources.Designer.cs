@@ -171,5 +171,47 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties {
                 return ResourceManager.GetString("Common_Error_CastOperation", resourceCulture);
             }
         }
+        
+        internal static string LightningMachineAxisAdapter_Class {
+            get {
+                return ResourceManager.GetString("LightningMachineAxisAdapter_Class", resourceCulture);
+            }
+        }
+        
+        internal static string LightningMachineAxisAdapter_Font {
+            get {
+                return ResourceManager.GetString("LightningMachineAxisAdapter_Font", resourceCulture);
+            }
+        }
+        
+        internal static string LightningMachineAxisAdapter_LightningChart_NotSupported {
+            get {
+                return ResourceManager.GetString("LightningMachineAxisAdapter_LightningChart_NotSupported", resourceCulture);
+            }
+        }
+        
+        internal static string LightningMachineAxisAdapter_NotSupportedMultiAxisSegments {
+            get {
+                return ResourceManager.GetString("LightningMachineAxisAdapter_NotSupportedMultiAxisSegments", resourceCulture);
+            }
+        }
+        
+        internal static string LightningStateAxisAdapter_Class {
+            get {
+                return ResourceManager.GetString("LightningStateAxisAdapter_Class", resourceCulture);
+            }
+        }
+        
+        internal static string LightningStateAxisAdapter_NotSupportedMultiAxisSegments {
+            get {
+                return ResourceManager.GetString("LightningStateAxisAdapter_NotSupportedMultiAxisSegments", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedSpectrogramLayout {
+            get {
+                return ResourceManager.GetString("UnsupportedSpectrogramLayout", resourceCulture);
+            }
+        }
     }
 }
