@@ -293,7 +293,7 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
                         RectangleZoomMode.MouseWheelZoomType2;
 
                     break;
-                case ZoomMode.FrameZoom:
+                case ZoomMode.MouseDragZoom:
                     LightningChart.ViewXY.ZoomPanOptions.RectangleZoomMode =
                         RectangleZoomMode.Disabled;
 

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot;
 using System;
+using ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 class WaterfallCascadeChartGroupFactory : IChartGroupFactory
 {
     public bool IsApplicable(AxisSystemGroup axisSystemGroup, Plot plot)
@@ -21,7 +22,7 @@ class WaterfallCascadeChartGroupFactory : IChartGroupFactory
         }
         if (IsApplicable(axisSystemGroup, plot))
         {
-            return new LightningChartGroup<WaterfallCascadeChart>(axisSystemGroup);
+            return new Cartesian3DChartGroup<WaterfallCascadeChart>(axisSystemGroup);
         }
         // Reached only when the plot is not a WaterfallCascadePlot, so callers should check
         // IsApplicable first rather than rely on this throw.

@@ -10,6 +10,6 @@ namespace Arction.WinForms.Charting
 
 		public Color SpecularColor { get; set; } = Color.White;
 
-		public float SpecularPower { get; set; }
+		public double SpecularPower { get; set; }
 	}
 }

@@ -28,7 +28,7 @@ namespace Arction.WinForms.Charting
 	{
 		public Color Color { get; set; } = Color.Black;
 
-		public float Width { get; set; } = 1f;
+		public double Width { get; set; } = 1.0;
 
 		public LinePattern Pattern { get; set; }
 

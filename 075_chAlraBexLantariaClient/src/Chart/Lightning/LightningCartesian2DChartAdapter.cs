@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
-    public class LightningCartesian2DChartAdapter : LightningChartAdapter, ICartesianChartAdapter
+    public class LightningCartesian2DChartAdapter : LightningCartesianChartAdapter
     {
         private readonly Cartesian2DChart _cartesian2DChart;
         private readonly List<AxisY> _segmentAxes = new List<AxisY>();
@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         public override Chart Chart => _cartesian2DChart;
 
-        public bool UsePlotAspect
+        public override bool UsePlotAspect
         {
             get => _usePlotAspect;
             set

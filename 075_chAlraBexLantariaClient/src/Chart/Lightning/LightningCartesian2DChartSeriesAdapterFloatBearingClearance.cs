@@ -195,14 +195,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 // center or top of the clearance circle; an unknown origin throws.
                 switch (this.m_shaftCenterlinePlotOrigin)
                 {
-                    case ShaftCenterlinePlotOrigin.BottomBearing:
+                    case ShaftCenterlinePlotOrigin.Bottom:
                         //This tilts the circle downwards:
                         origin = bearingClearance;
                         break;
                     case ShaftCenterlinePlotOrigin.Centre:
                         origin = 0f;
                         break;
-                    case ShaftCenterlinePlotOrigin.Bearing:
+                    case ShaftCenterlinePlotOrigin.Top:
                         //This tilts the circle upwards:
                         origin = -bearingClearance;
                         break;

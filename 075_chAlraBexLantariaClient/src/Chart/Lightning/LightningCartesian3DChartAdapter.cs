@@ -3,13 +3,13 @@ using ch.AlraBex.Lantaria.Client.Plot;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
-    public abstract class LightningCartesian3DChartAdapter : LightningChartAdapter, ICartesian3DChartAdapter
+    public abstract class LightningCartesian3DChartAdapter : LightningCartesianChartAdapter, ICartesian3DChartAdapter
     {
         private readonly Cartesian3DChart _cartesian3DChart;
 
         public override Chart Chart => _cartesian3DChart;
 
-        public bool UsePlotAspect { get; set; }
+        public override bool UsePlotAspect { get; set; }
 
         protected LightningCartesian3DChartAdapter(Cartesian3DChart cartesian3DChart)
         {

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
@@ -35,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             {
                 // The group is generic over SpectrogramChart, and it receives only the axis system
                 // group, not the plot.
-                return new Cartesian3DTrendSpectrumChartGroup<SpectrogramChart>(axisSystemGroup);
+                return new Cartesian3DChartGroup<SpectrogramChart>(axisSystemGroup);
             }
             else
             {

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
@@ -33,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // group alone.
             if (IsApplicable(axisSystemGroup, plot))
             {
-                return new LightningCorrelationChartGroup(axisSystemGroup);
+                return new LeftRightTrendChartGroup(axisSystemGroup);
             }
             else
             {

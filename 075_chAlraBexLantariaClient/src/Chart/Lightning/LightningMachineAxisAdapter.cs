@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 if (ChartAxis.Chart.IsSegmented && positionIndex >= 0)
                 {
                     if(ChartAxis.Chart.ChartAdapter is not LightningCartesian2DChartAdapter lightningAdapter)
-                        throw new NotSupportedException($"{global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_NotSupportedMultiAxisSegments}{typeof(LightningCartesian2DChartAdapter)}");
+                        throw new NotSupportedException($"{(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.LightningMachineAxisAdapter_NotSupportedMultiAxisSegments)}{typeof(LightningCartesian2DChartAdapter)}");
 
                     lightningAdapter.AddAxisToSegments(_lightningYAxis, positionIndex);
                 }

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
@@ -32,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             if (IsApplicable(axisSystemGroup, plot))
             {
-                return new LightningPolarChartGroup(axisSystemGroup);
+                return new PhaseClockChartsLayout(axisSystemGroup);
             }
             else
             {

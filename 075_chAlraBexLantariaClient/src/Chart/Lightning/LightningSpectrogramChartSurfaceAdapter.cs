@@ -462,9 +462,6 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 case ValueMode.Fsd:
                     title = Plot.Properties.Resources.AxisTitleFSD;
                     break;
-                case ValueMode.Fsd:
-                    title = Plot.Properties.Resources.AxisTitleFSD;
-                    break;
                 default:
                     throw new NotSupportedException($"{nameof(SpectrogramChartSurface.YSurfaceDimension.ValueMode)}={SpectrogramChartSurface.YSurfaceDimension.ValueMode}");
             }

@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
@@ -34,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             {
                 // This is the same generic group type the spectrogram group factory creates,
                 // closed over WaterfallCascadeChart here.
-                return new Cartesian3DTrendSpectrumChartGroup<WaterfallCascadeChart>(axisSystemGroup);
+                return new Cartesian3DChartGroup<WaterfallCascadeChart>(axisSystemGroup);
             }
             else
             {

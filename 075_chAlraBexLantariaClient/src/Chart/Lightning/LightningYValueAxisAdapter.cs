@@ -73,7 +73,7 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
             {
                 case ValueMode.EngineeringUnits:
                     return ValueAxis.FullDisplayRange;
-                case ValueMode.Envelope:
+                case ValueMode.Fsd:
                     return ValueAxis.FdrFullDisplayRange;
                 default:
                     throw new NotSupportedException($"Unsupported value: {ValueAxis.ValueMode}");

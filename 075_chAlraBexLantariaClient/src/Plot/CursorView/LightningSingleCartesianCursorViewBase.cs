@@ -454,7 +454,7 @@ public abstract class LightningSingleCartesianCursorViewBase
             {
                 // With an unbiased baseline, the deviation from the baseline is shown instead of
                 // the raw value.
-                if (yDimension.AxisSystemData.BaselineMode.Equals(BaselineMode.UnbiasedBaseline))
+                if (yDimension.AxisSystemData.BaselineMode.Equals(BaselineMode.Deviation))
                 {
                     return yValueDimension.GetBaselineDeviationValue(axisSystemDataIndex, out yValue);
                 }

@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Client.Chart;
 
 using System;

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Lightning;
+
+internal enum LayoutDirection
+{
+    LeftRight
+}
