@@ -84,6 +84,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
          }
       }
 
+      protected LightningCircular2DCursorView(SingleDataCursor1Index dataCursor, IValueDimension amplitudeDimension, IValueDimension phaseDimension, Circular2DChart circular2DChart)
+         : base(dataCursor, circular2DChart, amplitudeDimension.AxisSystemData)
+      {
+         _amplitudeDimension = amplitudeDimension ?? throw new ArgumentNullException(nameof(amplitudeDimension));
+         _phaseDimension = phaseDimension ?? throw new ArgumentNullException(nameof(phaseDimension));
+         Circular2DChart = circular2DChart;
+         _chartPolarAmplitudeAxis = circular2DChart.RadialChartAxes.FirstOrDefault(a => a.ValueAxis == amplitudeDimension.Axis)
+                                    ?? circular2DChart.RadialChartAxes.First();
+         _chartSeriesRoundAnnotations = new Dictionary<IDataSeries, AnnotationPolar>();
+
+         InitializeCursorAnnotation(Color);
+         RegisterEvents();
+         RefreshView();
+      }
+
       public override void Dispose()
       {
          // Errors during teardown are logged instead of thrown, so Dispose never fails its caller.

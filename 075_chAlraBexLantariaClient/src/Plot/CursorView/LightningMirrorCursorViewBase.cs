@@ -6,6 +6,8 @@ using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.CursorView;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using Arction.WinForms.Charting.Axes;
+using ch.AlraBex.Lantaria.Client.Chart.Lightning;
+using System.Linq;
 
 #endregion
 
@@ -37,6 +39,16 @@ public abstract class LightningMirrorCursorViewBase : LightningCursorView, IMirr
     #endregion
 
     #region Public methods and properties
+
+    protected LightningMirrorCursorViewBase(MirrorDataCursorBase dataCursor, IValueDimension xDimension, IValueDimension yDimension, CartesianChart chart)
+        : base(dataCursor, chart, yDimension.AxisSystemData)
+    {
+        XDimension = xDimension ?? throw new ArgumentNullException(nameof(xDimension));
+        YDimension = yDimension;
+        XAxis = (AxisX)chart.XChartAxis.AxisAdapter.GetLightningAxisXy();
+        YAxis = (chart.YChartAxes.FirstOrDefault(a => a.Axis == yDimension.Axis) ?? chart.YChartAxes.FirstOrDefault())?.AxisAdapter.GetLightningAxisXy();
+    }
+
 
     /// <summary>
     /// Base disposal runs first, then the dimension handlers are removed. An exception is logged,

@@ -11,6 +11,7 @@ using Arction.WinForms.Charting.SeriesXY;
 using Arction.WinForms.Charting.Views.ViewXY;
 using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Chart;
+using ch.AlraBex.Lantaria.Client.Chart.Lightning;
 using ch.AlraBex.Lantaria.Client.Plot.Axis_System.Dimensions.Interfaces;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 using ch.AlraBex.Lantaria.Client.Series;
@@ -111,6 +112,47 @@ public abstract class LightningSingleCartesianCursorViewBase
                 RemoveVerticalLine();
             }
         }
+    }
+
+    protected LightningSingleCartesianCursorViewBase(SingleDataCursor dataCursor, IDimension? yDimension, CartesianChart chart, AxisSystemData axisSystemData, ChartAxis? yChartAxis)
+        : base(dataCursor, chart, axisSystemData)
+    {
+        _updateSemaphore = new Semaphore(1, 1);
+        _updateLock = new object();
+        YDimension = yDimension;
+        XAxis = (AxisX)chart.XChartAxis.AxisAdapter.GetLightningAxisXy();
+        YAxis = (AxisY)(yChartAxis ?? chart.YChartAxes.FirstOrDefault())?.AxisAdapter.GetLightningAxisXy()!;
+
+        if (YDimension == null)
+        {
+            _yDimensions = new IDimension[0];
+            _yAxes = new AxisY[0];
+        }
+        else if (chart.IsSegmented)
+        {
+            var yChartAxes = chart.YChartAxes
+                .Where(a => a.Axis.Dimensions.Any(d => d.AxisSystemData.Series == YDimension.AxisSystemData.Series))
+                .ToArray();
+            _yDimensions = yChartAxes
+                .Select(a => a.Axis.Dimensions.First(d => d.AxisSystemData.Series == YDimension.AxisSystemData.Series))
+                .ToArray();
+            _yAxes = yChartAxes.Select(a => (AxisY)a.AxisAdapter.GetLightningAxisXy()).ToArray();
+        }
+        else
+        {
+            _yDimensions = new[] { YDimension };
+            _yAxes = new[] { YAxis };
+        }
+
+        InvokeInChartControlWithBeginEndUpdate(() =>
+        {
+            InitializeVerticalLine(Color);
+            if (YDimension != null)
+            {
+                InitializeHorizontalLines(Color);
+                RegisterYAxesEvents();
+            }
+        });
     }
 
     private bool HorizontalLinesVisible

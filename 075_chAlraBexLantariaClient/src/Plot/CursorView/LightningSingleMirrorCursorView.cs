@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client.Chart;
 using ch.AlraBex.Lantaria.Client.Plot.CursorView;
 using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 
@@ -20,6 +23,17 @@ public class LightningSingleMirrorCursorView : LightningMirrorCursorViewBase
 
     protected override LightningCursorView CursorViewB => _cursorViewB;
     #endregion
+
+    public LightningSingleMirrorCursorView(SingleMirrorDataCursor dataCursor, IValueDimension xDimension, IValueDimension yDimension, CartesianChart chart)
+        : base(dataCursor, xDimension, yDimension, chart)
+    {
+        var yChartAxis = chart.YChartAxes.FirstOrDefault(a => a.Axis == yDimension.Axis);
+        _cursorViewA = new LightningSingleCartesianCursorViewFloat1Index(dataCursor.SingleDataCursorA, xDimension, yDimension, chart, yDimension.AxisSystemData, yChartAxis);
+        _cursorViewB = new LightningSingleCartesianCursorViewFloat1Index(dataCursor.SingleDataCursorB, xDimension, yDimension, chart, yDimension.AxisSystemData, yChartAxis);
+
+        RegisterEvents();
+        RefreshView();
+    }
 
     #region Public methods
 

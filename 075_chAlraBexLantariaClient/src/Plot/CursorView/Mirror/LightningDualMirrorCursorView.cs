@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using ch.AlraBex.Lantaria.Client.AxisSystem;
+using ch.AlraBex.Lantaria.Client.Chart;
+using ch.AlraBex.Lantaria.Client.Plot.DataCursor;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.CursorView.Mirror
 {
@@ -16,6 +20,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView.Mirror
       /// Base is disposed before the two child views; any exception is logged and swallowed so
       /// disposal never throws.
       /// </summary>
+      public LightningDualMirrorCursorView(DualMirrorDataCursor dataCursor, IValueDimension xDimension, IValueDimension yDimension, CartesianChart chart)
+         : base(dataCursor, xDimension, yDimension, chart)
+      {
+         var yChartAxis = chart.YChartAxes.FirstOrDefault(a => a.Axis == yDimension.Axis);
+         _cursorViewA = new LightningDualCartesianCursorViewFloat1Index(dataCursor.DualDataCursorA, xDimension, yDimension, chart, yDimension.AxisSystemData, yChartAxis);
+         _cursorViewB = new LightningDualCartesianCursorViewFloat1Index(dataCursor.DualDataCursorB, xDimension, yDimension, chart, yDimension.AxisSystemData, yChartAxis);
+
+         RegisterEvents();
+         RefreshView();
+      }
+
       public override void Dispose()
       {
          try
