@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // The cursor is moved only when an index can be resolved for the clicked angle.
             if (mouseMoveableDataCursor.TryGetSeriesIndex(cursorDataPointValues, out seriesIndex) != IndexMode.OutOfRange)
             {
-                mouseMoveableDataCursor.MoveToIndex(seriesIndex, seriesDimension, setValuesDirectly: true, raiseDependentCursorsEvent: true, forceSeriesEventsInvocation: true);
+                mouseMoveableDataCursor.MoveToIndex(seriesIndex, seriesDimension, true, true, true);
             }
         }
 
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     {
                         // The series index is rounded so the cursor lands exactly on a data point.
                         mouseMoveableDataCursor.SetSeries(series, Math.Round(seriesIndex), seriesDimension,
-                                                          setValuesDirectly: true, forceChangeEvent: true);
+                                                          true, true);
                     }
                 }
             }

@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // rejected by IsApplicable.
             var axis = chartAxis as ChartValueAxis;
             if (axis == null)
-                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(PolarAmplitudeAxis), nameof(chart));
+                throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Lightning.Properties.Resources.ERR_CHARTAXIS_NOT_OF_TYPE + typeof(ChartPolarAmplitudeAxis), nameof(chart));
 
             // Rejects any chart that is not a SpiderChart.
             if (IsApplicable(chart, chartAxis))

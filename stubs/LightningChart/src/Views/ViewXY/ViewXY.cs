@@ -64,6 +64,16 @@ namespace Arction.WinForms.Charting.Views.ViewXY
 			return new Rectangle(Margins.Left, Margins.Top, Math.Max(0, size.Width - Margins.Horizontal), Math.Max(0, size.Height - Margins.Vertical));
 		}
 
+		public Rectangle GetMarginsRect(bool useDIP = false)
+		{
+			Rectangle area = GetGraphArea();
+			if (!useDIP)
+			{
+				return area;
+			}
+			return Rectangle.Round(RectangleF.FromLTRB(DpiHelper.PxToDip(area.Left, true), DpiHelper.PxToDip(area.Top, false), DpiHelper.PxToDip(area.Right, true), DpiHelper.PxToDip(area.Bottom, false)));
+		}
+
 		public bool IsPositionOverGraphArea(int x, int y)
 		{
 			return GetGraphArea().Contains(x, y);

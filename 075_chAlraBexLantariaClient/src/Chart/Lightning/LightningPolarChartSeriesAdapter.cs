@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
+{
+    public class LightningPolarChartSeriesAdapter : LightningCircular2DChartSeriesAdapter
+    {
+        public LightningPolarChartSeriesAdapter(PolarChartSeries polarChartSeries)
+            : base(polarChartSeries)
+        {
+            PolarChartSeries = polarChartSeries;
+        }
+
+        protected PolarChartSeries PolarChartSeries { get; }
+    }
+}
