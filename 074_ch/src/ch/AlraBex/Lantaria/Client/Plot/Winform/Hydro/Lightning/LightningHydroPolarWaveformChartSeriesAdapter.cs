@@ -157,8 +157,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
                 {
                     // Angular width of one pole. Its sign follows the numbering direction, so pole
                     // indices advance the same way the chart draws them.
-                    float phaseShift = 2 * MathF.PI / seriesConfigurationWithPoles.PoleCount;
-                    if (seriesConfigurationWithPoles.PolesNumerotationDirection != RotationDirection.ClockWise)
+                    float phaseShift = 2 * (float)Math.PI / seriesConfigurationWithPoles.PoleCount;
+                    if (seriesConfigurationWithPoles.PolesNumerotationDirection != RotationDirection.Clockwise)
                     {
                         phaseShift = -phaseShift;
                     }
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
                     // Rotates the frame so the pole with the minimum gap lands at its measured
                     // angle. The half-pole term matches the +0.5 added in
                     // ConvertReferenceAngleToPoleValue, so both use the same pole centring.
-                    phaseOffset = dataItem.MinimumGapValueAngle - MathF.PI / 2;
+                    phaseOffset = dataItem.MinimumGapValueAngle - (float)Math.PI / 2;
                     phaseOffset -= (dataItem.MinimumGapValuePoleNumber - 1) * phaseShift + 0.5f * phaseShift;
                     eccentricityPhaseCompensated = ConvertReferenceAngleToPoleValue(eccentricityPhaseCompensated - phaseOffset, seriesConfigurationWithPoles.PoleCount, seriesConfigurationWithPoles.PolesNumerotationDirection);
                 }
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
         {
             switch (PolarWaveformChartSeries.RadialCurveDimension.ValueMode)
             {
-                case ValueMode.Raw:
+                case ValueMode.EngineeringUnits:
                     {
                         // In raw mode the value goes from the reference unit to the axis unit. It
                         // is then re-rectified only if the preferred rectifier differs from the
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
 
                         return radialValue;
                     }
-                case ValueMode.BestFit:
+                case ValueMode.Fsd:
                     {
                         // In best-fit mode amplitudes are shown as full-scale-deflection values.
                         return PolarWaveformChartSeries.RadialCurveDimension.SeriesDimensionFloat.ComputeFsdValueFromRawValue(amplitude);
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
             // conversions in one positive turn.
             if (angle < 0)
             {
-                angle += 2 * MathF.PI;
+                angle += 2 * (float)Math.PI;
             }
 
             float computedAngularValue;
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
             // with 8 poles, clockwise, angle π: 0.5·8 − 2 + 0.5 = 2.5.
             float polarSeriesAngleValue = (float)(referenceAngle / (2d * Math.PI)) * poleCount;
 
-            if (numerotationDirection == RotationDirection.ClockWise)
+            if (numerotationDirection == RotationDirection.Clockwise)
             {
                 polarSeriesAngleValue -= poleCount / 4f;
             }

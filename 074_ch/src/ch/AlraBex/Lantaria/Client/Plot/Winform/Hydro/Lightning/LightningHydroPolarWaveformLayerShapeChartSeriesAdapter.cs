@@ -123,13 +123,13 @@ public class LightningHydroPolarWaveformLayerShapeChartSeriesAdapter : Lightning
 
             var angularValues = this.PolarWaveformChartSeries.AngularCurveDimension.ValueMode switch
             {
-                ValueMode.Value => self.GetValues<Single>(this.PolarWaveformChartSeries.AngularCurveDimension.SeriesDimension),
+                ValueMode.EngineeringUnits => self.GetValues<Single>(this.PolarWaveformChartSeries.AngularCurveDimension.SeriesDimension),
                 ValueMode.Fsd => self.GetFsdValues(this.PolarWaveformChartSeries.AngularCurveDimension.SeriesDimension),
                 _ => throw new NotSupportedException($"Unsupported value mode {this.PolarWaveformChartSeries.AngularCurveDimension.ValueMode}")
             };
             var radialValues = this.PolarWaveformChartSeries.RadialCurveDimension.ValueMode switch
             {
-                ValueMode.Value => self.GetValues<Single>(this.PolarWaveformChartSeries.RadialCurveDimension.SeriesDimension),
+                ValueMode.EngineeringUnits => self.GetValues<Single>(this.PolarWaveformChartSeries.RadialCurveDimension.SeriesDimension),
                 ValueMode.Fsd => self.GetFsdValues(this.PolarWaveformChartSeries.RadialCurveDimension.SeriesDimension),
                 _ => throw new NotSupportedException($"Unsupported value mode {this.PolarWaveformChartSeries.RadialCurveDimension.ValueMode}")
             };
