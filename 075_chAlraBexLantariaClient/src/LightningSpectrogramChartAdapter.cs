@@ -312,7 +312,6 @@ internal sealed class LightningSpectrogramChartAdapter : ch.AlraBex.Lantaria.Cli
             {
                 // With no action or the data-cursor action, a primary-button drag zooms; in Zoom
                 // action the button is set to Custom.
-                case PlotAction.None:
                 case PlotAction.Selection:
                     LightningChart.ViewXY.ZoomPanOptions.DevicePrimaryButtonAction =
                         UserInteractiveDeviceButtonAction.Zoom;

@@ -13,6 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         Linear,
         Logarithmic,
         Ordinal,
+        Symlog = 3,
     }
     public enum AxisId
     {
@@ -340,5 +341,6 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
         Horizontal = 1,
         Depth = 2,
         Unknown = 3,
+        Angular = 4,
     }
 }

@@ -319,5 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         FrameZoom,
         VerticalZoom,
         HorizontalZoom,
+        WheelZoom = 3,
+        MouseDragZoom = 4,
     }
 }

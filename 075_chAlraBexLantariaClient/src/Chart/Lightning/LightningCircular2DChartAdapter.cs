@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // elements such as legends or annotations keep their own handling.
             if (hitTestResult.ChartElement != LantariaChartElement.ChartWall &&
                 hitTestResult.ChartElement != LantariaChartElement.Axis &&
-                hitTestResult.ChartElement != LantariaChartElement.Chart)
+                hitTestResult.ChartElement != LantariaChartElement.Unknown)
                 return;
 
             // The modifier is read when the click is handled, not when the task runs. Ctrl alone

@@ -352,7 +352,6 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 					abbreviation = Plot.Properties.Resources.CW;
 					break;
 				case RotationDirection.CounterClockwise:
-				case RotationDirection.CCW_QuatenorStyle:
 					image = Plot.Properties.Resources.CCW_HighResolution;
 					abbreviation = Plot.Properties.Resources.CCW;
 					break;

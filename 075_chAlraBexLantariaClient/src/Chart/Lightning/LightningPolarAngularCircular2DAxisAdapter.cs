@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CW;
                     return;
                 case RotationDirection.Clockwise:
-                case RotationDirection.Automatic:
+                case RotationDirection.InheritedRotationDirection:
                     image = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW_Image;
                     abbreviation = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CCW;
                     return;

@@ -187,7 +187,7 @@ internal sealed class WaterfallCascadeLightningChartAdapter : LightningCartesian
 
             switch (plotAction)
             {
-                case PlotAction.None:
+                case PlotAction.Selection:
                 case PlotAction.Zoom:
                     LightningChart.View3D.ZoomPanOptions.DevicePrimaryButtonAction =
                         UserInteractiveDeviceButtonAction3D.ZoomXYZ;

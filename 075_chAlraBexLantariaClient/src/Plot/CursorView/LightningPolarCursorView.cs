@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
         /// </summary>
         protected override bool GetTrackerAmplitude(IValueDimension angleDimension, IValueDimension amplitudeDimension, double index, IndexMode indexMode, double angle, out double trackerAmplitude)
         {
-            if (indexMode == IndexMode.ValueInUnits)
+            if (indexMode == IndexMode.OnDataPoint)
             {
                 bool result = GetAmplitude(amplitudeDimension, index, out var amplitude);
                 trackerAmplitude = amplitude;
