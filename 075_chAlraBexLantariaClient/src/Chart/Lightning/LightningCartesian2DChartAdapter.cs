@@ -13,9 +13,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
     {
         private readonly Cartesian2DChart _cartesian2DChart;
         private readonly List<AxisY> _segmentAxes = new List<AxisY>();
-        private bool _usePlotAspect;
 
         public override Chart Chart => _cartesian2DChart;
+
+        private bool _usePlotAspect;
 
         public override bool UsePlotAspect
         {
@@ -23,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             set
             {
                 _usePlotAspect = value;
-                InvokeIfRequired(() => LightningChart.ViewXY.AxisLayout.AutoAdjustMargins = !_usePlotAspect);
+                InvokeIfRequired(ApplyPlotAspect);
             }
         }
 
@@ -87,6 +88,39 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             if (margins.Top < MinViewTopMargin)
             {
                 LightningChart.ViewXY.Margins = new Padding(margins.Left, MinViewTopMargin, margins.Right, margins.Bottom);
+            }
+
+            ApplyPlotAspect();
+        }
+
+        private void ApplyPlotAspect()
+        {
+            if (!_usePlotAspect || LightningChart == null)
+            {
+                return;
+            }
+
+            var graphArea = LightningChart.ViewXY.GetGraphArea();
+            AxisX xAxis = LightningChart.ViewXY.XAxes.FirstOrDefault();
+            AxisY yAxis = LightningChart.ViewXY.YAxes.FirstOrDefault();
+            if (graphArea.Width <= 0 || graphArea.Height <= 0 || xAxis == null || yAxis == null)
+            {
+                return;
+            }
+
+            double xValuePerPixel = (xAxis.Maximum - xAxis.Minimum) / graphArea.Width;
+            double yValuePerPixel = (yAxis.Maximum - yAxis.Minimum) / graphArea.Height;
+            if (xValuePerPixel > yValuePerPixel)
+            {
+                double center = (yAxis.Minimum + yAxis.Maximum) / 2;
+                double halfRange = xValuePerPixel * graphArea.Height / 2;
+                yAxis.SetRange(center - halfRange, center + halfRange);
+            }
+            else if (yValuePerPixel > xValuePerPixel)
+            {
+                double center = (xAxis.Minimum + xAxis.Maximum) / 2;
+                double halfRange = yValuePerPixel * graphArea.Width / 2;
+                xAxis.SetRange(center - halfRange, center + halfRange);
             }
         }
 
