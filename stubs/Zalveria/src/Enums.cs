@@ -21,7 +21,14 @@ namespace Zalveria.Signal
 		Blackmann = wtBlackman,
 		Kaiser = wtKaiser,
 		Exponential = wtExponential,
-		Triangular = wtTriangular
+		Triangular = wtTriangular,
+		wtNuttall,
+		WinRectangular = wtRectangular,
+		WinHanning = wtHanning,
+		WinHamming = wtHamming,
+		WinFlatTop = wtFlatTop,
+		WinBlackman = wtBlackman,
+		WinNuttall = wtNuttall
 	}
 
 	public enum TSignalWindowMode
@@ -36,7 +43,8 @@ namespace Zalveria.Signal
 	{
 		smFFT,
 		FFT = smFFT,
-		Fft = smFFT
+		Fft = smFFT,
+		Lctc
 	}
 
 	public enum TSpectrumType
@@ -47,7 +55,9 @@ namespace Zalveria.Signal
 		Amplitude = spAmplitude,
 		Simple = spAmplitude,
 		Normal = spPower,
-		PowerSpectrum = spPower
+		PowerSpectrum = spPower,
+		LinearAmplitude = spAmplitude,
+		RmsAmplitude = spPower
 	}
 
 	public enum TAveraging
@@ -57,7 +67,9 @@ namespace Zalveria.Signal
 		averExponential,
 		atNone = averNone,
 		None = averNone,
-		Exponential = averExponential
+		Exponential = averExponential,
+		Averaging = averLinear,
+		Recursive = averExponential
 	}
 
 	public enum TPipeState

@@ -66,6 +66,8 @@ namespace Zalveria.Signal.Units
 					return 0.42 - 0.5 * Math.Cos(x) + 0.08 * Math.Cos(2 * x);
 				case TSignalWindowType.wtBlackmanHarris:
 					return 0.35875 - 0.48829 * Math.Cos(x) + 0.14128 * Math.Cos(2 * x) - 0.01168 * Math.Cos(3 * x);
+				case TSignalWindowType.wtNuttall:
+					return 0.355768 - 0.487396 * Math.Cos(x) + 0.144232 * Math.Cos(2 * x) - 0.012604 * Math.Cos(3 * x);
 				case TSignalWindowType.wtKaiser:
 					double r = 2.0 * i / (n - 1) - 1.0;
 					return BesselI0(KaiserAlpha * Math.Sqrt(1 - r * r)) / BesselI0(KaiserAlpha);

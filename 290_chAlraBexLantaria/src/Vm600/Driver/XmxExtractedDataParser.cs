@@ -56,7 +56,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
         _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference((IXmxProcessingBlock) processingBlock), tuple);
       // Collects active extracted-mode entities of the domain, SMax and VMax kinds. Union also
       // drops any entity that appears in more than one set.
-      foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Union<XmxStaticDataEntity>((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxVMaxStaticDataEntity>().Values).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Extracted).ToArray<XmxStaticDataEntity>())
+      foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Union<XmxStaticDataEntity>((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxVMaxStaticDataEntity>().Values).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
       {
         uint[] referenceOnDevice = XmxDeviceReference.GetReferenceOnDevice((IXmxStaticDataEntity) dataEntity);
         (IDataProviderDataEntityController DataEntityController, XmxExtractedDataParser.DataItemBuilder StaticDataBuilder) entityBuilder = XmxExtractedDataParser.GetEntityBuilder(dataEntity, dataProviderEntityControllersProvider, referenceOnDevice);
@@ -91,7 +91,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
     Dictionary<uint, XmxStaticDataEntity> dictionary = new Dictionary<uint, XmxStaticDataEntity>();
     // This set covers only domain and SMax entities. It maps every device reference to its entity
     // for the processing-block lookup.
-    foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Extracted).ToArray<XmxStaticDataEntity>())
+    foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
     {
       foreach (uint staticDataEntity in XmxDeviceReference.GetReferenceOnDevice((IXmxStaticDataEntity) dataEntity))
         dictionary.Add(staticDataEntity, dataEntity);

@@ -43,7 +43,7 @@ internal class ShaftCenterLineReader : DataReader
 		// Only entities with activation bit 128 set and in shaft-centreline mode are read.
 		foreach (XmxShaftCenterlineDataEntity shaftCenterLine in from p in _device.GetEntities<XmxShaftCenterlineDataEntity>()
 			where ((int)p.Value.ActivationState & 128) == 128
-			where p.Value.MeasurementMode == XmxMeasurementMode.ShaftCenterline
+			where p.Value.MeasurementMode == XmxMeasurementMode.Principal
 			select p.Value)
 		{
 			if (dataProviderEntityControllersProvider.TryGetEntityController(shaftCenterLine.Identifier, out var entityController))

@@ -30,7 +30,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
-using ch.AlraBex.Lantaria.Xmc.Driver;
+using IpEndPointInfo = ch.AlraBex.Lantaria.Xmc.Driver.IpEndPointInfo;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
@@ -327,7 +327,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         var currentTime = LantariaEnvironment.Instance.Now;
         // Single throws if the device has no event entity, or more than one, for this definition.
         var eventItemNotification = new EventItemNotification(
-            new EventItemNotificationInformation(LantariaItemNotificationType.NotStored),
+            new EventItemNotificationInformation(LantariaItemNotificationType.Addition),
             new LantariaSystemGeneratedEventItem(
                 _xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single(e => e.EventDefinition == eventDefinition),
                 currentTime, parameters));

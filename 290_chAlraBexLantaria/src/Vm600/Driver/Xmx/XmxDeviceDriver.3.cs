@@ -25,6 +25,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
+using IpEndPointInfo = ch.AlraBex.Lantaria.Xmc.Driver.IpEndPointInfo;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.V2;
@@ -323,10 +324,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
             // requested rate is not faster than its own minimum rate, or its limit is disabled,
             // and it is enabled or may be read while disabled.
             var usedReaders = _readers.Where(
-                e=>e.ReaderType==XnpReaderType.AllChannelsData 
-                || e.ReaderType==XnpReaderType.AllChannelsStatus
-                || e.ReaderType == XnpReaderType.Events
-                ||((minimumUpdateRate <= e.ReaderMinimumRate || e.IsLimitDisabled) && (e.IsEnabled || e.ReadEnabledWhenDisabled))
+                e=>e.ReaderType==XnpReaderType.DataReader 
+                || e.ReaderType==XnpReaderType.StatusReader
+                || e.ReaderType == XnpReaderType.EventsReader
+                ||((minimumUpdateRate <= e.DataRate) && e.IsUsed)
                 );
             // Sorted by time stamp, so the batches come out in time order whatever the reader
             // order; items sharing a time stamp go into one batch.
@@ -336,7 +337,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
             {
                 switch (xnpReader.ReaderType)
                 {
-                    case XnpReaderType.AllChannelsData:
+                    case XnpReaderType.DataReader:
                         _logger.Trace($"{Name} : Reading for XMX {_xmxDevice.SerialNumber}");
                         var consumedDataItems = ((DataReader)xnpReader).GetUsedData();
                         _logger.Trace($"{Name} : Read completed for XMX {_xmxDevice.SerialNumber}");
@@ -350,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                             consumeData.AddItem(xmxDataItem);
                         }
                         break;
-                    case XnpReaderType.Events:
+                    case XnpReaderType.EventsReader:
                         _logger.Trace($"{Name} : Reading events for XMX {_xmxDevice.SerialNumber}");
                         var eventItems = _eventsReader.GetLastEvents();
                         _logger.Trace($"{Name} : Read completed for XMX {_xmxDevice.SerialNumber}");
@@ -361,10 +362,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                                 consumeData = new ConsumedData(eventItem.TimeStamp, Identifier);
                                 result.Add(eventItem.TimeStamp, consumeData);
                             }
-                            consumeData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Pushed),new LantariaSystemGeneratedEventItem(eventItem.Configuration,eventItem.TimeStamp, eventItem.LastUpdate, eventItem.Comment, eventItem.IsPersisted, eventItem.Parameters)));
+                            consumeData.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition),new LantariaSystemGeneratedEventItem(eventItem.Configuration,eventItem.TimeStamp, eventItem.LastUpdate, eventItem.Comment, eventItem.IsPersisted, eventItem.Parameters)));
                         }
                         break;
-                    case XnpReaderType.AllChannelsStatus:
+                    case XnpReaderType.StatusReader:
                         _logger.Trace($"{Name} : Reading status for XMX {_xmxDevice.SerialNumber}");
                         var stateItems = _statusReader.GetCurrentStatus();
                         _logger.Trace($"{Name} : Read completed for XMX {_xmxDevice.SerialNumber}");

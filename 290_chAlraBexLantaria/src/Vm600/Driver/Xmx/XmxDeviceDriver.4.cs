@@ -6,6 +6,11 @@ using ch.AlraBex.Lantaria.Common.DataProviders;
 using ch.AlraBex.Lantaria.Localization;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.MCcPeakReader;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers.Mcc4_20mAMeasurementReader;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using JalraVik;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
@@ -69,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 					IDataReader[] allUsedDataReaders = _readers.OfType<IDataReader>().ToArray();
 					// Readers not in the IDataReader set get TryInitialize(null), so only the
 					// readers that will acquire data are initialized against the socket.
-					_readers.Except(allUsedDataReaders).ForEach(deselectedReader => deselectedReader.TryInitialize(null));
+					_readers.Except(allUsedDataReaders).ForEach(deselectedReader => deselectedReader.TryInitialize(_mainSocket, now, dataTimestampSetter));
 
 					// The status is read before the converter gets the status reader and starts,
 					// so the converter starts with a status already fetched.
@@ -114,14 +119,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 				throw new ArgumentNullException(nameof(device));
 			}
 
-			BaseDataReader baseReader = null;
-			IntermediateColumnsDataReader intermediateColumnsReader = null;
-			RawSignalsDataReader rawReader = null;
+			WaveformDataReader baseReader = null;
+			XmxSpectrumDataReader intermediateColumnsReader = null;
+			ExtractedDataReader rawReader = null;
 
 			// Neither Timebase nor Global reader is initialized upfront, since they should be initialized first together.
 			if (device.GetEntities<XmxWaveformDataEntity>().Any(p => p.Value.IsActive))
 			{
-				baseReader = new BaseDataReader(device, 
+				baseReader = new WaveformDataReader(device, 
 					_inactiveItemsDataRate, 
 					_dataProviderEntityControllersProvider);
 
@@ -130,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 
 			if (device.GetEntities<IXmxSpectrumDataEntity>().Any(p => p.Value.IsActive))
 			{
-				intermediateColumnsReader = new IntermediateColumnsDataReader(device, 
+				intermediateColumnsReader = new XmxSpectrumDataReader(device, 
 					_inactiveItemsDataRate, 
 					_dataProviderEntityControllersProvider);
 
@@ -140,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 
 			if (device.GetEntities<XmxStaticDataEntity>().Any(p => p.Value.IsActive))
 			{
-				rawReader = new RawSignalsDataReader(device, _inactiveItemsDataRate,
+				rawReader = new ExtractedDataReader(device, _inactiveItemsDataRate,
 					_dataProviderEntityControllersProvider);
 				_readers.Add(rawReader);
 			}
@@ -152,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 				//create Shaft Centerline reader
 				if (device.GetEntities<XmxShaftCenterlineDataEntity>().Values.Any(p => p.IsActive))
 				{
-					var shaftCenterlineReader = new ShaftCenterlineReader(rawReader, device,
+					var shaftCenterlineReader = new ShaftCenterLineReader(rawReader, device,
 						_inactiveItemsDataRate,_dataProviderEntityControllersProvider);
 					_readers.Add(shaftCenterlineReader);
 				}
@@ -160,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			
 			if (device.GetEntities<XmxOrbitDataEntity>().Any(p => p.Value.IsActive))
 			{
-				var orbitReader = new OrbitDataReader(baseReader, device, 
+				var orbitReader = new XmxOrbitDataReader(baseReader, device, 
 					_inactiveItemsDataRate,
 					_dataProviderEntityControllersProvider);
 				_readers.Add(orbitReader);
@@ -171,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 				//create Filtered Orbit(Waveform) reader
 				if (device.GetEntities<XmxFilteredOrbitDataEntity>().Values.Any(p => p.IsActive))
 				{
-					var filteredOrbitReader = new FilteredOrbitDataReader(rawReader, device,
+					var filteredOrbitReader = new global::AlraBex.Driver.AlraBex.Xmx.FilteredOrbitDataReader(rawReader, device,
 						_inactiveItemsDataRate,
 						_dataProviderEntityControllersProvider);
 					_readers.Add(filteredOrbitReader);
@@ -183,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			{
 				if (device.GetEntities<XmxFullSpectrumDataEntity>().Values.Any(p => p.IsActive))
 				{
-					var fullSpectrumReader = new FullSpectrumReader(intermediateColumnsReader, device,
+					var fullSpectrumReader = new FullSpectrumDataReader(intermediateColumnsReader, device,
 						_inactiveItemsDataRate,
 						_dataProviderEntityControllersProvider);
 					_readers.Add(fullSpectrumReader);
@@ -191,9 +196,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			}
 
 			// Only spectrum-mode entities whose data the card itself produces need this reader.
-			if (device.GetEntities<IXmxMultiChannelSpectrumDataEntity>().Values.Any(p => p.IsActive && p.MeasurementMode == XmxMeasurementMode.Spectrum && p.IsDataProducedByCard))
+			if (device.GetEntities<IXmxMultiChannelSpectrumDataEntity>().Values.Any(p => p.IsActive && p.MeasurementMode == ch.AlraBex.Lantaria.Vm600.Xmx.XmxMeasurementMode.Principal && p.IsDataProducedByCard))
 			{
-				var spectrumReader = new SpectrumDataReader(device,
+				var spectrumReader = new ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum.SpectrumDataReader(device,
 					_inactiveItemsDataRate,
 					_dataProviderEntityControllersProvider);
 				_readers.Add(spectrumReader);
@@ -202,12 +207,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			// Measurement and calculation scalar readers are always created together.
 			if (device.GetEntities<IXmxScalarDataEntity>().Any(p => p.Value.IsActive)) 
 			{
-				var scalarMeasurementReader = new ScalarMeasurementDataReader(device, 
+				var scalarMeasurementReader = new Mcc4_20mADataReader(device, 
 					_inactiveItemsDataRate,
 					_dataProviderEntityControllersProvider);
 				_readers.Add(scalarMeasurementReader);
 				
-				var scalarCalculationReader = new ScalarCalculationDataReader(device, 
+				var scalarCalculationReader = new MccPeakDataReader(device, 
 					_inactiveItemsDataRate,
 					_dataProviderEntityControllersProvider);
 				_readers.Add(scalarCalculationReader);
@@ -357,7 +362,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 								ConfigurationChanged?.Invoke(this, EventArgs.Empty);
 								_threadsCancellationTokenSource.Token.WaitHandle.WaitOne(_waitTimeBetweenConnectionAttempts);
 								continue;
-							case XnpException xnpException when xnpException.ErrorCode == XnpErrorCode.E_DEVICE_PAIRED_BY_ANOTHER_APP:
+							case XnpException xnpException when xnpException.ErrorCode == XnpErrorCode.NotPaired:
 							{
 								_acquisitionStarted = false;
 								Standby = false;
@@ -369,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 							// With a list of endpoints, the current one is marked inaccessible and
 							// unused, and the loop retries at once without waiting. Without a
 							// list, it waits like the default case.
-							case XnpException xnpException when xnpException.ErrorCode == XnpErrorCode.E_ADDRESS_INUSE:
+							case XnpException xnpException when xnpException.ErrorCode == XnpErrorCode.ConnectionRefused:
 							{
 								lock (_ipEndPointInfosLock)
 								{

@@ -73,24 +73,24 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
       XmcGetDeviceInfo.Instance.GetDeviceInformation(socket, out result);
       switch (result)
       {
-        case CompatibilityResult.DeviceNewer:
+        case CompatibilityResult.TooRecent:
           _logger.Warning(Name + " - " + _xmxDevice.SerialNumber + ": Device firmware is newer than the driver version. It may be incompatible.", Array.Empty<object>());
           if (!_deviceInformationNotCompatibleEventSent)
           {
             DateTime now = LantariaEnvironment.Instance.Now;
-            ConsumedData data = new ConsumedData(now, Identifier, DataCreationFlag.Acquired);
-            data.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Raised), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooRecent).Id)), now, Array.Empty<string>())));
+            ConsumedData data = new ConsumedData(now, Identifier, DataCreationFlag.StandardRateData);
+            data.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooRecent).Id)), now, Array.Empty<string>())));
             ProvideData(data);
             _deviceInformationNotCompatibleEventSent = true;
           }
           return false;
-        case CompatibilityResult.DeviceOlder:
+        case CompatibilityResult.TooOld:
           _logger.Warning(Name + " - " + _xmxDevice.SerialNumber + ": Device firmware is older than the driver version. It is incompatible.", Array.Empty<object>());
           if (!_deviceInformationNotCompatibleEventSent)
           {
             DateTime now2 = LantariaEnvironment.Instance.Now;
-            ConsumedData data2 = new ConsumedData(now2, Identifier, DataCreationFlag.Acquired);
-            data2.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Raised), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooOld).Id)), now2, Array.Empty<string>())));
+            ConsumedData data2 = new ConsumedData(now2, Identifier, DataCreationFlag.StandardRateData);
+            data2.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooOld).Id)), now2, Array.Empty<string>())));
             ProvideData(data2);
             _deviceInformationNotCompatibleEventSent = true;
           }
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
           {
             InitializeDriver();
           }
-          catch (XnpException ex) when (ex.ErrorCode == XnpErrorCode.DeviceNotReady)
+          catch (XnpException ex) when (ex.ErrorCode == XnpErrorCode.XNP_E_DEVICE_BUSY)
           {
             _logger.Warning(ex, Name + ": Device / Channel with Serial Number: " + _xmxDevice.SerialNumber + " not ready yet, a new attempt to access the device will be performed after a certain delay.", Array.Empty<object>());
             if (_threadsCancellationTokenSource.Token.WaitHandle.WaitOne(_waitTimeBetweenGetConfigurationAttempt))

@@ -23,7 +23,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
-using ch.AlraBex.Lantaria.Xmc.Driver;
+using IpEndPointInfo = ch.AlraBex.Lantaria.Xmc.Driver.IpEndPointInfo;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;

@@ -44,7 +44,7 @@ public static class XmxDeviceDriverHelper
     {
         switch (xmxDevice.ConnectionMode)
         {
-            case ConnectionMode.Manual:
+            case ConnectionMode.HostNameOrIpAddress:
             {
                 // The primary address is always included, even if it is empty.
                 List<string> ipAddresses = [xmxDevice.HostNameOrAddress];
@@ -57,7 +57,7 @@ public static class XmxDeviceDriverHelper
 
                 return new ManualDriverConnectionConfiguration(ipAddresses);
             }
-            case ConnectionMode.Discovery:
+            case ConnectionMode.BonjourDiscovery:
                 // In discovery mode the card is found by its serial number, and any configured
                 // addresses are ignored.
                 return new DiscoveredDriverConnectionConfiguration(xmxDevice.SerialNumber);

@@ -206,7 +206,7 @@ public static class XmxDeviceReference
     }
   }
 
-  public static uint GetReferenceOnDevice(IXmxSpectrumDataEntity entity)
+  public static uint GetReferenceOnDevice(this IXmxSpectrumDataEntity entity)
   {
     byte num1;
     int num2;
@@ -236,7 +236,7 @@ public static class XmxDeviceReference
     return XmxDeviceReference.BuildReference((byte) 1, num1, (byte) num2, (byte) 3, (byte) 0);
   }
 
-  public static uint GetReferenceOnDevice(IXmxWaveformDataEntity entity)
+  public static uint GetReferenceOnDevice(this IXmxWaveformDataEntity entity)
   {
     int num = entity.ProcessingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf(entity.ProcessingBlock as XmxDynamicProcessingBlock);
     if (num > (int) byte.MaxValue || num < 0)
@@ -319,7 +319,7 @@ public static class XmxDeviceReference
   /// Byte 2 holds the channel id because BuildReference stores it there. This assumes little-endian
   /// byte order, which BuildReference also assumes.
   /// </summary>
-  public static byte ExtractChannelId(uint reference) => BitConverter.GetBytes(reference)[2];
+  public static byte ExtractChannelId(this uint reference) => BitConverter.GetBytes(reference)[2];
 
   /// <summary>
   /// The sensor-OK check reuses the block's own channel id with the scalar sub type and sub id 20,

@@ -43,7 +43,7 @@ class FilteredOrbitDataReader : DataReader
         _extractedDataReader = extractedDataReader;
         // Only active entities in normal measurement mode are read; an entity without a controller
         // is logged and left out of both collections, so the two stay in step.
-        foreach (var entity in Device.GetEntities<XmxFilteredOrbitDataEntity>().Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmxMeasurementMode.Normal).Select(p => p.Value))
+        foreach (var entity in Device.GetEntities<XmxFilteredOrbitDataEntity>().Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmxMeasurementMode.Principal).Select(p => p.Value))
         {
             if (dataProviderEntityControllersProvider.TryGetEntityController(entity.Identifier, out var entityController))
             {

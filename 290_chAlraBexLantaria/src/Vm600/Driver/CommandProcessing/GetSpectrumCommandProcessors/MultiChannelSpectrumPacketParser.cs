@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandP
         {
             // Only buffered, card-produced and active entities are kept. An entity failing any one
             // test gets no reference and is absent from the lookup.
-            foreach (var entity in device.GetEntities<IXmxMultiChannelSpectrumDataEntity>().Values.Where(e => e.MeasurementMode == XmxMeasurementMode.Buffered && e.IsDataProducedByCard && e.IsActive))
+            foreach (var entity in device.GetEntities<IXmxMultiChannelSpectrumDataEntity>().Values.Where(e => e.MeasurementMode == XmxMeasurementMode.Principal && e.IsDataProducedByCard && e.IsActive))
             {
                 // Dictionary.Add throws ArgumentException if two entities resolve to the same
                 // device reference, so construction fails rather than letting one entity hide

@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandP
             _device = device;
             // Activation is tested as a flag: an entity whose state has the Active bit set along
             // with other bits still counts as active.
-            foreach (var entity in device.GetEntities<XmxSpectrumDataEntity>().Values.Where(w => w.MeasurementMode == XmxMeasurementMode.Buffered && ((w.ActivationState & ActivationState.Active) == ActivationState.Active)))
+            foreach (var entity in device.GetEntities<XmxSpectrumDataEntity>().Values.Where(w => w.MeasurementMode == XmxMeasurementMode.Principal && ((w.ActivationState & ActivationState.Active) == ActivationState.Active)))
             {
                 // The amplitude conversion offset is computed once per entity at construction. A
                 // later change to an entity's configuration is not picked up until a new parser is

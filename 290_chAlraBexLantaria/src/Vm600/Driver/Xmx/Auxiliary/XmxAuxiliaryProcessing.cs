@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                 case XmxWindowType.FlatTop:
                     _spectrumAnalyzer.Window = TSignalWindowType.WinFlatTop;
                     break;
-                case XmxWindowType.BoxCar:
+                case XmxWindowType.BlackmanHarris:
                     _spectrumAnalyzer.Window = TSignalWindowType.WinNuttall;
                     break;
                 case XmxWindowType.Blackman:
@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                     // per block in ComputePeakHoldAveraging.
                     _spectrumAnalyzer.Stats.Averaging = TAveraging.Averaging;
                     break;
-                case XmxSpectrumAveragingMethod.ExponentialLinear:
+                case XmxSpectrumAveragingMethod.Mean:
                     _spectrumAnalyzer.SpectrumType = TSpectrumType.LinearAmplitude;
                     // Exponential methods let the analyzer keep a recursive average, with the
                     // decay taken from the average number.
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                     _spectrumAnalyzer.Stats.ExpDecay = _auxiliaryProcessing.SpectrumAverageNumber;
                     _spectrumAnalyzer.Stats.Averaging = TAveraging.Recursive;
                     break;
-                case XmxSpectrumAveragingMethod.ExponentialRms:
+                case XmxSpectrumAveragingMethod.Rms:
                     _spectrumAnalyzer.SpectrumType = TSpectrumType.RmsAmplitude;
                     _spectrumAnalyzer.Stats.Recursive = true;
                     _spectrumAnalyzer.Stats.ExpDecay = _auxiliaryProcessing.SpectrumAverageNumber;
@@ -502,7 +502,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
             {
                 // For ExponentialRms, the reported amplitudes are the square root of the
                 // analyzer's amplitude output. The other methods use the output as it is.
-                var amplts = _auxiliaryProcessing.SpectrumAveragingMethod == XmxSpectrumAveragingMethod.ExponentialRms ? _spectrumAnalyzer.Amplt.Sqrt() : null;
+                var amplts = _auxiliaryProcessing.SpectrumAveragingMethod == XmxSpectrumAveragingMethod.Rms ? _spectrumAnalyzer.Amplt.Sqrt() : null;
                 if (_auxiliaryProcessing.Spectrum.HasPhase)
                 {
                     // Holds LineCount + 1 values, indices 0 through LineCount. The analyzer output
@@ -515,7 +515,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                             amplitudes[i].Amplitude = (float)_amp.Values[i];
                             amplitudes[i].Phase = (float)_phs.Values[i];
                         }
-                        else if (_auxiliaryProcessing.SpectrumAveragingMethod == XmxSpectrumAveragingMethod.ExponentialRms)
+                        else if (_auxiliaryProcessing.SpectrumAveragingMethod == XmxSpectrumAveragingMethod.Rms)
                         {
                             // ExponentialRms and the other non-peak-hold methods leave the phase
                             // at its default value.
@@ -556,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                     {
                         switch (_auxiliaryProcessing.SpectrumAveragingMethod)
                         {
-                            case XmxSpectrumAveragingMethod.ExponentialRms:
+                            case XmxSpectrumAveragingMethod.Rms:
                                 amplitudes[i] = (float)amplts[i];
                                 break;
                             case XmxSpectrumAveragingMethod.PeakHold:
@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                         var deviceTimeConversionOffset = _getDeviceClockConverter().GetConversionOffset();
                         var requestCount = GetNextTimeStamp(deviceTimeConversionOffset, previousTimeStamp, out var waveformDeviceTimeStamp);
 
-                        _logger.Debug($"Read waveform for device {_card.Name} and processing block {_auxiliaryProcessing.ProcessingBlock.Name}, read {requestCount} of {_requestCount} items, timestamp: {waveformDeviceTimeStamp.Add(deviceTimeConversionOffset):o} - {waveformDeviceTimeStamp.Add(deviceTimeConversionOffset + _requestRate * (requestCount - 1)):o}");
+                        _logger.Debug($"Read waveform for device {_card.Name} and processing block {_auxiliaryProcessing.ProcessingBlock.Name}, read {requestCount} of {_requestCount} items, timestamp: {waveformDeviceTimeStamp.Add(deviceTimeConversionOffset):o} - {waveformDeviceTimeStamp.Add(deviceTimeConversionOffset + TimeSpan.FromTicks(_requestRate.Ticks * (requestCount - 1))):o}");
 
                         var periodPending = TimeSpan.Zero;
                         for (var i = 0; i < requestCount && !_processingRunningCancellationTokenSource.Token.IsCancellationRequested; i++)

@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
             // initialization of _orbitsDataControllers list
             var xmxOrbitDataEntities = device
                 .GetEntities<XmxOrbitDataEntity>()
-                .Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmxMeasurementMode.OrbitWaveform)
+                .Where(p => p.Value.IsActive && p.Value.MeasurementMode == XmxMeasurementMode.Principal)
                 .Select(p => p.Value);
             foreach (XmxOrbitDataEntity orbitEntity in xmxOrbitDataEntities)
             {

@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
             // Only waveforms in raw data acquisition mode whose activation state includes the
             // SystemActivated bit are registered; other waveforms on the device are never matched
             // by CreateItem.
-            foreach (var waveform in device.GetEntities<XmxWaveformDataEntity>().Values.Where(w => w.MeasurementMode == XmxMeasurementMode.DataAcquisitionRaw
+            foreach (var waveform in device.GetEntities<XmxWaveformDataEntity>().Values.Where(w => w.MeasurementMode == XmxMeasurementMode.Principal
                                                                                                    && (w.ActivationState & ActivationState.SystemActivated) == ActivationState.SystemActivated))
             {
                 // The amplitude offset is computed once per waveform here, so later configuration

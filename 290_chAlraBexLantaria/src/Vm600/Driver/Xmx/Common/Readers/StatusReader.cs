@@ -52,7 +52,7 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
   public override string Name => StatusReaderName;
 
   /// <inheritdoc />
-  public override XnpReaderType ReaderType => XnpReaderType.Status;
+  public override XnpReaderType ReaderType => XnpReaderType.StatusReader;
 
   #endregion
 
@@ -107,7 +107,7 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
     // Only the last response's sections are parsed. Earlier responses in the same reply are
     // ignored.
     var response =  DataReader.GetData(_socket, Xmc16DataClassId.XmxStatus, 0, _dateTime, _device.Name); //Channel ID is 0 as status packet for XMX is not channel specific.
-    if (response.Any() && response.Last().StatusId == (uint)XnpErrorCode.NoError)
+    if (response.Any() && response.Last().StatusId == (ushort)XnpStatus.Status.Ok)
     {
       var items = _statusParser.Read(response.Last().Sections);
       // Count enumerates items once more. If Read returns a lazy sequence, it is evaluated again

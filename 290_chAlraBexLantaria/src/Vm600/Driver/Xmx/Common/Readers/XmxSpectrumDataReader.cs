@@ -181,7 +181,7 @@ internal class XmxSpectrumDataReader : DataReader
       var responses = GetDataAvailability(_socket, DataClassId, channels, from, to, _device.Name);
       // Only the last response's status is checked. Empty responses would make Last throw, so this
       // relies on GetDataAvailability returning at least one.
-      if (_logger.DebugEnabled && responses.Last().StatusId == (uint)XnpErrorCode.NoError)
+      if (_logger.DebugEnabled && responses.Last().StatusId == (ushort)XnpStatus.Status.Ok)
       {
         var availability = responses.SelectMany(r => r.DataAvailability).ToArray();
         if (availability.Any())
@@ -226,7 +226,7 @@ internal class XmxSpectrumDataReader : DataReader
         // Responses may arrive in any order or repeat timestamps. The checks below accept only
         // announced, first-seen timestamps.
         var responses = GetData(_socket, DataClassId, availability.ChannelId, availability.Timestamps, _device.Name);
-        if (responses.Last().StatusId == (uint)XnpErrorCode.NoError)
+        if (responses.Last().StatusId == (ushort)XnpStatus.Status.Ok)
         {
           foreach (var response in responses)
           {

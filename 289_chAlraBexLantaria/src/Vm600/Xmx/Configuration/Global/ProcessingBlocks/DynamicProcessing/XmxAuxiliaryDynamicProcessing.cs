@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
     /// Dynamic processing block for the auxiliary measurement mode, with an hourly default refresh
     /// and no data entity domains.
     /// </summary>
-    public class XmxAuxiliaryDynamicProcessing : XmxDynamicProcessing
+    public partial class XmxAuxiliaryDynamicProcessing : XmxDynamicProcessing
     {
         #region Class members
 
@@ -51,6 +51,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
             // Only a newly created block gets the one hour default; the Guid constructor leaves
             // the value to be restored from persistence.
             UpdateRate = TimeSpan.FromHours(1);
+            SpectrumAverageNumber = 1;
         }
 
         /// <summary>
@@ -84,6 +85,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Global.ProcessingBlocks.Dy
             var properties = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmxAuxiliaryDynamicProcessing>[]
             {
                 new ObjectDefinition<XmxAuxiliaryDynamicProcessing, TimeSpan>("UpdateRate", p => p.UpdateRate, (p, r) => p.UpdateRate = r, true),
+                new ObjectDefinition<XmxAuxiliaryDynamicProcessing, XmxSpectrumAveragingMethod>(nameof(SpectrumAveragingMethod), p => p.SpectrumAveragingMethod, (p, m) => p.SpectrumAveragingMethod = m, true),
+                new ObjectDefinition<XmxAuxiliaryDynamicProcessing, int>(nameof(SpectrumAverageNumber), p => p.SpectrumAverageNumber, (p, n) => p.SpectrumAverageNumber = n, true),
             };
 
             // Chaining the base definition makes the inherited dynamic processing settings persist

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
 
         public override string Name => $"Events";
 
-        public override XnpReaderType ReaderType => XnpReaderType.Events;
+        public override XnpReaderType ReaderType => XnpReaderType.EventsReader;
 
         public EventsReader(IDevice device, TimeSpan eventPollingRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
             : base(eventPollingRate)

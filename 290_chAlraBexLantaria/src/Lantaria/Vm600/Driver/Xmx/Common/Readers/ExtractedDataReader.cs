@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
             // other entity would make the buffer lookup during reading throw.
             _entities = device.GetEntities<XmxStaticDomainDataEntity>().Values.Union(device.GetEntities<XmxSMaxStaticDataEntity>().Values.OfType<XmxDataEntity>()).
                 Union(device.GetEntities<XmxVMaxStaticDataEntity>().Values).
-                Where(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Automatic).ToArray();
+                Where(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray();
             _entities.ForEach(e => _extractedDataBuffers.Add(e.Identifier, new RingBuffer<Tuple<DateTime, XmxStaticDataItem>>(NUMBER_OF_EXTRACTED_DATA_BUFFERED)));
             InitializeEntityControllerEvents();
 
