@@ -12,6 +12,8 @@ namespace ch.AlraBex.Lantaria.Xnp
         NoPacketSubscribedForData = 0x2002,
         GenericDataIsCurrentlyRecordedError = 0x2003,
         NoGenericDataRecordedError = 0x2004,
-        UnknownValue = 0x3003
+        UnknownValue = 0x3003,
+        Failed = V2.XnpGlobalStatus.FAILED,
+        ClassIdNotEnabledOnChannel = 0x2005
     }
 }

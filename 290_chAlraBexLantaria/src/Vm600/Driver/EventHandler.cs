@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver;
 
 internal class EventHandler : XmxPacketDescriptionValidator
 {
-    private static readonly Logger _logger = LoggerProvider.GetLogger(LocalizedStrings.GetString(48301));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(48301));
 
     /// <summary>
     /// Maps each supported event definition to the event id the device writes into the packet.
@@ -102,7 +102,7 @@ internal class EventHandler : XmxPacketDescriptionValidator
     #endregion
 
     #region --- public properties ---
-    public sealed override string Name => LocalizedStrings.GetString(42890);
+    public sealed override string Name => StringTable.Get(42890);
     /// <summary>
     /// Returns a copy as an array, so callers cannot change the mapping through this property.
     /// </summary>
@@ -129,7 +129,7 @@ internal class EventHandler : XmxPacketDescriptionValidator
                 {
                     // An entity with a known definition but no controller is logged and skipped.
                     // Records with its id are then ignored when reading.
-                    _logger.Error(Name + LocalizedStrings.GetString(42977) + lantariaEventEntity.Name);
+                    _logger.Error(Name + StringTable.Get(42977) + lantariaEventEntity.Name);
                 }
             }
         }
@@ -149,14 +149,14 @@ internal class EventHandler : XmxPacketDescriptionValidator
 
         try
         {
-            _args1ArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(42949));
-            _args2ArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(42953));
-            _args3ArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(44972));
-            _eventIdsArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(43106));
-            _insertionTimestampSArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(43332));
-            _insertionTimestampNsArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(43468));
-            _occurrenceTimestampSArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(43569));
-            _occurrenceTimestampNsArrayElement = Parser.GetDataBlockArrayElement(LocalizedStrings.GetString(47005));
+            _args1ArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(42949));
+            _args2ArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(42953));
+            _args3ArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(44972));
+            _eventIdsArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(43106));
+            _insertionTimestampSArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(43332));
+            _insertionTimestampNsArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(43468));
+            _occurrenceTimestampSArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(43569));
+            _occurrenceTimestampNsArrayElement = Parser.GetDataBlockArrayElement(StringTable.Get(47005));
 
             // Keyed by the size and offset reference names, so TryRead can find where each count
             // and start index is stored in a packet. Only the event-id array contributes a size;
@@ -178,7 +178,7 @@ internal class EventHandler : XmxPacketDescriptionValidator
         {
             // Any lookup failure is reported as a FormatException with the cause attached.
             // Exceptions for which IsUnwrappable returns true pass through unchanged.
-            throw new FormatException(LocalizedStrings.GetString(45259), e);
+            throw new FormatException(StringTable.Get(45259), e);
         }
     }
 
@@ -265,7 +265,7 @@ internal class EventHandler : XmxPacketDescriptionValidator
                 uint argument2 = BitConverter.ToUInt32(sectionCollection[_configurationMapping[_args2ArrayElement.OffsetRef].Section].Data, currentArg2Offset);
                 
                 // The trace shows the insertion time, not the converted occurrence time.
-                _logger.Trace($"{Name}{LocalizedStrings.GetString(46004)}{dateTimeOldestEvent}");
+                _logger.Trace($"{Name}{StringTable.Get(46004)}{dateTimeOldestEvent}");
                 switch (eventId)
                 {
                     case FIRMWARE_STARTED:

@@ -405,7 +405,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 			// InvalidCastException is thrown. The severity is fixed because these readings carry
 			// no alarm evaluation here.
 			var dataItem = new XmxScalarDataItem((IXmxScalarDataEntity)_voltageEntities[identifier].Entity, timestamp,
-				voltage)
+				voltage, XmxDataFlags.None, null)
 			{
 				SeverityLevel = SeverityLevel.NotApplicable
 			};

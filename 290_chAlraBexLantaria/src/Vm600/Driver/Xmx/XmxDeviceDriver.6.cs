@@ -202,7 +202,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                         IEnumerable<Tuple<DateTime, XmxDataItem>> rawValues = reader.GetData(true, _conversionOffset, false, [modifiedAvailability]);
                         // Only values whose configuration is among the requested entities are
                         // kept. This compares against the full input, not just this group.
-                        XmxDataItem[] dataItems = rawValues.Where(p => availableEntities.Contains(p.Item2.Configuration))
+                        XmxDataItem[] dataItems = rawValues.Where(p => availableEntities.Any(e => Equals(e.Identifier, p.Item2.EntityIdentifier)))
                             .Select(t => t.Item2)
                             .ToArray();
                         lock (_dataItems)

@@ -339,18 +339,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			ushort status = responses.Last().StatusId;
 			switch (status)
 			{
-				case Status.OK:
+				case (ushort)XnpStatusId.Ok:
 					_logger.Trace(Name + ": getting waveform data for channel " + channelId + " of device " + _xmxDevice.SerialNumber + " returned OK.", Array.Empty<object>());
 					break;
 				// An INVALID_REFERENCE status means the channel has no waveform to give, so the
 				// method returns null instead of throwing. All other non-OK statuses throw.
-				case Status.INVALID_REFERENCE:
+				case (ushort)XnpStatusId.InvalidParameter:
 					_logger.Trace(Name + ": getting waveform data for channel " + channelId + " of device " + _xmxDevice.SerialNumber + " returned INVALID_REFERENCE.", Array.Empty<object>());
 					return null;
-				case Status.INTERNAL_ERROR:
+				case (ushort)XnpStatusId.Failed:
 					_logger.Trace(Name + ": getting waveform data for channel " + channelId + " of device " + _xmxDevice.SerialNumber + " responded with INTERNAL_ERROR.", Array.Empty<object>());
 					throw new InvalidOperationException("The channel " + channelId + " of device " + _xmxDevice.SerialNumber + " responded with INTERNAL_ERROR.");
-				case Status.NOT_SUPPORTED:
+				case (ushort)XnpStatusId.NotSupported:
 					_logger.Trace(Name + ": getting waveform data for channel " + channelId + " of device " + _xmxDevice.SerialNumber + " responded with NOT_SUPPORTED.", Array.Empty<object>());
 					throw new InvalidOperationException("The channel " + channelId + " of device " + _xmxDevice.SerialNumber + " responded with NOT_SUPPORTED.");
 				default:
@@ -430,7 +430,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 			ushort status = response.StatusId;
 			switch (status)
 			{
-				case Status.OK:
+				case (ushort)XnpStatusId.Ok:
 					{
 						from = response.From;
 						to = response.To;
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 					}
 				// INVALID_REFERENCE returns false with an empty span, where from equals to and
 				// both are set to the current time.
-				case Status.INVALID_REFERENCE:
+				case (ushort)XnpStatusId.InvalidParameter:
 					{
 						_logger.Trace(Name + ": getting available waveform data for device " + _xmxDevice.SerialNumber + " returned INVALID_REFERENCE.", Array.Empty<object>());
 						// The span is built from LantariaEnvironment's clock, not the device clock.
@@ -447,12 +447,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 						to = from;
 						return false;
 					}
-				case Status.INTERNAL_ERROR:
+				case (ushort)XnpStatusId.Failed:
 					{
 						_logger.Trace(Name + ": getting available waveform data for device " + _xmxDevice.SerialNumber + " responded with INTERNAL_ERROR.", Array.Empty<object>());
 						throw new InvalidOperationException("The device " + _xmxDevice.SerialNumber + " responded with INTERNAL_ERROR.");
 					}
-				case Status.NOT_SUPPORTED:
+				case (ushort)XnpStatusId.NotSupported:
 					{
 						_logger.Trace(Name + ": getting available waveform data for device " + _xmxDevice.SerialNumber + " responded with NOT_SUPPORTED.", Array.Empty<object>());
 						throw new InvalidOperationException("The device " + _xmxDevice.SerialNumber + " responded with INTERNAL_ERROR.");

@@ -18,7 +18,7 @@ namespace AlraBex.Driver.AlraBex.Xmx;
 class FilteredOrbitDataReader : DataReader
 {
     #region fields
-    private static readonly Logger _logger = LoggerProvider.GetLogger(FilteredOrbitDataReader.ClassLogName);
+    private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FilteredOrbitDataReader));
     private readonly ExtractedDataReader _extractedDataReader;
     private readonly List<IDataProviderDataEntityController> _filteredOrbitsEntityControllers = new List<IDataProviderDataEntityController>();
     /// <summary>
@@ -154,8 +154,8 @@ class FilteredOrbitDataReader : DataReader
 
                 // These are lazy queries over extractedData, re-evaluated for each X sample;
                 // pairing is by exact timestamp equality, and only the first Y match is used.
-                var xPhasors = extractedData.Where(e => e.Item2.Configuration == entity.XVector);
-                var yPhasors = extractedData.Where(e => e.Item2.Configuration == entity.YVector);
+                var xPhasors = extractedData.Where(e => Equals(e.Item2.EntityIdentifier, entity.XVector.Identifier));
+                var yPhasors = extractedData.Where(e => Equals(e.Item2.EntityIdentifier, entity.YVector.Identifier));
 
                 foreach (var xExtractedData in xPhasors)
                 {

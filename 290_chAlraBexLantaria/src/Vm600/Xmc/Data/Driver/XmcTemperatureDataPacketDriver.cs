@@ -280,7 +280,7 @@ internal class XmcTemperatureDataPacketDriver : XmxPacketDescriptionValidator
 		// unit conversion is applied.
 		float value = BitConverter.ToSingle(sectionCollection[valueElement.Section].Data, valueElement.DataSizeOffset);
 		_logger.Trace($"{Name} - Creating Temperature data item for {timestamp}");
-		XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem((IXmxScalarDataEntity)_temperatureEntities[identifier].Entity, timestamp, value, XmxDataFlags.None);
+		XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem((IXmxScalarDataEntity)_temperatureEntities[identifier].Entity, timestamp, value, XmxDataFlags.None, null);
 		// Temperatures here carry no severity level.
 		xmxScalarDataItem.SeverityLevel = SeverityLevel.NotApplicable;
 		return xmxScalarDataItem;

@@ -231,18 +231,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
                 // sequence is returned. An empty response sequence makes Last() throw.
                 switch (availabilityDataFromDevice.Last().StatusId)
                 {
-                    case ((ushort)XnpStatus.Status.Ok):
+                    case ((ushort)XnpStatusId.Ok):
                         if (_logger.DebugEnabled)
                             _logger.Trace("Successfully got data {0} availability between {1} and {2} from {3}", Enum.GetName(typeof(Xmc16DataClassId), classId), from.ToString("o"), to.ToString("o"), cardName);
                         return availabilityDataFromDevice;
 
                     // An unsupported property is not treated as an error. The responses are still
                     // handed back to the caller.
-                    case ((ushort)XnpStatus.Status.InvalidPropertyForClassId):
+                    case ((ushort)XnpStatusId.InvalidParameter):
                         _logger.Trace("Data {0} between {1} and {2} not supported by {3}", Enum.GetName(typeof(Xmc16DataClassId), classId), from, to, cardName);
                         return availabilityDataFromDevice;
 
-                    case ((ushort)XnpStatus.Status.ClassIdNotEnabledOnChannel):
+                    case ((ushort)XnpStatusId.ClassIdNotEnabledOnChannel):
                         throw new InvalidOperationException($"Request for data entity class {Enum.GetName(typeof(Xmc16DataClassId), classId)} on a location in which it is not enabled. This is a bug, contact the software team!");
 
                     default:
@@ -272,17 +272,17 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
 
                 switch (messages.Last().StatusId)
                 {
-                    case ((ushort)XnpStatus.Status.Ok):
+                    case ((ushort)XnpStatusId.Ok):
                         _logger.Trace("Successfully retrieved data {0} from {1}...", Enum.GetName(typeof(Xmc16DataClassId), classId), cardName);
                         return messages;
 
-                    case ((ushort)XnpStatus.Status.ClassIdNotEnabledOnChannel):
+                    case ((ushort)XnpStatusId.ClassIdNotEnabledOnChannel):
                         _logger.Trace("Requested channel has no information about {0} to retrieve from {1}...", Enum.GetName(typeof(Xmc16DataClassId), classId), cardName);
                         throw new InvalidOperationException("Request for data entity class " + Enum.GetName(typeof(Xmc16DataClassId), classId) + " on a location in which it is not enabled. This is a bug, contact the software team!");
 
                     // Missing timestamps are expected for control timestamps, so the partial
                     // result is returned instead of failing.
-                    case ((ushort)XnpStatus.Status.TimestampNotFound):
+                    case ((ushort)XnpStatusId.NoPacketsRecordedError):
                         _logger.Trace("GetData({0}) did not return all the required values on channel {1} of {2}; this is normal for control timestamps.", Enum.GetName(typeof(Xmc16DataClassId), classId), channelId, cardName);
                         return messages;
 

@@ -49,7 +49,7 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
 
 
   /// <inheritdoc />
-  public override string Name => StatusReaderName;
+  public override string Name => "Status Reader";
 
   /// <inheritdoc />
   public override XnpReaderType ReaderType => XnpReaderType.StatusReader;
@@ -81,7 +81,7 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
     // The parser builds the state controllers, so it must exist before the events are wired.
     InitializeEntityControllerEvents();
 
-    _statusDataItemWrittenPerSecond = PerformanceCounter.CounterCreator.CreateCounterInstance(StatusReaderPerformanceCounterName, string.Format(PerformanceCounter.CounterInstanceNamePattern, device.Name));
+    _statusDataItemWrittenPerSecond = PerformanceCounter.CounterCreator.CreateCounterInstance(PerformanceCounter.STATES_ACQUIRED_PER_SECOND, string.Format(PerformanceCounter.CounterInstanceNamePattern, device.Name));
   }
 
   #endregion
@@ -107,7 +107,7 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
     // Only the last response's sections are parsed. Earlier responses in the same reply are
     // ignored.
     var response =  DataReader.GetData(_socket, Xmc16DataClassId.XmxStatus, 0, _dateTime, _device.Name); //Channel ID is 0 as status packet for XMX is not channel specific.
-    if (response.Any() && response.Last().StatusId == (ushort)XnpStatus.Status.Ok)
+    if (response.Any() && response.Last().StatusId == (ushort)XnpStatusId.Ok)
     {
       var items = _statusParser.Read(response.Last().Sections);
       // Count enumerates items once more. If Read returns a lazy sequence, it is evaluated again

@@ -74,7 +74,7 @@ internal class XmxSpectrumDataReader : DataReader
   internal Dictionary<ILantariaDataEntityIdentifier, RingBuffer<Tuple<DateTime, XmxSpectrumDataItem>>> SpectraBuffers { get; } = new Dictionary<ILantariaDataEntityIdentifier, RingBuffer<Tuple<DateTime, XmxSpectrumDataItem>>>();
 
   /// <inheritdoc />
-  public override string Name => SpectrumDataReaderName;
+  public override string Name => "Spectrum Data Reader";
 
   /// <inheritdoc />
   public override IEnumerable<IDataEntityController> AvailableEntityControllers => _channelsEntities.Values;
@@ -114,7 +114,7 @@ internal class XmxSpectrumDataReader : DataReader
     }
 
     //Performance counters
-    _spectrumDataItemWrittenPerSecond = PerformanceCounter.CounterCreator.CreateCounterInstance(SpectrumDataItemWrittenPerSecondName, string.Format(PerformanceCounter.CounterInstanceNamePattern, device.Name));
+    _spectrumDataItemWrittenPerSecond = PerformanceCounter.CounterCreator.CreateCounterInstance(PerformanceCounter.SPECTRUM_DATA_ITEM_ACQUIRED_PER_SECOND, string.Format(PerformanceCounter.CounterInstanceNamePattern, device.Name));
     // Runs after the dictionaries are filled, so the controller events see the final channel set.
     InitializeEntityControllerEvents();
   }
@@ -181,12 +181,12 @@ internal class XmxSpectrumDataReader : DataReader
       var responses = GetDataAvailability(_socket, DataClassId, channels, from, to, _device.Name);
       // Only the last response's status is checked. Empty responses would make Last throw, so this
       // relies on GetDataAvailability returning at least one.
-      if (_logger.DebugEnabled && responses.Last().StatusId == (ushort)XnpStatus.Status.Ok)
+      if (_logger.DebugEnabled && responses.Last().StatusId == (ushort)XnpStatusId.Ok)
       {
         var availability = responses.SelectMany(r => r.DataAvailability).ToArray();
         if (availability.Any())
         {
-          _logger.Trace("{0} has these data available: {1}", _device.Name, string.Join(", ", availability.Select(da => da.ToString(TIMESTAMP_FORMAT))));
+          _logger.Trace("{0} has these data available: {1}", _device.Name, string.Join(", ", availability.Select(da => da.ToString(DATE_TIME_FORMAT))));
         }
         else
         {
@@ -220,13 +220,13 @@ internal class XmxSpectrumDataReader : DataReader
       {
         if (_logger.DebugEnabled)
         {
-          _logger.Trace("{0} calling GetData. Channel ID={1}, timestamps are requested: [{2}]", _device.Name, availability.ChannelId, string.Join(", ", availability.Timestamps.Select(t => t.ToString(TIMESTAMP_FORMAT))));
+          _logger.Trace("{0} calling GetData. Channel ID={1}, timestamps are requested: [{2}]", _device.Name, availability.ChannelId, string.Join(", ", availability.Timestamps.Select(t => t.ToString(DATE_TIME_FORMAT))));
         }
 
         // Responses may arrive in any order or repeat timestamps. The checks below accept only
         // announced, first-seen timestamps.
         var responses = GetData(_socket, DataClassId, availability.ChannelId, availability.Timestamps, _device.Name);
-        if (responses.Last().StatusId == (ushort)XnpStatus.Status.Ok)
+        if (responses.Last().StatusId == (ushort)XnpStatusId.Ok)
         {
           foreach (var response in responses)
           {
@@ -237,12 +237,12 @@ internal class XmxSpectrumDataReader : DataReader
               // it is skipped.
               if (timestampsOfCreatedItems.Contains(timestamp))
               {
-                _logger.Warning("{0} Response for channel {1} directly followed another with the same timestamp {2}", _device.Name, availability.ChannelId, timestamp.ToString(TIMESTAMP_FORMAT));
+                _logger.Warning("{0} Response for channel {1} directly followed another with the same timestamp {2}", _device.Name, availability.ChannelId, timestamp.ToString(DATE_TIME_FORMAT));
                 continue;
               }
               if (!availability.Timestamps.Contains(timestamp))
               {
-                _logger.Warning("{0} Response for channel {1} contained data with timestamp {2} that was not previously announced!", _device.Name, availability.ChannelId, timestamp.ToString(TIMESTAMP_FORMAT));
+                _logger.Warning("{0} Response for channel {1} contained data with timestamp {2} that was not previously announced!", _device.Name, availability.ChannelId, timestamp.ToString(DATE_TIME_FORMAT));
                 continue;
               }
               timestampsOfCreatedItems.Add(timestamp);
@@ -269,7 +269,7 @@ internal class XmxSpectrumDataReader : DataReader
             // Current host time in card time, used to show how old each missing timestamp is in
             // milliseconds.
             var nowCardTime = DataTimestampSetter.ClockConverter.ConvertToDevice(LantariaEnvironment.Instance.Now);
-            var missingTimestamps = availability.Timestamps.Where(t => !timestampsOfCreatedItems.Contains(t)).Select(t => $"{t.ToString(TIMESTAMP_FORMAT)}    [{DataTimestampSetter.ClockConverter.ConvertFromDevice(t).ToLocalTime().ToString(TIMESTAMP_FORMAT)}, -{(nowCardTime - t).TotalMilliseconds} ms]").ToArray();
+            var missingTimestamps = availability.Timestamps.Where(t => !timestampsOfCreatedItems.Contains(t)).Select(t => $"{t.ToString(DATE_TIME_FORMAT)}    [{DataTimestampSetter.ClockConverter.ConvertFromDevice(t).ToLocalTime().ToString(DATE_TIME_FORMAT)}, -{(nowCardTime - t).TotalMilliseconds} ms]").ToArray();
             _logger.Warning(_didNotReceiveRequestedDataLogMessageIdentifier, TimeSpan.FromMinutes(5),
               "{0} Driver says card has data for channel {1} for the following timestamps, but instead card sent something else: [{2}].", _device.Name, dataAvailability[0].ChannelId, string.Join(", ", missingTimestamps));
           }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using static ch.AlraBex.Lantaria.Vm600.Driver.Acquisition.PerformanceCounter.PerformanceCounter;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -153,14 +154,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
             {
                 var dataAvailabilityResults = GetDataAvailability(_socket, Xmc16DataClassId.Waveform, channels, from, to, _device.Name);
 
-                if (_logger.DebugEnabled && dataAvailabilityResults.Last().StatusId == XnpMessageStatusId.Ok)
+                if (_logger.DebugEnabled && dataAvailabilityResults.Last().StatusId == (ushort)XnpStatusId.Ok)
                 {
                     var availableTimeStamps = dataAvailabilityResults.SelectMany(r => r.DataAvailability).ToArray();
                     if (availableTimeStamps.Any())
                     {
                         if (_logger.DebugEnabled)
                         {
-                            _logger.Trace("Waveform data availability in device '{0}': {1}", _device.Name, string.Join(", ", availableTimeStamps.Select(da => da.ToString(LogMessageFormat))));
+                            _logger.Trace("Waveform data availability in device '{0}': {1}", _device.Name, string.Join(", ", availableTimeStamps.Select(da => da.ToString(DATE_TIME_FORMAT))));
                         }
                     }
                     else
@@ -210,12 +211,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
             {
                 if (_logger.DebugEnabled)
                 {
-                    _logger.Trace("Getting waveform data in device '{0}' channel {1} for {2}", _device.Name, dataAvailability[0].ChannelId, string.Join(", ", availability.Timestamps.Select((t) => t.ToString(LogMessageFormat))));
+                    _logger.Trace("Getting waveform data in device '{0}' channel {1} for {2}", _device.Name, dataAvailability[0].ChannelId, string.Join(", ", availability.Timestamps.Select((t) => t.ToString(DATE_TIME_FORMAT))));
                 }
                 var dataResponses = GetData(_socket, Xmc16DataClassId.Waveform, dataAvailability[0].ChannelId, availability.Timestamps, _device.Name);
                 // Responses are parsed only when the last one reports Ok; otherwise nothing is
                 // added and only a zero increment reaches the counter.
-                if (dataResponses.Last().StatusId == XnpMessageStatusId.Ok)
+                if (dataResponses.Last().StatusId == (ushort)XnpStatusId.Ok)
                 {
                     foreach (var waveformDataResponse in dataResponses)
                     {
@@ -226,14 +227,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
                             // copies are dropped.
                             if (timestampsOfCreatedItems.Contains(timestamp))
                             {
-                                _logger.Warning("Received waveform with timestamp that already exists in card '{0}' channel '{1}' as: {2}, thus not added", _device.Name, dataAvailability[0].ChannelId, timestamp.ToString(LogMessageFormat));
+                                _logger.Warning("Received waveform with timestamp that already exists in card '{0}' channel '{1}' as: {2}, thus not added", _device.Name, dataAvailability[0].ChannelId, timestamp.ToString(DATE_TIME_FORMAT));
                                 continue;
                             }
 
                             // Waveforms for timestamps that weren't requested are dropped.
                             if (!availability.Timestamps.Contains(timestamp))
                             {
-                                _logger.Warning("Unexpected timestamp for waveform with timestamp that does not exist in card '{0}' channel '{1}' as: {2}, thus not added", _device.Name, dataAvailability[0].ChannelId, timestamp.ToString(LogMessageFormat));
+                                _logger.Warning("Unexpected timestamp for waveform with timestamp that does not exist in card '{0}' channel '{1}' as: {2}, thus not added", _device.Name, dataAvailability[0].ChannelId, timestamp.ToString(DATE_TIME_FORMAT));
                                 continue;
                             }
 
@@ -283,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
                         // Each missed entry shows card time, the matching local server time and
                         // its latency in milliseconds.
                         var missedTimestamps = availability.Timestamps.Where(t => !timestampsOfCreatedItems.Contains(t))
-                            .Select(t => $"{t.ToString(LogMessageFormatWithMs)}->{DataTimestampSetter.ClockConverter.ConvertFromDevice(t).ToLocalTime().ToString(LogMessageFormatWithMs)}->latency={(nowCardTime - t).TotalMilliseconds}").ToArray();
+                            .Select(t => $"{t.ToString(DATE_TIME_FORMAT)}->{DataTimestampSetter.ClockConverter.ConvertFromDevice(t).ToLocalTime().ToString(DATE_TIME_FORMAT)}->latency={(nowCardTime - t).TotalMilliseconds}").ToArray();
                         _logger.Warning(_didNotReceiveRequestedDataLogMessageIdentifier, TimeSpan.FromMinutes(5), "Since startup has not received waveform with these timestamps in card '{0}'  channel {1}: {2}", _device.Name, dataAvailability[0].ChannelId, string.Join(" | ", missedTimestamps));
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using static ch.AlraBex.Lantaria.Vm600.Driver.Acquisition.PerformanceCounter.PerformanceCounter;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -125,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
             IEnumerable<GetDataResponseXmc16Message> responses = DataReader.GetData(
                 _socket, Xmc16DataClassId.System, 0, availabilities.First().DataAvailability, _device.Name);
             // Only the last response is checked and parsed; earlier responses are ignored.
-            if( responses.Any() && responses.Last().StatusId == Status.Ok )
+            if( responses.Any() && responses.Last().StatusId == (ushort)XnpStatusId.Ok )
             {
                 try
                 {

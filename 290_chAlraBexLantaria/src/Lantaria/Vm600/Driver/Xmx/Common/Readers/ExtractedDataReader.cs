@@ -1,3 +1,4 @@
+using static ch.AlraBex.Lantaria.Vm600.Driver.Acquisition.PerformanceCounter.PerformanceCounter;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
@@ -135,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
                 GetDataAvailabilityResponseXmc16Message availablePackets = packetAvailabilities.First();
                 // These log messages are only built when debug logging is on, because joining the
                 // timestamps costs time.
-                if (_logger.DebugEnabled && availablePackets.StatusId == Status.Ok)
+                if (_logger.DebugEnabled && availablePackets.StatusId == (ushort)XnpStatusId.Ok)
                 {
                     if (availablePackets.DataAvailability.Any())
                     {
@@ -186,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
                     IEnumerable<GetDataResponseXmc16Message> responses = DataReader.GetData(_socket, Xmc16DataClassId.Extract, 0, dataAvailability[0].Timestamps, Device.Name);
                     // Processing depends on the last response's status. If there are no responses,
                     // Last throws.
-                    if (responses.Last().StatusId == Status.Ok)
+                    if (responses.Last().StatusId == (ushort)XnpStatusId.Ok)
                     {
                         foreach (GetDataResponseXmc16Message response in responses)
                         {
