@@ -51,9 +51,9 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
     {
       (IDataProviderDataEntityController DataEntityController, XmxExtractedDataParser.DataItemBuilder StaticDataBuilder) tuple = ((IDataProviderDataEntityController) null, (XmxExtractedDataParser.DataItemBuilder) null);
       foreach (XmxSpeedProcessingBlock processingBlock in device.GetProcessingBlocks<XmxSpeedProcessingBlock>((Func<XmxSpeedProcessingBlock, bool>) (pb => pb.IsActive)))
-        _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference((IXmxProcessingBlock) processingBlock), tuple);
+        _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference(processingBlock), tuple);
       foreach (XmxDynamicProcessingBlock processingBlock in device.GetProcessingBlocks<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)))
-        _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference((IXmxProcessingBlock) processingBlock), tuple);
+        _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference(processingBlock), tuple);
       // Collects active extracted-mode entities of the domain, SMax and VMax kinds. Union also
       // drops any entity that appears in more than one set.
       foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Union<XmxStaticDataEntity>((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxVMaxStaticDataEntity>().Values).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())

@@ -127,7 +127,7 @@ internal class ShaftCenterLineReader : DataReader
 		{
 			// The extractor is asked to return empty items for missing data rather than skip them,
 			// so gaps still produce entries that can be paired by timestamp.
-			extractedData = _extractedDataReader.GetData(returnEmptyDataItemOnMissingData: true, deviceToServerConversionOffset, logDriverMissedDataInWarning, dataAvailability);
+			extractedData = _extractedDataReader.GetData(allData: true, deviceToServerConversionOffset, logDriverMissedDataInWarning, dataAvailability);
 		}
 		catch (Exception ex)
 		{

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
             _dataParser = new SpectrumPacketParser(device);
             foreach (var spectrumEntity in _dataParser.EntityReferences)
             {
-                if (dataProviderEntityControllersProvider.TryGetEntityController(spectrumEntity.Value.Identifier, out IDataProviderDataEntityController entityController))
+                if (dataProviderEntityControllersProvider.TryGetEntityController(spectrumEntity.Value.Entity.Identifier, out IDataProviderDataEntityController entityController))
                 {
                     var channelId = XmxDeviceReference.ExtractChannelId(spectrumEntity.Key);
 
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
                 {
                     // An entity without a controller is left out of _channelsEntities, so its
                     // channel is never polled.
-                    _logger.Error("Device driver did not find the entity controller for data entity " + spectrumEntity.Value.Name);
+                    _logger.Error("Device driver did not find the entity controller for data entity " + spectrumEntity.Value.Entity.Name);
                 }
             }
 
@@ -221,8 +221,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Readers.Spectrum
                                 {
                                     var convertedTimestamp = DataTimestampSetter.ClockConverter.ConvertFromDevice(t);
                                     convertedTimestamp = convertedTimestamp.ToLocalTime();
-                                    return $"t={t.ToString(MessageHeader.ValidTimestampFormatServer)}, " +
-                                           $"converted={convertedTimestamp.ToString(MessageHeader.ValidTimestampFormatServer)}," +
+                                    return $"t={t.ToString(DATE_TIME_FORMAT)}, " +
+                                           $"converted={convertedTimestamp.ToString(DATE_TIME_FORMAT)}," +
                                            $" dt={(nowCardTime - t).TotalMilliseconds}ms";
                                 }).ToArray();
 

@@ -27,12 +27,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
 			}
 
 			_auxiliaryProcessingList = new List<XmxAuxiliaryProcessing>();
-			foreach (var processingBlock in cardConfiguration.GetProcessingBlocks<XmxDynamicWithProcessingsProcessingBlock>(pb => {
+			foreach (var processingBlock in ((ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice)cardConfiguration).GetProcessingBlocks<XmxDynamicWithProcessingsProcessingBlock>(pb => {
 						 return
-							 ((pb.ActivationState & (Configuration.Global.ActivationState.DisabledByConfiguration |
-													 Configuration.Global.ActivationState.DisabledByUser)) ==
-							 (Configuration.Global.ActivationState.DisabledByConfiguration |
-							  Configuration.Global.ActivationState.DisabledByUser));
+							 ((pb.ActivationState & (global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.NotActive |
+													 global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.Disabled)) ==
+							 (global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.NotActive |
+							  global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.Disabled));
 					 }))
 			{
 				// Blocks without auxiliary processing settings get no processing object.

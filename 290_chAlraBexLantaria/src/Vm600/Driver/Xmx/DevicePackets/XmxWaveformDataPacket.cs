@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
     /// Represents a specific implementation of an XMX Data for XMx DSP Custom firmware.
     /// </summary>
     /// <seealso cref="XmxDataPacket" />
-    internal class XmxWaveformDataPacket : PRIVHWLHBF
+    internal partial class XmxWaveformDataPacket : PRIVHWLHBF
     {
         /// <inheritdoc/>
         public override string Name => "RawWaveform data";
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
             // SystemActivated bit are registered; other waveforms on the device are never matched
             // by CreateItem.
             foreach (var waveform in device.GetEntities<XmxWaveformDataEntity>().Values.Where(w => w.MeasurementMode == XmxMeasurementMode.Principal
-                                                                                                   && (w.ActivationState & ActivationState.SystemActivated) == ActivationState.SystemActivated))
+                                                                                                   && (w.ActivationState & global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.Active) == global::ch.AlraBex.Lantaria.Common.Configuration.ActivationState.Active))
             {
                 // The amplitude offset is computed once per waveform here, so later configuration
                 // changes are not seen until a new packet object is built. A duplicate device
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
 
             // Sampling settings are derived from the start sampling frequency only; the end
             // frequency is passed separately and does not affect them.
-            return new XmxWaveformDataItem(dataEntity, timestamp, data, XmxSamplingSettings.GetSamplingSettings(pointsPerRev, startSamplingFrequency),
+            return new XmxWaveformDataItem((IXmxWaveformDataEntity)dataEntity, timestamp, data, XmxSamplingSettings.GetSamplingSettings(pointsPerRev, startSamplingFrequency),
                 isSpeedAvailable, startSpeed, endSpeed, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency,
                 startDc, endDc, startCmv, endCmv, flags, pointsPerRev);
         }
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
             var nanoSecond = BitConverter.ToUInt32(sectionCollection[timestampNsSection.Section].Data, timestampNsSection.DataSizeOffset);
             // Seconds and nanoseconds are read as two separate uint fields and combined by the
             // Create extension.
-            return second.Create(nanoSecond);
+            return DateTimeExtensions.Create(second, nanoSecond);
         }
         #endregion
 

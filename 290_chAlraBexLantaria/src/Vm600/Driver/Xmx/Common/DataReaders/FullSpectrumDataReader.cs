@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
 
             // Only active entities in FullSpectrum measurement mode are registered. Entities
             // without a controller are logged and left out of every structure.
-            foreach (XmxFullSpectrumDataEntity fullSpectrumDataEntity in _device.GetEntities<XmxFullSpectrumDataEntity>().Where(p=>p.Value.IsActive).Where(p => p.Value.MeasurementMode == Vm600.Xmx.XmxMeasurementMode.FullSpectrum).Select(p=>p.Value))
+            foreach (XmxFullSpectrumDataEntity fullSpectrumDataEntity in _device.GetEntities<XmxFullSpectrumDataEntity>().Where(p=>p.Value.IsActive).Where(p => p.Value.MeasurementMode == global::ch.AlraBex.Lantaria.Vm600.Xmx.XmxMeasurementMode.Principal).Select(p=>p.Value))
             {
                 if (dataProviderEntityControllersProvider.TryGetEntityController(fullSpectrumDataEntity.Identifier, out IDataProviderDataEntityController entityController))
                 {
