@@ -8,5 +8,6 @@ public enum ConfigurationSection
     Unknown = 0,
     Protection = 1,
     Monitoring = 2,
-    Parameter = 3
+    Parameter = 3,
+    HardwareCapabilities = 4
 }

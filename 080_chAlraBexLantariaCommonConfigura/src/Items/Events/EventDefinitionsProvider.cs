@@ -4,7 +4,7 @@ using System.Resources;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events
 {
-    public static class EventDefinitionsProvider
+    public static partial class EventDefinitionsProvider
     {
         public static readonly LantariaSystemGeneratedEventDefinition FixedLimitsServerAlarm
             = new LantariaSystemGeneratedEventDefinition("48D43BE7-FDA6-4782-9B31-3BDB8137D7D0", DataDomain.Machine, LantariaEventLevel.Warning);

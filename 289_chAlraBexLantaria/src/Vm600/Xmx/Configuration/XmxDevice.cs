@@ -14,7 +14,7 @@ using XmxTexts = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxDevice : Vm600ConnectableCard, IXmxDevice
+	public abstract partial class XmxDevice : Vm600ConnectableCard, IXmxDevice
 	{
 		public const int NUMBER_OF_DYNAMIC_CHANNELS = 16;
 

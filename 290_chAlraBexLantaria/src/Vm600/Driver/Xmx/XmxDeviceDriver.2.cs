@@ -329,7 +329,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         var eventItemNotification = new EventItemNotification(
             new EventItemNotificationInformation(LantariaItemNotificationType.Addition),
             new LantariaSystemGeneratedEventItem(
-                _xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single(e => e.EventDefinition == eventDefinition),
+                _xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single(e => e.Definition == eventDefinition),
                 currentTime, parameters));
         var consumedData =
             new ConsumedData(currentTime, Identifier);
@@ -398,7 +398,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     {
         // Fails if the device does not answer the extended configuration command, because
         // compatibility cannot be checked without it.
-        var splitConfigurationInfo = GetConfigurationExtended.Execute(_mainSocket, true);
+        var splitConfigurationInfo = GetConfigurationExtended.Execute(_mainSocket, true, false, false);
         if (splitConfigurationInfo == null)
             throw new ConfigurationErrorsException(Name + " XMx device " + _xmxDevice.SerialNumber +
                                                    " doesn't support the Geta configuration command.");
@@ -413,7 +413,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         // acquisition by throwing.
         if (ConfigurationComparisonManager.Instance.AreConfigurationEquals(xmxDeviceConfiguration,
                                                                            splitConfigurationInfo
-                                                                               .DeviceConfiguration, _xmxDevice))
+                                                                               .DeviceConfiguration, _xmxDevice, ConfigurationType.Device, ConfigurationSection.HardwareCapabilities))
         {
             _logger.Information(Name + " XMx device " + _xmxDevice.SerialNumber +
                                 " has a configuration compatible with LANTARIA.");

@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
             string channelName;
             // On a refused pairing the returned channel name holds the card's pairing information
             // as XML, which is parsed below.
-            if (RequestPairing.Execute(_mainSocket, XnpPairingInformation.ToXml(_pairingIdentifier, _applicationName), out channelName))
+            if (RequestPairing.Execute(_mainSocket, XnpPairingInformation.ToXml(_pairingIdentifier, _applicationName, false), out channelName))
             {
                 _logger.Information($"{Name} : Paired to XMX {_xmxDevice.SerialNumber}.");
             }
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                         try
                         {
                             _logger.Information(Name + " : XMX " + _xmxDevice.SerialNumber + " is taken over.");
-                            ForcePairing.Execute(_mainSocket, XnpPairingInformation.ToXml(_pairingIdentifier, _applicationName), out channelName);
+                            ForcePairing.Execute(_mainSocket, XnpPairingInformation.ToXml(_pairingIdentifier, _applicationName, false), out channelName);
                             _logger.Information($"{Name} : Paired to XMX {_xmxDevice.SerialNumber}.");
                         }
                         catch (XnpException e)
@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
         /// </summary>
         private void HandlePairing()
         {
-            if (_xmxDevice.ManagedByMode != Vm600ManagedByMode.Driver)
+            if (_xmxDevice.ManagedByMode != Vm600ManagedByMode.Server)
             {
                 _logger.Information($"{Name} : Pairing not allowed for XMX {_xmxDevice.SerialNumber}");
                 CheckConfigurationCompatibility();
