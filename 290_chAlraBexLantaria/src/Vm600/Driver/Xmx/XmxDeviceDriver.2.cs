@@ -413,7 +413,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         // acquisition by throwing.
         if (ConfigurationComparisonManager.Instance.AreConfigurationEquals(xmxDeviceConfiguration,
                                                                            splitConfigurationInfo
-                                                                               .DeviceConfiguration, _xmxDevice, ConfigurationType.Device, ConfigurationSection.HardwareCapabilities))
+                                                                               .DeviceConfiguration, _xmxDevice, ConfigurationType.Device, global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationComparisonNodeToIgnore.ConfigurationSection.HardwareCapabilities))
         {
             _logger.Information(Name + " XMx device " + _xmxDevice.SerialNumber +
                                 " has a configuration compatible with LANTARIA.");
