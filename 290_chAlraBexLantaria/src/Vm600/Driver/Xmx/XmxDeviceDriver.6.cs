@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common;
 using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers;
+using ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Data;
@@ -31,7 +32,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     {
         // Entities that are not XmxDataEntity are dropped here. An empty input yields no groups
         // and returns whatever _dataItems already holds.
-        foreach (IGrouping<Xmc16DataClassId, XmxDataEntity> groupByDataClassId in availableEntities.OfType<XmxDataEntity>().GroupBy(e => e.DataClassId))
+        foreach (IGrouping<Xmc16DataClassId, XmxDataEntity> groupByDataClassId in availableEntities.OfType<XmxDataEntity>().GroupBy(e => e.GetPrincipalModeDataClassId()))
         {
             // An XnpException only abandons the current data class, and the loop goes on with the
             // next group. Other exceptions, including NotSupportedException from the default
@@ -77,7 +78,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                         }
                     }
                         break;
-                    case Xmc16DataClassId.Wave:
+                    case Xmc16DataClassId.Waveform:
                     {
                         IEnumerable<byte> channelIds = groupByDataClassId.Select(e => XmxDeviceReference.ExtractChannelId(((XmxWaveformDataEntity)e).GetReferenceOnDevice()));
                         IEnumerable<Tuple<DataAvailability, IEnumerable<IDataEntity>>> availabilities = reader.GetDataAvailability(from, to, channelIds);
@@ -104,7 +105,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                         }
                     }
                         break;
-                    case Xmc16DataClassId.Orbit:
+                    case Xmc16DataClassId.OrbitWaveform:
                     {
                         // An orbit wave form is stored as x wave and y wave. Every x wave of an orbit must have its y wave as well, and vice versa.
                         IEnumerable<byte> waveFormsXOfOrbits = groupByDataClassId.Select(e => XmxDeviceReference.ExtractChannelId(((XmxOrbitDataEntity)e).XWaveform.GetReferenceOnDevice()));
@@ -132,7 +133,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                             // The channel ids for the x and y waveforms come from the single
                             // XmcDataReader, not from the group's reader. Single() throws if there
                             // is not exactly one.
-                            XmcDataReader xmcDataReader = _readers.OfType<XmcDataReader>().Single();
+                            WaveformDataReader xmcDataReader = _readers.OfType<WaveformDataReader>().Single();
                             // Both axes are fetched with the same adapted timestamps, which keeps
                             // each x wave paired with its y wave.
                             XmxDataItem[] dataItems = reader.GetData(true, _conversionOffset, false, [
@@ -172,7 +173,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                             IEnumerable<DateTime> measurementTimestamps = afterTimeAdaption.Timestamps;
                             // The channel ids come from the single XmcSpectrumDataReader. Both
                             // spectra use the same timestamps so the x and y halves stay paired.
-                            XmcSpectrumDataReader spectrumDataReader = _readers.OfType<XmcSpectrumDataReader>().Single();
+                            XmxSpectrumDataReader spectrumDataReader = _readers.OfType<XmxSpectrumDataReader>().Single();
                             XmxDataItem[] dataItems = reader.GetData(true, _conversionOffset, false, [
                                     new DataAvailability(measurementTimestamps, spectrumDataReader.GetChannelId(xmxSpectrum.XSpectrum)),
                                     new DataAvailability(measurementTimestamps, spectrumDataReader.GetChannelId(xmxSpectrum.YSpectrum))
@@ -187,7 +188,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                     }
                         break;
                     case Xmc16DataClassId.Status:
-                    case Xmc16DataClassId.DynamicDynamics:
+                    case Xmc16DataClassId.Extract:
                     case Xmc16DataClassId.DynamicPeakToPeak:
                     {
                         // These classes are read without a channel id. The card returns all values
