@@ -249,7 +249,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                 dataRate = _xmxDevice.StandardUpdateRate;
             }
 
-            dataItems = GetDataItems(dataEntities.OfType<XmxDataEntity>(), from, to1, dataRate);
+            dataItems = ReadData(from, to1, dataEntities);
 
             return true;
         }
