@@ -55,7 +55,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
 
             // Any other connector configuration type is rejected before a connection is attempted.
             default:
-                throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13341));
+                throw new NotSupportedException(global::StringTable.Get(13341));
         }
     }
    
@@ -127,7 +127,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         // Definitions not listed in GetManagedCommands end up here. The list and these branches
         // must be kept in step.
-        throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13346));
+        throw new NotSupportedException(global::StringTable.Get(13346));
     }
 
     public string GetCymedorConfigurationHash(string cymeDorConfiguration)
@@ -156,7 +156,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         var mpc4g2StandardDevice = device as Mpc4g2StandardDevice;
         if (mpc4g2StandardDevice == null)
         {
-            throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13726));
+            throw new NotSupportedException(global::StringTable.Get(13726));
         }
 
         return new Mpc4g2StandardDeviceDriver(mpc4g2StandardDevice, AlarmEvaluatorFactoryService.Instance,
@@ -175,13 +175,13 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(13586), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(13586), ConnectorConfiguration.Name);
             // If DeviceDriver is not a Mpc4g2StandardDeviceDriver, the cast throws
             // InvalidCastException. That lands in the final catch and is reported as an unknown
             // error.
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteAlarmBypassCommand(channelIdMask);
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(13639), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(13639), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
@@ -210,11 +210,11 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(15766), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(15766), ConnectorConfiguration.Name);
             
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteTripMultiplyCommand(enable);
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(15619), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(15619), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
@@ -240,10 +240,10 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(16055), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(16055), ConnectorConfiguration.Name);
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteAlarmResetCommand();
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1729), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1729), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
@@ -268,10 +268,10 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1770), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1770), ConnectorConfiguration.Name);
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteCardLockCommand();
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1790), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1790), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
@@ -296,5 +296,5 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     /// <summary>
     /// Static, so every instance writes to the same logger.
     /// </summary>
-    private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(KFDEJTSMWF.WBMDBHVBMM(1576));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(1576));
 }

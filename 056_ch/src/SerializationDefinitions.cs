@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Client.ClientPersistence;
+using static ch.AlraBex.Lantaria.Client.ClientPersistence;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Cpu;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2;

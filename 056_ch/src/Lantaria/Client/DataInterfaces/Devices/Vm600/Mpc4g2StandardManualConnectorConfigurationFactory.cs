@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
 using System.Xml;
 
-using KFDEJTSMWF = global::Lantaria.Client.DataInterfaces.Devices.Vm600.KFDEJTSMWF;
 
 namespace Lantaria.Client.DataInterfaces.Devices.Vm600;
 

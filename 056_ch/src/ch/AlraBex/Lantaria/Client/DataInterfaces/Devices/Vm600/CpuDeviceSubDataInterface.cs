@@ -2,19 +2,15 @@ using System;
 using System.Threading;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.DeviceSpecific;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Tasks.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
 using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
 using ch.AlraBex.Lantaria.Standard.Vm600;
-using ch.AlraBex.Lantaria.Storage.Relational.Queries;
 using ch.AlraBex.Lantaria.Vm600.Cpu;
 using ch.AlraBex.Lantaria.Vm600.Driver.Cpu;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Configuration.Utils.Logging;
 using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600

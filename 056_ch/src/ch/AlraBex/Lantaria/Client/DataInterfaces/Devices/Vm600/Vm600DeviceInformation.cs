@@ -4,15 +4,12 @@ using System.IO;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Tags;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 
 using System.Xml.Linq;
-using static ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.SubDataInterfaceKeys;
-using static ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.SubDataInterfaceValues;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 

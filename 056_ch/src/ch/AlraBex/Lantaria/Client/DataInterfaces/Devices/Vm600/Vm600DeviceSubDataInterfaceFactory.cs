@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Cpu;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Sil.Connectors;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Standard.Connectors;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors;
-using ch.AlraBex.Lantaria.Common.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 

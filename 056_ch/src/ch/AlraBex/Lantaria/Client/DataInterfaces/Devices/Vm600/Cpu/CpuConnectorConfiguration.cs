@@ -132,21 +132,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Cpu
         /// <summary>
         /// Identifier of the network node of the device.
         /// </summary>
-        [Configuration.Utils.Annotations.NotNull]
+        [global::ch.AlraBex.Lantaria.Annotations.NotNull]
         [ProtoIgnore]
-        public Configuration.Utils.Discovery.INetworkNodeIdentifier? NetworkNodeIdentifier { get; protected set; }
+        public global::ch.AlraBex.Lantaria.Configuration.Utils.Discovery.INetworkNodeIdentifier? NetworkNodeIdentifier { get; protected set; }
 
         /// <summary>
         /// Serial number of the card.
         /// </summary>
-        [Configuration.Utils.Annotations.NotNull]
+        [global::ch.AlraBex.Lantaria.Annotations.NotNull]
         [ProtoIgnore]
         public string SerialNumber { get; private set; }
 
         /// <summary>
         /// Serial number of the device.
         /// </summary>
-        [Configuration.Utils.Annotations.NotNull]
+        [global::ch.AlraBex.Lantaria.Annotations.NotNull]
         [ProtoMember(1)]
         public string ProtoSerialNumber
         {
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Cpu
         /// to NetworkNodeIdentifier.
         /// </summary>
         [ProtoIgnore]
-        public Configuration.Utils.Discovery.INetworkNode? NetworkNode { get; protected set; }
+        public global::ch.AlraBex.Lantaria.Configuration.Utils.Discovery.INetworkNode? NetworkNode { get; protected set; }
 
         public CpuDiscoveredConnectorConfiguration(DiscoveredDeviceIdentifier discoveredDeviceIdentifier)
                 : base(discoveredDeviceIdentifier)

@@ -1,9 +1,6 @@
-using ch.AlraBex.Lantaria.PackageIdentification;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Conversion;
-using ch.AlraBex.Lantaria.Persistance.Serialization;
 using ch.AlraBex.Lantaria.Resources;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using ProtoBuf;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
-using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Factories;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using ProtoBuf;

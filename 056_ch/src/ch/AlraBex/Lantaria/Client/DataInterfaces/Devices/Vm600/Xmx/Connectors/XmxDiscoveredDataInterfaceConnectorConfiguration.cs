@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Common;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
@@ -9,7 +8,6 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Persistance.Definitions.Factories;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ProtoBuf;
 

@@ -2,10 +2,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
 {
     using System;
     using System.Xml;
-    using ch.AlraBex.Vm600;
     using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
     using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
-    using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.MappingInfo;
     using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
     using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
     using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
