@@ -6,6 +6,7 @@ using System.Threading;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;

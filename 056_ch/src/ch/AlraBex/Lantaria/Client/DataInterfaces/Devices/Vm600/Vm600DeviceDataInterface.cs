@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
+using ch.AlraBex.Lantaria.Vm600.Readback;
+using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
+
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
+{
+    internal class Vm600DeviceDataInterface
+    {
+        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Vm600DeviceDataInterface));
+
+        private readonly ConcurrentBag<Vm600DeviceInformation> _successfullyReadDevices = new ConcurrentBag<Vm600DeviceInformation>();
+
+        private readonly ConcurrentBag<Vm600DeviceInformation> _failedReadDevices = new ConcurrentBag<Vm600DeviceInformation>();
+
+        public event Action<object, ResultInfo> DeviceReadChangeEvent;
+
+        public IEnumerable<Vm600DeviceInformation> SuccessfullyReadDevices => _successfullyReadDevices;
+
+        public IEnumerable<Vm600DeviceInformation> FailedReadDevices => _failedReadDevices;
+
+        public void ReadConfigurations(IEnumerable<(Vm600DeviceSubDataInterface subDataInterface, string DeviceName, DeviceSplitConfigurationInfo configuration, int configurationId, int connectivityManagementConfigurationId, int minimumSchemaVersionForReadback)> devicesConfigurations)
+        {
+            foreach (var deviceConfiguration in devicesConfigurations)
+            {
+                ReadConfiguration(new Vm600DeviceInformation(deviceConfiguration.subDataInterface, deviceConfiguration.DeviceName, deviceConfiguration.configuration,
+                                                             deviceConfiguration.configurationId, deviceConfiguration.connectivityManagementConfigurationId, deviceConfiguration.minimumSchemaVersionForReadback));
+            }
+        }
+
+        private void ReadConfiguration(Vm600DeviceInformation deviceInformation)
+        {
+            try
+            {
+                if (!deviceInformation.TryExtractConfiguration(out var configTooOld) || deviceInformation.CymeDorDeviceConfiguration == null)
+                {
+                    Fail(deviceInformation, configTooOld ? "The configuration of {0} is too old to be read." : "The configuration of {0} is not valid.");
+                    return;
+                }
+
+                var readbackElementName = Vm600DeviceReadbackConfiguration.PersistanceDefinition.Name;
+                var readbackElement = deviceInformation.CymeDorDeviceConfiguration.Descendants().FirstOrDefault(e => e.Name.LocalName == readbackElementName);
+                if (readbackElement == null)
+                {
+                    Fail(deviceInformation, "The configuration of {0} is not valid.");
+                    return;
+                }
+
+                var readback = ConfigurationPersistanceManager.Instance.Load<Vm600DeviceReadbackConfiguration>(new XDocument(readbackElement), out _, out _, true, false);
+                if (readback?.Device == null || readback.Vm600Rack == null)
+                {
+                    Fail(deviceInformation, "The configuration of {0} is not valid.");
+                    return;
+                }
+
+                deviceInformation.ReadDevice = readback.Device;
+                deviceInformation.ReadSystem = readback.Vm600Rack;
+                deviceInformation.DeviceSlotNumber = readback.ModuleSlotNumber;
+                deviceInformation.ActivationDateTime = readback.ActivationDateTime;
+                deviceInformation.DeviceSerializationVersion = readback.DeviceSerializationVersion;
+                deviceInformation.SensorChains = readback.SensorChains;
+                _successfullyReadDevices.Add(deviceInformation);
+                DeviceReadChangeEvent?.Invoke(deviceInformation.Source, new ResultInfo(deviceInformation.Name, Result.Information));
+            }
+            catch (Exception exception)
+            {
+                _logger.Warning(exception);
+                Fail(deviceInformation, "The configuration of {0} is not valid.");
+            }
+        }
+
+        private void Fail(Vm600DeviceInformation deviceInformation, string format)
+        {
+            _failedReadDevices.Add(deviceInformation);
+            DeviceReadChangeEvent?.Invoke(deviceInformation.Source, new ResultInfo(string.Format(format, deviceInformation.Name), Result.Error));
+        }
+    }
+}
