@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
-using Lantaria = ch.AlraBex.Lantaria;
 
 /// <summary>
 /// Makes the standard and SIL variants of this card known to the client; both share the Vm600
@@ -10,19 +9,19 @@ internal static class Mpc4g2DeviceTypeRegistration
 {
     internal static readonly DeviceTypeInformation Mpc4g2StandardType =
         new DeviceTypeInformation(
-            Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.Identifier,
-            Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.DeviceId,
+            global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.Identifier,
+            global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.DeviceId,
             Resources.Mpc4g2Node_Provider_Type,
-            Lantaria.Standard.Vm600.GlobalProvider.PackageId,
-            () => new Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider());
+            global::ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider.PackageId,
+            () => new global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider());
 
     internal static readonly DeviceTypeInformation Mpc4g2SilType =
         new DeviceTypeInformation(
-            Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.Identifier,
-            Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.DeviceId,
+            global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.Identifier,
+            global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.DeviceId,
             Resources.Mpc4g2SilNode_Provider_Type,
-            Lantaria.Standard.Vm600.GlobalProvider.PackageId,
-            () => new Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider());
+            global::ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider.PackageId,
+            () => new global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider());
 
     /// <summary>
     /// Each type goes into the device registry for discovery and then into the compatibility
@@ -30,8 +29,8 @@ internal static class Mpc4g2DeviceTypeRegistration
     /// </summary>
     public static void RegisterDeviceTypes()
     {
-        Lantaria.Client.DataInterfaces.Devices.DevicesInfo.DeviceRegistry.Register(Mpc4g2StandardType);
-        Lantaria.Client.DataInterfaces.Devices.DevicesInfo.DeviceRegistry.Register(Mpc4g2SilType);
+        global::ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo.DeviceRegistry.Register(Mpc4g2StandardType);
+        global::ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo.DeviceRegistry.Register(Mpc4g2SilType);
 
         CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(Mpc4g2StandardType);
         CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(Mpc4g2SilType);

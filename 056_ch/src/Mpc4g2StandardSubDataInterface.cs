@@ -18,7 +18,6 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Xnp;
 using Vm600DriverResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Driver;
-using Lantaria = ch.AlraBex.Lantaria;
 
 internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISplitConfigurationDeviceSubDataInterface
 {
@@ -185,21 +184,21 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmBypass_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmBypass_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmBypass_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmBypass_UnknownError);
         }
     }
    
@@ -218,21 +217,21 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.TripMulitply_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.TripMulitply_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.TripMulitply_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.TripMulitply_UnknownError);
         }
     }
 
@@ -247,21 +246,21 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmReset_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmReset_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmReset_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmReset_UnknownError);
         }
     }
     private void ExecuteCardLockCommand()
@@ -275,21 +274,21 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.LockCard_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.LockCard_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.LockCard_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.LockCard_UnknownError);
         }
     }
 

@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
 using System.Xml;
 
 
-namespace Lantaria.Client.DataInterfaces.Devices.Vm600;
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 
 /// <summary>
 /// Builds connector settings for a card found by network discovery, either from the discovery
@@ -34,7 +34,7 @@ internal class Mpc4g2StandardDiscoveredConnectorConfigurationFactory : IConnecto
         // Ordinal, case-sensitive match; a null connectorType throws. The manual factory passes
         // 13804 here instead, so this string is what separates saved discovered settings from
         // saved manual ones.
-        return connectorType.Equals( KFDEJTSMWF.WBMDBHVBMM( 13401 ) );
+        return connectorType.Equals( global::StringTable.Get(13401) );
     }
 
     public bool IsSupported( DeviceTypeInformation deviceTypeInformation )

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
 using System.Xml;
 
 
-namespace Lantaria.Client.DataInterfaces.Devices.Vm600;
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 
 /// <summary>
 /// Builds connector settings for a card the user entered by hand, either from that entry or from
@@ -31,7 +31,7 @@ internal class Mpc4g2StandardManualConnectorConfigurationFactory : IConnectorCon
     public bool IsSupported( string connectorType )
     {
         // Ordinal, case-sensitive match; a null connectorType throws.
-        return connectorType.Equals(KFDEJTSMWF.WBMDBHVBMM( 13804 ) );
+        return connectorType.Equals(global::StringTable.Get(13804) );
     }
 
     public bool IsSupported( DeviceTypeInformation deviceTypeInformation )
