@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 	{
 		#region Fields
 
-		private static readonly Logger _logger = LoggerProvider.GetLogger(Definitions.ModuleNameDeviceInterface);
+		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Vm600DataInterface));
 		private readonly object _lock = new object();
 		private readonly string _clientName;
 
@@ -42,8 +42,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		#region constructor
 
 		internal Vm600DataInterface(IEnumerable<Vm600DataInterfaceConnectorConfiguration> connectorConfigurations, string clientName)
-			: base(Definitions.ConnectionInterfaceName,
-				   Definitions.ConnectionInterfaceNamespace,
+			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
+				   SerializationDefinitions.NAMESPACE,
 				   connectorConfigurations)
 		{
 			_clientName = clientName;
@@ -54,8 +54,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		/// </summary>
 		/// <param name="reader">The reader used to read the configuration snippet of the VM600 rack.</param>
 		internal Vm600DataInterface(XmlReader reader)
-			: base(Definitions.ConnectionInterfaceName,
-				   Definitions.ConnectionInterfaceNamespace,
+			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
+				   SerializationDefinitions.NAMESPACE,
 				   reader)
 		{
 		}
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		/// Built anew on each access from the current drivers' connector configurations.
 		/// </summary>
 		public override IDeviceSubDataInterfaceIdentifier SubDataInterfaceIdentifier =>
-			new DeviceSubDataInterfaceIdentifier(Definitions.ConnectionInterfaceName,
+			new DeviceSubDataInterfaceIdentifier(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
 												 ManagedDataInterfaceDrivers.Select(c => c.ConnectorConfiguration));
 	}
 }

@@ -29,7 +29,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
     /// </summary>
     public void Initialize()
     {
-        LANTARIAVm600Definitions.RegisterDefinitions();
+        SerializationDefinitions.RegisterDefinitions();
         // Device types of a family are registered before the factories that refer to them by
         // network-node identifier.
         Mpc4g2DeviceTypes.RegisterDeviceTypes();
