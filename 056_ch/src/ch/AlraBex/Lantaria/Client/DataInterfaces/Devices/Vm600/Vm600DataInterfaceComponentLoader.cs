@@ -1,5 +1,8 @@
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Vm600.Cpu;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Sil.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors;
 
 using ProtoBuf.Meta;
 
@@ -62,18 +65,18 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvsDeviceNetworkNodeProvider.Identifier);
         // Only the Xmx family registers a device-type information provider here.
         DeviceTypeInformationProviderProvider.RegisterDeviceTypeInformationProvider(Vm600.Xmx.XmxDeviceTypeInformationProvider.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualDataInterfaceConnectorConfigurationFactory.Instance);
 
         // Register proto.
         RegisterProto();

@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                     return;
                 }
 
-                var readbackElementName = Vm600DeviceReadbackConfiguration.PersistanceDefinition.Name;
+                var readbackElementName = global::ch.AlraBex.Lantaria.Vm600.LantariaResourceIdStorage.ElementNames._Vm600DevReadbackCfg;
                 var readbackElement = deviceInformation.CymeDorDeviceConfiguration.Descendants().FirstOrDefault(e => e.Name.LocalName == readbackElementName);
                 if (readbackElement == null)
                 {
