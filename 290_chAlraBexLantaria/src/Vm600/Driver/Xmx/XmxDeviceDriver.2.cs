@@ -30,7 +30,7 @@ using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
-using ch.AlraBex.Lantaria.Xmc.Driver;
+using IpEndPointInfo = ch.AlraBex.Lantaria.Xmc.Driver.IpEndPointInfo;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp;
@@ -249,7 +249,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                 dataRate = _xmxDevice.StandardUpdateRate;
             }
 
-            dataItems = GetDataItems(dataEntities.OfType<XmxDataEntity>(), from, to1, dataRate);
+            dataItems = ReadData(from, to1, dataEntities);
 
             return true;
         }
@@ -327,9 +327,9 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         var currentTime = LantariaEnvironment.Instance.Now;
         // Single throws if the device has no event entity, or more than one, for this definition.
         var eventItemNotification = new EventItemNotification(
-            new EventItemNotificationInformation(LantariaItemNotificationType.NotStored),
+            new EventItemNotificationInformation(LantariaItemNotificationType.Addition),
             new LantariaSystemGeneratedEventItem(
-                _xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single(e => e.EventDefinition == eventDefinition),
+                _xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single(e => e.Definition == eventDefinition),
                 currentTime, parameters));
         var consumedData =
             new ConsumedData(currentTime, Identifier);
@@ -398,7 +398,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     {
         // Fails if the device does not answer the extended configuration command, because
         // compatibility cannot be checked without it.
-        var splitConfigurationInfo = GetConfigurationExtended.Execute(_mainSocket, true);
+        var splitConfigurationInfo = GetConfigurationExtended.Execute(_mainSocket, true, false, false);
         if (splitConfigurationInfo == null)
             throw new ConfigurationErrorsException(Name + " XMx device " + _xmxDevice.SerialNumber +
                                                    " doesn't support the Geta configuration command.");
@@ -413,7 +413,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         // acquisition by throwing.
         if (ConfigurationComparisonManager.Instance.AreConfigurationEquals(xmxDeviceConfiguration,
                                                                            splitConfigurationInfo
-                                                                               .DeviceConfiguration, _xmxDevice))
+                                                                               .DeviceConfiguration, _xmxDevice, ConfigurationType.Device, global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationComparisonNodeToIgnore.ConfigurationSection.HardwareCapabilities))
         {
             _logger.Information(Name + " XMx device " + _xmxDevice.SerialNumber +
                                 " has a configuration compatible with LANTARIA.");

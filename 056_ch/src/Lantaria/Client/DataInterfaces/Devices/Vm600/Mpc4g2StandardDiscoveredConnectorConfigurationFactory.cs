@@ -5,9 +5,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
 using System.Xml;
 
-using KFDEJTSMWF = global::Lantaria.Client.DataInterfaces.Devices.Vm600.KFDEJTSMWF;
 
-namespace Lantaria.Client.DataInterfaces.Devices.Vm600;
+namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 
 /// <summary>
 /// Builds connector settings for a card found by network discovery, either from the discovery
@@ -35,7 +34,7 @@ internal class Mpc4g2StandardDiscoveredConnectorConfigurationFactory : IConnecto
         // Ordinal, case-sensitive match; a null connectorType throws. The manual factory passes
         // 13804 here instead, so this string is what separates saved discovered settings from
         // saved manual ones.
-        return connectorType.Equals( KFDEJTSMWF.WBMDBHVBMM( 13401 ) );
+        return connectorType.Equals( global::StringTable.Get(13401) );
     }
 
     public bool IsSupported( DeviceTypeInformation deviceTypeInformation )
