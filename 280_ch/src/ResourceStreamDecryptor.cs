@@ -69,13 +69,13 @@ internal class ResourceStreamDecryptor
 			{
 				outputStream.Position = 0;
 				var ms = new MemoryStream();
-				QIYPADKYKD.SEYTUMPGYS(outputStream, ms);
+				HiddenResourceStream.Unpack(outputStream, ms);
 				outputStream = ms;
 			}
 		}
 		else if(options == 1)
 		{
-			QIYPADKYKD.SEYTUMPGYS(reader.BaseStream, outputStream);
+			HiddenResourceStream.Unpack(reader.BaseStream, outputStream);
 		}
 		else
 		{

@@ -36,14 +36,14 @@ internal sealed class XorCipherAlgorithm : SymmetricAlgorithm, ICryptoTransform,
 	public override void GenerateIV()
 	{
 		var bytes = new byte[16];
-		RandomNumberGenerator.Fill(bytes);
+		RandomNumberGenerator.Create().GetBytes(bytes);
 		IV = bytes;
 	}
 
 	public override void GenerateKey()
 	{
 		var bytes = new byte[16];
-		RandomNumberGenerator.Fill(bytes);
+		RandomNumberGenerator.Create().GetBytes(bytes);
 		Key = bytes;
 	}
 

@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                             }
                         }
                         break;
-                    case DocumentModelCollection.XMLELEMENT_ROOT:
+                    case DocumentModelCollection.XML_ELEMENT_ROOT:
                         {
                             using (var subtreeReader = reader.ReadSubtree())
                             {

@@ -569,7 +569,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 MonitoredTask.ExecuteTask(() =>
                     {
                         AddRemoveDataInterfaces(project.DataInterfaces, Enumerable.Empty<IDataInterface>());
-                        if (DataSources.ConnectionState != DataSourcesConnectionState.Failed)
+                        if (DataSources.ConnectionState != DataSourcesConnectionState.NotConnected)
                         {
                             VisionDataManager.Start();
                         }
@@ -668,8 +668,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // client zone is used.
             TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone =
                 TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos.Count() == 1
-                    ? TimestampTimeZone.Site
-                    : TimestampTimeZone.Client;
+                    ? TimestampTimeZone.SiteTime
+                    : TimestampTimeZone.LocalComputerTime;
 
             ProjectCreated?.Invoke(this, EventArgs.Empty);
 
@@ -730,9 +730,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             if (Project?.TimeRangeModel != null)
             {
                 Project.TimeRangeModel.NumberOfVariablesItemsToLoadUsingDecimation =
-                    SizeHelper.Instance.GetWidthResolution(DataCategory.Variable);
+                    SizeHelper.Instance.GetWidthResolution(DataCategory.SinglePoint);
                 Project.TimeRangeModel.NumberOfOtherItemsToLoadUsingDecimation =
-                    SizeHelper.Instance.GetWidthResolution(DataCategory.Other);
+                    SizeHelper.Instance.GetWidthResolution(DataCategory.Collected);
             }
         }
 
@@ -744,7 +744,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             }
             // Analysis parameters are offered only when the data sources have not failed and they
             // are supported at all.
-            var areAnalysisParametersSupported = DataSources.ConnectionState != DataSourcesConnectionState.Failed &&
+            var areAnalysisParametersSupported = DataSources.ConnectionState != DataSourcesConnectionState.NotConnected &&
                                                  AnalysisParametersSupported;
             Project.DocumentsLayoutModels
                 .SelectMany(v => v.DocumentModels)
@@ -806,7 +806,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             UpdateSeriesDocumentModelsAccordingToTimeRange();
             // Filters are updated after all series documents are registered, so they cover every
             // series in the layout.
-            VisionDataManager.UpdateFilters();
+            VisionDataManager.UpdateFilters(false);
             documentsLayoutModel.DocumentModelAdded += OnActiveDocumentsLayoutModelPlotModelAdded;
             documentsLayoutModel.DocumentModelRemoved += OnActiveDocumentsLayoutModelPlotModelRemoved;
             documentsLayoutModel.AllDocumentModelsRemoved += OnActiveDocumentsLayoutModelAllPlotModelRemoved;
@@ -836,7 +836,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             }
             // Documents are registered as having data only when the connection has not failed and
             // a configuration is active.
-            bool hasData = DataSources.ConnectionState != DataSourcesConnectionState.Failed &&
+            bool hasData = DataSources.ConnectionState != DataSourcesConnectionState.NotConnected &&
                            ActiveConfiguration != null;
             PlotDataManager.RegisterSeriesDocumentModel(seriesDocumentModel, hasData);
         }
@@ -986,7 +986,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 // document needs no filter change.
                 if (seriesDocumentModel.Series.Any())
                 {
-                    VisionDataManager.UpdateFilters();
+                    VisionDataManager.UpdateFilters(false);
                 }
             }
         }

@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
                         {
                             // Historical states are limited by item count, never by duration, so
                             // long periods keep at most 300,000 state items.
-                            StatesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.BufferSize;
+                            StatesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByItemCount;
                             StatesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.BufferSize = STATES_BUFFER_SIZE;
                         }
                     }
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
                 case HistoricalTimeRangeCriterionMode.All:
                     return new PerformanceLoadData(TimeRangeModel.NumberOfOtherItemsToLoadUsingDecimation, TimeRangeModel.NumberOfVariablesItemsToLoadUsingDecimation);
 
-                case HistoricalTimeRangeCriterionMode.Relative:
+                case HistoricalTimeRangeCriterionMode.Duration:
                     // The estimate assumes about one item per second, capped by the decimation
                     // count. For example, a 1 hour duration gives 3600, and with a cap of 2000 it
                     // gives 2000.
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
 
                     return new PerformanceLoadData(Math.Min(histoTimeRangeDurationInSeconds, TimeRangeModel.NumberOfOtherItemsToLoadUsingDecimation), numberOfItemsToLoadUsingDecimationForVariable);
 
-                case HistoricalTimeRangeCriterionMode.Specific:
+                case HistoricalTimeRangeCriterionMode.SpecificPeriod:
                     // Specific periods are summed without merging, so overlapping periods are
                     // counted twice.
                     double histoDurationInSeconds = criterion.SpecificPeriods.Sum(s => (s.Max - s.Min).TotalSeconds);
@@ -209,11 +209,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
                     histoTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.All;
                     break;
                 case TimeRangePeriod.Relative:
-                    histoTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Relative;
+                    histoTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
                     histoTimeRangeCriterion.SelectedDuration = timeRangeModel.RelativeTime;
                     break;
                 case TimeRangePeriod.Absolute:
-                    histoTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Specific;
+                    histoTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                     // Avoid overlapping during data queries.
                     histoTimeRangeCriterion.SpecificPeriods = timeRangeModel.AbsolutePeriods.Select(p => new Lantaria.Common.Configuration.Range.TimeRange(p.FromTime, p.ToTime.Subtract(TimeSpan.FromMilliseconds(1))));
                     break;
@@ -342,13 +342,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
             if (configuration.IsDataLoadedForANumberOfItems)
             {
                 //buffer size will be number of items calculated from interval duration and number of items to load
-                liveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.BufferSize;
+                liveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByItemCount;
                 liveTimeRangeCriterion.BufferSize = configuration.NumberOfItemsToLoad;
             }
             else
             {
                 // buffer size is defined by duration to load
-                liveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.BufferDuration;
+                liveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByTimeSpan;
                 liveTimeRangeCriterion.BufferDuration = configuration.DurationToLoad;
             }
             return liveTimeRangeCriterion;
@@ -399,7 +399,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.DataHandling
             StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.IsStartWithEmptyBuffer = true;
             // The states filter is always limited by duration, even when the data configurations
             // count items, since a count-based configuration is converted to a duration below.
-            StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.BufferDuration;
+            StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByTimeSpan;
 
             Duration? maxBufferDuration = null;
             Duration? minUpdateRate = null;

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
     /// Fallback factory: priority 0 and applicable to every series, so it is chosen only when no
     /// higher-priority factory applies.
     /// </summary>
-    internal class DynamicPlotSplitModeDescriptorFactory : ISeriesSplitModeManagerFactory
+    internal class DynamicPlotSplitModeDescriptorFactory : ISeriesSplitModeDescriptorFactory
     {
         public int Priority
         {
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
 
         #region Public Methods
 
-        public void RegisterFactory(ISeriesSplitModeManagerFactory factory)
+        public void RegisterFactory(ISeriesSplitModeDescriptorFactory factory)
         {
             m_lock.EnterWriteLock();
 
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
             }
         }
 
-        public void UnregisterFactory(ISeriesSplitModeManagerFactory factory)
+        public void UnregisterFactory(ISeriesSplitModeDescriptorFactory factory)
         {
             m_lock.EnterWriteLock();
 
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
             // so factory code never executes under the lock.
             m_lock.EnterReadLock();
 
-            var matchingFactory = default(ISeriesSplitModeManagerFactory);
+            var matchingFactory = default(ISeriesSplitModeDescriptorFactory);
             try
             {
                 // The highest priority wins. Among factories with equal priority, the first one
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
 
         #region Private Fields
 
-        private readonly List<ISeriesSplitModeManagerFactory> m_factories = new List<ISeriesSplitModeManagerFactory>();
+        private readonly List<ISeriesSplitModeDescriptorFactory> m_factories = new List<ISeriesSplitModeDescriptorFactory>();
         private static readonly SeriesSplitModeManagerFactoryConcrete m_instance = new SeriesSplitModeManagerFactoryConcrete();
         /// <summary>
         /// SupportsRecursion lets a thread that already holds the lock enter it again.
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Plots
         #endregion Private Fields
     }
 
-    internal partial class TimeRangeSplitModeDescriptorFactory<ConcreteType> : ISeriesSplitModeManagerFactory where ConcreteType : PlotModel
+    internal partial class TimeRangeSplitModeDescriptorFactory<ConcreteType> : ISeriesSplitModeDescriptorFactory where ConcreteType : PlotModel
     {
         /// <summary>
         /// Priority 1 puts these factories ahead of the priority 0 fallback.

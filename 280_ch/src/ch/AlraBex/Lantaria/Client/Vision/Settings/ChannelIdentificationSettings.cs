@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Settings
 
         #region Public Properties
 
-        [LantariaSetting("ChannelIdentificationSettings.ChannelIdentificationDisplayMode", LantariaSettingUserScope.User, LantariaSettingApplicationScope.VisionOnly, "76aaf0d2-b7b5-4466-a200-15c8ef775273")]
+        [LantariaSetting("ChannelIdentificationSettings.ChannelIdentificationDisplayMode", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication, "76aaf0d2-b7b5-4466-a200-15c8ef775273")]
         public string ChannelIdentificationDisplayModeId
         {
             get { return m_channelIdentificationDisplayModeId; }

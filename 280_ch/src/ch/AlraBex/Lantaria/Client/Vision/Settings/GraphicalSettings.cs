@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Settings
 
         #region Public Properties
 
-        [LantariaSetting("GraphicalSettings.UseHardwareAcceleration", LantariaSettingUserScope.User, LantariaSettingApplicationScope.VisionOnly, "false")]
+        [LantariaSetting("GraphicalSettings.UseHardwareAcceleration", LantariaSettingUserScope.CurrentUser, LantariaSettingApplicationScope.CurrentApplication, "false")]
         public bool UseHardwareAcceleration
         {
             get { return false; }

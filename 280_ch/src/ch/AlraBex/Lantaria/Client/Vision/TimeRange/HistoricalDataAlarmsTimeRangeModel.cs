@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.Settings;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.States.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;

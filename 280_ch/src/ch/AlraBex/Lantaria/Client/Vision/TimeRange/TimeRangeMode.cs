@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
 {
