@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
         /// <summary>
         /// The data callback is not passed to the factories.
         /// </summary>
-        public static bool TryGetDriver(Configuration.IDevice device, out IDeviceDriver driver, Guid pairingIdentifier, string applicationInformation, Action<DateTime, IEnumerable<ILantariaDataItem>, IEnumerable<EventItemNotification>, IEnumerable<StateItemNotification>> dataCallback)
+        public static bool TryGetDriver(IDevice device, out IDeviceDriver driver, Guid pairingIdentifier, string applicationInformation, Action<DateTime, IEnumerable<ILantariaDataItem>, IEnumerable<EventItemNotification>, IEnumerable<StateItemNotification>> dataCallback)
         {
             foreach (var driverFactory in m_driverFactories)
             {
