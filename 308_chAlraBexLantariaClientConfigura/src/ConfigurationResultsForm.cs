@@ -10,7 +10,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Utils;
+using static ch.AlraBex.Lantaria.Utils;
 using System.Drawing;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common

@@ -15,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Binding
         /// <param name="propertyName">The name of the property.</param>
         /// <returns>Corresponding instance of a <see cref="IBindableProperty" />;
         /// or if no such property exists, <see langword="null" />.</returns>
-        [Pure]
         IBindableProperty this[string propertyName] { get; }
 
         /// <summary>

@@ -12,7 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 {

@@ -22,7 +22,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services.DeviceConfigur
         /// <value>The devices.</value>
         [NotNull]
         [ItemNotNull]
-        [Pure]
         IEnumerable<IDeviceInformation> Devices { get; }
 
         /// <summary>
