@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
         /// The stored default is "ZeroBased", and the setter ignores its argument, so the value
         /// read back is always ZeroBased.
         /// </summary>
-        [LantariaSetting("Environment.General.FieldbusConventionsAddresses", LantariaSettingUserScope.Default, LantariaSettingApplicationScope.PerApplication, FIELDBUS_ADDRESS_CONVENTION)]
+        [LantariaSetting("Environment.General.FieldbusConventionsAddresses", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.CurrentApplication, FIELDBUS_ADDRESS_CONVENTION)]
         public AddressBaseType FieldbusAddressBaseType
         {
             get => m_fieldbusAddressBaseType;

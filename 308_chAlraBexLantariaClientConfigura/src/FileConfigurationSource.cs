@@ -5,7 +5,6 @@ using System.Reflection;
 
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
-using ch.AlraBex.Lantaria.Common.AccessRights;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AnalysisParameters;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Hda;
-using ch.AlraBex.Lantaria.Common.AccessRights;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 

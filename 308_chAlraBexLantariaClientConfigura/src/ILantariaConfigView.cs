@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.LantariaGui.Common.AccessRights;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {

@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
     using System.Linq;
     using System.Xml;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-    using ch.AlraBex.Lantaria.Client.Configurator.Common.Utilities;
     using ch.AlraBex.Lantaria.Common.Configuration;
 
     /// <summary>

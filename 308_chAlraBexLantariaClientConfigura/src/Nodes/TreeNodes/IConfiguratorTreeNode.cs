@@ -2,14 +2,9 @@ using Nevron.UI.WinForm.Controls;
 using System;
 using System.Drawing;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Persistence;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.PublicImages;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Sharing;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.ViewProvider;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Utils.Interfaces;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Validation;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
 {
