@@ -1086,12 +1086,12 @@ namespace DevExpress.XtraEditors
 
 		public void PerformClick(EditorButton button)
 		{
-			OnClickButton(button);
+			OnClickButton(new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(null, button, null));
 		}
 
-		protected virtual void OnClickButton(EditorButton button)
+		protected virtual void OnClickButton(DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs buttonInfo)
 		{
-			ButtonPressedEventArgs args = new ButtonPressedEventArgs(button);
+			ButtonPressedEventArgs args = new ButtonPressedEventArgs(buttonInfo.Button);
 			ButtonPressed?.Invoke(this, args);
 			ButtonClick?.Invoke(this, args);
 			Properties.RaiseButtonClick(args);
@@ -1127,7 +1127,7 @@ namespace DevExpress.XtraEditors
 					Height = Math.Max(Height, 20),
 					Tag = editorButton
 				};
-				button.Click += delegate { OnClickButton(current); };
+				button.Click += delegate { OnClickButton(new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(null, current, null)); };
 				m_buttonPanel.Controls.Add(button);
 			}
 		}
@@ -1517,6 +1517,33 @@ namespace DevExpress.XtraEditors
 				return;
 			}
 			base.OnEditValueSet(value);
+		}
+	}
+
+	public class TimeSpanEdit : TextEdit
+	{
+		public override string EditorTypeName => "TimeSpanEdit";
+
+		public TimeSpan TimeSpan
+		{
+			get
+			{
+				object value = EditValue;
+				if (value is TimeSpan timeSpan)
+				{
+					return timeSpan;
+				}
+				TimeSpan parsed;
+				if (value is string text && TimeSpan.TryParse(text, out parsed))
+				{
+					return parsed;
+				}
+				return TimeSpan.Zero;
+			}
+			set
+			{
+				EditValue = value;
+			}
 		}
 	}
 

@@ -506,6 +506,48 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 
+	public class RowFilterEventArgs : EventArgs
+	{
+		public RowFilterEventArgs(int listSourceRow)
+		{
+			ListSourceRow = listSourceRow;
+		}
+
+		public int ListSourceRow { get; }
+
+		public bool Visible { get; set; } = true;
+
+		public bool Handled { get; set; }
+	}
+
+	public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
+
+	public class RowCellCustomDrawEventArgs : EventArgs
+	{
+		public RowCellCustomDrawEventArgs(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column, System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, object cellValue)
+		{
+			RowHandle = rowHandle;
+			Column = column;
+			Graphics = graphics;
+			Bounds = bounds;
+			CellValue = cellValue;
+		}
+
+		public int RowHandle { get; }
+
+		public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
+
+		public System.Drawing.Graphics Graphics { get; }
+
+		public System.Drawing.Rectangle Bounds { get; }
+
+		public object CellValue { get; }
+
+		public bool Handled { get; set; }
+	}
+
+	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
 	public class CellValueChangedEventArgs : EventArgs
 	{
 		public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
@@ -625,6 +667,10 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event FocusedRowChangedEventHandler FocusedRowChanged;
 
 		public event CustomColumnDataEventHandler CustomUnboundColumnData;
+
+		public event RowFilterEventHandler CustomRowFilter;
+
+		public event RowCellCustomDrawEventHandler CustomDrawCell;
 
 		public event CellValueChangedEventHandler CellValueChanged;
 
@@ -892,13 +938,17 @@ namespace DevExpress.XtraGrid.Views.Base
 			m_rows.Clear();
 			if (source != null)
 			{
+				int listSourceRow = -1;
 				foreach (object row in source)
 				{
+					listSourceRow++;
 					if (row is DataRowView rowView && rowView.Row.RowState == DataRowState.Deleted)
 					{
 						continue;
 					}
-					if (Fits(row))
+					RowFilterEventArgs filterArgs = new RowFilterEventArgs(listSourceRow);
+					CustomRowFilter?.Invoke(this, filterArgs);
+					if (filterArgs.Handled ? filterArgs.Visible : Fits(row))
 					{
 						m_rows.Add(row);
 					}
@@ -935,6 +985,20 @@ namespace DevExpress.XtraGrid.Views.Base
 			grid.SelectionChanged += OnGridSelectionChanged;
 			grid.CellValueChanged -= OnGridCellValueChanged;
 			grid.CellValueChanged += OnGridCellValueChanged;
+			grid.CellPainting -= OnGridCellPainting;
+			grid.CellPainting += OnGridCellPainting;
+		}
+
+		private void OnGridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+		{
+			if (CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0)
+			{
+				return;
+			}
+			GridControl grid = (GridControl)sender;
+			RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.RowIndex, grid.Columns[e.ColumnIndex].Tag as GridColumn, e.Graphics, e.CellBounds, e.Value);
+			CustomDrawCell(this, args);
+			e.Handled = args.Handled;
 		}
 
 		private void OnGridSelectionChanged(object sender, EventArgs e)
@@ -1416,6 +1480,8 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	public class GridRowInfo
 	{
 		public int RowHandle { get; set; }
+
+		public List<Rectangle> Lines { get; } = new List<Rectangle>();
 	}
 
 	public class GridRowInfoCollection : List<GridRowInfo>
@@ -1452,6 +1518,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 				}
 				return rowsInfo;
 			}
+		}
+
+		public GridRowInfo GetGridRowInfo(int rowHandle)
+		{
+			return RowsInfo.FirstOrDefault(r => r.RowHandle == rowHandle) ?? new GridRowInfo { RowHandle = rowHandle };
 		}
 
 		public int CalcRealViewHeight(Rectangle viewRect, bool checkMaxHeight)

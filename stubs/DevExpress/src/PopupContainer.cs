@@ -152,9 +152,9 @@ namespace DevExpress.XtraEditors
 			ClosePopupCore();
 		}
 
-		protected override void OnClickButton(EditorButton button)
+		protected override void OnClickButton(DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs buttonInfo)
 		{
-			base.OnClickButton(button);
+			base.OnClickButton(buttonInfo);
 			if (IsPopupOpen)
 			{
 				ClosePopup();
@@ -284,9 +284,9 @@ namespace DevExpress.XtraEditors
 			CloseWithValue(null);
 		}
 
-		protected override void OnClickButton(EditorButton button)
+		protected override void OnClickButton(DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs buttonInfo)
 		{
-			base.OnClickButton(button);
+			base.OnClickButton(buttonInfo);
 			if (IsPopupOpen)
 			{
 				ClosePopup();

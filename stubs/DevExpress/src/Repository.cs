@@ -274,7 +274,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		public MaskProperties Mask { get; }
 
-		public TextEditStyles TextEditStyle
+		public virtual TextEditStyles TextEditStyle
 		{
 			get { return m_textEditStyle; }
 			set { m_textEditStyle = value; OnPropertiesChanged(); }

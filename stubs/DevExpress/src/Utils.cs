@@ -883,3 +883,14 @@ namespace DevExpress.Utils.Menu
 }
 
 
+
+namespace DevExpress.Utils.Text
+{
+	public static class TextUtils
+	{
+		public static Size GetStringSize(Graphics graphics, string text, Font font)
+		{
+			return Size.Ceiling(graphics.MeasureString(text ?? string.Empty, font));
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Linq;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
+{
+  /// <summary>
+  /// ComboBox whose items carry a value and show the text given for it
+  /// </summary>
+  public class LantariaComboBox : ComboBoxEdit
+  {
+    private Func<object, string> m_getText = value => value?.ToString() ?? string.Empty;
+
+    public LantariaComboBox()
+      : base()
+    {
+      this.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+    }
+
+    public object SelectedValue
+    {
+      get
+      {
+        return (this.SelectedItem as ComboBoxItem)?.Value;
+      }
+
+      set
+      {
+        ComboBoxItem item = this.Properties.Items.OfType<ComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value));
+        this.SelectedIndex = item == null ? -1 : this.Properties.Items.IndexOf(item);
+      }
+    }
+
+    protected void Initialize<T>(Func<T, string> getText)
+    {
+      if (getText == null)
+      {
+        throw new ArgumentNullException("getText");
+      }
+      this.m_getText = value => getText(value is T typed ? typed : default(T));
+    }
+
+    protected void SetItems(IEnumerable items)
+    {
+      foreach (object value in items)
+      {
+        this.Properties.Items.Add(new TextComboBoxItem(this, value));
+      }
+    }
+
+    protected void RefreshTexts()
+    {
+      int selectedIndex = this.SelectedIndex;
+      object[] values = this.Properties.Items.OfType<ComboBoxItem>().Select(i => i.Value).ToArray();
+      this.Properties.Items.Clear();
+      this.SetItems(values);
+      this.SelectedIndex = selectedIndex;
+    }
+
+    private sealed class TextComboBoxItem : ComboBoxItem
+    {
+      private readonly LantariaComboBox m_owner;
+
+      public TextComboBoxItem(LantariaComboBox owner, object value)
+        : base(value)
+      {
+        this.m_owner = owner;
+      }
+
+      public override string ToString()
+      {
+        return this.m_owner.m_getText(this.Value);
+      }
+    }
+  }
+}
