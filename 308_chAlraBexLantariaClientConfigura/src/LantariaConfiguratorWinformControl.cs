@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 	/// <summary>
 	/// Class use as base class to wrap winform controls.
 	/// </summary>
-	internal abstract class LantariaConfiguratorWinformControlBase : ILantariaConfiguratorControl, IDisposable
+	internal abstract class LantariaConfiguratorWinformControlBase : ILantariaConfigView, IDisposable
 	{
 		/// <summary>The manager</summary>
 		private readonly ControlsManager m_manager = null;
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 	/// <summary>
 	/// Class use to handle control bindings.
 	/// </summary>
-	internal class LantariaConfiguratorControlBinding : ILantariaConfiguratorControl, IDisposable
+	internal class LantariaConfiguratorControlBinding : ILantariaConfigView, IDisposable
 	{
 		/// <summary>The binding consumer</summary>
 		private readonly IBindingConsumer m_bindingConsumer = null;
@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 	/// <summary>
 	/// Class use to handle LANTARIA binding control.
 	/// </summary>
-	internal class LantariaConfiguratorLantariaControl : ILantariaConfiguratorControl, IDisposable
+	internal class LantariaConfiguratorLantariaControl : ILantariaConfigView, IDisposable
 	{
 		/// <summary>The control</summary>
 		private readonly System.Windows.Forms.Control m_control = null;

@@ -74,13 +74,13 @@ internal class ResourceStreamDecoder
 			{
 				memoryStream.Position = 0L;
 				MemoryStream memoryStream2 = new MemoryStream();
-				KEFBTINJRF.LNALEDFFGK(memoryStream, memoryStream2);
+				HiddenResourceStream.Unpack(memoryStream, memoryStream2);
 				memoryStream = memoryStream2;
 			}
 		}
 		else if ((b & 1) != 0)
 		{
-			KEFBTINJRF.LNALEDFFGK(binaryReader.BaseStream, memoryStream);
+			HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
 		}
 		else
 		{

@@ -26,7 +26,7 @@ internal sealed class StringTable {
 		private Dictionary<int, string> entries;
 
 		private Table() {
-			Stream stream = KEFBTINJRH.LNALEDFFHC(Assembly.GetExecutingAssembly().GetManifestResourceStream(decode(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(decode(0)));
 			BinaryReader reader = new BinaryReader(stream);
 			long length = stream.Length;
 			this.entries = new Dictionary<int, string>();

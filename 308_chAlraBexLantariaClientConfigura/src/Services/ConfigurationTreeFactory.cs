@@ -38,7 +38,7 @@ public static class ConfigurationTreeFactory
         List<MultiEditTreeNode> list = [];
         if (obj is null)
         {
-            throw new ArgumentNullException(global::KEFBTINJQZ.LNALEDFFFO(40316));
+            throw new ArgumentNullException(global::StringTable.Get(40316));
         }
         // Only the roots and their direct children are checked; deeper descendants are never
         // matched. An empty list comes back if no tree has been built.

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 {
 	internal static class HierarchicalNodeBuilder
 	{
-		private static readonly Logger _logger = LoggerProvider.GetLogger(ObfuscatedStrings.Get(22122));
+		private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(22122));
 		/// <summary>
 		/// Returns null when the object's runtime type has no hierarchical descriptor, so callers
 		/// must handle a missing node.
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 		{
 			if (obj == null)
 			{
-				throw new ArgumentNullException(ObfuscatedStrings.Get(22083));
+				throw new ArgumentNullException(StringTable.Get(22083));
 			}
 			Type type = obj.GetType();
 			IEnumerable<HierarchicalChildDescriptor> children = parentDescriptor.GetChildren(view);
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 				{
 					// Properties whose name contains this text are skipped before their getter
 					// runs.
-					if (propertyInfo.Name.IndexOf(ObfuscatedStrings.Get(22087)) != -1)
+					if (propertyInfo.Name.IndexOf(StringTable.Get(22087)) != -1)
 					{
 						continue;
 					}
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 							return list.ToArray();
 						}
 					}
-					else if (propertyInfo.PropertyType.GetInterface(ObfuscatedStrings.Get(22110)) != null)
+					else if (propertyInfo.PropertyType.GetInterface(StringTable.Get(22110)) != null)
 					{
 						System.Collections.ICollection collection = (System.Collections.ICollection)propertyInfo.GetValue(obj, null);
 						if (collection != null)

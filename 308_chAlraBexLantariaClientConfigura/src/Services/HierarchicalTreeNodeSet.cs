@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 			// flag.
 			if (node == null)
 			{
-				throw new ArgumentNullException(ObfuscatedStrings.Get(21833));
+				throw new ArgumentNullException(StringTable.Get(21833));
 			}
 			if (node.IsMainNode)
 			{

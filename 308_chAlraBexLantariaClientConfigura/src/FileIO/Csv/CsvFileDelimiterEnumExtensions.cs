@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 			case CsvFileDelimiter.Tab:
 				return '\t';
 			default:
-				throw new NotSupportedException(ObfuscatedStrings.Get(23417));
+				throw new NotSupportedException(StringTable.Get(23417));
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 				return Resources.CSV_Delimiter_Other;
 			default:
 				// Unlike ToSeparator, every defined value, Other included, has a display name.
-				throw new NotSupportedException(string.Format(ObfuscatedStrings.Get(23411), value));
+				throw new NotSupportedException(string.Format(StringTable.Get(23411), value));
 			}
 		}
 	}

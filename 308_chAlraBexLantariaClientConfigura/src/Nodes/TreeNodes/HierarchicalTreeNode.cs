@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
         [Obsolete("This method is used in a quick and dirty solution to have the dynamic update of the active state in the Configurator trees.")]
         protected void SubscribeToDisabledChanged()
         {
-            var isDisabledProperty = GetObject().GetType().GetProperty(KEFBTINJQZ.LNALEDFFFO(36710));
+            var isDisabledProperty = GetObject().GetType().GetProperty(StringTable.Get(36710));
             // Objects lacking a readable boolean property of that name get no watcher, and
             // Unsubscribe then does nothing.
             if (isDisabledProperty == null) return;
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
             _isDisabledWatcher = new BindingWatcher();
             _isDisabledWatcher.ValueChanged += OnIsDisabledChanged;
 
-            Binder.Bind(GetObject(), KEFBTINJQZ.LNALEDFFFO(36710), _isDisabledWatcher, true);
+            Binder.Bind(GetObject(), StringTable.Get(36710), _isDisabledWatcher, true);
         }
 
         [Obsolete("This method is used in a quick and dirty solution to have the dynamic update of the active state in the Configurator trees.")]
@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
             // Safe to call more than once and when Subscribe never bound anything.
             if (_isDisabledWatcher == null) return;
 
-            Binder.Unbind(GetObject(), KEFBTINJQZ.LNALEDFFFO(36523), _isDisabledWatcher);
+            Binder.Unbind(GetObject(), StringTable.Get(36523), _isDisabledWatcher);
             _isDisabledWatcher.ValueChanged -= OnIsDisabledChanged;
             _isDisabledWatcher = null;
         }

@@ -39,8 +39,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
 
         public MultiEditTreeNode(MultiEditNodeDescriptor descriptor, ConfigurationView view, IConfigurationRootNode configuration) : base(view)
         {
-            _descriptor = descriptor ?? throw new ArgumentNullException(KEFBTINJQZ.LNALEDFFFO(36611));
-            _configuration = configuration ?? throw new ArgumentNullException(KEFBTINJQZ.LNALEDFFFO(36724));
+            _descriptor = descriptor ?? throw new ArgumentNullException(StringTable.Get(36611));
+            _configuration = configuration ?? throw new ArgumentNullException(StringTable.Get(36724));
         }
 
         public override ConfiguratorDocumentClientControl CreateDocumentClient()

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.UI_ConfiguratorWizard.D
 			}
 			// Joins the optional text before, both counts, the localized word for "and", and the
 			// optional text after in one format call.
-			return string.Format(ObfuscatedStrings.Get(26254), suffix, text, Resources.Word_and, text2, postfix);
+			return string.Format(StringTable.Get(26254), suffix, text, Resources.Word_and, text2, postfix);
 		}
 	}
 }

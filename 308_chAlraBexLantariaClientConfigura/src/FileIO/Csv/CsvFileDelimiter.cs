@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
+{
+	public enum CsvFileDelimiter
+	{
+		Comma,
+		Semicolon,
+		Tab,
+		Other
+	}
+}
