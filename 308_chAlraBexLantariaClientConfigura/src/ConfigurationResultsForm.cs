@@ -15,6 +15,7 @@ using System.Drawing;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     public partial class ConfigurationResultsForm : LantariaDialogBox
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(ConfigurationResultsForm));

@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// A <see cref="ConfigurationSource"/> for configuration from the actual XAM.
     /// </summary>

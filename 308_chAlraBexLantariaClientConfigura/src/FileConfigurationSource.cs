@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Configuration source backed by a single local file; only the active/current configuration
     /// can be opened, and activation, history, reverting and analysis parameters are not supported.

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Read-only source over an archive file; it reads the active configuration and analysis
     /// parameters but cannot save, activate or revert.

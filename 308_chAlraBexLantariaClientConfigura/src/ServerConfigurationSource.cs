@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Source backed by a live server; supports activation, history, reverting and analysis
     /// parameters, and reconnects lazily when providers were cleared by Close.

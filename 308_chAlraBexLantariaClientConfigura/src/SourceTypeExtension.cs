@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     public static class SourceTypeExtension
     {
         /// <summary>

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Controls.Binding;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	/// <summary>
 	/// Tree node that mirrors one configurator node. Its text, icon and children follow that node's
 	/// events until this node is disposed.

@@ -1,3 +1,4 @@
+using Binder = ch.AlraBex.Lantaria.Controls.Binding.Binder;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -24,6 +24,7 @@ using Binder = ch.AlraBex.Lantaria.Controls.Binding.Binder;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	internal class HierarchicalTreeNode : TreeNodes.HierarchicalTreeNode
 	{
 		private TreeNodes.HierarchicalTreeNode _parent;

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 using System.Drawing.Imaging;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
+using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 
 /// <summary>
 /// Tree group node whose name and icon come from a resource manager; the icon is rendered in three

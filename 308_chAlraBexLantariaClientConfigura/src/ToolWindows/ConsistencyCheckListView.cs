@@ -575,7 +575,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.ToolWindows
         void InitializeComponent()
         {
             components = new Container();
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(ConsistencyCheckListView));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConsistencyCheckListView));
             StringList.LocalizedString localizedString1 = new StringList.LocalizedString();
             StringList.LocalizedString localizedString2 = new StringList.LocalizedString();
             StringList.LocalizedString localizedString3 = new StringList.LocalizedString();

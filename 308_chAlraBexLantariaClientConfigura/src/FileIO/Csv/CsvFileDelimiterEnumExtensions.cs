@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	internal static class CsvFileDelimiterEnumExtensions
 	{
 		/// <summary>

@@ -1,3 +1,4 @@
+using Binder = ch.AlraBex.Lantaria.Controls.Binding.Binder;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	/// <summary>
 	/// Tree node backed by one graph node; shows its configuration object, opens the configured
 	/// panes and builds context-menu commands from BuildActions.

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.UI_ConfiguratorWizard.DataImportWizard
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	internal static class ImportWizardHelper
 	{
 		/// <summary>

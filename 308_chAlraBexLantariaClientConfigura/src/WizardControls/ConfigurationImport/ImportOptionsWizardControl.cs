@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Forms.Wizard;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     public partial class ImportOptionsWizardControl : WizardUserControl
     {
         #region Private Fields

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Wizard page that starts the CSV import when activated, mirrors its progress and shows a
     /// result line; the import itself runs in the importer held by the action descriptor.

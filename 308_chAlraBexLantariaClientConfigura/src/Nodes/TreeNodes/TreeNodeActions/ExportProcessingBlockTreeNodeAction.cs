@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Base for tree-node actions that ask for a CSV path, run the subclass exporter and then
     /// report how many non-empty blocks and how many entities were written.

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// States-group counterpart of the processing-block export: same dialog, project information
     /// and error handling, with counts taken over state entities.

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Wizard;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
+using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 
 /// <summary>
 /// Drives a CSV import through a three-page wizard; a subclass builds the descriptor and decides

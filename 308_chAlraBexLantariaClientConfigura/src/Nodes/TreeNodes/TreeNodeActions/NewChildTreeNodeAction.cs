@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
+using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 
 /// <summary>
 /// Menu action that creates a new child of a given node type, or pastes an existing configuration

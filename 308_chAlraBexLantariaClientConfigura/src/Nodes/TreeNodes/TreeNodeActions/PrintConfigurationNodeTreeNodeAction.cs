@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.NodePrinting;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
+using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 
 /// <summary>
 /// This class implements <see cref="IConfiguratorTreeNodeAction"/> to be used to print the configuration of the selected node.
