@@ -69,7 +69,7 @@ public partial class AddPointDialog : Old.LantariaForm
     {
         var li = new ListViewItem(new string[]{
             point.Name,
-            point.PointType == PointType.Single && ((ISinglePoint)point).HasAngle
+            point.PointType == PointType.SinglePoint && ((ISinglePoint)point).HasAngle
                 ?((ISinglePoint)point).Angle.ToString()
                 :string.Empty,
             point.GetStringHierarchy(ConfigurationView.Hardware, true, false, true, out _),

@@ -16,7 +16,12 @@ public static class LantariaAccessRightsDefinitions
 	public enum LantariaRole
 	{
 		Master,
-		Admin
+		Admin,
+		Service = 2,
+		SystemOperator = 3,
+		Installer = 4,
+		Any = 5,
+		Configurator = 6
 	}
 
 	public const string MASTER_PASSWORD = "master";

@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls
             // Only probes that have an angle get a bound number; other points leave this column
             // empty. The cast relies on every Probe point being an ISinglePoint, otherwise it
             // throws.
-            if (point.PointType == PointType.Probe && ((ISinglePoint)point).HasAngle)
+            if (point.PointType == PointType.SinglePoint && ((ISinglePoint)point).HasAngle)
             {
                 Binder.Bind(point, PropertyNames.SensorSurveillanceSupervisorSensorAngle,
                     typeof(ISinglePoint), itemNumber);
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls
                     {
                         // This must mirror the condition used when binding, so only bindings that
                         // were actually made are released.
-                        if (point.PointType == PointType.Probe && ((ISinglePoint)point).HasAngle)
+                        if (point.PointType == PointType.SinglePoint && ((ISinglePoint)point).HasAngle)
                         {
                             Binder.Unbind(point,
                                           PropertyNames.SensorSurveillanceSupervisorSensorAngle,

@@ -78,8 +78,8 @@ public class GroupDescriptor : HierarchicalBaseDescriptor
     {
         // Collapses any flag combination to one of the three cache keys: Activate with Valid,
         // Activate alone, or Draft for everything without Activate.
-        activationState = (activationState & ActivationState.Activate) == ActivationState.Activate ?
-            ((activationState & (ActivationState.Activate | ActivationState.Valid)) == (ActivationState.Activate | ActivationState.Valid) ? ActivationState.Activate | ActivationState.Valid : ActivationState.Activate) : ActivationState.Draft;
+        activationState = (activationState & ActivationState.NotActive) == ActivationState.NotActive ?
+            ((activationState & (ActivationState.Disabled)) == (ActivationState.Disabled) ? ActivationState.Disabled : ActivationState.NotActive) : ActivationState.Active;
         try
         {
             // The cache is built once on first call; a resource missing at that time stays null
@@ -102,12 +102,12 @@ public class GroupDescriptor : HierarchicalBaseDescriptor
                     }
                 }
 
-                m_iconCache.Add(ActivationState.Draft, origImage);
+                m_iconCache.Add(ActivationState.Active, origImage);
 
                 // The Activate variant is a grayscale copy with adjusted luminosity; the original
                 // image is left untouched in the Draft slot.
                 var icon2 = origImage == null ? null : new Bitmap(origImage).ToGrayscale().ChangeLuminosty(50);
-                m_iconCache.Add(ActivationState.Activate, icon2);
+                m_iconCache.Add(ActivationState.NotActive, icon2);
 
                 Image icon3 = null;
                 if (icon2 != null)
@@ -124,7 +124,7 @@ public class GroupDescriptor : HierarchicalBaseDescriptor
                 }
                 // All three keys are always added, possibly with null images, so the lookup below
                 // cannot miss.
-                m_iconCache.Add(ActivationState.Activate | ActivationState.Valid, icon3);
+                m_iconCache.Add(ActivationState.Disabled, icon3);
             }
 
             return m_iconCache[activationState];

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			{
 				DefaultAuthorizedRoles = new LantariaRole[]
 				{
-					LantariaRole.LANTARIA_CONFIGURATOR
+					LantariaRole.Configurator
 				}
 			};
 		}
