@@ -59,6 +59,15 @@ namespace Nevron.UI.WinForm.Controls
 			return command;
 		}
 
+		public void SetEnabled(bool enabled)
+		{
+			Enabled = enabled;
+			foreach (NCommand command in m_commands)
+			{
+				command.Enabled = enabled;
+			}
+		}
+
 		public NCommand[] GetCommands()
 		{
 			return m_commands.ToArray();

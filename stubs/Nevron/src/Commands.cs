@@ -220,6 +220,20 @@ namespace Nevron.UI.WinForm.Controls
 
 		internal ToolStrip Host { get; set; }
 
+		public Control TopLevelParent
+		{
+			get
+			{
+				NCommand command = this;
+				while (command.Parent != null)
+				{
+					command = command.Parent;
+				}
+				ToolStrip host = command.Host;
+				return host == null ? null : (Control)host.FindForm() ?? host;
+			}
+		}
+
 		public bool Enabled
 		{
 			get

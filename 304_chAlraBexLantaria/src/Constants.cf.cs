@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria
+{
+	public static partial class Constants
+	{
+		public const string EditConfiguration = "EditConfiguration";
+	}
+}
