@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes {
 	/// Hierarchical tree view factory to build tree view for <see cref="IConfiguratorTreeNode"/>
 	/// </summary>
 	/// <remarks>class created since tree should not be build in control but in separate class</remarks>
-	internal static class ConfiguratorTreeFactory {
+	internal static class HierarchicalNode {
 		private static readonly Lantaria.Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType!);
 		/// <summary>
 		/// builds a hierarchical node recursively for an object of a configurationView

@@ -647,6 +647,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool AllowColumnMRUFilterList { get; set; } = true;
 
 		public bool AllowMRUFilterList { get; set; } = true;
+
+		public bool FilterEditorUseMenuForOperandsAndOperators { get; set; } = true;
 	}
 
 	public abstract partial class ColumnView : BaseView
@@ -671,6 +673,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event RowFilterEventHandler CustomRowFilter;
 
 		public event RowCellCustomDrawEventHandler CustomDrawCell;
+
+		public event CancelEventHandler ShowingEditor;
 
 		public event CellValueChangedEventHandler CellValueChanged;
 
@@ -987,6 +991,20 @@ namespace DevExpress.XtraGrid.Views.Base
 			grid.CellValueChanged += OnGridCellValueChanged;
 			grid.CellPainting -= OnGridCellPainting;
 			grid.CellPainting += OnGridCellPainting;
+			grid.CellBeginEdit -= OnGridCellBeginEdit;
+			grid.CellBeginEdit += OnGridCellBeginEdit;
+		}
+
+		private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+		{
+			if (ShowingEditor == null)
+			{
+				return;
+			}
+			SetFocusedRow(e.RowIndex);
+			CancelEventArgs args = new CancelEventArgs();
+			ShowingEditor(this, args);
+			e.Cancel = args.Cancel;
 		}
 
 		private void OnGridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)

@@ -213,6 +213,8 @@ namespace DevExpress.XtraTreeList
 		public bool EnableNodeMenu { get; set; } = true;
 
 		public bool ShowAutoFilterRowItem { get; set; } = true;
+
+		public bool ShowExpandCollapseItems { get; set; } = true;
 	}
 
 	public class TreeListOptionsLayout
@@ -708,6 +710,17 @@ namespace DevExpress.XtraTreeList
 		}
 	}
 
+	public enum LineStyle
+	{
+		None,
+		Percent50,
+		Dark,
+		Solid,
+		Light,
+		Wide,
+		Large
+	}
+
 	public class TreeList : TreeView, ISupportInitialize
 	{
 		public interface IVirtualTreeListData
@@ -830,7 +843,21 @@ namespace DevExpress.XtraTreeList
 
 		public IDXMenuManager MenuManager { get; set; }
 
-		public ToolTipController ToolTipController { get; set; }
+		private ToolTipController m_toolTipController;
+
+		public ToolTipController ToolTipController
+		{
+			get
+			{
+				return m_toolTipController;
+			}
+			set
+			{
+				m_toolTipController?.Detach(this);
+				m_toolTipController = value;
+				m_toolTipController?.Attach(this);
+			}
+		}
 
 		public object StateImageList
 		{
@@ -868,7 +895,13 @@ namespace DevExpress.XtraTreeList
 
 		public DevExpress.XtraTreeList.StyleFormatConditions.StyleFormatConditionCollection FormatConditions { get; } = new DevExpress.XtraTreeList.StyleFormatConditions.StyleFormatConditionCollection();
 
-		public int BestFitVisibleOnly { get; set; }
+		public bool BestFitVisibleOnly { get; set; }
+
+		public LineStyle TreeLineStyle
+		{
+			get { return ShowLines ? LineStyle.Percent50 : LineStyle.None; }
+			set { ShowLines = value != LineStyle.None; }
+		}
 
 		public TreeListColumn FocusedColumn { get; set; }
 
@@ -2521,6 +2554,8 @@ namespace DevExpress.XtraTreeList.Columns
 		public int AbsoluteIndex => TreeList == null ? -1 : TreeList.Columns.IndexOf(this);
 
 		public object Tag { get; set; }
+
+		public bool AllowIncrementalSearch { get; set; } = true;
 
 		public string ToolTip { get; set; }
 

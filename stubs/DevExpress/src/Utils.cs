@@ -469,6 +469,21 @@ namespace DevExpress.Utils
 
 	public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
 
+	public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+
+	public class ToolTipControlInfo
+	{
+		public ToolTipControlInfo(object obj, string text)
+		{
+			Object = obj;
+			Text = text;
+		}
+
+		public object Object { get; }
+
+		public string Text { get; }
+	}
+
 	public class ToolTipController : Component
 	{
 		private readonly ToolTip m_toolTip = new ToolTip();
@@ -483,6 +498,43 @@ namespace DevExpress.Utils
 		}
 
 		public event ToolTipControllerBeforeShowEventHandler BeforeShow;
+
+		public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+		private object m_activeObject;
+
+		internal void Attach(Control control)
+		{
+			control.MouseMove -= OnAttachedControlMouseMove;
+			control.MouseMove += OnAttachedControlMouseMove;
+		}
+
+		internal void Detach(Control control)
+		{
+			control.MouseMove -= OnAttachedControlMouseMove;
+		}
+
+		private void OnAttachedControlMouseMove(object sender, MouseEventArgs e)
+		{
+			Control control = (Control)sender;
+			ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, e.Location);
+			GetActiveObjectInfo?.Invoke(this, args);
+			ToolTipControlInfo info = args.Info as ToolTipControlInfo;
+			if (info == null)
+			{
+				if (m_activeObject != null)
+				{
+					m_activeObject = null;
+					m_toolTip.Hide(control);
+				}
+				return;
+			}
+			if (!Equals(info.Object, m_activeObject))
+			{
+				m_activeObject = info.Object;
+				m_toolTip.Show(info.Text, control, e.Location.X + 16, e.Location.Y + 16);
+			}
+		}
 
 		public static ToolTipController DefaultController { get; } = new ToolTipController();
 

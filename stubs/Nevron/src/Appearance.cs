@@ -196,5 +196,7 @@ namespace Nevron.UI.WinForm
 		public static Image Information => SystemIcons.Information.ToBitmap();
 
 		public static Image Question => SystemIcons.Question.ToBitmap();
+
+		public static Image Application => SystemIcons.Application.ToBitmap();
 	}
 }

@@ -32,7 +32,8 @@ namespace Nevron.UI.WinForm.Controls
 		Default,
 		Flat,
 		Gradient,
-		Transparent
+		Transparent,
+		Style
 	}
 
 	public class CommandEventArgs : EventArgs
@@ -611,6 +612,10 @@ namespace Nevron.UI.WinForm.Controls
 		public bool AllowHide { get; set; } = true;
 
 		public int PrefferedRowIndex { get; set; }
+	}
+
+	public class NToolbarDock : ToolStripPanel
+	{
 	}
 
 	public class NDockingToolbar : NToolbar

@@ -69,9 +69,117 @@ namespace Nevron.UI.WinForm.Controls
 	{
 	}
 
+	public class NTabPageCollection : System.Collections.Generic.IEnumerable<TabPage>
+	{
+		private readonly TabControl.TabPageCollection m_pages;
+
+		internal NTabPageCollection(TabControl.TabPageCollection pages)
+		{
+			m_pages = pages;
+		}
+
+		public int Count => m_pages.Count;
+
+		public NTabPage this[int index] => m_pages[index] as NTabPage;
+
+		public void Add(TabPage page)
+		{
+			m_pages.Add(page);
+		}
+
+		public void Insert(int index, TabPage page)
+		{
+			m_pages.Insert(index, page);
+		}
+
+		public bool Contains(TabPage page)
+		{
+			return m_pages.Contains(page);
+		}
+
+		public int IndexOf(TabPage page)
+		{
+			return m_pages.IndexOf(page);
+		}
+
+		public void Remove(TabPage page)
+		{
+			m_pages.Remove(page);
+		}
+
+		public void RemoveAt(int index)
+		{
+			m_pages.RemoveAt(index);
+		}
+
+		public void Clear()
+		{
+			m_pages.Clear();
+		}
+
+		public System.Collections.Generic.IEnumerator<TabPage> GetEnumerator()
+		{
+			return System.Linq.Enumerable.Cast<TabPage>(m_pages).GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+
 	public class NTabControl : TabControl
 	{
 		private TabAlign m_tabAlign;
+
+		public NTabControl()
+		{
+			TabPages = new NTabPageCollection(base.TabPages);
+		}
+
+		public new NTabPageCollection TabPages { get; }
+
+		public bool HasClose { get; set; }
+
+		public bool AllowTabReorder { get; set; }
+
+		public bool CloseTabOnMiddleClick { get; set; }
+
+		public event CancelEventHandler ClosingTab;
+
+		public bool CloseSelectedTab()
+		{
+			TabPage page = base.SelectedTab;
+			if (page == null)
+			{
+				return false;
+			}
+			CancelEventArgs e = new CancelEventArgs();
+			ClosingTab?.Invoke(this, e);
+			if (e.Cancel)
+			{
+				return false;
+			}
+			base.TabPages.Remove(page);
+			return true;
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if ((e.Button == MouseButtons.Middle && CloseTabOnMiddleClick) || (e.Button == MouseButtons.Right && HasClose && ModifierKeys == Keys.Control))
+			{
+				for (int i = 0; i < base.TabPages.Count; i++)
+				{
+					if (GetTabRect(i).Contains(e.Location))
+					{
+						SelectedIndex = i;
+						CloseSelectedTab();
+						break;
+					}
+				}
+			}
+		}
 
 		public NPalette Palette { get; } = new NPalette();
 

@@ -97,6 +97,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public TreeListSortMode SortMode { get; set; }
 
+		public NTreeListComparer Comparer { get; set; }
+
 		public NTreeList TreeList { get; internal set; }
 
 		public int Index => TreeList == null ? -1 : TreeList.Columns.IndexOf(this);
