@@ -20,6 +20,8 @@ namespace ch.AlraBex.Lantaria
         /// <summary>
         /// Means that a problem has been discovered and the operation can't be done to avoid consequence difficulties
         /// </summary>
-        Error
+        Error,
+
+        ErrorLoadingProject = 4
     }
 }

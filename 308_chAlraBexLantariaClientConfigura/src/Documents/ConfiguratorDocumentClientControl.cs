@@ -28,4 +28,8 @@ public abstract class ConfiguratorDocumentClientControl : UserControl
 	public virtual void ClearAccessRights()
 	{
 	}
+
+	public virtual void ClearErrors()
+	{
+	}
 }

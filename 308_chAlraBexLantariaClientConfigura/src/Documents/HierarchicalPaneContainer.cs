@@ -48,6 +48,14 @@ public class HierarchicalPaneContainer : ConfiguratorDocumentClientControl
 		}
 	}
 
+	public override void ClearErrors()
+	{
+		foreach (ParameterBasePane pane in m_panes)
+		{
+			pane.ClearErrors();
+		}
+	}
+
 	public override void ClearAccessRights()
 	{
 		foreach (ParameterBasePane pane in m_panes)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
 using ch.AlraBex.Lantaria.Common.Configuration;

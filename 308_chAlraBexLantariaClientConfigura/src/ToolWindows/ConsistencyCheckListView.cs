@@ -385,7 +385,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.ToolWindows
         {
             IEnumerable<IConfiguratorTreeNode>? nodes = null;
 
-            if (m_mode == ConfiguratorMode.ConfigurationTree)
+            if (m_mode == ConfiguratorMode.Hierarchical)
             {
                 nodes = ConfiguratorTreeFactory.GetHierarchicalNodes(obj);
             }

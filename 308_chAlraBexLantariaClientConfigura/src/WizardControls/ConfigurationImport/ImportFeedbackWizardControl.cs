@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.Configur
 			}
 			else if (runWorkerCompletedEventArgs.Data.Cancelled == false)
             {
-                var importCountSentence = ImportHelper.BuildImportCountSentence(
+                var importCountSentence = ImportCountSentenceBuilder.BuildImportCountSentence(
                     string.Empty, this.m_actionDescriptor.ConfigurationCsvImporter, Properties.Resources.ImportValidationWizardPage_WereDetected);
 
                 // Sorted by Result descending, so the more severe entries come first, and then by
@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.Configur
                     this.m_resultControl.Description = Properties.Resources.ImportValidationWizardPage_ProblemsFound;
                     base.AllowNext = false;
                 }
-                else if (this.m_actionDescriptor.ConfigurationCsvImporter.ValidationResults.Any(r => r.Result == Result.Warn))
+                else if (this.m_actionDescriptor.ConfigurationCsvImporter.ValidationResults.Any(r => r.Result == Result.Warning))
                 {
                     this.m_resultControl.Description = $"{Properties.Resources.ImportValidationWizardPage_WarningsFound}{importCountSentence}";
                     base.AllowNext = true;

@@ -1,3 +1,4 @@
+using Delimiter = ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport.ConfigurationImportCsvSeparator;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
