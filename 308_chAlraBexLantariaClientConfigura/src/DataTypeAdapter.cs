@@ -23,12 +23,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
         protected override object AdaptValue(object value)
         {
-            var dataType = value as DataType;
+            var dataType = value as DataType?;
 
             if (dataType != null)
             {
                 // The text depends on the current UI culture, so it can differ between machines.
-                return dataType.ToLocalizedString();
+                return dataType.Value.ToLocalizedString();
             }
 
             return string.Empty;

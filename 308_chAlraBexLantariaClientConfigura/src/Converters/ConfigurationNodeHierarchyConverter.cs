@@ -21,7 +21,7 @@ public class ConfigurationNodeHierarchyConverter : TypeConverter
 	{
 		if (value is IConfigurationNode configurationNode)
 		{
-			return configurationNode.GetStringHierarchy(ConfigurationView.Hardware, includeIndex: true, includeTypeName: true, useAlias: false, out var _);
+			return configurationNode.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out var _);
 		}
 		throw new NotSupportedException();
 	}

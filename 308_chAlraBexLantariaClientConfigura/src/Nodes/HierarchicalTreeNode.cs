@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 					_logger.Error("Clone of IConfigurationNode must implement IConfigurationNode itself. Cannot copy the item.");
 					return;
 				}
-				ClipboardHelper.CopyConfigurationNodeToClipboard(copy);
+				ConfigurationClipboardHelper.CopyConfigurationNodeToClipboard(copy);
 			}
 		}
 
@@ -365,11 +365,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 				foreach(var type in allowedTypes)
 				{
 					IConfigurationNode node;
-					if(ClipboardHelper.TryGetConfigurationNodeFromClipboard(type.FullName, out node))
+					if(ConfigurationClipboardHelper.TryGetConfigurationNodeFromClipboard(type.FullName, out node, out var unresolvedReferences))
 					{
+						unresolvedReferences.ForEach(UnresolvedReferenceHandler.UnresolvedReferenceHandlerManager.HandleUnresolvedReference);
 						// New ids are assigned before the node enters the tree, so a pasted item
 						// never keeps the ids of the item it was copied from.
-						node.RenewIds(_object.Root.IdProvider);
+						((IRenewIdAble)node).RenewIds();
 						// The suffix is added at most once, so pasting a copy of a copy does not
 						// give "X (copy) (copy)".
 						if(node.Name.IndexOf(" (copy)", StringComparison.Ordinal) == -1)
@@ -690,7 +691,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 			{
 				// Types offered in the menu must have a constructor taking the root's id provider.
 				var newNode = (IConfigurationNode) Activator.CreateInstance(newNodeType,
-					new object[1] {_object.Root.IdProvider});
+					new object[1] {new IdProvider()});
 				ClassDescriptor newNodeDescriptor = DescriptorProvider.GetClassDescriptor(newNodeType);
 
 				var objName = newNodeDescriptor.DefaultObjectName;
@@ -732,7 +733,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 					// string always ends with one.
 					pointsStr = pointsStr.Substring(0, pointsStr.Length - Environment.NewLine.Length);
 
-					if(LantariaMessageBox.ShowQuestionYesNo(null,
+					if(LantariaMessageBox.ShowQuestionYesNo((IWin32Window)null,
 						String.Format(Properties.Resources.Msg_MachineryViewPointsAlreadyAttached, pointsStr)) == DialogResult.No)
 					{
 						// On "No", points already attached elsewhere are skipped and the rest are

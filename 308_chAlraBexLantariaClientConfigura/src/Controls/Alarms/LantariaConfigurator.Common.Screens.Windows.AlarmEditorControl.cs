@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			m_alarm = alarm;
 			m_controlsManager.BindAllControls(ConfiguratorGraphFactory.GetNode<IAlarm, IConfiguratorGraphNode>(alarm, (IAlarm a) =>
 			                                                                                          {
-				return new ConfiguratorAlarmNode(a);
+				return new AlarmConfiguratorGraphNode(a);
 			}));
 		}
 		
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			// this call.
 			m_controlsManager.UnbindAllControls(ConfiguratorGraphFactory.GetNode<IAlarm, IConfiguratorGraphNode>(m_alarm, (IAlarm a) =>
 			                                                                                          {
-				return new ConfiguratorAlarmNode(a);
+				return new AlarmConfiguratorGraphNode(a);
 			}));
 		}
 		
