@@ -152,7 +152,7 @@ internal class PackageDescriptionReader
 				// Add, because views have no duplicate check.
 				System.Guid guid = new System.Guid(item.Attributes["guid"].Value);
 				string value = item.Attributes["name"].Value;
-				ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView value2 = new ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView(guid);
+				ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView value2 = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.GetConfigurationView(guid);
 				dictionary.Add(value, value2);
 			}
 			return dictionary;
@@ -447,7 +447,7 @@ internal class PackageDescriptionReader
 				string value = (item as System.Xml.XmlNode).Attributes["type"].Value;
 				// Group children are always non-static and always allowed under a dynamic
 				// structure.
-				list.Add(new ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription.HierarchicalChildDescriptor(groups[value], view, isStatic: false, isAllowedUnderDynamicStructure: true));
+				list.Add(new ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription.HierarchicalChildDescriptor(groups[value], view, false, true));
 			}
 		}
 		System.Xml.XmlNodeList xmlNodeList2 = childrenNode.SelectNodes("default:class", xnsm);

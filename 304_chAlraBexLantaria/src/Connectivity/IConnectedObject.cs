@@ -9,6 +9,7 @@ namespace ch.AlraBex.Lantaria.Connectivity
         Connected,
         /// <summary>Specifies the server has lost connection with the LANTARIA server and is trying to restablish the connection.</summary>
         Recovering,
+        ConnectionBroken = 3
     }
 
     /// <summary>Defines the interface which must be supported by an LANTARIA web service client.</summary>

@@ -86,7 +86,7 @@ public class MultiEditGridContainer : ConfiguratorDocumentClientControl
 			{
 				allTypes.Add(item);
 			}
-			IEnumerable<LantariaConfiguratorPropertyDescriptor[]> source = allTypes.Select((Type type) => m_node.GetPropertyDescriptors(type, isGraphProperty: true, isMultiEnumProperty: false));
+			IEnumerable<LantariaConfiguratorPropertyDescriptor[]> source = allTypes.Select((Type type) => m_node.GetPropertyDescriptors(type, true, false));
 			foreach (LantariaConfiguratorPropertyDescriptor[] item2 in source)
 			{
 				// A descriptor is skipped only when an equal one with the same component type is

@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
                 throw new ArgumentNullException("document");
             }
 
-            var descriptor = new PackageDescription();
+            var descriptor = new PackageDescriptionReader();
             descriptor.Read(document);
 
             _logger.Debug("Configurator descriptor file loaded.");

@@ -19,7 +19,7 @@ namespace DevExpress.XtraTab
 		public bool PageVisible { get; set; } = true;
 	}
 
-	public class XtraTabPageCollection : IEnumerable
+	public class XtraTabPageCollection : System.Collections.Generic.IEnumerable<XtraTabPage>
 	{
 		private readonly XtraTabControl m_owner;
 
@@ -67,9 +67,14 @@ namespace DevExpress.XtraTab
 			return m_owner.BaseTabPages.Contains(page);
 		}
 
-		public IEnumerator GetEnumerator()
+		public System.Collections.Generic.IEnumerator<XtraTabPage> GetEnumerator()
 		{
-			return m_owner.BaseTabPages.GetEnumerator();
+			return System.Linq.Enumerable.Cast<XtraTabPage>(m_owner.BaseTabPages).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 

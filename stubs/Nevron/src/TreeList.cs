@@ -488,9 +488,14 @@ namespace Nevron.UI.WinForm.Controls
 
 		public void BestFitAllColumns()
 		{
+			BestFit(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<NTreeListColumn>(Columns)));
+		}
+
+		public void BestFit(NTreeListColumn[] columns)
+		{
 			using (Graphics graphics = CreateGraphics())
 			{
-				foreach (NTreeListColumn column in Columns)
+				foreach (NTreeListColumn column in columns)
 				{
 					float num = graphics.MeasureString(column.Header.Text, Font).Width;
 					foreach (NTreeListNode item in AllTreeListNodes(Nodes))

@@ -358,6 +358,30 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NTreeNode[] SelectedNodes => m_selectedNodes.ToArray();
 
+		public bool EnableItemEdit
+		{
+			get
+			{
+				return LabelEdit;
+			}
+			set
+			{
+				LabelEdit = value;
+			}
+		}
+
+		public event EventHandler<NLightUIItemDragDropEventArgs> ItemDragAction;
+
+		protected override void OnItemDrag(ItemDragEventArgs e)
+		{
+			base.OnItemDrag(e);
+			if (ItemDragAction != null && (e.Item as TreeNode)?.Tag is NTreeNode node)
+			{
+				Point position = PointToClient(Cursor.Position);
+				ItemDragAction(this, CreateDragDropArgs(node, new NPoint(position.X, position.Y)));
+			}
+		}
+
 		public NPalette Palette { get; set; } = new NPalette();
 
 		public bool EnableHiddenItemTooltips { get; set; }

@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes
             }
             else if (Regex.IsMatch(sourcePropertyName, COMPOSED_PROPERTY_NAME_REGEX))
             {
-                property = new ConfiguratorGraphNodeProxyProperty(this, sourcePropertyName);
+                property = new LantariaNestedBindableProperty(this, sourcePropertyName);
             }
             else
             {
