@@ -7,10 +7,10 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Database;
 using ch.AlraBex.Lantaria.Threading;
-using Resources = ch.AlraBex.Lantaria.DataRepository.Tools.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Tools
 {
+    using Resources = ch.AlraBex.Lantaria.DataRepository.Tools.Properties.Resources;
     /// <summary>
     /// Generates synthetic data from a configuration file and writes it to a database or historical
     /// archive repository, reporting progress and honouring cancellation.
@@ -130,11 +130,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
             {
                 // Step1: Load configuration file
                 NotifySubTaskStarted(Resources.SubTask_OpeningConfigurationFile);
-                var configuration = m_fileConfonfigurationSource.Open(configurationCache: false, cacheInternal: false) as LantariaConfiguration;
+                var configuration = m_fileConfonfigurationSource.Open(ConfigurationStatus.Current) as LantariaConfiguration;
                 if (configuration == null) throw new ApplicationException("Unable to obtain configuration object.");
                 // The file configuration's status is set to Normal before it is written to the
                 // repository.
-                configuration.Status = ConfigurationStatus.Normal;
+                configuration.Status = ConfigurationStatus.Active;
                 NotifySubTaskFinished(Resources.SubTask_OpeningConfigurationFile);
 
                 // Step4: Create and initialize data repository
