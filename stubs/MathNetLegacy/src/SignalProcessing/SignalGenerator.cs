@@ -8,7 +8,7 @@ namespace MathNet.SignalProcessing.DataSources
 	{
 		public static Complex[] Sine(double sampleRate, double frequency, double phase, double amplitude, int length)
 		{
-			double[] values = Generate.Sinusoidal(length, sampleRate, frequency, amplitude, 0.0, phase);
+			double[] values = Generate.Sinusoidal(length, sampleRate, frequency, amplitude, mean: 0.0, phase: phase);
 			Complex[] samples = new Complex[length];
 			for (int i = 0; i < length; i++)
 			{
