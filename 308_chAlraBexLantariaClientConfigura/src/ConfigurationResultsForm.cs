@@ -10,11 +10,12 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Utils;
+using static ch.AlraBex.Lantaria.Utils;
 using System.Drawing;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     public partial class ConfigurationResultsForm : LantariaDialogBox
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(ConfigurationResultsForm));

@@ -8,12 +8,12 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AnalysisParameters;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Hda;
-using ch.AlraBex.Lantaria.Common.AccessRights;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Read-only source over an archive file; it reads the active configuration and analysis
     /// parameters but cannot save, activate or revert.

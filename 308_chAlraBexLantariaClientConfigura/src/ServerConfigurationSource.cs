@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.AnalysisParameters;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
-using ch.AlraBex.Lantaria.Common.AccessRights;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Connectivity;
@@ -16,6 +15,7 @@ using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Source backed by a live server; supports activation, history, reverting and analysis
     /// parameters, and reconnects lazily when providers were cleared by Close.

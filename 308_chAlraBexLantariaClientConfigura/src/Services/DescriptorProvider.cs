@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
     using System.Linq;
     using System.Xml;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-    using ch.AlraBex.Lantaria.Client.Configurator.Common.Utilities;
     using ch.AlraBex.Lantaria.Common.Configuration;
 
     /// <summary>
@@ -153,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
                 throw new ArgumentNullException("document");
             }
 
-            var descriptor = new PackageDescription();
+            var descriptor = new PackageDescriptionReader();
             descriptor.Read(document);
 
             _logger.Debug("Configurator descriptor file loaded.");

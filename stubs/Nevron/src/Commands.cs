@@ -32,7 +32,8 @@ namespace Nevron.UI.WinForm.Controls
 		Default,
 		Flat,
 		Gradient,
-		Transparent
+		Transparent,
+		Style
 	}
 
 	public class CommandEventArgs : EventArgs
@@ -219,6 +220,20 @@ namespace Nevron.UI.WinForm.Controls
 		public NCommand Parent { get; internal set; }
 
 		internal ToolStrip Host { get; set; }
+
+		public Control TopLevelParent
+		{
+			get
+			{
+				NCommand command = this;
+				while (command.Parent != null)
+				{
+					command = command.Parent;
+				}
+				ToolStrip host = command.Host;
+				return host == null ? null : (Control)host.FindForm() ?? host;
+			}
+		}
 
 		public bool Enabled
 		{
@@ -597,6 +612,10 @@ namespace Nevron.UI.WinForm.Controls
 		public bool AllowHide { get; set; } = true;
 
 		public int PrefferedRowIndex { get; set; }
+	}
+
+	public class NToolbarDock : ToolStripPanel
+	{
 	}
 
 	public class NDockingToolbar : NToolbar

@@ -97,6 +97,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public TreeListSortMode SortMode { get; set; }
 
+		public NTreeListComparer Comparer { get; set; }
+
 		public NTreeList TreeList { get; internal set; }
 
 		public int Index => TreeList == null ? -1 : TreeList.Columns.IndexOf(this);
@@ -486,9 +488,14 @@ namespace Nevron.UI.WinForm.Controls
 
 		public void BestFitAllColumns()
 		{
+			BestFit(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<NTreeListColumn>(Columns)));
+		}
+
+		public void BestFit(NTreeListColumn[] columns)
+		{
 			using (Graphics graphics = CreateGraphics())
 			{
-				foreach (NTreeListColumn column in Columns)
+				foreach (NTreeListColumn column in columns)
 				{
 					float num = graphics.MeasureString(column.Header.Text, Font).Width;
 					foreach (NTreeListNode item in AllTreeListNodes(Nodes))

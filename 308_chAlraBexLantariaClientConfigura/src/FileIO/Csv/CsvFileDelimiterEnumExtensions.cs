@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	internal static class CsvFileDelimiterEnumExtensions
 	{
 		/// <summary>
@@ -20,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 			case CsvFileDelimiter.Tab:
 				return '\t';
 			default:
-				throw new NotSupportedException(ObfuscatedStrings.Get(23417));
+				throw new NotSupportedException(StringTable.Get(23417));
 			}
 		}
 
@@ -38,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.FileIO.Csv
 				return Resources.CSV_Delimiter_Other;
 			default:
 				// Unlike ToSeparator, every defined value, Other included, has a display name.
-				throw new NotSupportedException(string.Format(ObfuscatedStrings.Get(23411), value));
+				throw new NotSupportedException(string.Format(StringTable.Get(23411), value));
 			}
 		}
 	}

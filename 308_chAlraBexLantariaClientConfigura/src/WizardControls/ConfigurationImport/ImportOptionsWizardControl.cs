@@ -1,3 +1,4 @@
+using Delimiter = ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport.ConfigurationImportCsvSeparator;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using ch.AlraBex.Lantaria.Forms.Wizard;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     public partial class ImportOptionsWizardControl : WizardUserControl
     {
         #region Private Fields
