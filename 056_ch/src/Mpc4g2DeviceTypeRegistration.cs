@@ -11,7 +11,7 @@ internal static class Mpc4g2DeviceTypeRegistration
         new DeviceTypeInformation(
             global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.Identifier,
             global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.DeviceId,
-            Resources.Mpc4g2Node_Provider_Type,
+            global::ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties.Resources.Mpc4g2Node_Provider_Type,
             global::ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider.PackageId,
             () => new global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider());
 
@@ -19,7 +19,7 @@ internal static class Mpc4g2DeviceTypeRegistration
         new DeviceTypeInformation(
             global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.Identifier,
             global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider.DeviceId,
-            Resources.Mpc4g2SilNode_Provider_Type,
+            global::ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties.Resources.Mpc4g2SilNode_Provider_Type,
             global::ch.AlraBex.Lantaria.Standard.Vm600.GlobalProvider.PackageId,
             () => new global::ch.AlraBex.Lantaria.Mpc4g2.Discovery.Mpc4g2SilNetworkNodeProvider());
 

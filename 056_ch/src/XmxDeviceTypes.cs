@@ -21,12 +21,10 @@ internal class XmxDeviceTypes {
     /// order Xmc, Xmv, Xmvs.
     /// </summary>
     public static void RegisterDeviceTypes() {
-        DeviceRegistry.Register(XmcType);
         DeviceRegistry.Register(XmvType);
         DeviceRegistry.Register(XmvsType);
         // Also offers each type as a compatible type, beside its plain registration above.
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmcType);
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmvType);
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmvsType);
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvType);
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvsType);
     }
 }

@@ -110,6 +110,7 @@ namespace ch.AlraBex.Lantaria.Xnp
         XNP_E_DEVICE_BUSY = 0x00000021,
         XNP_E_SIGN_FAILED = 0x00000022,
         Mpc4gMainServiceNoPrivilege = 0x00000023,
-        NackReceived = 0x00000024
+        NackReceived = 0x00000024,
+        DeviceCmNoRespond = 0x00000025
     }
 }

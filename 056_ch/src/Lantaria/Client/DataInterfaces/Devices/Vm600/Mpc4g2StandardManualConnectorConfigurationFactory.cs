@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Standard.Connectors;
 using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
 using System.Xml;
 

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 
         #region public override string Name
 
-        public sealed override string Name => Resources.Vm600Device_Name;
+        public sealed override string Name => Properties.Resources.Vm600Device_Name;
 
         #endregion public override string Name        
 
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                     }
                 default:
                     // Any connector type other than manual or discovered is rejected here.
-                    throw new NotSupportedException(Resources.UnsupportedConfigurationNodeType);
+                    throw new NotSupportedException(Properties.Resources.UnsupportedConfigurationNodeType);
             }
         }
 
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                     break;
                 }
                 default:
-                    throw new NotSupportedException(Resources.UnsupportedConfigurationNodeType);
+                    throw new NotSupportedException(Properties.Resources.UnsupportedConfigurationNodeType);
             }
 
 

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
+using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Xnp;
 using JetBrains.Annotations;
 
@@ -262,12 +263,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 						}
 						else
 						{
-							throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandledWithNullConfigurationDateTime);
+							throw new NotSupportedException(Properties.Resources.ConflictNotHandledWithNullConfigurationDateTime);
 						}
 					}
 					else
 					{
-						throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandled);
+						throw new NotSupportedException(Properties.Resources.ConflictNotHandled);
 					}
 				}
 				else if (metadataList.Count == 1)
@@ -278,7 +279,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 				else
 				{
 					// Cannot be reached through grouping, since every group has at least one card.
-					throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandledNoConfiguration);
+					throw new NotSupportedException(Properties.Resources.ConflictNotHandledNoConfiguration);
 				}
 			}
 		}
@@ -298,15 +299,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 				d.UpdateIsFirmwareDeviceCompatible(results, cancellationToken);
 				// Without the watchdog, firmware is accepted only for a protection-only read;
 				// other cards are skipped and never reach ReadConfigurations.
-				if (d.FirmwareCompatibilityStatus == CompatibilityResult.CompatibleFirmwareWithWatchdog ||
-					getProtectionConfigurationOnly && d.FirmwareCompatibilityStatus == CompatibilityResult.CompatibleFirmwareWithoutWatchdog)
+				if (d.FirmwareCompatibilityStatus == CompatibilityResult.Compatible ||
+					getProtectionConfigurationOnly && d.FirmwareCompatibilityStatus == CompatibilityResult.OnlyProtectionCompatible)
 				{
 					SetReadingOperationStatusByDataInterfaceDriver(d, OperationStatus.InProgress);
 					var deviceStatus = d.GetDeviceStatus(cancellationToken);
 
 					// A card whose protection configuration is not initialised has nothing to read
 					// and is skipped without a result entry.
-					if (deviceStatus.ProtectionConfigurationStatus != StatusInfoGetter.Mpc4g2ConfigurationStatus.NotInitialised)
+					if (deviceStatus.ProtectionConfigurationStatus != Mpc4g2ConfigurationStatus.NotInitialised)
 					{
 						try
 						{
@@ -321,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 						{
 							results.Add(new ResultInfo(string.Format(Lantaria.Localization.Packages.Vm600.Base.ModuleCommunicationError, d.DeviceName),
 													   Result.Error));
-							_logger.Warning(ex, Standard.Vm600.Localization.Packages.Vm600.DataHandler.FailedToReadModuleDataRawInformation, d.DeviceName);
+							_logger.Warning(ex, Properties.Resources.FailedToReadModuleDataRawInformation, d.DeviceName);
 						}
 					}
 				}
@@ -348,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		}
 
 		public override IEnumerable<ICommandDefinition> ManagedCommands => Vm600DeviceSubDataInterfaceFactory.GetManagedCommands();
-		public override string Name => Standard.Vm600.Localization.Packages.Vm600.Base.DataSourceName;
+		public override string Name => Properties.Resources.DataSourceName;
 
 		public override PackageIdentifier PackageIdentifier => GlobalProvider.PackageId;
 

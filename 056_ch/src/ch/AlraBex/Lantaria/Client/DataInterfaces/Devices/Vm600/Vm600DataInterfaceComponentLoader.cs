@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Vm600.Cpu;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Sil.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Standard.Connectors;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors;
 
 using ProtoBuf.Meta;
@@ -35,7 +36,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         SerializationDefinitions.RegisterDefinitions();
         // Device types of a family are registered before the factories that refer to them by
         // network-node identifier.
-        Mpc4g2DeviceTypes.RegisterDeviceTypes();
+        Mpc4g2DeviceTypeRegistration.RegisterDeviceTypes();
         // The same sub-interface factory factory instance serves every family; only the
         // network-node identifier differs per registration.
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.Identifier);
@@ -51,7 +52,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilManualConnectorConfigurationFactory.Instance);
         DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilDiscoveredConnectorConfigurationFactory.Instance);
         ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilManualConnectorConfigurationFactory.Instance);
-        CpuDeviceTypes.RegisterDeviceTypes();
+        Cpu.CpuDeviceTypeRegistration.RegisterDeviceTypes();
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Cpu.Discovery.CpuNetworkNodeProvider.Identifier);
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(CpuDiscoveredConnectorConfigurationFactory.Instance);
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(CpuManualConnectorConfigurationFactory.Instance);
@@ -60,7 +61,6 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         XmxDeviceTypes.RegisterDeviceTypes();
         // The Xmx family covers three node kinds (Xmc, Xmv, Xmvs), each needing its own identifier
         // registration and its own discovered and manual connector factories below.
-        DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmcDeviceNetworkNodeProvider.Identifier);
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvDeviceNetworkNodeProvider.Identifier);
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvsDeviceNetworkNodeProvider.Identifier);
         // Only the Xmx family registers a device-type information provider here.
@@ -113,7 +113,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         // this file, so it still sits under the Mpc4g2 base.
         RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Mpc4g2StandardManualDataInterfaceConnectorConfiguration));
         RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Mpc4g2.Mpc4g2Sil.Connectors.Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration));
-        RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Mpc4g2SilManualDataInterfaceConnectorConfiguration));
+        RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Mpc4g2.Mpc4g2SilDataInterfaceConnectorConfiguration));
 
         RuntimeTypeModel.Default[typeof(Vm600.Vm600DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Xmx.Connectors.XmxDataInterfaceConnectorConfiguration));
         RuntimeTypeModel.Default[typeof(Vm600.Xmx.Connectors.XmxDataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Xmx.Connectors.XmcDiscoveredDataInterfaceConnectorConfiguration));

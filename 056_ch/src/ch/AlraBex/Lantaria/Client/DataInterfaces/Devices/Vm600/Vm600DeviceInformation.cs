@@ -19,6 +19,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 /// </summary>
 public sealed class Vm600DeviceInformation : IDeviceInformation<Vm600ConnectableCard>
 {
+    private const string DeviceSubType = "DeviceSubType";
+    private const string SchemaVersion = "SchemaVersion";
+
     /// <summary>
     /// Only the two strings inside the split configuration are kept, so a null configuration throws
     /// here.

@@ -36,17 +36,17 @@ public class Vm600DeviceSubDataInterfaceFactory
     {
         return connectorConfiguration switch
         {
-            Mpc4g2StandardDiscoveredDataInterfaceConnectorConfiguration cs => new Mpc4g2StandardDataInterface(cs),
-            Mpc4g2StandardDataInterfaceConnectorConfiguration css => new Mpc4g2StandardDataInterface(css),
-            Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration e => new Mpc4g2SilDataInterface(e),
-            Mpc4g2SilDataInterfaceConnectorConfiguration es => new Mpc4g2SilDataInterface(es),
+            Mpc4g2StandardDiscoveredDataInterfaceConnectorConfiguration cs => new Mpc4g2StandardSubDataInterface(cs),
+            Mpc4g2StandardManualDataInterfaceConnectorConfiguration css => new Mpc4g2StandardSubDataInterface(css),
+            Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration e => new Mpc4g2.Mpc4g2Sil.Mpc4g2SilDeviceSubDataInterface(e),
+            Mpc4g2.Mpc4g2SilDataInterfaceConnectorConfiguration es => new Mpc4g2.Mpc4g2Sil.Mpc4g2SilDeviceSubDataInterface(es),
             XmcDiscoveredDataInterfaceConnectorConfiguration xd => new XmxDataInterface(xd, clientName),
             XmcManualDataInterfaceConnectorConfiguration xdm => new XmxDataInterface(xdm, clientName),
             XmvDiscoveredDataInterfaceConnectorConfiguration xvd => new XmxDataInterface(xvd, clientName),
             XmvManualDataInterfaceConnectorConfiguration xvm => new XmxDataInterface(xvm, clientName),
             XmvsDiscoveredDataInterfaceConnectorConfiguration xsd => new XmxDataInterface(xsd, clientName),
             XmvsManualDataInterfaceConnectorConfiguration xsm => new XmxDataInterface(xsm, clientName),
-            CpuConnectorConfiguration cpu => new CpuDataInterface(cpu),
+            CpuConnectorConfiguration cpu => new CpuDeviceSubDataInterface(cpu),
             _ => throw new ArgumentOutOfRangeException(nameof(clientName), "Invalid connector configuration type")
         };
     }
@@ -57,9 +57,9 @@ public class Vm600DeviceSubDataInterfaceFactory
     /// </summary>
     public static IEnumerable<ICommandDefinition> GetManagedCommands()
     {
-        return Mpc4g2StandardDataInterface.GetManagedCommands()
-            .Concat(Mpc4g2SilDataInterface.GetManagedCommands())
-            .Concat(CpuDataInterface.GetManagedCommands())
+        return Mpc4g2StandardSubDataInterface.GetManagedCommands()
+            .Concat(Mpc4g2.Mpc4g2Sil.Mpc4g2SilDeviceSubDataInterface.GetManagedCommands())
+            .Concat(CpuDeviceSubDataInterface.GetManagedCommands())
             .Concat(XmxDataInterface.GetManagedCommands())
             .Distinct();
     }

@@ -38,7 +38,7 @@ internal class CpuDiscoveredConnectorConfigurationFactory : IConnectorConfigurat
     public bool IsSupported(string connectorType)
     {
         // Case-sensitive ordinal match. A null connectorType throws instead of returning false.
-        return connectorType.Equals(CpuDiscoveredConnectorConfiguration.CpuConnectorType);
+        return connectorType.Equals(CpuDiscoveredConnectorConfiguration.CONNECTOR_TYPE);
     }
 
     public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -39,7 +39,7 @@ internal class CpuManualConnectorConfigurationFactory : IConnectorConfigurationF
     {
         // Case-sensitive ordinal match, and a null connectorType throws. This connector type is
         // what separates manual from discovered configurations.
-        return connectorType.Equals(CpuManualConnectorConfiguration.CpuManualConnectorType);
+        return connectorType.Equals(CpuManualConnectorConfiguration.CONNECTOR_TYPE);
     }
 
     public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Cpu
             // Registered in two places: the device registry, and the compatibility registry used
             // for compatibility queries.
             DeviceRegistry.Register(CpuType);
-            DeviceCompatibilityRegistry.Instance.RegisterCompatibleDeviceTypeInformation(CpuType);
+            CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(CpuType);
         }
 
         #endregion

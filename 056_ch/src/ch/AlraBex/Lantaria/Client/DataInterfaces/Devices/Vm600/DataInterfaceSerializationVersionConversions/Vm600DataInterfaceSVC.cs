@@ -23,7 +23,7 @@ public static class Vm600DataInterfaceSVC
         PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid("9c050a18-9700-44b3-bd60-29124de2c9b9"));
 
         var resourceManager = new ResourceManager(typeof(Vm600DataInterfaceSVC));
-        LantariaResourceHelper.RegisterResourceProvider(Vm600SvcResourceStrings.vm600_dataInterfaceSVC_ResourceProviderName, resourceManager);
+        LantariaResourceHelper.RegisterResourceProvider(Properties.Resources.vm600_dataInterfaceSVC_ResourceProviderName, resourceManager);
 
     }
     public static IEnumerable<IPackageUpgrade> GetPackagesUpgrades()

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2
             {
                 // The resource is a format string whose {0} slot takes the host or address, so a
                 // null value gives an empty slot rather than an exception.
-                return string.Format(Resources.Mpc4g2DeviceConnector_Name,
+                return string.Format(Properties.Resources.Mpc4g2DeviceConnector_Name,
                                      HostNameOrIpAddress);
             }
         }

@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Xnp;
+using Vm600DriverResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Driver;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Sil
 {
@@ -171,21 +172,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             {
                 // This wrapper drops the inner exception and keeps only its message, unlike the
                 // other branches.
-                throw new CommandExecutionException(string.Format(Driver.PairingFailed, exc.Message));
+                throw new CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, exc.Message));
             }
             catch (XnpException exc)
             {
-                throw new CommandExecutionException(exc, string.Format(Driver.AlarmBypass_XnpError, exc.Message));
+                throw new CommandExecutionException(exc, string.Format(Vm600DriverResources.AlarmBypass_XnpError, exc.Message));
             }
             catch (System.Net.Sockets.SocketException exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.ConnectionFailed);
+                throw new CommandExecutionException(exc, Vm600DriverResources.ConnectionFailed);
             }
             catch (Exception exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.AlarmBypass_UnknownError);
+                throw new CommandExecutionException(exc, Vm600DriverResources.AlarmBypass_UnknownError);
             }
         }
 
@@ -199,21 +200,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             }
             catch (InvalidOperationException exc)
             {
-                throw new CommandExecutionException(string.Format(Driver.PairingFailed, exc.Message));
+                throw new CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, exc.Message));
             }
             catch (XnpException exc)
             {
-                throw new CommandExecutionException(exc, string.Format(Driver.TripMulitply_XnpError, exc.Message));
+                throw new CommandExecutionException(exc, string.Format(Vm600DriverResources.TripMulitply_XnpError, exc.Message));
             }
             catch (System.Net.Sockets.SocketException exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.ConnectionFailed);
+                throw new CommandExecutionException(exc, Vm600DriverResources.ConnectionFailed);
             }
             catch (Exception exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.TripMulitply_UnknownError);
+                throw new CommandExecutionException(exc, Vm600DriverResources.TripMulitply_UnknownError);
             }
         }
 
@@ -227,21 +228,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             }
             catch (InvalidOperationException exc)
             {
-                throw new CommandExecutionException(string.Format(Driver.PairingFailed, exc.Message));
+                throw new CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, exc.Message));
             }
             catch (XnpException exc)
             {
-                throw new CommandExecutionException(exc, string.Format(Driver.AlarmReset_XnpError, exc.Message));
+                throw new CommandExecutionException(exc, string.Format(Vm600DriverResources.AlarmReset_XnpError, exc.Message));
             }
             catch (System.Net.Sockets.SocketException exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.ConnectionFailed);
+                throw new CommandExecutionException(exc, Vm600DriverResources.ConnectionFailed);
             }
             catch (Exception exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.AlarmReset_UnknownError);
+                throw new CommandExecutionException(exc, Vm600DriverResources.AlarmReset_UnknownError);
             }
         }
 
@@ -255,21 +256,21 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             }
             catch (InvalidOperationException exc)
             {
-                throw new CommandExecutionException(string.Format(Driver.PairingFailed, exc.Message));
+                throw new CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, exc.Message));
             }
             catch (XnpException exc)
             {
-                throw new CommandExecutionException(exc, string.Format(Driver.LockCard_XnpError, exc.Message));
+                throw new CommandExecutionException(exc, string.Format(Vm600DriverResources.LockCard_XnpError, exc.Message));
             }
             catch (System.Net.Sockets.SocketException exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.ConnectionFailed);
+                throw new CommandExecutionException(exc, Vm600DriverResources.ConnectionFailed);
             }
             catch (Exception exc)
             {
                 _logger.Error(exc, null);
-                throw new CommandExecutionException(exc, Driver.LockCard_UnknownError);
+                throw new CommandExecutionException(exc, Vm600DriverResources.LockCard_UnknownError);
             }
         }
 

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
         {
             if (reader.LocalName != CONNECTOR_TYPE)
             {
-                throw new ArgumentException(Exception_InvalidTag, CONNECTOR_TYPE);
+                throw new ArgumentException(Properties.Resources.Exception_InvalidTag, CONNECTOR_TYPE);
             }
 
             this.ReadAttributes(reader);

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
       {
          // This is an exact, case-sensitive comparison. A null connectorType throws instead of
          // returning false.
-         return connectorType.Equals(XmcDataInterfaceConnectorConfiguration.DiscoveredDataInterfaceConnectorType);
+         return connectorType.Equals(XmcDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
       }
 
       public bool IsSupported(

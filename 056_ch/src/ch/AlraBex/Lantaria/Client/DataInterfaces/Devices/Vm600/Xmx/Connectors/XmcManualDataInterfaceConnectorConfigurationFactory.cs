@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
       {
          // Only the manual connector type matches, and the discovered type of this interface
          // returns false. A null argument throws.
-         return connectorType.Equals(XmcDataInterfaceConnectorConfiguration.ManualDataInterfaceConnectorType);
+         return connectorType.Equals(XmcManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
       }
 
       public bool IsSupported(

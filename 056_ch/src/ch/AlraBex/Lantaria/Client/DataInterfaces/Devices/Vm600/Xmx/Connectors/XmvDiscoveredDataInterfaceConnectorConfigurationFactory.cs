@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
       {
          // This is an exact ordinal match on the discovered Xmv connector type. A null value
          // throws.
-         return connectorType.Equals(XmvDataInterfaceConnectorConfiguration.DiscoveredDataInterfaceConnectorType);
+         return connectorType.Equals(XmvDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
       }
 
       public bool IsSupported(

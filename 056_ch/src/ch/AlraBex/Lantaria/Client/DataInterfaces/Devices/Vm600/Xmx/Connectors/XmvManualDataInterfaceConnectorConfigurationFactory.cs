@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
         {
             // Matches only the manual Xmv connector type, with case significant. A null argument
             // throws.
-            return connectorType.Equals(XmvDataInterfaceConnectorConfiguration.ManualDataInterfaceConnectorType);
+            return connectorType.Equals(XmvManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
         }
 
         public bool IsSupported(

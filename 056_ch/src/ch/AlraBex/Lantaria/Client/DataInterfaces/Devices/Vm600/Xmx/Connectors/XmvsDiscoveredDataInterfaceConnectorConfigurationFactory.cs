@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
       {
          // A connector type that differs only in letter case is not supported. A null value
          // throws.
-         return connectorType.Equals(XmvsDataInterfaceConnectorConfiguration.DiscoveredDataInterfaceConnectorType);
+         return connectorType.Equals(XmvsDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
       }
 
       public bool IsSupported(DevicesInfo.DeviceTypeInformation deviceTypeInformation)

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
          string connectorType)
       {
          // The discovered Xmvs connector type returns false here. A null argument throws.
-         return connectorType.Equals(XmvsDataInterfaceConnectorConfiguration.ManualDataInterfaceConnectorType);
+         return connectorType.Equals(XmvsManualDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
       }
 
       public bool IsSupported(

@@ -32,7 +32,7 @@ internal class Mpc4g2SilDiscoveredConnectorConfigurationFactory : IConnectorConf
     /// </summary>
     public bool IsSupported(string connectorType)
     {
-        return connectorType.Equals(Constants.SilMpc4G2NetworkNodeConnectorTypeIdentifier);
+        return connectorType.Equals(Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
     }
 
     public bool IsSupported(DeviceTypeInformation deviceTypeInformation)

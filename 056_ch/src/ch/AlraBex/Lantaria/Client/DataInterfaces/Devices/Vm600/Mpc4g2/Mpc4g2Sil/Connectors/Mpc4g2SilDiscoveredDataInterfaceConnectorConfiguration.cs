@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
         public static readonly PersistedElementDefinition<Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration> PersistanceDefinition;
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
-        public override string Name => String.Format(Resources.Mpc4g2DeviceConnector_Name, SerialNumber);
+        public override string Name => String.Format(Properties.Resources.Mpc4g2DeviceConnector_Name, SerialNumber);
 
         [ProtoIgnore]
         public INetworkNodeIdentifier NetworkNodeIdentifier { get; private set; }
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
 
         public override void WriteXml(XmlWriter writer)
         {
-            writer.WriteStartElement(CONNECTOR_TYPE, Mpc4g2SilDiscoveredDataInterfaceConnectorConfigurationFactory.XmlNamespace);
+            writer.WriteStartElement(CONNECTOR_TYPE, BasicTags.Mpc4g2.NameSpaceMpc4g2);
             writer.WriteAttributeString(XML_ATTRIBUTE_SERIAL_NUMBER, SerialNumber);
             writer.WriteEndElement();
         }

@@ -32,7 +32,7 @@ internal class Mpc4g2SilManualConnectorConfigurationFactory : IConnectorConfigur
     /// </summary>
     public bool IsSupported(string connectorType)
     {
-        return connectorType.Equals(Constants.SilMetaNetworkNodeConnectorTypeIdentifier);
+        return connectorType.Equals(Mpc4g2SilDataInterfaceConnectorConfiguration.CONNECTOR_TYPE);
     }
 
     public bool IsSupported(DeviceTypeInformation deviceTypeInformation)
