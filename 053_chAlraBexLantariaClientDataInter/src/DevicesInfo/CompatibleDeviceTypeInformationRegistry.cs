@@ -23,6 +23,5 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
                 }
             }
         }
-
     }
 }
