@@ -34,6 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
 			ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors.XmcvManualDataInterfaceConnectorDescriptorFactory.Instance);
 			ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Connectors.XmcvsManualDataInterfaceConnectorDescriptorFactory.Instance);
 			ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.XmcDeviceTypeRegistration.RegisterDeviceTypes();
+			ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo.DeviceTypeInformationProviderProvider.RegisterDeviceTypeInformationProvider(ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.XmcDeviceTypeInformationProvider.Instance);
 			ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.XmcDefinitionsRegister.RegisterDefinitions();
 			// Runs last, so the protobuf subtypes are added only after every factory and type is
 			// registered.
