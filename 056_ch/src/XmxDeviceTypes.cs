@@ -21,9 +21,11 @@ internal class XmxDeviceTypes {
     /// order Xmc, Xmv, Xmvs.
     /// </summary>
     public static void RegisterDeviceTypes() {
+        DeviceRegistry.Register(XmcType);
         DeviceRegistry.Register(XmvType);
         DeviceRegistry.Register(XmvsType);
         // Also offers each type as a compatible type, beside its plain registration above.
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmcType);
         CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvType);
         CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvsType);
     }

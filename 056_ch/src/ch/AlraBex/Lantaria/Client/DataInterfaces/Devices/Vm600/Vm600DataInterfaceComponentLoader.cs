@@ -61,6 +61,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         XmxDeviceTypes.RegisterDeviceTypes();
         // The Xmx family covers three node kinds (Xmc, Xmv, Xmvs), each needing its own identifier
         // registration and its own discovered and manual connector factories below.
+        DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmcDeviceNetworkNodeProvider.Identifier);
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvDeviceNetworkNodeProvider.Identifier);
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvsDeviceNetworkNodeProvider.Identifier);
         // Only the Xmx family registers a device-type information provider here.
