@@ -32,6 +32,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
     {
         // Entities that are not XmxDataEntity are dropped here. An empty input yields no groups
         // and returns whatever _dataItems already holds.
+        lock (_dataItems) { _dataItems.Clear(); }
         foreach (IGrouping<Xmc16DataClassId, XmxDataEntity> groupByDataClassId in availableEntities.OfType<XmxDataEntity>().GroupBy(e => e.GetPrincipalModeDataClassId()))
         {
             // An XnpException only abandons the current data class, and the loop goes on with the
