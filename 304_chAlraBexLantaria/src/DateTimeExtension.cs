@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria;
 /// Helpers for aligning, rounding and formatting DateTime values; results are built from ticks, so
 /// the kind is kept only where a method passes it on.
 /// </summary>
-public static class DateTimeExtension
+public static partial class DateTimeExtension
 {
     #region Constants
 

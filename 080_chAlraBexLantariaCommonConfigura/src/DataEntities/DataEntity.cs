@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
 
     using JetBrains.Annotations;
 
-    public abstract class DataEntity : ConfigurationNode, IDataEntity
+    public abstract partial class DataEntity : ConfigurationNode, IDataEntity
     {
         /// <summary>
         /// Never null, so callers may enumerate SourceEntities without a null check; it is always

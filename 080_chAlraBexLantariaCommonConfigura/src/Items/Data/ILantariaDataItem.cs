@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
    /// <summary>
    /// Measured data item with speed, severity levels and quality.
    /// </summary>
-   public interface ILantariaDataItem: ILantariaItem
+   public partial interface ILantariaDataItem: ILantariaItem
    {
       /// <summary>
       /// Replaces the base EntityIdentifier with the data-specific type and makes it settable.

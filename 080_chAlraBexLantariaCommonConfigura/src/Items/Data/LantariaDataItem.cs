@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
     /// A common base class for all the Lantaria data items.
     /// </summary>
     [ProtoContract]
-    public abstract class LantariaDataItem : ILantariaDataItem
+    public abstract partial class LantariaDataItem : ILantariaDataItem
     {
         /// <summary>
         /// The identifier is the key for this item's data; the configuration setter overwrites it

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 ///    Warns once per device when a driver initialized as master
 ///    does not receive any data request within the configured delay.
 /// </summary>
-public class DataAcquisitionChecker: IDisposable
+public partial class DataAcquisitionChecker: IDisposable
 {
 	///////////////////////////////////////////////////////////////////////////////
 	//	CLASS

@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxDataEntity : DataEntity, IXmxDataEntity
+	public abstract partial class XmxDataEntity : DataEntity, IXmxDataEntity
 	{
 		public static readonly PersistedElementDefinition<XmxDataEntity> PersistanceDefinition = new PersistedElementDefinition<XmxDataEntity>(nameof(XmxDataEntity), new IPropertyDefinition<XmxDataEntity>[0], DataEntity.PersistanceDefinition);
 

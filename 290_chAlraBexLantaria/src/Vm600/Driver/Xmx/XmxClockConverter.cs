@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx;
 
-public class XmxClockConverter : XnpDeviceClockConverter
+public partial class XmxClockConverter : XnpDeviceClockConverter
 {
 	private IStatusReader _statusReader;
 

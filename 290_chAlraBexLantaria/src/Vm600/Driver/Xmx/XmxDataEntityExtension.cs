@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx;
 
-internal static class XmxDataEntityExtension
+internal static partial class XmxDataEntityExtension
 {
 	public static Xmc16DataClassId GetPrincipalModeDataClassId(this XmxDataEntity dataEntity)
 	{

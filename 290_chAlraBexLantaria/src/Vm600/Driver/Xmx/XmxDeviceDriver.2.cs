@@ -155,6 +155,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
         lock (_acquiringDataMonitor)
         {
             CloseSocket(ref _auxiliarySocket, "auxiliary");
+            UnregisterDataConnection();
             CloseSocket(ref _mainSocket, "main");
             lock (_ipEndPointInfosLock)
             {
@@ -249,7 +250,7 @@ public sealed partial class XmxDeviceDriver : DeviceDriver, IWaveformProvider
                 dataRate = _xmxDevice.StandardUpdateRate;
             }
 
-            dataItems = ReadData(from, to1, dataEntities);
+            dataItems = GetDataItems(dataEntities.OfType<XmxDataEntity>(), from, to1, dataRate);
 
             return true;
         }

@@ -86,6 +86,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 					// Since the absolute time can be updated during the initialization and the start of the readers,
 					// the "initializationStartAbsoluteTime" absolute time is taken to supply all the readers.
 					allUsedDataReaders.ForEach(reader => reader.ProcessInitialization(_mainSocket, dataTimestampSetter));
+					RegisterDataConnection();
 
 					// Direct-mode waveform parsing shares the same timestamp setter as the
 					// readers, so both stamp data through one clock converter.
@@ -405,6 +406,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
 						// The sockets are closed before disconnection handling, and on every path
 						// out of an iteration, including break and continue.
 						CloseSocket(ref _auxiliarySocket, "Auxiliary");
+						UnregisterDataConnection();
 						CloseSocket(ref _mainSocket, "Main");
 		 
 						try

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
     /// <summary>
     /// Lists the timestamps that have data for one channel.
     /// </summary>
-    public class DataAvailability
+    public partial class DataAvailability
     {
         public byte ChannelId { get; }
         public IEnumerable<DateTime> Timestamps { get; }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
     /// <summary>
     /// Base class for data readers: it uses a list of <see cref="IEntityController"/> to fetch the data that are known by these controllers.
     /// </summary>
-    public abstract class DataReader : Reader<IDataEntityController>, IDataReader, IXnpReader<IDataEntityController>, IDisposable
+    public abstract partial class DataReader : Reader<IDataEntityController>, IDataReader, IXnpReader<IDataEntityController>, IDisposable
     {
         #region Readonly & Static Fields
 

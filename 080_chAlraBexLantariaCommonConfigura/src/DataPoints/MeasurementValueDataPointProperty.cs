@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.DataPoints
+{
+    public enum MeasurementValueDataPointProperty
+    {
+        Value,
+        Unit
+    }
+}

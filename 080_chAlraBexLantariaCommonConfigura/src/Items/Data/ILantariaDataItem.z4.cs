@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
+{
+   public partial interface ILantariaDataItem
+   {
+      DateTime CreationTimestamp { get; set; }
+   }
+}

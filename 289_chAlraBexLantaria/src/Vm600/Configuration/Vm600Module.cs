@@ -1,0 +1,12 @@
+namespace ch.AlraBex.Lantaria.Vm600.Configuration
+{
+	public struct Vm600Module
+	{
+		public Vm600Module(int slotNumber)
+		{
+			SlotNumber = slotNumber;
+		}
+
+		public int SlotNumber { get; }
+	}
+}
