@@ -15,9 +15,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 						return (fullSpectrum.XSpectrum as XmxDataEntity)?.ChannelId ?? 0;
 					case XmxOrbitDataEntity orbit:
 						return orbit.XWaveform?.ChannelId ?? 0;
-					case XmxSpectrumDataEntity spectrum:
+					case XmxSpectrumDataEntity spectrum when ProcessingBlock is XmxDynamicProcessingBlock { IsActive: true }:
 						return spectrum.GetReferenceOnDevice().ExtractChannelId();
-					case XmxWaveformDataEntity waveform:
+					case XmxWaveformDataEntity waveform when ProcessingBlock is XmxDynamicProcessingBlock { IsActive: true }:
 						return waveform.GetReferenceOnDevice().ExtractChannelId();
 					default:
 						return ProcessingBlock is XmxDynamicProcessingBlock { IsActive: true } processingBlock ? XmxDeviceReference.GetReferenceOnDevice(processingBlock).ExtractChannelId() : (ushort)0;
