@@ -25,8 +25,8 @@ internal class XmxDeviceTypes {
         DeviceRegistry.Register(XmvType);
         DeviceRegistry.Register(XmvsType);
         // Also offers each type as a compatible type, beside its plain registration above.
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmcType);
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmvType);
-        CompatibleDeviceTypeInformationProvider.Instance.RegisterCompatibleDeviceTypeInformation(XmvsType);
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmcType);
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvType);
+        CompatibleDeviceTypeInformationRegistry.Instance.RegisterCompatibleDeviceTypeInformation(XmvsType);
     }
 }

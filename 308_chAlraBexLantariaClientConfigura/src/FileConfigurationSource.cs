@@ -5,13 +5,13 @@ using System.Reflection;
 
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
-using ch.AlraBex.Lantaria.Common.AccessRights;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
     /// <summary>
     /// Configuration source backed by a single local file; only the active/current configuration
     /// can be opened, and activation, history, reverting and analysis parameters are not supported.

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			{
 				DefaultAuthorizedRoles = new LantariaRole[]
 				{
-					LantariaRole.LANTARIA_CONFIGURATOR
+					LantariaRole.Configurator
 				}
 			};
 		}
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			m_alarm = alarm;
 			m_controlsManager.BindAllControls(ConfiguratorGraphFactory.GetNode<IAlarm, IConfiguratorGraphNode>(alarm, (IAlarm a) =>
 			                                                                                          {
-				return new ConfiguratorAlarmNode(a);
+				return new AlarmConfiguratorGraphNode(a);
 			}));
 		}
 		
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			// this call.
 			m_controlsManager.UnbindAllControls(ConfiguratorGraphFactory.GetNode<IAlarm, IConfiguratorGraphNode>(m_alarm, (IAlarm a) =>
 			                                                                                          {
-				return new ConfiguratorAlarmNode(a);
+				return new AlarmConfiguratorGraphNode(a);
 			}));
 		}
 		

@@ -2,6 +2,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Common.UI_ConfiguratorWizard.DataImportWizard
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;
 	internal static class ImportWizardHelper
 	{
 		/// <summary>
@@ -36,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.UI_ConfiguratorWizard.D
 			}
 			// Joins the optional text before, both counts, the localized word for "and", and the
 			// optional text after in one format call.
-			return string.Format(ObfuscatedStrings.Get(26254), suffix, text, Resources.Word_and, text2, postfix);
+			return string.Format(StringTable.Get(26254), suffix, text, Resources.Word_and, text2, postfix);
 		}
 	}
 }

@@ -2,19 +2,15 @@ using System;
 using System.Threading;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.DeviceSpecific;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Tasks.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Commands;
 using ch.AlraBex.Lantaria.Common.Driver.ConnectionConfiguration;
 using ch.AlraBex.Lantaria.Standard.Vm600;
-using ch.AlraBex.Lantaria.Storage.Relational.Queries;
 using ch.AlraBex.Lantaria.Vm600.Cpu;
 using ch.AlraBex.Lantaria.Vm600.Driver.Cpu;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Configuration.Utils.Logging;
 using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
@@ -27,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 
         #region public override string Name
 
-        public sealed override string Name => Resources.Vm600Device_Name;
+        public sealed override string Name => Properties.Resources.Vm600Device_Name;
 
         #endregion public override string Name        
 
@@ -76,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                     }
                 default:
                     // Any connector type other than manual or discovered is rejected here.
-                    throw new NotSupportedException(Resources.UnsupportedConfigurationNodeType);
+                    throw new NotSupportedException(Properties.Resources.UnsupportedConfigurationNodeType);
             }
         }
 
@@ -131,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                     break;
                 }
                 default:
-                    throw new NotSupportedException(Resources.UnsupportedConfigurationNodeType);
+                    throw new NotSupportedException(Properties.Resources.UnsupportedConfigurationNodeType);
             }
 
 

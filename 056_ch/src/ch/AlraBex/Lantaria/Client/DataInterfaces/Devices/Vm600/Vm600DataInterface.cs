@@ -6,7 +6,7 @@ using System.Threading;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Standard;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Standard.Vm600;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2;
+using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Xnp;
 using JetBrains.Annotations;
 
@@ -33,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 	{
 		#region Fields
 
-		private static readonly Logger _logger = LoggerProvider.GetLogger(Definitions.ModuleNameDeviceInterface);
+		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Vm600DataInterface));
 		private readonly object _lock = new object();
 		private readonly string _clientName;
 
@@ -42,8 +43,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		#region constructor
 
 		internal Vm600DataInterface(IEnumerable<Vm600DataInterfaceConnectorConfiguration> connectorConfigurations, string clientName)
-			: base(Definitions.ConnectionInterfaceName,
-				   Definitions.ConnectionInterfaceNamespace,
+			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
+				   SerializationDefinitions.NAMESPACE,
 				   connectorConfigurations)
 		{
 			_clientName = clientName;
@@ -54,8 +55,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		/// </summary>
 		/// <param name="reader">The reader used to read the configuration snippet of the VM600 rack.</param>
 		internal Vm600DataInterface(XmlReader reader)
-			: base(Definitions.ConnectionInterfaceName,
-				   Definitions.ConnectionInterfaceNamespace,
+			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
+				   SerializationDefinitions.NAMESPACE,
 				   reader)
 		{
 		}
@@ -262,12 +263,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 						}
 						else
 						{
-							throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandledWithNullConfigurationDateTime);
+							throw new NotSupportedException(Properties.Resources.ConflictNotHandledWithNullConfigurationDateTime);
 						}
 					}
 					else
 					{
-						throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandled);
+						throw new NotSupportedException(Properties.Resources.ConflictNotHandled);
 					}
 				}
 				else if (metadataList.Count == 1)
@@ -278,7 +279,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 				else
 				{
 					// Cannot be reached through grouping, since every group has at least one card.
-					throw new NotSupportedException(Standard.Vm600.Localization.Packages.Vm600.DataHandler.ConflictNotHandledNoConfiguration);
+					throw new NotSupportedException(Properties.Resources.ConflictNotHandledNoConfiguration);
 				}
 			}
 		}
@@ -298,15 +299,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 				d.UpdateIsFirmwareDeviceCompatible(results, cancellationToken);
 				// Without the watchdog, firmware is accepted only for a protection-only read;
 				// other cards are skipped and never reach ReadConfigurations.
-				if (d.FirmwareCompatibilityStatus == CompatibilityResult.CompatibleFirmwareWithWatchdog ||
-					getProtectionConfigurationOnly && d.FirmwareCompatibilityStatus == CompatibilityResult.CompatibleFirmwareWithoutWatchdog)
+				if (d.FirmwareCompatibilityStatus == CompatibilityResult.Compatible ||
+					getProtectionConfigurationOnly && d.FirmwareCompatibilityStatus == CompatibilityResult.OnlyProtectionCompatible)
 				{
 					SetReadingOperationStatusByDataInterfaceDriver(d, OperationStatus.InProgress);
 					var deviceStatus = d.GetDeviceStatus(cancellationToken);
 
 					// A card whose protection configuration is not initialised has nothing to read
 					// and is skipped without a result entry.
-					if (deviceStatus.ProtectionConfigurationStatus != StatusInfoGetter.Mpc4g2ConfigurationStatus.NotInitialised)
+					if (deviceStatus.ProtectionConfigurationStatus != Mpc4g2ConfigurationStatus.NotInitialised)
 					{
 						try
 						{
@@ -321,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 						{
 							results.Add(new ResultInfo(string.Format(Lantaria.Localization.Packages.Vm600.Base.ModuleCommunicationError, d.DeviceName),
 													   Result.Error));
-							_logger.Warning(ex, Standard.Vm600.Localization.Packages.Vm600.DataHandler.FailedToReadModuleDataRawInformation, d.DeviceName);
+							_logger.Warning(ex, Properties.Resources.FailedToReadModuleDataRawInformation, d.DeviceName);
 						}
 					}
 				}
@@ -348,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		}
 
 		public override IEnumerable<ICommandDefinition> ManagedCommands => Vm600DeviceSubDataInterfaceFactory.GetManagedCommands();
-		public override string Name => Standard.Vm600.Localization.Packages.Vm600.Base.DataSourceName;
+		public override string Name => Properties.Resources.DataSourceName;
 
 		public override PackageIdentifier PackageIdentifier => GlobalProvider.PackageId;
 
@@ -356,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		/// Built anew on each access from the current drivers' connector configurations.
 		/// </summary>
 		public override IDeviceSubDataInterfaceIdentifier SubDataInterfaceIdentifier =>
-			new DeviceSubDataInterfaceIdentifier(Definitions.ConnectionInterfaceName,
+			new DeviceSubDataInterfaceIdentifier(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
 												 ManagedDataInterfaceDrivers.Select(c => c.ConnectorConfiguration));
 	}
 }

@@ -1,5 +1,9 @@
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Vm600.Cpu;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Sil.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2Standard.Connectors;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors;
 
 using ProtoBuf.Meta;
 
@@ -29,10 +33,10 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
     /// </summary>
     public void Initialize()
     {
-        LANTARIAVm600Definitions.RegisterDefinitions();
+        SerializationDefinitions.RegisterDefinitions();
         // Device types of a family are registered before the factories that refer to them by
         // network-node identifier.
-        Mpc4g2DeviceTypes.RegisterDeviceTypes();
+        Mpc4g2DeviceTypeRegistration.RegisterDeviceTypes();
         // The same sub-interface factory factory instance serves every family; only the
         // network-node identifier differs per registration.
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Mpc4g2.Discovery.Mpc4g2StandardNetworkNodeProvider.Identifier);
@@ -48,7 +52,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilManualConnectorConfigurationFactory.Instance);
         DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilDiscoveredConnectorConfigurationFactory.Instance);
         ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Mpc4g2SilManualConnectorConfigurationFactory.Instance);
-        CpuDeviceTypes.RegisterDeviceTypes();
+        Cpu.CpuDeviceTypeRegistration.RegisterDeviceTypes();
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Cpu.Discovery.CpuNetworkNodeProvider.Identifier);
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(CpuDiscoveredConnectorConfigurationFactory.Instance);
         ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(CpuManualConnectorConfigurationFactory.Instance);
@@ -62,18 +66,18 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         DevicesSubDataInterfaceFactoryFactoryProvider.Register(Vm600DevicesSubDataInterfaceFactoryFactory.Instance, Lantaria.Vm600.Xmx.Discovery.XmvsDeviceNetworkNodeProvider.Identifier);
         // Only the Xmx family registers a device-type information provider here.
         DeviceTypeInformationProviderProvider.RegisterDeviceTypeInformationProvider(Vm600.Xmx.XmxDeviceTypeInformationProvider.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredConnectorConfigurationFactory.Instance);
-        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualConnectorConfigurationFactory.Instance);
-        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredConnectorConfigurationFactory.Instance);
-        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmcManualDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvManualDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualDataInterfaceConnectorConfigurationFactory.Instance);
+        DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsDiscoveredDataInterfaceConnectorConfigurationFactory.Instance);
+        ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(XmvsManualDataInterfaceConnectorConfigurationFactory.Instance);
 
         // Register proto.
         RegisterProto();
@@ -110,7 +114,7 @@ internal class Vm600DataInterfaceComponentLoader : IDataInterfaceComponentLoader
         // this file, so it still sits under the Mpc4g2 base.
         RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Mpc4g2StandardManualDataInterfaceConnectorConfiguration));
         RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Mpc4g2.Mpc4g2Sil.Connectors.Mpc4g2SilDiscoveredDataInterfaceConnectorConfiguration));
-        RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Mpc4g2SilManualDataInterfaceConnectorConfiguration));
+        RuntimeTypeModel.Default[typeof(Vm600.Mpc4g2.Mpc4g2DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Mpc4g2.Mpc4g2SilDataInterfaceConnectorConfiguration));
 
         RuntimeTypeModel.Default[typeof(Vm600.Vm600DataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Xmx.Connectors.XmxDataInterfaceConnectorConfiguration));
         RuntimeTypeModel.Default[typeof(Vm600.Xmx.Connectors.XmxDataInterfaceConnectorConfiguration)].AddSubType(id++, typeof(Vm600.Xmx.Connectors.XmcDiscoveredDataInterfaceConnectorConfiguration));

@@ -4,15 +4,12 @@ using System.IO;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Tags;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 
 using System.Xml.Linq;
-using static ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.SubDataInterfaceKeys;
-using static ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.SubDataInterfaceValues;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 
@@ -22,6 +19,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600;
 /// </summary>
 public sealed class Vm600DeviceInformation : IDeviceInformation<Vm600ConnectableCard>
 {
+    private const string DeviceSubType = "DeviceSubType";
+    private const string SchemaVersion = "SchemaVersion";
+
     /// <summary>
     /// Only the two strings inside the split configuration are kept, so a null configuration throws
     /// here.

@@ -1,9 +1,6 @@
-using ch.AlraBex.Lantaria.PackageIdentification;
 using ch.AlraBex.Lantaria.Persistance;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
-using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Conversion;
-using ch.AlraBex.Lantaria.Persistance.Serialization;
 using ch.AlraBex.Lantaria.Resources;
 using System;
 using System.Collections.Generic;
@@ -26,7 +23,7 @@ public static class Vm600DataInterfaceSVC
         PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid("9c050a18-9700-44b3-bd60-29124de2c9b9"));
 
         var resourceManager = new ResourceManager(typeof(Vm600DataInterfaceSVC));
-        LantariaResourceHelper.RegisterResourceProvider(Vm600SvcResourceStrings.vm600_dataInterfaceSVC_ResourceProviderName, resourceManager);
+        LantariaResourceHelper.RegisterResourceProvider(Properties.Resources.vm600_dataInterfaceSVC_ResourceProviderName, resourceManager);
 
     }
     public static IEnumerable<IPackageUpgrade> GetPackagesUpgrades()

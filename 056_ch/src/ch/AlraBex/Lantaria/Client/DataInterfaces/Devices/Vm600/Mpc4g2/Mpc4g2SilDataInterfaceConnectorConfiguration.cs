@@ -6,7 +6,6 @@ using ProtoBuf;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
-using ch.AlraBex.Lantaria.Localization.Packages.Vm600.Common;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Standard.Vm600;
@@ -80,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2
             {
                 // The resource is a format string whose {0} slot takes the host or address, so a
                 // null value gives an empty slot rather than an exception.
-                return string.Format(Resources.Mpc4g2DeviceConnector_Name,
+                return string.Format(Properties.Resources.Mpc4g2DeviceConnector_Name,
                                      HostNameOrIpAddress);
             }
         }
