@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfAnalysisParametersAccess : IHdAnalysisParametersAccess, IDisposable
+	public partial interface IHdfAnalysisParametersAccess : IHdAnalysisParametersAccess, IDisposable
 	{
 	}
 }

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfDataWriter : IHdDataWriter
+	public partial interface IHdfDataWriter : IHdDataWriter
 	{
 	}
 }

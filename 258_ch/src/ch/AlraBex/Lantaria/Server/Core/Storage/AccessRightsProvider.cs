@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.DataRepository.FilesAccess;
 using ch.AlraBex.Lantaria.DataRepository.Hdf;
-using ch.AlraBex.Lantaria.Network;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Resources;

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Storage
 
         public IEventsReader ExecuteReader(EventFilter filter)
         {
-            return new EventsReader(m_dataRepository.EventsAccess.GetReader(filter, useActivePartition: false));
+            return new EventsReader(m_dataRepository.EventsAccess.GetReader(filter, false));
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Storage
         /// </summary>
         public long CalculateEventsCount(EventFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
-            return m_dataRepository.EventsAccess.GetEventsCount(filter, cancellationToken, useActivePartition: false);
+            return m_dataRepository.EventsAccess.GetEventsCount(filter, cancellationToken, false);
         }
 
         /// <summary>

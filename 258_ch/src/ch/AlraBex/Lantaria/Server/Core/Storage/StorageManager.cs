@@ -4,10 +4,13 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading;
-using Ch.AlraBex.Lantaria.Common.Logging;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hdf;
-using LantariaCommon.Configuration;
+using IDataAccess = ch.AlraBex.Lantaria.Server.Common.IDataAccess;
+using IEventsAccess = ch.AlraBex.Lantaria.Server.Common.IEventsAccess;
+using IStatesAccess = ch.AlraBex.Lantaria.Server.Common.IStatesAccess;
+using IConfigurationAccess = ch.AlraBex.Lantaria.Server.Common.IConfigurationAccess;
+using IAnalysisParametersAccess = ch.AlraBex.Lantaria.Server.Common.IAnalysisParametersAccess;
 using ch.AlraBex.Lantaria.Server.Common;
 
 namespace ch.AlraBex.Lantaria.Server.Core.Storage
@@ -167,10 +170,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.Storage
                 throw new InvalidVersionException("DataRepository version not supported");
             }
 
-            GeneralInformationAccess = new GeneralInformationsAccess(_dataRepository);
-            AnalysisParametersAccess = new AnalysisParametersAccess(_dataRepository);
+            GeneralInformationAccess = new GeneralInformationAccess(_dataRepository);
+            AnalysisParametersAccess = new HdfAnalysisParametersAccess(_dataRepository);
             ConfigurationAccess = new ConfigurationAccess(_dataRepository);
-            AccessRightsAccess = new AccessRightsAccess(_dataRepository);
+            AccessRightsAccess = new HdfAccessRightsAccess(_dataRepository);
             // Only the repository working folder is watched, against the static warning and
             // critical limits.
             _directoriesSpaceWatcher = new DirectoriesSpaceWatcher(new[] { _dataRepository.Identifier.WorkingFolder },

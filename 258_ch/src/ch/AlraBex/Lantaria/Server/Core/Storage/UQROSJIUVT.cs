@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Storage
 
             // The override dictionaries are copied, so later changes to the caller's dictionaries
             // do not reach the writer options.
-            _hdfDataWriter = _dataRepository.DataAccess.GetWriter(new HdDataFileOptions(maximumStandardFileSizeInBytes, maximumVariableFileSizeInBytes, new Dictionary<string, int>(maximumStandardFileSizeInBytesOverridePerType), new Dictionary<string, int>(maximumVariableSizeFileSizeInBytesOverridePerType)), useActivePartition: false);
+            _hdfDataWriter = _dataRepository.DataAccess.GetWriter(new HdDataFileOptions(maximumStandardFileSizeInBytes, maximumVariableFileSizeInBytes, new Dictionary<string, int>(maximumStandardFileSizeInBytesOverridePerType), new Dictionary<string, int>(maximumVariableSizeFileSizeInBytesOverridePerType)), false);
             // Reintegration starts only after the writer exists, because it runs on that writer.
             // Dispose stops it again.
             _hdfDataWriter.StartBufferedFilesReintegration(revision);
