@@ -10,7 +10,7 @@ using Lantaria.DataManagement.Hdf.Copy.Options;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 {
-    class DataBaseBackupSchedulerTask : DataManagementSchedulerTask
+    class DataBaseBackupSchedulerTask : IDataManagementJobScheduler
     {
         #region fields
 

@@ -2,9 +2,6 @@ using System;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataManagement.Common;
-using ch.AlraBex.Lantaria.Hardware.Common.Features;
-using ch.AlraBex.Lantaria.Hardware.Common.Module;
-using ch.AlraBex.Lantaria.Hardware.Common.Module.Features;
 using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement

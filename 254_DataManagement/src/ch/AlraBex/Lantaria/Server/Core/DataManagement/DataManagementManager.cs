@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Prism.Ioc;
-using CymeDor.Common.Logging;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.FileRollManagement;
@@ -324,7 +323,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             // section; otherwise jobs run only when requested explicitly.
             if (_configurationManager.ActiveConfiguration?.DataManagement != null)
             {
-                _dataManagementScheduler = new DataManagementScheduler(this, _storageManager, _serverConfigurationManager.EditableServerConfiguration, _configurationManager.ActiveConfiguration.DataManagement, coreComponentsWatcher, _serverConfigurationManager);
+                _dataManagementScheduler = new DataManagementSchedulerService(this, _storageManager, _serverConfigurationManager.EditableServerConfiguration, _configurationManager.ActiveConfiguration.DataManagement, coreComponentsWatcher, _serverConfigurationManager);
             }
 
             return true;
@@ -414,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
         private readonly IContainerExtension _container;
         private readonly DataManagementWorker _dataManagementWorker;
         private readonly FileRollManager _fileRollManager = new FileRollManager();
-        private DataManagementScheduler _dataManagementScheduler;
+        private DataManagementSchedulerService _dataManagementScheduler;
         private readonly ILantariaDataManagementService _dataManagementService;
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataManagementManager");
     }

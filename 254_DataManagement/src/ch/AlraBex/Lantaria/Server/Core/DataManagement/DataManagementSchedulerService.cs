@@ -20,16 +20,16 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
     internal class DataManagementSchedulerService : IDisposable
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataManagementSchedulerService");
-        private readonly List<IDataManagementSchedulerTask> _schedulerTasks;
+        private readonly List<IDataManagementJobScheduler> _schedulerTasks;
         private bool _run;
         private MonitoredThread _scheduler;
         private readonly object _sync;
         private readonly ICoreComponentsWatcher _coreComponentsWatcher;
 
         public DataManagementSchedulerService(DataManagementManager dataManagementManager, IStorageManager storageManager, IEditableServerConfiguration editableServerConfiguration,
-                           DataManagement configuration, ICoreComponentsWatcher coreComponentsWatcher, IServerConfigurationManager serverConfigurationManager)
+                           ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement configuration, ICoreComponentsWatcher coreComponentsWatcher, IServerConfigurationManager serverConfigurationManager)
         {
-            _schedulerTasks = new List<IDataManagementSchedulerTask>();
+            _schedulerTasks = new List<IDataManagementJobScheduler>();
 
             _sync = new object();
 
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
             _schedulerTasks.AddRange(configuration.DatabaseBackupCollection
                                                   .Where(s => s.IsActive != false)
-                                                  .Select(s => new DatabaseBackupSchedulerTask(dataManagementManager, storageManager, s)));
+                                                  .Select(s => new DataBaseBackupSchedulerTask(dataManagementManager, storageManager, s)));
 
 
             // With no tasks no thread is started, so Dispose finds a null scheduler and returns

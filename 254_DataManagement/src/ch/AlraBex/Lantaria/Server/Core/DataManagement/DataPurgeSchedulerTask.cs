@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
     /// Schedules purges at a fixed frequency aligned on that frequency, each job stamped with the
     /// time it was due rather than the time it ran.
     /// </summary>
-    internal class DataPurgeSchedulerTask : IDataManagementSchedulerTask
+    internal class DataPurgeSchedulerTask : IDataManagementJobScheduler
     {
         private readonly IDataManagementManager m_dataManagementManager;
 

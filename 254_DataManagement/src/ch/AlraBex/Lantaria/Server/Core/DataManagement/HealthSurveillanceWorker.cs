@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Server.Common;
 using System;
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 {
-    internal class HealthSurveillanceWorker : IScheduledJobWorker
+    internal class HealthSurveillanceWorker : IDataManagementJobScheduler
     {
         private readonly IDataManagementManager m_dataManagementManager;
         private readonly IStorageManager m_storageManager;

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
     /// Schedules periodic copies to offline storage, one per DataFileTimeSpan, starting from the
     /// configured time range.
     /// </summary>
-    internal class OfflineDataStorageSchedulerTask : IDataManagementSchedulerTask
+    internal class OfflineDataStorageSchedulerTask : IDataManagementJobScheduler
     {
         private readonly IDataManagementManager _dataManagementManager;
         private readonly IStorageManager _storageManager;
