@@ -15,7 +15,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Purge
 {
-    public class DataManagementPurgeJob : IDataManagementPurgeJob
+    public class DataManagementPurgeJob : IDataManagementPurgeJob, IDataManagementRunnableJob
     {
         private readonly IDataRepository _sourceDataRepository;
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataManagementJobPrimitives");
@@ -54,15 +54,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Purge
             {
                 // Only Queued moves to Running. Any status other than Queued or Running returns
                 // without creating an execution.
-                switch (JobStatus)
+                if (JobStatus == DataManagementJobStatusDefinition.Queued)
                 {
-                    case DataManagementJobStatusDefinition.Queued:
-                        JobStatus = DataManagementJobStatusDefinition.Running;
-                        break;
-                    case DataManagementJobStatusDefinition.Running:
-                        break;
-                    default:
-                        return;
+                    JobStatus = DataManagementJobStatusDefinition.Running;
+                }
+                else if (JobStatus != DataManagementJobStatusDefinition.Running)
+                {
+                    return;
                 }
             }
             // start an execution.

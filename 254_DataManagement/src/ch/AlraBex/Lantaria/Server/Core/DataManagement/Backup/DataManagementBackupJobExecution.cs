@@ -1,0 +1,28 @@
+using ch.AlraBex.Lantaria.DataManagement.Common;
+using ch.AlraBex.Lantaria.DataRepository;
+
+namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Backup
+{
+    public class DataManagementBackupJobExecution : DataManagementWorkerJobExecution
+    {
+        private readonly ILantariaDataManagementService _dataManagementService;
+
+        private readonly DataManagementBackupJob _backupJob;
+
+        private readonly IDataRepository _sourceDataRepository;
+
+        public DataManagementBackupJobExecution(ILantariaDataManagementService dataManagementService, DataManagementBackupJob backupJob, IDataRepository sourceDataRepository)
+        {
+            _dataManagementService = dataManagementService ?? throw new System.ArgumentNullException(nameof(dataManagementService));
+            _backupJob = backupJob ?? throw new System.ArgumentNullException(nameof(backupJob));
+            _sourceDataRepository = sourceDataRepository;
+        }
+
+        public override IDataManagementJob DataManagementJob => _backupJob;
+
+        protected override IDataManagementJobWorker CreateJobWorker()
+        {
+            return _dataManagementService.BackupOperations.CreateDataRepositoryPurgeBackgroundWorker(_backupJob.DataBackupOptions, _sourceDataRepository);
+        }
+    }
+}
