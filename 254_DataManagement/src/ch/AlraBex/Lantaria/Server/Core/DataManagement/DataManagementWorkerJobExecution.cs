@@ -28,9 +28,11 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
         public override DataManagementJobTypeDefinition JobType => DataManagementJob.Type;
 
-        public override int JobExecutionOccurenceNumber => 0;
-
         protected abstract IDataManagementJobWorker CreateJobWorker();
+
+        protected virtual void OnJobWorkerCompleted(IDataManagementJobWorker jobWorker)
+        {
+        }
 
         public void Run()
         {
@@ -112,6 +114,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
         private void OnWorkerRunWorkerCompleted(object sender, CompletionProgressChangedEventArgs completionProgressChangedEventArgs)
         {
+            OnJobWorkerCompleted(sender as IDataManagementJobWorker ?? _jobWorker);
             if (completionProgressChangedEventArgs.ErrorMessage != null)
             {
                 NotifyCompleted(DataManagementJobStatusDefinition.Error, new Exception(completionProgressChangedEventArgs.ErrorMessage));

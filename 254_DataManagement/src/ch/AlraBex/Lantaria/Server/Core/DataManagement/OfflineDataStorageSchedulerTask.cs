@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             // ran late.
             copyDataManagementJobOptions.SetExecutionTime(NextJobExecutionTime);
 
-            var job = _dataManagementManager.CreateCopyJob(copyDataManagementJobOptions);
+            var job = _dataManagementManager.CreateCopyJob(copyDataManagementJobOptions, null);
 
             if (_serverConfigurationManager.EditableServerConfiguration.CopyOperationSummaryFileInJson)
             {

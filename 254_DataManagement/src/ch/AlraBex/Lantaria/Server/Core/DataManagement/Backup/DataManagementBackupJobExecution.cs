@@ -20,6 +20,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Backup
 
         public override IDataManagementJob DataManagementJob => _backupJob;
 
+        public override int JobExecutionOccurenceNumber => 0;
+
         protected override IDataManagementJobWorker CreateJobWorker()
         {
             return _dataManagementService.BackupOperations.CreateDataRepositoryPurgeBackgroundWorker(_backupJob.DataBackupOptions, _sourceDataRepository);

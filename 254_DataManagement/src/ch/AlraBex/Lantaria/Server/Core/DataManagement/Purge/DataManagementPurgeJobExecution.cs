@@ -20,6 +20,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Purge
 
         public override IDataManagementJob DataManagementJob => _purgeJob;
 
+        public override int JobExecutionOccurenceNumber => 0;
+
         protected override IDataManagementJobWorker CreateJobWorker()
         {
             return _dataManagementService.PurgeOperations.CreateDataRepositoryPurgeBackgroundWorker(_purgeJob.DataPurgeOptions, _sourceDataRepository);
