@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
             // Jobs can only be created in the Initialized state; the Run methods check the same
             // state.
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state: " + State);
             }
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(copyJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             {
                 throw new ArgumentNullException(nameof(options));
             }
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(purgeJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             {
                 throw new ArgumentNullException(nameof(options));
             }
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(backupJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
         private BackupDataManagementJobOptions CreateBackupDataManagementJobOptions()
         {
             var options = new BackupDataManagementJobOptions();
-            var sourceDataRepositoryOptions = new Lantaria.DataManagement.Hdf.Copy.Options.HdfDataRepositorySourceOptions() { SourceDataRepositoryIdentifier = m_storageManager.DataRepository.Identifier };
+            var sourceDataRepositoryOptions = new global::Lantaria.DataManagement.Hdf.Copy.Options.HdfDataRepositorySourceOptions() { SourceDataRepositoryIdentifier = m_storageManager.DataRepository.Identifier };
             options.PopulateFrom(DatabaseBackup, sourceDataRepositoryOptions);
             return options;
         }

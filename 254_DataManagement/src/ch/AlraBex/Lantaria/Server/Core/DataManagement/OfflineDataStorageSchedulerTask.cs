@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             var timeRange = copyDataManagementJobOptions.CopyDefinition.TimeRangeOptions.CalculateUtcTimeRange(LantariaEnvironment.Instance.Now);
 
             // DataFileTimeSpan.Value throws if the span is not set.
-            _jobFrequency = offlineDataStorage.DataFileTimeSpan.Value;
+            _jobFrequency = (TimeSpan)offlineDataStorage.DataFileTimeSpan;
 
             if (copyDataManagementJobOptions.CopyDefinition.IncrementalCopy)
             {
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
         private CopyDataManagementJobOptions CreateCopyDataManagementJobOptions()
         {
-            var copyDataManagementJobOptions = new CopyDataManagementJobOptions(CopyJobTriggerType.Periodic);
+            var copyDataManagementJobOptions = new CopyDataManagementJobOptions(CopyJobTriggerType.Automatic);
 
             var dataRepositorySourceOptions = new HdfDataRepositorySourceOptions
                                               {

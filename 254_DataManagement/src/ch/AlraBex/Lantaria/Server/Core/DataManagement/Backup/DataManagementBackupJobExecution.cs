@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Backup
 
         protected override IDataManagementJobWorker CreateJobWorker()
         {
-            return _dataManagementService.BackupOperations.CreateDataRepositoryPurgeBackgroundWorker(_backupJob.DataBackupOptions, _sourceDataRepository);
+            return _dataManagementService.BackupOperations.CreateDataRepositoryBackupBackgroundWorker(_backupJob.DataBackupOptions, _sourceDataRepository);
         }
     }
 }
