@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
     /// Schedules periodic copies to offline storage, one per DataFileTimeSpan, starting from the
     /// configured time range.
     /// </summary>
-    internal class OfflineDataStorageSchedulerTask : IDataManagementSchedulerTask
+    internal class OfflineDataStorageSchedulerTask : IDataManagementJobScheduler
     {
         private readonly IDataManagementManager _dataManagementManager;
         private readonly IStorageManager _storageManager;
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             var timeRange = copyDataManagementJobOptions.CopyDefinition.TimeRangeOptions.CalculateUtcTimeRange(LantariaEnvironment.Instance.Now);
 
             // DataFileTimeSpan.Value throws if the span is not set.
-            _jobFrequency = offlineDataStorage.DataFileTimeSpan.Value;
+            _jobFrequency = (TimeSpan)offlineDataStorage.DataFileTimeSpan;
 
             if (copyDataManagementJobOptions.CopyDefinition.IncrementalCopy)
             {
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             // ran late.
             copyDataManagementJobOptions.SetExecutionTime(NextJobExecutionTime);
 
-            var job = _dataManagementManager.CreateCopyJob(copyDataManagementJobOptions);
+            var job = _dataManagementManager.CreateCopyJob(copyDataManagementJobOptions, null);
 
             if (_serverConfigurationManager.EditableServerConfiguration.CopyOperationSummaryFileInJson)
             {
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
         private CopyDataManagementJobOptions CreateCopyDataManagementJobOptions()
         {
-            var copyDataManagementJobOptions = new CopyDataManagementJobOptions(CopyJobTriggerType.Periodic);
+            var copyDataManagementJobOptions = new CopyDataManagementJobOptions(CopyJobTriggerType.Automatic);
 
             var dataRepositorySourceOptions = new HdfDataRepositorySourceOptions
                                               {
