@@ -33,7 +33,7 @@ internal static class EncryptedStrings
 
     private static Dictionary<int, string> LoadStrings()
     {
-        Stream stream = EncryptedResources.Unwrap(Assembly.GetExecutingAssembly().GetManifestResourceStream(GetResourceName(0)));
+        Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(GetResourceName(0)));
         long length = stream.Length;
         var reader = new BinaryReader(stream);
         var strings = new Dictionary<int, string>();

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Communication.Client
     /// A proxy that allows the caller to invoke a remote service.
     /// </summary>
     /// <typeparam name="T">Service contract that is to be implemented by the service proxy</typeparam>
-    public abstract class ServiceProxy<T> : IServiceProxy, IService, IDisposable where T : class, IService
+    public abstract partial class ServiceProxy<T> : IServiceProxy, IService, IDisposable where T : class, IService
     {
 	    private static readonly Logger _logger = LoggerProvider.GetLogger("ServiceProxy");
 

@@ -1,4 +1,3 @@
-using CodeGenLib.Log;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

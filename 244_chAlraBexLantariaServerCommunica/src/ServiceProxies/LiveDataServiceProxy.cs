@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.LiveData;
 using ProtoBuf.Grpc;
-using Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Client.ServiceProxies;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Communication.Declarations;
-using ch.AlraBex.Lantaria.Server.Communication.Common.ServiceNames;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.States;
 using ProtoBuf.Grpc;
 
