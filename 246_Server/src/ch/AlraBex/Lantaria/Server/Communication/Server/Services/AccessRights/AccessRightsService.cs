@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Communication;
-using ch.AlraBex.Lantaria.Discovery.Server;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.AccessRights;
 using Microsoft.AspNetCore.Authorization;
@@ -8,7 +7,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.AccessRights
 {
-    public class AccessRightsService : Service, IAccessRightsService
+    public class AccessRightsService : global::ch.AlraBex.Lantaria.Communication.Service, IAccessRightsService
     {
         readonly IAccessRightsManager _accessRightsManager;
 

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Communication;
-using ch.AlraBex.Lantaria.Discovery.Server;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.AnalysisParameters;
 using ProtoBuf.Grpc;
@@ -10,7 +9,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.AnalysisParameters
 {
-    public class AnalysisParametersService : Service, IAnalysisParametersService
+    public class AnalysisParametersService : global::ch.AlraBex.Lantaria.Communication.Service, IAnalysisParametersService
     {
 		readonly IAnalysisParametersManager _analysisParametersManager;
 

@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Configuration
 {
-    public class ConfigurationService : Service, IConfigurationService
+    public class ConfigurationService : global::ch.AlraBex.Lantaria.Communication.Service, IConfigurationService
     {
         #region Fields
 

@@ -9,12 +9,9 @@ using ch.AlraBex.Lantaria.Server.Communication.Server.Properties;
 using ch.AlraBex.Lantaria.Threading;
 using Microsoft.AspNetCore.Authorization;
 using ProtoBuf.Grpc;
-using ProtoBuf.Grpc.Server;
-using ServiceNameAttribute = ProtoBuf.Grpc.Configuration.ServiceNameAttribute;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.DataManagement;
 
-[ServiceName(Constants.CommunicationServices.DataManagement)]
 [Authorize]
 public class DataManagementService : global::ch.AlraBex.Lantaria.Communication.Service, IDataManagementService
 {

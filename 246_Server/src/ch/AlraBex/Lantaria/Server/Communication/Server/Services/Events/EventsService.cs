@@ -13,7 +13,7 @@ using ProtoBuf.Grpc;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
 {
-    public partial class EventsService : Service, IEventsService
+    public partial class EventsService : global::ch.AlraBex.Lantaria.Communication.Service, IEventsService
     {
         /// <summary>
         /// The interface name prefixes every method label passed to ExecuteServerMethodSafely, for
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
         /// Maps the reader ids handed out by OpenReader to readers that are still open. A reader
         /// stays here until CloseItemReader removes it.
         /// </summary>
-        private readonly Dictionary<Guid, EventsReader> _eventsReaders = new Dictionary<Guid, EventsReader>();
+        private readonly Dictionary<Guid, EventsReaderWatchdog> _eventsReaders = new Dictionary<Guid, EventsReaderWatchdog>();
 
         public EventsService(ICoreManager coreManager)
         {
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                     var readerId = Guid.NewGuid();
                     lock (_eventsReaders)
                     {
-                        _eventsReaders.Add(readerId, new EventsReader(_storageManager, request.Filter));
+                        _eventsReaders.Add(readerId, new EventsReaderWatchdog(_storageManager, request.Filter));
                     }
                     return new OpenReaderReply(readerId);
                 });
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                     {
                         throw new ArgumentNullException(nameof(request));
                     }
-                    EventsReader eventsReader;
+                    EventsReaderWatchdog eventsReader;
                     // Only the lookup is locked. The read below runs outside the lock, so a slow
                     // read does not block other readers.
                     lock (_eventsReaders)
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                     {
                         throw new ArgumentNullException(nameof(request));
                     }
-                    EventsReader eventsReader;
+                    EventsReaderWatchdog eventsReader;
                     lock (_eventsReaders)
                     {
                         // Closing an unknown or already closed reader does nothing. Remove under

@@ -5,13 +5,12 @@ using ProtoBuf.Grpc;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Server.Common;
-using ch.AlraBex.Lantaria.Server.Common.Exception;
 using ch.AlraBex.Lantaria.Server.Communication.Common.Services.Events;
 using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
 {
-    internal partial class GetEventsRequest
+    internal partial class EventAsyncRequest
     {
         /// <summary>
         /// The wait allowed when queuing a reply onto the response channel.
@@ -38,13 +37,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
         /// </summary>
         private bool _cancel;
 
-        public event EventHandler<GetEventsRequest, System.EventArgs> RequestFinished;
+        public event EventHandler<EventAsyncRequest, System.EventArgs> RequestFinished;
 
         public Guid Id { get; }
 
 //---------------------------------------------------------------------------------------------------
 
-        public GetEventsRequest(Guid requestId, Channel<GetEventsAsyncReply> responsesBuffer,
+        public EventAsyncRequest(Guid requestId, Channel<GetEventsAsyncReply> responsesBuffer,
             CallContext callContext, IStorageManager storageManager, EventFilter request)
         {
             Id = requestId;

@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Server.Communication.Common.Services.LiveData;
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.LiveData;
 
 
-public partial class LiveDataService : Service, ILiveDataService
+public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication.Service, ILiveDataService
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("LiveDataService");
     private readonly ILiveDataManager _liveDataManager;

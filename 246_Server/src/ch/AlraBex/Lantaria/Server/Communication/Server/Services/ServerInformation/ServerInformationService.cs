@@ -13,7 +13,7 @@ using IServerInformationService = ch.AlraBex.Lantaria.Server.Communication.Commo
 
 namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInformation
 {
-  public class ServerInformationService : Service, IServerInformationService
+  public class ServerInformationService : global::ch.AlraBex.Lantaria.Communication.Service, IServerInformationService
   {
     #region Private Fields
 

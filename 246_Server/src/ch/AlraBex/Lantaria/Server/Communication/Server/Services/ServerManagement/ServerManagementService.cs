@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Server.Communication.Common.Services.ServerManagement;
 
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Declarations;
-using ch.AlraBex.Lantaria.Configuration.Utils.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.Settings;
 using ch.AlraBex.Lantaria.Server.Common;
 

@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
     using System.Threading.Channels;
     using Common;
     using Common.Services.States;
-    using Common.Utils;
     using Lantaria.Common.Configuration.Items.States;
     using Lantaria.Server.Common;
     using JetBrains.Annotations;
@@ -71,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                     throw new ArgumentNullException(nameof(request));
                 }
 
-                AsyncRequest asyncRequest;
+                StatesStreamRequest asyncRequest;
                 lock (this._asyncRequests)
                 {
                     if (!this._asyncRequests.TryGetValue(request.RequestId, out asyncRequest))
@@ -138,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                 });
 
                 var stateItemEnumerator =
-                    new AsyncRequest(request.RequestId, getStatesChannel, context, this._storageManager,
+                    new StatesStreamRequest(request.RequestId, getStatesChannel, context, this._storageManager,
                         request.Filter);
                 // The handler is subscribed before the request is published in _asyncRequests. It
                 // is what removes the entry again once the request completes.
@@ -548,7 +547,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
             RemoveLiveGroup(req);
         }
 
-        private void OnEventAsyncRequestFinished(AsyncRequest request, EventArgs args)
+        private void OnEventAsyncRequestFinished(StatesStreamRequest request, EventArgs args)
         {
             lock (this._asyncRequests)
             {
@@ -662,7 +661,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
         
         private readonly Dictionary<Guid, StatesService.LiveStatesGroupWrapper> _liveGroups = new Dictionary<Guid, StatesService.LiveStatesGroupWrapper>();
 
-        private readonly Dictionary<Guid, AsyncRequest> _asyncRequests = new Dictionary<Guid, AsyncRequest>();
+        private readonly Dictionary<Guid, StatesStreamRequest> _asyncRequests = new Dictionary<Guid, StatesStreamRequest>();
 
         private readonly Dictionary<Guid, StatesReader> _statesReaders = new Dictionary<Guid, StatesReader>();
 

@@ -1,0 +1,39 @@
+// Stands in for Prism's generic helpers over the container contracts (Prism.Ioc).
+namespace Prism.Ioc
+{
+	public static class ContainerProviderExtensions
+	{
+		public static T Resolve<T>(this IContainerProvider provider)
+		{
+			return (T)provider.Resolve(typeof(T));
+		}
+
+		public static T Resolve<T>(this IContainerProvider provider, string name)
+		{
+			return (T)provider.Resolve(typeof(T), name);
+		}
+	}
+
+	public static class ContainerRegistryExtensions
+	{
+		public static IContainerRegistry RegisterInstance<TInterface>(this IContainerRegistry registry, TInterface instance)
+		{
+			return registry.RegisterInstance(typeof(TInterface), instance);
+		}
+
+		public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
+		{
+			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
+		}
+
+		public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
+		{
+			return registry.Register(typeof(TFrom), typeof(TTo));
+		}
+
+		public static bool IsRegistered<T>(this IContainerRegistry registry)
+		{
+			return registry.IsRegistered(typeof(T));
+		}
+	}
+}

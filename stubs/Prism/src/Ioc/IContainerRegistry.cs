@@ -1,0 +1,16 @@
+// Stands in for Prism's container registry contract (Prism.Ioc).
+using System;
+
+namespace Prism.Ioc
+{
+	public interface IContainerRegistry
+	{
+		IContainerRegistry RegisterInstance(Type type, object instance);
+
+		IContainerRegistry RegisterSingleton(Type from, Type to);
+
+		IContainerRegistry Register(Type from, Type to);
+
+		bool IsRegistered(Type type);
+	}
+}
