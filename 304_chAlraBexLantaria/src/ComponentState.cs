@@ -13,6 +13,9 @@ namespace ch.AlraBex.Lantaria
         Running = 5,
         Stopping = 6,
         Disposing = 7,
-        Disposed = 8
+        Disposed = 8,
+        Initialized = 9,
+        Error = 10,
+        UnLoaded = 11
     }
 }

@@ -5,6 +5,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common.Data
         Stopped = 0,
         Starting = 1,
         Running = 2,
-        Stopping = 3
+        Stopping = 3,
+        Error = 4,
+        Undefined = 5
     }
 }

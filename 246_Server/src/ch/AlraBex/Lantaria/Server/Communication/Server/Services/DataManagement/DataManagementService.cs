@@ -88,7 +88,7 @@ public class DataManagementService : global::ch.AlraBex.Lantaria.Communication.S
 
 					// Registration must precede this call: the handler looks the job up in both
 					// maps and logs an error and drops the message if either is missing.
-					OnDataManagementCopyJobInformationGenerated(dataManagementCopyJob, Resources.ManualCopyJob_Queued);
+					OnDataManagementCopyJobInformationGenerated(dataManagementCopyJob, Properties.Resources.ManualCopyJob_Queued);
 					// The returned task is not awaited; the job's progress reaches the client only
 					// through the events wired above.
 					_dataManagementManager.RunCopyAsync(dataManagementCopyJob);
@@ -148,7 +148,7 @@ public class DataManagementService : global::ch.AlraBex.Lantaria.Communication.S
 					dataManagementPurgeJob.InformationGenerated += OnDataManagementCopyJobInformationGenerated;
 					dataManagementPurgeJob.Completed += OnDataManagementCopyJobCompleted;
 
-					OnDataManagementCopyJobInformationGenerated(dataManagementPurgeJob, Resources.ManualPurgeJob_Queued);
+					OnDataManagementCopyJobInformationGenerated(dataManagementPurgeJob, Properties.Resources.ManualPurgeJob_Queued);
 					_dataManagementManager.RunPurgeAsync(dataManagementPurgeJob);
 				}
 				catch (Exception ex)

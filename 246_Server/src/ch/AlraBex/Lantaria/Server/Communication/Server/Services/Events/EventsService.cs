@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                 // The lookup failure is logged first, then replaced by the server exception, so
                 // the original cause survives only in the log.
                 _logger.Error(ex);
-                throw new LantariaServerException(Resources.EventsAgentConstructorLantariaServerException);
+                throw new LantariaServerException(Properties.Resources.EventsAgentConstructorLantariaServerException);
             }
         }
 

@@ -68,8 +68,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
       return ExecuteServerMethodSafely(ServerInformationMethodsNames.GET_LIVE_DATA_SUPPORT_METHOD_NAME,
                                        () => new GetLiveDataSupportReply(
                                                                          LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseRequestedFeatures.LIVE)
-                                                                           ? DataSupport.ENABLED
-                                                                           : DataSupport.DISABLED));
+                                                                           ? DataSupport.Supported
+                                                                           : DataSupport.NotLicensed));
     }
 
     /// <inheritdoc />
@@ -78,8 +78,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
       return ExecuteServerMethodSafely(ServerInformationMethodsNames.GET_HISTORICAL_DATA_SUPPORT_METHOD_NAME,
                                        () => new GetHistoricalDataSupportReply(
                                                                                LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseRequestedFeatures.HISTORY)
-                                                                                 ? DataSupport.ENABLED
-                                                                                 : DataSupport.DISABLED));
+                                                                                 ? DataSupport.Supported
+                                                                                 : DataSupport.NotLicensed));
     }
 
     /// <inheritdoc />
@@ -88,8 +88,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
       return ExecuteServerMethodSafely(ServerInformationMethodsNames.GET_STATIC_DATA_SUPPORT_METHOD_NAME,
                                        () => new GetStaticDataSupportReply(
                                                                            LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseRequestedFeatures.STATIC)
-                                                                             ? DataSupport.ENABLED
-                                                                             : DataSupport.DISABLED));
+                                                                             ? DataSupport.Supported
+                                                                             : DataSupport.NotLicensed));
     }
 
     /// <inheritdoc />
@@ -98,8 +98,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
       return ExecuteServerMethodSafely(ServerInformationMethodsNames.GET_DYNAMIC_DATA_SUPPORT_METHOD_NAME,
                                        () => new GetDynamicDataSupportReply(
                                                                             LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicenseRequestedFeatures.DYNAMIC)
-                                                                              ? DataSupport.ENABLED
-                                                                              : DataSupport.DISABLED));
+                                                                              ? DataSupport.Supported
+                                                                              : DataSupport.NotLicensed));
     }
 
     /// <inheritdoc />
@@ -112,9 +112,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
                                     throw new ArgumentNullException(nameof(request));
                                   }
 
-                                  if (_coreManager.State != ComponentState.READY)
+                                  if (_coreManager.State != ComponentState.Running)
                                   {
-                                    throw new InvalidOperationException(Resources.ConnectionForbiddenBecauseCoreManagerIsNotReady);
+                                    throw new InvalidOperationException(Properties.Resources.ConnectionForbiddenBecauseCoreManagerIsNotReady);
                                   }
 
                                   var remoteAddress = callContext.ServerCallContext.GetConnectedPeerAddress(out var isLocal);
@@ -132,8 +132,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInforma
 
                                     throw new LicenseException(LantariaProductInfoParser.Instance.Guid,
                                                                LicenseRequestedFeatures.REMOTECONNECTION,
-                                                               Resources.ResourceManager,
-                                                               nameof(Resources.RemoteConnectionWithCoreManagerNotAllow));
+                                                               Properties.Resources.ResourceManager,
+                                                               nameof(Properties.Resources.RemoteConnectionWithCoreManagerNotAllow));
                                   }
                                 });
     }

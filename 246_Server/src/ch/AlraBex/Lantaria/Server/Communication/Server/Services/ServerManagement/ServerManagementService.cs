@@ -30,7 +30,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
     {
         _coreManager = coreManager;
 
-        _applicationName = ExecutionContext.Instance.EntryAssemblyName.Name + Configuration.s_Configuration + _coreManager.Configuration.GlobalConfiguration.InstanceName;
+        _applicationName = ExecutionContext.Instance.EntryAssemblyName.Name + "-" + _coreManager.Configuration.GlobalConfiguration.InstanceName;
 
         _coreManager.CoreComponents.ForEach(c => _components.Add(c.ComponentId, c));
 
@@ -82,10 +82,10 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
 
                 switch (_coreManager.State)
                 {
-                    case ComponentState.UnInitialized:
+                    case ComponentState.NotInitialized:
                     case ComponentState.Initialized:
                     case ComponentState.Stopped:
-                        serverStatus = ServerStatus.Standby;
+                        serverStatus = ServerStatus.Stopped;
                         break;
                     case ComponentState.Running:
                         serverStatus = ServerStatus.Running;
@@ -259,7 +259,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                     throw new ArgumentNullException(nameof(request));
                 }
 
-                return new GetComponentStateReply(!_components.TryGetValue(request.ComponentIdentifier, out ICoreComponent component) ? ComponentState.UnInitialized : component.State);
+                return new GetComponentStateReply(!_components.TryGetValue(request.ComponentIdentifier, out ICoreComponent component) ? ComponentState.NotInitialized : component.State);
             });
     }
 
