@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 
 namespace Lantaria.Discovery.Bonjour.Discover
 {
-    public class BonjourService : INetworkService, IEquatable<BonjourService>, INetworkServiceRegistrer
+    public partial class BonjourService : INetworkService, IEquatable<BonjourService>, INetworkServiceRegistrer
     {
         public const string TXT_VERSION_KEY = "txtvers";
         public const string HOSTNAME_KEY = "HostName";

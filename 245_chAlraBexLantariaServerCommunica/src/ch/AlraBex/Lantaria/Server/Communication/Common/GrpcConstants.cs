@@ -3,7 +3,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Server.Communication.Common
 {
     /// <summary>Represents a class that provides constants for gRPC and the communication between <b>LANTARIA Servers</b> and <b>LANTARIA Clients</b>.</summary>
-    public static class GrpcConstants
+    public static partial class GrpcConstants
     {
         #region fields
 

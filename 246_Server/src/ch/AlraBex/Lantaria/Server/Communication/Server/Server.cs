@@ -31,6 +31,7 @@ using ch.AlraBex.Lantaria.Server.Communication.Server.Services.Configuration;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.DataManagement;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalData;
+using ch.AlraBex.Lantaria.Server.Communication.Server.Services.Infrastructure;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.LiveData;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerInformation;
 using ch.AlraBex.Lantaria.Server.Communication.Server.Services.ServerManagement;
@@ -54,16 +55,16 @@ public class Server : IServer, IDisposable
 
         _servicesToHost = new List<ServiceImplementation>
         {
-            new (typeof(IAccessRightsService), typeof(AccessRightsService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<AccessRightsService>(accessRightsManager) }),
-            new (typeof(IAnalysisParametersService), typeof(AnalysisParametersService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<AnalysisParametersService>(accessRightsManager) }),
-            new (typeof(IConfigurationService), typeof(ConfigurationService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<ConfigurationService>(accessRightsManager) }),
-            new (typeof(IDataManagementService), typeof(DataManagementService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<DataManagementService>(accessRightsManager) }),
-            new (typeof(IEventsService), typeof(EventsService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<EventsService>(accessRightsManager) }),
-            new (typeof(IHistoricalDataService), typeof(HistoricalDataService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<HistoricalDataService>(accessRightsManager) }),
-            new (typeof(ILiveDataService), typeof(LiveDataService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<LiveDataService>(accessRightsManager) }),
-            new (typeof(IServerInformationService), typeof(ServerInformationService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<ServerInformationService>(accessRightsManager) }),
-            new (typeof(IStatesService), typeof(StatesService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<StatesService>(accessRightsManager) }),
-            new (typeof(IServerManagementService), typeof(ServerManagementService), new List<Interceptor>{ new ServerDataAccessRightInterceptor<ServerManagementService>(accessRightsManager) })
+            new (typeof(IAccessRightsService), typeof(AccessRightsService), new List<Interceptor>{ new AuthorizationInterceptor<AccessRightsService>(accessRightsManager) }),
+            new (typeof(IAnalysisParametersService), typeof(AnalysisParametersService), new List<Interceptor>{ new AuthorizationInterceptor<AnalysisParametersService>(accessRightsManager) }),
+            new (typeof(IConfigurationService), typeof(ConfigurationService), new List<Interceptor>{ new AuthorizationInterceptor<ConfigurationService>(accessRightsManager) }),
+            new (typeof(IDataManagementService), typeof(DataManagementService), new List<Interceptor>{ new AuthorizationInterceptor<DataManagementService>(accessRightsManager) }),
+            new (typeof(IEventsService), typeof(EventsService), new List<Interceptor>{ new AuthorizationInterceptor<EventsService>(accessRightsManager) }),
+            new (typeof(IHistoricalDataService), typeof(HistoricalDataService), new List<Interceptor>{ new AuthorizationInterceptor<HistoricalDataService>(accessRightsManager) }),
+            new (typeof(ILiveDataService), typeof(LiveDataService), new List<Interceptor>{ new AuthorizationInterceptor<LiveDataService>(accessRightsManager) }),
+            new (typeof(IServerInformationService), typeof(ServerInformationService), new List<Interceptor>{ new AuthorizationInterceptor<ServerInformationService>(accessRightsManager) }),
+            new (typeof(IStatesService), typeof(StatesService), new List<Interceptor>{ new AuthorizationInterceptor<StatesService>(accessRightsManager) }),
+            new (typeof(IServerManagementService), typeof(ServerManagementService), new List<Interceptor>{ new AuthorizationInterceptor<ServerManagementService>(accessRightsManager) })
         };
     }
 

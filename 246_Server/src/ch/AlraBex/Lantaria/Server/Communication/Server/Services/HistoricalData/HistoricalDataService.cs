@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                         var updatePeriod = TimeSpan.FromSeconds(1);
                         using (var readerSummaries = this._historicalDataManager.GetDataReader(request.Filter, false))
                         {
-                            await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.Start,
+                            await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.FirstPacket,
                                 packetNumber++, context.CancellationToken);
                             var start = LantariaEnvironment.Instance.Now;
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                                 {
                                     _logger.Debug("Cancellation requested from either server or client");
                                     await this.WriteDataOnStream(responsesBuffer, null, null,
-                                        DataPacketIdentifier.CancelReception, packetNumber,
+                                        DataPacketIdentifier.CancelPacket, packetNumber,
                                         context.CancellationToken);
                                     // Returning here skips the final Update and End packets. The
                                     // finally block still unregisters the request and completes
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                                 if (totalsize >= 500000 || LantariaEnvironment.Instance.Now - start > updatePeriod)
                                 {
                                     await this.WriteDataOnStream(responsesBuffer, items, null,
-                                        DataPacketIdentifier.Update, packetNumber++, context.CancellationToken);
+                                        DataPacketIdentifier.IntermediatePacket, packetNumber++, context.CancellationToken);
                                     start = LantariaEnvironment.Instance.Now;
                                     items = new List<ILantariaDataItem>();
                                     totalsize = 0;
@@ -154,12 +154,12 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                             // The remaining items are always sent as a last Update, even when the
                             // list is empty. The client therefore always sees at least one Update
                             // between Start and End.
-                            await this.WriteDataOnStream(responsesBuffer, items, null, DataPacketIdentifier.Update,
+                            await this.WriteDataOnStream(responsesBuffer, items, null, DataPacketIdentifier.IntermediatePacket,
                                 packetNumber++, context.CancellationToken);
                         // Decimation information is sent only once, with the End packet, after the
                         // reader has been fully consumed.
                         await this.WriteDataOnStream(responsesBuffer, null, readerSummaries.DecimationInformation,
-                            DataPacketIdentifier.End, packetNumber, context.CancellationToken);
+                            DataPacketIdentifier.LastPacket, packetNumber, context.CancellationToken);
                         }
                     }
                     catch (Exception ex)
@@ -173,11 +173,11 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                             case TaskCanceledException:
                                 _logger.Debug("Cancellation requested from either server or client");
                                 await this.WriteDataOnStream(responsesBuffer, null, null,
-                                    DataPacketIdentifier.CancelReception, packetNumber, context.CancellationToken);
+                                    DataPacketIdentifier.CancelPacket, packetNumber, context.CancellationToken);
                                 break;
 
                             default:
-                                await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.Error,
+                                await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.ErrorPacket,
                                     packetNumber, context.CancellationToken);
                                 _logger.Error(ex);
                                 break;
