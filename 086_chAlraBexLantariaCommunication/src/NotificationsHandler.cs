@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Communication;
 /// Sends each notification to every subscriber through that subscriber's own bounded channel, keyed
 /// by identifier. All map access is under a lock on the dictionary.
 /// </summary>
-public class NotificationsHandler<T> : IDisposable
+public partial class NotificationsHandler<T> : IDisposable
 {
     private readonly string _notificationName;
     private readonly Dictionary<SubscriptionsIdentifier, NormalChannelCallContext> _contextByIdentifier = new();
@@ -61,7 +61,7 @@ public class NotificationsHandler<T> : IDisposable
             throw new ArgumentNullException(nameof(callContext));
         }
 
-        var Context = new NormalChannelCallContext(callContext);
+        var Context = new NormalChannelCallContext(callContext, _capacity);
         lock (_contextByIdentifier)
         {
             // The callback ties removal to the end of the call. If the token is already cancelled,
@@ -150,12 +150,12 @@ public class NotificationsHandler<T> : IDisposable
 
         public IAsyncEnumerable<T> Stream { get; }
 
-        public NormalChannelCallContext(CallContext callContext)
+        public NormalChannelCallContext(CallContext callContext, int capacity)
         {
             _callContext = callContext;
             // Holds at most 10 pending items per subscriber. Because TryWrite never waits, a slow
             // reader drops notifications instead of blocking Notify.
-            _channel = Channel.CreateBounded<T>(10);
+            _channel = Channel.CreateBounded<T>(capacity);
             // The stream ends when the call's token is cancelled or when the writer is completed.
             Stream = _channel.AsAsyncEnumerable(_callContext.CancellationToken);
         }

@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.AnalysisParam
 
         private void OnAnalysisParameterItemChanged(object sender, EventArgs<AnalysisParameterItemChangedNotification> args)
         {
-            ExecuteCallbackSafely(nameof(OnAnalysisParameterItemChanged), () => _analysisParametersNotificationsHandler.Notify(args.Data), useLogger: true, isEvent: false);
+            ExecuteCallbackSafely(nameof(OnAnalysisParameterItemChanged), () => _analysisParametersNotificationsHandler.Notify(args.Data));
         }
 
         static readonly Logger _logger = LoggerProvider.GetLogger(nameof(AnalysisParametersService));
