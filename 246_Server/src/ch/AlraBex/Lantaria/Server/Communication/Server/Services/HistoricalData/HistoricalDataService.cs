@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
+using Channel = System.Threading.Channels.Channel;
 using System.Threading.Tasks;
 using Grpc.Core;
 using ProtoBuf.Grpc;
@@ -427,13 +428,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
             // The flags are static, so they are shared by every instance.
             lock (_licensingLock)
             {
-                if (category == DataCategory.Dynamic && !_canReadDynamicData)
+                if (category == DataCategory.Collected && !_canReadDynamicData)
                 {
                     _logger.Warning("Checking licensing of dynamic data.");
                     LicenseManager.Validate(LantariaProductInfoParser.Instance, ProductFeatures.DynamicDataOutput);
                     LicenseManager.Validate(LantariaProductInfoParser.Instance, ProductFeatures.DynamicDataRead);
                 }
-                else if (category == DataCategory.Static && !_canReadStaticData)
+                else if (category == DataCategory.SinglePoint && !_canReadStaticData)
                 {
                     _logger.Warning("Checking licensing of static data.");
                     // Static data also requires DynamicDataOutput, matching the gate in
@@ -474,11 +475,11 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
     
     public partial class HistoricalDataService
     {
-        public HistoricalDataService()
+        public HistoricalDataService(ICoreManager coreManager)
         {
-            var configurationManager = ServiceLocator.Current.Resolve<IConfigurationManager>();
-            this._historicalDataManager = ServiceLocator.Current.Resolve<IHistoricalDataManager>();
-            this._dataEntityCache = new DataEntityCache(() => configurationManager.ActiveConfiguration);
+            var configurationManager = coreManager.GetManager<IConfigurationManager>();
+            this._historicalDataManager = coreManager.GetManager<IHistoricalDataManager>();
+            this._dataEntityCache = new DataEntityCache(() => configurationManager.ActiveConfiguration, configurationManager.GetConfiguration);
 
             this._dataReaders = new Dictionary<Guid, ILantariaDataReader>();
             this._runningTasks = new Dictionary<Guid, (CancellationTokenSource, Task)>();
