@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Licensing;
-using ch.AlraBex.Lantaria.Processes;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Server;

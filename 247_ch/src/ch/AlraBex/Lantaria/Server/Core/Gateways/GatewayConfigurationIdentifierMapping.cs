@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.ObjectDefinition;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
-using ch.AlraBex.Lantaria.Transaction;
 
 namespace ch.AlraBex.Lantaria.Server.Core.Gateways
 {

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Server.Common
+{
+	public interface ITimeManager : IManager
+	{
+	}
+}
