@@ -23,6 +23,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         TextOnly            = 0x4,
 
-        HasCustomStateData  = 0x8
+        HasCustomStateData  = 0x8,
+
+        Simulated           = 0x10
     }
 }

@@ -4,9 +4,11 @@ using System.Diagnostics;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Licensing;
+using ch.AlraBex.Lantaria.Processes;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Common;
 using ch.AlraBex.Lantaria.Server.Communication.Server;
+using ch.AlraBex.Utils.Patterns;
 using Prism.Ioc;
 
 namespace ch.AlraBex.Lantaria.Server.Core
@@ -365,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Server.Core
 		{
 			// Only Started components are stopped. The snapshot keeps the enumeration stable while
 			// states change.
-			CoreComponents.Where(c => c.State == ComponentState.Started).ToArray().ForEach(c =>
+			CoreComponents.Where(c => c.State == ComponentState.Running).ToArray().ForEach(c =>
 			{
 				c.Stop();
 			});
@@ -375,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Server.Core
 		{
 			// Reads the field rather than CoreComponents, so disposing never builds the list if it
 			// was never used. Only components that reached Uninitialized are disposed.
-			_coreComponents?.Where(c => c.State == ComponentState.Uninitialized).Reverse().ToArray().ForEach(c =>
+			_coreComponents?.Where(c => c.State == ComponentState.NotInitialized).Reverse().ToArray().ForEach(c =>
 			{
 				c.Dispose();
 			});

@@ -275,12 +275,12 @@ namespace ch.AlraBex.Lantaria.Server.Core
             {
                 // Both values go through the same local conversion before comparing, so the check
                 // is unaffected by the kind each DateTime was stored in.
-                DateTime localStartTime = TimestampTimeZoneReferenceManager.Instance.Convert(startTime, TimestampTimeZone.Local);
-                DateTime localLastKnownServerTime = TimestampTimeZoneReferenceManager.Instance.Convert(lastKnownServerTime, TimestampTimeZone.Local);
+                DateTime localStartTime = TimestampTimeZoneReferenceManager.Instance.Convert(startTime, TimestampTimeZone.LocalComputerTime);
+                DateTime localLastKnownServerTime = TimestampTimeZoneReferenceManager.Instance.Convert(lastKnownServerTime, TimestampTimeZone.LocalComputerTime);
 
                 if (localStartTime < localLastKnownServerTime)
                 {
-                    _logger.Warning(Resources.Message_ServerTimeHasChangedBackwardsAtStartup, localStartTime, localLastKnownServerTime);
+                    _logger.Warning(Properties.Resources.Message_ServerTimeHasChangedBackwardsAtStartup, localStartTime, localLastKnownServerTime);
                     // Event arguments use the invariant culture here, unlike the running jump
                     // event, which uses the current culture.
                     NotifyEvent(EventDefinitionsProvider.ServerTimeChangedBackwards,
@@ -375,21 +375,21 @@ namespace ch.AlraBex.Lantaria.Server.Core
 
         private void OnReferenceTimeJumped(ReferenceClockMonitor referenceClockMonitor, DateTime timeBeforeJump, DateTime timeAfterJump)
         {
-            DateTime localTimeBeforeJump = TimestampTimeZoneReferenceManager.Instance.Convert(timeBeforeJump, TimestampTimeZone.Local);
-            DateTime localTimeAfterJump = TimestampTimeZoneReferenceManager.Instance.Convert(timeAfterJump, TimestampTimeZone.Local);
+            DateTime localTimeBeforeJump = TimestampTimeZoneReferenceManager.Instance.Convert(timeBeforeJump, TimestampTimeZone.LocalComputerTime);
+            DateTime localTimeAfterJump = TimestampTimeZoneReferenceManager.Instance.Convert(timeAfterJump, TimestampTimeZone.LocalComputerTime);
 
             // Compares the raw values but logs the converted ones; an equal before and after
             // counts as a forwards change.
             if (timeBeforeJump > timeAfterJump)
             {
-                _logger.Warning(Resources.Message_ServerTimeHasChangedBackwards, localTimeBeforeJump, localTimeAfterJump);
+                _logger.Warning(Properties.Resources.Message_ServerTimeHasChangedBackwards, localTimeBeforeJump, localTimeAfterJump);
                 NotifyEvent(EventDefinitionsProvider.ServerTimeChangedBackwards,
                             localTimeBeforeJump.ToString(CultureInfo.CurrentCulture),
                             localTimeAfterJump.ToString(CultureInfo.CurrentCulture));
             }
             else
             {
-                _logger.Information(Resources.Message_ServerTimeHasChangedForwards, localTimeBeforeJump, localTimeAfterJump);
+                _logger.Information(Properties.Resources.Message_ServerTimeHasChangedForwards, localTimeBeforeJump, localTimeAfterJump);
             }
         }
 
