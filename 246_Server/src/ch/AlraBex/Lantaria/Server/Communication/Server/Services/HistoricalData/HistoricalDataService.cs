@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
+using Channel = System.Threading.Channels.Channel;
 using System.Threading.Tasks;
 using Grpc.Core;
 using ProtoBuf.Grpc;
@@ -104,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                         var updatePeriod = TimeSpan.FromSeconds(1);
                         using (var readerSummaries = this._historicalDataManager.GetDataReader(request.Filter, false))
                         {
-                            await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.Start,
+                            await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.FirstPacket,
                                 packetNumber++, context.CancellationToken);
                             var start = LantariaEnvironment.Instance.Now;
 
@@ -121,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                                 {
                                     _logger.Debug("Cancellation requested from either server or client");
                                     await this.WriteDataOnStream(responsesBuffer, null, null,
-                                        DataPacketIdentifier.CancelReception, packetNumber,
+                                        DataPacketIdentifier.CancelPacket, packetNumber,
                                         context.CancellationToken);
                                     // Returning here skips the final Update and End packets. The
                                     // finally block still unregisters the request and completes
@@ -144,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                                 if (totalsize >= 500000 || LantariaEnvironment.Instance.Now - start > updatePeriod)
                                 {
                                     await this.WriteDataOnStream(responsesBuffer, items, null,
-                                        DataPacketIdentifier.Update, packetNumber++, context.CancellationToken);
+                                        DataPacketIdentifier.IntermediatePacket, packetNumber++, context.CancellationToken);
                                     start = LantariaEnvironment.Instance.Now;
                                     items = new List<ILantariaDataItem>();
                                     totalsize = 0;
@@ -154,12 +155,12 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                             // The remaining items are always sent as a last Update, even when the
                             // list is empty. The client therefore always sees at least one Update
                             // between Start and End.
-                            await this.WriteDataOnStream(responsesBuffer, items, null, DataPacketIdentifier.Update,
+                            await this.WriteDataOnStream(responsesBuffer, items, null, DataPacketIdentifier.IntermediatePacket,
                                 packetNumber++, context.CancellationToken);
                         // Decimation information is sent only once, with the End packet, after the
                         // reader has been fully consumed.
                         await this.WriteDataOnStream(responsesBuffer, null, readerSummaries.DecimationInformation,
-                            DataPacketIdentifier.End, packetNumber, context.CancellationToken);
+                            DataPacketIdentifier.LastPacket, packetNumber, context.CancellationToken);
                         }
                     }
                     catch (Exception ex)
@@ -173,11 +174,11 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
                             case TaskCanceledException:
                                 _logger.Debug("Cancellation requested from either server or client");
                                 await this.WriteDataOnStream(responsesBuffer, null, null,
-                                    DataPacketIdentifier.CancelReception, packetNumber, context.CancellationToken);
+                                    DataPacketIdentifier.CancelPacket, packetNumber, context.CancellationToken);
                                 break;
 
                             default:
-                                await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.Error,
+                                await this.WriteDataOnStream(responsesBuffer, null, null, DataPacketIdentifier.ErrorPacket,
                                     packetNumber, context.CancellationToken);
                                 _logger.Error(ex);
                                 break;
@@ -427,13 +428,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
             // The flags are static, so they are shared by every instance.
             lock (_licensingLock)
             {
-                if (category == DataCategory.Dynamic && !_canReadDynamicData)
+                if (category == DataCategory.Collected && !_canReadDynamicData)
                 {
                     _logger.Warning("Checking licensing of dynamic data.");
                     LicenseManager.Validate(LantariaProductInfoParser.Instance, ProductFeatures.DynamicDataOutput);
                     LicenseManager.Validate(LantariaProductInfoParser.Instance, ProductFeatures.DynamicDataRead);
                 }
-                else if (category == DataCategory.Static && !_canReadStaticData)
+                else if (category == DataCategory.SinglePoint && !_canReadStaticData)
                 {
                     _logger.Warning("Checking licensing of static data.");
                     // Static data also requires DynamicDataOutput, matching the gate in
@@ -474,11 +475,11 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.HistoricalDat
     
     public partial class HistoricalDataService
     {
-        public HistoricalDataService()
+        public HistoricalDataService(ICoreManager coreManager)
         {
-            var configurationManager = ServiceLocator.Current.Resolve<IConfigurationManager>();
-            this._historicalDataManager = ServiceLocator.Current.Resolve<IHistoricalDataManager>();
-            this._dataEntityCache = new DataEntityCache(() => configurationManager.ActiveConfiguration);
+            var configurationManager = coreManager.GetManager<IConfigurationManager>();
+            this._historicalDataManager = coreManager.GetManager<IHistoricalDataManager>();
+            this._dataEntityCache = new DataEntityCache(() => configurationManager.ActiveConfiguration, configurationManager.GetConfiguration);
 
             this._dataReaders = new Dictionary<Guid, ILantariaDataReader>();
             this._runningTasks = new Dictionary<Guid, (CancellationTokenSource, Task)>();
