@@ -1349,6 +1349,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			base.RefreshData();
 			HookCustomRowCellEdit();
+			HookCellEvents();
 			if (GridControl != null)
 			{
 				GridControl.RowHeadersVisible = OptionsView.ShowIndicator;
@@ -1371,6 +1372,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RaisePopupMenuShowing(args);
 			if (args.Allow && menu.Items.Count > 0)
 			{
+				HookGridMenuItemClick(menu, hitInfo.Column);
 				menu.ShowPopup(GridControl, e.Location);
 			}
 		}

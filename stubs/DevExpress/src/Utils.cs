@@ -184,6 +184,27 @@ namespace DevExpress.Utils
 
 		public TextOptions TextOptions { get; }
 
+		public HorzAlignment HAlignment
+		{
+			get { return TextOptions.HAlignment; }
+			set { TextOptions.HAlignment = value; }
+		}
+
+		public Color GetForeColor()
+		{
+			return ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor;
+		}
+
+		public void FillRectangle(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds)
+		{
+			cache.FillRectangle(BackColor.IsEmpty ? SystemColors.Window : BackColor, bounds);
+		}
+
+		public void DrawBackground(Graphics graphics, DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds, bool useZeroOffset)
+		{
+			FillRectangle(cache ?? new DevExpress.Utils.Drawing.GraphicsCache(graphics), bounds);
+		}
+
 		public void Assign(AppearanceObject source)
 		{
 			if (source == null)
@@ -238,6 +259,14 @@ namespace DevExpress.Utils
 			Top = top;
 			Bottom = bottom;
 		}
+
+		public PaddingInfo(int left, int right, int top, int bottom, float dpi)
+			: this(left, right, top, bottom)
+		{
+			Dpi = dpi;
+		}
+
+		public float Dpi { get; set; } = 96F;
 
 		public int Left { get; set; }
 
@@ -545,6 +574,11 @@ namespace DevExpress.Utils
 			}
 		}
 
+		public void ShowHint(string text)
+		{
+			ShowHint(text, Cursor.Position);
+		}
+
 		public void ShowHint(string text, Point location)
 		{
 			ShowHint(text, Form.ActiveForm, location);
@@ -596,7 +630,7 @@ namespace DevExpress.Utils
 
 namespace DevExpress.Utils.Paint
 {
-	public class XPaint
+	public partial class XPaint
 	{
 		public virtual void DrawImage(DevExpress.Utils.Drawing.GraphicsCache cache, object images, int index, Rectangle bounds, bool enabled)
 		{

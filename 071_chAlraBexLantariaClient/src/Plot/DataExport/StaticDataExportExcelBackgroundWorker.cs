@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 
                     // We instanciate the ExcelReport that will write the data into the Excel worksheet.
                     XlsxExportOptions reportOptions = GetExcelReportOptions(nameof(ExportConfiguration.ExcelOptions_title));
-                    var excelReport = new ExcelReport();
+                    var excelReport = new ExportExcelReport();
                     excelReport.BeginEdit();
 
                     int columnsNumber;
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
         /// begins. For example, with entity 0 having amplitude and phase and entity 1 having
         /// amplitude only, startColumns is {1, 3} and numberOfColumns is 4.
         /// </summary>
-        private void WriteHeader(ExcelReport report, IReadOnlyList<ExportDataInfo> exportDataInfos, out int numberOfColumns, out int[] startColumns)
+        private void WriteHeader(ExportExcelReport report, IReadOnlyList<ExportDataInfo> exportDataInfos, out int numberOfColumns, out int[] startColumns)
         {
             int exportDataInfosCount = exportDataInfos.Count;
             startColumns = new int[exportDataInfosCount];

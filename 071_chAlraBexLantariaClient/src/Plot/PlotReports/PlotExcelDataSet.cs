@@ -1,0 +1,23 @@
+using System.ComponentModel;
+using System.Data;
+
+namespace ch.AlraBex.Lantaria.Client.Plot.Winform.PlotReports.XtraReports
+{
+    public class PlotExcelDataSet : DataSet
+    {
+        public PlotExcelDataSet()
+        {
+            DataSetName = "PlotExcelDataSet";
+            Series = new DataTable("Series");
+            Data = new DataTable("Data");
+            Tables.Add(Series);
+            Tables.Add(Data);
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public DataTable Series { get; }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public DataTable Data { get; }
+    }
+}
