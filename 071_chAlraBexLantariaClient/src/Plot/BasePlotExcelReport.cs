@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraPrinting;
-using ch.AlraBex.Lantaria.Client.Plot.Winform.PlotReports.XtraReports;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -511,7 +510,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.Detail = new DevExpress.XtraReports.UI.DetailBand();
             this.TopMargin = new DevExpress.XtraReports.UI.TopMarginBand();
             this.BottomMargin = new DevExpress.XtraReports.UI.BottomMarginBand();
-            this.DataSet = new ch.AlraBex.Lantaria.Client.Plot.Winform.PlotReports.XtraReports.PlotExcelDataSet();
+            this.DataSet = new ch.AlraBex.Lantaria.Client.Plot.PlotExcelDataSet();
             this.DetailReportSeries = new DevExpress.XtraReports.UI.DetailReportBand();
             this.DetailSeries = new DevExpress.XtraReports.UI.DetailBand();
             this.m_xrTableSeries = new DevExpress.XtraReports.UI.XRTable();

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     case ExportType.Image:
                         this.m_xtraTabControl.SelectedTabPage = this.m_xtraTabPageImage;
                         return;
-                    case ExportType.Ascii:
+                    case ExportType.Csv:
                     case ExportType.Excel:
                         this.m_xtraTabControl.SelectedTabPage = this.m_xtraTabPageData;
                         this.ActiveDataExportType = value;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Data;
 
-namespace ch.AlraBex.Lantaria.Client.Plot.Winform.PlotReports.XtraReports
+namespace ch.AlraBex.Lantaria.Client.Plot
 {
     public class PlotExcelDataSet : DataSet
     {

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Chart
+{
+    public interface IPolarWaveformChartSeriesAdapter : ICircular2DChartSeriesAdapter
+    {
+    }
+}
