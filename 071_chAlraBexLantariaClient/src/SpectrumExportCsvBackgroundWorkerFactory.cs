@@ -31,7 +31,7 @@ internal class SpectrumExportCsvBackgroundWorkerFactory : IExportBackgroundWorke
         if (result)
         {
             var type = exportConfiguration.ViewConfiguration.ViewExportType;
-            result = type == ViewExportType.Cursor || type == ViewExportType.Panel;
+            result = type == ViewExportType.Data || type == ViewExportType.Image;
         }
 
         // The cast assumes every view export configuration derives from ExportConfigurationBase;

@@ -28,7 +28,7 @@ internal class SpectrumExportExcelBackgroundWorkerFactory : IExportBackgroundWor
         if (result)
         {
             var type = exportConfiguration.ViewConfiguration.ViewExportType;
-            result = type == ViewExportType.Cursor || type == ViewExportType.Panel;
+            result = type == ViewExportType.Data || type == ViewExportType.Image;
         }
 
         // The cast assumes every view export configuration derives from ExportConfigurationBase;

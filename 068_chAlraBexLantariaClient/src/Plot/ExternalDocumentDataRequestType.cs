@@ -15,7 +15,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       /// <summary>
       /// Special request type for seismica documents.
       /// </summary>
-      Seismica
+      Seismica,
+      AddDataToNewDocument = 2,
+      AddNewData = 3,
+      ReplaceAllData = 4
    }
 
    /// <summary>

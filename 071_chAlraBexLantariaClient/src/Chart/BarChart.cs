@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         protected override ChartAxis CreateXChartAxis(Axis axis)
         {
-            return new ChartBarXAxis(this, AxisId.X, (ValueAxis)axis);
+            return new ChartBarXAxis(this, AxisId.CartesianX, (ValueAxis)axis);
         }
 
         protected override ChartAxis CreateYChartAxis(Axis axis, bool forcePrimaryAxis)
@@ -250,7 +250,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             // A forced primary axis always gets index 0. Any other axis is appended after the
             // existing Y axes, e.g. with 2 axes present the new one gets index 2.
             var chartAxisIndex = forcePrimaryAxis ? 0 : YChartAxes.Length;
-            return new ChartBarYAxis(this, AxisId.Y, valueAxis, chartAxisIndex, GetYAxisFormat(valueAxis));
+            return new ChartBarYAxis(this, AxisId.CartesianY, valueAxis, chartAxisIndex, GetYAxisFormat(valueAxis));
         }
 
         #region RegisterAxisSystemEvents/UnregisterAxisSystemEvents/

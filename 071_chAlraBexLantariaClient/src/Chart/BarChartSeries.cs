@@ -229,8 +229,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       if (!SingleDataDimension.TryGetValue(out float value))
         return null;
 
-      if (!SingleDataDimension.ValueMode.Equals(ValueMode.Fraction))
-        return SeriesTextHelper.GetFloatValueText(value, SingleDataDimension.Unit, SingleDataDimension.SeriesDimensionFloat, IndexMode.Time, true, true, false, AxisDisplayScale.Linear);
+      if (!SingleDataDimension.ValueMode.Equals(ValueMode.EngineeringUnits))
+        return SeriesTextHelper.GetFloatValueText(value, SingleDataDimension.Unit, SingleDataDimension.SeriesDimensionFloat, IndexMode.OnDataPoint, true, true, false, AxisDisplayScale.Linear);
 
       return ValueTextHelper.GetText(value, SingleDataDimension.DecimalPlaces) + FDR_UNIT;
     }
@@ -242,9 +242,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       return BarChart.ColorMode switch
       {
-        ColorMode.BySeries => SingleDataDimension.SeriesDimension.Series.Color,
-        ColorMode.BySeverity => SingleDataDimension.SingleData.SeverityLevel.GetColor(),
-        ColorMode.CustomColor => BarChart.CustomBarColor,
+        ColorMode.Series => SingleDataDimension.SeriesDimension.Series.Color,
+        ColorMode.AlarmLevel => SingleDataDimension.SingleData.SeverityLevel.GetColor(),
+        ColorMode.Custom => BarChart.CustomBarColor,
         _ => throw new NotSupportedException($"Unexpected ColorMode: {BarChart.ColorMode}")
       };
     }
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       SetYValueAndLabelText();
 
       // Only a severity colour depends on the value, so other modes keep their colour.
-      if (BarChart.ColorMode == ColorMode.BySeverity)
+      if (BarChart.ColorMode == ColorMode.AlarmLevel)
         Style.BarColor = GetBarColor();
     }
 
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         throw new ObjectDisposedException(GetType().Name);
 
       // A custom-colour change is ignored unless the chart uses custom colours.
-      if (BarChart.ColorMode == ColorMode.CustomColor)
+      if (BarChart.ColorMode == ColorMode.Custom)
         Style.BarColor = GetBarColor();
     }
 
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         throw new ObjectDisposedException(GetType().Name);
 
       // A series-colour change matters only in by-series mode.
-      if (BarChart.ColorMode == ColorMode.BySeries)
+      if (BarChart.ColorMode == ColorMode.Series)
         Style.BarColor = GetBarColor();
     }
 

@@ -163,11 +163,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             if (axis is TimeAxis timeAxis)
             {
-                return new ChartTimeAxis(this, AxisId.X, timeAxis);
+                return new ChartTimeAxis(this, AxisId.CartesianX, timeAxis);
             }
             else
             {
-                return new ChartValueAxis(this, AxisId.X, (ValueAxis)axis, 0, XAxisTitleFormat);
+                return new ChartValueAxis(this, AxisId.CartesianX, (ValueAxis)axis, 0, XAxisTitleFormat);
             }
         }
         /// <param name="forcePrimaryAxis">If true, the created chart axis will have its index position set to 0, i.e. having the primary axis position. This is notably needed for LvDt/EccEcp axis for which we always want to put on the primary axis (wether or not isSegmented is true or false)</param>
@@ -179,11 +179,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
             if (axis is ValueAxis valueAxis)
             {
-                return new ChartValueAxis(this, AxisId.Y, valueAxis, nrOfExistingYAxis, GetYAxisFormat(valueAxis));
+                return new ChartValueAxis(this, AxisId.CartesianY, valueAxis, nrOfExistingYAxis, GetYAxisFormat(valueAxis));
             }
             else if (axis is StateAxis stateAxis)
             {
-                return new ChartStateAxis(this, AxisId.Y, stateAxis, nrOfExistingYAxis);
+                return new ChartStateAxis(this, AxisId.CartesianY, stateAxis, nrOfExistingYAxis);
             }
 
             // Only value axes and state axes can become Y chart axes.
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     case BaselineMode.Min:
                         //Create series from "Min" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
-                            yCurveDimension, ChartSeriesBaselineMode.YMin, out var minSeries))
+                            yCurveDimension, ChartSeriesBaselineMode.Measure, out var minSeries))
                         {
                             AddChartSeries(minSeries);
                         }
@@ -283,13 +283,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     case BaselineMode.MinMax:
                         //Create a series from "Min" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
-                            yCurveDimension, ChartSeriesBaselineMode.YMin, out var minSeries2))
+                            yCurveDimension, ChartSeriesBaselineMode.Measure, out var minSeries2))
                         {
                             AddChartSeries(minSeries2);
                         }
                         //and another one from "Max" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
-                            yCurveDimension, ChartSeriesBaselineMode.YMax, out var maxSeries))
+                            yCurveDimension, ChartSeriesBaselineMode.Measure, out var maxSeries))
                         {
                             AddChartSeries(maxSeries);
                         }
@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     case BaselineMode.Value:
                         //Create series from "Y" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
-                            yCurveDimension, ChartSeriesBaselineMode.Y, out var ySeries))
+                            yCurveDimension, ChartSeriesBaselineMode.Measure, out var ySeries))
                         {
                             AddChartSeries(ySeries);
                         }
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                                 curve, //AxisSytemData
                                 (CurveValueDimension)xCurveDimension, //Dimension From XAxis
                                 yCurveDimension, //Dimension From YAxis
-                                ChartSeriesBaselineMode.YMin //Mode
+                                ChartSeriesBaselineMode.Measure //Mode
                             );
                             AddChartSeries(series);
                             break;
@@ -331,14 +331,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                                 axisSystemData: curve,
                                 xCurveValueDimension: (CurveValueDimension)xCurveDimension,
                                 yCurveDimension: yCurveDimension,
-                                ChartSeriesBaselineMode.YMin);
+                                ChartSeriesBaselineMode.Measure);
                             AddChartSeries(series);
                             //and another one from "Max" dimension
                             series = CreateChartSeriesFloat(
                                 axisSystemData: curve,
                                 xCurveValueDimension: (CurveValueDimension)xCurveDimension,
                                 yCurveDimension: yCurveDimension,
-                                ChartSeriesBaselineMode.YMax);
+                                ChartSeriesBaselineMode.Measure);
                             AddChartSeries(series);
                             break;
                         }
@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                                 curve, //AxisSytemData
                                 (CurveValueDimension)xCurveDimension, //Dimension From XAxis
                                 yCurveDimension, //Dimension From YAxis
-                                ChartSeriesBaselineMode.Y //Mode
+                                ChartSeriesBaselineMode.Measure //Mode
                             );
                             AddChartSeries(series);
                             break;
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     // A state dimension has only one series, so only YMin creates it. In MinMax
                     // mode the YMax request returns false and is skipped, which avoids a duplicate
                     // state series.
-                    if (baselineMode == ChartSeriesBaselineMode.YMin)
+                    if (baselineMode == ChartSeriesBaselineMode.Measure)
                     {
                         curveBasedChartSeries = new Cartesian2DStateChartSeriesDateTime(this, curve, xCurveTimeDimension, curveStateDimension);
                         return true;
@@ -550,7 +550,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 {
                     // Machine axes take the count as their index directly and use a two-argument
                     // title format, with argument 1 placed before argument 0.
-                    var valueAxis = new ChartMachineAxis(this, AxisId.Y, (ValueAxis)axis, _yChartAxes.Count, "{1} {0}");
+                    var valueAxis = new ChartMachineAxis(this, AxisId.CartesianY, (ValueAxis)axis, _yChartAxes.Count, "{1} {0}");
                     valueAxis.ChartPositionIndex = chartPositionIndex;
 
                     if (initialize) valueAxis.Initialize();
@@ -617,7 +617,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.X:
+                case AxisId.CartesianX:
                     if (_xChartAxis != null)
                     {
                         throw new InvalidOperationException("The XAxis is already added.");
@@ -627,7 +627,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     chartAxis.Initialize();
                     SetXChartAxis(chartAxis);
                     break;
-                case AxisId.Y:
+                case AxisId.CartesianY:
                     AddYChartAxes(e.Axis, true);
 
                     break;
@@ -640,11 +640,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.X:
+                case AxisId.CartesianX:
                     // Removing the X axis is treated as invalid, because the chart always keeps
                     // exactly one X axis.
                     throw new InvalidOperationException("It should not be possible to remove the XAxis.");
-                case AxisId.Y:
+                case AxisId.CartesianY:
                     {
                         // SingleOrDefault throws when several segmented chart axes share the
                         // removed axis, so in segmented mode this handler expects at most one

@@ -27,9 +27,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     /// <summary>
     /// With no Y dimension, all three curve-format flags fall back to true.
     /// </summary>
-    protected override bool CurveFormatDisplayMarkers => YCurveDimension is null or { CurveFormat: CurveFormat.Line };
-    protected override bool CurveFormatForceDisplayMarkers => YCurveDimension is null or { CurveFormat: CurveFormat.Points or CurveFormat.LineSmoothPoints };
-    protected override bool CurveFormatDisplayLine => YCurveDimension is null or { CurveFormat: CurveFormat.Line or CurveFormat.LineSmooth or CurveFormat.LineSmoothPoints };
+    protected override bool CurveFormatDisplayMarkers => YCurveDimension is null or { CurveFormat: CurveFormat.OnlyLines };
+    protected override bool CurveFormatForceDisplayMarkers => YCurveDimension is null or { CurveFormat: CurveFormat.OnlyPoints or CurveFormat.PointsAndLines };
+    protected override bool CurveFormatDisplayLine => YCurveDimension is null or { CurveFormat: CurveFormat.OnlyLines or CurveFormat.OnlyLines or CurveFormat.PointsAndLines };
 
     public override Chart Chart => Cartesian2DChart;
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.RawData:
+        case ChartSeriesBaselineMode.Measure:
           return _yCurveDimension.GetValues();
         case ChartSeriesBaselineMode.Baseline:
           return _yCurveDimension.GetBaselineValues();
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.RawData:
+        case ChartSeriesBaselineMode.Measure:
           return _yCurveDimension.GetValue(index, out value);
         case ChartSeriesBaselineMode.Baseline:
           _yCurveDimension.GetBaselineValue(index, out value);
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
       lock (_lock)
       {
-        var currentOperation = OperationType.Unknown;
+        var currentOperation = OperationType.Undefined;
         var currentOperationIndexes = new List<int>();
 
         foreach (var item in indexes)
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       // Raw data does not use the baseline, so it needs no reload.
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.RawData:
+        case ChartSeriesBaselineMode.Measure:
           break;
         case ChartSeriesBaselineMode.Baseline:
         case ChartSeriesBaselineMode.Deviation:
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       // Empty groups are skipped. Unknown and any other operation fall through to the default case
       // and do nothing.
-      if (currentOperation == OperationType.Unknown || currentOperationIndexes.Any())
+      if (currentOperation == OperationType.Undefined || currentOperationIndexes.Any())
       {
         switch (currentOperation)
         {
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             HandlePointsRemoved(currentOperationIndexes);
             break;
 
-          case OperationType.Replace:
+          case OperationType.Update:
             HandlePointsUpdated(currentOperationIndexes);
             break;
 

@@ -84,9 +84,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             // values. Any new mode value throws rather than silently plotting raw data.
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.None:
+                case ChartSeriesBaselineMode.Measure:
                 case ChartSeriesBaselineMode.Baseline:
-                case ChartSeriesBaselineMode.BaselineDeviation:
+                case ChartSeriesBaselineMode.Deviation:
                     return XCurveDimension.GetValues();
 
                 default:
@@ -171,9 +171,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.None:
+                case ChartSeriesBaselineMode.Measure:
                 case ChartSeriesBaselineMode.Baseline:
-                case ChartSeriesBaselineMode.BaselineDeviation:
+                case ChartSeriesBaselineMode.Deviation:
                     return XCurveDimension.GetValue(index, out value);
 
                 default:

@@ -97,13 +97,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             // raw readings.
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.None:
+                case ChartSeriesBaselineMode.Measure:
                     return XCurveDimension.GetValues();
 
                 case ChartSeriesBaselineMode.Baseline:
                     return XCurveDimension.GetBaselineValues();
 
-                case ChartSeriesBaselineMode.BaselineDeviation:
+                case ChartSeriesBaselineMode.Deviation:
                     return XCurveDimension.GetBaselineDeviationValues();
 
                 default:
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.None:
+                case ChartSeriesBaselineMode.Measure:
                     // Only the None mode passes on the dimension's success flag.
                     return XCurveDimension.GetValue(index, out value);
 
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     XCurveDimension.GetBaselineValue(index, out value);
                     return true;
 
-                case ChartSeriesBaselineMode.BaselineDeviation:
+                case ChartSeriesBaselineMode.Deviation:
                     XCurveDimension.GetBaselineDeviationValue(index, out value);
                     return true;
 

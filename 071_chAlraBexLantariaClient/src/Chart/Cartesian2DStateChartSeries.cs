@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         ///     appropriate y dimension corresponding to the selected data of the <see cref="Curve" />.
         /// </param>
         protected Cartesian2DStateChartSeries(Cartesian2DChart chart, Curve curve,
-            CurveStateDimension yCurveDimension) : base(curve, ChartSeriesBaselineMode.None)
+            CurveStateDimension yCurveDimension) : base(curve, ChartSeriesBaselineMode.Measure)
         {
             // Only the chart is null-checked. A null YCurveDimension is accepted here but fails on
             // the first GetYValues call.
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 // Starting at Unknown makes the first loop iteration flush an empty Unknown batch.
                 // ProcessCurrentOperations treats that batch as a no-op.
-                var currentOperation = OperationType.Unknown;
+                var currentOperation = OperationType.Undefined;
                 var currentOperationIndexes = new List<int>();
 
                 foreach (var operation in indexes)
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             // Empty batches of real operations are skipped. An Unknown batch falls through the
             // switch, which has no case for it, and so does nothing.
-            if (currentOperation != OperationType.Unknown && !currentOperationIndexes.Any())
+            if (currentOperation != OperationType.Undefined && !currentOperationIndexes.Any())
             {
                 return;
             }

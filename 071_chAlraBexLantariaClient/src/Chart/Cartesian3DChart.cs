@@ -322,23 +322,23 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 switch (curve.BaselineMode)
                 {
-                    case BaselineMode.Normal:
+                    case BaselineMode.Off:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Normal));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Measure));
                             break;
                         }
 
                     // NormalAndDelta adds two series for the same curve, one per baseline mode.
-                    case BaselineMode.NormalAndDelta:
+                    case BaselineMode.Overlaid:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Normal));
-                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Measure));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
-                    case BaselineMode.Delta:
+                    case BaselineMode.Deviation:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatDateTime(this, curve, (CurveValueDimension)curveX, curveY, (CurveTimeDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
@@ -352,22 +352,22 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 switch (curve.BaselineMode)
                 {
-                    case BaselineMode.Normal:
+                    case BaselineMode.Off:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
                             break;
                         }
 
-                    case BaselineMode.NormalAndDelta:
+                    case BaselineMode.Overlaid:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
-                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
-                    case BaselineMode.Delta:
+                    case BaselineMode.Deviation:
                         {
-                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSeries(new Cartesian3DChartSeriesFloatFloat(this, curve, (CurveValueDimension)curveX, curveY, (CurveValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
@@ -488,22 +488,22 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 switch (surface.BaselineMode)
                 {
-                    case BaselineMode.Normal:
+                    case BaselineMode.Off:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
+                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
                             break;
                         }
 
-                    case BaselineMode.NormalAndDelta:
+                    case BaselineMode.Overlaid:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
-                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
+                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
-                    case BaselineMode.Delta:
+                    case BaselineMode.Deviation:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSurface(new SpectrogramChartSurfaceDateTime(this, surface, (SurfaceTimeDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
@@ -517,22 +517,22 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 switch (surface.BaselineMode)
                 {
-                    case BaselineMode.Normal:
+                    case BaselineMode.Off:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
+                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
                             break;
                         }
 
-                    case BaselineMode.NormalAndDelta:
+                    case BaselineMode.Overlaid:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Normal));
-                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Measure));
+                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
-                    case BaselineMode.Delta:
+                    case BaselineMode.Deviation:
                         {
-                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Delta));
+                            AddChartSurface(new SpectrogramChartSurfaceFloat(this, surface, (SurfaceValueDimension)curveX, curveY, (SurfaceValueDimension)curveZ, ChartSeriesBaselineMode.Deviation));
                             break;
                         }
 
@@ -613,25 +613,25 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             if (m_axisSystem.XAxis is not TimeAxis timeAxisX)
             {
-                return new ChartValueAxis(this, AxisId.X, (ValueAxis)m_axisSystem.XAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
+                return new ChartValueAxis(this, AxisId.CartesianX, (ValueAxis)m_axisSystem.XAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
             }
 
-            return new ChartTimeAxis(this, AxisId.X, timeAxisX);
+            return new ChartTimeAxis(this, AxisId.CartesianX, timeAxisX);
         }
 
         private ChartValueAxis CreateYChartAxis()
         {
-            return new ChartValueAxis(this, AxisId.Y, m_axisSystem.YAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
+            return new ChartValueAxis(this, AxisId.CartesianY, m_axisSystem.YAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
         }
 
         private ChartAxis CreateZChartAxis()
         {
             if (m_axisSystem.ZAxis is not TimeAxis timeAxisZ)
             {
-                return new ChartValueAxis(this, AxisId.Z, (ValueAxis)m_axisSystem.ZAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
+                return new ChartValueAxis(this, AxisId.CartesianZ, (ValueAxis)m_axisSystem.ZAxis, 0, "DefaultAxisScaleType_TrueCoordinates");
             }
 
-            return new ChartTimeAxis(this, AxisId.Z, timeAxisZ);
+            return new ChartTimeAxis(this, AxisId.CartesianZ, timeAxisZ);
         }
 
 #pragma warning restore S108
@@ -860,7 +860,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.X:
+                case AxisId.CartesianX:
                     {
                         // Each axis id may be added once; a second add throws.
                         if (m_xChartAxis != null)
@@ -874,7 +874,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                         break;
                     }
 
-                case AxisId.Y:
+                case AxisId.CartesianY:
                     {
                         if (m_yChartAxis != null)
                         {
@@ -887,7 +887,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                         break;
                     }
 
-                case AxisId.Z:
+                case AxisId.CartesianZ:
                     {
                         if (ZChartAxis != null)
                         {
@@ -912,13 +912,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.X:
+                case AxisId.CartesianX:
                     throw new InvalidOperationException("Can not remove the main X Axis. It is used to create the Chart itself. A chart without Axis is not possible.");
 
-                case AxisId.Y:
+                case AxisId.CartesianY:
                     throw new InvalidOperationException("Can not remove the main Y Axis. It is used to create the Chart itself. A chart without Axis is not possible.");
 
-                case AxisId.Z:
+                case AxisId.CartesianZ:
                     throw new InvalidOperationException("Can not remove the main Z Axis. It is used to create the Chart itself. A chart without Axis is not possible.");
 
                 default:
@@ -945,7 +945,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         private void OnDataCursorSeriesChanged(object sender, EventArgs e)
         {
             // A change of the cursor's series rebuilds the cursor view only in grid display mode.
-            if (m_axisSystem.PlotModel.DisplayMode == PlotDisplayMode.Grid)
+            if (m_axisSystem.PlotModel.DisplayMode == PlotDisplayMode.Separated)
             {
                 InitializeCursorView();
             }

@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.Values:
+                case ChartSeriesBaselineMode.Measure:
                     return m_yCurveDimension.GetValue(index, out value);
 
                 case ChartSeriesBaselineMode.Baseline:
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.Values:
+                case ChartSeriesBaselineMode.Measure:
                     return m_yCurveDimension.GetValues();
 
                 case ChartSeriesBaselineMode.Baseline:
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             // mode.
             switch (BaselineMode)
             {
-                case ChartSeriesBaselineMode.Values:
+                case ChartSeriesBaselineMode.Measure:
                     return;
 
                 case ChartSeriesBaselineMode.Baseline:
@@ -386,7 +386,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 return false;
             }
 
-            if (!(dataCursor.IndexMode2 == Series.IndexMode.Index))
+            if (!(dataCursor.IndexMode2 == Series.IndexMode.OnDataPoint))
             {
                 return false;
             }
@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 float[] values;
                 switch (BaselineMode)
                 {
-                    case ChartSeriesBaselineMode.Values:
+                    case ChartSeriesBaselineMode.Measure:
                         values = XCurveDimension.GetValues();
                         break;
 
@@ -595,7 +595,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 // changes only the measured values, never when they were taken.
                 switch (BaselineMode)
                 {
-                    case ChartSeriesBaselineMode.Values:
+                    case ChartSeriesBaselineMode.Measure:
                     case ChartSeriesBaselineMode.Baseline:
                     case ChartSeriesBaselineMode.Deviation:
                         values = ZCurveDimension.GetValues();

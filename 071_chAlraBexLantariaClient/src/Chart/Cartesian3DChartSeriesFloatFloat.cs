@@ -73,9 +73,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       {
         return BaselineMode switch
         {
-          ChartSeriesBaselineMode.None => XCurveDimension.GetValues(),
+          ChartSeriesBaselineMode.Measure => XCurveDimension.GetValues(),
           ChartSeriesBaselineMode.Baseline => XCurveDimension.GetBaselineValues(),
-          ChartSeriesBaselineMode.DeviationFromBaseline => XCurveDimension.GetBaselineDeviationValues(),
+          ChartSeriesBaselineMode.Deviation => XCurveDimension.GetBaselineDeviationValues(),
           _ => throw new NotSupportedException()
         };
       }
@@ -87,9 +87,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       {
         return BaselineMode switch
         {
-          ChartSeriesBaselineMode.None => ZCurveDimension.GetValues(),
+          ChartSeriesBaselineMode.Measure => ZCurveDimension.GetValues(),
           ChartSeriesBaselineMode.Baseline => ZCurveDimension.GetBaselineValues(),
-          ChartSeriesBaselineMode.DeviationFromBaseline => ZCurveDimension.GetBaselineDeviationValues(),
+          ChartSeriesBaselineMode.Deviation => ZCurveDimension.GetBaselineDeviationValues(),
           _ => throw new NotSupportedException()
         };
       }

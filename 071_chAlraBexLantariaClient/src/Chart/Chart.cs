@@ -473,7 +473,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             }
 
             var plotScheme = axisSystem.PlotModel;
-            if (plotScheme.DisplayMode == PlotDisplayMode.Single && plotScheme.OverlaidModeProperties.RowsPerPage == 1 &&
+            if (plotScheme.DisplayMode == PlotDisplayMode.Overlaid && plotScheme.OverlaidModeProperties.RowsPerPage == 1 &&
                 plotScheme.OverlaidModeProperties.ColumnCount == 1)
             {
                 return null;
@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         private void HandleAxisSystemDataApplySlowRollCompensationChanged(IEnumerable<ChartSeries> chartSeriesList)
         {
             // When slow roll compensation is applied update all values (except freeform interval series, since it should always have slow roll compensation disabled.).
-            foreach (var chartSeries in chartSeriesList.Where(c => !c.BaselineMode.Equals(ChartSeriesBaselineMode.FreeformInterval)))
+            foreach (var chartSeries in chartSeriesList.Where(c => !c.BaselineMode.Equals(ChartSeriesBaselineMode.Measure)))
             {
                 chartSeries.HandleApplySlowRollCompensationChanged();
             }

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             BarPlotModel plotModel = (BarPlotModel)Chart.AxisSystem.PlotModel;
             // With a fixed bar colour every bar shares one colour, so the labels take that colour
             // instead of the one derived from the series.
-            if (plotModel.ColorMode == Plot.ColorMode.FixedColor)
+            if (plotModel.ColorMode == Plot.ColorMode.Custom)
             {
                 Style.LabelColor = plotModel.CustomBarColor;
             }

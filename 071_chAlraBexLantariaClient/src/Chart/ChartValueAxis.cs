@@ -138,16 +138,16 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var title = String.Empty;
             switch (ValueAxis.ValueMode)
             {
-                case ValueMode.NormalValue:
+                case ValueMode.EngineeringUnits:
                     title = String.Format(_titleFormat, ValueAxis.GetTitle());
                     break;
 
                 // FsdValue and CalcFsdValue share the same FSD title resource.
-                case ValueMode.FsdValue:
+                case ValueMode.Fsd:
                     title = String.Format(_titleFormat, Resources.AxisTitleFSD);
                     break;
 
-                case ValueMode.Level:
+                case ValueMode.EngineeringUnits:
                     // A missing physical quantity yields an empty string in the format, not an
                     // exception. Otherwise the title is the quantity name followed by the Decibel
                     // resource in parentheses.
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     title = String.Format(_titleFormat, physicalQuantityInfo);
                     break;
 
-                case ValueMode.CalcFsdValue:
+                case ValueMode.Fsd:
                     title = String.Format(_titleFormat, Resources.AxisTitleFSD);
                     break;
 
@@ -365,9 +365,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     if (Equals(seriesDimensionType, SeriesDimensionType.Phase) && ((ISubLayoutElement)Chart).Parent != null)
                     {
                         // Check if there are other charts with a Value Axis containing Amplitude dimensions
-                        if (((ISubLayoutElement)Chart).Parent.Charts.Where(c => !c.Equals(Chart)).SelectMany(c => c.ChartAxes).OfType<ChartValueAxis>().Any(a => a.ValueAxis.ValueMode == ValueMode.FsdValue && a.ValueAxis.Dimensions.OfType<IValueDimension>().Any(d => d.SeriesDimensionType.Equals(SeriesDimensionType.Amplitude))))
+                        if (((ISubLayoutElement)Chart).Parent.Charts.Where(c => !c.Equals(Chart)).SelectMany(c => c.ChartAxes).OfType<ChartValueAxis>().Any(a => a.ValueAxis.ValueMode == ValueMode.Fsd && a.ValueAxis.Dimensions.OfType<IValueDimension>().Any(d => d.SeriesDimensionType.Equals(SeriesDimensionType.Amplitude))))
                         {
-                            valueMode = ValueMode.FsdValue;
+                            valueMode = ValueMode.Fsd;
                         }
                     }
 
@@ -455,7 +455,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var firstAlarmRegion = new FixedLimitAlarmRegionInfo(SeverityLevel.Unknown, alarm.Regions[1]);
             var firstAlarmRegionRange = GetAcceptanceRegionRange(seriesDimensionType, unit, fromRectifier, toRectifier, plotMinValue, minValue);
             firstAlarmRegion.Range.CopyFrom(firstAlarmRegionRange);
-            if (ValueAxis.ValueMode.Equals(ValueMode.FsdValue))
+            if (ValueAxis.ValueMode.Equals(ValueMode.Fsd))
             {
                 var firstAlarmRegionMinInReferenceUnit = dimension.Unit.ConvertToReference(firstAlarmRegion.Range.Min);
                 var firstAlarmRegionMaxInReferenceUnit = dimension.Unit.ConvertToReference(firstAlarmRegion.Range.Max);
@@ -475,7 +475,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var secondAlarmRegion = new FixedLimitAlarmRegionInfo(lowerRegionSeverityLevel, alarm.Regions[0]);
             var secondAlarmRegionRange = GetAcceptanceRegionRange(seriesDimensionType, unit, fromRectifier, toRectifier, minValue, maxValue);
             secondAlarmRegion.Range.CopyFrom(secondAlarmRegionRange);
-            if (ValueAxis.ValueMode.Equals(ValueMode.FsdValue))
+            if (ValueAxis.ValueMode.Equals(ValueMode.Fsd))
             {
                 var secondAlarmRegionMaxInReferenceUnit = dimension.Unit.ConvertToReference(secondAlarmRegion.Range.Max);
                 var secondAlarmRegionMinInReferenceUnit = dimension.Unit.ConvertToReference(secondAlarmRegion.Range.Min);
@@ -493,7 +493,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var thirdAlarmRegion = new FixedLimitAlarmRegionInfo(lowerRegionSeverityLevel, alarm.Regions[1]);
             var thirdAlarmRegionRange = GetAcceptanceRegionRange(seriesDimensionType, unit, fromRectifier, toRectifier, maxValue, plotMaxValue);
             thirdAlarmRegion.Range.CopyFrom(thirdAlarmRegionRange);
-            if (ValueAxis.ValueMode.Equals(ValueMode.FsdValue))
+            if (ValueAxis.ValueMode.Equals(ValueMode.Fsd))
             {
                 var thirdAlarmRegionMinInReferenceUnit = dimension.Unit.ConvertToReference(thirdAlarmRegion.Range.Min);
                 var thirdAlarmRegionMaxInReferenceUnit = dimension.Unit.ConvertToReference(thirdAlarmRegion.Range.Max);

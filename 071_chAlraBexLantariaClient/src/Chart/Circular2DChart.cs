@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         private ChartPolarAmplitudeAxis CreateRadialChartAxis(ValueAxis valueAxis)
         {
             int index = m_radialChartAxes.Count;
-            return new ChartPolarAmplitudeAxis(this, AxisId.SecondaryAmplitude, valueAxis, index, @"NAME_SP_RadAxis");
+            return new ChartPolarAmplitudeAxis(this, AxisId.CartesianY, valueAxis, index, @"NAME_SP_RadAxis");
         }
 
         #endregion
@@ -232,13 +232,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.SecondaryAmplitude:
+                case AxisId.CartesianY:
                     var secAmpAxis = CreateRadialChartAxis((ValueAxis)e.Axis);
                     secAmpAxis.Initialize();
                     AddRadialChartAxis(secAmpAxis);
 
                     break;
-                case AxisId.Angular:
+                case AxisId.PolarAngle:
                     throw new InvalidOperationException(@"Adding angular axis is not allowed.");
                 default:
                     throw new NotSupportedException($@"AxisId {e.AxisId} not supported.");
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             switch (e.AxisId)
             {
-                case AxisId.SecondaryAmplitude:
+                case AxisId.CartesianY:
                     // SingleOrDefault throws if two chart axes wrap the same value axis, which
                     // AddRadialChartAxis prevents.
                     var radialChartAxis = m_radialChartAxes.SingleOrDefault(a => a.ValueAxis == e.Axis);
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     }
 
                     break;
-                case AxisId.Angular:
+                case AxisId.PolarAngle:
                     throw new InvalidOperationException(@"Removing angular axis is not allowed.");
                 default:
                     throw new NotSupportedException($@"AxisId {e.AxisId} not supported.");
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// </summary>
         private void OnDataCursorSeriesChanged(object sender, EventArgs e)
         {
-            if (m_axisSystem.PlotModel.DisplayMode == PlotDisplayMode.Chart)
+            if (m_axisSystem.PlotModel.DisplayMode == PlotDisplayMode.Overlaid)
             {
                 InitializeCursorView();
             }

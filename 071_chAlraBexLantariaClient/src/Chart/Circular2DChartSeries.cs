@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       lock (m_lock)
       {
-        var currentOperation = OperationType.None;
+        var currentOperation = OperationType.Undefined;
         var currentOperationIndexes = new List<int>();
 
         foreach (var keyValuePair in indexes)
@@ -110,10 +110,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.None:
+        case ChartSeriesBaselineMode.Measure:
           return;
         case ChartSeriesBaselineMode.Baseline:
-        case ChartSeriesBaselineMode.DeviationFromBaseline:
+        case ChartSeriesBaselineMode.Deviation:
           SetAllValues();
           break;
         default:
@@ -148,12 +148,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.None:
+        case ChartSeriesBaselineMode.Measure:
           return m_radialCurveDimension.GetValue(index, out value);
         case ChartSeriesBaselineMode.Baseline:
           m_radialCurveDimension.GetBaselineValue(index, out value);
           return true;
-        case ChartSeriesBaselineMode.DeviationFromBaseline:
+        case ChartSeriesBaselineMode.Deviation:
           m_radialCurveDimension.GetBaselineDeviationValue(index, out value);
           return true;
         default:
@@ -165,12 +165,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       switch (BaselineMode)
       {
-        case ChartSeriesBaselineMode.None:
+        case ChartSeriesBaselineMode.Measure:
           return m_angularCurveDimension.GetValue(index, out value);
         case ChartSeriesBaselineMode.Baseline:
           m_angularCurveDimension.GetBaselineValue(index, out value);
           return true;
-        case ChartSeriesBaselineMode.DeviationFromBaseline:
+        case ChartSeriesBaselineMode.Deviation:
           m_angularCurveDimension.GetBaselineDeviationValue(index, out value);
           return true;
         default:
@@ -188,9 +188,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       {
         return BaselineMode switch
         {
-          ChartSeriesBaselineMode.None => m_radialCurveDimension.GetValues(),
+          ChartSeriesBaselineMode.Measure => m_radialCurveDimension.GetValues(),
           ChartSeriesBaselineMode.Baseline => m_radialCurveDimension.GetBaselineValues(),
-          ChartSeriesBaselineMode.DeviationFromBaseline => m_radialCurveDimension.GetBaselineDeviationValues(),
+          ChartSeriesBaselineMode.Deviation => m_radialCurveDimension.GetBaselineDeviationValues(),
           _ => throw new NotSupportedException($"Value {BaselineMode} is not supported for baselinemode."),
         };
       }
@@ -202,9 +202,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       {
         return BaselineMode switch
         {
-          ChartSeriesBaselineMode.None => m_angularCurveDimension.GetValues(),
+          ChartSeriesBaselineMode.Measure => m_angularCurveDimension.GetValues(),
           ChartSeriesBaselineMode.Baseline => m_angularCurveDimension.GetBaselineValues(),
-          ChartSeriesBaselineMode.DeviationFromBaseline => m_angularCurveDimension.GetBaselineDeviationValues(),
+          ChartSeriesBaselineMode.Deviation => m_angularCurveDimension.GetBaselineDeviationValues(),
           _ => throw new NotSupportedException($"Value {BaselineMode} is not supported for baselinemode."),
         };
       }
@@ -228,20 +228,20 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       // A null operation or an empty batch is skipped. Operation types other than remove, add and
       // update are silently ignored by the switch below.
-      if (currentOperation == OperationType.None || !currentOperationIndexes.Any())
+      if (currentOperation == OperationType.Undefined || !currentOperationIndexes.Any())
       {
         return;
       }
 
       switch (currentOperation)
       {
-        case OperationType.RemovePoints:
+        case OperationType.Remove:
           HandlePointsRemoved(currentOperationIndexes);
           break;
-        case OperationType.AddPoints:
+        case OperationType.Add:
           HandlePointsAdded(currentOperationIndexes);
           break;
-        case OperationType.UpdatePoints:
+        case OperationType.Update:
           HandlePointsUpdated(currentOperationIndexes);
           break;
       }

@@ -92,7 +92,7 @@ public abstract class CurveBasedChartSeries : ChartSeries
     {
         // Baseline-only series draw dotted so they read apart from the solid live curve of the
         // same colour.
-        var linePattern = baselineMode == ChartSeriesBaselineMode.OnlyBaseline
+        var linePattern = baselineMode == ChartSeriesBaselineMode.Baseline
             ? ChartSeriesLinePattern.Dotted
             : ChartSeriesLinePattern.Solid;
         // Style takes its starting colour from the data series; later changes arrive through
@@ -241,7 +241,7 @@ public abstract class CurveBasedChartSeries : ChartSeries
     {
         // Baseline-only mode always shows the line, even when the format or curve would hide it,
         // since the dotted line is the only thing drawn.
-        Style.LineVisible = BaselineMode == ChartSeriesBaselineMode.OnlyBaseline
+        Style.LineVisible = BaselineMode == ChartSeriesBaselineMode.Baseline
                             || (CurveFormatDisplayLine && Curve.CanShowLine);
     }
 
@@ -262,8 +262,8 @@ public abstract class CurveBasedChartSeries : ChartSeries
         // - display baseline markers is true and mode only baseline
         // - force display markers is true while the curve can show points (not in baseline only mode)
         Style.MarkersVisible = (Curve.ForceShowMarkers
-                                || (DisplayBaselineMarkers && BaselineMode == ChartSeriesBaselineMode.OnlyBaseline)
-                                || (BaselineMode != ChartSeriesBaselineMode.OnlyBaseline
+                                || (DisplayBaselineMarkers && BaselineMode == ChartSeriesBaselineMode.Baseline)
+                                || (BaselineMode != ChartSeriesBaselineMode.Baseline
                                     && Curve.CanShowPoint
                                     && (CurveFormatForceDisplayMarkers
                                         || (CurveFormatDisplayMarkers
@@ -300,8 +300,8 @@ public abstract class CurveBasedChartSeries : ChartSeries
                 {
                     // Any other mode, including OnlyBaseline, drops updates: baseline points do
                     // not move when live values are updated.
-                    if (BaselineMode == ChartSeriesBaselineMode.Npl
-                        || BaselineMode == ChartSeriesBaselineMode.Normal)
+                    if (BaselineMode == ChartSeriesBaselineMode.Measure
+                        || BaselineMode == ChartSeriesBaselineMode.Measure)
                     {
                         indexes.Add(itemChange);
                     }
@@ -324,13 +324,13 @@ public abstract class CurveBasedChartSeries : ChartSeries
         // Unlike OnCurvePointsChanged, an unknown mode throws here instead of being ignored.
         switch (BaselineMode)
         {
-            case ChartSeriesBaselineMode.Npl:
-            case ChartSeriesBaselineMode.Normal:
+            case ChartSeriesBaselineMode.Measure:
+            case ChartSeriesBaselineMode.Measure:
             {
                 HandleAllPointsUpdated();
                 break;
             }
-            case ChartSeriesBaselineMode.OnlyBaseline:
+            case ChartSeriesBaselineMode.Baseline:
             {
                 // Baseline-only series ignore bulk updates of live points for the same reason they
                 // ignore Update operations.

@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         #region Construction and Cleanup
 
         public MachineChartSeries(TrendChart machineryChart, MachineData machineData, PlotDisplayMode displayMode)
-            : base(machineData, ChartSeriesBaselineMode.OnlyLine)
+            : base(machineData, ChartSeriesBaselineMode.Measure)
         {
             _machineryChart = machineryChart;
 

@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         public MachineStateEntityChartSeries(TrendChart machineryChart, AxisSystem.MachineData machineData,
             string stateName, string machineName)
-            : base(machineData, ChartSeriesBaselineMode.Off)
+            : base(machineData, ChartSeriesBaselineMode.Measure)
         {
             // Runs before the adapter is created; the state list is still empty, so no adapter
             // tooltip call is made here.

@@ -158,15 +158,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 			// a different ChartSeriesBaselineMode.
 			switch (baselineMode)
 			{
-				case BaselineMode.NoBaseline:
-					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Regular));
+				case BaselineMode.Off:
+					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Measure));
 					break;
-				case BaselineMode.Both:
-					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Regular));
-					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Trend));
+				case BaselineMode.Overlaid:
+					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Measure));
+					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Measure));
 					break;
-				case BaselineMode.Only:
-					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.BaselineOnly));
+				case BaselineMode.Overlaid:
+					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Baseline));
 					break;
 				default:
 					throw new NotSupportedException(@"Dimension.BaselineMode is not supported: " + curve.BaselineMode);
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 			// onto the dimension's full display range. The region is then drawn in the limit's own
 			// unit instead of the axis unit. In physical value mode the limits are used as they
 			// are.
-			if (dimensionWithSeriesRingSectorAcceptanceRegion.ValueMode == ValueMode.FullScaleDisplayValue)
+			if (dimensionWithSeriesRingSectorAcceptanceRegion.ValueMode == ValueMode.Fsd)
 			{
 				var displayRangeMin = dimensionWithSeriesRingSectorAcceptanceRegion.Unit.ConvertToReference(dimensionWithSeriesRingSectorAcceptanceRegion.FullDisplayRange.Min);
 				var displayRangeMax = dimensionWithSeriesRingSectorAcceptanceRegion.Unit.ConvertToReference(dimensionWithSeriesRingSectorAcceptanceRegion.FullDisplayRange.Max);
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 				maxAmplitude = new PhysicalValue(maxAmplitudeAsFsdValue, ringSector.MaxAmplitude.Unit,true);
 				radialUnit = ringSector.MinAmplitude.Unit; // percentage(FSD)
 			}
-			else if (dimensionWithSeriesRingSectorAcceptanceRegion.ValueMode == ValueMode.PhysicalValue)
+			else if (dimensionWithSeriesRingSectorAcceptanceRegion.ValueMode == ValueMode.EngineeringUnits)
 			{
 				minAmplitude = ringSector.MinAmplitude;
 				maxAmplitude = ringSector.MaxAmplitude;

@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 base.SetAllValues();
 
                 // Baseline-only series never get labels.
-                if (this.PolarChart.ShowLabels && this.BaselineMode != ChartSeriesBaselineMode.BaselineOnly)
+                if (this.PolarChart.ShowLabels && this.BaselineMode != ChartSeriesBaselineMode.Baseline)
                 {
                     this.SetAllValueLabels();
                 }
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         private void SetAllValueLabels()
         {
-            if (!this.PolarChart.ShowLabels || this.BaselineMode == ChartSeriesBaselineMode.BaselineOnly)
+            if (!this.PolarChart.ShowLabels || this.BaselineMode == ChartSeriesBaselineMode.Baseline)
                 return;
             lock (m_lock)
             {
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         private string GetLabelValue(int index)
         {
             string labelValue = null;
-            if (this.PolarChart.ShowLabels && this.BaselineMode != ChartSeriesBaselineMode.BaselineOnly)
+            if (this.PolarChart.ShowLabels && this.BaselineMode != ChartSeriesBaselineMode.Baseline)
             {
                 labelValue = this.GetSingleLabelValue(index);
             }
@@ -311,8 +311,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             return Client.Plot.SeriesTextHelper.GetFloatValueText(elapsedTimeValue,
                 elapsedTimeDimension.Unit, elapsedTimeDimension,
-                IndexMode.Time, false, false, false,
-                AxisDisplayScale.Normal);
+                IndexMode.OnDataPoint, false, false, false,
+                AxisDisplayScale.Linear);
         }
 
         #region Event handlers
@@ -343,7 +343,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 // Baseline-only series never show labels, so the adapter's ShowLabels flag is left
                 // unchanged.
-                if (this.BaselineMode == ChartSeriesBaselineMode.BaselineOnly)
+                if (this.BaselineMode == ChartSeriesBaselineMode.Baseline)
                     return;
                 // Labels are filled in before they are switched on, so none show up stale or
                 // empty.

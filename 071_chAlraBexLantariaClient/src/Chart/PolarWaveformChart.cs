@@ -119,19 +119,19 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var baselineMode = curve.BaselineMode;
             switch ( baselineMode )
             {
-                case BaselineMode.Disabled:
-                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Disabled));
+                case BaselineMode.Off:
+                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Measure));
                     break;
                 // A single baseline gives two series on the same dimensions: the plain curve plus
                 // a dynamic baseline series drawn alongside it.
-                case BaselineMode.SingleBaseline:
-                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Disabled));
-                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.BaselineDynamic));
+                case BaselineMode.Overlaid:
+                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Measure));
+                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Baseline));
                     break;
                 // An extended baseline replaces the plain series rather than adding to it, so only
                 // one series exists for the curve.
-                case BaselineMode.ExtendedBaseline:
-                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.BaselineExtended));
+                case BaselineMode.Overlaid:
+                    AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Baseline));
                     break;
                 default:
                     throw new System.NotSupportedException($"Baseline mode not supported: {curve.BaselineMode}");

@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         private static string GetElapsedTimeValueText(ISeriesDimensionFloat elapsedTimeDimension, float elapsedTimeValue)
         {
-            var valueText = SeriesTextHelper.GetFloatValueText(elapsedTimeValue, elapsedTimeDimension.Unit, elapsedTimeDimension, IndexMode.Timestamp, false, false, false);
+            var valueText = SeriesTextHelper.GetFloatValueText(elapsedTimeValue, elapsedTimeDimension.Unit, elapsedTimeDimension, IndexMode.OnDataPoint, false, false, false);
 
             return valueText;
         }

@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 				var decibelsReferenceLevel = YSurfaceDimension.DecibelsManualReferenceLevel;
 				switch (YSurfaceDimension.ValueMode)
 				{
-					case ValueMode.Actual:
+					case ValueMode.EngineeringUnits:
 						allValues = Surface.SurfaceSeries.GetAllValues<DateTime, float, float>(
 							XSurfaceDimension.SeriesDimension.DimensionType,
 							YSurfaceDimension.SeriesDimension.DimensionType,
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 							decibelsReferenceLevel,
 							valueRange);
 						break;
-					case ValueMode.FsdDecibels:
+					case ValueMode.DecibelsFsd:
 						allValues = Surface.SurfaceSeries.GetAllDecibelFsdValues<DateTime, float, float>(
 							XSurfaceDimension.SeriesDimension.DimensionType,
 							YSurfaceDimension.SeriesDimension.DimensionType,

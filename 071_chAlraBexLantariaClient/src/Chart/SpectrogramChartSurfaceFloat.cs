@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 // An unknown ValueMode throws instead of falling back to linear values.
                 switch (YSurfaceDimension.ValueMode)
                 {
-                    case ValueMode.Value:
+                    case ValueMode.EngineeringUnits:
                         valuePointConfigurations = Surface.SurfaceSeries.GetAllValues<float, float, float>(
                             XSurfaceDimension.SeriesDimension.DimensionType,
                             YSurfaceDimension.SeriesDimension.DimensionType,
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                             valueRange);
                         break;
 
-                    case ValueMode.DecibelFsd:
+                    case ValueMode.DecibelsFsd:
                         valuePointConfigurations = Surface.SurfaceSeries.GetAllDecibelFsdValues<float, float, float>(
                             XSurfaceDimension.SeriesDimension.DimensionType,
                             YSurfaceDimension.SeriesDimension.DimensionType,
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                             valueRange);
                         break;
 
-                    case ValueMode.Decibel:
+                    case ValueMode.Decibels:
                         valuePointConfigurations = Surface.SurfaceSeries.GetAllDecibelValues<float, float, float>(
                             XSurfaceDimension.SeriesDimension.DimensionType,
                             YSurfaceDimension.SeriesDimension.DimensionType,

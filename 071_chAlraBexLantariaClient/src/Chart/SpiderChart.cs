@@ -305,7 +305,7 @@ public class SpiderChart : Chart
                     SpiderChartSeries spiderChartSeries = new SpiderChartSeries(
                         this,
                         singleData,
-                        ChartSeriesBaselineMode.ComplexOrValue);
+                        ChartSeriesBaselineMode.Measure);
                     m_spiderChartSeriesList.Add(spiderChartSeries);
                 }
                 finally
@@ -516,7 +516,7 @@ public class SpiderChart : Chart
       // Single throws unless the axis is registered exactly once in the map. So titles can only be
       // refreshed for axes that AddChartAxis has stored.
       var series = m_chartSpiderValueAxisBySingleData.Single(kv => kv.Value == axis).Key.DataSeries;
-      string sindex = this.PlotModel.HierarchicalNameManager.GetNameSpecificPart(series.HierarchicalNamedNode, NamingOptions.Disambiguate);
+      string sindex = this.PlotModel.HierarchicalNameManager.GetNameSpecificPart(series.HierarchicalNamedNode, NamingOptions.All);
       string unitString = axis.GetTitle();
       if (!includeUnits)
       {

@@ -222,13 +222,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
             // Every mode except Unbuffered formats with the dimension's unit and scale; Unbuffered
             // shows a bare number with "%".
-            if (!SingleDataDimension.ValueMode.Equals(ValueMode.Unbuffered))
+            if (!SingleDataDimension.ValueMode.Equals(ValueMode.EngineeringUnits))
             {
                 return SeriesTextHelper.GetFloatValueText(
                     value,
                     SingleDataDimension.Unit,
                     SingleDataDimension.SeriesDimensionFloat,
-                    IndexMode.UndefinedOrOk,
+                    IndexMode.OutOfRange,
                     true,
                     true,
                     false,

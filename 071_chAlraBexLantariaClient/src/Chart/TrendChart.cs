@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 {
                     // The current axis count becomes the new axis index, so indexes follow the
                     // order in which axes are added.
-                    ChartValueAxis chartAxis = new ChartMachineAxis(this, AxisId.Second, machineData.Dimension.ValueAxis, YChartAxes.Length, REFERENCE_COMPONENT_DEFAULT_CAPTION)
+                    ChartValueAxis chartAxis = new ChartMachineAxis(this, AxisId.CartesianY, machineData.Dimension.ValueAxis, YChartAxes.Length, REFERENCE_COMPONENT_DEFAULT_CAPTION)
                     {
                         ChartPositionIndex = machineData.ChartPositionIndex
                     };

@@ -36,13 +36,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var valueAxis = axis as ValueAxis;
             if (valueAxis != null)
             {
-                return new ChartWaveformXValueAxis(this, AxisId.First, valueAxis, 0, XAxisTitleFormat);
+                return new ChartWaveformXValueAxis(this, AxisId.CartesianX, valueAxis, 0, XAxisTitleFormat);
             }
 
             var timeAxis = axis as TimeAxis;
             if (timeAxis != null)
             {
-                return new ChartWaveformXTimeAxis(this, AxisId.First, timeAxis);
+                return new ChartWaveformXTimeAxis(this, AxisId.CartesianX, timeAxis);
             }
 
             throw new ArgumentOutOfRangeException("axis",

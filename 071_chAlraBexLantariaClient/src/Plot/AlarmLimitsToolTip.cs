@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (valueMode)
             {
-                case ValueMode.Value:
+                case ValueMode.EngineeringUnits:
                 {
                     var valueAndUnitText = ValueTextHelper.GetValueAndUnitText(value, unit, decimalPlaces);
 
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         ? valueAndUnitText
                         : $"{valueAndUnitText} {rectifierFamily.Abbreviation}";
                 }
-                case ValueMode.Percentage:
+                case ValueMode.EngineeringUnits:
                 {
                     return ValueTextHelper.GetText(value, decimalPlaces) + " " + Resources.PercentageSign;
                 }

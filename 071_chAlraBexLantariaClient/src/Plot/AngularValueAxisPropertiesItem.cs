@@ -78,11 +78,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // series must agree.
                 switch (yAxisMode)
                 {
-                    case YAxisMode.OneAxisSystem:
+                    case YAxisMode.Single:
                         return true;
-                    case YAxisMode.ByDataItemType:
+                    case YAxisMode.GroupedByPhysicalQuantity:
                         return angularValuePropertiesItem.PhysicalQuantity == this.PhysicalQuantity;
-                    case YAxisMode.BySignal:
+                    case YAxisMode.OnePerCurve:
                         // Only an item covering the same series counts as a match.
                         return angularValuePropertiesItem.SeriesIds.ContentEquals(this.SeriesIds);
                     default:

@@ -341,7 +341,7 @@ public class AxisPaneController : AxisPaneControllerBase
         else
         {
             // The FSD box is checked only if every item is in an FSD mode, linear or nonlinear.
-            bool isInFsd = valueAxesItems.All(a => a.ValueMode.Equals(ValueMode.FSD) || a.ValueMode.Equals(ValueMode.NonLinFSD));
+            bool isInFsd = valueAxesItems.All(a => a.ValueMode.Equals(ValueMode.Fsd) || a.ValueMode.Equals(ValueMode.Fsd));
             m_pane.PhysicalQuantityPane.IsInFsd = isInFsd;
             m_pane.PhysicalQuantityPane.Unit = units.First().Key;
             UpdateRectifier(valueAxesItems, m_pane.PhysicalQuantityPane);
@@ -492,9 +492,9 @@ public class AxisPaneController : AxisPaneControllerBase
                 break;
             // Full scale and zero-to-eight-revolutions are not valid for time axes; reaching them
             // here throws instead of leaving the pane stale.
-            case ScaleMode.FullScale:
+            case ScaleMode.FullDisplayRange:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
-            case ScaleMode.ZeroToEightRevolutions:
+            case ScaleMode.EightRevolutions:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             // Automatic and other modes leave the pane's displayed bound unchanged.
             default:
@@ -510,9 +510,9 @@ public class AxisPaneController : AxisPaneControllerBase
                 m_pane.TimeRangePane.MaxValue =
                     m_axisPropertiesItems.Cast<TimeAxisPropertiesItem>().Max(a => a.ManualRange.Max);
                 break;
-            case ScaleMode.FullScale:
+            case ScaleMode.FullDisplayRange:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
-            case ScaleMode.ZeroToEightRevolutions:
+            case ScaleMode.EightRevolutions:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             default:
                 break;
@@ -531,7 +531,7 @@ public class AxisPaneController : AxisPaneControllerBase
                 int decimals = CalculationHelper.CalculateDecimalCount(min, max);
                 m_pane.WaveformXAxisRangePane.MinValue = Convert.ToSingle(Math.Round(min, decimals));
                 break;
-            case ScaleMode.FullScale:
+            case ScaleMode.FullDisplayRange:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
@@ -548,7 +548,7 @@ public class AxisPaneController : AxisPaneControllerBase
                 int decimals = CalculationHelper.CalculateDecimalCount(min, max);
                 m_pane.WaveformXAxisRangePane.MaxValue = Convert.ToSingle(Math.Round(max, decimals));
                 break;
-            case ScaleMode.FullScale:
+            case ScaleMode.FullDisplayRange:
                 throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
@@ -774,28 +774,28 @@ public class AxisPaneController : AxisPaneControllerBase
             ValueMode valueMode = item.ValueMode;
             switch (valueMode)
             {
-                case ValueMode.Linear:
+                case ValueMode.EngineeringUnits:
                     if (isInFsd)
                     {
-                        item.ValueMode = ValueMode.FSD;
+                        item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.NonLinear:
+                case ValueMode.EngineeringUnits:
                     if (isInFsd)
                     {
-                        item.ValueMode = ValueMode.NonLinFSD;
+                        item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.FSD:
+                case ValueMode.Fsd:
                     if (!isInFsd)
                     {
-                        item.ValueMode = ValueMode.Linear;
+                        item.ValueMode = ValueMode.EngineeringUnits;
                     }
                     break;
-                case ValueMode.NonLinFSD:
+                case ValueMode.Fsd:
                     if (!isInFsd)
                     {
-                        item.ValueMode = ValueMode.NonLinear;
+                        item.ValueMode = ValueMode.EngineeringUnits;
                     }
                     break;
                 default:
@@ -821,7 +821,7 @@ public class AxisPaneController : AxisPaneControllerBase
         }
 
         // Update values
-        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullScale || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullScale)
+        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullDisplayRange || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullDisplayRange)
         {
             SetRangePane();
         }
@@ -841,7 +841,7 @@ public class AxisPaneController : AxisPaneControllerBase
         }
 
         // Update values
-        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullScale || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullScale)
+        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullDisplayRange || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullDisplayRange)
         {
             SetRangePane();
         }
@@ -935,13 +935,13 @@ public class AxisPaneController : AxisPaneControllerBase
                 // falls back to automatic to keep the item in a mode the pane can show.
                 if (m_pane.AxisDimensionPane.DimensionType.Equals(SeriesDimensionType.Pole))
                 {
-                    if (item.MinScaleMode == ScaleMode.ZeroToEightRevolutions)
+                    if (item.MinScaleMode == ScaleMode.EightRevolutions)
                     {
-                        item.MinScaleMode = ScaleMode.Automatic;
+                        item.MinScaleMode = ScaleMode.Auto;
                     }
-                    if (item.MaxScaleMode == ScaleMode.ZeroToEightRevolutions)
+                    if (item.MaxScaleMode == ScaleMode.EightRevolutions)
                     {
-                        item.MaxScaleMode = ScaleMode.Automatic;
+                        item.MaxScaleMode = ScaleMode.Auto;
                     }
                 }
             }

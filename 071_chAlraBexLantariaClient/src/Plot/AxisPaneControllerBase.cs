@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // Min throws on an empty item list.
                     pane.MinValue = axisPropertiesItems.Min(a => a.ManualRange.Min);
                     break;
-                case ScaleMode.Full:
+                case ScaleMode.FullDisplayRange:
                     pane.MinValue = axisPropertiesItems.Min(a => a.FullDisplayRange.Min);
                     break;
             }
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case ScaleMode.Manual:
                     pane.MaxValue = axisPropertiesItems.Max(a => a.ManualRange.Max);
                     break;
-                case ScaleMode.Full:
+                case ScaleMode.FullDisplayRange:
                     pane.MaxValue = axisPropertiesItems.Max(a => a.FullDisplayRange.Max);
                     break;
             }

@@ -76,12 +76,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			if (range.IsValidOrEmpty)
 			{
 				// A fixed Min takes precedence over a fixed Max.
-				if (valueAxis.MinScaleMode == ScaleMode.Fixed)
+				if (valueAxis.MinScaleMode == ScaleMode.Manual)
 				{
 					newMin = range.Min;
 					newMax = range.Min + DEFAULT_FLOAT_INTERVAL;
 				}
-				else if (valueAxis.MaxScaleMode == ScaleMode.Fixed)
+				else if (valueAxis.MaxScaleMode == ScaleMode.Manual)
 				{
 					newMin = range.Max - DEFAULT_FLOAT_INTERVAL;
 					newMax = range.Max;
@@ -116,12 +116,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			DateTime newMin, newMax;
 			if (range.IsValidOrEmpty)
 			{
-				if (timeAxis.MinScaleMode == ScaleMode.Fixed)
+				if (timeAxis.MinScaleMode == ScaleMode.Manual)
 				{
 					newMin = range.Min;
 					newMax = range.Min + _defaultTimeInterval;
 				}
-				else if (timeAxis.MaxScaleMode == ScaleMode.Fixed)
+				else if (timeAxis.MaxScaleMode == ScaleMode.Manual)
 				{
 					newMin = range.Max - _defaultTimeInterval;
 					newMax = range.Max;

@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The baseline command is enabled only when all three hold: the baseline mode is not
             // Constant, the model supports baselines, and at least one visible series has data.
             // With no series at all it is disabled.
-            SetBaselineEnabled = BarPlotViewModel.BarPlotModel.BaselineMode != BaselineMode.Constant &&
+            SetBaselineEnabled = BarPlotViewModel.BarPlotModel.BaselineMode != BaselineMode.Overlaid &&
                                  BarPlotViewModel.BarPlotModel.SupportsBaseline &&
                                  BarPlotViewModel.PlotModel.DataSeries
                                      .Any(s => s.Visible && s.HasData);

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				m_checkButtonBaseline.CheckedChanged -= OnCheckButtonBaselineCheckedChanged;
 				// The button shows as checked only when the model supports baseline and its mode
 				// is not None.
-				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.None && ActionBarViewModel.PlotModel.SupportsBaseline;
+				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off && ActionBarViewModel.PlotModel.SupportsBaseline;
 				m_checkButtonBaseline.CheckedChanged += OnCheckButtonBaselineCheckedChanged;
 			});
 		}
@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				// Checked maps to BaselineMode.Apply and unchecked to None. No other mode is set
 				// from here.
-				ActionBarViewModel.SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Apply : BaselineMode.None);
+				ActionBarViewModel.SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
 			}, _logger, "Set BaselineMode");
 		}
 

@@ -55,10 +55,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // here.
                 switch (m_plotModel.ColorMode)
                 {
-                    case ColorMode.SeriesColor:
+                    case ColorMode.Series:
                         return true;
-                    case ColorMode.Transparent:
-                    case ColorMode.CustomColor:
+                    case ColorMode.Custom:
+                    case ColorMode.Custom:
                         return false;
                     default:
                         throw new System.NotSupportedException($"Unknown color mode {m_plotModel.ColorMode}.");
@@ -185,15 +185,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     switch (m_plotModel.DataSettingMode)
                     {
-                        case DataSettingMode.SeriesData:
+                        case DataSettingMode.SpecificValue:
                             {
                                 // With 5 points the index is 4, so series mode always shows the
                                 // newest point.
                                 m_currentIndex = m_series.PointCount - 1;
-                                m_mainSeverityLevel = GetSeverityLevel(m_series as IStaticDataSeries, IndexMode.SingleIndex, m_currentIndex);
-                                return GetValueText(m_currentIndex, IndexMode.SingleIndex);
+                                m_mainSeverityLevel = GetSeverityLevel(m_series as IStaticDataSeries, IndexMode.OnDataPoint, m_currentIndex);
+                                return GetValueText(m_currentIndex, IndexMode.OnDataPoint);
                             }
-                        case DataSettingMode.GlobalViewDocument:
+                        case DataSettingMode.SpecificValue:
                             {
                                 var globalTimeRange = plot.PlotViewModel.GlobalTimeRange;
 
@@ -214,13 +214,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                                     switch (indexMode)
                                     {
-                                        case IndexMode.NoIndex:
+                                        case IndexMode.OutOfRange:
                                             return Properties.Resources.PlotLegend_NotAvailable;
-                                        case IndexMode.SingleIndex:
+                                        case IndexMode.OnDataPoint:
                                             // The null check keeps the row text from being null
                                             // when a single index still produces no text.
                                             return valueText ?? "";
-                                        case IndexMode.FractionIndex:
+                                        case IndexMode.BetweenTwoPoints:
                                             return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + valueText + Localization.Resources.Resources.MainCursorIndicator;
                                         default:
                                             throw new System.NotSupportedException($"Unknown index mode {indexMode}.");
@@ -251,10 +251,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The baseline is subtracted only when the model both asks for pole-1 subtraction and
             // supports a baseline.
-            var baselineMode = m_plotModel.BaselineMode.Equals(BaselineMode.SubtractPole1)
+            var baselineMode = m_plotModel.BaselineMode.Equals(BaselineMode.Deviation)
                                && m_plotModel.SupportsBaseline
-                                   ? ChartSeriesBaselineMode.SubtractBaseline
-                                   : ChartSeriesBaselineMode.None;
+                                   ? ChartSeriesBaselineMode.Deviation
+                                   : ChartSeriesBaselineMode.Measure;
 
             var baseDimension = m_series[m_plotModel.BaseDimensionType];
 
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The angle is shown only for an exact sample and never for an interpolated fractional
             // index.
-            if (angleDimension != null && indexMode == IndexMode.SingleIndex)
+            if (angleDimension != null && indexMode == IndexMode.OnDataPoint)
             {
                 text.Append(DIMENSION_SEPARATOR);
                 text.Append(SeriesTextHelper.GetFloatValueText(m_series, index, indexMode, angleDimension, baseDimension, baselineMode));
@@ -316,11 +316,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (m_plotModel.ColorMode)
             {
-                case ColorMode.SeriesColor:
+                case ColorMode.Series:
                     return m_series.Color;
-                case ColorMode.Transparent:
+                case ColorMode.Custom:
                     return Color.Transparent;
-                case ColorMode.CustomColor:
+                case ColorMode.Custom:
                     return m_plotModel.CustomBarColor;
                 default:
                     throw new System.NotSupportedException($"Unknown color mode {m_plotModel.ColorMode}.");
@@ -334,12 +334,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (m_plotModel.ColorMode)
             {
-                case ColorMode.SeriesColor:
+                case ColorMode.Series:
                     m_series.Color = color;
                     break;
-                case ColorMode.Transparent:
+                case ColorMode.Custom:
                     break;
-                case ColorMode.CustomColor:
+                case ColorMode.Custom:
                     m_plotModel.CustomBarColor = color;
                     break;
                 default:
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (m_plotModel.DataSettingMode)
             {
-                case DataSettingMode.SeriesData:
+                case DataSettingMode.SpecificValue:
                     {
                         var timeRange = m_series.TimeRange;
                         if (timeRange == null || !timeRange.IsValidOrEmpty)
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                         return timeRange.Max.GetDateTimeText();
                     }
-                case DataSettingMode.GlobalViewDocument:
+                case DataSettingMode.SpecificValue:
                     {
                         var globalTimeRange = plot.PlotViewModel.GlobalTimeRange;
                         if (globalTimeRange == null || !globalTimeRange.IsValidOrEmpty)
@@ -398,7 +398,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (m_plotModel.DataSettingMode)
             {
-                case DataSettingMode.SeriesData:
+                case DataSettingMode.SpecificValue:
                     {
                         var lastIndex = m_series.PointCount - 1;
                         if (lastIndex < 0)
@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         }
                         return m_series.GetQuality(lastIndex);
                     }
-                case DataSettingMode.GlobalViewDocument:
+                case DataSettingMode.SpecificValue:
                     {
                         var globalTimeRange = plot.PlotViewModel.GlobalTimeRange;
 
@@ -466,7 +466,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private void OnPlotModelCustomBarColorChanged(BarPlotModel sender, EventArgs args)
         {
-            if (m_plotModel.ColorMode == ColorMode.CustomColor)
+            if (m_plotModel.ColorMode == ColorMode.Custom)
             {
                 NotifyPropertyChanged();
             }

@@ -37,11 +37,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
         // Single throws InvalidOperationException if an item's positions span more than one axis
         // id; only items on Id1 reach the tab.
-        IEnumerable<AxisPropertiesItem> primaryYAxisPropertiesItems = axisPropertiesItems.Where(a => a.AxisPositionGroup.AxisPositions.Select(p => p.AxisId).Distinct().Single() == AxisId.Id1);
+        IEnumerable<AxisPropertiesItem> primaryYAxisPropertiesItems = axisPropertiesItems.Where(a => a.AxisPositionGroup.AxisPositions.Select(p => p.AxisId).Distinct().Single() == AxisId.CartesianY);
 
         // The tab is built only when at least one axis yields a properties item, so with none
         // there is no axis tab.
-        var valueAxisTab = AddAxisTab(AxisId.Id1);
+        var valueAxisTab = AddAxisTab(AxisId.CartesianY);
 
         CreatePanesForValueAxes(valueAxisTab, primaryYAxisPropertiesItems);
       }

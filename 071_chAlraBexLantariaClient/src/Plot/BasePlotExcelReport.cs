@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case SeriesDimensionValuesType.Float:
                     valueType = typeof(float);
                     break;
-                case SeriesDimensionValuesType.TimestampValue:
+                case SeriesDimensionValuesType.DateTime:
                     valueType = typeof(DateTime);
                     break;
                 default:

@@ -50,7 +50,7 @@ public sealed class Cartesian2DPlotPropertiesController : PlotPropertiesControll
             PlotPropertiesAxisTab tab = AddAxisTab(mainAxisId);
 
             // Create axes panes
-            if (mainAxisId == AxisId.MainHorizontal)
+            if (mainAxisId == AxisId.CartesianX)
             {
                 // Depending on plot type, show only one axis with suitable type
                 AxisType xAxisType;
@@ -64,11 +64,11 @@ public sealed class Cartesian2DPlotPropertiesController : PlotPropertiesControll
                 { 
                     // Plots other than waveform plots that have no time dimension fall back to the
                     // tach line count axis.
-                    xAxisType = AxisType.WaveformSampleCountAxisRelative; 
+                    xAxisType = AxisType.WaveformXAxis; 
                 }
                 else 
                 {
-                    xAxisType = AxisType.TachLineCount;
+                    xAxisType = AxisType.ValueAxis;
                 }
                 // Only items of the chosen axis type are offered, so the horizontal tab shows a
                 // single axis even when the group holds several.

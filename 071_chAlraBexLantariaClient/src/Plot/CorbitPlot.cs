@@ -121,12 +121,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // has already been cleared.
             switch (this.PlotViewModel.PlotModel.DisplayMode)
             {
-                case PlotDisplayMode.OneSingle:
+                case PlotDisplayMode.Overlaid:
                     {
                         throw new NotSupportedException(Resources.PlotDisplayMode_OneSingle_Error);
                     }
 
-                case PlotDisplayMode.ManySeparated:
+                case PlotDisplayMode.Separated:
                     {
                         this.SetLayoutForSeparatedMode(chartElements);
                         break;

@@ -35,11 +35,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     var combinedIndexMode = IndexModeExtension.GetCombinedIndexMode(indexMode, indexModeKey);
                     switch (combinedIndexMode)
                     {
-                        case IndexMode.NoIndex:
+                        case IndexMode.OutOfRange:
                             return Properties.Resources.PlotLegend_NoData;
-                        case IndexMode.SingleIndex:
+                        case IndexMode.OnDataPoint:
                             return GetTimestampText(index, indexKey, indexMode, indexModeKey);
-                        case IndexMode.FractionIndex:
+                        case IndexMode.BetweenTwoPoints:
                             return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + GetTimestampText(index, indexKey, indexMode, indexModeKey) + Localization.Resources.Resources.MainCursorIndicator;
                         default:
                             throw new System.NotSupportedException($"Unknown index mode {combinedIndexMode}.");
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             dataCursor.GetIndexesForSeries(m_series, out double index, out IndexMode indexMode, out double indexKey, out IndexMode indexModeKey);
             var combinedIndexMode = IndexModeExtension.GetCombinedIndexMode(indexMode, indexModeKey);
 
-            if (combinedIndexMode == IndexMode.NoIndex)
+            if (combinedIndexMode == IndexMode.OutOfRange)
             {
                 return Properties.Resources.PlotLegend_NoDataMainCursor;
             }
@@ -94,11 +94,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Cannot be reached because NoIndex already returned above; it is kept so the
                 // switch covers every value.
-                case IndexMode.NoIndex:
+                case IndexMode.OutOfRange:
                     return Properties.Resources.PlotLegend_NoDataMainCursor;
-                case IndexMode.SingleIndex:
+                case IndexMode.OnDataPoint:
                     return orbitCursorInfoString;
-                case IndexMode.FractionIndex:
+                case IndexMode.BetweenTwoPoints:
                     return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + orbitCursorInfoString + Localization.Resources.Resources.MainCursorIndicator;
                 default:
                     throw new System.NotSupportedException($"Unknown index mode {combinedIndexMode}.");
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private string GetTimestampText(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2)
         {
             // Either index missing means there is no single point whose time can be read.
-            if (indexMode1.Equals(IndexMode.NoIndex) || indexMode2.Equals(IndexMode.NoIndex))
+            if (indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange))
             {
                 return Properties.Resources.PlotLegend_NoData;
             }

@@ -41,11 +41,11 @@ public sealed class CorbitPlotPropertiesController : PlotPropertiesController
 
         // The axes of the orbit tab are identified by the position groups of the main horizontal and the first custom vertical axis.
         AxisPositionGroup mainXAxisPositionGroup = m_corbitPlot.PlotViewModel.PlotModel.AxisPositionGroups
-            .Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.MainHorizontal, SubAreaComponentType.Position)));
+            .Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.ShaftCenterlineMain)));
         // Single() throws unless exactly one position group contains this axis position. The same
         // applies to the horizontal lookup above.
         AxisPositionGroup mainYAxisPositionGroup = m_corbitPlot.PlotViewModel.PlotModel.AxisPositionGroups
-            .Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.FirstCustomVertical, SubAreaComponentType.Position)));
+            .Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.ShaftCenterlineMain)));
 
         // ToList materialises the filter once, so Any() and pane creation see the same items.
         IEnumerable<AxisPropertiesItem> first2CustomTabPropertiesItems = axisPropertiesItems.Where(i => 
@@ -59,7 +59,7 @@ public sealed class CorbitPlotPropertiesController : PlotPropertiesController
         {
             // Horizontal and vertical orbit axes share one tab keyed by the first custom vertical
             // axis id.
-            PlotPropertiesAxisTab tab = AddAxisTab(AxisId.FirstCustomVertical);
+            PlotPropertiesAxisTab tab = AddAxisTab(AxisId.CartesianY);
             tab.Text = Resources.PlotPropertiesTabAxesOrbit;
             CreatePanesForValueAxes(tab, first2CustomTabPropertiesItems);
         }

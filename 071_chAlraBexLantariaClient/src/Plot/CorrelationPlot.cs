@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // Charts of non-XY axis systems follow the model's TrendsVisible flag
                             // and snap to points on index 1 as the model says; XY charts are
                             // always visible and never snap.
-                            if (cartesian2DAxisSystem.SubAreaComponentType != SubAreaComponentType.XYChart)
+                            if (cartesian2DAxisSystem.SubAreaComponentType != SubAreaComponentType.Main)
                             {
                                 chartGroup.AddChart(new CorrelationChart(
                                     this,
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             foreach (var trendChart in this.ChartGroups
                 .SelectMany(g => g.Charts)
                 .OfType<TrendChart>()
-                .Where(c => c.AxisSystem.SubAreaComponentType != SubAreaComponentType.XYChart))
+                .Where(c => c.AxisSystem.SubAreaComponentType != SubAreaComponentType.Main))
             {
                 trendChart.Visible = this.CorrelationPlotViewModel.CorrelationPlotModel.TrendsVisible;
             }

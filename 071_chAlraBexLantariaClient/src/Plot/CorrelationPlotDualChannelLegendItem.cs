@@ -46,11 +46,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     case IndexMode.OutOfRange:
                         return Resources.PlotLegend_NoDataMainCursor;
-                    case IndexMode.Valid:
+                    case IndexMode.OnDataPoint:
                         return string.Format("Y({0}) @ {1}({2:0.0})", GetText(SeriesDimensionType.Y, index, indexMode), SeriesDimensionType.X, GetText(SeriesDimensionType.X, index, indexMode));
                     // Interpolated gives the same text as Valid. The index mode is passed on so
                     // that the value text can show the value is interpolated.
-                    case IndexMode.Interpolated:
+                    case IndexMode.BetweenTwoPoints:
                         return string.Format("Y({0}) @ {1}({2:0.0})", GetText(SeriesDimensionType.Y, index, indexMode), SeriesDimensionType.X, GetText(SeriesDimensionType.X, index, indexMode));
                     default:
                         throw new NotSupportedException(string.Format("Index mode not supported \"{0}\"", indexMode));
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Base dimension comes from the inherited Series, not m_series.
             var baseDimension = Series[plot.BaseDimensionType];
             var stringBuilder = new StringBuilder();
-            stringBuilder.Append(SeriesTextHelper.GetFloatValueText(m_series, index, indexMode, floatDimension, baseDimension, ChartSeriesBaselineMode.None, plot.ApplySlowRollCompensation, true, true, false, AxisDisplayScale.Normal, 0.0f));
+            stringBuilder.Append(SeriesTextHelper.GetFloatValueText(m_series, index, indexMode, floatDimension, baseDimension, ChartSeriesBaselineMode.Measure, plot.ApplySlowRollCompensation, true, true, false, AxisDisplayScale.Linear, 0.0f));
             return stringBuilder.ToString();
         }
     }

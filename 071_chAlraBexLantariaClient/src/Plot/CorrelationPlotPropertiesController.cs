@@ -70,9 +70,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             var plotModel = Plot.PlotViewModel.PlotModel;
 
-            var xAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Trace)));
-            var yAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Trace)));
-            var trendXAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Trace2)));
+            var xAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
+            var yAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
+            var trendXAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
 
             var yAxisMode = SelectedYAxisMode;
 
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Only trend X axes whose type matches the current trend dimension get a pane: time
             // axes for time, value axes otherwise.
-            var xAxisType = ((CorrelationPlotModel)_correlationPlot.PlotViewModel.PlotModel).TrendXDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.Time : AxisType.Value;
+            var xAxisType = ((CorrelationPlotModel)_correlationPlot.PlotViewModel.PlotModel).TrendXDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
             _trendXAxisPropertiesItems = new List<AxisPropertiesItem>();
             plotModel.GetAxes(yAxisMode, trendXAxisPositionGroup).Where(a => a.Type.Equals(xAxisType)).ForEach(axis =>
             {
@@ -108,13 +108,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (_xAxisPropertiesItems.Any())
             {
-                _xAxisTab = AddAxisTab(AxisId.X);
+                _xAxisTab = AddAxisTab(AxisId.CartesianX);
                 CreatePanesForValueAxes(_xAxisTab, _xAxisPropertiesItems);
             }
 
             if (_yAxisPropertiesItems.Any())
             {
-                _yAxisTab = AddAxisTab(AxisId.Y);
+                _yAxisTab = AddAxisTab(AxisId.CartesianY);
                 CreatePanesForValueAxes(_yAxisTab, _yAxisPropertiesItems);
             }
 
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // apart from the correlation X tab.
             if (_trendXAxisPropertiesItems.Any())
             {
-                _trendXAxisTab = AddAxisTab(AxisId.X);
+                _trendXAxisTab = AddAxisTab(AxisId.CartesianX);
                 _trendXAxisTab.Text = Properties.Resources.PlotPropertiesTabCorrelationTrendsXAxis;
                 CreatePaneWithDimensionSelection(_trendXAxisTab, _trendXAxisPropertiesItems);
             }
@@ -175,10 +175,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void InvertAxisPropertiesItem(ValueAxisPropertiesItem newXAxisPropertiesItem, ValueAxisPropertiesItem newYAxisPropertiesItem)
         {
-            newYAxisPropertiesItem.AxisPositionGroup = Plot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Trace)));
+            newYAxisPropertiesItem.AxisPositionGroup = Plot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
             newYAxisPropertiesItem.SeriesDimensionType = SeriesDimensionType.Y;
 
-            newXAxisPropertiesItem.AxisPositionGroup = Plot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Trace)));
+            newXAxisPropertiesItem.AxisPositionGroup = Plot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
             newXAxisPropertiesItem.SeriesDimensionType = SeriesDimensionType.X;
         }
 
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 newYAxisPropertiesItem.PhysicalQuantity = null;
                 newYAxisPropertiesItem.Unit = null;
-                newYAxisPropertiesItem.ValueMode = ValueMode.Custom;
+                newYAxisPropertiesItem.ValueMode = ValueMode.EngineeringUnits;
             }
             else if (yPhysicalQuantities.Count() == 1)
             {
@@ -422,7 +422,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 newYAxisPropertiesItem.Unit = newYAxisPropertiesItem.SeriesIds.Select(GetSingleChannelUnit).Where(u => u != null).Distinct().First();
                 newYAxisPropertiesItem.AvailableRectifierFamilies = GetSingleChannelAvailableRectifierFamilies(newYAxisPropertiesItem.SeriesIds);
                 newYAxisPropertiesItem.RectifierFamily = newYAxisPropertiesItem.SeriesIds.Select(GetSingleChannelRectifierFamily).FirstOrDefault(f => f != null);
-                newYAxisPropertiesItem.ValueMode = ValueMode.Standard;
+                newYAxisPropertiesItem.ValueMode = ValueMode.EngineeringUnits;
             }
 
             if (newXAxisPropertiesItem.PhysicalQuantity == null)
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // The first non-null rectifier family is used. SingleOrDefault throws if the X
                 // series disagree on the family.
                 newXAxisPropertiesItem.RectifierFamily = newXAxisPropertiesItem.SeriesIds.Select(GetSingleChannelRectifierFamily).Distinct().SingleOrDefault(f => f != null);
-                newXAxisPropertiesItem.ValueMode = ValueMode.Standard;
+                newXAxisPropertiesItem.ValueMode = ValueMode.EngineeringUnits;
             }
         }
 

@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // An empty list gives Unknown. Otherwise the quality is combined across all member
                 // series.
-                return m_seriesList.Any() ? LantariaQualityHelper.GetGlobalQuality(m_seriesList.Select(GetQuality)) : LantariaQuality.Unknown;
+                return m_seriesList.Any() ? LantariaQualityHelper.GetGlobalQuality(m_seriesList.Select(GetQuality)) : LantariaQuality.Uncertain;
             }
             finally
             {
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 if (!m_seriesList.Any())
                 {
                     // An empty list reports the localized Unknown quality as its only error.
-                    return new[] { LantariaQuality.Unknown.ToLocalizedString() };
+                    return new[] { LantariaQuality.Uncertain.ToLocalizedString() };
                 }
 
                 // Distinct stops the same error from being listed once for each series. The query

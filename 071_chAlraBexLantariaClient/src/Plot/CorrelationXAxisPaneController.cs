@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Full scale is shown only when every item is in FullScale mode. A mix shows
             // effective.
-            var isInFsd = _axisPropertiesItems.All(a => a.ValueMode.Equals(ValueMode.FullScale));
+            var isInFsd = _axisPropertiesItems.All(a => a.ValueMode.Equals(ValueMode.Fsd));
 
             _pane.PhysicalQuantityPane.PhysicalQuantity = _physicalQuantity;
             _pane.PhysicalQuantityPane.IsInFsd = isInFsd;
@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _pane.ValueRangePane.MinValue = _axisPropertiesItems.Min(a => a.ManualRange.Min);
                     break;
 
-                case ScaleMode.Fixed:
+                case ScaleMode.Manual:
                     _pane.ValueRangePane.MinValue = _axisPropertiesItems.Min(a => a.FullDisplayRange.Min);
                     break;
             }
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _pane.ValueRangePane.MaxValue = _axisPropertiesItems.Max(a => a.ManualRange.Max);
                     break;
 
-                case ScaleMode.Fixed:
+                case ScaleMode.Manual:
                     _pane.ValueRangePane.MaxValue = _axisPropertiesItems.Max(a => a.FullDisplayRange.Max);
                     break;
             }
@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private void OnPhysicalQuantityPaneIsInFsdChanged(object sender, EventArgs eventArgs)
         {
-            var valueMode = _pane.PhysicalQuantityPane.IsInFsd ? ValueMode.FullScale : ValueMode.Effective;
+            var valueMode = _pane.PhysicalQuantityPane.IsInFsd ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             foreach (var item in _axisPropertiesItems) item.ValueMode = valueMode;
             if (_pane.ValueRangePane != null)
             {
@@ -437,7 +437,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             foreach (var item in _axisPropertiesItems) item.Unit = _pane.PhysicalQuantityPane.Unit;
             // Fixed limits depend on the unit, so the range pane is rebuilt when either limit is
             // fixed.
-            if (_pane.ValueRangePane.MaxScaleMode == ScaleMode.Fixed || _pane.ValueRangePane.MinScaleMode == ScaleMode.Fixed)
+            if (_pane.ValueRangePane.MaxScaleMode == ScaleMode.Manual || _pane.ValueRangePane.MinScaleMode == ScaleMode.Manual)
                 SetRangePane();
             // The unit is forwarded only when the bottom pane is the decibel mode pane.
             var decibelModePane = _pane.BottomPane as PlotPropertiesValueAxisDisplayScaleAndDecibelModePane;
@@ -452,7 +452,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // A changed family can change fixed limits, so the range pane is rebuilt as for a unit
             // change.
             foreach (var item in _axisPropertiesItems) item.RectifierFamily = _pane.PhysicalQuantityPane.RectifierFamily;
-            if (_pane.ValueRangePane.MaxScaleMode == ScaleMode.Fixed || _pane.ValueRangePane.MinScaleMode == ScaleMode.Fixed)
+            if (_pane.ValueRangePane.MaxScaleMode == ScaleMode.Manual || _pane.ValueRangePane.MinScaleMode == ScaleMode.Manual)
                 SetRangePane();
         }
 

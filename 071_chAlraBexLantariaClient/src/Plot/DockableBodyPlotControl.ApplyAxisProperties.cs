@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             IEnumerable<SeriesDimensionFullDisplayRangeInfo> info = null;
             // Time axes carry no value dimensions, so the range info is gathered only for the
             // other types and stays null for them.
-            if (axis.Type != AxisType.Time)
+            if (axis.Type != AxisType.TimeAxis)
             {
                 // Only float dimensions that already have a full display range are kept; ToArray
                 // takes a snapshot so later changes to the axis do not alter the list.
@@ -33,21 +33,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             
             switch (axis.Type)
             {
-                case AxisType.Time:
+                case AxisType.TimeAxis:
                     // The casts assume that the AxisType value always matches the runtime class of
                     // the axis; a mismatch throws InvalidCastException.
                     axisPropertiesItem = new TimeAxisPropertiesItem(plotPropertiesController, (TimeAxis)axis);
                     return true;
-                case AxisType.Value:
+                case AxisType.ValueAxis:
                     axisPropertiesItem = new ValueAxisPropertiesItem(plotPropertiesController, (ValueAxis)axis, info);
                     return true;
-                case AxisType.Decibel:
+                case AxisType.DecibelValueAxis:
                     axisPropertiesItem = new DecibelValueAxisPropertiesItem(plotPropertiesController, (DecibelValueAxis)axis, info);
                     return true;
-                case AxisType.Angular:
+                case AxisType.AngularValueAxis:
                     axisPropertiesItem = new AngularValueAxisPropertiesItem(plotPropertiesController, (AngularValueAxis)axis, info);
                     return true;
-                case AxisType.WaveformX:
+                case AxisType.WaveformXAxis:
                     axisPropertiesItem = new WaveformXAxisPropertiesItem(plotPropertiesController, (WaveformXAxis)axis, info);
                     return true;
                 default:

@@ -84,10 +84,10 @@ public class ExportCsvOptionsPanel : XtraUserControl
               m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Comma);
               break;
             case '.':
-              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Period);
+              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Point);
               break;
             case '\t':
-              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Tabulator);
+              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Tab);
               break;
             default:
               m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Custom);

@@ -178,11 +178,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var items = m_comboBoxEditExportType.Properties.Items;
             items.BeginUpdate();
             // The order of the items decides the default, because index 0 is selected below.
-            items.Add(new ImageComboBoxItem(ViewExportType.OneFilePerExportableData.ToText(),
-                                            ViewExportType.OneFilePerExportableData));
-            items.Add(new ImageComboBoxItem(ViewExportType.OneFilePerChannel.ToText(),
-                                            ViewExportType.OneFilePerChannel));
-            items.Add(new ImageComboBoxItem(ViewExportType.OneFilePerView.ToText(), ViewExportType.OneFilePerView));
+            items.Add(new ImageComboBoxItem(ViewExportType.Data.ToText(),
+                                            ViewExportType.Data));
+            items.Add(new ImageComboBoxItem(ViewExportType.Data.ToText(),
+                                            ViewExportType.Data));
+            items.Add(new ImageComboBoxItem(ViewExportType.Data.ToText(), ViewExportType.Data));
             items.EndUpdate();
 
             // Defaults to OneFilePerExportableData until a stored configuration overrides it.
@@ -193,10 +193,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // OneFilePerExportableData produces both CSV and Excel output, so both panel sections
             // are checked. OneFilePerChannel checks only CSV and OneFilePerView checks only Excel.
-            var hasCsvData = ViewConfiguration.ViewExportType == ViewExportType.OneFilePerChannel ||
-                             ViewConfiguration.ViewExportType == ViewExportType.OneFilePerExportableData;
-            var hasExcelData = ViewConfiguration.ViewExportType == ViewExportType.OneFilePerView ||
-                               ViewConfiguration.ViewExportType == ViewExportType.OneFilePerExportableData;
+            var hasCsvData = ViewConfiguration.ViewExportType == ViewExportType.Data ||
+                             ViewConfiguration.ViewExportType == ViewExportType.Data;
+            var hasExcelData = ViewConfiguration.ViewExportType == ViewExportType.Data ||
+                               ViewConfiguration.ViewExportType == ViewExportType.Data;
 
             var hasPanelErrors = m_exportPanel.CheckAllPanelErrors(hasCsvData: hasCsvData, hasExcelData: hasExcelData);
             // CheckViewExportErrors is on the left of || so it always runs, even when the panel

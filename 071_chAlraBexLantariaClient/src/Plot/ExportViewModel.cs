@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // avoid double export of selection data if already exported with full data sets:
                     if ((exportFile.Item1.ExportType == ExportType.Csv ||
                          exportFile.Item1.ExportType == ExportType.Excel ||
-                         exportFile.Item1.ExportType == ExportType.WaveFile) &&
+                         exportFile.Item1.ExportType == ExportType.Wave) &&
                         fullDataExport)
                     {
                         // GetDocumentExportInfo already leaves out data files when
@@ -135,8 +135,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 string name = view.ViewModel.Model.Name;
                 var filesToExport = new List<Tuple<IExportConfiguration, string>>();
-                if (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Selection ||
-                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndSelection)
+                if (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Data ||
+                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndData)
                 {
                     var exportData = exportConfiguration.ActiveDataExportConfiguration;
                     // Full data is written by separate workers, so no per-view data file is
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
                 }
                 if (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Image ||
-                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndSelection)
+                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndData)
                 {
                     var generatedFilePath = GenerateName(name, exportConfiguration.ImagePlotExportConfiguration, exportConfiguration.ViewConfiguration);
                     filesToExport.Add(new Tuple<IExportConfiguration, string>(exportConfiguration.ImagePlotExportConfiguration, generatedFilePath));
@@ -168,17 +168,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (exportConfiguration.ViewConfiguration.ViewExportType)
             {
-                case ViewExportType.NoExport:
+                case ViewExportType.Unknown:
                     return false;
                 case ViewExportType.Image:
                     return SeriesControls.Any();
-                case ViewExportType.Selection:
+                case ViewExportType.Data:
                     // With full data export, at least one configured identifier must resolve to a
                     // supported entity. Otherwise at least one view must hold a series.
                     return HasFullDataExport(exportConfiguration) 
                         ? HasFullDataToExport(exportConfiguration) 
                         : SeriesControls.Any(s => s.SortedSeries.Any());
-                case ViewExportType.ImageAndSelection:
+                case ViewExportType.ImageAndData:
                     // Any view is enough here, because every view always yields an image file.
                     return SeriesControls.Any() || (HasFullDataExport(exportConfiguration) && HasFullDataToExport(exportConfiguration));
                 default:
@@ -194,8 +194,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private static bool HasFullDataExport(ViewExportConfiguration exportConfiguration)
         {
-            return (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Selection ||
-                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndSelection) &&
+            return (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Data ||
+                    exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.ImageAndData) &&
                    exportConfiguration.ActiveDataExportConfiguration.IsFullDataExport;
         }
 
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // For wave files, only waveforms in static sampling mode count. Identifiers that are
             // not found are ignored, not counted.
-            if (exportConfiguration.ActiveDataExportType == ExportType.WaveFile)
+            if (exportConfiguration.ActiveDataExportType == ExportType.Wave)
             {
                 //Check all dataentities of "exportConfiguration.ActiveDataExportConfiguration" and see if any of them is a waveform in "Static" mode
                 var waveformDataEntities = exportConfiguration.ActiveDataExportConfiguration.ConfigurationRootNode.GetEntities<IWaveformDataEntity>();
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return exportConfiguration.ActiveDataExportConfiguration.DataEntityIdentifiers
                     .Select(i => i.Id)
                     .Any(id => waveformDataEntities.TryGetValue(id, out var dataEntity) &&
-                               dataEntity.Sampling.Mode == SamplingMode.Static);
+                               dataEntity.Sampling.Mode == SamplingMode.FixedFrequency);
             }
 
             var allDataEntities = exportConfiguration.ActiveDataExportConfiguration.ConfigurationRootNode.GetEntities<IDataEntity>();
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // Check if waveforms are configured 'statically' (Mode='Static'), in which case we have to request its child 'wd' type IWaveFormPoint DataEntity from the proper DataProvider.
                 // Since these to have their own data identifiers (Id, Index)
-                if (dataEntity is IWaveformDataEntity de && de.Sampling.Mode == SamplingMode.Static)
+                if (dataEntity is IWaveformDataEntity de && de.Sampling.Mode == SamplingMode.FixedFrequency)
                 { 
                     // The sub-entity may be absent, in which case the static waveform is treated
                     // as unsupported.

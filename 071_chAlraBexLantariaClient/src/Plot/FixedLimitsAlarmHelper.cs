@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     // In FSD mode the bound is first taken to reference units and then mapped into
                     // the full display range, so it lines up with FSD-scaled series values.
-                    if (valueMode == ValueMode.FSDVariable)
+                    if (valueMode == ValueMode.Fsd)
                     {
                         float currentFullScaleRange = valueDimension.Unit.ConvertToReference(fixedLimit.Range.Max);
                         fixedLimit.Range.Max = SeriesHelper.ComputeFsdValue(currentFullScaleRange, fullDisplayRangeMin, fullDisplayRangeMax);
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         }
                     };
 
-                    if (valueMode == ValueMode.FSDVariable)
+                    if (valueMode == ValueMode.Fsd)
                     {
                         float currentFullScaleRange = valueDimension.Unit.ConvertToReference(fixedLimit.Range.Min);
                         fixedLimit.Range.Min = SeriesHelper.ComputeFsdValue(currentFullScaleRange, fullDisplayRangeMin, fullDisplayRangeMax);
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                                    ? alarm.Limits[i].ConvertTo(unit).Value
                                                    : alarm.Limits[i].ConvertTo(unit, alarm.DataEntity.PreferredRectifier, rectifier).Value;
 
-                        if (valueMode == ValueMode.FSDVariable)
+                        if (valueMode == ValueMode.Fsd)
                         {
                             float currentFullScaleRange = valueDimension.Unit.ConvertToReference(fixedLimit.Range.Max);
                             fixedLimit.Range.Max = SeriesHelper.ComputeFsdValue(currentFullScaleRange, fullDisplayRangeMin, fullDisplayRangeMax);
@@ -137,10 +137,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Only RMS and FSDVariable are handled; any other mode throws.
             switch (valueMode)
             {
-                case ValueMode.RMS:
+                case ValueMode.EngineeringUnits:
                     return (alarms.Distinct(new AlarmEqualityComparer())
                                   .Count() == 1);
-                case ValueMode.FSDVariable:
+                case ValueMode.Fsd:
                     return (alarms.Distinct(new AlarmEsvEqualityComparer())
                                   .Count() == 1);
                 default:

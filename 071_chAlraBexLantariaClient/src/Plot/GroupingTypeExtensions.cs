@@ -8,11 +8,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // instances match here, not new instances with the same id.
             if (groupingType.Equals(GroupingType.GroupAll))
             {
-                return PlotDisplayMode.Group;
+                return PlotDisplayMode.Overlaid;
             }
             if (groupingType.Equals(GroupingType.UngroupAll))
             {
-                return PlotDisplayMode.Ungroup;
+                return PlotDisplayMode.Separated;
             }
             // Any other grouping type has no display mode.
             throw new System.NotSupportedException($"Can't convert grouping type {groupingType} to a {nameof(PlotDisplayMode)}.");

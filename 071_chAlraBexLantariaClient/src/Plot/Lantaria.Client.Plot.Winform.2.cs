@@ -52,29 +52,29 @@ public sealed class OrbitPlotPropertiesController : PlotPropertiesController
 		});
 		// Single throws unless exactly one position group holds the waveform X position, so the
 		// plot model must define it exactly once. The same holds for the four lookups below.
-		AxisPositionGroup waveformXAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.CartesianWaveform)));
+		AxisPositionGroup waveformXAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
 		m_waveformXAxisPropertiesItems = axisPropertiesItems.Where((AxisPropertiesItem i) => i.AxisPositionGroup.Equals(waveformXAxisPositionGroup)).ToList();
-		AxisPositionGroup xWaveformYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.CartesianWaveform)));
-		AxisPositionGroup yWaveformYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Waveform)));
-		AxisPositionGroup mainXAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Main)));
-		AxisPositionGroup mainYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Main)));
+		AxisPositionGroup xWaveformYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
+		AxisPositionGroup yWaveformYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
+		AxisPositionGroup mainXAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
+		AxisPositionGroup mainYAxisPositionGroup = m_orbitPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single((AxisPositionGroup g) => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
 		// The orbit tab collects the main X and Y groups plus the Y groups of both waveform
 		// sub-areas. An item in none of these groups lands on neither tab.
 		m_orbitAxesPropertiesItems = axisPropertiesItems.Where((AxisPropertiesItem i) => i.AxisPositionGroup.Equals(xWaveformYAxisPositionGroup) || i.AxisPositionGroup.Equals(yWaveformYAxisPositionGroup) || i.AxisPositionGroup.Equals(mainXAxisPositionGroup) || i.AxisPositionGroup.Equals(mainYAxisPositionGroup)).ToList();
 		// A tab is only added when it has items, so either tab field can stay null.
 		if (m_orbitAxesPropertiesItems.Any())
 		{
-			m_orbitAxesTab = AddAxisTab(AxisId.Y);
+			m_orbitAxesTab = AddAxisTab(AxisId.CartesianY);
 			m_orbitAxesTab.Text = Resources.PlotPropertiesTabAxesOrbit;
 			CreatePanesForValueAxes(m_orbitAxesTab, m_orbitAxesPropertiesItems);
 		}
 		if (m_waveformXAxisPropertiesItems.Any())
 		{
-			m_waveformXAxisTab = AddAxisTab(AxisId.X);
+			m_waveformXAxisTab = AddAxisTab(AxisId.CartesianX);
 			m_waveformXAxisTab.Text = Resources.PlotPropertiesTabAxisOrbitWaveformCartesianX;
 			// Only items of type ExcitationValueYAxis get a pane on this tab, even though it is
 			// filled from the waveform X group.
-			CreatePaneWithDimensionSelection(m_waveformXAxisTab, m_waveformXAxisPropertiesItems.Where((AxisPropertiesItem i) => i.AxisType.Equals(AxisType.ExcitationValueYAxis)));
+			CreatePaneWithDimensionSelection(m_waveformXAxisTab, m_waveformXAxisPropertiesItems.Where((AxisPropertiesItem i) => i.AxisType.Equals(AxisType.ValueAxis)));
 		}
 	}
 
@@ -91,12 +91,12 @@ public sealed class OrbitPlotPropertiesController : PlotPropertiesController
 		{
 		// With a single position group, per-curve and per-quantity axes are not offered and the Y
 		// mode is forced to Shared.
-		case PlotDisplayMode.OneAxisPositionGroup:
+		case PlotDisplayMode.Overlaid:
 			PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = false;
 			PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = false;
-			PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Shared;
+			PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Single;
 			break;
-		case PlotDisplayMode.MultipleAxisPositionGroups:
+		case PlotDisplayMode.Separated:
 			PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = true;
 			// The Y mode is left as chosen here. Any other display mode changes nothing.
 			PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = true;
@@ -112,12 +112,12 @@ public sealed class OrbitPlotPropertiesController : PlotPropertiesController
 	{
 		switch (SelectedGroupingType.GetDisplayMode())
 		{
-		case PlotDisplayMode.OneAxisPositionGroup:
+		case PlotDisplayMode.Overlaid:
 			PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = false;
 			PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = false;
-			PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Shared;
+			PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Single;
 			break;
-		case PlotDisplayMode.MultipleAxisPositionGroups:
+		case PlotDisplayMode.Separated:
 			PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = true;
 			PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = true;
 			break;

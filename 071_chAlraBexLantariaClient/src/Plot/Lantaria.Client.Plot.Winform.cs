@@ -86,11 +86,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
             switch (valueMode)
             {
-                case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.Value:
+                case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.EngineeringUnits:
                     // Distinct keeps an alarm only when IsSimilar fails against every alarm
                     // already kept. A count of 1 means all alarms matched the first one.
                     return alarms.Distinct<ch.AlraBex.Lantaria.Common.Configuration.Alarms.IRingSectorAcceptanceRegionAlarm>(new SimilarAlarmComparer()).Count<ch.AlraBex.Lantaria.Common.Configuration.Alarms.IRingSectorAcceptanceRegionAlarm>() == 1;
-                case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.PercentageOfFsd:
+                case ch.AlraBex.Lantaria.Client.AxisSystem.ValueMode.Fsd:
                     return alarms.Distinct<ch.AlraBex.Lantaria.Common.Configuration.Alarms.IRingSectorAcceptanceRegionAlarm>(new SimilarFsdAlarmComparer()).Count<ch.AlraBex.Lantaria.Common.Configuration.Alarms.IRingSectorAcceptanceRegionAlarm>() == 1;
                 default:
                     // Any other ValueMode throws instead of guessing a comparison.

@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                          // The view is not updated here. The DisplayModeChanged
                                          // subscription picks up the change and calls
                                          // ApplyModelToView.
-                                         Plot.PlotViewModel.PlotModel.DisplayMode = PlotDisplayMode.SingleGrid;
+                                         Plot.PlotViewModel.PlotModel.DisplayMode = PlotDisplayMode.Separated;
                                      
                                      }
                                  },
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                  {
                                      using (new MouseMessageFilter(this.FindForm()))
                                      {
-                                         Plot.PlotViewModel.PlotModel.DisplayMode = PlotDisplayMode.GroupedByPhysicalQuantity;
+                                         Plot.PlotViewModel.PlotModel.DisplayMode = PlotDisplayMode.Overlaid;
 
                                      }
                                  },

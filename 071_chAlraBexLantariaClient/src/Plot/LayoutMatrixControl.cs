@@ -295,13 +295,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // properties, this switch accepts only these two modes.
             switch (Plot.PlotViewModel.PlotModel.DisplayMode)
             {
-                case PlotDisplayMode.OverlaidAllInOne:
+                case PlotDisplayMode.Overlaid:
                     {
                         rowsCount = Plot.PlotViewModel.PlotModel.OverlaidModeProperties.RowsPerPage;
                         columnsCount = Plot.PlotViewModel.PlotModel.OverlaidModeProperties.ColumnCount;
                         break;
                     }
-                case PlotDisplayMode.UngroupAll:
+                case PlotDisplayMode.Separated:
                     {
                         rowsCount = Plot.PlotViewModel.PlotModel.SeparatedModeProperties.RowsPerPage;
                         columnsCount = Plot.PlotViewModel.PlotModel.SeparatedModeProperties.ColumnCount;

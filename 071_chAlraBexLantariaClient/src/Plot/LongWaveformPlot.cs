@@ -68,10 +68,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch( LongWaveformPlotViewModel.LongWaveformPlotModel.DisplayMode )
             {
-                case PlotDisplayMode.OverlaidCurves:
+                case PlotDisplayMode.Overlaid:
                     SetLayoutForOverlaidMode( newChartPageLayoutElements );
                     break;
-                case PlotDisplayMode.SeparatedCurves:
+                case PlotDisplayMode.Separated:
                     SetLayoutForSeparatedMode( newChartPageLayoutElements );
                     break;
                 default:

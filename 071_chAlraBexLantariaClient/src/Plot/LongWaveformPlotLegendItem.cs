@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 try
                 {
                     var index = GetMainCursorIndex(_series, out var indexMode);
-                    if (indexMode == IndexMode.Invalid)
+                    if (indexMode == IndexMode.OutOfRange)
                     {
                         return Properties.Resources.PlotLegend_NoData;
                     }
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     var mainIndex = GetMainCursorIndex(_series, out var mainIndexMode);
                     var deltaIndex = GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                    if (mainIndexMode == IndexMode.Invalid || deltaIndexMode == IndexMode.Invalid)
+                    if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                     {
                         return Properties.Resources.PlotLegend_NoData;
                     }
@@ -125,14 +125,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 switch (indexMode)
                 {
-                    case IndexMode.Invalid:
+                    case IndexMode.OutOfRange:
                         return Properties.Resources.PlotLegend_NoDataMainCursor;
-                    case IndexMode.Sample:
+                    case IndexMode.OnDataPoint:
                         // Sample mode shows the amplitude followed by the time on an idx line.
                         // Offset mode puts each value on its own line behind a leading newline,
                         // with X labelling the amplitude and Idx the time.
                         return GetYText(index, indexMode) + $"\nidx: " + GetXText(index, indexMode);
-                    case IndexMode.Offset:
+                    case IndexMode.BetweenTwoPoints:
                         return $"\nX={GetYText(index, indexMode)}\nIdx={GetXText(index, indexMode)}";
                     default:
                         // Any index mode added later must be handled here, or the legend throws.
@@ -160,11 +160,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             _minorSeverityLevel = GetSeverityLevel(_series as IStaticDataSeries, indexMode, index);
             switch (indexMode)
             {
-                case IndexMode.Invalid:
+                case IndexMode.OutOfRange:
                     return Properties.Resources.PlotLegend_NoData;
-                case IndexMode.Sample:
+                case IndexMode.OnDataPoint:
                     return GetYText(index, indexMode) + $"\nidx: " + GetXText(index, indexMode);
-                case IndexMode.Offset:
+                case IndexMode.BetweenTwoPoints:
                     return $"\nX={GetYText(index, indexMode)}\nIdx={GetXText(index, indexMode)}";
                 default:
                     throw new NotSupportedException($"IndexMode={indexMode}");
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 var mainIndex = GetMainCursorIndex(_series, out var mainIndexMode);
                 var deltaIndex = GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                if (mainIndexMode == IndexMode.Invalid || deltaIndexMode == IndexMode.Invalid)
+                if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                 {
                     return Properties.Resources.PlotLegend_NoData;
                 }
@@ -197,8 +197,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     StringBuilder sb = new StringBuilder();
                     // Both amplitudes are read with no baseline and the flag set to false, so the
                     // difference uses the raw values just as the between-cursor statistics do.
-                    if (!_series.GetValueForBaselineMode(mainIndex, amplitudeDimension, dimension, ChartSeriesBaselineMode.None, false, out float m)
-                        || !_series.GetValueForBaselineMode(deltaIndex, amplitudeDimension, dimension, ChartSeriesBaselineMode.None, false, out float d))
+                    if (!_series.GetValueForBaselineMode(mainIndex, amplitudeDimension, dimension, ChartSeriesBaselineMode.Measure, false, out float m)
+                        || !_series.GetValueForBaselineMode(deltaIndex, amplitudeDimension, dimension, ChartSeriesBaselineMode.Measure, false, out float d))
                     {
                         sb.Append(Properties.Resources.PlotLegend_NotAvailable);
                     }
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 var mainIndex = GetMainCursorIndex(_series, out var mainIndexMode);
                 var deltaIndex = GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                if (mainIndexMode == IndexMode.Invalid || deltaIndexMode == IndexMode.Invalid)
+                if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                 {
                     return Properties.Resources.PlotLegend_NoData;
                 }
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // such as 12.7 starts or ends the range at sample 12.
                 var mainIndex = (int)GetMainCursorIndex(_series, out var mainIndexMode);
                 var deltaIndex = (int)GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                if (mainIndexMode == IndexMode.Invalid || deltaIndexMode == IndexMode.Invalid)
+                if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                 {
                     // Unlike the other dual cursor fields, an invalid cursor leaves this field
                     // blank rather than showing the no-data text.
@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // change inside the loop, so the bounds stay fixed.
                     for (int i = Math.Min(mainIndex, deltaIndex); i <= Math.Max(mainIndex, deltaIndex); i++)
                     {
-                        if (_series.GetValueForBaselineMode(i, amplitudeDimension, dimension, ChartSeriesBaselineMode.None, false, out float value))
+                        if (_series.GetValueForBaselineMode(i, amplitudeDimension, dimension, ChartSeriesBaselineMode.Measure, false, out float value))
                         {
                             values.Add(value);
                         }
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (_series[SeriesDimensionType.Amplitude])
             {
                 case ISeriesDimensionFloat d:
-                    sb.Append(SeriesTextHelper.GetFloatValueText(_series, index, indexMode, d, dimension, ChartSeriesBaselineMode.None, false, true, true));
+                    sb.Append(SeriesTextHelper.GetFloatValueText(_series, index, indexMode, d, dimension, ChartSeriesBaselineMode.Measure, false, true, true));
                     break;
                 case ISeriesDimensionState d:
                     sb.Append(SeriesTextHelper.GetStateValueText(_series, index, indexMode, d, dimension));

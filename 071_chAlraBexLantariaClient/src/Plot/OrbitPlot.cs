@@ -211,13 +211,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (chart is OrbitChart)
             {
                 // if the mouse is on an OrbitChart set Zoom Mode = None so that user action on the OrbitChart action bar is executed on the mouse stopping position
-                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.None)
+                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.FrameZoom)
                 {
                     // Remembered only on the first switch to None; later moves over an orbit chart
                     // find None already set and leave the saved mode untouched, so the user's real
                     // mode is what gets restored.
                     _originalZoomMode = PlotViewModel.PlotModel.ZoomMode;
-                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.None;
+                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.FrameZoom;
                 }
             }
             else
@@ -255,11 +255,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     {
                         switch (axisSystem.SubAreaComponentType)
                         {
-                            case SubAreaComponentType.OrbitArea:
+                            case SubAreaComponentType.OrbitMain:
                                 chartGroup.AddChart(new OrbitChart(this, axisSystem as Cartesian2DAxisSystem, _orbitChartXAxisFormat, _orbitChartYAxisFormats) { Visible = true });
                                 break;
 
-                            case SubAreaComponentType.WaveformArea:
+                            case SubAreaComponentType.Main:
                                 // Waveform charts take their initial visibility from the model;
                                 // later changes arrive through OnPlotModelWaveformsVisibleChanged.
                                 chartGroup.AddChart(new WaveformChart(this, axisSystem as Cartesian2DAxisSystem, _waveformChartYAxisFormats, true) { Visible = OrbitPlotViewModel.OrbitPlotModel.WaveformsVisible });
@@ -409,7 +409,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // least one visible series holds data; an empty or fully hidden series list disables
             // it.
             SetBaselineEnabled =
-                (OrbitPlotViewModel.OrbitPlotModel.BaselineMode != BaselineMode.Resetting)
+                (OrbitPlotViewModel.OrbitPlotModel.BaselineMode != BaselineMode.Deviation)
                 && OrbitPlotViewModel.OrbitPlotModel.SupportsBaseline
                 && PlotViewModel.PlotModel.DataSeries.Any(s => s.Visible && s.HasData);
         }

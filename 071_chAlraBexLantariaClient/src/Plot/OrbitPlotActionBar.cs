@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				m_checkButtonBaseline.CheckedChanged -= OnCheckButtonBaselineCheckedChanged;
 				// Checked is shown only when a baseline mode is set and the model supports
 				// baselines, so a hidden button never reports as checked.
-				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Undefined && ActionBarViewModel.PlotModel.SupportsBaseline;
+				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off && ActionBarViewModel.PlotModel.SupportsBaseline;
 				m_checkButtonBaseline.CheckedChanged += OnCheckButtonBaselineCheckedChanged;
 
 				// In overlaid mode with an ungroupable set, only the first reason is shown as the
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				// Checking while a mode is already set does nothing, so re-checking from model
 				// sync cannot overwrite the current mode.
-				if (ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Undefined)
+				if (ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off)
 				{
 					return;
 				}
@@ -253,11 +253,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				// default.
 				switch (ActionBarViewModel.PlotModel.PreviousBaselineMode)
 				{
-					case BaselineMode.Undefined or BaselineMode.Absolute:
-						SetBaselineMode(BaselineMode.Absolute);
+					case BaselineMode.Off or BaselineMode.Overlaid:
+						SetBaselineMode(BaselineMode.Overlaid);
 						break;
-					case BaselineMode.Relative:
-						SetBaselineMode(BaselineMode.Relative);
+					case BaselineMode.Deviation:
+						SetBaselineMode(BaselineMode.Deviation);
 						break;
 					default:
 						// Any other BaselineMode value is rejected rather than silently mapped.
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			else
 			{
 				// Unchecking always clears the baseline by setting Undefined.
-				SetBaselineMode(BaselineMode.Undefined);
+				SetBaselineMode(BaselineMode.Off);
 			}
 		}
 
@@ -387,14 +387,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			m_dimensionTypeControlX.Anchor = AnchorStyles.Left;
 			m_dimensionTypeControlX.AutoSize = true;
 			m_dimensionTypeControlX.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			m_dimensionTypeControlX.AxisId = AxisId.X;
+			m_dimensionTypeControlX.AxisId = AxisId.CartesianX;
 			m_dimensionTypeControlX.Location = new Point(3, 0);
 			m_dimensionTypeControlX.Margin = new Padding(3, 0, 3, 3);
 			m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
 			m_dimensionTypeControlX.ParentControl = null;
 			m_dimensionTypeControlX.Plot = null;
 			m_dimensionTypeControlX.Size = new Size(100, 20);
-			m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.MainPlotX2DHProjectionOnY2DH;
+			m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.WaterfallCascadeXy;
 			m_dimensionTypeControlX.TabIndex = 0;
 			m_dimensionTypeControlX.Load += OnLoad;
 			// 

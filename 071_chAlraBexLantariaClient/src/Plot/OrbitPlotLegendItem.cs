@@ -84,7 +84,7 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
         var baseDimension = _series[PlotLegend.Plot.PlotViewModel.PlotModel.BaseDimensionType];
         // Reads index 0 as an exact match in rev/min with no baseline, so the row shows the first
         // sample's speed and not the cursor's.
-        return SeriesTextHelper.GetFloatValueText(_series, 0, IndexMode.ExactMatch, seriesDimensionFloat, baseDimension, ChartSeriesBaselineMode.None,
+        return SeriesTextHelper.GetFloatValueText(_series, 0, IndexMode.OnDataPoint, seriesDimensionFloat, baseDimension, ChartSeriesBaselineMode.Measure,
             false, Units.RevolutionPerMinute, true, false);
     }
 
@@ -152,7 +152,7 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
 
             // If either cursor has no index, there is nothing to compare, so the no-data text wins
             // over not-available.
-            if (mainCursorIndexMode == IndexMode.None || deltaCursorIndexMode == IndexMode.None)
+            if (mainCursorIndexMode == IndexMode.OutOfRange || deltaCursorIndexMode == IndexMode.OutOfRange)
             {
                 return Properties.Resources.PlotLegend_NoData;
             }
@@ -194,7 +194,7 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
             var mainCursorIndex = GetMainCursorIndex(_series, out var mainCursorIndexMode);
             var deltaCursorIndex = GetDeltaCursorIndex(_series, out var deltaCursorIndexMode);
 
-            if (mainCursorIndexMode == IndexMode.None || deltaCursorIndexMode == IndexMode.None)
+            if (mainCursorIndexMode == IndexMode.OutOfRange || deltaCursorIndexMode == IndexMode.OutOfRange)
             {
                 return Properties.Resources.PlotLegend_NoData;
             }
@@ -259,7 +259,7 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
         var baseDimension = _series[plotModel.BaseDimensionType];
         // The rotation-speed baseline applies only when it is selected and the model supports it.
         // Otherwise the raw values are read.
-        var baselineMode = _plotModel.BaselineMode.Equals(BaselineMode.RotationSpeed) && _plotModel.SupportsBaseline ? ChartSeriesBaselineMode.RotationSpeed : ChartSeriesBaselineMode.None;
+        var baselineMode = _plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && _plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Measure : ChartSeriesBaselineMode.Measure;
 
         // Returns false when no value exists at the index. Callers turn that into the
         // not-available text.
@@ -271,14 +271,14 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
         var plotModel = (OrbitPlotModel)PlotLegend.Plot.PlotViewModel.PlotModel;
         var yDimension = (ISeriesDimensionFloat) _series[SeriesDimensionType.Y];
         var baseDimension = _series[plotModel.BaseDimensionType];
-        var baselineMode = _plotModel.BaselineMode.Equals(BaselineMode.RotationSpeed) && _plotModel.SupportsBaseline ? ChartSeriesBaselineMode.RotationSpeed : ChartSeriesBaselineMode.None;
+        var baselineMode = _plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && _plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Measure : ChartSeriesBaselineMode.Measure;
 
         return _series.GetValueForBaselineMode(index, yDimension, baseDimension, baselineMode, false, out yValue);
     }
 
     private string GetCursorInfo(double index, IndexMode indexMode)
     {
-        if (indexMode == IndexMode.None)
+        if (indexMode == IndexMode.OutOfRange)
         {
             // An index mode of None is handled before the value reads, so the case for None in the
             // switch below is never reached.
@@ -292,11 +292,11 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
         string orbitCursorInfo = PlotLegendHelper.GetOrbitCursorInfo(x, y, xDimension.Unit, xDimension.DecimalPlaces, CultureUtils.CURRENT_CULTURE);
         switch (indexMode)
         {
-            case IndexMode.None:
+            case IndexMode.OutOfRange:
                 return Properties.Resources.PlotLegend_NoDataMainCursor;
-            case IndexMode.ExactMatch:
+            case IndexMode.OnDataPoint:
                 return orbitCursorInfo;
-            case IndexMode.Nearby:
+            case IndexMode.BetweenTwoPoints:
                 // Tildes around the text mark that the cursor snapped to a nearby sample rather
                 // than an exact one.
                 return "~ " + orbitCursorInfo + " ~";

@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // IsInFsd is a common checkbox if ValueMode is equal to Fsd or RawFsd
-            bool isInFsd = SelectedValueAxisPropertiesItems.All(a => a.ValueMode.Equals(ValueMode.Fsd) || a.ValueMode.Equals(ValueMode.RawFsd));
+            bool isInFsd = SelectedValueAxisPropertiesItems.All(a => a.ValueMode.Equals(ValueMode.Fsd) || a.ValueMode.Equals(ValueMode.Fsd));
 
             m_pane.PhysicalQuantityPane.IsInFsd = isInFsd;
             m_pane.PhysicalQuantityPane.Unit = unitGroupedValueAxisPropertiesItems.First().Key;
@@ -419,7 +419,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void OnPhysicalQuantityPaneIsInFsdChanged(object sender, EventArgs eventArgs)
         {
             // Set 'ValueMode' depending of 'IsInFsd' check box
-            ValueMode valueMode = m_pane.PhysicalQuantityPane.IsInFsd ? ValueMode.Fsd : ValueMode.Default;
+            ValueMode valueMode = m_pane.PhysicalQuantityPane.IsInFsd ? ValueMode.Fsd : ValueMode.EngineeringUnits;
             foreach (ValueAxisPropertiesItem valueAxisPropertiesItem in SelectedValueAxisPropertiesItems)
             {
                 valueAxisPropertiesItem.ValueMode = valueMode;

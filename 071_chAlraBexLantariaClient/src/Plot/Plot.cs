@@ -563,24 +563,24 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             m_barButtonItemLegend.Down = LegendVisible;
             m_barButtonItemLegend.Caption = LegendVisible ? Properties.Resources.BarButtonItemLegend_HideLegend : Properties.Resources.BarButtonItemLegend_ShowLegend;
-            m_barButtonItemFrameZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.Frame);
-            m_barButtonItemVerticalZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.Vertical);
-            m_barButtonItemHorizontalZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.Horizontal);
+            m_barButtonItemFrameZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.FrameZoom);
+            m_barButtonItemVerticalZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.VerticalZoom);
+            m_barButtonItemHorizontalZoom.Down = PlotViewModel.PlotModel.ZoomMode.Equals(ZoomMode.HorizontalZoom);
             m_barButtonItemPanning.Down = ActivePlotAction.Equals(PlotAction.Panning);
             m_barButtonItemSingleDataCursor.Down = PlotViewModel.PlotModel.DataCursorType.Equals(DataCursorType.SingleDataCursor) || PlotViewModel.PlotModel.DataCursorType.Equals(DataCursorType.DualDataCursor);
             m_barButtonItemDualDataCursor.Down = PlotViewModel.PlotModel.DataCursorType.Equals(DataCursorType.DualDataCursor);
             m_barButtonItemSynchronizeCursor.Down = PlotViewModel.PlotModel.SynchronizeCursor;
             m_barButtonItemSynchronizeZoom.Down = PlotViewModel.PlotModel.SynchronizeZoom;
             switch (PlotViewModel.ActiveZoomMode) {
-                case ZoomMode.Frame: {
+                case ZoomMode.FrameZoom: {
                     m_barSubItemZoom.Glyph = Properties.Resources.zoom_frame;
                     break;
                 }
-                case ZoomMode.Horizontal: {
+                case ZoomMode.HorizontalZoom: {
                     m_barSubItemZoom.Glyph = Properties.Resources.zoom_horizontal;
                     break;
                 }
-                case ZoomMode.Vertical: {
+                case ZoomMode.VerticalZoom: {
                     m_barSubItemZoom.Glyph = Properties.Resources.zoom_vertical;
                     break;
                 }
@@ -911,7 +911,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _originalZoomMode = PlotViewModel.ActiveZoomMode;
                 }
                 
-                PlotViewModel.ActiveZoomMode = ZoomMode.Vertical;
+                PlotViewModel.ActiveZoomMode = ZoomMode.VerticalZoom;
                 return;
             }
         
@@ -921,7 +921,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _originalZoomMode = PlotViewModel.ActiveZoomMode;
                 }
                 
-                PlotViewModel.ActiveZoomMode = ZoomMode.Horizontal;
+                PlotViewModel.ActiveZoomMode = ZoomMode.HorizontalZoom;
                 return;
             }
 
@@ -1086,7 +1086,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             PlotViewModel.PlotModel.OverlaidSingleAxisSystemElementsRemoved += OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllOverlaidSingleAxisSystemElementsRemoved += OnModelAllAxisSystemElementsRemoved;
                             break;
-                        case YAxisMode.GroupedByYAxis:
+                        case YAxisMode.GroupedByPhysicalQuantity:
                             PlotViewModel.PlotModel.OverlaidGroupedByPhysicalQuantityAxisSystemElementsAdded += OnModelAxisSystemElementsAdded;
                             PlotViewModel.PlotModel.OverlaidGroupedByPhysicalQuantityAxisSystemElementsRemoved += OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllOverlaidGroupedByPhysicalQuantityAxisSystemElementsRemoved += OnModelAllAxisSystemElementsRemoved;
@@ -1106,7 +1106,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             PlotViewModel.PlotModel.SeparatedSingleAxisSystemElementsRemoved += OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllSeparatedSingleAxisSystemElementsRemoved += OnModelAllAxisSystemElementsRemoved;
                             break;
-                        case YAxisMode.GroupedByYAxis:
+                        case YAxisMode.GroupedByPhysicalQuantity:
                             PlotViewModel.PlotModel.SeparatedGroupedByPhysicalQuantityAxisSystemElementsAdded += OnModelAxisSystemElementsAdded;
                             PlotViewModel.PlotModel.SeparatedGroupedByPhysicalQuantityAxisSystemElementsRemoved += OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllSeparatedGroupedByPhysicalQuantityAxisSystemElementsRemoved += OnModelAllAxisSystemElementsRemoved;
@@ -1135,7 +1135,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             PlotViewModel.PlotModel.OverlaidSingleAxisSystemElementsRemoved -= OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllOverlaidSingleAxisSystemElementsRemoved -= OnModelAllAxisSystemElementsRemoved;
                             break;
-                        case YAxisMode.GroupedByYAxis:
+                        case YAxisMode.GroupedByPhysicalQuantity:
                             PlotViewModel.PlotModel.OverlaidGroupedByPhysicalQuantityAxisSystemElementsAdded -= OnModelAxisSystemElementsAdded;
                             PlotViewModel.PlotModel.OverlaidGroupedByPhysicalQuantityAxisSystemElementsRemoved -= OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllOverlaidGroupedByPhysicalQuantityAxisSystemElementsRemoved -= OnModelAllAxisSystemElementsRemoved;
@@ -1155,7 +1155,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             PlotViewModel.PlotModel.SeparatedSingleAxisSystemElementsRemoved -= OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllSeparatedSingleAxisSystemElementsRemoved -= OnModelAllAxisSystemElementsRemoved;
                             break;
-                        case YAxisMode.GroupedByYAxis:
+                        case YAxisMode.GroupedByPhysicalQuantity:
                             PlotViewModel.PlotModel.SeparatedGroupedByPhysicalQuantityAxisSystemElementsAdded -= OnModelAxisSystemElementsAdded;
                             PlotViewModel.PlotModel.SeparatedGroupedByPhysicalQuantityAxisSystemElementsRemoved -= OnModelAxisSystemElementsRemoved;
                             PlotViewModel.PlotModel.AllSeparatedGroupedByPhysicalQuantityAxisSystemElementsRemoved -= OnModelAllAxisSystemElementsRemoved;
@@ -1450,21 +1450,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             UserActionLogger.Log("Set zoom mode on Frame", "User Action on Toolbar/Menu", new object[] { Name });
 
-            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.Frame, _logger);
+            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.FrameZoom, _logger);
         }
 
         private void OnBarButtonItemVerticalZoomItemClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log("Set zoom mode on Vertical", "User Action on Toolbar/Menu", new object[] { Name });
 
-            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.Vertical, _logger);
+            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.VerticalZoom, _logger);
         }
 
         private void OnBarButtonItemHorizontalZoomItemClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log("Set zoom mode on Horizontal", "User Action on Toolbar/Menu", new object[] { Name });
 
-            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.Horizontal, _logger);
+            this.Execute(() => PlotViewModel.PlotModel.ZoomMode = ZoomMode.HorizontalZoom, _logger);
         }
 
         private void OnBarButtonItemCancelZoomItemClick(object sender, ItemClickEventArgs e)

@@ -7,9 +7,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Only Group and Ungroup have a grouping type.
             switch (plotDisplayMode)
             {
-                case PlotDisplayMode.Group:
+                case PlotDisplayMode.Overlaid:
                     return GroupingType.GroupAll;
-                case PlotDisplayMode.Ungroup:
+                case PlotDisplayMode.Separated:
                     return GroupingType.UngroupAll;
             }
 

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Image and PDF exports need the plots redrawn, and that is awaited so the export
                 // runs only after drawing finishes. Every other type, or no redraw callback, only
                 // refreshes the models.
-                if(forcePlotsDrawing!=null && (exportViewModel.ExportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Img || exportViewModel.ExportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Pdf))
+                if(forcePlotsDrawing!=null && (exportViewModel.ExportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Image || exportViewModel.ExportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Image))
                 {
                     await forcePlotsDrawing(false);
                 }

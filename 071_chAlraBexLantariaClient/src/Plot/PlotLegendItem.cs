@@ -681,7 +681,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (dataCursor == null)
             {
-                indexMode = IndexMode.Undefined;
+                indexMode = IndexMode.OutOfRange;
                 return double.NaN;
             }
 
@@ -907,12 +907,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     // With no cursor the speed is read at defaultIndex, for example 0 for static
                     // series, in Floating mode.
-                    return SeriesTextHelper.GetFloatValueText(series1Index, defaultIndex, IndexMode.Floating, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.None, false, unit, DISPLAY_UNIT);
+                    return SeriesTextHelper.GetFloatValueText(series1Index, defaultIndex, IndexMode.BetweenTwoPoints, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.Measure, false, unit, DISPLAY_UNIT);
                 }
                 else if (cursor is SingleDataCursor1Index dataCursor)
                 {
                     var index = dataCursor.GetIndexForSeries(series1Index, out var indexMode);
-                    return SeriesTextHelper.GetFloatValueText(series1Index, index, indexMode, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.None, false, unit, DISPLAY_UNIT);
+                    return SeriesTextHelper.GetFloatValueText(series1Index, index, indexMode, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.Measure, false, unit, DISPLAY_UNIT);
                 }
                 else if (cursor is DualDataCursor1Index DataCursorDual)
                 {
@@ -920,21 +920,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     var deltaIndex = DataCursorDual.GetIndexDeltaForSeries(series1Index, out var indexMode2);
 
                     // A dual cursor shows both speeds joined by " @ ", main first and then delta.
-                    return SeriesTextHelper.GetFloatValueText(series1Index, mainIndex, indexMode1, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.None, false, unit, DISPLAY_UNIT) +
-                             COORDINATE_SEPARATOR + SeriesTextHelper.GetFloatValueText(series1Index, deltaIndex, indexMode2, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.None, false, unit, DISPLAY_UNIT);
+                    return SeriesTextHelper.GetFloatValueText(series1Index, mainIndex, indexMode1, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.Measure, false, unit, DISPLAY_UNIT) +
+                             COORDINATE_SEPARATOR + SeriesTextHelper.GetFloatValueText(series1Index, deltaIndex, indexMode2, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.Measure, false, unit, DISPLAY_UNIT);
                 }
                 else if (cursor is MirrorDataCursorBase mirrorDataCursorBase)
                 {
                     // Single-type mirror cursors carry their position under Delta, while the dual
                     // mirror cursor reads Main.
-                    var cursorKey = CursorsKey.Delta;
+                    var cursorKey = CursorsKey.CursorB;
                     if (mirrorDataCursorBase is DualMirrorDataCursor)
                     {
-                        cursorKey = CursorsKey.Main;
+                        cursorKey = CursorsKey.CursorA;
                     }
 
                     var indexOrApply = mirrorDataCursorBase.GetIndexForSeries(cursorKey, series1Index, out var indexMode);
-                    return SeriesTextHelper.GetFloatValueText(series1Index, indexOrApply, indexMode, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.None, false, unit, DISPLAY_UNIT) ?? string.Empty;
+                    return SeriesTextHelper.GetFloatValueText(series1Index, indexOrApply, indexMode, rotSpeedSeries, xSeries, ChartSeriesBaselineMode.Measure, false, unit, DISPLAY_UNIT) ?? string.Empty;
                 }
             }
 
@@ -955,7 +955,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected IEnumerable<KeyValuePair<ILantariaStateItem, bool>> GetState(ISeries1Index series, IndexMode indexMode, double index)
         {
-            if (!indexMode.Equals(IndexMode.Undefined))
+            if (!indexMode.Equals(IndexMode.OutOfRange))
             {
                 return series.GetMachineUnitStates(index, _plotLegend.Plot.PlotViewModel.PlotModel.IsLiveData);
             }
@@ -966,7 +966,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected IEnumerable<KeyValuePair<ILantariaStateItem, bool>> GetState(ISeries2Indexes series, IndexMode index1Mode, IndexMode index2Mode, double index1, double index2)
         {
-            if (index1Mode.Equals(IndexMode.Undefined) || index2Mode.Equals(IndexMode.Undefined))
+            if (index1Mode.Equals(IndexMode.OutOfRange) || index2Mode.Equals(IndexMode.OutOfRange))
             {
                 return Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
             }
@@ -976,7 +976,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected SeverityLevel GetSeverityLevel(IStaticDataSeries series, IndexMode indexMode, double index)
         {
-            if (indexMode != IndexMode.Undefined)
+            if (indexMode != IndexMode.OutOfRange)
             {
                 if (series == null) return SeverityLevel.NotApplicable;
 
@@ -1065,7 +1065,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // In Indexed mode the cursor lies between sample index and index+1, so both neighbours
             // are read; they must agree, otherwise the result is Uncertain. For index 7.4 this
             // compares samples 7 and 8.
-            if (indexMode == IndexMode.Indexed)
+            if (indexMode == IndexMode.OnDataPoint)
             {
                 var quality1 = series.GetQuality((int)index);
                 var quality2 = series.GetQuality((int)index + 1);
@@ -1078,7 +1078,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return LantariaQuality.Uncertain;
                 }
             }
-            else if (!indexMode.Equals(IndexMode.Undefined))
+            else if (!indexMode.Equals(IndexMode.OutOfRange))
             {
                 // In other defined modes the series is asked at the fractional position directly.
                 return series.GetQuality(index);
@@ -1288,7 +1288,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
            // If either cursor falls outside the series no states are shown for the range, not even
            // those of the other cursor.
-           if (indexAMode.Equals(IndexMode.Undefined) || indexBMode.Equals(IndexMode.Undefined))
+           if (indexAMode.Equals(IndexMode.OutOfRange) || indexBMode.Equals(IndexMode.OutOfRange))
            {
                return Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
            }
@@ -1308,9 +1308,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
             {
                 // Get cursor state at current cursor position
-                var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexMode);
+                var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
 
-                if (!indexMode.Equals(IndexMode.Undefined))
+                if (!indexMode.Equals(IndexMode.OutOfRange))
                 {
                     return series1Index.GetMachineUnitStates(index, _plotLegend.Plot.PlotViewModel.PlotModel.IsLiveData);
                 }
@@ -1318,10 +1318,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // Get cursor state at current cursor position
-            var indexA = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Main, series1Index, out var indexAMode);
-            var indexB = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexBMode);
+            var indexA = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorA, series1Index, out var indexAMode);
+            var indexB = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexBMode);
 
-            if (indexAMode.Equals(IndexMode.Undefined) || indexBMode.Equals(IndexMode.Undefined))
+            if (indexAMode.Equals(IndexMode.OutOfRange) || indexBMode.Equals(IndexMode.OutOfRange))
             {
                 return Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
             }
@@ -1359,7 +1359,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 dataCursor2Indexes.GetIndexesForSeries(series2Indexes, out var index1, out var indexMode1, out var index2, out var indexMode2);
 
-                return indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined)
+                return indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange)
                     ? LantariaQuality.Uncertain
                     : series2Indexes.GetQuality(index1, index2);
             }
@@ -1380,7 +1380,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var index1 = dataCursor.GetIndexAForSeries(series1Index, out var indexMode1);
                 var index2 = dataCursor.GetIndexBForSeries(series1Index, out var indexMode2);
 
-                if (indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined))
+                if (indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange))
                 {
                     return LantariaQuality.Uncertain;
                 }
@@ -1392,7 +1392,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // When the larger cursor is in Indexed mode it sits between two samples, so the
                 // upper neighbour is included too; for A=12.7 Indexed and B=9.2 the range becomes
                 // 9..13. A Floating larger cursor keeps the truncated bound.
-                if (index1 > index2 && indexMode1.Equals(IndexMode.Indexed) || index2 > index1 && indexMode2.Equals(IndexMode.Indexed))
+                if (index1 > index2 && indexMode1.Equals(IndexMode.OnDataPoint) || index2 > index1 && indexMode2.Equals(IndexMode.OnDataPoint))
                 {
                     max++;
                 }
@@ -1425,13 +1425,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Uncertain when it falls outside the series.
                 if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
                 {
-                    var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexMode);
-                    return indexMode.Equals(IndexMode.Undefined) ? LantariaQuality.Uncertain : series1Index.GetQuality(index);
+                    var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
+                    return indexMode.Equals(IndexMode.OutOfRange) ? LantariaQuality.Uncertain : series1Index.GetQuality(index);
                 }
-                var index1 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Main, series1Index, out var indexMode1);
-                var index2 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexMode2);
+                var index1 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorA, series1Index, out var indexMode1);
+                var index2 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode2);
 
-                if (indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined))
+                if (indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange))
                 {
                     return LantariaQuality.Uncertain;
                 }
@@ -1440,7 +1440,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var min = (int)Math.Min(index1, index2);
                 var max = (int)Math.Max(index1, index2);
 
-                if (index1 > index2 && indexMode1.Equals(IndexMode.Indexed) || index2 > index1 && indexMode2.Equals(IndexMode.Indexed))
+                if (index1 > index2 && indexMode1.Equals(IndexMode.OnDataPoint) || index2 > index1 && indexMode2.Equals(IndexMode.OnDataPoint))
                 {
                     max++;
                 }
@@ -1484,7 +1484,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // Either undefined axis puts the cursor outside the map, which gives the
                 // out-of-range message; otherwise the series is queried at both indices.
-                return indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined)
+                return indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange)
                     ? new[] { Resources.QualityToolTip_OutOfRange }
                     : series2Indexes.GetQualityErrors(index1, index2);
             }
@@ -1502,7 +1502,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var index1 = dataCursor.GetIndexAForSeries(series1Index, out var indexMode1);
                 var index2 = dataCursor.GetIndexBForSeries(series1Index, out var indexMode2);
 
-                if (indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined))
+                if (indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange))
                 {
                     return new[] { Resources.QualityToolTip_OutOfRange };
                 }
@@ -1511,7 +1511,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var min = (int)Math.Min(index1, index2);
                 var max = (int)Math.Max(index1, index2);
 
-                if (index1 > index2 && indexMode1.Equals(IndexMode.Indexed) || index2 > index1 && indexMode2.Equals(IndexMode.Indexed))
+                if (index1 > index2 && indexMode1.Equals(IndexMode.OnDataPoint) || index2 > index1 && indexMode2.Equals(IndexMode.OnDataPoint))
                 {
                     max++;
                 }
@@ -1539,22 +1539,22 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
                 {
-                    var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexMode);
-                    return indexMode.Equals(IndexMode.Undefined)
+                    var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
+                    return indexMode.Equals(IndexMode.OutOfRange)
                       ? new[] { Resources.QualityToolTip_OutOfRange }
                       : series1Index.GetQualityErrors(index);
                 }
-                var index1 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Main, series1Index, out var indexMode1);
-                var index2 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.Delta, series1Index, out var indexMode2);
+                var index1 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorA, series1Index, out var indexMode1);
+                var index2 = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode2);
 
-                if (indexMode1.Equals(IndexMode.Undefined) || indexMode2.Equals(IndexMode.Undefined))
+                if (indexMode1.Equals(IndexMode.OutOfRange) || indexMode2.Equals(IndexMode.OutOfRange))
                 {
                     return new[] { Resources.QualityToolTip_OutOfRange };
                 }
                 var min = (int)Math.Min(index1, index2);
                 var max = (int)Math.Max(index1, index2);
 
-                if (index1 > index2 && indexMode1.Equals(IndexMode.Indexed) || index2 > index1 && indexMode2.Equals(IndexMode.Indexed))
+                if (index1 > index2 && indexMode1.Equals(IndexMode.OnDataPoint) || index2 > index1 && indexMode2.Equals(IndexMode.OnDataPoint))
                 {
                     max++;
                 }
@@ -1579,7 +1579,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Mirrors GetQuality for one index: with differing neighbours a single localized
             // Uncertain text is returned instead of the errors at either sample.
-            if (indexMode == IndexMode.Indexed)
+            if (indexMode == IndexMode.OnDataPoint)
             {
                 var quality1 = series.GetQuality((int)index);
                 var quality2 = series.GetQuality((int)index + 1);
@@ -1594,7 +1594,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return new[] { LantariaQuality.Uncertain.ToLocalizedString() };
                 }
             }
-            else if (!indexMode.Equals(IndexMode.Undefined))
+            else if (!indexMode.Equals(IndexMode.OutOfRange))
             {
                 return series.GetQualityErrors(index);
             }

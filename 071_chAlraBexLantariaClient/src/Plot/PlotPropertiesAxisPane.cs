@@ -125,7 +125,7 @@ public class PlotPropertiesAxisPane : PlotPropertiesPane, IPlotPropertiesAxisPan
             // other per-curve branches below.
             m_controller = new CorrelationXAxisPaneController(plotPropertiesController, plot, this, axisPropertiesItems.Cast<ValueAxisPropertiesItem>());
         }
-        else if (plotPropertiesController.SelectedYAxisMode.Equals(YAxisMode.AssociatedAxis))
+        else if (plotPropertiesController.SelectedYAxisMode.Equals(YAxisMode.OnePerCurve))
         {
             // Only a plot of type CorrelationPlot whose axes all have AxisId 1 or 3 gets the
             // correlation per-curve controller. An empty selection also passes this All check.

@@ -415,8 +415,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var fsAxes = from a in axisPropertiesItems.Cast<ValueAxisPropertiesItem>()
                              where a.PhysicalQuantity == null 
                                 && a.SeriesDimensionType != null
-                                && ( a.ValueMode.Equals(ValueMode.LogAverage)
-                                     || a.ValueMode.Equals(ValueMode.LogRmsSlow))
+                                && ( a.ValueMode.Equals(ValueMode.EngineeringUnits)
+                                     || a.ValueMode.Equals(ValueMode.EngineeringUnits))
                              select a;
 
                 // One pane is counted per physical quantity, plus one if any FSD axes exist. For
@@ -573,9 +573,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return Resources.PlotPropertiesTabAxisCartesianY;
                 case AxisId.CartesianZ:
                     return Resources.PlotPropertiesTabAxisCartesianZ;
-                case AxisId.Radial:
+                case AxisId.PolarAmplitude:
                     return Resources.PlotPropertiesTabAxisRadial;
-                case AxisId.Angular:
+                case AxisId.PolarAngle:
                     return Resources.PlotPropertiesTabAxisAngular;
                 default:
                     // Any axis id without a localized tab title throws here, and that aborts
@@ -606,7 +606,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // This checks the mode already applied to the model, not the dialog selection. The
             // rebuild goes through InvokeIfRequired because ChangesApplied can be raised off the
             // UI thread.
-            if (m_plot.PlotViewModel.PlotModel.YAxisMode == YAxisMode.IndividualScales)
+            if (m_plot.PlotViewModel.PlotModel.YAxisMode == YAxisMode.OnePerCurve)
             {
                 m_propertiesDialog.InvokeIfRequired(RebuildAxisTabs);
             }

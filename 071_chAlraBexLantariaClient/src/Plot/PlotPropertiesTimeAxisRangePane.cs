@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             get
             {
-                return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+                return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
             set
             {
@@ -319,12 +319,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // raises OnRbMaxCheckedChanged.
                 switch ( value )
                 {
-                    case ScaleMode.Automatic:
+                    case ScaleMode.Auto:
                         m_checkEditMaxAuto.Checked = true;
                         break;
-                    case ScaleMode.Followed:
+                    case ScaleMode.Auto:
                         throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.ForcedToWindowScaling:
+                    case ScaleMode.Auto:
                         throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
                         m_checkEditMaxManual.Checked = true;
@@ -343,18 +343,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             get
             {
-                return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+                return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
             set
             {
                 switch ( value )
                 {
-                    case ScaleMode.Automatic:
+                    case ScaleMode.Auto:
                         m_checkEditMinAuto.Checked = true;
                         break;
-                    case ScaleMode.Followed:
+                    case ScaleMode.Auto:
                         throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.ForcedToWindowScaling:
+                    case ScaleMode.Auto:
                         throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
                         m_checkEditMinManual.Checked = true;

@@ -43,20 +43,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				// Automatic.
 				if (!m_checkEditMaxFdr.Checked)
 				{
-					return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+					return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
 				}
-				return ScaleMode.FullDynamics;
+				return ScaleMode.Auto;
 			}
 			set
 			{
 				switch (value)
 				{
-					case ScaleMode.Automatic:
+					case ScaleMode.Auto:
 						{
 							m_checkEditMaxAuto.Checked = true;
 							break;
 						}
-					case ScaleMode.FullDynamics:
+					case ScaleMode.Auto:
 						{
 							if (!AllowFdr)
 								throw new InvalidOperationException("Max scale mode Fdr not supported by this edit control.");
@@ -89,20 +89,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				if (!m_checkEditMinFdr.Checked)
 				{
-					return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+					return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
 				}
-				return ScaleMode.FullDynamics;
+				return ScaleMode.Auto;
 			}
 			set
 			{
 				switch (value)
 				{
-					case ScaleMode.Automatic:
+					case ScaleMode.Auto:
 						{
 							m_checkEditMinAuto.Checked = true;
 							break;
 						}
-					case ScaleMode.FullDynamics:
+					case ScaleMode.Auto:
 						{
 							if (!AllowFdr)
 								throw new InvalidOperationException("Min scale mode Fdr not supported by this edit control.");

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             get
             {
                 if (m_checkEditMaxRevolutions.Checked)
-                    return ScaleMode.FixedRevolutions;
+                    return ScaleMode.EightRevolutions;
                 return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
 
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     m_checkEditMaxAuto.Checked = true;
                 }
-                else if (value == ScaleMode.FixedRevolutions)
+                else if (value == ScaleMode.EightRevolutions)
                 {
                     m_checkEditMaxRevolutions.Checked = true;
                 }
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             get
             {
                 if (m_checkEditMinRevolutions.Checked)
-                    return ScaleMode.FixedRevolutions;
+                    return ScaleMode.EightRevolutions;
                 return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
 
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     m_checkEditMinAuto.Checked = true;
                 }
-                else if (value == ScaleMode.FixedRevolutions)
+                else if (value == ScaleMode.EightRevolutions)
                 {
                     m_checkEditMinRevolutions.Checked = true;
                 }

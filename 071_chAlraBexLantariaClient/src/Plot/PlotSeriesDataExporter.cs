@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Returns true only for a baseline-capable model that is in Baseline mode and supports
             // baseline. A null control gives false.
             return (plotSeriesControl?.ViewModel.Model is IBaselinePlotModel plotModel
-                && plotModel.BaselineMode == BaselineMode.Baseline
+                && plotModel.BaselineMode == BaselineMode.Overlaid
                 && plotModel.SupportsBaseline);
         }
         #endregion
@@ -393,13 +393,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 switch (timestampTimeZone)
                 {
-                    case TimestampTimeZone.Local:
+                    case TimestampTimeZone.LocalComputerTime:
                         referenceColumn.DateTimeMode = DataSetDateTime.Local;
                         break;
-                    case TimestampTimeZone.Unspecified:
+                    case TimestampTimeZone.LocalComputerTime:
                         referenceColumn.DateTimeMode = DataSetDateTime.Unspecified;
                         break;
-                    case TimestampTimeZone.Utc:
+                    case TimestampTimeZone.UtcTime:
                         referenceColumn.DateTimeMode = DataSetDateTime.Utc;
                         break;
                     default:
@@ -467,7 +467,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                         // Deviation mode reads values relative to the baseline base dimension.
                         // Absolute mode reads raw values.
-                        ChartSeriesBaselineMode baselineMode = treatDeviation ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Absolute;
+                        ChartSeriesBaselineMode baselineMode = treatDeviation ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Measure;
                         // Points whose value cannot be read are left out of the dictionary. This
                         // makes them candidates for interpolation later.
                         if (series.GetValueForBaselineMode(i, dimension, baselineBaseDimension, baselineMode, applySlowRollCompensation, out float value))
@@ -576,7 +576,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 applySlowRollCompensation = m.ApplySlowRollCompensation;
                             }
 
-                            ChartSeriesBaselineMode baselineMode = treatDeviation ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Absolute;
+                            ChartSeriesBaselineMode baselineMode = treatDeviation ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Measure;
                             // Reads the value at the fractional index in the same baseline mode
                             // used for exact values. This keeps interpolated and measured cells on
                             // the same scale.

@@ -348,13 +348,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         // instead of being pinned to one time.
                         if (isTrackBarControlValueToMaximum && Model.IsLiveData)
                         {
-                            _model.DataSettingMode = DataSettingMode.EndOfData;
+                            _model.DataSettingMode = DataSettingMode.LastValue;
 
                             _model.HandleActionBarSelectedTimestampChanged(requestedTimestamp, propagateSync);
                         }
                         else
                         {
-                            _model.DataSettingMode = DataSettingMode.SpecificData;
+                            _model.DataSettingMode = DataSettingMode.SpecificValue;
 
                             if (currentTimestamp == null)
                             {
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _currentTimestampValueLock.ExitReadLock();
                 }
 
-                if (dataSettingMode == DataSettingMode.SpecificData && requestedTimestamp != null && !IsModifyingValueFromSlider)
+                if (dataSettingMode == DataSettingMode.SpecificValue && requestedTimestamp != null && !IsModifyingValueFromSlider)
                 {
                     var selectedTimestamp = InterpolateDataItems ? requestedTimestamp.Value : GetClosestDateTime(requestedTimestamp.Value);
 
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // In EndOfData mode, listeners always get the newest timestamp, because the shown time
             // moves with the data.
-            if (dataSettingMode == DataSettingMode.EndOfData)
+            if (dataSettingMode == DataSettingMode.LastValue)
             {
                 DateTime? lastTimestamp = null;
 

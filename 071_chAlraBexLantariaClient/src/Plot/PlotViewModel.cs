@@ -458,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (PlotModel.ZoomMode)
             {
-                case ZoomMode.FreeZoom:
+                case ZoomMode.FrameZoom:
                     foreach (Axis axis in xAxes.Union(yAxes).Distinct())
                     {
                         axis.ZoomIn(ZOOM_IN_FACTOR);
@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (PlotModel.ZoomMode)
             {
-                case ZoomMode.FreeZoom:
+                case ZoomMode.FrameZoom:
                     foreach (Axis axis in xAxes.Union(yAxes).Distinct())
                     {
                         axis.ZoomOut(ZOOM_OUT_FACTOR);

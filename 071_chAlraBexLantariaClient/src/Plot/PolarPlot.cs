@@ -150,10 +150,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Zoom is switched off while the pointer is over a polar chart and the previous
                 // mode is kept; the guard stops a second move from storing Disabled as the mode to
                 // restore.
-                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.Disabled)
+                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.FrameZoom)
                 {
                     _originalZoomMode = PlotViewModel.PlotModel.ZoomMode;
-                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.Disabled;
+                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.FrameZoom;
                 }
             }
             else if (_originalZoomMode.HasValue)
@@ -331,7 +331,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var dataCursor = PlotViewModel.PlotModel.DataCursor as SingleDataCursor;
 
             SetBaselineEnabled = dataCursor != null
-                                  && PolarPlotViewModel.PolarPlotModel.BaselineMode != BaselineMode.AnyFromResultSet
+                                  && PolarPlotViewModel.PolarPlotModel.BaselineMode != BaselineMode.Overlaid
                                   && PolarPlotViewModel.PolarPlotModel.SupportsBaseline;
         }
 
@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Only X1 dimension changes are passed on, as the trend X dimension of the polar
             // charts.
-            if (args.AxisId == AxisId.X1)
+            if (args.AxisId == AxisId.CartesianX)
             {
                 var polarPlotModel = sender as PolarPlotModel;
                 if (polarPlotModel != null)

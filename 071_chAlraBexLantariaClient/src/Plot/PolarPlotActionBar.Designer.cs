@@ -105,14 +105,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			this.m_dimensionTypeControlX.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_dimensionTypeControlX.AutoSize = true;
 			this.m_dimensionTypeControlX.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.Null;
+			this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.CartesianX;
 			this.m_dimensionTypeControlX.Location = new System.Drawing.Point(0, 0);
 			this.m_dimensionTypeControlX.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
 			this.m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
 			this.m_dimensionTypeControlX.ParentControl = null;
 			this.m_dimensionTypeControlX.Plot = null;
 			this.m_dimensionTypeControlX.Size = new System.Drawing.Size(100, 20);
-			this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Undefined;
+			this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Main;
 			this.m_dimensionTypeControlX.TabIndex = 0;
 			this.m_dimensionTypeControlX.Load += new System.EventHandler(this.OnLoad);
 			// 

@@ -189,11 +189,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				switch (ActionBarViewModel.PlotModel.PreviousBaselineMode)
 				{
 					case BaselineMode.Off:
-					case BaselineMode.SynchronousAmplitudePhase:
-						SetBaselineMode(BaselineMode.SynchronousAmplitudePhase);
+					case BaselineMode.Overlaid:
+						SetBaselineMode(BaselineMode.Overlaid);
 						break;
-					case BaselineMode.Smoothing:
-						SetBaselineMode(BaselineMode.Smoothing);
+					case BaselineMode.Overlaid:
+						SetBaselineMode(BaselineMode.Overlaid);
 						break;
 					default:
 						throw new NotSupportedException($"Invalid value for {nameof(ActionBarViewModel.PlotModel.PreviousBaselineMode)}: {ActionBarViewModel.PlotModel.PreviousBaselineMode}");

@@ -67,7 +67,7 @@ public class PolarPlotLegendItem : StandardPlotLegendItem
             try
             {
                 var index = GetMainCursorIndex(m_series, out var mainCursorIndexMode);
-                if (mainCursorIndexMode == IndexMode.None)
+                if (mainCursorIndexMode == IndexMode.OutOfRange)
                 {
                     return Properties.Resources.PlotLegend_NoData;
                 }
@@ -106,13 +106,13 @@ public class PolarPlotLegendItem : StandardPlotLegendItem
 
             switch (mainCursorIndexMode)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Properties.Resources.PlotLegend_NoDataMainCursor;
-                case IndexMode.ExactMatch:
+                case IndexMode.OnDataPoint:
                     // Amplitude and phase are read at the same index inside one read bracket, so
                     // the pair matches.
                     return $"{GetAmplitudeValueText(mainIndex, mainCursorIndexMode)} @ {GetAngularValueText(mainIndex, mainCursorIndexMode)}";
-                case IndexMode.Nearby:
+                case IndexMode.BetweenTwoPoints:
                     return $"~ {GetAmplitudeValueText(mainIndex, mainCursorIndexMode)} @ {GetAngularValueText(mainIndex, mainCursorIndexMode)} ~";
                 default:
                     throw new NotSupportedException($"indexMode type {mainCursorIndexMode} not handled");
@@ -182,7 +182,7 @@ public class PolarPlotLegendItem : StandardPlotLegendItem
     private string GetAngularValueText(double index, IndexMode indexMode)
     {
         var plotModel = (PolarPlotModel)PlotLegend.Plot.PlotViewModel.PlotModel;
-        var baselineMode = plotModel.BaselineMode.Equals(BaselineMode.RotationSpeed) && plotModel.SupportsBaseline ? ChartSeriesBaselineMode.RotationSpeed : ChartSeriesBaselineMode.None;
+        var baselineMode = plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Measure : ChartSeriesBaselineMode.Measure;
         var phaseDimension = (ISeriesDimensionFloat) m_series[SeriesDimensionType.Phase];
         var baseDimension = m_series[plotModel.BaseDimensionType];
 
@@ -197,7 +197,7 @@ public class PolarPlotLegendItem : StandardPlotLegendItem
     private string GetAmplitudeValueText(double index, IndexMode indexMode)
     {
         var plotModel = (PolarPlotModel)PlotLegend.Plot.PlotViewModel.PlotModel;
-        var baselineMode = plotModel.BaselineMode.Equals(BaselineMode.RotationSpeed) && plotModel.SupportsBaseline ? ChartSeriesBaselineMode.RotationSpeed : ChartSeriesBaselineMode.None;
+        var baselineMode = plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Measure : ChartSeriesBaselineMode.Measure;
         var xSignalDimension = (ISeriesDimensionFloat) m_series[SeriesDimensionType.Amplitude];
         var baseDimension = m_series[plotModel.BaseDimensionType];
 

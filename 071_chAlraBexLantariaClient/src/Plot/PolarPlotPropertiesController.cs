@@ -93,8 +93,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             //Amplitude
             var radialAxesPositionGroups = m_polarPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g =>
-                g.AxisPositions.Contains(new AxisPosition(AxisId.Radial, SubAreaComponentType.Orbit))
-                        || g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Bode)));
+                g.AxisPositions.Contains(new AxisPosition(AxisId.PolarAmplitude, SubAreaComponentType.OrbitMain))
+                        || g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
             // This query is lazy, so it is re-run against the position groups each time it is
             // enumerated.
             var amplitudeAxisPropertiesItems = axisPropertiesItems.Where(i => radialAxesPositionGroups.Contains(i.AxisPositionGroup));
@@ -102,30 +102,30 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // can be created with no panes in it.
             if (axisPropertiesItems.Any())
             {
-                m_amplitudeAxisTab = AddAxisTab(AxisId.Radial);
+                m_amplitudeAxisTab = AddAxisTab(AxisId.PolarAmplitude);
                 CreatePanesForValueAxes(m_amplitudeAxisTab, amplitudeAxisPropertiesItems);
             }
 
             //Phase
             var angularAxesPositionGroups = m_polarPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.Angular, SubAreaComponentType.Orbit))
-                                || g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.PolarTrend)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.PolarAngle, SubAreaComponentType.OrbitMain))
+                                || g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.PolarMain)));
             // Only value axis items can go on the phase tab; other axis types in these groups are
             // ignored.
             var phaseAxisPropertiesItems = axisPropertiesItems.OfType<ValueAxisPropertiesItem>().Where(
                 i => angularAxesPositionGroups.Contains(i.AxisPositionGroup));
             if (phaseAxisPropertiesItems.Any())
             {
-                m_phaseAxisTab = AddAxisTab(AxisId.Angular);
+                m_phaseAxisTab = AddAxisTab(AxisId.PolarAngle);
                 CreatePaneForAngularAxis(m_phaseAxisTab, phaseAxisPropertiesItems);
             }
 
             //Trend X
             var trendXAxesPositionGroup = m_polarPlot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g =>
-                g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Bode)));
+                g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
             // The trend X tab shows only the axis type that matches the current trend dimension: a
             // time axis for time, a value axis otherwise.
-            var xAxisType = ((PolarPlotModel)m_polarPlot.PlotViewModel.PlotModel).TrendXDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.Time : AxisType.Value;
+            var xAxisType = ((PolarPlotModel)m_polarPlot.PlotViewModel.PlotModel).TrendXDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
             var trendXAxisPropertiesItems = axisPropertiesItems.Where(i => i.AxisPositionGroup.Equals(trendXAxesPositionGroup) && i.AxisType.Equals(xAxisType));
             if (trendXAxisPropertiesItems.Any())
             {

@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 double index = singleDataCursor.GetIndexForSeries(baselineSeries, out IndexMode indexMode);
                 // A series where the cursor has no index (NotSet) is skipped and keeps its old
                 // baseline.
-                if (indexMode != IndexMode.NotSet)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     baselineSeries.SetBaseline(index);
                 }
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Series where the cursor gives no index (NotSet) keep their previous slow-roll
                 // value.
                 double index = singleDataCursor.GetIndexForSeries(series, out IndexMode indexMode);
-                if (indexMode != IndexMode.NotSet)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     series.SetSlowRoll(index);
                 }

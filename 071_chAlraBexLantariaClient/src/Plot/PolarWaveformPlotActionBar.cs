@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             InitializeComponent();
             // The designer sets AxisId.X and SubAreaComponentType.None, so these assignments must
             // come after InitializeComponent to make the control act on the radial axis.
-            m_dimensionTypeControlRadial.AxisId = AxisId.Radial;
-            m_dimensionTypeControlRadial.SubAreaComponentType = SubAreaComponentType.RadialWithoutAngularAxis;
+            m_dimensionTypeControlRadial.AxisId = AxisId.PolarAmplitude;
+            m_dimensionTypeControlRadial.SubAreaComponentType = SubAreaComponentType.PolarAmplitude;
             m_dimensionTypeControlRadial.ParentControl = this;
             m_layoutControl.ParentControl = this;
             m_plotLayoutNavigationControl.ParentControl = this;
@@ -233,14 +233,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_dimensionTypeControlRadial.Anchor = AnchorStyles.Left;
             m_dimensionTypeControlRadial.AutoSize = true;
             m_dimensionTypeControlRadial.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            m_dimensionTypeControlRadial.AxisId = AxisId.X;
+            m_dimensionTypeControlRadial.AxisId = AxisId.CartesianX;
             m_dimensionTypeControlRadial.Location = new Point(3, 0);
             m_dimensionTypeControlRadial.Margin = new Padding(3, 0, 3, 3);
             m_dimensionTypeControlRadial.Name = "m_dimensionTypeControlRadial";
             m_dimensionTypeControlRadial.ParentControl = null;
             m_dimensionTypeControlRadial.Plot = null;
             m_dimensionTypeControlRadial.Size = new Size(100, 20);
-            m_dimensionTypeControlRadial.SubAreaComponentType = SubAreaComponentType.None;
+            m_dimensionTypeControlRadial.SubAreaComponentType = SubAreaComponentType.Main;
             m_dimensionTypeControlRadial.TabIndex = 0;
             // 
             // m_layoutControl

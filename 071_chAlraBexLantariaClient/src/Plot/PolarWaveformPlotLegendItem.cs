@@ -66,7 +66,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
         var diagramTimeDimension = _series[PlotLegend.Plot.PlotViewModel.PlotModel.BaseDimensionType];
         // Rotation speed is read at index 0, so the legend shows the first sample's value in
         // revolutions per minute.
-        return SeriesTextHelper.GetFloatValueText(_series, 0.0, IndexMode.Index, rotationSpeedDimension, diagramTimeDimension, ChartSeriesBaselineMode.Auto, false, SystemUnitsProvider.Units.RevolutionPerMinute);
+        return SeriesTextHelper.GetFloatValueText(_series, 0.0, IndexMode.OnDataPoint, rotationSpeedDimension, diagramTimeDimension, ChartSeriesBaselineMode.Measure, false, SystemUnitsProvider.Units.RevolutionPerMinute);
     }
 
     protected override string GetTimestamp()
@@ -107,17 +107,17 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
             mainCursorValue = GetMainCursorIndex(_series, out mainCursorIndexMode);
             switch (mainCursorIndexMode)
             {
-                case IndexMode.NoData:
+                case IndexMode.OutOfRange:
                     mainCursorInfo = Resources.PlotLegend_NoDataMainCursor;
                     break;
 
-                case IndexMode.Index:
+                case IndexMode.OnDataPoint:
                     mainCursorInfo = GetAmplitudeText(mainCursorValue, mainCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(mainCursorValue, mainCursorIndexMode);
                     break;
 
                 // A cursor that snapped to the nearest sample is wrapped in prefix and suffix text
                 // to set it apart from an exact index.
-                case IndexMode.NearestIndex:
+                case IndexMode.OnDataPoint:
                     mainCursorInfo = Resources.PlotLegend_MainCursorPrefix + GetAmplitudeText(mainCursorValue, mainCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(mainCursorValue, mainCursorIndexMode) + Resources.PlotLegend_MainCursorSuffix;
                     break;
 
@@ -148,13 +148,13 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
         var deltaCursorValue = GetDeltaCursorIndex(_series, out var deltaCursorIndexMode);
         switch (deltaCursorIndexMode)
         {
-            case IndexMode.NoData:
+            case IndexMode.OutOfRange:
                 return Resources.PlotLegend_NoData;
 
-            case IndexMode.Index:
+            case IndexMode.OnDataPoint:
                 return GetAmplitudeText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(deltaCursorValue, deltaCursorIndexMode);
 
-            case IndexMode.NearestIndex:
+            case IndexMode.OnDataPoint:
                 return Resources.PlotLegend_DeltaCursorPrefix + GetAmplitudeText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_DeltaCursorSuffix;
 
             default:
@@ -181,7 +181,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
         {
             var mainCursorValue = GetMainCursorIndex(_series, out mainCursorIndexMode);
             var deltaCursorValue = GetDeltaCursorIndex(_series, out deltaCursorIndexMode);
-            if (mainCursorIndexMode == IndexMode.NoData || deltaCursorIndexMode == IndexMode.NoData)
+            if (mainCursorIndexMode == IndexMode.OutOfRange || deltaCursorIndexMode == IndexMode.OutOfRange)
             {
                 return Resources.PlotLegend_NoData;
             }
@@ -189,8 +189,8 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
             var diagramTimeDimension = _series[polarPlotModel.BaseDimensionType];
             // Both amplitudes must be readable; if either read fails the difference is reported as
             // not available rather than computed from a partial result.
-            if (!_series.GetValueForBaselineMode(mainCursorValue, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Auto, false, out float mainCursorAmplitude) ||
-                !_series.GetValueForBaselineMode(deltaCursorValue, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Auto, false, out float deltaCursorAmplitude))
+            if (!_series.GetValueForBaselineMode(mainCursorValue, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Measure, false, out float mainCursorAmplitude) ||
+                !_series.GetValueForBaselineMode(deltaCursorValue, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Measure, false, out float deltaCursorAmplitude))
             {
                 return Resources.PlotLegend_NotAvailable;
             }
@@ -229,7 +229,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
         {
             var mainCursorValue = GetMainCursorIndex(_series, out mainCursorIndexMode);
             var deltaCursorValue = GetDeltaCursorIndex(_series, out deltaCursorIndexMode);
-            if (mainCursorIndexMode == IndexMode.NoData || deltaCursorIndexMode == IndexMode.NoData)
+            if (mainCursorIndexMode == IndexMode.OutOfRange || deltaCursorIndexMode == IndexMode.OutOfRange)
             {
                 return Resources.PlotLegend_NoData;
             }
@@ -353,7 +353,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
             }
 
             var diagramTimeDimension = _series[polarPlotModel.BaseDimensionType];
-            return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, radialDimension, diagramTimeDimension, ChartSeriesBaselineMode.Auto, false, true, false, false, AxisSystem.AxisDisplayScale.Auto);
+            return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, radialDimension, diagramTimeDimension, ChartSeriesBaselineMode.Measure, false, true, false, false, AxisSystem.AxisDisplayScale.Linear);
         }
 
         return Resources.DimensionUnavailable;
@@ -364,7 +364,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
         var polarPlotModel = (PolarWaveformPlotModel)PlotLegend.Plot.PlotViewModel.PlotModel;
         var amplitudeDimension = (ISeriesDimensionFloat)_series[SeriesDimensionType.Amplitude];
         var diagramTimeDimension = _series[polarPlotModel.BaseDimensionType];
-        return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Auto, false, true, false, false, AxisSystem.AxisDisplayScale.Auto);
+        return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, amplitudeDimension, diagramTimeDimension, ChartSeriesBaselineMode.Measure, false, true, false, false, AxisSystem.AxisDisplayScale.Linear);
     }
 
     private string GetBandwidthString()

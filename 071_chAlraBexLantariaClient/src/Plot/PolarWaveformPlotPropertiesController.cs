@@ -62,25 +62,25 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             //Amplitude
             var radialAxesPositionGroups = m_polarWaveformPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g =>
-                g.AxisPositions.Contains(new AxisPosition(AxisId.Radial, SubAreaComponentType.Orbit))
-                        || g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Bode)));
+                g.AxisPositions.Contains(new AxisPosition(AxisId.PolarAmplitude, SubAreaComponentType.OrbitMain))
+                        || g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
             var amplitudeAxisPropertiesItems = axisPropertiesItems.Where(i => radialAxesPositionGroups.Contains(i.AxisPositionGroup));
             // The guard tests all collected items, not the amplitude subset, so the amplitude tab
             // can be created with no panes in it.
             if (axisPropertiesItems.Any())
             {
-                m_amplitudeAxisTab = AddAxisTab(AxisId.Radial);
+                m_amplitudeAxisTab = AddAxisTab(AxisId.PolarAmplitude);
                 CreatePanesForValueAxes(m_amplitudeAxisTab, amplitudeAxisPropertiesItems);
             }
 
             //Phase
             var angularAxesPositionGroups = m_polarWaveformPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g => g.AxisPositions.Contains(
-                    new AxisPosition(AxisId.Angular, SubAreaComponentType.Orbit)));
+                    new AxisPosition(AxisId.PolarAngle, SubAreaComponentType.OrbitMain)));
             var phaseAxisPropertiesItems = axisPropertiesItems.OfType<ValueAxisPropertiesItem>().Where(
                 i => angularAxesPositionGroups.Contains(i.AxisPositionGroup));
             if (phaseAxisPropertiesItems.Any())
             {
-                m_phaseAxisTab = AddAxisTab(AxisId.Angular);
+                m_phaseAxisTab = AddAxisTab(AxisId.PolarAngle);
                 CreatePaneForAngularAxis(m_phaseAxisTab, phaseAxisPropertiesItems);
             }
         }

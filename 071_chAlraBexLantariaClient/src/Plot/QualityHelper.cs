@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // global time range.
             switch (seriesControl.Model.DataSettingMode)
             {
-                case DataSettingMode.Full:
+                case DataSettingMode.LastValue:
                     {
                         int pointIndex = staticSeries.PointCount - 1;
                         // Get the quality of the last value
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         break;
                     }
 
-                case DataSettingMode.Relative:
+                case DataSettingMode.LastValue:
                     {
                         TimeRange yDateTime = seriesControl.GlobalTimeRange;
 
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // With no data at the end time all counts stay 0.
                             if (staticSeries.GetIndex(
                                                       new CursorDataPointValues(timeDimension, endDateTime),
-                                                      out index) != IndexMode.NoData)
+                                                      out index) != IndexMode.OutOfRange)
                             {
                                 // Get the quality for end date time
                                 LantariaQuality globalQuality = staticSeries.GetQuality(index);
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (seriesControl.Model.DataSettingMode)
             {
-                case DataSettingMode.Full:
+                case DataSettingMode.LastValue:
                     {
                         foreach (var series in staticSeries)
                         {
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         break;
                     }
 
-                case DataSettingMode.Relative:
+                case DataSettingMode.LastValue:
                     {
                         TimeRange yDateTime = seriesControl.GlobalTimeRange;
 
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                     double index;
                                     if (series.GetIndex(
                                                         new CursorDataPointValues(timeDimension, endDateTime),
-                                                        out index) != IndexMode.NoData)
+                                                        out index) != IndexMode.OutOfRange)
                                     {
                                         // Get the quality errors for end date time
                                         qualityErrors.AddRange(series.GetQualityErrors(index));

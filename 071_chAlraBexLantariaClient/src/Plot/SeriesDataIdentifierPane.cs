@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 m_comboBoxEditData.Properties.Items.Clear();
                 m_comboBoxEditData.Properties.Items.AddRange(_availableDataIdentifiers
                     .Select(s =>
-                        new ImageComboBoxItem(_hierarchicalNameManager.GetNameSpecificPart(s.HierarchicalNamedNode, NamingOptions.None), s)).ToArray());
+                        new ImageComboBoxItem(_hierarchicalNameManager.GetNameSpecificPart(s.HierarchicalNamedNode, NamingOptions.All), s)).ToArray());
             });
         }
 

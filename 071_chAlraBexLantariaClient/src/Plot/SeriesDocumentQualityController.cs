@@ -190,12 +190,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_lock.EnterReadLock();
             try
             {
-                if (GetQualityGlobalCount(LantariaQuality.Error) > 0)
-                    return LantariaQuality.Error;
-                if (GetQualityGlobalCount(LantariaQuality.Unknown) > 0)
-                    return LantariaQuality.Unknown;
+                if (GetQualityGlobalCount(LantariaQuality.Bad) > 0)
+                    return LantariaQuality.Bad;
+                if (GetQualityGlobalCount(LantariaQuality.Uncertain) > 0)
+                    return LantariaQuality.Uncertain;
 
-                return GetQualityGlobalCount(LantariaQuality.Valid) > 0 ? LantariaQuality.Valid : LantariaQuality.Unknown;
+                return GetQualityGlobalCount(LantariaQuality.Good) > 0 ? LantariaQuality.Good : LantariaQuality.Uncertain;
             }
             finally
             {

@@ -21,7 +21,7 @@ public static class SeriesTextHelper
         ChartSeriesBaselineMode baselineMode, bool applySlowRollCompensation, bool displayUnit, bool displayRectifier,
         bool useDecibel = false, AxisDisplayScale axisDisplayScale = default, float offset = 0)
     {
-        if (indexMode == IndexMode.NoData)
+        if (indexMode == IndexMode.OutOfRange)
         {
             return Resources.PlotLegend_NoData;
         }
@@ -43,7 +43,7 @@ public static class SeriesTextHelper
         ChartSeriesBaselineMode baselineMode, bool applySlowRollCompensation,
         Unit unit, bool displayUnit, bool displayRectifier)
     {
-        if (indexMode == IndexMode.NoData)
+        if (indexMode == IndexMode.OutOfRange)
         {
             return Resources.PlotLegend_NoData;
         }
@@ -74,7 +74,7 @@ public static class SeriesTextHelper
         IndexMode indexMode2, ISeriesDimensionFloat dimension, bool displayUnit, bool displayRectifier,
         bool useDecibel = false, AxisDisplayScale axisDisplayScale = default)
     {
-        if (indexMode1 == IndexMode.NoData || indexMode2 == IndexMode.NoData)
+        if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange)
         {
             return Resources.PlotLegend_NoData;
         }
@@ -107,7 +107,7 @@ public static class SeriesTextHelper
     {
         // NaN or NoData yields an empty string here, whereas the series overloads return the
         // NoData or NotAvailable resource texts.
-        if (indexMode == IndexMode.NoData || float.IsNaN(value))
+        if (indexMode == IndexMode.OutOfRange || float.IsNaN(value))
         {
             return string.Empty;
         }
@@ -186,7 +186,7 @@ public static class SeriesTextHelper
     
     public static string GetDateTimeText(DateTime dateTime, IndexMode indexMode)
     {
-        return indexMode != IndexMode.NoData
+        return indexMode != IndexMode.OutOfRange
             ? dateTime.GetDateTimeText()
             : string.Empty;
     }
@@ -215,7 +215,7 @@ public static class SeriesTextHelper
 
         // Only an absolute index value is shown bare. Any other mode is labelled as a difference
         // with the Δt prefix.
-        return indexMode != IndexMode.IndexValue
+        return indexMode != IndexMode.OnDataPoint
             ? "Δt = " + valueText + Resources.TimeSuffix
             : valueText;
     }
@@ -282,14 +282,14 @@ public static class SeriesTextHelper
         }
         
         amplitudeText = GetFloatValueText(amplitude, amplitudesSeriesDimension.Unit,
-            amplitudesSeriesDimension, IndexMode.IndexValue,
+            amplitudesSeriesDimension, IndexMode.OnDataPoint,
             displayUnit, displayRectifier);
         
         // Non-short-circuit OR: a phase in degrees always shows its unit, even when displayUnit is
         // false. Any other phase unit follows displayUnit.
         var displayUnitPhase = phasesSeriesDimension.Unit == SystemUnitsProvider.Units.Degree | displayUnit;
         phaseText = GetFloatValueText(phase, phasesSeriesDimension.Unit,
-            phasesSeriesDimension, IndexMode.IndexValue,
+            phasesSeriesDimension, IndexMode.OnDataPoint,
             displayUnitPhase, displayRectifier);
         return true;
     }
@@ -297,7 +297,7 @@ public static class SeriesTextHelper
     public static string GetStateValueText(ISeries1Index series, double index, IndexMode indexMode,
         ISeriesDimensionState seriesDimensionState, ISeriesDimension baseDimension)
     {
-        if (indexMode == IndexMode.NoData)
+        if (indexMode == IndexMode.OutOfRange)
         {
             return Resources.PlotLegend_NoData;
         }

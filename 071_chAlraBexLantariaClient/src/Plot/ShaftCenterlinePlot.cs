@@ -245,13 +245,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (chart is ShaftCenterlineChart) //do not allow zooming in shaft centerline polar charts
             {
-                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.None)
+                if (PlotViewModel.PlotModel.ZoomMode != ZoomMode.FrameZoom)
                 {
                     // The saved mode is captured only when zoom is not already None. Moving
                     // between two centerline charts therefore keeps the user's mode and does not
                     // overwrite it with None.
                     m_originalZoomMode = PlotViewModel.PlotModel.ZoomMode;
-                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.None;
+                    PlotViewModel.PlotModel.ZoomMode = ZoomMode.FrameZoom;
                 }
             }
             else
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     {
                         switch (axisSystem.SubAreaComponentType)
                         {
-                            case SubAreaComponentType.ChartDisplay:
+                            case SubAreaComponentType.Main:
                                 {
                                     // The centerline chart gets its starting display settings from
                                     // the plot model here. Later changes reach it only through the
@@ -313,7 +313,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                     chartGroup.AddChart(chart);
                                 }
                                 break;
-                            case SubAreaComponentType.Trend:
+                            case SubAreaComponentType.TrendAmplitude:
                                 {
                                     // Trend charts get both horizontal and vertical gap axis title
                                     // formats. The centerline chart above gets only the vertical
@@ -345,11 +345,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (PlotViewModel.PlotModel.DisplayMode)
             {
-                case PlotDisplayMode.OverlaidMode:
+                case PlotDisplayMode.Overlaid:
                     this.SetLayoutForOverlaidMode(layoutElements);
                     break;
 
-                case PlotDisplayMode.SeparatedMode:
+                case PlotDisplayMode.Separated:
                     this.SetLayoutForSeparatedMode(layoutElements);
                     break;
 
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override void HandleOverlaidModePropertiesColumnCountChanged()
         {
-            if (PlotViewModel.PlotModel.DisplayMode.Equals(PlotDisplayMode.OverlaidMode))
+            if (PlotViewModel.PlotModel.DisplayMode.Equals(PlotDisplayMode.Overlaid))
             {
                 // Elements are copied before the layout is cleared, so the same charts are placed
                 // again with the new column count.
@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         protected override void HandleOverlaidModePropertiesRowsPerPageChanged()
         {
-            if (PlotViewModel.PlotModel.DisplayMode.Equals(PlotDisplayMode.OverlaidMode))
+            if (PlotViewModel.PlotModel.DisplayMode.Equals(PlotDisplayMode.Overlaid))
             {
                 ChartPageLayout.RowsPerPage = PlotViewModel.PlotModel.OverlaidModeProperties.RowsPerPage;
             }
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void UpdateBaselineCommandState()
         {
             SetBaselineEnabled = ShaftCenterlinePlotViewModel.PlotModel.DataCursor is SingleDataCursor &&
-                                 ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.BaselineMode != BaselineMode.IndependentFromDataCursor &&
+                                 ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.BaselineMode != BaselineMode.Overlaid &&
                                  ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.SupportsBaseline &&
                                  ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.SupportsAnalysisParameters;
         }
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void UpdateDcGapReferenceCommandState()
         {
             SetDcGapReferenceEnabled = ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.DataCursor is SingleDataCursor &&
-                                       ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.BaselineMode != BaselineMode.IndependentFromDataCursor &&
+                                       ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.BaselineMode != BaselineMode.Overlaid &&
                                        ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.SupportsBaseline &&
                                        ShaftCenterlinePlotViewModel.ShaftCenterlinePlotModel.SupportsAnalysisParameters;
         }
@@ -559,7 +559,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private void OnPlotModelSeriesDimensionTypeChanged(PlotModel sender, SeriesDimensionTypeChangedEventArgs args)
         {
-            if (args.AxisId == AxisId.Axis0)
+            if (args.AxisId == AxisId.CartesianX)
             {
                 if (sender is ShaftCenterlinePlotModel plotModel)
                 {

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         // The button shows checked only when a baseline mode is active and the plot supports
         // baselines; a non-None mode on a plot without baseline support still leaves it unchecked.
         this.m_checkButtonBaseline.Checked = this.ActionBarViewModel.PlotModel.BaselineMode !=
-                                             BaselineMode.None && this.ActionBarViewModel.PlotModel.SupportsBaseline;
+                                             BaselineMode.Off && this.ActionBarViewModel.PlotModel.SupportsBaseline;
         this.m_checkButtonBaseline.CheckedChanged += this.OnCheckButtonBaselineCheckedChanged;
 
         // handle grouping combobox
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       if (this.m_checkButtonBaseline.Checked)
       {
         // if we are currently visible, don't do any change
-        if (this.ActionBarViewModel.PlotModel.BaselineMode is not BaselineMode.None)
+        if (this.ActionBarViewModel.PlotModel.BaselineMode is not BaselineMode.Off)
         {
           return;
         }
@@ -316,12 +316,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         BaselineMode mode = this.ActionBarViewModel.PlotModel.PreviousBaselineMode;
         switch (mode)
         {
-          case BaselineMode.None:
-          case BaselineMode.Static:
-            this.SetBaselineMode(BaselineMode.Static);
+          case BaselineMode.Off:
+          case BaselineMode.Overlaid:
+            this.SetBaselineMode(BaselineMode.Overlaid);
             break;
-          case BaselineMode.Initial:
-            this.SetBaselineMode(BaselineMode.Initial);
+          case BaselineMode.Overlaid:
+            this.SetBaselineMode(BaselineMode.Overlaid);
             break;
           default:
             // Any BaselineMode value other than None, Static and Initial ends here; a new mode
@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       }
 
       // if not enabled, switch off baseline
-      this.SetBaselineMode(BaselineMode.None);
+      this.SetBaselineMode(BaselineMode.Off);
     }
 
     private void OnCheckButtonZeroGapCheckedChanged(object sender, System.EventArgs e)
@@ -464,14 +464,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // 
       this.m_dimensionTypeControlX.AutoSize = true;
       this.m_dimensionTypeControlX.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-      this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.X;
+      this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.CartesianX;
       this.m_dimensionTypeControlX.Location = new System.Drawing.Point(0, 0);
       this.m_dimensionTypeControlX.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
       this.m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
       this.m_dimensionTypeControlX.ParentControl = null;
       this.m_dimensionTypeControlX.Plot = null;
       this.m_dimensionTypeControlX.Size = new System.Drawing.Size(100, 20);
-      this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Top;
+      this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Main;
       this.m_dimensionTypeControlX.TabIndex = 0;
       this.m_dimensionTypeControlX.Load += this.OnLoad;
       // 

@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 try {
                     var index = GetMainCursorIndex(m_series, out var indexMode);
 
-                    if (indexMode == IndexMode.Undefined) {
+                    if (indexMode == IndexMode.OutOfRange) {
                         return Resources.PlotLegend_NoData;
                     }
 
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     var index = GetMainCursorIndex(m_series, out var indexMode);
                     var deltaIndex = GetDeltaCursorIndex(m_series, out var deltaIndexMode);
 
-                    if (indexMode == IndexMode.Undefined || deltaIndexMode == IndexMode.Undefined) {
+                    if (indexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange) {
                         return Resources.PlotLegend_NoData;
                     }
 
@@ -183,13 +183,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 var index = GetMainCursorIndex(m_series, out var indexMode);
 
                 switch (indexMode) {
-                    case IndexMode.Undefined:
+                    case IndexMode.OutOfRange:
                         return Resources.PlotLegend_NoDataMainCursor;
-                    case IndexMode.ExactIndex:
+                    case IndexMode.OnDataPoint:
                         // The vertical gap is written first, then the horizontal gap, joined by "
                         // @ ".
                         return $@"{GetGapValueText(index, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(index, indexMode, SeriesDimensionType.HorizontalGap)}";
-                    case IndexMode.NearestIndex:
+                    case IndexMode.OnDataPoint:
                         // A nearest-index value is put in parentheses to set it apart from a value
                         // at the exact cursor position.
                         return $@"({GetGapValueText(index, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(index, indexMode, SeriesDimensionType.HorizontalGap)})";
@@ -210,11 +210,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             var deltaIndex = GetDeltaCursorIndex(m_series, out var indexMode);
 
             switch (indexMode) {
-                case IndexMode.Undefined:
+                case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoData;
-                case IndexMode.ExactIndex:
+                case IndexMode.OnDataPoint:
                     return $@"{GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.HorizontalGap)}";
-                case IndexMode.NearestIndex:
+                case IndexMode.OnDataPoint:
                     return $@"({GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.HorizontalGap)})";
                 default:
                     throw new NotSupportedException($"The IndexMode {indexMode} is not supported.");
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             var index = GetMainCursorIndex(m_series, out var indexMode);
             var deltaIndex = GetDeltaCursorIndex(m_series, out var deltaIndexMode);
 
-            if (indexMode == IndexMode.Undefined || deltaIndexMode == IndexMode.Undefined) {
+            if (indexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange) {
                 return Resources.PlotLegend_NoData;
             }
 
@@ -243,8 +243,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             try {
                 // The amplitude difference always uses NoBaseline, so it stays the same whatever
                 // baseline mode the plot shows.
-                if (!m_series.GetValueForBaselineMode(index, dimensionV, dimensionBase, ChartSeriesBaselineMode.NoBaseline, false, out amplitudeA)
-                    || !m_series.GetValueForBaselineMode(deltaIndex, dimensionV, dimensionBase, ChartSeriesBaselineMode.NoBaseline, false, out amplitudeB)) {
+                if (!m_series.GetValueForBaselineMode(index, dimensionV, dimensionBase, ChartSeriesBaselineMode.Measure, false, out amplitudeA)
+                    || !m_series.GetValueForBaselineMode(deltaIndex, dimensionV, dimensionBase, ChartSeriesBaselineMode.Measure, false, out amplitudeB)) {
                     return Resources.PlotLegend_NotAvailable;
                 }
             } finally {
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 var index = GetMainCursorIndex(m_series, out indexMode);
                 var deltaIndex = GetDeltaCursorIndex(m_series, out deltaIndexMode);
 
-                if (indexMode == IndexMode.Undefined || deltaIndexMode == IndexMode.Undefined) {
+                if (indexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange) {
                     return Resources.PlotLegend_NoData;
                 }
 
@@ -342,8 +342,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
             // The baseline is applied only when the plot is in baseline mode and the model
             // supports a baseline.
-            var baselineMode = (((Cartesian2DPlotModel)m_plotModel).BaselineMode.Equals(BaselineMode.Baseline) && m_plotModel.SupportsBaseline)
-                ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.NoBaseline;
+            var baselineMode = (((Cartesian2DPlotModel)m_plotModel).BaselineMode.Equals(BaselineMode.Overlaid) && m_plotModel.SupportsBaseline)
+                ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Measure;
 
             var dimensionV = (ISeriesDimensionFloat)m_series[seriesDimensionType];
             var dimensionBase = m_series[m_plotModel.BaseDimensionType];
@@ -355,7 +355,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         private string GetHorizontalDcGapReferenceValueText() {
             if (m_series != null && m_series.GetDcGapReference(out Single valueX, out _)) {
                 var xDimension = (SeriesDimensionFloat)m_series[SeriesDimensionType.HorizontalGap];
-                return SeriesTextHelper.GetFloatValueText(valueX, xDimension.Unit, xDimension, IndexMode.ExactIndex, true);
+                return SeriesTextHelper.GetFloatValueText(valueX, xDimension.Unit, xDimension, IndexMode.OnDataPoint, true);
             }
 
             return string.Empty;
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         private string GetVerticalDcGapReferenceValueText() {
             if (m_series != null && m_series.GetDcGapReference(out _, out Single valueY)) {
                 var yDimension = (SeriesDimensionFloat)m_series[SeriesDimensionType.VerticalGap];
-                return SeriesTextHelper.GetFloatValueText(valueY, yDimension.Unit, yDimension, IndexMode.ExactIndex, true);
+                return SeriesTextHelper.GetFloatValueText(valueY, yDimension.Unit, yDimension, IndexMode.OnDataPoint, true);
             }
 
             return string.Empty;
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             try {
                 var index = GetMainCursorIndex(m_series, out var indexMode);
 
-                if (indexMode == IndexMode.Undefined) {
+                if (indexMode == IndexMode.OutOfRange) {
                     return false;
                 }
 
@@ -457,7 +457,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             try {
                 var index = GetMainCursorIndex(m_series, out var indexMode);
 
-                if (indexMode == IndexMode.Undefined) {
+                if (indexMode == IndexMode.OutOfRange) {
                     return Single.NaN;
                 }
 
@@ -508,16 +508,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             horizontal = 0;
 
             switch (m_plotModel.ShaftCenterlinePlotOrigin) {
-                case ShaftCenterlinePlotOrigin.BottomSensor:
+                case ShaftCenterlinePlotOrigin.Bottom:
                     // With the origin at the bottom sensor, the centre lies half a clearance from
                     // the origin, on the negative vertical side. For example, a clearance of 200
                     // puts it at −100.
                     vertical = -(clearance / 2f);
                     break;
-                case ShaftCenterlinePlotOrigin.AtMidpointOfSensor:
+                case ShaftCenterlinePlotOrigin.Centre:
                     vertical = 0;
                     break;
-                case ShaftCenterlinePlotOrigin.TopSensor:
+                case ShaftCenterlinePlotOrigin.Top:
                     vertical = clearance / 2f;
                     break;
                 default:

@@ -54,10 +54,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // model must always define that group.
             var trendXAxisPositionGroup =
                 m_shaftCenterlinePlot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Magnitude)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.SpectrumAmplitude)));
             // Anything other than a time X dimension is treated as frequency, so only trend X
             // items of the matching type are offered.
-            var xAxisType = !((Cartesian2DPlotModel) Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.Frequency : AxisType.Time;
+            var xAxisType = !((Cartesian2DPlotModel) Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.ValueAxis : AxisType.TimeAxis;
             m_trendXAxesPropertiesItems = axisPropertiesItems.Where(i =>
                     i.AxisPositionGroup.Equals(trendXAxisPositionGroup) && i.AxisType == xAxisType)
                 .ToList();
@@ -66,10 +66,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // groups must exist exactly once or Single throws.
             var horizontalGapAxisGroup =
                 m_shaftCenterlinePlot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Magnitude)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SpectrumAmplitude)));
             var verticalGapAxisGroup =
                 m_shaftCenterlinePlot.PlotViewModel.PlotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Phase)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SpectrumPhase)));
             m_gapAxesPropertiesItems = axisPropertiesItems.Where(i =>
                     i.AxisPositionGroup.Equals(horizontalGapAxisGroup) ||
                     i.AxisPositionGroup.Equals(verticalGapAxisGroup))
@@ -79,14 +79,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // otherwise.
             if (m_gapAxesPropertiesItems.Any())
             {
-                m_gapAxesTab = AddAxisTab(AxisId.Y);
+                m_gapAxesTab = AddAxisTab(AxisId.CartesianY);
                 m_gapAxesTab.Text = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotPropertiesTabShaftCenterlineGapAxes;
                 CreatePanesForValueAxes(m_gapAxesTab, m_gapAxesPropertiesItems);
             }
 
             if (m_trendXAxesPropertiesItems.Any())
             {
-                m_trendXAxesTab = AddAxisTab(AxisId.X);
+                m_trendXAxesTab = AddAxisTab(AxisId.CartesianX);
                 m_trendXAxesTab.Text = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources
                     .PlotPropertiesTabShaftCenterlineTrendXAxis;
 
@@ -113,13 +113,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // With one axis for the whole plot, per-curve and per-quantity options make no
                 // sense, so they are disabled and the mode is forced to Auto.
-                case PlotDisplayMode.OneAxisWholePlot: // auto Y
+                case PlotDisplayMode.Overlaid: // auto Y
                     PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = false;
                     PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = false;
-                    PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Auto;
+                    PropertiesDialog.GeneralTab.Pane.YAxisMode = YAxisMode.Single;
                     break;
 
-                case PlotDisplayMode.OneAxisPerCurve:
+                case PlotDisplayMode.Separated:
                     PropertiesDialog.GeneralTab.Pane.EnableOnePerCurveOption = true;
                     PropertiesDialog.GeneralTab.Pane.EnablePerPhysicalQuantityOptionVisibility = true;
                     break;

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var index = singleDataCursor.GetIndexForSeries(plotMeasurement, out var indexMode);
                 // An unlinked series has no index that belongs to the cursor, so it keeps its
                 // current baseline.
-                if (indexMode != IndexMode.Unlinked)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     plotMeasurement.SetBaseline(index);
                 }
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                                       .OfType<ShaftCenterlineSeries>())
             {
                 var index = singleDataCursor.GetIndexForSeries(plotMeasurement, out var indexMode);
-                if (indexMode != IndexMode.Unlinked)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     plotMeasurement.SetDcGapReference(index);
                 }

@@ -98,14 +98,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // When no index can be resolved the row still gets added with only the name set,
                 // so every series shows up in the export, with empty value cells.
-                if (indexMode != IndexMode.Error)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     ISeriesDimension baseDimension = series[singleDataPlotModel.BaseDimensionType];
 
                     // The dynamic baseline is used only when the model asks for it and also
                     // supports a baseline; every other case, including BaselineMode.None, falls
                     // back to static.
-                    ChartSeriesBaselineMode mode = singleDataPlotModel.BaselineMode.Equals(BaselineMode.Dynamic) && singleDataPlotModel.SupportsBaseline ? ChartSeriesBaselineMode.Dynamic : ChartSeriesBaselineMode.Static;
+                    ChartSeriesBaselineMode mode = singleDataPlotModel.BaselineMode.Equals(BaselineMode.Deviation) && singleDataPlotModel.SupportsBaseline ? ChartSeriesBaselineMode.Deviation : ChartSeriesBaselineMode.Baseline;
 
                     allObjects[1] = GetCsvSeriesDimensionValue(series, index, SeriesDimensionType.Amplitude, baseDimension, mode, applySlowRollCompensation, dateTime);
 
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The footer reports the baseline as on for any mode other than None, dynamic or
             // static, but only when the model supports a baseline; this matches the way the values
             // are picked in FillDataTable and CreateTableCells.
-            string baselineText = plotModel.BaselineMode != BaselineMode.None && plotModel.SupportsBaseline ? Resources.TablePlotExporter_BaselineOn : Resources.TablePlotExporter_BaselineOff;
+            string baselineText = plotModel.BaselineMode != BaselineMode.Off && plotModel.SupportsBaseline ? Resources.TablePlotExporter_BaselineOn : Resources.TablePlotExporter_BaselineOff;
 
             StringBuilder settings = new StringBuilder();
             settings.Append(slowRollText);
@@ -274,13 +274,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 switch (plot.PlotViewModel.PlotModel.DataSettingMode)
                 {
-                    case DataSettingMode.Newest:
+                    case DataSettingMode.LastValue:
 
                         index = series.PointCount - 1;
 
-                        return IndexMode.Valid;
+                        return IndexMode.OnDataPoint;
 
-                    case DataSettingMode.Timestamp:
+                    case DataSettingMode.SpecificValue:
 
                         var time = plot.PlotViewModel.GlobalTimeRange;
 
@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             index = double.NaN;
-            return IndexMode.Error;
+            return IndexMode.OutOfRange;
         }
 
         /// <summary>
@@ -410,7 +410,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 bool phaseVisible = singleDataPlotModel.PhaseVisible;
                 bool frequencyVisible = singleDataPlotModel.FrequencyVisible;
 
-                ChartSeriesBaselineMode mode = singleDataPlotModel.BaselineMode.Equals(BaselineMode.Dynamic) && singleDataPlotModel.SupportsBaseline ? ChartSeriesBaselineMode.Dynamic : ChartSeriesBaselineMode.Static;
+                ChartSeriesBaselineMode mode = singleDataPlotModel.BaselineMode.Equals(BaselineMode.Deviation) && singleDataPlotModel.SupportsBaseline ? ChartSeriesBaselineMode.Deviation : ChartSeriesBaselineMode.Baseline;
 
                 // This counts all sorted series, not just the ISeries1Index ones the loop walks
                 // over. If other series types are present, the bottom border condition is never
@@ -446,7 +446,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     // When there is no valid index the row gets only the name cell, so it holds
                     // fewer cells than the header.
-                    if (isValidIndex != IndexMode.Error)
+                    if (isValidIndex != IndexMode.OutOfRange)
                     {
                         ISeriesDimension baseDimension = series[singleDataPlotModel.BaseDimensionType];
 
@@ -549,7 +549,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (series != null &&  singleDataPlotModel != null)
             {
-                if (singleDataPlotModel.ColorMode == ColorMode.Severity)
+                if (singleDataPlotModel.ColorMode == ColorMode.AlarmLevel)
                 {
                     SeverityLevel level = series.GetSeverity(index);
 

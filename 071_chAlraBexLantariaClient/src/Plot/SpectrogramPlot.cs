@@ -167,13 +167,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         {
                             switch (cartesian2DAxisSystem.SubAreaComponentType)
                             {
-                                case SubAreaComponentType.ProjectionX:
+                                case SubAreaComponentType.SpectrogramXy:
                                     chartGroup.AddChart(new TrendChart(this, cartesian2DAxisSystem,
                                         SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex1, isRelative: false)
                                     { Visible = SpectrogramPlotViewModel.SpectrogramPlotModel.ProjectionsVisible });
                                     break;
 
-                                case SubAreaComponentType.ProjectionY:
+                                case SubAreaComponentType.SpectrogramYz:
                                     chartGroup.AddChart(new SpectrumChart(this, cartesian2DAxisSystem, SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex2, isRelative: false)
                                     { Visible = SpectrogramPlotViewModel.SpectrogramPlotModel.ProjectionsVisible });
                                     break;
@@ -208,10 +208,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // chart mode throws after the layout has already been cleared.
             switch (this.PlotViewModel!.PlotModel.DisplayMode)
             {
-                case PlotDisplayMode.SingleChart:
+                case PlotDisplayMode.Overlaid:
                     throw new NotSupportedException("SPS_ERR");
 
-                case PlotDisplayMode.SeparatedMode:
+                case PlotDisplayMode.Separated:
                     SetLayoutForSeparatedMode(newLayout);
                     break;
 

@@ -174,28 +174,28 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // 
             m_dimensionTypeControlZ.AutoSize = true;
             m_dimensionTypeControlZ.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            m_dimensionTypeControlZ.AxisId = AxisId.Z;
+            m_dimensionTypeControlZ.AxisId = AxisId.CartesianZ;
             m_dimensionTypeControlZ.Location = new Point(3, 0);
             m_dimensionTypeControlZ.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
             m_dimensionTypeControlZ.Name = "m_dimensionTypeControlZ";
             m_dimensionTypeControlZ.ParentControl = null;
             m_dimensionTypeControlZ.Plot = null;
             m_dimensionTypeControlZ.Size = new Size(100, 20);
-            m_dimensionTypeControlZ.SubAreaComponentType = SubAreaComponentType.Gram;
+            m_dimensionTypeControlZ.SubAreaComponentType = SubAreaComponentType.SpectrogramMain;
             m_dimensionTypeControlZ.TabIndex = 2;
             // 
             // m_dimensionTypeControlX
             // 
             m_dimensionTypeControlX.AutoSize = true;
             m_dimensionTypeControlX.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            m_dimensionTypeControlX.AxisId = AxisId.X;
+            m_dimensionTypeControlX.AxisId = AxisId.CartesianX;
             m_dimensionTypeControlX.Location = new Point(109, 0);
             m_dimensionTypeControlX.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
             m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
             m_dimensionTypeControlX.ParentControl = null;
             m_dimensionTypeControlX.Plot = null;
             m_dimensionTypeControlX.Size = new Size(100, 20);
-            m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.Gram;
+            m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.SpectrogramMain;
             m_dimensionTypeControlX.TabIndex = 0;
             // 
             // m_layoutMatrixControl

@@ -115,11 +115,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (indexModeCombined)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoData;
 
-                case IndexMode.OnePoint:
-                case IndexMode.TwoPointsInterpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetTimestampText(
                         index1,
                         index2,
@@ -155,15 +155,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (indexModeCombined)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoDataMainCursor;
 
-                case IndexMode.OnePoint:
+                case IndexMode.OnDataPoint:
                     return $"{GetYText(index1, index2, indexMode1, indexMode2)} @ {GetXText(index1, index2, indexMode1, indexMode2)}";
 
                 // The parentheses show that the amplitude and position were interpolated between
                 // two points rather than read at one exact point.
-                case IndexMode.TwoPointsInterpolated:
+                case IndexMode.BetweenTwoPoints:
                     return $"({GetYText(index1, index2, indexMode1, indexMode2)} @ {GetXText(index1, index2, indexMode1, indexMode2)})";
 
                 default:
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     indexMode2,
                     SeriesDimensionType.Amplitude,
                     true,
-                    surfaceValueDimension.ValueMode == ValueMode.Decibel_InputAxis || surfaceValueDimension.ValueMode == ValueMode.Decibel_AllAxes,
+                    surfaceValueDimension.ValueMode == ValueMode.Decibels || surfaceValueDimension.ValueMode == ValueMode.Decibels,
                     surfaceValueDimension.ValueAxis.AxisDisplayScale);
             }
             else
@@ -318,8 +318,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // GetWindowInfo and GetResolution overloads. They are kept in step so that every
             // column reports no data under the same conditions. A series with fewer than two
             // spectra never yields a timestamp, even when the cursor reports a point.
-            if (indexMode1 == IndexMode.None
-                || indexMode2 == IndexMode.None
+            if (indexMode1 == IndexMode.OutOfRange
+                || indexMode2 == IndexMode.OutOfRange
                 || _series.SpectraCount < 2)
             {
                 //No data
@@ -359,11 +359,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (indexModeCombined)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return 0;
 
-                case IndexMode.OnePoint:
-                case IndexMode.TwoPointsInterpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetLines(
                         index1,
                         index2,
@@ -382,8 +382,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             IndexMode indexMode1,
             IndexMode indexMode2)
         {
-            if (indexMode1 == IndexMode.None
-                || indexMode2 == IndexMode.None
+            if (indexMode1 == IndexMode.OutOfRange
+                || indexMode2 == IndexMode.OutOfRange
                 || _series.SpectraCount < 2)
             {
                 //No data
@@ -423,11 +423,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (indexModeCombined)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoData;
 
-                case IndexMode.OnePoint:
-                case IndexMode.TwoPointsInterpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetWindowInfo(
                         index1,
                         index2,
@@ -446,8 +446,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             IndexMode indexMode1,
             IndexMode indexMode2)
         {
-            if (indexMode1 == IndexMode.None
-                || indexMode2 == IndexMode.None
+            if (indexMode1 == IndexMode.OutOfRange
+                || indexMode2 == IndexMode.OutOfRange
                 || _series.SpectraCount < 2)
             {
                 //No data
@@ -485,11 +485,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 if (seriesDimensionFloat.DimensionType.Equals(SeriesDimensionType.Frequency))
                 {
-                    resolution = GetResolution(SamplingMode.SamplingFrequency);
+                    resolution = GetResolution(SamplingMode.FixedFrequency);
                 }
                 else if (seriesDimensionFloat.DimensionType.Equals(SeriesDimensionType.Orders))
                 {
-                    resolution = GetResolution(SamplingMode.SamplingRevolutions);
+                    resolution = GetResolution(SamplingMode.OrderTracked);
                 }
                 else
                 {
@@ -540,11 +540,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (indexModeCombined)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return null;
 
-                case IndexMode.OnePoint:
-                case IndexMode.TwoPointsInterpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetResolution(index1, index2, indexMode1, indexMode2, samplingMode);
 
                 default:
@@ -560,8 +560,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             IndexMode indexMode2,
             SamplingMode samplingMode)
         {
-            if (indexMode1 == IndexMode.None
-                || indexMode2 == IndexMode.None
+            if (indexMode1 == IndexMode.OutOfRange
+                || indexMode2 == IndexMode.OutOfRange
                 || _series.SpectraCount < 2)
             {
                 return null;

@@ -57,13 +57,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             AxisPositionGroup xAxisGroup =
                 plotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.X, SubAreaComponentType.Spectrum)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.SpectrumAmplitude)));
             AxisPositionGroup yAxisGroup =
                 plotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Spectrum)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.SpectrumAmplitude)));
             AxisPositionGroup zAxisGroup =
                 plotModel.AxisPositionGroups.Single(g =>
-                    g.AxisPositions.Contains(new AxisPosition(AxisId.Z, SubAreaComponentType.Spectrum)));
+                    g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianZ, SubAreaComponentType.SpectrumAmplitude)));
 
             // The current Y-axis mode decides which axes GetAxes returns for every group, so the
             // tabs follow the mode in effect when the dialog opens.
@@ -71,13 +71,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             var spectrogramPlotModel = (SpectrogramPlotModel) Plot.PlotViewModel.PlotModel;
             AxisType xAxisType = !spectrogramPlotModel.XDimensionType.Equals(SeriesDimensionType.Time)
-                ? AxisType.Frequency
-                : AxisType.Time;
+                ? AxisType.ValueAxis
+                : AxisType.TimeAxis;
             // Z follows the same rule as X: a time dimension selects time axes, every other
             // dimension selects frequency axes.
             AxisType zAxisType = !spectrogramPlotModel.ZDimensionType.Equals(SeriesDimensionType.Time)
-                ? AxisType.Frequency
-                : AxisType.Time;
+                ? AxisType.ValueAxis
+                : AxisType.TimeAxis;
 
             _xAxisPropertiesItems = new List<AxisPropertiesItem>();
             plotModel.GetAxes(yAxisSelection, xAxisGroup).Where(a => a.Type.Equals(xAxisType)).ForEach(axis =>
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (_xAxisPropertiesItems.Any())
             {
-                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.X);
+                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.CartesianX);
                 CreatePaneWithDimensionSelection(xAxisTab, _xAxisPropertiesItems);
             }
 
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // the vertical axis.
             if (_zAxisPropertiesItems.Any())
             {
-                PlotPropertiesAxisTab zAxisTab = AddAxisTab(AxisId.Y);
+                PlotPropertiesAxisTab zAxisTab = AddAxisTab(AxisId.CartesianY);
                 CreatePaneWithDimensionSelection(zAxisTab, _zAxisPropertiesItems);
             }
 

@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // model supports a baseline, at least one visible series has data, and analysis
             // parameters are supported. Every event below that can change one of these inputs
             // calls this method again.
-            SetBaselineEnabled = (SpectrumPlotViewModel.SpectrumPlotModel.BaselineMode != BaselineMode.Sticky
+            SetBaselineEnabled = (SpectrumPlotViewModel.SpectrumPlotModel.BaselineMode != BaselineMode.Overlaid
                                   && !SpectrumPlotViewModel.SpectrumPlotModel.PeakHold
                                   && SpectrumPlotViewModel.SpectrumPlotModel.SupportsBaseline
                                   && PlotViewModel.PlotModel.DataSeries.Any(s => s.Visible && s.HasData)

@@ -75,10 +75,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 m_checkButtonBaseline.CheckedChanged -= OnCheckButtonBaselineCheckedChanged;
                 // Checked only when the plot supports a baseline; a leftover non-Normal mode on a
                 // plot without baseline support shows as unchecked.
-                m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Normal &&
+                m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off &&
                                                 ActionBarViewModel.PlotModel.SupportsBaseline;
                 m_checkButtonBaseline.CheckedChanged += OnCheckButtonBaselineCheckedChanged;
-                m_actionBarCheckButtonPeakHold.Enabled = ActionBarViewModel.PlotModel.BaselineMode == BaselineMode.Normal;
+                m_actionBarCheckButtonPeakHold.Enabled = ActionBarViewModel.PlotModel.BaselineMode == BaselineMode.Off;
                 // Same detach-and-reattach as for the baseline button: a state pushed from the
                 // model must not echo back as a peak-hold command.
                 m_actionBarCheckButtonPeakHold.CheckedChanged -= OnActionBarCheckButtonPeakHoldCheckedChanged;
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Already in a baseline mode, so the check only mirrors the model and nothing is
                 // sent back.
-                if (ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Normal)
+                if (ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off)
                 {
                     return;
                 }
@@ -158,12 +158,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // needs a case here.
                 switch (ActionBarViewModel.PlotModel.PreviousBaselineMode)
                 {
-                    case BaselineMode.Normal:
-                    case BaselineMode.Peak:
-                        SetBaselineMode(BaselineMode.Peak);
+                    case BaselineMode.Off:
+                    case BaselineMode.Overlaid:
+                        SetBaselineMode(BaselineMode.Overlaid);
                         break;
-                    case BaselineMode.Average:
-                        SetBaselineMode(BaselineMode.Average);
+                    case BaselineMode.Overlaid:
+                        SetBaselineMode(BaselineMode.Overlaid);
                         break;
                     default:
                         throw new NotSupportedException(
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
             else
             {
-                SetBaselineMode(BaselineMode.Normal);
+                SetBaselineMode(BaselineMode.Off);
             }
         }
 
@@ -306,14 +306,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_dimensionTypeControlX.Anchor = AnchorStyles.Left;
             m_dimensionTypeControlX.AutoSize = true;
             m_dimensionTypeControlX.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            m_dimensionTypeControlX.AxisId = AxisId.X;
+            m_dimensionTypeControlX.AxisId = AxisId.CartesianX;
             m_dimensionTypeControlX.Location = new Point(3, 0);
             m_dimensionTypeControlX.Margin = new Padding(3, 0, 3, 3);
             m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
             m_dimensionTypeControlX.ParentControl = null;
             m_dimensionTypeControlX.Plot = null;
             m_dimensionTypeControlX.Size = new Size(100, 20);
-            m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.BaseDependentXAxis;
+            m_dimensionTypeControlX.SubAreaComponentType = SubAreaComponentType.Main;
             m_dimensionTypeControlX.TabIndex = 0;
             // 
             // m_layoutControl

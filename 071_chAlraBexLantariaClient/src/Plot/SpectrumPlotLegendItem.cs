@@ -145,10 +145,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // revolutions per minute.
             return SeriesTextHelper.GetFloatValueText(_series,
                                                       0,
-                                                      IndexMode.Fixed,
+                                                      IndexMode.OnDataPoint,
                                                       deSpeed,
                                                       dimension,
-                                                      ChartSeriesBaselineMode.Unfiltered,
+                                                      ChartSeriesBaselineMode.Measure,
                                                       false,
                                                       Units.RevolutionPerMinute);
         }
@@ -203,13 +203,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (mirrorDataCursorBase.DataCursorType.Equals(DataCursorType.SingleDataCursor))
             {
                 if (!spectrumSeries.IsFullSpectrum)
-                    return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.MainRight);
+                    return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.CursorB);
 
-                return GetFullSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.MainRight);
+                return GetFullSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.CursorB);
             }
 
             if (!spectrumSeries.IsFullSpectrum)
-                return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.MainLeft);
+                return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.CursorA);
 
             return GetFullSpectrumDualMainCursorInfo(mirrorDataCursorBase, spectrumSeries);
         }
@@ -258,10 +258,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (!(spectrumPlotModel.DataCursor is MirrorDataCursorBase mirrorDataCursorBase))
                 return string.Empty;
 
-            var fixedIndexLeft  = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.MainLeft, _series, out var indexModeLeft);
+            var fixedIndexLeft  = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorA, _series, out var indexModeLeft);
             // The X difference is computed as right minus left, so it turns negative when the left
             // cursor lies to the right of the right cursor.
-            var fixedIndexRight = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.MainRight, _series, out var indexModeRight);
+            var fixedIndexRight = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, _series, out var indexModeRight);
 
             if (indexModeLeft == IndexMode.OutOfRange || indexModeRight == IndexMode.OutOfRange)
                 return Resources.PlotLegend_NoData;
@@ -314,8 +314,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             _series.BeginReadOperation();
             try
             {
-                var fixedIndexLeft  = (int)mirrorDataCursorBase.GetIndexForSeries(CursorsKey.MainLeft, _series, out var indexModeLeft);
-                var fixedIndexRight = (int)mirrorDataCursorBase.GetIndexForSeries(CursorsKey.MainRight, _series, out var indexModeRight);
+                var fixedIndexLeft  = (int)mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorA, _series, out var indexModeLeft);
+                var fixedIndexRight = (int)mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, _series, out var indexModeRight);
 
                 if (indexModeLeft == IndexMode.OutOfRange || indexModeRight == IndexMode.OutOfRange)
                     return Resources.PlotLegend_NoData;
@@ -323,9 +323,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Baseline correction is used only when the model is set to apply a baseline and
                 // also supports one. Otherwise the unfiltered values are read. GetYText and
                 // GetAmplitudeDiffText repeat the same rule.
-                var baselineMode = spectrumPlotModel.BaselineMode.Equals(BaselineMode.ApplyBaseline) && spectrumPlotModel.SupportsBaseline
-                                         ? ChartSeriesBaselineMode.BaselineCorrected
-                                         : ChartSeriesBaselineMode.Unfiltered;
+                var baselineMode = spectrumPlotModel.BaselineMode.Equals(BaselineMode.Overlaid) && spectrumPlotModel.SupportsBaseline
+                                         ? ChartSeriesBaselineMode.Deviation
+                                         : ChartSeriesBaselineMode.Measure;
 
                 var dimension           = _series[spectrumPlotModel.BaseDimensionType];
                 var primaryValueDimension = _series[SeriesDimensionType.Amplitude] as ISeriesDimensionFloat;
@@ -433,15 +433,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var deFrequency       = (ISeriesDimensionFloat)_series[spectrumPlotModel.XDimensionType];
             var dimension         = _series[spectrumPlotModel.BaseDimensionType];
 
-            return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, deFrequency, dimension, ChartSeriesBaselineMode.Unfiltered, false, true, false, false, AxisDisplayScale.Linear, 0f);
+            return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, deFrequency, dimension, ChartSeriesBaselineMode.Measure, false, true, false, false, AxisDisplayScale.Linear, 0f);
         }
 
         private string GetYText(double index, IndexMode indexMode)
         {
             var spectrumPlotModel = (SpectrumPlotModel) PlotLegend.Plot.PlotViewModel.PlotModel;
-            var baselineMode      = spectrumPlotModel.BaselineMode.Equals(BaselineMode.ApplyBaseline) && spectrumPlotModel.SupportsBaseline
-                                        ? ChartSeriesBaselineMode.BaselineCorrected
-                                        : ChartSeriesBaselineMode.Unfiltered;
+            var baselineMode      = spectrumPlotModel.BaselineMode.Equals(BaselineMode.Overlaid) && spectrumPlotModel.SupportsBaseline
+                                        ? ChartSeriesBaselineMode.Deviation
+                                        : ChartSeriesBaselineMode.Measure;
 
             var dimension = _series[spectrumPlotModel.BaseDimensionType];
 
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Values are shown in dB when the curve's value mode is a dB spectrum or dB PSD
             // amplitude. The display scale is taken from the curve's value axis.
             sb.Append(SeriesTextHelper.GetFloatValueText(_series, index, indexMode, amplitudeDimension, dimension, baselineMode, false, true,
-                                                 true, valueDimensionData.ValueMode == ValueMode.DbSpectrumAmplitude || valueDimensionData.ValueMode == ValueMode.DbPSDAmplitude, valueDimensionData.ValueAxis.AxisDisplayScale, 0f));
+                                                 true, valueDimensionData.ValueMode == ValueMode.Decibels || valueDimensionData.ValueMode == ValueMode.Decibels, valueDimensionData.ValueAxis.AxisDisplayScale, 0f));
 
             ISeriesDimensionFloat dePhase;
 
@@ -495,13 +495,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoDataMainCursor;
 
-                case IndexMode.Fixed:
+                case IndexMode.OnDataPoint:
                     // In Fixed mode the text shows the amplitude followed by the X position. In
                     // Interpolated mode the same text is wrapped in tildes to mark it as
                     // interpolated.
                     return GetYText(fixedIndex, indexMode) + DIMENSION_SEPARATOR + GetXText(fixedIndex, indexMode);
 
-                case IndexMode.Interpolated:
+                case IndexMode.BetweenTwoPoints:
                     return "~" + GetYText(fixedIndex, indexMode) + DIMENSION_SEPARATOR + GetXText(fixedIndex, indexMode) + "~";
 
                 default:
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private string GetFullSpectrumCursorInfo(MirrorDataCursorBase mirrorDataCursorBase, ISpectrumSeries spectrumSeries, CursorsKey cursorKeyReference)
         {
-            var cursorKeyOther = cursorKeyReference == CursorsKey.MainLeft ? CursorsKey.MainRight : CursorsKey.MainLeft;
+            var cursorKeyOther = cursorKeyReference == CursorsKey.CursorA ? CursorsKey.CursorB : CursorsKey.CursorA;
 
             var referenceIndex = mirrorDataCursorBase.GetIndexForSeries(cursorKeyReference, spectrumSeries, out var referenceIndexMode);
             var otherIndex     = mirrorDataCursorBase.GetIndexForSeries(cursorKeyOther, spectrumSeries, out var otherIndexMode);
@@ -549,7 +549,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (indexModeLeft != IndexMode.OutOfRange)
                 return GetCursorText(indexModeLeft, indexLeft, indexModeRight, indexRight);
 
-            return GetSpectrumCursorInfo(dualMirrorDataCursor, spectrumSeries, CursorsKey.MainLeft);
+            return GetSpectrumCursorInfo(dualMirrorDataCursor, spectrumSeries, CursorsKey.CursorA);
         }
 
         private string GetSpectrumDeltaCursorInfo(MirrorDataCursorBase mirrorDataCursorBase)
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return string.Empty;
 
             if (!spectrumSeries.IsFullSpectrum)
-                return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.MainRight);
+                return GetSpectrumCursorInfo(mirrorDataCursorBase, spectrumSeries, CursorsKey.CursorB);
 
             return GetFullSpectrumDualDeltaCursorInfo(mirrorDataCursorBase, spectrumSeries);
         }
@@ -583,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The fallback reads the main right cursor key through GetIndexForSeries, not a delta
             // key.
-            return GetSpectrumCursorInfo(dualMirrorDataCursor, spectrumSeries, CursorsKey.MainRight);
+            return GetSpectrumCursorInfo(dualMirrorDataCursor, spectrumSeries, CursorsKey.CursorB);
         }
 
         private string GetSpectrumDiffAmplitude(MirrorDataCursorBase mirrorDataCursorBase, ISpectrumSeries spectrumSeries)
@@ -629,9 +629,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             var spectrumPlotModel = (SpectrumPlotModel) PlotLegend.Plot.PlotViewModel.PlotModel;
-            var baselineMode      = spectrumPlotModel.BaselineMode.Equals(BaselineMode.ApplyBaseline) && spectrumPlotModel.SupportsBaseline
-                                        ? ChartSeriesBaselineMode.BaselineCorrected
-                                        : ChartSeriesBaselineMode.Unfiltered;
+            var baselineMode      = spectrumPlotModel.BaselineMode.Equals(BaselineMode.Overlaid) && spectrumPlotModel.SupportsBaseline
+                                        ? ChartSeriesBaselineMode.Deviation
+                                        : ChartSeriesBaselineMode.Measure;
 
             var dimension = _series[spectrumPlotModel.BaseDimensionType];
 
@@ -689,12 +689,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (indexMode1)
             {
-                case IndexMode.Fixed:
+                case IndexMode.OnDataPoint:
                     // The X value is taken from index2 only, and the ± prefix marks the position
                     // as symmetric about the mirror point.
                     return "(" + GetYText(index1, indexMode1) + " | " + GetYText(index2, indexMode2) + ")" + " | " + PLUS_MINUS_CHAR + GetXText(index2, indexMode2);
 
-                case IndexMode.Interpolated:
+                case IndexMode.BetweenTwoPoints:
                     return "~" + GetYText(index1, indexMode1) + " | " + GetYText(index2, indexMode2) + "~" + " | " + PLUS_MINUS_CHAR + GetXText(index2, indexMode2) + "~";
 
                 default:
@@ -735,11 +735,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // resolution. Any other X dimension throws.
                 if (deFrequency.DimensionType.Equals(SeriesDimensionType.Frequency))
                 {
-                    resolution = spectrumSeries.GetResolution(SamplingMode.Time);
+                    resolution = spectrumSeries.GetResolution(SamplingMode.FixedFrequency);
                 }
                 else if (deFrequency.DimensionType.Equals(SeriesDimensionType.Orders))
                 {
-                    resolution = spectrumSeries.GetResolution(SamplingMode.Angle);
+                    resolution = spectrumSeries.GetResolution(SamplingMode.OrderTracked);
                 }
                 else
                 {

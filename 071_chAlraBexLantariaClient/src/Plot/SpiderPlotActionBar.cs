@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			UserActionLogger.Log("The 'Enable Baseline' button was changed to '{0}'.", m_checkButtonBaseline.Checked);
 			// Checking the button always selects AutomaticMachineTolerance; any other non-Off mode
 			// set elsewhere is shown as checked but is replaced by this one on the next toggle.
-			SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.AutomaticMachineTolerance : BaselineMode.Off);
+			SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
 		}
 
 		private void OnCheckButtonCompensationCheckChanged(object sender, EventArgs e)

@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			var plot = PlotLegend.Plot;
 			switch (m_plotModel.DataSettingMode)
 			{
-				case DataSettingMode.Snapshot:
+				case DataSettingMode.SpecificValue:
 					{
 						var selectionRange = m_series.TimeRange;
 						// Snapshot mode shows only the end of the series' own time range, while
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						return selectionRange is not { IsValidOrEmpty: true } ? string.Empty : selectionRange.Max.GetDateTimeText();
 					}
 
-				case DataSettingMode.GlobalTimeRange:
+				case DataSettingMode.LastValue:
 					{
 						var selectionRange = plot.PlotViewModel.GlobalTimeRange;
 						return selectionRange is not { IsValidOrEmpty: true} ? string.Empty : SeriesTextHelper.GetTimeRangeText(selectionRange.Min, selectionRange.Max);
@@ -163,20 +163,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			var plot = PlotLegend.Plot;
 			switch (m_plotModel.DataSettingMode)
 			{
-				case DataSettingMode.Snapshot:
+				case DataSettingMode.SpecificValue:
 					{
 						// In snapshot mode the latest point is the last index, so with zero points
 						// the index is -1 and the quality is reported as uninitialized.
 						var index = m_series.PointCount - 1;
-						if (index < 0) { return LantariaQuality.Uninitialized; }
+						if (index < 0) { return LantariaQuality.Uncertain; }
 
 						return m_series.GetQuality(index);
 					}
 
-				case DataSettingMode.GlobalTimeRange:
+				case DataSettingMode.LastValue:
 					{
 						var selectionRange = plot.PlotViewModel.GlobalTimeRange;
-						if (selectionRange is not { IsValidOrEmpty: true }) { return LantariaQuality.Uninitialized; }
+						if (selectionRange is not { IsValidOrEmpty: true }) { return LantariaQuality.Uncertain; }
 
 						// The selection is in display time, but the series is looked up in
 						// universal time, so the maximum is converted before it is searched.
@@ -265,14 +265,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				var plot = PlotLegend.Plot;
 				switch (m_plotModel.DataSettingMode)
 				{
-					case DataSettingMode.Snapshot:
+					case DataSettingMode.SpecificValue:
 						// Snapshot always uses the last point with an exact index; with 10 points
 						// the index is 9.
 						m_currentIndex = m_series.PointCount - 1;
-						m_mainSeverityLevel = GetSeverityLevel(m_series as IStaticDataSeries, IndexMode.Exact, m_currentIndex);
-						return GetValueText(m_currentIndex, IndexMode.Exact);
+						m_mainSeverityLevel = GetSeverityLevel(m_series as IStaticDataSeries, IndexMode.OnDataPoint, m_currentIndex);
+						return GetValueText(m_currentIndex, IndexMode.OnDataPoint);
 
-					case DataSettingMode.GlobalTimeRange:
+					case DataSettingMode.LastValue:
 						{
 							var selectionRange = plot.PlotViewModel.GlobalTimeRange;
 							if (selectionRange is { IsValidOrEmpty: true })
@@ -292,13 +292,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 								var indexText = GetValueText(m_currentIndex, indexMode);
 								switch (indexMode)
 								{
-									case IndexMode.None:
+									case IndexMode.OutOfRange:
 										return Properties.Resources.PlotLegend_NotAvailable;
 
-									case IndexMode.Exact:
+									case IndexMode.OnDataPoint:
 										return indexText ?? "";
 
-									case IndexMode.Inferred:
+									case IndexMode.BetweenTwoPoints:
 										// Inferred values are wrapped in angle brackets so they
 										// stand apart from exact readings, for example "<1.2
 										// mm/s>".
@@ -332,7 +332,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		{
 			// The baseline is only used when it is both selected and supported by the model;
 			// otherwise normal values are shown.
-			var baselineMode = m_plotModel.BaselineMode.Equals(BaselineMode.Baseline) && m_plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Normal;
+			var baselineMode = m_plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && m_plotModel.SupportsBaseline ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Measure;
 			var dimension = m_series[m_plotModel.BaseDimensionType];
 
 			// get mandatory amplitude
@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// optionally add angle
 			var angleDimension = m_series[SeriesDimensionType.Angle] as ISeriesDimensionFloat;
 			// The angle is only shown for an exact index, so it is dropped for inferred points.
-			if (angleDimension is not null && indexMode == IndexMode.Exact)
+			if (angleDimension is not null && indexMode == IndexMode.OnDataPoint)
 			{
 				dataStringBuilder.Append(DIMENSION_SEPARATOR);
 				dataStringBuilder.Append(SeriesTextHelper.GetFloatValueText(m_series, index, indexMode, angleDimension, dimension, baselineMode,

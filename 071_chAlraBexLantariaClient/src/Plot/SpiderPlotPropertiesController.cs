@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // An item stays only when it is radial and its dimension is amplitude, phase
                     // or frequency with that dimension visible; for example, with only phase
                     // visible, amplitude items are dropped.
-                    return axisId == AxisId.Radial &&
+                    return axisId == AxisId.PolarAmplitude &&
                            (spiderPlotModel.AmplitudeVisible && Equals(a.SeriesDimensionType, SeriesDimensionType.Amplitude) ||
                             spiderPlotModel.PhaseVisible && Equals(a.SeriesDimensionType, SeriesDimensionType.Phase) ||
                             spiderPlotModel.FrequencyVisible && Equals(a.SeriesDimensionType, SeriesDimensionType.Frequency));
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // The tab is added whenever any item exists, even if the filter then leaves no
                 // panes to create.
-                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.Polar);
+                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.PolarAngle);
                 CreatePanesForValueAxes(xAxisTab, filteredAxesPropertiesItems);
             }
         }

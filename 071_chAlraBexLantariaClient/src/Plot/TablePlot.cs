@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             public override void BestFit()
             {
                 var width = _gridView.CalcColumnBestWidth(this);
-                if (_plotView.GetColumnMeasurements((TablePlotColumn)Tag).Any(m => m.Quality == LantariaQuality.Error))
+                if (_plotView.GetColumnMeasurements((TablePlotColumn)Tag).Any(m => m.Quality == LantariaQuality.Bad))
                     width += 25;
                 Width = width;
             }
@@ -440,7 +440,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     var columnTag = column.Tag;
                     if (columnTag is TablePlotColumn tablePlotColumn)
                     {
-                        if (tablePlotColumn.DataType == MeasurementDataType.Label)
+                        if (tablePlotColumn.DataType == MeasurementDataType.MeasurementInformation)
                         {
                             headers[cpt] = column.GetTextCaption();
                         }
@@ -500,7 +500,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                                 if (columnTag is TablePlotColumn tablePlotColumn)
                                 {
-                                    if (tablePlotColumn.DataType == MeasurementDataType.Label)
+                                    if (tablePlotColumn.DataType == MeasurementDataType.MeasurementInformation)
                                     {
                                         cells[cptRow, cptColumn] = plotRow.Name;
                                     }
@@ -1091,7 +1091,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         if (name != string.Empty)
                             toolTipContentBuilder.Add(name);
                     }
-                    if (row.GetQuality(column) == LantariaQuality.Error)
+                    if (row.GetQuality(column) == LantariaQuality.Bad)
                     {
                         toolTipContentBuilder.Add(string.Join(Environment.NewLine, row.GetQualityErrors(column).Distinct()));
                     }
@@ -1176,7 +1176,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // icon. Centring uses this combined width so text and icon are centred
                             // together.
                             var neededSpace = stringSize.Width;
-                            if (row.GetQuality(column) == LantariaQuality.Error)
+                            if (row.GetQuality(column) == LantariaQuality.Bad)
                             {
                                 var iconBitmap = Resources.QualityBad;
                                 neededSpace += SPACE_BETWEEN_TEXT_AND_ICON + iconBitmap.Width;
@@ -1198,7 +1198,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 horizontalPositionSource = args.Bounds.X;
                             }
 
-                            if (row.GetQuality(column) == LantariaQuality.Error)
+                            if (row.GetQuality(column) == LantariaQuality.Bad)
                             {
                                 var iconBitmap = Resources.QualityBad;
                                 var height = iconBitmap.Height;
@@ -1446,8 +1446,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 if (dataColumns.All(c => c.Visible))
                     return VisibleState.Visible;
                 if (dataColumns.Any(c => c.Visible))
-                    return VisibleState.Partial;
-                return VisibleState.Invisible;
+                    return VisibleState.PartiallyVisible;
+                return VisibleState.NotVisible;
             }
             switch (columnDataType)
             {
@@ -1523,7 +1523,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemSetCurrentValuesAsBaseline);
             // Setting a baseline is offered only when the model supports baselines, the mode is
             // not Fixed and some visible series has data.
-            _dxMenuItemSetCurrentValuesAsBaseline.Enabled = TablePlotViewModel.TablePlotModel.SupportsBaseline && TablePlotViewModel.TablePlotModel.BaselineMode != BaselineMode.Fixed &&
+            _dxMenuItemSetCurrentValuesAsBaseline.Enabled = TablePlotViewModel.TablePlotModel.SupportsBaseline && TablePlotViewModel.TablePlotModel.BaselineMode != BaselineMode.Overlaid &&
                                                             TablePlotViewModel.TablePlotModel.DataSeries.Any(s => s.Visible && s.HasData);
         }
         /// <summary>
@@ -1750,17 +1750,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (args.Data.DataType == MeasurementDataType.Amplitude)
             {
                 args.Data.Visible = TablePlotViewModel.TablePlotModel.AmplitudeVisible == VisibleState.Visible
-                                  || TablePlotViewModel.TablePlotModel.AmplitudeVisible == VisibleState.Partial;
+                                  || TablePlotViewModel.TablePlotModel.AmplitudeVisible == VisibleState.PartiallyVisible;
             }
             else if (args.Data.DataType == MeasurementDataType.Phase)
             {
                 args.Data.Visible = TablePlotViewModel.TablePlotModel.PhaseVisible == VisibleState.Visible
-                                  || TablePlotViewModel.TablePlotModel.PhaseVisible == VisibleState.Partial;
+                                  || TablePlotViewModel.TablePlotModel.PhaseVisible == VisibleState.PartiallyVisible;
             }
             else if (args.Data.DataType == MeasurementDataType.Frequency)
             {
                 args.Data.Visible = TablePlotViewModel.TablePlotModel.FrequencyVisible == VisibleState.Visible
-                                  || TablePlotViewModel.TablePlotModel.FrequencyVisible == VisibleState.Partial;
+                                  || TablePlotViewModel.TablePlotModel.FrequencyVisible == VisibleState.PartiallyVisible;
             }
 
             Execute(() => AddColumn(args.Data), _logger);

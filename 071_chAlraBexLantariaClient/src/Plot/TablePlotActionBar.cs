@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             UserActionLogger.Log(StringTable.Get(17787), StringTable.Get(17816), m_checkButtonBaseline.Checked);
             // The toggle only switches between Automatic and Off; any other baseline mode set
             // elsewhere is replaced by Automatic or Off once the user clicks.
-            SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Automatic : BaselineMode.Off);
+            SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
         }
 
         void OnCheckButtonCompensationCheckChanged(object sender, EventArgs e) {

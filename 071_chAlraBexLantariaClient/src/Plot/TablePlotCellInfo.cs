@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var value = 0f;
                 switch (m_measurementDimension.MeasurementDataType)
                 {
-                    case MeasurementDataType.Unknown:
+                    case MeasurementDataType.MeasurementInformation:
                         return string.Empty;
                     case MeasurementDataType.Amplitude:
                         if (m_measurements is ScalarSingleDataPlotMeasurements scalarSingleDataPlotMeasurements)
@@ -52,11 +52,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         if (m_measurements is PhasorSingleDataPlotMeasurements phasorSingleDataPlotMeasurements3)
                             value = phasorSingleDataPlotMeasurements3.FrequencyValue;
                         break;
-                    case MeasurementDataType.Horizontal:
+                    case MeasurementDataType.HorizontalGap:
                         if (m_measurements is ShaftCenterlineSingleDataPlotMeasurements shaftCenterlineSingleDataPlotMeasurements)
                             value = shaftCenterlineSingleDataPlotMeasurements.HorizontalGapValue;
                         break;
-                    case MeasurementDataType.Vertical:
+                    case MeasurementDataType.VerticalGap:
                         if (m_measurements is ShaftCenterlineSingleDataPlotMeasurements shaftCenterlineSingleDataPlotMeasurements2)
                             value = shaftCenterlineSingleDataPlotMeasurements2.VerticalGapValue;
                         break;

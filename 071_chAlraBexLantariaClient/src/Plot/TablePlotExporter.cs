@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			string printZeroGap = tablePlot.TablePlotViewModel.TablePlotModel.ZeroGap ? Resources.TablePlotExporter_ZeroGapOn : Resources.TablePlotExporter_ZeroGapOff;
 			// Baseline is reported as on only when a mode is set and the model supports it. A mode
 			// on an unsupported model prints as off.
-			string printBaseline = tablePlot.TablePlotViewModel.TablePlotModel.BaselineMode != BaselineMode.OFF && tablePlot.TablePlotViewModel.TablePlotModel.SupportsBaseline
+			string printBaseline = tablePlot.TablePlotViewModel.TablePlotModel.BaselineMode != BaselineMode.Off && tablePlot.TablePlotViewModel.TablePlotModel.SupportsBaseline
 									   ? Resources.TablePlotExporter_BaselineOn
 									   : Resources.TablePlotExporter_BaselineOff;
 

@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return _autoDisplayMode == AutoDisplayModeValues.MeasurementsAsColumn ?
                     this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
                     measurements.Series.HierarchicalNamedNode,
-                    NamingOptions.IncludeNodeNameExcludeCrossDeviceName,
+                    NamingOptions.PointOrProcessingBlock,
                     out nodeId) :
                     this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
                     measurements.Series.HierarchicalNamedNode,
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsColumn))
             {
                 return this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(measurements.Series.HierarchicalNamedNode,
-                    NamingOptions.IncludeNodeNameExcludeCrossDeviceName, out nodeId);
+                    NamingOptions.PointOrProcessingBlock, out nodeId);
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsRow))
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 int numberofUniqueColumns = _measurementsByColumnForColumnMode.Values.
                     SelectMany(l => l.Select(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
-                    m.Series.HierarchicalNamedNode, NamingOptions.IncludeNodeNameExcludeCrossDeviceName))).Distinct().Count() *
+                    m.Series.HierarchicalNamedNode, NamingOptions.PointOrProcessingBlock))).Distinct().Count() *
                             _measurementsByColumnForColumnMode.Count;
 
                 double proportion = (double)numberOfColumns / numberofUniqueColumns;
@@ -370,7 +370,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (measurementDataType)
             {
-                case MeasurementDataType.Channels:
+                case MeasurementDataType.MeasurementInformation:
                     return Plot.Properties.Resources.TablePlotView_ColumnChannels;
                 case MeasurementDataType.Amplitude:
                     return Plot.Properties.Resources.TablePlotView_ColumnAmplitude;

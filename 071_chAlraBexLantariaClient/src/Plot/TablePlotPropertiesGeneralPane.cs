@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case VisibleState.Visible:
                     checkEdit.InvokeIfRequired(() => { checkEdit.CheckState = CheckState.Checked; });
                     break;
-                case VisibleState.Mixed:
+                case VisibleState.PartiallyVisible:
                     checkEdit.InvokeIfRequired(
                         () =>
                         {
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     case CheckState.Checked:
                         return VisibleState.Visible;
                     case CheckState.Indeterminate:
-                        return VisibleState.Mixed;
+                        return VisibleState.PartiallyVisible;
                     default:
                         throw new ArgumentOutOfRangeException();
                 }

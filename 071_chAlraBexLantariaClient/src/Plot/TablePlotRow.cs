@@ -156,7 +156,7 @@ public class TablePlotRow : INotifyPropertyChanged
         try
         {
             // A column with no quality yet reads as Data.
-            return _qualityByColumnHandle.TryGetValue(column, out var value) ? value : LantariaQuality.Data;
+            return _qualityByColumnHandle.TryGetValue(column, out var value) ? value : LantariaQuality.Good;
         }
         finally
         {

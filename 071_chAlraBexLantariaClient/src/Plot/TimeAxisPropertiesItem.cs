@@ -40,11 +40,11 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     this.ManualRange = new TimeRange(DateTime.MaxValue, DateTime.MinValue);
     // A time axis keeps only Min for min scaling: Max and MinMax are turned into Min here, and the
     // same holds for the max side below.
-    if (this.MinScaleMode == ScaleMode.Max || this.MinScaleMode == ScaleMode.MinMax)
-      this.MinScaleMode = ScaleMode.Min;
-    if (this.MaxScaleMode != ScaleMode.Max && this.MaxScaleMode != ScaleMode.MinMax)
+    if (this.MinScaleMode == ScaleMode.Auto || this.MinScaleMode == ScaleMode.Auto)
+      this.MinScaleMode = ScaleMode.Auto;
+    if (this.MaxScaleMode != ScaleMode.Auto && this.MaxScaleMode != ScaleMode.Auto)
       return;
-    this.MaxScaleMode = ScaleMode.Min;
+    this.MaxScaleMode = ScaleMode.Auto;
   }
 
   public override void ApplyProperties()

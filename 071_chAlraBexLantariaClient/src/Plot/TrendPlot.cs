@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// Setting a baseline requires a single data cursor, a baseline mode other than Hide
 			// and a model that supports baselines; a dual cursor or no cursor always disables it.
 			SetBaselineEnabled = PlotViewModel.PlotModel.DataCursor is SingleDataCursor
-			                     && TrendPlotViewModel.TrendPlotModel.BaselineMode != BaselineMode.Hide
+			                     && TrendPlotViewModel.TrendPlotModel.BaselineMode != BaselineMode.Off
 			                     && TrendPlotViewModel.TrendPlotModel.SupportsBaseline;
 		}
 

@@ -136,9 +136,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     {
                         case BaselineMode.Off:
                             // Configure trend to default baseline mode in case we switch from another plot type to a trend plot
-                            SetBaselineMode(BaselineMode.RelativeToLastCycles);
+                            SetBaselineMode(BaselineMode.Deviation);
                             break;
-                        case BaselineMode.RelativeToLastCycles or BaselineMode.RelativeToLastMeasurements:
+                        case BaselineMode.Deviation or BaselineMode.Deviation:
                             // Set baseline to previous (valid) baseline mode
                             SetBaselineMode(ActionBarViewModel.PlotModel.PreviousBaselineMode);
                             break;
@@ -265,14 +265,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_dimensionTypeControlX.Anchor = AnchorStyles.Left;
             m_dimensionTypeControlX.AutoSize = true;
             m_dimensionTypeControlX.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            m_dimensionTypeControlX.AxisId = Client.AxisSystem.AxisId.X;
+            m_dimensionTypeControlX.AxisId = Client.AxisSystem.AxisId.CartesianX;
             m_dimensionTypeControlX.Location = new System.Drawing.Point(3, 0);
             m_dimensionTypeControlX.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
             m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
             m_dimensionTypeControlX.ParentControl = null;
             m_dimensionTypeControlX.Plot = null;
             m_dimensionTypeControlX.Size = new System.Drawing.Size(100, 20);
-            m_dimensionTypeControlX.SubAreaComponentType = Client.AxisSystem.SubAreaComponentType.Magnitude;
+            m_dimensionTypeControlX.SubAreaComponentType = Client.AxisSystem.SubAreaComponentType.SpectrumAmplitude;
             m_dimensionTypeControlX.TabIndex = 0;
             // 
             // m_layoutControl

@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     // NoData means the cursor has no sample on this series. That is reported
                     // separately from a failed value read.
-                    if (mainCursorIndexMode == IndexMode.NoData)
+                    if (mainCursorIndexMode == IndexMode.OutOfRange)
                     {
                         return Resources.PlotLegend_NoData;
                     }
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     double mainCursorIndex = GetMainCursorIndex(_series, out IndexMode mainCursorIndexMode);
                     double deltaCursorIndex = GetDeltaCursorIndex(_series, out IndexMode deltaCursorIndexMode);
 
-                    if ((mainCursorIndexMode == IndexMode.NoData) || (deltaCursorIndexMode == IndexMode.NoData))
+                    if ((mainCursorIndexMode == IndexMode.OutOfRange) || (deltaCursorIndexMode == IndexMode.OutOfRange))
                     {
                         return Resources.PlotLegend_NoData;
                     }
@@ -202,9 +202,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 string infoText = mainCursorIndexMode switch
                 {
-                    IndexMode.NoData => Resources.PlotLegend_NoDataMainCursor,
-                    IndexMode.Single => GetYText(mainCursorIndex, mainCursorIndexMode) + " " + "@" + " " + GetXText(mainCursorIndex, mainCursorIndexMode),
-                    IndexMode.Average => $"Some({GetYText(mainCursorIndex, mainCursorIndexMode)} @ {GetXText(mainCursorIndex, mainCursorIndexMode)})",
+                    IndexMode.OutOfRange => Resources.PlotLegend_NoDataMainCursor,
+                    IndexMode.OnDataPoint => GetYText(mainCursorIndex, mainCursorIndexMode) + " " + "@" + " " + GetXText(mainCursorIndex, mainCursorIndexMode),
+                    IndexMode.BetweenTwoPoints => $"Some({GetYText(mainCursorIndex, mainCursorIndexMode)} @ {GetXText(mainCursorIndex, mainCursorIndexMode)})",
                     _ => throw new NotSupportedException($"IndexMode {mainCursorIndexMode} is not supported.")
                 };
 
@@ -235,9 +235,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             string infoText = deltaCursorIndexMode switch
             {
-                IndexMode.NoData => Resources.PlotLegend_NoData,
-                IndexMode.Single => GetYText(deltaCursorIndex, deltaCursorIndexMode) + " " + "@" + " " + GetXText(deltaCursorIndex, deltaCursorIndexMode),
-                IndexMode.Average => $"Some({GetYText(deltaCursorIndex, deltaCursorIndexMode)} @ {GetXText(deltaCursorIndex, deltaCursorIndexMode)})",
+                IndexMode.OutOfRange => Resources.PlotLegend_NoData,
+                IndexMode.OnDataPoint => GetYText(deltaCursorIndex, deltaCursorIndexMode) + " " + "@" + " " + GetXText(deltaCursorIndex, deltaCursorIndexMode),
+                IndexMode.BetweenTwoPoints => $"Some({GetYText(deltaCursorIndex, deltaCursorIndexMode)} @ {GetXText(deltaCursorIndex, deltaCursorIndexMode)})",
                 _ => throw new NotSupportedException($"IndexMode {deltaCursorIndexMode} is not supported.")
             };
 
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 double mainCursorIndex = (int)GetMainCursorIndex(_series, out IndexMode mainCursorIndexMode);
                 double deltaCursorIndex = (int)GetDeltaCursorIndex(_series, out IndexMode deltaCursorIndexMode);
 
-                if ((mainCursorIndexMode == IndexMode.NoData) || (deltaCursorIndexMode == IndexMode.NoData))
+                if ((mainCursorIndexMode == IndexMode.OutOfRange) || (deltaCursorIndexMode == IndexMode.OutOfRange))
                 {
                     return string.Empty;
                 }
@@ -275,9 +275,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Automatic baseline applies only when the model asks for it and also supports a
                 // baseline. In every other case values are read with the baseline disabled.
                 // GetCursorDiffAmplitude and GetYText repeat the same rule and must stay in step.
-                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Automatic) && _plotModel.SupportsBaseline
-                                       ? ChartSeriesBaselineMode.Automatic
-                                       : ChartSeriesBaselineMode.Disabled;
+                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+                                       ? ChartSeriesBaselineMode.Measure
+                                       : ChartSeriesBaselineMode.Measure;
 
                 ISeriesDimension baseDimension = _series[_plotModel.BaseDimensionType];
                 ISeriesDimensionFloat amplitudeDimension = _series[SeriesDimensionType.Amplitude] as ISeriesDimensionFloat;
@@ -360,14 +360,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 double mainCursorIndex = GetMainCursorIndex(_series, out IndexMode mainCursorIndexMode);
                 double deltaCursorIndex = GetDeltaCursorIndex(_series, out IndexMode deltaCursorIndexMode);
 
-                if ((mainCursorIndexMode == IndexMode.NoData) || (deltaCursorIndexMode == IndexMode.NoData))
+                if ((mainCursorIndexMode == IndexMode.OutOfRange) || (deltaCursorIndexMode == IndexMode.OutOfRange))
                 {
                     return Resources.PlotLegend_NoData;
                 }
 
-                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Automatic) && _plotModel.SupportsBaseline
-                                       ? ChartSeriesBaselineMode.Automatic
-                                       : ChartSeriesBaselineMode.Disabled;
+                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+                                       ? ChartSeriesBaselineMode.Measure
+                                       : ChartSeriesBaselineMode.Measure;
 
                 ISeriesDimension baseDimension = _series[_plotModel.BaseDimensionType];
                 ISeriesDimensionFloat amplitudeDimension = _series[SeriesDimensionType.Amplitude] as ISeriesDimensionFloat;
@@ -462,7 +462,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 double mainCursorIndex = GetMainCursorIndex(_series, out IndexMode mainCursorIndexMode);
                 double deltaCursorIndex = GetDeltaCursorIndex(_series, out IndexMode deltaCursorIndexMode);
 
-                if ((mainCursorIndexMode == IndexMode.NoData) || (deltaCursorIndexMode == IndexMode.NoData))
+                if ((mainCursorIndexMode == IndexMode.OutOfRange) || (deltaCursorIndexMode == IndexMode.OutOfRange))
                 {
                     return Resources.PlotLegend_NoData;
                 }
@@ -626,7 +626,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // X values are always read with the baseline disabled and without slow-roll
                 // compensation, so only Y values are compensated.
-                return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimension, baseDimension, ChartSeriesBaselineMode.Disabled, false, true);
+                return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimension, baseDimension, ChartSeriesBaselineMode.Measure, false, true);
             }
 
             if (Equals(((Cartesian2DPlotModel)_plotModel).XDimensionType, SeriesDimensionType.RotationSpeed))
@@ -642,7 +642,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return Resources.PlotLegend_NotAvailable;
                 }
 
-                return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimension, baseDimension, ChartSeriesBaselineMode.Disabled, false, true);
+                return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimension, baseDimension, ChartSeriesBaselineMode.Measure, false, true);
             }
 
             throw new NotSupportedException($"Unsupported {nameof(_plotModel.XDimensionType)}.");
@@ -658,9 +658,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // This is the same baseline rule as in the between-cursor methods. The computed mode
             // applies to amplitude, phase, frequency and angle.
-            ChartSeriesBaselineMode baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Automatic) && _plotModel.SupportsBaseline
-                                                               ? ChartSeriesBaselineMode.Automatic
-                                                               : ChartSeriesBaselineMode.Disabled;
+            ChartSeriesBaselineMode baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+                                                               ? ChartSeriesBaselineMode.Measure
+                                                               : ChartSeriesBaselineMode.Measure;
 
             ISeriesDimension baseDimension = _series[_plotModel.BaseDimensionType];
 
@@ -709,7 +709,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Angle.
             //SRM-2076: Add option to show frequency as order information (Hz or order)
-            if (_series[SeriesDimensionType.Angle] is ISeriesDimensionFloat angleDimension && indexMode == IndexMode.Single) //SRM-2076: avoid displaying confusing value angle for average
+            if (_series[SeriesDimensionType.Angle] is ISeriesDimensionFloat angleDimension && indexMode == IndexMode.OnDataPoint) //SRM-2076: avoid displaying confusing value angle for average
             {
                 infoText.Append(DIMENSION_SEPARATOR);
                 // The unit (° or rad) is not displayed since it's already defined by the user in the preferences.

@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 var index = singleDataCursor.GetIndexForSeries(plotMeasurement, out var indexMode);
                 // Unlinked series keep their existing baseline.
-                if (indexMode != IndexMode.Unlinked)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     plotMeasurement.SetBaseline(index);
                 }
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                                       .OfType<ISlowRollSeries>())
             {
                 var index = singleDataCursor.GetIndexForSeries(plotMeasurement, out var indexMode);
-                if (indexMode != IndexMode.Unlinked)
+                if (indexMode != IndexMode.OutOfRange)
                 {
                     plotMeasurement.SetSlowRoll(index);
                 }

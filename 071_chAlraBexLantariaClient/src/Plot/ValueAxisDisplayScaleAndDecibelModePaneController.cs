@@ -134,14 +134,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					// forms. Any other mode throws.
 					switch (valueMode)
 					{
-						case ValueMode.ReferenceRelativeRMS:
-						case ValueMode.ReferenceRelativePeak2peak:
+						case ValueMode.EngineeringUnits:
+						case ValueMode.EngineeringUnits:
 							break;
-						case ValueMode.SignalTypeDependentRMS:
-							propertiesItem.ValueMode = ValueMode.ReferenceRelativeRMS;
+						case ValueMode.EngineeringUnits:
+							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
-						case ValueMode.SignalTypeDependentPeak2peak:
-							propertiesItem.ValueMode = ValueMode.ReferenceRelativePeak2peak;
+						case ValueMode.EngineeringUnits:
+							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
 						default:
 							throw new NotSupportedException(String.Format("Proper usage of {0} is not implemented", valueMode));
@@ -151,16 +151,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				{
 					switch (valueMode)
 					{
-						case ValueMode.ReferenceRelativeRMS:
-							propertiesItem.ValueMode = ValueMode.SignalTypeDependentRMS;
+						case ValueMode.EngineeringUnits:
+							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
-						case ValueMode.ReferenceRelativePeak2peak:
-							propertiesItem.ValueMode = ValueMode.SignalTypeDependentPeak2peak;
+						case ValueMode.EngineeringUnits:
+							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
 						default:
 							throw new NotSupportedException(String.Format("Proper usage of {0} is not implemented", valueMode));
-						case ValueMode.SignalTypeDependentRMS:
-						case ValueMode.SignalTypeDependentPeak2peak:
+						case ValueMode.EngineeringUnits:
+						case ValueMode.EngineeringUnits:
 							break;
 					}
 				}

@@ -121,16 +121,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				// the four known ones throw.
 				switch (valueMode)
 				{
-					case ValueMode.ReferenceRelativeRMS:
-						propertiesItem.ValueMode = ValueMode.SignalTypeDependentRMS;
+					case ValueMode.EngineeringUnits:
+						propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 						break;
-					case ValueMode.ReferenceRelativePeak2peak:
-						propertiesItem.ValueMode = ValueMode.SignalTypeDependentPeak2peak;
+					case ValueMode.EngineeringUnits:
+						propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 						break;
 					default:
 						throw new NotSupportedException(String.Format("Usage of {0} is not implemented", valueMode));
-					case ValueMode.SignalTypeDependentRMS:
-					case ValueMode.SignalTypeDependentPeak2peak:
+					case ValueMode.EngineeringUnits:
+					case ValueMode.EngineeringUnits:
 						break;
 				}
 			}

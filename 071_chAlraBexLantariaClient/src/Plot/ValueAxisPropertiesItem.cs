@@ -114,11 +114,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          // Compare depending on yAxisMode.
          switch (yAxisMode)
          {
-            case YAxisMode.Logical:
+            case YAxisMode.Single:
                return true;
-            case YAxisMode.PhysicalQuantity:
+            case YAxisMode.GroupedByPhysicalQuantity:
                return valueAxisPropertiesItem.PhysicalQuantity == PhysicalQuantity;
-            case YAxisMode.SeriesLivePlot:
+            case YAxisMode.OnePerCurve:
                return valueAxisPropertiesItem.SeriesIds.ContentEquals(SeriesIds);
             default:
                throw new NotSupportedException($"YAxisMode '{yAxisMode}' not supported!");
@@ -291,13 +291,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
          switch (SelectedYAxisMode)
          {
-            case YAxisMode.Logical:
+            case YAxisMode.Single:
                valueAxis = loadedValueAxes.SingleOrDefault();
                break;
-            case YAxisMode.PhysicalQuantity:
+            case YAxisMode.GroupedByPhysicalQuantity:
                valueAxis = loadedValueAxes.SingleOrDefault(a => a.PhysicalQuantity != null && a.PhysicalQuantity.Equals(PhysicalQuantity));
                break;
-            case YAxisMode.SeriesLivePlot:
+            case YAxisMode.OnePerCurve:
                // With no series ids, All(...) would be true for every axis. Returning null here
                // keeps an empty selection from matching some arbitrary axis.
                if (!SeriesIds.Any())

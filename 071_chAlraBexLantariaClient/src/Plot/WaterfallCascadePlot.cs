@@ -192,14 +192,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						{
 							switch (axisSystem.SubAreaComponentType)
 							{
-								case SubAreaComponentType.Spectrum:
+								case SubAreaComponentType.SpectrumAmplitude:
 									chartGroup.AddChart(
 										new SpectrumChart(this, (Cartesian2DAxisSystem)axisSystem, PlotViewModel.PlotModel.SnapToPointOnIndex1, false)
 										{
 											Visible = WaterfallCascadePlotViewModel.WaterfallCascadePlotModel.ProjectionsVisible
 										});
 									break;
-								case SubAreaComponentType.Trend:
+								case SubAreaComponentType.TrendAmplitude:
 									chartGroup.AddChart(
 										new TrendChart(this, (Cartesian2DAxisSystem)axisSystem, WaterfallCascadePlotViewModel.WaterfallCascadePlotModel.SnapToPointOnIndex2, false, false, null)
 										{
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 			switch (PlotViewModel.PlotModel.DisplayMode)
 			{
-				case PlotDisplayMode.Binded:
+				case PlotDisplayMode.Overlaid:
 					throw new NotSupportedException("Binded PlotDisplayMode is not supported");
 
 				case PlotDisplayMode.Separated:

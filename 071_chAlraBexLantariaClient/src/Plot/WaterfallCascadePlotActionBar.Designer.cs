@@ -73,28 +73,28 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // 
             this.m_dimensionTypeControlX.AutoSize = true;
             this.m_dimensionTypeControlX.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.X;
+            this.m_dimensionTypeControlX.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.CartesianX;
             this.m_dimensionTypeControlX.Location = new System.Drawing.Point(3, 0);
             this.m_dimensionTypeControlX.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
             this.m_dimensionTypeControlX.Name = "m_dimensionTypeControlX";
             this.m_dimensionTypeControlX.ParentControl = null;
             this.m_dimensionTypeControlX.Plot = null;
             this.m_dimensionTypeControlX.Size = new System.Drawing.Size(100, 20);
-            this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Y;
+            this.m_dimensionTypeControlX.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.CorrelationY;
             this.m_dimensionTypeControlX.TabIndex = 0;
             // 
             // m_dimensionTypeControlZ
             // 
             this.m_dimensionTypeControlZ.AutoSize = true;
             this.m_dimensionTypeControlZ.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.m_dimensionTypeControlZ.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.Z;
+            this.m_dimensionTypeControlZ.AxisId = ch.AlraBex.Lantaria.Client.AxisSystem.AxisId.CartesianZ;
             this.m_dimensionTypeControlZ.Location = new System.Drawing.Point(109, 0);
             this.m_dimensionTypeControlZ.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
             this.m_dimensionTypeControlZ.Name = "m_dimensionTypeControlZ";
             this.m_dimensionTypeControlZ.ParentControl = null;
             this.m_dimensionTypeControlZ.Plot = null;
             this.m_dimensionTypeControlZ.Size = new System.Drawing.Size(100, 20);
-            this.m_dimensionTypeControlZ.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.Y;
+            this.m_dimensionTypeControlZ.SubAreaComponentType = ch.AlraBex.Lantaria.Client.AxisSystem.SubAreaComponentType.CorrelationY;
             this.m_dimensionTypeControlZ.TabIndex = 2;
             // 
             // m_layoutMatrixControl

@@ -82,15 +82,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             dataCursor.GetIndexesForSeries(_series, out var index1, out var indexMode1, out var index2, out var indexMode2);
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Plot.Properties.Resources.PlotLegend_NoData;
-                case IndexMode.Synchronized:
+                case IndexMode.OnDataPoint:
                     return GetTimestampText(index1, index2, indexMode1, indexMode2);
-                case IndexMode.Interpolated:
+                case IndexMode.BetweenTwoPoints:
                     // Interpolated positions are wrapped in tildes so the shown time reads as
                     // approximate rather than an exact sample.
                     return @"~ " + GetTimestampText(index1, index2, indexMode1, indexMode2) + @" ~";
-                case IndexMode.Clipped:
+                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -106,17 +106,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // data" text even if the other index is valid.
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Plot.Properties.Resources.PlotLegend_NoDataMainCursor;
-                case IndexMode.Synchronized:
+                case IndexMode.OnDataPoint:
                     // The amplitude comes first and the X value (frequency or order) second,
                     // joined by " 1 ".
                     return GetYText(index1, index2, indexMode1, indexMode2) + @" 1 " + GetXText(index1, index2, indexMode1, indexMode2);
-                case IndexMode.Interpolated:
+                case IndexMode.BetweenTwoPoints:
                     return $@"~ {GetYText(index1, index2, indexMode1, indexMode2)} 1 {GetXText(index1, index2, indexMode1, indexMode2)} ~";
                 // Clipped is not expected for this cursor and is grouped with unknown modes, so it
                 // throws rather than falling back to a text.
-                case IndexMode.Clipped:
+                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // instead of in an unknown scale.
             return first?.ValueAxis != null
                 ? GetText(index1, index2, indexMode1, indexMode2, SeriesDimensionType.Amplitude, true,
-                    first.ValueMode == ValueMode.Decibel || first.ValueMode == ValueMode.DecibelV,
+                    first.ValueMode == ValueMode.Decibels || first.ValueMode == ValueMode.Decibels,
                     first.ValueAxis.AxisDisplayScale)
                 : Plot.Properties.Resources.PlotLegend_NotAvailable;
         }
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         private string GetTimestampText(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2) {
             // Either index being None is enough to give no timestamp.
-            if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None)
+            if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange)
                 return Plot.Properties.Resources.PlotLegend_NoData;
 
             var dimension = _series[SeriesDimensionType.Time];
@@ -203,12 +203,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             dataCursor.GetIndexesForSeries(_series, out var index1, out var indexMode1, out var index2, out var indexMode2);
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return 0;
-                case IndexMode.Synchronized:
-                case IndexMode.Interpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetLines(index1, index2, indexMode1, indexMode2);
-                case IndexMode.Clipped:
+                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         /// resolution lookups.
         /// </summary>
         private int GetLines(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2) {
-            if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None ||
+            if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange ||
                 _series.SpectraCount < 2) {
                 return 0;
             }
@@ -241,19 +241,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             dataCursor.GetIndexesForSeries(_series, out var index1, out var indexMode1, out var index2, out var indexMode2);
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Plot.Properties.Resources.PlotLegend_NoData;
-                case IndexMode.Synchronized:
-                case IndexMode.Interpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetWindowInfo(index1, index2, indexMode1, indexMode2);
-                case IndexMode.Clipped:
+                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
         }
 
         private string GetWindowInfo(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2) {
-            if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None ||
+            if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange ||
                 _series.SpectraCount < 2) {
                 return Plot.Properties.Resources.PlotLegend_NoData;
             }
@@ -278,9 +278,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // Frequency axes use equispaced frequency sampling and order axes equiangular
             // sampling; any other X dimension throws.
             if (xDimension.DimensionType.Equals(SeriesDimensionType.Frequency)) {
-                resolution = GetResolution(SamplingMode.FrequencyDomainEquiSpaced);
+                resolution = GetResolution(SamplingMode.FixedFrequency);
             } else if (xDimension.DimensionType.Equals(SeriesDimensionType.Orders)) {
-                resolution = GetResolution(SamplingMode.AngularDomainEquiAngular);
+                resolution = GetResolution(SamplingMode.OrderTracked);
             } else {
                 throw new NotSupportedException(@"DimensionType not supported");
             }
@@ -311,12 +311,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             dataCursor.GetIndexesForSeries(_series, out var index1, out var indexMode1, out var index2, out var indexMode2);
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return null;
-                case IndexMode.Synchronized:
-                case IndexMode.Interpolated:
+                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return GetResolution(index1, index2, indexMode1, indexMode2, samplingMode);
-                case IndexMode.Clipped:
+                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             SamplingMode samplingMode) {
             // The same two-spectra minimum as for lines and window applies, so all three columns
             // go empty together.
-            if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None ||
+            if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange ||
                 _series.SpectraCount < 2)
                 return null;
 

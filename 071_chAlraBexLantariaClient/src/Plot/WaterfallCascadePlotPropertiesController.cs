@@ -36,14 +36,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var plotModel = (PlotModel)_waterfallCascadePlot.PlotViewModel.PlotModel;
             // Single throws unless exactly one group holds the Body2D position for this axis. A
             // model lacking the group, or with it in two groups, fails here.
-            AxisPositionGroup xAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.XAxis, SubAreaComponentType.Body2D)));
-            AxisPositionGroup yAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.YAxis, SubAreaComponentType.Body2D)));
-            AxisPositionGroup zAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.ZAxis, SubAreaComponentType.Body2D)));
+            AxisPositionGroup xAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
+            AxisPositionGroup yAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
+            AxisPositionGroup zAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianZ, SubAreaComponentType.Main)));
             YAxisMode yAxisMode = SelectedYAxisMode;
             // An X dimension of kind Time keeps only time axes; any other kind keeps only level
             // axes. Mixing the two types on one tab is not possible.
-            var xAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.Time : AxisType.Level;
-            var zAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.Time : AxisType.Level;
+            var xAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
+            var zAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
 
             //x
             _xAxisPropertiesItems = new List<AxisPropertiesItem>();
@@ -91,10 +91,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // same rule.
             if (_xAxisPropertiesItems.Any())
             {
-                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.XAxis);
+                PlotPropertiesAxisTab xAxisTab = AddAxisTab(AxisId.CartesianX);
                 PlotPropertiesAxisPane xAxisPane = CreatePaneWithDimensionSelection(xAxisTab, _xAxisPropertiesItems);
                 // The display scale pane is offered only for level axes, never for a time axis.
-                if (xAxisType != AxisType.Time)
+                if (xAxisType != AxisType.TimeAxis)
                 {
                     PlotPropertiesValueAxisDisplayScaleModePane xAxisDisplayScalePane = new PlotPropertiesValueAxisDisplayScaleModePane(_xAxisPropertiesItems, xAxisPane.Controller);
                     AddSubController(xAxisDisplayScalePane.Controller);
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (_yAxisPropertiesItems.Any())
             {
                 //Y value axis
-                PlotPropertiesAxisTab yAxisValueTab = AddAxisTab(AxisId.YAxis);
+                PlotPropertiesAxisTab yAxisValueTab = AddAxisTab(AxisId.CartesianY);
                 // Each Y value axis gets its own pane, and each pane gets its own scale and
                 // decibel mode sub-controller.
                 foreach (PlotPropertiesAxisPane yAxisValuePane in CreatePanesForValueAxes(yAxisValueTab, _yAxisPropertiesItems))
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (_zAxisPropertiesItems.Any())
             {
-                PlotPropertiesAxisTab zAxisTab = AddAxisTab(AxisId.ZAxis);
+                PlotPropertiesAxisTab zAxisTab = AddAxisTab(AxisId.CartesianZ);
                 // The Z tab gets dimension selection only, with no display scale pane.
                 PlotPropertiesAxisPane zAxisPane = CreatePaneWithDimensionSelection(zAxisTab, _zAxisPropertiesItems);
             }

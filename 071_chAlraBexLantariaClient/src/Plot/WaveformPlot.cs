@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Setting a baseline is offered only when the baseline mode is not single-cursor, the
             // model supports baselines, and at least one visible baseline series has data. With no
             // such series, the command stays disabled.
-            this.SetBaselineEnabled = this.WaveformPlotViewModel.WaveformPlotModel.BaselineMode != BaselineMode.SingleCursor
+            this.SetBaselineEnabled = this.WaveformPlotViewModel.WaveformPlotModel.BaselineMode != BaselineMode.Overlaid
                             && this.WaveformPlotViewModel.WaveformPlotModel.SupportsBaseline
                             && this.WaveformPlotViewModel.WaveformPlotModel.DataSeries.OfType<IBaselineSeries>().Any(s => s.Visible && s.HasData);
         }

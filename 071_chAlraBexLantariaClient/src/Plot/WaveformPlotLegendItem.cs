@@ -105,8 +105,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // of the waveform and is independent of the cursors.
             var baseDimension = _series[PlotLegend.Plot.PlotViewModel.PlotModel.BaseDimensionType];
 
-            return SeriesTextHelper.GetFloatValueText(_series, 0, IndexMode.Exact, rotationSpeedDimension, baseDimension,
-                ChartSeriesBaselineMode.None, false, Units.RevolutionPerMinute, true, false);
+            return SeriesTextHelper.GetFloatValueText(_series, 0, IndexMode.OnDataPoint, rotationSpeedDimension, baseDimension,
+                ChartSeriesBaselineMode.Measure, false, Units.RevolutionPerMinute, true, false);
         }
 
         protected override string GetTimestamp()
@@ -141,15 +141,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var index = GetMainCursorIndex(_series, out var indexMode);
                 switch (indexMode)
                 {
-                    case IndexMode.None:
+                    case IndexMode.OutOfRange:
                         return Resources.PlotLegend_NoDataMainCursor;
 
                     // An exact hit is shown plain; an interpolated reading is wrapped in brackets
                     // so the user can tell it is not a real sample.
-                    case IndexMode.Exact:
+                    case IndexMode.OnDataPoint:
                         return $"{GetYText(index, indexMode)} @ {GetXText(index, indexMode)}";
 
-                    case IndexMode.Interpolated:
+                    case IndexMode.BetweenTwoPoints:
                         return $"[{GetYText(index, indexMode)} @ {GetXText(index, indexMode)}]";
 
                     default:
@@ -173,13 +173,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var index = GetDeltaCursorIndex(_series, out var indexMode);
             switch (indexMode)
             {
-                case IndexMode.None:
+                case IndexMode.OutOfRange:
                     return Resources.PlotLegend_NoData;
 
-                case IndexMode.Exact:
+                case IndexMode.OnDataPoint:
                     return $"{GetYText(index, indexMode)} @ {GetXText(index, indexMode)}";
 
-                case IndexMode.Interpolated:
+                case IndexMode.BetweenTwoPoints:
                     return $"[{GetYText(index, indexMode)} @ {GetXText(index, indexMode)}]";
 
                 default:
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 var mainIndex = GetMainCursorIndex(_series, out var mainIndexMode);
                 var deltaIndex = GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                if (mainIndexMode == IndexMode.None || deltaIndexMode == IndexMode.None)
+                if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                 {
                     // Means no cursor present
                     return Resources.PlotLegend_NoData;
@@ -213,8 +213,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // the three must stay in step.
                 var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
                                    waveformPlotModel.SupportsBaseline
-                    ? ChartSeriesBaselineMode.WithBaseline
-                    : ChartSeriesBaselineMode.None;
+                    ? ChartSeriesBaselineMode.Baseline
+                    : ChartSeriesBaselineMode.Measure;
 
                 var dimension = _series[waveformPlotModel.BaseDimensionType];
 
@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     var mainIndex = GetMainCursorIndex(_series, out var mainIndexMode);
                     var deltaIndex = GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                    if (mainIndexMode == IndexMode.None || deltaIndexMode == IndexMode.None)
+                    if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                     {
                         // Means no cursor present
                         return Resources.PlotLegend_NoData;
@@ -312,15 +312,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // range at sample 12.
                 var mainCursorIndex = (int) GetMainCursorIndex(_series, out var mainIndexMode);
                 var deltaCursorIndex = (int) GetDeltaCursorIndex(_series, out var deltaIndexMode);
-                if (mainIndexMode == IndexMode.None || deltaIndexMode == IndexMode.None)
+                if (mainIndexMode == IndexMode.OutOfRange || deltaIndexMode == IndexMode.OutOfRange)
                 {
                     return string.Empty;
                 }
 
                 var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
                                    waveformPlotModel.SupportsBaseline
-                    ? ChartSeriesBaselineMode.WithBaseline
-                    : ChartSeriesBaselineMode.None;
+                    ? ChartSeriesBaselineMode.Baseline
+                    : ChartSeriesBaselineMode.Measure;
                 var baseDimension = _series[waveformPlotModel.BaseDimensionType];
                 if (!(_series[SeriesDimensionType.Amplitude] is ISeriesDimensionFloat amplitudeDimension))
                 {
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             IndexMode indexMode1, IndexMode indexMode2, double index1, double index2)
         {
             // Repeats the caller's check so that the method also works when called on its own.
-            if (indexMode1 == IndexMode.None || indexMode2 == IndexMode.None)
+            if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange)
             {
                 // Means no cursor present
                 return Resources.PlotLegend_NoData;
@@ -511,7 +511,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // The displayed x value is shifted by the negated waveform x offset, so the
                     // text matches the offset applied to the axis and not the raw series value.
                     var offset = waveformPlotModel.GetWaveformXOffset(dimension.DimensionType, dimensionFloat.Unit, out _);
-                    return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimensionFloat, baseDimension, ChartSeriesBaselineMode.None,
+                    return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimensionFloat, baseDimension, ChartSeriesBaselineMode.Measure,
                         false, true, false, false, AxisDisplayScale.Linear, -offset);
                 }
 
@@ -542,8 +542,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var waveformPlotModel = (WaveformPlotModel) PlotLegend.Plot.PlotViewModel.PlotModel;
             var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
                                waveformPlotModel.SupportsBaseline
-                ? ChartSeriesBaselineMode.WithBaseline
-                : ChartSeriesBaselineMode.None;
+                ? ChartSeriesBaselineMode.Baseline
+                : ChartSeriesBaselineMode.Measure;
             var amplitudeDimension = (ISeriesDimensionFloat) _series[SeriesDimensionType.Amplitude];
 
             if (_series.IsDimensionSupported(waveformPlotModel.BaseDimensionType))

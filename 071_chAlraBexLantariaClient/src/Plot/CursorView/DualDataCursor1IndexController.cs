@@ -128,12 +128,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // If A's position falls outside the new series, A goes to its first point and B to its
             // last. For example, with 500 points, A becomes 0 and B becomes 499.
-            if (indexAMode == IndexMode.Outside)
+            if (indexAMode == IndexMode.OutOfRange)
             {
                 newIndexA = 0;
             }
 
-            if (indexBMode == IndexMode.Outside)
+            if (indexBMode == IndexMode.OutOfRange)
             {
                 newIndexB = series1Index.PointCount - 1;
             }
@@ -194,13 +194,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // If B is off the series there is no distance to keep, so B is pinned to the last
             // point instead.
-            if (dataCursor.IndexModeB != IndexMode.Outside)
+            if (dataCursor.IndexModeB != IndexMode.OutOfRange)
             {
                 var dimension = series[baseDimensionType];
 
                 switch (dimension.ValuesType)
                 {
-                    case SeriesDimensionValuesType.FloatType:
+                    case SeriesDimensionValuesType.Float:
                     {
                         // Both values are read before A moves. A failed read leaves both points
                         // unchanged.
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         // If the target lies past the series, B is clamped to the last point, so
                         // the distance shrinks.
-                        if (getIndexBResult == IndexMode.Outside)
+                        if (getIndexBResult == IndexMode.OutOfRange)
                         {
                             newIndexB = series.PointCount - 1;
                         }
@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         break;
                     }
-                    case SeriesDimensionValuesType.TimeStampType:
+                    case SeriesDimensionValuesType.DateTime:
                     {
                         if (!series.GetValue(dataCursor.IndexA, dimension, out DateTime valueA) ||
                             !series.GetValue(dataCursor.IndexB, dimension, out DateTime valueB))
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         var getIndexBResult = series.GetIndex(new(dimension, newValueB), out var newIndexB);
 
-                        if (getIndexBResult == IndexMode.Outside)
+                        if (getIndexBResult == IndexMode.OutOfRange)
                         {
                             newIndexB = series.PointCount - 1;
                         }
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             }
 
             // Unlike the backward move, an outside B blocks the step entirely.
-            if (dataCursor.IndexModeB == IndexMode.Outside)
+            if (dataCursor.IndexModeB == IndexMode.OutOfRange)
             {
                 return;
             }
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             switch (dimension.ValuesType)
             {
-                case SeriesDimensionValuesType.FloatType:
+                case SeriesDimensionValuesType.Float:
                 {
                     // The value at IndexA + 1 is read before anything moves, so a failed read at
                     // the end of the data changes nothing.
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                     var getIndexBResult = series.GetIndex(new(dimension, newValueB), out var newIndexB);
 
                     // A only advances when B's target lies within the series.
-                    if (getIndexBResult != IndexMode.Outside)
+                    if (getIndexBResult != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToNextIndexA();
                         dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                         var getIndexAResult = series.GetIndex(new(dimension, newValueA), out var newIndexA);
 
                         // If that spot is outside the series, A stays where it was.
-                        if (getIndexAResult != IndexMode.Outside)
+                        if (getIndexAResult != IndexMode.OutOfRange)
                         {
                             dataCursor.MoveAToIndex(newIndexA, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
                         }
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                     break;
                 }
-                case SeriesDimensionValuesType.TimeStampType:
+                case SeriesDimensionValuesType.DateTime:
                 {
                     if (!series.GetValue(dataCursor.IndexA, dimension, out DateTime valueA) ||
                         !series.GetValue(dataCursor.IndexB, dimension, out DateTime valueB) ||
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                     var getIndexBResult = series.GetIndex(new(dimension, newValueB), out var newIndexB);
 
-                    if (getIndexBResult != IndexMode.Outside)
+                    if (getIndexBResult != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToNextIndexA();
                         dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
@@ -380,7 +380,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         var getIndexAResult = series.GetIndex(new(dimension, newValueA), out var newIndexA);
 
-                        if (getIndexAResult != IndexMode.Outside)
+                        if (getIndexAResult != IndexMode.OutOfRange)
                         {
                             dataCursor.MoveAToIndex(newIndexA, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
                         }

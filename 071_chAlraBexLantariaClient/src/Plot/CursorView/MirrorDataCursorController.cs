@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         switch (baseDimension.ValuesType)
                         {
-                            case SeriesDimensionValuesType.FloatType:
+                            case SeriesDimensionValuesType.Float:
                             {
                                 CursorsKey key;
 
@@ -74,11 +74,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                                         return;
                                     }
 
-                                    key = value < 0 ? CursorsKey.ScaleA : CursorsKey.ScaleB;
+                                    key = value < 0 ? CursorsKey.CursorA : CursorsKey.CursorB;
                                 }
                                 else
                                 {
-                                    key = CursorsKey.ScaleB;
+                                    key = CursorsKey.CursorB;
                                 }
 
                                 singleMirrorDataCursor.MoveToIndex(key, index, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                             }
                             // Time-based series have no mirror half, so the min/max jump does
                             // nothing for them.
-                            case SeriesDimensionValuesType.TimeStampType:
+                            case SeriesDimensionValuesType.DateTime:
                                 break;
                             default:
                                 throw new NotSupportedException($"Not supported values type: {baseDimension.ValuesType}");
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         switch (baseDimension.ValuesType)
                         {
-                            case SeriesDimensionValuesType.FloatType:
+                            case SeriesDimensionValuesType.Float:
                             {
                                 CursorsKey key;
 
@@ -149,18 +149,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                                         return;
                                     }
 
-                                    key = value < 0 ? CursorsKey.ScaleA : CursorsKey.ScaleB;
+                                    key = value < 0 ? CursorsKey.CursorA : CursorsKey.CursorB;
                                 }
                                 else
                                 {
-                                    key = CursorsKey.ScaleB;
+                                    key = CursorsKey.CursorB;
                                 }
 
                                 singleMirrorDataCursor.MoveToIndex(key, index, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
 
                                 break;
                             }
-                            case SeriesDimensionValuesType.TimeStampType:
+                            case SeriesDimensionValuesType.DateTime:
                                 break;
                             default:
                                 throw new NotSupportedException($"Not supported values type: {baseDimension.ValuesType}");
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                 // The jump applies only to float base dimensions and only when the plot gives a
                 // visible range for this series.
-                if (baseDimension is not null && baseDimension.ValuesType == SeriesDimensionValuesType.FloatType)
+                if (baseDimension is not null && baseDimension.ValuesType == SeriesDimensionValuesType.Float)
                 {
                     if (plotModel.TryGetRange(series, baseDimensionType, out float startRangeValue, out float endRangeValue))
                     {
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 var baseDimensionType = plotModel.BaseDimensionType;
                 var baseDimension = series[baseDimensionType];
 
-                if (baseDimension is not null && baseDimension.ValuesType == SeriesDimensionValuesType.FloatType)
+                if (baseDimension is not null && baseDimension.ValuesType == SeriesDimensionValuesType.Float)
                 {
                     if (plotModel.TryGetRange(series, baseDimensionType, out float startRangeValue, out float endRangeValue))
                     {
@@ -256,15 +256,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // As in the dual controller, an outside A falls back to index 0 and an outside B to
             // the last point.
-            var newIndexA = dataCursor.GetIndexForSeries(CursorsKey.ScaleA, series1Index, out var indexAMode);
-            var newIndexB = dataCursor.GetIndexForSeries(CursorsKey.ScaleB, series1Index, out var indexBMode);
+            var newIndexA = dataCursor.GetIndexForSeries(CursorsKey.CursorA, series1Index, out var indexAMode);
+            var newIndexB = dataCursor.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexBMode);
 
-            if (indexAMode == IndexMode.Outside)
+            if (indexAMode == IndexMode.OutOfRange)
             {
                 newIndexA = 0;
             }
 
-            if (indexBMode == IndexMode.Outside)
+            if (indexBMode == IndexMode.OutOfRange)
             {
                 newIndexB = series1Index.PointCount - 1;
             }

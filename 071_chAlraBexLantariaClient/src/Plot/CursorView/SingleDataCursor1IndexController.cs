@@ -137,7 +137,7 @@ public class SingleDataCursor1IndexController : IDataCursorController
 		double index = dataCursor.GetIndexForSeries(series1index, out var indexMode);
 
 		dataCursor.SetSeries(series1index,
-							 indexMode == IndexMode.Absolute ? 0 : index,
+							 indexMode == IndexMode.OnDataPoint ? 0 : index,
 							 true,
 							 true);
 	}

@@ -173,8 +173,8 @@ public class SingleDataCursor2IndexesController : IDataCursorController
 
 		// If either index is absolute both restart at 0, so a mix of absolute and relative indexes
 		// is never carried over.
-		if ((index1Mode == IndexMode.Absolute)
-		    || (index2Mode == IndexMode.Absolute))
+		if ((index1Mode == IndexMode.OnDataPoint)
+		    || (index2Mode == IndexMode.OnDataPoint))
 		{
 			index1 = 0;
 			index2 = 0;

@@ -263,18 +263,18 @@ public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
         WriteTextToStream(stream, separator);
 
         // Fs
-        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.RatioIndependent || spectrumDataItem.IsSpeedAvailable)
+        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || spectrumDataItem.IsSpeedAvailable)
         {
-            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.RatioIndependent);
+            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
             WriteTextToStream(stream, xAxisValues.Last().ToString(CultureInfo.InvariantCulture));
         }
 
         WriteTextToStream(stream, separator);
 
         // SR
-        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.RatioProportional || spectrumDataItem.IsSpeedAvailable)
+        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || spectrumDataItem.IsSpeedAvailable)
         {
-            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.RatioProportional);
+            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.OrderTracked);
             WriteTextToStream(stream, xAxisValues.Last().ToString(CultureInfo.InvariantCulture));
         }
 

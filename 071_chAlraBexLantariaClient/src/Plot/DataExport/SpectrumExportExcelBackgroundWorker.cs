@@ -226,18 +226,18 @@ item[0] =
 	GetDateTimeValue(spectrumDataItem.TimeStamp, ExportConfiguration.TimestampTimeZone);
 
 // Max Freq
-if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.Dynamic ||
+if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.OrderTracked ||
     spectrumDataItem.IsSpeedAvailable)
 {
-    var fEU = spectrumDataItem.GetFrequencyValues(SamplingMode.Dynamic);
+    var fEU = spectrumDataItem.GetFrequencyValues(SamplingMode.OrderTracked);
 	item[1] = fEU[^1];
 }
 
 // Max order
-if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.Tracked ||
+if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.OrderTracked ||
     spectrumDataItem.IsSpeedAvailable)
 {
-    var OEU = spectrumDataItem.GetFrequencyValues(SamplingMode.Tracked);
+    var OEU = spectrumDataItem.GetFrequencyValues(SamplingMode.OrderTracked);
 	item[2] = OEU[^1];
 }
 

@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
             // All three conditions must hold; any other view export type or data entity type is
             // rejected even when WAV is selected.
             return dataEntity is IWaveformPointDataEntity &&
-                   (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.DisplayRange || exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.VisibleRange) &&
-                    exportConfiguration.ActiveDataExportType == ExportType.WAV;
+                   (exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Data || exportConfiguration.ViewConfiguration.ViewExportType == ViewExportType.Data) &&
+                    exportConfiguration.ActiveDataExportType == ExportType.Wave;
         }
 
         public IDataExportBackgroundWorker CreateBackgroundWorker(IDataHandlingDataProvider dataProvider, IReadOnlyList<ExportDataInfo> exportDataInfos, ViewExportConfiguration exportConfiguration, string folder)

@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
                 break;
 
             case
-                    ScaleMode.Revolution:
+                    ScaleMode.EightRevolutions:
                 m_checkEditAxisRangeRevolution.Checked = true;
                 break;
 
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
             if(m_checkEditAxisRangeRevolution.Checked)
             {
                 m_scaleMode =
-                ScaleMode.Revolution;
+                ScaleMode.EightRevolutions;
             }
         }
 

@@ -50,10 +50,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
             // loaded value until a radio edit changes.
             switch (m_scaleMode)
             {
-                case ScaleMode.AutoAll:
+                case ScaleMode.Auto:
                     m_checkEditAxisRangeAuto.Checked = true;
                     break;
-                case ScaleMode.RevolutionsMaximum:
+                case ScaleMode.EightRevolutions:
                     m_checkEditAxisRangeRevolution.Checked = true;
                     break;
                 default:
@@ -101,13 +101,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         {
             if(m_checkEditAxisRangeAuto.Checked)
             {
-                m_scaleMode = ScaleMode.AutoAll;
+                m_scaleMode = ScaleMode.Auto;
                 return;
             }
 
             if (m_checkEditAxisRangeRevolution.Checked)
             {
-                m_scaleMode = ScaleMode.RevolutionsMaximum;
+                m_scaleMode = ScaleMode.EightRevolutions;
                 return;
             }
         }

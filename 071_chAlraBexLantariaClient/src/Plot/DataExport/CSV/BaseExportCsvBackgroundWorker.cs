@@ -128,18 +128,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport.CSV
         {
             switch (timestampTimeZone)
             {
-                case TimestampTimeZone.Local:
+                case TimestampTimeZone.LocalComputerTime:
                     // ToLocalTime treats an Unspecified Kind as UTC and leaves a Local value
                     // unchanged.
                     WriteTextToStream(stream, value.ToLocalTime().ToString(LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture));
                     break;
-                case TimestampTimeZone.AbsoluteTime:
+                case TimestampTimeZone.UtcTime:
                     // Conversion for this zone is handed to the shared reference manager rather
                     // than done with DateTime methods.
                     var convertedTimestamp = TimestampTimeZoneReferenceManager.Instance.Convert(value, timestampTimeZone);
                     WriteTextToStream(stream, convertedTimestamp.ToString(LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture));
                     break;
-                case TimestampTimeZone.Utc:
+                case TimestampTimeZone.UtcTime:
                     // ToUniversalTime treats an Unspecified Kind as local time and leaves a Utc
                     // value unchanged.
                     WriteTextToStream(stream, value.ToUniversalTime().ToString(LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture));

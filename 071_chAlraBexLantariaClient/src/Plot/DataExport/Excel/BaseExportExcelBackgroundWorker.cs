@@ -99,13 +99,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport.Excel
             {
                 // ToLocalTime treats an Unspecified kind as UTC, so the value shifts by the local
                 // offset.
-                case TimestampTimeZone.Local:
+                case TimestampTimeZone.LocalComputerTime:
                     {
                         // Note: UTC measurement data are stored in Excel using the local machine time zone.
                         //       The UTC+ value is stored as a simple DateTime value without any time zone information (all timestamps are converted to local time).
                         return value.ToLocalTime();
                     }
-                case TimestampTimeZone.Instrument:
+                case TimestampTimeZone.SiteTime:
                     {
                         // Note: UTC measurement data are stored in Excel using the instrument time zone.
                         //       The UTC+ value is stored as a simple DateTime value without any time zone information (all timestamps are converted to instrument time).
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport.Excel
                     }
                 // ToUniversalTime treats an Unspecified kind as local, so only values of Utc kind
                 // stay unchanged here.
-                case TimestampTimeZone.Utc:
+                case TimestampTimeZone.UtcTime:
                     {
                         // Note: UTC measurement data are stored in Excel using UTC time zone.
                         return value.ToUniversalTime();
