@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Specialized Value Axis to be shown within a Chart instance.
     /// </summary>

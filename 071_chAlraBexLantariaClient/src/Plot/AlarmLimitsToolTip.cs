@@ -10,6 +10,7 @@ using DevExpress.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Implementation of a Tooltip Win Controls
     /// </summary>

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public static class AxisExtensions
     {
         public static string GetTitle(this ValueAxis valueAxis)

@@ -15,6 +15,7 @@ using UserControl = System.Windows.Forms.UserControl;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	public partial class BarPlotActionBar : CalculatedSizeActionBar
 	{
 		private readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType.FullName);

@@ -14,6 +14,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public
         partial class BarPlotGeneralPropertiesPane : PlotPropertiesPane
     {

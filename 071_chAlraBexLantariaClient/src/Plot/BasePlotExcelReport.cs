@@ -14,6 +14,7 @@ using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Base class for report creation and fill.
     /// </summary>

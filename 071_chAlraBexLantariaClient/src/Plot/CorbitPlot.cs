@@ -9,6 +9,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// 3D orbit plot whose charts all share one view point and one set of dimensions held by the
     /// plot and its model.

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Class allowing to create a <see cref="CorbitPlotLegendItem"/> for a <see cref="CorbitPlot"/>.
     /// </summary>

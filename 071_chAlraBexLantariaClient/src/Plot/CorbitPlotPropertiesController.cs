@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 ///<summary>Represents the plot properties controller specifically for corbit plots.</summary>
 public sealed class CorbitPlotPropertiesController : PlotPropertiesController

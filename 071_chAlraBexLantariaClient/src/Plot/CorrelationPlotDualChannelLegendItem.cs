@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Legend entry for a correlation series plotted from two channels. Speed, states and probe
     /// location come from the Y channel, and the cursor difference fields stay empty.

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 /// <summary>
 /// Options panel for CSV export. Its public properties may be read or set from any thread; the

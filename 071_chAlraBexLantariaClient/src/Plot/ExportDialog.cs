@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public partial class ExportDialog : LantariaDialogBox
     {
         private readonly ExportViewModel _exportViewModel;

@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 /// <summary>
 /// Settings panel for exporting a plot as an image. The public properties marshal to the UI thread

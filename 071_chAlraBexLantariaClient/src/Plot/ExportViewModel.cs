@@ -16,6 +16,7 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class ExportViewModel
     {
         static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ExportViewModel));

@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Client.AxisSystem;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 /// <summary>
 /// Settings controller for orbit plots: adds an orbit general pane, an orbit axes tab and a

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Extension;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Wraps a machine state item with display text; states that are still open show their end and
     /// duration in parentheses.

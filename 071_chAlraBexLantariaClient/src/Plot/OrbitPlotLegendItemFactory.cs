@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Factory method to create a <see cref="OrbitPlotLegendItem"/> for series which need a <see cref="OrbitPlot"/>.
     /// </summary>

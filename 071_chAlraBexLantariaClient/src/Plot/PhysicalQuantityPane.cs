@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PhysicalQuantityPane : XtraUserControl
     {
         private static readonly object NoConversionItem = new object();

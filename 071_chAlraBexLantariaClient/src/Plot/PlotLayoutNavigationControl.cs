@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public partial class PlotLayoutNavigationControl : XtraUserControl
     {
         #region Members

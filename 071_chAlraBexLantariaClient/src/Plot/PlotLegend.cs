@@ -39,6 +39,7 @@ using TextRenderer = System.Windows.Forms.TextRenderer;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     ///     User control for plot legend
     /// </summary>

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 using PhysicalQuantities = ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public static class PlotLegendHelper
     {
         public static String GetDecibelReferenceLevelInfo(IDataSeries series)

@@ -23,6 +23,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public abstract class PlotLegendItem : IDisposable
     {
         /// <summary>

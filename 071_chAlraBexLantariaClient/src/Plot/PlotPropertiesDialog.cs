@@ -10,6 +10,7 @@ using DevExpress.XtraTab;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class PlotPropertiesDialog : PropertiesDialog
     {
         private readonly PlotPropertiesController _plotPropertiesController;

@@ -16,6 +16,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     [System.Diagnostics.CodeAnalysis.SuppressMessage( "Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable" )]
     public class PlotPropertiesTimeAxisRangePane : DevExpress.XtraEditors.XtraUserControl
     {

@@ -17,6 +17,7 @@ using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Plot properties scale range pane.
 	/// </summary>

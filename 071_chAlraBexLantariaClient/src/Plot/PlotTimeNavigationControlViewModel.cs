@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Keeps a slider position in step with the timestamps of every time-navigable series in a
     /// SeriesDocumentModel. Slider positions are 100 ms steps counted from the earliest known

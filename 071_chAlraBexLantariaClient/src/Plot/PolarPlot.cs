@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Client.Plot.CursorView;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Plot that lays out polar charts with optional trend charts in a grid, adds a slow-roll
     /// legend column, and offers commands to set a baseline or slow roll from the single data

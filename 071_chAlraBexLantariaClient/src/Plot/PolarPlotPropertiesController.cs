@@ -10,6 +10,7 @@ using EventArgs = System.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Properties controller for a polar plot: builds amplitude, phase and trend-X axis tabs and
     /// applies the origin-at-probe-location option from the angular axis pane.

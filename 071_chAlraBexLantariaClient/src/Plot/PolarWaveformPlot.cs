@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Polar waveform plot: one PolarWaveformChart per axis system, laid out overlaid or separated.
     /// </summary>

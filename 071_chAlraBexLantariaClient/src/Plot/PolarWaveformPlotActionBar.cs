@@ -10,6 +10,7 @@ using JetBrains.Annotations;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// A <see cref="UserControl"/> that provides the action bar for polar waveform plots.
     /// </summary>   

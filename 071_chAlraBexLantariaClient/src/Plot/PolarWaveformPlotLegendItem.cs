@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Series.SeriesConfiguration;
 using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
 {

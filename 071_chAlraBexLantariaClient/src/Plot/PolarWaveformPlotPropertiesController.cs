@@ -9,6 +9,7 @@ using EventArgs = System.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Properties controller for a polar waveform plot: amplitude and phase tabs only, with no
     /// trend axis and no plot-specific general pane.

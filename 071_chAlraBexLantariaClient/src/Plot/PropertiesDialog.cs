@@ -13,6 +13,7 @@ using DevExpress.XtraTab;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Dialog base for plot settings; subclasses must override Controller and call Initialize once
 	/// their controller exists.

@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 using ch.AlraBex.Lantaria.Extension;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 public static class SeriesTextHelper
 {

@@ -11,6 +11,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

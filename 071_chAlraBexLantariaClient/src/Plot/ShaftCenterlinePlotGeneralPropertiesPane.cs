@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class ShaftCenterlinePlotGeneralPropertiesPane : PlotPropertiesPane
     {
         private readonly ShaftCenterlinePlotGeneralPropertiesController m_controller;

@@ -15,6 +15,7 @@ using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Exports <see cref="Plot"/> data to formats like CSV or XLS.
     /// </summary>

@@ -12,6 +12,7 @@ using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrogramPlotGeneralPropertiesPane : PlotPropertiesPane
     {
         private readonly SpectrogramPlotGeneralPropertiesController m_controller;

@@ -12,6 +12,7 @@ using static ch.AlraBex.Lantaria.Client.Series.WaterfallCascadeSeries;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrogramPlotLegendItem : StandardPlotLegendItem
     {
         public const string LEGEND_ITEM_COLUMN_NAME_LINES = "Lines";

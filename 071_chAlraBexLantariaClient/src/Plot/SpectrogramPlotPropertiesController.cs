@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     ///     The <see cref="PlotPropertiesController" /> for the <see cref="SpectrogramPlot" />.
     /// </summary>

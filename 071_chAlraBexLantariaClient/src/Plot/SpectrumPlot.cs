@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrumPlot : Plot
     {
         #region Private Fields

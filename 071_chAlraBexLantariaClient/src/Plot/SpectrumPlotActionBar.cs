@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrumPlotActionBar : CalculatedSizeActionBar
     {
         private readonly Logger _logger = LoggerProvider.GetLogger("SpectrumPlotActionBar");

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrumPlotExcelReport : BasePlotExcelReport
     {
         #region Static Fields and Constants

@@ -10,6 +10,7 @@ using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class SpectrumPlotGeneralPropertiesPane : PlotPropertiesPane
     {
         #region Fields

@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Plot {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// The <see cref="SpiderPlot"/> class represents a plot containing <see cref="SpiderChart"/> instances.
 	/// </summary>

@@ -19,6 +19,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// A plot showing trend charts.
 	/// <para>A trend plot has a single or dual data cursor, mouse interaction, and an action bar.</para>

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Copies the trend plot's general display options between its dialog pane and the plot model,
   /// logging each changed value as one user action.

@@ -9,6 +9,7 @@ using System.Text;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Legend row for one single-index series on a trend plot. Text is rebuilt from the current
     /// cursors on each call. Baseline, slow-roll, phase and frequency visibility changes trigger a

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Events;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	public partial class WaterfallPlotGeneralPropertiesPane : PlotPropertiesPane
 	{
 		/// <summary>

@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Localization;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// A plot showing waveform charts, either overlaid or in separate charts. It adds sample and
     /// bandwidth legend columns and enables a set-baseline command while visible data supports it.

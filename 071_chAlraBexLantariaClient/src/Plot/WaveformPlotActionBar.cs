@@ -8,6 +8,7 @@ using static ch.AlraBex.Lantaria.ControlExtension;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class WaveformPlotActionBar : CalculatedSizeActionBar
     {
         private readonly Logger _logger = LoggerProvider.GetLogger("WaveformPlotActionBar");

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Copies the waveform plot's baseline mode between its dialog pane and the plot model, logging a
   /// change.

@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public sealed class WaveformXAxisPropertiesItem : ValueAxisPropertiesItem
     {
         private FloatRange m_eightRevolutionsRange;

@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// Base class from <see cref="IDataExportBackgroundWorker"/>
 	/// </summary>

@@ -15,6 +15,7 @@ using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 #endregion
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
 {

@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 /// <summary>
 /// Writes one Excel workbook per spectrum export item, one spectrum per row, stopping at MAX_LINES
 /// rows per workbook.

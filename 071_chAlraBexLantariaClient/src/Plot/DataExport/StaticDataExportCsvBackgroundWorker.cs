@@ -20,6 +20,7 @@ using Unit = ch.AlraBex.Lantaria.Unit;
 // ReSharper disable once CheckNamespace
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 /// <summary>
 /// Writes all items into one CSV file. Each line starts with a timestamp, followed by each item's
 /// columns in export order, and items missing from that line are left as empty separators.

@@ -18,6 +18,7 @@ using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// This class represents the background worker associated with Static Data Export to the Exce file format.
     /// </summary>

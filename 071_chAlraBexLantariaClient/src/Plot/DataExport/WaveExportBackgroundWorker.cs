@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Writes one wav file per waveform entity. Other kinds of ExportDataInfo are filtered out in
     /// the constructor.

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public partial class BarPlotSettingsPane : DesignableBarPane
     {
         #region Public Properties

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class DesignableSpectrumPane : PlotSettingsPaneBase<SpectrumPlotSettings>
     {
     }

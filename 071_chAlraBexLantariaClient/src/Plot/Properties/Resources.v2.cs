@@ -1,0 +1,339 @@
+namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
+    public partial class Resources {
+        public static string BarItemCaptionSetBaseline {
+            get {
+                return ResourceManager.GetString("BarItemCaptionSetBaseline", resourceCulture);
+            }
+        }
+
+        public static string BarItemCaptionSetSlowRoll {
+            get {
+                return ResourceManager.GetString("BarItemCaptionSetSlowRoll", resourceCulture);
+            }
+        }
+
+        public static string CLDataGridLegendColumnStateCheckboxIdentifier {
+            get {
+                return ResourceManager.GetString("CLDataGridLegendColumnStateCheckboxIdentifier", resourceCulture);
+            }
+        }
+
+        public static string CorbitPlot_UnknownAxisSystemTypeMessage {
+            get {
+                return ResourceManager.GetString("CorbitPlot_UnknownAxisSystemTypeMessage", resourceCulture);
+            }
+        }
+
+        public static string CorbitPlot_UnknownAxisTypeException {
+            get {
+                return ResourceManager.GetString("CorbitPlot_UnknownAxisTypeException", resourceCulture);
+            }
+        }
+
+        public static string CursorSyncEventArgsTypeNotSupported {
+            get {
+                return ResourceManager.GetString("CursorSyncEventArgsTypeNotSupported", resourceCulture);
+            }
+        }
+
+        public static string DataGridLegendColumnStateCheckboxIdentifier {
+            get {
+                return ResourceManager.GetString("DataGridLegendColumnStateCheckboxIdentifier", resourceCulture);
+            }
+        }
+
+        public static string DiagnosticsSignatureElementConfigFileImportManager_ElementID {
+            get {
+                return ResourceManager.GetString("DiagnosticsSignatureElementConfigFileImportManager_ElementID", resourceCulture);
+            }
+        }
+
+        public static string ExcelExportWriteComplete {
+            get {
+                return ResourceManager.GetString("ExcelExportWriteComplete", resourceCulture);
+            }
+        }
+
+        public static string ExcelExportWriteHeaders {
+            get {
+                return ResourceManager.GetString("ExcelExportWriteHeaders", resourceCulture);
+            }
+        }
+
+        public static string ExceptionBaselineCannotBeChanged {
+            get {
+                return ResourceManager.GetString("ExceptionBaselineCannotBeChanged", resourceCulture);
+            }
+        }
+
+        public static string ExceptionSlowRollCannotBeChanged {
+            get {
+                return ResourceManager.GetString("ExceptionSlowRollCannotBeChanged", resourceCulture);
+            }
+        }
+
+        public static string Exception_10067 {
+            get {
+                return ResourceManager.GetString("Exception_10067", resourceCulture);
+            }
+        }
+
+        public static string Exception_10071 {
+            get {
+                return ResourceManager.GetString("Exception_10071", resourceCulture);
+            }
+        }
+
+        public static string Exception_ColumnNameIsNotSupported {
+            get {
+                return ResourceManager.GetString("Exception_ColumnNameIsNotSupported", resourceCulture);
+            }
+        }
+
+        public static string Exception_DataSettingModeIsNotSupported {
+            get {
+                return ResourceManager.GetString("Exception_DataSettingModeIsNotSupported", resourceCulture);
+            }
+        }
+
+        public static string Export_IsProcessing {
+            get {
+                return ResourceManager.GetString("Export_IsProcessing", resourceCulture);
+            }
+        }
+
+        public static string GeneralPropertiesChanged_Log {
+            get {
+                return ResourceManager.GetString("GeneralPropertiesChanged_Log", resourceCulture);
+            }
+        }
+
+        public static string INVALID_CORBIT_SERIES_FOR_CORBIT_LEGEND_ITEM {
+            get {
+                return ResourceManager.GetString("INVALID_CORBIT_SERIES_FOR_CORBIT_LEGEND_ITEM", resourceCulture);
+            }
+        }
+
+        public static string INVALID_WAVEFORM_SERIES_FOR_BAR_LEGEND_ITEM {
+            get {
+                return ResourceManager.GetString("INVALID_WAVEFORM_SERIES_FOR_BAR_LEGEND_ITEM", resourceCulture);
+            }
+        }
+
+        public static string LabelScaleTypeLinear {
+            get {
+                return ResourceManager.GetString("LabelScaleTypeLinear", resourceCulture);
+            }
+        }
+
+        public static string LabelScaleTypeLogarithmic {
+            get {
+                return ResourceManager.GetString("LabelScaleTypeLogarithmic", resourceCulture);
+            }
+        }
+
+        public static string MaximumSymbol {
+            get {
+                return ResourceManager.GetString("MaximumSymbol", resourceCulture);
+            }
+        }
+
+        public static string MessageErrorOnBaselineSet {
+            get {
+                return ResourceManager.GetString("MessageErrorOnBaselineSet", resourceCulture);
+            }
+        }
+
+        public static string MinimumSymbol {
+            get {
+                return ResourceManager.GetString("MinimumSymbol", resourceCulture);
+            }
+        }
+
+        public static string PlotDisplayMode_DoesNotExist_Error {
+            get {
+                return ResourceManager.GetString("PlotDisplayMode_DoesNotExist_Error", resourceCulture);
+            }
+        }
+
+        public static string PlotDisplayMode_OneSingle_Error {
+            get {
+                return ResourceManager.GetString("PlotDisplayMode_OneSingle_Error", resourceCulture);
+            }
+        }
+
+        public static string PlotLegendItem_WrongSeriesSpecified {
+            get {
+                return ResourceManager.GetString("PlotLegendItem_WrongSeriesSpecified", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_DeltaCursorBaseSeparator {
+            get {
+                return ResourceManager.GetString("PlotLegend_DeltaCursorBaseSeparator", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_DeltaCursorPrefix {
+            get {
+                return ResourceManager.GetString("PlotLegend_DeltaCursorPrefix", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_DeltaCursorSuffix {
+            get {
+                return ResourceManager.GetString("PlotLegend_DeltaCursorSuffix", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_DifBaseSuffix {
+            get {
+                return ResourceManager.GetString("PlotLegend_DifBaseSuffix", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_MainCursorPrefix {
+            get {
+                return ResourceManager.GetString("PlotLegend_MainCursorPrefix", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_MainCursorSuffix {
+            get {
+                return ResourceManager.GetString("PlotLegend_MainCursorSuffix", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_PoleNumberFormat {
+            get {
+                return ResourceManager.GetString("PlotLegend_PoleNumberFormat", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_Separator {
+            get {
+                return ResourceManager.GetString("PlotLegend_Separator", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_ColumnsOutOfDomain {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_ColumnsOutOfDomain", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_Error_UnknownScaleMode {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_Error_UnknownScaleMode", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_RowsPerPageOutOfDomain {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_RowsPerPageOutOfDomain", resourceCulture);
+            }
+        }
+
+        public static string PlotPropertiesGeneralPane_YAxisMode {
+            get {
+                return ResourceManager.GetString("PlotPropertiesGeneralPane_YAxisMode", resourceCulture);
+            }
+        }
+
+        public static string PropertyPageCurveAppearance_Amplitude {
+            get {
+                return ResourceManager.GetString("PropertyPageCurveAppearance_Amplitude", resourceCulture);
+            }
+        }
+
+        public static string PropertyPageCurveAppearance_Frequency {
+            get {
+                return ResourceManager.GetString("PropertyPageCurveAppearance_Frequency", resourceCulture);
+            }
+        }
+
+        public static string PropertyPageCurveAppearance_Phase {
+            get {
+                return ResourceManager.GetString("PropertyPageCurveAppearance_Phase", resourceCulture);
+            }
+        }
+
+        public static string SERIES_NOT_APPLICABLE_FOR_BAR_LEGEND_ITEM {
+            get {
+                return ResourceManager.GetString("SERIES_NOT_APPLICABLE_FOR_BAR_LEGEND_ITEM", resourceCulture);
+            }
+        }
+
+        public static string SERIES_NOT_APPLICABLE_FOR_CORBIT_LEGEND_ITEM {
+            get {
+                return ResourceManager.GetString("SERIES_NOT_APPLICABLE_FOR_CORBIT_LEGEND_ITEM", resourceCulture);
+            }
+        }
+
+        public static string SpiderPlot_UnsupportedDimensionType {
+            get {
+                return ResourceManager.GetString("SpiderPlot_UnsupportedDimensionType", resourceCulture);
+            }
+        }
+
+        public static string StringSetBaselineCaption {
+            get {
+                return ResourceManager.GetString("StringSetBaselineCaption", resourceCulture);
+            }
+        }
+
+        public static string THE_AXIS_ITEMS_ARE_NOT_OF_THE_SAME_TYPE {
+            get {
+                return ResourceManager.GetString("THE_AXIS_ITEMS_ARE_NOT_OF_THE_SAME_TYPE", resourceCulture);
+            }
+        }
+
+        public static string TablePlot_ClearPlotTaskDescription {
+            get {
+                return ResourceManager.GetString("TablePlot_ClearPlotTaskDescription", resourceCulture);
+            }
+        }
+
+        public static string TablePlot_MenuItemDeleteColumn {
+            get {
+                return ResourceManager.GetString("TablePlot_MenuItemDeleteColumn", resourceCulture);
+            }
+        }
+
+        public static string TablePlot_MenuItemDeleteRow {
+            get {
+                return ResourceManager.GetString("TablePlot_MenuItemDeleteRow", resourceCulture);
+            }
+        }
+
+        public static string TablePlot_MenuItemSetCurrentValuesAsBaselineTaskDescription {
+            get {
+                return ResourceManager.GetString("TablePlot_MenuItemSetCurrentValuesAsBaselineTaskDescription", resourceCulture);
+            }
+        }
+
+        public static string TimeSuffix {
+            get {
+                return ResourceManager.GetString("TimeSuffix", resourceCulture);
+            }
+        }
+
+        public static string ValueAxisDescriptionTemplate {
+            get {
+                return ResourceManager.GetString("ValueAxisDescriptionTemplate", resourceCulture);
+            }
+        }
+    }
+}
