@@ -7,4 +7,9 @@ internal static class StringTable
 	{
 		throw new KeyNotFoundException(id.ToString());
 	}
+
+	public static string Get(string key)
+	{
+		throw new KeyNotFoundException(key);
+	}
 }

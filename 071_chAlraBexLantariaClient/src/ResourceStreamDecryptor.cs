@@ -84,13 +84,13 @@ internal class ResourceStreamDecryptor
 			{
 				stream.Position = 0L;
 				MemoryStream decompressedStream = new MemoryStream();
-				UVWDLPEBJZ.FVUPOFVXRZ(stream, decompressedStream);
+				HiddenResourceStream.Unpack(stream, decompressedStream);
 				stream = decompressedStream;
 			}
 		}					
 		else if (encryptionCode == 1)
 		{
-			UVWDLPEBJZ.FVUPOFVXRZ(reader.BaseStream, stream);
+			HiddenResourceStream.Unpack(reader.BaseStream, stream);
 		}
 		else
 			CopyStream(reader.BaseStream, stream);

@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Any severity other than levels 0 to 4 throws here, so adding a new level needs a
             // padding constant.
-            throw new NotSupportedException($"{nameof(CommonResources.UnsupportedEnumType)} {nameof(SeverityLevel)}");
+            throw new NotSupportedException($"{nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.UnsupportedEnumType)} {nameof(SeverityLevel)}");
         }
 
         private string BuildAlarmLimitsToolTip()
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return ValueTextHelper.GetText(value, decimalPlaces) + " " + Resources.PercentageSign;
                 }
                 default:
-                    throw new NotSupportedException($"{nameof(CommonResources.UnsupportedEnumType)} {nameof(ValueMode)}.{valueMode}");
+                    throw new NotSupportedException($"{nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.UnsupportedEnumType)} {nameof(ValueMode)}.{valueMode}");
             }
         }
         #endregion

@@ -106,7 +106,7 @@ public class AxisPaneController : AxisPaneControllerBase
             {
                 // One log line is added per item, so grouped axes produce repeated entries of the
                 // same dimension type.
-                changesToLog.Add(string.Format(LantariaResources.CHANGELOG_SeriesDimensionType, m_pane.AxisDimensionPane.DimensionType));
+                changesToLog.Add(string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_SeriesDimensionType, m_pane.AxisDimensionPane.DimensionType));
                 m_plot.PlotViewModel.PlotModel.SetDimensionTypeForAxis(item.AxisPositionGroup, m_pane.AxisDimensionPane.DimensionType);
             }
 
@@ -117,7 +117,7 @@ public class AxisPaneController : AxisPaneControllerBase
 
         // log changed stati
         if (changesToLog.Any())
-            UserActionLogger.Log(LantariaResources.CHANGELOG_TiTle, LantariaResources.CHANGELOG_Message, m_plot.PlotViewModel.PlotModel, string.Join(" ", changesToLog));
+            UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_TiTle, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_Message, m_plot.PlotViewModel.PlotModel, string.Join(" ", changesToLog));
     }
 
     /// <summary>
@@ -319,7 +319,7 @@ public class AxisPaneController : AxisPaneControllerBase
         else
         {
             // Reached when the items are of mixed kinds or of an unrecognised kind.
-            throw new InvalidOperationException(LantariaResources.EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE);
+            throw new InvalidOperationException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE);
         }
     }
 
@@ -493,9 +493,9 @@ public class AxisPaneController : AxisPaneControllerBase
             // Full scale and zero-to-eight-revolutions are not valid for time axes; reaching them
             // here throws instead of leaving the pane stale.
             case ScaleMode.FullDisplayRange:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             case ScaleMode.EightRevolutions:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             // Automatic and other modes leave the pane's displayed bound unchanged.
             default:
                 break;
@@ -511,9 +511,9 @@ public class AxisPaneController : AxisPaneControllerBase
                     m_axisPropertiesItems.Cast<TimeAxisPropertiesItem>().Max(a => a.ManualRange.Max);
                 break;
             case ScaleMode.FullDisplayRange:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             case ScaleMode.EightRevolutions:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -532,7 +532,7 @@ public class AxisPaneController : AxisPaneControllerBase
                 m_pane.WaveformXAxisRangePane.MinValue = Convert.ToSingle(Math.Round(min, decimals));
                 break;
             case ScaleMode.FullDisplayRange:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -549,7 +549,7 @@ public class AxisPaneController : AxisPaneControllerBase
                 m_pane.WaveformXAxisRangePane.MaxValue = Convert.ToSingle(Math.Round(max, decimals));
                 break;
             case ScaleMode.FullDisplayRange:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -801,7 +801,7 @@ public class AxisPaneController : AxisPaneControllerBase
                 default:
                     // Any value mode outside the four handled ones aborts the toggle with an
                     // exception.
-                    throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, LantariaResources.EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE, valueMode));
+                    throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE, valueMode));
             }
         }
         // The range values depend on the value mode, so the shown bounds are refreshed; the value

@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                             // when a single index still produces no text.
                                             return valueText ?? "";
                                         case IndexMode.BetweenTwoPoints:
-                                            return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + valueText + Localization.Resources.Resources.MainCursorIndicator;
+                                            return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_ApproxAbbreviation + valueText + global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MainCursorIndicator;
                                         default:
                                             throw new System.NotSupportedException($"Unknown index mode {indexMode}.");
                                     }

@@ -61,12 +61,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // that case gets its own exception.
                 var series1Index1 = series as ISeries1Index;
                 if (series1Index1 == null)
-                    throw new ArgumentException(PlotStrings.InvalidBarSeries);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.InvalidBarSeries);
 
                 return new BarPlotLegendItem(plotLegend, series1Index1);
             }
 
-            throw new ArgumentException(PlotStrings.FactoryNotApplicable);
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.FactoryNotApplicable);
         }
 
         #endregion public methods/operators

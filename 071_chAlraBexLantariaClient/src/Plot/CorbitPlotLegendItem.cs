@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         case IndexMode.OnDataPoint:
                             return GetTimestampText(index, indexKey, indexMode, indexModeKey);
                         case IndexMode.BetweenTwoPoints:
-                            return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + GetTimestampText(index, indexKey, indexMode, indexModeKey) + Localization.Resources.Resources.MainCursorIndicator;
+                            return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_ApproxAbbreviation + GetTimestampText(index, indexKey, indexMode, indexModeKey) + global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MainCursorIndicator;
                         default:
                             throw new System.NotSupportedException($"Unknown index mode {combinedIndexMode}.");
                     }
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case IndexMode.OnDataPoint:
                     return orbitCursorInfoString;
                 case IndexMode.BetweenTwoPoints:
-                    return Localization.Resources.Resources.PlotLegend_ApproxAbbreviation + orbitCursorInfoString + Localization.Resources.Resources.MainCursorIndicator;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_ApproxAbbreviation + orbitCursorInfoString + global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MainCursorIndicator;
                 default:
                     throw new System.NotSupportedException($"Unknown index mode {combinedIndexMode}.");
             }

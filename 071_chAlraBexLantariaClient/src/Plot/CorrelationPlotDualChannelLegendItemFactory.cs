@@ -58,14 +58,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // rejected here.
                 var series1Index1 = series as ISeries1Index;
                 if (series1Index1 == null)
-                    throw new ArgumentException(Localization.PlotStrings.InvalidCorrelationDualChannelSeries);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.InvalidCorrelationDualChannelSeries);
 
                 // The item is built from the series seen as ISeries1Index, not as
                 // DualChannelCorrelationSeries.
                 return new CorrelationPlotDualChannelLegendItem(plotLegend, series1Index1);
             }
 
-            throw new ArgumentException(Localization.PlotStrings.FactoryNotApplicable);
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.FactoryNotApplicable);
         }
 
         #endregion public methods/operators

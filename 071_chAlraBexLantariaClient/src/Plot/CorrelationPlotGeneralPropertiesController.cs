@@ -47,14 +47,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             bool showTrends = m_pane.ShowTrends;
             if (showTrends != plotModel.TrendsVisible)
             {
-                changes.Add(string.Format(PlotResources.GeneralSettingsShowTrends, plotModel.TrendsVisible, showTrends));
+                changes.Add(string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralSettingsShowTrends, plotModel.TrendsVisible, showTrends));
             }
             plotModel.TrendsVisible = showTrends;
 
             bool applySlowRollCompensation = m_pane.ApplySlowRollCompensation;
             if (applySlowRollCompensation != plotModel.ApplySlowRollCompensation)
             {
-                changes.Add(string.Format(PlotResources.GeneralSettingsApplySRC, plotModel.ApplySlowRollCompensation, applySlowRollCompensation));
+                changes.Add(string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralSettingsApplySRC, plotModel.ApplySlowRollCompensation, applySlowRollCompensation));
             }
             plotModel.ApplySlowRollCompensation = applySlowRollCompensation;
 

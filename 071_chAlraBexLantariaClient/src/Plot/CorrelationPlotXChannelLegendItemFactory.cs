@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return new CorrelationPlotXChannelLegendItem(plotLegend, new IDataSeries[] { series });
             }
 
-            throw new ArgumentException(Localization.PlotStrings.FactoryNotApplicable);
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.FactoryNotApplicable);
         }
         #endregion public methods/operators
     }

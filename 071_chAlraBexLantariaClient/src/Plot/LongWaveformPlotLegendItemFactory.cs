@@ -54,12 +54,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // exception is thrown.
                 var series1Index1 = series as ISeries1Index;
                 if (series1Index1 == null)
-                    throw new ArgumentException(Localization.PlotStrings.InvalidWaveformSeries);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.InvalidWaveformSeries);
 
                 return new LongWaveformPlotLegendItem(plotLegend, series1Index1);
             }
 
-            throw new ArgumentException(Localization.PlotStrings.FactoryNotApplicable);
+            throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.FactoryNotApplicable);
         }
 
         #endregion public methods/operators

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private readonly object _updateWaiterLock = new();
         private const string SUMMARY_SEPARATOR = " | ";
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(StringObfuscator.Decode("HB4CCQMcHg0XSAcKDw0KSCknHgMRBg"));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get("HB4CCQMcHg0XSAcKDw0KSCknHgMRBg"));
 
         private bool _updateThreadRunning = true;
         private MonitoredThread _updateThread;
@@ -45,12 +45,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public PlotSummaryBarController(ISeriesDocument seriesDocument, SeriesDocumentSummaryBar plotSummaryBar)
         {
-            _seriesDocument = seriesDocument ?? throw new ArgumentNullException(StringObfuscator.Decode("BwYPCAcDCE0qDR8IGw0NDANIHA4AElUdARwCTw8a"));
-            _plotSummaryBar = plotSummaryBar ?? throw new ArgumentNullException(StringObfuscator.Decode("BwYPCAcDCE0hCxkdGBgNCBNIHA4AElUdARwCTw8a"));
+            _seriesDocument = seriesDocument ?? throw new ArgumentNullException(StringTable.Get("BwYPCAcDCE0qDR8IGw0NDANIHA4AElUdARwCTw8a"));
+            _plotSummaryBar = plotSummaryBar ?? throw new ArgumentNullException(StringTable.Get("BwYPCAcDCE0hCxkdGBgNCBNIHA4AElUdARwCTw8a"));
 
             _updateThread = new MonitoredThread(
                 UpdateThread,
-                StringObfuscator.Decode("bw4CAQswHQADBBkcAxhSHDwGHwYBBw0TUBc_FwEBBjoBFQNLAw") + seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.Name
+                StringTable.Get("bw4CAQswHQADBBkcAxhSHDwGHwYBBw0TUBc_FwEBBjoBFQNLAw") + seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.Name
                 , true);
 
             // The thread starts before events are registered; this is harmless because the first
@@ -306,17 +306,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, StringObfuscator.Decode("DAEOGw8dDS4JDjwOMAkBQio8HQEaNBYOGxUDDw"));
+                        _logger.Error(exception, StringTable.Get("DAEOGw8dDS4JDjwOMAkBQio8HQEaNBYOGxUDDw"));
                     }
                 }
             }
             catch (ThreadInterruptedException)
             {
-                _logger.Debug(StringObfuscator.Decode("DwkBQQSAggEOKBYNFB1KCEEIKBABCw3bU2Q"));
+                _logger.Debug(StringTable.Get("DwkBQQSAggEOKBYNFB1KCEEIKBABCw3bU2Q"));
             }
             catch (Exception exception)
             {
-                _logger.Error(exception, StringObfuscator.Decode("DwkBQQSDnWU8Di4ZDB0NQio6AQObnWTboHWTRX06AQ4wHToEDByDWmfTng"));
+                _logger.Error(exception, StringTable.Get("DwkBQQSDnWU8Di4ZDB0NQio6AQObnWTboHWTRX06AQ4wHToEDByDWmfTng"));
             }
         }
 

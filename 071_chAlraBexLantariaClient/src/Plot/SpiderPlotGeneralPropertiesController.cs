@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // One log entry per apply, with the changes on separate lines; nothing is logged when every
       // value matches.
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot,
                              Plot.Resources.GeneralPropertiesChanged_Log,
                              plotModel.Name,
                              string.Join(Environment.NewLine, changes));

@@ -51,7 +51,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 	/// </summary>
 	private const int ROTATIONSPEED_COLUMN_INDEX = 2;
 
-	private static readonly Logger _logger = LoggerProvider.GetLogger(EncodedStrings.Get(45937));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(45937));
 
 	private static readonly List<SeriesDimensionType> m_referenceDimensionTypes = new List<SeriesDimensionType> { SeriesDimensionType.RotationSpeed };
 
@@ -179,12 +179,12 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 				// named only above its first column.
 				if (!object.Equals(seriesDimensionType, SeriesDimensionType.RotationSpeed) && !namedSeriesIndices.Contains(seriesIndex))
 				{
-					text = string.Format(EncodedStrings.Get(48398), seriesIndex.ToString(CultureInfo.InvariantCulture), ((IDataSeries)series1Index).Name);
+					text = string.Format(StringTable.Get(48398), seriesIndex.ToString(CultureInfo.InvariantCulture), ((IDataSeries)series1Index).Name);
 					// Multi-component types carry the dimension short name on every column and are
 					// never marked as named, so each component column keeps its own label.
 					if (((IDataSeries)series1Index).DataType == DataType.Vector || ((IDataSeries)series1Index).DataType == DataType.Phasor || ((IDataSeries)series1Index).DataType == DataType.Cartesian)
 					{
-						text += string.Format(EncodedStrings.Get(48465), seriesDimensionType.ShortName);
+						text += string.Format(StringTable.Get(48465), seriesDimensionType.ShortName);
 					}
 					else
 					{
@@ -195,7 +195,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 				string unitText = seriesDimensionFloat.Unit.Symbol;
 				if (seriesDimensionFloat.Rectifier != null)
 				{
-					unitText += string.Format(EncodedStrings.Get(48564), seriesDimensionFloat.Rectifier.Abbreviation);
+					unitText += string.Format(StringTable.Get(48564), seriesDimensionFloat.Rectifier.Abbreviation);
 				}
 				XrTableDataHeaderRow1.Cells.Add(new XRTableCell
 				{
@@ -223,7 +223,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 			{
 				// Columns whose dimension is not a float still exist in the data table but get no
 				// header cells here, so header and data columns drift apart from this point on.
-				_logger.Warning(EncodedStrings.Get(48333), seriesDimensionType);
+				_logger.Warning(StringTable.Get(48333), seriesDimensionType);
 			}
 		}
 	}
@@ -259,7 +259,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 			ISeries1Index series = seriesByIndex[key] as ISeries1Index;
 			if (series == null)
 			{
-				_logger.Error(EncodedStrings.Get(45625), (seriesByIndex[key] == null) ? EncodedStrings.Get(45678) : seriesByIndex[key].Name);
+				_logger.Error(StringTable.Get(45625), (seriesByIndex[key] == null) ? StringTable.Get(45678) : seriesByIndex[key].Name);
 				continue;
 			}
 			IBaselineSeries baselineSeries = series as IBaselineSeries;
@@ -360,7 +360,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 					}
 					else
 					{
-						_logger.Warning(EncodedStrings.Get(45737), referenceValue, ((IDataSeries)series1Index).Name);
+						_logger.Warning(StringTable.Get(45737), referenceValue, ((IDataSeries)series1Index).Name);
 					}
 				}
 			}

@@ -63,9 +63,9 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       minScaleMode = axis.MinScaleMode;
-      string str1 = $"{global::StringTable.Get(58677)}{minScaleMode}{global::StringTable.Get(58701)}";
+      string str1 = $"{(global::StringTable.Get(58677))}{minScaleMode}{(global::StringTable.Get(58701))}";
       minScaleMode = this.MinScaleMode;
-      string str2 = $"{str1}{minScaleMode}{global::StringTable.Get(58781)}";
+      string str2 = $"{str1}{minScaleMode}{(global::StringTable.Get(58781))}";
       stringList.Add(str2);
     }
     axis.MinScaleMode = this.MinScaleMode;
@@ -74,16 +74,16 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       maxScaleMode = axis.MaxScaleMode;
-      string str3 = $"{global::StringTable.Get(65060)}{maxScaleMode}{global::StringTable.Get(58701)}";
+      string str3 = $"{(global::StringTable.Get(65060))}{maxScaleMode}{(global::StringTable.Get(58701))}";
       maxScaleMode = this.MaxScaleMode;
-      string str4 = $"{str3}{maxScaleMode}{global::StringTable.Get(58781)}";
+      string str4 = $"{str3}{maxScaleMode}{(global::StringTable.Get(58781))}";
       stringList.Add(str4);
     }
     axis.MaxScaleMode = this.MaxScaleMode;
     if (this.MinMaxLinked != axis.MinMaxLinked)
     {
       List<string> stringList = values;
-      string str = $"{global::StringTable.Get(65127)}{axis.MinMaxLinked}{global::StringTable.Get(58701)}{this.MinMaxLinked}{global::StringTable.Get(58781)}";
+      string str = $"{(global::StringTable.Get(65127))}{axis.MinMaxLinked}{(global::StringTable.Get(58701))}{this.MinMaxLinked}{(global::StringTable.Get(58781))}";
       stringList.Add(str);
     }
     axis.MinMaxLinked = this.MinMaxLinked;

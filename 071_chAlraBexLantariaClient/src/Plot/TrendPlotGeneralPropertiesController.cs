@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // Changes are joined with ", " here, so one log line holds, for example, "False -> True,
       // True -> False".
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot, Resources.GeneralPropertiesChanged_Log, trendPlotModel.Name,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot, Resources.GeneralPropertiesChanged_Log, trendPlotModel.Name,
                              string.Join(", ", changes));
     }
 

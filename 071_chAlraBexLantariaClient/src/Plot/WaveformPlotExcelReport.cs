@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             });
             this.XrTableRowSeriesHeader.Cells.Add(new XRTableCell
             {
-                Text = string.Format(LantariaHeaderFormatterTextsContract.TimestampColumnHeaderContractFormat, Resources.ExcelPlotExport_SeriesTable_TimestampColumnHeader, TimestampDisplayFormatter.GetTimeZoneDisplayName(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(this.TimestampTimeZone), true)),
+                Text = string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TimestampColumnHeaderContractFormat, Resources.ExcelPlotExport_SeriesTable_TimestampColumnHeader, TimestampDisplayFormatter.GetTimeZoneDisplayName(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(this.TimestampTimeZone), true)),
                 Weight = 1,
                 CanGrow = false,
                 TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft
@@ -101,11 +101,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     var dataSeries = seriesByIndex[seriesIndex];
                     if (dataSeries == null)
                     {
-                        _logger.Warning(LantariaConsoleMessagesContract.MsgExcelExportSeriesIsNullContractFormat);
+                        _logger.Warning(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MsgExcelExportSeriesIsNullContractFormat);
                     }
                     else
                     {
-                        _logger.Warning(LantariaConsoleMessagesContract.MsgExcelExportSeriesHasWrongTypeContractFormat, dataSeries.Name, dataSeries.GetType(), typeof(IWaveformSeries));
+                        _logger.Warning(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MsgExcelExportSeriesHasWrongTypeContractFormat, dataSeries.Name, dataSeries.GetType(), typeof(IWaveformSeries));
                     }
 
                     continue;
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     var offsetTimes = string.Empty;
                     if (!duration.Ticks.Equals(0))
                     {
-                        offsetTimes = string.Format(LantariaHeaderFormatterTextsContract.TimestampOffsetContractFormat, duration.ToLocalizedLongString(false));
+                        offsetTimes = string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TimestampOffsetContractFormat, duration.ToLocalizedLongString(false));
                     }
 
                     seriesRow[1] = TimestampTimeZoneReferenceManager.Instance.Convert(series.Timestamp.Value, this.TimestampTimeZone).ToString() + offsetTimes;
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (seriesByIndex[seriesIndex] is not ISeries1Index series)
                 {
-                    _logger.Error(LantariaConsoleMessagesContract.MsgExcelExportUnexpectedSeriesType, seriesByIndex[seriesIndex] == null ? LantariaLogDefaultsContract.LoggingEmptyString : seriesByIndex[seriesIndex].Name);
+                    _logger.Error(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MsgExcelExportUnexpectedSeriesType, seriesByIndex[seriesIndex] == null ? global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.LoggingEmptyString : seriesByIndex[seriesIndex].Name);
                     continue;
                 }
 
@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                             else
                             {
-                                _logger.Warning(LantariaConsoleMessagesContract.MsgDataExportInvalidReferencePointContractFormat, referenceValue, series.Name);
+                                _logger.Warning(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MsgDataExportInvalidReferencePointContractFormat, referenceValue, series.Name);
                             }
                         }
                     }
@@ -451,7 +451,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // would shift later headers against the data columns.
                 if (!(series[dimensionType] is ISeriesDimensionFloat seriesDimension))
                 {
-                    _logger.Warning(LantariaConsoleMessagesContract.MsgExcelExportUnexpectedDimensionTypeContractFormat, dimensionType);
+                    _logger.Warning(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.MsgExcelExportUnexpectedDimensionTypeContractFormat, dimensionType);
                     continue;
                 }
 
@@ -462,7 +462,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     && !dimensionType.Equals(SeriesDimensionType.Revolutions)
                     && !seriesNames.Contains(seriesIndex))
                 {
-                    seriesName = string.Format(LantariaLogDefaultsContract.LoggingColumnColonColumnNameContractFormat, seriesIndex.ToString(System.Globalization.CultureInfo.InvariantCulture), series.Name);
+                    seriesName = string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.LoggingColumnColonColumnNameContractFormat, seriesIndex.ToString(System.Globalization.CultureInfo.InvariantCulture), series.Name);
                     seriesNames.Add(seriesIndex);
                 }
 
@@ -470,7 +470,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var unit = seriesDimension.Unit == null ? string.Empty : seriesDimension.Unit.Symbol;
                 if (seriesDimension.Rectifier != null)
                 {
-                    unit += string.Format(LantariaHeaderFormatterTextsContract.RectifierTextContractFormat, seriesDimension.Rectifier.Abbreviation);
+                    unit += string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.RectifierTextContractFormat, seriesDimension.Rectifier.Abbreviation);
                 }
 
                 this.XrTableDataHeaderRow1.Cells.Add(new XRTableCell

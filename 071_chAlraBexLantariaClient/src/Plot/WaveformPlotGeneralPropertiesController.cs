@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       waveformPlot.BaselineMode = baselineMode;
 
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot, Resources.GeneralPropertiesChanged_Log, waveformPlot.Name,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot, Resources.GeneralPropertiesChanged_Log, waveformPlot.Name,
                              string.Join(", ", changes));
     }
 

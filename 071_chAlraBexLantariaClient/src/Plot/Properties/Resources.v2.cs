@@ -335,5 +335,167 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
                 return ResourceManager.GetString("ValueAxisDescriptionTemplate", resourceCulture);
             }
         }
+
+        public static string CHANGELOG_Message {
+            get {
+                return ResourceManager.GetString("CHANGELOG_Message", resourceCulture);
+            }
+        }
+
+        public static string CHANGELOG_SeriesDimensionType {
+            get {
+                return ResourceManager.GetString("CHANGELOG_SeriesDimensionType", resourceCulture);
+            }
+        }
+
+        public static string CHANGELOG_TiTle {
+            get {
+                return ResourceManager.GetString("CHANGELOG_TiTle", resourceCulture);
+            }
+        }
+
+        public static string EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED {
+            get {
+                return ResourceManager.GetString("EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED", resourceCulture);
+            }
+        }
+
+        public static string EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED {
+            get {
+                return ResourceManager.GetString("EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED", resourceCulture);
+            }
+        }
+
+        public static string EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE {
+            get {
+                return ResourceManager.GetString("EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE", resourceCulture);
+            }
+        }
+
+        public static string EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE {
+            get {
+                return ResourceManager.GetString("EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE", resourceCulture);
+            }
+        }
+
+        public static string FactoryNotApplicable {
+            get {
+                return ResourceManager.GetString("FactoryNotApplicable", resourceCulture);
+            }
+        }
+
+        public static string GeneralSettingsApplySRC {
+            get {
+                return ResourceManager.GetString("GeneralSettingsApplySRC", resourceCulture);
+            }
+        }
+
+        public static string GeneralSettingsShowTrends {
+            get {
+                return ResourceManager.GetString("GeneralSettingsShowTrends", resourceCulture);
+            }
+        }
+
+        public static string InvalidBarSeries {
+            get {
+                return ResourceManager.GetString("InvalidBarSeries", resourceCulture);
+            }
+        }
+
+        public static string InvalidCorrelationDualChannelSeries {
+            get {
+                return ResourceManager.GetString("InvalidCorrelationDualChannelSeries", resourceCulture);
+            }
+        }
+
+        public static string InvalidWaveformSeries {
+            get {
+                return ResourceManager.GetString("InvalidWaveformSeries", resourceCulture);
+            }
+        }
+
+        public static string LoggingColumnColonColumnNameContractFormat {
+            get {
+                return ResourceManager.GetString("LoggingColumnColonColumnNameContractFormat", resourceCulture);
+            }
+        }
+
+        public static string LoggingEmptyString {
+            get {
+                return ResourceManager.GetString("LoggingEmptyString", resourceCulture);
+            }
+        }
+
+        public static string MainCursorIndicator {
+            get {
+                return ResourceManager.GetString("MainCursorIndicator", resourceCulture);
+            }
+        }
+
+        public static string ModuleNamePlot {
+            get {
+                return ResourceManager.GetString("ModuleNamePlot", resourceCulture);
+            }
+        }
+
+        public static string MsgDataExportInvalidReferencePointContractFormat {
+            get {
+                return ResourceManager.GetString("MsgDataExportInvalidReferencePointContractFormat", resourceCulture);
+            }
+        }
+
+        public static string MsgExcelExportSeriesHasWrongTypeContractFormat {
+            get {
+                return ResourceManager.GetString("MsgExcelExportSeriesHasWrongTypeContractFormat", resourceCulture);
+            }
+        }
+
+        public static string MsgExcelExportSeriesIsNullContractFormat {
+            get {
+                return ResourceManager.GetString("MsgExcelExportSeriesIsNullContractFormat", resourceCulture);
+            }
+        }
+
+        public static string MsgExcelExportUnexpectedDimensionTypeContractFormat {
+            get {
+                return ResourceManager.GetString("MsgExcelExportUnexpectedDimensionTypeContractFormat", resourceCulture);
+            }
+        }
+
+        public static string MsgExcelExportUnexpectedSeriesType {
+            get {
+                return ResourceManager.GetString("MsgExcelExportUnexpectedSeriesType", resourceCulture);
+            }
+        }
+
+        public static string PlotLegend_ApproxAbbreviation {
+            get {
+                return ResourceManager.GetString("PlotLegend_ApproxAbbreviation", resourceCulture);
+            }
+        }
+
+        public static string RectifierTextContractFormat {
+            get {
+                return ResourceManager.GetString("RectifierTextContractFormat", resourceCulture);
+            }
+        }
+
+        public static string TimestampColumnHeaderContractFormat {
+            get {
+                return ResourceManager.GetString("TimestampColumnHeaderContractFormat", resourceCulture);
+            }
+        }
+
+        public static string TimestampOffsetContractFormat {
+            get {
+                return ResourceManager.GetString("TimestampOffsetContractFormat", resourceCulture);
+            }
+        }
+
+        public static string UnsupportedEnumType {
+            get {
+                return ResourceManager.GetString("UnsupportedEnumType", resourceCulture);
+            }
+        }
     }
 }
