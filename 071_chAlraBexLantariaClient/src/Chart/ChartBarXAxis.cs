@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         public ChartBarXAxis(Chart chart, AxisId axisId, ValueAxis valueAxis)
             : base(chart, axisId, valueAxis)
         {
-            if (axisId != AxisId.XAxis)
+            if (axisId != AxisId.CartesianX)
                 throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
         }
 

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         public ChartBarYAxis(Chart chart, AxisId axisId, ValueAxis valueAxis, int axisIndex, string titleFormat = "{0}")
             : base(chart, axisId, valueAxis, axisIndex, titleFormat)
         {
-            if (axisId != AxisId.YAxis)
+            if (axisId != AxisId.CartesianY)
                 throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
         }
 

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// </summary>
         /// <exception cref="System.Collections.Generic.KeyNotFoundException">No axis adapter factory registered for the provided chart, axis identifier and axis index.</exception>
         public ChartCircular2DAngularAxis(Circular2DChart chart, AngularValueAxis valueAxis)
-            : base(chart, AxisId.Angular)
+            : base(chart, AxisId.PolarAngle)
         {
             // The value axis must be set here because Axis, Range and ZoomRange read it without
             // null checks.

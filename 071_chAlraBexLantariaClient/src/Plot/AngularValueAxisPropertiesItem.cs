@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         #region public properties
 
-        public override AxisType AxisType => AxisType.Angular;
+        public override AxisType AxisType => AxisType.AngularValueAxis;
 
         public AngleValue ProbeOrientation { get; private set; }
 

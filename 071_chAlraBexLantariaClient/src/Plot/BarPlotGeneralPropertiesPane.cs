@@ -224,10 +224,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             PlotPanesUtilities.FillBaselineModeComboBox(m_imageComboBoxEditBaseline);
             m_imageComboBoxEditBaseline.Properties.Items.Clear();
             m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(
-                BaselineMode.None.ToString(),
-                BaselineMode.None));
+                BaselineMode.Off.ToString(),
+                BaselineMode.Off));
             m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(
-                                                                 BaselineMode.Average.ToString(), BaselineMode.Average));
+                                                                 BaselineMode.Overlaid.ToString(), BaselineMode.Overlaid));
         }
 
         private void InitializeBarColorCombo()

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override void ApplyProperties()
         {
-            if ( TryGetAxis( AxisType.Decibel, out ValueAxis valueAxis ) )
+            if ( TryGetAxis( AxisType.DecibelValueAxis, out ValueAxis valueAxis ) )
             {
                 ApplyValueAxisProperties( valueAxis );
             }

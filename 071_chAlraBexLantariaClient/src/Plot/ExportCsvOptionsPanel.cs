@@ -120,22 +120,22 @@ public class ExportCsvOptionsPanel : XtraUserControl
     get
     {
       // Returned when none of the three radio buttons is checked.
-      var res = TimestampTimeZone.Site;
+      var res = TimestampTimeZone.SiteTime;
 
       this.InvokeIfRequired(
         delegate
         {
           if (m_radioButtonLocalComputerTime.Checked)
           {
-            res = TimestampTimeZone.LocalComputer;
+            res = TimestampTimeZone.LocalComputerTime;
           }
           else if (m_radioButtonSiteTime.Checked)
           {
-            res = TimestampTimeZone.Site;
+            res = TimestampTimeZone.SiteTime;
           }
           else if (m_radioButtonUtc.Checked)
           {
-            res = TimestampTimeZone.Utc;
+            res = TimestampTimeZone.UtcTime;
           }
         }
       );
@@ -149,13 +149,13 @@ public class ExportCsvOptionsPanel : XtraUserControl
         {
           switch (value)
           {
-            case TimestampTimeZone.LocalComputer:
+            case TimestampTimeZone.LocalComputerTime:
               this.m_radioButtonLocalComputerTime.Checked = true;
               break;
-            case TimestampTimeZone.Site:
+            case TimestampTimeZone.SiteTime:
               this.m_radioButtonSiteTime.Checked = true;
               break;
-            case TimestampTimeZone.Utc:
+            case TimestampTimeZone.UtcTime:
               this.m_radioButtonUtc.Checked = true;
               break;
             default:

@@ -61,15 +61,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
     public TimestampTimeZone TimestampTimeZone {
       get {
         // Site is returned when none of the three radio buttons is checked.
-        TimestampTimeZone res = TimestampTimeZone.Site;
+        TimestampTimeZone res = TimestampTimeZone.SiteTime;
         this.InvokeIfRequired(
           () => {
             if (this.m_radioButtonLocalComputerTime.Checked) {
-              res = TimestampTimeZone.LocalComputer;
+              res = TimestampTimeZone.LocalComputerTime;
             } else if (this.m_radioButtonSiteTime.Checked) {
-              res = TimestampTimeZone.Site;
+              res = TimestampTimeZone.SiteTime;
             } else if (this.m_radioButtonUtc.Checked) {
-              res = TimestampTimeZone.Utc;
+              res = TimestampTimeZone.UtcTime;
             }
           }
         );
@@ -79,13 +79,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         this.InvokeIfRequired(
           () => {
             switch (value) {
-              case TimestampTimeZone.LocalComputer:
+              case TimestampTimeZone.LocalComputerTime:
                 this.m_radioButtonLocalComputerTime.Checked = true;
                 break;
-              case TimestampTimeZone.Site:
+              case TimestampTimeZone.SiteTime:
                 this.m_radioButtonSiteTime.Checked = true;
                 break;
-              case TimestampTimeZone.Utc:
+              case TimestampTimeZone.UtcTime:
                 this.m_radioButtonUtc.Checked = true;
                 break;
               default:

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             InitializeComponent();
             // Starts on "all"; the radio buttons are left as the designer set them until this
             // call.
-            TimeRangeOption = TimeRangeOption.TimeRangeAll;
+            TimeRangeOption = TimeRangeOption.All;
             m_durationControlRelativeTimeRangeLast.AvailableDurationUnits = m_relativeTimeRangeUnits;
             // Called explicitly because setting the option may not raise a change event if that
             // radio is already checked.
@@ -142,10 +142,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private TimeRangeOption GetTimeRangeOption()
         {
-            if (m_radioButtonTimeRangeDefault.Checked) return TimeRangeOption.TimeRangeDefault;
-            else if (m_radioButtonAbsoluteTimeRange.Checked) return TimeRangeOption.TimeRangeAbsolute;
-            else if (m_radioButtonRelativeTimeRange.Checked) return TimeRangeOption.TimeRangeRelative;
-            else return TimeRangeOption.TimeRangeAll; ;
+            if (m_radioButtonTimeRangeDefault.Checked) return TimeRangeOption.Unspecified;
+            else if (m_radioButtonAbsoluteTimeRange.Checked) return TimeRangeOption.SpecifiedTimeRange;
+            else if (m_radioButtonRelativeTimeRange.Checked) return TimeRangeOption.LastXDuration;
+            else return TimeRangeOption.All; ;
         }
 
         private void SetTimeRangeOption(TimeRangeOption value)
@@ -154,16 +154,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 switch (value)
                 {
-                    case TimeRangeOption.TimeRangeAll:
+                    case TimeRangeOption.All:
                         m_radioButtonTimeRangeAll.Checked = true;
                         break;
-                    case TimeRangeOption.TimeRangeAbsolute:
+                    case TimeRangeOption.SpecifiedTimeRange:
                         m_radioButtonAbsoluteTimeRange.Checked = true;
                         break;
-                    case TimeRangeOption.TimeRangeRelative:
+                    case TimeRangeOption.LastXDuration:
                         m_radioButtonRelativeTimeRange.Checked = true;
                         break;
-                    case TimeRangeOption.TimeRangeDefault:
+                    case TimeRangeOption.Unspecified:
                         m_radioButtonTimeRangeDefault.Checked = true;
                         break;
                     default:
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // From and To are only compared for the absolute option; equal times count as invalid,
             // so the range must span at least one second.
-            if ((TimeRangeOption == TimeRangeOption.TimeRangeAbsolute) && (From >= To))
+            if ((TimeRangeOption == TimeRangeOption.SpecifiedTimeRange) && (From >= To))
             {
                 // Both editors get the same error so the icon appears next to each bound.
                 SetError(m_dateEditAbsoluteTimeRangeFrom, Properties.Resources.InvalidTimeRange, DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical, ErrorIconAlignment.MiddleLeft);

@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // setting 2 columns in MultiplePage leaves the SinglePage column count unchanged.
                 switch (plotModel.DisplayMode)
                 {
-                    case PlotDisplayMode.MultiplePage:
+                    case PlotDisplayMode.Separated:
                         if (columnCount != plotModel.SeparatedModeProperties.ColumnCount)
                         {
                             changes.Add($"{nameof(plotModel.SeparatedModeProperties.ColumnCount)} {plotModel.SeparatedModeProperties.ColumnCount} -> {columnCount}.");
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         plotModel.SeparatedModeProperties.RowsPerPage = rowsPerPage;
                         break;
 
-                    case PlotDisplayMode.SinglePage:
+                    case PlotDisplayMode.Overlaid:
                         if (rowsPerPage != plotModel.OverlaidModeProperties.RowsPerPage)
                         {
                             changes.Add($"{nameof(plotModel.OverlaidModeProperties.RowsPerPage)} {plotModel.OverlaidModeProperties.RowsPerPage} -> {rowsPerPage}.");
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     m_pane.ShowPlotGroupingMode = false;
 
                     // Turn off plot layout mode too if only have one supported grouping mode.
-                    if (!plotModel.SupportedDisplayModes.Contains(PlotDisplayMode.MultiplePage))
+                    if (!plotModel.SupportedDisplayModes.Contains(PlotDisplayMode.Separated))
                     {
                         m_pane.ShowPlotPageLayout = false;
                     }
@@ -202,12 +202,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 switch (plotModel.DisplayMode)
                 {
-                    case PlotDisplayMode.MultiplePage:
+                    case PlotDisplayMode.Separated:
                         m_pane.ColumnCount = plotModel.SeparatedModeProperties.ColumnCount;
                         m_pane.RowsPerPage = plotModel.SeparatedModeProperties.RowsPerPage;
                         break;
 
-                    case PlotDisplayMode.SinglePage:
+                    case PlotDisplayMode.Overlaid:
                         m_pane.ColumnCount = plotModel.OverlaidModeProperties.ColumnCount;
                         m_pane.RowsPerPage = plotModel.OverlaidModeProperties.RowsPerPage;
                         break;
@@ -279,12 +279,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (m_pane.GroupingType.GetDisplayMode())
             {
-                case PlotDisplayMode.MultiplePage:
+                case PlotDisplayMode.Separated:
                     m_pane.ColumnCount = m_plot.PlotViewModel.PlotModel.SeparatedModeProperties.ColumnCount;
                     m_pane.RowsPerPage = m_plot.PlotViewModel.PlotModel.SeparatedModeProperties.RowsPerPage;
                     break;
 
-                case PlotDisplayMode.SinglePage:
+                case PlotDisplayMode.Overlaid:
                     m_pane.ColumnCount = m_plot.PlotViewModel.PlotModel.OverlaidModeProperties.ColumnCount;;
                     m_pane.RowsPerPage = m_plot.PlotViewModel.PlotModel.OverlaidModeProperties.RowsPerPage;
                     break;

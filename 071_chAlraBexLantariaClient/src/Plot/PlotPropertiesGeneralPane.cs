@@ -464,11 +464,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
             if (m_checkEditPerPhysicalQuantity.Checked)
             {
-                return YAxisMode.PerPhysicalQuantity;
+                return YAxisMode.GroupedByPhysicalQuantity;
             }
             if (m_checkEditOnePerCurve.Checked)
             {
-                return YAxisMode.PerCurve;
+                return YAxisMode.OnePerCurve;
             }
             throw new InvalidOperationException("YAxisMode unknown");
         }
@@ -484,10 +484,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case YAxisMode.Single:
                     m_checkEditSingle.Checked = true;
                     break;
-                case YAxisMode.PerPhysicalQuantity:
+                case YAxisMode.GroupedByPhysicalQuantity:
                     m_checkEditPerPhysicalQuantity.Checked = true;
                     break;
-                case YAxisMode.PerCurve:
+                case YAxisMode.OnePerCurve:
                     m_checkEditOnePerCurve.Checked = true;
                     break;
                 default:

@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             get
             {
-                return Plot.Properties.Resources.PlotPropertiesSeparatorScale;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotPropertiesSeparatorScale;
             }
         }
 
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
              // Sets the error message that CheckErrors cleared. Call it only after CheckErrors has
              // returned true.
-             m_textEditReferenceLevel.ErrorText = Plot.Properties.Resources.PlotPropertiesValueAxisDisplayScaleAndDecibelModePane_ReferenceLevelError;
+             m_textEditReferenceLevel.ErrorText = global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotPropertiesValueAxisDisplayScaleAndDecibelModePane_ReferenceLevelError;
              m_textEditReferenceLevel.Focus();
         }
 
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_checkEditDefault.Enabled = UseDecibels;
             m_labelControlReferenceLevel.Enabled = UseDecibels;
             m_labelControlDefaultHelp.Enabled = UseDecibels;
-            m_labelControlDefaultHelp.ToolTip = UseDecibels ? Plot.Properties.Resources.PlotPropertiesDecibelsValuePaneHelpMessage : null;
+            m_labelControlDefaultHelp.ToolTip = UseDecibels ? global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotPropertiesDecibelsValuePaneHelpMessage : null;
             m_textEditReferenceLevel.Enabled = UseDecibels;
            
         }

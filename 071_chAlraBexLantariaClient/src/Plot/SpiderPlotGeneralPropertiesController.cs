@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // value matches.
       if (changes.Any())
         UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot,
-                             Plot.Resources.GeneralPropertiesChanged_Log,
+                             global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralPropertiesChanged_Log,
                              plotModel.Name,
                              string.Join(Environment.NewLine, changes));
     }

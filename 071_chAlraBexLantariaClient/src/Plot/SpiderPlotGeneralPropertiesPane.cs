@@ -242,9 +242,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // and Periodic, so this pane offers exactly those two modes whatever the shared helper
             // adds.
             m_imageComboBoxEditBaseline.Properties.Items.Clear();
-            m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(BaselineMode.None.ToString(), BaselineMode.None));
-            m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(BaselineMode.Periodic.ToString(),
-                                                                                   BaselineMode.Periodic));
+            m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(BaselineMode.Off.ToString(), BaselineMode.Off));
+            m_imageComboBoxEditBaseline.Properties.Items.Add(new ImageComboBoxItem(BaselineMode.Overlaid.ToString(),
+                                                                                   BaselineMode.Overlaid));
         }
 
         /// <summary>

@@ -202,20 +202,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (_autoDisplayMode == AutoDisplayModeValues.MeasurementsAsColumn)
                 {
-                    return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
                 }
 
-                return Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsColumn))
             {
-                return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsRow))
             {
-                return Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
             }
 
             throw new NotSupportedException("The table row display mode"
@@ -371,17 +371,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (measurementDataType)
             {
                 case MeasurementDataType.MeasurementInformation:
-                    return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
                 case MeasurementDataType.Amplitude:
-                    return Plot.Properties.Resources.TablePlotView_ColumnAmplitude;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnAmplitude;
                 case MeasurementDataType.Phase:
-                    return Plot.Properties.Resources.TablePlotView_ColumnPhase;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnPhase;
                 case MeasurementDataType.Frequency:
-                    return Plot.Properties.Resources.TablePlotView_ColumnFrequency;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnFrequency;
                 case MeasurementDataType.HorizontalGap:
-                    return Plot.Properties.Resources.TablePlotView_ColumnHorizontalGap;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnHorizontalGap;
                 case MeasurementDataType.VerticalGap:
-                    return Plot.Properties.Resources.TablePlotView_ColumnVerticalGap;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnVerticalGap;
                 default:
                     // Any MeasurementDataType without a caption resource ends up here.
                     throw new ArgumentOutOfRangeException(nameof(measurementDataType), measurementDataType, null);

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 
 public class TimeAxisPropertiesItem : AxisPropertiesItem
 {
-  public override AxisType AxisType => AxisType.Time;
+  public override AxisType AxisType => AxisType.TimeAxis;
 
   public TimeRange ManualRange { get; }
 

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       public override void ApplyProperties()
       {
-         if (TryGetAxis(AxisType.Value, out var valueAxis))
+         if (TryGetAxis(AxisType.ValueAxis, out var valueAxis))
             ApplyValueAxisProperties(valueAxis);
       }
 
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       public override bool IsValid()
       {
-         return TryGetAxis(AxisType.Value, out var valueAxis);
+         return TryGetAxis(AxisType.ValueAxis, out var valueAxis);
       }
 
       #endregion
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
          switch (ValueMode)
          {
-            case ValueMode.VirtualPhysicalValue:
+            case ValueMode.EngineeringUnits:
                if (!Equals(m_manualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_manualRange}'.");
@@ -185,21 +185,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                // range directly.
                ApplyValueAxisManualRange(valueAxis, m_manualRange);
                break;
-            case ValueMode.VirtualPercentValue:
+            case ValueMode.Fsd:
                if (!Equals(m_fsdManualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_fsdManualRange}'.");
                }
                valueAxis.SetManualRange(m_fsdManualRange.Min, m_fsdManualRange.Max);
                break;
-            case ValueMode.Physical:
+            case ValueMode.EngineeringUnits:
                if (!Equals(m_manualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_manualRange}'.");
                }
                valueAxis.SetManualRange(m_manualRange.Min, m_manualRange.Max);
                break;
-            case ValueMode.Percent:
+            case ValueMode.Fsd:
                if (!Equals(m_fsdManualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_fsdManualRange}'.");
@@ -319,19 +319,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // In physical modes the item keeps the axis manual range, and the percent range starts
             // at 0..100. In percent modes the axis manual range is the percent range, and the
             // physical range comes from the axis full display range.
-            case ValueMode.VirtualPhysicalValue:
+            case ValueMode.EngineeringUnits:
                manualRange.CopyFrom(axis.ManualRange);
                fsdManualRange.SetRange(0f, 100f);
                break;
-            case ValueMode.VirtualPercentValue:
+            case ValueMode.Fsd:
                manualRange.CopyFrom(axis.FullDisplayRange);
                fsdManualRange.CopyFrom(axis.ManualRange);
                break;
-            case ValueMode.Physical:
+            case ValueMode.EngineeringUnits:
                manualRange.CopyFrom(axis.ManualRange);
                fsdManualRange.SetRange(0f, 100f);
                break;
-            case ValueMode.Percent:
+            case ValueMode.Fsd:
                manualRange.CopyFrom(axis.FullDisplayRange);
                fsdManualRange.CopyFrom(axis.ManualRange);
                break;
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       public AxisDisplayScale AxisDisplayScale { get; set; }
 
-      public override AxisType AxisType => AxisType.Value;
+      public override AxisType AxisType => AxisType.ValueAxis;
 
       public PhysicalQuantity PhysicalQuantity
       {
@@ -410,7 +410,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          {
             switch (ValueMode)
             {
-               case ValueMode.VirtualPhysicalValue:
+               case ValueMode.EngineeringUnits:
                   // A NaN bound means the range was never set. It is filled lazily from the plot
                   // model's value range for the current unit and rectifier family, and stays set
                   // after that.
@@ -423,16 +423,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                   return m_manualRange;
                // Percent modes expose the separate fsd range. Callers editing the returned range
                // therefore edit different storage depending on ValueMode.
-               case ValueMode.VirtualPercentValue:
+               case ValueMode.Fsd:
                   return m_fsdManualRange;
-               case ValueMode.Physical:
+               case ValueMode.EngineeringUnits:
                   if (float.IsNaN(m_manualRange.Min) || float.IsNaN(m_manualRange.Max))
                   {
                      var fullDisplayRange = PlotModel.GetValueRange(SeriesDimensionType, Unit, RectifierFamily);
                      m_manualRange.SetRange(fullDisplayRange.Min, fullDisplayRange.Max);
                   }
                   return m_manualRange;
-               case ValueMode.Percent:
+               case ValueMode.Fsd:
                   return m_fsdManualRange;
                default:
                   throw new InvalidOperationException($"ValueMode '{ValueMode}' not supported!");
@@ -446,15 +446,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          {
             switch (ValueMode)
             {
-               case ValueMode.VirtualPhysicalValue:
+               case ValueMode.EngineeringUnits:
                   return m_fullDisplayRange;
-               case ValueMode.VirtualPercentValue:
+               case ValueMode.Fsd:
                   // Percent modes return a fresh 0..100 instance every time, so changes made to
                   // the returned object are not kept.
                   return new FloatRange(0f, 100f);
-               case ValueMode.Physical:
+               case ValueMode.EngineeringUnits:
                   return m_fullDisplayRange;
-               case ValueMode.Percent:
+               case ValueMode.Fsd:
                   return new FloatRange(0f, 100f);
                default:
                   throw new NotSupportedException($"ValueMode '{ValueMode}' not supported!");

@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             if (!(plotModel.DataCursor is SingleDataCursor2Indexes dataCursor)) {
                 var timeRange = _series.TimeRange;
                 if (timeRange == null || !timeRange.IsValid) {
-                    return Plot.Properties.Resources.PlotLegend_NotAvailable;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NotAvailable;
                 }
                 return SeriesTextHelper.GetTimeRangeText(timeRange.Min, timeRange.Max, false);
             }
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
                 case IndexMode.OutOfRange:
-                    return Plot.Properties.Resources.PlotLegend_NoData;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
                 case IndexMode.OnDataPoint:
                     return GetTimestampText(index1, index2, indexMode1, indexMode2);
                 case IndexMode.BetweenTwoPoints:
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
                 case IndexMode.OutOfRange:
-                    return Plot.Properties.Resources.PlotLegend_NoDataMainCursor;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoDataMainCursor;
                 case IndexMode.OnDataPoint:
                     // The amplitude comes first and the X value (frequency or order) second,
                     // joined by " 1 ".
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 ? GetText(index1, index2, indexMode1, indexMode2, SeriesDimensionType.Amplitude, true,
                     first.ValueMode == ValueMode.Decibels || first.ValueMode == ValueMode.Decibels,
                     first.ValueAxis.AxisDisplayScale)
-                : Plot.Properties.Resources.PlotLegend_NotAvailable;
+                : global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NotAvailable;
         }
 
         private string GetText(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2,
@@ -188,12 +188,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         private string GetTimestampText(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2) {
             // Either index being None is enough to give no timestamp.
             if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange)
-                return Plot.Properties.Resources.PlotLegend_NoData;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
 
             var dimension = _series[SeriesDimensionType.Time];
             return _series.GetValue(index1, index2, dimension, out DateTime value)
                 ? value.GetDateTimeText()
-                : Plot.Properties.Resources.PlotLegend_NotAvailable;
+                : global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NotAvailable;
         }
 
         private int GetLines() {
@@ -235,14 +235,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
         private string GetWindowInfo() {
             if (!(_plotModel.DataCursor is SingleDataCursor2Indexes dataCursor)) {
-                return Plot.Properties.Resources.PlotLegend_NotAvailable;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NotAvailable;
             }
 
             dataCursor.GetIndexesForSeries(_series, out var index1, out var indexMode1, out var index2, out var indexMode2);
             var indexMode = indexMode1.GetCombinedIndexMode(indexMode2);
             switch (indexMode) {
                 case IndexMode.OutOfRange:
-                    return Plot.Properties.Resources.PlotLegend_NoData;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
                 case IndexMode.OnDataPoint:
                 case IndexMode.BetweenTwoPoints:
                     return GetWindowInfo(index1, index2, indexMode1, indexMode2);
@@ -255,11 +255,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
         private string GetWindowInfo(double index1, double index2, IndexMode indexMode1, IndexMode indexMode2) {
             if (indexMode1 == IndexMode.OutOfRange || indexMode2 == IndexMode.OutOfRange ||
                 _series.SpectraCount < 2) {
-                return Plot.Properties.Resources.PlotLegend_NoData;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
             }
             var timeDimension = _series[SeriesDimensionType.Time];
             if (!_series.GetValue(index1, index2, timeDimension, out DateTime value))
-                return Plot.Properties.Resources.PlotLegend_NoData;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
 
             return _series.GetWindowTypeInfo(value);
         }
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // Checked before the plot model is read, so an empty series never reaches the X
             // dimension lookup.
             if (_series == null || _series.SpectraCount <= 0) {
-                return Plot.Properties.Resources.PlotLegend_NoData;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
             }
 
             var plotModel = PlotLegend.Plot.PlotViewModel.PlotModel as WaterfallCascadePlotModel;
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             }
 
             if (resolution == null) {
-                return Plot.Properties.Resources.PlotLegend_NoData;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.PlotLegend_NoData;
             }
 
             var range = xDimension.GetFullDisplayRange(xDimension.Unit, xDimension.Rectifier,

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // Both changes go into one log entry, on separate lines.
       if (changes.Any())
         UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot,
-                             Plot.Resources.GeneralPropertiesChanged_Log,
+                             global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralPropertiesChanged_Log,
                              plotModel.Name,
                              string.Join(Environment.NewLine, changes));
     }

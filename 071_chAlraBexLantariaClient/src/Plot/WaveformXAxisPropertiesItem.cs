@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override AxisType AxisType
         {
-            get { return AxisType.WaveformX; }
+            get { return AxisType.WaveformXAxis; }
         }
 
         public FloatRange EightRevolutionsRange
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         protected override void InitializeManualRanges(ValueAxis axis, FloatRange manualRange, FloatRange fsdManualRange)
         {
             //for x axis, the manual range is shifted (FL-793)
-            if (axis.ValueMode == ValueMode.Normal && !Equals(SeriesDimensionType, SeriesDimensionType.Pole))
+            if (axis.ValueMode == ValueMode.EngineeringUnits && !Equals(SeriesDimensionType, SeriesDimensionType.Pole))
             {
                 var shift = PlotModel.GetValueRange(SeriesDimensionType, Unit, RectifierFamily, false);
                 // The axis range is shifted down by the data's start value so the user edits
