@@ -35,7 +35,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
     using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
-    public class TablePlot : BasePlot, IPrintableItem
+    public partial class TablePlot : BasePlot, IPrintableItem
     {
         #region Classes 
 
