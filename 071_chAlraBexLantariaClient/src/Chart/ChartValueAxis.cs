@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     title = String.Format(_titleFormat, Resources.AxisTitleFSD);
                     break;
 
-                case ValueMode.EngineeringUnits:
+                case ValueMode.Decibels:
                     // A missing physical quantity yields an empty string in the format, not an
                     // exception. Otherwise the title is the quantity name followed by the Decibel
                     // resource in parentheses.
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     title = String.Format(_titleFormat, physicalQuantityInfo);
                     break;
 
-                case ValueMode.Fsd:
+                case ValueMode.DecibelsFsd:
                     title = String.Format(_titleFormat, Resources.AxisTitleFSD);
                     break;
 

@@ -325,12 +325,12 @@ public abstract class CurveBasedChartSeries : ChartSeries
         switch (BaselineMode)
         {
             case ChartSeriesBaselineMode.Measure:
-            case ChartSeriesBaselineMode.Measure:
+            case ChartSeriesBaselineMode.Baseline:
             {
                 HandleAllPointsUpdated();
                 break;
             }
-            case ChartSeriesBaselineMode.Baseline:
+            case ChartSeriesBaselineMode.Deviation:
             {
                 // Baseline-only series ignore bulk updates of live points for the same reason they
                 // ignore Update operations.

@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Measure));
 					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Measure));
 					break;
-				case BaselineMode.Overlaid:
+				case BaselineMode.Deviation:
 					AddChartSeries(new PolarChartSeries(this, curve, radialDimension, angularDimension, ChartSeriesBaselineMode.Baseline));
 					break;
 				default:

@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     break;
                 // An extended baseline replaces the plain series rather than adding to it, so only
                 // one series exists for the curve.
-                case BaselineMode.Overlaid:
+                case BaselineMode.Deviation:
                     AddChartSeries(new PolarWaveformChartSeries(this, curve, radialCurveDimension, angularCurveDimension, ChartSeriesBaselineMode.Baseline));
                     break;
                 default:

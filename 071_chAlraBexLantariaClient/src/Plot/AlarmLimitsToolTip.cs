@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         ? valueAndUnitText
                         : $"{valueAndUnitText} {rectifierFamily.Abbreviation}";
                 }
-                case ValueMode.EngineeringUnits:
+                case ValueMode.Fsd:
                 {
                     return ValueTextHelper.GetText(value, decimalPlaces) + " " + Resources.PercentageSign;
                 }

@@ -780,19 +780,19 @@ public class AxisPaneController : AxisPaneControllerBase
                         item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.EngineeringUnits:
+                case ValueMode.Fsd:
                     if (isInFsd)
                     {
                         item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.Fsd:
+                case ValueMode.Decibels:
                     if (!isInFsd)
                     {
                         item.ValueMode = ValueMode.EngineeringUnits;
                     }
                     break;
-                case ValueMode.Fsd:
+                case ValueMode.DecibelsFsd:
                     if (!isInFsd)
                     {
                         item.ValueMode = ValueMode.EngineeringUnits;

@@ -55,9 +55,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // here.
                 switch (m_plotModel.ColorMode)
                 {
-                    case ColorMode.Series:
+                    case ColorMode.AlarmLevel:
                         return true;
-                    case ColorMode.Custom:
+                    case ColorMode.Series:
                     case ColorMode.Custom:
                         return false;
                     default:
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     switch (m_plotModel.DataSettingMode)
                     {
-                        case DataSettingMode.SpecificValue:
+                        case DataSettingMode.LastValue:
                             {
                                 // With 5 points the index is 4, so series mode always shows the
                                 // newest point.
@@ -316,9 +316,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (m_plotModel.ColorMode)
             {
-                case ColorMode.Series:
+                case ColorMode.AlarmLevel:
                     return m_series.Color;
-                case ColorMode.Custom:
+                case ColorMode.Series:
                     return Color.Transparent;
                 case ColorMode.Custom:
                     return m_plotModel.CustomBarColor;
@@ -334,10 +334,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (m_plotModel.ColorMode)
             {
-                case ColorMode.Series:
+                case ColorMode.AlarmLevel:
                     m_series.Color = color;
                     break;
-                case ColorMode.Custom:
+                case ColorMode.Series:
                     break;
                 case ColorMode.Custom:
                     m_plotModel.CustomBarColor = color;
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (m_plotModel.DataSettingMode)
             {
-                case DataSettingMode.SpecificValue:
+                case DataSettingMode.LastValue:
                     {
                         var timeRange = m_series.TimeRange;
                         if (timeRange == null || !timeRange.IsValidOrEmpty)
@@ -398,7 +398,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             switch (m_plotModel.DataSettingMode)
             {
-                case DataSettingMode.SpecificValue:
+                case DataSettingMode.LastValue:
                     {
                         var lastIndex = m_series.PointCount - 1;
                         if (lastIndex < 0)

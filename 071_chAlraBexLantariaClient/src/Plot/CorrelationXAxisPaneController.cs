@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _pane.ValueRangePane.MinValue = _axisPropertiesItems.Min(a => a.ManualRange.Min);
                     break;
 
-                case ScaleMode.Manual:
+                case ScaleMode.Auto:
                     _pane.ValueRangePane.MinValue = _axisPropertiesItems.Min(a => a.FullDisplayRange.Min);
                     break;
             }
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _pane.ValueRangePane.MaxValue = _axisPropertiesItems.Max(a => a.ManualRange.Max);
                     break;
 
-                case ScaleMode.Manual:
+                case ScaleMode.Auto:
                     _pane.ValueRangePane.MaxValue = _axisPropertiesItems.Max(a => a.FullDisplayRange.Max);
                     break;
             }

@@ -323,11 +323,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     case ScaleMode.Auto:
                         m_checkEditMaxAuto.Checked = true;
                         break;
-                    case ScaleMode.Auto:
-                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.Auto:
-                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
+                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
+                    case ScaleMode.FullDisplayRange:
+                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
+                    case ScaleMode.EightRevolutions:
                         m_checkEditMaxManual.Checked = true;
                         break;
                     default :
@@ -353,11 +353,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     case ScaleMode.Auto:
                         m_checkEditMinAuto.Checked = true;
                         break;
-                    case ScaleMode.Auto:
-                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.Auto:
-                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
+                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
+                    case ScaleMode.FullDisplayRange:
+                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
+                    case ScaleMode.EightRevolutions:
                         m_checkEditMinManual.Checked = true;
                         break;
                     default:

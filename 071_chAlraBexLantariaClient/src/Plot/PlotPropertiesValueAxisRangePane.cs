@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 							m_checkEditMaxAuto.Checked = true;
 							break;
 						}
-					case ScaleMode.Auto:
+					case ScaleMode.FullDisplayRange:
 						{
 							if (!AllowFdr)
 								throw new InvalidOperationException("Max scale mode Fdr not supported by this edit control.");
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 							m_checkEditMinAuto.Checked = true;
 							break;
 						}
-					case ScaleMode.Auto:
+					case ScaleMode.FullDisplayRange:
 						{
 							if (!AllowFdr)
 								throw new InvalidOperationException("Min scale mode Fdr not supported by this edit control.");

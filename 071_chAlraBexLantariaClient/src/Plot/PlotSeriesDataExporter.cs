@@ -393,7 +393,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 switch (timestampTimeZone)
                 {
-                    case TimestampTimeZone.LocalComputerTime:
+                    case TimestampTimeZone.SiteTime:
                         referenceColumn.DateTimeMode = DataSetDateTime.Local;
                         break;
                     case TimestampTimeZone.LocalComputerTime:

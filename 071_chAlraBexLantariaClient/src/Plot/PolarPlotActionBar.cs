@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					case BaselineMode.Overlaid:
 						SetBaselineMode(BaselineMode.Overlaid);
 						break;
-					case BaselineMode.Overlaid:
+					case BaselineMode.Deviation:
 						SetBaselineMode(BaselineMode.Overlaid);
 						break;
 					default:

@@ -118,7 +118,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
 
                 // A cursor that snapped to the nearest sample is wrapped in prefix and suffix text
                 // to set it apart from an exact index.
-                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     mainCursorInfo = Resources.PlotLegend_MainCursorPrefix + GetAmplitudeText(mainCursorValue, mainCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(mainCursorValue, mainCursorIndexMode) + Resources.PlotLegend_MainCursorSuffix;
                     break;
 
@@ -155,7 +155,7 @@ public class PolarWaveformPlotLegendItem : StandardPlotLegendItem
             case IndexMode.OnDataPoint:
                 return GetAmplitudeText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(deltaCursorValue, deltaCursorIndexMode);
 
-            case IndexMode.OnDataPoint:
+            case IndexMode.BetweenTwoPoints:
                 return Resources.PlotLegend_DeltaCursorPrefix + GetAmplitudeText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_Separator + GetAngleText(deltaCursorValue, deltaCursorIndexMode) + Resources.PlotLegend_DeltaCursorSuffix;
 
             default:

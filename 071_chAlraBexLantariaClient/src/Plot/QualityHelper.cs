@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         break;
                     }
 
-                case DataSettingMode.LastValue:
+                case DataSettingMode.SpecificValue:
                     {
                         TimeRange yDateTime = seriesControl.GlobalTimeRange;
 
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         break;
                     }
 
-                case DataSettingMode.LastValue:
+                case DataSettingMode.SpecificValue:
                     {
                         TimeRange yDateTime = seriesControl.GlobalTimeRange;
 

@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
           case BaselineMode.Overlaid:
             this.SetBaselineMode(BaselineMode.Overlaid);
             break;
-          case BaselineMode.Overlaid:
+          case BaselineMode.Deviation:
             this.SetBaselineMode(BaselineMode.Overlaid);
             break;
           default:

@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                         // The vertical gap is written first, then the horizontal gap, joined by "
                         // @ ".
                         return $@"{GetGapValueText(index, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(index, indexMode, SeriesDimensionType.HorizontalGap)}";
-                    case IndexMode.OnDataPoint:
+                    case IndexMode.BetweenTwoPoints:
                         // A nearest-index value is put in parentheses to set it apart from a value
                         // at the exact cursor position.
                         return $@"({GetGapValueText(index, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(index, indexMode, SeriesDimensionType.HorizontalGap)})";
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     return Resources.PlotLegend_NoData;
                 case IndexMode.OnDataPoint:
                     return $@"{GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.HorizontalGap)}";
-                case IndexMode.OnDataPoint:
+                case IndexMode.BetweenTwoPoints:
                     return $@"({GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.VerticalGap)} @ {GetGapValueText(deltaIndex, indexMode, SeriesDimensionType.HorizontalGap)})";
                 default:
                     throw new NotSupportedException($"The IndexMode {indexMode} is not supported.");

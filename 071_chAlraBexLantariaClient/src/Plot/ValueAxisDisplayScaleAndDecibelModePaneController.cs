@@ -135,12 +135,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					switch (valueMode)
 					{
 						case ValueMode.EngineeringUnits:
-						case ValueMode.EngineeringUnits:
+						case ValueMode.Fsd:
 							break;
-						case ValueMode.EngineeringUnits:
+						case ValueMode.Decibels:
 							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
-						case ValueMode.EngineeringUnits:
+						case ValueMode.DecibelsFsd:
 							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
 						default:
@@ -154,13 +154,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						case ValueMode.EngineeringUnits:
 							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
-						case ValueMode.EngineeringUnits:
+						case ValueMode.Fsd:
 							propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 							break;
 						default:
 							throw new NotSupportedException(String.Format("Proper usage of {0} is not implemented", valueMode));
-						case ValueMode.EngineeringUnits:
-						case ValueMode.EngineeringUnits:
+						case ValueMode.Decibels:
+						case ValueMode.DecibelsFsd:
 							break;
 					}
 				}

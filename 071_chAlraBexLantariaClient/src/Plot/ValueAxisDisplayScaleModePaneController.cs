@@ -124,13 +124,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					case ValueMode.EngineeringUnits:
 						propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 						break;
-					case ValueMode.EngineeringUnits:
+					case ValueMode.Fsd:
 						propertiesItem.ValueMode = ValueMode.EngineeringUnits;
 						break;
 					default:
 						throw new NotSupportedException(String.Format("Usage of {0} is not implemented", valueMode));
-					case ValueMode.EngineeringUnits:
-					case ValueMode.EngineeringUnits:
+					case ValueMode.Decibels:
+					case ValueMode.DecibelsFsd:
 						break;
 				}
 			}

@@ -192,14 +192,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                }
                valueAxis.SetManualRange(m_fsdManualRange.Min, m_fsdManualRange.Max);
                break;
-            case ValueMode.EngineeringUnits:
+            case ValueMode.Decibels:
                if (!Equals(m_manualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_manualRange}'.");
                }
                valueAxis.SetManualRange(m_manualRange.Min, m_manualRange.Max);
                break;
-            case ValueMode.Fsd:
+            case ValueMode.DecibelsFsd:
                if (!Equals(m_fsdManualRange, valueAxis.ManualRange))
                {
                   changes.Add($"$Lantaria.Client.PropertiesDataManager_ManualRange: '{valueAxis.ManualRange}' -> '{m_fsdManualRange}'.");
@@ -327,11 +327,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                manualRange.CopyFrom(axis.FullDisplayRange);
                fsdManualRange.CopyFrom(axis.ManualRange);
                break;
-            case ValueMode.EngineeringUnits:
+            case ValueMode.Decibels:
                manualRange.CopyFrom(axis.ManualRange);
                fsdManualRange.SetRange(0f, 100f);
                break;
-            case ValueMode.Fsd:
+            case ValueMode.DecibelsFsd:
                manualRange.CopyFrom(axis.FullDisplayRange);
                fsdManualRange.CopyFrom(axis.ManualRange);
                break;
@@ -425,14 +425,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                // therefore edit different storage depending on ValueMode.
                case ValueMode.Fsd:
                   return m_fsdManualRange;
-               case ValueMode.EngineeringUnits:
+               case ValueMode.Decibels:
                   if (float.IsNaN(m_manualRange.Min) || float.IsNaN(m_manualRange.Max))
                   {
                      var fullDisplayRange = PlotModel.GetValueRange(SeriesDimensionType, Unit, RectifierFamily);
                      m_manualRange.SetRange(fullDisplayRange.Min, fullDisplayRange.Max);
                   }
                   return m_manualRange;
-               case ValueMode.Fsd:
+               case ValueMode.DecibelsFsd:
                   return m_fsdManualRange;
                default:
                   throw new InvalidOperationException($"ValueMode '{ValueMode}' not supported!");
@@ -452,9 +452,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                   // Percent modes return a fresh 0..100 instance every time, so changes made to
                   // the returned object are not kept.
                   return new FloatRange(0f, 100f);
-               case ValueMode.EngineeringUnits:
+               case ValueMode.Decibels:
                   return m_fullDisplayRange;
-               case ValueMode.Fsd:
+               case ValueMode.DecibelsFsd:
                   return new FloatRange(0f, 100f);
                default:
                   throw new NotSupportedException($"ValueMode '{ValueMode}' not supported!");

@@ -90,7 +90,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     // Interpolated positions are wrapped in tildes so the shown time reads as
                     // approximate rather than an exact sample.
                     return @"~ " + GetTimestampText(index1, index2, indexMode1, indexMode2) + @" ~";
-                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -116,7 +115,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                     return $@"~ {GetYText(index1, index2, indexMode1, indexMode2)} 1 {GetXText(index1, index2, indexMode1, indexMode2)} ~";
                 // Clipped is not expected for this cursor and is grouped with unknown modes, so it
                 // throws rather than falling back to a text.
-                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -208,7 +206,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 case IndexMode.OnDataPoint:
                 case IndexMode.BetweenTwoPoints:
                     return GetLines(index1, index2, indexMode1, indexMode2);
-                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -246,7 +243,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 case IndexMode.OnDataPoint:
                 case IndexMode.BetweenTwoPoints:
                     return GetWindowInfo(index1, index2, indexMode1, indexMode2);
-                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
@@ -316,7 +312,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 case IndexMode.OnDataPoint:
                 case IndexMode.BetweenTwoPoints:
                     return GetResolution(index1, index2, indexMode1, indexMode2, samplingMode);
-                case IndexMode.OutOfRange:
                 default:
                     throw new NotSupportedException(@"IndexMode not supported: " + indexMode);
             }
