@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton3x1.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton3x1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton3x1.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton3x1.Image")));
-            this.m_simpleButton3x1.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton3x1.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton3x1.Location = new System.Drawing.Point(51, 99);
             this.m_simpleButton3x1.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton3x1.Name = "m_simpleButton3x1";
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton3x2.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton3x2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton3x2.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton3x2.Image")));
-            this.m_simpleButton3x2.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton3x2.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton3x2.Location = new System.Drawing.Point(147, 99);
             this.m_simpleButton3x2.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton3x2.Name = "m_simpleButton3x2";
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton4x1.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton4x1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton4x1.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton4x1.Image")));
-            this.m_simpleButton4x1.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton4x1.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton4x1.Location = new System.Drawing.Point(99, 99);
             this.m_simpleButton4x1.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton4x1.Name = "m_simpleButton4x1";
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton2x1.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton2x1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton2x1.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton2x1.Image")));
-            this.m_simpleButton2x1.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton2x1.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton2x1.Location = new System.Drawing.Point(3, 99);
             this.m_simpleButton2x1.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton2x1.Name = "m_simpleButton2x1";
@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton1x4.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton1x4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton1x4.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton1x4.Image")));
-            this.m_simpleButton1x4.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton1x4.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton1x4.Location = new System.Drawing.Point(99, 51);
             this.m_simpleButton1x4.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton1x4.Name = "m_simpleButton1x4";
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton4x4.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton4x4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton4x4.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton4x4.Image")));
-            this.m_simpleButton4x4.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton4x4.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton4x4.Location = new System.Drawing.Point(147, 3);
             this.m_simpleButton4x4.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton4x4.Name = "m_simpleButton4x4";
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton2x3.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton2x3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton2x3.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton2x3.Image")));
-            this.m_simpleButton2x3.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton2x3.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton2x3.Location = new System.Drawing.Point(147, 51);
             this.m_simpleButton2x3.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton2x3.Name = "m_simpleButton2x3";
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton1x3.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton1x3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton1x3.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton1x3.Image")));
-            this.m_simpleButton1x3.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton1x3.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton1x3.Location = new System.Drawing.Point(51, 51);
             this.m_simpleButton1x3.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton1x3.Name = "m_simpleButton1x3";
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton3x3.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton3x3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton3x3.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton3x3.Image")));
-            this.m_simpleButton3x3.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton3x3.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton3x3.Location = new System.Drawing.Point(99, 3);
             this.m_simpleButton3x3.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton3x3.Name = "m_simpleButton3x3";
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton2x2.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton2x2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton2x2.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton2x2.Image")));
-            this.m_simpleButton2x2.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton2x2.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton2x2.Location = new System.Drawing.Point(51, 3);
             this.m_simpleButton2x2.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton2x2.Name = "m_simpleButton2x2";
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton1x2.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton1x2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton1x2.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton1x2.Image")));
-            this.m_simpleButton1x2.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton1x2.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton1x2.Location = new System.Drawing.Point(3, 51);
             this.m_simpleButton1x2.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton1x2.Name = "m_simpleButton1x2";
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.m_simpleButton1x1.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
             this.m_simpleButton1x1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_simpleButton1x1.Image = ((System.Drawing.Image)(resources.GetObject("m_simpleButton1x1.Image")));
-            this.m_simpleButton1x1.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+            this.m_simpleButton1x1.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter;
             this.m_simpleButton1x1.Location = new System.Drawing.Point(3, 3);
             this.m_simpleButton1x1.Margin = new System.Windows.Forms.Padding(0);
             this.m_simpleButton1x1.Name = "m_simpleButton1x1";

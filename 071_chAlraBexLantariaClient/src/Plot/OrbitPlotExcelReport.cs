@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 							// The values are swapped on the configuration already attached to the
 							// data set column. That column is never re-added, so its header and
 							// position stay unchanged.
-							SeriesReportingColumnConfiguration<float> sampleColumnConfiguration = DataSet.Data.Columns.OfType<SeriesColumn<float>>().Select(c => c.ColumnConfiguration).FirstOrDefault(c => c.ColumnIndex == SAMPLE_COLUMN_INDEX);
+							SeriesReportingColumnConfiguration<float> sampleColumnConfiguration = DataSet.Data.Columns.OfType<SeriesReportingDataColumn<float>>().Select(c => c.ColumnConfiguration).FirstOrDefault(c => c.ColumnIndex == SAMPLE_COLUMN_INDEX);
 
 							if (sampleColumnConfiguration == null)
 							{
@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					}
 
 					columnConfigurations.Add(columnConfiguration);
-					DataSet.Data.Columns.Add(new SeriesColumn<float>(
+					DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(
 						columnHeader,
 						GetValueType(floatSeriesDimension),
 						columnConfiguration
@@ -574,7 +574,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				CanGrow = false
 			});
 
-			foreach (SeriesColumn<float> column in DataSet.Data.Columns.OfType<SeriesColumn<float>>())
+			foreach (SeriesReportingDataColumn<float> column in DataSet.Data.Columns.OfType<SeriesReportingDataColumn<float>>())
 			{
 				SeriesDimensionType dimensionType = column.ColumnConfiguration.SeriesDimensionType;
 

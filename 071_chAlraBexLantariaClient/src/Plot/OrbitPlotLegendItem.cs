@@ -7,6 +7,7 @@ using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
 using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Units = ch.AlraBex.Lantaria.SystemUnitsProvider.Units;
 
 /// <summary>
 /// Legend row for one series on an orbit plot. The constructor casts the plot model to

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Extension;
 using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Units = ch.AlraBex.Lantaria.SystemUnitsProvider.Units;
 
 /// <summary>
 /// Orbit plot view model: no decimation display and no severity levels, plus a shift note and a

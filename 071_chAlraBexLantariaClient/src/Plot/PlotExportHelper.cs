@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (seriesControls == null)
             {
-                throw new ArgumentNullException(((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString(nameof (Export) + nameof (seriesControls)));
+                throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString(nameof (Export) + nameof (seriesControls)));
             }
 
             // All plots must provide an exporter. The export is refused as a whole instead of
@@ -35,8 +35,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Each failing document type is listed once, so several plots of the same type add
                 // a single name to the message.
-                string text = string.Join(((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString("Point07Space"), seriesControls.Where(p => p.ViewModel.PlotExporter == null).Select(c => ((DocumentModel)c.ViewModel.Model).Type.Name).Distinct());
-                throw new NotSupportedException(((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString("Export_NotSupported_For_Types:") + text + ((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString("This_plug-in_seems_to_be_missing."));
+                string text = string.Join(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("Point07Space"), seriesControls.Where(p => p.ViewModel.PlotExporter == null).Select(c => ((DocumentModel)c.ViewModel.Model).Type.Name).Distinct());
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("Export_NotSupported_For_Types:") + text + global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("This_plug-in_seems_to_be_missing."));
             }
 
             // Fails before the dialog opens when no configuration is active, so the user never
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             if (plotSeriesControl == null)
             {
-                throw new ArgumentNullException(((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString(nameof (Export) + nameof (plotSeriesControl)));
+                throw new ArgumentNullException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString(nameof (Export) + nameof (plotSeriesControl)));
             }
 
             Export(exportViewModel, dataProvider, timeRanges, new ISeriesControlUI[1] { plotSeriesControl }, plotSeriesControl, null);
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var activeConfiguration = dataProvider.ConfigurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _);
             if (activeConfiguration == null)
             {
-                throw new InvalidOperationException(((LantariaPluginPlot)typeof(LantariaPluginPlot).Plugin()).GetString("ActiveConfigurationNotDefined"));
+                throw new InvalidOperationException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("ActiveConfigurationNotDefined"));
             }
 
             return activeConfiguration;

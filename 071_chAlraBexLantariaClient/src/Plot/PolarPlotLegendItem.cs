@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Units = ch.AlraBex.Lantaria.SystemUnitsProvider.Units;
 
 /// <summary>
 /// Legend row for one series on a polar plot. It shows only the main cursor, along with a severity

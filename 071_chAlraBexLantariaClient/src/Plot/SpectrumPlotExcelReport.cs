@@ -344,7 +344,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                                     // Update the lines source. Dimension has more values than other series
                                     SeriesReportingColumnConfiguration<float> columnConfig = DataSet.Data.Columns
-                                        .OfType<PlotExportDataColumn<float>>()
+                                        .OfType<SeriesReportingDataColumn<float>>()
                                         .Select(c => c.ColumnConfiguration)
                                         .FirstOrDefault(c => c.ColumnIndex == LINE_COLUMN_INDEX);
 
@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         }
 
                         columnValuesByReference.Add(currentColumnConfiguration);
-                        DataSet.Data.Columns.Add(new PlotExportDataColumn<float>(columnHeaderDisplayText, GetValueType(dimension), currentColumnConfiguration));
+                        DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(columnHeaderDisplayText, GetValueType(dimension), currentColumnConfiguration));
                     }
                 }
             }
@@ -484,7 +484,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             List<int> seriesIndices = new List<int>();
             // Columns are visited in the order they were added, which matches the data table
             // positions. The lines column is handled by the fixed leading cells.
-            foreach (PlotExportDataColumn<float> column in DataSet.Data.Columns.OfType<PlotExportDataColumn<float>>())
+            foreach (SeriesReportingDataColumn<float> column in DataSet.Data.Columns.OfType<SeriesReportingDataColumn<float>>())
             {
                 SeriesDimensionType dimensionType = column.ColumnConfiguration.SeriesDimensionType;
 

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Units = ch.AlraBex.Lantaria.SystemUnitsProvider.Units;
     using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     ///     The Legend item belonging to a plot showing spectrum like data

@@ -161,13 +161,13 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 		});
 		XrTableDataHeaderRow3.Cells.Add(new XRTableCell
 		{
-			Text = ((ReferenceDataColumn<T>)(object)DataSet.Data.Columns[1]).UnitInfo,
+			Text = ((TextExportDataColumn<T>)(object)DataSet.Data.Columns[1]).UnitInfo,
 			Weight = 1.0,
 			CanGrow = false,
 			TextAlignment = TextAlignment.MiddleCenter
 		});
 		List<int> namedSeriesIndices = new List<int>();
-		foreach (SeriesDataColumn<T> column in DataSet.Data.Columns.OfType<SeriesDataColumn<T>>())
+		foreach (SeriesReportingDataColumn<T> column in DataSet.Data.Columns.OfType<SeriesReportingDataColumn<T>>())
 		{
 			SeriesDimensionType seriesDimensionType = column.ColumnConfiguration.SeriesDimensionType;
 			int seriesIndex = column.ColumnConfiguration.SeriesIndex;
@@ -245,11 +245,11 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 			{
 				unit = ((ISeriesDimensionFloat)seriesByIndex.First().Value[SeriesDimensionType.ElapsedTime]).Unit;
 			}
-			DataSet.Data.Columns.Add(new ReferenceDataColumn<T>(SystemUnitsProvider.PhysicalQuantities.ElapsedTime.Name, unit.Symbol));
+			DataSet.Data.Columns.Add(new TextExportDataColumn<T>(SystemUnitsProvider.PhysicalQuantities.ElapsedTime.Name, unit.Symbol));
 		}
 		else
 		{
-			DataSet.Data.Columns.Add(new ReferenceDataColumn<T>(Properties.Resources.ExcelPlotExport_DataTable_TimestampColumnHeader, TimestampDisplayFormatter.GetTimeZoneDisplayName(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(base.TimestampTimeZone), true)));
+			DataSet.Data.Columns.Add(new TextExportDataColumn<T>(Properties.Resources.ExcelPlotExport_DataTable_TimestampColumnHeader, TimestampDisplayFormatter.GetTimeZoneDisplayName(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(base.TimestampTimeZone), true)));
 		}
 		// Value columns start after the point column (0) and the reference column (1).
 		int columnIndex = 2;
@@ -312,7 +312,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 					columnIndex++;
 				}
 				columnConfigurations.Add(columnConfiguration);
-				DataSet.Data.Columns.Add(new SeriesDataColumn<T>(text, BasePlotExcelReport.GetValueType(seriesDimension), columnConfiguration));
+				DataSet.Data.Columns.Add(new SeriesReportingDataColumn<T>(text, BasePlotExcelReport.GetValueType(seriesDimension), columnConfiguration));
 			}
 		}
 		// One row per reference value from all columns; pointIndex numbers the rows from 0, and

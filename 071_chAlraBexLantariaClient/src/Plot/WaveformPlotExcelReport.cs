@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             if (columnConfiguration != null)
                             {
                                 columConfigurations.Add(columnConfiguration);
-                                this.DataSet.Data.Columns.Add(new LantariaExcelReportingDataColumn<float>(columnHeaderString, BasePlotExcelReport.GetValueType(seriesDimension), columnConfiguration));
+                                this.DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(columnHeaderString, BasePlotExcelReport.GetValueType(seriesDimension), columnConfiguration));
                             }
 
                             // Later series with an already added reference dimension are skipped
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 // The sample column is always created with ColumnIndex 0, which is
                                 // how it is found again here.
                                 var candidate = this.DataSet.Data.Columns
-                                                    .OfType<LantariaExcelReportingDataColumn<float>>()
+                                                    .OfType<SeriesReportingDataColumn<float>>()
                                                     .Select(c => c.ColumnConfiguration)
                                                     .FirstOrDefault(c => c.ColumnIndex == 0);
 
@@ -329,13 +329,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // columnIndex, which starts at 1 for this reason.
                             pointsColumnCandidate = new SeriesReportingColumnConfiguration<float>(series, availableDimension, 0, seriesIndex, valuesByReference);
                             columConfigurations.Add(pointsColumnCandidate);
-                            this.DataSet.Data.Columns.Add(new LantariaExcelReportingDataColumn<float>(Resources.ExcelPlotExport_DataTable_SampleColumnHeader, BasePlotExcelReport.GetValueType(seriesDimension), pointsColumnCandidate));
+                            this.DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(Resources.ExcelPlotExport_DataTable_SampleColumnHeader, BasePlotExcelReport.GetValueType(seriesDimension), pointsColumnCandidate));
                         }
                     }
                     else
                     {
                         columConfigurations.Add(new SeriesReportingColumnConfiguration<float>(series, availableDimension, columnIndex, seriesIndex, valuesByReference));
-                        this.DataSet.Data.Columns.Add(new LantariaExcelReportingDataColumn<float>(BasePlotExcelReport.GetHeaderString(series, availableDimension, seriesDimension), BasePlotExcelReport.GetValueType(seriesDimension), columConfigurations.Last()));
+                        this.DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(BasePlotExcelReport.GetHeaderString(series, availableDimension, seriesDimension), BasePlotExcelReport.GetValueType(seriesDimension), columConfigurations.Last()));
                         columnIndex++;
                     }
                 }
@@ -434,7 +434,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Tracks which series indices already got a name so the name appears only above the
             // first measured column of each series.
             var seriesNames = new List<int>();
-            foreach (var column in this.DataSet.Data.Columns.OfType<LantariaExcelReportingDataColumn<float>>())
+            foreach (var column in this.DataSet.Data.Columns.OfType<SeriesReportingDataColumn<float>>())
             {
                 var dimensionType = column.ColumnConfiguration.SeriesDimensionType;
                 // The sample column header cells are added up front, so its column is skipped

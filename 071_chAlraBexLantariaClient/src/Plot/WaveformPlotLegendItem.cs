@@ -15,6 +15,7 @@ using Unit = ch.AlraBex.Lantaria.Unit;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Units = ch.AlraBex.Lantaria.SystemUnitsProvider.Units;
     using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     public class WaveformPlotLegendItem : StandardPlotLegendItem
     {
