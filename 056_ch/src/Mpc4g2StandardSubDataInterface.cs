@@ -18,7 +18,6 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.DeviceDriver;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.StatusInfoGetter;
 using ch.AlraBex.Lantaria.Xnp;
 using Vm600DriverResources = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Driver;
-using Lantaria = ch.AlraBex.Lantaria;
 
 internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISplitConfigurationDeviceSubDataInterface
 {
@@ -55,7 +54,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
 
             // Any other connector configuration type is rejected before a connection is attempted.
             default:
-                throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13341));
+                throw new NotSupportedException(global::StringTable.Get(13341));
         }
     }
    
@@ -127,7 +126,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         }
         // Definitions not listed in GetManagedCommands end up here. The list and these branches
         // must be kept in step.
-        throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13346));
+        throw new NotSupportedException(global::StringTable.Get(13346));
     }
 
     public string GetCymedorConfigurationHash(string cymeDorConfiguration)
@@ -156,7 +155,7 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
         var mpc4g2StandardDevice = device as Mpc4g2StandardDevice;
         if (mpc4g2StandardDevice == null)
         {
-            throw new NotSupportedException(KFDEJTSMWF.WBMDBHVBMM(13726));
+            throw new NotSupportedException(global::StringTable.Get(13726));
         }
 
         return new Mpc4g2StandardDeviceDriver(mpc4g2StandardDevice, AlarmEvaluatorFactoryService.Instance,
@@ -175,31 +174,31 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(13586), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(13586), ConnectorConfiguration.Name);
             // If DeviceDriver is not a Mpc4g2StandardDeviceDriver, the cast throws
             // InvalidCastException. That lands in the final catch and is reported as an unknown
             // error.
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteAlarmBypassCommand(channelIdMask);
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(13639), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(13639), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmBypass_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmBypass_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmBypass_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmBypass_UnknownError);
         }
     }
    
@@ -210,29 +209,29 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(15766), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(15766), ConnectorConfiguration.Name);
             
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteTripMultiplyCommand(enable);
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(15619), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(15619), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.TripMulitply_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.TripMulitply_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.TripMulitply_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.TripMulitply_UnknownError);
         }
     }
 
@@ -240,61 +239,61 @@ internal class Mpc4g2StandardSubDataInterface : Vm600DeviceSubDataInterface, ISp
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(16055), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(16055), ConnectorConfiguration.Name);
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteAlarmResetCommand();
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1729), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1729), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmReset_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.AlarmReset_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmReset_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.AlarmReset_UnknownError);
         }
     }
     private void ExecuteCardLockCommand()
     {
         try
         {
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1770), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1770), ConnectorConfiguration.Name);
             Mpc4g2DeviceDriver mpc4g2Driver = (Mpc4g2StandardDeviceDriver)DeviceDriver;
             mpc4g2Driver.ExecuteCardLockCommand();
-            _logger.Information(KFDEJTSMWF.WBMDBHVBMM(1790), ConnectorConfiguration.Name);
+            _logger.Information(global::StringTable.Get(1790), ConnectorConfiguration.Name);
         }
         catch (InvalidOperationException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(string.Format(Vm600DriverResources.PairingFailed, ex.Message));
         }
         catch (XnpException ex)
         {
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.LockCard_XnpError, ex.Message));
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, string.Format(Vm600DriverResources.LockCard_XnpError, ex.Message));
         }
         catch (System.Net.Sockets.SocketException ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.ConnectionFailed);
         }
         catch (Exception ex)
         {
             _logger.Error(ex);
-            throw new Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.LockCard_UnknownError);
+            throw new global::ch.AlraBex.Lantaria.Client.DataInterfaces.Commands.CommandExecutionException(ex, Vm600DriverResources.LockCard_UnknownError);
         }
     }
 
     /// <summary>
     /// Static, so every instance writes to the same logger.
     /// </summary>
-    private static readonly Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(KFDEJTSMWF.WBMDBHVBMM(1576));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(1576));
 }

@@ -43,7 +43,7 @@ internal class ShaftCenterLineReader : DataReader
 		// Only entities with activation bit 128 set and in shaft-centreline mode are read.
 		foreach (XmxShaftCenterlineDataEntity shaftCenterLine in from p in _device.GetEntities<XmxShaftCenterlineDataEntity>()
 			where ((int)p.Value.ActivationState & 128) == 128
-			where p.Value.MeasurementMode == XmxMeasurementMode.ShaftCenterline
+			where p.Value.MeasurementMode == XmxMeasurementMode.Principal
 			select p.Value)
 		{
 			if (dataProviderEntityControllersProvider.TryGetEntityController(shaftCenterLine.Identifier, out var entityController))
@@ -127,7 +127,7 @@ internal class ShaftCenterLineReader : DataReader
 		{
 			// The extractor is asked to return empty items for missing data rather than skip them,
 			// so gaps still produce entries that can be paired by timestamp.
-			extractedData = _extractedDataReader.GetData(returnEmptyDataItemOnMissingData: true, deviceToServerConversionOffset, logDriverMissedDataInWarning, dataAvailability);
+			extractedData = _extractedDataReader.GetData(allData: true, deviceToServerConversionOffset, logDriverMissedDataInWarning, dataAvailability);
 		}
 		catch (Exception ex)
 		{
