@@ -289,7 +289,11 @@ namespace DevExpress.XtraGrid.Columns
 
 		public AppearanceObject AppearanceHeader { get; }
 
-		public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
+		public int AbsoluteIndex
+		{
+			get { return View == null ? -1 : View.Columns.IndexOf(this); }
+			set { View?.Columns.Move(this, value); }
+		}
 
 		public ColumnFilterInfo FilterInfo
 		{
@@ -357,7 +361,7 @@ namespace DevExpress.XtraGrid.Columns
 		}
 	}
 
-	public class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
+	public partial class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
 	{
 		private readonly List<GridColumn> m_columns = new List<GridColumn>();
 		private readonly ColumnView m_view;
@@ -1381,7 +1385,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridHitInfo
+	public partial class GridHitInfo
 	{
 		public Point HitPoint { get; set; }
 
@@ -1415,7 +1419,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		}
 	}
 
-	public class GridRowInfo
+	public partial class GridRowInfo
 	{
 		public int RowHandle { get; set; }
 	}
@@ -1424,7 +1428,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	{
 	}
 
-	public class GridViewInfo
+	public partial class GridViewInfo
 	{
 		private readonly GridView m_view;
 
@@ -1448,7 +1452,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 					{
 						if (row.Visible && (!grid.IsHandleCreated || row.Displayed))
 						{
-							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index });
+							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index, Bounds = grid.GetRowDisplayRectangle(row.Index, false) });
 						}
 					}
 				}
