@@ -1656,7 +1656,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Amplitude).Select(c => c.ColumnObject).ForEach(c => c.Visible = true);
                 }
-                else if (TablePlotViewModel.TablePlotModel.AmplitudeVisible == VisibleState.Invisible)
+                else if (TablePlotViewModel.TablePlotModel.AmplitudeVisible == VisibleState.NotVisible)
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Amplitude).Select(c => c.ColumnObject).ForEach(c => c.Visible = false);
                 }
@@ -1671,7 +1671,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Phase).Select(c => c.ColumnObject).ForEach(c => c.Visible = true);
                 }
-                else if (TablePlotViewModel.TablePlotModel.PhaseVisible == VisibleState.Invisible)
+                else if (TablePlotViewModel.TablePlotModel.PhaseVisible == VisibleState.NotVisible)
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Phase).Select(c => c.ColumnObject).ForEach(c => c.Visible = false);
                 }
@@ -1686,7 +1686,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Frequency).Select(c => c.ColumnObject).ForEach(c => c.Visible = true);
                 }
-                else if (TablePlotViewModel.TablePlotModel.FrequencyVisible == VisibleState.Invisible)
+                else if (TablePlotViewModel.TablePlotModel.FrequencyVisible == VisibleState.NotVisible)
                 {
                     TablePlotViewModel.TablePlotView.DataColumns.Where(c => c.DataType == MeasurementDataType.Frequency).Select(c => c.ColumnObject).ForEach(c => c.Visible = false);
 

@@ -38,6 +38,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		RowCell,
 		Column,
 		ColumnPanel,
+		ColumnButton,
+		ColumnEdge,
+		RowBottomLine,
 		EmptyRow
 	}
 
