@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Plot.Properties;
 using ch.AlraBex.Lantaria.Logging;
-using static ch.AlraBex.Lantaria.ControlExtension;
+using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
@@ -48,20 +48,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void ApplyModelToView()
         {
-            BeginInvokeInMainThread(() =>
+            this.BeginInvokeInMainThread(() =>
             {
                 m_comboBoxBaselineMode.Visible = ActionBarViewModel.PlotModel.SupportsBaseline;
                 m_comboBoxBaselineMode.SelectedIndexChanged -= OnComboBoxBaselineModeSelectedIndexChanged;
                 m_comboBoxBaselineMode.SelectedItem = ActionBarViewModel.PlotModel.BaselineMode;
                 m_comboBoxBaselineMode.SelectedIndexChanged += OnComboBoxBaselineModeSelectedIndexChanged;
-
-                if ((ActionBarViewModel.PlotModel.DisplayMode != PlotDisplayMode.Overlaid) || ActionBarViewModel.PlotModel.CanGroupAll(out var groupingConflicts))
-                {
-                    m_layoutControl.GroupingComboBoxInfoToolTip = string.Empty;
-                    return;
-                }
-
-                m_layoutControl.GroupingComboBoxInfoToolTip = groupingConflicts.First();
             });
         }
 
