@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// <summary>
     /// Base class for report creation and fill.
     /// </summary>
-    public abstract class BasePlotExcelReport : XtraReport
+    public abstract partial class BasePlotExcelReport : XtraReport
     {
         #region Constants
 

@@ -1,0 +1,34 @@
+using System;
+using System.Data;
+using System.Linq;
+using ch.AlraBex.Lantaria.TimeDisplay;
+
+namespace ch.AlraBex.Lantaria.Client.Plot
+{
+    public class TrendPlotExporter : PlotSeriesDataExporter
+    {
+        public static readonly TrendPlotExporter Instance = new TrendPlotExporter();
+
+        private TrendPlotExporter()
+        {
+        }
+
+        protected override DataTable GenerateCsvReport(ISeriesControlUI plotSeriesControl, bool isDataInterpolationEnabled, TimestampTimeZone timestampTimeZone)
+        {
+            return CreateReport(plotSeriesControl, isDataInterpolationEnabled, timestampTimeZone).DataTable;
+        }
+
+        protected override XtraReport GenerateExcelReport(ISeriesControlUI plotSeriesControl, bool isDataInterpolationEnabled, TimestampTimeZone timestampTimeZone)
+        {
+            return CreateReport(plotSeriesControl, isDataInterpolationEnabled, timestampTimeZone);
+        }
+
+        private static StaticPlotExcelReport CreateReport(ISeriesControlUI plotSeriesControl, bool isDataInterpolationEnabled, TimestampTimeZone timestampTimeZone)
+        {
+            var plot = plotSeriesControl as TrendPlot ?? throw new ArgumentException("The series control is not a TrendPlot.", nameof(plotSeriesControl));
+            var report = new StaticPlotExcelReport(timestampTimeZone);
+            report.GenerateReport(plot.PlotViewModel.PlotModel, plot.SortedSeries.ToList(), isDataInterpolationEnabled, false, Enumerable.Empty<SeriesDimensionType>());
+            return report;
+        }
+    }
+}
