@@ -243,7 +243,7 @@ namespace DevExpress.XtraBars
 			{
 				image = images.Images[ImageOptions.ImageIndex];
 			}
-			ToolStripButton button = new ToolStripButton(Caption, image) { Enabled = Enabled, ToolTipText = Hint, Tag = link };
+			ToolStripButton button = new ToolStripButton(Caption, image) { Enabled = Enabled, ToolTipText = Hint, Tag = link, Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left };
 			button.Click += delegate { OnClick(link); };
 			return button;
 		}

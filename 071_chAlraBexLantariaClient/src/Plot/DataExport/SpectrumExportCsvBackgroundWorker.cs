@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 #endregion
 
