@@ -128,15 +128,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				}
 				else
 				{
-					newMin = range.Min - _defaultTimeInterval / 2;
-					newMax = range.Min + _defaultTimeInterval / 2;
+					newMin = range.Min - TimeSpan.FromTicks(_defaultTimeInterval.Ticks / 2);
+					newMax = range.Min + TimeSpan.FromTicks(_defaultTimeInterval.Ticks / 2);
 				}
 			}
 			else
 			{
 				// Now is read twice, so the two bounds may come from slightly different instants.
-				newMin = LantariaEnvironment.Instance.Now - _defaultTimeInterval / 2;
-				newMax = LantariaEnvironment.Instance.Now + _defaultTimeInterval / 2;
+				newMin = LantariaEnvironment.Instance.Now - TimeSpan.FromTicks(_defaultTimeInterval.Ticks / 2);
+				newMax = LantariaEnvironment.Instance.Now + TimeSpan.FromTicks(_defaultTimeInterval.Ticks / 2);
 			}
 			return new TimeRange(newMin, newMax);
 		}

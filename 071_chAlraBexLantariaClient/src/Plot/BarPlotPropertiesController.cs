@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       GetValidAxes().ForEach(axis =>
       {
         AxisPropertiesItem newItem;
-        if (AxisPropertiesItemHelper.TryGetPropertiesItem(axis, this, out newItem))
+        if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out newItem))
           axisPropertiesItems.Add(newItem);
       });
 

@@ -46,7 +46,7 @@ public sealed class OrbitPlotPropertiesController : PlotPropertiesController
 		List<AxisPropertiesItem> axisPropertiesItems = new List<AxisPropertiesItem>();
 		GetValidAxes().ForEach(delegate(Axis axis)
 		{
-			if (AxisPropertiesItemFactory.TryGetPropertiesItem(axis, this, out var propertiesItem))
+			if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out var propertiesItem))
 			{
 				axisPropertiesItems.Add(propertiesItem);
 			}

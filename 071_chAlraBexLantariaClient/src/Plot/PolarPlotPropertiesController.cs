@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             GetValidAxes().ForEach(axis =>
             {
                 AxisPropertiesItem item;
-                if (AxisPropertiesItemHelper.TryGetPropertiesItem(axis, this, out item))
+                if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out item))
                 {
                     axisPropertiesItems.Add(item);
                 }

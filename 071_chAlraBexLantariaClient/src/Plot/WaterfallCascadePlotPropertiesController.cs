@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             .ForEach(
                 axis =>
                 {
-                    if (AxisPropertiesItemHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
+                    if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
                     {
                         _xAxisPropertiesItems.Add(axisPropertiesItem);
                     }
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             .ForEach(
                 axis =>
                 {
-                    if (AxisPropertiesItemHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
+                    if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
                     {
                         _yAxisPropertiesItems.Add(axisPropertiesItem);
                     }
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             .ForEach(
                 axis =>
                 {
-                    if (AxisPropertiesItemHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
+                    if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out AxisPropertiesItem axisPropertiesItem))
                     {
                         _zAxisPropertiesItems.Add(axisPropertiesItem);
                     }
