@@ -12,7 +12,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Client.Series
 {
-	public class HierarchicalNameManager
+	public partial class HierarchicalNameManager
 	{
 		public event EventHandler<bool> PathsChanged;
 

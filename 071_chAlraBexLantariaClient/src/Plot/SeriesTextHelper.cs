@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Extension;
 namespace ch.AlraBex.Lantaria.Client.Plot;
 using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
-public static class SeriesTextHelper
+public static partial class SeriesTextHelper
 {
     private const int TIMESPAN_MILLISECOND_DIGITS = 1;
     private const double MINIMUM_SECONDS_FOR_BIG_FORMAT = 1.0;

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Client.Series
+{
+	public partial class HierarchicalNameManager
+	{
+		public string GetNameSpecificPart( HierarchicalNamedNode hierarchicalNamedNode )
+		{
+			return ( this.GetNameSpecificPart( hierarchicalNamedNode, NamingOptions.All ) );
+		}
+	}
+}
