@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             : base(chart, axisId, valueAxis)
         {
             if (axisId != AxisId.CartesianX)
-                throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
+                throw new System.NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.AxisIdentifierNotSupportedExceptionMessage);
         }
 
         #endregion Constructors

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             : base(chart, axisId, valueAxis, axisIndex, titleFormat)
         {
             if (axisId != AxisId.CartesianY)
-                throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
+                throw new System.NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.AxisIdentifierNotSupportedExceptionMessage);
         }
 
         #endregion Constructors

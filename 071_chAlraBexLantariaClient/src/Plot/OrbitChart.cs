@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             LoadChartAdapter();
             // The adapter must be loaded before this cast, and UsePlotAspect below goes through
             // it, so the order of these steps matters.
-            _chartAdapterCartesian = ChartAdapter as ICartesianChartAdapter ?? throw new NotSupportedException(Strings.ChartControlNotSupported);
+            _chartAdapterCartesian = ChartAdapter as ICartesianChartAdapter ?? throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ChartControlNotSupported);
 
             UsePlotAspect = true;
 
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else
                 {
-                    throw new NotSupportedException(Strings.OrbitChartSeriesTypeUnsupported);
+                    throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.OrbitChartSeriesTypeUnsupported);
                 }
             }
             else
@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (!allDictionariesAreIdentical)
             {
-                throw new NotSupportedException(Strings.OrbitChartProbeOrientationsInvalid);
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.OrbitChartProbeOrientationsInvalid);
             }
 
             return new ReadOnlyDictionary<string, AngleValue>(dictionaries.First());

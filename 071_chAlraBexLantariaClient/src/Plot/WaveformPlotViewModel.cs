@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // A start at exactly 0 ms gives an empty string, so a note only appears for
                 // shifted waveforms, e.g. 250 gives "...start at " plus a localized 250 ms.
                 if (!xOffset.Equals(0f))
-                    return Strings.WaveformPlotViewModel_GlobalTimeRangeAdditionalInformation_Waveform_start_at_ + TimeSpan.FromMilliseconds(xOffset).ToLocalizedString() + ".";
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.WaveformPlotViewModel_GlobalTimeRangeAdditionalInformation_Waveform_start_at_ + TimeSpan.FromMilliseconds(xOffset).ToLocalizedString() + ".";
                 return string.Empty;
             }
         }

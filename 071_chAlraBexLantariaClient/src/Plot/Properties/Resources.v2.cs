@@ -497,5 +497,41 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
                 return ResourceManager.GetString("UnsupportedEnumType", resourceCulture);
             }
         }
+
+        public static string AxisIdentifierNotSupportedExceptionMessage {
+            get {
+                return ResourceManager.GetString("AxisIdentifierNotSupportedExceptionMessage", resourceCulture);
+            }
+        }
+
+        public static string ChartControlNotSupported {
+            get {
+                return ResourceManager.GetString("ChartControlNotSupported", resourceCulture);
+            }
+        }
+
+        public static string ID_Parameter {
+            get {
+                return ResourceManager.GetString("ID_Parameter", resourceCulture);
+            }
+        }
+
+        public static string OrbitChartProbeOrientationsInvalid {
+            get {
+                return ResourceManager.GetString("OrbitChartProbeOrientationsInvalid", resourceCulture);
+            }
+        }
+
+        public static string OrbitChartSeriesTypeUnsupported {
+            get {
+                return ResourceManager.GetString("OrbitChartSeriesTypeUnsupported", resourceCulture);
+            }
+        }
+
+        public static string WaveformPlotViewModel_GlobalTimeRangeAdditionalInformation_Waveform_start_at_ {
+            get {
+                return ResourceManager.GetString("WaveformPlotViewModel_GlobalTimeRangeAdditionalInformation_Waveform_start_at_", resourceCulture);
+            }
+        }
     }
 }
