@@ -28,8 +28,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         public ChartBarXAxis(Chart chart, AxisId axisId, ValueAxis valueAxis)
             : base(chart, axisId, valueAxis)
         {
-            if (axisId != AxisId.XAxis)
-                throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
+            if (axisId != AxisId.CartesianX)
+                throw new System.NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.AxisIdentifierNotSupportedExceptionMessage);
         }
 
         #endregion Constructors

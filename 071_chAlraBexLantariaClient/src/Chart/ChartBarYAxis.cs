@@ -25,8 +25,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         public ChartBarYAxis(Chart chart, AxisId axisId, ValueAxis valueAxis, int axisIndex, string titleFormat = "{0}")
             : base(chart, axisId, valueAxis, axisIndex, titleFormat)
         {
-            if (axisId != AxisId.YAxis)
-                throw new System.NotSupportedException(Strings.AxisIdentifierNotSupportedExceptionMessage);
+            if (axisId != AxisId.CartesianY)
+                throw new System.NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.AxisIdentifierNotSupportedExceptionMessage);
         }
 
         #endregion Constructors
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             BarPlotModel plotModel = (BarPlotModel)Chart.AxisSystem.PlotModel;
             // With a fixed bar colour every bar shares one colour, so the labels take that colour
             // instead of the one derived from the series.
-            if (plotModel.ColorMode == Plot.ColorMode.FixedColor)
+            if (plotModel.ColorMode == Plot.ColorMode.Custom)
             {
                 Style.LabelColor = plotModel.CustomBarColor;
             }

@@ -10,6 +10,7 @@ using DevExpress.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Implementation of a Tooltip Win Controls
     /// </summary>
@@ -111,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Any severity other than levels 0 to 4 throws here, so adding a new level needs a
             // padding constant.
-            throw new NotSupportedException($"{nameof(CommonResources.UnsupportedEnumType)} {nameof(SeverityLevel)}");
+            throw new NotSupportedException($"{nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.UnsupportedEnumType)} {nameof(SeverityLevel)}");
         }
 
         private string BuildAlarmLimitsToolTip()
@@ -189,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (valueMode)
             {
-                case ValueMode.Value:
+                case ValueMode.EngineeringUnits:
                 {
                     var valueAndUnitText = ValueTextHelper.GetValueAndUnitText(value, unit, decimalPlaces);
 
@@ -198,12 +199,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         ? valueAndUnitText
                         : $"{valueAndUnitText} {rectifierFamily.Abbreviation}";
                 }
-                case ValueMode.Percentage:
+                case ValueMode.Fsd:
                 {
                     return ValueTextHelper.GetText(value, decimalPlaces) + " " + Resources.PercentageSign;
                 }
                 default:
-                    throw new NotSupportedException($"{nameof(CommonResources.UnsupportedEnumType)} {nameof(ValueMode)}.{valueMode}");
+                    throw new NotSupportedException($"{nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.UnsupportedEnumType)} {nameof(ValueMode)}.{valueMode}");
             }
         }
         #endregion

@@ -15,6 +15,7 @@ using UserControl = System.Windows.Forms.UserControl;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	public partial class BarPlotActionBar : CalculatedSizeActionBar
 	{
 		private readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType.FullName);
@@ -64,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				m_checkButtonBaseline.CheckedChanged -= OnCheckButtonBaselineCheckedChanged;
 				// The button shows as checked only when the model supports baseline and its mode
 				// is not None.
-				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.None && ActionBarViewModel.PlotModel.SupportsBaseline;
+				m_checkButtonBaseline.Checked = ActionBarViewModel.PlotModel.BaselineMode != BaselineMode.Off && ActionBarViewModel.PlotModel.SupportsBaseline;
 				m_checkButtonBaseline.CheckedChanged += OnCheckButtonBaselineCheckedChanged;
 			});
 		}
@@ -101,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			{
 				// Checked maps to BaselineMode.Apply and unchecked to None. No other mode is set
 				// from here.
-				ActionBarViewModel.SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Apply : BaselineMode.None);
+				ActionBarViewModel.SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
 			}, _logger, "Set BaselineMode");
 		}
 

@@ -14,10 +14,11 @@ using DevExpress.XtraPrinting;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Base class for report creation and fill.
     /// </summary>
-    public abstract class BasePlotExcelReport : XtraReport
+    public abstract partial class BasePlotExcelReport : XtraReport
     {
         #region Constants
 
@@ -291,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case SeriesDimensionValuesType.Float:
                     valueType = typeof(float);
                     break;
-                case SeriesDimensionValuesType.TimestampValue:
+                case SeriesDimensionValuesType.DateTime:
                     valueType = typeof(DateTime);
                     break;
                 default:
@@ -510,7 +511,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             this.Detail = new DevExpress.XtraReports.UI.DetailBand();
             this.TopMargin = new DevExpress.XtraReports.UI.TopMarginBand();
             this.BottomMargin = new DevExpress.XtraReports.UI.BottomMarginBand();
-            this.DataSet = new ch.AlraBex.Lantaria.Client.Plot.Winform.PlotReports.XtraReports.PlotExcelDataSet();
+            this.DataSet = new ch.AlraBex.Lantaria.Client.Plot.PlotExcelDataSet();
             this.DetailReportSeries = new DevExpress.XtraReports.UI.DetailReportBand();
             this.DetailSeries = new DevExpress.XtraReports.UI.DetailBand();
             this.m_xrTableSeries = new DevExpress.XtraReports.UI.XRTable();
@@ -544,19 +545,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // 
             this.Detail.Expanded = false;
             this.Detail.Name = "Detail";
-            this.Detail.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 0, 0, 100F);
+            this.Detail.Padding = new DevExpress.Utils.PaddingInfo(0, 0, 0, 0, 100F);
             this.Detail.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             // 
             // TopMargin
             // 
             this.TopMargin.Name = "TopMargin";
-            this.TopMargin.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 0, 0, 100F);
+            this.TopMargin.Padding = new DevExpress.Utils.PaddingInfo(0, 0, 0, 0, 100F);
             this.TopMargin.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             // 
             // BottomMargin
             // 
             this.BottomMargin.Name = "BottomMargin";
-            this.BottomMargin.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 0, 0, 100F);
+            this.BottomMargin.Padding = new DevExpress.Utils.PaddingInfo(0, 0, 0, 0, 100F);
             this.BottomMargin.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             // 
             // DataSet

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 /// <summary>
 /// Options panel for CSV export. Its public properties may be read or set from any thread; the
@@ -84,10 +85,10 @@ public class ExportCsvOptionsPanel : XtraUserControl
               m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Comma);
               break;
             case '.':
-              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Period);
+              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Point);
               break;
             case '\t':
-              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Tabulator);
+              m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Tab);
               break;
             default:
               m_comboBoxSepatator.SelectedItem = new CsvSeparatorCharComboboxItem(CsvSeparatorChar.Custom);
@@ -119,22 +120,22 @@ public class ExportCsvOptionsPanel : XtraUserControl
     get
     {
       // Returned when none of the three radio buttons is checked.
-      var res = TimestampTimeZone.Site;
+      var res = TimestampTimeZone.SiteTime;
 
       this.InvokeIfRequired(
         delegate
         {
           if (m_radioButtonLocalComputerTime.Checked)
           {
-            res = TimestampTimeZone.LocalComputer;
+            res = TimestampTimeZone.LocalComputerTime;
           }
           else if (m_radioButtonSiteTime.Checked)
           {
-            res = TimestampTimeZone.Site;
+            res = TimestampTimeZone.SiteTime;
           }
           else if (m_radioButtonUtc.Checked)
           {
-            res = TimestampTimeZone.Utc;
+            res = TimestampTimeZone.UtcTime;
           }
         }
       );
@@ -148,13 +149,13 @@ public class ExportCsvOptionsPanel : XtraUserControl
         {
           switch (value)
           {
-            case TimestampTimeZone.LocalComputer:
+            case TimestampTimeZone.LocalComputerTime:
               this.m_radioButtonLocalComputerTime.Checked = true;
               break;
-            case TimestampTimeZone.Site:
+            case TimestampTimeZone.SiteTime:
               this.m_radioButtonSiteTime.Checked = true;
               break;
-            case TimestampTimeZone.Utc:
+            case TimestampTimeZone.UtcTime:
               this.m_radioButtonUtc.Checked = true;
               break;
             default:

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Client.Plot.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	public partial class SpiderPlotActionBar : CalculatedSizeActionBar
 	{
 	    private ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger("SpiderPlotActionBar");
@@ -107,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			UserActionLogger.Log("The 'Enable Baseline' button was changed to '{0}'.", m_checkButtonBaseline.Checked);
 			// Checking the button always selects AutomaticMachineTolerance; any other non-Off mode
 			// set elsewhere is shown as checked but is replaced by this one on the next toggle.
-			SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.AutomaticMachineTolerance : BaselineMode.Off);
+			SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
 		}
 
 		private void OnCheckButtonCompensationCheckChanged(object sender, EventArgs e)

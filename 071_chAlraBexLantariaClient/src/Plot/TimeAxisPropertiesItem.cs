@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot;
 
 public class TimeAxisPropertiesItem : AxisPropertiesItem
 {
-  public override AxisType AxisType => AxisType.Time;
+  public override AxisType AxisType => AxisType.TimeAxis;
 
   public TimeRange ManualRange { get; }
 
@@ -40,11 +40,11 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     this.ManualRange = new TimeRange(DateTime.MaxValue, DateTime.MinValue);
     // A time axis keeps only Min for min scaling: Max and MinMax are turned into Min here, and the
     // same holds for the max side below.
-    if (this.MinScaleMode == ScaleMode.Max || this.MinScaleMode == ScaleMode.MinMax)
-      this.MinScaleMode = ScaleMode.Min;
-    if (this.MaxScaleMode != ScaleMode.Max && this.MaxScaleMode != ScaleMode.MinMax)
+    if (this.MinScaleMode == ScaleMode.Auto || this.MinScaleMode == ScaleMode.Auto)
+      this.MinScaleMode = ScaleMode.Auto;
+    if (this.MaxScaleMode != ScaleMode.Auto && this.MaxScaleMode != ScaleMode.Auto)
       return;
-    this.MaxScaleMode = ScaleMode.Min;
+    this.MaxScaleMode = ScaleMode.Auto;
   }
 
   public override void ApplyProperties()
@@ -63,9 +63,9 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       minScaleMode = axis.MinScaleMode;
-      string str1 = $"{global::StringTable.Get(58677)}{minScaleMode}{global::StringTable.Get(58701)}";
+      string str1 = $"{(global::StringTable.Get(58677))}{minScaleMode}{(global::StringTable.Get(58701))}";
       minScaleMode = this.MinScaleMode;
-      string str2 = $"{str1}{minScaleMode}{global::StringTable.Get(58781)}";
+      string str2 = $"{str1}{minScaleMode}{(global::StringTable.Get(58781))}";
       stringList.Add(str2);
     }
     axis.MinScaleMode = this.MinScaleMode;
@@ -74,16 +74,16 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     {
       List<string> stringList = values;
       maxScaleMode = axis.MaxScaleMode;
-      string str3 = $"{global::StringTable.Get(65060)}{maxScaleMode}{global::StringTable.Get(58701)}";
+      string str3 = $"{(global::StringTable.Get(65060))}{maxScaleMode}{(global::StringTable.Get(58701))}";
       maxScaleMode = this.MaxScaleMode;
-      string str4 = $"{str3}{maxScaleMode}{global::StringTable.Get(58781)}";
+      string str4 = $"{str3}{maxScaleMode}{(global::StringTable.Get(58781))}";
       stringList.Add(str4);
     }
     axis.MaxScaleMode = this.MaxScaleMode;
     if (this.MinMaxLinked != axis.MinMaxLinked)
     {
       List<string> stringList = values;
-      string str = $"{global::StringTable.Get(65127)}{axis.MinMaxLinked}{global::StringTable.Get(58701)}{this.MinMaxLinked}{global::StringTable.Get(58781)}";
+      string str = $"{(global::StringTable.Get(65127))}{axis.MinMaxLinked}{(global::StringTable.Get(58701))}{this.MinMaxLinked}{(global::StringTable.Get(58781))}";
       stringList.Add(str);
     }
     axis.MinMaxLinked = this.MinMaxLinked;

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Copies the trend plot's general display options between its dialog pane and the plot model,
   /// logging each changed value as one user action.
@@ -84,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // Changes are joined with ", " here, so one log line holds, for example, "False -> True,
       // True -> False".
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot, Resources.GeneralPropertiesChanged_Log, trendPlotModel.Name,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot, Resources.GeneralPropertiesChanged_Log, trendPlotModel.Name,
                              string.Join(", ", changes));
     }
 

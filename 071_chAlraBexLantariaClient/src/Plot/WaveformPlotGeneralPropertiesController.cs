@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
   /// <summary>
   /// Copies the waveform plot's baseline mode between its dialog pane and the plot model, logging a
   /// change.
@@ -38,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       waveformPlot.BaselineMode = baselineMode;
 
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot, Resources.GeneralPropertiesChanged_Log, waveformPlot.Name,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot, Resources.GeneralPropertiesChanged_Log, waveformPlot.Name,
                              string.Join(", ", changes));
     }
 

@@ -289,7 +289,11 @@ namespace DevExpress.XtraGrid.Columns
 
 		public AppearanceObject AppearanceHeader { get; }
 
-		public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
+		public int AbsoluteIndex
+		{
+			get { return View == null ? -1 : View.Columns.IndexOf(this); }
+			set { View?.Columns.Move(this, value); }
+		}
 
 		public ColumnFilterInfo FilterInfo
 		{
@@ -357,7 +361,7 @@ namespace DevExpress.XtraGrid.Columns
 		}
 	}
 
-	public class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
+	public partial class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
 	{
 		private readonly List<GridColumn> m_columns = new List<GridColumn>();
 		private readonly ColumnView m_view;
@@ -1431,6 +1435,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			base.RefreshData();
 			HookCustomRowCellEdit();
+			HookCellEvents();
 			if (GridControl != null)
 			{
 				GridControl.RowHeadersVisible = OptionsView.ShowIndicator;
@@ -1453,6 +1458,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RaisePopupMenuShowing(args);
 			if (args.Allow && menu.Items.Count > 0)
 			{
+				HookGridMenuItemClick(menu, hitInfo.Column);
 				menu.ShowPopup(GridControl, e.Location);
 			}
 		}
@@ -1461,7 +1467,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridHitInfo
+	public partial class GridHitInfo
 	{
 		public Point HitPoint { get; set; }
 
@@ -1495,7 +1501,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		}
 	}
 
-	public class GridRowInfo
+	public partial class GridRowInfo
 	{
 		public int RowHandle { get; set; }
 
@@ -1506,7 +1512,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	{
 	}
 
-	public class GridViewInfo
+	public partial class GridViewInfo
 	{
 		private readonly GridView m_view;
 
@@ -1530,7 +1536,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 					{
 						if (row.Visible && (!grid.IsHandleCreated || row.Displayed))
 						{
-							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index });
+							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index, Bounds = grid.GetRowDisplayRectangle(row.Index, false) });
 						}
 					}
 				}

@@ -11,10 +11,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using static ch.AlraBex.Lantaria.SystemUnitsProvider.PhysicalQuantities;
+using static ch.AlraBex.Lantaria.SystemUnitsProvider;
 
 #endregion
 
 namespace ch.AlraBex.Lantaria.Client.Plot.DataExport;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
 {
@@ -263,18 +265,18 @@ public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
         WriteTextToStream(stream, separator);
 
         // Fs
-        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.RatioIndependent || spectrumDataItem.IsSpeedAvailable)
+        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || spectrumDataItem.IsSpeedAvailable)
         {
-            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.RatioIndependent);
+            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency);
             WriteTextToStream(stream, xAxisValues.Last().ToString(CultureInfo.InvariantCulture));
         }
 
         WriteTextToStream(stream, separator);
 
         // SR
-        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.RatioProportional || spectrumDataItem.IsSpeedAvailable)
+        if (spectrumDataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || spectrumDataItem.IsSpeedAvailable)
         {
-            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.RatioProportional);
+            var xAxisValues = spectrumDataItem.GetFrequencyValues(SamplingMode.OrderTracked);
             WriteTextToStream(stream, xAxisValues.Last().ToString(CultureInfo.InvariantCulture));
         }
 
