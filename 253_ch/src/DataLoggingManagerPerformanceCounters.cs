@@ -33,18 +33,18 @@ internal class DataLoggingManagerPerformanceCounters : IDisposable
 	{
 		if (object.ReferenceEquals(performanceMonitoringService, null))
 		{
-			throw new ArgumentNullException(StringResources.Get(21940));
+			throw new ArgumentNullException(StringTable.GetString(21940));
 		}
 		m_performanceMonitoringService = performanceMonitoringService;
 		global::ch.AlraBex.Lantaria.LantariaPerformanceCounterDescriptionCollection lantariaPerformanceCounterDescriptionCollection = new global::ch.AlraBex.Lantaria.LantariaPerformanceCounterDescriptionCollection();
 		// Both counters are declared in one description collection, so they share one category.
-		lantariaPerformanceCounterDescriptionCollection.Add(StringResources.Get(21979), PerformanceCounterType.NumberOfItems32);
-		lantariaPerformanceCounterDescriptionCollection.Add(StringResources.Get(21997), PerformanceCounterType.NumberOfItems32);
-		global::ch.AlraBex.Lantaria.LantariaPerformanceCounterCategory lantariaPerformanceCounterCategory = new global::ch.AlraBex.Lantaria.LantariaPerformanceCounterCategory(StringResources.Get(22012), lantariaPerformanceCounterDescriptionCollection);
+		lantariaPerformanceCounterDescriptionCollection.Add(StringTable.GetString(21979), PerformanceCounterType.NumberOfItems32);
+		lantariaPerformanceCounterDescriptionCollection.Add(StringTable.GetString(21997), PerformanceCounterType.NumberOfItems32);
+		global::ch.AlraBex.Lantaria.LantariaPerformanceCounterCategory lantariaPerformanceCounterCategory = new global::ch.AlraBex.Lantaria.LantariaPerformanceCounterCategory(StringTable.GetString(22012), lantariaPerformanceCounterDescriptionCollection);
 		// Both instances are created with a range of 0 to 100 and named by serverInstanceName,
 		// which keeps the counters of different servers apart.
-		DataLoggingManagerUsageCounter = lantariaPerformanceCounterCategory.CreateCounterInstance(StringResources.Get(21979), serverInstanceName, 0.0, 100.0, StringResources.Get(21771), StringResources.Get(21765));
-		DataLoggingManagerQueueLengthCounter = lantariaPerformanceCounterCategory.CreateCounterInstance(StringResources.Get(21997), serverInstanceName, 0.0, 100.0, StringResources.Get(21771), StringResources.Get(21806));
+		DataLoggingManagerUsageCounter = lantariaPerformanceCounterCategory.CreateCounterInstance(StringTable.GetString(21979), serverInstanceName, 0.0, 100.0, StringTable.GetString(21771), StringTable.GetString(21765));
+		DataLoggingManagerQueueLengthCounter = lantariaPerformanceCounterCategory.CreateCounterInstance(StringTable.GetString(21997), serverInstanceName, 0.0, 100.0, StringTable.GetString(21771), StringTable.GetString(21806));
 		m_dataLoggingManagerUsagePerformanceValueGetter = new global::ch.AlraBex.Lantaria.PerformanceCounterValueGetter(DataLoggingManagerUsageCounter);
 		m_dataLoggingManagerQueueLengthPerformanceValueGetter = new global::ch.AlraBex.Lantaria.PerformanceCounterValueGetter(DataLoggingManagerQueueLengthCounter);
 		// Registration happens only after both getters exist; if this constructor throws earlier,

@@ -16,7 +16,7 @@ internal static class DataStorageRuleEvaluatorFactory
     static DataStorageRuleEvaluatorFactory()
     {
         _creationHandlers = new Dictionary<Type, Func<DataLoggingEvaluatorBase.EntityControllerGetter, DataStorageRule, bool, DataStorageRuleEvaluator>>();
-        _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringResources.Get(21694));
+        _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringTable.GetString(21694));
         _creationHandlers.Add(typeof (ConditionalTimeBasedLoggingRule), (controllerGetter, rule, logData) => new ConditionalTimeBasedLoggingRuleEvaluator(controllerGetter, rule as ConditionalTimeBasedLoggingRule, logData));
         _creationHandlers.Add(typeof (ConditionalSingleValueBasedLoggingRule), (controllerGetter, rule, logData) => new ConditionalSingleValueBasedLoggingRuleEvaluator(controllerGetter, rule as ConditionalSingleValueBasedLoggingRule, logData));
         _creationHandlers.Add(typeof (ConditionalValueBasedLoggingRule), (controllerGetter, rule, logData) => new ConditionalValueBasedLoggingRuleEvaluator(controllerGetter, rule as ConditionalValueBasedLoggingRule, logData));
@@ -35,7 +35,7 @@ internal static class DataStorageRuleEvaluatorFactory
         // GetType matches the concrete type only, with no walk up the inheritance chain.
         if (_creationHandlers.TryGetValue(dataStorageRule.GetType(), out dataStorageRuleEvaluatorCreator) == false)
         {
-            _logger.Warning(StringResources.Get(21734), dataStorageRule.GetType().FullName);
+            _logger.Warning(StringTable.GetString(21734), dataStorageRule.GetType().FullName);
             dataStorageRuleEvaluator = null;
             return false;
         }

@@ -31,7 +31,7 @@ internal class EventEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
     {
         get
         {
-            return StringResources.Get(21832);
+            return StringTable.GetString(21832);
         }
     }
 
@@ -48,7 +48,7 @@ internal class EventEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
     {
         if (eventEntitiesToLog == null)
         {
-            throw new ArgumentNullException(StringResources.Get(21869));
+            throw new ArgumentNullException(StringTable.GetString(21869));
         }
 
         m_eventEntitiesToLog = eventEntitiesToLog;

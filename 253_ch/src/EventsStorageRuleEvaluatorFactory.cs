@@ -14,7 +14,7 @@ internal class EventsStorageRuleEvaluatorFactory
     static EventsStorageRuleEvaluatorFactory()
     {
         m_creationHandlers = new Dictionary<Type, Func<DataLoggingEvaluatorBase.EntityControllerGetter, EventsStorageRule, bool, EventsStorageRuleEvaluator>>();
-        _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringResources.Get(21560));
+        _logger = global::ch.AlraBex.Lantaria.LoggerProvider.GetLogger(StringTable.GetString(21560));
         m_creationHandlers.Add(typeof(ConditionalEventsLoggingRule), (controllerGetter, rule, logData) => new ConditionalEventsLoggingRuleEvaluator(controllerGetter, rule as ConditionalEventsLoggingRule, logData));
         m_creationHandlers.Add(typeof(LogAllGatewayEventsLoggingRule), (controllerGetter, rule, logData) => new LogAllGatewayEventsLoggingRuleEvaluator(controllerGetter, rule as LogAllGatewayEventsLoggingRule, logData));
     }
@@ -29,7 +29,7 @@ internal class EventsStorageRuleEvaluatorFactory
 
         if (m_creationHandlers.TryGetValue(eventsStorageRule.GetType(), out eventsStorageRuleEvaluatorCreator) == false)
         {
-            _logger.Warning(StringResources.Get(21602), eventsStorageRule.GetType().FullName);
+            _logger.Warning(StringTable.GetString(21602), eventsStorageRule.GetType().FullName);
             eventsStorageRuleEvaluator = null;
             return false;
         }

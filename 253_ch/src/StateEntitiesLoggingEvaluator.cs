@@ -18,7 +18,7 @@ internal class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
     /// <summary>
     /// Read once when the object is built, not on every access.
     /// </summary>
-    public override string Name { get; } = StringResources.Get(21886);
+    public override string Name { get; } = StringTable.GetString(21886);
 
     public override Dictionary<ILantariaEntityIdentifier, List<IDataConsumerEntityController>> ConsumedEntityControllers
     {
@@ -44,7 +44,7 @@ internal class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
     {
         if (activeConfigurations == null)
         {
-            throw new ArgumentNullException(StringResources.Get(22158));
+            throw new ArgumentNullException(StringTable.GetString(22158));
         }
 
         InitializeControllers(activeConfigurations);

@@ -23,6 +23,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         TextOnly            = 0x4,
 
-        HasCustomStateData  = 0x8
+        HasCustomStateData  = 0x8,
+
+        PreLogged           = 0x10,
+
+        FilteredDataHandled = 0x20,
+
+        Flat                = 0x40,
+
+        ConfiguredData      = 0x80,
+
+        RawData             = 0x100,
+
+        DerivedData         = 0x200
     }
 }

@@ -351,7 +351,7 @@ namespace ch.AlraBex.Lantaria.DataLogging
             alarmRule.Severities.Add(alarmStateRule.AlarmEventLevel);
             alarmStateDataStorage.Rules.Add(alarmRule);
 
-            return new AlarmEventDataLoggingEvaluator(dataLoggingManager, controllerGetter, alarmRule, logData,
+            return new AlarmEventGroupedBufferedDataLoggerEvaluator(dataLoggingManager, controllerGetter, alarmRule, logData,
                                                   dataLoggingEvaluatorsBufferSize);
         }
 
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.DataLogging
                 alarmRule.Severities.Add(alarmStateRule.AlarmEventLevel);
                 alarmStateDataStorage.Rules.Add(alarmRule);
 
-                dataLoggingEvaluatorsToBeUsed.Add(new AlarmEventDataLoggingEvaluator(dataLoggingManager, controllerGetter, alarmRule, 
+                dataLoggingEvaluatorsToBeUsed.Add(new AlarmEventGroupedBufferedDataLoggerEvaluator(dataLoggingManager, controllerGetter, alarmRule, 
                                                                           logData, dataLoggingEvaluatorsBufferSize));
             }
 

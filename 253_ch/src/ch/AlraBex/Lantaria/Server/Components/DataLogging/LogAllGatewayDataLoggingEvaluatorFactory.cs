@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Server.Components.DataLogging;
 /// Supplies the evaluator for rules of type LogAllGatewayDataLoggingRule; any other rule is
 /// rejected by IsApplicable.
 /// </summary>
-internal class LogAllGatewayDataLoggingEvaluatorFactory : REGBVDPKEQ
+internal class LogAllGatewayDataLoggingEvaluatorFactory : IDataStorageRuleEvaluatorFactory
 {
     public bool IsApplicable(DataStorageRule dataStorageRule)
     {
@@ -21,14 +21,14 @@ internal class LogAllGatewayDataLoggingEvaluatorFactory : REGBVDPKEQ
     /// Call only after IsApplicable returned true, since the cast below throws InvalidCastException
     /// for any other rule type.
     /// </summary>
-    public IEnumerable<REGBVDPKEA> CreateEvaluators(IDataLoggingManager dataLoggingManager, REGBVDPKEH.MFJNKBHRMR controllerGetter, DataStorageRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize)
+    public IEnumerable<DataLoggingEvaluatorBase> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, DataStorageRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize)
     {
         LogAllGatewayDataLoggingRule logAllGatewayDataLoggingRule = (LogAllGatewayDataLoggingRule)dataStorageRule;
         // Always yields exactly one evaluator, which receives the manager, controller getter,
         // rule, logData flag and buffer size unchanged.
-        return new REGBVDPKEB[1]
+        return new GatewayDataLogger[1]
         {
-            new REGBVDPKEB(dataLoggingManager, controllerGetter, logAllGatewayDataLoggingRule, logData, dataLoggingEvaluatorsBufferSize)
+            new GatewayDataLogger(dataLoggingManager, controllerGetter, logAllGatewayDataLoggingRule, logData, dataLoggingEvaluatorsBufferSize)
         };
     }
 }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Server.Components.DataLogging
 
             private StringStore()
             {
-                Stream manifestResourceStream = REGBVDPKFA.AUNEUDREQY(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
+                Stream manifestResourceStream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
                 BinaryReader binaryReader = new BinaryReader(manifestResourceStream);
                 long length = manifestResourceStream.Length;
                 strings = new Dictionary<int, string>();

@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     {
         public bool IsApplicable(DataStorageRule dataStorageRule) => dataStorageRule is AlarmEventLoggingRule;
 
-        public IEnumerable<DataStorageRuleEvaluator> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter,
+        public IEnumerable<DataLoggingEvaluatorBase> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter,
             DataStorageRule dataStorageRule, bool logData, System.TimeSpan dataLoggingEvaluatorsBufferSize)
         {
             // The cast is safe only because IsApplicable has already confirmed the rule type.
-            return new[] { new AlarmEventDataLoggingEvaluator(dataLoggingManager, controllerGetter, (AlarmEventLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
+            return new[] { new AlarmEventGroupedBufferedDataLoggerEvaluator(dataLoggingManager, controllerGetter, (AlarmEventLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
         }
     }
 }

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using ch.AlraBex.Lantaria.Infrastucture.Trace;
 using ch.AlraBex.Lantaria.Server.Common;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging;
 /// Groups data entities per alarm event entity, and when a configured alarm starts, requests
 /// pre-logging from the buffer and records post-logging windows for that group.
 /// </summary>
-internal class AlarmEventGroupedBufferedDataLoggerEvaluator : BufferedDataLoggerEvaluator<AlarmEventLoggingRule>
+internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluators.DataStorageRuleDataLoggingEvaluatorBase<AlarmEventLoggingRule>
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(AlarmEventGroupedBufferedDataLoggerEvaluator));
 
@@ -39,7 +38,7 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : BufferedDataLogger
 
     public AlarmEventGroupedBufferedDataLoggerEvaluator(
         IDataLoggingManager dataLoggingManager,
-        ControllerGetter controllerGetter,
+        EntityControllerGetter controllerGetter,
         AlarmEventLoggingRule dataStorageRule,
         bool logData,
         TimeSpan dataLoggingEvaluatorsBufferSize) :
@@ -58,7 +57,7 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : BufferedDataLogger
         }
 
         // Add the data triggering the pre-logging, so it isn't comming from the buffer and no duplicates are there
-        if (consumedData.DataCreationFlag.HasFlag(DataCreationFlag.Prelogging))
+        if (consumedData.DataCreationFlag.HasFlag(DataCreationFlag.PreLogged))
         {
             // The handler id tells the logger whether this pre-logged data came from the local
             // buffer or from a separate pre-logger.

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     /// Base for rules that log only while a configured condition holds, with start delay, timeout
     /// and hooks that subclasses implement for entering, leaving and evaluating the condition.
     /// </summary>
-    internal abstract class ConditionalDataLoggingEvaluator<TRule> : REGBVDPKDZ<TRule> where TRule : ConditionalLoggingRule
+    internal abstract class ConditionalDataLoggingEvaluator<TRule> : DataStorageRuleDataLoggingEvaluatorBase<TRule> where TRule : ConditionalLoggingRule
     {
         protected DateTime FirstDataLoggedInConditionTimestamp { get; private set; }
 
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
         protected bool IsAfterTimeout { get; private set; }
 
-        protected ConditionalDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, REGBVDPKEH.MFJNKBHRMR controllerGetter, TRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
+        protected ConditionalDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, TRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
         {
         }
 
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         {
             // Data replayed from a buffer bypasses the condition, delay and timeout checks
             // entirely and is always logged, tagged with the handler it came from.
-            if (consumedData.DataCreationFlag.HasFlag(DataCreationFlag.DataBuffer))
+            if (consumedData.DataCreationFlag.HasFlag(DataCreationFlag.PreBufferedData))
             {
                 if (consumedData.HandlerIdentifier.Equals(LocalDataBufferDataHandlerIdentifier))
                 {
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             // The first-logged hook fires only for live data under an active condition, never for
             // buffer replays or the unconditional mode.
             if (DataStorageRule.Condition != null && DataStorageRule.ConditionEnabled &&
-                !dataCreationFlag.HasFlag(DataCreationFlag.DataBuffer)) {
+                !dataCreationFlag.HasFlag(DataCreationFlag.PreBufferedData)) {
                 
                     if (FirstDataLoggedInConditionTimestamp == default)
                     {

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     /// </summary>
     internal class ConditionalSingleValueBasedDataLoggingEvaluator : ConditionalDataLoggingEvaluator<ConditionalSingleValueBasedLoggingRule>
     {
-        public override string Name => REGBVDPKES.AUNEUDREPK(30397);
+        public override string Name => StringTable.GetString(30397);
 
         protected override bool PopulateDataBuffer { get; } = true;
 
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
         private readonly LoggingGroupLoggerInformation _loggingGroup;
 
-        public ConditionalSingleValueBasedDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, REGBVDPKEH.MFJNKBHRMR controllerGetter, ConditionalSingleValueBasedLoggingRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
+        public ConditionalSingleValueBasedDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, ConditionalSingleValueBasedLoggingRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
         {
             switch (dataStorageRule.Mode)
             {
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                     _referenceDeltaValue = (DataStorageRule.Entity.MaxFullDisplayValue.ConvertToReference().Value - DataStorageRule.Entity.MinFullDisplayValue.ConvertToReference().Value) / 100f * dataStorageRule.DeltaValue.Value;
                     break;
                 default:
-                    throw new NotSupportedException($"{REGBVDPKES.AUNEUDREPK(30071)}{dataStorageRule.Mode}");
+                    throw new NotSupportedException($"{StringTable.GetString(30071)}{dataStorageRule.Mode}");
             }
 
             // The delta is taken as magnitude, so a negative configured value still compares
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             _lastRuleLoggedValue = null;
 
             var entities = DataStorageRule.Group.Entities.Where(e => e.IsActive).ToList();
-            _loggingGroup = new LoggingGroupLoggerInformation(dataStorageRule, REGBVDPKES.AUNEUDREPK(29151));
+            _loggingGroup = new LoggingGroupLoggerInformation(dataStorageRule, StringTable.GetString(29151));
             foreach (IDataEntity entity in entities)
             {
                 _loggingGroup.AddEntityToLog(entity.Identifier);

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     {
         protected override TimeSpan LoggingRate => DataStorageRule.LoggingRate;
 
-        public override string Name => REGBVDPKES.AUNEUDREPK(30508);
+        public override string Name => StringTable.GetString(30508);
 
         protected override bool PopulateDataBuffer { get; } = true;
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
         private readonly LoggingGroupLogger _loggingGroup;
 
-        public ConditionalTimeBasedDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, REGBVDPKEH.MFJNKBHRMR controllerGetter, ConditionalTimeBasedLoggingRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
+        public ConditionalTimeBasedDataLoggingEvaluator(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, ConditionalTimeBasedLoggingRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize) : base(dataLoggingManager, controllerGetter, dataStorageRule, logData, dataLoggingEvaluatorsBufferSize)
         {
             _loggingGroup = new LoggingGroupLogger(dataStorageRule, DataBuffer.BufferLength);
         }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     /// Base for rule evaluators: records the last received timestamp, optionally refreshes tracked
     /// last items, lets the subclass pick what to log, then buffers data that was not picked.
     /// </summary>
-    internal abstract class DataLoggingEvaluatorBase : IDataLoggingEvaluator, IDisposable
+    internal abstract partial class DataLoggingEvaluatorBase : IDataLoggingEvaluator, IDisposable
     {
         public delegate IDataConsumerEntityController EntityControllerGetter(ILantariaEntity entity, DataCreationFlag dataCreationFlag = DataCreationFlag.Flat);
 

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         /// on GetType in the warning.
         /// </summary>
         public static bool TryCreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, 
-            DataStorageRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize, out IEnumerable<DataStorageRuleEvaluator> dataStorageRuleEvaluator)
+            DataStorageRule dataStorageRule, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize, out IEnumerable<DataLoggingEvaluatorBase> dataStorageRuleEvaluator)
         {
             var factory = _factories.FirstOrDefault(f => f.IsApplicable(dataStorageRule));
             if (factory == null)

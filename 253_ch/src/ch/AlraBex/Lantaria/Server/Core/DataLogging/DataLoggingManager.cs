@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         private MonitoredThread _dataSourcesDataQueuerThread;
         private CancellationTokenSource _dataSourcesDataQueuerCancellationTokenSource;
 
-        private DataLoggingPerformanceCounters _performanceCounters;
+        private DataLoggingManagerPerformanceCounters _performanceCounters;
         private IPerformanceCounter _usagePerformanceCounter;
         private IPerformanceCounter _queueLengthPerformanceCounter;
 
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             _storageManager.LowDiskSpaceWarningDown += OnStorageManagerLowDiskSpaceWarningDown;
             _storageManager.LowDiskSpaceWarningUp += OnStorageManagerLowDiskSpaceWarningUp;
 
-            _performanceCounters = new DataLoggingPerformanceCounters(_performanceMonitoringService, _serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
+            _performanceCounters = new DataLoggingManagerPerformanceCounters(_performanceMonitoringService, _serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
             _usagePerformanceCounter = _performanceCounters.DataLoggingManagerUsageCounter;
             _queueLengthPerformanceCounter = _performanceCounters.DataLoggingManagerQueueLengthCounter;
 
@@ -523,7 +523,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                     // Rules for which no evaluator can be created are skipped without logging
                     // anything.
                     if (!DataLoggingEvaluatorFactory.TryCreateEvaluators(this, ControllerGetter, dataLoggingOption, logData, _dataLoggingEvaluatorsBufferSize,
-                                                                         out IEnumerable<DataStorageRuleEvaluatorBase> newEvaluators))
+                                                                         out IEnumerable<DataLoggingEvaluatorBase> newEvaluators))
                     {
                         continue;
                     }
@@ -566,7 +566,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
         private void InitializeStatesEvaluator(IEnumerable<LantariaConfiguration> activeConfigurations, bool logData)
         {
-            _storageRuleEvaluators.Add(new StateLoggingEvaluator(ControllerGetter, activeConfigurations, logData));
+            _storageRuleEvaluators.Add(new StateEntitiesLoggingEvaluator(ControllerGetter, activeConfigurations, logData));
         }
 
         private void InitializeEventsStorageGroupEvaluators(LantariaConfiguration activeConfiguration, bool logData)
@@ -587,9 +587,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
             LogAllEventRule dataLoggingOption = new LogAllEventRule();
             gatewayGroupDataStorageGroup.Rules.Add((EventsStorageRule)dataLoggingOption);
-            if (EventsLoggingEvaluatorFactory.TryCreateEvaluator(ControllerGetter, dataLoggingOption, logData, out EventsLoggingEvaluator evaluator))
+            if (DataLoggingEvaluators.DataLoggingEvaluatorSelectorProvider.TryCreateEvaluator(ControllerGetter, dataLoggingOption, logData, out DataLoggingEvaluators.IEventDataLoggingEvaluator evaluator))
             {
-                _storageRuleEvaluators.Add(evaluator);
+                _storageRuleEvaluators.Add((DataLoggingEvaluatorBase)evaluator);
             }
         }
 

@@ -12,12 +12,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     {
         public bool IsApplicable(DataStorageRule dataStorageRule) => dataStorageRule is ConditionalSingleValueBasedLoggingRule;
 
-        public IEnumerable<DataStorageRuleEvaluator> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter,
+        public IEnumerable<DataLoggingEvaluatorBase> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter,
             DataStorageRule dataStorageRule, bool logData, System.TimeSpan dataLoggingEvaluatorsBufferSize)
         {
             // The cast depends on IsApplicable being checked first; another rule type throws
             // InvalidCastException.
-            return new[] { new SingleValueDataLoggingEvaluator(dataLoggingManager, controllerGetter, (ConditionalSingleValueBasedLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
+            return new[] { new ConditionalSingleValueBasedDataLoggingEvaluator(dataLoggingManager, controllerGetter, (ConditionalSingleValueBasedLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
         }
     }
 }

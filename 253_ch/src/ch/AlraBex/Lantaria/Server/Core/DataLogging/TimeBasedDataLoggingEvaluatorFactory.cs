@@ -11,12 +11,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     {
         public bool IsApplicable(DataStorageRule dataStorageRule) => dataStorageRule is ConditionalTimeBasedLoggingRule;
 
-        public IEnumerable<DataStorageRuleEvaluator> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, 
+        public IEnumerable<DataLoggingEvaluatorBase> CreateEvaluators(IDataLoggingManager dataLoggingManager, DataLoggingEvaluatorBase.EntityControllerGetter controllerGetter, 
             DataStorageRule dataStorageRule, bool logData, System.TimeSpan dataLoggingEvaluatorsBufferSize)
         {
             // The cast depends on IsApplicable being checked first; another rule type throws
             // InvalidCastException.
-            return new[] { new TimeBasedDataLoggingEvaluator(dataLoggingManager, controllerGetter, (ConditionalTimeBasedLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
+            return new[] { new ConditionalTimeBasedDataLoggingEvaluator(dataLoggingManager, controllerGetter, (ConditionalTimeBasedLoggingRule)dataStorageRule, logData, dataLoggingEvaluatorsBufferSize) };
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging.DataLoggingEvaluators;
 /// state and event entities the rule needs, and drops the extra data entities from what gets
 /// logged.
 /// </summary>
-internal abstract class DataStorageRuleDataLoggingEvaluatorBase<T> : DataLoggingEvaluatorBase, IDataLoggingEvaluator, IDataConsumer, IDisposable
+internal abstract class DataStorageRuleDataLoggingEvaluatorBase<T> : DataLoggingEvaluatorBase, IDataLoggingEvaluator, IDisposable
     where T : DataStorageRule
 {
     private bool _populateLastReceivedItems;

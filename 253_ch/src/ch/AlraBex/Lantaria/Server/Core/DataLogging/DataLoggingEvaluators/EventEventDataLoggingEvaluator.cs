@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging.DataLoggingEvaluators;
 /// Event evaluator for a LogAllEventRule: every entity in the rule's group is subscribed to and
 /// logged.
 /// </summary>
-internal class EventEventDataLoggingEvaluator : StateDataLoggingEvaluator, IEventDataLoggingEvaluator, IDataLoggingEvaluator, IDataConsumer, IDisposable
+internal class EventEventDataLoggingEvaluator : StateDataLoggingEvaluator, IEventDataLoggingEvaluator, IDataLoggingEvaluator, IDisposable
 {
     public EventsStorageRule EventsStorageRule { get; }
 
