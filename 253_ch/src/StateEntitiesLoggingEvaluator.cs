@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Server.Core.DataLogging;
 /// Logs the states of every active state entity across all active configurations; the controllers
 /// are collected once at construction.
 /// </summary>
-internal class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
+internal partial class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
 {
     /// <summary>
     /// Read once when the object is built, not on every access.

@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Server.Core.DataLogging.DataLoggingEvaluators;
+using ch.AlraBex.Lantaria.Server.Core.DataLogging;
 using System;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Server.Core.DataLogging.DataLoggingEvaluators;
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Conditions;

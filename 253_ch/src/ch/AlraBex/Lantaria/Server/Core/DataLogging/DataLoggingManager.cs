@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataAndEventsStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.EventsStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.Gateways;
@@ -13,17 +12,14 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Gateways;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Info;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.System.Connectivity;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.Common.Configuration.Transducers;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 using static ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataCreationFlag;
 using static ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataLogging

@@ -1,0 +1,4 @@
+internal partial class StateEntitiesLoggingEvaluator
+{
+	protected override bool PopulateDataBuffer { get; }
+}
