@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using System;
 using System.Collections.Generic;
 using System.Linq;

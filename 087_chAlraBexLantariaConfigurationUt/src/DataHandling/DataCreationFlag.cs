@@ -35,6 +35,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         RawData             = 0x100,
 
-        DerivedData         = 0x200
+        DerivedData         = 0x200,
+
+        Static              = 0x400,
+
+        BufferIfNotUsed     = 0x800,
+
+        Request             = 0x1000,
+
+        Preview             = 0x2000,
+
+        Log                 = 0x4000
     }
 }

@@ -77,7 +77,7 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
             // Only alarms that have just been initiated and whose target severity is configured in
             // the rule start logging; updates and ends of alarms are ignored.
             var alarms = consumedData.Events.Where(e =>
-                    e.NotificationInformation.NotificationType == LantariaItemNotificationType.Initiated &&
+                    e.NotificationInformation.NotificationType == LantariaItemNotificationType.Addition &&
                     DataStorageRule.Severities.Contains(((ILantariaAlarmEventItem)e.Item).SeverityTo))
                 .ToList();
 

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             }
             else
             {
-                if (DataStorageRule.Condition.Evaluate(LastDataItems, LastStateItems) == LantariaConditionEvaluationResult.True)
+                if (DataStorageRule.Condition.Evaluate(LastDataItems, LastStateItems) == LantariaConditionEvaluationResult.Matching)
                 {
                     if (ConditionEntryTimeStamp == default && OnConditionEnter())
                     {

@@ -31,10 +31,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         {
             switch (dataStorageRule.Mode)
             {
-                case LoggingRuleMode.AbsoluteValue:
+                case LoggingRuleMode.PhysicalValue:
                     _referenceDeltaValue = DataStorageRule.DeltaValue.ConvertToReference().Value;
                     break;
-                case LoggingRuleMode.RelativeValue:
+                case LoggingRuleMode.PercentFSD:
                     // Relative mode takes a percentage of the full display span. Example: range 0
                     // to 200 and DeltaValue 5 give a delta of 10.
                     _referenceDeltaValue = (DataStorageRule.Entity.MaxFullDisplayValue.ConvertToReference().Value - DataStorageRule.Entity.MinFullDisplayValue.ConvertToReference().Value) / 100f * dataStorageRule.DeltaValue.Value;

@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                 if (_buffer.TryGetValue(dataEntityIdentifier, out RingBuffer<ILantariaDataItem>? ringBuffer) && ringBuffer.Count > 0)
                 {
                     // Index from end returns the most recently added reading.
-                    dataItem = ringBuffer[^1];
+                    dataItem = ringBuffer[ringBuffer.Count - 1];
 
                     return true;
                 }

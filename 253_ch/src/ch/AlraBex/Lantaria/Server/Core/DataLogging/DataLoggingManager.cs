@@ -691,7 +691,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                 // are stored even while the queue itself is full.
                 ConcurrentHashSet<EventItemNotification> eventItemNotifications = new ConcurrentHashSet<EventItemNotification>();
                 LantariaSystemGeneratedEventItem eventItem = new LantariaSystemGeneratedEventItem(eventEntity, timestamp, timestamp, eventComment);
-                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(New), eventItem);
+                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(Addition), eventItem);
                 eventItemNotifications.AddRange(eventItemNotification);
 
                 LogEvents(timestamp, eventItemNotifications);
@@ -733,7 +733,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             {
                 DateTime timestamp = LantariaEnvironment.Instance.Now;
                 LantariaSystemGeneratedEventItem lantariaEventItem = new LantariaSystemGeneratedEventItem(lantariaEventEntity, timestamp, args);
-                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(New), lantariaEventItem);
+                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(Addition), lantariaEventItem);
 
                 var consumedData = new ConsumedData(timestamp, Identifier, DataCreationFlag.FilteredDataHandled);
                 consumedData.AddItem(eventItemNotification);
@@ -959,13 +959,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                                            {
                                                switch (eventItemNotification.NotificationInformation.NotificationType)
                                                {
-                                                   case New:
+                                                   case Addition:
                                                        _eventsWriter.Insert(eventItemNotification.Item);
                                                        break;
                                                    case Update:
                                                        _eventsWriter.Update(eventItemNotification.Item);
                                                        break;
-                                                   case Delete:
+                                                   case Deletion:
                                                        _eventsWriter.Delete(eventItemNotification.Item);
                                                        break;
                                                    default:
@@ -1007,13 +1007,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             {
                 switch (stateItemNotification.NotificationInformation.NotificationType)
                 {
-                    case New:
+                    case Addition:
                         _statesWriter.Insert(stateItemNotification.Item);
                         break;
                     case Update:
                         _statesWriter.Update(stateItemNotification.Item);
                         break;
-                    case Delete:
+                    case Deletion:
                         _statesWriter.Delete(stateItemNotification.Item);
                         break;
                     default:
@@ -1033,9 +1033,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             /// </summary>
             private static readonly Dictionary<LantariaItemNotificationType, int> _priorityDictionary = new()
                                                                                                    {
-                                                                                                       {Delete, 0},
+                                                                                                       {Deletion, 0},
                                                                                                        {Update, 1},
-                                                                                                       {New, 2},
+                                                                                                       {Addition, 2},
                                                                                                    };
 
             #region Implementation of IComparer<in StateItemNotification>

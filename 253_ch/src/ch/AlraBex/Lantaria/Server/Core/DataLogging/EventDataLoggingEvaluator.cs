@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
