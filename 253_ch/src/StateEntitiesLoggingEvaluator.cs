@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.States;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,12 +14,12 @@ using ch.AlraBex.Lantaria.Server.Core.DataLogging;
 /// Logs the states of every active state entity across all active configurations; the controllers
 /// are collected once at construction.
 /// </summary>
-internal class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
+internal partial class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
 {
     /// <summary>
     /// Read once when the object is built, not on every access.
     /// </summary>
-    public override string Name { get; } = StringResources.Get(21886);
+    public override string Name { get; } = StringTable.GetString(21886);
 
     public override Dictionary<ILantariaEntityIdentifier, List<IDataConsumerEntityController>> ConsumedEntityControllers
     {
@@ -44,7 +45,7 @@ internal class StateEntitiesLoggingEvaluator : DataLoggingEvaluatorBase
     {
         if (activeConfigurations == null)
         {
-            throw new ArgumentNullException(StringResources.Get(22158));
+            throw new ArgumentNullException(StringTable.GetString(22158));
         }
 
         InitializeControllers(activeConfigurations);

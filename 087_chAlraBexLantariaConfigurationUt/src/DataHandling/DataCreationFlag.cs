@@ -25,6 +25,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         HasCustomStateData  = 0x8,
 
-        Simulated           = 0x10
+        Simulated           = 0x10,
+
+        PreLogged           = 0x20,
+
+        FilteredDataHandled = 0x40,
+
+        Flat                = 0x80,
+
+        ConfiguredData      = 0x100,
+
+        RawData             = 0x200,
+
+        DerivedData         = 0x400,
+
+        Static              = 0x800,
+
+        BufferIfNotUsed     = 0x1000,
+
+        Request             = 0x2000,
+
+        Preview             = 0x4000,
+
+        Log                 = 0x8000
     }
 }

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataAndEventsStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.EventsStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.Gateways;
@@ -13,17 +12,14 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Gateways;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Info;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.System.Connectivity;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.Common.Configuration.Transducers;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 using static ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataCreationFlag;
 using static ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaItemNotificationType;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
@@ -63,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         private MonitoredThread _dataSourcesDataQueuerThread;
         private CancellationTokenSource _dataSourcesDataQueuerCancellationTokenSource;
 
-        private DataLoggingPerformanceCounters _performanceCounters;
+        private DataLoggingManagerPerformanceCounters _performanceCounters;
         private IPerformanceCounter _usagePerformanceCounter;
         private IPerformanceCounter _queueLengthPerformanceCounter;
 
@@ -305,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             _storageManager.LowDiskSpaceWarningDown += OnStorageManagerLowDiskSpaceWarningDown;
             _storageManager.LowDiskSpaceWarningUp += OnStorageManagerLowDiskSpaceWarningUp;
 
-            _performanceCounters = new DataLoggingPerformanceCounters(_performanceMonitoringService, _serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
+            _performanceCounters = new DataLoggingManagerPerformanceCounters(_performanceMonitoringService, _serverConfigurationManager.ServerConfiguration.GlobalConfiguration.InstanceName);
             _usagePerformanceCounter = _performanceCounters.DataLoggingManagerUsageCounter;
             _queueLengthPerformanceCounter = _performanceCounters.DataLoggingManagerQueueLengthCounter;
 
@@ -523,7 +519,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                     // Rules for which no evaluator can be created are skipped without logging
                     // anything.
                     if (!DataLoggingEvaluatorFactory.TryCreateEvaluators(this, ControllerGetter, dataLoggingOption, logData, _dataLoggingEvaluatorsBufferSize,
-                                                                         out IEnumerable<DataStorageRuleEvaluatorBase> newEvaluators))
+                                                                         out IEnumerable<DataLoggingEvaluatorBase> newEvaluators))
                     {
                         continue;
                     }
@@ -566,7 +562,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
         private void InitializeStatesEvaluator(IEnumerable<LantariaConfiguration> activeConfigurations, bool logData)
         {
-            _storageRuleEvaluators.Add(new StateLoggingEvaluator(ControllerGetter, activeConfigurations, logData));
+            _storageRuleEvaluators.Add(new StateEntitiesLoggingEvaluator(ControllerGetter, activeConfigurations, logData));
         }
 
         private void InitializeEventsStorageGroupEvaluators(LantariaConfiguration activeConfiguration, bool logData)
@@ -587,9 +583,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
 
             LogAllEventRule dataLoggingOption = new LogAllEventRule();
             gatewayGroupDataStorageGroup.Rules.Add((EventsStorageRule)dataLoggingOption);
-            if (EventsLoggingEvaluatorFactory.TryCreateEvaluator(ControllerGetter, dataLoggingOption, logData, out EventsLoggingEvaluator evaluator))
+            if (DataLoggingEvaluators.DataLoggingEvaluatorSelectorProvider.TryCreateEvaluator(ControllerGetter, dataLoggingOption, logData, out DataLoggingEvaluators.IEventDataLoggingEvaluator evaluator))
             {
-                _storageRuleEvaluators.Add(evaluator);
+                _storageRuleEvaluators.Add((DataLoggingEvaluatorBase)evaluator);
             }
         }
 
@@ -695,7 +691,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                 // are stored even while the queue itself is full.
                 ConcurrentHashSet<EventItemNotification> eventItemNotifications = new ConcurrentHashSet<EventItemNotification>();
                 LantariaSystemGeneratedEventItem eventItem = new LantariaSystemGeneratedEventItem(eventEntity, timestamp, timestamp, eventComment);
-                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(New), eventItem);
+                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(Addition), eventItem);
                 eventItemNotifications.AddRange(eventItemNotification);
 
                 LogEvents(timestamp, eventItemNotifications);
@@ -737,7 +733,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             {
                 DateTime timestamp = LantariaEnvironment.Instance.Now;
                 LantariaSystemGeneratedEventItem lantariaEventItem = new LantariaSystemGeneratedEventItem(lantariaEventEntity, timestamp, args);
-                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(New), lantariaEventItem);
+                EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(Addition), lantariaEventItem);
 
                 var consumedData = new ConsumedData(timestamp, Identifier, DataCreationFlag.FilteredDataHandled);
                 consumedData.AddItem(eventItemNotification);
@@ -963,13 +959,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                                            {
                                                switch (eventItemNotification.NotificationInformation.NotificationType)
                                                {
-                                                   case New:
+                                                   case Addition:
                                                        _eventsWriter.Insert(eventItemNotification.Item);
                                                        break;
                                                    case Update:
                                                        _eventsWriter.Update(eventItemNotification.Item);
                                                        break;
-                                                   case Delete:
+                                                   case Deletion:
                                                        _eventsWriter.Delete(eventItemNotification.Item);
                                                        break;
                                                    default:
@@ -1011,13 +1007,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             {
                 switch (stateItemNotification.NotificationInformation.NotificationType)
                 {
-                    case New:
+                    case Addition:
                         _statesWriter.Insert(stateItemNotification.Item);
                         break;
                     case Update:
                         _statesWriter.Update(stateItemNotification.Item);
                         break;
-                    case Delete:
+                    case Deletion:
                         _statesWriter.Delete(stateItemNotification.Item);
                         break;
                     default:
@@ -1037,9 +1033,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             /// </summary>
             private static readonly Dictionary<LantariaItemNotificationType, int> _priorityDictionary = new()
                                                                                                    {
-                                                                                                       {Delete, 0},
+                                                                                                       {Deletion, 0},
                                                                                                        {Update, 1},
-                                                                                                       {New, 2},
+                                                                                                       {Addition, 2},
                                                                                                    };
 
             #region Implementation of IComparer<in StateItemNotification>
