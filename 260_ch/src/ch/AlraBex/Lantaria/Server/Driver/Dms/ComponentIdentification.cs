@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Dms {
     /// identifier, category and localized name.
     /// </summary>
     public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier (
-    new Guid(HIVQQKDUKY.WQDQROWAFO(0x3E7A)),
+    new Guid(StringTable.Get(0x3E7A)),
       ComponentIdentifierProvider.Driver, Properties.Resources.Component_Name, true);
   }
 }

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Dms
             ComponentIdentifierProvider.ConfigurationManager
         ];
 
-        public override string Name { get; } = Resources.Component_Name;
+        public override string Name { get; } = Properties.Resources.Component_Name;
 
         #region overridden members
 
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Dms
                     module,
                     _alarmEvaluatorFactoryService,
                     true,
-                    XnpDeviceDriverHelper.GetDriverConnectionConfiguration(module),
+                    XnpDeviceDriverHelper.GetDriverConnectionConfiguration((IConnectableDevice)module),
                     null,
                     false));
             }

@@ -14,6 +14,6 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Dms
         /// Fixed GUID keeps the component identity stable across restarts; uses the localized
         /// component name.
         /// </summary>
-        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(Guid.Parse("E0F214A3-3BAA-4C6B-AE5A-852E8DAC332D"), ComponentIdentifierProvider.Driver, Resources.Component_Name, true);
+        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(Guid.Parse("E0F214A3-3BAA-4C6B-AE5A-852E8DAC332D"), ComponentIdentifierProvider.Driver, Properties.Resources.Component_Name, true);
     }
 }
