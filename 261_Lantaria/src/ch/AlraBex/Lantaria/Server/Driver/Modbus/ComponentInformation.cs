@@ -10,5 +10,5 @@ internal static class ComponentInformation
     /// The GUID is parsed from a resource string; an invalid value throws during static
     /// initialization.
     /// </summary>
-    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(Resources.ModbusServerDriverComponentId), ComponentIdentifierProvider.Driver, Resources.Component_Name, true);
+    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(Properties.Resources.ModbusServerDriverComponentId), ComponentIdentifierProvider.Driver, Properties.Resources.Component_Name, true);
 }

@@ -28,7 +28,7 @@ public class ModbusServerDriver : ServerDriver<DeviceDriver>
     /// The identifier is parsed from a resource string, so an invalid GUID there throws when the
     /// driver is constructed.
     /// </summary>
-    public override DataHandlerIdentifier Identifier { get; } = new DataHandlerIdentifier(new Guid(Resources.ModbusServerDriverId));
+    public override DataHandlerIdentifier Identifier { get; } = new DataHandlerIdentifier(new Guid(Properties.Resources.ModbusServerDriverId));
 
     /// <summary>
     /// Gets ComponentIdentifier of the server driver component.
@@ -45,7 +45,7 @@ public class ModbusServerDriver : ServerDriver<DeviceDriver>
     /// </summary>
     public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } = new[] { ComponentIdentifierProvider.ConfigurationManager };
 
-    public override string Name { get; } = Resources.Product_Name;
+    public override string Name { get; } = Properties.Resources.Product_Name;
 
 
     public ModbusServerDriver(ch.AlraBex.Lantaria.Server.Common.IConfigurationManager configurationManager, IAlarmEvaluatorFactoryService alarmEvaluatorFactoryService, ch.AlraBex.Lantaria.Server.Common.IServerConfigurationManager serverConfigurationManager) : base(configurationManager)
