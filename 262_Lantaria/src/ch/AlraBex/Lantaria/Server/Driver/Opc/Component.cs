@@ -9,6 +9,6 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Opc
         /// <summary>
         /// Shared identifier for this driver component, registered under the driver category.
         /// </summary>
-        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid("1a51f7a8-4da6-48d7-a003-b485d1f9177d"), ComponentIdentifierProvider.Driver, Resources.Component_Name, true);
+        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid("1a51f7a8-4da6-48d7-a003-b485d1f9177d"), ComponentIdentifierProvider.Driver, Properties.Resources.Component_Name, true);
     }
 }

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using LantariaCommon;
 using IDevice = ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice;
 
 namespace ch.AlraBex.Lantaria.Server.Driver.Opc
@@ -32,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Opc
 
         public override IEnumerable<ComponentIdentifier> ComponentsDependencies { get; } = new[] { ComponentIdentifierProvider.ConfigurationManager, ComponentIdentifierProvider.ServerConfigurationManager };
 
-        public override string Name { get; } = Resources.ModuleName_OpcDataHandler;
+        public override string Name { get; } = Properties.Resources.ModuleName_OpcDataHandler;
 
         public OpcServerDriver(IConfigurationManager configurationManager, IAlarmEvaluatorFactoryService alarmEvaluatorFactoryService,
             IServerConfigurationManager serverConfigurationManager) : base(configurationManager)
