@@ -20,7 +20,7 @@ internal sealed class EncodedStrings
 		/// </summary>
 		private Table()
 		{
-			Stream stream = AOQGDJWERN.TXXCVODOGA(Assembly.GetExecutingAssembly().GetManifestResourceStream(_resourceNameDecoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(_resourceNameDecoder(0)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			_strings = new Dictionary<int, string>();

@@ -12,9 +12,9 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Vm600;
 /// </summary>
 internal static class DriverComponents
 {
-    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23577)), ComponentIdentifierProvider.Driver, Resources.Component_Name, isMainComponent: true);
+    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23577)), ComponentIdentifierProvider.Driver, Properties.Resources.Component_Name, isMainComponent: true);
 
-    public static readonly ComponentIdentifier Mpc4SilComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23708)), ComponentIdentifierProvider.Driver, Resources.Mpc4SilComponent_Name, isMainComponent: true);
+    public static readonly ComponentIdentifier Mpc4SilComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23708)), ComponentIdentifierProvider.Driver, Properties.Resources.Mpc4SilComponent_Name, isMainComponent: true);
 
-    public static readonly ComponentIdentifier Vm600ComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23770)), ComponentIdentifierProvider.Driver, Resources.Vm600Component_Name, isMainComponent: true);
+    public static readonly ComponentIdentifier Vm600ComponentId = new ComponentIdentifier(new Guid(EncodedStrings.Get(23770)), ComponentIdentifierProvider.Driver, Properties.Resources.Vm600Component_Name, isMainComponent: true);
 }

@@ -63,7 +63,7 @@ public class Vm600Driver : ServerDriver<IDeviceDriver>
 		{
 			// Each XMX driver gets a fresh connection GUID, so two calls for the same device never
 			// share a connection id.
-			list.Add(new XmxDeviceDriver(configuration: XnpDeviceDriverHelper.GetDriverConnectionConfiguration(item3), device: item3, alarmEvaluatorFactoryService: _alarmEvaluatorFactoryService, doesReadDeviceEvents: true, firmwareVersion: null, connectionId: new Guid?(Guid.NewGuid())));
+			list.Add(new XmxDeviceDriver(device: item3, alarmEvaluatorFactoryService: _alarmEvaluatorFactoryService, useMinimumUpdateRate: true, applicationName: null, driverConnectionConfiguration: XnpDeviceDriverHelper.GetDriverConnectionConfiguration(item3), pairingIdentifier: new Guid?(Guid.NewGuid())));
 		}
 		return list;
 	}
