@@ -8,5 +8,5 @@ internal static class ComponentInfo
     /// <summary>
     /// A malformed GUID string makes first access throw TypeInitializationException.
     /// </summary>
-    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(QLGVXCDRSI.HPSCEXJYPN(5363)), ComponentIdentifierProvider.Driver, Resource.Component_Name, true);
+    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(StringTable.Get(5363)), ComponentIdentifierProvider.Driver, Resource.Component_Name, true);
 }
