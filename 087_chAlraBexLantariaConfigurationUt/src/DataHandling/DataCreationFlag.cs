@@ -23,6 +23,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         TextOnly            = 0x4,
 
-        HasCustomStateData  = 0x8
+        HasCustomStateData  = 0x8,
+
+        FixedReading        = 0x10
     }
 }

@@ -10,11 +10,11 @@ using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
-using CsvGateway = ch.AlraBex.Lantaria.CsvGateway.Configuration.CsvGateway;
 
 namespace ch.AlraBex.Lantaria.Server.Gateway.Csv
 {
     using Properties;
+    using CsvGateway = ch.AlraBex.Lantaria.CsvGateway.Configuration.CsvGateway;
 
     /// <summary>
     ///     Wrapper class making the CSV gateway compatible with the LANTARIA <see cref="IServerGateway" /> interface.
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Server.Gateway.Csv
         /// A list holding, for each gateway controller that has imported data for the entities, the timestamp of the last imported data,
         /// the date of the last importing operation and the configuration identifier.
         /// </returns>
-        public override List<(DateTime lastImportedData, DateTime operationDate, LantariaConfigurationIdentifier configurationIdentifier)> GetLastImportedDataTimestampForSpecifiedEntities(IEnumerable<ILantariaEntity> entities)
+        public override List<(DateTime TimeOfLastProcessedDataRange, DateTime LastInformationImportDate, LantariaConfigurationIdentifier Identifier)> GetLastImportedDataTimestampForSpecifiedEntities(IEnumerable<ILantariaEntity> entities)
         {
             // Controllers returning no timestamp for the entities are dropped, so the list can be
             // shorter than the controller count or empty.

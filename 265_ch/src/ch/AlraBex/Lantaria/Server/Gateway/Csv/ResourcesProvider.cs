@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Server.Gateway.Csv
         /// a different component.
         /// </summary>
         public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid("5B18296C-C527-4B55-AF90-ED1E72494548"), ComponentIdentifierProvider.Gateway,
-            Resources.Component_Name, true);
+            Properties.Resources.Component_Name, true);
 
         #endregion Fields
     }
