@@ -25,6 +25,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         HasCustomStateData  = 0x8,
 
-        FixedReading        = 0x10
+        FixedReading        = 0x10,
+
+        Imported            = 0x20
     }
 }

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
-	public interface IHdaGeneralInformationsAccess : IGeneralInformationsAccess
+	public partial interface IHdaGeneralInformationsAccess : IGeneralInformationsAccess
 	{
 		DateTime CreationTime { get; set; }
 	}

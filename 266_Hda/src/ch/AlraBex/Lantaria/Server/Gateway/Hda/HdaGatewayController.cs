@@ -23,7 +23,6 @@ using ch.AlraBex.Lantaria.DataRepository.Hda;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Common.Gateways;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.LantariaCommon;
 
 namespace ch.AlraBex.Lantaria.Server.Gateway.Hda;
 
@@ -376,7 +375,7 @@ public class HdaGatewayController : FolderWatcherGatewayController
                     dataFilter.Constraints.Add(new AbsoluteTimeConstraint(new[] { new TimeRange(availabilityInformation.GlobalTimeRange.Max.AddMilliseconds(1), DateTime.MaxValue) }));
                 }
 
-                using var hdaDataReader = hdaRepository.DataAccess.GetReader(dataFilter);
+                using var hdaDataReader = hdaRepository.DataAccess.GetReader(dataFilter, false);
                 while (hdaDataReader.TryRead(out var item))
                 {
                     // Items carry the entity from the file's active configuration, so they are

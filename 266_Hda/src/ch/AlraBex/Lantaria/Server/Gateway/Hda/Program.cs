@@ -1,5 +1,4 @@
 using System;
-using System.Ext;
 
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Server;
@@ -15,9 +14,9 @@ namespace ch.AlraBex.Lantaria.Server.Gateway.Hda
 		/// instance.
 		/// </summary>
 		public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(
-			new Guid(""),
+			new Guid("edb42761-3883-46ca-aae4-aa352714f7ae"),
 			ComponentIdentifierProvider.Gateway,
-			Resources.Component_Name,
+			Properties.Resources.Component_Name,
 			true);
 	}
 }
