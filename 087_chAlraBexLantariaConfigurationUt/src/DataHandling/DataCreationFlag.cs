@@ -27,6 +27,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         FixedReading        = 0x10,
 
-        Imported            = 0x20
+        Imported            = 0x20,
+
+        SynchronousSample   = 0x40
     }
 }

@@ -14,6 +14,6 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.BasicMath
     /// Static readonly, so the id is built once per AppDomain and every caller shares that one
     /// instance.
     /// </summary>
-    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(YWLLUBUFHU.PAVHGERAVE(15643)), ComponentIdentifierProvider.PostProcessing, Resources.Component_Name, true);
+    public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(StringTable.Get(15643)), ComponentIdentifierProvider.PostProcessing, Properties.Resources.Component_Name, true);
   }
 }

@@ -21,9 +21,9 @@ public static class BasicMathLicenseChecker
                 return false;
             }
 
-            // The license holds only if every bit of OptionalPackage.Topmik is set in the package
+            // The license holds only if every bit of OptionalPackage.MathematicalOutputs is set in the package
             // flags; other packages being set too does not matter.
-            return (optionalProducts & OptionalPackage.Topmik) == OptionalPackage.Topmik;
+            return (optionalProducts & OptionalPackage.MathematicalOutputs) == OptionalPackage.MathematicalOutputs;
         }
     }
 }

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Server.Common;
 using ServerPostProcessing = ch.AlraBex.Lantaria.Server.Common.ServerPostProcessing;
+using ProcessingBlock = ch.AlraBex.Lantaria.Configuration.BasicMath.ProcessingBlock;
 
 namespace ch.AlraBex.Lantaria.Server.PostProcessing.BasicMath;
 

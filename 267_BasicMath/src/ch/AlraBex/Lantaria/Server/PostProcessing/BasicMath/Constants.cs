@@ -12,5 +12,5 @@ static class Constants
     /// identity to anything that refers to it by this identifier.
     /// </summary>
     public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid("B4C9732F-CF0A-43C4-8638-1B4A285A5A3E"),
-        ComponentIdentifierProvider.PostProcessing, Resources.Component_Name, true);
+        ComponentIdentifierProvider.PostProcessing, Properties.Resources.Component_Name, true);
 }
