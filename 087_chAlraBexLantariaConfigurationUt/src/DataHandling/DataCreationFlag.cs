@@ -29,6 +29,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         Imported            = 0x20,
 
-        SynchronousSample   = 0x40
+        SynchronousSample   = 0x40,
+
+        RawData             = 0x80
     }
 }

@@ -24,7 +24,7 @@ public class CmServerPostProcessing(
     private readonly Configuration.Utils.Alarms.IAlarmEvaluatorFactoryService _alarmEvaluatorFactoryService = alarmEvaluatorFactoryService ?? throw new ArgumentNullException(nameof(alarmEvaluatorFactoryService));
 
     public override Lantaria.ComponentIdentifier ComponentId => CmServerPostProcessingInfo.ComponentId;
-    public override string Name => Resources.Component_Name;
+    public override string Name => Properties.Resources.Component_Name;
     /// <summary>
     /// Lists the configuration managers this component relies on, since processor creation reads
     /// both.

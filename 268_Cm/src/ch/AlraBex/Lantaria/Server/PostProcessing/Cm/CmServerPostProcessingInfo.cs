@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.Cm
         public static readonly Lantaria.ComponentIdentifier ComponentId = new Lantaria.ComponentIdentifier(
             new Guid("{8C7D0E09-F520-4c81-86C8-307610B299F4}"),
             ComponentIdentifierProvider.PostProcessing,
-            Resources.Component_Name,
+            Properties.Resources.Component_Name,
             true);
     }
 }

@@ -10,7 +10,7 @@ public static class CombustionMonitoringLicenseChecker
         {
             // With no licence information for this product, the option counts as unlicensed.
             if (!LicenseManager.TryGetInformation(LantariaProductInfoParser.Instance,
-                    (int)LantariaProductInfoParser.ProductId.Rtss_Pro,
+                    (int)LantariaProductInfoParser.LantariaProperty.OptionalPackages,
                     out LantariaProductInfoParser.OptionalPackage optionalPackage))
             {
                 return false;
