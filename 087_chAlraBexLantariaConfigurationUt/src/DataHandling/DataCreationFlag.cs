@@ -31,6 +31,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         SynchronousSample   = 0x40,
 
-        RawData             = 0x80
+        RawData             = 0x80,
+
+        Scalar              = 0x100
     }
 }

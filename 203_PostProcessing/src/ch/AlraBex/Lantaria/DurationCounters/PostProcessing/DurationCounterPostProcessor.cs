@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.DurationCounters.PostProcessing {
-	internal class DurationCounterPostProcessor : IDisposable {
+	internal partial class DurationCounterPostProcessor : IDisposable {
 		#region Fields
 
 		//NOTE: XCSXMPISP-2956: if the time between two items exceeds this period most likely there is a configuration skipping - need to reset at this moment

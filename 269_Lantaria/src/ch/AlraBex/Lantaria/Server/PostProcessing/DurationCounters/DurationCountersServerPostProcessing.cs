@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.DurationCounters
 
 		public override ComponentIdentifier ComponentId => ComponentIdentifierDefinition.ComponentId;
 
-		public override string Name => Resources.Component_Name;
+		public override string Name => Properties.Resources.Component_Name;
 
 		private readonly List<DurationCountersProcessingBlockPostProcessing> _postProcessors = new List<DurationCountersProcessingBlockPostProcessing>();
 
