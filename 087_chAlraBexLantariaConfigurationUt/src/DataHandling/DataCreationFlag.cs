@@ -47,6 +47,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         Preview             = 0x4000,
 
-        Log                 = 0x8000
+        Log                 = 0x8000,
+
+        FixedReading        = 0x10000,
+
+        Imported            = 0x20000,
+
+        SynchronousSample   = 0x40000,
+
+        Scalar              = 0x80000
     }
 }
