@@ -77,7 +77,7 @@ public class HdaGatewayController : FolderWatcherGatewayController
 
     protected override string Folder => _gateway.InputDirectory;
 
-    protected override string FileExtension { get; } = ".hda";
+    protected override string FileExtension { get; } = "hda";
 
     public override LantariaConfigurationIdentifier ConfigurationIdentifier => _configurationIdentifier;
 
