@@ -73,7 +73,7 @@ internal class XQSQTUQGQU
             CryptoStream cryptoStream = new CryptoStream(reader.BaseStream, des.CreateDecryptor(), CryptoStreamMode.Read);
             try {
                 if (packed)
-                    XQSQTUQGRA.TFHIKNJEER(cryptoStream, output);
+                    HiddenResourceStream.Unpack(cryptoStream, output);
                 else
                     CopyStream(cryptoStream, output);
             } finally {
@@ -81,7 +81,7 @@ internal class XQSQTUQGQU
                     cryptoStream.Dispose();
             }
         } else if (packed)
-            XQSQTUQGRA.TFHIKNJEER(reader.BaseStream, output);
+            HiddenResourceStream.Unpack(reader.BaseStream, output);
         else
             CopyStream(reader.BaseStream, output);
         // The signature is checked only when the key came from the assembly. The check covers the

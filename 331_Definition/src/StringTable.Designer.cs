@@ -14,7 +14,7 @@ internal sealed class StringTable {
         private System.Collections.Generic.Dictionary<int, string> entries;
         
         private StringStore() {
-            System.IO.Stream stream = DVVEPAPOMH.VRNXXVWQFQ(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
+            System.IO.Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(0)));
             System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);
             System.Int64 length = stream.Length;
             entries = new System.Collections.Generic.Dictionary<int, string>();
