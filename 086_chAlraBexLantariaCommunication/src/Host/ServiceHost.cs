@@ -42,7 +42,8 @@ namespace ch.AlraBex.Lantaria.Communication.Host
 				var server = new Server(new[]
 				{
 					new ChannelOption(ChannelOptions.MaxReceiveMessageLength, MAX_MESSAGE_SIZE),
-					new ChannelOption(ChannelOptions.MaxSendMessageLength, MAX_MESSAGE_SIZE)
+					new ChannelOption(ChannelOptions.MaxSendMessageLength, MAX_MESSAGE_SIZE),
+					new ChannelOption(ChannelOptions.SoReuseport, 0)
 				});
 				foreach (var definition in definitions)
 				{
