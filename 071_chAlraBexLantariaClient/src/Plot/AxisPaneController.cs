@@ -106,7 +106,7 @@ public class AxisPaneController : AxisPaneControllerBase
             {
                 // One log line is added per item, so grouped axes produce repeated entries of the
                 // same dimension type.
-                changesToLog.Add(string.Format(LantariaResources.CHANGELOG_SeriesDimensionType, m_pane.AxisDimensionPane.DimensionType));
+                changesToLog.Add(string.Format(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_SeriesDimensionType, m_pane.AxisDimensionPane.DimensionType));
                 m_plot.PlotViewModel.PlotModel.SetDimensionTypeForAxis(item.AxisPositionGroup, m_pane.AxisDimensionPane.DimensionType);
             }
 
@@ -117,7 +117,7 @@ public class AxisPaneController : AxisPaneControllerBase
 
         // log changed stati
         if (changesToLog.Any())
-            UserActionLogger.Log(LantariaResources.CHANGELOG_TiTle, LantariaResources.CHANGELOG_Message, m_plot.PlotViewModel.PlotModel, string.Join(" ", changesToLog));
+            UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_TiTle, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CHANGELOG_Message, m_plot.PlotViewModel.PlotModel, string.Join(" ", changesToLog));
     }
 
     /// <summary>
@@ -319,7 +319,7 @@ public class AxisPaneController : AxisPaneControllerBase
         else
         {
             // Reached when the items are of mixed kinds or of an unrecognised kind.
-            throw new InvalidOperationException(LantariaResources.EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE);
+            throw new InvalidOperationException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_UNKNOWN_AXIS_PROPERTY_ITEM_TYPE);
         }
     }
 
@@ -341,7 +341,7 @@ public class AxisPaneController : AxisPaneControllerBase
         else
         {
             // The FSD box is checked only if every item is in an FSD mode, linear or nonlinear.
-            bool isInFsd = valueAxesItems.All(a => a.ValueMode.Equals(ValueMode.FSD) || a.ValueMode.Equals(ValueMode.NonLinFSD));
+            bool isInFsd = valueAxesItems.All(a => a.ValueMode.Equals(ValueMode.Fsd) || a.ValueMode.Equals(ValueMode.Fsd));
             m_pane.PhysicalQuantityPane.IsInFsd = isInFsd;
             m_pane.PhysicalQuantityPane.Unit = units.First().Key;
             UpdateRectifier(valueAxesItems, m_pane.PhysicalQuantityPane);
@@ -492,10 +492,10 @@ public class AxisPaneController : AxisPaneControllerBase
                 break;
             // Full scale and zero-to-eight-revolutions are not valid for time axes; reaching them
             // here throws instead of leaving the pane stale.
-            case ScaleMode.FullScale:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
-            case ScaleMode.ZeroToEightRevolutions:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
+            case ScaleMode.FullDisplayRange:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+            case ScaleMode.EightRevolutions:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             // Automatic and other modes leave the pane's displayed bound unchanged.
             default:
                 break;
@@ -510,10 +510,10 @@ public class AxisPaneController : AxisPaneControllerBase
                 m_pane.TimeRangePane.MaxValue =
                     m_axisPropertiesItems.Cast<TimeAxisPropertiesItem>().Max(a => a.ManualRange.Max);
                 break;
-            case ScaleMode.FullScale:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
-            case ScaleMode.ZeroToEightRevolutions:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
+            case ScaleMode.FullDisplayRange:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+            case ScaleMode.EightRevolutions:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_AUTOMATIC_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -531,8 +531,8 @@ public class AxisPaneController : AxisPaneControllerBase
                 int decimals = CalculationHelper.CalculateDecimalCount(min, max);
                 m_pane.WaveformXAxisRangePane.MinValue = Convert.ToSingle(Math.Round(min, decimals));
                 break;
-            case ScaleMode.FullScale:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+            case ScaleMode.FullDisplayRange:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -548,8 +548,8 @@ public class AxisPaneController : AxisPaneControllerBase
                 int decimals = CalculationHelper.CalculateDecimalCount(min, max);
                 m_pane.WaveformXAxisRangePane.MaxValue = Convert.ToSingle(Math.Round(max, decimals));
                 break;
-            case ScaleMode.FullScale:
-                throw new NotSupportedException(LantariaResources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
+            case ScaleMode.FullDisplayRange:
+                throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_SCALEMODE_FULLSCALE_NOT_SUPPORTED);
             default:
                 break;
         }
@@ -774,34 +774,34 @@ public class AxisPaneController : AxisPaneControllerBase
             ValueMode valueMode = item.ValueMode;
             switch (valueMode)
             {
-                case ValueMode.Linear:
+                case ValueMode.EngineeringUnits:
                     if (isInFsd)
                     {
-                        item.ValueMode = ValueMode.FSD;
+                        item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.NonLinear:
+                case ValueMode.Fsd:
                     if (isInFsd)
                     {
-                        item.ValueMode = ValueMode.NonLinFSD;
+                        item.ValueMode = ValueMode.Fsd;
                     }
                     break;
-                case ValueMode.FSD:
+                case ValueMode.Decibels:
                     if (!isInFsd)
                     {
-                        item.ValueMode = ValueMode.Linear;
+                        item.ValueMode = ValueMode.EngineeringUnits;
                     }
                     break;
-                case ValueMode.NonLinFSD:
+                case ValueMode.DecibelsFsd:
                     if (!isInFsd)
                     {
-                        item.ValueMode = ValueMode.NonLinear;
+                        item.ValueMode = ValueMode.EngineeringUnits;
                     }
                     break;
                 default:
                     // Any value mode outside the four handled ones aborts the toggle with an
                     // exception.
-                    throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, LantariaResources.EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE, valueMode));
+                    throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.EXCEPTION_MESSAGE_UNKNOWN_VALUEMODE, valueMode));
             }
         }
         // The range values depend on the value mode, so the shown bounds are refreshed; the value
@@ -821,7 +821,7 @@ public class AxisPaneController : AxisPaneControllerBase
         }
 
         // Update values
-        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullScale || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullScale)
+        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullDisplayRange || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullDisplayRange)
         {
             SetRangePane();
         }
@@ -841,7 +841,7 @@ public class AxisPaneController : AxisPaneControllerBase
         }
 
         // Update values
-        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullScale || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullScale)
+        if (m_pane.ValueRangePane.MaxScaleMode == ScaleMode.FullDisplayRange || m_pane.ValueRangePane.MinScaleMode == ScaleMode.FullDisplayRange)
         {
             SetRangePane();
         }
@@ -935,13 +935,13 @@ public class AxisPaneController : AxisPaneControllerBase
                 // falls back to automatic to keep the item in a mode the pane can show.
                 if (m_pane.AxisDimensionPane.DimensionType.Equals(SeriesDimensionType.Pole))
                 {
-                    if (item.MinScaleMode == ScaleMode.ZeroToEightRevolutions)
+                    if (item.MinScaleMode == ScaleMode.EightRevolutions)
                     {
-                        item.MinScaleMode = ScaleMode.Automatic;
+                        item.MinScaleMode = ScaleMode.Auto;
                     }
-                    if (item.MaxScaleMode == ScaleMode.ZeroToEightRevolutions)
+                    if (item.MaxScaleMode == ScaleMode.EightRevolutions)
                     {
-                        item.MaxScaleMode = ScaleMode.Automatic;
+                        item.MaxScaleMode = ScaleMode.Auto;
                     }
                 }
             }

@@ -9,6 +9,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// 3D orbit plot whose charts all share one view point and one set of dimensions held by the
     /// plot and its model.
@@ -121,12 +122,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // has already been cleared.
             switch (this.PlotViewModel.PlotModel.DisplayMode)
             {
-                case PlotDisplayMode.OneSingle:
+                case PlotDisplayMode.Overlaid:
                     {
                         throw new NotSupportedException(Resources.PlotDisplayMode_OneSingle_Error);
                     }
 
-                case PlotDisplayMode.ManySeparated:
+                case PlotDisplayMode.Separated:
                     {
                         this.SetLayoutForSeparatedMode(chartElements);
                         break;

@@ -16,6 +16,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     [System.Diagnostics.CodeAnalysis.SuppressMessage( "Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable" )]
     public class PlotPropertiesTimeAxisRangePane : DevExpress.XtraEditors.XtraUserControl
     {
@@ -311,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             get
             {
-                return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+                return m_checkEditMaxManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
             set
             {
@@ -319,14 +320,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // raises OnRbMaxCheckedChanged.
                 switch ( value )
                 {
-                    case ScaleMode.Automatic:
+                    case ScaleMode.Auto:
                         m_checkEditMaxAuto.Checked = true;
                         break;
-                    case ScaleMode.Followed:
-                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.ForcedToWindowScaling:
-                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
+                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
+                    case ScaleMode.FullDisplayRange:
+                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
+                    case ScaleMode.EightRevolutions:
                         m_checkEditMaxManual.Checked = true;
                         break;
                     default :
@@ -343,20 +344,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             get
             {
-                return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Automatic;
+                return m_checkEditMinManual.Checked ? ScaleMode.Manual : ScaleMode.Auto;
             }
             set
             {
                 switch ( value )
                 {
-                    case ScaleMode.Automatic:
+                    case ScaleMode.Auto:
                         m_checkEditMinAuto.Checked = true;
                         break;
-                    case ScaleMode.Followed:
-                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
-                    case ScaleMode.ForcedToWindowScaling:
-                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
                     case ScaleMode.Manual:
+                        throw new InvalidOperationException( Resources.PlotPropertiesGeneralPane_Error_FollowingScaleModeNotSupported );
+                    case ScaleMode.FullDisplayRange:
+                        throw new NotSupportedException( Resources.PlotPropertiesGeneralPane_Error_ForcedWindowModeNotSupported );
+                    case ScaleMode.EightRevolutions:
                         m_checkEditMinManual.Checked = true;
                         break;
                     default:

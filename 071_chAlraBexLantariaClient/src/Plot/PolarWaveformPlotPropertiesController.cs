@@ -9,6 +9,7 @@ using EventArgs = System.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
     /// <summary>
     /// Properties controller for a polar waveform plot: amplitude and phase tabs only, with no
     /// trend axis and no plot-specific general pane.
@@ -54,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             GetValidAxes().ForEach(axis =>
             {
                 AxisPropertiesItem item;
-                if (TryGetPropertiesItem(axis, this, out item))
+                if (AxisPropertiesHelper.TryGetPropertiesItem(axis, this, out item))
                 {
                     axisPropertiesItems.Add(item);
                 }
@@ -62,25 +63,25 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             //Amplitude
             var radialAxesPositionGroups = m_polarWaveformPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g =>
-                g.AxisPositions.Contains(new AxisPosition(AxisId.Radial, SubAreaComponentType.Orbit))
-                        || g.AxisPositions.Contains(new AxisPosition(AxisId.Y, SubAreaComponentType.Bode)));
+                g.AxisPositions.Contains(new AxisPosition(AxisId.PolarAmplitude, SubAreaComponentType.OrbitMain))
+                        || g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianY, SubAreaComponentType.Main)));
             var amplitudeAxisPropertiesItems = axisPropertiesItems.Where(i => radialAxesPositionGroups.Contains(i.AxisPositionGroup));
             // The guard tests all collected items, not the amplitude subset, so the amplitude tab
             // can be created with no panes in it.
             if (axisPropertiesItems.Any())
             {
-                m_amplitudeAxisTab = AddAxisTab(AxisId.Radial);
+                m_amplitudeAxisTab = AddAxisTab(AxisId.PolarAmplitude);
                 CreatePanesForValueAxes(m_amplitudeAxisTab, amplitudeAxisPropertiesItems);
             }
 
             //Phase
             var angularAxesPositionGroups = m_polarWaveformPlot.PlotViewModel.PlotModel.AxisPositionGroups.Where(g => g.AxisPositions.Contains(
-                    new AxisPosition(AxisId.Angular, SubAreaComponentType.Orbit)));
+                    new AxisPosition(AxisId.PolarAngle, SubAreaComponentType.OrbitMain)));
             var phaseAxisPropertiesItems = axisPropertiesItems.OfType<ValueAxisPropertiesItem>().Where(
                 i => angularAxesPositionGroups.Contains(i.AxisPositionGroup));
             if (phaseAxisPropertiesItems.Any())
             {
-                m_phaseAxisTab = AddAxisTab(AxisId.Angular);
+                m_phaseAxisTab = AddAxisTab(AxisId.PolarAngle);
                 CreatePaneForAngularAxis(m_phaseAxisTab, phaseAxisPropertiesItems);
             }
         }

@@ -63,8 +63,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // One log entry per apply, with the changes on separate lines; nothing is logged when every
       // value matches.
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot,
-                             Plot.Resources.GeneralPropertiesChanged_Log,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot,
+                             global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralPropertiesChanged_Log,
                              plotModel.Name,
                              string.Join(Environment.NewLine, changes));
     }

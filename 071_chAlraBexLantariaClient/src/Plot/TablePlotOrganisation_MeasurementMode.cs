@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return _autoDisplayMode == AutoDisplayModeValues.MeasurementsAsColumn ?
                     this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
                     measurements.Series.HierarchicalNamedNode,
-                    NamingOptions.IncludeNodeNameExcludeCrossDeviceName,
+                    NamingOptions.PointOrProcessingBlock,
                     out nodeId) :
                     this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
                     measurements.Series.HierarchicalNamedNode,
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsColumn))
             {
                 return this.TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(measurements.Series.HierarchicalNamedNode,
-                    NamingOptions.IncludeNodeNameExcludeCrossDeviceName, out nodeId);
+                    NamingOptions.PointOrProcessingBlock, out nodeId);
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsRow))
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 int numberofUniqueColumns = _measurementsByColumnForColumnMode.Values.
                     SelectMany(l => l.Select(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(
-                    m.Series.HierarchicalNamedNode, NamingOptions.IncludeNodeNameExcludeCrossDeviceName))).Distinct().Count() *
+                    m.Series.HierarchicalNamedNode, NamingOptions.PointOrProcessingBlock))).Distinct().Count() *
                             _measurementsByColumnForColumnMode.Count;
 
                 double proportion = (double)numberOfColumns / numberofUniqueColumns;
@@ -202,20 +202,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (_autoDisplayMode == AutoDisplayModeValues.MeasurementsAsColumn)
                 {
-                    return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
                 }
 
-                return Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsColumn))
             {
-                return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
             }
 
             if (Equals(TablePlotModel.TablePlotDisplayMode, TablePlotDisplayModeDefinition.MeasurementsAsRow))
             {
-                return Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
+                return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnMeasurements;
             }
 
             throw new NotSupportedException("The table row display mode"
@@ -370,18 +370,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             switch (measurementDataType)
             {
-                case MeasurementDataType.Channels:
-                    return Plot.Properties.Resources.TablePlotView_ColumnChannels;
+                case MeasurementDataType.MeasurementInformation:
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnChannels;
                 case MeasurementDataType.Amplitude:
-                    return Plot.Properties.Resources.TablePlotView_ColumnAmplitude;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnAmplitude;
                 case MeasurementDataType.Phase:
-                    return Plot.Properties.Resources.TablePlotView_ColumnPhase;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnPhase;
                 case MeasurementDataType.Frequency:
-                    return Plot.Properties.Resources.TablePlotView_ColumnFrequency;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnFrequency;
                 case MeasurementDataType.HorizontalGap:
-                    return Plot.Properties.Resources.TablePlotView_ColumnHorizontalGap;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnHorizontalGap;
                 case MeasurementDataType.VerticalGap:
-                    return Plot.Properties.Resources.TablePlotView_ColumnVerticalGap;
+                    return global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.TablePlotView_ColumnVerticalGap;
                 default:
                     // Any MeasurementDataType without a caption resource ends up here.
                     throw new ArgumentOutOfRangeException(nameof(measurementDataType), measurementDataType, null);

@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 case VisibleState.Visible:
                     checkEdit.InvokeIfRequired(() => { checkEdit.CheckState = CheckState.Checked; });
                     break;
-                case VisibleState.Mixed:
+                case VisibleState.PartiallyVisible:
                     checkEdit.InvokeIfRequired(
                         () =>
                         {
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     case CheckState.Checked:
                         return VisibleState.Visible;
                     case CheckState.Indeterminate:
-                        return VisibleState.Mixed;
+                        return VisibleState.PartiallyVisible;
                     default:
                         throw new ArgumentOutOfRangeException();
                 }
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void PopulateBaselines()
         {
             m_imageComboBoxEditBaseline.Properties.Items.Clear();
-            foreach (BaselineMode baselineMode in new[]{BaselineMode.OFF,BaselineMode.ON})
+            foreach (BaselineMode baselineMode in new[]{BaselineMode.Off,BaselineMode.ON})
             {
                 // The caption is the enum name, so renaming a BaselineMode member changes the
                 // visible text.

@@ -19,6 +19,7 @@ using DevExpress.XtraBars;
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 	/// <summary>
 	/// A plot showing trend charts.
 	/// <para>A trend plot has a single or dual data cursor, mouse interaction, and an action bar.</para>
@@ -287,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// Setting a baseline requires a single data cursor, a baseline mode other than Hide
 			// and a model that supports baselines; a dual cursor or no cursor always disables it.
 			SetBaselineEnabled = PlotViewModel.PlotModel.DataCursor is SingleDataCursor
-			                     && TrendPlotViewModel.TrendPlotModel.BaselineMode != BaselineMode.Hide
+			                     && TrendPlotViewModel.TrendPlotModel.BaselineMode != BaselineMode.Off
 			                     && TrendPlotViewModel.TrendPlotModel.SupportsBaseline;
 		}
 

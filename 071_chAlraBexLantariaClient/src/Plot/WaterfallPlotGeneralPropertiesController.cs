@@ -44,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
       // Both changes go into one log entry, on separate lines.
       if (changes.Any())
-        UserActionLogger.Log(Localization.ModuleName.Plot,
-                             Plot.Resources.GeneralPropertiesChanged_Log,
+        UserActionLogger.Log(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ModuleNamePlot,
+                             global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.GeneralPropertiesChanged_Log,
                              plotModel.Name,
                              string.Join(Environment.NewLine, changes));
     }

@@ -289,7 +289,11 @@ namespace DevExpress.XtraGrid.Columns
 
 		public AppearanceObject AppearanceHeader { get; }
 
-		public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
+		public int AbsoluteIndex
+		{
+			get { return View == null ? -1 : View.Columns.IndexOf(this); }
+			set { View?.Columns.Move(this, value); }
+		}
 
 		public ColumnFilterInfo FilterInfo
 		{
@@ -357,7 +361,7 @@ namespace DevExpress.XtraGrid.Columns
 		}
 	}
 
-	public class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
+	public partial class GridColumnCollection : IEnumerable<GridColumn>, IEnumerable
 	{
 		private readonly List<GridColumn> m_columns = new List<GridColumn>();
 		private readonly ColumnView m_view;
@@ -522,32 +526,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
 
-	public class RowCellCustomDrawEventArgs : EventArgs
-	{
-		public RowCellCustomDrawEventArgs(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column, System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, object cellValue)
-		{
-			RowHandle = rowHandle;
-			Column = column;
-			Graphics = graphics;
-			Bounds = bounds;
-			CellValue = cellValue;
-		}
-
-		public int RowHandle { get; }
-
-		public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
-
-		public System.Drawing.Graphics Graphics { get; }
-
-		public System.Drawing.Rectangle Bounds { get; }
-
-		public object CellValue { get; }
-
-		public bool Handled { get; set; }
-	}
-
-	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
-
 	public class CellValueChangedEventArgs : EventArgs
 	{
 		public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
@@ -671,8 +649,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event CustomColumnDataEventHandler CustomUnboundColumnData;
 
 		public event RowFilterEventHandler CustomRowFilter;
-
-		public event RowCellCustomDrawEventHandler CustomDrawCell;
 
 		public event CancelEventHandler ShowingEditor;
 
@@ -989,8 +965,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			grid.SelectionChanged += OnGridSelectionChanged;
 			grid.CellValueChanged -= OnGridCellValueChanged;
 			grid.CellValueChanged += OnGridCellValueChanged;
-			grid.CellPainting -= OnGridCellPainting;
-			grid.CellPainting += OnGridCellPainting;
 			grid.CellBeginEdit -= OnGridCellBeginEdit;
 			grid.CellBeginEdit += OnGridCellBeginEdit;
 		}
@@ -1005,18 +979,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			CancelEventArgs args = new CancelEventArgs();
 			ShowingEditor(this, args);
 			e.Cancel = args.Cancel;
-		}
-
-		private void OnGridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
-		{
-			if (CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0)
-			{
-				return;
-			}
-			GridControl grid = (GridControl)sender;
-			RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.RowIndex, grid.Columns[e.ColumnIndex].Tag as GridColumn, e.Graphics, e.CellBounds, e.Value);
-			CustomDrawCell(this, args);
-			e.Handled = args.Handled;
 		}
 
 		private void OnGridSelectionChanged(object sender, EventArgs e)
@@ -1431,6 +1393,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			base.RefreshData();
 			HookCustomRowCellEdit();
+			HookCellEvents();
 			if (GridControl != null)
 			{
 				GridControl.RowHeadersVisible = OptionsView.ShowIndicator;
@@ -1453,6 +1416,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RaisePopupMenuShowing(args);
 			if (args.Allow && menu.Items.Count > 0)
 			{
+				HookGridMenuItemClick(menu, hitInfo.Column);
 				menu.ShowPopup(GridControl, e.Location);
 			}
 		}
@@ -1461,7 +1425,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridHitInfo
+	public partial class GridHitInfo
 	{
 		public Point HitPoint { get; set; }
 
@@ -1495,7 +1459,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		}
 	}
 
-	public class GridRowInfo
+	public partial class GridRowInfo
 	{
 		public int RowHandle { get; set; }
 
@@ -1506,7 +1470,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	{
 	}
 
-	public class GridViewInfo
+	public partial class GridViewInfo
 	{
 		private readonly GridView m_view;
 
@@ -1530,7 +1494,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 					{
 						if (row.Visible && (!grid.IsHandleCreated || row.Displayed))
 						{
-							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index });
+							rowsInfo.Add(new GridRowInfo { RowHandle = row.Index, Bounds = grid.GetRowDisplayRectangle(row.Index, false) });
 						}
 					}
 				}

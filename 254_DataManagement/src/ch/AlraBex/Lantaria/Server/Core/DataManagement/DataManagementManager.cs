@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Prism.Ioc;
-using CymeDor.Common.Logging;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.FileRollManagement;
@@ -83,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
             // Jobs can only be created in the Initialized state; the Run methods check the same
             // state.
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state: " + State);
             }
@@ -132,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(copyJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -171,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             {
                 throw new ArgumentNullException(nameof(options));
             }
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -199,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(purgeJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -236,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             {
                 throw new ArgumentNullException(nameof(options));
             }
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -263,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 throw new ArgumentNullException(nameof(backupJob));
             }
 
-            if (State != ComponentState.Initialized)
+            if (State != ComponentState.Running)
             {
                 throw new NotSupportedException("Invalid manager state");
             }
@@ -324,7 +323,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
             // section; otherwise jobs run only when requested explicitly.
             if (_configurationManager.ActiveConfiguration?.DataManagement != null)
             {
-                _dataManagementScheduler = new DataManagementScheduler(this, _storageManager, _serverConfigurationManager.EditableServerConfiguration, _configurationManager.ActiveConfiguration.DataManagement, coreComponentsWatcher, _serverConfigurationManager);
+                _dataManagementScheduler = new DataManagementSchedulerService(this, _storageManager, _serverConfigurationManager.EditableServerConfiguration, _configurationManager.ActiveConfiguration.DataManagement, coreComponentsWatcher, _serverConfigurationManager);
             }
 
             return true;
@@ -414,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
         private readonly IContainerExtension _container;
         private readonly DataManagementWorker _dataManagementWorker;
         private readonly FileRollManager _fileRollManager = new FileRollManager();
-        private DataManagementScheduler _dataManagementScheduler;
+        private DataManagementSchedulerService _dataManagementScheduler;
         private readonly ILantariaDataManagementService _dataManagementService;
         private static readonly Logger _logger = LoggerProvider.GetLogger("DataManagementManager");
     }

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Server.Common;
 using System;
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 {
-    internal class HealthSurveillanceWorker : IScheduledJobWorker
+    internal class HealthSurveillanceWorker : IDataManagementJobScheduler
     {
         private readonly IDataManagementManager m_dataManagementManager;
         private readonly IStorageManager m_storageManager;
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
         private BackupDataManagementJobOptions CreateBackupDataManagementJobOptions()
         {
             var options = new BackupDataManagementJobOptions();
-            var sourceDataRepositoryOptions = new Lantaria.DataManagement.Hdf.Copy.Options.HdfDataRepositorySourceOptions() { SourceDataRepositoryIdentifier = m_storageManager.DataRepository.Identifier };
+            var sourceDataRepositoryOptions = new global::Lantaria.DataManagement.Hdf.Copy.Options.HdfDataRepositorySourceOptions() { SourceDataRepositoryIdentifier = m_storageManager.DataRepository.Identifier };
             options.PopulateFrom(DatabaseBackup, sourceDataRepositoryOptions);
             return options;
         }
