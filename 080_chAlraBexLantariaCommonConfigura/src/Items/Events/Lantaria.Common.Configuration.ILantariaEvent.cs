@@ -27,7 +27,8 @@ public enum LantariaEventType
   /// </summary>
   DataDiagnostic,
   Database,
-  StatusEventEntity
+  StatusEventEntity,
+  State = 6
 }
 public interface ILantariaEventItem : Items.ILantariaItem
 {

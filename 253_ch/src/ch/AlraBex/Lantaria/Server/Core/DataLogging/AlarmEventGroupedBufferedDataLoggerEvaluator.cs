@@ -106,10 +106,10 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
         var eventEntities = dataStorageRule.UsedEventEntities.OfType<ILantariaAlarmEventEntity>().ToList();
         switch (dataStorageRule.LoggingScope)
         {
-            case LoggingRuleScope.DataStorageRule:
+            case LoggingRuleScope.LoggingGroup:
             {
                 var loggingGroup =
-                    new LoggingGroup(dataStorageRule, nameof(LoggingRuleScope.DataStorageRule), DataBuffer.BufferLength);
+                    new LoggingGroup(dataStorageRule, nameof(LoggingRuleScope.LoggingGroup), DataBuffer.BufferLength);
                 // All event entities are in this logging group, dictionary needs to be filled
                 foreach (var alarmEventEntity in eventEntities)
                 {
@@ -124,7 +124,7 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
 
                 break;
             }
-            case LoggingRuleScope.ProcessChain:
+            case LoggingRuleScope.ProcessingBlock:
             {
                 // One group per processing block; alarms in the same block share a group and its
                 // logging periods.
@@ -149,7 +149,7 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
 
                 break;
             }
-            case LoggingRuleScope.ReferringAlarmEventEntity:
+            case LoggingRuleScope.DataEntity:
             {
                 // Each alarm event entity has it's own data logging group
                 foreach (var alarmEventEntity in eventEntities)
@@ -175,19 +175,19 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
     {
         // A duration of zero or less, or the FromIncident mode, turns that side of the logging
         // off.
-        var isPreLoggingActive = DataStorageRule.PreLoggingDurationMode != AlarmEventLoggingRuleDurationMode.FromIncident &&
+        var isPreLoggingActive = DataStorageRule.PreLoggingDurationMode != AlarmEventLoggingRuleDurationMode.None &&
                                  DataStorageRule.PreLoggingDuration.CompareTo(TimeSpan.Zero) > 0;
 
-        var isPostLoggingActive = DataStorageRule.PostLoggingDurationMode != AlarmEventLoggingRuleDurationMode.FromIncident &&
+        var isPostLoggingActive = DataStorageRule.PostLoggingDurationMode != AlarmEventLoggingRuleDurationMode.None &&
                                   DataStorageRule.PostLoggingDuration.CompareTo(TimeSpan.Zero) > 0;
 
         if (isPreLoggingActive || isPostLoggingActive)
         {
             var loggingPeriodPreLogging = DataStorageRule.PreLoggingDurationMode switch
             {
-                AlarmEventLoggingRuleDurationMode.FromPredefinedTime => DataStorageRule.PreLoggingDuration,
-                AlarmEventLoggingRuleDurationMode.FromFirstAlarmCondition => TimeSpan.MaxValue,
-                AlarmEventLoggingRuleDurationMode.FromIncident => TimeSpan.Zero,
+                AlarmEventLoggingRuleDurationMode.Specified => DataStorageRule.PreLoggingDuration,
+                AlarmEventLoggingRuleDurationMode.Maximum => TimeSpan.MaxValue,
+                AlarmEventLoggingRuleDurationMode.None => TimeSpan.Zero,
                 _ => throw new ArgumentOutOfRangeException()
             };
 
@@ -303,17 +303,17 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
 
             switch (_alarmEventLoggingRule.PreLoggingDurationMode)
             {
-                case AlarmEventLoggingRuleDurationMode.FromPredefinedTime:
+                case AlarmEventLoggingRuleDurationMode.Specified:
                     // Example: alarm at 10:00 with 5 min pre-logging gives a start of 09:55.
                     adaptedFrom = adaptedFrom - _alarmEventLoggingRule.PreLoggingDuration;
                     break;
-                case AlarmEventLoggingRuleDurationMode.FromFirstAlarmCondition:
+                case AlarmEventLoggingRuleDurationMode.Maximum:
                     // MinValue makes this period overlap any earlier period still held.
                     adaptedFrom = DateTime.MinValue;
                     break;
             }
 
-            if (_alarmEventLoggingRule.PostLoggingDurationMode == AlarmEventLoggingRuleDurationMode.FromPredefinedTime)
+            if (_alarmEventLoggingRule.PostLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Specified)
             {
                 var existingPeriodWithoutPreLogging =
                     _postLoggingRequests.FirstOrDefault(r => r.IsValueInRange(adaptedFrom));

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
     /// <summary>
     /// Contains data relevant for data logging which is received by a data logger evaluator
     /// </summary>
-    public class DataLoggingEvaluationResult
+    public partial class DataLoggingEvaluationResult
     {
         public ConcurrentHashSet<ILantariaDataItem> DataItemsToLog { get; } = new ConcurrentHashSet<ILantariaDataItem>();
 

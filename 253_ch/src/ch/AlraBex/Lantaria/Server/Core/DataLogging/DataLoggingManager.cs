@@ -692,7 +692,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                 ConcurrentHashSet<EventItemNotification> eventItemNotifications = new ConcurrentHashSet<EventItemNotification>();
                 LantariaSystemGeneratedEventItem eventItem = new LantariaSystemGeneratedEventItem(eventEntity, timestamp, timestamp, eventComment);
                 EventItemNotification eventItemNotification = new EventItemNotification(new EventItemNotificationInformation(Addition), eventItem);
-                eventItemNotifications.AddRange(eventItemNotification);
+                eventItemNotifications.AddRange(new[] { eventItemNotification });
 
                 LogEvents(timestamp, eventItemNotifications);
             }
@@ -739,7 +739,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                 consumedData.AddItem(eventItemNotification);
                 _dataProviderEntityControllers.ProvideData(consumedData);
                 ConcurrentHashSet<EventItemNotification> eventItemNotifications = new ConcurrentHashSet<EventItemNotification>();
-                eventItemNotifications.AddRange(eventItemNotification);
+                eventItemNotifications.AddRange(new[] { eventItemNotification });
 
                 LogEvents(timestamp, eventItemNotifications);
             }
