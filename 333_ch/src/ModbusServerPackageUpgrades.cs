@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Extension;
-using ch.AlraBex.Lantaria.ModbusServer.Common;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Upgrades;

@@ -18,8 +18,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// </summary>
         private static readonly Dictionary<byte, ModbusMemorySpace> m_memorySpaceByFunctionCode = new Dictionary<byte, ModbusMemorySpace>
         {
-            {1, ModbusMemorySpace.OutputCoilStatus},
-            {2, ModbusMemorySpace.InputCoilStatus},
+            {1, ModbusMemorySpace.CoilDiscretes},
+            {2, ModbusMemorySpace.InputDiscretes},
             {3, ModbusMemorySpace.InputRegisters},
             {4, ModbusMemorySpace.HoldingRegisters}
         };

@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         {
             get
             {
-                return IsDisabled ? ActivationState.ModificationByUser : ActivationState.EntityLevelActivation;
+                return IsDisabled ? ActivationState.Disabled : ActivationState.Active;
             }
         }
 
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         {
             // Flag test rather than equality, so any state carrying the EntityLevelActivation bit
             // counts as active.
-            get { return (ActivationState & ActivationState.EntityLevelActivation) == ActivationState.EntityLevelActivation; }
+            get { return (ActivationState & ActivationState.Active) == ActivationState.Active; }
         }
 
         /// <summary>

@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 	public class DataMapping : ConfigurationNode
 	{
 		private const ModbusMemorySpace DEFAULT_MEMORY_SPACE = ModbusMemorySpace.InputRegisters;
-		private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Integer16;
-		private const ByteOrder DEFAULT_BYTE_ORDER = ByteOrder.Mode4321;
+		private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Int16;
+		private const ByteOrder DEFAULT_BYTE_ORDER = ByteOrder.BigEndian;
 
 		#region Variables
 

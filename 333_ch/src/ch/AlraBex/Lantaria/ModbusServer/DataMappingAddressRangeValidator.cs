@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using System;
 using System.Reflection;
-using Lantaria.Modbus;
 
 namespace ch.AlraBex.Lantaria.ModbusServer
 {
@@ -17,6 +16,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// <param name="level">The level.</param>
         public DataMappingAddressRangeValidatorAttribute(String resultMessageGuid, ValidationResultLevel level)
             : base(resultMessageGuid, level)
+        {
+        }
+
+        public DataMappingAddressRangeValidatorAttribute(String resultMessageGuid)
+            : base(resultMessageGuid)
         {
         }
         #endregion
@@ -64,12 +68,12 @@ namespace ch.AlraBex.Lantaria.ModbusServer
                 // memory space throws.
                 switch (candidate.MemorySpace)
                 {
-                    case ModbusMemorySpace.ExternalInputStatus:
-                    case ModbusMemorySpace.DiscreteOutputCoils:
+                    case ModbusMemorySpace.InputDiscretes:
+                    case ModbusMemorySpace.CoilDiscretes:
                         registerSize = 1;
                         break;
-                    case ModbusMemorySpace.ExternalInputRegister:
-                    case ModbusMemorySpace.InternalHoldingRegister:
+                    case ModbusMemorySpace.InputRegisters:
+                    case ModbusMemorySpace.HoldingRegisters:
                         registerSize = 16;
                         break;
                     default:

@@ -1,6 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
-using r = ch.AlraBex.Lantaria.ModbusServer.Common.Resx.Resources;
+using r = ch.AlraBex.Lantaria.ModbusServer.Properties.Resources;
 
 
 namespace ch.AlraBex.Lantaria.ModbusServer
@@ -21,34 +21,34 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 				case DigitalDataType.Double:
 					return r.ModbusType_Double;
 
-				case DigitalDataType.Integer:
+				case DigitalDataType.Int32:
 					return r.ModbusType_Integer;
 
-				case DigitalDataType.Real:
+				case DigitalDataType.Single:
 				   return r.ModbusType_Real;
 
-				case DigitalDataType.ShortInt:
+				case DigitalDataType.Int16:
 					return r.ModbusType_ShortInt;
 
-              case DigitalDataType.ShortIntMpc4:
+              case DigitalDataType.Int16Mpc4:
                     return r.ModbusType_ShortIntMpc4;
 
-				case DigitalDataType.UnsignedInteger:
+				case DigitalDataType.UInt32:
 					return r.ModbusType_UnsignedInteger;
 
-				case DigitalDataType.UnsignedShortInt:
+				case DigitalDataType.UInt16:
 					return r.ModbusType_UnsignedShortInt;
 
-				case DigitalDataType.SignedByte:
+				case DigitalDataType.SByte:
 					return r.ModbusType_SignedByte;
 
 				case DigitalDataType.Byte:
 					return r.ModbusType_Byte;
 
-				case DigitalDataType.LongInt:
+				case DigitalDataType.Int64:
 					return r.ModbusType_LongInt;
 
-				case DigitalDataType.UnsignedLongInt:
+				case DigitalDataType.UInt64:
 					return r.ModbusType_UnsignedLongInt;
 
 				default:

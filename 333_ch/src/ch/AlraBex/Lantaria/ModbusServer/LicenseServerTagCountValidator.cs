@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer {
 			Int32 allowedTagCount;
 			// Without a license or a tag count entry the limit is 0, so an empty list still passes
 			// but any mapping warns.
-			if(!LicenseManager.TryGetInformation(ModbusProductInfoParser.Instance, ModbusProductInfoParser.ModbusServerTagCountName, out allowedTagCount)) {
+			if(!LicenseManager.TryGetInformation(ModbusProductInfoParser.Instance, (int)ModbusProductInfoParser.ModbusProperty.ServerTagsNumber, out allowedTagCount)) {
 				allowedTagCount = 0;
 			}
 

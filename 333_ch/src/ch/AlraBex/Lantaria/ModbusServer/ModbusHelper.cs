@@ -19,25 +19,25 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 					break;
 
 				case DigitalDataType.Byte:
-				case DigitalDataType.SignedByte:
+				case DigitalDataType.SByte:
 					numberOfBits = 8;
 					break;
 
-				case DigitalDataType.ShortInt:
-				case DigitalDataType.UnsignedShortInt:
-                case DigitalDataType.ShortIntMpc4:
+				case DigitalDataType.Int16:
+				case DigitalDataType.UInt16:
+                case DigitalDataType.Int16Mpc4:
 					numberOfBits = 16;
 					break;
 
-				case DigitalDataType.Integer:
-				case DigitalDataType.Real:
-				case DigitalDataType.UnsignedInteger:
+				case DigitalDataType.Int32:
+				case DigitalDataType.Single:
+				case DigitalDataType.UInt32:
 					numberOfBits = 32;
 					break;
 
-				case DigitalDataType.LongInt:
+				case DigitalDataType.Int64:
 				case DigitalDataType.Double:
-				case DigitalDataType.UnsignedLongInt:
+				case DigitalDataType.UInt64:
 					numberOfBits = 64;
 					break;
 			}
@@ -56,8 +56,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 			// In analog spaces a Real (32 bits) takes 32 / 16 = 2 registers, and a Byte's 8 / 16 =
 			// 0 is raised to 1. In bit spaces an Integer takes 32 addresses.
 			int length = SizeOfModbusTypeInBit(dataType);
-			if (memorySpace == ModbusMemorySpace.AnalogInput
-				|| memorySpace == ModbusMemorySpace.AnalogOutput)
+			if (memorySpace == ModbusMemorySpace.InputRegisters
+				|| memorySpace == ModbusMemorySpace.HoldingRegisters)
 			{
 				// Analog values are read/write in blocks of 16 bit registers (MODBUS Application Protocol Specification V1.1b)
 				// We need not take respect of byte ordering

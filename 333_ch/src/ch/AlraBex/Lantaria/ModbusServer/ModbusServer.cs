@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.CloneManager;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
@@ -9,14 +8,10 @@ using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Xml;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Definitions;
-using ch.AlraBex.Lantaria.Hardware;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Settings;
-using AlraBex.Services.Definitions.Common;
-using AlraBex.Settings;
-using ModbusInterface=ch.AlraBex.Lantaria.Hardware.ModbusInterface;
+using ModbusInterface=ch.AlraBex.Lantaria.ModbusServer.ModbusInterface;
 
 namespace ch.AlraBex.Lantaria.ModbusServer
 {
@@ -55,7 +50,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// <summary>
         /// Rejects update rates below 100 ms; the default of 1 s passes.
         /// </summary>
-        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.GreaterOrEqual, "FE46CB76-3131-4202-9EA7-70FC8D7A91C8", ValidationResultLevel.ActivationError)]
+        [TimeSpanComparisonValidation("00:00:00.100", LogicalOperation.MoreOrEqual, "FE46CB76-3131-4202-9EA7-70FC8D7A91C8", ValidationResultLevel.ActivationError)]
         public Duration UpdateRate { get; set; }
         
         public Duration DataValidity { get; set; }
@@ -64,7 +59,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// At least one data mapping is required for the configuration to pass validation as an
         /// error-free one.
         /// </summary>
-        [CountValidation(LogicalOperation.GreaterThan, 0, "26E9DB50-5FB0-4CA0-88EA-C12264BAA546", ValidationResultLevel.ActivationError)]
+        [CountValidation(LogicalOperation.More, 0, "26E9DB50-5FB0-4CA0-88EA-C12264BAA546", ValidationResultLevel.ActivationError)]
         [LicenseServerTagCountValidation("CF35B074-5FCF-4d75-980A-308567C0969F")]
         public ItemCollection<DataMapping> DataMappings
         {
@@ -101,7 +96,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         /// <summary>
         /// Holds both interface slots, so the count is 2 even when one is null.
         /// </summary>
-        [CountValidation(LogicalOperation.GreaterThan, 0, "A744934E-CED0-41D5-A45F-02F93777E27F", ValidationResultLevel.Warning)]
+        [CountValidation(LogicalOperation.More, 0, "A744934E-CED0-41D5-A45F-02F93777E27F", ValidationResultLevel.Warning)]
         public IEnumerable<ModbusInterface> Interfaces {
             get
             {

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 			int count;
 			// Without license information the allowance is 0, so any non-empty tag list fails
 			// validation.
-			if (!LicenseManager.TryGetInformation(ModbusProductInfoParser.Instance, ModbusProductInfoParser.ServerTagCount, out count))
+			if (!LicenseManager.TryGetInformation(ModbusProductInfoParser.Instance, (int)ModbusProductInfoParser.ModbusProperty.ServerTagsNumber, out count))
 			{
 				count = 0;
 			}

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators;
-using ch.AlraBex.Lantaria.Hardware;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 
 namespace ch.AlraBex.Lantaria.ModbusServer
@@ -116,13 +115,13 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 
         static NetworkInterface()
         {
-            var persistanceName = "<NetworkInterface persistance name>";
+            var persistanceName = "NetworkInterface";
             var property = new IPropertyDefinition<NetworkInterface>[]
                {
-                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, int>("<Port name>", s => s.Port, (s, d) => s.Port = d, true),
-                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, bool>("<UseAllNetworkAdapters name>", s => s.UseAllNetworkAdapters, (s, d) => s.UseAllNetworkAdapters = d, true),
-                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, IPAddress>("<Address name>", s => s.Address, (s, d) => s.Address = d, true),
-                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, ProtocolType>("<UsedProtocol name>", s => s.UsedProtocol, (s, d) => s.UsedProtocol = d, true),
+                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, int>("Port", s => s.Port, (s, d) => s.Port = d, true),
+                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, bool>("UseAllNetworkAdapters", s => s.UseAllNetworkAdapters, (s, d) => s.UseAllNetworkAdapters = d, true),
+                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, IPAddress>("Address", s => s.Address, (s, d) => s.Address = d, true),
+                   new Persistance.Definitions.ObjectDefinition<NetworkInterface, ProtocolType>("UsedProtocol", s => s.UsedProtocol, (s, d) => s.UsedProtocol = d, true),
                };
             // Chains to ModbusInterface's definition so the base interface properties are
             // persisted as well.
