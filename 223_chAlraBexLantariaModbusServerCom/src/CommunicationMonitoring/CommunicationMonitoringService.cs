@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Communication.Server.Services.Communi
     /// The communication monitoring service is responsible for monitoring communication events within the LANTARIA communication server.
     /// It allows clients to subscribe to various communication events and receive real-time updates.
     /// </summary>
-    public class CommunicationMonitoringService : Service, ICommunicationMonitoringService
+    public class CommunicationMonitoringService : global::ch.AlraBex.Lantaria.Communication.Service, ICommunicationMonitoringService
     {
         /// <summary>
         /// True while this service is attached to the manager's event, which keeps repeated start

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Communication.Server.Services.Configu
     /// <summary>
     /// The configuration service is responsible for configuration requests related to the LANTARIA communication server.
     /// </summary>
-    public class ConfigurationService : Service, IConfigurationService
+    public class ConfigurationService : global::ch.AlraBex.Lantaria.Communication.Service, IConfigurationService
     {
         private readonly IConfigurationManager _configurationManager;
         private readonly NotificationsHandler<ActiveConfigurationChangeNotification> _activeConfigurationChangeNotificationHandler

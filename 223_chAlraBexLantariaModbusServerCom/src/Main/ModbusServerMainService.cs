@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Communication.Server.Services.Main
     /// The main service is a centralized single point of access for the communication server.
     /// It provides the interface version and the instance name of the server.
     /// </summary>
-    public class ModbusServerMainService : Service, IModbusServerMainService
+    public class ModbusServerMainService : global::ch.AlraBex.Lantaria.Communication.Service, IModbusServerMainService
     {
         private readonly ICoreManager _coreManager;
 
