@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         {
             {1, ModbusMemorySpace.CoilDiscretes},
             {2, ModbusMemorySpace.InputDiscretes},
-            {3, ModbusMemorySpace.InputRegisters},
-            {4, ModbusMemorySpace.HoldingRegisters}
+            {3, ModbusMemorySpace.HoldingRegisters},
+            {4, ModbusMemorySpace.InputRegisters}
         };
 
         /// <summary>
