@@ -14,8 +14,8 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.Hydro
             {
                 if (!LicenseManager.TryGetInformation(
                     productInfoParser: LantariaProductInfoParser.Instance,
-                    hardwareId: HardwareLevel.HydroBaseHardware,
-                    package: out LantariaProductInfoParser.OptionalPackage license))
+                    property: (int)LantariaProductInfoParser.LantariaProperty.OptionalPackages,
+                    information: out LantariaProductInfoParser.OptionalPackage license))
                 {
                     // No licence information for this hardware means the package cannot be
                     // enabled.
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.Hydro
 
                 // The package value is a set of flags, so the air gap flag must be tested on its
                 // own.
-                return license.HasFlag(LantariaProductInfoParser.OptionalPackage.HydroAirGapMonitoring);
+                return license.HasFlag(LantariaProductInfoParser.OptionalPackage.HydroAirgapMonitoring);
             }
         }
     }

@@ -12,6 +12,6 @@ namespace ch.AlraBex.Lantaria.Server.PostProcessing.Hydro
         /// <summary>
         /// The component id for the <see cref="HydroServerPostProcessing"/> component.
         /// </summary>
-        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(@"E3123F50-5250-4B7D-B395-1039B4BFCD69"), ComponentIdentifierProvider.PostProcessing, Resources.Component_Name, true);
+        public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(@"E3123F50-5250-4B7D-B395-1039B4BFCD69"), ComponentIdentifierProvider.PostProcessing, Properties.Resources.Component_Name, true);
     }
 }
