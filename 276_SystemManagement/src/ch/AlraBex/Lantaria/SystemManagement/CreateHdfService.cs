@@ -75,7 +75,7 @@ public abstract class CreateHdfService
                     _currentOperation = operation;
                 }
 
-                operation.CurrentStatus = OperationStatus.Running;
+                operation.CurrentStatus = OperationStatus.InProgress;
                 // Each step counts as a 0..1 range; setting the current value to the max
                 // afterwards shows it as complete.
                 operation.SetProgressMinMaxValue(0m, 1m);
@@ -88,7 +88,7 @@ public abstract class CreateHdfService
                 // the whole run.
                 delay.Wait(1000);
 
-                operation.CurrentStatus = OperationStatus.Done;
+                operation.CurrentStatus = OperationStatus.Finished;
                 lock (_lock)
                 {
                     if (_currentOperation.OperationCanceled)
@@ -106,14 +106,13 @@ public abstract class CreateHdfService
             // are handled.
             ClearServerFiles();
 
-            _logger.Warning(canceledException,
-                methodParameters: Array.Empty<object>());
+            _logger.Warning(canceledException);
 
             throw;
         }
         catch (DatabaseManagementException mainDbException)
         {
-            _logger.Error(mainDbException, methodParameters: Array.Empty<object>());
+            _logger.Error(mainDbException);
 
             ClearServerFiles();
 
@@ -123,7 +122,7 @@ public abstract class CreateHdfService
         {
             ClearServerFiles();
 
-            _logger.Error(authExc, methodParameters: Array.Empty<object>());
+            _logger.Error(authExc);
 
             // Access-rights failures are rewrapped so SaveAsServerWorker, which catches only
             // canceled and database exceptions, reports them through ActionCompleted.
@@ -131,7 +130,7 @@ public abstract class CreateHdfService
         }
         catch (Exception exception)
         {
-            _logger.Error(exception, methodParameters: Array.Empty<object>());
+            _logger.Error(exception);
 
             // Unwrappable exceptions keep their original type; anything else is wrapped with the
             // failing step's text. If no step was ever set, _currentOperation is null and building
@@ -257,8 +256,7 @@ public abstract class CreateHdfService
             {
                 // Failures are expected while the launched server is still starting, so they are
                 // logged at debug level and retried.
-                _logger.Debug(exception, "Exception while connecting to the server: " + instanceName,
-                    methodParameters: Array.Empty<object>());
+                _logger.Debug(exception, "Exception while connecting to the server: " + instanceName);
             }
 
             if (!ServerDataInterface.IsConnected)

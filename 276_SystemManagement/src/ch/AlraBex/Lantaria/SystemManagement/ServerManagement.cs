@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.SystemManagement
             string serverExe = Path.Combine(ExecutionContext.Instance.EntryAssemblyLocation, SERVER_PROCESS);
             if (!File.Exists(serverExe))
             {
-                serverExe = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.ApplicationData),
+                serverExe = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData),
                     SERVER_PROCESS);
                 if (!File.Exists(serverExe))
                 {
