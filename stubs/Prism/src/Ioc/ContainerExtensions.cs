@@ -21,9 +21,19 @@ namespace Prism.Ioc
 			return registry.RegisterInstance(typeof(TInterface), instance);
 		}
 
+		public static IContainerRegistry RegisterInstance<TInterface>(this IContainerRegistry registry, TInterface instance, string name)
+		{
+			return registry.RegisterInstance(typeof(TInterface), instance, name);
+		}
+
 		public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
 		{
 			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
+		}
+
+		public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry, string name) where TTo : TFrom
+		{
+			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo), name);
 		}
 
 		public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
