@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Events;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using ch.AlraBex.Lantaria.DataManagement.Common.Converters;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 
@@ -69,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 						var packet = new List<ILantariaEventItem>();
 
 						//notify client to start receiving events.
-						SendPacket(null, DataPacketIdentifier.BeginPacket, m_packetNumber);
+						SendPacket(null, DataPacketIdentifier.FirstPacket, m_packetNumber);
 						// Marks when the last packet went out, so a slow trickle of events is
 						// still flushed every half second instead of waiting for 500 of them.
 						var elapsedTime = LantariaEnvironment.Instance.Now;
@@ -93,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 						
 								continue;
 
-							SendPacket(packet.ToArray(), DataPacketIdentifier.DataPacket, m_packetNumber);
+							SendPacket(packet.ToArray(), DataPacketIdentifier.IntermediatePacket, m_packetNumber);
 							elapsedTime = LantariaEnvironment.Instance.Now;
 							packet.Clear();
 							m_packetNumber++;
@@ -102,12 +101,12 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 						//if there are remaining events to send
 						if (packet.Count > 0)
 						{
-							SendPacket(packet.ToArray(), DataPacketIdentifier.DataPacket, m_packetNumber);
+							SendPacket(packet.ToArray(), DataPacketIdentifier.IntermediatePacket, m_packetNumber);
 							m_packetNumber++;
 						}
 
 						//notify the client that sending process is finished.
-						SendPacket(null, DataPacketIdentifier.EndPacket, m_packetNumber);
+						SendPacket(null, DataPacketIdentifier.LastPacket, m_packetNumber);
 					}
 				}
 				catch (Exception ex)
@@ -116,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 					_logger.Error(ex);
 					// Reuses the current packet number, so the error packet carries the number of
 					// the packet that failed or would have come next.
-					SendPacket(null, DataPacketIdentifier.Exception, m_packetNumber);
+					SendPacket(null, DataPacketIdentifier.ErrorPacket, m_packetNumber);
 				}
 			}
 			catch (Exception ex)

@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 			SendHistoricalData(_clientRequestId,
 				null,
 				null,
-				DataPacketIdentifier.BeginPacket,
+				DataPacketIdentifier.FirstPacket,
 				_packetNumber++);
 			_logger.Debug("HistoricalDataRequest.NotifyBegin - Sent for request {0}.", _clientRequestId);
 		}
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 			SendHistoricalData(_clientRequestId,
 				items,
 				null,
-				DataPacketIdentifier.DataPacket,
+				DataPacketIdentifier.IntermediatePacket,
 				_packetNumber++);
 			// Each NotifyData increments the packet number after taking it, so the logged number
 			// is the next packet's number, not this one's.
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 			SendHistoricalData(_clientRequestId,
 				null,
 				decimationInformation,
-				DataPacketIdentifier.EndPacket,
+				DataPacketIdentifier.LastPacket,
 				_packetNumber);
 			_logger.Debug("HistoricalDataRequest.NotifyEnd - Sent for request {0}. Number of items sent = {1}", _clientRequestId, _dataItemSentCount);
 		}
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 			SendHistoricalData(_clientRequestId,
 				null,
 				null,
-				DataPacketIdentifier.Exception,
+				DataPacketIdentifier.ErrorPacket,
 				0);
 			_logger.Debug("HistoricalDataRequest.NotifyError - Sent for request {0}.", _clientRequestId);
 		}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.DataManagement.Common.Converters;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 
@@ -68,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 					using (var reader = m_storageManager.StatesAccess.ExecuteReader(request))
 					{
 						//notify client to start receiving states.
-						SendPacket(null, DataPacketIdentifier.BeginPacket, m_packetNumber);
+						SendPacket(null, DataPacketIdentifier.FirstPacket, m_packetNumber);
 						var elapsedTime = LantariaEnvironment.Instance.Now;
 						m_packetNumber++;
 
@@ -90,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 
 								continue;
 
-							SendPacket(statesList.ToArray(), DataPacketIdentifier.DataPacket, m_packetNumber);
+							SendPacket(statesList.ToArray(), DataPacketIdentifier.IntermediatePacket, m_packetNumber);
 							elapsedTime = LantariaEnvironment.Instance.Now;
 							statesList.Clear();
 							m_packetNumber++;
@@ -100,19 +99,19 @@ namespace ch.AlraBex.Lantaria.Server.WCF.Server.Services
 					//if there are remaining states to send
 					if (statesList.Count > 0)
 					{
-						SendPacket(statesList.ToArray(), DataPacketIdentifier.DataPacket, m_packetNumber);
+						SendPacket(statesList.ToArray(), DataPacketIdentifier.IntermediatePacket, m_packetNumber);
 						m_packetNumber++;
 					}
 
 					//notify the client that sending process is finished.
-					SendPacket(null, DataPacketIdentifier.EndPacket, m_packetNumber);
+					SendPacket(null, DataPacketIdentifier.LastPacket, m_packetNumber);
 				}
 				catch (Exception ex)
 				{
 					//notify the client that an error occured during sending process.
 					_logger.Error(ex);
 					// Error packets reuse the current packet number.
-					SendPacket(null, DataPacketIdentifier.Exception, m_packetNumber);
+					SendPacket(null, DataPacketIdentifier.ErrorPacket, m_packetNumber);
 				}
 			}
 			catch (Exception ex)
