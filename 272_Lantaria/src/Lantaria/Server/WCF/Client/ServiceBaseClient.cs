@@ -9,8 +9,6 @@ namespace Lantaria.Server.WCF.Client
     using System.ServiceModel.Description;
     using System.ServiceModel.Dispatcher;
     using System.Text;
-    using Serialization;
-    using Utilities;
     using Lantaria.DataManagement.Common;
 
     /// <summary>
