@@ -4,9 +4,6 @@ using System.ServiceProcess;
 using Lantaria.Configuration.Utils;
 using Lantaria.Server.WindowsService;
 using Lantaria.Server.WindowsService.Abstractions;
-using Lantaria.Server.Client.Core;
-using Lantaria.Server.Common;
-using Lantaria.Solution;
 using Lantaria.Server.BootStrapper;
 
 namespace Lantaria.Server.WindowsService

@@ -1,11 +1,9 @@
 #region Using Directives
 
-using Lantaria.Server.Common;
 using Lantaria.Server.WindowsService.Abstractions;
 using Lantaria.Server.WindowsService;
 using System.ServiceProcess;
 using Lantaria.Configuration.Utils;
-using Utils.PInvoke;
 using Utils.Models;
 
 using Lantaria.Server.BootStrapper;

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Server.WindowsService
  
                 // ServiceBase.Run blocks until the service stops, so the catch only logs failures
                 // thrown while starting or running on this thread.
-                ServiceBase.Run(new LantariaServerWindowsService());
+                ServiceBase.Run(new global::Lantaria.Server.WindowsService.App());
             }
             catch (Exception exc) {
                 _logger.Fatal(exc, "Lantaria Server failed to start. The application will exit.");

@@ -1,0 +1,22 @@
+namespace Lantaria.Server.WindowsService
+{
+    partial class App
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            this.ServiceName = "Lantaria.Server.Service";
+        }
+    }
+}
