@@ -17,10 +17,10 @@ public static class OpcServerGlobalProvider
     {
         // Built from a fixed GUID string, so the package identifier stays the same across runs and
         // installs.
-        PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid(KMUAEMNMWE.UJIAHKWGEAV));
+        PackageId = PackageIdentifier.CreatePackageIdentifier(new Guid(StringTable.Get("UJIAHKWGEAV")));
 
         var resourceManager = new ResourceManager(typeof(OpcServerGlobalProvider));
         // Register stringTableReference
-        LantariaResourceHelper.RegisterResourceProvider(KMUAEMNMWE.DQENLETORUP, resourceManager);
+        LantariaResourceHelper.RegisterResourceProvider(StringTable.Get("DQENLETORUP"), resourceManager);
     }
 }

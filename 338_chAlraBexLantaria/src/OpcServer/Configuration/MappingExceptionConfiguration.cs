@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Acquisition.Configuration;
+using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using System;
 

@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             // Hardware and system data need SystemData in addition to a matching kind. For
             // example, a hardware scalar is published only when both SystemData and Variables are
             // listed.
-            if (dataEntity.DataDomain == DataDomain.HARDWARE || dataEntity.DataDomain == DataDomain.SYSTEM)
+            if (dataEntity.DataDomain == DataDomain.Device || dataEntity.DataDomain == DataDomain.System)
             {
                 if (!PublishedTypes.Contains(PublishableType.SystemData))
                 {
@@ -380,7 +380,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             base.ValidateNode(results);
 
             this.ValidateProperty(c => c.UpdateRate, ValidationResultLevel.ActivationError, new Guid("6E9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
-                ResW.ID_KEY_OPC_UPDATE_RATE, new ComparisonValidator<OpcServerConfiguration, TimeSpan>(ComparisonOperator.GreaterThanOrEqual, TimeSpan.FromMilliseconds(500)),
+                ResW.ID_KEY_OPC_UPDATE_RATE, new ComparisonValidator<OpcServerConfiguration, TimeSpan>(ComparisonOperator.GreaterOrEquals, TimeSpan.FromMilliseconds(500)),
                 results);
 
             this.ValidateProperty(c => c.ServerIdentifier, ValidationResultLevel.ActivationError, new Guid("7B9534E3-95F7-DE11-8BCA-001CC01B8FCF"),
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
                 results);
 
             this.ValidateProperty(c => c.PublishedTypes.Count, ValidationResultLevel.ActivationError, new Guid("669534E3-95F7-DE11-8BCA-001CC01B8FCF"),
-                ResW.ID_KEY_OPC_DATA_TYPES_TO_PUBLISH, new ComparisonValidator<OpcServerConfiguration, int>(ComparisonOperator.GreaterThan, 0),
+                ResW.ID_KEY_OPC_DATA_TYPES_TO_PUBLISH, new ComparisonValidator<OpcServerConfiguration, int>(ComparisonOperator.Greater, 0),
                 results);
 
             // The two flags are combined into one value before validating, so a single error

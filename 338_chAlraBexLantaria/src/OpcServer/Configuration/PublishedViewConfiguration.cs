@@ -108,7 +108,7 @@ public abstract class PublishedViewConfiguration : IDefinedObject
 
         // Data entities are always published; the configuration root only when PublishRootLevel is
         // set.
-        return (configurationNode.Type.Is(ConfigurationNodeTypeProvider.DataEntity)
+        return (configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.DataEntity)
                 || (PublishRootLevel && configurationNode is LantariaConfiguration));
     }
 }

@@ -100,19 +100,19 @@ public class PublishedMachineryViewConfiguration : PublishedViewConfiguration
         {
             // A node typed as a facility is taken here only if it is not also a machine train or
             // machine, so those types are handled by their own flags.
-            if (!PublishFacilityLevel || !configurationNode.Type.Is(ConfigurationNodeTypeProvider.Facility) ||
-                configurationNode.Type.Is(ConfigurationNodeTypeProvider.MachineTrain) ||
-                configurationNode.Type.Is(ConfigurationNodeTypeProvider.Machine))
+            if (!PublishFacilityLevel || !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Facility) ||
+                configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.MachineTrain) ||
+                configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Machine))
             {
-                if (!PublishMachineTrainLevel || !configurationNode.Type.Is(ConfigurationNodeTypeProvider.MachineTrain))
+                if (!PublishMachineTrainLevel || !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.MachineTrain))
                 {
-                    if (!PublishMachineLevel || !configurationNode.Type.Is(ConfigurationNodeTypeProvider.Machine))
+                    if (!PublishMachineLevel || !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Machine))
                     {
                         // Point nodes need both PublishMachineComponentLevel and
                         // PublishPointLevel; turning off the component level hides points too.
                         return PublishMachineComponentLevel &&
-                               (configurationNode.Type.Is(ConfigurationNodeTypeProvider.MachineComponent) ||
-                                (PublishPointLevel && configurationNode.Type.Is(ConfigurationNodeTypeProvider.Point)));
+                               (configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.MachineComponent) ||
+                                (PublishPointLevel && configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Point)));
                     }
                 }
             }
@@ -196,11 +196,11 @@ public class PublishedHardwareViewConfiguration : PublishedViewConfiguration
         {
             // Hardware groups, devices, servers and gateway groups all count as the device level
             // and share the single PublishDeviceLevel flag.
-            if (!PublishDeviceLevel || (!configurationNode.Type.Is(ConfigurationNodeTypeProvider.HardwareGroup)
-                    && !configurationNode.Type.Is(ConfigurationNodeTypeProvider.HardwareDevice) &&
-                    !configurationNode.Type.Is(ConfigurationNodeTypeProvider.Server) &&
-                    !configurationNode.Type.Is(ConfigurationNodeTypeProvider.GatewayGroup)))
-                return PublishProcessingBlockLevel && configurationNode.Type.Is(ConfigurationNodeTypeProvider.ProcessingBlock);
+            if (!PublishDeviceLevel || (!configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.HardwareGroup)
+                    && !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.HardwareDevice) &&
+                    !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Server) &&
+                    !configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.GatewayGroup)))
+                return PublishProcessingBlockLevel && configurationNode.Type.Is(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.ProcessingBlock);
         }
 
         // Reached when the base rule or the device level check matched.

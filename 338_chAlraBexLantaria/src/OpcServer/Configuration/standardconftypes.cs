@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
         public override ActivationState ActivationState {
             get {                
                 // Only two states are produced, and the choice rests entirely on IsDisabled.
-                return IsDisabled ? ActivationState.Disabled : ActivationState.Enabled;
+                return IsDisabled ? ActivationState.Disabled : ActivationState.Active;
             } 
         }
 
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             get {
                 // Tests the Enabled flag bitwise, so a combined state that includes Enabled still
                 // counts as active.
-                return (ActivationState & ActivationState.Enabled) == ActivationState.Enabled;
+                return (ActivationState & ActivationState.Active) == ActivationState.Active;
             }
         }
 

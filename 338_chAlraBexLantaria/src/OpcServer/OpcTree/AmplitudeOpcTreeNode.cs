@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.View;
 using ch.AlraBex.Lantaria.OpcServer.Configuration;
 
 namespace ch.AlraBex.Lantaria.OpcServer.OpcTree;
@@ -34,7 +33,7 @@ public class AmplitudeOpcTreeNode : MeasurementOpcTreeNode
     /// The key passed to the base constructor sets this node's name under its parent.
     /// </summary>
     protected internal AmplitudeOpcTreeNode(IConfigurationNode configuration, ConfigurationView view, OpcTreeNode parent, OpcServerConfiguration opcServerConfiguration)
-        : base(configuration, view, parent, KMUAEMNMWE.ANZXQEUQWQM, opcServerConfiguration)
+        : base(configuration, view, parent, StringTable.Get("ANZXQEUQWQM"), opcServerConfiguration)
     {
     }
 

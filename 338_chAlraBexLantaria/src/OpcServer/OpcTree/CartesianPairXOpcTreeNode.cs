@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.View;
 using ch.AlraBex.Lantaria.OpcServer.Configuration;
 
 namespace ch.AlraBex.Lantaria.OpcServer.OpcTree;
@@ -34,7 +33,7 @@ public class CartesianPairXOpcTreeNode : MeasurementOpcTreeNode
     #region Constructors
 
     protected internal CartesianPairXOpcTreeNode(IConfigurationNode configuration, ConfigurationView view, OpcTreeNode parent, OpcServerConfiguration opcServerConfiguration)
-        : base(configuration, view, parent, KMUAEMNMWE.FGCGNQZHQEK, opcServerConfiguration)
+        : base(configuration, view, parent, StringTable.Get("FGCGNQZHQEK"), opcServerConfiguration)
     {
     }
 

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.View;
 using ch.AlraBex.Lantaria.OpcServer.Configuration;
 
 namespace ch.AlraBex.Lantaria.OpcServer.OpcTree;
@@ -30,7 +29,7 @@ public class CartesianPairYOpcTreeNode : MeasurementOpcTreeNode
     #region Constructors
 
     protected internal CartesianPairYOpcTreeNode(IConfigurationNode configuration, ConfigurationView view, OpcTreeNode parent, OpcServerConfiguration opcServerConfiguration)
-        : base(configuration, view, parent, KMUAEMNMWE.RJZAMFJMYMP, opcServerConfiguration)
+        : base(configuration, view, parent, StringTable.Get("RJZAMFJMYMP"), opcServerConfiguration)
     {
     }
 

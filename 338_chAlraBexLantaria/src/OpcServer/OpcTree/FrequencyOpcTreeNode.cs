@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.View;
 using ch.AlraBex.Lantaria.OpcServer.Configuration;
 
 namespace ch.AlraBex.Lantaria.OpcServer.OpcTree;
@@ -34,7 +33,7 @@ public class FrequencyOpcTreeNode : MeasurementOpcTreeNode
     #region Constructors
 
     protected internal FrequencyOpcTreeNode(IConfigurationNode configuration, ConfigurationView view, OpcTreeNode parent, OpcServerConfiguration opcServerConfiguration)
-        : base(configuration, view, parent, KMUAEMNMWE.ALMJZFHIRBY, opcServerConfiguration)
+        : base(configuration, view, parent, StringTable.Get("ALMJZFHIRBY"), opcServerConfiguration)
     {
     }
 

@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     // exists, else an empty string.
                     return Unit != null && Rectifier != null ? $"{Unit.Symbol} {Rectifier.Abbreviation}" : Unit != null ? Unit.Symbol : Rectifier != null ? Rectifier.Abbreviation : string.Empty;
                 case 5004:
-                    return node.IsActive ? Resources.Enabled : Resources.Disabled;
+                    return node.IsActive ? OpcServer.Properties.Resources.Enabled : OpcServer.Properties.Resources.Disabled;
                 case 5005:
                     return GetConfigurationFullPath(ConfigurationView.Machinery);
                 case 5006:
@@ -184,8 +184,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     // When start and stop share a unit, it is printed once after both numbers;
                     // otherwise each value carries its own unit.
                     return start.Unit != stop.Unit ?
-                        string.Format(Resources.Property_BandStartStop_ValueDiffUnit, start, stop) :
-                        string.Format(Resources.Property_BandStartStop_ValueSameUnit, start.Value, stop.Value, start.Unit.Symbol);
+                        string.Format(OpcServer.Properties.Resources.Property_BandStartStop_ValueDiffUnit, start, stop) :
+                        string.Format(OpcServer.Properties.Resources.Property_BandStartStop_ValueSameUnit, start.Value, stop.Value, start.Unit.Symbol);
                 default:
                     throw new NotSupportedException();
             }

@@ -101,9 +101,9 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     return orbit.MetaData[MetaDataProvider.WaveformResolution].GetFormatedValue(orbit, dataItem);
                 case 5202:
                     {
-                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.Time))
+                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.FixedFrequency))
                         {
-                            float[] times = orbitData.GetTimeValues(SamplingMode.Time);
+                            float[] times = orbitData.GetTimeValues(SamplingMode.FixedFrequency);
                             // Span from first to last sample, not the sample count; for example
                             // times 0.0 to 0.5 give 0.5 s. An empty array would throw an
                             // IndexOutOfRangeException here.
@@ -115,9 +115,9 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     return SystemUnitsProvider.Units.Second.Symbol;
                 case 5204:
                     {
-                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.Phase))
+                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.OrderTracked))
                         {
-                            float[] times = orbitData.GetTimeValues(SamplingMode.Phase);
+                            float[] times = orbitData.GetTimeValues(SamplingMode.OrderTracked);
                             // Same span in revolution units; for example 0 to 4 gives 4
                             // revolutions.
                             return times[times.Length - 1] - times[0];

@@ -93,9 +93,9 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     return orbit.MetaData[MetaDataProvider.WaveformResolution].GetFormatedValue(orbit, dataItem);
                 case 5202:
                     {
-                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.Time))
+                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.FixedFrequency))
                         {
-                            float[] times = orbitData.GetTimeValues(SamplingMode.Time);
+                            float[] times = orbitData.GetTimeValues(SamplingMode.FixedFrequency);
                             // Last minus first time value; for example 0.0 to 0.25 gives 0.25 s.
                             // An empty array would throw an IndexOutOfRangeException.
                             return times[times.Length - 1] - times[0];
@@ -106,9 +106,9 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     return SystemUnitsProvider.Units.Second.Symbol;
                 case 5204:
                     {
-                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.Phase))
+                        if (orbitData != null && orbitData.CanGetTimeValues(SamplingMode.OrderTracked))
                         {
-                            float[] times = orbitData.GetTimeValues(SamplingMode.Phase);
+                            float[] times = orbitData.GetTimeValues(SamplingMode.OrderTracked);
                             // The same span measured in revolutions.
                             return times[times.Length - 1] - times[0];
                         }

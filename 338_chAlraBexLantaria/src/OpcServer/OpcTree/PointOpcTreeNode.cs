@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
         public override ConfigurationNodeType ConfigurationNodeType
         {
             // Reports the Point node type whatever the configuration node type.
-            get { return ConfigurationNodeTypeProvider.Point; }
+            get { return global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeTypeProvider.Point; }
         }
 
         #endregion public properties
@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
         #region constructors
 
         /// <inheritdoc/>
-        internal PointOpcTreeNode(Common.Configuration.IConfigurationNode configuration, OpcTreeNode parent)
-            : base(configuration, Common.Configuration.ConfigurationView.Machinery, parent)
+        internal PointOpcTreeNode(global::ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode configuration, OpcTreeNode parent)
+            : base(configuration, global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Machinery, parent)
         {
         }
 
@@ -35,14 +35,14 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
             get { return 100; }
         }
 
-        bool IOpcTreeNodeFactory.IsSupported(PublishedViewConfiguration view, Common.Configuration.IConfigurationNode configurationNode)
+        bool IOpcTreeNodeFactory.IsSupported(PublishedViewConfiguration view, global::ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode configurationNode)
         {
             // Both the Machinery view and an IPoint node are required; a point in any other view
             // is not handled here.
-            return object.Equals(view.View, Common.Configuration.ConfigurationView.Machinery) && configurationNode is Common.Configuration.Machinery.IPoint;
+            return object.Equals(view.View, global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Machinery) && configurationNode is global::ch.AlraBex.Lantaria.Common.Configuration.Machinery.IPoint;
         }
 
-        OpcTreeNode IOpcTreeNodeFactory.CreateOpcTreeNode(PublishedViewConfiguration view, Common.Configuration.IConfigurationNode configurationNode, OpcTreeNode parentNode, OpcServerConfiguration opcServerConfiguration)
+        OpcTreeNode IOpcTreeNodeFactory.CreateOpcTreeNode(PublishedViewConfiguration view, global::ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode configurationNode, OpcTreeNode parentNode, OpcServerConfiguration opcServerConfiguration)
         {
             // The server configuration is not passed on; point nodes need none.
             return new PointOpcTreeNode(configurationNode, parentNode);

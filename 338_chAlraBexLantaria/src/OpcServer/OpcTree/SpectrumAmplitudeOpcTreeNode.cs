@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Common.Configuration.MetaData.MetaDataValues;
 using ch.AlraBex.Lantaria.OpcServer.Configuration;
 using ch.AlraBex.Lantaria.OpcServer.Properties;
 
@@ -69,9 +68,9 @@ public class SpectrumAmplitudeOpcTreeNode : MeasurementOpcTreeNode
             {
                 // Max frequency is the last bin of the Spectrum axis; without a usable item the
                 // text placeholder is returned, so this property can be a number or a string.
-                if (spectrumDataItem is { } && spectrumDataItem.CanGetFrequencyValues(SamplingMode.Spectrum))
+                if (spectrumDataItem is { } && spectrumDataItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
                 {
-                    return spectrumDataItem.GetFrequencyValues(SamplingMode.Spectrum).Last();
+                    return spectrumDataItem.GetFrequencyValues(SamplingMode.FixedFrequency).Last();
                 }
 
                 return Resources.Property_NotApplicable_Value;
@@ -84,9 +83,9 @@ public class SpectrumAmplitudeOpcTreeNode : MeasurementOpcTreeNode
             {
                 // Same as above on the Secondary axis, which gives the max in orders, e.g. a last
                 // bin of 20 gives 20 orders.
-                if (spectrumDataItem is { } && spectrumDataItem.CanGetFrequencyValues(SamplingMode.Secondary))
+                if (spectrumDataItem is { } && spectrumDataItem.CanGetFrequencyValues(SamplingMode.OrderTracked))
                 {
-                    return spectrumDataItem.GetFrequencyValues(SamplingMode.Secondary).Last();
+                    return spectrumDataItem.GetFrequencyValues(SamplingMode.OrderTracked).Last();
                 }
 
                 return Resources.Property_NotApplicable_Value;

@@ -91,27 +91,27 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
 
 
                 case 5304:
-                    if (localItem != null && localItem.CanGetFrequencyValues(SamplingMode.Live))
+                    if (localItem != null && localItem.CanGetFrequencyValues(SamplingMode.FixedFrequency))
                     {
                         // The maximum is the last frequency value, which assumes the values are in
                         // ascending order. Only the Live mode check guards the call, so an empty
                         // sequence would make Last() throw.
-                        return localItem.GetFrequencyValues(SamplingMode.Live).Last();
+                        return localItem.GetFrequencyValues(SamplingMode.FixedFrequency).Last();
                     }
-                    return Resources.Property_NotApplicable_Value;
+                    return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 
                 case 5305:
                     return SystemUnitsProvider.Units.Hertz.Symbol;
 
 
                 case 5306:
-                    if (localItem != null && localItem.CanGetFrequencyValues(SamplingMode.Synchronous))
+                    if (localItem != null && localItem.CanGetFrequencyValues(SamplingMode.OrderTracked))
                     {
                         // Same as the Live case, but in Synchronous mode the value is paired with
                         // the orders unit returned for 5307.
-                        return localItem.GetFrequencyValues(SamplingMode.Synchronous).Last();
+                        return localItem.GetFrequencyValues(SamplingMode.OrderTracked).Last();
                     }
-                    return Resources.Property_NotApplicable_Value;
+                    return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 
                 case 5307:
                     return SystemUnitsProvider.Units.Orders.Symbol;

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.OpcServer.Configuration;
 using ch.AlraBex.Lantaria.OpcServer.Properties;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.MetaData;
-using ch.AlraBex.Lantaria.Common.Extensions;
 
 namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
 {
@@ -71,9 +70,9 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
 
 
                 case 5202:
-                    if (localDataItem != null && localDataItem.CanGetElapsedTimeValues(SamplingMode.Live))
+                    if (localDataItem != null && localDataItem.CanGetElapsedTimeValues(SamplingMode.FixedFrequency))
                     {
-                        var vals = localDataItem.GetElapsedTimeValues(SamplingMode.Live);
+                        var vals = localDataItem.GetElapsedTimeValues(SamplingMode.FixedFrequency);
                         // The duration is the span from the first to the last elapsed-time value.
                         // For example, samples at 0.0 … 0.5 give 0.5, published with the seconds
                         // unit from 5203. With a single value the result is 0. With no values, the
@@ -81,23 +80,23 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                         var dur = vals.Last() - vals[0];
                         return dur;
                     }
-                    return Resources.Property_NotApplicable_Value;
+                    return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 
                 case 5203:
                     return SystemUnitsProvider.Units.Second.Symbol;
 
 
                 case 5204:
-                    if (localDataItem != null && localDataItem.CanGetElapsedTimeValues(SamplingMode.Synchronous))
+                    if (localDataItem != null && localDataItem.CanGetElapsedTimeValues(SamplingMode.OrderTracked))
                     {
                         // In Synchronous mode the elapsed values are reported with the revolution
                         // unit from 5205, so the same first-to-last difference gives a duration in
                         // revolutions.
-                        var vals = localDataItem.GetElapsedTimeValues(SamplingMode.Synchronous);
+                        var vals = localDataItem.GetElapsedTimeValues(SamplingMode.OrderTracked);
                         var dur = vals.Last() - vals[0];
                         return dur;
                     }
-                    return Resources.Property_NotApplicable_Value;
+                    return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 
                 case 5205:
                     return SystemUnitsProvider.Units.Revolution.Symbol;

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string DefaultString {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.HHEJWYTLIMQ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("HHEJWYTLIMQ"), resourceCulture);
             }
         }
         
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Disabled {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.EAOEYDMSTGI, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("EAOEYDMSTGI"), resourceCulture);
             }
         }
         
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string DiscoveredLantariaServerName {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.FIEXPMBVIOQ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("FIEXPMBVIOQ"), resourceCulture);
             }
         }
         
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Enabled {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.BMZCJSJVXSJ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("BMZCJSJVXSJ"), resourceCulture);
             }
         }
         
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string ManuallyDicoveredServerName {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.KSLWVLWAENA, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("KSLWVLWAENA"), resourceCulture);
             }
         }
         
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string NoneString {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.DPMIPZVQFBC, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("DPMIPZVQFBC"), resourceCulture);
             }
         }
         
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_ActivationState_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.CCOCYENBHBY, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("CCOCYENBHBY"), resourceCulture);
             }
         }
         
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_BandStartStop_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.TEUBNBERFCX, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("TEUBNBERFCX"), resourceCulture);
             }
         }
         
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_BandStartStop_ValueDiffUnit {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.CDGBUGEKNQD, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("CDGBUGEKNQD"), resourceCulture);
             }
         }
         
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_BandStartStop_ValueSameUnit {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.EPPQZILMPWX, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("EPPQZILMPWX"), resourceCulture);
             }
         }
         
@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Bandwidth_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.TRBDDYNSSEA, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("TRBDDYNSSEA"), resourceCulture);
             }
         }
         
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_DataType_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.UKBQYKXEWIJ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("UKBQYKXEWIJ"), resourceCulture);
             }
         }
         
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Description_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.OXPWWRUVBBV, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("OXPWWRUVBBV"), resourceCulture);
             }
         }
         
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_DeviceType_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.QWKUQZMTTFK, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("QWKUQZMTTFK"), resourceCulture);
             }
         }
         
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_EngineeringUnit_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.SXTDTWUFSAF, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("SXTDTWUFSAF"), resourceCulture);
             }
         }
         
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_FrequencyMaxUnit_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.EXXYISVTZYL, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("EXXYISVTZYL"), resourceCulture);
             }
         }
         
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_FrequencyMaxValue_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.LBTMLJCXFWN, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("LBTMLJCXFWN"), resourceCulture);
             }
         }
         
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_FullDisplayRangeMax_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.LCGWZHXLIAM, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("LCGWZHXLIAM"), resourceCulture);
             }
         }
         
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_FullDisplayRangeMin_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.KLJOQLVZCPQ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("KLJOQLVZCPQ"), resourceCulture);
             }
         }
         
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_HardwareFullPath_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.TYNXZTLWYGW, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("TYNXZTLWYGW"), resourceCulture);
             }
         }
         
@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_LineCount_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.CGQRPKCBQOZ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("CGQRPKCBQOZ"), resourceCulture);
             }
         }
         
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_MachineryFullPath_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.QEKTIETOOTU, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("QEKTIETOOTU"), resourceCulture);
             }
         }
         
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_NotApplicable_Value {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.IJMBPPQKLJO, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("IJMBPPQKLJO"), resourceCulture);
             }
         }
         
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_OrderMaxUnit_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.KPFKDVIOFMS, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("KPFKDVIOFMS"), resourceCulture);
             }
         }
         
@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_OrderMaxValue_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.MWFDDAVGXVL, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("MWFDDAVGXVL"), resourceCulture);
             }
         }
         
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_PhysicalQuantity_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.ALRHUHVVWRZ, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("ALRHUHVVWRZ"), resourceCulture);
             }
         }
         
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_PointCount_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.RHHAEXFVHRF, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("RHHAEXFVHRF"), resourceCulture);
             }
         }
         
@@ -298,7 +298,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Qualifier_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.VCUHOZGPVGX, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("VCUHOZGPVGX"), resourceCulture);
             }
         }
         
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Resolution_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.FUMXFPNBLWH, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("FUMXFPNBLWH"), resourceCulture);
             }
         }
         
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_RevolutionDurationUnit_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.UFDEQLZNZKP, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("UFDEQLZNZKP"), resourceCulture);
             }
         }
         
@@ -325,7 +325,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_RevolutionDurationValue_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.WIIASLHSOCA, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("WIIASLHSOCA"), resourceCulture);
             }
         }
         
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SamplingMode_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.TNWYMNYJMHU, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("TNWYMNYJMHU"), resourceCulture);
             }
         }
         
@@ -343,7 +343,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Sensitivity_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.VPSQTHWNCSX, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("VPSQTHWNCSX"), resourceCulture);
             }
         }
         
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SeverityLevel_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.LZAEJKPDBJN, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("LZAEJKPDBJN"), resourceCulture);
             }
         }
         
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SeverityName_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.XHMZBORJVWN, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("XHMZBORJVWN"), resourceCulture);
             }
         }
         
@@ -370,7 +370,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SignalOrigin_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.VBIRKKTHXFY, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("VBIRKKTHXFY"), resourceCulture);
             }
         }
         
@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SpeedReference_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.GJMLCTEKOUK, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("GJMLCTEKOUK"), resourceCulture);
             }
         }
         
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_SpeedValue_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.GDCFQZQTSDD, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("GDCFQZQTSDD"), resourceCulture);
             }
         }
         
@@ -397,7 +397,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_TimeDurationUnit_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.SOHSJRKBRBE, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("SOHSJRKBRBE"), resourceCulture);
             }
         }
         
@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_TimeMDurationValue_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.JWKDXBIKLFD, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("JWKDXBIKLFD"), resourceCulture);
             }
         }
         
@@ -415,7 +415,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_TimeZone_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.JYJFFGKWAWA, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("JYJFFGKWAWA"), resourceCulture);
             }
         }
         
@@ -424,7 +424,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_UnitQualifier_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.DMJFZISCLLP, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("DMJFZISCLLP"), resourceCulture);
             }
         }
         
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string Property_Window_Description {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.SVRKBYHJUSI, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("SVRKBYHJUSI"), resourceCulture);
             }
         }
         
@@ -442,7 +442,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Properties {
         /// </summary>
         internal static string SpecifiedLantariaServerName {
             get {
-                return ResourceManager.GetString(KMUAEMNMWE.LIJQHLLFNIN, resourceCulture);
+                return ResourceManager.GetString(StringTable.Get("LIJQHLLFNIN"), resourceCulture);
             }
         }
     }
