@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 
+using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -143,7 +144,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Utils
 			{
 				// An orderly disconnect and a lost connection are reported the same way.
 				case ConnectedObjectConnectionState.Disconnected:
-				case ConnectedObjectConnectionState.ConnectionLost:
+				case ConnectedObjectConnectionState.ConnectionBroken:
 					HandleConnectionLost();
 					break;
 

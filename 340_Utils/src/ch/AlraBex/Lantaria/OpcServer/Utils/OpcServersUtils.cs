@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Utils
 			_publisher = new OpcServersPublisher();
 			_logger = LoggerProvider.GetLogger(nameof(OpcServersUtils));
 
-			_filePath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.CommonData),
+			_filePath = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.CommonApplicationData),
 				"OpcConfigurations.xml");
 
 			try

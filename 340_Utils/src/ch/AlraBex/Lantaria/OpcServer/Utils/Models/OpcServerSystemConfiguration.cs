@@ -77,7 +77,7 @@ public class OpcServerSystemConfiguration : IDefinedObject, IDefinitionCapableOb
         // values are applied through the setters.
         PersistanceDefinition = new PersistedElementDefinition<OpcServerSystemConfiguration>(
             defaultSystemConfiguration,
-            new PropertyDefinition.IPropertyDefinition<OpcServerSystemConfiguration>[]
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<OpcServerSystemConfiguration>[]
             {
                 new ObjectDefinition<OpcServerSystemConfiguration, Guid>(applicationId,
                     n => n.ApplicationId, (n, v) => n.ApplicationId = v, true),

@@ -39,7 +39,7 @@ public class OpcServersSystemConfiguration : IDefinedObject, IDefinitionCapableO
         // created empty by the initializer, so a load appends rather than replaces.
         PersistanceDefinition = new PersistedElementDefinition<OpcServersSystemConfiguration>(
             defaultsystemconfigduration,
-            new PropertyDefinition.IPropertyDefinition<OpcServersSystemConfiguration>[]
+            new ObjectDefinition.PropertyDefinition.IPropertyDefinition<OpcServersSystemConfiguration>[]
             {
                 new ObjectDefinition<OpcServersSystemConfiguration, string>(companyName,
                     n => n.CompanyName, (n, v) => n.CompanyName = v, true),

@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.OpcServer.Utils.Models
+{
+	public enum DataAccessType
+	{
+		Live,
+		HistoricalData
+	}
+}
