@@ -526,32 +526,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
 
-	public class RowCellCustomDrawEventArgs : EventArgs
-	{
-		public RowCellCustomDrawEventArgs(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column, System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, object cellValue)
-		{
-			RowHandle = rowHandle;
-			Column = column;
-			Graphics = graphics;
-			Bounds = bounds;
-			CellValue = cellValue;
-		}
-
-		public int RowHandle { get; }
-
-		public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
-
-		public System.Drawing.Graphics Graphics { get; }
-
-		public System.Drawing.Rectangle Bounds { get; }
-
-		public object CellValue { get; }
-
-		public bool Handled { get; set; }
-	}
-
-	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
-
 	public class CellValueChangedEventArgs : EventArgs
 	{
 		public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
@@ -675,8 +649,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event CustomColumnDataEventHandler CustomUnboundColumnData;
 
 		public event RowFilterEventHandler CustomRowFilter;
-
-		public event RowCellCustomDrawEventHandler CustomDrawCell;
 
 		public event CancelEventHandler ShowingEditor;
 
@@ -993,8 +965,8 @@ namespace DevExpress.XtraGrid.Views.Base
 			grid.SelectionChanged += OnGridSelectionChanged;
 			grid.CellValueChanged -= OnGridCellValueChanged;
 			grid.CellValueChanged += OnGridCellValueChanged;
-			grid.CellPainting -= OnGridCellPainting;
-			grid.CellPainting += OnGridCellPainting;
+			grid.CellPainting -= OnGridCellPaintingCustomDraw;
+			grid.CellPainting += OnGridCellPaintingCustomDraw;
 			grid.CellBeginEdit -= OnGridCellBeginEdit;
 			grid.CellBeginEdit += OnGridCellBeginEdit;
 		}
@@ -1009,18 +981,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			CancelEventArgs args = new CancelEventArgs();
 			ShowingEditor(this, args);
 			e.Cancel = args.Cancel;
-		}
-
-		private void OnGridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
-		{
-			if (CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0)
-			{
-				return;
-			}
-			GridControl grid = (GridControl)sender;
-			RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.RowIndex, grid.Columns[e.ColumnIndex].Tag as GridColumn, e.Graphics, e.CellBounds, e.Value);
-			CustomDrawCell(this, args);
-			e.Handled = args.Handled;
 		}
 
 		private void OnGridSelectionChanged(object sender, EventArgs e)

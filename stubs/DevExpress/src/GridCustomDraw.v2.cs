@@ -48,6 +48,66 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
 
+	public abstract partial class ColumnView
+	{
+		private RowCellCustomDrawEventHandler m_customDrawCell;
+
+		public event RowCellCustomDrawEventHandler CustomDrawCell
+		{
+			add
+			{
+				m_customDrawCell += value;
+				if (GridControl != null)
+				{
+					GridControl.CellPainting -= OnGridCellPaintingCustomDraw;
+					GridControl.CellPainting += OnGridCellPaintingCustomDraw;
+				}
+			}
+			remove { m_customDrawCell -= value; }
+		}
+
+		private void OnGridCellPaintingCustomDraw(object sender, DataGridViewCellPaintingEventArgs e)
+		{
+			GridControl grid = (GridControl)sender;
+			if (m_customDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0)
+			{
+				return;
+			}
+			GridColumn column = grid.Columns[e.ColumnIndex].Tag as GridColumn;
+			if (column == null)
+			{
+				return;
+			}
+			AppearanceObject appearance = new AppearanceObject { Font = e.CellStyle.Font ?? grid.Font, ForeColor = e.CellStyle.ForeColor, BackColor = e.CellStyle.BackColor };
+			GridCellInfo cell = new GridCellInfo(column, e.RowIndex, e.CellBounds, appearance);
+			using (GraphicsCache cache = new GraphicsCache(e.Graphics))
+			{
+				RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(cache, e.CellBounds, appearance, e.RowIndex, column, e.Value, Convert.ToString(e.FormattedValue), cell);
+				m_customDrawCell(this, args);
+				if (args.Handled)
+				{
+					e.Handled = true;
+					return;
+				}
+				e.CellStyle.Font = appearance.Font;
+				if (!appearance.ForeColor.IsEmpty)
+				{
+					e.CellStyle.ForeColor = appearance.ForeColor;
+				}
+				if (!appearance.BackColor.IsEmpty)
+				{
+					e.CellStyle.BackColor = appearance.BackColor;
+				}
+				if (args.DisplayText != Convert.ToString(e.FormattedValue))
+				{
+					e.PaintBackground(e.CellBounds, true);
+					TextRenderer.DrawText(e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+					e.Handled = true;
+				}
+			}
+		}
+	}
+
 	public class RowCellAlignmentEventArgs : EventArgs
 	{
 		public RowCellAlignmentEventArgs(int rowHandle, GridColumn column, HorzAlignment horzAlignment)
@@ -125,19 +185,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 	public partial class GridView
 	{
-		private RowCellCustomDrawEventHandler m_customDrawCell;
 		private RowCellAlignmentEventHandler m_rowCellDefaultAlignment;
 		private ColumnEventHandler m_columnWidthChanged;
-
-		public event RowCellCustomDrawEventHandler CustomDrawCell
-		{
-			add
-			{
-				m_customDrawCell += value;
-				HookCellEvents();
-			}
-			remove { m_customDrawCell -= value; }
-		}
 
 		public event RowCellAlignmentEventHandler RowCellDefaultAlignment
 		{
@@ -167,8 +216,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				return;
 			}
-			GridControl.CellPainting -= OnGridCellPaintingCustomDraw;
-			GridControl.CellPainting += OnGridCellPaintingCustomDraw;
 			GridControl.CellFormatting -= OnGridCellFormattingAlignment;
 			GridControl.CellFormatting += OnGridCellFormattingAlignment;
 			GridControl.ColumnWidthChanged -= OnGridColumnWidthChanged;
@@ -181,47 +228,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				DXMenuItem menuItem = item;
 				menuItem.Click += (sender, e) => GridMenuItemClick?.Invoke(this, new GridMenuItemClickEventArgs(column, menu.MenuType, menuItem));
-			}
-		}
-
-		private void OnGridCellPaintingCustomDraw(object sender, DataGridViewCellPaintingEventArgs e)
-		{
-			GridControl grid = (GridControl)sender;
-			if (m_customDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0)
-			{
-				return;
-			}
-			GridColumn column = grid.Columns[e.ColumnIndex].Tag as GridColumn;
-			if (column == null)
-			{
-				return;
-			}
-			AppearanceObject appearance = new AppearanceObject { Font = e.CellStyle.Font ?? grid.Font, ForeColor = e.CellStyle.ForeColor, BackColor = e.CellStyle.BackColor };
-			GridCellInfo cell = new GridCellInfo(column, e.RowIndex, e.CellBounds, appearance);
-			using (GraphicsCache cache = new GraphicsCache(e.Graphics))
-			{
-				RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(cache, e.CellBounds, appearance, e.RowIndex, column, e.Value, Convert.ToString(e.FormattedValue), cell);
-				m_customDrawCell(this, args);
-				if (args.Handled)
-				{
-					e.Handled = true;
-					return;
-				}
-				e.CellStyle.Font = appearance.Font;
-				if (!appearance.ForeColor.IsEmpty)
-				{
-					e.CellStyle.ForeColor = appearance.ForeColor;
-				}
-				if (!appearance.BackColor.IsEmpty)
-				{
-					e.CellStyle.BackColor = appearance.BackColor;
-				}
-				if (args.DisplayText != Convert.ToString(e.FormattedValue))
-				{
-					e.PaintBackground(e.CellBounds, true);
-					TextRenderer.DrawText(e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
-					e.Handled = true;
-				}
 			}
 		}
 
