@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Export grid to Image
             var gridControlReport = new GridControlReport(_gridControlLegend)
             {
-                Margins = new Margins(0, 0, 0, 0),
+                Margins = new System.Drawing.Printing.Margins(0, 0, 0, 0),
                 PaperKind = DXPaperKind.Custom,
                 Dpi = 100,
                 PageWidth = (int)(width / 0.96),

@@ -55,7 +55,7 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Repository
 {
-	public class RepositoryItemColorPickEdit : RepositoryItemPopupBase
+	public partial class RepositoryItemColorPickEdit : RepositoryItemPopupBase
 	{
 		public event EventHandler ColorChanged;
 

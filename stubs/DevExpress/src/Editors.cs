@@ -291,7 +291,7 @@ namespace DevExpress.XtraEditors
 
 		public UserLookAndFeel LookAndFeel { get; }
 
-		public ButtonStyles ButtonStyle { get; set; }
+		public DevExpress.XtraEditors.Controls.BorderStyles ButtonStyle { get; set; }
 
 		public bool AllowFocus
 		{
@@ -1547,7 +1547,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class CheckEdit : BaseEdit
+	public partial class CheckEdit : BaseEdit
 	{
 		private readonly CheckBox m_checkBox;
 		private bool m_syncing;

@@ -544,7 +544,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-	public abstract class BaseView : Component
+	public abstract partial class BaseView : Component
 	{
 		public GridControl GridControl { get; set; }
 
@@ -607,7 +607,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public Utils.EditorShowMode EditorShowMode { get; set; }
 	}
 
-	public class ColumnViewOptionsSelection
+	public partial class ColumnViewOptionsSelection
 	{
 		public bool MultiSelect { get; set; }
 
@@ -1223,7 +1223,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			HitInfo = hitInfo;
 		}
 
-		public GridViewMenu Menu { get; }
+		public GridViewMenu Menu { get; set; }
 
 		public GridHitInfo HitInfo { get; }
 
@@ -1559,7 +1559,8 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnAutoFilterRowShow,
 		MenuColumnAutoFilterRowHide,
 		MenuColumnFindFilterShow,
-		MenuColumnFindFilterHide
+		MenuColumnFindFilterHide,
+		MenuColumnFilter
 	}
 }
 

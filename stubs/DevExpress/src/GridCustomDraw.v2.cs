@@ -141,7 +141,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridCellInfo
+	public partial class GridCellInfo
 	{
 		public GridCellInfo(GridColumn column, int rowHandle, Rectangle bounds, AppearanceObject appearance)
 		{

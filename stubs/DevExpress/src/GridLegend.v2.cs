@@ -83,14 +83,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseDown += value;
+					GridControl.MouseDown += GetDXMouseHandler(value);
 				}
 			}
 			remove
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseDown -= value;
+					GridControl.MouseDown -= GetDXMouseHandler(value);
 				}
 			}
 		}
@@ -101,14 +101,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseUp += value;
+					GridControl.MouseUp += GetDXMouseHandler(value);
 				}
 			}
 			remove
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseUp -= value;
+					GridControl.MouseUp -= GetDXMouseHandler(value);
 				}
 			}
 		}
@@ -119,14 +119,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseMove += value;
+					GridControl.MouseMove += GetDXMouseHandler(value);
 				}
 			}
 			remove
 			{
 				if (GridControl != null)
 				{
-					GridControl.MouseMove -= value;
+					GridControl.MouseMove -= GetDXMouseHandler(value);
 				}
 			}
 		}

@@ -43,7 +43,7 @@ namespace DevExpress.XtraGrid.Columns
 		public ColumnSortOrder SortOrder { get; }
 	}
 
-	public class GridColumnSortInfoCollection : List<GridColumnSortInfo>
+	public partial class GridColumnSortInfoCollection : List<GridColumnSortInfo>
 	{
 		private readonly ColumnView m_view;
 

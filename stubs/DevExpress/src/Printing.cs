@@ -648,6 +648,17 @@ namespace DevExpress.XtraPrinting
 
 	public class ImageExportOptions
 	{
+		public ImageExportOptions()
+		{
+		}
+
+		public ImageExportOptions(System.Drawing.Imaging.ImageFormat format)
+		{
+			Format = format;
+		}
+
+		public System.Drawing.Imaging.ImageFormat Format { get; set; } = System.Drawing.Imaging.ImageFormat.Png;
+
 		public ImageExportMode ExportMode { get; set; }
 	}
 

@@ -114,7 +114,7 @@ namespace DevExpress.XtraEditors.Repository
 	{
 	}
 
-	public class RepositoryItemTrackBar : RepositoryItem
+	public partial class RepositoryItemTrackBar : RepositoryItem
 	{
 		private int m_minimum;
 		private int m_maximum = 10;

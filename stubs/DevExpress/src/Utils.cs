@@ -150,7 +150,7 @@ namespace DevExpress.Utils
 	{
 	}
 
-	public class AppearanceObject
+	public partial class AppearanceObject
 	{
 		private Font m_font;
 
