@@ -19,7 +19,7 @@ using DevExpress.Drawing;
 
 namespace ch.AlraBex.Lantaria.Client.Chart
 {
-    public abstract class Cartesian2DChart : CartesianChart
+    public abstract partial class Cartesian2DChart : CartesianChart
     {
         #region Constants
         private const string DEFAULT_Y_AXIS_FORMAT = "{0}";

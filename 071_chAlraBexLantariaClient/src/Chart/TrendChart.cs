@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     /// Trend chart over a cartesian adapter that can show alarm limits on a single amplitude axis
     /// and lays out one axis row per line of each machine series.
     /// </summary>
-    public class TrendChart : Cartesian2DChart
+    public partial class TrendChart : Cartesian2DChart
     {
         private readonly ICartesianChartAdapter m_cartesianChartAdapter;
         private bool m_showAlarmLimits;

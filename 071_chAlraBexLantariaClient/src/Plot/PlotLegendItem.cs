@@ -24,7 +24,7 @@ using DevExpress.XtraGrid.Columns;
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
     using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
-    public abstract class PlotLegendItem : IDisposable
+    public abstract partial class PlotLegendItem : IDisposable
     {
         /// <summary>
         /// Describes one grid column that a legend item adds on top of the fixed ones.

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace ch.AlraBex.Lantaria.Configuration.Utils.Helpers;
 
-public static class ValueTextHelper
+public static partial class ValueTextHelper
 {
     public const int DEFAULT_DECIMAL_PLACES = 2;
 

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
             // Both indices are set in one call, so the series and the two points change together
             // and are synced to the other panels.
-            dataCursor.SetSeries(series1Index, newIndexA, newIndexB, expectedModelChanged: true, syncWithOtherPanels: true);
+            dataCursor.SetSeries(series1Index, newIndexA, newIndexB, propagateSync: true, useCursorSmartLoader: true);
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                             newIndexB = series.PointCount - 1;
                         }
 
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
 
                         break;
                     }
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                             newIndexB = series.PointCount - 1;
                         }
 
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
 
                         break;
                     }
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             else
             {
                 dataCursor.MoveToPreviousIndexA();
-                dataCursor.MoveBToIndex(series.PointCount - 1, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                dataCursor.MoveBToIndex(series.PointCount - 1, propagateSync: true);
             }
         }
 
@@ -319,14 +319,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                     if (getIndexBResult != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToNextIndexA();
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
                     }
                     else
                     {
                         // B is pinned to the last point. A is then placed that point's distance
                         // back from B, so A may move by more or less than one index.
                         newIndexB = series.PointCount - 1;
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
 
                         if (!series.GetValue(newIndexB, dimension, out float newValueB2))
                         {
@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                         // If that spot is outside the series, A stays where it was.
                         if (getIndexAResult != IndexMode.OutOfRange)
                         {
-                            dataCursor.MoveAToIndex(newIndexA, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                            dataCursor.MoveAToIndex(newIndexA, propagateSync: true);
                         }
                     }
 
@@ -364,12 +364,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                     if (getIndexBResult != IndexMode.OutOfRange)
                     {
                         dataCursor.MoveToNextIndexA();
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
                     }
                     else
                     {
                         newIndexB = series.PointCount - 1;
-                        dataCursor.MoveBToIndex(newIndexB, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                        dataCursor.MoveBToIndex(newIndexB, propagateSync: true);
 
                         if (!series.GetValue(newIndexB, dimension, out DateTime newValueB2))
                         {
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
                         if (getIndexAResult != IndexMode.OutOfRange)
                         {
-                            dataCursor.MoveAToIndex(newIndexA, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                            dataCursor.MoveAToIndex(newIndexA, propagateSync: true);
                         }
                     }
 

@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 series.BeginReadOperation();
                 try
                 {
-                    IEnumerable<ISeriesDimensionRange> dimensionRanges = plotModel.GetDimensionRanges();
+                    IEnumerable<ISeriesDimensionRange> dimensionRanges = plotModel.GetDimensionRanges(false);
                     // Up takes the second out value of the min/max search and Down takes the
                     // first.
                     if (series.TryGetIndexOfMinMaxAmplitudeInRange(dimensionRanges, out _, out var index))
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                                     key = CursorsKey.CursorB;
                                 }
 
-                                singleMirrorDataCursor.MoveToIndex(key, index, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                                singleMirrorDataCursor.MoveToIndex(key, index, propagateSync: true);
 
                                 break;
                             }
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 series.BeginReadOperation();
                 try
                 {
-                    IEnumerable<ISeriesDimensionRange> dimensionRanges = plotModel.GetDimensionRanges();
+                    IEnumerable<ISeriesDimensionRange> dimensionRanges = plotModel.GetDimensionRanges(false);
                     if (series.TryGetIndexOfMinMaxAmplitudeInRange(dimensionRanges, out var index, out _))
                     {
                         var baseDimensionType = plotModel.BaseDimensionType;
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                                     key = CursorsKey.CursorB;
                                 }
 
-                                singleMirrorDataCursor.MoveToIndex(key, index, expectedModelChanged: true, trackValidity: true, syncWithOtherPanels: true);
+                                singleMirrorDataCursor.MoveToIndex(key, index, propagateSync: true);
 
                                 break;
                             }
@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 newIndexB = series1Index.PointCount - 1;
             }
 
-            dataCursor.SetSeries(series1Index, newIndexA, newIndexB, expectedModelChanged: true, syncWithOtherPanels: true);
+            dataCursor.SetSeries(series1Index, newIndexA, newIndexB, propagateSync: true, useCursorSmartLoader: true);
         }
 
         /// <summary>

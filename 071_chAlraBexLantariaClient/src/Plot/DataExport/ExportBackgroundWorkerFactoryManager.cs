@@ -29,11 +29,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 		/// </summary>
 		static ExportBackgroundWorkerFactoryManager()
 		{
-			RegisterFactory(new AudioBackgroundWorkerFactory());
-			RegisterFactory(new ImageBackgroundWorkerFactory());
-			RegisterFactory(new CsvBackgroundWorkerFactory());
-			RegisterFactory(new MatlabBackgroundWorkerFactory());
-			RegisterFactory(new DataFrameBackgroundWorkerFactory());
+			RegisterFactory(new WaveExportBackgroundWorkerFactory());
+			RegisterFactory(new StaticDataExportExcelBackgroundWorkerFactory());
+			RegisterFactory(new StaticDataExportCsvBackgroundWorkerFactory());
+			RegisterFactory(new SpectrumExportExcelBackgroundWorkerFactory());
+			RegisterFactory(new SpectrumExportCsvBackgroundWorkerFactory());
 		}
 
 		/// <summary>
