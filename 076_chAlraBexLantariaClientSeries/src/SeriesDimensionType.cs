@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// <summary>
     /// Gets the short name of this dimension type.
     /// </summary>
-    public object ShortName => m_dimensionIdentifier.ShortName;
+    public string ShortName => m_dimensionIdentifier.ShortName;
 
     /// <summary>Gets the suitable position of the dimension.</summary>
     public int SortIndex => m_sortIndex;

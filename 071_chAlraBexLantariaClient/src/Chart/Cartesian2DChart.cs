@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 switch (curve.BaselineMode)
                 {
-                    case BaselineMode.Min:
+                    case Plot.BaselineMode.Off:
                         //Create series from "Min" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
                             yCurveDimension, ChartSeriesBaselineMode.Measure, out var minSeries))
@@ -280,7 +280,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                             AddChartSeries(minSeries);
                         }
                         break;
-                    case BaselineMode.MinMax:
+                    case Plot.BaselineMode.Overlaid:
                         //Create a series from "Min" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
                             yCurveDimension, ChartSeriesBaselineMode.Measure, out var minSeries2))
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                             AddChartSeries(maxSeries);
                         }
                         break;
-                    case BaselineMode.Value:
+                    case Plot.BaselineMode.Deviation:
                         //Create series from "Y" dimension
                         if (TryCreateChartSeriesDateTime(curve, (CurveTimeDimension)xCurveDimension,
                             yCurveDimension, ChartSeriesBaselineMode.Measure, out var ySeries))
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 ChartSeries series;
                 switch (curve.BaselineMode)
                 {
-                    case BaselineMode.Min:
+                    case Plot.BaselineMode.Off:
                         {
                             //Create series from "Min" dimension
                             series = CreateChartSeriesFloat(
@@ -324,25 +324,25 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                             AddChartSeries(series);
                             break;
                         }
-                    case BaselineMode.MinMax:
+                    case Plot.BaselineMode.Overlaid:
                         {
                             //Create a series from "Min" dimension
                             series = CreateChartSeriesFloat(
-                                axisSystemData: curve,
+                                curve: curve,
                                 xCurveValueDimension: (CurveValueDimension)xCurveDimension,
                                 yCurveDimension: yCurveDimension,
                                 ChartSeriesBaselineMode.Measure);
                             AddChartSeries(series);
                             //and another one from "Max" dimension
                             series = CreateChartSeriesFloat(
-                                axisSystemData: curve,
+                                curve: curve,
                                 xCurveValueDimension: (CurveValueDimension)xCurveDimension,
                                 yCurveDimension: yCurveDimension,
                                 ChartSeriesBaselineMode.Measure);
                             AddChartSeries(series);
                             break;
                         }
-                    case BaselineMode.Value:
+                    case Plot.BaselineMode.Deviation:
                         {
                             //Create series from "Y" dimension
                             series = CreateChartSeriesFloat(

@@ -344,7 +344,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             UserActionLogger.Log(nameof(BarPlot), nameof(OnBarButtonItemSetBaselineItemClick));
             // Runs SetBaseline as a task tied to the action bar. Failures are reported through the
             // logger.
-            ExecuteTask(m_actionBar, BarPlotViewModel.SetBaseline, _logger);
+            ExecuteTask(m_actionBar, BarPlotViewModel.SetBaseline, _logger, nameof(BarPlotViewModel.SetBaseline));
         }
 
         private void OnTimestampTimeZoneReferenceManagerTimestampTimeZoneChanged(object sender, EventArgs eventArgs)

@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 			// Unlike OK, Apply leaves the dialog open and asks ExecuteTask to send only when
 			// something changed.
-			m_seriesControl.ExecuteTask(this, NotifyChangesApplied, _logger, "Apply", sendOnlyIfChanged: true);
+			m_seriesControl.ExecuteTask(this, NotifyChangesApplied, _logger, "Apply");
 		}
 
 		private void OnPlotModelNameChanged(object sender, EventArgs eventArgs)

@@ -13,6 +13,19 @@ public static partial class SeriesTextHelper
             applySlowRollCompensation, displayUnit, true);
     }
 
+    public static string GetFloatValueText(ISeries1Index series, double index, IndexMode indexMode,
+        ISeriesDimensionFloat dimension, ISeriesDimension baseDimension,
+        ChartSeriesBaselineMode baselineMode, bool applySlowRollCompensation, Unit unit, bool displayUnit = true)
+    {
+        return GetFloatValueText(series, index, indexMode, dimension, baseDimension, baselineMode,
+            applySlowRollCompensation, unit, displayUnit, true);
+    }
+
+    public static string GetTimeRangeText(System.DateTime begin, System.DateTime end)
+    {
+        return GetTimeRangeText(begin, end, true);
+    }
+
     public static string GetFloatValueText(float value, Unit unit, ISeriesDimensionFloat dimension,
         IndexMode indexMode, bool displayUnit = true)
     {

@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
         this.ActionBarViewModel.SetBaselineMode(baselineMode);
 
-      }, this._logger, "Executing SetBaselineMode", arbitrateUi: true);
+      }, this._logger, "Executing SetBaselineMode", disableDuringExecution: true);
     }
 
     #endregion Methods
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
         this.ActionBarViewModel.SetTrendsVisible(this.m_checkButtonTrends.Checked);
 
-      }, this._logger, "Executing m_checkButtonTrends_CheckedChanged", arbitrateUi: true);
+      }, this._logger, "Executing m_checkButtonTrends_CheckedChanged", disableDuringExecution: true);
     }
 
     private void OnPlotModelTrendsVisibleChanged(ShaftCenterlinePlotModel shaftCenterlinePlotModel, EventArgs eventArgs)
@@ -347,7 +347,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       {
         this.ActionBarViewModel.SetZeroGap(this.m_checkButtonZeroGap.Checked);
 
-      }, this._logger, "Executing m_checkButtonZeroGap_CheckedChanged", arbitrateUi: true);
+      }, this._logger, "Executing m_checkButtonZeroGap_CheckedChanged", disableDuringExecution: true);
     }
 
     private void OnPlotModelBaselineModeChanged(object sender, EventArgs eventArgs)

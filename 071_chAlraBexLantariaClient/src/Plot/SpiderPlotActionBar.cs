@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		private void OnCheckButtonBaselineCheckedChanged(object sender, EventArgs e)
 		{
-			UserActionLogger.Log("The 'Enable Baseline' button was changed to '{0}'.", m_checkButtonBaseline.Checked);
+			UserActionLogger.Log(nameof(SpiderPlotActionBar), "The 'Enable Baseline' button was changed to '{0}'.", m_checkButtonBaseline.Checked);
 			// Checking the button always selects AutomaticMachineTolerance; any other non-Off mode
 			// set elsewhere is shown as checked but is replaced by this one on the next toggle.
 			SetBaselineMode(m_checkButtonBaseline.Checked ? BaselineMode.Overlaid : BaselineMode.Off);
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		private void OnCheckButtonCompensationCheckChanged(object sender, EventArgs e)
 		{
-			UserActionLogger.Log("The 'Slow Roll Compensation' button was changed to '{0}'.", m_checkButtonCompensation.Checked);
+			UserActionLogger.Log(nameof(SpiderPlotActionBar), "The 'Slow Roll Compensation' button was changed to '{0}'.", m_checkButtonCompensation.Checked);
 
 		    this.ExecuteTask(delegate {
 				ActionBarViewModel.ApplySlowRollCompensation(m_checkButtonCompensation.Checked);

@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The baseline is set as a task that reports progress on the action bar and logs
             // through this class's logger.
             this.ExecuteTask(this.m_actionBar, this.WaveformPlotViewModel.SetBaseline, _logger,
-              progressMessage: global::StringTable.Get(38025));
+              taskDescription: global::StringTable.Get(38025));
         }
 
         private void UpdateBaselineCommandState()
