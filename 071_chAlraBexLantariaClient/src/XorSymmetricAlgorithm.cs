@@ -40,14 +40,14 @@ internal sealed class XorSymmetricAlgorithm : SymmetricAlgorithm, ICryptoTransfo
 	public override void GenerateIV()
 	{
 		Byte[] buf = new Byte[16];
-		RandomNumberGenerator.Fill(buf);
+		RandomNumberGenerator.Create().GetBytes(buf);
 		this.IV = buf;
 	}
 	
 	public override void GenerateKey()
 	{
 		Byte[] buf = new Byte[16];
-		RandomNumberGenerator.Fill(buf);
+		RandomNumberGenerator.Create().GetBytes(buf);
 		this.Key = buf;
 	}
 	

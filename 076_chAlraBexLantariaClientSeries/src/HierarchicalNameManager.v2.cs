@@ -6,5 +6,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		{
 			return ( this.GetNameSpecificPart( hierarchicalNamedNode, NamingOptions.All ) );
 		}
+
+		public string GetDifferentiationPart( HierarchicalNamedNode hierarchicalNamedNode )
+		{
+			return ( this.GetDifferentiationPart( hierarchicalNamedNode, NamingOptions.All ) );
+		}
 	}
 }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
     /// <summary>
     /// Vertical axis in the <see cref="PlotModel"/> components.
     /// </summary>
-    public class ValueAxis : Axis
+    public partial class ValueAxis : Axis
     {
         #region Constants
 

@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             _adapter = ChartSeriesAdapterFactoryManager.Instance.CreateChartSeriesAdapter
                            <ICartesian2DChartSeriesAdapter<DateTime>>(curve.DataSeries, this)
                        ?? throw new NotSupportedException(
-                           Inv("The selected SeriesAdapter is not in the right format. It must be a float TwoDimensionalChartSeriesAdapter"));
+                           "The selected SeriesAdapter is not in the right format. It must be a float TwoDimensionalChartSeriesAdapter");
 
             // Checked after the adapter exists. If this throws, the adapter just created is not
             // disposed here.

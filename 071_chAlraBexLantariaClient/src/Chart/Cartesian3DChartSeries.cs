@@ -173,15 +173,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     
                     switch (operationType)
                     {
-                        case DataSet.OperationType.Added:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Added:
                             HandlePointAdded(index);
                             break;
 
-                        case DataSet.OperationType.Removed:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Removed:
                             HandlePointRemoved(index);
                             break;
 
-                        case DataSet.OperationType.Altered:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Altered:
                             HandlePointUpdated(index);
                             break;
                     }

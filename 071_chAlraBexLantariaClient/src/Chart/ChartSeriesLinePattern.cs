@@ -16,6 +16,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// <summary>
         /// The series line will be a succession of dashes and dots (_._._._._._._.)
         /// </summary>
-        DashDot
+        DashDot,
+
+        Dotted = 3
     }
 }

@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         /// <exception cref="ArgumentException"><paramref name="valueAxis"/> is not a value axis</exception>
         /// <exception cref="System.Collections.Generic.KeyNotFoundException">No axis adapter factory registered for the provided chart, axis identifier and axis index.</exception>
         public ChartSpiderValueAxis(Chart chart, ValueAxis valueAxis, int axisIndex, bool showAxisTitle, bool showAxisLabels, string titleFormat = "{0}")
-            : base(chart, AxisId.Value, valueAxis, axisIndex, titleFormat)
+            : base(chart, AxisId.SpiderValue, valueAxis, axisIndex, titleFormat)
         {
             // Assigned through the properties, so the change events fire here when the value is
             // true; false matches the field default and raises nothing.

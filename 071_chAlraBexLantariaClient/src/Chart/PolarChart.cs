@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 			// One shared region is drawn only when every alarm is active and all alarms agree
 			// under the radial axis value mode. Otherwise nothing is drawn. The first alarm stands
 			// for all of them.
-			if (ringSectorAcceptanceRegionAlarms.All(a => a.IsActive)  && ringSectorAcceptanceRegionAlarms.AreAlarmsEqual(RadialChartAxes.First().ValueAxis.ValueMode))
+			if (ringSectorAcceptanceRegionAlarms.All(a => a.IsActive)  && Plot.RingSectorAcceptanceRegionAlarmHelper.AreAlarmsEqual(ringSectorAcceptanceRegionAlarms, RadialChartAxes.First().ValueAxis.ValueMode))
 			{
 				var polarPlaneRegion = CreatePolarPlaneRegionFromAlarm(ringSectorAcceptanceRegionAlarms.First());
 				m_polarChartAdapter.AddRegion(polarPlaneRegion);

@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             var decimalCount = rotationSpeedRange != null && rotationSpeedRange.IsValid
                 ? CalculationHelper.CalculateDecimalCount(rotationSpeedRange.Min, rotationSpeedRange.Max)
                 : 2;
-            return ValueTextHelper.GetText(rotationSpeedValue, decimalCount);
+            return ch.AlraBex.Lantaria.Configuration.Utils.Helpers.ValueTextHelper.GetText(rotationSpeedValue, decimalCount);
         }
 
         private static string GetElapsedTimeValueText(ISeriesDimensionFloat elapsedTimeDimension, float elapsedTimeValue)

@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             else
             {
                 MachineReferenceDirection = null;
-                RotationDirection = RotationDirection.NotConfigured;
+                RotationDirection = RotationDirection.Unknown;
             }
 
             // Unsubscribes with the same handlers that were added, so a removed series no longer

@@ -187,7 +187,7 @@ public class SpiderChart : Chart
                 RemoveSingleData(singleData);
             }
 
-            foreach (var singleData in needUpdateSingleDataList.OrderBy(sd => sd.Series.Rank))
+            foreach (var singleData in needUpdateSingleDataList.OrderBy(sd => sd.DataSeries.Rank))
             {
                 // A SingleData that is neither visible nor has data gets -1. Any other one goes
                 // one past the highest index among the re-added ones while at least one of them is
@@ -547,7 +547,7 @@ public class SpiderChart : Chart
                 // The index is the series' visible rank, plus one for every hidden SingleData that
                 // has data and comes earlier in rank. Example: visible rank 2 with one such
                 // earlier SingleData gives index 3.
-                singleDataToHide.DisplayIndex = singleDataToHide.Series.VisibleRank + m_singleDatas.Count(sd => !sd.Visible && sd.HasData && sd.Series.Rank < singleDataToHide.Series.Rank);
+                singleDataToHide.DisplayIndex = singleDataToHide.DataSeries.VisibleRank + m_singleDatas.Count(sd => !sd.Visible && sd.HasData && sd.DataSeries.Rank < singleDataToHide.DataSeries.Rank);
                 // The handler added while it was hidden is dropped here, because AddSingleData
                 // subscribes again and would otherwise leave two subscriptions.
                 singleDataToHide.VisibleStateChanged -= OnSingleDataVisibleStateChanged;
@@ -626,7 +626,7 @@ public class SpiderChart : Chart
         ChartAdapter.BeginUpdate();
         try
         {
-            foreach (var singleData in args.SingleDataList.OrderBy(sd => sd.Series.Rank))
+            foreach (var singleData in args.SingleDataList.OrderBy(sd => sd.DataSeries.Rank))
             {
                 // The refresh is skipped for each single add. Titles and indexes are refreshed
                 // once after the whole batch, in rank order.

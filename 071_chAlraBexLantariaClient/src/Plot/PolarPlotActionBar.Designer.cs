@@ -46,12 +46,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		{
 			this.m_tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this.m_flowLayoutPolarPlot = new System.Windows.Forms.FlowLayoutPanel();
-			this.m_dimensionTypeControlX = new ch.AlraBex.Lantaria.Client.AxisSystem.Winform.Presentation.DimensionTypeControl();
-			this.m_layoutControl = new ch.AlraBex.Lantaria.Client.DataHandling.Winform.Presentation.LayoutControl();
-			this.m_checkButtonTrends = new ch.AlraBex.Lantaria.ActionBarCheckButton();
-			this.m_checkButtonCompensation = new ch.AlraBex.Lantaria.ActionBarCheckButton();
-			this.m_checkButtonBaseline = new ch.AlraBex.Lantaria.ActionBarCheckButton();
-			this.m_plotLayoutNavigationControl = new ch.AlraBex.Lantaria.Client.DataHandling.Winform.Presentation.PlotLayoutNavigationControl();
+			this.m_dimensionTypeControlX = new ch.AlraBex.Lantaria.Client.Plot.DimensionTypeControl();
+			this.m_layoutControl = new ch.AlraBex.Lantaria.Client.Plot.LayoutControl();
+			this.m_checkButtonTrends = new ch.AlraBex.Lantaria.Client.Plot.ActionBarCheckButton();
+			this.m_checkButtonCompensation = new ch.AlraBex.Lantaria.Client.Plot.ActionBarCheckButton();
+			this.m_checkButtonBaseline = new ch.AlraBex.Lantaria.Client.Plot.ActionBarCheckButton();
+			this.m_plotLayoutNavigationControl = new ch.AlraBex.Lantaria.Client.Plot.PlotLayoutNavigationControl();
 			this.m_tableLayoutPanel.SuspendLayout();
 			this.m_flowLayoutPolarPlot.SuspendLayout();
 			this.SuspendLayout();

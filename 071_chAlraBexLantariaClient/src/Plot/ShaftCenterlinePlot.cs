@@ -26,21 +26,21 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Centerline charts get only the vertical gap format from this dictionary. The horizontal
         /// gap format is passed to them as a separate argument.
         /// </summary>
-        private static readonly ReadOnlyDictionary<SeriesDimensionType, string> m_verticalGapYAxisFormats = (new Dictionary<SeriesDimensionType, string>
+        private static readonly ReadOnlyDictionary<SeriesDimensionType, string> m_verticalGapYAxisFormats = new ReadOnlyDictionary<SeriesDimensionType, string>(new Dictionary<SeriesDimensionType, string>
         {
             { SeriesDimensionType.VerticalGap, Resources.ShaftCenterlineVerticalGapAxisTitleFormat }
-        }).AsReadOnly();
+        });
 
         private DevExpress.XtraGrid.Columns.GridColumn m_xGapColumn;
         private DevExpress.XtraGrid.Columns.GridColumn m_yGapColumn;
         private DevExpress.XtraGrid.Columns.GridColumn m_eccRatioColumn;
         private DevExpress.XtraGrid.Columns.GridColumn m_attAngleColumn;
 
-        private static readonly ReadOnlyDictionary<SeriesDimensionType, string> m_trendYAxisFormats = (new Dictionary<SeriesDimensionType, string>
+        private static readonly ReadOnlyDictionary<SeriesDimensionType, string> m_trendYAxisFormats = new ReadOnlyDictionary<SeriesDimensionType, string>(new Dictionary<SeriesDimensionType, string>
         {
             { SeriesDimensionType.HorizontalGap, Resources.ShaftCenterlineHorizontalGapAxisTitleFormat },
             { SeriesDimensionType.VerticalGap, Resources.ShaftCenterlineVerticalGapAxisTitleFormat }
-        }).AsReadOnly();
+        });
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ShaftCenterlinePlot));
 

@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void PopulateBaselines()
         {
             m_imageComboBoxEditBaseline.Properties.Items.Clear();
-            foreach (BaselineMode baselineMode in new[]{BaselineMode.Off,BaselineMode.ON})
+            foreach (BaselineMode baselineMode in new[]{BaselineMode.Off,BaselineMode.Overlaid})
             {
                 // The caption is the enum name, so renaming a BaselineMode member changes the
                 // visible text.

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		public BaselineMode BaselineMode
 		{
 			// Throws if no item is selected, because SelectedItem is then null.
-			get { return (BaselineMode) m_imageComboBoxEditBaseline.SelectedItem.Value; }
+			get { return (BaselineMode) ((DevExpress.XtraEditors.Controls.ImageComboBoxItem)m_imageComboBoxEditBaseline.SelectedItem).Value; }
 			set
 			{
 				// Looks up the item by its value. The value must be one of the modes filled into

@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Baseline values are used only when the model asks for them and also supports
                 // them; the same rule is repeated in ComputeValueBetweenCursors and GetYText, so
                 // the three must stay in step.
-                var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
+                var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.Client.Plot.BaselineMode.Overlaid) &&
                                    waveformPlotModel.SupportsBaseline
                     ? ChartSeriesBaselineMode.Baseline
                     : ChartSeriesBaselineMode.Measure;
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return string.Empty;
                 }
 
-                var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
+                var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.Client.Plot.BaselineMode.Overlaid) &&
                                    waveformPlotModel.SupportsBaseline
                     ? ChartSeriesBaselineMode.Baseline
                     : ChartSeriesBaselineMode.Measure;
@@ -542,7 +542,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private string GetYText(double index, IndexMode indexMode)
         {
             var waveformPlotModel = (WaveformPlotModel) PlotLegend.Plot.PlotViewModel.PlotModel;
-            var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.AxisSystem.BaselineMode.WithBaseline) &&
+            var baselineMode = waveformPlotModel.BaselineMode.Equals(ch.AlraBex.Lantaria.Client.Plot.BaselineMode.Overlaid) &&
                                waveformPlotModel.SupportsBaseline
                 ? ChartSeriesBaselineMode.Baseline
                 : ChartSeriesBaselineMode.Measure;

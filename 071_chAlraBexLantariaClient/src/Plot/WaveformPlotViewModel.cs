@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Only visible series with data that implement IBaselineSeries are reset to 0; the
             // array is taken first so the series list is read once before any baseline changes.
-            System.Linq.EnumerableExtension.ForEach(this.WaveformPlotModel.DataSeries.Where(s => s.Visible && s.HasData).ToArray().OfType<IBaselineSeries>(), s => s.SetBaseline(0));
+            ch.AlraBex.Lantaria.EnumerableExtension.ForEach(this.WaveformPlotModel.DataSeries.Where(s => s.Visible && s.HasData).ToArray().OfType<IBaselineSeries>(), s => s.SetBaseline(0));
         }
     }
 }

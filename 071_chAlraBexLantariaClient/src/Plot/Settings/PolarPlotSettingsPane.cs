@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
       // With nothing selected the stored dimension type is left as it was rather than cleared.
       if (m_imageComboBoxEditQuantity.SelectedItem is ImageComboBoxItem imageComboBoxItem)
       {
-        polarPlotSettings.TrendXAxisDimensionType = imageComboBoxItem.Value as Series.SeriesDimensionType;
+        polarPlotSettings.TrendXAxisDimensionType = imageComboBoxItem.Value as Client.Series.SeriesDimensionType;
       }
 
       // Save runs on every apply, even when no value changed.

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.Client.AxisSystem
+{
+    public partial class ValueAxis
+    {
+        public string GetTitle()
+        {
+            return DimensionName;
+        }
+    }
+}
