@@ -305,6 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         Scrollbar = 4,
         Cursor = 5,
         Unknown = 6,
+        SummaryBar = 7,
     }
 
     public enum YAxisMode

@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 return;
             }
 
-            var barChartSeries = new BarChartSeries(this, singleData);
+            var barChartSeries = new BarChartSeries(this, singleData, ChartSeriesBaselineMode.Measure);
             AddChartSeries(barChartSeries);
         }
 

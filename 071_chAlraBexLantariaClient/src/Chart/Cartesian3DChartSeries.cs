@@ -173,15 +173,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                     
                     switch (operationType)
                     {
-                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Added:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Add:
                             HandlePointAdded(index);
                             break;
 
-                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Removed:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Remove:
                             HandlePointRemoved(index);
                             break;
 
-                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Altered:
+                        case ch.AlraBex.Lantaria.Client.DataHandling.DataSet.OperationType.Update:
                             HandlePointUpdated(index);
                             break;
                     }

@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Nothing is logged when no item was valid.
             if (dimensionChanges.Any())
             {
-                UserActionLogger.Log(UserActionLogSource.Plot, UserActionLogCode.PlotPropertiesValueAxisDimensionChanged, m_plot.PlotViewModel.PlotModel, string.Join(", ", dimensionChanges));
+                UserActionLogger.Log(nameof(AngularDistanceAxisPaneController), "{0}: {1}", m_plot.PlotViewModel.PlotModel, string.Join(", ", dimensionChanges));
             }
         }
 

@@ -121,8 +121,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if(Legend != null)
             {
-                Legend.AddColumn(Properties.Resources.LegendColumnCaptionValue, nameof(GenericCursorItem<IDataSeries>.YValueCustomString), DevExpress.Data.UnboundColumnType.String, true, out GridColumn valueColumn, VALUE_COLUMNWIDTH_PX);
-                Legend.AddColumn(Properties.Resources.LegendColumnCaptionSlowRoll, nameof(DataCursorItem.SlowRollString), DevExpress.Data.UnboundColumnType.String, GetSlowRollColumnVisibility(), out m_slowRollColumn, 130);
+                Legend.AddColumn(Properties.Resources.LegendColumnCaptionValue, BarPlotLegendItem.LEGENDITEMCOLUMNNAME_VALUE, DevExpress.Data.UnboundColumnType.String, true, out GridColumn valueColumn, VALUE_COLUMNWIDTH_PX);
+                Legend.AddColumn(Properties.Resources.LegendColumnCaptionSlowRoll, PlotLegendItem.LEGENDITEMCOLUMNNAME_SLOWROLL, DevExpress.Data.UnboundColumnType.String, GetSlowRollColumnVisibility(), out m_slowRollColumn, 130);
                 Legend.NameColumnCaption = Properties.Resources.BarPlot_LegendNameColumnCaption;
 
                 // This legend has no main cursor column. The value column added above takes its
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     // New charts copy the current colour, label and alarm-limit settings from the
                     // model. Later changes reach them through the model change handlers.
-                    chartPageLayoutElements.Add(new BarChart(this, cartesian2DAxisSystem, true, yAxisCaption: "")
+                    chartPageLayoutElements.Add(new BarChart(this, cartesian2DAxisSystem, true, yAxisTitleFormats: null)
                     {
                         ColorMode = BarPlotViewModel.BarPlotModel.ColorMode,
                         CustomBarColor = BarPlotViewModel.BarPlotModel.CustomBarColor,
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 this,
                                 axisSystem,
                                 true,
-                                yAxisCaption: "")
+                                yAxisTitleFormats: null)
                             {
                                 ColorMode = BarPlotViewModel.BarPlotModel.ColorMode,
                                 CustomBarColor = BarPlotViewModel.BarPlotModel.CustomBarColor,
@@ -201,10 +201,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             switch (PlotViewModel.PlotModel.DisplayMode)
             {
                 case PlotDisplayMode.Overlaid:
-                    SetLayoutForOverlaidMode(chartPageLayoutElementsAddingNewCharts);
+                    SetLayoutForOverlaidMode(chartPageLayoutElementsAddingNewCharts.ToList());
                     break;
                 case PlotDisplayMode.Separated:
-                    SetLayoutForSeparatedMode(chartPageLayoutElementsAddingNewCharts);
+                    SetLayoutForSeparatedMode(chartPageLayoutElementsAddingNewCharts.ToList());
                     break;
                 // Only Overlaid and Separated are laid out. Any other display mode fails here,
                 // after the layout has already been cleared.

@@ -11,6 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// </summary>
     public class CorbitPlotLegendItem : StandardPlotLegendItem
     {
+        private const string DIMENSION_SEPARATOR = " | ";
         private readonly CorbitSeries m_series;
         private readonly CorbitPlotModel m_plotModel;
 

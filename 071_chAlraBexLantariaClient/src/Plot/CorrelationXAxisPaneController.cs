@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (_xSeriesDataIdentifier == null) _xSeriesDataIdentifier = m_plot.PlotViewModel.PlotModel.Series.OfType<XChannelCorrelationSeries>().Select(s => ((EntitySeriesDataIdentifier)s.DataEntitySeriesDataIdentifier).Clone()).FirstOrDefault();
             // The selection is matched by ContainsExactlySameData. If nothing matches, the pane
             // gets a null selection.
-            if (_xSeriesDataIdentifier != null) _pane.SeriesDataIdentifierPane.SelectedDataIdentifierWrapper = _pane.SeriesDataIdentifierPane.AvailableDataIdentifiers.FirstOrDefault(i => i.DataIdentifier.ContainsExactlySameData(_xSeriesDataIdentifier));
+            if (_xSeriesDataIdentifier != null) _pane.SeriesDataIdentifierPane.SelectedDataIdentifierWrapper = _pane.SeriesDataIdentifierPane.AvailableDataIdentifiers.FirstOrDefault(i => i.DataIdentifier.ContainsExactlySameData(_xSeriesDataIdentifier, true));
 
             RegisterSeriesDataIdentifierPaneEvents();
         }

@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     switch (reader.LocalName)
                     {
-                        case DocumentModelCollection.XML_ELEMENT_DOCUMENT_MODEL_COLLECTION: // get inner <DocumentModelCollection>
+                        case DocumentModelCollection.XML_ELEMENT_ROOT: // get inner <DocumentModelCollection>
                             {
                                 using (XmlReader innerReader = reader.ReadSubtree())
                                 {

@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Overwriting is allowed only when the user answers OK. Cancel or closing the box
                 // keeps the dialog open.
                 return LantariaMessageBox.ShowQuestionOkCancel(title: Resources.ViexExport_ExistingFilesTitle,
-                                                          text: string.Format(Resources.ViexExport_ExistingFilesText,
+                                                          message: string.Format(Resources.ViexExport_ExistingFilesText,
                                                                               string.Join(separator: ", ",
                                                                                           values: existingFilesInfo.Select(
                                                                                               Path.GetFileName)))) ==
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var hasExcelData = ViewConfiguration.ViewExportType == ViewExportType.Data ||
                                ViewConfiguration.ViewExportType == ViewExportType.Data;
 
-            var hasPanelErrors = m_exportPanel.CheckAllPanelErrors(hasCsvData: hasCsvData, hasExcelData: hasExcelData);
+            var hasPanelErrors = m_exportPanel.CheckAllPanelErrors(checkImage: false, checkData: hasCsvData || hasExcelData);
             // CheckViewExportErrors is on the left of || so it always runs, even when the panel
             // already has errors. That way every field's error text is refreshed in the same
             // click.

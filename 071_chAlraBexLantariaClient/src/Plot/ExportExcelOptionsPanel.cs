@@ -209,10 +209,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
       // alongside that filter.
       using (var dialog = new ExportDataSelectionDialog(
                node => node is IDataEntity,
-               ConfigurationNodeTypeProvider.Section,
+               new[] { ConfigurationNodeTypeProvider.Section,
                ConfigurationNodeTypeProvider.Alarm,
                ConfigurationNodeTypeProvider.OrbitDataEntity,
-               ConfigurationNodeTypeProvider.AcquisitionMode)
+               ConfigurationNodeTypeProvider.AcquisitionMode })
              ) {
         dialog.ConfigurationRootNode = _configurationRootNode;
         dialog.SelectedDataEntityIdentifiers = _dataEntityIdentifiers;

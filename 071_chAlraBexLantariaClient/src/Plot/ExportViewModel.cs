@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public ExportViewModel()
         {
-            _exportConfigurationFilePath = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserData) + @"\exportConfiguration.xml";
+            _exportConfigurationFilePath = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData) + @"\exportConfiguration.xml";
 
             // A missing file falls back to default settings. Any error from Deserialize propagates
             // out of the constructor.
@@ -373,7 +373,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             foreach (var dataEntity in dataEntities)
             {
                 // for input channels: re-generate value/path similar to how it would appear in the tree list. this includes: user labels
-                var dePath = hierarchicalNameManager.GetNameWithFullPath(dataEntity);
+                var dePath = hierarchicalNameManager.GetNameWithFullPath(dataEntity, null, null);
 
                 // Entities without an info factory are skipped silently, even though their path
                 // was already computed.

@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 // A non-empty tooltip adds a 16x16 question icon to the button to
                                 // signal that help text exists.
                                 m_dropDownButtonGrouping.Image = SystemIcons.Question.ToBitmap().ResizeImage(16, 16);
-                                m_dropDownButtonGrouping.ImageLocation = ImageLocation.MiddleLeft;
+                                m_dropDownButtonGrouping.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleLeft;
                                 m_dropDownButtonGrouping.ToolTip = value;
                             }
                         };

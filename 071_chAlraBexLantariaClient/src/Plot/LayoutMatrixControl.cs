@@ -260,8 +260,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void OnLayoutPopupControlContainerLayoutChanged(object sender, LayoutChangedEventArgs e)
         {
             UserActionLogger.Log(
-                ControlName.MatrixControl_LayoutPopupControlContainer, 
-                ActionType.Click, 
+                nameof(LayoutMatrixControl), 
+                "Click {0}: {1} x {2}", 
                 m_plot.Name, 
                 e.Rows, 
                 e.Columns);
@@ -313,8 +313,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             UserActionLogger.Log(
-                ControlName.MatrixControl_DropDownButtonLayout, 
-                ActionType.Click, 
+                nameof(LayoutMatrixControl), 
+                "Click {0}: {1} x {2}", 
                 m_plot.Name, 
                 rowsCount, 
                 columnsCount);

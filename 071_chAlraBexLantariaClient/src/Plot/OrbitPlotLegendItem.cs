@@ -290,7 +290,7 @@ public class OrbitPlotLegendItem : StandardPlotLegendItem
             return Properties.Resources.PlotLegend_NotAvailable;
         }
         var xDimension = (ISeriesDimensionFloat)_series[SeriesDimensionType.X];
-        string orbitCursorInfo = PlotLegendHelper.GetOrbitCursorInfo(x, y, xDimension.Unit, xDimension.DecimalPlaces, CultureUtils.CURRENT_CULTURE);
+        string orbitCursorInfo = PlotLegendHelper.GetOrbitCursorInfo(x, y, xDimension.Unit, xDimension.DecimalPlaces, System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator);
         switch (indexMode)
         {
             case IndexMode.OutOfRange:

@@ -503,7 +503,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Returns the axis of the first chart that has one at the hit point. This is only used for
         /// back zone hits. Any other element returns null.
         /// </summary>
-        protected ChartAxis GetChartAxis(HitTestResult hitTestResult) => hitTestResult.ChartElement == LantariaChartElement.BackZone ? Charts.Where(c => c.GetChartAxis(hitTestResult) != null).Select(c => c.GetChartAxis(hitTestResult)).FirstOrDefault() : null;
+        protected ChartAxis GetChartAxis(HitTestResult hitTestResult) => hitTestResult.ChartElement == LantariaChartElement.ChartWall ? Charts.Where(c => c.GetChartAxis(hitTestResult) != null).Select(c => c.GetChartAxis(hitTestResult)).FirstOrDefault() : null;
 
         /// <summary>
         /// Double clicks on the summary bar, or before a chart control exists, are ignored. On the
@@ -520,7 +520,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             using (var plotPropertiesDialog = new PlotPropertiesDialog(this))
             {
-                if (args.HitTestResult.ChartElement == LantariaChartElement.BackZone)
+                if (args.HitTestResult.ChartElement == LantariaChartElement.ChartWall)
                 {
                     var chartAxis = GetChartAxis(args.HitTestResult);
 
@@ -799,7 +799,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var plotAction = ModifierKeys == Keys.Control 
                 || PlotViewModel.PanningToolSelected
                     ? PlotAction.Panning 
-                    : PlotAction.ZoomOrSelection;
+                    : PlotAction.Zoom;
             PlotViewModel.ActivePlotAction = plotAction;
         }
         
@@ -1338,7 +1338,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var isControlKeyPressed = ModifierKeys == Keys.Control;
                 mouseActionOnClick = isControlKeyPressed
                     ? MousePossibleAction.ZoomOrSelection
-                    : isMouseNearCursorInOneChart ? MousePossibleAction.AdjustOrFollow
+                    : isMouseNearCursorInOneChart ? MousePossibleAction.Cursor
                     : PlotViewModel.PanningToolSelected ? MousePossibleAction.ZoomOrSelection
                     : MousePossibleAction.Panning;
                 
@@ -1849,7 +1849,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (plotLegendItem == null)
                 {
-                    PlotLegendItemManager.Instance.AdaptPlotLegendItems(Legend, series);
+                    PlotLegendItemManager.Instance.AdaptPlotLegendItems(Legend, new[] { series });
                 }
             }
             else if (plotLegendItem != null)

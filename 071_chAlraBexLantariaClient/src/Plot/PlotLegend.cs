@@ -1199,7 +1199,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else if (hitInfo.Column.AbsoluteIndex == AttachCursorColumnAbsIndex)
                 {
-                    sb.Append(Plots.LegendAttachCursorTooltip);
+                    sb.Append(Resources.LegendAttachCursorTooltip);
                 }
 
                 if (sb.Length > 0)
@@ -1423,7 +1423,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             }
                             else
                             {
-                                string selectedItemNames = string.Join(Environments.EnumerationSeparator,
+                                string selectedItemNames = string.Join(", ",
                                                                        _gridViewMain.GetSelectedRows()
                                                                                     .Where(h => h != hitInfo.RowHandle)
                                                                                     .Select(h => _items[_gridViewMain.GetDataSourceRowIndex(h)])
@@ -1912,7 +1912,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             _gridColumnAttachCursor.MinWidth = 50;
             _gridColumnAttachCursor.Name = "";
             _gridColumnAttachCursor.OptionsColumn.FixedWidth = true;
-            _gridColumnAttachCursor.ToolTip = Plots.LegendAttachCursorTooltip;
+            _gridColumnAttachCursor.ToolTip = Resources.LegendAttachCursorTooltip;
             _gridColumnAttachCursor.Visible = true;
             _gridColumnAttachCursor.VisibleIndex = 2;
             _gridColumnAttachCursor.Width = 50;

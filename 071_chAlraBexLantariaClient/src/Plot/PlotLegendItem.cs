@@ -945,7 +945,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     dataCursor2.GetIndexesForSeries(series2Indexes, out var index1OrApply1, out var indexMode1, out var index2OrApply2, out var indexMode2);
 
-                    return SeriesTextHelper.GetFloatValueText(series2Indexes, index1OrApply1, indexMode1, index2OrApply2, indexMode2, rotSpeedSeries, DISPLAY_UNIT, false, false, AxisDisplayScale.Linear);
+                    return SeriesTextHelper.GetFloatValueText(series2Indexes, index1OrApply1, indexMode1, index2OrApply2, indexMode2, rotSpeedSeries, DISPLAY_UNIT, false, false, ch.AlraBex.Lantaria.Client.AxisSystem.AxisDisplayScale.Linear);
                 }
             }
 

@@ -495,7 +495,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_textEditReferenceLevel.NotAllowedKeys = null;
             m_textEditReferenceLevel.Properties.DisplayFormat.FormatType = FormatType.Numeric;
             m_textEditReferenceLevel.Properties.EditFormat.FormatType = FormatType.Numeric;
-            m_textEditReferenceLevel.ScientificNotationDisplayOption = ScientificNotationOption.None;
+            m_textEditReferenceLevel.ScientificNotationDisplayOption = ScientificNotationOption.NoScientificNotation;
             m_textEditReferenceLevel.Size = new Size(64, 20);
             m_textEditReferenceLevel.TabIndex = 1;
             m_textEditReferenceLevel.UseDefaultLookAndFeel = true;

@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void OnCheckButtonBaselineCheckedChanged(object sender, EventArgs e)
         {
-            UserActionLogger.Log(UserLogMessageHeaderId.ExecutingUiCommand, UserLogMessageActionId.SetSpectrumPlotBaselineModeCommand, m_checkButtonBaseline.Checked);
+            UserActionLogger.Log(nameof(SpectrumPlotActionBar), "SetSpectrumPlotBaselineModeCommand {0}", m_checkButtonBaseline.Checked);
 
             // Updates the other toggle at once instead of waiting for the model event, so both
             // cannot be switched on during the round trip.
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void OnActionBarCheckButtonPeakHoldCheckedChanged(object sender, EventArgs e)
         {
-            UserActionLogger.Log(UserLogMessageHeaderId.ExecutingUiCommand, UserLogMessageActionId.SetPeakHoldCommand, m_actionBarCheckButtonPeakHold.Checked);
+            UserActionLogger.Log(nameof(SpectrumPlotActionBar), "SetPeakHoldCommand {0}", m_actionBarCheckButtonPeakHold.Checked);
             // Mirrors the exclusion in the baseline handler before the model confirms the change.
             m_checkButtonBaseline.Enabled = !m_actionBarCheckButtonPeakHold.Checked;
 

@@ -1126,6 +1126,11 @@ namespace DevExpress.XtraBars
 			LinksPersistInfo.Add(new LinkPersistInfo(item));
 		}
 
+		public void ClearLinks()
+		{
+			LinksPersistInfo.Clear();
+		}
+
 		public void AddItems(BarItem[] items)
 		{
 			foreach (BarItem item in items)

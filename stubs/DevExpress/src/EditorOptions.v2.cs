@@ -40,6 +40,8 @@ namespace DevExpress.XtraEditors
 		public bool AllowTransparency { get; set; } = true;
 
 		public ShowTabs ShowTabs { get; set; }
+
+		public bool ShowMakeWebSafeButton { get; set; } = true;
 	}
 
 	public class LabelControlImageOptions

@@ -48,7 +48,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		public event KeyPressEventHandler KeyPress;
 
-		public event EventHandler Validating;
+		public event System.ComponentModel.CancelEventHandler Validating;
 
 		public virtual string EditorTypeName => "BaseEdit";
 
@@ -251,7 +251,7 @@ namespace DevExpress.XtraEditors.Repository
 			KeyPress?.Invoke(OwnerEdit, e);
 		}
 
-		internal void RaiseValidating(EventArgs e)
+		internal void RaiseValidating(System.ComponentModel.CancelEventArgs e)
 		{
 			Validating?.Invoke(OwnerEdit, e);
 		}

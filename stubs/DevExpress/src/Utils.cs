@@ -859,9 +859,15 @@ namespace DevExpress.Utils.Menu
 		{
 		}
 
+		public event EventHandler BeforePopup;
+
+		public event EventHandler CloseUp;
+
 		public void ShowPopup(Control control, Point position)
 		{
+			BeforePopup?.Invoke(this, EventArgs.Empty);
 			ContextMenuStrip menu = new ContextMenuStrip();
+			menu.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
 			foreach (DXMenuItem child in Items)
 			{
 				if (child.Visible)

@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 
 				// The cast assumes the provider hands back readers that report progress; any other
 				// reader type throws here and is reported as a failure through the false return.
-				dataReader = (ILantariaDataReaderWithProgress)DataProvider.HistoricalDataProvider.GetReader(dataFilter);
+				dataReader = (ILantariaDataReaderWithProgress)DataProvider.HistoricalDataProvider.GetReader(dataFilter, false);
 				return true;
 			}
 			catch (Exception ex)
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 				// because several entities are read through one stream.
 				dataFilter.Constraints.Add(new OrderedConstraint());
 
-				dataReader = (ILantariaDataReaderWithProgress)DataProvider.HistoricalDataProvider.GetReader(dataFilter);
+				dataReader = (ILantariaDataReaderWithProgress)DataProvider.HistoricalDataProvider.GetReader(dataFilter, false);
 				return true;
 			}
 			catch (Exception ex)

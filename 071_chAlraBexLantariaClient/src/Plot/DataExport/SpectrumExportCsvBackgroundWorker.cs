@@ -81,7 +81,7 @@ public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
                     // FilePath is a format string; the sanitized entity name fills its
                     // placeholder, giving one file per entity.
                     var filePath = string.Format(FilePath,
-                        spectrumExportDataInfo.NameWithPath.SanitizeFileName());
+                        System.IO.PathEx.SanitizeFileName(spectrumExportDataInfo.NameWithPath));
                     NotifyProgressChanged(
                         string.Format(Resources.Csv_ExportProgress, spectrumExportDataInfo.NameWithPath,
                             filePath), false);

@@ -74,7 +74,7 @@ for (int i = 0; i < ExportDataInfos.Count; i++)
         RegisterDataReaderEvents(dataReader);
 
         // Prepare export
-        string filePath = string.Format(this.FilePath, exportInfo.NameWithPath.SanitizeFileName());
+        string filePath = string.Format(this.FilePath, System.IO.PathEx.SanitizeFileName(exportInfo.NameWithPath));
         NotifyProgressChanged(string.Format(Resources.Excel_ExportProgress, exportInfo.NameWithPath,
             filePath));
         XlsxExportOptions exportOptions = GetExcelReportOptions("Spectrum");

@@ -252,7 +252,7 @@ if (dataItem is ILantariaFrequencyLineDataItem frequencyItem &&
 exportDataInfo[DimensionIdentifier.Frequency] is { } frequencyDimensionInfo)
 {
 WriteTextToStream(stream, separator);
-var frequency = frequencyDimensionInfo.ConvertReferenceValue(frequencyItem.Value.Frequency);
+var frequency = frequencyDimensionInfo.ConvertReferenceValue(frequencyItem.Value.Frequency, null);
 WriteFloatValue(stream, frequency);
 }
 }

@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
                     RegisterDataReaderEvents(rawReader);
 
                     // We instanciate the ExcelReport that will write the data into the Excel worksheet.
-                    XlsxExportOptions reportOptions = GetExcelReportOptions(nameof(ExportConfiguration.ExcelOptions_title));
+                    XlsxExportOptions reportOptions = GetExcelReportOptions("ExcelOptions_title");
                     var excelReport = new ExportExcelReport();
                     excelReport.BeginEdit();
 
@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
                     path: string.Empty,
                     dimension: Resources.ExcelExportTimestampHeader,
                     unit: timezoneDisplayName,
-                    name: ExportHelper.GetTimeColumnHeader(DataType.Static, string.Empty, Resources.ExcelExportTimestampHeader),
+                    name: ExportHelper.GetTimeColumnHeader(DataType.Undefined, string.Empty, Resources.ExcelExportTimestampHeader),
                     typeof(DateTime));
 
             // Column 0 holds the timestamp, so the first entity starts at 1.

@@ -533,5 +533,35 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
                 return ResourceManager.GetString("WaveformPlotViewModel_GlobalTimeRangeAdditionalInformation_Waveform_start_at_", resourceCulture);
             }
         }
+
+        public static string ViewExportType_Unknown {
+            get {
+                return ResourceManager.GetString("ViewExportType_Unknown", resourceCulture);
+            }
+        }
+
+        public static string ViewExportType_Image {
+            get {
+                return ResourceManager.GetString("ViewExportType_Image", resourceCulture);
+            }
+        }
+
+        public static string ViewExportType_Data {
+            get {
+                return ResourceManager.GetString("ViewExportType_Data", resourceCulture);
+            }
+        }
+
+        public static string ViewExportType_ImageAndData {
+            get {
+                return ResourceManager.GetString("ViewExportType_ImageAndData", resourceCulture);
+            }
+        }
+
+        public static string LegendAttachCursorTooltip {
+            get {
+                return ResourceManager.GetString("LegendAttachCursorTooltip", resourceCulture);
+            }
+        }
     }
 }

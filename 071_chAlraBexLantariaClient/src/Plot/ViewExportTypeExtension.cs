@@ -1,0 +1,26 @@
+using System;
+using ch.AlraBex.Lantaria.Client.DataHandling.Export;
+using ch.AlraBex.Lantaria.Client.Plot.Properties;
+
+namespace ch.AlraBex.Lantaria.Client.Plot
+{
+    public static class ViewExportTypeExtension
+    {
+        public static string ToText(this ViewExportType viewExportType)
+        {
+            switch (viewExportType)
+            {
+                case ViewExportType.Unknown:
+                    return Resources.ViewExportType_Unknown;
+                case ViewExportType.Image:
+                    return Resources.ViewExportType_Image;
+                case ViewExportType.Data:
+                    return Resources.ViewExportType_Data;
+                case ViewExportType.ImageAndData:
+                    return Resources.ViewExportType_ImageAndData;
+                default:
+                    throw new NotSupportedException($"The view export type is not supported: {viewExportType}");
+            }
+        }
+    }
+}
