@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
   /// Arranges layout elements in a grid of rows and columns split into pages of RowsPerPage rows.
   /// Each cell holds at most one element or null; every grid change runs under _elementsLock.
   /// </summary>
-  public class ChartPageLayout: IDisposable
+  public partial class ChartPageLayout: IDisposable
   {
     #region Fields
 

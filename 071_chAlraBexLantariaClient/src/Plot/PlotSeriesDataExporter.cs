@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     /// <summary>
     /// Default implementation for a Exporter for a ISeriesControlUI
     /// </summary>
-    public abstract class PlotSeriesDataExporter : BasePlotExporter
+    public abstract partial class PlotSeriesDataExporter : BasePlotExporter
     {
         /// <summary>
         /// ClipBoard Point column header;
@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The separator is converted with the invariant culture so that the output does not
             // depend on the current UI culture.
-            CsvDataTableExporter.GenerateCsvToFile(data, saveFilePath, plotExportConfiguration.CsvSeparator.ToString(CultureInfo.InvariantCulture));
+            CsvDataTableExporter.GenerateCsvToFile(data, saveFilePath, plotExportConfiguration.CsvSeparator.ToString(CultureInfo.InvariantCulture), false);
 
             return null;
         }
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // csvExportOptions is dereferenced without a null check.
-            string csvData = CsvDataTableExporter.GenerateCsvToString(dataTable, csvExportOptions.CsvSeparator.ToString(CultureInfo.InvariantCulture));
+            string csvData = CsvDataTableExporter.GenerateCsvToString(dataTable, csvExportOptions.CsvSeparator.ToString(CultureInfo.InvariantCulture), false);
 
             // An empty result leaves the clipboard unchanged and only logs a warning.
             // Clipboard.SetText would throw on an empty string.

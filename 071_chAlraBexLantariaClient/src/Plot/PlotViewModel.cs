@@ -485,7 +485,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // Smart loading is updated on a monitored task after all axes have changed, so it sees
             // the final ranges. A failure is reported with the given message.
-            MonitoredTask.ExecuteTask(() => PlotModel.HandleZoomSmartLoaderConstraintsChanged(), $"Task <{Kernel.DataHandler.CommandExecutionTaskName}> could not handle zoom in.");
+            MonitoredTask.ExecuteTask(() => PlotModel.HandleZoomSmartLoaderConstraintsChanged(), $"Task <{nameof(PlotModel.HandleZoomSmartLoaderConstraintsChanged)}> could not handle zoom in.");
         }
 
         public void ZoomOut()
@@ -534,7 +534,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // As in ZoomIn, smart loading is updated once after all axes have changed.
-            MonitoredTask.ExecuteTask(() => PlotModel.HandleZoomSmartLoaderConstraintsChanged(), $"Task <{Kernel.DataHandler.CommandExecutionTaskName}> could not handle zoom out.");
+            MonitoredTask.ExecuteTask(() => PlotModel.HandleZoomSmartLoaderConstraintsChanged(), $"Task <{nameof(PlotModel.HandleZoomSmartLoaderConstraintsChanged)}> could not handle zoom out.");
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (Legend is not null)
             {
-                Legend.AddColumn(Resources.LegendColumnCaptionSlowRoll, nameof(ICurveInfoProvider.SlowRoll),
+                Legend.AddColumn(Resources.LegendColumnCaptionSlowRoll, PlotLegendItem.LEGENDITEMCOLUMNNAME_SLOWROLL,
                     DevExpress.Data.UnboundColumnType.String, visible: true, out GridColumn? column,
                     minWidth: 130);
 

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The tooltip update is queued on the main thread, so these handlers can be called
             // from any thread. Each call recomputes the tooltip from the current model state
             // rather than from the event arguments.
-            BeginInvokeInMainThread(() =>
+            this.BeginInvokeInMainThread(() =>
             {
                 //If we are in overlaid mode and it's not possible to switch to grouping mode, we assign a tooltip to the Grouping button
                 if ((ActionBarViewModel.PlotModel.DisplayMode != PlotDisplayMode.Overlaid) || ActionBarViewModel.PlotModel.CanGroupAll(out var groupingConflicts))

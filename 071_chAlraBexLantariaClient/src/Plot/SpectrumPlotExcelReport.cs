@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     public class SpectrumPlotExcelReport : BasePlotExcelReport
     {
         #region Static Fields and Constants
-        private static readonly Logger _logger = LoggerProvider.GetLogger(NameOfMember.Outer);
+        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(SpectrumPlotExcelReport));
         #endregion
 
         #region Public Methods & Operators

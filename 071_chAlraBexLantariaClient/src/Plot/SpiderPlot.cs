@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				//	Add column which shows the spider values
 				Legend.AddColumn(
 					Resources.LegendColumnCaptionValue,
-					GlobalTerms.LegendSpiderValueColumn,
+					SpiderPlotLegendItem.LEGENDITEMCOLUMNNAME_VALUE,
 					UnboundColumnType.String,
 					true,
 					out GridColumn unboundColumn,
@@ -198,9 +198,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 					var chartGroup = ChartGroupFactoryManager.Instance.CreateChartGroup(axisSystemGroup, this);
 					chartPageLayoutElements.Add(chartGroup);					
 
-					foreach (var axisSystem in axisSystemGroup.AxisSystems.Cast<SpiderAxisSystem>()) {
-						chartGroup.AddChart(new SpiderChart(this, axisSystem) {
-								Visible = GetVisibility(axisSystem.DimensionType),
+					foreach (var spiderAxisSystem in axisSystemGroup.AxisSystems.Cast<SpiderAxisSystem>()) {
+						chartGroup.AddChart(new SpiderChart(this, spiderAxisSystem) {
+								Visible = GetVisibility(spiderAxisSystem.DimensionType),
 								ShowLabels = SpiderPlotViewModel.SpiderPlotModel.ShowLabels,
 							ShowAxisTitles = SpiderPlotViewModel.SpiderPlotModel.ShowAxisTitles
 						});

@@ -351,7 +351,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 						}
 						else
 						{
-							((IDataSeries)series1Index).GetValue<float>(outputValue, ((IDataSeries)series1Index)[columnConfiguration.SeriesDimensionType], out value);
+							series1Index.GetValue(outputValue, (ISeriesDimensionFloat)((IDataSeries)series1Index)[columnConfiguration.SeriesDimensionType], out value);
 						}
 						if (!object.Equals(value, float.NaN))
 						{

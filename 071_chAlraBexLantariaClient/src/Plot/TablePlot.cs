@@ -713,7 +713,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             column.ColumnObject = gridColumn;
             gridColumn.Tag = column;
-            column.UpdateDisplayUnitAndRectifierInCaption();
+            column.UpdateDisplayUnitAndRectifierInCaption(column.DisplayUnitAndRectifierInCaption, null, null);
             gridColumn.Name = column.Name;
             gridColumn.Visible = column.Visible;
 

@@ -429,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
             };
 
-            action.BeginInvokeInMainThread(this);
+            this.BeginInvokeInMainThread(action);
         }
 
         /// <summary>

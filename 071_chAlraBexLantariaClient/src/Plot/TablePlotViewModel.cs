@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             // The view receives this view model, and its row-added event is relayed through
             // TablePlotRowAdded.
-            m_tablePlotView = new TablePlotView(this);
+            m_tablePlotView = new ch.AlraBex.Lantaria.Client.Winform.Plot.TablePlotView(this);
             m_tablePlotView.TablePlotRowAdded += TablePlotViewOnTablePlotRowAdded;
 
             TablePlotActionBarViewModel = new TablePlotActionBarViewModel(tablePlotModel);

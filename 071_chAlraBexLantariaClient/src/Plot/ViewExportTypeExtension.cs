@@ -1,9 +1,11 @@
 using System;
 using ch.AlraBex.Lantaria.Client.DataHandling.Export;
-using ch.AlraBex.Lantaria.Client.Plot.Properties;
+
 
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
+
     public static class ViewExportTypeExtension
     {
         public static string ToText(this ViewExportType viewExportType)

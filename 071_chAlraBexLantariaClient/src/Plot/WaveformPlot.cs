@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (legend != null)
             {
                 DevExpress.XtraGrid.Columns.GridColumn samplesColumn;
-                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::StringTable.Get(37612), DevExpress.Data.UnboundColumnType.Integer, show:true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
+                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::StringTable.Get(37612), DevExpress.Data.UnboundColumnType.Integer, visible: true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
 
                 DevExpress.XtraGrid.Columns.GridColumn bandWidthColumn;
                 legend.AddColumn(Resources.LegendColumnCaptionBandwidth, global::StringTable.Get(37753), DevExpress.Data.UnboundColumnType.String, true, out bandWidthColumn);

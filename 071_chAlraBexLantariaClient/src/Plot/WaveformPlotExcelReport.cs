@@ -502,7 +502,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         #endregion
 
         #region Private methods and members
-        private static readonly Logger _logger = LoggerProvider.GetLogger(LantariaLoggersContract.ClientPlotWinformWaveformPlotExcelReport);
+        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(WaveformPlotExcelReport));
         private readonly IComparer<SeriesDimensionType> m_seriesColumnSorter;
 
         /// <summary>

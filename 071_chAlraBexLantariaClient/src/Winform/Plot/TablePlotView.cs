@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform.Plot
 
         public TablePlotView(TablePlotViewModel tablePlotViewModel)
         {
-            HeaderColumn = new TablePlotColumn(string.Empty, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString(nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ID_Parameter)))
+            HeaderColumn = new TablePlotColumn(string.Empty, global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString(nameof(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ID_Parameter)), MeasurementDataType.MeasurementInformation)
             {
                 IsFixed = true
             };
