@@ -275,6 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         Overlaid,
         Separated,
+        Tracking = 2,
     }
 
     public enum ShaftCenterlinePlotOrigin

@@ -681,7 +681,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             // A series change is followed only in tracking mode; in other display modes the cursor
             // view stays where it is.
-            if (Cartesian2DAxisSystem.PlotModel.DisplayMode == PlotDisplayMode.Tracking)
+            if (Cartesian2DAxisSystem.PlotModel.DisplayMode == Plot.PlotDisplayMode.Tracking)
             {
                 InitializeCursorView();
             }

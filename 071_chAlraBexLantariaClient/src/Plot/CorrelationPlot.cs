@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
                 else
                 {
-                    throw new NotSupportedException(CorrelationPlotStrings.InvalidAxisSystemElement);
+                    throw new NotSupportedException(Properties.Resources.InvalidAxisSystemElement);
                 }
             }
 

@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						break;
 					default:
 						// Any other BaselineMode value is rejected rather than silently mapped.
-						throw new NotSupportedException($"The {nameof(Cartesian2DPlotModel.PreviousBaselineMode)} ('{ActionBarViewModel.PlotModel.PreviousBaselineMode}') is not supported.");
+						throw new NotSupportedException($"The {nameof(OrbitPlotModel.PreviousBaselineMode)} ('{ActionBarViewModel.PlotModel.PreviousBaselineMode}') is not supported.");
 				}
 			}
 			else

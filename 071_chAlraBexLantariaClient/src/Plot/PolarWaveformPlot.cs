@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 Legend.AddColumn(Resources.LegendColumnCaptionSlowRoll, PlotLegendItem.LEGENDITEMCOLUMNNAME_SLOWROLL,
                     DevExpress.Data.UnboundColumnType.String, visible: true, out GridColumn? column,
-                    minWidth: 130);
+                    width: 130);
 
                 Legend.MainCursorColumnWidth = MAINCURSOR_COLUMNWIDTH_PX;
 

@@ -12,7 +12,6 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     using ch.AlraBex.Lantaria.Client.Plot.Properties;
     using ch.AlraBex.Lantaria.Threading;
     using ChartGroup = ch.AlraBex.Lantaria.Client.Chart.ChartGroup;
-    using ChartGroupFactoryManager = ch.AlraBex.Lantaria.Client.Plot.ChartGroupFactoryManager;
     using IChartGroup = ch.AlraBex.Lantaria.Client.Chart.IChartGroup;
     using IChartPageLayoutElement = ch.AlraBex.Lantaria.Client.Chart.IChartPageLayoutElement;
     using SpectrogramChart = ch.AlraBex.Lantaria.Client.Chart.SpectrogramChart;
@@ -95,11 +94,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 # region Add Extra Columns
 
-                Legend.AddColumn(Resources.LegendColumnCaptionLines, "Lines", UnboundColumnType.Integer, false, out GridColumn? linesColumn, columnWidth: LINES_COLUMN_WIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnCaptionLines, "Lines", UnboundColumnType.Integer, false, out GridColumn? linesColumn, width: LINES_COLUMN_WIDTH_PX);
                 Legend.AddColumn(Resources.LegendColumnCaptionResolution, "Resolution", UnboundColumnType.String,
-                    true, out GridColumn? resolutionColumn, columnWidth: RESOLUTION_COLUMN_WIDTH_PX);
-                Legend.AddColumn(Resources.LegendColumnCaptionWindow, "Window", UnboundColumnType.String, false, out GridColumn? windowColumn, columnWidth: WINDOW_COLUMN_WIDTH_PX);
-                Legend.AddColumn(Resources.LegendColumnReferenceLevel, "RefLevel", UnboundColumnType.String, false, out GridColumn? refLevelColumn, columnWidth: WINDOW_COLUMN_WIDTH_PX);
+                    true, out GridColumn? resolutionColumn, width: RESOLUTION_COLUMN_WIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnCaptionWindow, "Window", UnboundColumnType.String, false, out GridColumn? windowColumn, width: WINDOW_COLUMN_WIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnReferenceLevel, "RefLevel", UnboundColumnType.String, false, out GridColumn? refLevelColumn, width: WINDOW_COLUMN_WIDTH_PX);
                 
                 Legend.MainCursorColumnWidth = MAIN_CURSOR_COLUMN_WIDTH_PX;
                 Legend.ProbeLocationColumnWidth = PROBE_LOCATION_COLUMN_WIDTH_PX;
@@ -169,12 +168,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             {
                                 case SubAreaComponentType.SpectrogramXy:
                                     chartGroup.AddChart(new TrendChart(this, cartesian2DAxisSystem,
-                                        SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex1, isRelative: false)
+                                        SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex1)
                                     { Visible = SpectrogramPlotViewModel.SpectrogramPlotModel.ProjectionsVisible });
                                     break;
 
                                 case SubAreaComponentType.SpectrogramYz:
-                                    chartGroup.AddChart(new SpectrumChart(this, cartesian2DAxisSystem, SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex2, isRelative: false)
+                                    chartGroup.AddChart(new SpectrumChart(this, cartesian2DAxisSystem, SpectrogramPlotViewModel!.SpectrogramPlotModel.SnapToPointOnIndex2)
                                     { Visible = SpectrogramPlotViewModel.SpectrogramPlotModel.ProjectionsVisible });
                                     break;
 

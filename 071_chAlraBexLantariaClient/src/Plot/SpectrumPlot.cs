@@ -145,10 +145,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (Legend != null)
             {
-                Legend.AddColumn(Resources.LegendColumnCaptionLines, UnboundSource.ConfigurationLinesColumnName, UnboundColumnType.Integer, false, out var linesColumn, LINES_COLUMNWIDTH_PX);
-                Legend.AddColumn(Resources.LegendColumnCaptionResolution, UnboundSource.ResolutionColumnName, UnboundColumnType.String, true, out var resolutionColumn, RESOLUTION_COLUMNWIDTH_PX);
-                Legend.AddColumn(Resources.LegendColumnCaptionWindow, UnboundSource.WindowColumnName, UnboundColumnType.String, false, out var windowColumn, WINDOW_COLUMNWIDTH_PX);
-                Legend.AddColumn(Resources.LegendColumnReferenceLevel, UnboundSource.BaseReferenceColumnName, UnboundColumnType.String, false, out var referenceLevelColumn, WINDOW_COLUMNWIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnCaptionLines, SpectrumPlotLegendItem.LEGEND_ITEM_COLUMN_NAME_LINES, UnboundColumnType.Integer, false, out var linesColumn, LINES_COLUMNWIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnCaptionResolution, SpectrumPlotLegendItem.LEGEND_ITEM_COLUMN_NAME_RESOLUTION, UnboundColumnType.String, true, out var resolutionColumn, RESOLUTION_COLUMNWIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnCaptionWindow, SpectrumPlotLegendItem.LEGEND_ITEM_COLUMN_NAME_WINDOW, UnboundColumnType.String, false, out var windowColumn, WINDOW_COLUMNWIDTH_PX);
+                Legend.AddColumn(Resources.LegendColumnReferenceLevel, SpectrumPlotLegendItem.LEGEND_ITEM_COLUMN_NAME_REFERENCE_LEVEL, UnboundColumnType.String, false, out var referenceLevelColumn, WINDOW_COLUMNWIDTH_PX);
                 Legend.MainCursorColumnWidth = MAINCURSOR_COLUMNWIDTH_PX;
                 Legend.DeltaCursorColumnWidth = DELTACURSOR_COLUMNWIDTH_PX;
                 Legend.ProbeLocationColumnWidth = PROBELOCATION_COLUMNWIDTH_PX;

@@ -568,8 +568,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                if (Equals(SeriesDimensionType, SeriesDimensionType.Phase))
                {
                   // special method for phase calculation
-                  RectifierHelper.GetPhaseFullDisplayRange(Unit, targetMaxFullDisplayPreferredRectifier, out float minRange, out rangeMax);
-                  RectifierHelper.GetPhaseFullDisplayRange(Unit, targetMinFullDisplayPreferredRectifier, out rangeMin, out float maxRange);
+                  global::ch.AlraBex.Lantaria.Client.Series.RectifierHelper.GetPhaseFullDisplayRange(Unit, targetMaxFullDisplayPreferredRectifier, out float minRange, out rangeMax);
+                  global::ch.AlraBex.Lantaria.Client.Series.RectifierHelper.GetPhaseFullDisplayRange(Unit, targetMinFullDisplayPreferredRectifier, out rangeMin, out float maxRange);
                }
                else
                {

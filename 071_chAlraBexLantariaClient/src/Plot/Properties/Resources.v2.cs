@@ -563,5 +563,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Properties {
                 return ResourceManager.GetString("LegendAttachCursorTooltip", resourceCulture);
             }
         }
+
+        public static string StringCommonPlotSettings {
+            get {
+                return ResourceManager.GetString("StringCommonPlotSettings", resourceCulture);
+            }
+        }
+
+        public static string InvalidAxisSystemElement {
+            get {
+                return ResourceManager.GetString("InvalidAxisSystemElement", resourceCulture);
+            }
+        }
     }
 }

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 using DevExpress.XtraEditors.Controls;
 
-using LantariaCommon = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Settings;
 
@@ -75,7 +74,7 @@ partial class PolarWaveformPlotSettingsPane
         m_groupControlAngularAxis.Name = "m_groupControlAngularAxis";
         m_groupControlAngularAxis.Size = new System.Drawing.Size(374, 48);
         m_groupControlAngularAxis.TabIndex = 2;
-        m_groupControlAngularAxis.Text = LantariaCommon.CaptionAxis;
+        m_groupControlAngularAxis.Text = global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CaptionAxis;
         // 
         // m_tableLayoutPanelAngularAxis
         // 
@@ -103,7 +102,7 @@ partial class PolarWaveformPlotSettingsPane
         m_labelControlQuantity.Name = "m_labelControlQuantity";
         m_labelControlQuantity.Size = new System.Drawing.Size(49, 13);
         m_labelControlQuantity.TabIndex = 1;
-        m_labelControlQuantity.Text = LantariaCommon.CaptionDimension;
+        m_labelControlQuantity.Text = global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.CaptionDimension;
         // 
         // m_imageComboBoxEditQuantity
         // 
@@ -123,7 +122,7 @@ partial class PolarWaveformPlotSettingsPane
         m_linkLabelCommonPlotSettings.Size = new System.Drawing.Size(111, 13);
         m_linkLabelCommonPlotSettings.TabIndex = 3;
         m_linkLabelCommonPlotSettings.TabStop = true;
-        m_linkLabelCommonPlotSettings.Text = PlotCommonTranslations.StringCommonPlotSettings;
+        m_linkLabelCommonPlotSettings.Text = global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.StringCommonPlotSettings;
         m_linkLabelCommonPlotSettings.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         m_linkLabelCommonPlotSettings.LinkClicked += OnLinkLabelCommonPlotSettingsLinkClicked;
         // 

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
 
             // The cast yields null when no pane with this id exists or it is of another type;
             // event registration and removal tolerate that, the projections state update does not.
-            m_generalPlotSettingsPane = LantariaGuiSettingsManager.GetSettingsItemPaneBase(GeneralPlotSettingsPane.PaneId) as GeneralPlotSettingsPane;
+            m_generalPlotSettingsPane = ch.AlraBex.Lantaria.Controls.SettingsPanes.LantariaGuiSettingsManager.GetSettingsItemPaneBase(GeneralPlotSettingsPane.PaneId) as GeneralPlotSettingsPane;
             RegisterGeneralPlotSettingsEvents();
         }
 
@@ -58,6 +58,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         #endregion Constructors
 
         #region Properties
+
+        private const string UidPane = "62920fb8-3730-4f64-93af-059b9a12c2f8";
 
         [Browsable(false)]
         public override Guid Id => new(UidPane);

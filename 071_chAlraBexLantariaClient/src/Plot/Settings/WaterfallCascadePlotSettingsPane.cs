@@ -29,7 +29,7 @@ public partial class WaterfallCascadePlotSettingsPane : DesignableWaterfallCasca
 
         // The "as" cast leaves the field null when the registry returns no pane or another type.
         // Registration then does nothing, and UpdateProjectionsEnabledState fails on first use.
-        m_generalPlotSettingsPane = LantariaGuiSettingsManager.GetSettingsItemPaneBase(GeneralPlotSettingsPane.PaneId) as GeneralPlotSettingsPane;
+        m_generalPlotSettingsPane = ch.AlraBex.Lantaria.Controls.SettingsPanes.LantariaGuiSettingsManager.GetSettingsItemPaneBase(GeneralPlotSettingsPane.PaneId) as GeneralPlotSettingsPane;
         RegisterGeneralPlotSettingsEvents();
     }
 
