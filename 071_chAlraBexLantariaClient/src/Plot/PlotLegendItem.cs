@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         /// Describes one grid column that a legend item adds on top of the fixed ones.
         /// </summary>
-        public class ColumnInfo : IEquatable<ColumnInfo>
+        public partial class ColumnInfo : IEquatable<ColumnInfo>
         {
             public string Caption { get; }
             public string Name { get; }

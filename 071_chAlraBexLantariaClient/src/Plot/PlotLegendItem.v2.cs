@@ -5,6 +5,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public const string LEGENDITEMCOLUMNNAME_COLORRECT = StandardPlotLegendItemColumn.ColorRect;
 
         public const string LEGENDITEMCOLUMNNAME_MAINSEVERITYLEVEL = StandardPlotLegendItemColumn.MainSeverityLevel;
+
+        public partial class ColumnInfo
+        {
+            public ColumnInfo(string caption, string name, DevExpress.Data.UnboundColumnType type, int? minWidth = null)
+                : this(caption, name, type, true, minWidth)
+            {
+            }
+        }
     }
 
     public static class StandardPlotLegendItemColumn

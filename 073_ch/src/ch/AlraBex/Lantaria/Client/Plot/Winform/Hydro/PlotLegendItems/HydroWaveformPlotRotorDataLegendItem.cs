@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Client.Series;
 using DevExpress.Data;
 
 namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.PlotLegendItems;
+using Resources = ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Properties.Resources;
 
 /// <summary>
 /// Plot framework item to display a complete HydroRotorDataSeries information integrated in
