@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.DurationCounters;
 using ch.AlraBex.Lantaria.Client.Series;
@@ -167,11 +168,11 @@ namespace Lantaria.Client.Plot.Winform.DurationCounters.Factories.TablePlotOrgan
                 {
                     case OrganisationType.LayoutA:
                         return TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(measurements.Series.HierarchicalNamedNode,
-                                                                                          NamingOptions.UseInputDataEntityName, out nodeId);
+                                                                                          NamingOptions.All, out nodeId);
 
                     case OrganisationType.LayoutB:
                         return TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(measurements.Series.HierarchicalNamedNode,
-                                                                                          NamingOptions.UseMeasurementQuantityName, out nodeId);
+                                                                                          NamingOptions.All, out nodeId);
 
                     default:
                         // Only reached in NoLayout, when there are no measurements and so no rows
@@ -195,7 +196,7 @@ namespace Lantaria.Client.Plot.Winform.DurationCounters.Factories.TablePlotOrgan
                 useGenericFormat = false;
 
                 foreach (var groupedDurationCounter in
-                    existingMeasurements.GroupBy(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(m.Series.HierarchicalNamedNode, NamingOptions.UseInputDataEntityName)))
+                    existingMeasurements.GroupBy(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(m.Series.HierarchicalNamedNode, NamingOptions.All)))
                 {
                     // An entity with a single measurement cannot clash with itself.
                     if (groupedDurationCounter.Count() != 1)
@@ -287,7 +288,7 @@ namespace Lantaria.Client.Plot.Winform.DurationCounters.Factories.TablePlotOrgan
                 // captions are not all the same. Otherwise every column would get the same
                 // caption, so LayoutB is used. For example, two quantities whose captions are both
                 // "<Group1>" give LayoutB.
-                if ((measurementsList.Select(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(m.Series.HierarchicalNamedNode, NamingOptions.UseMeasurementQuantityName)).Distinct().Count() == 1) ||
+                if ((measurementsList.Select(m => TablePlotModel.HierarchicalNameManager.GetNameSpecificPart(m.Series.HierarchicalNamedNode, NamingOptions.All)).Distinct().Count() == 1) ||
                     ((measurementsColumnCaptions.Select(kvp => kvp.Value).Distinct().Count() > 1)))
                 {
                     _currentOrganisationType = OrganisationType.LayoutA;
@@ -358,7 +359,7 @@ namespace Lantaria.Client.Plot.Winform.DurationCounters.Factories.TablePlotOrgan
                             throw new ArgumentOutOfRangeException();
                     }
 
-                    var column = GetTablePlotColumn(columnCaption, MeasurementDataType.Scalar);
+                    var column = GetTablePlotColumn(columnCaption, MeasurementDataType.Amplitude);
                     AddMeasurementBase(durationCountersMeasurements, new[] { column });
                 }
             }

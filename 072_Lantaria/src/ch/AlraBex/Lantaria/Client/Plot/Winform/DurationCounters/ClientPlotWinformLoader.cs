@@ -10,6 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.DurationCounters
         #region IComponentLoader Members
         public void RegisterPlotFactories()
         {
+            SingleDataPlotMeasurementsFactoryManager.Instance.RegisterFactory(new global::ch.AlraBex.Lantaria.Client.Plot.DurationCounters.DurationCountersScalarSingleDataPlotMeasurementsFactory());
             RegisterTablePlotOrganisationFactories();
         }
         #endregion
