@@ -275,6 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         Overlaid,
         Separated,
+        Tracking = 2,
     }
 
     public enum ShaftCenterlinePlotOrigin
@@ -305,6 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         Scrollbar = 4,
         Cursor = 5,
         Unknown = 6,
+        SummaryBar = 7,
     }
 
     public enum YAxisMode

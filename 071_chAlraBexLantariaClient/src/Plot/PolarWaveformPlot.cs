@@ -103,9 +103,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (Legend is not null)
             {
-                Legend.AddColumn(Resources.LegendColumnCaptionSlowRoll, nameof(ICurveInfoProvider.SlowRoll),
+                Legend.AddColumn(Resources.LegendColumnCaptionSlowRoll, PlotLegendItem.LEGENDITEMCOLUMNNAME_SLOWROLL,
                     DevExpress.Data.UnboundColumnType.String, visible: true, out GridColumn? column,
-                    minWidth: 130);
+                    width: 130);
 
                 Legend.MainCursorColumnWidth = MAINCURSOR_COLUMNWIDTH_PX;
 

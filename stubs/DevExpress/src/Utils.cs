@@ -150,7 +150,7 @@ namespace DevExpress.Utils
 	{
 	}
 
-	public class AppearanceObject
+	public partial class AppearanceObject
 	{
 		private Font m_font;
 
@@ -859,9 +859,15 @@ namespace DevExpress.Utils.Menu
 		{
 		}
 
+		public event EventHandler BeforePopup;
+
+		public event EventHandler CloseUp;
+
 		public void ShowPopup(Control control, Point position)
 		{
+			BeforePopup?.Invoke(this, EventArgs.Empty);
 			ContextMenuStrip menu = new ContextMenuStrip();
+			menu.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
 			foreach (DXMenuItem child in Items)
 			{
 				if (child.Visible)
