@@ -24,12 +24,12 @@ using DevExpress.XtraGrid.Columns;
 namespace ch.AlraBex.Lantaria.Client.Plot
 {
     using Resources = ch.AlraBex.Lantaria.Client.Plot.Properties.Resources;
-    public abstract class PlotLegendItem : IDisposable
+    public abstract partial class PlotLegendItem : IDisposable
     {
         /// <summary>
         /// Describes one grid column that a legend item adds on top of the fixed ones.
         /// </summary>
-        public class ColumnInfo : IEquatable<ColumnInfo>
+        public partial class ColumnInfo : IEquatable<ColumnInfo>
         {
             public string Caption { get; }
             public string Name { get; }
@@ -945,7 +945,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     dataCursor2.GetIndexesForSeries(series2Indexes, out var index1OrApply1, out var indexMode1, out var index2OrApply2, out var indexMode2);
 
-                    return SeriesTextHelper.GetFloatValueText(series2Indexes, index1OrApply1, indexMode1, index2OrApply2, indexMode2, rotSpeedSeries, DISPLAY_UNIT, false, false, AxisDisplayScale.Linear);
+                    return SeriesTextHelper.GetFloatValueText(series2Indexes, index1OrApply1, indexMode1, index2OrApply2, indexMode2, rotSpeedSeries, DISPLAY_UNIT, false, false, ch.AlraBex.Lantaria.Client.AxisSystem.AxisDisplayScale.Linear);
                 }
             }
 

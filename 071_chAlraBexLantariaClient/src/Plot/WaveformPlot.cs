@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (legend != null)
             {
                 DevExpress.XtraGrid.Columns.GridColumn samplesColumn;
-                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::StringTable.Get(37612), DevExpress.Data.UnboundColumnType.Integer, show:true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
+                legend.AddColumn(Resources.LegendColumnCaptionSamples, global::StringTable.Get(37612), DevExpress.Data.UnboundColumnType.Integer, visible: true, out samplesColumn, SAMPLES_COLUMNWIDTH_PX);
 
                 DevExpress.XtraGrid.Columns.GridColumn bandWidthColumn;
                 legend.AddColumn(Resources.LegendColumnCaptionBandwidth, global::StringTable.Get(37753), DevExpress.Data.UnboundColumnType.String, true, out bandWidthColumn);
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // The baseline is set as a task that reports progress on the action bar and logs
             // through this class's logger.
             this.ExecuteTask(this.m_actionBar, this.WaveformPlotViewModel.SetBaseline, _logger,
-              progressMessage: global::StringTable.Get(38025));
+              taskDescription: global::StringTable.Get(38025));
         }
 
         private void UpdateBaselineCommandState()
