@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithCapture;
                                                          break;
-                                                     case PlotAction.ZoomAndPan:
+                                                     case PlotAction.Selection:
                                                          LightningChart.ViewXY.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithoutCapture;

@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithCapture;
                                                          break;
-                                                     case PlotAction.ZoomAndPan:
+                                                     case PlotAction.Selection:
                                                          LightningChart.ViewPolar.ZoomPanOptions.
                                                                         DevicePrimaryButtonAction =
                                                              UserInteractiveDeviceButtonAction.PanWithoutCapture;

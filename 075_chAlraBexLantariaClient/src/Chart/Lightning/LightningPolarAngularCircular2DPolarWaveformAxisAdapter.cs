@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // In pole units the direction follows the first pole-configured series on this axis:
             // reversed unless its numbering direction is Reverse, and not reversed when no such
             // series exists. Other units follow the polar waveform angle convention.
-            return AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole ? AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().Any() && AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().First().PolesNumerotationDirection != RotationDirection.Reverse : _usedAngleConvention.IsRotationSensInverted;
+            return AngularValueAxis.Unit == SystemUnitsProvider.Units.Pole ? AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().Any() && AngularValueAxis.Dimensions.Select(d => d.AxisSystemData.Series).OfType<DataSeries>().Select(s => s.SeriesConfiguration).OfType<ISeriesConfigurationWithPole>().First().PolesNumerotationDirection != RotationDirection.CounterClockwise : _usedAngleConvention.IsRotationSensInverted;
         }
 
         // Note : Override methode that apply axis specific angle origin
