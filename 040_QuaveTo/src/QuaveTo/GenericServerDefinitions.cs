@@ -54,7 +54,7 @@ public delegate int AddItem(
     int AppItemHandle,
     [MarshalAs(UnmanagedType.LPWStr)] string ItemId,
     int AccessRights,
-    [MarshalAs(UnmanagedType.LPVariant)] object? InitValue,
+    [MarshalAs(UnmanagedType.Struct)] object? InitValue,
     short quality,
     DateTime timestamp,
     int scanRate);

@@ -1,0 +1,10 @@
+namespace ch.AlraBex.Lantaria.OpcServer
+{
+	public enum QueryResult
+	{
+		Ok,
+		UnknownTagId,
+		UnknownPropertyId,
+		Failed
+	}
+}
