@@ -50,8 +50,8 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             // still mark it complete below and clear the error flag.
             if ((packetIdentifier & DataPacketIdentifier.LastPacket) == DataPacketIdentifier.LastPacket)
                 _total = packetNumber * (packetNumber + 1) / 2; //Sum of integers from 1 to packetNumber
-            else if ((packetIdentifier & DataPacketIdentifier.Error) == DataPacketIdentifier.Error ||
-                     (packetIdentifier & DataPacketIdentifier.Cancel) == DataPacketIdentifier.Cancel)
+            else if ((packetIdentifier & DataPacketIdentifier.ErrorPacket) == DataPacketIdentifier.ErrorPacket ||
+                     (packetIdentifier & DataPacketIdentifier.CancelPacket) == DataPacketIdentifier.CancelPacket)
             {
                 RequestErrorOrCancelled = true;
                 RequestTerminated = true;

@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Opc.Licensing;
 using ch.AlraBex.Lantaria.Threading;
 using Microsoft.Win32;
+using PropertyInfo = ch.AlraBex.Lantaria.OpcServer.OpcTree.PropertyInfo;
 
 namespace ch.AlraBex.Lantaria.OpcHda.Server
 {
@@ -34,6 +35,10 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
 
         private const int MAX_RETURNED_VALUES = 10000;
 
+        private const int S_OK = 0;
+        private const int S_FALSE = 1;
+        private const int E_FAIL = unchecked((int) 0x80004005);
+        private const int E_INVALIDARG = unchecked((int) 0x80070057);
         private const int E_NOTIMPL = unchecked((int) 0x80004001);
         private const int OPC_E_INVALIDHANDLE = unchecked((int) 0xC0040001);
         private const int OPC_E_UNKNOWNITEMID = unchecked((int) 0xC0040007);
@@ -120,7 +125,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             {
                 var clsidApp = $"{ApplicationId:B}";
 
-                var serverFolder = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.ProgramFiles).FullName;
+                var serverFolder = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.Installation).FullName;
                 var receivedString = Path.Combine(serverFolder, OPC_HDA_SERVER_FILE);
                 // The server executable gets this plug-in's GUID on its command line, so each
                 // registered instance starts with its own identity.
@@ -320,7 +325,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         {
             startTime = _startTime;
             maxReturnValues = MAX_RETURNED_VALUES;
-            status = I_HDAPlugin.OPCHDAServerStatus.OPCHDA_RUNNING;
+            status = I_HDAPlugin.OPCHDAServerStatus.Up;
 
             statusString = Properties.Resources.STATUS_RUNNING;
             
@@ -334,7 +339,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 buildNumber = (short) version.ProductBuildPart;
                 vendorInfo = GetServerRegistryDef().CompanyName;
 
-                return I_HDAPlugin.S_OK;
+                return S_OK;
             }
             catch (Exception ex)
             {
@@ -349,7 +354,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 vendorInfo = null;
             }
 
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         public int GetItemAttributes(out int count, out int[] attrId, out string[] attrName, out string[] attrDesc, out Type[] attrType) 
@@ -360,7 +365,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             attrDesc = PropertyInfo.PropertyInfoList.Select(p => p.Description).ToArray();
             attrType = PropertyInfo.PropertyInfoList.Select(p => p.Type).ToArray();
 
-            return I_HDAPlugin.S_OK;
+            return S_OK;
         }
 
         public int GetAggregates(out int count, out int[] aggrId, out string[] aggrName, out string[] aggrDesc)
@@ -370,7 +375,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             aggrName = null;
             aggrDesc = null;
 
-            return I_HDAPlugin.S_OK;
+            return S_OK;
         }
 
         /// <summary>
@@ -381,7 +386,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         public int GetItemHandles(string[] itemId, int[] clientHnd, out int[] serverHnd, out int[] errors)
         {
             errors = null;
-            int retVal = I_HDAPlugin.S_OK;
+            int retVal = S_OK;
 
             var count = itemId.Length;
             serverHnd = new int[count];
@@ -404,7 +409,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     }
 
                     errors[i] = OPC_E_UNKNOWNITEMID;
-                    retVal = I_HDAPlugin.S_FALSE;
+                    retVal = S_FALSE;
                 }
             }
 
@@ -418,7 +423,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         public int ReleaseItemHandles(int[] serverHnd, out int[] errors)
         {
             errors = null;
-            var returned = I_HDAPlugin.S_OK;
+            var returned = S_OK;
 
             for (var i = 0; i < serverHnd.Length; ++i)
             {
@@ -433,8 +438,8 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                         errors = new int[serverHnd.Length];
                     }
 
-                    errors[i] = I_HDAPlugin.E_INVALIDARG;
-                    returned = I_HDAPlugin.S_FALSE;
+                    errors[i] = E_INVALIDARG;
+                    returned = S_FALSE;
                 }
             }
 
@@ -444,7 +449,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         public int ValidateItemIDs(string[] itemId, out int[] errors)
         {
             errors = null;
-            var retVal = I_HDAPlugin.S_OK;
+            var retVal = S_OK;
             var count = itemId.Length;
 
             for (var i = 0; i < count; ++i)
@@ -458,7 +463,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     }
 
                     errors[i] = OPC_E_UNKNOWNITEMID;
-                    retVal = I_HDAPlugin.S_FALSE;
+                    retVal = S_FALSE;
                 }
 
             }
@@ -483,10 +488,10 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 // The whole call fails on an invalid range, not per item.
                 if (!TryGetTimeRange(startTime, endTime, numValues, out var from, out var to, out var mostRecentFirst))
                 {
-                    return I_HDAPlugin.E_FAIL;
+                    return E_FAIL;
                 }
 
-                var retVal = I_HDAPlugin.S_OK;
+                var retVal = S_OK;
                 for (var i = 0; i < serverHandles.Length; ++i)
                 {
                     if (_opcHdaTags.TryGetValue(serverHandles[i], out var tag))
@@ -527,7 +532,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     }
 
                     errors[i] = OPC_E_INVALIDHANDLE;
-                    retVal = I_HDAPlugin.S_FALSE;
+                    retVal = S_FALSE;
                 }
 
                 return retVal;
@@ -537,7 +542,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 _logger.Error(ex, "Error in ReadRaw (sync)");
             }
 
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         /// <summary>
@@ -556,7 +561,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 if (!TryGetTimeRange(startTime, endTime, numValues, out var from, out var to, out var mostRecentFirst))
                 {
                     cancelId = 0;
-                    return I_HDAPlugin.E_FAIL;
+                    return E_FAIL;
                 }
 
                 var retVal = GetOpcHdaTags(serverHandles, out var opcHdaTags, out errors, out var dataEntityIdentifiers);
@@ -565,7 +570,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 if (!dataEntityIdentifiers.Any()) 
                 {
                     cancelId = 0;
-                    return I_HDAPlugin.S_FALSE;
+                    return S_FALSE;
                 }
 
                 var requestId = Guid.NewGuid();
@@ -595,7 +600,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             }
 
             cancelId = 0;
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         /// <summary>
@@ -615,7 +620,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 if (!dataEntityIdentifiers.Any())
                 {
                     cancelId = 0;
-                    return I_HDAPlugin.S_FALSE;
+                    return S_FALSE;
                 }
 
                 var requestId = Guid.NewGuid();
@@ -643,7 +648,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             }
 
             cancelId = 0;
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         /// <summary>
@@ -655,7 +660,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         {
             errors = serverHandles.Select(s => E_NOTIMPL).ToArray();
             itemValues = serverHandles.Select(s => new I_HDAPlugin.OPCHDAItem{Count = 0}).ToArray();
-            return I_HDAPlugin.S_FALSE;
+            return S_FALSE;
         }
 
         public int ReadProcessed(int transactionId, DateTime startTime, DateTime endTime, TimeSpan interval,
@@ -664,7 +669,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         {
             errors = serverHandles.Select(s => E_NOTIMPL).ToArray();
             cancelId = 0;
-            return I_HDAPlugin.S_FALSE;
+            return S_FALSE;
         }
 
         public int AdviseProcessed(int transactionId, DateTime startTime, TimeSpan interval, int[] serverHandles,
@@ -673,7 +678,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         {
             errors = serverHandles.Select(s => E_NOTIMPL).ToArray();
             cancelId = 0;
-            return I_HDAPlugin.S_FALSE;
+            return S_FALSE;
         }
 
         /// <summary>
@@ -687,7 +692,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
 
             try
             {
-                var retVal = I_HDAPlugin.S_OK;
+                var retVal = S_OK;
                 for (var i = 0; i < serverHandles.Length; ++i)
                 {
                     if (_opcHdaTags.TryGetValue(serverHandles[i], out var opcHdaTag))
@@ -707,7 +712,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                             }
 
                             errors[i] = error.Value;
-                            retVal = I_HDAPlugin.S_FALSE;
+                            retVal = S_FALSE;
                             continue;
                         }
                     }
@@ -718,7 +723,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     }
 
                     errors[i] = OPC_E_INVALIDHANDLE;
-                    retVal = I_HDAPlugin.S_FALSE;
+                    retVal = S_FALSE;
                 }
 
                 return retVal;
@@ -728,7 +733,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 _logger.Error(ex, "Error in ReadAtTime (sync)");
             }
 
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         /// <summary>
@@ -747,7 +752,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 if (!dataEntityIdentifiers.Any())
                 {
                     cancelId = 0;
-                    return I_HDAPlugin.S_FALSE;
+                    return S_FALSE;
                 }
 
                 var requestId = Guid.NewGuid();
@@ -774,14 +779,14 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             }
 
             cancelId = 0;
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         public int ReadModified(DateTime startTime, DateTime endTime, int numValues, int[] serverHandles, out I_HDAPlugin.OPCHDAModifiedItem[] itemValues, out int[] errors)
         {
             errors = serverHandles.Select(s => E_NOTIMPL).ToArray();
             itemValues = serverHandles.Select(s => new I_HDAPlugin.OPCHDAModifiedItem { Count = 0 }).ToArray();
-            return I_HDAPlugin.S_FALSE;
+            return S_FALSE;
         }
 
         public int ReadModified(int transactionId, DateTime startTime, DateTime endTime, int numValues,
@@ -789,7 +794,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         {
             errors = serverHandles.Select(s => E_NOTIMPL).ToArray();
             cancelId = 0;
-            return I_HDAPlugin.S_FALSE;
+            return S_FALSE;
         }
 
         public int ReadAttribute(DateTime startTime, DateTime endTime, int serverHandle, int[] attributeIDs, out I_HDAPlugin.OPCHDAAttribute[] attributeValues, out int[] errors)
@@ -806,7 +811,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 attributeValues = null;
 
                 _logger.Error(ex, "Error in ReadAttribute (sync)");
-                retVal = I_HDAPlugin.E_FAIL;
+                retVal = E_FAIL;
             }
 
             return retVal;
@@ -839,7 +844,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
 
                 MonitoredTask.ExecuteTask(() => ProcessReadAttributeAsyncRequest(readAttributeReq), readAttributeReq.CancellationToken, $"ProcessReadAttributeAsyncRequest_{requestId}");
 
-                return I_HDAPlugin.S_OK;
+                return S_OK;
             }
             catch (Exception ex)
             {
@@ -847,7 +852,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             }
 
             cancelId = 0;
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
 
@@ -862,32 +867,32 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             {
                 if (CancelAdviseRawRequest(cancelId))
                 {
-                    return I_HDAPlugin.S_OK;
+                    return S_OK;
                 }
 
                 if (CancelReadRawAsyncRequest(cancelId))
                 {
-                    return I_HDAPlugin.S_OK;
+                    return S_OK;
                 }
 
                 if (CancelReadAtTimeAsyncRequest(cancelId))
                 {
-                    return I_HDAPlugin.S_OK;
+                    return S_OK;
                 }
 
                 if (CancelReadAttributeAsyncRequest(cancelId))
                 {
-                    return I_HDAPlugin.S_OK;
+                    return S_OK;
                 }
 
-                return I_HDAPlugin.S_FALSE;
+                return S_FALSE;
             }
             catch (Exception ex)
             {
                 _logger.Error(ex, "Error when cancelling requests");
             }
 
-            return I_HDAPlugin.E_FAIL;
+            return E_FAIL;
         }
 
         /// <summary>
@@ -942,7 +947,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
             // The actual read is capped at MAX_RETURNED_VALUES below.
             if (!TryGetTimeRange(startTime, endTime, int.MaxValue, out var from, out var to, out var mostRecentFirst))
             {
-                return I_HDAPlugin.E_FAIL;
+                return E_FAIL;
             }
 
             clientId = (int) opcHdaTag.ClientId;
@@ -985,7 +990,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     }
                     else
                     {
-                        errors[i] = I_HDAPlugin.S_OK;
+                        errors[i] = S_OK;
                     }
                 }
                 else
@@ -997,7 +1002,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
 
             // This is S_OK even when some slots hold OPC_E_INVALIDATTRID. The per-attribute
             // outcome is in errors.
-            return I_HDAPlugin.S_OK;
+            return S_OK;
         }
 
         /// <summary>
@@ -1113,7 +1118,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         /// </summary>
         private int GetOpcHdaTags(int[] serverHandles, out OpcHdaTag[] opcHdaTags, out int[] errors, out IEnumerable<ILantariaDataEntityIdentifier> dataEntityIdentifiers)
         {
-            int ret = I_HDAPlugin.S_OK;
+            int ret = S_OK;
             errors = null;
             var dEI = new List<ILantariaDataEntityIdentifier>();
 
@@ -1139,7 +1144,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 }
 
                 errors[i] = OPC_E_INVALIDHANDLE;
-                ret = I_HDAPlugin.S_FALSE;
+                ret = S_FALSE;
             }
 
             dataEntityIdentifiers = dEI;
@@ -1346,7 +1351,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                         }
                     }
 
-                    var retVal = errors != null ? I_HDAPlugin.S_FALSE : I_HDAPlugin.S_OK;
+                    var retVal = errors != null ? S_FALSE : S_OK;
                     DataChanged?.Invoke(this, new DataChangedEventArgs(request.OpcHdaClientTransactionId, retVal, itemValues.Length, itemValues, errors));
                 }
 
@@ -1387,7 +1392,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 }
             }
 
-            var retVal = errors != null ? I_HDAPlugin.S_FALSE : I_HDAPlugin.S_OK;
+            var retVal = errors != null ? S_FALSE : S_OK;
             ReadComplete?.Invoke(this, new ReadCompletedEventArgs(request.OpcHdaClientTransactionId, retVal, itemValues.Length, itemValues, errors));
 
             // The request is removed only after the callback has run. Until then a cancel can
@@ -1734,7 +1739,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
 
                 // A request that ended in error or was cancelled reports S_FALSE even when every
                 // item has data.
-                var ret = request.RequestErrorOrCancelled || (errors != null) ? I_HDAPlugin.S_FALSE : I_HDAPlugin.S_OK;
+                var ret = request.RequestErrorOrCancelled || (errors != null) ? S_FALSE : S_OK;
                 ReadComplete?.Invoke(this, new ReadCompletedEventArgs(request.OpcHdaClientTransactionId, ret, itemValues.Length, itemValues, errors));
             }
         }

@@ -1,0 +1,8 @@
+using I_HDAPlugin;
+
+namespace ch.AlraBex.Lantaria.OpcHda.Server
+{
+    public interface IOpcHdaServer : IAppPlugin
+    {
+    }
+}
