@@ -129,7 +129,8 @@ public enum OPCQuality : short
     SENSOR_CAL = 0x50,
     EGU_EXCEEDED = 0x54,
     SUB_NORMAL = 0x58,
-    LOCAL_OVERRIDE = 0xd8
+    LOCAL_OVERRIDE = 0xd8,
+    LIMIT_OK = 0x00
 }
 
 public enum OPCAccess : short

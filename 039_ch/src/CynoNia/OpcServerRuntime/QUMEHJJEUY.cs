@@ -1,9 +1,4 @@
 using System;
-using Lantaria.Opc.Common.Utils;
-using Lantaria.Opc.Common.DataAccess;
-using Lantaria.Opc.Common.OpcServerRuntime;
-using Lantaria.Data.Common.Interfaces;
-using CynoNia.OpcServerRuntime.Tags;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 
 namespace CynoNia.OpcServerRuntime

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 	internal class OpcDataEntityController : IDisposable
 	{
 		readonly List<OpcTag> _tags = new List<OpcTag>();
-		readonly OpcInterface _opcInterface;
+		readonly ITagServer _opcInterface;
 		/// <summary>
 		/// Recursion is allowed so that event handlers running under this lock may reach the
 		/// controller again on the same thread.
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		readonly ReaderWriterLockSlim _tagsLock = new ReaderWriterLockSlim( LockRecursionPolicy.SupportsRecursion );
 		static readonly Logger _logger = LoggerProvider.GetLogger( nameof( OpcDataEntityController ) );
 
-		public OpcDataEntityController( Guid dataEntityId, OpcInterface opcInterface )
+		public OpcDataEntityController( Guid dataEntityId, ITagServer opcInterface )
 		{
 			DataEntityId = dataEntityId;
 

@@ -46,14 +46,14 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		readonly Dictionary<int, OpcTag> _opcTags = new Dictionary<int, OpcTag>();
 		MonitoredThread _dataUpdaterThread;
 		IOpcServerConfigurationReader _configurationReader;
-		OpcLantariaServerController _lantariaServerController;
+		LantariaLiveDataController _lantariaServerController;
 		bool _lantariaServerInitialConnectionDone;
 		static readonly Logger _logger = LoggerProvider.GetLogger(nameof(OpcServerController));
 
 		/// <summary>
 		/// Gets or sets the OPC interface.
 		/// </summary>
-		public OpcInterface OpcInterface { get; set; }
+		public ITagServer OpcInterface { get; set; }
 
 		/// <summary>
 		/// Gets the rate at which the controller sends new updates on the configured vibration data.
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		/// <param name="propertyId">The property id.</param>
 		/// <param name="propertyValue">The property value.</param>
 		/// <returns>The result of the lookup, telling whether the tag and the property exist.</returns>
-		public PropertyValueResult TryGetPropertyValue(int tagId, int propertyId, out object propertyValue)
+		public TagAccessResult TryGetPropertyValue(int tagId, int propertyId, out object propertyValue)
 		{
 			_configurationLock.EnterReadLock();
 
@@ -166,18 +166,18 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 					if (tag.Properties.FirstOrDefault(p => p.PropertyId == propertyId) != null)
 					{
 						propertyValue = tag.GetPropertyValue(propertyId);
-						return PropertyValueResult.Ok;
+						return TagAccessResult.Ok;
 					}
 					else
 					{
 						propertyValue = null;
-						return PropertyValueResult.UnknownPropertyId;
+						return TagAccessResult.UnknownPropertyId;
 					}
 				}
 				else
 				{
 					propertyValue = null;
-					return PropertyValueResult.UnknownTagId;
+					return TagAccessResult.UnknownTagId;
 				}
 			}
 			finally
@@ -191,8 +191,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		/// </summary>
 		/// <param name="tagId">The tag id.</param>
 		/// <param name="properties">The properties.</param>
-		/// <returns>PropertyValueResult.</returns>
-		public PropertyValueResult GetProperties(int tagId, out IEnumerable<PropertyInfo> properties)
+		/// <returns>TagAccessResult.</returns>
+		public TagAccessResult GetProperties(int tagId, out IEnumerable<PropertyInfo> properties)
 		{
 			_configurationLock.EnterReadLock();
 
@@ -201,14 +201,14 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 				if (_opcTags.TryGetValue(tagId, out var tag))
 				{
 					properties = tag.Properties;
-					return PropertyValueResult.Ok;
+					return TagAccessResult.Ok;
 				}
 				else
 				{
 					// An empty array is returned instead of null, so callers can always enumerate
 					// the result.
 					properties = new PropertyInfo[0];
-					return PropertyValueResult.UnknownTagId;
+					return TagAccessResult.UnknownTagId;
 				}
 			}
 			finally
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 				// Check if new LANTARIA server controller needs to be created
 				if (_lantariaServerController == null)
 				{
-					_lantariaServerController = new OpcLantariaServerController(_serverConfiguration.ServerIdentifier) { UpdateRate = _serverConfiguration.UpdateRate };
+					_lantariaServerController = new LantariaLiveDataController(_serverConfiguration.ServerIdentifier) { UpdateRate = _serverConfiguration.UpdateRate };
 					_lantariaServerController.ConnectionLost += OnLantariaServerConnectionLost;
 					_lantariaServerController.ConnectionRecovered += OnLantariaServerConnectionRecovered;
 					_lantariaServerController.ConfigurationChanged += OnLantariaConfigurationChanged;
@@ -353,7 +353,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		/// </summary>
 		/// <param name="sender">The sender of this event.</param>
 		/// <param name="e">An <see cref="EventArgs{T}" /> instance containing the event data.</param>
-		void OnDataReceived(OpcLantariaServerController sender, EventArgs<IEnumerable<ILantariaDataItem>> e)
+		void OnDataReceived(LantariaLiveDataController sender, EventArgs<IEnumerable<ILantariaDataItem>> e)
 		{
 			lock (_dataItemsCache)
 			{

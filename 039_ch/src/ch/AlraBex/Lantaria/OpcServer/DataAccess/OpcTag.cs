@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 	internal class OpcTag : IDisposable
 	{
 		OpcTreeNode _opcTreeNode;
-	    OpcInterface _opcInterface;
+	    ITagServer _opcInterface;
 	    ILantariaDataItem _lastKnownValue;
 
 	    /// <summary>
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		/// </summary>
 		/// <param name="opcTreeNode">The OPC tree node.</param>
 		/// <param name="opcInterface">The OPC interface representative.</param>
-		public OpcTag(OpcTreeNode opcTreeNode, OpcInterface opcInterface)
+		public OpcTag(OpcTreeNode opcTreeNode, ITagServer opcInterface)
 		{
 			_opcInterface = opcInterface ?? throw new ArgumentNullException( nameof( opcInterface ) );
 			_opcTreeNode = opcTreeNode ?? throw new ArgumentNullException( nameof( opcTreeNode ) );

@@ -55,10 +55,10 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
             // Static and dynamic entities are subscribed only when live support and the matching
             // category support are both mandatory, so under any weaker support level nothing of
             // that category is added.
-            var subscribeStaticData = this.ServerDataInterface.LiveDataSupport == DataSupport.Mandatory
-                                      && this.ServerDataInterface.StaticDataSupport == DataSupport.Mandatory;
-            var subscribeDynamicData = this.ServerDataInterface.LiveDataSupport == DataSupport.Mandatory
-                                       && this.ServerDataInterface.DynamicDataSupport == DataSupport.Mandatory;
+            var subscribeStaticData = this.ServerDataInterface.LiveDataSupport == DataSupport.Supported
+                                      && this.ServerDataInterface.StaticDataSupport == DataSupport.Supported;
+            var subscribeDynamicData = this.ServerDataInterface.LiveDataSupport == DataSupport.Supported
+                                       && this.ServerDataInterface.DynamicDataSupport == DataSupport.Supported;
 
             // The group is cleared before anything is added, so the call replaces the whole
             // subscription; if no active configuration exists, the group stays empty.
@@ -80,8 +80,8 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
                         continue;
                     }
 
-                    if ((subscribeStaticData && dataEntity.DataType.GetCategory() == DataCategory.Static)
-                        || (subscribeDynamicData && dataEntity.DataType.GetCategory() == DataCategory.Dynamic))
+                    if ((subscribeStaticData && dataEntity.DataType.GetCategory() == DataCategory.SinglePoint)
+                        || (subscribeDynamicData && dataEntity.DataType.GetCategory() == DataCategory.Collected))
                     {
                         dataEntityIdentifiers.Add(dataEntity.Identifier);
                     }
@@ -106,9 +106,9 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
         {
             // The group is created with the update rate current at connection time; changing
             // UpdateRate later does not reach an existing group.
-            _liveDataGroupId = this.ServerDataInterface.LiveDataProvider.AddGroup(Constants.DataAcquisitionId);
+            _liveDataGroupId = this.ServerDataInterface.LiveDataProvider.AddGroup();
             this.ServerDataInterface.LiveDataProvider.ChangeUpdateRate(_liveDataGroupId, this.UpdateRate);
-            this.ServerDataInterface.LiveDataProvider.ChangeAsynchronousMode(_liveDataGroupId, LiveDataMode.CallbackEvent);
+            this.ServerDataInterface.LiveDataProvider.ChangeAsynchronousMode(_liveDataGroupId, LiveDataMode.OnlyLastValues);
         }
 
         /// <summary> Handles the server disconnecting. </summary>
@@ -131,9 +131,9 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
             // DataAcquisitionResultsId, not by the DataAcquisitionId used on first connection.
             if (_liveDataGroupId.Equals(Guid.Empty))
             {
-                _liveDataGroupId = this.ServerDataInterface.LiveDataProvider.AddGroup(Constants.DataAcquisitionResultsId);
+                _liveDataGroupId = this.ServerDataInterface.LiveDataProvider.AddGroup();
                 this.ServerDataInterface.LiveDataProvider.ChangeUpdateRate(_liveDataGroupId, this.UpdateRate);
-                this.ServerDataInterface.LiveDataProvider.ChangeAsynchronousMode(_liveDataGroupId, LiveDataMode.CallbackEvent);
+                this.ServerDataInterface.LiveDataProvider.ChangeAsynchronousMode(_liveDataGroupId, LiveDataMode.OnlyLastValues);
             }
 
             // Runs after the group exists so the base recovery works against a valid group
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
         {
             // Each received entry carries a collection of items in Item2; these are flattened and
             // copied into an array before the event is raised.
-            this.DataReceived?.Invoke(this, new EventArgs<IEnumerable<ILantariaDataItem>>(eventArgs.DataItems.SelectMany(t => t.Item2).ToArray()));
+            this.DataReceived?.Invoke(this, new EventArgs<IEnumerable<ILantariaDataItem>>(eventArgs.DataItems.ToArray()));
         }
     }
 }

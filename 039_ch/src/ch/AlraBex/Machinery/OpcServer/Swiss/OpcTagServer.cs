@@ -22,7 +22,7 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
         {
             // A nonzero result from the OPC server is logged and rethrown as ExternalException
             // carrying that code.
-            var returnValue = GenericServer.AddItem(tagId, fullTagName, 1, initialValue, (short)(OPCQuality.CONFIG_REQUEST | OPCQuality.QUALITY_GOOD), DateTime.UtcNow, -1);
+            var returnValue = GenericServer.AddItem(tagId, fullTagName, 1, initialValue, (short)(OPCQuality.CONFIG_ERROR | OPCQuality.GOOD), DateTime.UtcNow, -1);
 
             if (returnValue != 0)
             {
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
         {
             // Clients first see a bad value before the tag is deleted; failures here and in the
             // delete are only logged, so DeleteTag never throws on an OPC error code.
-            var returnValue = GenericServer.SetItemValue(tagId, null, (short)(OPCQuality.CONFIG_REQUEST | OPCQuality.QUALITY_BAD), DateTime.UtcNow);
+            var returnValue = GenericServer.SetItemValue(tagId, null, (short)(OPCQuality.CONFIG_ERROR | OPCQuality.BAD), DateTime.UtcNow);
 
             if (returnValue != 0)
             {
@@ -64,11 +64,11 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
             // UTC time.
             if (lastKnownValue != null)
             {
-                this.SetTagValue(tagId, lastKnownValue, OPCQuality.QUALITY_LAST_KNOWN | OPCQuality.LIMIT_OK, dateTime);
+                this.SetTagValue(tagId, lastKnownValue, OPCQuality.LAST_KNOWN | OPCQuality.LIMIT_OK, dateTime);
             }
             else
             {
-                this.SetTagValue(tagId, null, OPCQuality.QUALITY_COMM_FAILURE | OPCQuality.LIMIT_OK, DateTime.UtcNow);
+                this.SetTagValue(tagId, null, OPCQuality.COMM_FAILURE | OPCQuality.LIMIT_OK, DateTime.UtcNow);
             }
         }
 
