@@ -26,6 +26,11 @@ namespace Prism.Ioc
 			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
 		}
 
+		public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry, string name) where TTo : TFrom
+		{
+			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo), name);
+		}
+
 		public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
 		{
 			return registry.Register(typeof(TFrom), typeof(TTo));

@@ -9,6 +9,8 @@ namespace Prism.Ioc
 
 		IContainerRegistry RegisterSingleton(Type from, Type to);
 
+		IContainerRegistry RegisterSingleton(Type from, Type to, string name);
+
 		IContainerRegistry Register(Type from, Type to);
 
 		bool IsRegistered(Type type);
