@@ -52,8 +52,8 @@ public class CoreManager : ICoreManager, IDisposable
   private readonly ModbusServerSystemConfiguration _modbusServerServerSystemConfiguration;
   private readonly CommunicationMonitoringManager _communicationMonitoringManager;
   private readonly ConfigurationManager _configurationManager;
-  private CoreManagerState _coreManagerState;
-  private DataReceiver _dataReceiver = null!;
+  private ProcessingState _coreManagerState;
+  private LantariaServer _dataReceiver = null!;
   private ModbusInterfacesManager _interfacesManager = null!;
   private ModbusDataStorage _dataStorage = null!;
 
@@ -70,7 +70,7 @@ public class CoreManager : ICoreManager, IDisposable
     _modbusServerConfiguration = serverModbusServerConfiguration;
     _modbusServerServerSystemConfiguration = modbusServerServerSystemConfiguration;
 
-    _coreManagerState = CoreManagerState.Initialized;
+    _coreManagerState = ProcessingState.Initialized;
     _communicationMonitoringManager = new CommunicationMonitoringManager();
     _communicationMonitoringManager.MonitoringStateChange += OnMonitoringStateChange;
     _configurationManager = new ConfigurationManager(_modbusServerConfiguration);
@@ -129,7 +129,7 @@ public class CoreManager : ICoreManager, IDisposable
   /// </summary>
   public void MakeConsistencyCheck(Action<Boolean> callback)
   {
-    if (_coreManagerState != CoreManagerState.Initialized)
+    if (_coreManagerState != ProcessingState.Initialized)
     {
       throw new InvalidOperationException(Resources.ExMsg_ConsistencyCheckCanOnlyBeDoneAtInitialization);
     }
@@ -163,7 +163,7 @@ public class CoreManager : ICoreManager, IDisposable
       // Without a callback the state stays Initialized, and Configure will then throw.
       if (_endOfConsistencyCheck != null)
       {
-        _coreManagerState = CoreManagerState.ConfigurationCheck;
+        _coreManagerState = ProcessingState.ConfigurationCheck;
         _endOfConsistencyCheck(_consistencyCheckOk);
       }
     }, "ModbusManagerConsistencyCheck");
@@ -171,12 +171,12 @@ public class CoreManager : ICoreManager, IDisposable
 
   public void Configure()
   {
-    if (_coreManagerState != CoreManagerState.ConfigurationCheck)
+    if (_coreManagerState != ProcessingState.ConfigurationCheck)
     {
       throw new InvalidOperationException("This operation can only be done after consistency check");
     }
 
-    _dataReceiver = new DataReceiver(_modbusServerConfiguration);
+    _dataReceiver = new LantariaServer(_modbusServerConfiguration);
     _dataReceiver.DataArrived += OnDataArrived;
     _dataReceiver.LogMessage += OnDataReceiverLogMessage;
     _dataReceiver.ConfigurationChanged += OnConfigurationChanged;
@@ -200,12 +200,12 @@ public class CoreManager : ICoreManager, IDisposable
       }
     }
 
-    _coreManagerState = CoreManagerState.Configured;
+    _coreManagerState = ProcessingState.Configured;
   }
 
   public void Start()
   {
-    if (_coreManagerState != CoreManagerState.Configured && _coreManagerState != CoreManagerState.Stopped)
+    if (_coreManagerState != ProcessingState.Configured && _coreManagerState != ProcessingState.Stopped)
     {
       throw new InvalidOperationException("This operation can only be done after start or configure operation");
     }
@@ -237,12 +237,12 @@ public class CoreManager : ICoreManager, IDisposable
     // The receiver starts last, once the interfaces have their handlers attached. Stop reverses
     // this order.
     _dataReceiver.Start();
-    _coreManagerState = CoreManagerState.Started;
+    _coreManagerState = ProcessingState.Started;
   }
 
   public void Stop()
   {
-    if (_coreManagerState != CoreManagerState.Started)
+    if (_coreManagerState != ProcessingState.Started)
     {
       throw new InvalidOperationException("This operation can only be done after start");
     }
@@ -267,7 +267,7 @@ public class CoreManager : ICoreManager, IDisposable
     }
 
     UnpublishGrpcServer();
-    _coreManagerState = CoreManagerState.Stopped;
+    _coreManagerState = ProcessingState.Stopped;
   }
 
   #endregion // ICoreManager Members
@@ -317,7 +317,7 @@ public class CoreManager : ICoreManager, IDisposable
     _serviceHost = null;
   }
 
-  private void OnLantariaServerConnected(DataReceiver sender, EventArgs<LantariaConfiguration> args)
+  private void OnLantariaServerConnected(LantariaServer sender, EventArgs<LantariaConfiguration> args)
   {
     // Default units and rectifiers are filled in before listeners are told of the configuration,
     // so they see complete mappings.
@@ -326,7 +326,7 @@ public class CoreManager : ICoreManager, IDisposable
     _configurationManager.EmitConfigurationChange(args.Data);
   }
 
-  private void OnConfigurationChanged(DataReceiver dataReceiver, EventArgs<LantariaConfiguration> args)
+  private void OnConfigurationChanged(LantariaServer dataReceiver, EventArgs<LantariaConfiguration> args)
   {
     EmitMessage(new MessageEventArgs(Resources.LantariaServer_Message_ConfigurationVersionCouldCauseProblems, DateTime.UtcNow, MessageType.Warning));
 
@@ -395,7 +395,7 @@ public class CoreManager : ICoreManager, IDisposable
     _logger.Information("Client disconnected on {0}", modbusInterface.Description);
   }
 
-  private void OnDataArrived(DataReceiver sender, DataEventArgs args)
+  private void OnDataArrived(LantariaServer sender, DataEventArgs args)
   {
     // One exception here ends the rest of this batch. TryWriteValue catches its own errors, so a
     // bad mapping affects only itself.
@@ -462,7 +462,7 @@ public class CoreManager : ICoreManager, IDisposable
     }
   }
 
-  private void OnDataReceiverLogMessage(DataReceiver sender, MessageEventArgs args)
+  private void OnDataReceiverLogMessage(LantariaServer sender, MessageEventArgs args)
   {
     EmitMessage(args);
   }

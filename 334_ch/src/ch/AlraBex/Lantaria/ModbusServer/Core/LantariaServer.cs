@@ -45,11 +45,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         /// Success. A Failure outcome suppresses the repeated error status message, so a server
         /// that stays unreachable reports its failure once and not on every retry.
         /// </summary>
-        private LantariaTaskRequest _lastGetServerTryWithRequest;
-        private LantariaTaskRequest _lastConnectToServerTryWithRequest;
-        private LantariaTaskRequest _lastCreateGroupsTryWithRequest;
-        private LantariaTaskRequest _lastStartGroupsTryWithRequest;
-        private LantariaTaskRequest _lastGetServerConfigurationRequest;
+        private EmitResult _lastGetServerTryWithRequest;
+        private EmitResult _lastConnectToServerTryWithRequest;
+        private EmitResult _lastCreateGroupsTryWithRequest;
+        private EmitResult _lastStartGroupsTryWithRequest;
+        private EmitResult _lastGetServerConfigurationRequest;
 
         public LantariaServer(ModbusServer configuration)
         {
@@ -75,11 +75,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         {
             if (!_isStarted)
             {
-                _lastGetServerTryWithRequest = LantariaTaskRequest.NotEmitted;
-                _lastConnectToServerTryWithRequest = LantariaTaskRequest.NotEmitted;
-                _lastGetServerConfigurationRequest = LantariaTaskRequest.NotEmitted;
-                _lastCreateGroupsTryWithRequest = LantariaTaskRequest.NotEmitted;
-                _lastStartGroupsTryWithRequest = LantariaTaskRequest.NotEmitted;
+                _lastGetServerTryWithRequest = EmitResult.NotEmitted;
+                _lastConnectToServerTryWithRequest = EmitResult.NotEmitted;
+                _lastGetServerConfigurationRequest = EmitResult.NotEmitted;
+                _lastCreateGroupsTryWithRequest = EmitResult.NotEmitted;
+                _lastStartGroupsTryWithRequest = EmitResult.NotEmitted;
                 _running = true;
                 // The count starts at 0 with a maximum of 1. Run therefore blocks after a
                 // successful start until Stop releases it, and falls straight through after a
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
             {
                 try
                 {
-                    if (_lastGetServerTryWithRequest != LantariaTaskRequest.Success)
+                    if (_lastGetServerTryWithRequest != EmitResult.Success)
                     {
                         _serverDataInterface = GetServer();
                         LogMessage?.Invoke(this,
@@ -183,25 +183,25 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                     }
                     // Success is recorded even when the step was skipped, which keeps the outcome
                     // stable across retries.
-                    _lastGetServerTryWithRequest = LantariaTaskRequest.Success;
+                    _lastGetServerTryWithRequest = EmitResult.Success;
                 }
                 catch (Exception exception)
                 {
                     _logger.Error(exception);
-                    if (LogMessage != null && _lastGetServerTryWithRequest != LantariaTaskRequest.Failure)
+                    if (LogMessage != null && _lastGetServerTryWithRequest != EmitResult.Failure)
                     {
                         LogMessage(this,
                             new MessageEventArgs(
                                 Resources.LantariaServer_Message_ServerFindFailed, DateTime.Now, MessageType.Error));
                     }
-                    _lastGetServerTryWithRequest = LantariaTaskRequest.Failure;
+                    _lastGetServerTryWithRequest = EmitResult.Failure;
                     // Rethrowing makes Run log the error, sleep and retry. Later steps are not
                     // attempted without a server.
                     throw;
                 }
                 try
                 {
-                    if (_lastConnectToServerTryWithRequest != LantariaTaskRequest.Success)
+                    if (_lastConnectToServerTryWithRequest != EmitResult.Success)
                     {
                         ConnectToServer();
                         LogMessage?.Invoke(this,
@@ -209,25 +209,25 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                                 DateTime.Now,
                                 MessageType.Information));
                     }
-                    _lastConnectToServerTryWithRequest = LantariaTaskRequest.Success;
+                    _lastConnectToServerTryWithRequest = EmitResult.Success;
                 }
                 catch (Exception exception)
                 {
                     _logger.Error(exception);
-                    if (LogMessage != null && _lastConnectToServerTryWithRequest != LantariaTaskRequest.Failure)
+                    if (LogMessage != null && _lastConnectToServerTryWithRequest != EmitResult.Failure)
                     {
                         LogMessage(this,
                             new MessageEventArgs(Resources.LantariaServer_Message_ServerConnectionFailed, DateTime.Now,
                                 MessageType.Error));
                     }
-                    _lastConnectToServerTryWithRequest = LantariaTaskRequest.Failure;
+                    _lastConnectToServerTryWithRequest = EmitResult.Failure;
                     throw;
                 }
                 lock (_groupCreateCriticalSectionLock)
                 {
                     try
                     {
-                        if (_lastGetServerConfigurationRequest != LantariaTaskRequest.Success)
+                        if (_lastGetServerConfigurationRequest != EmitResult.Success)
                         {
                             // The assignment stores the configuration before the revision is
                             // compared. Scalar mapping and group creation both read _configuration
@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
                             SetScalarComponentsIntoDataMappings();
                         }
-                        _lastGetServerConfigurationRequest = LantariaTaskRequest.Success;
+                        _lastGetServerConfigurationRequest = EmitResult.Success;
                     }
                     catch (Exception exception)
                     {
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                     }
                     try
                     {
-                        if (_lastCreateGroupsTryWithRequest != LantariaTaskRequest.Success)
+                        if (_lastCreateGroupsTryWithRequest != EmitResult.Success)
                         {
                             CreateGroups();
                             LogMessage?.Invoke(this,
@@ -276,31 +276,31 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                                     DateTime.Now,
                                     MessageType.Information));
                         }
-                        _lastCreateGroupsTryWithRequest = LantariaTaskRequest.Success;
+                        _lastCreateGroupsTryWithRequest = EmitResult.Success;
                     }
                     catch (InvalidOperationException exception)
                     {
-                        if (LogMessage != null && _lastCreateGroupsTryWithRequest != LantariaTaskRequest.Failure)
+                        if (LogMessage != null && _lastCreateGroupsTryWithRequest != EmitResult.Failure)
                         {
                             LogMessage(this,
                                 new MessageEventArgs(Resources.LantariaServer_Message_GroupsCreationFailed,
                                     DateTime.Now,
                                     MessageType.Error));
                         }
-                        _lastCreateGroupsTryWithRequest = LantariaTaskRequest.Failure;
+                        _lastCreateGroupsTryWithRequest = EmitResult.Failure;
                         _logger.Error(exception);
                         throw;
                     }
                     catch (Exception exception)
                     {
-                        if (LogMessage != null && _lastCreateGroupsTryWithRequest != LantariaTaskRequest.Failure)
+                        if (LogMessage != null && _lastCreateGroupsTryWithRequest != EmitResult.Failure)
                         {
                             LogMessage(this,
                                 new MessageEventArgs(Resources.LantariaServer_Message_GroupsCreationFailed,
                                     DateTime.Now,
                                     MessageType.Error));
                         }
-                        _lastCreateGroupsTryWithRequest = LantariaTaskRequest.Failure;
+                        _lastCreateGroupsTryWithRequest = EmitResult.Failure;
                         _logger.Error(exception);
                         // RemoveGroups clears the group id, so the next CreateGroups starts from a
                         // new group.
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
                     try
                     {
-                        if (_lastStartGroupsTryWithRequest != LantariaTaskRequest.Success)
+                        if (_lastStartGroupsTryWithRequest != EmitResult.Success)
                         {
                             StartGroups();
                             LogMessage?.Invoke(this,
@@ -319,29 +319,29 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                                     DateTime.Now,
                                     MessageType.Information));
                         }
-                        _lastStartGroupsTryWithRequest = LantariaTaskRequest.Success;
+                        _lastStartGroupsTryWithRequest = EmitResult.Success;
                     }
                     catch (InvalidOperationException exception)
                     {
-                        if (LogMessage != null && _lastStartGroupsTryWithRequest != LantariaTaskRequest.Failure)
+                        if (LogMessage != null && _lastStartGroupsTryWithRequest != EmitResult.Failure)
                         {
                             LogMessage(this,
                                 new MessageEventArgs(Resources.LantariaServer_Message_GroupsStartFailed, DateTime.Now,
                                     MessageType.Error));
                         }
-                        _lastStartGroupsTryWithRequest = LantariaTaskRequest.Failure;
+                        _lastStartGroupsTryWithRequest = EmitResult.Failure;
                         _logger.Error(exception);
                         throw;
                     }
                     catch (Exception exception)
                     {
-                        if (LogMessage != null && _lastStartGroupsTryWithRequest != LantariaTaskRequest.Failure)
+                        if (LogMessage != null && _lastStartGroupsTryWithRequest != EmitResult.Failure)
                         {
                             LogMessage(this,
                                 new MessageEventArgs(Resources.LantariaServer_Message_GroupsStartFailed, DateTime.Now,
                                     MessageType.Error));
                         }
-                        _lastStartGroupsTryWithRequest = LantariaTaskRequest.Failure;
+                        _lastStartGroupsTryWithRequest = EmitResult.Failure;
                         _logger.Error(exception);
                         // Cleanup runs in reverse order of setup: stop, then remove, then
                         // disconnect.
@@ -676,7 +676,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         {
             // Only runs when groups were created. Before that there is no group id to clear, and
             // CreateGroups will build the group from the new configuration later.
-            if (_lastCreateGroupsTryWithRequest == LantariaTaskRequest.Success)
+            if (_lastCreateGroupsTryWithRequest == EmitResult.Success)
             {
                 // Existing identifiers are cleared first. Otherwise entities from the old revision
                 // would remain in the group next to the new ones.

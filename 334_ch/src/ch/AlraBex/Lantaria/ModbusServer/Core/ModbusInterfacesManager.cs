@@ -27,16 +27,16 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         #region Public Constructors
 
         /// <summary> Creates a new instance of the <see cref="ModbusInterfacesManager"/> class.</summary>
-        public ModbusInterfacesManager(IEnumerable<Common.Configuration.Modbus.ModbusInterface> interfaceConfigurations, ModbusDataStorage modbusDataStorage)
+        public ModbusInterfacesManager(IEnumerable<global::ch.AlraBex.Lantaria.ModbusServer.ModbusInterface> interfaceConfigurations, ModbusDataStorage modbusDataStorage)
         {
             // Every interface built below receives this same storage instance, so all protocols
             // read and write one data store.
             m_modbusDataStorage = modbusDataStorage;
 
-            foreach (Common.Configuration.Modbus.ModbusInterface interfaceSettings in interfaceConfigurations)
+            foreach (global::ch.AlraBex.Lantaria.ModbusServer.ModbusInterface interfaceSettings in interfaceConfigurations)
             {
                 // Network settings are split by protocol; only TCP and UDP are accepted.
-                if (interfaceSettings is Common.Configuration.Modbus.NetworkInterface interfaceConfiguration)
+                if (interfaceSettings is global::ch.AlraBex.Lantaria.ModbusServer.NetworkInterface interfaceConfiguration)
                 {
                     switch (interfaceConfiguration.UsedProtocol)
                     {
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                             throw new NotSupportedException();
                     }
                 }
-                else if (interfaceSettings is Common.Configuration.Modbus.SerialInterface interfaceConfig)
+                else if (interfaceSettings is global::ch.AlraBex.Lantaria.ModbusServer.SerialInterface interfaceConfig)
                 {
                     m_interfaces.Add(new SerialModbusInterface(interfaceConfig, m_modbusDataStorage));
                 }

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         }
 
         /// <summary> Gets the interface configuration wic contains the port name</summary>
-        public Common.Configuration.Modbus.SerialInterface InterfaceConfiguration { get; private set; }
+        public global::ch.AlraBex.Lantaria.ModbusServer.SerialInterface InterfaceConfiguration { get; private set; }
 
         /// <summary> Gets or sets a value indicating whether [communication monitoring enabled].</summary>
         public bool CommunicationMonitoringEnabled
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         /// <param name="interfaceConfiguration"> The network interface configuration wich contains the interface specifications. </param>
         /// <param name="modbusDataStorage"> All data wich is stored on the server. </param>
         /// <exception cref="System.ArgumentNullException"></exception>
-        public SerialModbusInterface(Common.Configuration.Modbus.SerialInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
+        public SerialModbusInterface(global::ch.AlraBex.Lantaria.ModbusServer.SerialInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
         {
             if (interfaceConfiguration is null)
             {

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         }
 
         /// <summary> Gets the interface configuration. Is readonly because no interface copying is necessary.</summary>
-        public Common.Configuration.Modbus.NetworkInterface InterfaceConfiguration {get;}
+        public global::ch.AlraBex.Lantaria.ModbusServer.NetworkInterface InterfaceConfiguration {get;}
 
         /// <summary> Gets or sets a value indicating whether [communication monitoring enabled].</summary>
         public bool CommunicationMonitoringEnabled
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         /// <summary> Creates a new instance of the <see cref="TcpModbusInterface"/> class. </summary>
         /// <param name="interfaceConfiguration"> The network interface configuration wich contains the interface specifications. </param>
         /// <param name="modbusDataStorage"> All data wich is stored on the server. </param>
-        public TcpModbusInterface(Common.Configuration.Modbus.NetworkInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
+        public TcpModbusInterface(global::ch.AlraBex.Lantaria.ModbusServer.NetworkInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
         {
             if (interfaceConfiguration is null)
             {

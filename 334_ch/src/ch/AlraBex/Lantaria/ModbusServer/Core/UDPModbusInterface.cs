@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         }
 
         /// <summary> Gets the interface configuration.</summary>
-        public Common.Configuration.Modbus.NetworkInterface InterfaceConfiguration { get; private set; }
+        public global::ch.AlraBex.Lantaria.ModbusServer.NetworkInterface InterfaceConfiguration { get; private set; }
 
         /// <summary> Gets or sets a value indicating whether [communication monitoring enabled].</summary>
         public bool CommunicationMonitoringEnabled
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         /// <param name="interfaceConfiguration"> The network interface configuration wich contains the interface specifications. </param>
         /// <param name="modbusDataStorage"> All data wich is stored on the server. </param>
         /// <exception cref="System.ArgumentNullException">throws if interfaceConfiguration or modbusDataStorage is null</exception>
-        public UdpModbusInterface(Common.Configuration.Modbus.NetworkInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
+        public UdpModbusInterface(global::ch.AlraBex.Lantaria.ModbusServer.NetworkInterface interfaceConfiguration, ModbusDataStorage modbusDataStorage)
         {
             if (interfaceConfiguration is null)
             {
