@@ -23,6 +23,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ch.AlraBex.Lantaria.ModbusServer.Core;
+using Resources = ch.AlraBex.Lantaria.ModbusServer.Core.Properties.Resources;
 
 /// <summary>
 /// Lifecycle: Initialized, then ConfigurationCheck (via MakeConsistencyCheck), then Configured (via

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.ModbusServer.Core
 {
+    using Resources = ch.AlraBex.Lantaria.ModbusServer.Core.Properties.Resources;
     /// <summary>
     /// Keeps the gateway linked to one monitoring server. A background thread runs connect,
     /// configuration check, group creation and group start in sequence. Each step's last outcome is

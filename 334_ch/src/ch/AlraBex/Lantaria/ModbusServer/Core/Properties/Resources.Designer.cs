@@ -204,5 +204,17 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core.Properties {
                 return ResourceManager.GetString("LantariaServer_Message_ValidationError", resourceCulture);
             }
         }
+    
+        internal static string ExMsg_ConsistencyCheckCanOnlyBeDoneAtInitialization {
+            get {
+                return ResourceManager.GetString("ExMsg_ConsistencyCheckCanOnlyBeDoneAtInitialization", resourceCulture);
+            }
+        }
+        
+        internal static string Message_Global_NoDataEntityDefined {
+            get {
+                return ResourceManager.GetString("Message_Global_NoDataEntityDefined", resourceCulture);
+            }
+        }
     }
 }
