@@ -89,7 +89,7 @@ internal class ResourceDecryptor
             if ((encType & 1) != 0) {
                 val.Position = 0;
                 var uncompressionStream = new MemoryStream();
-                JQRDQUXYUE.EISVXBWSXF (val, uncompressionStream);
+                HiddenResourceStream.Unpack(val, uncompressionStream);
                 val = uncompressionStream;
             }
         }
@@ -100,7 +100,7 @@ internal class ResourceDecryptor
             if (encType != 1)
                 CopyStream(rdr.BaseStream, val);
             else
-                JQRDQUXYUE.EISVXBWSXF(rdr.BaseStream, val);
+                HiddenResourceStream.Unpack(rdr.BaseStream, val);
         }
         // The stream is rewound so callers read from the start.
         val.Position = 0;

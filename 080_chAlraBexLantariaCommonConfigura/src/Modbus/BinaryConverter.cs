@@ -3,7 +3,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
     using System;
     using System.Collections.Generic;
 
-    public static class BinaryConverter
+    public static partial class BinaryConverter
     {
         private static readonly Dictionary<Type, int> _sizes = new Dictionary<Type, int>
         {

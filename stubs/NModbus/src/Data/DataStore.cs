@@ -17,6 +17,8 @@ namespace Modbus.Data
 
 		public event EventHandler<DataStoreEventArgs> DataStoreWrittenTo;
 
+		public object SyncRoot { get; } = new object();
+
 		public ModbusDataDictionary<ushort, bool> CoilDiscretes { get; }
 
 		public ModbusDataDictionary<ushort, bool> InputDiscretes { get; }

@@ -43,6 +43,14 @@ namespace Modbus.Data
 			}
 		}
 
+		public void Clear()
+		{
+			lock (_values)
+			{
+				_values.Clear();
+			}
+		}
+
 		public bool TryGetValue(TKey key, out TValue value)
 		{
 			lock (_values)

@@ -522,7 +522,7 @@ public class CoreManager : ICoreManager, IDisposable
       _logger.Debug("Encoded values {0}", longRegisters);
       // For discrete spaces, the encoded words are expanded by ConvertToPseudoBoolArray into one
       // entry per bit. Below, any nonzero entry is written as true.
-      if (dataMappingConfiguration.MemorySpace == ModbusMemorySpace.CoilDiscrete || dataMappingConfiguration.MemorySpace == ModbusMemorySpace.InputDiscrete)
+      if (dataMappingConfiguration.MemorySpace == ModbusMemorySpace.CoilDiscretes || dataMappingConfiguration.MemorySpace == ModbusMemorySpace.InputDiscretes)
       {
         longRegisters = ModbusHelper.ConvertToPseudoBoolArray(longRegisters);
       }
@@ -533,16 +533,16 @@ public class CoreManager : ICoreManager, IDisposable
       {
         switch (dataMappingConfiguration.MemorySpace)
         {
-          case ModbusMemorySpace.CoilDiscrete:
+          case ModbusMemorySpace.CoilDiscretes:
             _dataStorage.WriteCoilDiscretes((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i] != 0);
             break;
-          case ModbusMemorySpace.HoldingRegister:
+          case ModbusMemorySpace.HoldingRegisters:
             _dataStorage.WriteHoldingRegisters((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i]);
             break;
-          case ModbusMemorySpace.InputDiscrete:
+          case ModbusMemorySpace.InputDiscretes:
             _dataStorage.WriteInputDiscretes((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i] != 0);
             break;
-          case ModbusMemorySpace.InputRegister:
+          case ModbusMemorySpace.InputRegisters:
             _dataStorage.WriteInputRegisters((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i]);
             break;
         }
@@ -581,7 +581,7 @@ public class CoreManager : ICoreManager, IDisposable
 
     // The configured byte order decides two independent flags: swapping the bytes within each
     // word, and swapping the word pairs.
-    ByteOrder correspondingSwapping = dataMappingConfiguration.ByteOrder.GetCorrespondingSwapping();
+    ModbusSwapping correspondingSwapping = dataMappingConfiguration.ByteOrder.GetCorrespondingSwapping();
     bool enableByteSwap = false;
     bool enableRegisterSwap = false;
     correspondingSwapping.GetByteSwapAndPairsSwap(out enableByteSwap, out enableRegisterSwap);
@@ -589,11 +589,11 @@ public class CoreManager : ICoreManager, IDisposable
     switch (dataMappingConfiguration.DataType)
     {
 
-      case DigitalDataType.Float:
+      case DigitalDataType.Single:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToSingle(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
-      case DigitalDataType.UInt8:
+      case DigitalDataType.Byte:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToByte(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
-      case DigitalDataType.Int8:
+      case DigitalDataType.SByte:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToSByte(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
       case DigitalDataType.Int16:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToInt16(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
