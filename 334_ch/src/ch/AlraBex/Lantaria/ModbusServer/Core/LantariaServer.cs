@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 // stored in _configuration above.
                 ConfigurationChanged?.Invoke(this,
                 new EventArgs<LantariaConfiguration>(
-                    _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _)));
+                    _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _, out _)));
             }
         }
 
@@ -434,7 +434,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                                 DateTime.Now,
                                 MessageType.Warning));
                         _logger.Information(AGHC.Message.LantariaServer_ServerDisconnected,
-                            _modbusServerConfiguration.ServerIdentifier.InstanceName);
+                            _modbusServerConfiguration.ServerIdentifier.DisplayedName);
                         // The provider subscription is dropped while disconnected and made again
                         // from the connection's provider when the state returns to Connected. This
                         // keeps one handler at a time.
@@ -452,12 +452,12 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                             DateTime.Now,
                             MessageType.Information));
                     _logger.Information(AGHC.Message.LantariaServer_ServerConnectionRecovered,
-                        _modbusServerConfiguration.ServerIdentifier.InstanceName);
+                        _modbusServerConfiguration.ServerIdentifier.DisplayedName);
                     _configurationProvider = _serverDataInterface.ConfigurationProvider;
                     _configurationProvider.ActiveConfigurationChanged += OnActiveConfigurationChanged;
                     LantariaServerConnected?.Invoke(this,
                         new EventArgs<LantariaConfiguration>(
-                            _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _)));
+                            _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _, out _)));
                     // Restarts the existing live group after a reconnect. The group id is reused,
                     // so no group is created again.
                     if (_serverDataInterface?.IsConnected == true)
@@ -574,7 +574,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                     _configurationProvider.ActiveConfigurationChanged += OnActiveConfigurationChanged;
                     LantariaServerConnected?.Invoke(this,
                         new EventArgs<LantariaConfiguration>(
-                            _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _)));
+                            _configurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _, out _)));
                 }
                 else
                 {
@@ -610,7 +610,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                     .Message.LantariaServer_ConnectionNotCreated);
             }
 
-            return _serverDataInterface.ConfigurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _);
+            return _serverDataInterface.ConfigurationProvider.GetActiveConfiguration(out IEnumerable<ResultInfo> _, out _);
         }
 
         /// <summary>
@@ -641,9 +641,9 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
             _liveProvider = _serverDataInterface.LiveDataProvider;
             // The group is named after the gateway and runs synchronously at the configured update
             // rate.
-            _liveDataGroupId = _liveProvider.AddGroup(_modbusServerConfiguration.Name);
+            _liveDataGroupId = _liveProvider.AddGroup();
             _liveProvider.ChangeAsynchronousMode(_liveDataGroupId,
-                LiveDataMode.Synchronous);
+                LiveDataMode.AllValues);
             _liveProvider.ChangeUpdateRate(_liveDataGroupId,
                 _modbusServerConfiguration.UpdateRate);
             // Identifiers are added one mapping at a time. A rejected entity is logged and
@@ -683,7 +683,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 // would remain in the group next to the new ones.
                 _liveProvider.ClearLiveIdentifiers(_liveDataGroupId);
                 _liveProvider.ChangeAsynchronousMode(_liveDataGroupId,
-                    LiveDataMode.Synchronous);
+                    LiveDataMode.AllValues);
                 _liveProvider.ChangeUpdateRate(_liveDataGroupId,
                     _modbusServerConfiguration.UpdateRate);
                 foreach (var dm in _modbusServerConfiguration.DataMappings.Where(dm => dm.DataEntityIdentifierId.HasValue))

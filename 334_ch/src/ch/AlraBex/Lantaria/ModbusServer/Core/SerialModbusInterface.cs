@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
             InterfaceConfiguration = interfaceConfiguration;
             DataStorage = modbusDataStorage;
-            Description = string.Format(ModbusServer.Core.Properties.Resources.Interfaces_SerialInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.PortName);
+            Description = string.Format(Properties.Resources.Interfaces_SerialInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.PortName);
         }
         #endregion Public Constructors
 
@@ -128,11 +128,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 _port = new SerialPort(InterfaceConfiguration.PortName, InterfaceConfiguration.BaudRate, InterfaceConfiguration.Parity, InterfaceConfiguration.DataBits, InterfaceConfiguration.StopBits);
                 switch (InterfaceConfiguration.TransmissionMode)
                 {
-                    case Common.Configuration.Modbus.SerialTransmissionMode.Ascii:
+                    case global::ch.AlraBex.Lantaria.SerialTransmissionMode.Ascii:
                         _modbusSlave = ModbusSerialSlave.CreateAscii(InterfaceConfiguration.UnitId, _port);
                         break;
 
-                    case Common.Configuration.Modbus.SerialTransmissionMode.Rtu:
+                    case global::ch.AlraBex.Lantaria.SerialTransmissionMode.Rtu:
                         _modbusSlave = ModbusSerialSlave.CreateRtu(InterfaceConfiguration.UnitId, _port);
                         break;
 

@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
             InterfaceConfiguration = interfaceConfiguration;
             DataStorage = modbusDataStorage;
-            Description = string.Format(ModbusServer.Core.Properties.Resources.Interfaces_TcpInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.Port);
+            Description = string.Format(Properties.Resources.Interfaces_TcpInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.Port);
             // The listener is created once in the constructor, so Start and Stop reuse the same
             // listener and address.
             m_slaveTcpListener = new TcpListener(InterfaceConfiguration.Address, InterfaceConfiguration.Port);

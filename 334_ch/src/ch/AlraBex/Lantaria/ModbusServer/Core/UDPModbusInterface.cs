@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
             InterfaceConfiguration = interfaceConfiguration;
             DataStorage = modbusDataStorage;
-            Description = string.Format(ModbusServer.Core.Properties.Resources.Interfaces_UdpInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.Port);
+            Description = string.Format(Properties.Resources.Interfaces_UdpInterface_Description, interfaceConfiguration.Name, interfaceConfiguration.UnitId, interfaceConfiguration.Port);
         }
 
         #endregion Public Constructors
