@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.ModbusServer.DataAccess
+{
+  public interface IModbusServerConfigurationAccess
+  {
+    ModbusServerConfigurationReader GetReader();
+
+    ModbusServerConfigurationWriter GetWriter();
+  }
+}
