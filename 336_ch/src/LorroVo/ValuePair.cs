@@ -1,8 +1,4 @@
 using System.Net.Sockets;
-using LantariaModbusServer.Common;
-using LantariaModbusServer.Common.Model;
-using LantariaModbusServer.DataAccessLayer;
-using LantariaModbusServer.Utils;
 
 namespace LorroVo
 {

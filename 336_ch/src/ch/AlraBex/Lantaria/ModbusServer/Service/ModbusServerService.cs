@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
             try
             {
                 // Read the configuration
-                Common.Configuration.ModbusServer modbusServerConfiguration = 
+                global::ch.AlraBex.Lantaria.ModbusServer.ModbusServer modbusServerConfiguration = 
                     m_modbusServerDatabase.ConfigurationAccess.GetReader().GetConfiguration();
 
                 if (modbusServerConfiguration != null)
@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
         /// <param name="sender">Sender of the event.</param>
         /// <param name="args">Event details.</param>
         ///********************************************************************************************************/
-        private static void CoreManagerMessage(ModbusServer.Core.CoreManager sender, ModbusServer.Core.MessageEventArgs args)
+        private static void CoreManagerMessage(Core.CoreManager sender, Core.MessageEventArgs args)
         {
             try
             {
@@ -313,7 +313,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
                         }
                         break;
 
-                    case MessageType.FatalError:
+                    case MessageType.Fatal:
                         {
                             string log = string.Format(
                                 Properties.Resources.Service_Message_LogEntryFormat,
