@@ -23,6 +23,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ch.AlraBex.Lantaria.ModbusServer.Core;
+using Resources = ch.AlraBex.Lantaria.ModbusServer.Core.Properties.Resources;
 
 /// <summary>
 /// Lifecycle: Initialized, then ConfigurationCheck (via MakeConsistencyCheck), then Configured (via
@@ -52,8 +53,8 @@ public class CoreManager : ICoreManager, IDisposable
   private readonly ModbusServerSystemConfiguration _modbusServerServerSystemConfiguration;
   private readonly CommunicationMonitoringManager _communicationMonitoringManager;
   private readonly ConfigurationManager _configurationManager;
-  private CoreManagerState _coreManagerState;
-  private DataReceiver _dataReceiver = null!;
+  private ProcessingState _coreManagerState;
+  private LantariaServer _dataReceiver = null!;
   private ModbusInterfacesManager _interfacesManager = null!;
   private ModbusDataStorage _dataStorage = null!;
 
@@ -70,7 +71,7 @@ public class CoreManager : ICoreManager, IDisposable
     _modbusServerConfiguration = serverModbusServerConfiguration;
     _modbusServerServerSystemConfiguration = modbusServerServerSystemConfiguration;
 
-    _coreManagerState = CoreManagerState.Initialized;
+    _coreManagerState = ProcessingState.Initialized;
     _communicationMonitoringManager = new CommunicationMonitoringManager();
     _communicationMonitoringManager.MonitoringStateChange += OnMonitoringStateChange;
     _configurationManager = new ConfigurationManager(_modbusServerConfiguration);
@@ -129,7 +130,7 @@ public class CoreManager : ICoreManager, IDisposable
   /// </summary>
   public void MakeConsistencyCheck(Action<Boolean> callback)
   {
-    if (_coreManagerState != CoreManagerState.Initialized)
+    if (_coreManagerState != ProcessingState.Initialized)
     {
       throw new InvalidOperationException(Resources.ExMsg_ConsistencyCheckCanOnlyBeDoneAtInitialization);
     }
@@ -163,7 +164,7 @@ public class CoreManager : ICoreManager, IDisposable
       // Without a callback the state stays Initialized, and Configure will then throw.
       if (_endOfConsistencyCheck != null)
       {
-        _coreManagerState = CoreManagerState.ConfigurationCheck;
+        _coreManagerState = ProcessingState.ConfigurationCheck;
         _endOfConsistencyCheck(_consistencyCheckOk);
       }
     }, "ModbusManagerConsistencyCheck");
@@ -171,12 +172,12 @@ public class CoreManager : ICoreManager, IDisposable
 
   public void Configure()
   {
-    if (_coreManagerState != CoreManagerState.ConfigurationCheck)
+    if (_coreManagerState != ProcessingState.ConfigurationCheck)
     {
       throw new InvalidOperationException("This operation can only be done after consistency check");
     }
 
-    _dataReceiver = new DataReceiver(_modbusServerConfiguration);
+    _dataReceiver = new LantariaServer(_modbusServerConfiguration);
     _dataReceiver.DataArrived += OnDataArrived;
     _dataReceiver.LogMessage += OnDataReceiverLogMessage;
     _dataReceiver.ConfigurationChanged += OnConfigurationChanged;
@@ -200,12 +201,12 @@ public class CoreManager : ICoreManager, IDisposable
       }
     }
 
-    _coreManagerState = CoreManagerState.Configured;
+    _coreManagerState = ProcessingState.Configured;
   }
 
   public void Start()
   {
-    if (_coreManagerState != CoreManagerState.Configured && _coreManagerState != CoreManagerState.Stopped)
+    if (_coreManagerState != ProcessingState.Configured && _coreManagerState != ProcessingState.Stopped)
     {
       throw new InvalidOperationException("This operation can only be done after start or configure operation");
     }
@@ -237,12 +238,12 @@ public class CoreManager : ICoreManager, IDisposable
     // The receiver starts last, once the interfaces have their handlers attached. Stop reverses
     // this order.
     _dataReceiver.Start();
-    _coreManagerState = CoreManagerState.Started;
+    _coreManagerState = ProcessingState.Started;
   }
 
   public void Stop()
   {
-    if (_coreManagerState != CoreManagerState.Started)
+    if (_coreManagerState != ProcessingState.Started)
     {
       throw new InvalidOperationException("This operation can only be done after start");
     }
@@ -267,7 +268,7 @@ public class CoreManager : ICoreManager, IDisposable
     }
 
     UnpublishGrpcServer();
-    _coreManagerState = CoreManagerState.Stopped;
+    _coreManagerState = ProcessingState.Stopped;
   }
 
   #endregion // ICoreManager Members
@@ -317,7 +318,7 @@ public class CoreManager : ICoreManager, IDisposable
     _serviceHost = null;
   }
 
-  private void OnLantariaServerConnected(DataReceiver sender, EventArgs<LantariaConfiguration> args)
+  private void OnLantariaServerConnected(LantariaServer sender, EventArgs<LantariaConfiguration> args)
   {
     // Default units and rectifiers are filled in before listeners are told of the configuration,
     // so they see complete mappings.
@@ -326,7 +327,7 @@ public class CoreManager : ICoreManager, IDisposable
     _configurationManager.EmitConfigurationChange(args.Data);
   }
 
-  private void OnConfigurationChanged(DataReceiver dataReceiver, EventArgs<LantariaConfiguration> args)
+  private void OnConfigurationChanged(LantariaServer dataReceiver, EventArgs<LantariaConfiguration> args)
   {
     EmitMessage(new MessageEventArgs(Resources.LantariaServer_Message_ConfigurationVersionCouldCauseProblems, DateTime.UtcNow, MessageType.Warning));
 
@@ -395,7 +396,7 @@ public class CoreManager : ICoreManager, IDisposable
     _logger.Information("Client disconnected on {0}", modbusInterface.Description);
   }
 
-  private void OnDataArrived(DataReceiver sender, DataEventArgs args)
+  private void OnDataArrived(LantariaServer sender, DataEventArgs args)
   {
     // One exception here ends the rest of this batch. TryWriteValue catches its own errors, so a
     // bad mapping affects only itself.
@@ -462,7 +463,7 @@ public class CoreManager : ICoreManager, IDisposable
     }
   }
 
-  private void OnDataReceiverLogMessage(DataReceiver sender, MessageEventArgs args)
+  private void OnDataReceiverLogMessage(LantariaServer sender, MessageEventArgs args)
   {
     EmitMessage(args);
   }
@@ -521,7 +522,7 @@ public class CoreManager : ICoreManager, IDisposable
       _logger.Debug("Encoded values {0}", longRegisters);
       // For discrete spaces, the encoded words are expanded by ConvertToPseudoBoolArray into one
       // entry per bit. Below, any nonzero entry is written as true.
-      if (dataMappingConfiguration.MemorySpace == ModbusMemorySpace.CoilDiscrete || dataMappingConfiguration.MemorySpace == ModbusMemorySpace.InputDiscrete)
+      if (dataMappingConfiguration.MemorySpace == ModbusMemorySpace.CoilDiscretes || dataMappingConfiguration.MemorySpace == ModbusMemorySpace.InputDiscretes)
       {
         longRegisters = ModbusHelper.ConvertToPseudoBoolArray(longRegisters);
       }
@@ -532,16 +533,16 @@ public class CoreManager : ICoreManager, IDisposable
       {
         switch (dataMappingConfiguration.MemorySpace)
         {
-          case ModbusMemorySpace.CoilDiscrete:
+          case ModbusMemorySpace.CoilDiscretes:
             _dataStorage.WriteCoilDiscretes((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i] != 0);
             break;
-          case ModbusMemorySpace.HoldingRegister:
+          case ModbusMemorySpace.HoldingRegisters:
             _dataStorage.WriteHoldingRegisters((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i]);
             break;
-          case ModbusMemorySpace.InputDiscrete:
+          case ModbusMemorySpace.InputDiscretes:
             _dataStorage.WriteInputDiscretes((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i] != 0);
             break;
-          case ModbusMemorySpace.InputRegister:
+          case ModbusMemorySpace.InputRegisters:
             _dataStorage.WriteInputRegisters((UInt16)(i + dataMappingConfiguration.DestinationAddress), longRegisters[i]);
             break;
         }
@@ -580,7 +581,7 @@ public class CoreManager : ICoreManager, IDisposable
 
     // The configured byte order decides two independent flags: swapping the bytes within each
     // word, and swapping the word pairs.
-    ByteOrder correspondingSwapping = dataMappingConfiguration.ByteOrder.GetCorrespondingSwapping();
+    ModbusSwapping correspondingSwapping = dataMappingConfiguration.ByteOrder.GetCorrespondingSwapping();
     bool enableByteSwap = false;
     bool enableRegisterSwap = false;
     correspondingSwapping.GetByteSwapAndPairsSwap(out enableByteSwap, out enableRegisterSwap);
@@ -588,11 +589,11 @@ public class CoreManager : ICoreManager, IDisposable
     switch (dataMappingConfiguration.DataType)
     {
 
-      case DigitalDataType.Float:
+      case DigitalDataType.Single:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToSingle(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
-      case DigitalDataType.UInt8:
+      case DigitalDataType.Byte:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToByte(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
-      case DigitalDataType.Int8:
+      case DigitalDataType.SByte:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToSByte(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
       case DigitalDataType.Int16:
         return BinaryConverter.EncodeToUshort(ModbusHelper.ConvertToInt16(value, legitimateRangeScaling, fieldbusValueRangeMin, fieldbusValueRangeMax, measuredRangeMin, measuredRangeMax), enableByteSwap, enableRegisterSwap);
