@@ -38,9 +38,15 @@ namespace Prism.Ioc
 
 		public IContainerRegistry RegisterInstance(Type type, object instance)
 		{
+			return RegisterInstance(type, instance, null);
+		}
+
+		public IContainerRegistry RegisterInstance(Type type, object instance, string name)
+		{
 			return Add(new Registration
 			{
 				From = type,
+				Name = name,
 				To = instance?.GetType() ?? type,
 				IsSingleton = true,
 				HasInstance = true,
