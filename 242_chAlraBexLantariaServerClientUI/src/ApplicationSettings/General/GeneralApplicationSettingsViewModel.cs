@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.General;
 /// Settings page for the machine name. MachineName is only written by the apply command, so it
 /// stays unset until that command first runs.
 /// </summary>
-public class GeneralApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public class GeneralApplicationSettingsViewModel : ApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
@@ -38,7 +38,7 @@ public class GeneralApplicationSettingsViewModel : LantariaViewModel, IApplicati
         private set { SetValue(value); }
     }
 
-    public GeneralApplicationSettingsViewModel()
+    public GeneralApplicationSettingsViewModel() : base("General")
     {
         SettingsName = "General";
 

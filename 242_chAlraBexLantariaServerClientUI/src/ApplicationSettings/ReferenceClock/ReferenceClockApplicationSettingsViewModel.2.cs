@@ -12,10 +12,8 @@ using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceClock
 {
-	public class ReferenceClockApplicationSettingsViewModel : ApplicationSettingsViewModel
+	public partial class ReferenceClockApplicationSettingsViewModel : ApplicationSettingsViewModel
 	{
-		public ReferenceClockApplicationSettingsViewModel() : base(Resources.ApplicationSettingsReferenceClock)
-		{}
 
 		public override int SortIndex => 210;
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceCloc
 /// <summary>
 /// This is the view model dedicated to the application settings for the reference clock.
 /// </summary>
-public class ReferenceClockApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public partial class ReferenceClockApplicationSettingsViewModel : IApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
@@ -120,7 +120,7 @@ public class ReferenceClockApplicationSettingsViewModel : LantariaViewModel, IAp
         }
     }
 
-    public ReferenceClockApplicationSettingsViewModel()
+    public ReferenceClockApplicationSettingsViewModel() : base(ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources.ApplicationSettingsReferenceClock)
     {
         SettingsName = "Reference clock";
 

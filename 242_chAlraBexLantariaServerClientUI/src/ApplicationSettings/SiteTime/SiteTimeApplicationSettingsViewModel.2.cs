@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Wpf.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.SiteTime
 {
-	public class SiteTimeApplicationSettingsViewModel : ApplicationSettingsViewModel
+	public partial class SiteTimeApplicationSettingsViewModel : ApplicationSettingsViewModel
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(SiteTimeApplicationSettingsViewModel));
 
@@ -23,10 +23,6 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.SiteTime
         /// </summary>
         private static readonly IEnumerable<TimeZoneInfo> m_availableTimeZoneInfos = TimeZoneInfo.GetSystemTimeZones();
 
-        public SiteTimeApplicationSettingsViewModel() : base(Resources.ApplicationSettingsSiteTime)
-		{
-			UseCurrentCommand = new AsyncDelegateCommand(UseCurrentTimeZone);
-		}
 
 		public override int SortIndex => 220;
 

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.SiteTime;
 /// <summary>
 /// This is the view model dedicated to the application settings for the site time.
 /// </summary>
-public class SiteTimeApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public partial class SiteTimeApplicationSettingsViewModel : IApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
@@ -81,8 +81,9 @@ public class SiteTimeApplicationSettingsViewModel : LantariaViewModel, IApplicat
 
     private readonly Timer m_updateTime;
 
-    public SiteTimeApplicationSettingsViewModel()
+    public SiteTimeApplicationSettingsViewModel() : base(ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources.ApplicationSettingsSiteTime)
     {
+        UseCurrentCommand = new AsyncDelegateCommand(UseCurrentTimeZone);
         SettingsName = "Site Time";
         // Fires every 1000 ms so the UTC clock advances. Elapsed runs on a thread-pool thread, not
         // the UI thread.

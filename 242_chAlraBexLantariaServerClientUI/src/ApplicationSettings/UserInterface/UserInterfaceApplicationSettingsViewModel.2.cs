@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface
 {
-    public class UserInterfaceApplicationSettingsViewModel : ApplicationSettingsViewModel
+    public partial class UserInterfaceApplicationSettingsViewModel : ApplicationSettingsViewModel
     {
         /// <summary>
         /// This fixes the page's position among the settings pages. Reference clock uses 210 and
@@ -24,8 +24,6 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface
             set => SetValue(value);
         }
 
-        public UserInterfaceApplicationSettingsViewModel() : base(Resources.ApplicationSettingsUserInterface)
-        {}
 
         public override void InitializeValues(string applicationName)
         {

@@ -12,13 +12,13 @@ using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface;
 
-public class UserInterfaceApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public partial class UserInterfaceApplicationSettingsViewModel : IApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
     public DelegateCommand ChangeApplicationFontCommand { get; }
 
-    public UserInterfaceApplicationSettingsViewModel()
+    public UserInterfaceApplicationSettingsViewModel() : base(ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources.ApplicationSettingsUserInterface)
     {
         // The title comes from the shared description resource instead of a literal.
         SettingsName = new ApplicationSettingsCommonDescriptionTitle().UserInterface;
