@@ -1,7 +1,6 @@
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Server.Common;
-using ch.AlraBex.Lantaria.Services.Common;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Structure;

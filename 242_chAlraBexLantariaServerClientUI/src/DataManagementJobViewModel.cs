@@ -23,6 +23,7 @@ using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
     /// <summary>
     /// Mirrors the server's job executions as display items, keeps only those stopped within the
     /// last seven days and exports them to CSV.
@@ -192,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI
             {
                 // ToArray materialises the matches first, since removing while enumerating the
                 // query would throw.
-                ServerJobExecutions.Where(j => j.DataManagementJobStatus is DataManagementJobStatusDefinition.Finished or DataManagementJobStatusDefinition.Cancelled or DataManagementJobStatusDefinition.Error or DataManagementJobStatusDefinition.Trashed)
+                ServerJobExecutions.Where(j => new[] { DataManagementJobStatusDefinition.Finished, DataManagementJobStatusDefinition.Cancelled, DataManagementJobStatusDefinition.Error, DataManagementJobStatusDefinition.Trashed }.Contains(j.DataManagementJobStatus))
                     .ToArray()
                     .ForEach(j => ServerJobExecutions.Remove(j));
             }

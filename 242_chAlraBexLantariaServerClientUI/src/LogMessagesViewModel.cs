@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using DevExpress.Xpf.CodeView;
 using Microsoft.Win32;
 using NLog;
 using NLog.Config;
@@ -26,6 +25,7 @@ using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
     /// <summary>
     ///     Shows the log messages of NLog
     /// </summary>
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI
             _applicationName = ExecutionContext.Instance.EntryAssemblyName.Name + "-" + _coreManager.Configuration.GlobalConfiguration.InstanceName;
 
             _methodCallTarget = new MethodCallTarget(string.Empty, OnLoggerNewMessage);
-            LantariaTechnicalLogSettings.GetInstance(_applicationName).AddExternalTarget(_methodCallTarget, LoggingLevel.Info);
+            LantariaTechnicalLogSettings.GetInstance(_applicationName).AddExternalTarget(_methodCallTarget, LoggingLevel.Information);
 
             _logMessagesQueueThreadCancellationTokenSource = new CancellationTokenSource();
 

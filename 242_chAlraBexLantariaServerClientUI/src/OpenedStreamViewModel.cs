@@ -15,6 +15,7 @@ using Microsoft.Win32;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
     /// <summary>
     /// Class OpenedStreamViewModel.
     /// </summary>

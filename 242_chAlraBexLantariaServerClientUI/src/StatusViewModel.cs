@@ -13,17 +13,17 @@ using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Utils.Settings;
 using ch.AlraBex.Lantaria.DataManagement;
-using ch.AlraBex.Lantaria.Security.Authentication;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Settings;
+using ch.AlraBex.Lantaria.TimeDisplay;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using DevExpress.Utils.MVVM;
 using Prism.Events;
 using Timer = System.Timers.Timer;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
     /// <summary>
     /// View model for the server status screen. Static values are read straight from configuration
     /// and the storage manager. Live values are pushed by events and by a one-second timer while

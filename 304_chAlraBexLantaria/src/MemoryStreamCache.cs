@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace ch.AlraBex.Lantaria
 {
-	public class MemoryStreamCache : IDisposable
+	public partial class MemoryStreamCache : IDisposable
 	{
 		private sealed class CachedContent
 		{
@@ -71,6 +72,7 @@ namespace ch.AlraBex.Lantaria
 				if (!_isDisposed)
 				{
 					_cachedContents[fullFilePath] = new CachedContent(content);
+					TrackCachedMemoryStream(fullFilePath, content.LongLength);
 				}
 			}
 		}
@@ -80,6 +82,7 @@ namespace ch.AlraBex.Lantaria
 			lock (_cachedContents)
 			{
 				_cachedContents.Remove(fullFilePath);
+				UntrackCachedMemoryStream(fullFilePath);
 			}
 		}
 
@@ -89,6 +92,7 @@ namespace ch.AlraBex.Lantaria
 			lock (_cachedContents)
 			{
 				_isDisposed = true;
+				_cachedContents.Keys.ToList().ForEach(UntrackCachedMemoryStream);
 				_cachedContents.Clear();
 			}
 		}
@@ -109,6 +113,7 @@ namespace ch.AlraBex.Lantaria
 				foreach (string expiredPath in expiredPaths)
 				{
 					_cachedContents.Remove(expiredPath);
+					UntrackCachedMemoryStream(expiredPath);
 				}
 			}
 		}

@@ -32,6 +32,12 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.Properties {
             }
         }
         
+        public static string ApplicationSettingsEnvironment {
+            get {
+                return ResourceManager.GetString("ApplicationSettingsEnvironment", resourceCulture);
+            }
+        }
+        
         public static string ApplicationSettingsReferenceClock {
             get {
                 return ResourceManager.GetString("ApplicationSettingsReferenceClock", resourceCulture);

@@ -5,7 +5,7 @@ using System.Windows.Threading;
 
 namespace ch.AlraBex.Lantaria.Wpf.Structure;
 
-public abstract class LantariaViewModel : Bindable, ch.AlraBex.Lantaria.Wpf.FrameworkExtensions.ViewModelLifeCycle.ILifeCycleCompatibleViewModel
+public abstract partial class LantariaViewModel : Bindable, ch.AlraBex.Lantaria.Wpf.FrameworkExtensions.ViewModelLifeCycle.ILifeCycleCompatibleViewModel
 {
     public virtual void Activate()
     {

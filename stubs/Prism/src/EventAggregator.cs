@@ -47,6 +47,46 @@ namespace Prism.Events
 		}
 	}
 
+	public class PubSubEvent : EventBase
+	{
+		private readonly List<KeyValuePair<SubscriptionToken, Action>> _subscriptions = new List<KeyValuePair<SubscriptionToken, Action>>();
+
+		public SubscriptionToken Subscribe(Action action)
+		{
+			if (action == null)
+			{
+				throw new ArgumentNullException(nameof(action));
+			}
+			var token = new SubscriptionToken(Unsubscribe);
+			lock (_subscriptions)
+			{
+				_subscriptions.Add(new KeyValuePair<SubscriptionToken, Action>(token, action));
+			}
+			return token;
+		}
+
+		public void Unsubscribe(SubscriptionToken token)
+		{
+			lock (_subscriptions)
+			{
+				_subscriptions.RemoveAll(s => s.Key == token);
+			}
+		}
+
+		public void Publish()
+		{
+			List<Action> actions;
+			lock (_subscriptions)
+			{
+				actions = _subscriptions.ConvertAll(s => s.Value);
+			}
+			foreach (var action in actions)
+			{
+				action();
+			}
+		}
+	}
+
 	public class PubSubEvent<TPayload> : EventBase
 	{
 		private readonly List<KeyValuePair<SubscriptionToken, Action<TPayload>>> _subscriptions = new List<KeyValuePair<SubscriptionToken, Action<TPayload>>>();

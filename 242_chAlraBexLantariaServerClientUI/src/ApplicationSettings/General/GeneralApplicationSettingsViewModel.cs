@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Service;
-using ch.AlraBex.Lantaria.Server.Client.Infrastructure;
 using ch.AlraBex.Lantaria.Servers;
-using ch.AlraBex.Lantaria.Services.Common;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
-using ch.AlraBex.Lantaria.Wpf.Properties;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using Prism.Commands;

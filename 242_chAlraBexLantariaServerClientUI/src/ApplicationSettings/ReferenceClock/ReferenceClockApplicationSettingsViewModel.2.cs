@@ -6,12 +6,12 @@ using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceClock
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
 	public partial class ReferenceClockApplicationSettingsViewModel : ApplicationSettingsViewModel
 	{
 

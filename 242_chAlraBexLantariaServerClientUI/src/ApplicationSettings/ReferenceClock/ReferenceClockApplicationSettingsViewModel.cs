@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.Services.Common;
+using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Timing.Common;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 using ch.AlraBex.Lantaria.Wpf.Structure;

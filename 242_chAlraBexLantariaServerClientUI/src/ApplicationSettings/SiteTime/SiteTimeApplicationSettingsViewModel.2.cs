@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
-using ch.AlraBex.Lantaria.Diagnostics.Logging;
 using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
@@ -13,6 +12,7 @@ using ch.AlraBex.Lantaria.Wpf.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.SiteTime
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
 	public partial class SiteTimeApplicationSettingsViewModel : ApplicationSettingsViewModel
 	{
 		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(SiteTimeApplicationSettingsViewModel));

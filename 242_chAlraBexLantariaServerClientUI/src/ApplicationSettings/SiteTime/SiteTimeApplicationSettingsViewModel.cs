@@ -83,7 +83,7 @@ public partial class SiteTimeApplicationSettingsViewModel : IApplicationSettings
 
     public SiteTimeApplicationSettingsViewModel() : base(ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources.ApplicationSettingsSiteTime)
     {
-        UseCurrentCommand = new AsyncDelegateCommand(UseCurrentTimeZone);
+        UseCurrentCommand = new ch.AlraBex.Lantaria.Wpf.Commands.AsyncDelegateCommand(UseCurrentTimeZone);
         SettingsName = "Site Time";
         // Fires every 1000 ms so the UTC clock advances. Elapsed runs on a thread-pool thread, not
         // the UI thread.

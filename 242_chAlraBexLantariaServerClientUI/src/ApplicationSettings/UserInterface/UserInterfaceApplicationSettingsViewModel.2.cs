@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
     public partial class UserInterfaceApplicationSettingsViewModel : ApplicationSettingsViewModel
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Windows;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Server.Client.Infrastructure;
-using ch.AlraBex.Lantaria.Services.Common;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 using ch.AlraBex.Lantaria.Wpf.Configurations;
 using ch.AlraBex.Lantaria.Wpf.Properties;

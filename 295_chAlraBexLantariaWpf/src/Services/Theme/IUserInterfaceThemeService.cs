@@ -3,7 +3,7 @@ namespace ch.AlraBex.Lantaria.Wpf.Services.Theme;
 /// <summary>
 /// Specifies a service to get and set the theme of the user interface
 /// </summary>
-public interface IUserInterfaceThemeService
+public partial interface IUserInterfaceThemeService
 {
     /// <summary>
     /// Gets the current theme

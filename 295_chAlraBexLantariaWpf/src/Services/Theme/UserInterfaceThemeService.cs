@@ -2,7 +2,7 @@ using System.Windows;
 using DevExpress.Xpf.Core;
 using ch.AlraBex.Lantaria.Wpf.Resources;
 namespace ch.AlraBex.Lantaria.Wpf.Services.Theme;
-public class UserInterfaceThemeService : IUserInterfaceThemeService
+public partial class UserInterfaceThemeService : IUserInterfaceThemeService
 {
     private ThemeMode _currentTheme;
     #region Fields

@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace ch.AlraBex.Lantaria.Server.Client.Infrastructure.Messages
+{
+	public class ApplicationClosingEvent : PubSubEvent
+	{
+	}
+}
