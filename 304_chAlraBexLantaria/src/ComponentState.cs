@@ -16,6 +16,7 @@ namespace ch.AlraBex.Lantaria
         Disposed = 8,
         Initialized = 9,
         Error = 10,
-        UnLoaded = 11
+        UnLoaded = 11,
+        Paused = 12
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Prism.Mvvm;
 
 namespace Prism.Regions
 {
@@ -23,7 +24,11 @@ namespace Prism.Regions
 
 		public RegionManager(Func<Type, object> resolve, IRegionBehaviorFactory behaviorFactory)
 		{
-			_resolve = resolve ?? throw new ArgumentNullException(nameof(resolve));
+			if (resolve == null)
+			{
+				throw new ArgumentNullException(nameof(resolve));
+			}
+			_resolve = viewType => AutoWireViewModel(resolve(viewType));
 			_behaviorFactory = behaviorFactory;
 			s_current = this;
 		}
@@ -70,6 +75,15 @@ namespace Prism.Regions
 			IRegion region = Regions[regionName];
 			object view = region.Views.FirstOrDefault(v => v.GetType() == viewType) ?? _resolve(viewType);
 			region.Activate(view);
+		}
+
+		private static object AutoWireViewModel(object view)
+		{
+			if (view is FrameworkElement element && element.DataContext == null)
+			{
+				element.DataContext = ViewModelLocationProvider.CreateViewModel(view.GetType());
+			}
+			return view;
 		}
 
 		private static void OnRegionNameChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

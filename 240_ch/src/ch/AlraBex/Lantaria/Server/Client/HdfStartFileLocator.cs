@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 
 namespace ch.AlraBex.Lantaria.Server.Client
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.Properties.Resources;
     /// <summary>
     /// Concrete implementation of <see cref="IHdfStartFileLocator"/>
     /// </summary>

@@ -22,6 +22,7 @@ using Prism.Regions;
 
 namespace ch.AlraBex.Lantaria.Server.Client
 {
+    using Resources = ch.AlraBex.Lantaria.Server.Client.Properties.Resources;
     /// <summary>
     /// Drives the server's start-up and shutdown for the main window. Loading and closing both run
     /// on a background task and report the outcome through the Completed events, where true means
@@ -302,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Server.Client
                             // Loading the user settings
                             // We need this now that we've moved to ECM3k firmware V5 because LantariaHardwareBasedValueConvert
                             // depends on the .net application settings (LantariaPhysicalQuantityPreferencesSettings) to do unit conversion.
-                            _ = LantariaPhysicalQuantityPreferencesSettings.Instance.ApplySettings();
+                            LantariaPhysicalQuantityPreferencesSettings.Instance.ApplySettings();
 
                             // Must complete before ICoreManager is resolved below.
                             _serverBootstrapper.Initialize(fileName);
@@ -342,7 +343,7 @@ namespace ch.AlraBex.Lantaria.Server.Client
                         CoreManager = _container.Resolve<ICoreManager>();
                         // The settings key is "<entry assembly name>.<instance name>", for example
                         // "App.North". ServerViewModel builds the same key.
-                        _ = LantariaTechnicalLogSettings
+                        LantariaTechnicalLogSettings
                             .GetInstance(ExecutionContext.Instance.EntryAssemblyName.Name + "." + CoreManager.Configuration.GlobalConfiguration.InstanceName)
                             .ApplySettings();
 

@@ -15,6 +15,8 @@ using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client;
 
+using Resources = ch.AlraBex.Lantaria.Server.Client.Properties.Resources;
+
 /// <summary>
 /// Commands on the running server screen: options, help, about and debug dump.
 /// </summary>
@@ -136,14 +138,14 @@ public class ServerViewModel : LantariaViewModel
         // Old values are copied, saved and applied under the new name, so renaming the instance
         // keeps its log and UI settings. The old settings are left in place.
         settings.CopyFrom(oldSettings);
-        _ = settings.Save();
-        _ = settings.ApplySettings();
+        settings.Save();
+        settings.ApplySettings();
 
         var newUISettings = LantariaUserInterfaceSettings.GetInstance(newApplicationName);
         var oldUISettings = LantariaUserInterfaceSettings.GetInstance(oldApplicationName);
         newUISettings.CopyFrom(oldUISettings);
-        _ = newUISettings.Save();
-        _ = newUISettings.ApplySettings();
+        newUISettings.Save();
+        newUISettings.ApplySettings();
     }
 
     /// <summary>

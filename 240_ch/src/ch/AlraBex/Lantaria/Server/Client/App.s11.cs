@@ -1,0 +1,24 @@
+using ch.AlraBex.Lantaria.Common.Windows.Service;
+using ch.AlraBex.Lantaria.Server.Client.View;
+using ch.AlraBex.Lantaria.Server.Common;
+using ch.AlraBex.Lantaria.Wpf.Services;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+using Prism.Ioc;
+using Prism.Regions;
+
+namespace ch.AlraBex.Lantaria.Server.Client;
+
+public partial class App
+{
+    protected override void RegisterTypes(IContainerRegistry containerRegistry)
+    {
+        containerRegistry.RegisterSingleton<IDialogService, DialogService>();
+        containerRegistry.RegisterInstance<IApplicationEnvironmentService>(PrismServiceProvider.Instance.GetService<IApplicationEnvironmentService>());
+        containerRegistry.RegisterSingleton<IViewService, ViewService>();
+        containerRegistry.RegisterSingleton<IApplicationSettingsService, ApplicationSettingsService>();
+        containerRegistry.RegisterSingleton<IHdfStartFileLocator, HdfStartFileLocator>();
+        containerRegistry.RegisterInstance<IServerBootstrapper>(PrismServiceProvider.Instance.GetService<IServerBootstrapper>());
+        RegionManager.RegisterNavigationView(nameof(LoadingView), typeof(LoadingView));
+        RegionManager.RegisterNavigationView(nameof(ServerView), typeof(ServerView));
+    }
+}
