@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Service;
-using ch.AlraBex.Lantaria.Server.Client.Infrastructure;
 using ch.AlraBex.Lantaria.Servers;
-using ch.AlraBex.Lantaria.Services.Common;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
-using ch.AlraBex.Lantaria.Wpf.Properties;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using Prism.Commands;
@@ -14,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.General;
 /// Settings page for the machine name. MachineName is only written by the apply command, so it
 /// stays unset until that command first runs.
 /// </summary>
-public class GeneralApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public class GeneralApplicationSettingsViewModel : ApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
@@ -38,7 +35,7 @@ public class GeneralApplicationSettingsViewModel : LantariaViewModel, IApplicati
         private set { SetValue(value); }
     }
 
-    public GeneralApplicationSettingsViewModel()
+    public GeneralApplicationSettingsViewModel() : base("General")
     {
         SettingsName = "General";
 

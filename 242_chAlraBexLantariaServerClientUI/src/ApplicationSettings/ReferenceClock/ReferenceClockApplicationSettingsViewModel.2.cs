@@ -6,16 +6,14 @@ using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.Utils;
 using ch.AlraBex.Lantaria.Validation;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceClock
 {
-	public class ReferenceClockApplicationSettingsViewModel : ApplicationSettingsViewModel
+    using Resources = ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources;
+	public partial class ReferenceClockApplicationSettingsViewModel : ApplicationSettingsViewModel
 	{
-		public ReferenceClockApplicationSettingsViewModel() : base(Resources.ApplicationSettingsReferenceClock)
-		{}
 
 		public override int SortIndex => 210;
 

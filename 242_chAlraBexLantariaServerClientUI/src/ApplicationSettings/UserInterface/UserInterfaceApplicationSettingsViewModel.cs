@@ -1,7 +1,6 @@
 using System.Windows;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Server.Client.Infrastructure;
-using ch.AlraBex.Lantaria.Services.Common;
 using ch.AlraBex.Lantaria.Wpf.ApplicationSettings;
 using ch.AlraBex.Lantaria.Wpf.Configurations;
 using ch.AlraBex.Lantaria.Wpf.Properties;
@@ -12,13 +11,13 @@ using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface;
 
-public class UserInterfaceApplicationSettingsViewModel : LantariaViewModel, IApplicationSettingsViewModel
+public partial class UserInterfaceApplicationSettingsViewModel : IApplicationSettingsViewModel
 {
     public string SettingsName { get; }
 
     public DelegateCommand ChangeApplicationFontCommand { get; }
 
-    public UserInterfaceApplicationSettingsViewModel()
+    public UserInterfaceApplicationSettingsViewModel() : base(ch.AlraBex.Lantaria.Server.Client.UI.Properties.Resources.ApplicationSettingsUserInterface)
     {
         // The title comes from the shared description resource instead of a literal.
         SettingsName = new ApplicationSettingsCommonDescriptionTitle().UserInterface;
