@@ -48,7 +48,7 @@ namespace Prism.Unity
 
 		protected virtual IContainerExtension CreateContainerExtension()
 		{
-			return new UnityContainerExtension();
+			return new DefaultContainerExtension();
 		}
 
 		protected abstract void RegisterTypes(IContainerRegistry containerRegistry);
