@@ -17,7 +17,7 @@ public class BarPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.BarPlotType;
 
-    public BarPlotDocumentFactory() : base(LantariaFeature.BarPlot, DataCategory.StaticData)
+    public BarPlotDocumentFactory() : base(LantariaFeature.BarChartPlot, DataCategory.SinglePoint)
     {
     }
 
@@ -36,7 +36,7 @@ public class BarPlotDocumentFactory : DocumentFactory
         var barPlotModel = model as BarPlotModel;
         if (barPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9476));
+            throw new ArgumentException(StringTable.Get(9476));
         }
 
         bool isLicensed;
@@ -68,7 +68,7 @@ public class BarPlotDocumentFactory : DocumentFactory
 
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(11898));
+            throw new ArgumentException(StringTable.Get(11898));
         }
 
         // If PlotViewModel is not a BarPlotViewModel the cast yields null and the control receives

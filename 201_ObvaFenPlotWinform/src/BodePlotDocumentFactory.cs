@@ -17,7 +17,7 @@ public class BodePlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.BodePlotType;
 
-    public BodePlotDocumentFactory() : base(LantariaFeature.BodePlot, DataCategory.StaticData)
+    public BodePlotDocumentFactory() : base(LantariaFeature.BodePlot, DataCategory.SinglePoint)
     {
     }
 
@@ -35,7 +35,7 @@ public class BodePlotDocumentFactory : DocumentFactory
         var bodePlotModel = model as BodePlotModel;
         if (bodePlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9332));
+            throw new ArgumentException(StringTable.Get(9332));
         }
 
         bool isLicensed;
@@ -66,7 +66,7 @@ public class BodePlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(8786));
+            throw new ArgumentException(StringTable.Get(8786));
         }
 
         // Pairs with the TrendPlotViewModel created in CreateInstance; a different view model type

@@ -17,7 +17,7 @@ public class CorbitPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.CorbitPlotType;
 
-    public CorbitPlotDocumentFactory() : base(LantariaFeature.OrbitPlot, DataCategory.DynamicData)
+    public CorbitPlotDocumentFactory() : base(LantariaFeature.OrbitPlot, DataCategory.Collected)
     {
     }
 
@@ -34,7 +34,7 @@ public class CorbitPlotDocumentFactory : DocumentFactory
         var corbitPlotModel = model as CorbitPlotModel;
         if (corbitPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9726));
+            throw new ArgumentException(StringTable.Get(9726));
         }
 
         bool isLicensed;
@@ -65,7 +65,7 @@ public class CorbitPlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9782));
+            throw new ArgumentException(StringTable.Get(9782));
         }
 
         // Relies on CreateInstance having stored a CorbitPlotViewModel; otherwise the cast yields

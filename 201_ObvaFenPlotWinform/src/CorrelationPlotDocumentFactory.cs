@@ -17,7 +17,7 @@ public class CorrelationPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.CorrelationPlotType;
 
-    public CorrelationPlotDocumentFactory() : base(LantariaFeature.CorrelationPlot, DataCategory.StaticData)
+    public CorrelationPlotDocumentFactory() : base(LantariaFeature.CorrelationPlot, DataCategory.SinglePoint)
     {
     }
 
@@ -35,7 +35,7 @@ public class CorrelationPlotDocumentFactory : DocumentFactory
         var trendPlotModel = model as CorrelationPlotModel;
         if (trendPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9460));
+            throw new ArgumentException(StringTable.Get(9460));
         }
 
         bool isLicensed;
@@ -66,7 +66,7 @@ public class CorrelationPlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9910));
+            throw new ArgumentException(StringTable.Get(9910));
         }
 
         // A PlotViewModel of another type casts to null and reaches the control as null.

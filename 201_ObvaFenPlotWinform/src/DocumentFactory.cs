@@ -70,7 +70,7 @@ public abstract class DocumentFactory : IDocumentFactory
                 isLicensed = false;
                 licensingErrorMessage = GetUnsupportedDataErrorMessage();
                 break;
-            case DataSupport.Unlicensed:
+            case DataSupport.NotLicensed:
                 isLicensed = false;
                 licensingErrorMessage = GetUnlicensedDataErrorMessage();
                 break;
@@ -80,7 +80,7 @@ public abstract class DocumentFactory : IDocumentFactory
                 break;
             // Any DataSupport value added later throws here until it is handled.
             default:
-                throw new NotSupportedException(string.Format(JAFIYGUQCL.MGOFCXKBRR(9513), dataSupport));
+                throw new NotSupportedException(string.Format(StringTable.Get(9513), dataSupport));
         }
     }
 
@@ -91,12 +91,12 @@ public abstract class DocumentFactory : IDocumentFactory
     {
         switch (m_dataCategory)
         {
-            case DataCategory.StaticData:
+            case DataCategory.SinglePoint:
                 return dataProvider.DataSources.GlobalDataSupport.StaticData;
-            case DataCategory.DynamicData:
+            case DataCategory.Collected:
                 return dataProvider.DataSources.GlobalDataSupport.DynamicData;
             default:
-                throw new NotSupportedException(JAFIYGUQCL.MGOFCXKBRR(12282));
+                throw new NotSupportedException(StringTable.Get(12282));
         }
     }
 
@@ -107,12 +107,12 @@ public abstract class DocumentFactory : IDocumentFactory
     {
         switch (m_dataCategory)
         {
-            case DataCategory.StaticData:
+            case DataCategory.SinglePoint:
                 return Resources.PlotDocument_LicenseRestriction_Server_NoStaticData;
-            case DataCategory.DynamicData:
+            case DataCategory.Collected:
                 return Resources.PlotDocument_LicenseRestriction_Server_NoDynamicData;
             default:
-                throw new NotSupportedException(JAFIYGUQCL.MGOFCXKBRR(10380));
+                throw new NotSupportedException(StringTable.Get(10380));
         }
     }
 
@@ -123,12 +123,12 @@ public abstract class DocumentFactory : IDocumentFactory
     {
         switch (m_dataCategory)
         {
-            case DataCategory.StaticData:
+            case DataCategory.SinglePoint:
                 return Resources.PlotDocument_StaticData_NotSupported;
-            case DataCategory.DynamicData:
+            case DataCategory.Collected:
                 return Resources.PlotDocument_DynamicData_NotSupported;
             default:
-                throw new NotSupportedException(JAFIYGUQCL.MGOFCXKBRR(13408));
+                throw new NotSupportedException(StringTable.Get(13408));
         }
     }
 }

@@ -28,7 +28,7 @@ public static class DocumentFactoryManager
     {
         if (m_documentFactories.ContainsKey(documentFactory.DocumentType.Id))
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9270));
+            throw new ArgumentException(StringTable.Get(9270));
         }
         m_documentFactories.Add(documentFactory.DocumentType.Id, documentFactory);
     }

@@ -17,7 +17,7 @@ public class LongWaveformPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.LongWaveformPlotType;
 
-    public LongWaveformPlotDocumentFactory () : base(LantariaFeature.LongWaveformPlot, DataCategory.StaticData)
+    public LongWaveformPlotDocumentFactory () : base(LantariaFeature.LongWaveformPlot, DataCategory.SinglePoint)
     {
     }
 
@@ -35,7 +35,7 @@ public class LongWaveformPlotDocumentFactory : DocumentFactory
         var longWaveformPlotModel = model as LongWaveformPlotModel;
         if (longWaveformPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9661));
+            throw new ArgumentException(StringTable.Get(9661));
         }
 
         bool isLicensed;
@@ -67,7 +67,7 @@ public class LongWaveformPlotDocumentFactory : DocumentFactory
 
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9974));
+            throw new ArgumentException(StringTable.Get(9974));
         }
 
         // A PlotViewModel of another type casts to null and is passed to the control.

@@ -17,7 +17,7 @@ public class OrbitPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.OrbitPlotType;
 
-    public OrbitPlotDocumentFactory() : base(LantariaFeature.OrbitPlot, DataCategory.DynamicData)
+    public OrbitPlotDocumentFactory() : base(LantariaFeature.OrbitPlot, DataCategory.Collected)
     {
     }
 
@@ -34,7 +34,7 @@ public class OrbitPlotDocumentFactory : DocumentFactory
         var orbitPlotModel = model as OrbitPlotModel;
         if (orbitPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9550));
+            throw new ArgumentException(StringTable.Get(9550));
         }
 
         bool isLicensed;
@@ -66,7 +66,7 @@ public class OrbitPlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(12155));
+            throw new ArgumentException(StringTable.Get(12155));
         }
 
         // Depends on CreateInstance having stored an OrbitPlotViewModel; otherwise the cast yields

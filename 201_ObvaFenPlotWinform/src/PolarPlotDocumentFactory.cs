@@ -17,7 +17,7 @@ public class PolarPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.PolarPlotType;
 
-    public PolarPlotDocumentFactory() : base(LantariaFeature.PolarPlot, DataCategory.StaticData)
+    public PolarPlotDocumentFactory() : base(LantariaFeature.PolarPlot, DataCategory.SinglePoint)
     {
     }
 
@@ -34,7 +34,7 @@ public class PolarPlotDocumentFactory : DocumentFactory
         var polarPlotModel = model as PolarPlotModel;
         if (polarPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(9846));
+            throw new ArgumentException(StringTable.Get(9846));
         }
 
         bool isLicensed;
@@ -66,7 +66,7 @@ public class PolarPlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(12091));
+            throw new ArgumentException(StringTable.Get(12091));
         }
 
         // A PlotViewModel of another type casts to null and reaches the control as null.

@@ -17,7 +17,7 @@ public class PolarWaveformPlotDocumentFactory : DocumentFactory
 {
     public override IDocumentType DocumentType => StandardDocumentTypeProvider.PolarWaveformPlotType;
 
-    public PolarWaveformPlotDocumentFactory() : base(LantariaFeature.PolarWaveformPlot, DataCategory.DynamicData)
+    public PolarWaveformPlotDocumentFactory() : base(LantariaFeature.PolarWaveformPlot, DataCategory.Collected)
     {
     }
 
@@ -35,7 +35,7 @@ public class PolarWaveformPlotDocumentFactory : DocumentFactory
         var polarWaveformPlotModel = model as PolarWaveformPlotModel;
         if (polarWaveformPlotModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(10174));
+            throw new ArgumentException(StringTable.Get(10174));
         }
 
         bool isLicensed;
@@ -65,7 +65,7 @@ public class PolarWaveformPlotDocumentFactory : DocumentFactory
         var documentModel = documentViewModel as PlotDocumentViewModel;
         if (documentModel == null)
         {
-            throw new ArgumentException(JAFIYGUQCL.MGOFCXKBRR(10233));
+            throw new ArgumentException(StringTable.Get(10233));
         }
 
         // Relies on a PolarWaveformPlotViewModel from CreateInstance; otherwise the cast yields

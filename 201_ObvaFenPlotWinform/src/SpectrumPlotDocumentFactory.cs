@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
+using static ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
 
 #endregion
 
@@ -30,7 +30,7 @@ get
 return StandardDocumentTypeProvider.SpectrumPlotType;
 }
 }
-public SpectrumPlotDocumentFactory() : base(LantariaFeature.SpectrumDisplay, DataCategory.CommonData)
+public SpectrumPlotDocumentFactory() : base(LantariaFeature.SpectrumPlot, DataCategory.Collected)
 {
 }
 /// <summary>

@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
+using static ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
 
 #endregion
 
@@ -30,7 +30,7 @@ get
 return StandardDocumentTypeProvider.TablePlotType;
 }
 }
-public TablePlotDocumentFactory() : base(LantariaFeature.TableDisplay, DataCategory.PhysicalQuantity)
+public TablePlotDocumentFactory() : base(LantariaFeature.TablePlot, DataCategory.SinglePoint)
 {
 }
 /// <summary>

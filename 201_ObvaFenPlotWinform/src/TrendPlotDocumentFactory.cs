@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
+using static ch.AlraBex.Lantaria.Licensing.LantariaProductInfoParser;
 
 #endregion
 
@@ -30,7 +30,7 @@ get
 return StandardDocumentTypeProvider.TrendPlotType;
 }
 }
-public TrendPlotDocumentFactory() : base(LantariaFeature.TrendDisplay, DataCategory.PhysicalQuantity)
+public TrendPlotDocumentFactory() : base(LantariaFeature.TrendPlot, DataCategory.SinglePoint)
 {
 }
 /// <summary>

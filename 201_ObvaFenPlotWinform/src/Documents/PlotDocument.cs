@@ -7,12 +7,9 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using JetBrains.Annotations;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.ContentView.TimeRangeView;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
-using ch.AlraBex.Lantaria.Client.Plot.View;
-using ch.AlraBex.Lantaria.Client.SeriesDataController;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using DevExpress.Data;
@@ -414,7 +411,7 @@ namespace ObvaFen.Plot.Winform.Documents
                                         {
                                             ProcessKeyAction(() =>
                                             {
-                                                DataCursorController.ProcessKeyLeft(plotModel, false);
+                                                DataCursorController.ProcessKeyLeft(plotModel, false, false);
                                             });
                                         }
                                         else
@@ -426,7 +423,7 @@ namespace ObvaFen.Plot.Winform.Documents
                                     {
                                         ProcessKeyAction(() =>
                                         {
-                                            DataCursorController.ProcessKeyLeft(plotModel);
+                                            DataCursorController.ProcessKeyLeft(plotModel, false, false);
                                         });
                                     }
                                 }
@@ -476,7 +473,7 @@ namespace ObvaFen.Plot.Winform.Documents
                                         {
                                             ProcessKeyAction(() =>
                                             {
-                                                DataCursorController.ProcessKeyRight(plotModel, false);
+                                                DataCursorController.ProcessKeyRight(plotModel, false, false);
                                             });
                                         }
                                         else
@@ -488,7 +485,7 @@ namespace ObvaFen.Plot.Winform.Documents
                                     {
                                         ProcessKeyAction(() =>
                                         {
-                                            DataCursorController.ProcessKeyRight(plotModel);
+                                            DataCursorController.ProcessKeyRight(plotModel, false, false);
                                         });
                                     }
                                 }

@@ -21,7 +21,7 @@ namespace ObvaFen.Plot.Winform.Documents;
 /// <summary>
 /// Class representing document which contains a <see cref="ISeriesControlUI"/> like <see cref="TablePlot"/>
 /// </summary>
-public class SeriesDocument : XtraUserControl, ISeriesDocument
+public class SeriesDocument : XtraUserControl, ISeriesDocument, IPrintableContainer
 {
     #region Fields
 
@@ -640,7 +640,7 @@ public class TablePlotDocument : SeriesDocument
         }
         // The drop is logged before it is relayed, so it is recorded even if a handler of
         // DataAreaDragDrop throws.
-        UserActionLogger.Log(SeriesDocumentClientResources.ID__REC_DROP_, SeriesDocumentClientResources.LogMessageContentId, SeriesDocumentViewModel.DocumentName, string.Join(", ", nodeStringHierarchies));
+        UserActionLogger.Log(Properties.Resources.ID__REC_DROP_, Properties.Resources.LogMessageContentId, SeriesDocumentViewModel.DocumentName, string.Join(", ", nodeStringHierarchies));
 
         // Relay to top level
         NotifyDataAreaDragDrop(args);

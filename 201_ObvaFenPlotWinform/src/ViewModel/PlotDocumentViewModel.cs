@@ -85,7 +85,7 @@ namespace ObvaFen.Plot.Winform.ViewModel
             {
                 if (IsLicensed == false)
                 {
-                    return LantariaQuality.NotAllowed;
+                    return LantariaQuality.Bad;
                 }
 
                 return PlotViewModel.GlobalQuality;

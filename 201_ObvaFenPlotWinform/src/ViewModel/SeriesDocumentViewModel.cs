@@ -59,7 +59,7 @@ namespace ObvaFen.Plot.Winform.ViewModel
         public virtual string DocumentName => throw new NotImplementedException();
         public IDocumentModel Model => SeriesDocumentModel;
         public virtual SeriesDocumentModel SeriesDocumentModel => throw new NotImplementedException();
-        public int UniqueId => Model.UniqueId;
+        public int UniqueId => SeriesDocumentModel.UniqueId;
 
 
         /// <summary>

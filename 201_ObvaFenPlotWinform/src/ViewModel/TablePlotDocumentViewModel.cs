@@ -86,7 +86,7 @@ namespace ObvaFen.Plot.Winform.ViewModel
             {
                 if (IsLicensed == false)
                 {
-                    return LantariaQuality.NotAllowed;
+                    return LantariaQuality.Bad;
                 }
 
                 return TablePlotViewModel.GlobalQuality;
