@@ -80,12 +80,12 @@ namespace ch.AlraBex.Lantaria.HostService
             _logger.Information("Starting hostService");
             try
             {
-                EventLog.WriteEntry(Resources.MsgHostStarting, EventLogEntryType.Information);
+                EventLog.WriteEntry(Properties.Resources.MsgHostStarting, EventLogEntryType.Information);
 
                 m_hostServiceCore = new HostServiceCore();
                 m_hostServiceCore.Start();
 
-                EventLog.WriteEntry(string.Format(Resources.MsgSuccessfullyStarted, m_hostServiceCore.InformationalVersion),
+                EventLog.WriteEntry(string.Format(Properties.Resources.MsgSuccessfullyStarted, m_hostServiceCore.InformationalVersion),
                                     EventLogEntryType.Information);
             }
             catch (Exception ex)
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.HostService
                 // and the finally falls back to the message without version.
                 try
                 {
-                    strErrorMessage = string.Format(Resources.ErrorStartUnknownWithVersion,
+                    strErrorMessage = string.Format(Properties.Resources.ErrorStartUnknownWithVersion,
                                                     m_hostServiceCore.InformationalVersion,
                                                     ex.Message);
 
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.HostService
                 {
                     if (string.IsNullOrEmpty(strErrorMessage))
                     {
-                        strErrorMessage = string.Format(Resources.ErrorStartUnknown, ex.Message);
+                        strErrorMessage = string.Format(Properties.Resources.ErrorStartUnknown, ex.Message);
                     }
 
                     // Cleared in every case, so a core that failed during Stop is not used again.
@@ -131,18 +131,18 @@ namespace ch.AlraBex.Lantaria.HostService
         {
             try
             {
-                EventLog.WriteEntry(Resources.MsgHostStopping, EventLogEntryType.Information);
+                EventLog.WriteEntry(Properties.Resources.MsgHostStopping, EventLogEntryType.Information);
 
                 StopCore();
 
-                EventLog.WriteEntry(Resources.MsgSuccessfullyStopped, EventLogEntryType.Information);
+                EventLog.WriteEntry(Properties.Resources.MsgSuccessfullyStopped, EventLogEntryType.Information);
             }
             catch (Exception ex)
             {
                 // Cleared so that a later stop does not retry on the core that failed.
                 m_hostServiceCore = null;
 
-                var sErrorMessage = string.Format(Resources.ErrorStopUnknown, ex.Message);
+                var sErrorMessage = string.Format(Properties.Resources.ErrorStopUnknown, ex.Message);
                 _logger.Fatal(ex, sErrorMessage);
                 m_eventLogger.WriteEntry(sErrorMessage,
                                          EventLogEntryType.Error);

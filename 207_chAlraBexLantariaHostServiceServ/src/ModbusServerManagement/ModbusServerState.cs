@@ -34,5 +34,6 @@ public enum ModbusServerState
     /// <summary>
     ///     Server is started.
     /// </summary>
-    Started = 4
+    Started = 4,
+    Paused = 5
 }

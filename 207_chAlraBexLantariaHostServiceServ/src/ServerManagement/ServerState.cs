@@ -34,5 +34,8 @@ public enum ServerState
     /// <summary>
     ///     Server is started.
     /// </summary>
-    Started = 4
+    Started = 4,
+    Paused = 5,
+    Pausing = 6,
+    Resuming = 7
 }

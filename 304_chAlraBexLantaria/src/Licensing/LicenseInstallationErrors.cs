@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Licensing
     {
         /// <summary>
         /// Each member uses its own bit so combinations stay distinct; a new member needs the next
-        /// free shift, 1 &lt;&lt; 15.
+        /// free shift, 1 &lt;&lt; 16.
         /// </summary>
         None = 0,
         HardKeyValidationFailed = 1 << 0,
@@ -29,6 +29,7 @@ namespace ch.AlraBex.Lantaria.Licensing
         WriteError = 1 << 11,
         InvalidLicenseError = 1 << 12,
         ExpiredLicenseError = 1 << 13,
-        NoFileError = 1 << 14
+        NoFileError = 1 << 14,
+        Unknown = 1 << 15
     }
 }

@@ -182,7 +182,7 @@ public class LicensingService : Service, ILicensingService
         {
           return new ValidateTemporaryLicenseReply(
             new Licensing.LicenseInstallationInformation(
-              Licensing.LicenseInstallationErrors.InvalidLicenseFile,
+              Licensing.LicenseInstallationErrors.InvalidLicenseError,
               new System.DateTime()));
         }
 

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
         {
             _registeredServersDescriptions = new List<ModbusServerDescription>();
 
-            global::HostService.Instance.SubscribeToWatchService(
+            global::LantariaWindowsServicesHelper.Instance.SubscribeToWatchService(
                 "CymeDor Modbus Server", OnLantariaWindowsServiceStatusChanged);
         }
 
@@ -112,11 +112,11 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                             case ServiceState.Stopped:
                                 return new GetServerStateReply(ModbusServerState.Stopped);
                             case ServiceState.StartPending:
-                                return new GetServerStateReply(ModbusServerState.StartPending);
+                                return new GetServerStateReply(ModbusServerState.Starting);
                             case ServiceState.StopPending:
-                                return new GetServerStateReply(ModbusServerState.StopPending);
+                                return new GetServerStateReply(ModbusServerState.Stopping);
                             case ServiceState.Running:
-                                return new GetServerStateReply(ModbusServerState.Online);
+                                return new GetServerStateReply(ModbusServerState.Started);
                             case ServiceState.Paused:
                                 return new GetServerStateReply(ModbusServerState.Paused);
                             default:
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                         _registeredServersDescriptions.Remove(
                             _registeredServersDescriptions.Single(sd => sd.InstanceName == request.ServerName));
                         HandleServerStateChanged(new ServerStateChangeNotification(
-                            desc, ModbusServerRegistrationState.Unregistered));
+                            desc, ModbusServerRegistrationState.Removed));
                     }
                 });
         }
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                 {
                     if (!Directory.Exists(request.ServerDescription.ProjectLocation))
                     {
-                        throw new DirectoryNotFoundException(Resources.ErrorAddServicePathNotFound);
+                        throw new DirectoryNotFoundException(Properties.Resources.ErrorAddServicePathNotFound);
                     }
 
                     int port = 60000;
@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                     if (ServiceManager.IsServiceInstalled(serviceName))
                     {
                         throw new ArgumentException(string.Format(
-                            Resources.ErrorServiceAlreadyExists, serviceName));
+                            Properties.Resources.ErrorServiceAlreadyExists, serviceName));
                     }
 
                     ServiceManager.Install(serviceName, serviceName,
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                     {
                         _registeredServersDescriptions.Add(request.ServerDescription);
                         HandleServerStateChanged(new ServerStateChangeNotification(request.ServerDescription,
-                            ModbusServerRegistrationState.Registered));
+                            ModbusServerRegistrationState.Added));
                     }
                 });
         }
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
 
                     if (serverDesc is null)
                     {
-                        throw new ArgumentException(Resources.ErrorLoadModbusConfigurationNotFound, "request");
+                        throw new ArgumentException(Properties.Resources.ErrorLoadModbusConfigurationNotFound, "request");
                     }
 
                     ModbusServer.ModbusServer modbusConfig;
@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
 
                     if (modbusConfig is null)
                     {
-                        throw new ArgumentException(Resources.ErrorLoadModbusConfigurationUndefinedModel,
+                        throw new ArgumentException(Properties.Resources.ErrorLoadModbusConfigurationUndefinedModel,
                             nameof(request.ConfigurationContent));
                     }
 
@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                     }
 
                     if (db.IsUpdateRequired(out _))
-                        throw new Exception(Resources.ErrorLoadModbusConfigurationUpdateFailed);
+                        throw new Exception(Properties.Resources.ErrorLoadModbusConfigurationUpdateFailed);
 
                     db.ConfigurationAccess.GetWriter().WriteConfiguration(modbusConfig);
                 });
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
         {
             _registeredServersDescriptions?.Clear();
 
-            global::HostService.Instance.UnsubscribeToWatchService(
+            global::LantariaWindowsServicesHelper.Instance.UnsubscribeToWatchService(
                 "CymeDor Modbus Server", OnLantariaWindowsServiceStatusChanged);
 
             _serverStateChangeNotificationsHandler.Dispose();
@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
             base.Dispose();
         }
 
-        private void OnLantariaWindowsServiceStatusChanged(global::HostService sender, EventArgs<ServiceController> args)
+        private void OnLantariaWindowsServiceStatusChanged(global::LantariaWindowsServicesHelper sender, EventArgs<ServiceController> args)
         {
             lock (_registeredServersDescriptions)
             {
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                     {
                         server.State = serverState;
                         HandleServerStateChanged(new ServerStateChangeNotification(
-                            server, ModbusServerRegistrationState.ServerStatusChange));
+                            server, ModbusServerRegistrationState.Changed));
                     }
                 }
             }

@@ -4,7 +4,6 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Declarations;
 using ch.AlraBex.Lantaria.HostService.Properties;
@@ -14,7 +13,6 @@ using ch.AlraBex.Lantaria.OpcServer.DataAccess;
 using ch.AlraBex.Lantaria.OpcServer.Utils;
 using ch.AlraBex.Lantaria.OpcServer.Utils.Models;
 using ProtoBuf.Grpc;
-using LantariaCommon.Ethernet;
 
 // ReSharper disable once CheckNamespace
 
@@ -25,7 +23,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
     /// servers. A logical server is a pair of entries in the shared system configuration that share
     /// an ApplicationName. Every operation runs through ExecuteServerMethodSafely.
     /// </summary>
-    public class OpcServerManagementService : Service, IOpcServerManagementService
+    public class OpcServerManagementService : Communication.Service, IOpcServerManagementService
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(OpcServerManagementService));
         private readonly OpcServersSystemConfiguration _opcServersSystemConfiguration;
@@ -120,7 +118,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
                 // state.
                 if (liveServerPublished | historicalServerPublished)
                 {
-                    HandleServerStateChanged(new ServerStateChangeNotification(opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Updated));
+                    HandleServerStateChanged(new ServerStateChangeNotification(opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Changed));
                 }
             });
         }
@@ -140,7 +138,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
                     GetOpcServerSystemConfiguration(request.LiveDataAccessApplicationId,
                         request.HistoricalDataAccessApplicationId);
 
-                HandleServerStateChanged(new ServerStateChangeNotification(opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Updated));
+                HandleServerStateChanged(new ServerStateChangeNotification(opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Changed));
             });
         }
 
@@ -181,7 +179,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
                 OpcServersUtils.SaveConfiguration();
 
                 HandleServerStateChanged(new ServerStateChangeNotification(
-                    opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Deleted));
+                    opcServersSystemConfiguration.ApplicationName, OpcServerRegistrationState.Removed));
             });
         }
 
@@ -262,7 +260,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
 
                 if (opcServerConfiguration == null)
                 {
-                    localizedInvalidityMessage = Resources.ErrorInvalidOpcServerConfigurationFile;
+                    localizedInvalidityMessage = Properties.Resources.ErrorInvalidOpcServerConfigurationFile;
                     return false;
                 }
 
@@ -273,7 +271,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
                     // Cleared so that callers never receive a configuration that failed
                     // validation.
                     opcServerConfiguration = null;
-                    localizedInvalidityMessage = Resources.ErrorValidationErrorsInOpcServerConfigurationFile;
+                    localizedInvalidityMessage = Properties.Resources.ErrorValidationErrorsInOpcServerConfigurationFile;
                     return false;
                 }
 
@@ -462,7 +460,7 @@ namespace ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement
             OpcServersUtils.SaveConfiguration();
 
             HandleServerStateChanged(new ServerStateChangeNotification(opcServerDescription.ApplicationName,
-                currentRelatedServersFound ? OpcServerRegistrationState.Updated : OpcServerRegistrationState.Added));
+                currentRelatedServersFound ? OpcServerRegistrationState.Changed : OpcServerRegistrationState.Added));
 
             // Republishing comes after the save and the notification. It uses the description's
             // ids as they are now, so an id cleared by RemoveServerIfNeeded is Guid.Empty and is

@@ -107,7 +107,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
 
     private static readonly string _lantariaServerServicePath =
         Path.Combine(
-            LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.InstanceExecutableLocation),
+            LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Bin),
             SERVER_SERVICE_EXE);
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ServerManagementService));
@@ -173,7 +173,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                     ServiceState.Paused => new GetServerStateReply(ServerState.Paused),
                     ServiceState.Pausing => new GetServerStateReply(ServerState.Pausing),
                     ServiceState.Resuming => new GetServerStateReply(ServerState.Resuming),
-                    ServiceState.Running => new GetServerStateReply(ServerState.Running),
+                    ServiceState.Running => new GetServerStateReply(ServerState.Started),
                     _ => throw new NotSupportedException()
                 };
             }
@@ -189,17 +189,17 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
         ExecuteServerMethodSafely(nameof(RegisterServer), () =>
         {
             if (!File.Exists(request.FilePath))
-                throw new FileNotFoundException(string.Format(Resources.ErrorConfigFileNotFound, request.FilePath));
+                throw new FileNotFoundException(string.Format(Properties.Resources.ErrorConfigFileNotFound, request.FilePath));
             var serverConfig = GetServerConfiguration(request.FilePath);
             if (serverConfig == null)
                 throw new ConfigurationErrorsException(
-                    string.Format(Resources.ErrorServiceServerConfigurationMalformed, request.FilePath));
+                    string.Format(Properties.Resources.ErrorServiceServerConfigurationMalformed, request.FilePath));
             var serviceName =
                 BuildServiceName(serverConfig.GlobalConfiguration
                     .InstanceName);
             // Refuses to overwrite an existing service with the same instance name.
             if (ServiceManager.IsServiceInstalled(serviceName))
-                throw new ArgumentException(string.Format(Resources.ErrorServiceAlreadyExists, serviceName));
+                throw new ArgumentException(string.Format(Properties.Resources.ErrorServiceAlreadyExists, serviceName));
             var serverDescription = new ServerDescription(request.FilePath, serverConfig.GlobalConfiguration.InstanceName);
             ServiceManager.Install(serviceName, serviceName, _lantariaServerServicePath, request.StartMode,
                 request.FilePath);
@@ -209,7 +209,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                 // The notification is sent while the lock is held, so subscribers see it in the
                 // same order as changes to the cache.
                 HandleServerStateChanged(
-                    new ServerStateChangeNotification(serverDescription, RegistrationState.Registered));
+                    new ServerStateChangeNotification(serverDescription, RegistrationState.Added));
             }
 
             return new RegisterServerReply(serverDescription);
@@ -229,7 +229,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                 _registeredServersDescriptions.Remove(
                     _registeredServersDescriptions.Single(sd => sd.InstanceName == request.ServerName));
                 HandleServerStateChanged(new ServerStateChangeNotification(serverDescription,
-                    RegistrationState.Unregistered));
+                    RegistrationState.Removed));
             }
         });
 
@@ -262,7 +262,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
         {
             if (!File.Exists(request.ConfigurationFilePath))
                 throw new FileNotFoundException(
-                    string.Format(Resources.ErrorConfigFileNotFound, request.ConfigurationFilePath));
+                    string.Format(Properties.Resources.ErrorConfigFileNotFound, request.ConfigurationFilePath));
             try
             {
                 // A parse failure and a null configuration are treated the same way: the file is
@@ -321,7 +321,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                 {
                     serverDescription.State = serverState;
                     HandleServerStateChanged(new ServerStateChangeNotification(serverDescription,
-                        RegistrationState.StateUpdated));
+                        RegistrationState.Changed));
                 }
             }
         }
