@@ -178,21 +178,6 @@ namespace Opc.Ua.Server
 		public bool DiscardOldest { get; set; } = true;
 	}
 
-	public class ReadValueId
-	{
-		public NodeId NodeId { get; set; }
-
-		public uint AttributeId { get; set; } = Attributes.Value;
-
-		public string IndexRange { get; set; }
-
-		public object Handle { get; set; }
-	}
-
-	public class ReadValueIdCollection : List<ReadValueId>
-	{
-	}
-
 	public class MonitoredItemCreateRequest
 	{
 		public ReadValueId ItemToMonitor { get; set; } = new ReadValueId();
@@ -302,6 +287,30 @@ namespace Opc.Ua.Server
 
 		public virtual void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
 		{
+			lock (Lock)
+			{
+				foreach (NodeState node in LoadPredefinedNodes(SystemContext))
+				{
+					AddPredefinedNode(SystemContext, node);
+				}
+			}
+		}
+
+		protected virtual NodeStateCollection LoadPredefinedNodes(ISystemContext context)
+		{
+			return new NodeStateCollection();
+		}
+
+		public NodeState FindNodeInAddressSpace(NodeId nodeId)
+		{
+			if (NodeId.IsNull(nodeId))
+			{
+				return null;
+			}
+			lock (Lock)
+			{
+				return PredefinedNodes.TryGetValue(nodeId, out NodeState node) ? node : null;
+			}
 		}
 
 		public virtual void DeleteAddressSpace()
@@ -634,6 +643,60 @@ namespace Opc.Ua.Server
 			return current.Select(n => n.NodeId).ToList();
 		}
 
+		public BrowseResult Browse(BrowseDescription nodeToBrowse, uint maxReferences)
+		{
+			BrowseResult result = new BrowseResult();
+			NodeState node = nodeToBrowse?.NodeId == null ? null : FindNode(nodeToBrowse.NodeId);
+			if (node == null)
+			{
+				result.StatusCode = StatusCodes.BadNodeIdUnknown;
+				return result;
+			}
+			List<IReference> references = new List<IReference>();
+			node.GetReferences(Server.DefaultSystemContext, references);
+			List<BaseInstanceState> children = new List<BaseInstanceState>();
+			node.GetChildren(Server.DefaultSystemContext, children);
+			foreach (BaseInstanceState child in children)
+			{
+				if (!references.Any(r => !r.IsInverse && r.TargetId == (ExpandedNodeId)child.NodeId))
+				{
+					references.Add(new NodeStateReference(child.ReferenceTypeId ?? ReferenceTypeIds.HasComponent, false, child.NodeId));
+				}
+			}
+			foreach (IReference reference in references)
+			{
+				if ((nodeToBrowse.BrowseDirection == BrowseDirection.Forward && reference.IsInverse) || (nodeToBrowse.BrowseDirection == BrowseDirection.Inverse && !reference.IsInverse))
+				{
+					continue;
+				}
+				if (!NodeId.IsNull(nodeToBrowse.ReferenceTypeId) && reference.ReferenceTypeId != nodeToBrowse.ReferenceTypeId)
+				{
+					continue;
+				}
+				NodeId targetId = ExpandedNodeId.ToNodeId(reference.TargetId, Server.NamespaceUris);
+				NodeState target = targetId == null ? null : FindNode(targetId);
+				if (target != null && nodeToBrowse.NodeClassMask != 0 && ((uint)target.NodeClass & nodeToBrowse.NodeClassMask) == 0)
+				{
+					continue;
+				}
+				result.References.Add(new ReferenceDescription
+				{
+					ReferenceTypeId = reference.ReferenceTypeId,
+					IsForward = !reference.IsInverse,
+					NodeId = reference.TargetId,
+					BrowseName = target?.BrowseName,
+					DisplayName = target?.DisplayName,
+					NodeClass = target?.NodeClass ?? NodeClass.Unspecified,
+					TypeDefinition = (target as BaseInstanceState)?.TypeDefinitionId
+				});
+				if (maxReferences != 0 && result.References.Count >= maxReferences)
+				{
+					break;
+				}
+			}
+			return result;
+		}
+
 		public DataValue Read(OperationContext context, NodeId nodeId, uint attributeId)
 		{
 			DataValue value = new DataValue();
@@ -897,6 +960,101 @@ namespace Opc.Ua.Server
 		public uint CreateSubscriptionId()
 		{
 			return (uint)Interlocked.Increment(ref _nextSubscriptionId);
+		}
+
+		public IServerInternal ServerInternal => this;
+
+		public virtual ResponseHeader ActivateSession(RequestHeader requestHeader, SignatureData clientSignature, SignedSoftwareCertificateCollection clientSoftwareCertificates, StringCollection localeIds, ExtensionObject userIdentityToken, SignatureData userTokenSignature, out byte[] serverNonce, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			serverNonce = Guid.NewGuid().ToByteArray();
+			results = new StatusCodeCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Browse(RequestHeader requestHeader, ViewDescription view, uint requestedMaxReferencesPerNode, BrowseDescriptionCollection nodesToBrowse, out BrowseResultCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			results = new BrowseResultCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			foreach (BrowseDescription nodeToBrowse in nodesToBrowse ?? new BrowseDescriptionCollection())
+			{
+				results.Add(_nodeManager.Browse(nodeToBrowse, requestedMaxReferencesPerNode));
+			}
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Read(RequestHeader requestHeader, double maxAge, TimestampsToReturn timestampsToReturn, ReadValueIdCollection nodesToRead, out DataValueCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			results = new DataValueCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			OperationContext context = new OperationContext(null);
+			foreach (ReadValueId nodeToRead in nodesToRead ?? new ReadValueIdCollection())
+			{
+				DataValue value = _nodeManager.Read(context, nodeToRead.NodeId, nodeToRead.AttributeId);
+				if (timestampsToReturn == TimestampsToReturn.Source || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.ServerTimestamp = DateTime.MinValue;
+				}
+				if (timestampsToReturn == TimestampsToReturn.Server || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.SourceTimestamp = DateTime.MinValue;
+				}
+				results.Add(value);
+			}
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Write(RequestHeader requestHeader, WriteValueCollection nodesToWrite, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			results = new StatusCodeCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			OperationContext context = new OperationContext(null);
+			foreach (WriteValue nodeToWrite in nodesToWrite ?? new WriteValueCollection())
+			{
+				results.Add(_nodeManager.Write(context, nodeToWrite.NodeId, nodeToWrite.AttributeId, nodeToWrite.Value));
+			}
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Publish(RequestHeader requestHeader, SubscriptionAcknowledgementCollection subscriptionAcknowledgements, out uint subscriptionId, out UInt32Collection availableSequenceNumbers, out bool moreNotifications, out NotificationMessage notificationMessage, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			subscriptionId = 0;
+			availableSequenceNumbers = new UInt32Collection();
+			moreNotifications = false;
+			notificationMessage = new NotificationMessage();
+			results = new StatusCodeCollection();
+			foreach (SubscriptionAcknowledgement acknowledgement in subscriptionAcknowledgements ?? new SubscriptionAcknowledgementCollection())
+			{
+				results.Add(StatusCodes.BadSubscriptionIdInvalid);
+			}
+			diagnosticInfos = new DiagnosticInfoCollection();
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		protected virtual void OnConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
+		{
+		}
+
+		protected virtual ResponseHeader CreateResponse(RequestHeader requestHeader, uint statusCode)
+		{
+			return new ResponseHeader
+			{
+				RequestHandle = requestHeader?.RequestHandle ?? 0,
+				ServiceResult = statusCode
+			};
+		}
+
+		private void CheckRunning()
+		{
+			if (!IsRunning || _nodeManager == null)
+			{
+				throw new ServiceResultException(StatusCodes.BadServerNotConnected);
+			}
 		}
 
 		public void Dispose()

@@ -196,6 +196,21 @@ namespace Opc.Ua
 	{
 	}
 
+	public class ReadValueId
+	{
+		public NodeId NodeId { get; set; }
+
+		public uint AttributeId { get; set; } = Attributes.Value;
+
+		public string IndexRange { get; set; }
+
+		public object Handle { get; set; }
+	}
+
+	public class ReadValueIdCollection : List<ReadValueId>
+	{
+	}
+
 	public class WriteValue
 	{
 		public NodeId NodeId { get; set; }
