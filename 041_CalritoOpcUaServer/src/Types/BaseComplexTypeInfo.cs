@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using Opc.Ua;
 using Opc.Ua.Schema.Binary;
-using Opc.Ua.Schema.Xsd;
 using Opc.Ua.Server;
 using Calrito.Opc.Ua.Server.Types;
 using Schema = Opc.Ua.Schema.Binary;
