@@ -95,6 +95,32 @@ namespace Opc.Ua
 		public const string EngineeringUnits = "EngineeringUnits";
 
 		public const string InstrumentRange = "InstrumentRange";
+
+		public const string AddRole = "AddRole";
+
+		public const string RemoveRole = "RemoveRole";
+
+		public const string Identities = "Identities";
+
+		public const string Applications = "Applications";
+
+		public const string ApplicationsExclude = "ApplicationsExclude";
+
+		public const string Endpoints = "Endpoints";
+
+		public const string EndpointsExclude = "EndpointsExclude";
+
+		public const string AddIdentity = "AddIdentity";
+
+		public const string RemoveIdentity = "RemoveIdentity";
+
+		public const string AddApplication = "AddApplication";
+
+		public const string RemoveApplication = "RemoveApplication";
+
+		public const string AddEndpoint = "AddEndpoint";
+
+		public const string RemoveEndpoint = "RemoveEndpoint";
 	}
 
 	public static class SecurityPolicies

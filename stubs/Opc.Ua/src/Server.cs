@@ -524,9 +524,60 @@ namespace Opc.Ua.Server
 
 	public class ConfigurationNodeManager : CustomNodeManager2
 	{
+		public RoleSetState RoleSet { get; }
+
 		public ConfigurationNodeManager(IServerInternal server, ApplicationConfiguration configuration)
 			: base(server, configuration)
 		{
+			RoleSet = new RoleSetState(null)
+			{
+				NodeId = ObjectIds.Server_ServerCapabilities_RoleSet,
+				BrowseName = "RoleSet",
+				DisplayName = "RoleSet"
+			};
+			AddRole(ObjectIds.WellKnownRole_Anonymous, "Anonymous");
+			AddRole(ObjectIds.WellKnownRole_AuthenticatedUser, "AuthenticatedUser");
+			AddRole(ObjectIds.WellKnownRole_Observer, "Observer");
+			AddRole(ObjectIds.WellKnownRole_Operator, "Operator");
+			AddRole(ObjectIds.WellKnownRole_Engineer, "Engineer");
+			AddRole(ObjectIds.WellKnownRole_Supervisor, "Supervisor");
+			AddRole(ObjectIds.WellKnownRole_ConfigureAdmin, "ConfigureAdmin");
+			AddRole(ObjectIds.WellKnownRole_SecurityAdmin, "SecurityAdmin");
+			AssignChildIds(RoleSet);
+		}
+
+		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
+		{
+			lock (Lock)
+			{
+				AddPredefinedNode(SystemContext, RoleSet);
+			}
+		}
+
+		private void AddRole(NodeId roleId, string name)
+		{
+			RoleState role = new RoleState(RoleSet)
+			{
+				NodeId = roleId,
+				BrowseName = name,
+				DisplayName = name,
+				ReferenceTypeId = ReferenceTypeIds.HasComponent
+			};
+			RoleSet.AddChild(role);
+		}
+
+		private void AssignChildIds(NodeState parent)
+		{
+			List<BaseInstanceState> children = new List<BaseInstanceState>();
+			parent.GetChildren(SystemContext, children);
+			foreach (BaseInstanceState child in children)
+			{
+				if (NodeId.IsNull(child.NodeId))
+				{
+					child.NodeId = new NodeId(parent.NodeId.Identifier + "_" + child.BrowseName.Name, parent.NodeId.NamespaceIndex);
+				}
+				AssignChildIds(child);
+			}
 		}
 	}
 
