@@ -149,6 +149,19 @@ namespace Opc.Ua
 
 	public class ExtensionObjectCollection : List<ExtensionObject>
 	{
+		public ExtensionObjectCollection()
+		{
+		}
+
+		public ExtensionObjectCollection(IEnumerable<ExtensionObject> collection)
+			: base(collection)
+		{
+		}
+
+		public static implicit operator ExtensionObjectCollection(ExtensionObject[] values)
+		{
+			return values == null ? null : new ExtensionObjectCollection(values);
+		}
 	}
 
 	public class HistoryData

@@ -190,6 +190,20 @@ namespace Opc.Ua
 			}
 		}
 
+		public static ExpandedNodeId ToExpandedNodeId(NodeId nodeId, NamespaceTable namespaceTable)
+		{
+			if (nodeId == null)
+			{
+				return null;
+			}
+			if (nodeId.NamespaceIndex == 0 || namespaceTable == null)
+			{
+				return new ExpandedNodeId(nodeId);
+			}
+			string namespaceUri = namespaceTable.GetString(nodeId.NamespaceIndex);
+			return namespaceUri == null ? new ExpandedNodeId(nodeId) : new ExpandedNodeId(nodeId, namespaceUri);
+		}
+
 		public static NodeId ToNodeId(ExpandedNodeId nodeId, NamespaceTable namespaceTable)
 		{
 			return ExpandedNodeId.ToNodeId(nodeId, namespaceTable);
@@ -664,6 +678,11 @@ namespace Opc.Ua
 		public LocalizedTextCollection(IEnumerable<LocalizedText> collection)
 			: base(collection)
 		{
+		}
+
+		public static implicit operator LocalizedTextCollection(LocalizedText[] values)
+		{
+			return values == null ? null : new LocalizedTextCollection(values);
 		}
 	}
 

@@ -122,10 +122,33 @@ namespace Opc.Ua.Server
 
 		public DiagnosticsMasks DiagnosticsMask { get; }
 
+		public RequestHeader RequestHeader { get; }
+
+		public RequestType RequestType { get; }
+
+		public StringCollection StringTable { get; } = new StringCollection();
+
 		public OperationContext(Session session)
 		{
 			Session = session;
 		}
+
+		public OperationContext(RequestHeader requestHeader, RequestType requestType, Session session)
+			: this(session)
+		{
+			RequestHeader = requestHeader;
+			RequestType = requestType;
+		}
+	}
+
+	public enum RequestType
+	{
+		Unknown,
+		ActivateSession,
+		Read,
+		Write,
+		Browse,
+		Publish
 	}
 
 	public class ServerSystemContext : SystemContext

@@ -31,6 +31,11 @@ namespace Opc.Ua
 
 		public string Criteria { get; set; }
 
+		public bool IsEqual(IdentityMappingRuleType other)
+		{
+			return Equals(other);
+		}
+
 		public bool Equals(IdentityMappingRuleType other)
 		{
 			return other != null && CriteriaType == other.CriteriaType && string.Equals(Criteria ?? string.Empty, other.Criteria ?? string.Empty, StringComparison.Ordinal);
@@ -56,6 +61,11 @@ namespace Opc.Ua
 		public string SecurityPolicyUri { get; set; }
 
 		public string TransportProfileUri { get; set; }
+
+		public bool IsEqual(EndpointType other)
+		{
+			return Equals(other);
+		}
 
 		public bool Equals(EndpointType other)
 		{

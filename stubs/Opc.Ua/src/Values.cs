@@ -700,6 +700,8 @@ namespace Opc.Ua
 
 		public StatusCode StatusCode { get; }
 
+		public uint Code => StatusCode.Code;
+
 		public string SymbolicId { get; }
 
 		public string NamespaceUri { get; }
