@@ -511,7 +511,7 @@ namespace Opc.Ua
 
 		UserIdentityToken GetIdentityToken();
 
-		NodeIdCollection GrantedRoleIds { get; }
+		NodeIdCollection GrantedRoleIds { get; set; }
 	}
 
 	public class UserIdentity : IUserIdentity
@@ -524,7 +524,7 @@ namespace Opc.Ua
 
 		public X509Certificate2 Certificate { get; }
 
-		public NodeIdCollection GrantedRoleIds { get; } = new NodeIdCollection();
+		public NodeIdCollection GrantedRoleIds { get; set; } = new NodeIdCollection();
 
 		public UserIdentity()
 			: this(new AnonymousIdentityToken())

@@ -66,9 +66,56 @@ namespace Opc.Ua
 
 		public IEncodeableFactory EncodeableFactory { get; set; } = Opc.Ua.EncodeableFactory.GlobalFactory;
 
+		public NodeStateFactory NodeStateFactory { get; set; } = new NodeStateFactory();
+
 		public SystemContext Copy()
 		{
 			return (SystemContext)MemberwiseClone();
+		}
+	}
+
+	public class NodeStateFactory
+	{
+		private readonly Dictionary<NodeId, Type> _types = new Dictionary<NodeId, Type>();
+
+		public void RegisterType(NodeId typeDefinitionId, Type type)
+		{
+			if (NodeId.IsNull(typeDefinitionId) || type == null)
+			{
+				throw new ArgumentNullException(nameof(typeDefinitionId));
+			}
+			lock (_types)
+			{
+				_types[typeDefinitionId] = type;
+			}
+		}
+
+		public void UnRegisterType(NodeId typeDefinitionId)
+		{
+			lock (_types)
+			{
+				_types.Remove(typeDefinitionId);
+			}
+		}
+
+		public virtual NodeState CreateInstance(ISystemContext context, NodeState parent, NodeClass nodeClass, QualifiedName browseName, NodeId referenceTypeId, NodeId typeDefinitionId)
+		{
+			Type type;
+			lock (_types)
+			{
+				_types.TryGetValue(typeDefinitionId ?? NodeId.Null, out type);
+			}
+			if (type == null)
+			{
+				return null;
+			}
+			NodeState node = (NodeState)Activator.CreateInstance(type, parent);
+			node.BrowseName = browseName;
+			if (node is BaseInstanceState instance)
+			{
+				instance.ReferenceTypeId = referenceTypeId;
+			}
+			return node;
 		}
 	}
 
@@ -392,6 +439,11 @@ namespace Opc.Ua
 			: base(nodeClass)
 		{
 			Parent = parent;
+		}
+
+		public virtual NodeId GetDefaultTypeDefinitionId(ISystemContext context)
+		{
+			return TypeDefinitionId ?? NodeId.Null;
 		}
 
 		public override void GetReferences(ISystemContext context, IList<IReference> references)

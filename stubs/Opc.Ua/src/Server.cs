@@ -19,6 +19,123 @@ namespace Opc.Ua.Server
 		MasterNodeManager NodeManager { get; }
 
 		ApplicationConfiguration Configuration { get; }
+
+		SessionManager SessionManager { get; }
+
+		SubscriptionManager SubscriptionManager { get; }
+
+		ServerDiagnosticsSummaryDataType ServerDiagnostics { get; }
+
+		object DiagnosticsWriteLock { get; }
+	}
+
+	public class ServerDiagnosticsSummaryDataType
+	{
+		public uint CurrentSessionCount { get; set; }
+
+		public uint CumulatedSessionCount { get; set; }
+
+		public uint RejectedRequestsCount { get; set; }
+
+		public uint SecurityRejectedRequestsCount { get; set; }
+	}
+
+	public class SessionManager
+	{
+		private readonly Dictionary<NodeId, Session> _sessions = new Dictionary<NodeId, Session>();
+
+		public event ImpersonateEventHandler ImpersonateUser;
+
+		public Session GetSession(NodeId authenticationToken)
+		{
+			if (NodeId.IsNull(authenticationToken))
+			{
+				return null;
+			}
+			lock (_sessions)
+			{
+				return _sessions.TryGetValue(authenticationToken, out Session session) ? session : null;
+			}
+		}
+
+		public IList<Session> GetSessions()
+		{
+			lock (_sessions)
+			{
+				return _sessions.Values.ToList();
+			}
+		}
+
+		internal void AddSession(Session session, UserIdentityToken identityToken)
+		{
+			if (identityToken != null && ImpersonateUser != null)
+			{
+				ImpersonateEventArgs args = new ImpersonateEventArgs(identityToken, null);
+				ImpersonateUser(session, args);
+				if (ServiceResult.IsBad(args.IdentityValidationError))
+				{
+					throw new ServiceResultException(args.IdentityValidationError.StatusCode);
+				}
+				if (args.Identity != null)
+				{
+					session.Identity = args.Identity;
+				}
+			}
+			lock (_sessions)
+			{
+				_sessions[session.Id] = session;
+			}
+		}
+
+		internal void CloseSession(NodeId authenticationToken)
+		{
+			lock (_sessions)
+			{
+				_sessions.Remove(authenticationToken);
+			}
+		}
+	}
+
+	public class SubscriptionManager
+	{
+		private readonly Queue<KeyValuePair<uint, NotificationMessage>> _messages = new Queue<KeyValuePair<uint, NotificationMessage>>();
+
+		private uint _sequenceNumber;
+
+		public void Enqueue(uint subscriptionId, NotificationMessage message)
+		{
+			lock (_messages)
+			{
+				message.SequenceNumber = ++_sequenceNumber;
+				_messages.Enqueue(new KeyValuePair<uint, NotificationMessage>(subscriptionId, message));
+			}
+		}
+
+		public NotificationMessage Publish(OperationContext context, SubscriptionAcknowledgementCollection subscriptionAcknowledgements, object operation, out uint subscriptionId, out UInt32Collection availableSequenceNumbers, out bool moreNotifications, out StatusCodeCollection acknowledgeResults, out DiagnosticInfoCollection acknowledgeDiagnosticInfos)
+		{
+			acknowledgeResults = new StatusCodeCollection();
+			acknowledgeDiagnosticInfos = new DiagnosticInfoCollection();
+			availableSequenceNumbers = new UInt32Collection();
+			lock (_messages)
+			{
+				foreach (SubscriptionAcknowledgement acknowledgement in subscriptionAcknowledgements ?? new SubscriptionAcknowledgementCollection())
+				{
+					acknowledgeResults.Add(acknowledgement.SequenceNumber <= _sequenceNumber ? StatusCodes.Good : StatusCodes.BadSequenceNumberUnknown);
+				}
+				if (_messages.Count == 0)
+				{
+					subscriptionId = 0;
+					moreNotifications = false;
+					return new NotificationMessage();
+				}
+				KeyValuePair<uint, NotificationMessage> next = _messages.Dequeue();
+				uint id = next.Key;
+				subscriptionId = id;
+				moreNotifications = _messages.Count > 0;
+				availableSequenceNumbers.AddRange(_messages.Where(m => m.Key == id).Select(m => m.Value.SequenceNumber));
+				return next.Value;
+			}
+		}
 	}
 
 	public class ServerProperties
@@ -923,6 +1040,14 @@ namespace Opc.Ua.Server
 
 		public bool IsRunning { get; private set; }
 
+		public SessionManager SessionManager { get; } = new SessionManager();
+
+		public SubscriptionManager SubscriptionManager { get; } = new SubscriptionManager();
+
+		public ServerDiagnosticsSummaryDataType ServerDiagnostics { get; } = new ServerDiagnosticsSummaryDataType();
+
+		public object DiagnosticsWriteLock { get; } = new object();
+
 		public IList<object> TransportListeners { get; } = new List<object>();
 
 		public virtual void Start(ApplicationConfiguration configuration)
@@ -1028,6 +1153,12 @@ namespace Opc.Ua.Server
 			{
 				Identity = identity ?? new UserIdentity()
 			};
+			SessionManager.AddSession(session, null);
+			lock (DiagnosticsWriteLock)
+			{
+				ServerDiagnostics.CurrentSessionCount++;
+				ServerDiagnostics.CumulatedSessionCount++;
+			}
 			return session;
 		}
 
@@ -1096,22 +1227,62 @@ namespace Opc.Ua.Server
 
 		public virtual ResponseHeader Publish(RequestHeader requestHeader, SubscriptionAcknowledgementCollection subscriptionAcknowledgements, out uint subscriptionId, out UInt32Collection availableSequenceNumbers, out bool moreNotifications, out NotificationMessage notificationMessage, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
 		{
-			CheckRunning();
-			subscriptionId = 0;
-			availableSequenceNumbers = new UInt32Collection();
-			moreNotifications = false;
-			notificationMessage = new NotificationMessage();
-			results = new StatusCodeCollection();
-			foreach (SubscriptionAcknowledgement acknowledgement in subscriptionAcknowledgements ?? new SubscriptionAcknowledgementCollection())
+			OperationContext context = ValidateRequest(requestHeader, RequestType.Publish);
+			try
 			{
-				results.Add(StatusCodes.BadSubscriptionIdInvalid);
+				notificationMessage = SubscriptionManager.Publish(context, subscriptionAcknowledgements, null, out subscriptionId, out availableSequenceNumbers, out moreNotifications, out results, out diagnosticInfos);
+				return CreateResponse(requestHeader, context.StringTable);
 			}
-			diagnosticInfos = new DiagnosticInfoCollection();
-			return CreateResponse(requestHeader, StatusCodes.Good);
+			finally
+			{
+				OnRequestComplete(context);
+			}
 		}
 
 		protected virtual void OnConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
 		{
+		}
+
+		protected virtual OperationContext ValidateRequest(RequestHeader requestHeader, RequestType requestType)
+		{
+			if (requestHeader == null)
+			{
+				throw new ServiceResultException(StatusCodes.BadInvalidArgument);
+			}
+			CheckRunning();
+			return new OperationContext(requestHeader, requestType, null);
+		}
+
+		protected virtual void OnRequestComplete(OperationContext context)
+		{
+		}
+
+		protected virtual ServiceResultException TranslateException(OperationContext context, ServiceResultException e)
+		{
+			return e;
+		}
+
+		protected static bool IsSecurityError(StatusCode error)
+		{
+			switch (error.CodeBits)
+			{
+				case StatusCodes.BadUserAccessDenied:
+				case StatusCodes.BadIdentityTokenInvalid:
+				case StatusCodes.BadIdentityTokenRejected:
+				case StatusCodes.BadCertificateInvalid:
+				case StatusCodes.BadCertificateTimeInvalid:
+				case StatusCodes.BadCertificateUseNotAllowed:
+					return true;
+				default:
+					return false;
+			}
+		}
+
+		protected virtual ResponseHeader CreateResponse(RequestHeader requestHeader, StringCollection stringTable)
+		{
+			ResponseHeader response = CreateResponse(requestHeader, StatusCodes.Good);
+			response.StringTable = stringTable ?? new StringCollection();
+			return response;
 		}
 
 		protected virtual ResponseHeader CreateResponse(RequestHeader requestHeader, uint statusCode)

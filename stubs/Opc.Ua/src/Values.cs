@@ -168,6 +168,8 @@ namespace Opc.Ua
 
 		public const uint BadSubscriptionIdInvalid = 0x80280000u;
 
+		public const uint BadSequenceNumberUnknown = 0x807A0000u;
+
 		public const uint BadNoData = 0x809B0000u;
 
 		public const uint BadNodeIdInvalid = 0x80330000u;
