@@ -342,6 +342,28 @@ namespace Opc.Ua
 			}
 		}
 
+		public void GetReferences(ISystemContext context, IList<IReference> references, NodeId referenceTypeId, bool isInverse)
+		{
+			List<IReference> all = new List<IReference>();
+			GetReferences(context, all);
+			List<BaseInstanceState> children = new List<BaseInstanceState>();
+			GetChildren(context, children);
+			foreach (BaseInstanceState child in children)
+			{
+				if (!all.Any(r => !r.IsInverse && r.TargetId == (ExpandedNodeId)child.NodeId))
+				{
+					all.Add(new NodeStateReference(child.ReferenceTypeId ?? ReferenceTypeIds.HasComponent, false, child.NodeId));
+				}
+			}
+			foreach (IReference reference in all)
+			{
+				if (reference.IsInverse == isInverse && reference.ReferenceTypeId == referenceTypeId)
+				{
+					references.Add(reference);
+				}
+			}
+		}
+
 		public virtual ServiceResult ReadAttribute(ISystemContext context, uint attributeId, DataValue value)
 		{
 			switch (attributeId)

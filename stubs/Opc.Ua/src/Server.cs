@@ -694,6 +694,15 @@ namespace Opc.Ua.Server
 			}
 		}
 
+		public void HasApplicationSecureAdminAccess(ISystemContext context)
+		{
+			IUserIdentity identity = (context as ServerSystemContext)?.OperationContext?.Session?.Identity;
+			if (identity == null || identity.GrantedRoleIds == null || !identity.GrantedRoleIds.Contains(ObjectIds.WellKnownRole_SecurityAdmin))
+			{
+				throw new ServiceResultException(StatusCodes.BadUserAccessDenied, "Security Admin role required to access this object.");
+			}
+		}
+
 		private void AddRole(NodeId roleId, string name)
 		{
 			RoleState role = new RoleState(RoleSet)

@@ -1,0 +1,10 @@
+// Stands in for the OPC UA stack's certificate factory defaults (CertificateFactory).
+namespace Opc.Ua
+{
+	public static class CertificateFactory
+	{
+		public static readonly ushort DefaultKeySize = 2048;
+
+		public static readonly ushort DefaultLifeTime = 12;
+	}
+}
