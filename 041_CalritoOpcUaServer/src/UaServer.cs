@@ -265,9 +265,9 @@ namespace Calrito.Opc.Ua.Server
 
             foreach (var listener in TransportListeners)
             {
-                if (listener is Opc.Ua.Bindings.TcpTransportListener)
+                if (listener is global::Opc.Ua.Bindings.TcpTransportListener)
                 {
-                    listenersUris.Add((listener as Opc.Ua.Bindings.TcpTransportListener)?.EndpointUrl.AbsoluteUri);
+                    listenersUris.Add((listener as global::Opc.Ua.Bindings.TcpTransportListener)?.EndpointUrl.AbsoluteUri);
                 }
                 else
                 {
@@ -1090,7 +1090,7 @@ namespace Calrito.Opc.Ua.Server
         private NodeIdCollection GetGrantedRoleIds(Session session, ImpersonateEventArgs impersonateEventArgs)
         {
             NodeState roleSet = ServerInternal.NodeManager.ConfigurationNodeManager.FindNodeInAddressSpace(
-                Opc.Ua.ObjectIds.Server_ServerCapabilities_RoleSet);
+                global::Opc.Ua.ObjectIds.Server_ServerCapabilities_RoleSet);
 
             // get all roles defined on server
             List<IReference> refList = new List<IReference>();

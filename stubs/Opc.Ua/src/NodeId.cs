@@ -621,7 +621,7 @@ namespace Opc.Ua
 
 	public class LocalizedText : IEquatable<LocalizedText>
 	{
-		public static readonly LocalizedText Null = new LocalizedText(null);
+		public static readonly LocalizedText Null = new LocalizedText((string)null);
 
 		public string Locale { get; }
 
@@ -631,6 +631,14 @@ namespace Opc.Ua
 			: this(null, text)
 		{
 		}
+
+		public LocalizedText(TranslationInfo translationInfo)
+			: this(translationInfo?.Locale, translationInfo == null ? null : (translationInfo.Args != null && translationInfo.Args.Length > 0 ? string.Format(System.Globalization.CultureInfo.InvariantCulture, translationInfo.Text, translationInfo.Args) : translationInfo.Text))
+		{
+			TranslationInfo = translationInfo;
+		}
+
+		public TranslationInfo TranslationInfo { get; }
 
 		public LocalizedText(string locale, string text)
 		{
@@ -666,6 +674,25 @@ namespace Opc.Ua
 		public static implicit operator LocalizedText(string text)
 		{
 			return new LocalizedText(text);
+		}
+	}
+
+	public class TranslationInfo
+	{
+		public string Key { get; set; }
+
+		public string Locale { get; set; }
+
+		public string Text { get; set; }
+
+		public object[] Args { get; set; }
+
+		public TranslationInfo(string key, string locale, string text, params object[] args)
+		{
+			Key = key;
+			Locale = locale;
+			Text = text;
+			Args = args;
 		}
 	}
 

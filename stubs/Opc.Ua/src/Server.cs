@@ -420,6 +420,11 @@ namespace Opc.Ua.Server
 			_namespaceIndexes = _namespaceUris.Select(uri => server.NamespaceUris.GetIndexOrAppend(uri)).ToArray();
 		}
 
+		internal void ResetLastUsedId()
+		{
+			Interlocked.Exchange(ref _lastUsedId, 0);
+		}
+
 		public virtual NodeId New(ISystemContext context, NodeState node)
 		{
 			return new NodeId((uint)Interlocked.Increment(ref _lastUsedId), NamespaceIndex);
@@ -843,6 +848,43 @@ namespace Opc.Ua.Server
 			return current.Select(n => n.NodeId).ToList();
 		}
 
+		public virtual void Browse(OperationContext context, ViewDescription view, uint maxReferencesPerNode, BrowseDescriptionCollection nodesToBrowse, out BrowseResultCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			results = new BrowseResultCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			foreach (BrowseDescription nodeToBrowse in nodesToBrowse ?? new BrowseDescriptionCollection())
+			{
+				results.Add(Browse(nodeToBrowse, maxReferencesPerNode));
+			}
+		}
+
+		public virtual void Read(OperationContext context, double maxAge, TimestampsToReturn timestampsToReturn, ReadValueIdCollection nodesToRead, out DataValueCollection values, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			values = new DataValueCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			foreach (ReadValueId nodeToRead in nodesToRead ?? new ReadValueIdCollection())
+			{
+				DataValue value = Read(context, nodeToRead.NodeId, nodeToRead.AttributeId);
+				if (timestampsToReturn == TimestampsToReturn.Source || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.ServerTimestamp = DateTime.MinValue;
+				}
+				if (timestampsToReturn == TimestampsToReturn.Server || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.SourceTimestamp = DateTime.MinValue;
+				}
+				values.Add(value);
+			}
+		}
+
+		public virtual void ResetLastUsedIndexes()
+		{
+			foreach (CustomNodeManager2 nodeManager in _nodeManagers.OfType<CustomNodeManager2>())
+			{
+				nodeManager.ResetLastUsedId();
+			}
+		}
+
 		public BrowseResult Browse(BrowseDescription nodeToBrowse, uint maxReferences)
 		{
 			BrowseResult result = new BrowseResult();
@@ -1190,34 +1232,14 @@ namespace Opc.Ua.Server
 		public virtual ResponseHeader Browse(RequestHeader requestHeader, ViewDescription view, uint requestedMaxReferencesPerNode, BrowseDescriptionCollection nodesToBrowse, out BrowseResultCollection results, out DiagnosticInfoCollection diagnosticInfos)
 		{
 			CheckRunning();
-			results = new BrowseResultCollection();
-			diagnosticInfos = new DiagnosticInfoCollection();
-			foreach (BrowseDescription nodeToBrowse in nodesToBrowse ?? new BrowseDescriptionCollection())
-			{
-				results.Add(_nodeManager.Browse(nodeToBrowse, requestedMaxReferencesPerNode));
-			}
+			_nodeManager.Browse(new OperationContext(requestHeader, RequestType.Browse, SessionManager.GetSession(requestHeader?.AuthenticationToken)), view, requestedMaxReferencesPerNode, nodesToBrowse, out results, out diagnosticInfos);
 			return CreateResponse(requestHeader, StatusCodes.Good);
 		}
 
 		public virtual ResponseHeader Read(RequestHeader requestHeader, double maxAge, TimestampsToReturn timestampsToReturn, ReadValueIdCollection nodesToRead, out DataValueCollection results, out DiagnosticInfoCollection diagnosticInfos)
 		{
 			CheckRunning();
-			results = new DataValueCollection();
-			diagnosticInfos = new DiagnosticInfoCollection();
-			OperationContext context = new OperationContext(null);
-			foreach (ReadValueId nodeToRead in nodesToRead ?? new ReadValueIdCollection())
-			{
-				DataValue value = _nodeManager.Read(context, nodeToRead.NodeId, nodeToRead.AttributeId);
-				if (timestampsToReturn == TimestampsToReturn.Source || timestampsToReturn == TimestampsToReturn.Neither)
-				{
-					value.ServerTimestamp = DateTime.MinValue;
-				}
-				if (timestampsToReturn == TimestampsToReturn.Server || timestampsToReturn == TimestampsToReturn.Neither)
-				{
-					value.SourceTimestamp = DateTime.MinValue;
-				}
-				results.Add(value);
-			}
+			_nodeManager.Read(new OperationContext(requestHeader, RequestType.Read, SessionManager.GetSession(requestHeader?.AuthenticationToken)), maxAge, timestampsToReturn, nodesToRead, out results, out diagnosticInfos);
 			return CreateResponse(requestHeader, StatusCodes.Good);
 		}
 

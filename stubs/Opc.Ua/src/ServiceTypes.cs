@@ -145,6 +145,21 @@ namespace Opc.Ua
 		public uint ViewVersion { get; set; }
 	}
 
+	[Flags]
+	public enum BrowseResultMask
+	{
+		None = 0,
+		ReferenceTypeId = 1,
+		IsForward = 2,
+		NodeClass = 4,
+		BrowseName = 8,
+		DisplayName = 16,
+		TypeDefinition = 32,
+		All = 63,
+		ReferenceTypeInfo = 3,
+		TargetInfo = 60
+	}
+
 	public class BrowseDescription
 	{
 		public NodeId NodeId { get; set; }
