@@ -462,10 +462,23 @@ namespace Opc.Ua
 		{
 		}
 
+		private CertificateTrustList _issuerStore;
+
+		private CertificateTrustList _trustedStore;
+
+		private CertificateStoreIdentifier _rejectedStore;
+
 		public Task Update(SecurityConfiguration configuration)
 		{
 			AutoAcceptUntrustedCertificates = configuration?.AutoAcceptUntrustedCertificates ?? false;
 			return Task.CompletedTask;
+		}
+
+		public void Update(CertificateTrustList issuerStore, CertificateTrustList trustedStore, CertificateStoreIdentifier rejectedCertificateStore)
+		{
+			_issuerStore = issuerStore;
+			_trustedStore = trustedStore;
+			_rejectedStore = rejectedCertificateStore;
 		}
 	}
 

@@ -201,6 +201,8 @@ namespace Opc.Ua
 
 		public static readonly NodeId RoleType = new NodeId(15620u);
 
+		public static readonly NodeId ServerType = new NodeId(2004u);
+
 		public static readonly NodeId DataTypeEncodingType = new NodeId(76u);
 	}
 
