@@ -27,6 +27,42 @@ namespace Opc.Ua.Server
 		ServerDiagnosticsSummaryDataType ServerDiagnostics { get; }
 
 		object DiagnosticsWriteLock { get; }
+
+		DiagnosticsNodeManager DiagnosticsNodeManager { get; }
+	}
+
+	public class DiagnosticsNodeManager : CustomNodeManager2
+	{
+		public FolderState ModellingRules { get; }
+
+		public DiagnosticsNodeManager(IServerInternal server, ApplicationConfiguration configuration)
+			: base(server, configuration)
+		{
+			ModellingRules = new FolderState(null)
+			{
+				NodeId = ObjectIds.Server_ServerCapabilities_ModellingRules,
+				BrowseName = "ModellingRules",
+				DisplayName = "ModellingRules"
+			};
+		}
+
+		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
+		{
+			lock (Lock)
+			{
+				AddPredefinedNode(SystemContext, ModellingRules);
+			}
+		}
+
+		public NodeState FindPredefinedNode(NodeId nodeId, Type expectedType)
+		{
+			NodeState node = FindNodeInAddressSpace(nodeId);
+			if (node != null && expectedType != null && !expectedType.IsInstanceOfType(node))
+			{
+				return null;
+			}
+			return node;
+		}
 	}
 
 	public class ServerDiagnosticsSummaryDataType
@@ -747,6 +783,8 @@ namespace Opc.Ua.Server
 
 		public ConfigurationNodeManager ConfigurationNodeManager { get; }
 
+		public DiagnosticsNodeManager DiagnosticsNodeManager { get; }
+
 		public IList<INodeManager> NodeManagers => _nodeManagers;
 
 		public MasterNodeManager(IServerInternal server, ApplicationConfiguration configuration, string dynamicNamespaceUri, params INodeManager[] additionalManagers)
@@ -756,6 +794,8 @@ namespace Opc.Ua.Server
 			ConfigurationNodeManager = new ConfigurationNodeManager(server, configuration);
 			_nodeManagers.Add(CoreNodeManager);
 			_nodeManagers.Add(ConfigurationNodeManager);
+			DiagnosticsNodeManager = new DiagnosticsNodeManager(server, configuration);
+			_nodeManagers.Add(DiagnosticsNodeManager);
 			if (additionalManagers != null)
 			{
 				_nodeManagers.AddRange(additionalManagers.Where(m => m != null));
@@ -1075,6 +1115,8 @@ namespace Opc.Ua.Server
 
 		private int _nextSubscriptionId;
 
+		private readonly List<System.Net.Sockets.TcpClient> _reverseConnections = new List<System.Net.Sockets.TcpClient>();
+
 		public object Lock => _lock;
 
 		public ApplicationConfiguration Configuration { get; private set; }
@@ -1098,6 +1140,8 @@ namespace Opc.Ua.Server
 		public ServerDiagnosticsSummaryDataType ServerDiagnostics { get; } = new ServerDiagnosticsSummaryDataType();
 
 		public object DiagnosticsWriteLock { get; } = new object();
+
+		public DiagnosticsNodeManager DiagnosticsNodeManager => _nodeManager?.DiagnosticsNodeManager;
 
 		public IList<object> TransportListeners { get; } = new List<object>();
 
@@ -1139,6 +1183,14 @@ namespace Opc.Ua.Server
 					return;
 				}
 				OnServerStopping();
+				lock (_reverseConnections)
+				{
+					foreach (System.Net.Sockets.TcpClient client in _reverseConnections)
+					{
+						client.Dispose();
+					}
+					_reverseConnections.Clear();
+				}
 				ServerRegistry.Unregister(this);
 				TransportListeners.Clear();
 				_nodeManager?.Shutdown();
@@ -1272,6 +1324,36 @@ namespace Opc.Ua.Server
 
 		protected virtual void OnConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
 		{
+		}
+
+		public void CreateConnection(Uri url, int timeout)
+		{
+			CheckRunning();
+			System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
+			Task connect = client.ConnectAsync(url.Host, url.Port);
+			connect.ContinueWith(t =>
+			{
+				if (t.IsFaulted || t.IsCanceled || !client.Connected)
+				{
+					client.Dispose();
+					OnConnectionStatusChanged(this, new ConnectionStatusEventArgs(url, new ServiceResult(StatusCodes.BadNotConnected), true));
+				}
+				else
+				{
+					lock (_reverseConnections)
+					{
+						_reverseConnections.Add(client);
+					}
+					OnConnectionStatusChanged(this, new ConnectionStatusEventArgs(url, ServiceResult.Good, false));
+				}
+			});
+			Task.Run(() =>
+			{
+				if (!connect.Wait(timeout) && !client.Connected)
+				{
+					client.Dispose();
+				}
+			});
 		}
 
 		protected virtual OperationContext ValidateRequest(RequestHeader requestHeader, RequestType requestType)
