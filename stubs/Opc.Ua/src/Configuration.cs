@@ -462,10 +462,23 @@ namespace Opc.Ua
 		{
 		}
 
+		private CertificateTrustList _issuerStore;
+
+		private CertificateTrustList _trustedStore;
+
+		private CertificateStoreIdentifier _rejectedStore;
+
 		public Task Update(SecurityConfiguration configuration)
 		{
 			AutoAcceptUntrustedCertificates = configuration?.AutoAcceptUntrustedCertificates ?? false;
 			return Task.CompletedTask;
+		}
+
+		public void Update(CertificateTrustList issuerStore, CertificateTrustList trustedStore, CertificateStoreIdentifier rejectedCertificateStore)
+		{
+			_issuerStore = issuerStore;
+			_trustedStore = trustedStore;
+			_rejectedStore = rejectedCertificateStore;
 		}
 	}
 
@@ -511,7 +524,7 @@ namespace Opc.Ua
 
 		UserIdentityToken GetIdentityToken();
 
-		NodeIdCollection GrantedRoleIds { get; }
+		NodeIdCollection GrantedRoleIds { get; set; }
 	}
 
 	public class UserIdentity : IUserIdentity
@@ -524,7 +537,7 @@ namespace Opc.Ua
 
 		public X509Certificate2 Certificate { get; }
 
-		public NodeIdCollection GrantedRoleIds { get; } = new NodeIdCollection();
+		public NodeIdCollection GrantedRoleIds { get; set; } = new NodeIdCollection();
 
 		public UserIdentity()
 			: this(new AnonymousIdentityToken())

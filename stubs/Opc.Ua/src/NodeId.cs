@@ -190,6 +190,20 @@ namespace Opc.Ua
 			}
 		}
 
+		public static ExpandedNodeId ToExpandedNodeId(NodeId nodeId, NamespaceTable namespaceTable)
+		{
+			if (nodeId == null)
+			{
+				return null;
+			}
+			if (nodeId.NamespaceIndex == 0 || namespaceTable == null)
+			{
+				return new ExpandedNodeId(nodeId);
+			}
+			string namespaceUri = namespaceTable.GetString(nodeId.NamespaceIndex);
+			return namespaceUri == null ? new ExpandedNodeId(nodeId) : new ExpandedNodeId(nodeId, namespaceUri);
+		}
+
 		public static NodeId ToNodeId(ExpandedNodeId nodeId, NamespaceTable namespaceTable)
 		{
 			return ExpandedNodeId.ToNodeId(nodeId, namespaceTable);
@@ -607,7 +621,7 @@ namespace Opc.Ua
 
 	public class LocalizedText : IEquatable<LocalizedText>
 	{
-		public static readonly LocalizedText Null = new LocalizedText(null);
+		public static readonly LocalizedText Null = new LocalizedText((string)null);
 
 		public string Locale { get; }
 
@@ -617,6 +631,14 @@ namespace Opc.Ua
 			: this(null, text)
 		{
 		}
+
+		public LocalizedText(TranslationInfo translationInfo)
+			: this(translationInfo?.Locale, translationInfo == null ? null : (translationInfo.Args != null && translationInfo.Args.Length > 0 ? string.Format(System.Globalization.CultureInfo.InvariantCulture, translationInfo.Text, translationInfo.Args) : translationInfo.Text))
+		{
+			TranslationInfo = translationInfo;
+		}
+
+		public TranslationInfo TranslationInfo { get; }
 
 		public LocalizedText(string locale, string text)
 		{
@@ -655,6 +677,25 @@ namespace Opc.Ua
 		}
 	}
 
+	public class TranslationInfo
+	{
+		public string Key { get; set; }
+
+		public string Locale { get; set; }
+
+		public string Text { get; set; }
+
+		public object[] Args { get; set; }
+
+		public TranslationInfo(string key, string locale, string text, params object[] args)
+		{
+			Key = key;
+			Locale = locale;
+			Text = text;
+			Args = args;
+		}
+	}
+
 	public class LocalizedTextCollection : List<LocalizedText>
 	{
 		public LocalizedTextCollection()
@@ -664,6 +705,11 @@ namespace Opc.Ua
 		public LocalizedTextCollection(IEnumerable<LocalizedText> collection)
 			: base(collection)
 		{
+		}
+
+		public static implicit operator LocalizedTextCollection(LocalizedText[] values)
+		{
+			return values == null ? null : new LocalizedTextCollection(values);
 		}
 	}
 

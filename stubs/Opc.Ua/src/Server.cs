@@ -19,6 +19,159 @@ namespace Opc.Ua.Server
 		MasterNodeManager NodeManager { get; }
 
 		ApplicationConfiguration Configuration { get; }
+
+		SessionManager SessionManager { get; }
+
+		SubscriptionManager SubscriptionManager { get; }
+
+		ServerDiagnosticsSummaryDataType ServerDiagnostics { get; }
+
+		object DiagnosticsWriteLock { get; }
+
+		DiagnosticsNodeManager DiagnosticsNodeManager { get; }
+	}
+
+	public class DiagnosticsNodeManager : CustomNodeManager2
+	{
+		public FolderState ModellingRules { get; }
+
+		public DiagnosticsNodeManager(IServerInternal server, ApplicationConfiguration configuration)
+			: base(server, configuration)
+		{
+			ModellingRules = new FolderState(null)
+			{
+				NodeId = ObjectIds.Server_ServerCapabilities_ModellingRules,
+				BrowseName = "ModellingRules",
+				DisplayName = "ModellingRules"
+			};
+		}
+
+		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
+		{
+			lock (Lock)
+			{
+				AddPredefinedNode(SystemContext, ModellingRules);
+			}
+		}
+
+		public NodeState FindPredefinedNode(NodeId nodeId, Type expectedType)
+		{
+			NodeState node = FindNodeInAddressSpace(nodeId);
+			if (node != null && expectedType != null && !expectedType.IsInstanceOfType(node))
+			{
+				return null;
+			}
+			return node;
+		}
+	}
+
+	public class ServerDiagnosticsSummaryDataType
+	{
+		public uint CurrentSessionCount { get; set; }
+
+		public uint CumulatedSessionCount { get; set; }
+
+		public uint RejectedRequestsCount { get; set; }
+
+		public uint SecurityRejectedRequestsCount { get; set; }
+	}
+
+	public class SessionManager
+	{
+		private readonly Dictionary<NodeId, Session> _sessions = new Dictionary<NodeId, Session>();
+
+		public event ImpersonateEventHandler ImpersonateUser;
+
+		public Session GetSession(NodeId authenticationToken)
+		{
+			if (NodeId.IsNull(authenticationToken))
+			{
+				return null;
+			}
+			lock (_sessions)
+			{
+				return _sessions.TryGetValue(authenticationToken, out Session session) ? session : null;
+			}
+		}
+
+		public IList<Session> GetSessions()
+		{
+			lock (_sessions)
+			{
+				return _sessions.Values.ToList();
+			}
+		}
+
+		internal void AddSession(Session session, UserIdentityToken identityToken)
+		{
+			if (identityToken != null && ImpersonateUser != null)
+			{
+				ImpersonateEventArgs args = new ImpersonateEventArgs(identityToken, null);
+				ImpersonateUser(session, args);
+				if (ServiceResult.IsBad(args.IdentityValidationError))
+				{
+					throw new ServiceResultException(args.IdentityValidationError.StatusCode);
+				}
+				if (args.Identity != null)
+				{
+					session.Identity = args.Identity;
+				}
+			}
+			lock (_sessions)
+			{
+				_sessions[session.Id] = session;
+			}
+		}
+
+		internal void CloseSession(NodeId authenticationToken)
+		{
+			lock (_sessions)
+			{
+				_sessions.Remove(authenticationToken);
+			}
+		}
+	}
+
+	public class SubscriptionManager
+	{
+		private readonly Queue<KeyValuePair<uint, NotificationMessage>> _messages = new Queue<KeyValuePair<uint, NotificationMessage>>();
+
+		private uint _sequenceNumber;
+
+		public void Enqueue(uint subscriptionId, NotificationMessage message)
+		{
+			lock (_messages)
+			{
+				message.SequenceNumber = ++_sequenceNumber;
+				_messages.Enqueue(new KeyValuePair<uint, NotificationMessage>(subscriptionId, message));
+			}
+		}
+
+		public NotificationMessage Publish(OperationContext context, SubscriptionAcknowledgementCollection subscriptionAcknowledgements, object operation, out uint subscriptionId, out UInt32Collection availableSequenceNumbers, out bool moreNotifications, out StatusCodeCollection acknowledgeResults, out DiagnosticInfoCollection acknowledgeDiagnosticInfos)
+		{
+			acknowledgeResults = new StatusCodeCollection();
+			acknowledgeDiagnosticInfos = new DiagnosticInfoCollection();
+			availableSequenceNumbers = new UInt32Collection();
+			lock (_messages)
+			{
+				foreach (SubscriptionAcknowledgement acknowledgement in subscriptionAcknowledgements ?? new SubscriptionAcknowledgementCollection())
+				{
+					acknowledgeResults.Add(acknowledgement.SequenceNumber <= _sequenceNumber ? StatusCodes.Good : StatusCodes.BadSequenceNumberUnknown);
+				}
+				if (_messages.Count == 0)
+				{
+					subscriptionId = 0;
+					moreNotifications = false;
+					return new NotificationMessage();
+				}
+				KeyValuePair<uint, NotificationMessage> next = _messages.Dequeue();
+				uint id = next.Key;
+				subscriptionId = id;
+				moreNotifications = _messages.Count > 0;
+				availableSequenceNumbers.AddRange(_messages.Where(m => m.Key == id).Select(m => m.Value.SequenceNumber));
+				return next.Value;
+			}
+		}
 	}
 
 	public class ServerProperties
@@ -122,10 +275,33 @@ namespace Opc.Ua.Server
 
 		public DiagnosticsMasks DiagnosticsMask { get; }
 
+		public RequestHeader RequestHeader { get; }
+
+		public RequestType RequestType { get; }
+
+		public StringCollection StringTable { get; } = new StringCollection();
+
 		public OperationContext(Session session)
 		{
 			Session = session;
 		}
+
+		public OperationContext(RequestHeader requestHeader, RequestType requestType, Session session)
+			: this(session)
+		{
+			RequestHeader = requestHeader;
+			RequestType = requestType;
+		}
+	}
+
+	public enum RequestType
+	{
+		Unknown,
+		ActivateSession,
+		Read,
+		Write,
+		Browse,
+		Publish
 	}
 
 	public class ServerSystemContext : SystemContext
@@ -176,21 +352,6 @@ namespace Opc.Ua.Server
 		public uint QueueSize { get; set; }
 
 		public bool DiscardOldest { get; set; } = true;
-	}
-
-	public class ReadValueId
-	{
-		public NodeId NodeId { get; set; }
-
-		public uint AttributeId { get; set; } = Attributes.Value;
-
-		public string IndexRange { get; set; }
-
-		public object Handle { get; set; }
-	}
-
-	public class ReadValueIdCollection : List<ReadValueId>
-	{
 	}
 
 	public class MonitoredItemCreateRequest
@@ -295,6 +456,11 @@ namespace Opc.Ua.Server
 			_namespaceIndexes = _namespaceUris.Select(uri => server.NamespaceUris.GetIndexOrAppend(uri)).ToArray();
 		}
 
+		internal void ResetLastUsedId()
+		{
+			Interlocked.Exchange(ref _lastUsedId, 0);
+		}
+
 		public virtual NodeId New(ISystemContext context, NodeState node)
 		{
 			return new NodeId((uint)Interlocked.Increment(ref _lastUsedId), NamespaceIndex);
@@ -302,6 +468,30 @@ namespace Opc.Ua.Server
 
 		public virtual void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
 		{
+			lock (Lock)
+			{
+				foreach (NodeState node in LoadPredefinedNodes(SystemContext))
+				{
+					AddPredefinedNode(SystemContext, node);
+				}
+			}
+		}
+
+		protected virtual NodeStateCollection LoadPredefinedNodes(ISystemContext context)
+		{
+			return new NodeStateCollection();
+		}
+
+		public NodeState FindNodeInAddressSpace(NodeId nodeId)
+		{
+			if (NodeId.IsNull(nodeId))
+			{
+				return null;
+			}
+			lock (Lock)
+			{
+				return PredefinedNodes.TryGetValue(nodeId, out NodeState node) ? node : null;
+			}
 		}
 
 		public virtual void DeleteAddressSpace()
@@ -515,9 +705,69 @@ namespace Opc.Ua.Server
 
 	public class ConfigurationNodeManager : CustomNodeManager2
 	{
+		public RoleSetState RoleSet { get; }
+
 		public ConfigurationNodeManager(IServerInternal server, ApplicationConfiguration configuration)
 			: base(server, configuration)
 		{
+			RoleSet = new RoleSetState(null)
+			{
+				NodeId = ObjectIds.Server_ServerCapabilities_RoleSet,
+				BrowseName = "RoleSet",
+				DisplayName = "RoleSet"
+			};
+			AddRole(ObjectIds.WellKnownRole_Anonymous, "Anonymous");
+			AddRole(ObjectIds.WellKnownRole_AuthenticatedUser, "AuthenticatedUser");
+			AddRole(ObjectIds.WellKnownRole_Observer, "Observer");
+			AddRole(ObjectIds.WellKnownRole_Operator, "Operator");
+			AddRole(ObjectIds.WellKnownRole_Engineer, "Engineer");
+			AddRole(ObjectIds.WellKnownRole_Supervisor, "Supervisor");
+			AddRole(ObjectIds.WellKnownRole_ConfigureAdmin, "ConfigureAdmin");
+			AddRole(ObjectIds.WellKnownRole_SecurityAdmin, "SecurityAdmin");
+			AssignChildIds(RoleSet);
+		}
+
+		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
+		{
+			lock (Lock)
+			{
+				AddPredefinedNode(SystemContext, RoleSet);
+			}
+		}
+
+		public void HasApplicationSecureAdminAccess(ISystemContext context)
+		{
+			IUserIdentity identity = (context as ServerSystemContext)?.OperationContext?.Session?.Identity;
+			if (identity == null || identity.GrantedRoleIds == null || !identity.GrantedRoleIds.Contains(ObjectIds.WellKnownRole_SecurityAdmin))
+			{
+				throw new ServiceResultException(StatusCodes.BadUserAccessDenied, "Security Admin role required to access this object.");
+			}
+		}
+
+		private void AddRole(NodeId roleId, string name)
+		{
+			RoleState role = new RoleState(RoleSet)
+			{
+				NodeId = roleId,
+				BrowseName = name,
+				DisplayName = name,
+				ReferenceTypeId = ReferenceTypeIds.HasComponent
+			};
+			RoleSet.AddChild(role);
+		}
+
+		private void AssignChildIds(NodeState parent)
+		{
+			List<BaseInstanceState> children = new List<BaseInstanceState>();
+			parent.GetChildren(SystemContext, children);
+			foreach (BaseInstanceState child in children)
+			{
+				if (NodeId.IsNull(child.NodeId))
+				{
+					child.NodeId = new NodeId(parent.NodeId.Identifier + "_" + child.BrowseName.Name, parent.NodeId.NamespaceIndex);
+				}
+				AssignChildIds(child);
+			}
 		}
 	}
 
@@ -533,6 +783,8 @@ namespace Opc.Ua.Server
 
 		public ConfigurationNodeManager ConfigurationNodeManager { get; }
 
+		public DiagnosticsNodeManager DiagnosticsNodeManager { get; }
+
 		public IList<INodeManager> NodeManagers => _nodeManagers;
 
 		public MasterNodeManager(IServerInternal server, ApplicationConfiguration configuration, string dynamicNamespaceUri, params INodeManager[] additionalManagers)
@@ -542,6 +794,8 @@ namespace Opc.Ua.Server
 			ConfigurationNodeManager = new ConfigurationNodeManager(server, configuration);
 			_nodeManagers.Add(CoreNodeManager);
 			_nodeManagers.Add(ConfigurationNodeManager);
+			DiagnosticsNodeManager = new DiagnosticsNodeManager(server, configuration);
+			_nodeManagers.Add(DiagnosticsNodeManager);
 			if (additionalManagers != null)
 			{
 				_nodeManagers.AddRange(additionalManagers.Where(m => m != null));
@@ -632,6 +886,97 @@ namespace Opc.Ua.Server
 				}
 			}
 			return current.Select(n => n.NodeId).ToList();
+		}
+
+		public virtual void Browse(OperationContext context, ViewDescription view, uint maxReferencesPerNode, BrowseDescriptionCollection nodesToBrowse, out BrowseResultCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			results = new BrowseResultCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			foreach (BrowseDescription nodeToBrowse in nodesToBrowse ?? new BrowseDescriptionCollection())
+			{
+				results.Add(Browse(nodeToBrowse, maxReferencesPerNode));
+			}
+		}
+
+		public virtual void Read(OperationContext context, double maxAge, TimestampsToReturn timestampsToReturn, ReadValueIdCollection nodesToRead, out DataValueCollection values, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			values = new DataValueCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			foreach (ReadValueId nodeToRead in nodesToRead ?? new ReadValueIdCollection())
+			{
+				DataValue value = Read(context, nodeToRead.NodeId, nodeToRead.AttributeId);
+				if (timestampsToReturn == TimestampsToReturn.Source || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.ServerTimestamp = DateTime.MinValue;
+				}
+				if (timestampsToReturn == TimestampsToReturn.Server || timestampsToReturn == TimestampsToReturn.Neither)
+				{
+					value.SourceTimestamp = DateTime.MinValue;
+				}
+				values.Add(value);
+			}
+		}
+
+		public virtual void ResetLastUsedIndexes()
+		{
+			foreach (CustomNodeManager2 nodeManager in _nodeManagers.OfType<CustomNodeManager2>())
+			{
+				nodeManager.ResetLastUsedId();
+			}
+		}
+
+		public BrowseResult Browse(BrowseDescription nodeToBrowse, uint maxReferences)
+		{
+			BrowseResult result = new BrowseResult();
+			NodeState node = nodeToBrowse?.NodeId == null ? null : FindNode(nodeToBrowse.NodeId);
+			if (node == null)
+			{
+				result.StatusCode = StatusCodes.BadNodeIdUnknown;
+				return result;
+			}
+			List<IReference> references = new List<IReference>();
+			node.GetReferences(Server.DefaultSystemContext, references);
+			List<BaseInstanceState> children = new List<BaseInstanceState>();
+			node.GetChildren(Server.DefaultSystemContext, children);
+			foreach (BaseInstanceState child in children)
+			{
+				if (!references.Any(r => !r.IsInverse && r.TargetId == (ExpandedNodeId)child.NodeId))
+				{
+					references.Add(new NodeStateReference(child.ReferenceTypeId ?? ReferenceTypeIds.HasComponent, false, child.NodeId));
+				}
+			}
+			foreach (IReference reference in references)
+			{
+				if ((nodeToBrowse.BrowseDirection == BrowseDirection.Forward && reference.IsInverse) || (nodeToBrowse.BrowseDirection == BrowseDirection.Inverse && !reference.IsInverse))
+				{
+					continue;
+				}
+				if (!NodeId.IsNull(nodeToBrowse.ReferenceTypeId) && reference.ReferenceTypeId != nodeToBrowse.ReferenceTypeId)
+				{
+					continue;
+				}
+				NodeId targetId = ExpandedNodeId.ToNodeId(reference.TargetId, Server.NamespaceUris);
+				NodeState target = targetId == null ? null : FindNode(targetId);
+				if (target != null && nodeToBrowse.NodeClassMask != 0 && ((uint)target.NodeClass & nodeToBrowse.NodeClassMask) == 0)
+				{
+					continue;
+				}
+				result.References.Add(new ReferenceDescription
+				{
+					ReferenceTypeId = reference.ReferenceTypeId,
+					IsForward = !reference.IsInverse,
+					NodeId = reference.TargetId,
+					BrowseName = target?.BrowseName,
+					DisplayName = target?.DisplayName,
+					NodeClass = target?.NodeClass ?? NodeClass.Unspecified,
+					TypeDefinition = (target as BaseInstanceState)?.TypeDefinitionId
+				});
+				if (maxReferences != 0 && result.References.Count >= maxReferences)
+				{
+					break;
+				}
+			}
+			return result;
 		}
 
 		public DataValue Read(OperationContext context, NodeId nodeId, uint attributeId)
@@ -770,6 +1115,8 @@ namespace Opc.Ua.Server
 
 		private int _nextSubscriptionId;
 
+		private readonly List<System.Net.Sockets.TcpClient> _reverseConnections = new List<System.Net.Sockets.TcpClient>();
+
 		public object Lock => _lock;
 
 		public ApplicationConfiguration Configuration { get; private set; }
@@ -785,6 +1132,16 @@ namespace Opc.Ua.Server
 		public ServerProperties ServerProperties { get; private set; }
 
 		public bool IsRunning { get; private set; }
+
+		public SessionManager SessionManager { get; } = new SessionManager();
+
+		public SubscriptionManager SubscriptionManager { get; } = new SubscriptionManager();
+
+		public ServerDiagnosticsSummaryDataType ServerDiagnostics { get; } = new ServerDiagnosticsSummaryDataType();
+
+		public object DiagnosticsWriteLock { get; } = new object();
+
+		public DiagnosticsNodeManager DiagnosticsNodeManager => _nodeManager?.DiagnosticsNodeManager;
 
 		public IList<object> TransportListeners { get; } = new List<object>();
 
@@ -826,6 +1183,14 @@ namespace Opc.Ua.Server
 					return;
 				}
 				OnServerStopping();
+				lock (_reverseConnections)
+				{
+					foreach (System.Net.Sockets.TcpClient client in _reverseConnections)
+					{
+						client.Dispose();
+					}
+					_reverseConnections.Clear();
+				}
 				ServerRegistry.Unregister(this);
 				TransportListeners.Clear();
 				_nodeManager?.Shutdown();
@@ -891,12 +1256,163 @@ namespace Opc.Ua.Server
 			{
 				Identity = identity ?? new UserIdentity()
 			};
+			SessionManager.AddSession(session, null);
+			lock (DiagnosticsWriteLock)
+			{
+				ServerDiagnostics.CurrentSessionCount++;
+				ServerDiagnostics.CumulatedSessionCount++;
+			}
 			return session;
 		}
 
 		public uint CreateSubscriptionId()
 		{
 			return (uint)Interlocked.Increment(ref _nextSubscriptionId);
+		}
+
+		public IServerInternal ServerInternal => this;
+
+		public virtual ResponseHeader ActivateSession(RequestHeader requestHeader, SignatureData clientSignature, SignedSoftwareCertificateCollection clientSoftwareCertificates, StringCollection localeIds, ExtensionObject userIdentityToken, SignatureData userTokenSignature, out byte[] serverNonce, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			serverNonce = Guid.NewGuid().ToByteArray();
+			results = new StatusCodeCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Browse(RequestHeader requestHeader, ViewDescription view, uint requestedMaxReferencesPerNode, BrowseDescriptionCollection nodesToBrowse, out BrowseResultCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			_nodeManager.Browse(new OperationContext(requestHeader, RequestType.Browse, SessionManager.GetSession(requestHeader?.AuthenticationToken)), view, requestedMaxReferencesPerNode, nodesToBrowse, out results, out diagnosticInfos);
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Read(RequestHeader requestHeader, double maxAge, TimestampsToReturn timestampsToReturn, ReadValueIdCollection nodesToRead, out DataValueCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			_nodeManager.Read(new OperationContext(requestHeader, RequestType.Read, SessionManager.GetSession(requestHeader?.AuthenticationToken)), maxAge, timestampsToReturn, nodesToRead, out results, out diagnosticInfos);
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Write(RequestHeader requestHeader, WriteValueCollection nodesToWrite, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			CheckRunning();
+			results = new StatusCodeCollection();
+			diagnosticInfos = new DiagnosticInfoCollection();
+			OperationContext context = new OperationContext(null);
+			foreach (WriteValue nodeToWrite in nodesToWrite ?? new WriteValueCollection())
+			{
+				results.Add(_nodeManager.Write(context, nodeToWrite.NodeId, nodeToWrite.AttributeId, nodeToWrite.Value));
+			}
+			return CreateResponse(requestHeader, StatusCodes.Good);
+		}
+
+		public virtual ResponseHeader Publish(RequestHeader requestHeader, SubscriptionAcknowledgementCollection subscriptionAcknowledgements, out uint subscriptionId, out UInt32Collection availableSequenceNumbers, out bool moreNotifications, out NotificationMessage notificationMessage, out StatusCodeCollection results, out DiagnosticInfoCollection diagnosticInfos)
+		{
+			OperationContext context = ValidateRequest(requestHeader, RequestType.Publish);
+			try
+			{
+				notificationMessage = SubscriptionManager.Publish(context, subscriptionAcknowledgements, null, out subscriptionId, out availableSequenceNumbers, out moreNotifications, out results, out diagnosticInfos);
+				return CreateResponse(requestHeader, context.StringTable);
+			}
+			finally
+			{
+				OnRequestComplete(context);
+			}
+		}
+
+		protected virtual void OnConnectionStatusChanged(object sender, ConnectionStatusEventArgs e)
+		{
+		}
+
+		public void CreateConnection(Uri url, int timeout)
+		{
+			CheckRunning();
+			System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
+			Task connect = client.ConnectAsync(url.Host, url.Port);
+			connect.ContinueWith(t =>
+			{
+				if (t.IsFaulted || t.IsCanceled || !client.Connected)
+				{
+					client.Dispose();
+					OnConnectionStatusChanged(this, new ConnectionStatusEventArgs(url, new ServiceResult(StatusCodes.BadNotConnected), true));
+				}
+				else
+				{
+					lock (_reverseConnections)
+					{
+						_reverseConnections.Add(client);
+					}
+					OnConnectionStatusChanged(this, new ConnectionStatusEventArgs(url, ServiceResult.Good, false));
+				}
+			});
+			Task.Run(() =>
+			{
+				if (!connect.Wait(timeout) && !client.Connected)
+				{
+					client.Dispose();
+				}
+			});
+		}
+
+		protected virtual OperationContext ValidateRequest(RequestHeader requestHeader, RequestType requestType)
+		{
+			if (requestHeader == null)
+			{
+				throw new ServiceResultException(StatusCodes.BadInvalidArgument);
+			}
+			CheckRunning();
+			return new OperationContext(requestHeader, requestType, null);
+		}
+
+		protected virtual void OnRequestComplete(OperationContext context)
+		{
+		}
+
+		protected virtual ServiceResultException TranslateException(OperationContext context, ServiceResultException e)
+		{
+			return e;
+		}
+
+		protected static bool IsSecurityError(StatusCode error)
+		{
+			switch (error.CodeBits)
+			{
+				case StatusCodes.BadUserAccessDenied:
+				case StatusCodes.BadIdentityTokenInvalid:
+				case StatusCodes.BadIdentityTokenRejected:
+				case StatusCodes.BadCertificateInvalid:
+				case StatusCodes.BadCertificateTimeInvalid:
+				case StatusCodes.BadCertificateUseNotAllowed:
+					return true;
+				default:
+					return false;
+			}
+		}
+
+		protected virtual ResponseHeader CreateResponse(RequestHeader requestHeader, StringCollection stringTable)
+		{
+			ResponseHeader response = CreateResponse(requestHeader, StatusCodes.Good);
+			response.StringTable = stringTable ?? new StringCollection();
+			return response;
+		}
+
+		protected virtual ResponseHeader CreateResponse(RequestHeader requestHeader, uint statusCode)
+		{
+			return new ResponseHeader
+			{
+				RequestHandle = requestHeader?.RequestHandle ?? 0,
+				ServiceResult = statusCode
+			};
+		}
+
+		private void CheckRunning()
+		{
+			if (!IsRunning || _nodeManager == null)
+			{
+				throw new ServiceResultException(StatusCodes.BadServerNotConnected);
+			}
 		}
 
 		public void Dispose()

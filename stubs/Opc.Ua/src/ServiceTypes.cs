@@ -31,6 +31,11 @@ namespace Opc.Ua
 
 		public string Criteria { get; set; }
 
+		public bool IsEqual(IdentityMappingRuleType other)
+		{
+			return Equals(other);
+		}
+
 		public bool Equals(IdentityMappingRuleType other)
 		{
 			return other != null && CriteriaType == other.CriteriaType && string.Equals(Criteria ?? string.Empty, other.Criteria ?? string.Empty, StringComparison.Ordinal);
@@ -56,6 +61,11 @@ namespace Opc.Ua
 		public string SecurityPolicyUri { get; set; }
 
 		public string TransportProfileUri { get; set; }
+
+		public bool IsEqual(EndpointType other)
+		{
+			return Equals(other);
+		}
 
 		public bool Equals(EndpointType other)
 		{
@@ -135,6 +145,21 @@ namespace Opc.Ua
 		public uint ViewVersion { get; set; }
 	}
 
+	[Flags]
+	public enum BrowseResultMask
+	{
+		None = 0,
+		ReferenceTypeId = 1,
+		IsForward = 2,
+		NodeClass = 4,
+		BrowseName = 8,
+		DisplayName = 16,
+		TypeDefinition = 32,
+		All = 63,
+		ReferenceTypeInfo = 3,
+		TargetInfo = 60
+	}
+
 	public class BrowseDescription
 	{
 		public NodeId NodeId { get; set; }
@@ -193,6 +218,21 @@ namespace Opc.Ua
 	}
 
 	public class BrowseResultCollection : List<BrowseResult>
+	{
+	}
+
+	public class ReadValueId
+	{
+		public NodeId NodeId { get; set; }
+
+		public uint AttributeId { get; set; } = Attributes.Value;
+
+		public string IndexRange { get; set; }
+
+		public object Handle { get; set; }
+	}
+
+	public class ReadValueIdCollection : List<ReadValueId>
 	{
 	}
 

@@ -168,6 +168,8 @@ namespace Opc.Ua
 
 		public const uint BadSubscriptionIdInvalid = 0x80280000u;
 
+		public const uint BadSequenceNumberUnknown = 0x807A0000u;
+
 		public const uint BadNoData = 0x809B0000u;
 
 		public const uint BadNodeIdInvalid = 0x80330000u;
@@ -699,6 +701,8 @@ namespace Opc.Ua
 		public static readonly ServiceResult Good = new ServiceResult(StatusCodes.Good);
 
 		public StatusCode StatusCode { get; }
+
+		public uint Code => StatusCode.Code;
 
 		public string SymbolicId { get; }
 
