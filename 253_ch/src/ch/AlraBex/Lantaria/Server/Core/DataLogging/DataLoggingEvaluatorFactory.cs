@@ -27,6 +27,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             _factories.Add(new SingleValueDataLoggingEvaluationFactory());
             _factories.Add(new TimeBasedDataLoggingEvaluatorFactory());
             _factories.Add(new StreamingDataLoggingEvaluatorFactory());
+            _factories.Add(new EventValueDataLoggingEvaluatorFactory());
+            _factories.Add(new EventDataLoggingEvaluatorFactory());
             _factories.Add(new Components.DataLogging.LogAllGatewayDataLoggingEvaluatorFactory());
         }
 
