@@ -6,14 +6,9 @@ namespace ch.AlraBex.Lantaria
 	{
 		public void Warning(Guid messageIdentifier, TimeSpan minimumInterval, Exception exception, string message)
 		{
-			DateTime now = DateTime.UtcNow;
-			lock (_lastWarningTimes)
+			if (IsWarningThrottled(messageIdentifier, minimumInterval))
 			{
-				if (_lastWarningTimes.TryGetValue(messageIdentifier, out DateTime lastTime) && now - lastTime < minimumInterval)
-				{
-					return;
-				}
-				_lastWarningTimes[messageIdentifier] = now;
+				return;
 			}
 			Write(NLog.LogLevel.Warn, exception, message, null);
 		}

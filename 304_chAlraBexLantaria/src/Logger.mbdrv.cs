@@ -9,16 +9,25 @@ namespace ch.AlraBex.Lantaria
 
 		public void Warning(Guid messageIdentifier, TimeSpan minimumInterval, string message)
 		{
+			if (IsWarningThrottled(messageIdentifier, minimumInterval))
+			{
+				return;
+			}
+			Write(NLog.LogLevel.Warn, null, message, null);
+		}
+
+		private static bool IsWarningThrottled(Guid messageIdentifier, TimeSpan minimumInterval)
+		{
 			DateTime now = DateTime.UtcNow;
 			lock (_lastWarningTimes)
 			{
 				if (_lastWarningTimes.TryGetValue(messageIdentifier, out DateTime lastTime) && now - lastTime < minimumInterval)
 				{
-					return;
+					return true;
 				}
 				_lastWarningTimes[messageIdentifier] = now;
 			}
-			Write(NLog.LogLevel.Warn, null, message, null);
+			return false;
 		}
 	}
 }
