@@ -7,22 +7,11 @@ namespace ch.AlraBex.Lantaria
 	{
 		private readonly System.Collections.Generic.Dictionary<TKey1, System.Collections.Generic.Dictionary<TKey2, TValue>> m_entries = new System.Collections.Generic.Dictionary<TKey1, System.Collections.Generic.Dictionary<TKey2, TValue>>();
 
-		public int Count => m_entries.Values.Sum(inner => inner.Count);
-
 		public TValue this[TKey1 key1, TKey2 key2]
 		{
 			get
 			{
 				return m_entries[key1][key2];
-			}
-			set
-			{
-				if (!m_entries.TryGetValue(key1, out System.Collections.Generic.Dictionary<TKey2, TValue> inner))
-				{
-					inner = new System.Collections.Generic.Dictionary<TKey2, TValue>();
-					m_entries.Add(key1, inner);
-				}
-				inner[key2] = value;
 			}
 		}
 
@@ -49,19 +38,6 @@ namespace ch.AlraBex.Lantaria
 			}
 			value = default(TValue);
 			return false;
-		}
-
-		public bool Remove(TKey1 key1, TKey2 key2)
-		{
-			if (!m_entries.TryGetValue(key1, out System.Collections.Generic.Dictionary<TKey2, TValue> inner) || !inner.Remove(key2))
-			{
-				return false;
-			}
-			if (inner.Count == 0)
-			{
-				m_entries.Remove(key1);
-			}
-			return true;
 		}
 
 		public IEnumerable<TKey2> GetKeys(TKey1 key1)
