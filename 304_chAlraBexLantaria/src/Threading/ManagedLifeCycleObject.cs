@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Threading
 {
 	public sealed class ManagedLifeCycleObject<T> : IDisposable where T : class, IDisposable
 	{
-		public static readonly TimeSpan DefaultWatchdogTimeout = TimeSpan.FromMinutes(5);
+		private static readonly TimeSpan DefaultWatchdogTimeout = TimeSpan.FromMinutes(5);
 
 		private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ManagedLifeCycleObject<T>));
 
@@ -26,18 +26,13 @@ namespace ch.AlraBex.Lantaria.Threading
 
 		public static ManagedLifeCycleObject<T> Instantiate(Func<T> factory, string name)
 		{
-			return Instantiate(factory, name, DefaultWatchdogTimeout);
-		}
-
-		public static ManagedLifeCycleObject<T> Instantiate(Func<T> factory, string name, TimeSpan watchdogTimeout)
-		{
 			if (factory == null)
 			{
 				throw new ArgumentNullException(nameof(factory));
 			}
 
 			var invokedObject = factory() ?? throw new InvalidOperationException($"The factory of {name} returned no object.");
-			return new ManagedLifeCycleObject<T>(invokedObject, name, watchdogTimeout);
+			return new ManagedLifeCycleObject<T>(invokedObject, name, DefaultWatchdogTimeout);
 		}
 
 		public T InvokedObject
