@@ -6,8 +6,6 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
 	{
 		private readonly HashSet<string> _doNotCopyPropertyNames = new HashSet<string>();
 
-		public IEnumerable<string> DoNotCopyPropertyNames => _doNotCopyPropertyNames;
-
 		public PersistedElementDefinition<T> DoNotCopyProperties(params string[] propertyNames)
 		{
 			_doNotCopyPropertyNames.UnionWith(propertyNames);
