@@ -44,29 +44,5 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 				m_registrations.Add(new Registration(identifier, tableDefinition, databaseMap));
 			}
 		}
-
-		public static IEnumerable<CsvTransferablePackageIdentifier> GetCsvTransferablePackageIdentifiers()
-		{
-			lock (m_lock)
-			{
-				return m_registrations.Select(r => r.Identifier).ToList();
-			}
-		}
-
-		public static ITableDefinition GetTableDefinition(CsvTransferablePackageIdentifier identifier)
-		{
-			lock (m_lock)
-			{
-				return m_registrations.FirstOrDefault(r => r.Identifier.Identifier == identifier?.Identifier)?.TableDefinition;
-			}
-		}
-
-		public static ICsvTransferablePackageDefinitionDatabaseMap GetDatabaseMap(CsvTransferablePackageIdentifier identifier)
-		{
-			lock (m_lock)
-			{
-				return m_registrations.FirstOrDefault(r => r.Identifier.Identifier == identifier?.Identifier)?.DatabaseMap;
-			}
-		}
 	}
 }

@@ -40,17 +40,5 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 				m_registrations.Add(new Registration(tableDefinition, localizedTableName ?? tableDefinition.TableName, dataType, packageIdentifier));
 			}
 		}
-
-		public static string GetLocalizedTableName(ITableDefinition tableDefinition)
-		{
-			if (tableDefinition == null)
-			{
-				throw new ArgumentNullException(nameof(tableDefinition));
-			}
-			lock (m_lock)
-			{
-				return m_registrations.FirstOrDefault(r => string.Equals(r.TableDefinition.TableName, tableDefinition.TableName, StringComparison.OrdinalIgnoreCase))?.LocalizedTableName ?? tableDefinition.TableName;
-			}
-		}
 	}
 }

@@ -6,8 +6,6 @@ public static class HRESULTS
 {
 	public const int S_OK = 0;
 
-	public const int E_FAIL = -2147467259;
-
 	public const int E_INVALIDARG = -2147024809;
 
 	public const int OPC_E_INVALIDHANDLE = -1073479679;

@@ -10,10 +10,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
 		public ITableDefinition PrimaryTable { get; }
 
-		public IEnumerable<string> ForeignKeyColumns => m_foreignKeyColumns;
-
-		public IEnumerable<string> PrimaryKeyColumns => m_primaryKeyColumns;
-
 		public ForeignKeyConstraint(ITableDefinition primaryTable, string[] foreignKeyColumns, string[] primaryKeyColumns)
 		{
 			if (primaryTable == null)
