@@ -133,15 +133,6 @@ namespace DevExpress.XtraBars.Docking
 
 		public bool IsUpdateLocked => m_updateCount > 0;
 
-		public DockPanel AddPanel(DockingStyle style)
-		{
-			DockPanel panel = new DockPanel { DockManager = this };
-			m_panels.Add(panel);
-			Form?.Controls.Add(panel);
-			panel.DockTo(style);
-			return panel;
-		}
-
 		public void BeginUpdate()
 		{
 			m_updateCount++;

@@ -157,13 +157,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 		}
 
-		public RepositoryItem GetRowCellRepositoryItem(int rowHandle, GridColumn column)
-		{
-			CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs(rowHandle, column, column?.ColumnEdit);
-			CustomRowCellEdit?.Invoke(this, args);
-			return args.RepositoryItem;
-		}
-
 		protected internal void RaiseCustomDrawGroupRow(RowObjectCustomDrawEventArgs e)
 		{
 			CustomDrawGroupRow?.Invoke(this, e);

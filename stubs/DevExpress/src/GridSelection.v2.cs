@@ -381,8 +381,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public event EventHandler ShowCustomizationForm;
 
-		public event EventHandler HideCustomizationForm;
-
 		public CustomizationForm CustomizationForm { get; private set; }
 
 		public object Images { get; set; }
@@ -431,15 +429,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			CustomizationForm.FormClosed += (sender, e) =>
 			{
 				CustomizationForm = null;
-				HideCustomizationForm?.Invoke(this, EventArgs.Empty);
 			};
 			CustomizationForm.Show(GridControl?.FindForm());
 			ShowCustomizationForm?.Invoke(this, EventArgs.Empty);
-		}
-
-		public void DestroyCustomization()
-		{
-			CustomizationForm?.Close();
 		}
 
 		private MouseEventHandler GetDXMouseHandler(MouseEventHandler handler)
@@ -598,24 +590,13 @@ namespace DevExpress.Utils.Drawing
 	public class GraphicsInfo
 	{
 		private Graphics m_graphics;
-		private bool m_created;
 
 		public Graphics Graphics => m_graphics;
 
 		public Graphics AddGraphics(Graphics graphics)
 		{
-			m_created = graphics == null;
 			m_graphics = graphics ?? Graphics.FromHwnd(IntPtr.Zero);
 			return m_graphics;
-		}
-
-		public void ReleaseGraphics()
-		{
-			if (m_created)
-			{
-				m_graphics?.Dispose();
-			}
-			m_graphics = null;
 		}
 	}
 }

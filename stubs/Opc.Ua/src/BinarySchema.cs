@@ -15,9 +15,6 @@ namespace Opc.Ua.Schema.Binary
 
 		[XmlAttribute]
 		public string TargetNamespace { get; set; }
-
-		[XmlAttribute]
-		public string DefaultByteOrder { get; set; }
 	}
 
 	[XmlInclude(typeof(StructuredType))]
@@ -36,11 +33,6 @@ namespace Opc.Ua.Schema.Binary
 	[XmlType(Namespace = "http://opcfoundation.org/BinarySchema/")]
 	public class OpaqueType : TypeDescription
 	{
-		[XmlAttribute]
-		public int LengthInBits { get; set; }
-
-		[XmlIgnore]
-		public bool LengthInBitsSpecified { get; set; }
 	}
 
 	[XmlType(Namespace = "http://opcfoundation.org/BinarySchema/")]
@@ -48,9 +40,6 @@ namespace Opc.Ua.Schema.Binary
 	{
 		[XmlElement("EnumeratedValue")]
 		public EnumeratedValue[] Value { get; set; }
-
-		[XmlAttribute]
-		public bool IsOptionSet { get; set; }
 	}
 
 	[XmlType(Namespace = "http://opcfoundation.org/BinarySchema/")]
@@ -61,9 +50,6 @@ namespace Opc.Ua.Schema.Binary
 
 		[XmlAttribute]
 		public int Value { get; set; }
-
-		[XmlIgnore]
-		public bool ValueSpecified { get; set; }
 	}
 
 	[XmlType(Namespace = "http://opcfoundation.org/BinarySchema/")]

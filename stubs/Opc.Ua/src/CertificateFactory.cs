@@ -3,8 +3,6 @@ namespace Opc.Ua
 {
 	public static class CertificateFactory
 	{
-		public static readonly ushort DefaultKeySize = 2048;
-
 		public static readonly ushort DefaultLifeTime = 12;
 	}
 }

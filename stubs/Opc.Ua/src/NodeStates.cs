@@ -90,14 +90,6 @@ namespace Opc.Ua
 			}
 		}
 
-		public void UnRegisterType(NodeId typeDefinitionId)
-		{
-			lock (_types)
-			{
-				_types.Remove(typeDefinitionId);
-			}
-		}
-
 		public virtual NodeState CreateInstance(ISystemContext context, NodeState parent, NodeClass nodeClass, QualifiedName browseName, NodeId referenceTypeId, NodeId typeDefinitionId)
 		{
 			Type type;

@@ -94,14 +94,6 @@ namespace Opc.Ua.Server
 			}
 		}
 
-		public IList<Session> GetSessions()
-		{
-			lock (_sessions)
-			{
-				return _sessions.Values.ToList();
-			}
-		}
-
 		internal void AddSession(Session session, UserIdentityToken identityToken)
 		{
 			if (identityToken != null && ImpersonateUser != null)

@@ -38,20 +38,6 @@ namespace Arction.WinForms.Charting.Axes
 
 		public event EventHandler<SupplyCustomAmplitudeStringEventArgs> SupplyCustomAmplitudeString;
 
-		public string GetAngleString(double angle)
-		{
-			SupplyCustomAngleStringEventArgs e = new SupplyCustomAngleStringEventArgs(angle);
-			SupplyCustomAngleString?.Invoke(this, e);
-			return e.AngleAsString;
-		}
-
-		public string GetAmplitudeString(double value)
-		{
-			SupplyCustomAmplitudeStringEventArgs e = new SupplyCustomAmplitudeStringEventArgs(value, FormatValue(value));
-			SupplyCustomAmplitudeString?.Invoke(this, e);
-			return e.ValueAsString;
-		}
-
 		protected override void OnRangeChanged(double minimum, double maximum)
 		{
 			RangeChanged?.Invoke(this, new RangeChangedPolarEventArgs(this, minimum, maximum));

@@ -55,12 +55,6 @@ namespace Arction.WinForms.Charting.Axes
 			LargeChange = largeChange;
 			m_value = 0.0;
 		}
-
-		public void ScrollTo(double value, ScrollBarScrollType type)
-		{
-			Value = value;
-			Scroll?.Invoke(this, new ScrollEventArgs(type, Value));
-		}
 	}
 
 	public class ScrollBarButtonOptions

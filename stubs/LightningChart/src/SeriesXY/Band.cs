@@ -56,18 +56,6 @@ namespace Arction.WinForms.Charting.SeriesXY
 			m_valueBegin = valueBegin;
 			m_valueEnd = valueEnd;
 		}
-
-		public void MoveByUser(double valueBegin, double valueEnd)
-		{
-			SetValues(valueBegin, valueEnd);
-			DraggedByUser?.Invoke(this, EventArgs.Empty);
-		}
-
-		public void ResizeByUser(double valueBegin, double valueEnd)
-		{
-			SetValues(valueBegin, valueEnd);
-			ResizedByUser?.Invoke(this, new BandResizedByUserEventArgs(valueBegin, valueEnd));
-		}
 	}
 
 	public class BandResizedByUserEventArgs : EventArgs
