@@ -35,8 +35,6 @@ namespace Zalveria.Signal
 
 		private long _sampleOffset;
 
-		public int Length { get; set; }
-
 		public TSignalSounds Sounds { get; } = new TSignalSounds();
 
 		public void Update()
