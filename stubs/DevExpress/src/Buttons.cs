@@ -56,8 +56,6 @@ namespace DevExpress.XtraEditors
 
 		public IDXMenuManager MenuManager { get; set; }
 
-		public bool AutoWidthInLayoutControl { get; set; }
-
 		public bool IsOpened { get; private set; }
 
 		public void ShowDropDown()

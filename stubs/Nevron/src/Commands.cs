@@ -653,11 +653,6 @@ namespace Nevron.UI.WinForm.Controls
 		public bool UseParentProperties { get; set; }
 	}
 
-	public partial class NMenuWindow
-	{
-		public object Tag { get; set; }
-	}
-
 	public class NContextMenu : ContextMenuStrip
 	{
 		public NContextMenu()

@@ -467,12 +467,6 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NMenuBar : NDockingToolbar
 	{
-		public bool AllowRename { get; set; }
-
-		public bool AutoDropDownDelay { get; set; }
-
-		public Point DefaultLocation { get; set; }
-
 		public bool ShowTooltips
 		{
 			get
@@ -495,8 +489,6 @@ namespace Nevron.UI.WinForm.Controls
 				HostedControl.Items.Add(new NListBoxItem(family.Name));
 			}
 		}
-
-		public ExceedBoundsLogic ExceedBoundsLogic { get; set; }
 
 		public FontDisplayStyle FontDisplayStyle { get; set; }
 	}
