@@ -51,13 +51,14 @@ namespace Zalveria.Signal
 	{
 		spAmplitude,
 		spPower,
+		spRmsAmplitude,
 		stFully = spAmplitude,
 		Amplitude = spAmplitude,
 		Simple = spAmplitude,
 		Normal = spPower,
 		PowerSpectrum = spPower,
 		LinearAmplitude = spAmplitude,
-		RmsAmplitude = spPower
+		RmsAmplitude = spRmsAmplitude
 	}
 
 	public enum TAveraging

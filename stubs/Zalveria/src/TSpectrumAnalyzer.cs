@@ -115,7 +115,7 @@ namespace Zalveria.Signal
 			for (int k = 0; k < amplitudes.Length; k++)
 			{
 				double amplitude = spectrum[k].Magnitude / windowSum * (k == 0 ? 1.0 : 2.0);
-				amplitudes[k] = SpectrumType == TSpectrumType.spPower ? amplitude * amplitude : amplitude;
+				amplitudes[k] = SpectrumType == TSpectrumType.spPower ? amplitude * amplitude : SpectrumType == TSpectrumType.spRmsAmplitude && k > 0 ? amplitude / Math.Sqrt(2.0) : amplitude;
 				phases[k] = spectrum[k].Phase;
 			}
 
