@@ -9,8 +9,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
 		public event BindableValueChangedHandler ValueChanged;
 
-		public IBindable BindableControl => m_bindableControl;
-
 		public object Value
 		{
 			set

@@ -17,8 +17,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
 		public PropertyDescriptor InnerPropertyDescriptor => m_innerPropertyDescriptor;
 
-		public MultiEditPropertyDescriptor CustomDescriptor => m_customDescriptor;
-
 		public override Type ComponentType => m_innerPropertyDescriptor.ComponentType;
 
 		public override bool IsReadOnly => m_customDescriptor.ReadOnly || m_innerPropertyDescriptor.IsReadOnly;

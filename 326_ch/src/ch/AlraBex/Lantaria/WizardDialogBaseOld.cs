@@ -54,11 +54,6 @@ namespace ch.AlraBex.Lantaria
             }
         }
 
-        public bool IsBackButtonEnabled {
-            get { return m_btnBack.Enabled; }
-            set { m_btnBack.Enabled = value; }
-        }
-
         public bool IsNextButtonEnabled {
             get { return m_btnNext.Enabled; }
             set { m_btnNext.Enabled = value; }
@@ -67,11 +62,6 @@ namespace ch.AlraBex.Lantaria
         public bool IsFinishButtonEnabled {
             get { return m_btnFinish.Enabled; }
             set { m_btnFinish.Enabled = value; }
-        }
-
-        public bool IsCancelButtonEnabled {
-            get { return m_btnCancel.Enabled; }
-            set { m_btnCancel.Enabled = value; }
         }
 
         public void AddPane(WizardContentPaneBaseOld pane) {
