@@ -1,12 +1,24 @@
-// Stands in for the OPC UA stack's encodeable structures (ExtensionObject, IEncodeable, encoder and decoder interfaces, history data).
+// Stands in for the OPC UA stack's encodeable structures (ExtensionObject, IEncodeable, encoder and decoder interfaces with their message context, history data).
 using System;
 using System.Collections.Generic;
 using System.Xml;
 
 namespace Opc.Ua
 {
+	public interface IServiceMessageContext
+	{
+		IEncodeableFactory Factory { get; }
+	}
+
+	public class ServiceMessageContext : IServiceMessageContext
+	{
+		public IEncodeableFactory Factory { get; set; } = EncodeableFactory.GlobalFactory;
+	}
+
 	public interface IEncoder
 	{
+		bool UseReversibleEncoding { get; }
+
 		void WriteBoolean(string fieldName, bool value);
 
 		void WriteInt32(string fieldName, int value);
@@ -26,6 +38,8 @@ namespace Opc.Ua
 
 	public interface IDecoder
 	{
+		IServiceMessageContext Context { get; }
+
 		bool ReadBoolean(string fieldName);
 
 		int ReadInt32(string fieldName);

@@ -379,6 +379,40 @@ namespace Opc.Ua
 			return BuiltInType.Variant;
 		}
 
+		public static Type GetSystemType(BuiltInType builtInType, int valueRank)
+		{
+			Type type;
+			switch (builtInType)
+			{
+			case BuiltInType.Boolean: type = typeof(bool); break;
+			case BuiltInType.SByte: type = typeof(sbyte); break;
+			case BuiltInType.Byte: type = typeof(byte); break;
+			case BuiltInType.Int16: type = typeof(short); break;
+			case BuiltInType.UInt16: type = typeof(ushort); break;
+			case BuiltInType.Int32:
+			case BuiltInType.Enumeration: type = typeof(int); break;
+			case BuiltInType.UInt32: type = typeof(uint); break;
+			case BuiltInType.Int64: type = typeof(long); break;
+			case BuiltInType.UInt64: type = typeof(ulong); break;
+			case BuiltInType.Float: type = typeof(float); break;
+			case BuiltInType.Double: type = typeof(double); break;
+			case BuiltInType.String: type = typeof(string); break;
+			case BuiltInType.DateTime: type = typeof(DateTime); break;
+			case BuiltInType.Guid: type = typeof(Uuid); break;
+			case BuiltInType.ByteString: type = typeof(byte[]); break;
+			case BuiltInType.NodeId: type = typeof(NodeId); break;
+			case BuiltInType.ExpandedNodeId: type = typeof(ExpandedNodeId); break;
+			case BuiltInType.StatusCode: type = typeof(StatusCode); break;
+			case BuiltInType.QualifiedName: type = typeof(QualifiedName); break;
+			case BuiltInType.LocalizedText: type = typeof(LocalizedText); break;
+			case BuiltInType.ExtensionObject: type = typeof(ExtensionObject); break;
+			case BuiltInType.DataValue: type = typeof(DataValue); break;
+			case BuiltInType.Variant: type = typeof(Variant); break;
+			default: return null;
+			}
+			return valueRank == ValueRanks.Scalar ? type : type.MakeArrayType();
+		}
+
 		public static NodeId GetDataTypeId(Type type)
 		{
 			BuiltInType builtInType = GetBuiltInType(type.IsArray && type != typeof(byte[]) ? type.GetElementType() : type);
