@@ -5,13 +5,13 @@ namespace Calrito.Opc.Ua.Server
         private static readonly object m_lock = new object();
         private static readonly System.Collections.Generic.Dictionary<LicenseFeature, LicensingStatus> m_status = new System.Collections.Generic.Dictionary<LicenseFeature, LicensingStatus>();
 
-        public static LicensingStatus ActivateLicense(LicenseFeature feature, string licenseKey)
+        public static bool ActivateLicense(LicenseFeature feature, string licenseKey)
         {
             lock (m_lock)
             {
                 LicensingStatus status = string.IsNullOrEmpty(licenseKey) ? LicensingStatus.Expired : LicensingStatus.Invalid;
                 m_status[feature] = status;
-                return status;
+                return status == LicensingStatus.Ok;
             }
         }
 

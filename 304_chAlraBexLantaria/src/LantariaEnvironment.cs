@@ -93,6 +93,8 @@ public partial class LantariaEnvironment
     private const string DOCUMENTATION_SUBFOLDER = "Documentation";
     private const string DOCUMENTATION_DATASHEETS_SUBFOLDER = "DataSheets";
     private const string OTHER_SETUP_FILES_SUBFOLDER = "OtherSetupFiles";
+    public const string OpcUaNamespaceUri = "http://www.opcfoundation.org/UA/units/un/unece";
+    public const string DefaultLantariaNamespaceUri = "http://vendor.example/Lantaria";
     private const string PROJECTS_SUBFOLDER = "Projects";
     private const string CONFIGURATIONS_SUBFOLDER = "Configurations";
     private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";

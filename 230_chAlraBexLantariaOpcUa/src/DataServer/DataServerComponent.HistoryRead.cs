@@ -7,7 +7,7 @@ using Opc.Ua.Server;
 
 namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 {
-    internal class HistoricalDataRequest : IDisposable
+    internal class HistoryReadRequest : IDisposable
     {
         private ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem _extraItemRead;
 
@@ -27,9 +27,9 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 
         public bool IsSizeLimited { get; private set; }
 
-        public Server.Common.IDataReader DataReader { get; private set; }
+        public Lantaria.Server.Common.IDataReader DataReader { get; private set; }
 
-        public HistoricalDataRequest(ReadRawModifiedDetails details, DataEntityState entityState,
+        public HistoryReadRequest(ReadRawModifiedDetails details, DataEntityState entityState,
           Dictionary<NodeHandle, DataItemState> requestedEntityStates)
         {
             EntityState = entityState;
@@ -80,10 +80,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
             return ContinuationPoint;
         }
 
-        public static HistoricalDataRequest LoadContinuationPoint(ServerSystemContext context, byte[] continuationPoint)
+        public static HistoryReadRequest LoadContinuationPoint(ServerSystemContext context, byte[] continuationPoint)
         {
             return context.OperationContext.Session?.RestoreHistoryContinuationPoint(continuationPoint)
-                                              as HistoricalDataRequest;
+                                              as HistoryReadRequest;
         }
 
         public void UpdateNodesToRead(IList<NodeHandle> nodeHandle)

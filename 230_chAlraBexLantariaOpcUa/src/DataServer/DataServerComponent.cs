@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using Opc.Ua;
 using Opc.Ua.Server;
-using Calrito.Opc.Ua.Server.Private;
+using Calrito.Opc.Ua.Server;
 
 namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 {
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 
     private void ActivateLicense()
     {
-      if (!License.ActivateLicense(LicenseFeature.ServerToolkit, CALRITO_LICENSE))
+      if (!License.ActivateLicense(LicenseFeature.Server, CALRITO_LICENSE))
         _logger.Error("The license for the OPC UA DataServer is invalid");
     }
 

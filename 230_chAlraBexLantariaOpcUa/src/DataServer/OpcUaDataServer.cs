@@ -8,12 +8,13 @@ using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data;
 using ch.AlraBex.Lantaria.OpcUa.Server.DataServer;
 using ch.AlraBex.Lantaria.OpcUa.Server.DataServer.OpcUa.PerformancesMonitoring;
+using ch.AlraBex.Lantaria.Server.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
-using OpcUaServer = ch.AlraBex.Lantaria.Configuration.OpcUa.OpcUaServer;
+using OpcUaServerConfiguration = ch.AlraBex.Lantaria.Configuration.OpcUa.OpcUaServer;
 
 namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 {
@@ -24,9 +25,9 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 	{
 		private DataServerComponent _opcUaComponent;
 		private readonly X509Certificate2 _certificate;
-		private readonly OpcUaServer _configuration;
+		private readonly OpcUaServerConfiguration _configuration;
 		private readonly string _serverInstanceName;
-		private readonly Func<DataFilter, ILantariaDataReader> _historicalDataReaderGetter;
+		private readonly Func<DataFilter, IDataReader> _historicalDataReaderGetter;
 		private readonly string _applicationUri;
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(OpcUaDataServer));
@@ -48,10 +49,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 		/// </summary>
 		/// <param name="dataSharingServer">The underlying config</param>
 		/// <param name="serverInstanceName">The server name</param>
-		/// <param name="historicalDataReaderGetter">Helper to retrieve an <see cref="ILantariaDataReader"/> instance to read historical data</param>
-		public OpcUaDataServer(OpcUaServer dataSharingServer,
+		/// <param name="historicalDataReaderGetter">Helper to retrieve an <see cref="IDataReader"/> instance to read historical data</param>
+		public OpcUaDataServer(OpcUaServerConfiguration dataSharingServer,
 			string serverInstanceName,
-			Func<DataFilter, ILantariaDataReader> historicalDataReaderGetter)
+			Func<DataFilter, IDataReader> historicalDataReaderGetter)
 			: base(dataSharingServer)
 		{
 			_configuration = dataSharingServer;
@@ -121,7 +122,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
 		}
 
 		/// <inheritdoc />
-		public ILantariaDataReader GetDataReader(DataFilter dataFilter)
+		public IDataReader GetDataReader(DataFilter dataFilter)
 		{
 			return _historicalDataReaderGetter?.Invoke(dataFilter);
 		}

@@ -1,4 +1,4 @@
-// Stands in for the certificate builder library that creates CA-signed X.509 certificates.
+// Stands in for the certificate builder library that creates CA-signed X.509 certificates and finds or installs them in a store.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,7 +44,7 @@ namespace System.Security.Cryptography.X509Certificates
 			RsaKeyPairGenerator keyPairGenerator = new RsaKeyPairGenerator();
 			keyPairGenerator.Init(new KeyGenerationParameters(random, KEY_SIZE));
 			AsymmetricCipherKeyPair subjectKeyPair = keyPairGenerator.GenerateKeyPair();
-			X509Name subject = new X509Name(SubjectName);
+			X509Name subject = new X509Name(SubjectName.Contains("=") ? SubjectName : "CN=" + SubjectName);
 			X509Name issuer = subject;
 			AsymmetricKeyParameter signingKey = subjectKeyPair.Private;
 			if (Issuer != null)
@@ -108,6 +108,45 @@ namespace System.Security.Cryptography.X509Certificates
 			{
 				store.Save(stream, new char[0], random);
 				return new X509Certificate2(stream.ToArray(), string.Empty, X509KeyStorageFlags.Exportable);
+			}
+		}
+	}
+
+	public static class X509StoreExtensions
+	{
+		public static bool TryGetCertificate(this X509Store store, string subjectName, out X509Certificate2 certificate)
+		{
+			store.Open(OpenFlags.ReadOnly);
+			try
+			{
+				string name = subjectName.Contains("=") ? subjectName : "CN=" + subjectName;
+				foreach (X509Certificate2 candidate in store.Certificates)
+				{
+					if (string.Equals(candidate.SubjectName.Name, name, StringComparison.OrdinalIgnoreCase) && candidate.HasPrivateKey && candidate.NotAfter > DateTime.Now)
+					{
+						certificate = candidate;
+						return true;
+					}
+				}
+				certificate = null;
+				return false;
+			}
+			finally
+			{
+				store.Close();
+			}
+		}
+
+		public static void InstallIntoStore(this X509Store store, X509Certificate2 certificate)
+		{
+			store.Open(OpenFlags.ReadWrite);
+			try
+			{
+				store.Add(certificate);
+			}
+			finally
+			{
+				store.Close();
 			}
 		}
 	}

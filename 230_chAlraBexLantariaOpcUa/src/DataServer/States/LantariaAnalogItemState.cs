@@ -27,8 +27,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States
     }
 
     /// <summary>
-    /// Array counterpart of LantariaAnalogItemState. Its rectification property is added under the
-    /// Constants.RectificationAverage name.
+    /// Array counterpart of LantariaAnalogItemState.
     /// </summary>
     public class LantariaArrayItemState<T> : ArrayItemState<T>
     {
@@ -37,7 +36,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States
             Rectifier = rectifier;
             if (Rectifier != null)
             {
-                this.CreateProperty(nodeIdGenerator, Constants.RectificationAverage, Rectifier.Abbreviation,
+                this.CreateProperty(nodeIdGenerator, Constants.PropertyRectificationName, Rectifier.Abbreviation,
                     DataTypeIds.String, Rectifier.Name );
                 
             }

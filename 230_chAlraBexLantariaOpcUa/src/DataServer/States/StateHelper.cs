@@ -3,9 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.Periodic;
 using ch.AlraBex.Lantaria.Common.Configuration.Properties;
-using ch.AlraBex.Lantaria.Configuration.Utils.Configuration.Items;
 using Opc.Ua;
 using Opc.Ua.Server;
 
@@ -24,8 +22,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States
         public static void RegisterAsChild(NodeState parentNode, BaseInstanceState child)
         {
             parentNode.AddChild(child);
-            parentNode.AddReference(Opc.Ua.ReferenceTypeIds.Organizes, false, child.NodeId);
-            child.AddReference(Opc.Ua.ReferenceTypeIds.Organizes, true, parentNode.NodeId);
+            parentNode.AddReference(global::Opc.Ua.ReferenceTypeIds.Organizes, false, child.NodeId);
+            child.AddReference(global::Opc.Ua.ReferenceTypeIds.Organizes, true, parentNode.NodeId);
         }
         
         public static void InstantiateNode(ServerSystemContext context, NodeState node, ushort namespaceIndex, string name)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.References;
 using Opc.Ua;
 
 namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States

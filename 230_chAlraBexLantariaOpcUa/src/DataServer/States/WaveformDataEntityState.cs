@@ -2,21 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.Alarms.Instances;
-using ch.AlraBex.Lantaria.Common.Configuration.Calculations;
 using ch.AlraBex.Lantaria.Common.Configuration.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.OpcUa.DataServer.States;
-using AlraBex.UaModelDesigner.Generated;
 using Opc.Ua;
-using Opc.Ua.Core;
 using Opc.Ua.Server;
 using Calrito.Opc.Ua.Server;
-using ch.AlraBex.Lantaria.OpcUaUtils;
-using ch.AlraBex.Lantaria.Common.Configuration.DataServer;
-using ch.AlraBex.Lantaria.Common.Configuration.SystemUnits;
-using ch.AlraBex.Lantaria.Common.Configuration.SystemUnits.PhysicalQuantities;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States
