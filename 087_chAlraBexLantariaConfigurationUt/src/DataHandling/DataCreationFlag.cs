@@ -55,6 +55,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         SynchronousSample   = 0x40000,
 
-        Scalar              = 0x80000
+        Scalar              = 0x80000,
+
+        CorrectedNonOverloadedData = 0x100000
     }
 }

@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Opc.Licensing;
 using ch.AlraBex.Lantaria.OpcUa.DataServer;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.DataServers.OpcUa.Properties;
+using OpcUaServer = ch.AlraBex.Lantaria.Configuration.OpcUa.OpcUaServer;
 
 namespace ch.AlraBex.Lantaria.Server.DataServers.OpcUa
 {
@@ -21,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Server.DataServers.OpcUa
 
 		public override ComponentIdentifier ComponentId => OpcUaDsComponentId.ComponentId;
 
-		public override string Name => Resources.Component_Name;
+		public override string Name => Properties.Resources.Component_Name;
 
 
 		public override DataCreationFlag ConsumedDataType => DataCreationFlag.CorrectedNonOverloadedData;
@@ -65,10 +66,10 @@ namespace ch.AlraBex.Lantaria.Server.DataServers.OpcUa
 			var result = true;
 			// A failed lookup and a licence granting zero instances are treated alike: the
 			// component does not run.
-			if (!Licensing.LicenseManager.TryGetInformation(OpcProductInfoParser.Instance, OpcProductInfoData.OpcServer,
+			if (!Licensing.LicenseManager.TryGetInformation(OpcProductInfoParser.Instance, (int)OpcProductInfoParser.OpcProperty.ServerTagsNumber,
 				    out int numberOfInstances) || numberOfInstances == 0)
 			{
-				_logger.Warning(Resources.CheckLicenseFailed, Name);
+				_logger.Warning(Properties.Resources.CheckLicenseFailed, Name);
 				result = false;
 			}
 
