@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Collections.ObjectModel;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Security.Cryptography.X509Certificates;
+using Calrito.Opc.Ua.Server.Types;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.OpcUa.DataServer;
+using Opc.Ua;
+using Opc.Ua.Server;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+	public class OpcUaDataServerTests
+	{
+		private class Fake<T> : RealProxy
+		{
+			private readonly Func<string, object> _answer;
+
+			public Fake(Func<string, object> answer)
+				: base(typeof(T))
+			{
+				_answer = answer;
+			}
+
+			public static T Create(Func<string, object> answer)
+			{
+				return (T)new Fake<T>(answer).GetTransparentProxy();
+			}
+
+			public override IMessage Invoke(IMessage message)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)message;
+				return new ReturnMessage(_answer(call.MethodName), null, 0, call.LogicalCallContext, call);
+			}
+		}
+
+		private static int GetFreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		[Fact]
+		public void TheDataServerComponentPublishesTheConfigurationViewsBehindTheToolkitLicence()
+		{
+			int port = GetFreePort();
+			X509Certificate2 certificate = new X509CertificateBuilder { SubjectName = "CN=OpcUaTest" }.Build();
+			using (DataServerComponent component = new DataServerComponent(Fake<IConfigurationRootNode>.Create(member => member == "GetChildren" ? new ReadOnlyCollection<IConfigurationNode>(new IConfigurationNode[0]) : null), "OpcUaTest", (ushort)port, null, certificate, "urn:localhost:OpcUaTest"))
+			{
+				component.Start();
+				Uri endpoint = component.Endpoints.Single();
+				Assert.Equal(port, endpoint.Port);
+
+				StandardServer server = ServerRegistry.Find(endpoint.ToString());
+				ushort namespaceIndex = (ushort)server.NamespaceUris.GetIndex(DataServerNamespaceNameProvider.PreviousNamespaceName);
+				DataValueCollection names = new ServerComplexTypesLoader(server).Read(new ReadValueIdCollection
+				{
+					new ReadValueId { NodeId = new NodeId("Hardware", namespaceIndex), AttributeId = Attributes.BrowseName },
+					new ReadValueId { NodeId = new NodeId("Machinery", namespaceIndex), AttributeId = Attributes.BrowseName }
+				});
+				Assert.Equal(new[] { "Hardware", "Machinery" }, names.Select(value => ((QualifiedName)value.Value).Name));
+
+				ServiceResultException refused = Assert.Throws<ServiceResultException>(() => server.Read(new RequestHeader(), 0, TimestampsToReturn.Both, new ReadValueIdCollection { new ReadValueId { NodeId = new NodeId("Hardware", namespaceIndex), AttributeId = Attributes.BrowseName } }, out DataValueCollection _, out DiagnosticInfoCollection _));
+				Assert.Equal(StatusCodes.BadLicenseExpired, refused.StatusCode);
+			}
+		}
+	}
+}
