@@ -11,7 +11,35 @@ namespace Plossum.CommandLine
 		ShortUnix = 2,
 		LongUnix = 4,
 		Windows = 8,
-		Plus = 16
+		Plus = 16,
+		Plossum = ShortUnix | LongUnix | Windows
+	}
+
+	public enum OptionGroupRequirement
+	{
+		None,
+		ExactlyOne
+	}
+
+	public enum BoolFunction
+	{
+		Value,
+		TrueIfPresent
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class CommandLineOptionGroupAttribute : Attribute
+	{
+		public CommandLineOptionGroupAttribute(string id)
+		{
+			Id = id;
+		}
+
+		public string Id { get; }
+
+		public string Name { get; set; }
+
+		public OptionGroupRequirement Require { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
@@ -32,6 +60,12 @@ namespace Plossum.CommandLine
 		public int MinOccurs { get; set; }
 
 		public int MaxOccurs { get; set; } = 1;
+
+		public string GroupId { get; set; }
+
+		public bool RequireExplicitAssignment { get; set; }
+
+		public BoolFunction BoolFunction { get; set; }
 	}
 
 	public class InvalidOptionValueException : Exception

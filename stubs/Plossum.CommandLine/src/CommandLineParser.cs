@@ -72,6 +72,7 @@ namespace Plossum.CommandLine
 			Description = attribute.Description;
 			MinOccurs = attribute.MinOccurs;
 			MaxOccurs = attribute.MaxOccurs;
+			GroupId = attribute.GroupId;
 			Property = property;
 		}
 
@@ -84,6 +85,8 @@ namespace Plossum.CommandLine
 		internal int MinOccurs { get; }
 
 		internal int MaxOccurs { get; }
+
+		internal string GroupId { get; }
 
 		internal PropertyInfo Property { get; }
 
@@ -111,6 +114,8 @@ namespace Plossum.CommandLine
 
 		private readonly OptionStyles m_styles;
 
+		private readonly List<CommandLineOptionGroupAttribute> m_groups;
+
 		private readonly List<ErrorInfo> m_errors = new List<ErrorInfo>();
 
 		private readonly List<string> m_remainingArguments = new List<string>();
@@ -125,6 +130,7 @@ namespace Plossum.CommandLine
 				.Where(p => p.Attribute != null)
 				.Select(p => new OptionInfo(p.Attribute, p.Property))
 				.ToList();
+			m_groups = type.GetCustomAttributes<CommandLineOptionGroupAttribute>().ToList();
 			UsageInfo = new UsageInfo(m_options);
 		}
 
@@ -191,6 +197,13 @@ namespace Plossum.CommandLine
 			foreach (OptionInfo option in m_options.Where(o => occurrences[o] < o.MinOccurs))
 			{
 				m_errors.Add(new ErrorInfo(option.Name, "Missing required option \"" + option.Name + "\"."));
+			}
+			foreach (CommandLineOptionGroupAttribute group in m_groups.Where(g => g.Require == OptionGroupRequirement.ExactlyOne))
+			{
+				if (m_options.Count(o => o.GroupId == group.Id && occurrences[o] > 0) != 1)
+				{
+					m_errors.Add(new ErrorInfo(group.Id, "Exactly one option of the group \"" + (group.Name ?? group.Id) + "\" must be specified."));
+				}
 			}
 		}
 

@@ -11,7 +11,8 @@ namespace Rebex.IO.Compression
 	public enum ArchiveAccessMode
 	{
 		Read,
-		Write
+		Write,
+		ReadWrite
 	}
 
 	public enum ArchiveSaveMode

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using Rebex.IO;
 
 namespace Rebex.IO.Compression
 {
@@ -110,6 +111,11 @@ namespace Rebex.IO.Compression
 				written += count;
 			});
 			return written;
+		}
+
+		public void Delete()
+		{
+			_archive.Delete(Path, TraversalMode.Recursive);
 		}
 
 		private void ReadContent(Action<byte[], int> consume)

@@ -1,7 +1,5 @@
 using System;
 
-using Rebex.Zip;
-
 namespace VSCommandLine.Command.Items.Config
 {
     /// <summary>
