@@ -69,4 +69,9 @@ public class HdaMerger : Merger
         // written.
         _hdaDataRepository.ForceFlush();
     }
+
+    protected override void CloseDataFile()
+    {
+        _hdaDataRepository.ForceFlush();
+    }
 }
