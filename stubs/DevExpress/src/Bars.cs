@@ -780,7 +780,10 @@ namespace DevExpress.XtraBars
 				{
 					strip.Items.Add(new ToolStripSeparator());
 				}
-				strip.Items.Add(link.Item.CreateToolStripItem(link));
+				ToolStripItem item = link.Item.CreateToolStripItem(link);
+				item.MouseEnter += delegate { Manager?.SetHighlightedLink(link); };
+				item.MouseLeave += delegate { Manager?.SetHighlightedLink(null); };
+				strip.Items.Add(item);
 			}
 			return strip;
 		}
@@ -886,7 +889,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarAndDockingController : Component
+	public partial class BarAndDockingController : Component
 	{
 		public BarAndDockingController()
 		{

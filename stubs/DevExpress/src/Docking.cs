@@ -113,7 +113,7 @@ namespace DevExpress.XtraBars.Docking
 		}
 	}
 
-	public class DockManager : Component
+	public partial class DockManager : Component
 	{
 		private readonly List<DockPanel> m_panels = new List<DockPanel>();
 		private DockPanel m_activePanel;

@@ -98,7 +98,7 @@ namespace DevExpress.XtraBars.Docking2010.Base
 
 namespace DevExpress.XtraBars.Docking2010
 {
-	public class DocumentManager : Component
+	public partial class DocumentManager : Component
 	{
 		private BaseView m_view;
 
@@ -175,7 +175,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		bool Dock(BaseDocument document);
 	}
 
-	public abstract class BaseView : Component
+	public abstract partial class BaseView : Component
 	{
 		private DocumentManager m_manager;
 
@@ -487,8 +487,10 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 		}
 	}
 
-	public class TabbedView : BaseView
+	public partial class TabbedView : BaseView
 	{
+		public event PopupMenuShowingEventHandler PopupMenuShowing;
+
 		private readonly List<DocumentGroup> m_documentGroups = new List<DocumentGroup>();
 
 		public IEnumerable<DocumentGroup> DocumentGroups => m_documentGroups;

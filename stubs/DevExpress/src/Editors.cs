@@ -1964,7 +1964,7 @@ namespace DevExpress.XtraSplashScreen
 		{
 		}
 	}
-	public class SplashScreenManager : System.ComponentModel.Component
+	public partial class SplashScreenManager : System.ComponentModel.Component
 	{
 		private static System.Windows.Forms.Form s_defaultWaitForm;
 

@@ -670,7 +670,7 @@ namespace DevExpress.Utils
 
 	public class SuperToolTip
 	{
-		public List<BaseToolTipItem> Items { get; } = new List<BaseToolTipItem>();
+		public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 

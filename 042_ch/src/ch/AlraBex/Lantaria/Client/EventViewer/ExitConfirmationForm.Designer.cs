@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
             this.m_simpleButtonCancel.Appearance.Image = global::ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources.go_next;
             this.m_simpleButtonCancel.Appearance.Options.UseImage = true;
             this.m_simpleButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.m_simpleButtonCancel.ImageLocation = DevExpress.XtraEditors.ImageLocation.TopCenter;
+            this.m_simpleButtonCancel.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.TopCenter;
             this.m_simpleButtonCancel.Location = new System.Drawing.Point(5, 167);
             this.m_simpleButtonCancel.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
             this.m_simpleButtonCancel.Margin = new System.Windows.Forms.Padding(5);
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
             this.m_simpleButtonMinimize.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
             this.m_simpleButtonMinimize.Appearance.Image = global::ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources.go_next;
             this.m_simpleButtonMinimize.Appearance.Options.UseImage = true;
-            this.m_simpleButtonMinimize.ImageLocation = DevExpress.XtraEditors.ImageLocation.TopCenter;
+            this.m_simpleButtonMinimize.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.TopCenter;
             this.m_simpleButtonMinimize.Location = new System.Drawing.Point(5, 107);
             this.m_simpleButtonMinimize.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
             this.m_simpleButtonMinimize.Margin = new System.Windows.Forms.Padding(5);
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
             this.m_simpleButtonExit.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
             this.m_simpleButtonExit.Appearance.Image = global::ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources.go_next;
             this.m_simpleButtonExit.Appearance.Options.UseImage = true;
-            this.m_simpleButtonExit.ImageLocation = DevExpress.XtraEditors.ImageLocation.TopCenter;
+            this.m_simpleButtonExit.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.TopCenter;
             this.m_simpleButtonExit.Location = new System.Drawing.Point(5, 47);
             this.m_simpleButtonExit.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
             this.m_simpleButtonExit.Margin = new System.Windows.Forms.Padding(5);

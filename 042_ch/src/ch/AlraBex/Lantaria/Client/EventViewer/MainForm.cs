@@ -41,6 +41,9 @@ using ch.AlraBex.Lantaria.Utility;
 
 namespace ch.AlraBex.Lantaria.Client.EventViewer
 {
+	using Resources = ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources;
+	using CommonResources = ch.AlraBex.Lantaria.Client.Winform.CommonResources;
+
 	public class MainForm : LantariaMainForm
 	{
 		private const string PROJECT_EXTENSION = ".vsevtvi";
@@ -375,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 							// opened, so the licence check has to follow TryOpen. Without the
 							// remote-access licence, a project with any non-local connection is
 							// closed again before it is recorded in the history.
-							if (!_coreManager.AreConnectionsLocal && !LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, Common.Configuration.Items.LantariaItemPropertyLicense.RemoteAccess))
+							if (!_coreManager.AreConnectionsLocal && !LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess))
 							{
 								LantariaMessageBox.ShowError(CommonResources.InvalidRemoteAccessPermissionTitle, CommonResources.InvalidRemoteAccessPermissionText);
 								CloseProject();
@@ -589,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 						// Without the remote-access licence, only local data interfaces may be
 						// used. One non-local interface rejects the whole set, and no project
 						// manager has been created yet.
-						if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, Common.Configuration.Items.LantariaItemPropertyLicense.RemoteAccess))
+						if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess))
 						{
 							if (dataInterfaces.Any(i => !i.IsLocal))
 							{
@@ -614,13 +617,13 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 
 					_coreManager.AddRemoveDataInterfaces(dataInterfaces, Enumerable.Empty<IDataInterface>());
 
-					// A Connecting state only reports the interfaces that are not yet connected
-					// and then carries on. Failed undoes the data interfaces and the project
+					// A PartiallyConnected state only reports the interfaces that are not yet connected
+					// and then carries on. NotConnected undoes the data interfaces and the project
 					// manager and throws. Every other state proceeds silently.
 					switch (_coreManager.DataSources.ConnectionState)
 					{
-						case DataSourcesConnectionState.Connecting:
-						case DataSourcesConnectionState.Failed:
+						case DataSourcesConnectionState.PartiallyConnected:
+						case DataSourcesConnectionState.NotConnected:
 							{
 								var errallDesc = new List<string>();
 								foreach (var item in _coreManager.DataInterfaceFacade.DataInterfaces)
@@ -631,7 +634,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 									}
 								}
 
-								if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.Failed)
+								if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
 								{
 									_coreManager.ClearDataInterfaces();
 									_uiProjectManager.Dispose();
@@ -862,7 +865,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 						// close still goes ahead.
 						if (_coreManager?.EventViewerDataManager != null && _coreManager.EventViewerDataManager.Started)
 						{
-							_coreManager.EventViewerDataManager.Stop(saveVibrationData: false);
+							_coreManager.EventViewerDataManager.Stop();
 						}
 
 						CloseEventListDocument();
@@ -941,7 +944,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 					}
 
 					// A configuration was loaded.
-					if (results.Any(r => r.Result == Result.Failed))
+					if (results.Any(r => r.Result == Result.Error))
 					{
 						// Some results where failed. Validation is considered failed so the user is asked to take an action
 						var dialogResult = DialogResult.Cancel;
@@ -951,7 +954,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 																			string.Format(Resources.LoadingConfigurationWarningMessage,
 																						  string.Join(
 																								  Environment.NewLine,
-																								  results.Where(r => r.Result == Result.Failed).Select(r => "- " + r.Message).ToArray())));
+																								  results.Where(r => r.Result == Result.Error).Select(r => "- " + r.Message).ToArray())));
 							});
 
 						if (dialogResult != DialogResult.Yes)
@@ -1040,10 +1043,10 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 						};
 
 						eventListController.DisplayPopupChanged += OnControllerDisplayPopupChanged;
-						// Items already in the collection are passed as ObjectLoaded.
-						// HandleItemAdded only raises tray events for NewObject, so existing items
+						// Items already in the collection are passed as Historical.
+						// HandleItemAdded only raises tray events for Live, so existing items
 						// produce no pop-ups.
-						HandleItemAdded(eventListController.Collection, false, new ItemsEventArgs<ILantariaEventItem>(eventListController.Collection, EventType.ObjectLoaded));
+						HandleItemAdded(eventListController.Collection, false, new ItemsEventArgs<ILantariaEventItem>(eventListController.Collection, EventType.Historical));
 
 						eventListController.Collection.ItemsAdded += CollectionOnItemsAdded;
 						eventListController.Collection.ItemsUpdated += OnCollectionItemsUpdated;
@@ -1200,7 +1203,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 		{
 			this.Execute(() =>
 				{
-					LantariaHelp.HandleOnHelpActionAsked(new Actions.HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.UserManual) });
+					LantariaHelp.HandleOnHelpActionAsked(new Actions.HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpFile) });
 				}, _logger);
 		}
 
@@ -1233,7 +1236,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 		private void OnCollectionItemsUpdated(EventItemCollection sender, ItemsEventArgs<ILantariaEventItem> args)
 		{
 			// Updated items are forwarded with their own event type and never with a pop-up. Only
-			// updates reported as NewObject reach the tray.
+			// updates reported as Live reach the tray.
 			HandleItemAdded(args.Items, false, new ItemsEventArgs<ILantariaEventItem>(args.Items, args.EventType));
 		}
 
@@ -1246,9 +1249,9 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 		{
 			if (sender.DisplayPopup)
 			{
-				// Re-enabling pop-ups passes ObjectLoaded, which HandleItemAdded does not turn
+				// Re-enabling pop-ups passes Historical, which HandleItemAdded does not turn
 				// into tray events. Disabling them removes every tray event of the list.
-				HandleItemAdded(sender.Collection.Items, false, new ItemsEventArgs<ILantariaEventItem>(sender.Collection.Items, EventType.ObjectLoaded));
+				HandleItemAdded(sender.Collection.Items, false, new ItemsEventArgs<ILantariaEventItem>(sender.Collection.Items, EventType.Historical));
 			}
 			else
 			{
@@ -1270,8 +1273,8 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 
 		private void HandleItemAdded(IEnumerable<ILantariaEventItem> items, bool mustDisplayPopup, ItemsEventArgs<ILantariaEventItem> args)
 		{
-			// Only NewObject items become tray events. A null args adds nothing.
-			if (args != null && args.EventType == EventType.NewObject)
+			// Only Live items become tray events. A null args adds nothing.
+			if (args != null && args.EventType == EventType.Live)
 			{
 				// Items are copied first, so changes to the collection during the loop do not
 				// disturb the enumeration.
@@ -1323,16 +1326,16 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 			if (configurationNodeMatchingInfos.Any())
 			{
 				// Each matching info is turned into a result. The box is only shown when at least
-				// one result is not AllOK.
+				// one result is not Information.
 				var resultInfos = configurationNodeMatchingInfos.Select(m => m.GetResultInfo());
-				if (resultInfos.Any(r => r.Result != Result.AllOK))
+				if (resultInfos.Any(r => r.Result != Result.Information))
 				{
 					// Only show the result box if there is at least one result that
 					// is not perfect.
 					this.InvokeIfRequired(
 						() =>
 						{
-							LantariaMessageBox.ShowResult(this, resultInfos.All(r => r.Result == Result.AllOK) ? Resources.ConfigurationMatchingResultDescriptionAllOK : Resources.ConfigurationMatchingResultDescription, resultInfos);
+							LantariaMessageBox.ShowResult(this, resultInfos.All(r => r.Result == Result.Information) ? Resources.ConfigurationMatchingResultDescriptionAllOK : Resources.ConfigurationMatchingResultDescription, resultInfos);
 						});
 				}
 			}
@@ -1621,7 +1624,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 
 			// The licence check applies to added interfaces only. Removing remote interfaces is
 			// allowed without the licence.
-			if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, Common.Configuration.Items.LantariaItemPropertyLicense.RemoteAccess))
+			if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess))
 			{
 				if (dataInterfacesToAdd.Any(i => !i.IsLocal))
 				{

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Client.EventViewer.Properties;
 using ch.AlraBex.Lantaria.Client.EventViewer.Settings;
 using ch.AlraBex.Lantaria.Client.Winform.Extensions;
 using ch.AlraBex.Lantaria.Collections;
-using ch.AlraBex.Lantaria.Extensions;
 using ch.AlraBex.Lantaria.Threading;
 
 using DevExpress.XtraBars.Alerter;
@@ -22,6 +21,8 @@ using Timer = System.Timers.Timer;
 
 namespace ch.AlraBex.Lantaria.Client.EventViewer
 {
+	using Resources = ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources;
+
     public class TrayEventController : IDisposable
     {
         private const int BLINK_INTERVAL = 1000;
@@ -366,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
                 bool isRememberingChoice = LantariaNotificationSettings.Instance.IsRememberingChoice;
                 LantariaNotificationSettings.ExitChoiceOnClose exitChoice;
 
-                if (LantariaNotificationSettings.Instance.ExitChoice == LantariaNotificationSettings.ExitChoiceOnClose.AskForConfirmation)
+                if (LantariaNotificationSettings.Instance.ExitChoice == LantariaNotificationSettings.ExitChoiceOnClose.AskEveryTime)
                 {
                     var form = new ExitConfirmationForm();
                     // Cancelling the dialog cancels the close as well, so the window stays open.

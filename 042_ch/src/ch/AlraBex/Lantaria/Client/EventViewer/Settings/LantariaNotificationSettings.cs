@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
-using DevExpress.Utils.Behaviors;
-using ch.AlraBex.Lantaria.Client.EventViewer.Containers;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 // ReSharper disable CheckNamespace
@@ -33,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer.Settings
 		/// <summary>
 		/// Gets exit choice when user close application
 		/// </summary>
-		[LantariaSetting("Environment.CloseBehavior.ExitChoice", LantariaSettingUserScope.Global, LantariaSettingApplicationScope.Local, "AskEveryTime")]
+		[LantariaSetting("Environment.CloseBehavior.ExitChoice", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.CurrentApplication, "AskEveryTime")]
 		[System.Reflection.Obfuscation(ApplyToMembers = false, Exclude = true, Feature = "renaming", StripAfterObfuscation = true)]
 		public ExitChoiceOnClose ExitChoice
 		{
@@ -46,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer.Settings
 		/// <summary>
 		/// Gets if application will remember the exit choice when user close the application
 		/// </summary>
-		[LantariaSetting("Environment.CloseBehavior.IsRememberingChoice", LantariaSettingUserScope.Global, LantariaSettingApplicationScope.Local, "false")]
+		[LantariaSetting("Environment.CloseBehavior.IsRememberingChoice", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.CurrentApplication, "false")]
 		[System.Reflection.Obfuscation(ApplyToMembers = false, Exclude = true, Feature = "renaming", StripAfterObfuscation = true)]
 		public bool IsRememberingChoice
 		{
@@ -58,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer.Settings
 		/// <summary>
 		/// Gets or sets the popup duration in milliseconds
 		/// </summary>
-		[LantariaSetting("Environment.CloseBehavior.PopupDuration", LantariaSettingUserScope.Global, LantariaSettingApplicationScope.Local, "10000")]
+		[LantariaSetting("Environment.CloseBehavior.PopupDuration", LantariaSettingUserScope.AllUsers, LantariaSettingApplicationScope.CurrentApplication, "10000")]
 		[System.Reflection.Obfuscation(ApplyToMembers = false, Exclude = true, Feature = "renaming", StripAfterObfuscation = true)]
 		public int PopupDuration
 		{

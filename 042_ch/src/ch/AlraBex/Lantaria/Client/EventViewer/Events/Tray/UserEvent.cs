@@ -6,6 +6,8 @@ using ch.AlraBex.Lantaria.Events;
 
 namespace ch.AlraBex.Lantaria.Client.EventViewer.Events.Tray
 {
+	using Resources = ch.AlraBex.Lantaria.Client.EventViewer.Properties.Resources;
+
     /// <summary>
     /// Default implementation for all User events.
     /// </summary>

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer.Events.Tray.Factory
         public int Priority => 10;
         public bool IsApplicable(ILantariaEventItem eventItem)
         {
-            return eventItem.Type == LantariaEventType.System;
+            return eventItem.Type == LantariaEventType.SystemGenerated;
         }
 
         public TrayEvent CreateTrayEvent(ILantariaEventItem eventItem)

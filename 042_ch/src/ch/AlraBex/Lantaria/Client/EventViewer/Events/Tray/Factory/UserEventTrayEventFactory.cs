@@ -11,7 +11,7 @@ public class UserEventTrayEventFactory : ITrayEventFactory
     public int Priority => 10;
     public bool IsApplicable(ILantariaEventItem eventItem)
     {
-        return eventItem.Type == LantariaEventType.User;
+        return eventItem.Type == LantariaEventType.UserGenerated;
     }
 
     public TrayEvent CreateTrayEvent(ILantariaEventItem eventItem)
