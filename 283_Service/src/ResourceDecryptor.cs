@@ -75,13 +75,13 @@ internal class ResourceDecryptor
 			{
 				memoryStream.Position = 0L;
 				MemoryStream memoryStream2 = new MemoryStream();
-				FJHEXTBQOO.JGWLTRTJZL(memoryStream, memoryStream2);
+				HiddenResourceStream.Unpack(memoryStream, memoryStream2);
 				memoryStream = memoryStream2;
 			}
 		}
 		else if (b == 1)
 		{
-			FJHEXTBQOO.JGWLTRTJZL(binaryReader.BaseStream, memoryStream);
+			HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
 		}
 		else
 		{
