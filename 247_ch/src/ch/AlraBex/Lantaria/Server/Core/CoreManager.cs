@@ -341,9 +341,9 @@ namespace ch.AlraBex.Lantaria.Server.Core
 
 		private void UninitializeCoreComponents()
 		{
-			// ToArray takes a snapshot before any state changes. Only Initialized components are
+			// ToArray takes a snapshot before any state changes. Only Stopped components are
 			// uninitialized, so started ones must be stopped first.
-			CoreComponents.Where(c => c.State == ComponentState.Initialized).Reverse().ToArray().ForEach(c =>
+			CoreComponents.Where(c => c.State == ComponentState.Stopped).Reverse().ToArray().ForEach(c =>
 			{
 				c.Uninitialize();
 			});
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Server.Core
 		private void StartCoreComponents()
 		{
 			var globalConfig = _serverConfigurationManager.ServerConfiguration.GlobalConfiguration;
-			foreach (var component in CoreComponents.Where(c => c.State == ComponentState.Initialized).Reverse())
+			foreach (var component in CoreComponents.Where(c => c.State == ComponentState.Stopped).Reverse())
 			{
 				// A component with no entry in ComponentsStarted is started. Only an explicit
 				// false keeps it stopped.
