@@ -44,7 +44,7 @@ namespace Lantaria.Tests
 			EchoMainService service = new EchoMainService();
 			ServerServiceDefinition.Builder builder = ServerServiceDefinition.CreateBuilder();
 			new GrpcCoreServerBinder().Bind(builder, typeof(EchoMainService), null, service);
-			Server server = new Server { Services = { builder.Build() }, Ports = { new ServerPort("127.0.0.1", 0, ServerCredentials.Insecure) } };
+			Grpc.Core.Server server = new Grpc.Core.Server { Services = { builder.Build() }, Ports = { new ServerPort("127.0.0.1", 0, ServerCredentials.Insecure) } };
 			server.Start();
 			Channel channel = new Channel("127.0.0.1", server.Ports.Single().BoundPort, ChannelCredentials.Insecure);
 			try

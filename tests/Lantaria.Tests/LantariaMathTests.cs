@@ -47,7 +47,7 @@ namespace Lantaria.Tests
 
 		private sealed class FloatComparer : System.Collections.Generic.IEqualityComparer<float>
 		{
-			public bool Equals(float x, float y) => Math.Abs(x - y) < 1E-6f;
+			public bool Equals(float x, float y) => System.Math.Abs(x - y) < 1E-6f;
 
 			public int GetHashCode(float obj) => 0;
 		}

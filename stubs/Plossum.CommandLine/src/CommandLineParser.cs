@@ -149,7 +149,7 @@ namespace Plossum.CommandLine
 			for (int i = 0; i < tokens.Count; i++)
 			{
 				string token = tokens[i];
-				if (token.Length < 2 || (token[0] != '-' && token[0] != '/'))
+				if (token.Length < 2 || !IsOption(token))
 				{
 					m_remainingArguments.Add(token);
 					continue;
@@ -176,7 +176,7 @@ namespace Plossum.CommandLine
 					m_errors.Add(new ErrorInfo(body, "Unknown option \"" + body + "\"."));
 					continue;
 				}
-				if (string.IsNullOrEmpty(value) && option.Property.PropertyType != typeof(bool) && i + 1 < tokens.Count && !tokens[i + 1].StartsWith("-") && !tokens[i + 1].StartsWith("/"))
+				if (string.IsNullOrEmpty(value) && option.Property.PropertyType != typeof(bool) && i + 1 < tokens.Count && !IsOption(tokens[i + 1]))
 				{
 					value = tokens[++i];
 				}
@@ -192,6 +192,11 @@ namespace Plossum.CommandLine
 			{
 				m_errors.Add(new ErrorInfo(option.Name, "Missing required option \"" + option.Name + "\"."));
 			}
+		}
+
+		private bool IsOption(string token)
+		{
+			return token.StartsWith("-") || (token.StartsWith("/") && (m_styles & OptionStyles.Windows) != 0);
 		}
 
 		private void SetValue(OptionInfo option, string value)
