@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
-using ch.AlraBex.Lantaria.Localization.Clients.DataViews;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Units;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
-using static ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 
 namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
-using ch.AlraBex.Lantaria.Localization.Clients.DataViews;
 using ch.AlraBex.Lantaria.Localization.Packages;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Units;

@@ -40,7 +40,7 @@ internal sealed class ResourceStrings
 
     private Table()
     {
-      Stream stream = ENTYVYYHYD.VCYUSLKPSN(Assembly.GetExecutingAssembly().GetManifestResourceStream(DecodeResourceName.Invoke(0)));
+      Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(DecodeResourceName.Invoke(0)));
       long length = stream.Length;
       BinaryReader reader = new BinaryReader(stream);
       entries = new Dictionary<int, string>();

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
+
+public enum ObjectDefinitionType
+{
+    Unknown
+}

@@ -1,0 +1,5 @@
+namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+
+public interface IProcessingProperties
+{
+}
