@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Infrastructure
 			{
 				// The stream is read to its end, and each stored string becomes one dictionary
 				// entry.
-				System.IO.Stream stream = DVTNSOSXLO.TEMYVJHHHM(System.Reflection.Assembly.GetExecutingAssembly().
+				System.IO.Stream stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().
 					GetManifestResourceStream(Decoder(0)));
 				long length = stream.Length;
 				System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);

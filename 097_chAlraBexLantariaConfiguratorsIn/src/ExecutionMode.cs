@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configurators.Infrastructure
+{
+	public enum ExecutionMode
+	{
+	}
+}
