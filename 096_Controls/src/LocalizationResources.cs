@@ -20,7 +20,7 @@ internal sealed class LocalizationResources {
             Instance = new StringTable();
         }
         private StringTable() {
-            System.IO.Stream stream = ULELUVUQNM.VREBFDIIJF(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(decoder(0)));
+            System.IO.Stream stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(decoder(0)));
             System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(stream);
             long length = stream.Length;
             strings = new System.Collections.Generic.Dictionary<int, string>();

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Controls.Converters
                 var convertedPhysicalValue =
                     TransferFunctionExecutionEngine.Instance.CalculateOutputValue(engineeringValue,
                                                                                   sensorChain,
-                                                                                  TransferFunctionCalculationMode.Inverse, ref results);
+                                                                                  TransferFunctionCalculationMode.DestinationToSource, ref results);
                 // Any entry in the result list counts as a failure and yields null rather than the
                 // computed value.
                 return results.Any() ? null : convertedPhysicalValue;

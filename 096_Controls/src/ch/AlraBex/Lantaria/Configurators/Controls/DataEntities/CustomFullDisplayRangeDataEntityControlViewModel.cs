@@ -49,7 +49,7 @@ public class CustomFullDisplayRangeDataEntityControlViewModel : LantariaViewMode
     /// <summary>
     /// Min and max validate against each other. Equal values pass; a min above the max fails.
     /// </summary>
-    [ComparePhysicalValueValidation(nameof(CustomMaxFullDisplayValue), ValueComparisonType.LessThanOrEqualTo)]
+    [ComparePhysicalValueValidation(nameof(CustomMaxFullDisplayValue), ValueComparisonType.LessOrEquals)]
     public PhysicalValue CustomMinFullDisplayValue
     {
         get => this.GetValue<PhysicalValue>();
@@ -57,7 +57,7 @@ public class CustomFullDisplayRangeDataEntityControlViewModel : LantariaViewMode
     }
 
     
-    [ComparePhysicalValueValidation(nameof(CustomMinFullDisplayValue), ValueComparisonType.GreaterThanOrEqualTo)]
+    [ComparePhysicalValueValidation(nameof(CustomMinFullDisplayValue), ValueComparisonType.GreaterOrEquals)]
     public PhysicalValue CustomMaxFullDisplayValue
     {
         get => this.GetValue<PhysicalValue>();
