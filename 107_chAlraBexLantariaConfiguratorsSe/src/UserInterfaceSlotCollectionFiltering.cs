@@ -97,7 +97,7 @@ public class UserInterfaceSlotCollectionFiltering : IUserInterfaceSlotCollection
 
         // Without a group the slot's own index is used, and a slot outside any group is always
         // shown.
-        var firstGroupSlotIndex = slot.OwningCollection.Descriptor.GetIndexesOfSingleSlotsInGroup(slot.Index).FirstOrDefault(slot.Index);
+        var firstGroupSlotIndex = slot.OwningCollection.Descriptor.GetIndexesOfSingleSlotsInGroup(slot.Index).DefaultIfEmpty(slot.Index).First();
         if (!slot.OwningCollection.Descriptor.TryGetGroupSlotIndexes(firstGroupSlotIndex, out var groupSlotIndexes, false))
             return true;
         
