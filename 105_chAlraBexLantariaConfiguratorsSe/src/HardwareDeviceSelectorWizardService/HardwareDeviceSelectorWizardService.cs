@@ -21,7 +21,7 @@ public class HardwareDeviceSelectorWizardService : IHardwareDeviceSelectorWizard
     public HardwareDeviceInformation<SystemType> AskForSystemChoice()
     {
         IEnumerable<HardwareDeviceInformation<SystemType>> elementInformationByType = _hardwareDeviceRegisterService.GetAllSystems();
-        return AskForChoice(Clients.Configurators.Configurator.View_AddNewSystem_Title, elementInformationByType);
+        return AskForChoice(Localization.Clients.Configurators.Configurator.View_AddNewSystem_Title, elementInformationByType);
     }
 
     public HardwareDeviceInformation<DeviceType> AskForDeviceChoice(ISlot slot)
@@ -31,7 +31,7 @@ public class HardwareDeviceSelectorWizardService : IHardwareDeviceSelectorWizard
             .Where(d => DeviceRuleManager.Instance.IsTargetAllowed(d.ConfigurationNodeType, slot));
         // Only the device picker passes an empty-list text, for when no device fits the slot; the
         // system picker passes null.
-        return AskForChoice(Clients.Configurators.Configurator.View_AddNewDevice_Title, elementInformationByType, Clients.Configurators.Configurator.View_AddNewDevice_NoDeviceCompatible);
+        return AskForChoice(Localization.Clients.Configurators.Configurator.View_AddNewDevice_Title, elementInformationByType, Localization.Clients.Configurators.Configurator.View_AddNewDevice_NoDeviceCompatible);
     }
 
     public HardwareDeviceSelectorWizardService(IHardwareDeviceRegisterService hardwareDeviceRegisterService, IWizardService wizardService)

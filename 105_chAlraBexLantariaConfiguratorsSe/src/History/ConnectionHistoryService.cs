@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
+using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Configurators.Infrastructure;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConnectionsHistoryService;
@@ -88,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Core.History
             else if (configurationSource is DeviceDataInterfaceProjectConfigurationSource dataInterfaceProject)
             {
                 var deviceInterface = (DevicesDataInterface)dataInterfaceProject.DataInterface;
-                var hardwareDeviceEnumerable = deviceInterface.ConfigurationProvider.GetActiveConfiguration(out _, out _).FindAllChildrenOfType<Common.Configuration.Hardware.HardwareDevice>();
+                var hardwareDeviceEnumerable = deviceInterface.ConfigurationProvider.GetActiveConfiguration(out _, out _).Root.FindAllChildrenOfType<Common.Configuration.Hardware.HardwareDevice>();
 
                 // A device configuration without any hardware device is skipped, but the settings
                 // are still saved and the lists refreshed.

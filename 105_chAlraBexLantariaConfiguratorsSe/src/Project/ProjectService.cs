@@ -91,9 +91,9 @@ public abstract class ProjectService<T> : IProjectService, IUndoRedoServiceCallb
             return;
 
         // Only an Open project can become Modified; from New or any other status this throws.
-        if (Status != ProjectStatus.Open)
+        if (Status != ProjectStatus.Opened)
             throw new InvalidOperationException(
-                $"Cannot set project status to modified from status different than {ProjectStatus.Open}");
+                $"Cannot set project status to modified from status different than {ProjectStatus.Opened}");
 
         Status = ProjectStatus.Modified;
     }
