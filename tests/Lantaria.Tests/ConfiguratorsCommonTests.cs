@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Configurators.Infrastructure;
+using ch.AlraBex.Lantaria.Configurators.Services.Core.ActionBar;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ActionBar;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
+using ch.AlraBex.Lantaria.Wpf.Commands;
+using Prism.Ioc;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+	public class ConfiguratorsCommonTests
+	{
+		private sealed class SaveHandler : ICommandHandler
+		{
+			public static int Saves;
+
+			private readonly AsyncDelegateCommand _saveCommand = new AsyncDelegateCommand(async () =>
+			{
+				await Task.Yield();
+				Saves++;
+			});
+
+			public void RegisterCommands() => GlobalCommands.SaveCommand.RegisterCommand(_saveCommand);
+
+			public void UnregisterCommands() => GlobalCommands.SaveCommand.UnregisterCommand(_saveCommand);
+		}
+
+		private sealed class Initializer : CommandsInitializer
+		{
+			public Initializer(IContainerExtension container)
+				: base(container)
+			{
+				RegisterCommandsHandler<ICommandHandler, SaveHandler>(nameof(SaveHandler));
+			}
+		}
+
+		private sealed class SelectionAction : BaseDelegateAction
+		{
+			private readonly bool _needsSelection;
+
+			public SelectionAction(Guid category, bool needsSelection)
+				: base(category, needsSelection.ToString(), null)
+			{
+				_needsSelection = needsSelection;
+			}
+
+			public override bool IsCompatible(IEnumerable<IConfigurationNode> targetConfigurationNodes) => targetConfigurationNodes.Any() == _needsSelection;
+
+			public override bool CanBeExecuted(IEnumerable<IConfigurationNode> targetConfigurationNodes, IActionParameters parameters = null) => true;
+
+			public override void Execute(IEnumerable<IConfigurationNode> targetConfigurationNodes, IActionParameters parameters = null)
+			{
+			}
+		}
+
+		private sealed class NodeFactory : ConfigurationNodeFactory
+		{
+			public NodeFactory(ConfigurationNodeType nodeType)
+				: base(new ConfigurationNodeTypeDescriptor(nodeType, nodeType.ToString(), null))
+			{
+			}
+
+			public override ConfigurationNodeProperties CreateProperties() => throw new NotSupportedException();
+
+			public override bool CanAddNewConfigurationNode(IConfigurationNode parentNode) => false;
+
+			public override IConfigurationNode AddNewConfigurationNode(IConfigurationNode parent, ConfigurationNodeProperties properties) => throw new NotSupportedException();
+
+			public override void RemoveConfigurationNode(IConfigurationNode configurationNode)
+			{
+			}
+		}
+
+		[Fact]
+		public async Task CommandHandlersTakePartInTheGlobalSaveCommandUntilDisposed()
+		{
+			var container = new DefaultContainerExtension();
+			var initializer = new Initializer(container);
+			Assert.False(GlobalCommands.SaveCommand.CanExecute(null));
+			initializer.Initialize();
+			Assert.True(GlobalCommands.SaveCommand.CanExecute(null));
+			await GlobalCommands.SaveCommand.ExecuteAsync();
+			Assert.Equal(1, SaveHandler.Saves);
+			initializer.Dispose();
+			Assert.False(GlobalCommands.SaveCommand.CanExecute(null));
+		}
+
+		[Fact]
+		public void ActionServiceOffersTheCompatibleActionsOfACategory()
+		{
+			var category = Guid.NewGuid();
+			var withoutSelection = new SelectionAction(category, false);
+			var service = new ActionService(new IAction[] { withoutSelection, new SelectionAction(category, true), new SelectionAction(Guid.NewGuid(), false) });
+			var nothingSelected = new IConfigurationNode[0];
+			Assert.Equal(new IAction[] { withoutSelection }, service.GetCompatibleActions(category, nothingSelected));
+			Assert.Empty(service.GetCompatibleActions(Guid.NewGuid(), nothingSelected));
+		}
+
+		[Fact]
+		public void NodeFactoryServiceFindsOneFactoryPerNodeType()
+		{
+			var serverFactory = new NodeFactory(ConfigurationNodeTypeProvider.Server);
+			var service = new ConfigurationNodeFactoryService(new IConfigurationNodeFactory[] { serverFactory, new NodeFactory(ConfigurationNodeTypeProvider.Point) });
+			Assert.True(service.TryGetFactory(ConfigurationNodeTypeProvider.Server, out var found));
+			Assert.Same(serverFactory, found);
+			Assert.True(found.CanRemoveConfigurationNode(null));
+			Assert.False(service.TryGetFactory(ConfigurationNodeTypeProvider.ProcessingBlock, out found));
+			Assert.False(service.TryGetFactory(null, out found));
+			Assert.Throws<ArgumentException>(() => new ConfigurationNodeFactoryService(new IConfigurationNodeFactory[] { serverFactory, new NodeFactory(ConfigurationNodeTypeProvider.Server) }));
+		}
+	}
+}
