@@ -84,7 +84,7 @@ internal static class Program
         // The container is filled before it is handed to the service provider.
         container.RegisterInstance<ILantariaDataManagementService>(new LantariaDataManagementService());
 
-        var serviceProvider = ch.AlraBex.Lantaria.Service.ServiceProvider.Instance;
+        var serviceProvider = ch.AlraBex.Lantaria.Service.GenericServiceProvider.Instance;
         serviceProvider.RegisterServiceContainer(container);
     }
 

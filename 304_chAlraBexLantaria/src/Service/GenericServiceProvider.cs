@@ -9,6 +9,8 @@ public sealed class GenericServiceProvider : IServiceProvider
 
 	private readonly Dictionary<string, Func<object>> _factories = new Dictionary<string, Func<object>>();
 
+	private Prism.Ioc.IContainerExtension _container;
+
 	public static GenericServiceProvider Instance { get; } = new GenericServiceProvider();
 
 	public bool IsInitialized
@@ -33,10 +35,18 @@ public sealed class GenericServiceProvider : IServiceProvider
 		{
 			if (!_factories.TryGetValue(GetKey(typeof(T), null), out factory))
 			{
-				return default(T);
+				return _container != null && _container.IsRegistered(typeof(T)) ? (T)_container.Resolve(typeof(T)) : default(T);
 			}
 		}
 		return (T)factory();
+	}
+
+	public void RegisterServiceContainer(Prism.Ioc.IContainerExtension container)
+	{
+		lock (_sync)
+		{
+			_container = container;
+		}
 	}
 
 	public void RegisterInstance<T>(T instance)

@@ -1968,6 +1968,30 @@ namespace DevExpress.XtraSplashScreen
 	{
 		private static System.Windows.Forms.Form s_defaultWaitForm;
 
+		private System.Windows.Forms.Form m_splashForm;
+
+		public SplashScreenManager(System.Windows.Forms.Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
+		{
+			m_splashForm = (System.Windows.Forms.Form)Activator.CreateInstance(splashFormType);
+			m_splashForm.Show();
+			parentForm.Shown += delegate
+			{
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer
+				{
+					Interval = Math.Max(1, ClosingDelay)
+				};
+				timer.Tick += delegate
+				{
+					timer.Dispose();
+					m_splashForm.Close();
+					m_splashForm.Dispose();
+				};
+				timer.Start();
+			};
+		}
+
+		public int ClosingDelay { get; set; }
+
 		public static void ShowDefaultWaitForm(string caption, string description)
 		{
 			CloseDefaultSplashScreen();

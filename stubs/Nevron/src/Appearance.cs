@@ -16,7 +16,8 @@ namespace Nevron.UI.WinForm.Controls
 		Silver,
 		Black,
 		Custom,
-		Windows7
+		Windows7,
+		Cherry
 	}
 
 	public enum PredefinedFrame

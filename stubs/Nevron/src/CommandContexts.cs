@@ -32,7 +32,37 @@ namespace Nevron.UI.WinForm.Controls
 
 		public bool Enabled { get; set; } = true;
 
+		public int RangeID { get; set; }
+
+		private bool m_checked;
+
 		public event CommandContextEventHandler Executed;
+
+		public void SetChecked(bool isChecked)
+		{
+			m_checked = isChecked;
+			foreach (NCommand command in m_commands)
+			{
+				command.Checked = isChecked;
+			}
+		}
+
+		public bool GetChecked()
+		{
+			return m_checked;
+		}
+
+		internal void Attach(NCommand command)
+		{
+			if (string.IsNullOrEmpty(command.Properties.Text))
+			{
+				command.Properties.Text = Properties.Text;
+			}
+			command.Enabled = Enabled;
+			command.Checked = m_checked;
+			command.Click += OnCommandClick;
+			m_commands.Add(command);
+		}
 
 		public NCommand CreateCommand()
 		{

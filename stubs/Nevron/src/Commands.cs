@@ -33,7 +33,8 @@ namespace Nevron.UI.WinForm.Controls
 		Flat,
 		Gradient,
 		Transparent,
-		Style
+		Style,
+		Opaque
 	}
 
 	public class CommandEventArgs : EventArgs
@@ -93,6 +94,8 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		public object Tag { get; set; }
+
+		public int ID { get; set; }
 
 		public NMenuOptions MenuOptions { get; } = new NMenuOptions();
 
@@ -177,7 +180,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public string TooltipText { get; set; }
 
-		public Shortcut Shortcut { get; set; }
+		public NShortcut Shortcut { get; set; }
 	}
 
 	public partial class NCommand : Component
@@ -208,6 +211,21 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		public NCommandProperties Properties { get; }
+
+		private NCommandContext m_context;
+
+		public NCommandContext Context
+		{
+			get
+			{
+				return m_context;
+			}
+			set
+			{
+				m_context = value;
+				m_context?.Attach(this);
+			}
+		}
 
 		public NCommand ParentCommand => Parent;
 
@@ -336,6 +354,10 @@ namespace Nevron.UI.WinForm.Controls
 			if (m_native is ToolStripMenuItem toolStripMenuItem)
 			{
 				toolStripMenuItem.Checked = m_checked;
+				if (Properties.Shortcut != null)
+				{
+					toolStripMenuItem.ShortcutKeys = (Keys)(Properties.Shortcut.Key | Properties.Shortcut.Modifiers);
+				}
 			}
 		}
 

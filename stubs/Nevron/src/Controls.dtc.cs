@@ -1,4 +1,5 @@
 // Stand-in for Nevron UI controls used by the client utilities: tab control, date picker, popup notification, command bars manager, menu bar and command kinds
+using System.Collections.Generic;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -389,7 +390,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NCommandBarsManager : Component
+	public class NCommandBarsManager : Component, ISupportInitialize
 	{
 		private Control m_parentControl;
 
@@ -412,9 +413,23 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NToolbarCollection Toolbars { get; }
 
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool AllowCustomize { get; set; } = true;
+
+		public bool ContextMenuEnabled { get; set; } = true;
+
+		public List<NCommandContext> Contexts { get; } = new List<NCommandContext>();
+
+		public List<NRange> Ranges { get; } = new List<NRange>();
 
 		public NShortcut Shortcut { get; set; }
 
@@ -465,8 +480,25 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
+	public class NRange
+	{
+		public bool EditorBrowsable { get; set; }
+
+		public int ID { get; set; }
+
+		public int LowerBound { get; set; }
+
+		public string Name { get; set; }
+
+		public int UpperBound { get; set; }
+	}
+
 	public class NMenuBar : NDockingToolbar
 	{
+		public int DefaultRangeID { get; set; }
+
+		public bool Moveable { get; set; } = true;
+
 		public bool ShowTooltips
 		{
 			get

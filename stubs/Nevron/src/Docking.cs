@@ -12,7 +12,8 @@ namespace Nevron.Serialization
 	public enum PersistencyFormat
 	{
 		Binary,
-		Xml
+		Xml,
+		XML = Xml
 	}
 }
 
@@ -23,7 +24,11 @@ namespace Nevron.UI.WinForm.Docking
 		Simple,
 		TabbedDocuments,
 		VS2005,
-		IDE
+		IDE,
+		None,
+		Standard,
+		Native,
+		Tabbed
 	}
 
 	public class NUIDocument : Component
@@ -61,6 +66,8 @@ namespace Nevron.UI.WinForm.Docking
 
 		public Control Client { get; set; }
 
+		public object Tag { get; set; }
+
 		internal TabPage Page { get; set; }
 	}
 
@@ -93,6 +100,8 @@ namespace Nevron.UI.WinForm.Docking
 		private DocumentViewStyle m_documentViewStyle = DocumentViewStyle.TabbedDocuments;
 
 		internal NDockManager Owner { get; set; }
+
+		public DocumentStripButtons StripButtons { get; set; }
 
 		public DocumentViewStyle DocumentViewStyle
 		{
@@ -144,6 +153,8 @@ namespace Nevron.UI.WinForm.Docking
 		public NUIDocument[] Documents => m_documents.ToArray();
 
 		internal TabControl Host => m_host;
+
+		public Control DocumentViewHost => m_host;
 
 		public NUIDocument ActiveDocument
 		{
@@ -251,9 +262,11 @@ namespace Nevron.UI.WinForm.Docking
 		}
 	}
 
-	public class NDockManager : Component
+	public class NDockManager : Component, ISupportInitialize
 	{
 		private Control m_form;
+
+		private NDockContainer m_rootContainer;
 
 		public NDockManager()
 		{
@@ -274,6 +287,12 @@ namespace Nevron.UI.WinForm.Docking
 
 		public NDocumentStyle DocumentStyle { get; }
 
+		public NDockContainer RootContainer => m_rootContainer ?? (m_rootContainer = new NDockContainer(this));
+
+		public int RootContainerZIndex { get; set; }
+
+		public int UndockToleranceSize { get; set; }
+
 		public Control Form
 		{
 			get
@@ -290,6 +309,14 @@ namespace Nevron.UI.WinForm.Docking
 				m_form = value;
 				m_form?.Controls.Add(DocumentManager.Host);
 			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
 		}
 
 		public void NotifyTotalUpdate()
@@ -347,6 +374,22 @@ namespace Nevron.UI.WinForm.Docking
 			if (PersistStyles && style != null && Enum.TryParse(style.Value, out DocumentViewStyle documentViewStyle))
 			{
 				m_manager.DocumentStyle.DocumentViewStyle = documentViewStyle;
+			}
+		}
+
+		public void Save(string fileName)
+		{
+			using (FileStream stream = File.Create(fileName))
+			{
+				Save(stream);
+			}
+		}
+
+		public void Load(string fileName)
+		{
+			using (FileStream stream = File.OpenRead(fileName))
+			{
+				Load(stream);
 			}
 		}
 

@@ -47,7 +47,8 @@ namespace Nevron.UI.WinForm.Controls
 		None,
 		Style,
 		Trim = 8,
-		Uppercase = 16
+		Uppercase = 16,
+		Markup = 32
 	}
 
 	public class NLightUIItemNotifyData

@@ -200,6 +200,11 @@ namespace Nevron.UI.WinForm.Controls
 			Modifiers = modifiers;
 		}
 
+		public NShortcut(Keys key, Keys modifiers)
+			: this((int)key, (int)modifiers)
+		{
+		}
+
 		public int Key { get; }
 
 		public int Modifiers { get; }

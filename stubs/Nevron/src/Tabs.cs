@@ -310,6 +310,18 @@ namespace Nevron.UI.WinForm.Controls
 		public Image Image { get; set; }
 	}
 
+	public class NNavigationPaneCaptionItemStyle
+	{
+		public Nevron.UI.TextRenderMode TextRenderMode { get; set; }
+	}
+
+	public class NNavigationPaneCaptionItem
+	{
+		public NNavigationPaneCaptionItemStyle Style { get; } = new NNavigationPaneCaptionItemStyle();
+
+		public string Text { get; set; }
+	}
+
 	public class NNavigationPane : Panel
 	{
 		private readonly FlowLayoutPanel m_buttons = new FlowLayoutPanel
@@ -345,11 +357,32 @@ namespace Nevron.UI.WinForm.Controls
 						band.Visible = band == value;
 					}
 					OnStateChanged();
+					SelectedBandChanged?.Invoke(this, EventArgs.Empty);
 				}
 			}
 		}
 
 		public event EventHandler StateChanged;
+
+		public event EventHandler SelectedBandChanged;
+
+		public int ButtonsPreferredHeight { get; set; }
+
+		public bool DisplayOptionsCommand { get; set; } = true;
+
+		public NNavigationPaneCaptionItem CaptionItem { get; } = new NNavigationPaneCaptionItem();
+
+		public int SelectedIndex
+		{
+			get
+			{
+				return Array.IndexOf(Bands, SelectedBand);
+			}
+			set
+			{
+				SelectedBand = Bands[value];
+			}
+		}
 
 		protected virtual Rectangle GetButtonContainerBounds()
 		{
@@ -427,5 +460,13 @@ namespace Nevron.UI.WinForm.Docking
 		Left,
 		Right,
 		Fill
+	}
+}
+
+namespace Nevron.UI
+{
+	public enum TextRenderMode
+	{
+		Default
 	}
 }

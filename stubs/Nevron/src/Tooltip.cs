@@ -21,6 +21,8 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		public string Text { get; set; }
 
+		public string ContentText { get; set; }
+
 		public Image Image { get; set; }
 
 		public AutoSizeMask AutoSizeMask { get; set; }

@@ -192,6 +192,8 @@ namespace Nevron.UI.WinForm.Controls
 			Native.Collapse();
 		}
 
+		public NTooltipContent TooltipInfo { get; } = new NTooltipContent();
+
 		public void EnsureVisible()
 		{
 			Native.EnsureVisible();
@@ -209,6 +211,10 @@ namespace Nevron.UI.WinForm.Controls
 				if (((int)TextProcessMode & (int)ItemTextProcessMode.Uppercase) != 0)
 				{
 					text = text.ToUpper();
+				}
+				if (TreeView != null && TreeView.ItemTextProcessMode == ItemTextProcessMode.Markup)
+				{
+					text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", string.Empty);
 				}
 				return text;
 			}
@@ -537,6 +543,8 @@ namespace Nevron.UI.WinForm.Controls
 		public ItemSelectionMode SelectionMode { get; set; } = ItemSelectionMode.One;
 
 		public ItemTextProcessMode ItemTextProcessMode { get; set; }
+
+		public bool EnsureFocusedItemVisible { get; set; } = true;
 
 		public bool TrackHotState { get; set; }
 

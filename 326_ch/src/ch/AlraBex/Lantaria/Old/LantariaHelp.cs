@@ -19,6 +19,11 @@ namespace ch.AlraBex.Lantaria.Old
 
 		#region ShowHelp
 
+		public static void HandleOnHelpActionAsked(ch.AlraBex.Lantaria.Actions.HelpAction helpAction)
+		{
+			ShowHelp(null, helpAction.FilePath);
+		}
+
 		/// <summary>
 		/// Launches the specified Help file.
 		/// </summary>

@@ -14,7 +14,6 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Services;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Options;
 using ch.AlraBex.Lantaria.Old;
-using ch.AlraBex.Lantaria.Terminology;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Utility;
 using Nevron.Serialization;
@@ -23,7 +22,9 @@ using Nevron.UI.WinForm.Docking;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager
 {
-    public class MainForm : LantariaForm
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Properties.Resources;
+
+    public class MainForm : Old.LantariaForm
     {
         protected override bool ShouldKillApplicationOnClosure => true;
 
@@ -262,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager
             m_dockingPanelExplorer.Key = SYSTEM_EXPLORER_PANEL_LAYOUT_KEY;
             m_dockingPanelActions.Key = ACTION_BAR_PANEL_LAYOUT_KEY;
 
-            var layoutFile = new FileInfo(Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.ApplicationData),
+            var layoutFile = new FileInfo(Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData),
                 LAYOUT_FILE_NAME));
             // Reading does nothing when no file exists yet, and the designer layout stays in
             // place. Writing always creates or overwrites the file.
@@ -588,7 +589,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager
 
         private void OnContentsExecuted(object sender, CommandContextEventArgs e)
         {
-            LantariaHelp.HandleOnHelpActionAsked(new HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.UserGuide) });
+            LantariaHelp.HandleOnHelpActionAsked(new HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpFile) });
         }
 
         private void OnSaveDebugInfoExecuted(object sender, CommandContextEventArgs e)
@@ -598,7 +599,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager
 
         private void OnAboutExecuted(object sender, CommandContextEventArgs e)
         {
-            var dlg = new AboutBox(true);
+            var dlg = new Old.AboutBox(true);
             dlg.Update(Resources.AppTitle);
             dlg.ShowDialog();
         }

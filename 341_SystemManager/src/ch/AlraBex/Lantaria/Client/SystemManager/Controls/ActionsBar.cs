@@ -13,6 +13,8 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Controls;
 
+using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Properties.Resources;
+
 [DefaultEvent("ActionClick")]
 public class ActionsBar : UserControl
 {

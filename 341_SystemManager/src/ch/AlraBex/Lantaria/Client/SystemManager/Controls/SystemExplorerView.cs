@@ -82,6 +82,14 @@ public partial class SystemExplorerView : UserControl
         InitializeComponent();
     }
 
+    public void ForceFullRefresh()
+    {
+        foreach (var provider in Providers)
+        {
+            provider.ForceFullRefresh();
+        }
+    }
+
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         // F5 is still passed to the base, so the key is not consumed here.

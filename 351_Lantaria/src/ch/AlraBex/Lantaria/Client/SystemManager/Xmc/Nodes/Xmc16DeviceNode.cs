@@ -1,16 +1,17 @@
 using System;
+using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Xmc.Nodes
 {
-	public abstract class Xmc16DeviceNode : ISystemManagerNode, IFirmwareUpgradeNode
+	public abstract class Xmc16DeviceNode : SystemManagerBaseNode, IFirmwareUpgradeNode
 	{
 		private readonly XmxDeviceNetworkNode _networkNode;
 
 		public XmxDeviceNetworkNode NetworkNode => _networkNode;
 
-		public virtual string Text => _networkNode.SerialNumber;
+		public override string Text => _networkNode.SerialNumber;
 
 		public string FirmwareFileFilter => Properties.Resources.Xmc16FirmwareFileFilter;
 

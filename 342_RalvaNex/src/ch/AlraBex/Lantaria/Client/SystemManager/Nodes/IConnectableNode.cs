@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Nodes
+{
+	public interface IConnectableNode
+	{
+		void Disconnect();
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Providers
+{
+	public interface ISystemManagerNodeProvider : IDisposable
+	{
+		void Initialize();
+	}
+}

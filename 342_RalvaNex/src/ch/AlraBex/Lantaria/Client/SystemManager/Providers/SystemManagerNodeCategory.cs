@@ -1,0 +1,8 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Providers
+{
+	public enum SystemManagerNodeCategory
+	{
+		Hosts,
+		Devices
+	}
+}
