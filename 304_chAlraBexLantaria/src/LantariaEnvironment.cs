@@ -76,7 +76,9 @@ public partial class LantariaEnvironment
         /// <summary>
         /// The software's online help file.
         /// </summary>
-        HelpFile
+        HelpFile,
+
+        DataSheetPdf
     }
 
     #endregion
@@ -87,6 +89,7 @@ public partial class LantariaEnvironment
     private const string BIN_SUBFOLDER = "Bin";
     private const string ONLINE_HELP_SUB_FOLDER = "Online Help";
     private const string ONLINE_HELP_FILE = "CymeDor.chm";
+    private const string DATA_SHEET_FILE = "DataSheet.pdf";
     private const string REGISTRY_KEY_FORMAT = @"SOFTWARE\Obvidor\CymeDor";
     private const string REGISTRY_INSTALL_GUID = "InstallGuid";
     private const string REGISTRY_CYMEDOR_DATA = "DataDir";
@@ -435,6 +438,13 @@ public partial class LantariaEnvironment
                 // The path is built from literals with a backslash, not from
                 // ONLINE_HELP_SUB_FOLDER and ONLINE_HELP_FILE.
                 result = new FileInfo($@"{binFolder.Parent.FullName}\Online Help\CymeDor.chm");
+            }
+            break;
+        case SpecialFile.DataSheetPdf:
+            var dataSheetsFolder = GetFolder(SpecialFolder.DocumentationDataSheets);
+            if (dataSheetsFolder != null)
+            {
+                result = new FileInfo(System.IO.Path.Combine(dataSheetsFolder.FullName, DATA_SHEET_FILE));
             }
             break;
         default:

@@ -1,5 +1,3 @@
-using Lantaria.Winform.Utils;
-
 /// <summary>
 /// A plain pair of integers with public fields; as a struct it is copied on assignment, and a
 /// default instance holds zero in both fields.

@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
                     // if the launch fails.
                     m_selectedId = appLink.Id;
                     ApplicationHelper.OpenApplication(
-                        ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.AppBin, m_appInfo[appLink.Id].AppInfo.AppFileName),
+                        ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Bin, m_appInfo[appLink.Id].AppInfo.AppFileName),
                         Properties.Resources.Msg_OpenApplication_Error,
                         true
                         );

@@ -332,13 +332,13 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
 
             //Installation Files
             m_filePaths[SP_GS_INSTALLATION_ID] = new ApplicationInfo(
-                ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Root, Properties.Settings.Default.VideoPath_SP_GS_InstallingLantaria)
+                ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Installation, Properties.Settings.Default.VideoPath_SP_GS_InstallingLantaria)
                 );
 
             //Lantaria3 technical data sheet
             m_filePaths[SP_DOC_DS_INSIGHT_SOFTWARE_ID] = new ApplicationInfo(
                     ApplicationHelper.GetFullApplicationPath(
-                    LantariaEnvironment.SpecialFolder.Root,
+                    LantariaEnvironment.SpecialFolder.Installation,
                     LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.DataSheetPdf))
                 );
 
@@ -347,17 +347,17 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
             #region Tables for Documentation
             //Documentation - Online help
             m_filePaths[SP_DOC_ONLINE_HELP_ID] = new ApplicationInfo(
-                   ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Root, Properties.Settings.Default.FilePath_SP_DOC_Datasheet)
+                   ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Installation, Properties.Settings.Default.FilePath_SP_DOC_Datasheet)
                 );
 
             //Documentation - Datasheets: XMV16
             m_filePaths[SP_DOC_DS_XMV16_ID] = new ApplicationInfo(
-                    ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Root, Properties.Settings.Default.FilePath_SP_DOC_DS_XMV16)
+                    ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Installation, Properties.Settings.Default.FilePath_SP_DOC_DS_XMV16)
                 );
 
             //Documentation - Datasheets: XMC16
             m_filePaths[SP_DOC_DS_XMC16_ID] = new ApplicationInfo(
-                    ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Root, Properties.Settings.Default.FilePath_SP_DOC_DS_XMC16)
+                    ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Installation, Properties.Settings.Default.FilePath_SP_DOC_DS_XMC16)
                 );
 
             #endregion
@@ -374,11 +374,11 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
         private bool InitDataExamplesPathTable()
         {
             //Get Full Rack Simulator Application file path
-            string serverWithRack = ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.AppBin, Properties.Settings.Default.AppFileName_ServerWithRack);
-            string serverWithoutRack = ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.AppBin, Properties.Settings.Default.AppFileName_ServerWithoutRack);
+            string serverWithRack = ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Bin, Properties.Settings.Default.AppFileName_ServerWithRack);
+            string serverWithoutRack = ApplicationHelper.GetFullApplicationPath(LantariaEnvironment.SpecialFolder.Bin, Properties.Settings.Default.AppFileName_ServerWithoutRack);
 
             //File resource files exist or not.
-            if ((string.IsNullOrEmpty(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Root)))
+            if ((string.IsNullOrEmpty(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Installation)))
                 || !System.IO.File.Exists(serverWithRack)
                 || !System.IO.File.Exists(serverWithoutRack)
                 )
@@ -450,7 +450,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
                     new ApplicationInfo(
                     serverWithoutRack,
                     "-configurationpath=" + serverConfigFile.FullName + " -password=YOUR_PASSWORD -autoStartServer -bPortableConfiguration=true",
-                    LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.AppBin)
+                    LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Bin)
                 );
         }
 
@@ -479,7 +479,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
                         new ApplicationInfo(
                         serverWithRack,
                         @"""" + simConfigFile.FullName + @""" -describePath=" + serverConfigFile.FullName + @"""",
-                        LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.AppBin)
+                        LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Bin)
                     );
                 }
             }
