@@ -1,0 +1,164 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ch.AlraBex.Lantaria;
+using ch.AlraBex.Lantaria.Client.SystemManager;
+using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Controls;
+using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
+using ch.AlraBex.Lantaria.Client.SystemManager.Providers;
+using Nevron.UI.WinForm.Controls;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+    public class SystemManagerTests
+    {
+        private sealed class DeviceNode : SystemManagerBaseNode
+        {
+            private readonly string _text;
+
+            private readonly ISystemManagerNode[] _children;
+
+            public DeviceNode(string text, params ISystemManagerNode[] children)
+            {
+                _text = text;
+                _children = children;
+            }
+
+            public override string Text => _text;
+
+            public override IEnumerable<ISystemManagerNode> Children => _children;
+        }
+
+        // A plug-in's root node provider, as the system manager loads it from a RalvaNex*.dll.
+        private sealed class DeviceProvider : ISystemManagerRootNodeProvider
+        {
+            private readonly List<ISystemManagerNode> _nodes = new List<ISystemManagerNode>();
+
+            public SystemManagerNodeCategory NodesCategory => SystemManagerNodeCategory.Devices;
+
+            public event EventHandler<EventArgs<ISystemManagerNode>> ChildAdded;
+
+            public event EventHandler<EventArgs<ISystemManagerNode>> ChildRemoved;
+
+            public void Initialize()
+            {
+            }
+
+            public void ForceFullRefresh()
+            {
+            }
+
+            public void Dispose()
+            {
+            }
+
+            public void Add(ISystemManagerNode node)
+            {
+                _nodes.Add(node);
+                ChildAdded?.Invoke(this, new EventArgs<ISystemManagerNode>(node));
+            }
+
+            public void Remove(ISystemManagerNode node)
+            {
+                _nodes.Remove(node);
+                ChildRemoved?.Invoke(this, new EventArgs<ISystemManagerNode>(node));
+            }
+
+            public IEnumerator<ISystemManagerNode> GetEnumerator() => _nodes.ToList().GetEnumerator();
+
+            IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+
+        private sealed class Category : BaseCategoryDescriptor
+        {
+            private readonly int _sortIndex;
+
+            public Category(string identifier, int sortIndex) : base(identifier)
+            {
+                _sortIndex = sortIndex;
+            }
+
+            public override string Text => Identifier;
+
+            public override Image Icon => null;
+
+            public override int SortIndex => _sortIndex;
+        }
+
+        private sealed class Action : BaseActionDescriptorOld
+        {
+            private readonly ICategoryDescriptor _category;
+
+            public Action(string identifier, ICategoryDescriptor category) : base(identifier)
+            {
+                _category = category;
+            }
+
+            public override string Text => Identifier;
+
+            public override Image Icon => null;
+
+            public override ICategoryDescriptor Category => _category;
+
+            public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)
+            {
+            }
+        }
+
+        [Fact]
+        public void DeviceTreeListsProviderNodesSortedAndFollowsAddsAndRemoves()
+        {
+            var provider = new DeviceProvider();
+            provider.Add(new DeviceNode("XMC16 2", new DeviceNode("Card 1")));
+            using (var view = new SystemManagerTreeView())
+            {
+                view.Providers.Add(provider);
+                var tree = view.Controls.OfType<NTreeViewEx>().Single();
+                Assert.Equal(new[] { "XMC16 2" }, tree.Nodes.Cast<NTreeNode>().Select(n => n.Text));
+                Assert.Equal("Card 1", tree.Nodes.Cast<NTreeNode>().Single().Nodes.Cast<NTreeNode>().Single().Text);
+
+                var first = new DeviceNode("XMC16 1");
+                provider.Add(first);
+                provider.Add(new DeviceNode("XMC16 1"));
+                provider.Add(new DeviceNode("XMC16 3"));
+                Assert.Equal(new[] { "XMC16 1", "XMC16 2", "XMC16 3" }, tree.Nodes.Cast<NTreeNode>().Select(n => n.Text));
+
+                provider.Remove(first);
+                Assert.Equal(new[] { "XMC16 2", "XMC16 3" }, tree.Nodes.Cast<NTreeNode>().Select(n => n.Text));
+            }
+        }
+
+        [Fact]
+        public void ActionsBarGroupsActionsByCategoryAndRaisesTheClickedAction()
+        {
+            var maintenance = new Category("Maintenance", 1);
+            var configuration = new Category("Configuration", 0);
+            var upgrade = new Action("Upgrade firmware", maintenance);
+            var reboot = new Action("Reboot", maintenance);
+            var ip = new Action("IP configuration", configuration);
+            using (var bar = new ActionsBar())
+            {
+                bar.Actions = new IActionDescriptor[] { upgrade, ip, reboot, upgrade };
+
+                var expanders = bar.Controls[0].Controls.OfType<NExpander>().ToArray();
+                Assert.Equal(new[] { "Configuration", "Maintenance" }, expanders.Select(e => e.Text));
+                Assert.Equal(3, bar.Actions.Length);
+
+                IActionDescriptor clicked = null;
+                bar.ActionClick += (sender, e) => clicked = e.Data;
+                var link = expanders[1].Controls.OfType<LinkLabel>().Single(l => l.Text == "Reboot");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+                Assert.Same(reboot, clicked);
+
+                bar.Actions = new IActionDescriptor[] { ip };
+                Assert.Equal(new[] { "Configuration" }, bar.Controls[0].Controls.OfType<NExpander>().Select(e => e.Text));
+            }
+        }
+    }
+}
