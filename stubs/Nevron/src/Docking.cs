@@ -257,8 +257,9 @@ namespace Nevron.UI.WinForm.Docking
 		internal void UpdateHost()
 		{
 			m_host.Appearance = TabAppearance.Normal;
-			m_host.ItemSize = m_owner.DocumentStyle.DocumentViewStyle == DocumentViewStyle.Simple ? new System.Drawing.Size(0, 1) : System.Drawing.Size.Empty;
-			m_host.SizeMode = m_owner.DocumentStyle.DocumentViewStyle == DocumentViewStyle.Simple ? TabSizeMode.Fixed : TabSizeMode.Normal;
+			bool hideTabs = m_owner.DocumentStyle.DocumentViewStyle == DocumentViewStyle.Simple || m_owner.DocumentStyle.DocumentViewStyle == DocumentViewStyle.None;
+			m_host.ItemSize = hideTabs ? new System.Drawing.Size(0, 1) : System.Drawing.Size.Empty;
+			m_host.SizeMode = hideTabs ? TabSizeMode.Fixed : TabSizeMode.Normal;
 		}
 	}
 
