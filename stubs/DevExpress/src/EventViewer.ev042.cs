@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraBars, its Alerter, Docking and Docking2010, XtraSplashScreen and Utils: the members the event viewer uses (alert windows shown near the tray, each closed after the control's delay, a click on one raising AlertClick; the highlighted bar link; tool tip items added as text; bar layout restore; the splash form shown until the parent form has been shown for the closing delay; document and view properties)
+// Stand-in for DevExpress.XtraBars, its Alerter, Docking and Docking2010 and Utils: the members the event viewer uses (alert windows shown near the tray, each closed after the control's delay, a click on one raising AlertClick; the highlighted bar link; tool tip items added as text; bar layout restore; document and view properties)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -300,38 +300,5 @@ namespace DevExpress.XtraTab
 		Default,
 		Horizontal,
 		Vertical
-	}
-}
-
-namespace DevExpress.XtraSplashScreen
-{
-	public partial class SplashScreenManager
-	{
-		private readonly Form m_splashForm;
-
-		public SplashScreenManager()
-		{
-		}
-
-		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
-		{
-			m_splashForm = (Form)Activator.CreateInstance(splashFormType);
-			m_splashForm.StartPosition = FormStartPosition.CenterScreen;
-			m_splashForm.Show();
-			parentForm.Shown += OnParentFormShown;
-		}
-
-		public int ClosingDelay { get; set; }
-
-		private void OnParentFormShown(object sender, EventArgs e)
-		{
-			Timer timer = new Timer { Interval = Math.Max(1, ClosingDelay) };
-			timer.Tick += delegate
-			{
-				timer.Dispose();
-				m_splashForm.Close();
-			};
-			timer.Start();
-		}
 	}
 }
