@@ -118,16 +118,18 @@ internal sealed class LantariaWindowsServicesHelper
                                     _serviceStatusMap.Add(service.ServiceName, service.Status);
                                 }
                             }
-
-                    // Waits 10 seconds between polls, or returns at once if cancellation is
-                    // signalled.
-                    _cancellationTokenSource.Token.WaitHandle.WaitOne(TimeSpan.FromSeconds(10));
                 }
                 catch (Exception ex)
                 {
                     // Any failure in one poll is logged and the loop continues, so a transient
                     // error never stops monitoring.
                     _logger.Debug(ex);
+                }
+                finally
+                {
+                    // Waits 10 seconds between polls, failed ones included, or returns at once if
+                    // cancellation is signalled.
+                    _cancellationTokenSource.Token.WaitHandle.WaitOne(TimeSpan.FromSeconds(10));
                 }
         }
         finally

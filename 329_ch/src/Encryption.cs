@@ -150,7 +150,7 @@ internal class StreamDecryptor
       {
         stream.Position = 0L;
         MemoryStream unpacked = new MemoryStream();
-        BOQDBVGJIT.VTUWVMRHPS(stream, unpacked);
+        HiddenResourceStream.Unpack(stream, unpacked);
         stream = unpacked;
       }
     }
@@ -158,7 +158,7 @@ internal class StreamDecryptor
     {
       if (flags == 1)
       {
-        BOQDBVGJIT.VTUWVMRHPS(reader.BaseStream, stream);
+        HiddenResourceStream.Unpack(reader.BaseStream, stream);
       }
       else
       {

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Communication.Declarations;
-using ch.AlraBex.Lantaria.Communication.Types;
 using ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService;
 using ch.AlraBex.Lantaria.HostService.Services.Main;
 using System;

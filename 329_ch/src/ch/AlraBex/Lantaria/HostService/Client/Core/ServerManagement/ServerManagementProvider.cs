@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Security;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService;

@@ -14,7 +14,6 @@ using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Client.Core.OpcServerManagement;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.Main;
-using Lantaria.HostService.Communication.Common;
 
 namespace ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService
 {
@@ -43,10 +42,10 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
     private Version _remoteDiscoveryVersion;
     private bool _isResolved = false;
 
-    private global::LicensingProvider _licensingProvider;
-    private global::ModbusServerManagementProvider _modbusServerManagementProvider;
-    private global::OpcServerManagementProvider _opcServerManagementProvider;
-    private global::ServerManagementProvider _serverManagementProvider;
+    private LicensingProvider _licensingProvider;
+    private ModbusServerManagementProvider _modbusServerManagementProvider;
+    private OpcServerManagementProvider _opcServerManagementProvider;
+    private ServerManagementProvider _serverManagementProvider;
     private ClientConnection<IHostServiceMainService> _clientConnection;
 
     private HostServiceMainServiceProvider _hostServiceMainServiceProvider;
@@ -74,15 +73,15 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
         {
             if (_clientConnection == null)
             {
-                return ConnectedObjectConnectionState.NotConnected;
+                return ConnectedObjectConnectionState.Disconnected;
             }
 
             // A status outside the three known values throws instead of being reported.
             return _clientConnection.ConnectionStatus switch
             {
-                ConnectionStatus.NotConnected => ConnectedObjectConnectionState.NotConnected,
+                ConnectionStatus.Disconnected => ConnectedObjectConnectionState.Disconnected,
                 ConnectionStatus.Connected => ConnectedObjectConnectionState.Connected,
-                ConnectionStatus.TryingToConnect => ConnectedObjectConnectionState.TryingToConnect,
+                ConnectionStatus.Recovering => ConnectedObjectConnectionState.Recovering,
                 _ => throw new ArgumentOutOfRangeException()
             };
         }
@@ -127,7 +126,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
         {
             // Built once per connection; Initialize and ClearProviders reset the field so the next
             // access builds against the current connection.
-            _licensingProvider ??= new global::LicensingProvider(_clientConnection);
+            _licensingProvider ??= new LicensingProvider(_clientConnection);
             return _licensingProvider;
         }
     }
@@ -136,7 +135,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
     {
         get
         {
-            _modbusServerManagementProvider ??= new global::ModbusServerManagementProvider(_clientConnection);
+            _modbusServerManagementProvider ??= new ModbusServerManagementProvider(_clientConnection);
             return _modbusServerManagementProvider;
         }
     }
@@ -145,7 +144,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
     {
         get
         {
-            _opcServerManagementProvider ??= new global::OpcServerManagementProvider(_clientConnection);
+            _opcServerManagementProvider ??= new OpcServerManagementProvider(_clientConnection);
             return _opcServerManagementProvider;
         }
     }
@@ -160,7 +159,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
             {
                 return null;
             }
-            _serverManagementProvider ??= new global::ServerManagementProvider(_clientConnection);
+            _serverManagementProvider ??= new ServerManagementProvider(_clientConnection);
             return _serverManagementProvider;
         }
     }
@@ -216,21 +215,21 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
     {
         // Only a fully disconnected client starts a connect; while trying or connected the call
         // only logs.
-        if (ConnectionState == ConnectedObjectConnectionState.NotConnected)
+        if (ConnectionState == ConnectedObjectConnectionState.Disconnected)
         {
             // Resolution runs once; later Connect calls reuse the stored endpoints.
             if (!_isResolved)
             {
                 if (!ResolveInternally())
                 {
-                    ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.NotConnected));
+                    ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Disconnected));
                     return;
                 }
 
             }
             if (!TryConnect())
             {
-                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.NotConnected));
+                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Disconnected));
                 return;
             }
         }
@@ -389,7 +388,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
 
         // The port is narrowed to ushort; IPEndPoint ports already lie in 0 to 65535, so nothing
         // is lost.
-        _clientConnection = new ClientConnection<IHostServiceMainService>(endpoint.Address, (ushort)endpoint.Port, "IHostServiceMainService");
+        _clientConnection = new ClientConnection<IHostServiceMainService>(endpoint.Address, (ushort)endpoint.Port, CommunicationConstants.CERTIFICATE_CN);
         _clientConnection.ConnectionStatusChanged += HandleClientConnectionStatusChanged;
         Initialize();
         _logger.Debug("Created new ClientConnection for Host {Host}", Host.LocalHost);
@@ -428,14 +427,14 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
         // Data2 carries the new status; the old status in Data1 is ignored.
         switch (e.Data2)
         {
-            case ConnectionStatus.NotConnected:
-                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.NotConnected));
+            case ConnectionStatus.Disconnected:
+                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Disconnected));
                 break;
             case ConnectionStatus.Connected:
                 ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Connected));
                 break;
-            case ConnectionStatus.TryingToConnect:
-                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.TryingToConnect));
+            case ConnectionStatus.Recovering:
+                ConnectionStateChanged?.Invoke(this, new EventArgs<ConnectedObjectConnectionState>(ConnectedObjectConnectionState.Recovering));
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
