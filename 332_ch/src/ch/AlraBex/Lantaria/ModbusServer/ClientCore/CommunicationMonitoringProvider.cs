@@ -1,15 +1,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using ch.AlraBex.Lantaria.Client.CommonHelpers;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Connectivity;
-using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.ClientSide;
 using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.CommunicationMonitoring;
 using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.Main;
-using ch.AlraBex.Lantaria.Communication.Common.Services;
 using ProtoBuf.Grpc;
 
 namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore

@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
-using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.ClientSide;
 using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.Configuration;
 using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.Main;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using ch.AlraBex.Lantaria.Client.CommonHelpers;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
@@ -96,8 +95,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore
                         return ConnectedObjectConnectionState.Disconnected;
                     case ConnectionStatus.Connected:
                         return ConnectedObjectConnectionState.Connected;
-                    case ConnectionStatus.ConnectionUnstable:
-                        return ConnectedObjectConnectionState.ConnectionUnstable;
+                    case ConnectionStatus.Recovering:
+                        return ConnectedObjectConnectionState.Recovering;
 
                     default:
                         throw new ArgumentOutOfRangeException();
@@ -187,7 +186,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore
         /// </summary>
         public void Connect()
         {
-            // Connect returns without acting while the state is Connected or ConnectionUnstable,
+            // Connect returns without acting while the state is Connected or Recovering,
             // so calling it twice never creates a second connection.
             if (ConnectionState != ConnectedObjectConnectionState.Disconnected)
             {
@@ -359,7 +358,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore
                 case ConnectionStatus.Connected:
                     ConnectionRecovered?.Invoke(this, EventArgs.Empty);
                     break;
-                case ConnectionStatus.ConnectionUnstable:
+                case ConnectionStatus.Recovering:
                     ConnectionLost?.Invoke(this, EventArgs.Empty);
                     break;
 

@@ -3,9 +3,6 @@ using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Client;
-using ch.AlraBex.Lantaria.Communication.Common;
-using ch.AlraBex.Lantaria.Communication.Common.Services;
-using ch.AlraBex.Lantaria.Communication.Common.Services.Health;
 using ch.AlraBex.Lantaria.ModbusServer.Communication.Common.Services.Main;
 
 namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore

@@ -298,7 +298,7 @@ public class CoreManager : ICoreManager, IDisposable
   /// <exception cref="System.IO.IOException"></exception>
   private void PublishGrpcServer()
   {
-    using (System.Security.Cryptography.X509Certificates.X509Certificate2 certificateContext = HostCertificateHelper.GetCertificate("CN=vm00043_server.alrabex.ch"))
+    using (System.Security.Cryptography.X509Certificates.X509Certificate2 certificateContext = HostCertificateHelper.GetCertificate("Lantaria.Modbus.Server"))
     {
       // The PEM strings are taken from the certificate before it is disposed at the end of the
       // using block. The configured port is narrowed to ushort here.

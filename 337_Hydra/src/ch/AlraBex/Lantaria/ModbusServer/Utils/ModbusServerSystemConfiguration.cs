@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Utils
             // A minimal XML file is saved before the configuration is opened, so
             // OpenMappedExeConfiguration has a file to load and extend. Saving replaces any
             // existing file at that path.
-            var nodeFragenType = xmlDoc.CreateElement("Fragen-Type");
+            var nodeFragenType = xmlDoc.CreateElement("configuration");
             xmlDoc.AppendChild(nodeFragenType);
             xmlDoc.Save(systemConfigurationFile.FullName);
             

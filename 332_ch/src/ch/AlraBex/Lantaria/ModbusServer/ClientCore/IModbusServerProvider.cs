@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore
+{
+    public interface IModbusServerProvider
+    {
+        bool IsConnected { get; }
+    }
+}
