@@ -14,5 +14,5 @@ internal static class PostProcessingComponent
    /// <summary>
    /// The component id
    /// </summary>
-   public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(XASVTEUECP.GQJNGRVBGP(37756)), ComponentIdentifierProvider.PostProcessing, Resources.Component_Name, true);
+   public static readonly ComponentIdentifier ComponentId = new ComponentIdentifier(new Guid(StringTable.Get(37756)), ComponentIdentifierProvider.PostProcessing, Resources.Component_Name, true);
 }
