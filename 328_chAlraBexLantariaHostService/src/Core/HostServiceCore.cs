@@ -28,12 +28,20 @@ namespace ch.AlraBex.Lantaria.HostService.Core
 
 		private readonly IContainerExtension _containerExtension;
 
+		private readonly ushort _port;
+
 		private ServiceHost _serviceHost;
 
 		public string InformationalVersion => LantariaEnvironment.Instance.InformationalVersion;
 
 		public HostServiceCore()
+			: this(CommunicationConstants.TCP_IP_PORT)
 		{
+		}
+
+		public HostServiceCore(ushort port)
+		{
+			_port = port;
 			_containerExtension = PrismContainer.CreateContainer();
 			_containerExtension.RegisterSingleton<IHostServiceMainService, HostServiceMainService>();
 			_containerExtension.RegisterSingleton<ILicensingService, LicensingService>();
@@ -44,16 +52,16 @@ namespace ch.AlraBex.Lantaria.HostService.Core
 
 		public void Start()
 		{
-			_logger.Information($"Publishing the host services on port {CommunicationConstants.TCP_IP_PORT}");
+			_logger.Information($"Publishing the host services on port {_port}");
 			using (var certificate = HostCertificateHelper.GetCertificate(CommunicationConstants.CERTIFICATE_CN))
 			{
-				_serviceHost = new ServiceHost(IPAddress.Any.ToString(), CommunicationConstants.TCP_IP_PORT, 0, certificate.GetPemCertificate(), certificate.GetPemPrivateKey(), _containerExtension, _servicesToHost);
+				_serviceHost = new ServiceHost(IPAddress.Any.ToString(), _port, 0, certificate.GetPemCertificate(), certificate.GetPemPrivateKey(), _containerExtension, _servicesToHost);
 			}
 			if (!_serviceHost.TryStartListening(out _))
 			{
 				_serviceHost.Dispose();
 				_serviceHost = null;
-				throw new IOException($"Unable to use the TCP/IP port {CommunicationConstants.TCP_IP_PORT}. Maybe another instance of the host service is already running?");
+				throw new IOException($"Unable to use the TCP/IP port {_port}. Maybe another instance of the host service is already running?");
 			}
 			_logger.Information("The host services are published");
 		}
