@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.SystemManagement
                 throw new ArgumentNullException(@"Server configuration file not exist! Not found in " + configFile);
             // Looks next to the entry assembly first, then in the application data folder; if
             // neither has the executable it throws.
-            string serverExe = Path.Combine(ExecutionContext.Instance.EntryAssemblyLocation, SERVER_PROCESS);
+            string serverExe = Path.Combine(Path.GetDirectoryName(ExecutionContext.Instance.EntryAssemblyLocation), SERVER_PROCESS);
             if (!File.Exists(serverExe))
             {
                 serverExe = Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserApplicationData),
