@@ -91,6 +91,7 @@ internal sealed class LantariaWindowsServicesHelper
         try
         {
             while (!_cancellationTokenSource.IsCancellationRequested)
+            {
                 try
                 {
                     // The polling loop reads the prefix dictionary without taking the lock that
@@ -118,10 +119,6 @@ internal sealed class LantariaWindowsServicesHelper
                                     _serviceStatusMap.Add(service.ServiceName, service.Status);
                                 }
                             }
-
-                    // Waits 10 seconds between polls, or returns at once if cancellation is
-                    // signalled.
-                    _cancellationTokenSource.Token.WaitHandle.WaitOne(TimeSpan.FromSeconds(10));
                 }
                 catch (Exception ex)
                 {
@@ -129,6 +126,11 @@ internal sealed class LantariaWindowsServicesHelper
                     // error never stops monitoring.
                     _logger.Debug(ex);
                 }
+
+                // Waits 10 seconds between polls, failed ones too, or returns at once if
+                // cancellation is signalled.
+                _cancellationTokenSource.Token.WaitHandle.WaitOne(TimeSpan.FromSeconds(10));
+            }
         }
         finally
         {
