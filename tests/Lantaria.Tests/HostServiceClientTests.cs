@@ -13,6 +13,7 @@ using Xunit;
 
 namespace Lantaria.Tests
 {
+	[Collection("HostService")]
 	public class HostServiceClientTests
 	{
 		private class HostServiceProgramContext : IExecutionContext
@@ -28,9 +29,10 @@ namespace Lantaria.Tests
 			ExecutionContext.InitializeWithCustomContext(new HostServiceProgramContext());
 			// The programs' assembly initialization (304) stops at its hidden logger name, so the proxies' initializer is run here.
 			new ch.AlraBex.Lantaria.HostService.Communication.Client.AssemblyInitializer().InitializeAssembly();
-			var core = new HostServiceCore();
+			ushort port = HostServiceTests.GetFreePort();
+			var core = new HostServiceCore(port);
 			core.Start();
-			var connection = new ClientConnection<IHostServiceMainService>(IPAddress.Loopback, CommunicationConstants.TCP_IP_PORT, CommunicationConstants.CERTIFICATE_CN);
+			var connection = new ClientConnection<IHostServiceMainService>(IPAddress.Loopback, port, CommunicationConstants.CERTIFICATE_CN);
 			try
 			{
 				// The host service client builds its connection and main provider in this order.

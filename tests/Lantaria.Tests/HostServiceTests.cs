@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Lantaria.Tests
 {
+	[Collection("HostService")]
 	public class HostServiceTests
 	{
 		private class HostServiceExecutionContext : IExecutionContext
@@ -22,7 +23,7 @@ namespace Lantaria.Tests
 			public string EntryAssemblyLocation => EntryAssembly.Location;
 		}
 
-		private static ushort GetFreePort()
+		internal static ushort GetFreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();

@@ -83,6 +83,7 @@ namespace Calrito.Opc.Ua.Client
 				}
 				_server = server;
 				_serverSession = server.CreateSession(SessionName, UserIdentity);
+				server.ActivateSession(CreateRequestHeader(), null, null, null, null, null, out byte[] _, out StatusCodeCollection _, out DiagnosticInfoCollection _);
 				SetState(State.Active);
 			}
 			catch (Exception)
@@ -135,6 +136,11 @@ namespace Calrito.Opc.Ua.Client
 			return server;
 		}
 
+		private RequestHeader CreateRequestHeader()
+		{
+			return new RequestHeader { AuthenticationToken = _serverSession.Id };
+		}
+
 		internal OperationContext CreateOperationContext()
 		{
 			return new OperationContext(_serverSession);
@@ -170,13 +176,15 @@ namespace Calrito.Opc.Ua.Client
 		public DataValue Read(NodeId nodeId, uint attributeId)
 		{
 			StandardServer server = CheckConnected();
-			return server.NodeManager.Read(CreateOperationContext(), nodeId, attributeId);
+			server.Read(CreateRequestHeader(), 0, TimestampsToReturn.Both, new ReadValueIdCollection { new ReadValueId { NodeId = nodeId, AttributeId = attributeId } }, out DataValueCollection results, out DiagnosticInfoCollection _);
+			return results[0];
 		}
 
 		public StatusCode Write(NodeId nodeId, object value)
 		{
 			StandardServer server = CheckConnected();
-			return server.NodeManager.Write(CreateOperationContext(), nodeId, Attributes.Value, new DataValue(new Variant(value), StatusCodes.Good, DateTime.UtcNow));
+			server.Write(CreateRequestHeader(), new WriteValueCollection { new WriteValue { NodeId = nodeId, AttributeId = Attributes.Value, Value = new DataValue(new Variant(value), StatusCodes.Good, DateTime.UtcNow) } }, out StatusCodeCollection results, out DiagnosticInfoCollection _);
+			return results[0];
 		}
 
 		public void Dispose()
