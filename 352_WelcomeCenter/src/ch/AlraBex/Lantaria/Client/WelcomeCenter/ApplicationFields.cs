@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
     public class EventViewerField : ApplicationField
     {
         public EventViewerField()
-            : base("EventViewer.exe", Properties.Resources.Description_EventViewer)
+            : base("ch.AlraBex.Lantaria.Client.EventViewer.exe", Properties.Resources.Description_EventViewer)
         {
         }
     }
