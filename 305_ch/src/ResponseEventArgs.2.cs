@@ -4,11 +4,11 @@ using System;
 /// Payload-free event arguments with a response slot that handlers may set for the raiser to read
 /// back.
 /// </summary>
-internal class ResponseEventArgs : EventArgs
+internal class YesNoCancelEventArgs : EventArgs
 {
-	public VVYBFDLXIB Response { get; set; }
+	public ch.AlraBex.Lantaria.Client.Configurator.YesNoCancel Response { get; set; }
 
-	public ResponseEventArgs()
+	public YesNoCancelEventArgs()
 	{
 	}
 }

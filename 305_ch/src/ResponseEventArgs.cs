@@ -5,11 +5,11 @@ using ch.AlraBex.Lantaria;
 /// Event arguments that carry a data payload and a response slot that handlers may set for the
 /// raiser to read back.
 /// </summary>
-internal class ResponseEventArgs<A> : EventArgs<A>
+internal class YesNoCancelEventArgs<A> : EventArgs<A>
 {
-	public VVYBFDLXIB Response { get; set; }
+	public ch.AlraBex.Lantaria.Client.Configurator.YesNoCancel Response { get; set; }
 
-	public ResponseEventArgs(A data)
+	public YesNoCancelEventArgs(A data)
 		: base(data)
 	{
 	}

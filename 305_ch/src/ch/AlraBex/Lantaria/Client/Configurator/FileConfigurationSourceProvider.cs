@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 {
   internal partial class FileConfigurationSourceProvider : IConfigurationSourceProvider
   {
-    private readonly IFileConfigurationUserInterface m_userInterface;
+    private readonly IFileConfigurationSourceUI m_userInterface;
 
     /// <summary>
     /// Filter text used when the user picks a setup file.
@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 
     public bool ProvidesConfigurationHistory { get; }
 
-    public FileConfigurationSourceProvider(IFileConfigurationUserInterface userInterface)
+    public FileConfigurationSourceProvider(IFileConfigurationSourceUI userInterface)
     {
       this.m_userInterface = userInterface ?? throw new ArgumentNullException("XPUUGQATYP");
     }
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       switch (userSource())
       {
         case YesNoCancel.Yes:
-          string destFileName = this.m_userInterface.GetFileNameToBackupFile(fileSource.FileName);
+          string destFileName = this.m_userInterface.GetBackUpFileName(fileSource.FileName);
           if (destFileName == null)
           {
             configuration = (IConfigurationRootNode) null;

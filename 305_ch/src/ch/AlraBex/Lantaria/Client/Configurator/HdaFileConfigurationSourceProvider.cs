@@ -12,13 +12,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
   /// </summary>
   internal class HdaFileConfigurationSourceProvider : IConfigurationSourceProvider
   {
-    private readonly IHdaFileUserInterface m_userInterface;
+    private readonly IHdaFileConfigurationSourceUI m_userInterface;
 
     public string DisplayedFileType => Properties.Resources.Filter_HdaFiles;
 
     public bool ProvidesConfigurationHistory { get; }
 
-    public HdaFileConfigurationSourceProvider(IHdaFileUserInterface userInterface)
+    public HdaFileConfigurationSourceProvider(IHdaFileConfigurationSourceUI userInterface)
     {
       this.m_userInterface = userInterface ?? throw new ArgumentNullException("XPUUGQATZS");
     }

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
    /// <summary>
    ///     Defines the main form of the configurator
    /// </summary>
-   public partial class MainForm : LantariaForm, IFileConfigurationSourceUI, IServerConfigurationSourceUI,
+   public partial class MainForm : Old.LantariaForm, IFileConfigurationSourceUI, IServerConfigurationSourceUI,
       IHdaFileConfigurationSourceUI
    {
       /// <summary>

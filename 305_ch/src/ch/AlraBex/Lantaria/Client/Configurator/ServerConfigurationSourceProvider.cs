@@ -12,13 +12,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
   /// </summary>
   internal class ServerConfigurationSourceProvider : IConfigurationSourceProvider
   {
-    private readonly IServerUserInterface m_userInterface;
+    private readonly IServerConfigurationSourceUI m_userInterface;
 
     public string DisplayedFileType => null;
 
     public bool ProvidesConfigurationHistory { get; } = true;
 
-    public ServerConfigurationSourceProvider(IServerUserInterface userInterface)
+    public ServerConfigurationSourceProvider(IServerConfigurationSourceUI userInterface)
     {
       this.m_userInterface = userInterface ?? throw new ArgumentNullException("XPUUGQATZY");
     }

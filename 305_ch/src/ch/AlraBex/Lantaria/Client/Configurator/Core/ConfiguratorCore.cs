@@ -1,21 +1,15 @@
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation;
-using ch.AlraBex.Lantaria.Common.Services;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Licensing.Logic;
-using ch.AlraBex.Lantaria.Services.DataTransfer;
-using ch.AlraBex.Lantaria.Services.Events;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Lantaria.Packaging;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Core
 {

@@ -1,0 +1,52 @@
+using System;
+using ch.AlraBex.Lantaria.Client.Configurator.Common;
+using ch.AlraBex.Lantaria.Common.Configuration;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator
+{
+  internal partial class FileConfigurationSourceProvider
+  {
+    public OpenResult TryOpenSourceAndConfiguration(
+      out ConfigurationSource source,
+      out IConfigurationRootNode configuration,
+      ConfigurationStatus configurationStatus,
+      string configurationFileName)
+    {
+      if (configurationStatus > ConfigurationStatus.Confidential)
+        throw new NotSupportedException();
+      if (string.IsNullOrEmpty(configurationFileName))
+      {
+        configurationFileName = this.m_userInterface.GetFileNameToOpen();
+        if (configurationFileName == null)
+        {
+          source = (ConfigurationSource) null;
+          configuration = (IConfigurationRootNode) null;
+          return OpenResult.UserCancelled;
+        }
+      }
+      FileConfigurationSource fileSource = new FileConfigurationSource(configurationFileName);
+      OpenResult result;
+      try
+      {
+        configuration = fileSource.Open(false, false);
+        result = configuration == null ? OpenResult.UnknownError : OpenResult.Ok;
+      }
+      catch (InvalidVersionException ex) when (ex.CompatibilityResult == CompatibilityResult.TooRecent)
+      {
+        this.m_userInterface.HasToCloseTooRecentFile();
+        configuration = (IConfigurationRootNode) null;
+        result = OpenResult.UserCancelled;
+      }
+      catch (InvalidVersionException)
+      {
+        result = this.TryHandleInvalidFile(fileSource, this.m_userInterface.HasToBackupOldVersionFile, out configuration);
+      }
+      catch (InvalidConfigurationException)
+      {
+        result = this.TryHandleInvalidFile(fileSource, this.m_userInterface.HasToBackupCorruptedFile, out configuration);
+      }
+      source = configuration == null ? (ConfigurationSource) null : (ConfigurationSource) fileSource;
+      return result;
+    }
+  }
+}

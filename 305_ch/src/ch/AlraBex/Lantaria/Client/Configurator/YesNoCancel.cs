@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator
+{
+  internal enum YesNoCancel
+  {
+    Yes,
+    No,
+    Cancel
+  }
+}
