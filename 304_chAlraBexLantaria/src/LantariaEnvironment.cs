@@ -65,7 +65,9 @@ public partial class LantariaEnvironment
 
         FilterOptions,
 
-        DocumentsLANTARIAUser
+        DocumentsLANTARIAUser,
+
+        DataInterfaces
     }
 
     /// <summary>
@@ -101,6 +103,7 @@ public partial class LantariaEnvironment
     private const string PROJECTS_SUBFOLDER = "Projects";
     private const string CONFIGURATIONS_SUBFOLDER = "Configurations";
     private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";
+    private const string DATA_INTERFACES_SUBFOLDER = "DataInterfaces";
 
     public const string DEFAULT_CYMEDOR_DATA_PATH = @"C:\CymeDor Data\";
 
@@ -342,6 +345,13 @@ public partial class LantariaEnvironment
                 {
                     _logger.Error(ex);
                 }
+            }
+            break;
+        case SpecialFolder.DataInterfaces:
+            var binFolder2 = GetFolder(SpecialFolder.Bin);
+            if (binFolder2 != null)
+            {
+                result = new(System.IO.Path.Combine(binFolder2.FullName, DATA_INTERFACES_SUBFOLDER));
             }
             break;
         case SpecialFolder.LocalUserApplicationData:

@@ -14,6 +14,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
         Cancelled,
 
-        Error
+        Error,
+
+        NewCreated
     }
 }

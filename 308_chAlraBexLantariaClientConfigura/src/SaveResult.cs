@@ -22,6 +22,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
         SilentCancelled,
 
-        SilentError
+        SilentError,
+
+        Partial,
+
+        WrongSourceType,
+
+        RenamingNotSupported,
+
+        NotProvidingConfigurationHistory,
+
+        IgnoredDueToInternalError
     }
 }

@@ -14,6 +14,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
         {
         }
 
+        public int WarningCount => this.Count(r => r != null && r.Level == ValidationResultLevel.Warning);
+
         public bool ContainsBlockingErrorForSaving()
         {
             return this.Any(r => r != null && r.Level == ValidationResultLevel.SavingError);

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
     {
       // Only statuses up to and including Confidential are accepted; anything higher throws before
       // the device is touched.
-      if (configurationStatus > ConfigurationStatus.Confidential)
+      if (configurationStatus > ConfigurationStatus.Active)
         throw new NotSupportedException();
       try
       {
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       {
         source = (ConfigurationSource) null;
         configuration = (IConfigurationRootNode) null;
-        return OpenResult.UnknownError;
+        return OpenResult.Error;
       }
     }
 

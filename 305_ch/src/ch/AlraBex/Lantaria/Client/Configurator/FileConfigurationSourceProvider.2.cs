@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       ConfigurationStatus configurationStatus,
       string configurationFileName)
     {
-      if (configurationStatus > ConfigurationStatus.Confidential)
+      if (configurationStatus > ConfigurationStatus.Active)
         throw new NotSupportedException();
       if (string.IsNullOrEmpty(configurationFileName))
       {
@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         {
           source = (ConfigurationSource) null;
           configuration = (IConfigurationRootNode) null;
-          return OpenResult.UserCancelled;
+          return OpenResult.Cancelled;
         }
       }
       FileConfigurationSource fileSource = new FileConfigurationSource(configurationFileName);
@@ -29,13 +29,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       try
       {
         configuration = fileSource.Open(false, false);
-        result = configuration == null ? OpenResult.UnknownError : OpenResult.Ok;
+        result = configuration == null ? OpenResult.Error : OpenResult.Succeeded;
       }
       catch (InvalidVersionException ex) when (ex.CompatibilityResult == CompatibilityResult.TooRecent)
       {
         this.m_userInterface.HasToCloseTooRecentFile();
         configuration = (IConfigurationRootNode) null;
-        result = OpenResult.UserCancelled;
+        result = OpenResult.Cancelled;
       }
       catch (InvalidVersionException)
       {

@@ -46,9 +46,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       // Ids are renewed from the new file source's id provider before saving, so the file already
       // holds the new ids.
       if (renewIds)
-        configuration.RenewIds(source.IdProvider);
+        configuration.RenewIds();
       source.Save(configuration);
-      return SaveResult.Succeed;
+      return SaveResult.Success;
     }
 
     public ConfigurationInformation[] GetConfigurationsHistory() => throw new NotSupportedException();
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
           if (destFileName == null)
           {
             configuration = (IConfigurationRootNode) null;
-            return OpenResult.UserCancelled;
+            return OpenResult.Cancelled;
           }
           // The true argument overwrites an existing file at the backup path.
           File.Copy(fileSource.FileName, destFileName, true);
@@ -79,14 +79,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
           break;
         case YesNoCancel.Cancel:
           configuration = (IConfigurationRootNode) null;
-          return OpenResult.UserCancelled;
+          return OpenResult.Cancelled;
         default:
           throw new NotSupportedException();
       }
       configuration = fileSource.Open(true, true);
       // A null result after reopening is reported as UnknownError; otherwise the result is
       // Repaired.
-      return configuration == null ? OpenResult.UnknownError : OpenResult.Repaired;
+      return configuration == null ? OpenResult.Error : OpenResult.Updated;
     }
   }
 }

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       string hdaFileName)
     {
       // Statuses above Confidential throw before any file dialog is shown.
-      if (configurationStatus > ConfigurationStatus.Confidential)
+      if (configurationStatus > ConfigurationStatus.Active)
         throw new NotSupportedException();
       // A null or empty name makes the user pick a file; a null answer from the picker means
       // cancel.
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         {
           source = (ConfigurationSource) null;
           configuration = (IConfigurationRootNode) null;
-          return OpenResult.UserCancelled;
+          return OpenResult.Cancelled;
         }
       }
       OpenResult result;
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       try
       {
         configuration = hdaSource.Open();
-        result = OpenResult.Ok;
+        result = OpenResult.Succeeded;
       }
       catch (InvalidConfigurationHashException)
       {
@@ -66,12 +66,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       catch (InvalidConfigurationException)
       {
         configuration = (IConfigurationRootNode) null;
-        result = OpenResult.UnknownError;
+        result = OpenResult.Error;
       }
       catch (InvalidVersionException)
       {
         configuration = (IConfigurationRootNode) null;
-        result = OpenResult.UnknownError;
+        result = OpenResult.Error;
       }
       catch (Exception ex)
       {
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         if (ExceptionHelper.IsUnwrappable(ex))
           throw;
         configuration = (IConfigurationRootNode) null;
-        result = OpenResult.UnknownError;
+        result = OpenResult.Error;
       }
       // The source is only handed out when a configuration was actually read.
       source = configuration == null ? (HdaFileConfigurationSource) null : hdaSource;

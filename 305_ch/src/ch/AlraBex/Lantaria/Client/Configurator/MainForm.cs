@@ -946,7 +946,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                _ctxStorageView.GetCommands().Single().Properties.Visible = true;
                _ctxPropertiesView.GetCommands().Single().Properties.Visible = false;
             }
-            else if (_mode == ConfiguratorMode.MultiEdit)
+            else if (_mode == ConfiguratorMode.MultiEditGrid)
             {
                _ctxHardwareView.GetCommands().Single().Properties.Text =
                   Resources.Mainform_Command_MultiEditGroupsView;
@@ -1151,7 +1151,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                case SaveResult.Success:
                   messageText = Resources.Msg_Saved;
                   break;
-               case SaveResult.NoUpdateToSave:
+               case SaveResult.NoChangeToSave:
                   messageText = Resources.Msg_NoChangeToSave;
                   break;
                case SaveResult.Cancelled:
@@ -1217,7 +1217,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                                     case SaveResult.Success:
                                        LantariaMessageBox.ShowInformation(this, messageTitle, messageText);
                                        break;
-                                    case SaveResult.NoUpdateToSave:
+                                    case SaveResult.NoChangeToSave:
                                        LantariaMessageBox.ShowInformation(this, messageTitle, messageText);
                                        break;
                                     case SaveResult.Cancelled:
@@ -1268,11 +1268,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                   // Every other source, or no source, validates against the local host only.
                   if (source != null && source.SourceType == SourceType.Server)
                      loginDialog.SetDomainMode
-                        (DomainMode.OnlyServerAccount, ConfigurationSourceHelper.SourcePrefix);
+                        (DomainMode.DataInterface, ConfigurationSourceHelper.SourcePrefix);
                   else
                      loginDialog.SetDomainMode
                      (
-                        DomainMode.LocalHostOnlyOrNoNetwork,
+                        DomainMode.LocalHost,
                         null
                      ); // Local Host only or no network => LocalHost Domain Mode.
 
@@ -1435,7 +1435,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                // Rights drop before the dialog opens, so nothing can be edited with the old rights
                // while it is shown.
                SwitchToDefaultUserLevel();
-               using (AutoLogoutDialog logoutDialog = new AutoLogoutDialog())
+               using (Dialogs.AutoLogoutDialog logoutDialog = new Dialogs.AutoLogoutDialog())
                {
                   // The long explanation appears only when a configuration source is open. With no
                   // source, the description is empty.
@@ -1703,7 +1703,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          // A panel counts as checked only when it is visible and docked. A floating panel shows as
          // unchecked, so the next click displays it instead of closing it.
          _ctxHierachicalMode.SetChecked(Mode == ConfiguratorMode.Hierarchical);
-         _ctxMultiEditMode.SetChecked(Mode == ConfiguratorMode.MultiEdit);
+         _ctxMultiEditMode.SetChecked(Mode == ConfiguratorMode.MultiEditGrid);
          _ctxConsistencyCheckView.SetChecked
          (
             m_pnlConsistencyView.Visible &&
@@ -1948,7 +1948,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          if (_core.Configuration != null && _core.Source != null)
          {
             string sourceName = _core.Source.Name ?? string.Empty;
-            if (_core.Source.SourceType == SourceType.File && !string.IsNullOrEmpty(sourceName))
+            if (_core.Source.SourceType == SourceType.XmlFile && !string.IsNullOrEmpty(sourceName))
             {
                sourceName = Path.GetFileNameWithoutExtension(sourceName);
             }
@@ -1995,7 +1995,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                      LantariaConfigurationVersionInfo currentVersion =
                         _core.Source.GetVersionInfo(ConfigurationStatus.Current);
                      LantariaConfigurationVersionInfo runningVersion =
-                        _core.Source.GetVersionInfo(ConfigurationStatus.Running);
+                        _core.Source.GetVersionInfo(ConfigurationStatus.Active);
                      m_lblConfigurationRevisionInformation.Text =
                         $"{Resources.StatusBar_LabelRuningConfiguration_Name} : R{runningVersion.Revision}";
                      m_lblSplitterBetweenUserLevelAndConfigurationRevision.Visible = true;
@@ -2083,7 +2083,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       /// <param name="e">event arguments</param>
       private void OnNewExecuted(object sender, CommandContextEventArgs e)
       {
-         Execute(() => { _core.CreateNewConfiguration(); });
+         Execute(() => { _core.CreateNewConfiguration(null); });
       }
 
       /// <summary>
@@ -2389,7 +2389,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                   // The running version is read before asking, so the prompt can name its revision
                   // and modification time.
                   LantariaConfigurationVersionInfo versionInfo = _core.Source.GetVersionInfo
-                     (ConfigurationStatus.Running);
+                     (ConfigurationStatus.Active);
                   System.Windows.Forms.DialogResult result = DialogResult.No;
 
                   ControlExtension.InvokeIfRequired
@@ -2525,7 +2525,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       /// <param name="e">event arguments</param>
       private void OnMultiEditModeExecuted(object sender, CommandContextEventArgs e)
       {
-         Execute(() => ChangeMode(ConfiguratorMode.MultiEdit));
+         Execute(() => ChangeMode(ConfiguratorMode.MultiEditGrid));
       }
 
       /// <summary>
@@ -2648,11 +2648,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          (
             () =>
             {
-               LantariaHelp.HandleOnHelpActionAsked
+               Utility.LantariaHelp.HandleOnHelpActionAsked
                (
                   new HelpAction
                   {
-                     FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.ManualHelp)
+                     FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpFile)
                   }
                );
             }
@@ -2681,7 +2681,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          (
             () =>
             {
-               using (AboutBox aboutApp = new AboutBox(true))
+               using (Old.AboutBox aboutApp = new Old.AboutBox(true))
                {
                   aboutApp.Update(Resources.AboutBox_ApplicationName);
                   aboutApp.ShowDialog();
@@ -2908,10 +2908,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                   {
                      switch (level)
                      {
-                        case ValidationResultLevel.Saving:
+                        case ValidationResultLevel.SavingError:
                            m_consistencyView.ShowSavingErrors = true;
                            break;
-                        case ValidationResultLevel.Activation:
+                        case ValidationResultLevel.ActivationError:
                            m_consistencyView.ShowActivationErrors = true;
                            break;
                         case ValidationResultLevel.Warning:
@@ -3017,7 +3017,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                // above the default "User" level. The level is compared by its string form.
                if (args.Data)
                {
-                  if (userLevel != LantariaAccessRightsDefinitions.LantariaDefaultUser.User.ToString())
+                  if (userLevel != LantariaAccessRightsDefinitions.LantariaDefaultUser.Read.ToString())
                   {
                      YesNoCancel askSaveChangesResult = LantariaMessageBox.ShowWarningYesNoCancel
                         (this, Resources.Msg_SaveChanges).ToYesNoCancel();
@@ -3498,7 +3498,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       private void CleanLayoutFiles()
       {
          // Both modes' files are removed. A file that cannot be deleted is logged and skipped.
-         foreach (ConfiguratorMode mode in new[] {ConfiguratorMode.Hierarchical, ConfiguratorMode.MultiEdit})
+         foreach (ConfiguratorMode mode in new[] {ConfiguratorMode.Hierarchical, ConfiguratorMode.MultiEditGrid})
          {
             FileInfo fileInfo = GetLayoutFileInfo(mode);
             if (fileInfo.Exists)
@@ -3568,7 +3568,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          {
             m_pnlHardwareView.Text = ConfigurationView.Hardware.Name;
          }
-         else if (Mode == ConfiguratorMode.MultiEdit)
+         else if (Mode == ConfiguratorMode.MultiEditGrid)
          {
             m_pnlHardwareView.Text = Resources.Panel_MultiEditGroups_Name;
          }
@@ -3610,7 +3610,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
             case ConfiguratorMode.Hierarchical:
                fileName = HIERARCHICAL_LAYOUT_FILE_NAME;
                break;
-            case ConfiguratorMode.MultiEdit:
+            case ConfiguratorMode.MultiEditGrid:
                fileName = MULTIEDIT_LAYOUT_FILE_NAME;
                break;
             default:
@@ -3619,7 +3619,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 
          // The layout file lives per mode in the local application data folder, for example
          // "HierarchicalConfigurator.xmslayout".
-         return new FileInfo(Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.LocalApplicationData), fileName));
+         return new FileInfo(Path.Combine(LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.LocalUserApplicationData), fileName));
       }
 
       private static Stream GetDefaultLayout(ConfiguratorMode mode)
@@ -3630,7 +3630,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
             case ConfiguratorMode.Hierarchical:
                resourceName = HIERARCHICAL_LAYOUT_FILE_NAME;
                break;
-            case ConfiguratorMode.MultiEdit:
+            case ConfiguratorMode.MultiEditGrid:
                resourceName = MULTIEDIT_LAYOUT_FILE_NAME;
                break;
             default:

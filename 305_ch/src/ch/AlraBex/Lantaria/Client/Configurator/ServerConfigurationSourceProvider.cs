@@ -34,14 +34,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       {
         source = (ConfigurationSource) null;
         configuration = (IConfigurationRootNode) null;
-        return OpenResult.UserCancelled;
+        return OpenResult.Cancelled;
       }
       ServerConfigurationSource configurationSource = new ServerConfigurationSource(serverToOpen);
       // A null configuration from the server is reported as UnknownError, and the source is then
       // null as well.
       configuration = configurationSource.Open(configurationStatus);
       source = configuration != null ? (ConfigurationSource) configurationSource : (ConfigurationSource) null;
-      return configuration == null ? OpenResult.UnknownError : OpenResult.Ok;
+      return configuration == null ? OpenResult.Error : OpenResult.Succeeded;
     }
 
     public OpenResult TryOpenSourceAndConfiguration(
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       // The server is asked for again on every call. If the user cancels, the result is null, not
       // an empty array.
       Lantaria.Client.DataInterfaces.Server.ServerDataInterface serverToOpen = this.m_userInterface.GetServerToOpen();
-      return serverToOpen == null ? (ConfigurationInformation[]) null : new ServerConfigurationSource(serverToOpen).GetConfigurationsHistory();
+      return serverToOpen == null ? (ConfigurationInformation[]) null : new ServerConfigurationSource(serverToOpen).GetConfigurationsHistory().ToArray();
     }
 
     public SaveResult TryOpenSavingSourceAndSave(
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       }
       // A save that succeeded still returns ServerNotConnected when the server interface is
       // missing or not connected.
-      return serverDataInterface?.IsConnected == true ? SaveResult.ServerConnected : SaveResult.ServerNotConnected;
+      return serverDataInterface?.IsConnected == true ? SaveResult.Success : SaveResult.Partial;
     }
   }
 }

@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
             }
             catch (ConfigurationValidationException)
             {
-                LantariaMessageBox.ShowError(Resources.Msg_ConsistencyCheckOnSave);
+                LantariaMessageBox.ShowError(Properties.Resources.Msg_ConsistencyCheckOnSave);
             }
             catch
             {
@@ -251,16 +251,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                 }
 
                 var result = !string.IsNullOrEmpty(configurationFileName) ? openSourceProvider.TryOpenSourceAndConfiguration(out var source, out var configuration, Lantaria.Common.Configuration.ConfigurationStatus.Active, configurationFileName) : openSourceProvider.TryOpenSourceAndConfiguration(out source, out configuration, Lantaria.Common.Configuration.ConfigurationStatus.Active);
-                if (result == OpenResult.Aborted)
+                if (result == OpenResult.Cancelled)
                 {
                     return;
                 }
 
                 // An unreadable file only shows an error. The returned source and configuration
                 // are still assigned below.
-                if (result == OpenResult.Impossible)
+                if (result == OpenResult.Error)
                 {
-                    _ = LantariaMessageBox.ShowError(System.Windows.Forms.Form.ActiveForm, string.Format(Resources.Msg_CannotReadFile, openSourceProvider.DisplayedFileType));
+                    LantariaMessageBox.ShowError(System.Windows.Forms.Form.ActiveForm, string.Format(Properties.Resources.Msg_CannotReadFile, openSourceProvider.DisplayedFileType));
                 }
 
                 // The save question was already handled above, so unsaved changes are discarded
@@ -301,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
 
                 if (Helper.HasChanges == false)
                 {
-                    return SaveResult.NotNecessary;
+                    return SaveResult.NoChangeToSave;
                 }
 
                 if (Configuration != null && Helper.HasChanges)
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                     if (Source == null || !Source.CanSave)
                     {
                         var saveResult = _defaultSavingSourceProvider.TryOpenSavingSourceAndSave(Configuration, false, out var source);
-                        if (saveResult == SaveResult.Saved || saveResult == SaveResult.Partial)
+                        if (saveResult == SaveResult.Success || saveResult == SaveResult.Partial)
                         {
                             Source = source;
                             UpdateLastModification();
@@ -325,12 +325,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                         Source.Save(Configuration);
                         UpdateLastModification();
                         Helper.HasChanges = false;
-                        return SaveResult.Saved;
+                        return SaveResult.Success;
                     }
                 }
                 else
                 {
-                    return SaveResult.Aborted;
+                    return SaveResult.Cancelled;
                 }
             }
             catch (ConfigurationValidationException)
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
 
                     // On Saved or Partial, the new target becomes the current source.
                     var saveResult = saveSourceProvider.TryOpenSavingSourceAndSave(Configuration, true, out savedSource);
-                    if (saveResult == SaveResult.Saved || saveResult == SaveResult.Partial)
+                    if (saveResult == SaveResult.Success || saveResult == SaveResult.Partial)
                     {
                         Source = savedSource;
                         UpdateLastModification();
@@ -378,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                 }
                 else
                 {
-                    return SaveResult.Aborted;
+                    return SaveResult.Cancelled;
                 }
             }
             catch

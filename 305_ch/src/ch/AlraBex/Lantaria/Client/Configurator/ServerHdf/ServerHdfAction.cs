@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ServerHdf
 		{
 			// The worker is not started as a background thread here; whether it keeps the process
 			// alive depends on MonitoredThread.
-			MonitoredThread monitoredThread = new MonitoredThread(new ThreadStart(new ProcessWorker(this).Process), VVYBFDLXIG.EPOUTEKSNB(21035), false);
+			MonitoredThread monitoredThread = new MonitoredThread(new ThreadStart(new ProcessWorker(this).Process), StringTable.Get(21035), false);
 			monitoredThread.Thread.Start();
 		}
 
