@@ -8,7 +8,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-	public class DefaultToolTipController : Component
+	public partial class DefaultToolTipController : Component
 	{
 		public DefaultToolTipController()
 		{

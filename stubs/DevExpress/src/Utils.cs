@@ -513,7 +513,7 @@ namespace DevExpress.Utils
 		public string Text { get; }
 	}
 
-	public class ToolTipController : Component
+	public partial class ToolTipController : Component
 	{
 		private readonly ToolTip m_toolTip = new ToolTip();
 

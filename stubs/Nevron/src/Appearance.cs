@@ -17,7 +17,9 @@ namespace Nevron.UI.WinForm.Controls
 		Black,
 		Custom,
 		Windows7,
-		Cherry
+		Cherry,
+		Office,
+		Office12
 	}
 
 	public enum PredefinedFrame

@@ -22,13 +22,13 @@ namespace Nevron.UI.WinForm.Controls
 
 	public delegate void CommandContextEventHandler(object sender, CommandContextEventArgs e);
 
-	public class NCommandContext
+	public partial class NCommandContext
 	{
 		private readonly List<NCommand> m_commands = new List<NCommand>();
 
 		public NCommandProperties Properties { get; } = new NCommandProperties();
 
-		public IList Contexts { get; } = new ArrayList();
+		public ArrayList Contexts { get; } = new ArrayList();
 
 		public bool Enabled { get; set; } = true;
 

@@ -16,7 +16,8 @@ namespace Nevron.UI.WinForm.Controls
 		ImageAndText,
 		Image,
 		ImageBeforeText,
-		CheckButton
+		CheckButton,
+		StandardTextBelow
 	}
 
 	public enum ShowArrowStyle
@@ -34,7 +35,8 @@ namespace Nevron.UI.WinForm.Controls
 		Gradient,
 		Transparent,
 		Style,
-		Opaque
+		Opaque,
+		VisualStyles
 	}
 
 	public class CommandEventArgs : EventArgs
@@ -640,7 +642,7 @@ namespace Nevron.UI.WinForm.Controls
 	{
 	}
 
-	public class NDockingToolbar : NToolbar
+	public partial class NDockingToolbar : NToolbar
 	{
 		public bool AllowRename { get; set; } = true;
 

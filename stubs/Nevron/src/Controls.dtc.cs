@@ -390,7 +390,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NCommandBarsManager : Component, ISupportInitialize
+	public partial class NCommandBarsManager : Component, ISupportInitialize
 	{
 		private Control m_parentControl;
 
@@ -471,6 +471,7 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				NToolbar nToolbar = Toolbars[num];
 				nToolbar.Dock = DockStyle.Top;
+				nToolbar.ImageList = nToolbar.ImageList ?? ImageList;
 				if (nToolbar.Parent != m_parentControl)
 				{
 					m_parentControl.Controls.Add(nToolbar);
@@ -495,8 +496,6 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NMenuBar : NDockingToolbar
 	{
-		public int DefaultRangeID { get; set; }
-
 		public bool Moveable { get; set; } = true;
 
 		public bool ShowTooltips

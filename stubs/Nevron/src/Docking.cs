@@ -95,7 +95,7 @@ namespace Nevron.UI.WinForm.Docking
 
 	public delegate void DocumentCancelEventHandler(object sender, DocumentCancelEventArgs e);
 
-	public class NDocumentStyle
+	public partial class NDocumentStyle
 	{
 		private DocumentViewStyle m_documentViewStyle = DocumentViewStyle.TabbedDocuments;
 
@@ -263,7 +263,7 @@ namespace Nevron.UI.WinForm.Docking
 		}
 	}
 
-	public class NDockManager : Component, ISupportInitialize
+	public partial class NDockManager : Component, ISupportInitialize
 	{
 		private Control m_form;
 

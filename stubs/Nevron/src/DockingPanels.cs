@@ -12,7 +12,8 @@ namespace Nevron.UI.WinForm.Docking
 		Docked,
 		Floating,
 		Document,
-		Closed
+		Closed,
+		None
 	}
 
 	public enum DocumentStripButtons
@@ -33,12 +34,12 @@ namespace Nevron.UI.WinForm.Docking
 
 	public delegate void PanelEventHandler(object sender, PanelEventArgs e);
 
-	public class NDockingPanelPermissions
+	public partial class NDockingPanelPermissions
 	{
 		public bool AllowMaximize { get; set; } = true;
 	}
 
-	public class NDockingPanelSizeInfo
+	public partial class NDockingPanelSizeInfo
 	{
 		public Size PreferredSize { get; set; }
 	}
@@ -69,7 +70,7 @@ namespace Nevron.UI.WinForm.Docking
 		}
 	}
 
-	public class NDockZone
+	public partial class NDockZone
 	{
 		private readonly List<object> m_children = new List<object>();
 
