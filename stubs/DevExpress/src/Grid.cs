@@ -969,6 +969,8 @@ namespace DevExpress.XtraGrid.Views.Base
 			grid.CellPainting += OnGridCellPaintingCustomDraw;
 			grid.CellBeginEdit -= OnGridCellBeginEdit;
 			grid.CellBeginEdit += OnGridCellBeginEdit;
+			grid.CellValidating -= OnGridCellValidatingEditor;
+			grid.CellValidating += OnGridCellValidatingEditor;
 		}
 
 		private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)

@@ -33,12 +33,12 @@ namespace DevExpress.XtraRichEdit
 		public bool ShowTabs { get; set; } = true;
 	}
 
-	public class RichEditControlOptions
+	public partial class RichEditControlOptions
 	{
 		public HorizontalRulerOptions HorizontalRuler { get; } = new HorizontalRulerOptions();
 	}
 
-	public class RichEditControl : RichTextBox
+	public partial class RichEditControl : RichTextBox
 	{
 		private static readonly Regex s_lineBreaks = new Regex(@"<\s*(br|/p|/h[1-6]|/div|/tr)\s*/?\s*>", RegexOptions.IgnoreCase);
 		private static readonly Regex s_styles = new Regex(@"<\s*(style|script)[^>]*>.*?<\s*/\s*\1\s*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);

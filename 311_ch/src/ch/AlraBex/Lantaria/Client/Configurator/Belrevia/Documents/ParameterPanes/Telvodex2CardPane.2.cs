@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
 
         private IContainer components;
         private TableLayoutPanel m_tableLayoutPanelDescription;
-        private Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
+        private Configurator.Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
         /// <summary>
         /// Row 1 of this panel holds the discovery label, and OnConnectionModeChanged resizes that
         /// row by index. Reordering rows breaks the show and hide.
@@ -26,26 +26,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
         private TableLayoutPanel m_tableLayoutPanelMain;
         private TableLayoutPanel m_tableLayoutPanelTopLeft;
         private LabelControl m_labelControlConnectionMode;
-        private Controls.ComboBox.LantariaComboBox m_lantariaComboBoxConnectionMode;
+        private Configurator.Controls.ComboBox.LantariaComboBox m_lantariaComboBoxConnectionMode;
         private LabelControl m_labelControlSerialNumber;
         /// <summary>
         /// TextChanged is wired to OnSerialNumberChanged, so every edit restarts the delayed
         /// discovery call.
         /// </summary>
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxSerialNumber;
+        private Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxSerialNumber;
         private LabelControl m_labelControlName;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
+        private Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
         private TableLayoutPanel m_tableLayoutPanelTopRight;
         private LabelControl m_labelControlHostNameOrIpAddress;
         /// <summary>
         /// BindingPropertyName is set at runtime by BindHostNameOrIpAddress, and only in Direct
         /// mode.
         /// </summary>
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxHostNameOrIpAddress;
-        private Controls.ComboBox.LantariaComboBox m_lantariaComboBoxSlot;
+        private Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxHostNameOrIpAddress;
+        private Configurator.Controls.ComboBox.LantariaComboBox m_lantariaComboBoxSlot;
         private LabelControl m_labelControlState;
         private LabelControl m_labelControlSlot;
-        private Controls.ComboBox.LantariaEnabledDisabledBox m_lantariaEnabledDisabledBoxState;
+        private Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_lantariaEnabledDisabledBoxState;
         private LabelControl m_labelControlAutomaticDiscovery;
         private SplitterControl m_splitterControlDescription;
         private LabelControl m_labelControlDescription;
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
         /// </summary>
         private DevExpress.XtraGrid.Columns.GridColumn m_gridColumnIpAddress;
         private TableLayoutPanel m_tableLayoutAllowDirectConnectionToManagedCards;
-        private Controls.CheckBox.LantariaCheckBox m_allowDirectConnectionToManagedCards;
+        private Configurator.Controls.CheckBox.LantariaCheckBox m_allowDirectConnectionToManagedCards;
         private LabelControl m_labelControlHelpImage;
 
         private void InitializeComponent()
@@ -79,19 +79,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             this.m_tableLayoutPanelDescription = new TableLayoutPanel();
             this.m_tableLayoutAllowDirectConnectionToManagedCards = new TableLayoutPanel();
             this.m_labelControlDescription = new LabelControl();
-            this.m_lantariaMemoBoxDescription = new Controls.TextBox.LantariaMemoBox();
+            this.m_lantariaMemoBoxDescription = new Configurator.Controls.TextBox.LantariaMemoBox();
             this.m_labelControlHostNameOrIpAddress = new LabelControl();
-            this.m_lantariaTextBoxHostNameOrIpAddress = new Controls.TextBox.LantariaTextBox();
-            this.m_lantariaComboBoxConnectionMode = new Controls.ComboBox.LantariaComboBox();
-            this.m_lantariaTextBoxName = new Controls.TextBox.LantariaTextBox();
-            this.m_lantariaComboBoxSlot = new Controls.ComboBox.LantariaComboBox();
+            this.m_lantariaTextBoxHostNameOrIpAddress = new Configurator.Controls.TextBox.LantariaTextBox();
+            this.m_lantariaComboBoxConnectionMode = new Configurator.Controls.ComboBox.LantariaComboBox();
+            this.m_lantariaTextBoxName = new Configurator.Controls.TextBox.LantariaTextBox();
+            this.m_lantariaComboBoxSlot = new Configurator.Controls.ComboBox.LantariaComboBox();
             this.m_labelControlState = new LabelControl();
             this.m_labelControlSlot = new LabelControl();
-            this.m_lantariaEnabledDisabledBoxState = new Controls.ComboBox.LantariaEnabledDisabledBox();
+            this.m_lantariaEnabledDisabledBoxState = new Configurator.Controls.ComboBox.LantariaEnabledDisabledBox();
             this.m_labelControlConnectionMode = new LabelControl();
             this.m_tableLayoutPanelTopLeft = new TableLayoutPanel();
             this.m_labelControlSerialNumber = new LabelControl();
-            this.m_lantariaTextBoxSerialNumber = new Controls.TextBox.LantariaTextBox();
+            this.m_lantariaTextBoxSerialNumber = new Configurator.Controls.TextBox.LantariaTextBox();
             this.m_labelControlName = new LabelControl();
             this.m_tableLayoutPanelMain = new TableLayoutPanel();
             this.m_tableLayoutPanelTopRight = new TableLayoutPanel();
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             this.m_tableLayoutPanelTopRight = new TableLayoutPanel();
             this.m_labelControlAutomaticDiscovery = new LabelControl();
             this.m_splitterControlDescription = new SplitterControl();
-            this.m_allowDirectConnectionToManagedCards = new Controls.CheckBox.LantariaCheckBox();
+            this.m_allowDirectConnectionToManagedCards = new Configurator.Controls.CheckBox.LantariaCheckBox();
             this.m_labelControlHelpImage = new LabelControl();
             this.m_tableLayoutPanelDescription.SuspendLayout();
             ((ISupportInitialize)(this.m_lantariaMemoBoxDescription.Properties)).BeginInit();
