@@ -30,9 +30,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
         private IPEndPoint _fieldbusConfigurationEndPoint;
 
-        private Configuration.Belrevia.Telvodex2DeviceConfiguration _oldTelvodex2DeviceConfiguration;
+        private Lantaria.Configuration.Belrevia.Telvodex2DeviceConfiguration _oldTelvodex2DeviceConfiguration;
 
-        private Configuration.Belrevia.Telvodex2DeviceConfiguration _newTelvodex2DeviceConfiguration;
+        private Lantaria.Configuration.Belrevia.Telvodex2DeviceConfiguration _newTelvodex2DeviceConfiguration;
 
         private bool _configurationPrepared;
 
@@ -46,9 +46,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
         public bool? CardAlreadyConfigured { get; private set; }
 
-        public Configuration.Belrevia.Telvodex2Card Configuration { get; }
+        public Lantaria.Configuration.Belrevia.Telvodex2Card Configuration { get; }
 
-        public CardConfiguratorCore(Configuration.Belrevia.Telvodex2Card configuration, Communicator communicator)
+        public CardConfiguratorCore(Lantaria.Configuration.Belrevia.Telvodex2Card configuration, Communicator communicator)
         {
             Configuration = configuration ?? throw new ArgumentNullException(nameof(configuration));
             _communicator = communicator ?? throw new ArgumentNullException(nameof(communicator));
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
         public void FlagActivationCancelled()
         {
             ConfigurationState = ConfigurationState.ActivationCancelled;
-            ConfigurationStateAdditionalInfo = Resources.ActivationCancelledMessage;
+            ConfigurationStateAdditionalInfo = Properties.Resources.ActivationCancelledMessage;
         }
 
         public void ConfigureCard()
@@ -95,17 +95,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
                 CardAlreadyConfigured = !cardConfigurationChanged;
 
-                ConfigurationState = cardConfigurationChanged ? ConfigurationState.NoActionRequired : ConfigurationState.Success;
+                ConfigurationState = cardConfigurationChanged ? ConfigurationState.AlreadyConfigured : ConfigurationState.Configured;
             }
             catch (ArgumentException ex)
             {
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 ConfigurationStateAdditionalInfo = ex.Message;
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}' failed. {ResultString}", Configuration.SerialNumber, ex.Message);
             }
             catch (XnpException ex)
             {
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 ConfigurationStateException = ex;
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}' failed. {ResultString}",
                     Configuration.SerialNumber, ex.ErrorCode.ToLocalizedString());
@@ -114,17 +114,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
             {
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}' failed. {ResultString}",
                     Configuration.SerialNumber, ex.Status.ToLocalizedString());
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 // An oversized command gets its own operator message. Any other status falls back
                 // to the generic text built from the status and message.
                 ConfigurationStateAdditionalInfo =
-                    ex.Status == CommandStatus.CmdLenTooBig
-                        ? Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
+                    ex.Status == CommandStatus.CmdTooBig
+                        ? Properties.Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
                         : GetGenericSetFileFailureMessage(ex);
             }
             catch (Exception)
             {
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 _logger.Error("Set configuration for Device {SerialNumber} failed, no details available.", Configuration.SerialNumber);
             }
         }
@@ -154,13 +154,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
             }
             catch (ArgumentException ex)
             {
-                ConfigurationState = ConfigurationState.RollbackFailure;
+                ConfigurationState = ConfigurationState.RollbackFailed;
                 ConfigurationStateAdditionalInfo = ex.Message;
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}', rollback failed. {ResultString}", Configuration.SerialNumber, ex.Message);
             }
             catch (XnpException ex)
             {
-                ConfigurationState = ConfigurationState.RollbackFailure;
+                ConfigurationState = ConfigurationState.RollbackFailed;
                 ConfigurationStateException = ex;
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}', rollback failed. {ResultString}",
                     Configuration.SerialNumber, ex.ErrorCode.ToLocalizedString());
@@ -169,15 +169,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
             {
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}', rollback failed. {ResultString}",
                     Configuration.SerialNumber, ex.Status.ToLocalizedString());
-                ConfigurationState = ConfigurationState.RollbackFailure;
+                ConfigurationState = ConfigurationState.RollbackFailed;
                 ConfigurationStateAdditionalInfo =
-                    ex.Status == CommandStatus.CmdLenTooBig
-                        ? Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
+                    ex.Status == CommandStatus.CmdTooBig
+                        ? Properties.Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
                         : GetGenericSetFileFailureMessage(ex);
             }
             catch (Exception)
             {
-                ConfigurationState = ConfigurationState.RollbackFailure;
+                ConfigurationState = ConfigurationState.RollbackFailed;
                 _logger.Error("Set configuration for Device '{SerialNumber}', rollback failed, no details available.", Configuration.SerialNumber);
             }
         }
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
                 if (!configurationEndPointsFound)
                 {
-                    ConfigurationState = ConfigurationState.DeviceNotFound;
+                    ConfigurationState = ConfigurationState.Unreachable;
                     return;
                 }
 
@@ -228,12 +228,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
                 if (alreadyConfigured)
                 {
-                    ConfigurationState = ConfigurationState.NoActionRequired;
+                    ConfigurationState = ConfigurationState.AlreadyConfigured;
                 }
             }
             catch (ArgumentException ex)
             {
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 ConfigurationStateAdditionalInfo = ex.Message;
                 // Marks preparation as failed so that ConfigureCard returns early and keeps this
                 // failure state.
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
             }
             catch (XnpException ex)
             {
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 ConfigurationStateException = ex;
                 _cardPreparationFailed = true;
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}' (dry run) failed. {ResultString}",
@@ -253,16 +253,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
                 _logger.Error(ex, "Set configuration for Device '{SerialNumber}' failed. {ResultString}",
                     Configuration.SerialNumber, ex.Status.ToLocalizedString());
                 _cardPreparationFailed = true;
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 ConfigurationStateAdditionalInfo =
-                    ex.Status == CommandStatus.CmdLenTooBig
-                        ? Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
+                    ex.Status == CommandStatus.CmdTooBig
+                        ? Properties.Resources.CardConfiguratorCore_CmdTooBigSetFileFailure
                         : GetGenericSetFileFailureMessage(ex);
             }
             catch (Exception)
             {
                 _cardPreparationFailed = true;
-                ConfigurationState = ConfigurationState.Failure;
+                ConfigurationState = ConfigurationState.ConfigurationFailed;
                 _logger.Error("Set configuration for Device {SerialNumber} failed, no details available.", Configuration.SerialNumber);
             }
         }
@@ -275,10 +275,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
         {
             if (!string.IsNullOrEmpty(ex.Message))
             {
-                return string.Format(Resources.CardConfiguratorCore_GenericSetFileFailure, ex.Status.ToLocalizedString(), ex.Message);
+                return string.Format(Properties.Resources.CardConfiguratorCore_GenericSetFileFailure, ex.Status.ToLocalizedString(), ex.Message);
             }
 
-            return string.Format(Resources.CardConfiguratorCore_GenericSetFileFailureNoMessage, ex.Status.ToLocalizedString());
+            return string.Format(Properties.Resources.CardConfiguratorCore_GenericSetFileFailureNoMessage, ex.Status.ToLocalizedString());
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
         {
             switch (Configuration.ConnectionMode)
             {
-                case ConnectionMode.Network:
+                case ConnectionMode.HostNameOrIpAddress:
                     return _communicator.TryGetConnectionEndPoints(
                         Configuration.HostNameOrAddress,
                         out _sysConfigTcpEndPoint,
@@ -323,17 +323,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 
             switch (compatibilityResult)
             {
-                case CompatibilityResult.FirmwareTooRecent:
-                    ConfigurationState = ConfigurationState.VersionIncompatible;
-                    ConfigurationStateAdditionalInfo = Resources.CardConfiguratorCore_FirmwareTooRecent;
+                case CompatibilityResult.TooRecent:
+                    ConfigurationState = ConfigurationState.DeviceNotCompatible;
+                    ConfigurationStateAdditionalInfo = Properties.Resources.CardConfiguratorCore_FirmwareTooRecent;
                     _logger.Warning("Checked version compatibility for Device '{SerialNumber}', error, firmware too recent", Configuration.SerialNumber);
                     return false;
-                case CompatibilityResult.FirmwareTooOld:
-                    ConfigurationState = ConfigurationState.VersionIncompatible;
-                    ConfigurationStateAdditionalInfo = Resources.CardConfiguratorCore_FirmwareTooOld;
+                case CompatibilityResult.TooOld:
+                    ConfigurationState = ConfigurationState.DeviceNotCompatible;
+                    ConfigurationStateAdditionalInfo = Properties.Resources.CardConfiguratorCore_FirmwareTooOld;
                     _logger.Warning("Checked version compatibility for Device '{SerialNumber}', error, firmware too old", Configuration.SerialNumber);
                     return false;
-                case CompatibilityResult.Ok:
+                case CompatibilityResult.Compatible:
                     return true;
                 // An unlisted result throws. PrepareConfiguration's general catch records it as
                 // Failure rather than VersionIncompatible.

@@ -20,7 +20,7 @@ using ch.AlraBex.Lantaria.Xnp;
 /// </summary>
 internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
    {
-      private readonly List<DPYRHPCSUV> m_cardConfiguratorCores = [];
+      private readonly List<CardConfiguratorCore> m_cardConfiguratorCores = [];
       private readonly List<ConfigurationResult> m_configurationSetResults = [];
       private readonly List<ConfigurationResult> m_configurationRollbackResults = [];
 
@@ -77,7 +77,7 @@ internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
          var telvodex2Cards = configuration.HardwareDevices.OfType<Vm600Rack>()
                                        .SelectMany(r => r.Cards.OfType<Telvodex2Card>())
                                        .Where(c => c.IsActive)
-                                       .Select(c => new DPYRHPCSUV(c, communicator));
+                                       .Select(c => new CardConfiguratorCore(c, communicator));
 
          // PrepareConfiguration must finish on all cores before CardAlreadyConfigured is read
          // below. A null value never asks for confirmation; only an explicit false does.
@@ -131,7 +131,7 @@ internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
          }
 
          // ActivationCancelled counts as success, so a user refusal alone returns true.
-         return this.m_cardConfiguratorCores.All(c => c.ConfigurationState == ConfigurationState.Ok || c.ConfigurationState == ConfigurationState.ActivationCancelled);
+         return this.m_cardConfiguratorCores.All(c => c.ConfigurationState == ConfigurationState.Configured || c.ConfigurationState == ConfigurationState.ActivationCancelled);
       }
 
 
@@ -186,7 +186,7 @@ internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
             if (this.RollbackFailed is not null)
             {
                // If at least one card failed to rollback, send an event with all cards' statues
-               if (this.m_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.Failed))
+               if (this.m_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.RollbackFailed))
                {
                   this.RollbackFailed(this, new EventArgs<List<ConfigurationResult>>(this.m_configurationRollbackResults));
                }
@@ -194,7 +194,7 @@ internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
          }
 
          // Reflects the states after rollback if it ran, otherwise the states from sending.
-         return this.m_cardConfiguratorCores.All(r => r.ConfigurationState == ConfigurationState.Ok || r.ConfigurationState == ConfigurationState.ActivationCancelled);
+         return this.m_cardConfiguratorCores.All(r => r.ConfigurationState == ConfigurationState.Configured || r.ConfigurationState == ConfigurationState.ActivationCancelled);
       }
 
 
@@ -221,22 +221,22 @@ internal static class ConfigurationResultRollbackHelper
       {
          var errorCode = (result.Exception as XnpException)?.ErrorCode;
 
-         if (result.ConfigurationNode is not Telvodex2Card || result.ConfigurationState == ConfigurationState.NotApplicable)
+         if (result.ConfigurationNode is not Telvodex2Card || result.ConfigurationState == ConfigurationState.NotConfigured)
          {
             return false;
          }
 
          switch (result.ConfigurationState)
          {
-            case ConfigurationState.Ok:
-            case ConfigurationState.Warning:
+            case ConfigurationState.Configured:
+            case ConfigurationState.AlreadyConfigured:
             case ConfigurationState.Activated:
                return true;
-            case ConfigurationState.Error:
-               return errorCode != XnpErrorCode.ConnectionFailed &&
+            case ConfigurationState.ConfigurationFailed:
+               return errorCode != XnpErrorCode.ConnectionRefused &&
                       errorCode != XnpErrorCode.Timeout &&
-                      errorCode != XnpErrorCode.HostNotFound &&
-                      errorCode != XnpErrorCode.Disconnected;
+                      errorCode != XnpErrorCode.ConnectionTimeout &&
+                      errorCode != XnpErrorCode.SocketCommunicationError;
             default:
                return false;
          }

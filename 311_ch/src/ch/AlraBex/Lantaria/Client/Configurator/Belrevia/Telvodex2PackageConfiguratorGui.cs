@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
                 Telvodex2ConfigurationResultsForm frm = new Telvodex2ConfigurationResultsForm(args.Data);
                 // If no Belrevia card result can be rolled back, the form becomes a failure notice.
                 // It has no rollback choice and only one button, labelled OK.
-                if (args.Data.Where(r => r.ConfigurationNode is Telvodex2Card && Telvodex2Helper.CanBeRollback(r)).Any() == false)
+                if (args.Data.Where(r => r.ConfigurationNode is Telvodex2Card && ConfigurationResultRollbackHelper.CanBeRollback(r)).Any() == false)
                 {
                     frm.Text = Properties.Resources.ActivationFailed_Title;
                     frm.Message = Properties.Resources.ActivationFailed_Message;

@@ -427,7 +427,7 @@ internal class Telvodex2PackageConfiguratorCore : IPackageConfiguratorCore
 
                              public event EventHandler<Telvodex2PackageConfiguratorCore, EventArgs<System.Collections.Generic.List<ConfigurationResult>>> RollbackFailed;
 
-    public bool HasActivableElements(LantariaConfiguration configuration)
+    public bool HasActivatableElements(LantariaConfiguration configuration)
                              {
                                                 // Must select exactly the same cards as
                                                 // SendConfigurationToActivableElements: active Belrevia

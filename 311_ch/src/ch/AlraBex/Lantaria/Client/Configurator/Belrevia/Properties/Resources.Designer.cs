@@ -36,7 +36,7 @@ using System.Resources;
          {
             if ((resourceMan == null))
             {
-               global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::DPYRHPCSVB.HSDFCHBLMH(23757), typeof(Resources).Assembly);
+               global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(23757), typeof(Resources).Assembly);
                resourceMan = temp;
             }
             return resourceMan;
@@ -65,7 +65,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivateConfiguration_Msg_VM600Rack_Has_Multiple_errors {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(22526), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(22526), resourceCulture);
          }
       }
 
@@ -74,7 +74,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivateConfiguration_Msg_VM600Rack_Has_One_error {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(22331), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(22331), resourceCulture);
          }
       }
 
@@ -83,7 +83,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivationCancelledMessage {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(22345), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(22345), resourceCulture);
          }
       }
 
@@ -92,7 +92,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivationConfirmation_Message {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(22372), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(22372), resourceCulture);
          }
       }
 
@@ -101,7 +101,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivationConfirmation_Title {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20615), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20615), resourceCulture);
          }
       }
 
@@ -112,7 +112,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivationFailed_Message {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20640), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20640), resourceCulture);
          }
       }
 
@@ -121,7 +121,7 @@ using System.Resources;
       /// </summary>
       internal static string ActivationFailed_Title {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20697), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20697), resourceCulture);
          }
       }
 
@@ -130,7 +130,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfigurationPane_InvalidIpAddress {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20720), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20720), resourceCulture);
          }
       }
 
@@ -139,7 +139,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfigurationPane_ValueCannotBeNull {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20507), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20507), resourceCulture);
          }
       }
 
@@ -148,7 +148,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfiguratorCore_CmdTooBigSetFileFailure {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20515), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20515), resourceCulture);
          }
       }
 
@@ -157,7 +157,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfiguratorCore_FirmwareTooOld {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20556), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20556), resourceCulture);
          }
       }
 
@@ -166,7 +166,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfiguratorCore_FirmwareTooRecent {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20880), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20880), resourceCulture);
          }
       }
 
@@ -175,7 +175,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfiguratorCore_GenericSetFileFailure {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20923), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20923), resourceCulture);
          }
       }
 
@@ -184,7 +184,7 @@ using System.Resources;
       /// </summary>
       internal static string CardConfiguratorCore_GenericSetFileFailureNoMessage {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20934), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20934), resourceCulture);
          }
       }
 
@@ -193,7 +193,7 @@ using System.Resources;
       /// </summary>
       internal static string FieldbusConfiguration_CustomSearchFrom_Title {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20762), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20762), resourceCulture);
          }
       }
 
@@ -202,7 +202,7 @@ using System.Resources;
       /// </summary>
       internal static System.Drawing.Bitmap FieldbusTreeNode_Icon {
          get {
-            object obj = ResourceManager.GetObject(global::DPYRHPCSVB.HSDFCHBLMH(20775), resourceCulture);
+            object obj = ResourceManager.GetObject(global::StringTable.Get(20775), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
          }
       }
@@ -212,7 +212,7 @@ using System.Resources;
       /// </summary>
       internal static string FieldbusTreeNode_Name {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(20825), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(20825), resourceCulture);
          }
       }
 
@@ -221,7 +221,7 @@ using System.Resources;
       /// </summary>
       internal static System.Drawing.Bitmap img_help {
          get {
-            object obj = ResourceManager.GetObject(global::DPYRHPCSVB.HSDFCHBLMH(20836), resourceCulture);
+            object obj = ResourceManager.GetObject(global::StringTable.Get(20836), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
          }
       }
@@ -231,7 +231,7 @@ using System.Resources;
       /// </summary>
       internal static string RollbackFailed_Msg {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(21147), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(21147), resourceCulture);
          }
       }
 
@@ -240,7 +240,7 @@ using System.Resources;
       /// </summary>
       internal static string RollbackFailed_Title {
          get {
-            return ResourceManager.GetString(global::DPYRHPCSVB.HSDFCHBLMH(21171), resourceCulture);
+            return ResourceManager.GetString(global::StringTable.Get(21171), resourceCulture);
          }
       }
    }

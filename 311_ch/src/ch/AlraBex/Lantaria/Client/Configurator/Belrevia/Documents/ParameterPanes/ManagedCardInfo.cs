@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             {
                 // True only if the card is in SpecificManager mode and this card is its manager. A
                 // card managed by another card shows as unmanaged.
-                get => m_card.ManagedByMode == Vm600ManagedByMode.SpecificManager && m_card.ManagedBy == m_telvodex2Card;
+                get => m_card.ManagedByMode == Vm600ManagedByMode.OtherCardInRack && m_card.ManagedBy == m_telvodex2Card;
                 set
                 {
                     // HasChanges is raised only when ManagedBy really changes. Unchecking a card
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             /// False whenever the NotMounted flag is set, whatever other activation flags are
             /// present.
             /// </summary>
-            public bool Enabled => (m_card.ActivationState & CardActivationStatus.NotMounted) != CardActivationStatus.NotMounted;
+            public bool Enabled => (m_card.ActivationState & ActivationState.Disabled) != ActivationState.Disabled;
 
             public string IpAddress
             {

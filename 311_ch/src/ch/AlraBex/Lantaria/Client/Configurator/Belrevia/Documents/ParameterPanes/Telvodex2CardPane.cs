@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             {
                 switch (connectionMode)
                 {
-                    case ConnectionMode.Direct:
+                    case ConnectionMode.HostNameOrIpAddress:
                         m_lantariaTextBoxHostNameOrIpAddress.Enabled = true;
 
                         if (!m_isAddressBound)
@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
                         m_labelControlAutomaticDiscovery.Visible = false;
                         break;
 
-                    case ConnectionMode.AutomaticDiscovery:
+                    case ConnectionMode.Serial:
                         m_lantariaTextBoxHostNameOrIpAddress.Enabled = false;
 
                         if (m_isAddressBound)
@@ -205,12 +205,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             {
                 if (e.Value == null)
                 {
-                    e.ErrorText = Resources.CardConfigurationPane_ValueCannotBeNull;
+                    e.ErrorText = Properties.Resources.CardConfigurationPane_ValueCannotBeNull;
                     e.Valid = false;
                 }
                 else if (gridView.FocusedColumn.Name == m_gridColumnIpAddress.Name && !Regex.IsMatch(e.Value.ToString().Trim(), IP_ADDRESS_PATTERN))
                 {
-                    e.ErrorText = Resources.CardConfigurationPane_InvalidIpAddress;
+                    e.ErrorText = Properties.Resources.CardConfigurationPane_InvalidIpAddress;
                     e.Valid = false;
                 }
             }

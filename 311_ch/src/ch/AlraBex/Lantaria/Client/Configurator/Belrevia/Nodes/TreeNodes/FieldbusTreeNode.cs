@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Nodes.TreeNodes
         /// </summary>
         public override string Name
         {
-            get { return Resources.FieldbusTreeNode_Name; }
+            get { return Properties.Resources.FieldbusTreeNode_Name; }
         }
 
         /// <summary>
@@ -35,10 +35,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Nodes.TreeNodes
                 // so the sub-node mirrors the card's state.
                 if (!base.GraphNode.ConfigurationObject.IsActive)
                 {
-                    return Resources.FieldbusTreeNode_Icon.ToGrayscale().ChangeLuminosty(50);
+                    return Properties.Resources.FieldbusTreeNode_Icon.ToGrayscale().ChangeLuminosty(50);
                 }
 
-                return Resources.FieldbusTreeNode_Icon;
+                return Properties.Resources.FieldbusTreeNode_Icon;
             }
         }
 
