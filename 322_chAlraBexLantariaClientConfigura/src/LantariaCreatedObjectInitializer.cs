@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 using ch.AlraBex.Lantaria.Common.Configuration.Gateways;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
-using ch.AlraBex.Lantaria.Common.Models;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Colors;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard

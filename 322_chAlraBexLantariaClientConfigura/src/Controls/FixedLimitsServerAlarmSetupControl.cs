@@ -104,13 +104,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             Type key = typeof (FixedLimitsServerAlarm);
             // The unit is bound two-way to the alarm's Unit property, keyed by the alarm type. Its
             // role list names ServiceManufacturer.
-            controlsManager.RegisterControl(m_cbxAlarmUnit, Constants.Unit, key, BindingType.TwoWay, new[]
+            controlsManager.RegisterControl(m_cbxAlarmUnit, Constants.Unit, key, BindingType.ReadWrite, new[]
                                                                                                               {
                                                                                                                   LantariaAccessRightsDefinitions.LantariaRole
                                                                                                                       .ServiceManufacturer
                                                                                                               });
-            controlsManager.RegisterControl(m_edbState, Constants.State, key, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-            controlsManager.RegisterControl(m_edbEventGenerationState, Constants.EventGenerationState, key, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+            controlsManager.RegisterControl(m_edbState, Constants.State, key, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+            controlsManager.RegisterControl(m_edbEventGenerationState, Constants.EventGenerationState, key, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
             // The grid registers its own limit controls with the same manager.
             m_dgvAlarmLimits.RegisterControls(controlsManager);
         }

@@ -4,16 +4,10 @@ using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties;
-using ch.AlraBex.Lantaria.Common.Configuration.Account;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataVisualization.DisplayElements;
-using ch.AlraBex.Lantaria.Common.Configuration.Providers;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Controls.Extension;
-using ch.AlraBex.Lantaria.Controls.Trees;
 using DevExpress.Data.Filtering;
-using Lantaria.Common.Configuration.DataStorage.DataManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
 {

@@ -119,41 +119,41 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       Type configurationType = typeof (RingSectorAcceptanceRegionServerAlarm);
       // These two use a one-element role array holding the enum's default value, while every other
       // field below lists User.
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbState, "State", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbEventGenerationState, "EventGenerationState", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinAmplitude, "Acceptance.Region.MinAmplitude.Amplitude", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbState, "State", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbEventGenerationState, "EventGenerationState", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinAmplitude, "Acceptance.Region.MinAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxAmplitude, "Acceptance.Region.MaxAmplitude.Amplitude", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxAmplitude, "Acceptance.Region.MaxAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
       // The phase limits sit on the same MinAmplitude and MaxAmplitude points as the amplitude
       // limits, so each point is one corner of the ring sector.
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinPhase, "Acceptance.Region.MinAmplitude.Phase", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinPhase, "Acceptance.Region.MinAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxPhase, "Acceptance.Region.MaxAmplitude.Phase", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxPhase, "Acceptance.Region.MaxAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxInsideSeverity, "SeverityLevel.Inside", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxInsideSeverity, "SeverityLevel.Inside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, "SeverityLevel.Outside", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, "SeverityLevel.Outside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_bxCondition, "Condition", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_bxCondition, "Condition", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_ckbCondition, "ConditionActive", configurationType, BindingType.TwoWay, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_ckbCondition, "ConditionActive", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
-        LantariaAccessRightsDefinitions.LantariaRole.User
+        LantariaAccessRightsDefinitions.LantariaRole.Any
       });
     }
 

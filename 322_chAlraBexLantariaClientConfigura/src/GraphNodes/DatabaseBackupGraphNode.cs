@@ -3,7 +3,6 @@ using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Validation.GraphNodeAspectValidators;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using GuiResources = ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties.Resources;
 #endregion

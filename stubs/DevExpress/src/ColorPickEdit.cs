@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraEditors: a colour pick editor whose popup is a colour dialog offering the recent colours
+// Stand-in for DevExpress XtraEditors: a colour pick editor whose popup form offers the recent colours with a colour dialog, the web and the system colours
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,15 +40,24 @@ namespace DevExpress.XtraEditors
 			{
 				return;
 			}
-			using (ColorDialog dialog = new ColorDialog { Color = Color, FullOpen = true })
+			if (PopupForm == null)
 			{
-				dialog.CustomColors = Properties.RecentColors.ToColorDialogColors();
-				if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
-				{
-					Color = dialog.Color;
-				}
+				PopupForm = CreatePopupForm();
 			}
-			ClosePopup();
+			PopupForm.Location = PointToScreen(new Point(0, Height));
+			PopupForm.Show(FindForm());
+			OnPopupShown();
+		}
+
+		public override void ClosePopup()
+		{
+			PopupForm?.Hide();
+			base.ClosePopup();
+		}
+
+		protected override DevExpress.XtraEditors.Popup.PopupBaseForm CreatePopupForm()
+		{
+			return new DevExpress.XtraEditors.Popup.PopupColorPickEditForm(this);
 		}
 	}
 }

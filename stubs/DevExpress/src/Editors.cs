@@ -1143,6 +1143,17 @@ namespace DevExpress.XtraEditors
 
 		public bool IsPopupOpen { get; protected set; }
 
+		protected internal DevExpress.XtraEditors.Popup.PopupBaseForm PopupForm { get; protected set; }
+
+		protected virtual DevExpress.XtraEditors.Popup.PopupBaseForm CreatePopupForm()
+		{
+			return null;
+		}
+
+		protected virtual void OnPopupShown()
+		{
+		}
+
 		public virtual void ShowPopup()
 		{
 			CancelEventArgs args = new CancelEventArgs();

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
@@ -197,34 +197,34 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void RegisterControls()
         {
             var type = typeof(AlarmEventLoggingRule);
-            ControlsManager.RegisterControl(m_txtName, "Name", type, BindingType.TwoWay, LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.TwoWay, LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_txtName, "Name", type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.Admin);
 
             // The state box is the only control here that an Engineer may also edit. All other
             // registered controls are for Administrator only.
-            ControlsManager.RegisterControl(m_bxState, "Disabled", type, BindingType.TwoWay, LantariaRole.Administrator,
-                LantariaRole.Engineer);
+            ControlsManager.RegisterControl(m_bxState, "Disabled", type, BindingType.ReadWrite, LantariaRole.Admin,
+                LantariaRole.Installer);
 
-            ControlsManager.RegisterControl(m_grpLoggingScope, "LoggingScope", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_tsbLoggingRate, "LoggingRate", type, BindingType.TwoWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_rdoPreLoggingDurationNone, "PreLoggingMode", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_rdoPreLoggingDurationMaximum, "PreLoggingMode", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_rdoPreLoggingDurationSpecified, "PreLoggingMode", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_tsbPreLoggingDuration, "PreLoggingDuration", type, BindingType.TwoWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_rdoPostLoggingDurationNone, "PostLoggingMode", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_rdoPostLoggingDurationSpecified, "PostLoggingMode", type, BindingType.OneWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_tsbPostLoggingDuration, "PostLoggingDuration", type, BindingType.TwoWay,
-                LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_grpSeverities, "Severities", type, BindingType.OneWay,
-                LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_grpLoggingScope, "LoggingScope", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_tsbLoggingRate, "LoggingRate", type, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_rdoPreLoggingDurationNone, "PreLoggingMode", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_rdoPreLoggingDurationMaximum, "PreLoggingMode", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_rdoPreLoggingDurationSpecified, "PreLoggingMode", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_tsbPreLoggingDuration, "PreLoggingDuration", type, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_rdoPostLoggingDurationNone, "PostLoggingMode", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_rdoPostLoggingDurationSpecified, "PostLoggingMode", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_tsbPostLoggingDuration, "PostLoggingDuration", type, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_grpSeverities, "Severities", type, BindingType.ReadOnly,
+                LantariaRole.Admin);
             // Registered without property, binding type or role. Its value binding is done in
             // BindParameters instead.
             ControlsManager.RegisterControl(m_spinEditDataRetentionCount);

@@ -75,8 +75,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Type bearingPlaneType = typeof(BearingPlane);
             // Name and description are written back two-way, and both are registered with the
             // Administrator role.
-            ControlsManager.RegisterControl(m_txtName, "Name", bearingPlaneType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", bearingPlaneType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_txtName, "Name", bearingPlaneType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", bearingPlaneType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         #endregion protected methods

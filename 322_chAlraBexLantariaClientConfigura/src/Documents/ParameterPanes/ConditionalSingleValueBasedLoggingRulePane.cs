@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using DevExpress.XtraEditors.Repository;
 using Nevron.UI.WinForm.Controls;
-using LantariaConfiguratorStandard.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes
 {
@@ -87,20 +86,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             Type objectType = typeof(ConditionalSingleValueBasedLoggingRule);
 
-            this.ControlsManager.RegisterControl(this.m_txtName, nameof(ConditionalSingleValueBasedLoggingRule.Name), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(ConditionalSingleValueBasedLoggingRule.Description), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_cbxDataEntity, nameof(ConditionalSingleValueBasedLoggingRule.Entity), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_cbxMode, nameof(ConditionalSingleValueBasedLoggingRule.Mode), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.Delta), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(ConditionalSingleValueBasedLoggingRule.Condition), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelay), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
+            this.ControlsManager.RegisterControl(this.m_txtName, nameof(ConditionalSingleValueBasedLoggingRule.Name), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(ConditionalSingleValueBasedLoggingRule.Description), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_cbxDataEntity, nameof(ConditionalSingleValueBasedLoggingRule.Entity), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_cbxMode, nameof(ConditionalSingleValueBasedLoggingRule.Mode), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.Delta), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(ConditionalSingleValueBasedLoggingRule.Condition), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelay), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.ReadWrite, LantariaRole.Master);
             // State is the one field that Distributor may also edit. Every other field is
             // restricted to Manufacturer.
-            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.Duplex, LantariaRole.Manufacturer, LantariaRole.Distributor);
+            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Distributor);
         }
 
         /// <summary>Updates the enabled state of the controls.</summary>

@@ -80,22 +80,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void RegisterControls()
         {
             var type = typeof(ConditionalTimeBasedLoggingRule);
-            this.ControlsManager.RegisterControl(this.m_txtName, "Name", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_txtDescription, "Description", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_txtName, "Name", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, "Description", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
             // The State box also accepts the default role value in addition to the read-write
             // roles, unlike every other registered control.
-            this.ControlsManager.RegisterControl(this.m_bxState, "State", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles.Concat(new[] { default(AccessRights.LantariaAccessRightsDefinitions.LantariaRole) }).ToArray());
-            this.ControlsManager.RegisterControl(this.m_tsbLoggingRate, "LoggingRate", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_bxCondition, "Condition", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_ckbCondition, "UseCondition", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, "TimeDelay", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, "UseTimeDelay", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeout, "Timeout", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeout, "UseTimeout", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_tsbPostLogging, "PostLoggingTime", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_ckbPostLogging, "UsePostLoggingTime", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_tsbPreLogging, "PreLoggingTime", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
-            this.ControlsManager.RegisterControl(this.m_ckbPreLogging, "UsePreLoggingTime", type, Common.ControlsManagement.BindingType.TwoWay, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_bxState, "State", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles.Concat(new[] { default(AccessRights.LantariaAccessRightsDefinitions.LantariaRole) }).ToArray());
+            this.ControlsManager.RegisterControl(this.m_tsbLoggingRate, "LoggingRate", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_bxCondition, "Condition", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_ckbCondition, "UseCondition", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, "TimeDelay", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, "UseTimeDelay", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeout, "Timeout", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeout, "UseTimeout", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_tsbPostLogging, "PostLoggingTime", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_ckbPostLogging, "UsePostLoggingTime", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_tsbPreLogging, "PreLoggingTime", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
+            this.ControlsManager.RegisterControl(this.m_ckbPreLogging, "UsePreLoggingTime", type, Common.ControlsManagement.BindingType.ReadWrite, this.ReadWriteLantariaRoles);
         }
         #endregion
 
@@ -177,25 +177,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             var resources = new ComponentResourceManager(typeof(ConditionalTimeBasedLoggingRulePane));
             this.m_pnlMain = new NUIPanel();
             this.m_tableMain = new TableLayoutPanel();
-            this.m_tsbPostLogging = new Controls.LantariaTimeSpanBox();
-            this.m_tsbPreLogging = new Controls.LantariaTimeSpanBox();
-            this.m_bxState = new Controls.LantariaEnabledDisabledBox();
+            this.m_tsbPostLogging = new ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox();
+            this.m_tsbPreLogging = new ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox();
+            this.m_bxState = new ch.AlraBex.Lantaria.Controls.LantariaEnabledDisabledBox();
             this.m_lblState = new Label();
-            this.m_ckbPostLogging = new Controls.LantariaCheckBox();
-            this.m_ckbPreLogging = new Controls.LantariaCheckBox();
+            this.m_ckbPostLogging = new ch.AlraBex.Lantaria.Controls.LantariaCheckBox();
+            this.m_ckbPreLogging = new ch.AlraBex.Lantaria.Controls.LantariaCheckBox();
             this.m_lblLoggingRate = new Label();
-            this.m_tsbLoggingRate = new Controls.LantariaTimeSpanBox();
+            this.m_tsbLoggingRate = new ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox();
             this.m_lblName = new Label();
-            this.m_ckbTimeDelay = new Controls.LantariaCheckBox();
-            this.m_ckbTimeout = new Controls.LantariaCheckBox();
-            this.m_txtName = new Controls.LantariaTextBox();
-            this.m_tsbTimeDelay = new Controls.LantariaTimeSpanBox();
-            this.m_tsbTimeout = new Controls.LantariaTimeSpanBox();
-            this.m_ckbCondition = new Controls.LantariaCheckBox();
-            this.m_bxCondition = new Controls.LantariaConditionBox();
+            this.m_ckbTimeDelay = new ch.AlraBex.Lantaria.Controls.LantariaCheckBox();
+            this.m_ckbTimeout = new ch.AlraBex.Lantaria.Controls.LantariaCheckBox();
+            this.m_txtName = new ch.AlraBex.Lantaria.Controls.LantariaTextBox();
+            this.m_tsbTimeDelay = new ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox();
+            this.m_tsbTimeout = new ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox();
+            this.m_ckbCondition = new ch.AlraBex.Lantaria.Controls.LantariaCheckBox();
+            this.m_bxCondition = new ch.AlraBex.Lantaria.Controls.LantariaConditionBox();
             this.m_tableDescription = new TableLayoutPanel();
             this.m_lblDescription = new Label();
-            this.m_txtDescription = new Controls.LantariaRichTextBox();
+            this.m_txtDescription = new ch.AlraBex.Lantaria.Controls.LantariaRichTextBox();
             this.m_splitter = new NSplitter();
             this.m_pnlDescription = new NUIPanel();
             this.m_stateWatcher = new Controls.BindingWatcher();
@@ -412,25 +412,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         private TableLayoutPanel m_tableMain;
         private TableLayoutPanel m_tableDescription;
         private Label m_lblDescription;
-        private Controls.LantariaRichTextBox m_txtDescription;
+        private ch.AlraBex.Lantaria.Controls.LantariaRichTextBox m_txtDescription;
         private NSplitter m_splitter;
         private NUIPanel m_pnlDescription;
         private Label m_lblName;
-        private Controls.LantariaCheckBox m_ckbTimeDelay;
-        private Controls.LantariaCheckBox m_ckbTimeout;
-        private Controls.LantariaTextBox m_txtName;
-        private Controls.LantariaTimeSpanBox m_tsbTimeDelay;
-        private Controls.LantariaTimeSpanBox m_tsbTimeout;
-        private Controls.LantariaCheckBox m_ckbCondition;
-        private Controls.LantariaConditionBox m_bxCondition;
+        private ch.AlraBex.Lantaria.Controls.LantariaCheckBox m_ckbTimeDelay;
+        private ch.AlraBex.Lantaria.Controls.LantariaCheckBox m_ckbTimeout;
+        private ch.AlraBex.Lantaria.Controls.LantariaTextBox m_txtName;
+        private ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox m_tsbTimeDelay;
+        private ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox m_tsbTimeout;
+        private ch.AlraBex.Lantaria.Controls.LantariaCheckBox m_ckbCondition;
+        private ch.AlraBex.Lantaria.Controls.LantariaConditionBox m_bxCondition;
         private Label m_lblLoggingRate;
-        private Controls.LantariaTimeSpanBox m_tsbLoggingRate;
-        private Controls.LantariaCheckBox m_ckbPreLogging;
-        private Controls.LantariaCheckBox m_ckbPostLogging;
+        private ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox m_tsbLoggingRate;
+        private ch.AlraBex.Lantaria.Controls.LantariaCheckBox m_ckbPreLogging;
+        private ch.AlraBex.Lantaria.Controls.LantariaCheckBox m_ckbPostLogging;
         private Label m_lblState;
-        private Controls.LantariaEnabledDisabledBox m_bxState;
+        private ch.AlraBex.Lantaria.Controls.LantariaEnabledDisabledBox m_bxState;
         private ch.AlraBex.Lantaria.Controls.BindingWatcher m_stateWatcher;
-        private Controls.LantariaTimeSpanBox m_tsbPostLogging;
-        private Controls.LantariaTimeSpanBox m_tsbPreLogging;
+        private ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox m_tsbPostLogging;
+        private ch.AlraBex.Lantaria.Controls.LantariaTimeSpanBox m_tsbPreLogging;
     }
 }

@@ -1,17 +1,16 @@
+using ch.AlraBex.Lantaria.Controls;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.StandardDataStorage;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Current.Setup;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using Nevron.UI;
@@ -107,23 +106,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 		{
 			Type type = typeof(ConditionalValueBasedLoggingRule);
 
-			ControlsManager.RegisterControl(m_txtName, nameof(ConditionalValueBasedLoggingRule.Name), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_txtDescription, nameof(ConditionalValueBasedLoggingRule.Description), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_pvbDeltaValueFrequency, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFrequency), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_cbxLoggingRate, nameof(ConditionalValueBasedLoggingRule.UpdateRate), type, BindingType.TwoWay, LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_txtName, nameof(ConditionalValueBasedLoggingRule.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_txtDescription, nameof(ConditionalValueBasedLoggingRule.Description), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_pvbDeltaValueFrequency, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFrequency), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_cbxLoggingRate, nameof(ConditionalValueBasedLoggingRule.UpdateRate), type, BindingType.ReadWrite, LantariaRole.Admin);
 			// The scope is registered read-only, so it can be shown but not changed in this pane.
 			// The radio group binding on its own carries the value.
-			ControlsManager.RegisterControl(m_grpLoggingScope, nameof(ConditionalValueBasedLoggingRule.Scope), type, BindingType.ReadOnly, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_pvbDeltaValueFDR, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFDR), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_ckbCondition, nameof(ConditionalValueBasedLoggingRule.IsConditionApplied), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_bxCondition, nameof(ConditionalValueBasedLoggingRule.Condition), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_ckbTimeDelay, nameof(ConditionalValueBasedLoggingRule.IsTimeDelayApplied), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_tsbTimeDelay, nameof(ConditionalValueBasedLoggingRule.TimeDelay), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_ckbTimeout, nameof(ConditionalValueBasedLoggingRule.IsTimeoutApplied), type, BindingType.TwoWay, LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_tsbTimeout, nameof(ConditionalValueBasedLoggingRule.Timeout), type, BindingType.TwoWay, LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_grpLoggingScope, nameof(ConditionalValueBasedLoggingRule.Scope), type, BindingType.ReadOnly, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_pvbDeltaValueFDR, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFDR), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbCondition, nameof(ConditionalValueBasedLoggingRule.IsConditionApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_bxCondition, nameof(ConditionalValueBasedLoggingRule.Condition), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbTimeDelay, nameof(ConditionalValueBasedLoggingRule.IsTimeDelayApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_tsbTimeDelay, nameof(ConditionalValueBasedLoggingRule.TimeDelay), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbTimeout, nameof(ConditionalValueBasedLoggingRule.IsTimeoutApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_tsbTimeout, nameof(ConditionalValueBasedLoggingRule.Timeout), type, BindingType.ReadWrite, LantariaRole.Admin);
 			// The activation state is the only field that a SystemIntegrator may edit as well as
 			// an Administrator.
-			ControlsManager.RegisterControl(m_bxState, nameof(ConditionalValueBasedLoggingRule.ActivationState), type, BindingType.TwoWay, LantariaRole.Administrator, LantariaRole.SystemIntegrator);
+			ControlsManager.RegisterControl(m_bxState, nameof(ConditionalValueBasedLoggingRule.ActivationState), type, BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.SystemIntegrator);
 		}
 
 		#endregion

@@ -24,14 +24,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 		private Panel m_panelTotalDataSpanSegmentRight;
 		private Panel m_panelTotalDataSpanSegmentUp;
 		private DevExpress.XtraEditors.LabelControl m_labelOnlineDatabaseTimeSpan;
-		private Controls.DurationBox.LantariaDurationBox m_durationBoxOnlineDatabaseTimeSpan;
+		private Client.Configurator.Controls.DurationBox.LantariaDurationBox m_durationBoxOnlineDatabaseTimeSpan;
 		private TableLayoutPanel m_tableLayoutPanelDataSpanRight;
 		private TableLayoutPanel m_tableLayoutPanelDataSpan;
 		private TableLayoutPanel m_tableLayoutPanelGlobal;
 		private TableLayoutPanel m_tableLayoutPanelHeader;
 		private TableLayoutPanel m_tableLayoutPanelHeaderRight;
 		private DevExpress.XtraEditors.LabelControl m_labelState;
-		private Controls.ComboBox.LantariaEnabledDisabledBox m_enabledDisabledBoxState;
+		private Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_enabledDisabledBoxState;
 		private TableLayoutPanel m_tableLayoutPanelHeaderLeft;
 		private DevExpress.XtraEditors.LabelControl m_labelName;
 		private Client.Configurator.Controls.TextBox.LantariaTextBox m_textBoxName;
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			base.ControlsManager.RegisterControl(m_textBoxName, "Name");
 			// Only State is registered with roles, here Expert and Senior; the other controls are
 			// registered without any role list.
-			base.ControlsManager.RegisterControl(m_enabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Expert, LantariaAccessRightsDefinitions.LantariaRole.Senior);
+			base.ControlsManager.RegisterControl(m_enabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Senior);
 			base.ControlsManager.RegisterControl(m_durationBoxOnlineDatabaseTimeSpan, "OnlineDatabaseTimeSpan");
 			base.ControlsManager.RegisterControl(m_checkBoxCreateLogReportFile, "CreateLogReportFile");
 			base.ControlsManager.RegisterControl(m_checkBoxCreateSummaryFile, "CreateSummaryFile");
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			m_labelControlDataLogging = new DevExpress.XtraEditors.LabelControl();
 			m_panelArrow1 = new Panel();
 			m_tableLayoutPanelDataSpanMiddle = new TableLayoutPanel();
-			m_durationBoxOnlineDatabaseTimeSpan = new Controls.DurationBox.LantariaDurationBox();
+			m_durationBoxOnlineDatabaseTimeSpan = new Client.Configurator.Controls.DurationBox.LantariaDurationBox();
 			m_labelOnlineDatabaseTimeSpan = new DevExpress.XtraEditors.LabelControl();
 			m_tableLayoutPanelTotalDataSpanSegment = new TableLayoutPanel();
 			m_panelTotalDataSpanSegmentLeft = new Panel();
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			m_tableLayoutPanelHeader = new TableLayoutPanel();
 			m_tableLayoutPanelHeaderRight = new TableLayoutPanel();
 			m_labelState = new DevExpress.XtraEditors.LabelControl();
-			m_enabledDisabledBoxState = new Controls.ComboBox.LantariaEnabledDisabledBox();
+			m_enabledDisabledBoxState = new Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox();
 			m_tableLayoutPanelHeaderLeft = new TableLayoutPanel();
 			m_labelName = new DevExpress.XtraEditors.LabelControl();
 			m_textBoxName = new Controls.TextBox.LantariaTextBox();

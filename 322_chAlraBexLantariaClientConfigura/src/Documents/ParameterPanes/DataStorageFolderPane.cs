@@ -103,9 +103,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // Controls bind two-way against DataStorageFolder, with edits tied to the
             // Administrator role.
-            ControlsManager.RegisterControl(m_txtName, "Name", managedObjectType, BindingType.TwoWay, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Administrator); 
+            ControlsManager.RegisterControl(m_txtName, "Name", managedObjectType, BindingType.ReadWrite, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin); 
 
-            ControlsManager.RegisterControl(m_txtDescription, "Description", managedObjectType, BindingType.TwoWay, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", managedObjectType, BindingType.ReadWrite, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         /// <summary>

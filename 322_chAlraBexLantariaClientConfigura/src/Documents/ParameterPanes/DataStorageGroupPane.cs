@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup group = base.GetObject<ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup>();
             // Binding the state watcher makes every later state change call OnStateEnabledChanged,
             // which keeps the enabled states current.
-            ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(group, FSTOOGNVJG.SJFEWSYFQV(25488), this.m_stateWatcher, true);
+            ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(group, StringTable.Get(25488), this.m_stateWatcher, true);
             this.BindRuleList(group);
             this.BindEntitiesList(group);
             // This runs last because it enables or disables the list wrappers, and the lists have
@@ -66,17 +66,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.UnbindRuleList();
             // The group is fetched again here, so GetObject must still return the same group that
             // was bound.
-            ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(base.GetObject<ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup>(), FSTOOGNVJG.SJFEWSYFQV(25485), this.m_stateWatcher);
+            ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(base.GetObject<ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup>(), StringTable.Get(25485), this.m_stateWatcher);
         }
         
         protected override void RegisterControls()
         {
             System.Type type = typeof(ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup);
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtName)), FSTOOGNVJG.SJFEWSYFQV(25530), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.Never, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Configurator);
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtDescription)), FSTOOGNVJG.SJFEWSYFQV(25537), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.Never, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Configurator);
+            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtName)), StringTable.Get(25530), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtDescription)), StringTable.Get(25537), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             // The state box is registered for both the configurator and service access levels,
             // while name and description are registered for the configurator level only.
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_bxState)), FSTOOGNVJG.SJFEWSYFQV(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.Never, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Service);
+            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_bxState)), StringTable.Get(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Service);
         }
         
         /// <summary>
@@ -116,15 +116,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             foreach (ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule rule in group.Rules)
             {
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeBooleanSubItem stateItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeBooleanSubItem();
-                stateItem.Column = this.m_lstRules.Columns[FSTOOGNVJG.SJFEWSYFQV(25382)];
+                stateItem.Column = this.m_lstRules.Columns[StringTable.Get(25382)];
                 // The checkbox shows the opposite of the bound rule value.
                 stateItem.IsInverted = true;
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(rule, FSTOOGNVJG.SJFEWSYFQV(25462), stateItem, true);
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(rule, StringTable.Get(25462), stateItem, true);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem typeItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
-                typeItem.Column = this.m_lstRules.Columns[FSTOOGNVJG.SJFEWSYFQV(27089)];
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(rule, FSTOOGNVJG.SJFEWSYFQV(28263), typeItem, true);
+                typeItem.Column = this.m_lstRules.Columns[StringTable.Get(27089)];
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(rule, StringTable.Get(28263), typeItem, true);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem abbreviationItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
-                abbreviationItem.Column = this.m_lstRules.Columns[FSTOOGNVJG.SJFEWSYFQV(28266)];
+                abbreviationItem.Column = this.m_lstRules.Columns[StringTable.Get(28266)];
                 // The abbreviation is copied once when the node is built and is not bound, so
                 // later changes to the rule are not shown here.
                 abbreviationItem.Text = rule.ShortTypeName;
@@ -149,8 +149,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule rule = ((ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule)(((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag));
                 // First throws if the node has no matching sub item. This depends on each node
                 // having been built by BindRuleList with exactly these columns.
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, FSTOOGNVJG.SJFEWSYFQV(28561), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeBooleanSubItem>(node.SubItems), i => (i.Column.Name == FSTOOGNVJG.SJFEWSYFQV(20731)))));
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, FSTOOGNVJG.SJFEWSYFQV(28576), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == FSTOOGNVJG.SJFEWSYFQV(20717)))));
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, StringTable.Get(28561), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeBooleanSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20731)))));
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, StringTable.Get(28576), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20717)))));
                 ((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag = null;
             }
             // Nodes are cleared only after the loop has finished, because the loop iterates over
@@ -195,22 +195,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                         // The threshold is converted back from reference units into the entity's
                         // default unit and shown with that unit's label. The cast to decimal
                         // decides how the number is formatted.
-                        localThresholdString = $"{(decimal)staticDataEntity.DefaultUnit.ConvertFromReference(localThreshold)}{FSTOOGNVJG.SJFEWSYFQV(28587)}{staticDataEntity.DefaultUnit.Label}";
+                        localThresholdString = $"{(decimal)staticDataEntity.DefaultUnit.ConvertFromReference(localThreshold)}{StringTable.Get(28587)}{staticDataEntity.DefaultUnit.Label}";
                     }
                 }
                 // Entities with bit 1 of ActivationState set get a dark-grey gradient on all three
                 // cells. Any other entity gets a null fill.
                 bool entityState = ((((int)(((ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode)(dataEntity)).ActivationState)) & 1) == 1);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem entityNameItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
-                entityNameItem.Column = this.m_lstEntities.Columns[FSTOOGNVJG.SJFEWSYFQV(28659)];
+                entityNameItem.Column = this.m_lstEntities.Columns[StringTable.Get(28659)];
                 entityNameItem.TextFillInfo = (entityState) ? (new Nevron.UI.WinForm.Controls.NFillInfo() { Color = System.Drawing.Color.DarkGray, FillStyle = Nevron.UI.WinForm.Controls.FillStyle.Gradient }) : (null);
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(dataEntity, FSTOOGNVJG.SJFEWSYFQV(21503), entityNameItem, true);
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(dataEntity, StringTable.Get(21503), entityNameItem, true);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem entityPBItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
-                entityPBItem.Column = this.m_lstEntities.Columns[FSTOOGNVJG.SJFEWSYFQV(21474)];
+                entityPBItem.Column = this.m_lstEntities.Columns[StringTable.Get(21474)];
                 entityPBItem.TextFillInfo = (entityState) ? (new Nevron.UI.WinForm.Controls.NFillInfo() { Color = System.Drawing.Color.DarkGray, FillStyle = Nevron.UI.WinForm.Controls.FillStyle.Gradient }) : (null);
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(dataEntity, FSTOOGNVJG.SJFEWSYFQV(21259), entityPBItem, true);
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Bind(dataEntity, StringTable.Get(21259), entityPBItem, true);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem entityThresholdItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
-                entityThresholdItem.Column = this.m_lstEntities.Columns[FSTOOGNVJG.SJFEWSYFQV(21281)];
+                entityThresholdItem.Column = this.m_lstEntities.Columns[StringTable.Get(21281)];
                 entityThresholdItem.TextFillInfo = (entityState) ? (new Nevron.UI.WinForm.Controls.NFillInfo() { Color = System.Drawing.Color.DarkGray, FillStyle = Nevron.UI.WinForm.Controls.FillStyle.Gradient }) : (null);
                 entityThresholdItem.Text = localThresholdString;
                 Nevron.UI.WinForm.Controls.NTreeListNode entityNode = new Nevron.UI.WinForm.Controls.NTreeListNode();
@@ -234,8 +234,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity dataEntity = ((ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity)(((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag));
                 // As with the rules, First throws unless the node was built by BindEntitiesList
                 // with these columns.
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, FSTOOGNVJG.SJFEWSYFQV(21329), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == FSTOOGNVJG.SJFEWSYFQV(20510))));
-                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, FSTOOGNVJG.SJFEWSYFQV(21314), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == FSTOOGNVJG.SJFEWSYFQV(20533))));
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, StringTable.Get(21329), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20510))));
+                ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, StringTable.Get(21314), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20533))));
                 ((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag = null;
             }
             // Nodes are cleared only after every binding on them has been removed.

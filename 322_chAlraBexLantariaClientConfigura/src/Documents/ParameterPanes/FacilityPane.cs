@@ -2,7 +2,7 @@ using Nevron.UI.WinForm.Controls;
 using System;
 using System.Reflection;
 using System.Resources;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
@@ -96,9 +96,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Type type = typeof(Facility);
 
             // Name
-            this.ControlsManager.RegisterControl(this.m_txtName, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Name, type, BindingType.Bidirectionnal, LantariaRole.Standard);
+            this.ControlsManager.RegisterControl(this.m_txtName, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Name, type, BindingType.ReadWrite, LantariaRole.Configurator);
             // Description
-            this.ControlsManager.RegisterControl(this.m_txtDescription, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Description, type, BindingType.Bidirectionnal, LantariaRole.Standard);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Description, type, BindingType.ReadWrite, LantariaRole.Configurator);
         }
 
         #endregion Protected Method(s)

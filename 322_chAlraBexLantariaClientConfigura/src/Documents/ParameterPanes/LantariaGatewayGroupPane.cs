@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
           this.m_txtName,
           nameof(GatewayGroup.Name),
           gatewayGroupType,
-          BindingType.OneWay,
-          LantariaAccessRightsDefinitions.LantariaRole.Edit);
+          BindingType.ReadOnly,
+          LantariaAccessRightsDefinitions.LantariaRole.Configurator);
     }
 
     /// <summary>

@@ -48,40 +48,40 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       this.ControlsManager.RegisterControl(this.m_txtName,
                                            nameof(HdaGateway.Name),
                                            hdaGatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit);
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       // Unlike the other registrations, State passes a second role argument, None.
       this.ControlsManager.RegisterControl(this.m_edbState,
                                            nameof(Gateway.State),
                                            gatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit,
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator,
                                            LantariaAccessRightsDefinitions.LantariaRole.None);
 
       this.ControlsManager.RegisterControl(this.m_fileLookup,
                                            nameof(HdaGateway.HdaInputDir),
                                            hdaGatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit);
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       this.ControlsManager.RegisterControl(this.m_checkEditRemoveInputHda,
                                            nameof(HdaGateway.RemoveInputHda),
                                            hdaGatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit);
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       this.ControlsManager.RegisterControl(this.m_checkEditRemoveInvalidHda,
                                            nameof(HdaGateway.RemoveInvalidHda),
                                            hdaGatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit);
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       this.ControlsManager.RegisterControl(this.m_checkEditLogAllData,
                                            nameof(Gateway.LogAllData),
                                            gatewayType,
-                                           BindingType.TwoWay,
-                                           LantariaAccessRightsDefinitions.LantariaRole.Edit);
+                                           BindingType.ReadWrite,
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
     }
 
     /// <summary>

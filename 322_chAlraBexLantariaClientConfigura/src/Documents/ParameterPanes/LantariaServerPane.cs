@@ -17,7 +17,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.MelvaTor.Configurator;
 
 #endregion using
 
@@ -107,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Type lantariaServerType = typeof(Server);
             // The name binding is one-way and the text box is read-only, so this pane never writes
             // the server name back.
-            ControlsManager.RegisterControl(m_txtName, "Name", lantariaServerType, BindingType.OneWay);
+            ControlsManager.RegisterControl(m_txtName, "Name", lantariaServerType, BindingType.ReadOnly);
         }
 
         #endregion protected methods

@@ -117,26 +117,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             var machineType = typeof(Machine);
 
-            ControlsManager.RegisterControl(m_txtName, "Name", machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
+            ControlsManager.RegisterControl(m_txtName, "Name", machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", machineType, BindingType.ReadWrite, LantariaRole.Master);
 
-            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Machine.ShaftOrientation), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_txtReferenceDirection, nameof(Machine.ReferenceDirection), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Machine.SenseOfRotation), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_cbxViewDirection, nameof(Machine.ViewDirection), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
+            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Machine.ShaftOrientation), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_txtReferenceDirection, nameof(Machine.ReferenceDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Machine.SenseOfRotation), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_cbxViewDirection, nameof(Machine.ViewDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
 
-            ControlsManager.RegisterControl(m_txtNominalSpeed, nameof(Machine.NominalSpeed), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_length, nameof(Machine.Length), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
+            ControlsManager.RegisterControl(m_txtNominalSpeed, nameof(Machine.NominalSpeed), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_length, nameof(Machine.Length), machineType, BindingType.ReadWrite, LantariaRole.Master);
 
             // Both buttons register against RotationDirectionMode, presumably so that access
             // rights and enabling apply to them. The value itself is written in
             // OnRadioButtonCheckChanged.
-            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, nameof(Machine.RotationDirectionMode), machineType, BindingType.OneWayToSource, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, nameof(Machine.RotationDirectionMode), machineType, BindingType.OneWayToSource, LantariaRole.LANTARIASuperUser);
+            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, nameof(Machine.RotationDirectionMode), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, nameof(Machine.RotationDirectionMode), machineType, BindingType.ReadWrite, LantariaRole.Master);
             // Both combo boxes bind two-way to the same ReversibleRotationDirection property, so a
             // change made in one is expected to show up in the other.
-            ControlsManager.RegisterControl(m_lantariaComboBoxBase, nameof(Machine.ReversibleRotationDirection), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
-            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, nameof(Machine.ReversibleRotationDirection), machineType, BindingType.TwoWay, LantariaRole.LANTARIASuperUser);
+            ControlsManager.RegisterControl(m_lantariaComboBoxBase, nameof(Machine.ReversibleRotationDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, nameof(Machine.ReversibleRotationDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
         }
         #endregion Initialization Methods
 

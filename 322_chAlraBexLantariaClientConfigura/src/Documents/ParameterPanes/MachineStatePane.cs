@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -84,18 +84,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 		protected override void RegisterControls()
 		{
 			var type = typeof(OldMachineState);
-			this.ControlsManager.RegisterControl(this.m_txtName, nameof(OldMachineState.Name), type, BindingType.ReadAndWrite,
-			                                     LantariaRole.EngineeringExpert);
+			this.ControlsManager.RegisterControl(this.m_txtName, nameof(OldMachineState.Name), type, BindingType.ReadWrite,
+			                                     LantariaRole.Service);
 			this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(OldMachineState.Description), type,
-			                                     BindingType.ReadAndWrite, LantariaRole.EngineeringExpert);
-			this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(OldMachineState.Condition), type, BindingType.ReadAndWrite,
-			                                     LantariaRole.EngineeringExpert);
-			this.ControlsManager.RegisterControl(this.m_colorPickEdit, nameof(OldMachineState.StateColor), type, BindingType.ReadAndWrite,
-			                                     LantariaRole.EngineeringExpert);
+			                                     BindingType.ReadWrite, LantariaRole.Service);
+			this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(OldMachineState.Condition), type, BindingType.ReadWrite,
+			                                     LantariaRole.Service);
+			this.ControlsManager.RegisterControl(this.m_colorPickEdit, nameof(OldMachineState.StateColor), type, BindingType.ReadWrite,
+			                                     LantariaRole.Service);
 			// BenchExpert may toggle the enabled flag, but every other field needs
 			// EngineeringExpert.
-			this.ControlsManager.RegisterControl(this.m_bxState, nameof(OldMachineState.State), type, BindingType.ReadAndWrite,
-			                                     LantariaRole.EngineeringExpert, LantariaRole.BenchExpert);
+			this.ControlsManager.RegisterControl(this.m_bxState, nameof(OldMachineState.State), type, BindingType.ReadWrite,
+			                                     LantariaRole.Service, LantariaRole.BenchExpert);
 		}
 
 		protected override void Dispose(bool disposing)

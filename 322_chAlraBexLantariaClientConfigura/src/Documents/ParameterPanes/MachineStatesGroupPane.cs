@@ -3,7 +3,7 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -52,14 +52,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
         protected override void RegisterControls() {
             var relatedType = typeof (MachineStatesGroup);
-            ControlsManager.RegisterControl(m_txtName, "Name", relatedType, BindingType.TwoWay, 
-					LantariaRole.Administrator);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", relatedType, BindingType.TwoWay, 
-					LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_txtName, "Name", relatedType, BindingType.ReadWrite, 
+					LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", relatedType, BindingType.ReadWrite, 
+					LantariaRole.Admin);
             // The enabled switch is editable by operators as well, while name and description are
             // limited to administrators.
             ControlsManager.RegisterControl(m_bxState, "EnabledState", relatedType,
-                BindingType.TwoWay, LantariaRole.Administrator,LantariaRole.Operator);
+                BindingType.ReadWrite, LantariaRole.Admin,LantariaRole.Operator);
         }
 
         private void BindStates(MachineStatesGroup machineStatesGroup) {

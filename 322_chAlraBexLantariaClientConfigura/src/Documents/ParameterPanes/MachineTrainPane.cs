@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
@@ -72,9 +72,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             var machineTrainType = typeof(MachineTrain);
             // Both text fields are registered for the Guest role, which sets the lowest role these
             // fields apply to.
-            ControlsManager.RegisterControl(m_txtName, "Name", machineTrainType, BindingType.Default, LantariaRole.Guest);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", machineTrainType, BindingType.Default,
-                LantariaRole.Guest);
+            ControlsManager.RegisterControl(m_txtName, "Name", machineTrainType, BindingType.ReadWrite, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", machineTrainType, BindingType.ReadWrite,
+                LantariaRole.Any);
         }
 
         private void BindMachineNode(NTreeListNode node)

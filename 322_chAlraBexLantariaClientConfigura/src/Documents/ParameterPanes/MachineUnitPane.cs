@@ -1,4 +1,4 @@
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
@@ -103,8 +103,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       {
          Type deviceType = typeof(MachineUnit);
          // Name and description are both bound two ways and registered with the Engineer role.
-         ControlsManager.RegisterControl(m_txtName, "Name", deviceType, BindingType.TwoWays, LantariaRole.Engineer);
-         ControlsManager.RegisterControl(m_txtDescription, "Description", deviceType, BindingType.TwoWays, LantariaRole.Engineer);
+         ControlsManager.RegisterControl(m_txtName, "Name", deviceType, BindingType.ReadWrite, LantariaRole.Installer);
+         ControlsManager.RegisterControl(m_txtDescription, "Description", deviceType, BindingType.ReadWrite, LantariaRole.Installer);
       }
 
       #endregion

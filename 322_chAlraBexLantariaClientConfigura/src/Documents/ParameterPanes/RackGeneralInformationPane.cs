@@ -139,11 +139,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     {
       Type type = typeof(Vm600Rack);
 
-      ControlsManager.RegisterControl(this.m_txtName, nameof(this.Object.Name), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtDescription, nameof(this.Object.Description), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtId, nameof(this.Object.Id), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(this.Object.PhysicalLocation), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(this.Object.Type), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
+      ControlsManager.RegisterControl(this.m_txtName, nameof(this.Object.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtDescription, nameof(this.Object.Description), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtId, nameof(this.Object.Id), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(this.Object.PhysicalLocation), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(this.Object.Type), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
     }
 
     #endregion ParameterBasePane Members

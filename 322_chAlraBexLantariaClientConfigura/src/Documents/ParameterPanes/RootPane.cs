@@ -67,16 +67,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			var configType = typeof(LantariaConfiguration);
 
             ControlsManager.RegisterControl(m_txtName, LantariaConfigurationProperties.NAME, configType,
-				BindingType.PropertyAssignment, LantariaAccessRightsDefinitions.LantariaRole.FactoryAdministrator);
+				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
 			ControlsManager.RegisterControl(m_dgvAlarmsDefinition, LantariaConfigurationProperties.SEVERITIES, configType,
-				BindingType.Collection, LantariaAccessRightsDefinitions.LantariaRole.FactoryAdministrator);
+				BindingType.Collection, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
 			ControlsManager.RegisterControl(m_cbxSeverityConvention, LantariaConfigurationProperties.SEVERITY_CONVENTION, configType,
-				BindingType.PropertyAssignment, LantariaAccessRightsDefinitions.LantariaRole.FactoryAdministrator);
+				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
 			ControlsManager.RegisterControl(m_checkBoxTwoBytesFormat, LantariaConfigurationProperties.TWO_BYTES_FORMAT, configType,
-				BindingType.PropertyAssignment, LantariaAccessRightsDefinitions.LantariaRole.FactoryAdministrator);
+				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -63,37 +63,37 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             var nodeType = typeof(Shaft);
 
-            ControlsManager.RegisterControl(m_txtName, ConfigurableNodeMetadataBuilder.NODE_NAME_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_txtDescription, ConfigurableNodeMetadataBuilder.DESCRIPTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtName, ConfigurableNodeMetadataBuilder.NODE_NAME_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtDescription, ConfigurableNodeMetadataBuilder.DESCRIPTION_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxOrientation, ShaftMetadataBuilder.ORIENTATION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_txtReferenceDirection, ShaftMetadataBuilder.REFERENCE_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxOrientation, ShaftMetadataBuilder.ORIENTATION_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtReferenceDirection, ShaftMetadataBuilder.REFERENCE_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxSenseOfRotation, ShaftMetadataBuilder.ROTATION_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxSenseOfRotation, ShaftMetadataBuilder.ROTATION_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxViewDirection, ShaftMetadataBuilder.VIEW_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxViewDirection, ShaftMetadataBuilder.VIEW_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_txtNominalSpeed, ShaftMetadataBuilder.NOMINAL_SPEED_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_length, ShaftMetadataBuilder.LENGTH_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtNominalSpeed, ShaftMetadataBuilder.NOMINAL_SPEED_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_length, ShaftMetadataBuilder.LENGTH_PROPERTY, nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
             // Both radio buttons bind to one mode property both ways so a model change can
             // reselect the matching button.
             ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
-                BindingType.Bidirectional, LantariaRole.Supervisor);
+                BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
-                BindingType.Bidirectional, LantariaRole.Supervisor);
+                BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_lantariaComboBoxBase, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_BASE_PROPERTY, nodeType,
-                BindingType.ViewToModel, LantariaRole.Supervisor);
+                BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_PROPERTY, nodeType,
-                BindingType.ViewToModel, LantariaRole.Supervisor);
+                BindingType.ReadWrite, LantariaRole.Admin);
         }
 
         #region Private Methods

@@ -88,12 +88,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 	    {
 	        var stageType = typeof (Stage);
 	        // The strings name members of Stage, which are looked up through stageType.
-	        ControlsManager.RegisterControl(m_txtName, "NameMessages", stageType, BindingType.OneTime, LantariaRole.Expert);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", stageType, BindingType.OneTime, LantariaRole.Expert);
-            ControlsManager.RegisterControl(m_pvxAxialPosition, "AxialPosition", stageType, BindingType.OneTime, LantariaRole.Expert);
+	        ControlsManager.RegisterControl(m_txtName, "NameMessages", stageType, BindingType.ReadOnly, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", stageType, BindingType.ReadOnly, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_pvxAxialPosition, "AxialPosition", stageType, BindingType.ReadOnly, LantariaRole.Service);
             // The property set type binds text to value, while the other fields bind one time. All
             // four fields are editable only with the Expert role.
-            ControlsManager.RegisterControl(m_cbxPropertySetType, "PropertySetType", stageType, BindingType.Txt2Val, LantariaRole.Expert);
+            ControlsManager.RegisterControl(m_cbxPropertySetType, "PropertySetType", stageType, BindingType.Txt2Val, LantariaRole.Service);
 	    }
 
         private void InitializePropertySets()

@@ -4,22 +4,16 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.ValidationFramework;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.ParameterGridControl;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Standard.TransientStatesGroups;
-using ch.AlraBex.Lantaria.Client.Configurator.Standard.ValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.ParameterValidation;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration;
-using ch.AlraBex.Lantaria.Controls.SelectionTreeList.SplitPaneCore;
 using ch.AlraBex.Lantaria.Forms;
 using DevExpress.XtraEditors;
 
@@ -102,23 +96,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             var transientStatesGroupType = typeof (TransientMachineStatesGroup);
 
-            ControlsManager.RegisterControl(m_lantariaTextBoxName, ParameterName.Name, transientStatesGroupType, BindingType.TwoWay, LantariaRole.Independent);
+            ControlsManager.RegisterControl(m_lantariaTextBoxName, ParameterName.Name, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any);
             // Unlike the name and colour controls, the enabled state, state names and limits also
             // register the ReadOnly role.
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, ParameterName.State, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, ParameterName.State, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
 
-            ControlsManager.RegisterControl(m_textBoxAbortedRunDownName, ParameterName.AbortedRunDownStateName, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_textBoxAbortedRunUpName, ParameterName.AbortedRunUpStateName, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_textBoxRunDownName, ParameterName.RunDownStateName, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_textBoxRunUpName, ParameterName.RunUpStateName, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
+            ControlsManager.RegisterControl(m_textBoxAbortedRunDownName, ParameterName.AbortedRunDownStateName, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_textBoxAbortedRunUpName, ParameterName.AbortedRunUpStateName, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_textBoxRunDownName, ParameterName.RunDownStateName, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_textBoxRunUpName, ParameterName.RunUpStateName, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
 
-            ControlsManager.RegisterControl(m_UpperLimit, ParameterName.UpperLimit, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_lowerLimit, ParameterName.LowerLimit, transientStatesGroupType, BindingType.TwoWay, LantariaRole.ReadOnly, LantariaRole.Independent);
+            ControlsManager.RegisterControl(m_UpperLimit, ParameterName.UpperLimit, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_lowerLimit, ParameterName.LowerLimit, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any, LantariaRole.Any);
 
-            ControlsManager.RegisterControl(m_colorPickEditRunUp, ParameterName.RunUpStateColor, transientStatesGroupType, BindingType.TwoWay, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_colorPickEditAbortedRunUp, ParameterName.AbortedRunUpStateColor, transientStatesGroupType, BindingType.TwoWay, LantariaRole.Independent );
-            ControlsManager.RegisterControl(m_colorPickEditAbortedRunDown, ParameterName.AbortedRunDownStateColor, transientStatesGroupType, BindingType.TwoWay, LantariaRole.Independent);
-            ControlsManager.RegisterControl(m_colorPickEditRunDown, ParameterName.RunDownStateColor, transientStatesGroupType, BindingType.TwoWay, LantariaRole.Independent);
+            ControlsManager.RegisterControl(m_colorPickEditRunUp, ParameterName.RunUpStateColor, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_colorPickEditAbortedRunUp, ParameterName.AbortedRunUpStateColor, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any );
+            ControlsManager.RegisterControl(m_colorPickEditAbortedRunDown, ParameterName.AbortedRunDownStateColor, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any);
+            ControlsManager.RegisterControl(m_colorPickEditRunDown, ParameterName.RunDownStateColor, transientStatesGroupType, BindingType.ReadWrite, LantariaRole.Any);
         }
 
         private void PopulateMeasurementTreeListDialog(ICymeDorConfiguration configuration)

@@ -14,7 +14,7 @@ public abstract class DataEntityGraphNode<T> : ConfigurationNodeGraphNode<T>
   private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<T, bool>
   {
     public IsDisabledProperty(BaseConfiguratorGraphNode<T> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29194))
+      : base(graphNode, StringTable.Get(29194))
     {
     }
 
@@ -35,7 +35,7 @@ public abstract class DataEntityGraphNode<T> : ConfigurationNodeGraphNode<T>
   private class PhysicalQuantityProperty : ReadonlyConfiguratorGraphNodeBindableProperty<T, PhysicalQuantity>
   {
     public PhysicalQuantityProperty(BaseConfiguratorGraphNode<T> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29239))
+      : base(graphNode, StringTable.Get(29239))
     {
     }
 
@@ -68,6 +68,6 @@ public abstract class DataEntityGraphNode<T> : ConfigurationNodeGraphNode<T>
   protected override void RegisterDependencies()
   {
     base.RegisterDependencies();
-    RegisterDependency(FSTOOGNVJG.SJFEWSYFQV(29421), FSTOOGNVJG.SJFEWSYFQV(29213));
+    RegisterDependency(StringTable.Get(29421), StringTable.Get(29213));
   }
 }

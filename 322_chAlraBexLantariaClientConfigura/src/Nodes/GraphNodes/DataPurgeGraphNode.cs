@@ -27,7 +27,7 @@ internal class DataPurgeGraphNode : ConfigurationNodeGraphNode<DataPurge>
 
   private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<DataPurge, bool>
   {
-    public IsDisabledProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29222))
+    public IsDisabledProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)		: base(graphNode, StringTable.Get(29222))
     {
     }
 
@@ -49,7 +49,7 @@ internal class DataPurgeGraphNode : ConfigurationNodeGraphNode<DataPurge>
   private class OnlineDatabaseTimeSpanProperty : ConfiguratorGraphNodeBindableProperty<DataPurge, Duration>
   {
     public OnlineDatabaseTimeSpanProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29267))
+      : base(graphNode, StringTable.Get(29267))
     {
     }
 
@@ -66,7 +66,7 @@ internal class DataPurgeGraphNode : ConfigurationNodeGraphNode<DataPurge>
 
   private class CreateLogReportFileProperty : ConfiguratorGraphNodeBindableProperty<DataPurge, bool>
   {
-    public CreateLogReportFileProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29252))
+    public CreateLogReportFileProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)		: base(graphNode, StringTable.Get(29252))
     {
     }
 
@@ -83,7 +83,7 @@ internal class DataPurgeGraphNode : ConfigurationNodeGraphNode<DataPurge>
 
   private class CreateSummaryFileProperty : ConfiguratorGraphNodeBindableProperty<DataPurge, bool>
   {
-    public CreateSummaryFileProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)	: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29285))
+    public CreateSummaryFileProperty(BaseConfiguratorGraphNode<DataPurge> graphNode)	: base(graphNode, StringTable.Get(29285))
     {
     }
 

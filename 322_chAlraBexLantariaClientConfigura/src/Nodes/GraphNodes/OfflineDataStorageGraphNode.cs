@@ -55,7 +55,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
  private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public IsDisabledProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29304))
+    public IsDisabledProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29304))
     {
     }
 
@@ -77,7 +77,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   private class TotalDataSpanProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, Duration>
   {
     public TotalDataSpanProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29595))
+      : base(graphNode, StringTable.Get(29595))
     {
     }
 
@@ -95,7 +95,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   private class DataFileTimeSpanProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, Duration>
   {
     public DataFileTimeSpanProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29573))
+      : base(graphNode, StringTable.Get(29573))
     {
     }
 
@@ -117,7 +117,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   private class FolderProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, string>
   {
     public FolderProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)
-      : base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29620))
+      : base(graphNode, StringTable.Get(29620))
     {
     }
 
@@ -134,7 +134,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class FilenameProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, string>
   {
-    public FilenameProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29629))
+    public FilenameProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29629))
     {
     }
 
@@ -155,7 +155,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   /// </summary>
   private class UseDefaultFolderProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public UseDefaultFolderProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29604))
+    public UseDefaultFolderProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29604))
     {
     }
 
@@ -172,7 +172,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class UseDefaultFilenameProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public UseDefaultFilenameProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29659))
+    public UseDefaultFilenameProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29659))
     {
     }
 
@@ -189,7 +189,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class UseTwoByteFormatProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public UseTwoByteFormatProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29640))
+    public UseTwoByteFormatProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29640))
     {
     }
 
@@ -206,7 +206,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class CompressOutputFilesProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public CompressOutputFilesProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)	: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29695))
+    public CompressOutputFilesProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)	: base(graphNode, StringTable.Get(29695))
     {
     }
 
@@ -227,7 +227,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   /// </summary>
   private class UseCustomCompressionCommandProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public UseCustomCompressionCommandProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29459))
+    public UseCustomCompressionCommandProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29459))
     {
     }
 
@@ -248,7 +248,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   /// </summary>
   private class CustomCompressionCommandProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, string>
   {
-    public CustomCompressionCommandProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29455))
+    public CustomCompressionCommandProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29455))
     {
     }
 
@@ -265,7 +265,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class CreateLogReportFileProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public CreateLogReportFileProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29478))
+    public CreateLogReportFileProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29478))
     {
     }
 
@@ -282,7 +282,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class CreateSummaryFileProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, bool>
   {
-    public CreateSummaryFileProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29530))
+    public CreateSummaryFileProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29530))
     {
     }
 
@@ -303,7 +303,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   /// </summary>
   private class DataSelectionOptionsProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, IDataSelectionOptions>
   {
-    public DataSelectionOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)			: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29512))
+    public DataSelectionOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)			: base(graphNode, StringTable.Get(29512))
     {
     }
 
@@ -324,7 +324,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
   /// </summary>
   private class DataReductionOptionsProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, DataReductionOptions>
   {
-    public DataReductionOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29536))
+    public DataReductionOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29536))
     {
     }
 
@@ -341,7 +341,7 @@ internal class OfflineDataStorageGraphNode : ConfigurationNodeGraphNode<OfflineD
 
   private class DataFlaggingOptionsProperty : ConfiguratorGraphNodeBindableProperty<OfflineDataStorage, IDataFlaggingOptions>
   {
-    public DataFlaggingOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, FSTOOGNVJG.SJFEWSYFQV(29851))
+    public DataFlaggingOptionsProperty(BaseConfiguratorGraphNode<OfflineDataStorage> graphNode)		: base(graphNode, StringTable.Get(29851))
     {
     }
 

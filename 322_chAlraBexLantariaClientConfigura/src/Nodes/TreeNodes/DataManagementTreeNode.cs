@@ -2,9 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.SpecialChildrenTypes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.CustomTreeNodes;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes;
@@ -19,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes {
 	/// Fixed branch node whose children are the offline data storage, data purge and database
 	/// backup entries of one DataManagement object, kept in a single list in that order.
 	/// </summary>
-	internal class DataManagementTreeNode : XmlChildHierarchicalTreeNode<DataManagementGraphNode, DataManagement> {
+	internal class DataManagementTreeNode : XmlChildHierarchicalTreeNode<DataManagementGraphNode, ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement> {
 		/// <summary>
 		/// Reports this node as fixed in the tree.
 		/// </summary>

@@ -1,0 +1,68 @@
+using System;
+using System.ComponentModel;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
+using DevExpress.XtraEditors;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
+{
+    public class LantariaDurationBox : TextEdit, IBindingConsumer
+    {
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IBindingSource BindingSource
+        {
+            get => m_bridge.Source;
+            set => m_bridge.Source = value;
+        }
+        public string BindingPropertyName
+        {
+            get => m_bridge.PropertyName;
+            set => m_bridge.PropertyName = value;
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Duration Value
+        {
+            get => m_value;
+            set
+            {
+                m_value = value;
+                EditValue = value.ToString();
+            }
+        }
+
+
+        public LantariaDurationBox()
+        {
+            m_bridge = new BindingBridge<Duration>();
+            m_bridge.ValueChanged += OnValueChanged;
+        }
+
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+
+            try
+            {
+                m_value = Duration.Parse(Text);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            m_bridge.Value = m_value;
+        }
+
+
+        private void OnValueChanged(BindingBridge<Duration> sender, EventArgs<Duration> args)
+        {
+            Value = args.Data;
+        }
+
+
+        private readonly BindingBridge<Duration> m_bridge;
+        private Duration m_value;
+    }
+}
