@@ -3,20 +3,49 @@ using System.Collections;
 using System.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
 {
   /// <summary>
   /// ComboBox whose items carry a value and show the text given for it
   /// </summary>
-  public class LantariaComboBox : ComboBoxEdit
+  public class LantariaComboBox : ComboBoxEdit, IBindingConsumer
   {
     private Func<object, string> m_getText = value => value?.ToString() ?? string.Empty;
+
+    private readonly BindingBridge<object> m_bridge;
 
     public LantariaComboBox()
       : base()
     {
       this.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+      this.m_bridge = new BindingBridge<object>();
+      this.m_bridge.ValueChanged += this.OnBridgeValueChanged;
+    }
+
+    public string BindingPropertyName
+    {
+      get { return this.m_bridge.PropertyName; }
+      set { this.m_bridge.PropertyName = value; }
+    }
+
+    [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), System.ComponentModel.Browsable(false)]
+    public IBindingSource BindingSource
+    {
+      get { return this.m_bridge.Source; }
+      set { this.m_bridge.Source = value; }
+    }
+
+    protected override void OnSelectedIndexChanged()
+    {
+      base.OnSelectedIndexChanged();
+      this.m_bridge.Value = this.SelectedValue;
+    }
+
+    private void OnBridgeValueChanged(BindingBridge<object> sender, EventArgs<object> args)
+    {
+      this.SelectedValue = args.Data;
     }
 
     public object SelectedValue

@@ -33,6 +33,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
         }
 
 
+        public bool UseDefaultLookAndFeel { get; set; }
+
+
         public LantariaDurationBox()
         {
             m_bridge = new BindingBridge<Duration>();

@@ -106,8 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             // role list names ServiceManufacturer.
             controlsManager.RegisterControl(m_cbxAlarmUnit, Constants.Unit, key, BindingType.ReadWrite, new[]
                                                                                                               {
-                                                                                                                  LantariaAccessRightsDefinitions.LantariaRole
-                                                                                                                      .ServiceManufacturer
+                                                                                                                  LantariaAccessRightsDefinitions.LantariaRole.Service
                                                                                                               });
             controlsManager.RegisterControl(m_edbState, Constants.State, key, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
             controlsManager.RegisterControl(m_edbEventGenerationState, Constants.EventGenerationState, key, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);

@@ -104,11 +104,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             OldDataSelectionOptions model = m_bridge.Value;
             switch (propertyChangedEventArgs.PropertyName)
             {
-                case nameof(VariablesSelected): model.VariablesSelected = VariablesSelected; break;
-                case nameof(SpectraSelected): model.SpectraSelected = SpectraSelected; break;
-                case nameof(OrbitsSelected): model.OrbitsSelected = OrbitsSelected; break;
-                case nameof(WaveformsSelected): model.WaveformsSelected = WaveformsSelected; break;
-                case nameof(AlarmsAndEventsSelected): model.AlarmsAndEventsSelected = AlarmsAndEventsSelected; break;
+                case nameof(VariablesSelected): model.VariablesSelected = VariablesSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(SpectraSelected): model.SpectraSelected = SpectraSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(OrbitsSelected): model.OrbitsSelected = OrbitsSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(WaveformsSelected): model.WaveformsSelected = WaveformsSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(AlarmsAndEventsSelected): model.AlarmsAndEventsSelected = AlarmsAndEventsSelected == System.Windows.Forms.CheckState.Checked; break;
                 case nameof(OnlySelectedDataEntities): model.OnlySelectedDataEntities = OnlySelectedDataEntities; break;
                 // A new list is made so the bound options do not share the control's collection.
                 case nameof(SelectedDataEntities): model.SelectedDataEntities = new List<IDataEntity>(SelectedDataEntities); break;

@@ -16,6 +16,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Resources;
+using CheckState = System.Windows.Forms.CheckState;
+
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
 {
   /// <summary>

@@ -13,6 +13,12 @@ namespace DevExpress.XtraEditors
 	{
 		public override string EditorTypeName => "ColorPickEdit";
 
+		public event DevExpress.XtraEditors.Controls.CustomDisplayTextEventHandler CustomDisplayText
+		{
+			add { Properties.CustomDisplayText += value; }
+			remove { Properties.CustomDisplayText -= value; }
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemColorPickEdit Properties => (RepositoryItemColorPickEdit)base.Properties;
 

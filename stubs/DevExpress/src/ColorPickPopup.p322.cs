@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraEditors: popup forms of popup editors, the colour pick editor's tabbed popup form (custom, web and system colours) and the image list box
+// Stand-in for DevExpress XtraEditors: popup forms of popup editors, the colour pick editor's tabbed popup form (custom, web and system colours), the image list box and the time span editor's properties
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -150,5 +150,17 @@ namespace DevExpress.XtraEditors
 			}
 			e.DrawFocusRectangle();
 		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+	public class RepositoryItemTimeSpanEdit : RepositoryItemButtonEdit
+	{
+		public override string EditorTypeName => "TimeSpanEdit";
+
+		public bool AllowEditDays { get; set; } = true;
+
+		public bool AllowEditSeconds { get; set; } = true;
 	}
 }

@@ -316,6 +316,14 @@ namespace DevExpress.XtraEditors
 
 	public class GroupControl : GroupBox
 	{
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
 		public GroupControl()
 		{
 			Appearance = new AppearanceObject();
@@ -1534,6 +1542,14 @@ namespace DevExpress.XtraEditors
 	public class TimeSpanEdit : TextEdit
 	{
 		public override string EditorTypeName => "TimeSpanEdit";
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemTimeSpanEdit Properties => (RepositoryItemTimeSpanEdit)base.Properties;
+
+		protected override RepositoryItem CreateRepositoryItem()
+		{
+			return new RepositoryItemTimeSpanEdit();
+		}
 
 		public TimeSpan TimeSpan
 		{

@@ -332,6 +332,8 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		public NBorder Border { get; } = new NBorder();
 
+		public bool UseCustomScrollBars { get; set; }
+
 		public NPalette Palette { get; } = new NPalette();
 	}
 
@@ -430,12 +432,20 @@ namespace Nevron.UI.WinForm.Controls
 
 		public string Description { get; set; }
 
+		public NBorder Border { get; } = new NBorder();
+
+		public Environment.SpecialFolder RootFolder { get; set; } = Environment.SpecialFolder.Desktop;
+
+		public bool ShowNewFolderButton { get; set; } = true;
+
 		public void Browse()
 		{
 			using FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog
 			{
 				SelectedPath = Text,
-				Description = Description ?? string.Empty
+				Description = Description ?? string.Empty,
+				RootFolder = RootFolder,
+				ShowNewFolderButton = ShowNewFolderButton
 			};
 			if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
 			{

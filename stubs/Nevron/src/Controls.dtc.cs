@@ -35,7 +35,8 @@ namespace Nevron.UI.WinForm.Controls
 		Scroll = 4,
 		Multiline = 5,
 		Fit = 6,
-		ItemWidth = 7
+		ItemWidth = 7,
+		ShrinkToFit = 8
 	}
 
 	public enum ExceedBoundsLogic

@@ -23,6 +23,7 @@ namespace Nevron.UI.WinForm.Controls
 		None,
 		Standard,
 		ThreeState,
+		Organized,
 		CheckBox = Standard
 	}
 
@@ -148,7 +149,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
-		public object Tag { get; set; }
+		public string Name { get; set; }
 
 		public string TooltipText { get; set; }
 

@@ -18,7 +18,10 @@ namespace Nevron.UI.WinForm.Controls
 		LeftMouseDown = 6,
 		RightMouseDown = 7,
 		ColumnSortModeChanged = 8,
-		ColumnAfterInteractiveResize = 9
+		ColumnAfterInteractiveResize = 9,
+		ColumnWidthChanged = 10,
+		ItemCheckStateChangedInternal = 11,
+		ColumnBeginDrag = 12
 	}
 
 	public enum ItemDragDropMode

@@ -16,6 +16,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	public class NLightUIObject
 	{
+		public object Tag { get; set; }
+
 		public virtual void CopyFrom(NLightUIObject source)
 		{
 		}

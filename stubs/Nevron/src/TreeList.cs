@@ -53,16 +53,8 @@ namespace Nevron.UI.WinForm.Controls
 		public Color LineColor { get; set; } = SystemColors.ControlLight;
 	}
 
-	public partial class NTreeListColumnHeader
+	public partial class NTreeListColumnHeader : NLightUIItem
 	{
-		public string Name { get; set; }
-
-		public string Text { get; set; } = string.Empty;
-
-		public Image Image { get; set; }
-
-		public bool Enabled { get; set; } = true;
-
 		public ContentAlignment ContentAlign { get; set; } = ContentAlignment.MiddleLeft;
 
 		public ItemCheckStyle CheckStyle { get; set; }
@@ -822,7 +814,12 @@ namespace Nevron.UI
 		Raised,
 		Sunken,
 		RaisedInner,
-		SunkenOuter
+		SunkenOuter,
+		OneThick,
+		Etched,
+		BevelLowered,
+		Single,
+		Lowered
 	}
 }
 

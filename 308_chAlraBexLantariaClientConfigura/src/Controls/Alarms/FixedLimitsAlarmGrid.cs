@@ -55,6 +55,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 			Controls.Add(m_grid);
 		}
 
+		public void RegisterControls(ControlsManagement.IControlsManager controlsManager)
+		{
+			controlsManager.RegisterControl(m_grid);
+		}
+
 		private void FillRows()
 		{
 			m_grid.Rows.Clear();

@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.ReadWrite, LantariaRole.Master);
             // State is the one field that Distributor may also edit. Every other field is
             // restricted to Manufacturer.
-            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Distributor);
+            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Service);
         }
 
         /// <summary>Updates the enabled state of the controls.</summary>
@@ -522,7 +522,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             // m_pvbDeltaValue
             // 
-            this.m_pvbDeltaValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this.m_pvbDeltaValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(this.m_pvbDeltaValue, "m_pvbDeltaValue");
             this.m_pvbDeltaValue.HideAngleConventionPart = false;
             this.m_pvbDeltaValue.Name = "m_pvbDeltaValue";

@@ -10,6 +10,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using Nevron.UI.WinForm.Controls;
 
+using CheckState = System.Windows.Forms.CheckState;
+
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes
 {
     /// <summary>

@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			// 
 			// m_pvbDeltaValueFDR
 			// 
-			this.m_pvbDeltaValueFDR.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+			this.m_pvbDeltaValueFDR.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 			resources.ApplyResources(this.m_pvbDeltaValueFDR, "m_pvbDeltaValueFDR");
 			this.m_pvbDeltaValueFDR.HideAngleConventionPart = false;
 			this.m_pvbDeltaValueFDR.Name = "m_pvbDeltaValueFDR";
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			// 
 			// m_pvbDeltaValueFrequency
 			// 
-			this.m_pvbDeltaValueFrequency.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+			this.m_pvbDeltaValueFrequency.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 			resources.ApplyResources(this.m_pvbDeltaValueFrequency, "m_pvbDeltaValueFrequency");
 			this.m_pvbDeltaValueFrequency.HideAngleConventionPart = false;
 			this.m_pvbDeltaValueFrequency.Name = "m_pvbDeltaValueFrequency";

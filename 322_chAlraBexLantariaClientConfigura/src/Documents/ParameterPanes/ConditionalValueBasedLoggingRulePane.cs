@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			ControlsManager.RegisterControl(m_tsbTimeout, nameof(ConditionalValueBasedLoggingRule.Timeout), type, BindingType.ReadWrite, LantariaRole.Admin);
 			// The activation state is the only field that a SystemIntegrator may edit as well as
 			// an Administrator.
-			ControlsManager.RegisterControl(m_bxState, nameof(ConditionalValueBasedLoggingRule.ActivationState), type, BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.SystemIntegrator);
+			ControlsManager.RegisterControl(m_bxState, nameof(ConditionalValueBasedLoggingRule.ActivationState), type, BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.Installer);
 		}
 
 		#endregion

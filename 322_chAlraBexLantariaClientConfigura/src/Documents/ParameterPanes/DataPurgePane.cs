@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			base.ControlsManager.RegisterControl(m_textBoxName, "Name");
 			// Only State is registered with roles, here Expert and Senior; the other controls are
 			// registered without any role list.
-			base.ControlsManager.RegisterControl(m_enabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Senior);
+			base.ControlsManager.RegisterControl(m_enabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			base.ControlsManager.RegisterControl(m_durationBoxOnlineDatabaseTimeSpan, "OnlineDatabaseTimeSpan");
 			base.ControlsManager.RegisterControl(m_checkBoxCreateLogReportFile, "CreateLogReportFile");
 			base.ControlsManager.RegisterControl(m_checkBoxCreateSummaryFile, "CreateSummaryFile");

@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // switch it on and off together with the toolbars.
             var dataType = typeof (DataStorageGroup);
             // The active state of the DataStorageGroup should be used to set the Enabled state of this pane.
-            ControlsManager.RegisterControl(_treeListWrapper, "TreeList", dataType, BindingType.Full,
+            ControlsManager.RegisterControl(_treeListWrapper, "TreeList", dataType, BindingType.ReadWrite,
                 LantariaRole.Configurator);
         }
 

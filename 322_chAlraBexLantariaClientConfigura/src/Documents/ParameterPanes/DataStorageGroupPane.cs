@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtDescription)), StringTable.Get(25537), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             // The state box is registered for both the configurator and service access levels,
             // while name and description are registered for the configurator level only.
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_bxState)), StringTable.Get(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AccessLevel_Service);
+            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_bxState)), StringTable.Get(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service);
         }
         
         /// <summary>

@@ -17,6 +17,8 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using System.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
+using Binder = ch.AlraBex.Lantaria.Controls.Binding.Binder;
+
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes
 {
     public class FacilityPane : ParameterBasePane

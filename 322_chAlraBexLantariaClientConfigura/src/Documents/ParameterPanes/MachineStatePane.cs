@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			// BenchExpert may toggle the enabled flag, but every other field needs
 			// EngineeringExpert.
 			this.ControlsManager.RegisterControl(this.m_bxState, nameof(OldMachineState.State), type, BindingType.ReadWrite,
-			                                     LantariaRole.Service, LantariaRole.BenchExpert);
+			                                     LantariaRole.Service, LantariaRole.Service);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // The enabled switch is editable by operators as well, while name and description are
             // limited to administrators.
             ControlsManager.RegisterControl(m_bxState, "EnabledState", relatedType,
-                BindingType.ReadWrite, LantariaRole.Admin,LantariaRole.Operator);
+                BindingType.ReadWrite, LantariaRole.Admin,LantariaRole.SystemOperator);
         }
 
         private void BindStates(MachineStatesGroup machineStatesGroup) {

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void RegisterControls()
         {
             ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.TextBoxName, "nameTextBox");
-            ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.EnabledDisabledBoxState, "enabledCheckBox", Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.AllRoles, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Briletro);
+            ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.EnabledDisabledBoxState, "enabledCheckBox", Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Any, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Master);
             ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.DurationBoxTotalDataSpan, "dataSpanDurationHorizontalBar");
             ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.DurationBoxDataFileTimeSpan, "fileDurationDurationHorizontalBar");
             ControlsManager.RegisterControl(m_offlineDataStorageGeneralControl.FolderBrowserButtonEdit, "pathFolderBrowserButtonEdit");

@@ -111,15 +111,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
                   break;
                 case 2:
-                  Binder.Unbind(card.Type, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card.Type, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
                 case 3:
-                  Binder.Unbind(card, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
                 case 4:
-                  Binder.Unbind(card, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
               }
@@ -167,13 +167,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       Binder.Bind(card, nameof(LantariaTreeListNodeNumericSubItem.Value), cardLayoutPosition);
 
       LantariaTreeListNodeStringSubItem cardType = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[2] };
-      Binder.Bind(card.Type, nameof(LantariaTreeListNodeStringSubItem.Value), cardType);
+      Binder.Bind(card.Type, "Value", cardType);
 
       LantariaTreeListNodeStringSubItem cardTypeDescription = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[3] };
-      Binder.Bind(card, nameof(LantariaTreeListNodeStringSubItem.Value), cardTypeDescription);
+      Binder.Bind(card, "Value", cardTypeDescription);
 
       LantariaTreeListNodeStringSubItem cardName = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[4] };
-      Binder.Bind(card, nameof(LantariaTreeListNodeStringSubItem.Value), cardName);
+      Binder.Bind(card, "Value", cardName);
 
       // Sub items are added in column order 0 to 4, matching the indexes UnbindParameters switches
       // on.

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
 			ControlsManager.RegisterControl(m_dgvAlarmsDefinition, LantariaConfigurationProperties.SEVERITIES, configType,
-				BindingType.Collection, LantariaAccessRightsDefinitions.LantariaRole.Master);
+				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
 			ControlsManager.RegisterControl(m_cbxSeverityConvention, LantariaConfigurationProperties.SEVERITY_CONVENTION, configType,
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);

@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             ControlsManager.RegisterControl(m_pvxAxialPosition, "AxialPosition", stageType, BindingType.ReadOnly, LantariaRole.Service);
             // The property set type binds text to value, while the other fields bind one time. All
             // four fields are editable only with the Expert role.
-            ControlsManager.RegisterControl(m_cbxPropertySetType, "PropertySetType", stageType, BindingType.Txt2Val, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxPropertySetType, "PropertySetType", stageType, BindingType.ReadWrite, LantariaRole.Service);
 	    }
 
         private void InitializePropertySets()

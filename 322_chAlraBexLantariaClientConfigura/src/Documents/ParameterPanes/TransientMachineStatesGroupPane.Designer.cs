@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             // m_lowerLimit
             // 
-            this.m_lowerLimit.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+            this.m_lowerLimit.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.m_lowerLimit.HideAngleConventionPart = true;
             resources.ApplyResources(this.m_lowerLimit, "m_lowerLimit");
             this.m_lowerLimit.Name = "m_lowerLimit";
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             // m_UpperLimit
             // 
-            this.m_UpperLimit.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+            this.m_UpperLimit.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.m_UpperLimit.HideAngleConventionPart = false;
             resources.ApplyResources(this.m_UpperLimit, "m_UpperLimit");
             this.m_UpperLimit.Name = "m_UpperLimit";
