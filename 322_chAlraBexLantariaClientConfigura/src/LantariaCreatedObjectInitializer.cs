@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 				// number is not guaranteed to be unique after racks are deleted.
 				var vm600RackCount = rack.Configuration.HardwareDevices.OfType<Vm600Rack>().Count();
 
-				rack.UserId = Resources.VM600_RackDefaultName.FormatSafe(vm600RackCount);
+				rack.UserId = Properties.Resources.VM600_RackDefaultName.FormatSafe(vm600RackCount);
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 				throw new InvalidOperationException("Hardware self diagnostic Gateway does not belong to a LANTARIA configuration.");
 			}
 
-			hdaGateway.Name = Resources.Tree_HdaGrouping_HiddenGatewayName;
+			hdaGateway.Name = Properties.Resources.Tree_HdaGrouping_HiddenGatewayName;
 
 			// Each gateway gets its own hidden group, holding one rule that logs all of its data.
 			// The group is stored on the gateway so that RemoveHdaGateway can find it later.

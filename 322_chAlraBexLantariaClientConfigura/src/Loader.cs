@@ -5,6 +5,9 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Services.Alarms;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 
@@ -43,9 +46,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 			// only on first use, so each model object gets one node.
 			ConfiguratorTreeFactory.RegisterHierarchicalBuilder(
 				ConfigurationView.DataStorage,
-				new ConfiguratorHierarchicalTreeBuilder<DataManagement>((n, f) =>
+				new ConfiguratorHierarchicalTreeBuilder<ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement>((n, f) =>
 				{
-					return new DataStorageConfiguratorTopLevelNode(ConfiguratorGraphFactory.GetNode(n, m => new DataManagementConfiguratorNode(n)), f);
+					return new DataManagementTreeNode(ConfiguratorGraphFactory.GetNode(n, m => new DataManagementGraphNode(n)), f);
 				}));
 		}
 

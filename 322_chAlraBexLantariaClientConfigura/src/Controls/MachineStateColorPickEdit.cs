@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             var popupColorPickEditForm = (PopupColorPickEditForm) base.CreatePopupForm();
 
             var systemColorsTabPage = popupColorPickEditForm.TabControl.TabPages[SYSTEM_TAB_INDEX];
-            systemColorsTabPage.Text = Resources.MachineStateColorPickEdit_TabText;
+            systemColorsTabPage.Text = Standard.Properties.Resources.MachineStateColorPickEdit_TabText;
             // Removes the standard system colour content so the tab holds only the used-colour
             // list.
             systemColorsTabPage.Controls.Clear();
@@ -319,10 +319,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
                     switch (MachineNames.Length)
                     {
                         case 0: return MachineStateName;
-                        case 1: return string.Format(Resources.MachineStateColorPickEdit_DisplayNamePattern_1, MachineStateName, MachineNames[0]);
-                        case 2: return string.Format(Resources.MachineStateColorPickEdit_DisplayNamePattern_2, MachineStateName, MachineNames[0], MachineNames[1]);
-                        case 3: return string.Format(Resources.MachineStateColorPickEdit_DisplayNamePattern_3, MachineStateName, MachineNames[0], MachineNames[1], MachineNames[2]);
-                        default: return string.Format(Resources.MachineStateColorPickEdit_DisplayNamePattern_More, MachineStateName, MachineNames[0], MachineNames[1], MachineNames[2], MachineNames.Length - 3);
+                        case 1: return string.Format(Standard.Properties.Resources.MachineStateColorPickEdit_DisplayNamePattern_1, MachineStateName, MachineNames[0]);
+                        case 2: return string.Format(Standard.Properties.Resources.MachineStateColorPickEdit_DisplayNamePattern_2, MachineStateName, MachineNames[0], MachineNames[1]);
+                        case 3: return string.Format(Standard.Properties.Resources.MachineStateColorPickEdit_DisplayNamePattern_3, MachineStateName, MachineNames[0], MachineNames[1], MachineNames[2]);
+                        default: return string.Format(Standard.Properties.Resources.MachineStateColorPickEdit_DisplayNamePattern_More, MachineStateName, MachineNames[0], MachineNames[1], MachineNames[2], MachineNames.Length - 3);
                     }
                 }
             }

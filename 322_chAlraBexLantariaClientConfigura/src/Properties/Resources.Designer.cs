@@ -381,5 +381,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties
         {
             get { return ResourceManager.GetString("Vm600Rack_NewLabel", resourceCulture); }
         }
+
+        internal static string ERR_01_UnexpectedConfigurationNodeType
+        {
+            get { return ResourceManager.GetString("ERR_01_UnexpectedConfigurationNodeType", resourceCulture); }
+        }
+
+        internal static string IMG_16_BackupData
+        {
+            get { return ResourceManager.GetString("IMG_16_BackupData", resourceCulture); }
+        }
+
+        internal static string IMG_16_EraseData
+        {
+            get { return ResourceManager.GetString("IMG_16_EraseData", resourceCulture); }
+        }
+
+        internal static string IMG_16_OfflineDataStorage
+        {
+            get { return ResourceManager.GetString("IMG_16_OfflineDataStorage", resourceCulture); }
+        }
     }
 }

@@ -118,6 +118,8 @@ public class ParameterBasePane : UserControl
 
 	public IControlsManager ControlsManager => _controlsManager;
 
+	protected LantariaRole[] ReadWriteLantariaRoles => ControlsManager.DefaultAuthorizedRoles;
+
     public ErrorProvider ErrorProvider => _errorProvider;
 
 	protected ParameterBasePane()

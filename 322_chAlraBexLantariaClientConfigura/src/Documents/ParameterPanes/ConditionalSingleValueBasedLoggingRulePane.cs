@@ -39,10 +39,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     // The entity array is snapshotted once and only Default-domain entries are
                     // kept. The filtered sequence is enumerated twice, once here and once in
                     // PopulateEntityComboBox, and both passes see the same snapshot.
-                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == Common.Configuration.DataDomain.Default);
+                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Default);
                     this.m_bxCondition.DataEntities = dataEntities.ToArray();
                     this.PopulateEntityComboBox(dataEntities);
-                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == Common.Configuration.DataDomain.Default).ToArray();
+                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Default).ToArray();
                 }
 
                 // The watchers raise their ValueChanged handlers when the bound property changes.
@@ -113,13 +113,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // This is true unless both customer activate and deactivate flags are set. For
                 // example, with only CanBeCustomerActivated set, the masked value differs from the
                 // combined mask, so it is true.
-                bool stateReadOnly = (typedObject.ActivationState & (DataStorageRuleActivationStates.CanBeCustomerActivated | DataStorageRuleActivationStates.CanBeCustomerDeactivated)) != (DataStorageRuleActivationStates.CanBeCustomerActivated | DataStorageRuleActivationStates.CanBeCustomerDeactivated);
+                bool stateReadOnly = (typedObject.ActivationState & (ActivationState.NotActive | ActivationState.Disabled)) != (ActivationState.NotActive | ActivationState.Disabled);
                 ParameterBasePane.UpdateEnabledState(this.m_lblState, stateReadOnly);
                 ParameterBasePane.UpdateEnabledState(this.m_bxState, stateReadOnly);
 
                 // Name, entity, mode, delta, description and the condition check box all depend on
                 // this one flag.
-                bool customerCanEdit = (typedObject.ActivationState & DataStorageRuleActivationStates.CustomerCanEdit) == DataStorageRuleActivationStates.CustomerCanEdit;
+                bool customerCanEdit = (typedObject.ActivationState & ActivationState.Active) == ActivationState.Active;
                 ParameterBasePane.UpdateEnabledState(this.m_txtName, customerCanEdit);
                 ParameterBasePane.UpdateEnabledState(this.m_lblName, customerCanEdit);
 
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     }
                     else
                     {
-                        string hierarchyString = staticDataEntity.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, Resources.ALRABEX, true, true, false, false);
+                        string hierarchyString = staticDataEntity.GetStringHierarchy(ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware, Properties.Resources.ALRABEX, true, true, false, false);
                         item.Text = staticDataEntity.Name + " (" + hierarchyString + ")";
                     }
 
@@ -220,12 +220,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // ratio for percentage mode. Any other mode throws.
                 switch (typedObject.Mode)
                 {
-                    case Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaValue:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaValue:
                         // If no entity is chosen yet, the value box gets no physical quantity.
                         this.m_pvbDeltaValue.PhysicalQuantity = typedObject.Entity?.PhysicalQuantity;
                         break;
 
-                    case Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaPercentage:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaPercentage:
                         this.m_pvbDeltaValue.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Ratio;
                         break;
 
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             {
                 // The tooltip shows the hardware hierarchy, using different flags from the list
                 // item text.
-                string hierarchyString = dataEntity.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, Resources.MEASURING_POINT, true, false, false, false);
+                string hierarchyString = dataEntity.GetStringHierarchy(ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware, Properties.Resources.MEASURING_POINT, true, false, false, false);
                 SetToolTip(m_tooltip, m_cbxDataEntity, hierarchyString);
             }
             else

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
                 // Watches ActivationState so edit rights or read-only changes re-run
                 // UpdateEnabledStates through OnEnabledValueChanged.
-                Binder.Bind(ctblr, StaticData.ActivationState, this.m_stateWatcher);
+                Binder.Bind(ctblr, nameof(ConfigurationNode.ActivationState), this.m_stateWatcher);
             }
 
             // Runs even when no rule is bound, so the pane reflects the current check boxes right
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             {
                 // Must match the Bind call in BindParameters so the watcher stops reacting to the
                 // previous rule.
-                Binder.Unbind(ctblr, StaticData.ActivationState, this.m_stateWatcher);
+                Binder.Unbind(ctblr, nameof(ConfigurationNode.ActivationState), this.m_stateWatcher);
             }
 
             // Empty arrays rather than null, so the condition editor holds no entities from the
@@ -113,11 +113,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // State box stays enabled unless both ValueSet and ForceReadOnly are set; either
                 // flag alone leaves it editable, so the test compares against the combined mask
                 // rather than checking for any bit.
-                var readOnly = (ctblr.ActivationState & (ActivationState.ValueSet | ActivationState.ForceReadOnly)) == (ActivationState.ValueSet | ActivationState.ForceReadOnly);
+                var readOnly = (ctblr.ActivationState & (ActivationState.NotActive | ActivationState.Disabled)) == (ActivationState.NotActive | ActivationState.Disabled);
                 UpdateEnabledState(this.m_lblState, !readOnly);
                 UpdateEnabledState(this.m_bxState, !readOnly);
 
-                var userCanEdit = ((ctblr.ActivationState & ActivationState.UserCanEdit) == ActivationState.UserCanEdit);
+                var userCanEdit = ((ctblr.ActivationState & ActivationState.Active) == ActivationState.Active);
                 UpdateEnabledState(this.m_txtName, userCanEdit);
                 UpdateEnabledState(this.m_lblName, userCanEdit);
                 UpdateEnabledState(this.m_tsbLoggingRate, userCanEdit);
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_txtDescription = new ch.AlraBex.Lantaria.Controls.LantariaRichTextBox();
             this.m_splitter = new NSplitter();
             this.m_pnlDescription = new NUIPanel();
-            this.m_stateWatcher = new Controls.BindingWatcher();
+            this.m_stateWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
             this.m_pnlMain.SuspendLayout();
             this.m_tableMain.SuspendLayout();
             this.m_tableDescription.SuspendLayout();
@@ -364,11 +364,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_txtDescription
             // 
             resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-            this.m_txtDescription.HiglightColor = Controls.RtfColor.White;
+            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.White;
             this.m_txtDescription.IsCut = false;
             this.m_txtDescription.Name = "m_txtDescription";
             this.m_txtDescription.SelectionNumbered = false;
-            this.m_txtDescription.TextColor = Controls.RtfColor.Black;
+            this.m_txtDescription.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.Black;
             this.m_txtDescription.Value = "";
             // 
             // m_splitter

@@ -108,11 +108,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			m_enabledDisabledBoxState = new Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox();
 			m_tableLayoutPanelHeaderLeft = new TableLayoutPanel();
 			m_labelName = new DevExpress.XtraEditors.LabelControl();
-			m_textBoxName = new Controls.TextBox.LantariaTextBox();
+			m_textBoxName = new Client.Configurator.Controls.TextBox.LantariaTextBox();
 			m_groupBoxOutputFileSettings = new DevExpress.XtraEditors.GroupControl();
 			m_tableLayoutPanel = new TableLayoutPanel();
-			m_checkBoxCreateLogReportFile = new Controls.CheckBox.LantariaCheckBox();
-			m_checkBoxCreateSummaryFile = new Controls.CheckBox.LantariaCheckBox();
+			m_checkBoxCreateLogReportFile = new Client.Configurator.Controls.CheckBox.LantariaCheckBox();
+			m_checkBoxCreateSummaryFile = new Client.Configurator.Controls.CheckBox.LantariaCheckBox();
 			m_groupBoxDataSpan = new DevExpress.XtraEditors.GroupControl();
 			m_tableLayoutPanelDataSpanMiddle.SuspendLayout();
 			m_durationBoxOnlineDatabaseTimeSpan.Properties.BeginInit();

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         private void BindDataEntity(IDataEntity entity, NTreeListNode line, DataStorageGroup group)
         {
             // Rows whose entity carries the Active flag get dark gray text in every column.
-            var isOffline = (entity.ActivationState & ActivationStates.Active) == ActivationStates.Active;
+            var isOffline = (entity.ActivationState & ActivationState.Active) == ActivationState.Active;
 
             var nameItem = new LantariaTreeListNodeStringSubItem
                            {
@@ -364,8 +364,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             if (group != null)
             {
                 // Editing is enabled only while the group has the ManualActivation flag set.
-                var isEnabled = (group.ActivationState & ActivationStates.ManualActivation) ==
-                                ActivationStates.ManualActivation;
+                var isEnabled = (group.ActivationState & ActivationState.ManualActivation) ==
+                                ActivationState.ManualActivation;
                 UpdateEnabledState(_treeListWrapper, isEnabled);
                 UpdateEnabledState(_filterToolBar, isEnabled);
                 UpdateEnabledState(m_cmdView.Parent, isEnabled);
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             if (!_suspendEvents)
             {
-                if (data.NotifyCode == NLightUINotifyCode.ItemCheckStateChangedInternal)
+                if (data.NotifyCode == (int)NLightUINotifyCode.ItemCheckStateChangedInternal)
                 {
                     var line = data.Sender as NTreeListNode;
                     if (line != null)
@@ -537,15 +537,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             if (!_suspendEvents)
             {
-                if (data.NotifyCode == NLightUINotifyCode.ColumnBeginDrag ||
-                    (data.NotifyCode == NLightUINotifyCode.ColumnWidthChanged))
+                if (data.NotifyCode == (int)NLightUINotifyCode.ColumnBeginDrag ||
+                    (data.NotifyCode == (int)NLightUINotifyCode.ColumnWidthChanged))
                 {
                     m_cmdGroupHardwareView.Checked = false;
                     m_cmdGroupMachineryView.Checked = false;
                 }
             }
 
-            if (data.NotifyCode == NLightUINotifyCode.ColumnWidthChanged)
+            if (data.NotifyCode == (int)NLightUINotifyCode.ColumnWidthChanged)
             {
                 m_treeList.UpdateGroupNodesCheckState();
             }

@@ -115,11 +115,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
         /// <summary>
         /// Shows a critical error icon on the folder editor whenever the current text fails
-        /// DataManagement.IsValidFolderPath, and clears the error when it passes.
+        /// ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement.IsValidFolderPath, and clears the error when it passes.
         /// </summary>
         private void UpdateErrors()
         {
-            if (!DataManagement.IsValidFolderPath(this.m_folderBrowserButtonEdit.Text))
+            if (!ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement.IsValidFolderPath(this.m_folderBrowserButtonEdit.Text))
             {
                 this.m_folderBrowserButtonEdit.ErrorText    = ch.AlraBex.Lantaria.Winform.Properties.Resources.Error_DestinationPathInvalid;
                 this.m_folderBrowserButtonEdit.ErrorIcon    = DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider.GetErrorIconInternal(DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical);
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             //
             // m_panelArrowRight
             //
-            this.m_panelArrowRight.BackgroundImage                  = Resources.Arrow1;
+            this.m_panelArrowRight.BackgroundImage                  = Properties.Resources.Arrow1;
             this.m_panelArrowRight.BackgroundImageLayout            = System.Windows.Forms.ImageLayout.Stretch;
             this.m_panelArrowRight.Dock                             = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrowRight.Location                         = new System.Drawing.Point(3, 19);
@@ -471,7 +471,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow1
             //
             this.m_panelArrow1.AutoSize = true;
-            this.m_panelArrow1.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow1.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow1.Location = new System.Drawing.Point(110, 0);
@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow2
             //
             this.m_panelArrow2.AutoSize = true;
-            this.m_panelArrow2.BackgroundImage                       = Resources.ArrowDown;
+            this.m_panelArrow2.BackgroundImage                       = Properties.Resources.ArrowDown;
             this.m_panelArrow2.BackgroundImageLayout                 = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow2.Dock                                  = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow2.Location                              = new System.Drawing.Point(165, 0);
@@ -495,7 +495,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow3
             //
             this.m_panelArrow3.AutoSize = true;
-            this.m_panelArrow3.BackgroundImage                       = Resources.ArrowDown;
+            this.m_panelArrow3.BackgroundImage                       = Properties.Resources.ArrowDown;
             this.m_panelArrow3.BackgroundImageLayout                 = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow3.Dock                                  = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow3.Location                              = new System.Drawing.Point(0, 0);
@@ -507,7 +507,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow4
             //
             this.m_panelArrow4.AutoSize = true;
-            this.m_panelArrow4.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow4.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow4.Location = new System.Drawing.Point(55, 0);
@@ -534,7 +534,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow5
             //
             this.m_panelArrow5.AutoSize = true;
-            this.m_panelArrow5.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow5.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow5.Location = new System.Drawing.Point(273, 0);
@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow6
             //
             this.m_panelArrow6.AutoSize = true;
-            this.m_panelArrow6.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow6.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow6.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow6.Location = new System.Drawing.Point(328, 0);
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow7
             //
             this.m_panelArrow7.AutoSize = true;
-            this.m_panelArrow7.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow7.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow7.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow7.Location = new System.Drawing.Point(383, 0);
@@ -570,7 +570,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_panelArrow8
             //
             this.m_panelArrow8.AutoSize = true;
-            this.m_panelArrow8.BackgroundImage = Resources.ArrowDown;
+            this.m_panelArrow8.BackgroundImage = Properties.Resources.ArrowDown;
             this.m_panelArrow8.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_panelArrow8.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_panelArrow8.Location = new System.Drawing.Point(438, 0);

@@ -88,10 +88,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // The sub item is located by its column index, so a node only binds when a column with
             // this name exists.
             var machineSubItem =
-                node.SubItems[m_lstMachines.Columns[Resources.Description].Index] as LantariaTreeListNodeStringSubItem;
+                node.SubItems[m_lstMachines.Columns[Properties.Resources.Description].Index] as LantariaTreeListNodeStringSubItem;
             if (machineSubItem != null)
             {
-                Binder.Bind(machineSubItem.Tag, Resources.Description, machineSubItem);
+                Binder.Bind(machineSubItem.Tag, Properties.Resources.Description, machineSubItem);
             }
         }
 
@@ -103,11 +103,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             }
 
             var machineSubItem =
-                node.SubItems[m_lstMachines.Columns[Resources.MemberNode_Column_MachineType_Short].Index] as
+                node.SubItems[m_lstMachines.Columns[Properties.Resources.MemberNode_Column_MachineType_Short].Index] as
                     LantariaTreeListNodeStringSubItem;
             if (machineSubItem != null)
             {
-                Binder.Unbind(machineSubItem.Tag, Resources.MemberNode_Column_MachineType_Short, machineSubItem);
+                Binder.Unbind(machineSubItem.Tag, Properties.Resources.MemberNode_Column_MachineType_Short, machineSubItem);
             }
         }
 
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 machineNode.Tag = machine;
 
                 var machineSubItem = new LantariaTreeListNodeStringSubItem();
-                machineSubItem.Column = m_lstMachines.Columns[Resources.Machine];
+                machineSubItem.Column = m_lstMachines.Columns[Properties.Resources.Machine];
                 machineSubItem.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode(machine,
                     ConfigurationView.Machinery);
                 machineNode.SubItems.Add(machineSubItem);

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             InitializeComponent();
             _measurementSelectionDialog = BuildSelectionTreeListDialog();
-            _measurementSelectionDialog.Text = Resources.MeasurementSelection;
+            _measurementSelectionDialog.Text = Properties.Resources.MeasurementSelection;
             m_measurementSelectionTreeListBox.Properties.Dialog = _measurementSelectionDialog;
 
             // The formatter returns an empty string for a null entity, so the box shows nothing
@@ -186,8 +186,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // A missing source or quantity formats the labels with an empty name instead of
             // failing.
-            m_labelLimits.Text = string.Format(Resources.TransientStatesGroupPane_LimitsLabel, sourceEntity?.PhysicalQuantity?.Name ?? string.Empty);
-            m_labelSpeedProfile.Text = string.Format(Resources.TransientStatesGroupPane_ProfileLabel, sourceEntity?.PhysicalQuantity?.Name ?? string.Empty);
+            m_labelLimits.Text = string.Format(Properties.Resources.TransientStatesGroupPane_LimitsLabel, sourceEntity?.PhysicalQuantity?.Name ?? string.Empty);
+            m_labelSpeedProfile.Text = string.Format(Properties.Resources.TransientStatesGroupPane_ProfileLabel, sourceEntity?.PhysicalQuantity?.Name ?? string.Empty);
         }
     }
 }
